@@ -1,0 +1,199 @@
+namespace AlneNix
+{
+    /// <summary>
+    /// Reads and writes one per-user setting row keyed by USERID, SECTION, ENTRY and CKEY, with
+    /// typed values in STRVAL, FLOATVAL, INTVAL and TEXTVAL.
+    /// </summary>
+    public class ContRecordTable : QueryReader
+    {
+        public DataDbConnection ContLibrary;
+
+        public ContRecordTable()
+        {
+            TContDataSet(AppGlobals.CL);
+        }
+        public ContRecordTable(DataDbConnection ContLib)
+        {
+            TContDataSet(ContLib);
+        }
+        public ContRecordTable(DbLibrary dbl)
+        {
+            SetDBCtrl(dbl);
+            if (this.DBL != null && this.DBL.teigi != null)
+            {
+                tName = this.DBL.teigi.Cont.SchmTbl;
+            }
+        }
+        //-------------------------------------------------------------------------------------------
+        //	TCont
+        //-------------------------------------------------------------------------------------------
+        public void TContDataSet(DataDbConnection ContLib)
+        {
+            SetDBCtrl(ContLib);
+            ContLibrary = ContLib;
+            if (this.DBL != null && this.DBL.teigi != null)
+            {
+                tName = this.DBL.teigi.Cont.SchmTbl;
+            }
+        }
+        
+        public bool Add(TContRc rc)
+        {
+            if (dt.Columns.Count == 0)
+            {
+                // "where 1=2" matches no row, so this only loads the column layout into dt before
+                // the first add; it runs only while dt has no columns.
+                GetSQL("select * from " + AppGlobals.ContTbl + " where 1=2");
+            }
+            //-------------------------------------
+            //DB接続不備考慮
+            //-------------------------------------
+            AppGlobals.Err.ExitEmg(MessageText.TransMsg(31790) + " TContData");
+            // Both messages come before SetRecord, so every call to Add reports them even when the
+            // record is then posted.
+            AppGlobals.UL.MsgS(MessageText.TransMsg(31791));
+
+            // Add mode always posts, whatever AutoCommit is.
+            return SetRecord(rc, true);
+        }
+        /// <summary>
+        /// Same as Add but without the two messages.
+        /// </summary>
+        public bool AddSumi(TContRc rc)
+        {
+            if (dt.Columns.Count == 0)
+            {
+                GetSQL("select * from " + AppGlobals.ContTbl + " where 1=2");
+            }
+            return SetRecord(rc, true);
+        }
+        /// <summary>
+        /// Put posts only when AutoCommit is set; otherwise the fields stay staged in the current
+        /// row.
+        /// </summary>
+        public bool Put(TContRc rc)
+        {
+            return SetRecord(rc, false);
+        }
+        /// <summary>
+        /// Writes straight to the table with ExeSQLNoCheck, bypassing the staged row, AddMode and
+        /// AutoCommit.
+        /// </summary>
+        public bool Insert(TContRc rc)
+        {
+            FStr = "";
+            VStr = "";
+            // Each column and value starts with a comma so the steps can be reordered or dropped
+            // freely; the leading comma is cut once after the last one.
+            FStr += ",USERID"; VStr += "," + DBL.MojiIns(rc.UserID);
+            FStr += ",GROUPLEVEL"; VStr += "," + rc.GroupLevel.ToString();
+            FStr += ",SECTION"; VStr += "," + DBL.MojiIns(rc.Section);
+            FStr += ",ENTRY"; VStr += "," + DBL.MojiIns(rc.Entry);
+            FStr += ",CKEY"; VStr += "," + DBL.MojiIns(rc.CKey);
+            FStr += ",STRVAL"; VStr += "," + DBL.MojiIns(rc.StrVal);
+            // Numbers go in as ToString() with the current culture, so the number format must suit
+            // the SQL text.
+            FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
+            FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
+            FStr += ",TEXTVAL"; VStr += "," + DBL.MojiInsLarge(rc.TextVal);
+            // INPUTDATE and INPUTUSER always come from today's date and the current user, never
+            // from rc.
+            FStr += ",INPUTDATE"; VStr += "," + ContLibrary.TodayInputDate(false, false).ToString();
+            FStr += ",INPUTUSER"; VStr += "," + DBL.MojiIns(AppSettings.MyUserID);
+            //--削れ
+            FStr = FStr.Remove(0, 1);
+            VStr = VStr.Remove(0, 1);
+
+            // True when at least one row was inserted.
+            return (1 <= ContLibrary.ExeSQLNoCheck("insert into " + AppGlobals.ContTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")"));
+        }
+        /// <summary>
+        /// Deletes every row matching all four key columns; GROUPLEVEL is not part of the match.
+        /// </summary>
+        public bool Delete(TContRc rc)
+        {
+            FStr = "";
+            FStr += " and ";
+            FStr += "USERID = " + DBL.MojiIns(rc.UserID);
+            FStr += " and ";
+            FStr += "SECTION = " + DBL.MojiIns(rc.Section);
+            FStr += " and ";
+            FStr += "ENTRY = " + DBL.MojiIns(rc.Entry);
+            FStr += " and ";
+            FStr += "CKEY = " + DBL.MojiIns(rc.CKey);
+            // Drops the leading " and " (5 characters), leaving "USERID = ... and ... CKEY = ...".
+            FStr = FStr.Remove(0, 5);
+
+            return (1 <= ContLibrary.ExeSQLNoCheck("delete from " + AppGlobals.ContTbl + " where " + FStr));
+        }
+        //-------------------------------------------------------------------------------------------
+        public static TContRc GetAll(QueryReader ad, bool Org)
+        {
+            TContRc rc = new TContRc
+            {
+                // bu //
+                UserID = ad.GetStr("USERID", Org),
+                GroupLevel = ad.GetInt("GROUPLEVEL", Org),
+                Section = ad.GetStr("SECTION", Org),
+                Entry = ad.GetStr("ENTRY", Org),
+                CKey = ad.GetStr("CKEY", Org),
+                StrVal = ad.GetStr("STRVAL", Org),
+                FloatVal = ad.GetDcm("FLOATVAL", Org),
+                IntVal = ad.GetInt("INTVAL", Org),
+                TextVal = ad.GetStr("TEXTVAL", Org),
+                InputDate = ad.GetDcm("INPUTDATE", Org),
+                InputUser = ad.GetStr("INPUTUSER", Org),
+                // bu end //
+            };
+
+            return rc;
+        }
+        private bool SetRecord(TContRc rc, bool addMode)
+        {
+            // AddMode is reset to false on the way out, so it holds only for the Post below.
+            AddMode = addMode;
+            // bu //
+            UserID = rc.UserID;
+            GroupLevel = rc.GroupLevel;
+            Section = rc.Section;
+            Entry = rc.Entry;
+            CKey = rc.CKey;
+            StrVal = rc.StrVal;
+            FloatVal = rc.FloatVal;
+            IntVal = rc.IntVal;
+            TextVal = rc.TextVal;
+            // As in Insert, rc.InputDate and rc.InputUser are ignored.
+            InputDate = ContLibrary.TodayInputDate(false, false);
+            InputUser = AppSettings.MyUserID;
+            // bu end //
+
+            if (AutoCommit || addMode)
+            {
+                Post(true);
+            }
+
+            AddMode = false;
+            return true;
+        }
+        public TContRc All
+        {
+            get{
+                return GetAll(this, false);
+            }
+            set{
+                // The setter posts unconditionally: once inside SetRecord under AutoCommit, then
+                // again here.
+                SetRecord(value, false);
+                Post(true);
+            }
+        }
+        //-------------------------------------------------------------------------------------------
+        public TContRc AllOrg
+        {
+            get{
+                return GetAll(this, true);
+            }
+        }
+        //-------------------------------------------------------------------------------------------
+    }
+}

@@ -1,0 +1,30 @@
+namespace AlneNix
+{
+    /// <summary>
+    /// Binds HikiTable to the HTmpTbl table; constructors differ only in connection and AutoCommit.
+    /// </summary>
+    public class TmpRecordTable : HikiTable
+    {
+        public TmpRecordTable()
+        {
+            tName = AppGlobals.HTmpTbl;
+        }
+        public TmpRecordTable(DatabaseClient _LL)
+        {
+            // Set before tName so the table uses this client instead of the default.
+            DBL = _LL;
+            tName = AppGlobals.HTmpTbl;
+        }
+        public TmpRecordTable(bool _AutoCommit)
+            : base(_AutoCommit)
+        {
+            tName = AppGlobals.HTmpTbl;
+        }
+        public TmpRecordTable(DatabaseClient _LL, bool _AutoCommit)
+            : base(_AutoCommit)
+        {
+            DBL = _LL;
+            tName = AppGlobals.HTmpTbl;
+        }
+    }
+}

@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Windows.Forms;
+using AlneNix;
+using WeifenLuo.WinFormsUI.Docking;
+namespace Inventory
+{
+    public partial class ContainerComponent : BindingFormC
+    {
+        #region 클래스 변수
+
+        public static Type SelfType = typeof(ContainerComponent);
+        private static String primaryLabel = AlneNix.MessageText.TransMsg(35797);
+        private static String secondaryLabel = AlneNix.MessageText.TransMsg(38089);
+        private static Int32 itemCount = 0;
+
+        #endregion
+
+        #region 보정
+
+        /// <summary>
+        /// 메뉴판, 액션패널판 키 선정함수
+        /// </summary>
+        private void ConfigureMenuItem(ToolbarHost host, String spec, MacroButton item)
+        {
+            // Each CutStr call takes the next field off the front of spec, so these four reads
+            // must stay in this order: cmd1, cmd2, cmd3, then title.
+            String cmd1 = UL.CutStr(ref spec);           // 타입1
+            String cmd2 = UL.CutStr(ref spec);           // 타입2
+            String cmd3 = UL.CutStr(ref spec);           // 타입3
+            String title = UL.CutStr(ref spec);          // = 이후가 타이틀
+
+            item.Text = cmd1;                            // New 정의
+
+            //---------------------- Menu Only
+            if (cmd1 == "" ||
+                cmd2 == "" ||
+                title == AlneNix.AppSettings.cNasi ||         //UI미정의 또는 false는 탈락
+                !allowedVendors.Contains(cmd2))
+            {
+                // The item is dropped from the menu when cmd1 or cmd2 is empty, when the title
+                // equals cNasi, or when cmd2 is not in allowedVendors. Only items that pass all
+                // four checks reach BtnVisibleList.
+                host.Items.Remove(item);                // 메뉴에서 삭제
+            }
+            else
+            {
+                //----------------- Panel Only
+                host.BtnVisibleList.Add(item);
+            }
+        }
+        #endregion
+
+        #region Apply_Data
+
+        /// <summary>
+        /// 보정 수리 승인처리
+        /// </summary>
+        private sealed class ImportRowCounter
+        {
+            public String FirstField, KeyField, ThirdField, ValueField;
+            public ContainerComponent Owner;
+            public Int32 Total, DgvCount, DgbCount;
+            public ImportRowCounter()
+            {
+            }
+            /// <summary>
+            /// Reads four fields from one line. A row counts toward Total only when KeyField is not
+            /// null and ValueField is not cNasi. The grid-specific counters then depend on which
+            /// grid is active.
+            /// </summary>
+            internal void CountRow(String line)
+            {
+                // The fields are cleared first so values from the previous line cannot carry over
+                // into this one.
+                FirstField = "";
+                KeyField = "";
+                ThirdField = "";
+                ValueField = "";
+
+                FirstField = Owner.UL.CutStr(ref line);
+                KeyField = Owner.UL.CutStr(ref line);
+                ThirdField = Owner.UL.CutStr(ref line);
+                ValueField = Owner.UL.CutStr(ref line);
+
+                if (AlneNix.StringChecks.isNotNull(KeyField) && ValueField != AlneNix.AppSettings.cNasi)
+                {
+                    Total++;
+
+                    // DgvCount rises only while the main grid is active, and DgbCount only while
+                    // the sub grid is active. With any other grid, a row adds to Total alone.
+                    if (Owner.activeGrid == Owner.MainGrid && AlneNix.StringChecks.In(KeyField, new String[] { AlneNix.MessageText.TransMsg(13968), AlneNix.MessageText.TransMsg(13969) }))
+                        DgvCount++;    //승인
+                    else if (Owner.activeGrid == Owner.SubGrid && AlneNix.StringChecks.In(KeyField, new String[] { AlneNix.MessageText.TransMsg(1916), AlneNix.MessageText.TransMsg(3225) }))
+                        DgbCount++;    //수리
+                }
+            }
+        }
+        /// 
+        /// <summary>
+        /// 조달업체관리
+        /// </summary>
+        private sealed class FilterBuilder
+        {
+            public ContainerComponent Owner;
+            public String Name, Column, Value, Operator;
+            public Int32 Index;
+            public Boolean UseVendorFilter;
+            public SortedList<Int32, Expression<Func<String, Boolean>>> VendorFilters;
+            public SortedList<Int32, Expression<Func<KeyValuePair<String, VendorRecord>, Boolean>>> Filters;
+            public FilterBuilder()
+            {
+            }
+            /// <summary>
+            /// Fields are cut in order: name, column, value, operator. The operator is passed
+            /// through eh before it is compared.
+            /// </summary>
+            internal void ParseFilter(String line)
+            {
+                Name = "";
+                Column = "";
+                Value = "";
+                Operator = "";
+
+                Name = Owner.UL.CutStr(ref line);
+                Column = Owner.UL.CutStr(ref line);
+                Value = Owner.UL.CutStr(ref line);
+                Operator = Owner.eh(Owner.UL.CutStr(ref line));
+
+                // Every column except the one named by message 13375 must have a value. Without
+                // one, Err.Exit is called with the column name.
+                if (Column != AlneNix.MessageText.TransMsg(13375) && AlneNix.StringChecks.isNull(Value))
+                {
+                    Owner.Err.Exit("\r\n" + AlneNix.MessageText.TransMsg(44651) + "\r\n\r\n    " + AlneNix.MessageText.TransMsg(4822) + " = " + Column + ", " + AlneNix.MessageText.TransMsg(5064) + " = " + AlneNix.MessageText.TransMsg(16096));
+                }
+
+                if (AlneNix.StringChecks.isNotNull(Column) && Operator != AlneNix.AppSettings.cNasiStr)
+                {
+                    // Index rises before each Add, so keys begin at 1 when Index starts at 0. A
+                    // repeated key makes SortedList.Add throw, so Index must not be reset between
+                    // lines that feed the same list.
+                    Index++;
+
+                    // A line goes into exactly one list: VendorFilters when UseVendorFilter is
+                    // set, otherwise Filters.
+                    if (UseVendorFilter)
+                    {
+                        VendorFilters.Add(Index, Owner.MakeWhereForLinQ_VendorBumo(Column, Value, Operator, false));
+                        return;
+                    }
+
+                    Filters.Add(Index, Owner.MakeWhereForLinQ(Column, Value, Operator, false));
+                }
+            }
+        }
+
+        #endregion
+
+        #region Form_TPutWork65_411
+
+        public struct TMove
+        {
+            public VendorRecord Entry;
+            public Int32 X, Y;
+        }
+
+        #endregion
+
+    }
+    public class VendorMenuView : SharedServices
+    {
+        public VendorMenuView()
+        {
+        }
+    }
+}

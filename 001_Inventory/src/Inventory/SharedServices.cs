@@ -1,0 +1,22 @@
+namespace Inventory
+{
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+    using AlneNix;
+    using WeifenLuo.WinFormsUI.Docking;
+
+    /// <summary>
+    /// Holder handed to the docked pages. ConfigLookup and ConfigList are static, so every instance
+    /// shares the same two objects from AppGlobals.
+    /// </summary>
+    public class SharedServices
+    {
+        public QPSq_HGdu Query;
+        public FormUserSettings Screens;
+        public UDbv UserAccess;
+        public AlneNix.SSfu Err = AlneNix.AppGlobals.Err;
+        public AlneNix.MessageHelper Utility = AlneNix.AppGlobals.UL;
+        public static AlneNix.DatabaseClient ConfigLookup = AlneNix.AppGlobals.LL;
+        public static DataDbConnection ConfigList = AlneNix.AppGlobals.CL;
+    }
+}

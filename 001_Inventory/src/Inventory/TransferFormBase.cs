@@ -1,0 +1,11 @@
+#pragma warning disable CS0675, CS0618, IDE1006
+
+namespace Inventory
+{
+  /// <summary>
+  /// Adds no members of its own; everything comes from SharedServices.
+  /// </summary>
+  public class TransferFormBase : SharedServices
+  {
+  }
+}

@@ -1,0 +1,38 @@
+namespace RaldaVel0
+{
+    using System;
+    using System.Windows.Forms;
+    using AlneNix;
+
+    internal static class Program
+    {
+        public static string BuildDate = "2024/04/15";
+
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            // The value "$$$" skips the check. Any other value must equal the library's release
+            // date exactly, or startup stops after showing both dates.
+            if (BuildDate != "$$$" && BuildDate != AppSettings.cReleaseDate)
+            {
+                AppGlobals.UL.MsgBox(MessageText.TransMsg(44464) + "\r\n" + MessageText.TransMsg(44465) + " = " + BuildDate + "\r\n" + MessageText.TransMsg(39672) + " = " + AppSettings.cReleaseDate, null);
+                return;
+            }
+            // Reading this property loads the language data before any further messages are
+            // produced.
+            _ = MessageText.ReadLanguage;
+            for (int i = 0; i < args.Length; i++)
+            {
+                // Any argument that contains "/Trans", even as part of a longer argument, switches
+                // on translator mode.
+                if (args[i].Contains("/Trans"))
+                {
+                    NSPgHOJUUFtce.IamTranslator = true;
+                }
+            }
+            AppSettings.IamTx = false;
+            AppSettings.Iam = AppSettings.cDbTool;
+            Application.Run(new NSPgHOJUUFtce());
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Windows.Forms;
+using System.Data.OleDb;
+using Oracle.ManagedDataAccess.Client;
+using System.Data;
+using System.Data.SqlClient;
+using OblevexLib;
+using MyTabGroup;
+
+namespace AlneNix
+{
+    /// <summary>
+    /// XSAIBテーブルアクセスクラス
+    /// </summary>
+    public class InventoryTable:TransactionTable
+    {
+        /// <summary>
+        /// Component code, 12 characters, and the first column of both indexes.
+        /// </summary>
+        public FieldDef Compo = new FieldDef();
+        public FieldDef FourDigitDate = new FieldDef();
+        public FieldDef Volume = new FieldDef();
+        public FieldDef SDate = new FieldDef();
+ 
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public InventoryTable(SqlBuilder dbLib) : base(dbLib)
+        {
+            // This table is of kind MikanTran, unlike the Transaction kind used by OrderTable.
+            TableName = "XSAIB";
+            TableCaption = MessageTranslator.TransMsg(13053);
+            TableType = TTableType.Table;
+            TableKind = TTableKind.MikanTran;
+        }
+
+        public override void setFieldAll()
+        {
+            base.setFieldAll();
+            Compo.SetField(MessageTranslator.TransMsg(13371), TFieldKind.UnKind, TFieldType.String, 12, 0, false, null,
+                TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "");
+            // This is an 8-character string that cannot be null. It is distinct from SDate, which
+            // uses the 9-character tpDate form.
+            FourDigitDate.SetField(MessageTranslator.TransMsg(13546), TFieldKind.UnKind, TFieldType.String, 8, 0, false, null,
+                TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
+            // Width comes from Constants.NumKeta. It defaults to 0 and may be null.
+            Volume.SetField(MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0,
+                TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
+            SDate.SetField(MessageTranslator.TransMsg(9719), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null,
+                TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
+        }
+
+        public override void Init()
+        {
+            base.Init();
+            // SDate is the last key column, so one component and FourDigitDate value can hold one
+            // row per SDate.
+            PrimaryIndex = new IndexDef(new FieldDef[]{ Compo , FourDigitDate , SDate  }, true);
+            // These are the first two primary key columns without SDate. They cover lookups of all
+            // dated rows for a component.
+            Index1 = new IndexDef(new FieldDef[] { Compo, FourDigitDate }, false);
+            setIndexList();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace OrderEntry
+{
+    /// <summary>
+    /// Library type for ApplyOrderForm. It adds nothing to SharedServices.
+    /// </summary>
+    public class ApplyOrderFormLibrary : SharedServices
+    {
+    }
+}

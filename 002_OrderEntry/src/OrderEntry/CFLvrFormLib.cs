@@ -1,0 +1,9 @@
+namespace OrderEntry
+{
+	/// <summary>Libイベント</summary>
+	public class CFLvrFormLib : SharedServices
+	{
+		/// <summary>Libイベント</summary>
+		public CFLvrFormLib() { }
+	}
+}

@@ -1,0 +1,13 @@
+using System.Security.Cryptography;
+using System.Windows.Forms;
+
+namespace OrderEntry
+{
+    /// <summary>
+    /// Adds no members; all behaviour comes from SharedServices.
+    /// </summary>
+    public class Component : SharedServices
+    {
+
+    }
+}

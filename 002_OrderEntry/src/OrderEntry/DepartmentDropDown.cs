@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace OrderEntry
+{
+    /// <summary>
+    /// Adds no members of its own; everything comes from SharedServices.
+    /// </summary>
+    public class DepartmentDropDown : SharedServices
+    {
+        public DepartmentDropDown() { }
+    }
+}

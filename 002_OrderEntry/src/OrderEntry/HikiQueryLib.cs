@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Microsoft.Win32;
+using AlneNix;
+using ZenLib;
+
+namespace OrderEntry {
+/// <summary>
+/// HikiQueryLib のまとめです。
+/// </summary>
+	public class HikiQueryLib:SharedServices {
+		/// <summary>
+		/// Adds nothing of its own. All behaviour comes from SharedServices.
+		/// </summary>
+		public HikiQueryLib() {
+			}
+
+		}
+	}

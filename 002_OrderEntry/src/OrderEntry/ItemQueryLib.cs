@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Microsoft.Win32;
+using AlneNix;
+using ZenLib;
+
+namespace OrderEntry {
+/// <summary>
+/// ItemQueryLib のまとめです。
+/// </summary>
+	public class ItemQueryLib:SharedServices {
+		/// <summary>
+		/// Adds nothing of its own. All behaviour comes from SharedServices.
+		/// </summary>
+		public ItemQueryLib() {
+			}
+
+		}
+	}

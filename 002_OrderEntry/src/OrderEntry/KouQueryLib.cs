@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Microsoft.Win32;
+using AlneNix;
+using ZenLib;
+
+namespace OrderEntry {
+/// <summary>
+/// KouQueryLib のまとめです。
+/// </summary>
+	public class KouQueryLib:SharedServices {
+		/// <summary>
+		/// Adds nothing of its own. All behaviour comes from SharedServices.
+		/// </summary>
+		public KouQueryLib() {
+			}
+
+		}
+	}

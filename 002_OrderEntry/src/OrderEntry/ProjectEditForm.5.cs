@@ -1,0 +1,484 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using AlneNix;
+
+namespace OrderEntry
+{
+	public partial class ProjectEditForm: DataEntryForm
+	{
+        public override void EachCheckUpdateRecord(DataHouseControl Dh, bool NewRecord, ref AlneNix.AppGlobals.TKoushinMode koushinMode)
+        {
+            if ((Dh == mainProjectHandler) && NewRecord)
+            {
+                if (SystemSettings.CanInputSameSeiban == false)
+                {
+                    if (SqlHelper.GetInt("Select count(*) From " + AppStartup.SeibTbl + " Where SEIBAN=" + SqlHelper.MojiIns(seibanRecord.Seiban)) > 0)
+                    {
+                        AppStartup.Err.Pool(MessageTranslator.TransMsg(35149) + "\r\n" + MessageTranslator.TransMsg(34906) + "\r\n" + MessageTranslator.TransMsg(2312) + seibanRecord.Seiban);
+                    }
+                }
+                SharedState.ErrF.Return(null);
+                SqlHelper.SetNoLockCheck();
+                projCalculator.CheckNewSeib(Dh.Db, false);
+                // The main project row is built only when no project row exists yet for this
+                // seiban and branch. An existing row is left as it is.
+                if (SqlHelper.GetInt("select count(*) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeProjStr(seibanRecord.Seiban, seibanRecord.BEda, 0, 0, "")) == 0)
+                {
+                    MainDh.GetNoRecord();
+                    MainDh.On_nvAdd_Click(BtnAdd00, null);
+                    SqlHelper.CopyDt2Dt(seibanRecord, MainDh.Db, null, false, null, true, true);
+                    MainDh.Db.JobBranch = 1;
+                    MainDh.Db.ProvisionalFlag = GetKahi();
+                    AlneNix.TItemMemoryRc ItemRc = new TItemMemoryRc();
+                    if (SqlHelper.GetItemRc(MainDh.Db.Code, MainDh.Db.Bumo, ref ItemRc, "", true))
+                    {
+                        MainDh.Db.Vendor = ItemRc.Vendor;
+                        MainDh.Db.VendorName = SqlHelper.GetBumoName(ItemRc.Vendor);
+                        MainDh.Db.Hokan = ItemRc.Hokan;
+                        // ProjOnly values 1 and 3 mark the item as project-only (ItemKubu 1).
+                        // Every other value gives 0.
+                        if (TextExtensions.In(ItemRc.ProjOnly, new int[] { 1, 3 }))
+                        {
+                            MainDh.Db.ItemKubu = 1;
+                        }
+                        else
+                        {
+                            MainDh.Db.ItemKubu = 0;
+                        }
+                        MainDh.Db.JCode = ItemRc.JCode;
+                        MainDh.Db.BunrM = ItemRc.Bunr;
+                    }
+                    else
+                    {
+                        MainDh.Db.Vendor = seibanRecord.Bumo;
+                        MainDh.Db.VendorName = seibanRecord.BumoName;
+                        MainDh.Db.Hokan = SystemSettings.DefProjHokan;
+                    }
+                    MainDh.Db.DoSeiban = 2;
+                    var caleNo = SqlHelper.GetCaleNo(MainDh.Db.Bumo);
+                    // ItemRc.Code matches only when the item lookup above filled it in. Without a
+                    // found item, or when DRate is negative, the planned date falls back to today.
+                    if ((MainDh.Db.Code == ItemRc.Code) && (ItemRc.DRate >= 0))
+                    {
+                        MainDh.Db.YDate = UiMessages.CalcYDate(MainDh.Db.PDate, MainDh.Db.NDate, SqlHelper.GetDenpPattern(MainDh.Db.Vendor), ItemRc.DRate, caleNo);
+                    }
+                    else
+                    {
+                        MainDh.Db.YDate = AppGlobals.Today19S;
+                    }
+                    // DisplayRounding is only ever raised here. It keeps the larger of its current
+                    // value and the calendar day shift between NDate and today.
+                    MainDh.Db.DisplayRounding = UiMessages.Large(MainDh.Db.DisplayRounding, UiMessages.IdouNissuu(MainDh.Db.NDate, AppGlobals.Today19S, caleNo));
+                    AlneNix.TSlipRc SlipRc = new TSlipRc();
+                    SlipRc.Code = MainDh.Db.Code;
+                    SlipRc.Bumo = MainDh.Db.Bumo;
+                    SlipRc.Vendor = MainDh.Db.Vendor;
+                    SlipRc.KVol = MainDh.Db.KeyVolume;
+                    SlipRc.NDate = MainDh.Db.NDate;
+                    var gku = SqlHelper.GetGku(MainDh.Db.Vendor, true);
+                    if (closer == null)
+                    {
+                        closer = new AlneNix.SlipProcessor(SystemSettings);
+                    }
+                    // The slip lookup can override the storage location, but only with a non-null
+                    // value. The item or default location is kept otherwise.
+                    if (closer.ReadJikaTank(gku, ref SlipRc, false))
+                    {
+                        MainDh.Db.Price = SlipRc.Price;
+                        MainDh.Db.DTime = SlipRc.DTime;
+                        MainDh.Db.STime = SlipRc.STime;
+                        if (TextExtensions.isNotNull(SlipRc.Hokan))
+                        {
+                            MainDh.Db.Hokan = SlipRc.Hokan;
+                        }
+                    }
+                    OrgRc = ((AlneNix.ProjectTable)(object)MainData).All;
+                    MainDh.MeisaiFocus("HOKAN");
+                    if (subPanelBar.BtnV.Checked)
+                    {
+                        ClickInvoker.Click(subPanelBar.BtnV, true);
+                    }
+                    if (ProjNaviData.ExistRecord)
+                    {
+                        ProjNaviDh.Db.Clear(null);
+                    }
+                    SqlHelper.CopyDt2Dt(seibanRecord, ProjNaviData, null, false, null, true, true);
+                    ProjNaviData.JobBranch = 1;
+                    ProjNaviData.AcceptChanges();
+                    projCalculator.MentSeibSeik(new AlneNix.TSeibRc(), seibanRecord.All);
+                    ProjNaviDh.MeisaiHyouji();
+                }
+            }
+            else if (TextExtensions.In(Dh, new DataHouseControl[] { MainDh, Proj2Dh, Proj3Dh, Proj4Dh }))
+            {
+                if (Dh.Db.FieldExist("PSTATUS") && TextExtensions.In(Dh.Db.PStatus, pStatusFilter))
+                {
+                    // When the new status is in pStatusFilter, the original status must be one of
+                    // 9, 92, 6, 62, 7, 72, 8 or 82. Otherwise the save stops.
+                    if (TextExtensions.NotIn(UiMessages.ConvI(Dh.Db.OrgVal("PSTATUS", null)), new int[] { 9, 92, 6, 62, 7, 72, 8, 82 }))
+                    {
+                        AppStartup.Err.Exit(MessageTranslator.TransMsg(43196) + "\r\n" + MessageTranslator.TransMsg(43275));
+                    }
+                }
+                AlneNix.TProjRc ProjRc = ((AlneNix.ProjectTable)(object)Dh.Db).All;
+                if (Dh.Db.HaveOrgRow)
+                {
+                    OrgRc = ((AlneNix.ProjectTable)(object)Dh.Db).AllOrg;
+                }
+                if (ProjRc.JEda == 0)
+                {
+                    AppStartup.Err.Pool(MessageTranslator.TransMsg(42516));
+                }
+                // NEXTEDA cannot be set on a row that had 0, and cannot be cleared on a row that
+                // had a value. The message shows the original key values.
+                if (Dh.Db.FieldExist("NEXTEDA") && (OrgRc.NextEda != Dh.Db.NextEda))
+                {
+                    var ttt = "";
+                    if (OrgRc.NextEda == 0)
+                    {
+                        if (!AppGlobals.TextReadWrite)
+                        {
+                            ttt = "\r\n" + MessageTranslator.TransMsg(46433);
+                        }
+                        AppStartup.Err.Exit(MessageTranslator.TransMsg(46432) + ttt + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + OrgRc.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + OrgRc.BEda.ToString() + ", " + MessageTranslator.TransMsg(2278) + "=" + OrgRc.JEda.ToString() + ", " + MessageTranslator.TransMsg(18208) + "=" + OrgRc.NextEda.ToString());
+                    }
+                    if (Dh.Db.NextEda == 0)
+                    {
+                        if (!AppGlobals.TextReadWrite)
+                        {
+                            ttt = "\r\n" + MessageTranslator.TransMsg(46435) + "\r\n" + MessageTranslator.TransMsg(46436);
+                        }
+                        AppStartup.Err.Exit(MessageTranslator.TransMsg(46434) + ttt + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + OrgRc.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + OrgRc.BEda.ToString() + ", " + MessageTranslator.TransMsg(2278) + "=" + OrgRc.JEda.ToString() + ", " + MessageTranslator.TransMsg(18208) + "=" + OrgRc.NextEda.ToString());
+                    }
+                }
+                // The loop check runs on the values being saved, so a new NEXTEDA that links back
+                // into the chain is caught before any totals are written.
+                SqlHelper.CheckKouseiLoop(AppStartup.ProjTbl, ProjRc.JEda, ProjRc.NextEda, ProjRc.Seiban, ProjRc.BEda, 0);
+                if (TextExtensions.isNotNull(SqlHelper.GetStr("select FDATE from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(ProjRc.Seiban, ProjRc.BEda, ""))))
+                {
+                    AppStartup.Err.Pool(MessageTranslator.TransMsg(35158));
+                }
+                fromSItem = false;
+                // projCalculator may still be null here, because the new-record branch above is
+                // not run for these handlers.
+                if (projCalculator == null)
+                {
+                    projCalculator = new AlneNix.AllocationManager(SystemSettings);
+                }
+                projCalculator.CheckNewSeib(Dh.Db, true);
+                projCalculator.CheckOyaProjJissekiAri(Dh.Db, ProjRc, NewRecord, false, false, -999, null);
+                if (NewRecord)
+                {
+                    SqlHelper.CheckItemErrExit(Dh.Db.Code, Dh.Db.Bumo, AppStartup.Teigi.Proj.TableCaption);
+                    // The old values are captured before the Add calls change the record.
+                    CopyToOldProjRc(Dh.Db);
+                    projCalculator.AddItem(Dh.Db, Dh.Db.YDate, Dh.Db.PDate, Dh.Db.NDate);
+                    projCalculator.AddZaik(Dh.Db);
+                    projCalculator.AddSect(Dh.Db, true);
+                    // AddTank returning false means no unit price was added, so the labour-time
+                    // entry from AddJika is used instead.
+                    if (!projCalculator.AddTank(Dh.Db))
+                    {
+                        projCalculator.AddJika(Dh.Db);
+                    }
+                    // A seiban row is created only when it is missing and this is the last link
+                    // (NEXTEDA 0). PDATE is not copied, and HLevel is fixed at 3.
+                    if (AppGlobals.TextReadWrite && (Dh.Db.NextEda == 0))
+                    {
+                        AlneNix.SeibanTable SeibData = new SeibanTable();
+                        if (TextExtensions.isNull(SqlHelper.GetStr("select SEIBAN from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""))))
+                        {
+                            SeibData.AddRow(true);
+                            SqlHelper.CopyDt2Dt(Dh.Db, SeibData, new List<string>() { "PDATE" }, false, null, true, true);
+                            SeibData.HLevel = 3;
+                            SeibData.Post(true, false, true);
+                        }
+                    }
+                }
+                else
+                {
+                    // A KVOL decrease is checked against the seiban HVOL only in the listed
+                    // statuses. Going below HVOL is allowed only down to zero, and only after the
+                    // user confirms. Zero then calls KaijoReceFromSeib for the seiban branch. Any
+                    // other amount below HVOL stops the save, and a missing HVOL stops it as well.
+                    if ((OrgRc.KVol > ProjRc.KVol) && TextExtensions.In(Dh.Db.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
+                    {
+                        decimal? HVol = SqlHelper.GetDcmEx("select HVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                        if (TextExtensions.isNotNull(HVol))
+                        {
+                            if ((Dh.Db.KeyVolume < HVol))
+                            {
+                                if (Dh.Db.KeyVolume == 0)
+                                {
+                                    if (!UiMessages.MsgDlgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(46440) + "\r\n" + MessageTranslator.TransMsg(46441) + "\r\n" + SqlHelper.MakeSeibEMsg(Dh.Db.Seiban, Dh.Db.BEda)))
+                                    {
+                                        AppStartup.Err.CancelProc(MessageTranslator.TransMsg(29786));
+                                    }
+                                    projCalculator.KaijoReceFromSeib(Dh.Db.Seiban, Dh.Db.BEda, true);
+                                }
+                                else
+                                {
+                                    AppStartup.Err.Exit(MessageTranslator.TransMsg(39156) + "\r\n" + MessageTranslator.TransMsg(39157) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Db.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Db.BEda.ToString());
+                                }
+                            }
+                        }
+                        else
+                        {
+                            AppStartup.Err.Exit(MessageTranslator.TransMsg(35173) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Db.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Db.BEda.ToString());
+                        }
+                    }
+                    MentProj(Dh.Db, NewRecord);
+                    if (!projCalculator.AddTank(Dh.Db))
+                    {
+                        projCalculator.AddJika(Dh.Db);
+                    }
+                    // The original status is read before SetPStatus, because SetPStatus may change
+                    // PStatus. The test below needs the old and the new value side by side.
+                    var oldPStatus = UiMessages.ConvI(Dh.Db.OrgVal("PSTATUS", null));
+                    projCalculator.SetPStatus(Dh.Db, OrgRc);
+                    if (TextExtensions.In(oldPStatus, new int[] { 5, 52, 50, 502, 59, 592 }) && TextExtensions.In(Dh.Db.PStatus, new int[] { 50, 502, 59, 592 }))
+                    {
+                        // Requests are closed (ISTATUS=9) only when the status moves within the
+                        // 5/50/59 family into 50, 502, 59 or 592. The key uses the original PORDER
+                        // and PEDA, so the request that was linked before this edit is the one
+                        // updated.
+                        SqlHelper.ExeSQL("update " + AppStartup.IraiTbl + " set ISTATUS=9" + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakePOrderEStr(UiMessages.ConvS(Dh.Db.OrgVal("PORDER", null), false), UiMessages.ConvI(Dh.Db.OrgVal("PEDA", null)), ""));
+                    }
+                    projCalculator.MentRBan(Dh.Db);
+                    // Labour time is added only when the row had no times before and now has some.
+                    // Existing times are not added twice.
+                    if (OrgRc.DTime == 0 && OrgRc.STime == 0)
+                    {
+                        if (ProjRc.DTime > 0 || ProjRc.STime > 0)
+                        {
+                            projCalculator.AddJika(Dh.Db);
+                        }
+                    }
+                    // Unit price is added only when the original price was zero and the new one is
+                    // positive.
+                    if (OrgRc.Price == 0 && ProjRc.Price > 0)
+                    {
+                        projCalculator.AddTank(Dh.Db);
+                    }
+                    if (OrgRc.JCode != ProjRc.JCode)
+                    {
+                        if (TextExtensions.In(Dh.Db.PStatus, new int[] { 1, 12, 11, 112, 55, 552, 6, 62, 77, 772 }))
+                        {
+                            // A JCode change in these statuses needs an order number, because the
+                            // slips are found by POrder.
+                            if (TextExtensions.isNull(Dh.Db.POrder))
+                            {
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(35159) + "\r\n" + MessageTranslator.TransMsg(35387));
+                            }
+                            // The JCode cannot be changed once any actual quantity (TJITU+TJITUM)
+                            // has been booked against this order branch.
+                            if (SqlHelper.GetDcm("select sum(TJITU+TJITUM) from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, "")) > 0)
+                            {
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(35161));
+                            }
+                            AlneNix.SlipTable SlipData = new SlipTable();
+                            // The row with KBAN 0 is loaded and kept as the template. The rows
+                            // with KBAN>0 are then deleted and rebuilt from it under the new
+                            // JCode.
+                            if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(Dh.Db.POrder, Dh.Db.ProcessBranch, 0, ""), false))
+                            {
+                                SqlHelper.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, "") + " and KBAN>0");
+                                SlipData.JCode = ProjRc.JCode;
+                                AlneNix.TSlipRc SlipRc = SlipData.All;
+                                string msg = "";
+                                if (closer == null)
+                                {
+                                    closer = new AlneNix.SlipProcessor(SystemSettings);
+                                }
+                                closer.MakeKoutFromXKOUT(ref SlipRc, ref msg, AlneNix.TMentHost.Yes, false, false);
+                                if (TextExtensions.In(SystemSettings.KouteiType, new int[] { 3, 4 }))
+                                {
+                                    SlipData.KoutHiki = SlipRc.KoutHiki;
+                                }
+                                SlipData.Post(true, false, true);
+                            }
+                        }
+                        else if (TextExtensions.NotIn(Dh.Db.PStatus, new int[] { 0, 2 }))
+                        {
+                            AppStartup.Err.Exit(MessageTranslator.TransMsg(35162));
+                        }
+                    }
+                    // Slip YDate is copied over only when Kahi changed and the record is flagged
+                    // provisional (ProvisionalFlag 1).
+                    if ((OrgRc.Kahi != ProjRc.Kahi) && (Dh.Db.ProvisionalFlag == 1))
+                    {
+                        AlneNix.SlipTable SlipData = new SlipTable();
+                        if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, ""), false))
+                        {
+                            // GetSQL leaves the table on its first row, so a do/while visits every
+                            // row once. All rows are posted together afterwards.
+                            do
+                            {
+                                SlipData.YDate = Dh.Db.YDate;
+                            } while (SlipData.Next());
+                            SlipData.Post(true, false, true);
+                        }
+                    }
+                    if (OrgRc.NextEda != 0 && Dh.Db.NextEda == 0)
+                    {
+                        // NEXTEDA can be cleared only when no other row in the same SEIBAN/BEDA
+                        // already has NEXTEDA=0 and RBAN=0.
+                        if (SqlHelper.ExistsSQL("select * from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(Dh.Db.Seiban) + " and BEDA=" + Dh.Db.BEda + " and NEXTEDA=0 and RBAN=0"))
+                        {
+                            AppStartup.Err.Exit(MessageTranslator.TransMsg(36087));
+                        }
+                    }
+                    if (Dh.Db.NextEda == 0 && OrgRc.KVol != ProjRc.KVol && TextExtensions.In(Dh.Db.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
+                    {
+                        decimal sHVol = SqlHelper.GetDcm("select KVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                        // This is the total KVOL that should belong to the seiban branch. It takes
+                        // the edited row's new KVOL and adds the KVOL of the other rows in the
+                        // same SEIBAN/BEDA with RBAN=0 and NEXTEDA=0, leaving out this JEDA. For
+                        // example, this row at 30 plus two others at 20 and 50 gives 100. A seiban
+                        // KVOL of 90 is then rewritten to 100.
+                        decimal pKVol = ProjRc.KVol + SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, "") + " and " + AppStartup.SqlLiterals.NotEqOrNull("JEDA", Dh.Db.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
+                        if (pKVol != sHVol)
+                        {
+                            AlneNix.SeibanTable SeibData = new SeibanTable();
+                            if (SeibData.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""), false))
+                            {
+                                AlneNix.TSeibRc OrgSeibRc = SeibData.All;
+                                AlneNix.TSeibRc SeibRc = SeibData.All;
+                                SeibRc.KVol = pKVol;
+                                projCalculator.MentSeibSeik(OrgSeibRc, SeibRc);
+                            }
+                            // This update runs whether or not the seiban row was loaded above.
+                            // When no row matches, the update affects nothing.
+                            SqlHelper.ExeSQL("update " + AppStartup.SeibTbl + " set KVOL=" + SqlHelper.KakkoF(pKVol) + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                        }
+                    }
+                }
+                Dh.CallCalcFields(false);
+            }
+            SharedState.ErrF.Return(null);
+        }
+
+        /// <summary>
+        /// This moves a code from OldVendor to NewVendor in every created table that has CODE and
+        /// VENDOR columns. It returns false only when the user cancels.
+        /// </summary>
+        public bool MentVendor(string dCode, string OldVendor, string NewVendor, string dPOrder = "", int dPEda = 0, AlneNix.DataRowEditor ProjData = null)
+        {
+            var Exec = true;
+            bool DelFlag = false;
+            string sInputDate;
+            string sSql1 = "";
+            string sSql2 = "";
+            try
+            {
+                AppStartup.Counter.Start(MessageTranslator.TransMsg(35388), AppStartup.Teigi.Tables.Count, "", true);
+                foreach (var TW in AppStartup.Teigi.GetTablesbyKind(null, true, true))
+                {
+                    AppStartup.Counter.Count();
+                    AppStartup.Counter.CMsg(TW.TableName);
+                    if (AppStartup.Counter.Canceled)
+                    {
+                        // On cancel, the tables already processed keep their new vendor. Only the
+                        // remaining tables are left untouched.
+                        return false;
+                    }
+                    // Tables whose name starts with CharV are skipped.
+                    if (TextExtensions.Substr(TW.TableName, 0, 1) != AppGlobals.CharV)
+                    {
+                        if (TW.IsCreated)
+                        {
+                            // Trace, activity, transaction and request tables are never changed by
+                            // a vendor move.
+                            if (TextExtensions.NotIn(TW.SchemaTable, new string[] { AppStartup.TrceTbl, AppStartup.AActTbl, AppStartup.ATrnTbl, AppStartup.IraiTbl }))
+                            {
+                                if (TW.SchemaTable == AppStartup.ProjTbl)
+                                {
+                                    if (TextExtensions.isNotNull(ProjData))
+                                    {
+                                        // The project row being edited is left out, so its own
+                                        // save keeps control of its vendor. Only rows with RBAN=0
+                                        // are changed.
+                                        sSql2 = " and (SEIBAN<>" + AppStartup.SqlLiterals.MojiIns(ProjData.Seiban) + " or BEDA<>" + ProjData.BEda + " or JEDA<>" + ProjData.JobBranch + ") and RBAN=0";
+                                    }
+                                    else
+                                    {
+                                        sSql2 = " and RBAN=0";
+                                    }
+                                }
+                                else
+                                {
+                                    sSql2 = "";
+                                }
+                                // With no order number, every row for the code moves. With an
+                                // order number, only rows for that PORDER/PEDA move, and no merge
+                                // delete is done, so a primary-key clash is not resolved there.
+                                if (TextExtensions.isNull(dPOrder))
+                                {
+                                    DelFlag = false;
+                                    sSql1 = "";
+                                    if (TW.GetFieldNameList.Contains("VENDOR") && TW.GetFieldNameList.Contains("CODE"))
+                                    {
+                                        if (OldVendor == AppGlobals.cProjBumo)
+                                        {
+                                            // Rows are merged by deleting only when OldVendor
+                                            // equals cProjBumo and VENDOR is part of the table's
+                                            // primary index. In every other case a plain update is
+                                            // done and no row is removed.
+                                            DelFlag = AppStartup.Teigi.GetTable(TW.TableName).PrimaryIndex.FieldsStr.Contains("VENDOR");
+                                            if (DelFlag)
+                                            {
+                                                sSql1 = " and not exists(select CODE from " + TW.SchemaTable + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + ")";
+                                            }
+                                        }
+                                        if (TW.GetFieldNameList.Contains("INPUTDATE"))
+                                        {
+                                            sInputDate = AppStartup.SqlLiterals.SetInputDate(false);
+                                        }
+                                        else
+                                        {
+                                            sInputDate = "";
+                                        }
+                                        // This update must run before the delete below. sSql1
+                                        // leaves out every old-vendor row whose CODE already has a
+                                        // row under NewVendor. The delete then removes exactly
+                                        // those leftovers. If the order were reversed, every
+                                        // old-vendor row would be deleted and nothing would be
+                                        // moved.
+                                        AppStartup.SqlLiterals.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor) + sSql1 + sSql2);
+                                        if (DelFlag)
+                                        {
+                                            SqlHelper.ExeSQL("delete from " + TW.SchemaTable + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor));
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    if (TW.GetFieldNameList.Contains("VENDOR") && TW.GetFieldNameList.Contains("CODE") && TW.GetFieldNameList.Contains("PORDER") && TW.GetFieldNameList.Contains("PEDA"))
+                                    {
+                                        if (TW.GetFieldNameList.Contains("INPUTDATE"))
+                                        {
+                                            sInputDate = AppStartup.SqlLiterals.SetInputDate(false);
+                                        }
+                                        else
+                                        {
+                                            sInputDate = "";
+                                        }
+                                        AppStartup.SqlLiterals.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor) + " and PORDER=" + AppStartup.SqlLiterals.MojiIns(dPOrder) + " and PEDA=" + UiMessages.ConvS(dPEda, false) + sSql2);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                // The counter is stopped even when an SQL statement throws or the loop returns
+                // early.
+                AppStartup.Counter.Stop();
+            }
+            return Exec;
+        }
+	}
+}

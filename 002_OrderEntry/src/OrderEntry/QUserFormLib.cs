@@ -1,0 +1,9 @@
+namespace OrderEntry
+{
+	/// <summary>Libイベント</summary>
+	public class QUserFormLib : SharedServices
+	{
+		/// <summary>Libイベント</summary>
+		public QUserFormLib() { }
+	}
+}

@@ -1,0 +1,9 @@
+namespace OrderEntry
+{
+	/// <summary>Libイベント</summary>
+	public class QZaikFormLib : SharedServices
+	{
+		/// <summary>Libイベント</summary>
+		public QZaikFormLib() { }
+	}
+}

@@ -1,0 +1,5 @@
+namespace OrderEntry {
+    partial class ReceiptActPrintForm {
+        System.ComponentModel.IContainer components = null;
+    }
+}

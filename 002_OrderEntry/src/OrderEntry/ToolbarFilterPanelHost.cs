@@ -1,0 +1,9 @@
+namespace OrderEntry
+{
+    /// <summary>
+    /// Adds no members of its own; everything comes from SharedServices.
+    /// </summary>
+    public class ToolbarFilterPanelHost : SharedServices
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Configuration.Install;
+using AlneNix;
+using Module = System.Reflection.Module;
+
+namespace TxService40
+{
+    static class ServiceEntry
+    {
+        public static string ReleaseDate = "2024/04/15";
+        
+        [STAThread]
+        static void Main(string[] args)
+        {
+            // "$$$" skips the release check; any other value must equal the library's release date
+            // or the process logs both dates and exits before registering the service.
+            if (ReleaseDate != "$$$" && ReleaseDate != GFE.cReleaseDate)
+            {
+                tt.Log.Text(UDE.TransMsg(46997) + "\r\n" + UDE.TransMsg(44467) + " = " + ReleaseDate + "\r\n" + UDE.TransMsg(39672) + " = " + GFE.cReleaseDate);
+                return;
+            }
+
+            // Arguments are ignored here; the config path is read from the start parameters in
+            // OnStart.
+            for (int j = 0; j < args.Length; ++j) { }
+
+            System.ServiceProcess.ServiceBase.Run(new System.ServiceProcess.ServiceBase[]
+            {
+                new TxWindowsService()
+            });
+        }
+    }
+}

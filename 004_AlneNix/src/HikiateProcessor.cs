@@ -1,0 +1,532 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using BUBr;
+using CJBas;
+using CJmCMn;
+using CJmPGHMp;
+using NonMailNetLib;
+
+namespace AlneNix
+{
+    public partial class HikiateProcessor
+    {
+        #region Member
+
+        public static string cNull = "null";
+        public static List<string> ClearedSlip = new List<string>();
+        public static List<string> SeibHKuList = new List<string>();
+        public static List<string> SeibZensuuHikiateSActAriList = new List<string>();
+        #endregion
+
+        public bool GetProjPOrderWhenNullOrFukusuuOfHiki(
+           BUBeKPSqu pd,
+           ref RecordEditor Data)
+        {
+            bool Result = true;
+            BUBeKPSqu cfg = new BUBeKPSqu();
+            BUBeKPSqu projPOrderCfg = new BUBeKPSqu();
+            SlipQuery projPOrderSlip = new SlipQuery();
+            TSlipRc pOrderSlip = default(TSlipRc);
+            String whereStr = "";
+
+            String orderByStr = "";
+            String joinXKuStr = "";
+            String whereHeadStr = "";
+
+
+            Data.Clear();
+
+            Func<RecordEditor, bool> getAllData = data =>
+           {
+               bool localResult = true;
+               String getAllDataStr = "";
+               String orderStr = "";
+
+               if (cfg.GetSQL("select CODE,PORDER,PEDA from " + AppGlobals.ProjTbl + " where " +
+                              SqlBuilder.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")))
+               {
+                   if (cfg.POrder.isNotNull() && cfg.POrder != GlobalConfig.cFukuSuuPOrder)
+                   {
+                       if (projPOrderSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " +
+                                                 SqlBuilder.MakePOrderEKStr(cfg.POrder, cfg.PEda)) == false)
+                       {
+                           localResult = false;
+                           return localResult;
+                       }
+
+                       pOrderSlip = projPOrderSlip.All;
+
+                       getAllDataStr = "select * from " + AppGlobals.HikiTbl + " where " +
+                                       SqlBuilder.MakePOrderECodeStr(pOrderSlip.POrder, pOrderSlip.PEda, pd.Code) +
+                                       " and WCODE=" + SqlBuilder.MojiIns(pOrderSlip.WCode) +
+                                       " and DOSEIBAN=" + pd.DoSeiban;
+
+                       // For these statuses the request quantity was already changed, so the old
+                       // KVOL is what matches the earlier hikiate row and should sort first.
+                       if (pd.PStatus.In(new int[] { 10, 102, 7, 72, 8, 82 }))
+                       {
+                           orderStr = " order by (case when KVOL=" + SqlBuilder.KakkoF(pd.GetOldDcm("KVOL")) + " then 0 else 1 END)";
+                       }
+                       else
+                       {
+                           orderStr = " order by (case when KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 END)";
+                       }
+
+                       if (pd.DoSeiban.In(new int[] { 1 }))
+                       {
+                           // When DoSeiban is 1 the candidates are the union of the kit query
+                           // (whereHeadStr, prefixed by the WITH clause in joinXKuStr) and the
+                           // slip query, ordered by orderByStr; these outer variables are only
+                           // filled in the last branch, so the lambda must run after they are
+                           // assigned.
+                           getAllDataStr = joinXKuStr + " select h.* from (" + whereHeadStr + " union " + getAllDataStr + ") h " + orderByStr;
+                       }
+                       else
+                       {
+                           getAllDataStr += orderStr;
+                       }
+
+                       if (data.GetSQL(getAllDataStr) == false)
+                       {
+                           localResult = false;
+                       }
+                   }
+                   else
+                   {
+                       localResult = false;
+                   }
+               }
+               return localResult;
+           };
+
+            // NextEda 0 means an inspection issue; its candidates come from the link table as rows
+            // with HID 0, and a link matching the request's own POrder/PEda sorts first.
+            if (pd.NextEda == 0)
+            {
+                //あらかじめ手配を持っている検査出庫指示
+
+                if (pd.POrder.isNotNull())
+                {
+                    orderByStr = " order by (case when (PORDER=" + SqlBuilder.MojiIns(pd.POrder) +
+                                 " and PEDA=" + pd.PEda + ") then 0 else 1 end)";
+                }
+
+                if (Data.GetSQL("select 0 as HID,PORDER,PEDA,HVOL as KVOL from " +
+                                AppGlobals.LnkPTbl + " where SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                                " and BEDA=" + pd.BEda + orderByStr) == false)
+                {
+                    Result = false;
+                }
+            }
+            else if (pd.DoSeiban.In(new int[] { 0 }))
+            {
+                Result = getAllData(Data);
+            }
+            else
+            {
+                //あらかじめ手配を持っている出庫指示
+                if (cfg.GetSQL("select CODE from " + AppGlobals.ProjTbl + " where " +
+                               SqlBuilder.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")) == false)
+                {
+                    Result = false;
+                    return Result;
+                }
+
+                if (pd.POrder.isNotNull())
+                {
+                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                                 " and h.BEDA=" + pd.BEda.ToString() +
+                                 ") then 0 else 1 end)" +
+                                 ",(case when (h.IPORDER=" + SqlBuilder.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                 ") then 0 else 1 end)";
+                }
+                else if (pd.DoSeiban.In(new int[] { 1 }))
+                {
+                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
+                                 " then 0 else 1 end)" +
+                                 ",(case when " + SqlBuilder.IsNull("h.IPORDER") + " then 0 else 1 end)" +
+                                 ",(case when h.KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                }
+                else
+                {
+                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
+                                 " then 0 else 1 end)" +
+                                 ",(case when h.KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                }
+
+                if (projPOrderCfg.GetSQL("select PORDER,PEDA from " + AppGlobals.ProjTbl + " where SEIBAN=" +
+                                         SqlBuilder.MojiIns(pd.Seiban) + " and BEDA=" + pd.BEda +
+                                         " and RBAN=0 and CODE=" + SqlBuilder.MojiIns(pd.Code) +
+                                         " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92)" +
+                                         " and KVOL>0 and (" + AppGlobals.LL.NotEqOrNull("PORDER", SqlBuilder.MojiIns(pd.POrder)) +
+                                         " or " + AppGlobals.LL.NotEqOrNull("PEDA", pd.PEda.ToString()) + ")" +
+                                         " and " + SqlBuilder.IsNotNull("PORDER")))
+                {
+                    // do/while because GetSQL already placed the first row; each row adds one
+                    // "(IPORDER and IEDA)" term joined by OR.
+                    do
+                    {
+                        whereStr = SqlBuilder.PlusOr(whereStr) + "(h.IPORDER=" + SqlBuilder.MojiIns(projPOrderCfg.POrder) + " and h.IEDA=" +
+                                   projPOrderCfg.PEda + ")";
+                    } while (projPOrderCfg.Next());
+
+                    if (whereStr.isNotNull())
+                    {
+                        if (pd.POrder.isNotNull())
+                        {
+                            orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                                         " and h.BEDA=" + pd.BEda.ToString() + ")" +
+                                         " then 0 else 1 end)" +
+                                         ",(case when (h.IPORDER=" + SqlBuilder.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                         ") then 0 else (case when (" + whereStr + ") then 2 else 1 end) end)";
+                        }
+                        else
+                        {
+                            // Rows belonging to other slips of the same project sort after the
+                            // rest (3 after 2), so they are taken last.
+                            orderByStr = orderByStr + ",(case when (" + whereStr + ") then 3 else 2 end)";
+                        }
+                    }
+                }
+
+                joinXKuStr = SqlBuilder.MakeWithKuSeib(pd.Seiban, pd.BEda.ToString(), true);
+
+                whereHeadStr =
+                    " select h.* from " + AppGlobals.HikiTbl + " h," + AppGlobals.SlipTbl + " s,saiki " +
+                    " where h.IPORDER=saiki.koip and h.IEDA=saiki.koed and s.PORDER=h.PORDER and s.PEDA=h.PEDA " +
+                    " and h.CODE=" + SqlBuilder.MojiIns(pd.Code) + " and h.OYACODE = " + SqlBuilder.MojiIns(cfg.Code) +
+                    " and s.CODE=" + SqlBuilder.MojiIns(cfg.Code) + "";
+
+                //製品一括の場合全製番取得
+                if (pd.DoSeiban.In(new int[] { 1 }))
+                {
+                    Result = getAllData(Data);
+                }
+                else if (Data.GetSQL(joinXKuStr + whereHeadStr + orderByStr) == false)
+                {
+                    Result = false;
+                }
+            }
+            return Result;
+        }
+
+        public void HikiateOneSlip(
+          TableBase hd,
+          SlipQuery oyaSlipRc,
+          SlipQuery hikiateSlip)
+        {
+            //引当先の未引当がない場合は飛ばす
+
+            if (hikiateSlip.KVol0 - hikiateSlip.HVol == 0)
+            {
+                return;
+            }
+
+            hd.iPOrder = hikiateSlip.POrder;
+            hd.iEda = hikiateSlip.PEda;
+
+            hd.Seiban = oyaSlipRc.Seiban;
+            hd.BEda = oyaSlipRc.BEda;
+
+            List<THikiRc> printHikiList = new List<THikiRc>();
+
+            if (hd.DoSeiban == 4)
+            {
+                //手配にある分は引当済みにする
+                BUBeqLOmu tehaiDetail = new BUBeqLOmu();
+                BUBeCJFtu tehaiSeiban = new BUBeCJFtu();
+
+                // overKVol is what still has to be placed; each seiban takes at most its own open
+                // amount, e.g. request 10 against seibans open 4 and 3 leaves 3 over.
+                decimal overKVol = hd.KVol;
+
+                if (tehaiDetail.GetSQL("select * from " + AppGlobals.LnkPTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda)) !=
+                    false)
+                {
+                    // The loop stops early once the whole request is placed, even if more link
+                    // rows remain.
+                    do
+                    {
+                        if (tehaiSeiban.GetSQL("select * from " + AppGlobals.SeibTbl + " where SEIBAN=" + SqlBuilder.MojiIns(tehaiDetail.Seiban) + " and BEDA=" + tehaiDetail.BEda) != false)
+                        {
+                            decimal tehaiNoHikiate = tehaiSeiban.KVol - tehaiSeiban.HVol;
+
+                            tehaiSeiban.HVol = tehaiSeiban.HVol + Calculator.Small(tehaiNoHikiate, overKVol);
+                            overKVol = overKVol - Calculator.Small(tehaiNoHikiate, overKVol);
+
+                            tehaiSeiban.Post();
+                        }
+                    } while (tehaiDetail.Next() && overKVol > 0);
+
+                    //残りは引き当てない
+
+                    if (overKVol > 0)
+                    {
+                        // The leftover is split into a new hikiate row with no slip and no seiban,
+                        // so it stays open; hd keeps only the part that was placed.
+                        hd.KVol = hd.KVol - overKVol;
+                        hd.KVol0 = hd.KVol;
+
+                        THikiRc newHikiRow = hd.All;
+
+                        newHikiRow.KVol = overKVol;
+                        newHikiRow.KVol0 = newHikiRow.KVol;
+                        newHikiRow.ClearIP();
+                        newHikiRow.ClearSeib();
+                        // The new row takes the current max ID from the table; this must happen
+                        // before Insert so the copy does not reuse hd's HID.
+                        newHikiRow.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+
+                        hd.Insert(newHikiRow, TDMode.New);
+
+                        printHikiList.Add(newHikiRow);
+                    }
+
+                    hd.Post();
+                }
+            }
+            else
+            {
+                //引当元の製番を引当先と継承（トレース用のみ）
+                if (hikiateSlip.Seiban.isNull())
+                {
+                    hikiateSlip.Seiban = oyaSlipRc.Seiban;
+                    hikiateSlip.BEda = oyaSlipRc.BEda;
+                }
+
+                decimal noHikiate = hikiateSlip.KVol0 - hikiateSlip.HVol;
+
+                // If the request fits in the open amount it is placed whole and no split row is
+                // made.
+                if (hd.KVol <= noHikiate)
+                {
+                    hikiateSlip.HVol = hikiateSlip.HVol + hd.KVol;
+                }
+                else
+                {
+                    // Split case, e.g. open 6 and request 10: hd keeps 6, the slip becomes fully
+                    // placed, and a new open row of 4 is inserted.
+                    THikiRc newHikiRow = hd.All;
+
+                    decimal beforeKVol = hd.KVol;
+                    hd.KVol = noHikiate;
+                    hd.KVol0 = hd.KVol;
+                    hikiateSlip.HVol = hikiateSlip.HVol + noHikiate;
+
+                    newHikiRow.ClearIP();
+                    newHikiRow.ClearSeib();
+                    newHikiRow.KVol = beforeKVol - hd.KVol;
+                    newHikiRow.KVol0 = newHikiRow.KVol;
+                    newHikiRow.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+
+                    hd.Insert(newHikiRow, TDMode.New);
+
+                    printHikiList.Add(newHikiRow);
+                }
+
+                // The slip is saved before hd so that the cascade below reads the updated HVol.
+                hikiateSlip.Update(false, "");
+                hd.Post();
+
+                //製番引当が終わっているのは問題なので行ける限り引当する（特に２製番以上にまたがったときヤバい）
+
+                TableBase RAIiData = new TableBase();
+
+                // All kit hikiate rows (DOSEIBAN 1 or 2) placed on this slip get its seiban, and
+                // that seiban is carried down to their own slips.
+                if (RAIiData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) +
+                                    " and " + SqlBuilder.IsNotNull("IPORDER") + " and DOSEIBAN in(1,2)") != false)
+                {
+                    do
+                    {
+                        RAIiData.Seiban = hikiateSlip.Seiban;
+                        RAIiData.BEda = hikiateSlip.BEda;
+                        SetSeibanHikiZumiOnly(RAIiData);
+                    } while (RAIiData.Next());
+
+                    RAIiData.Post();
+                }
+            }
+
+            // hd is appended last, after any split rows, so every affected row is passed on to
+            // JoinHikiAll.
+            printHikiList.Add(hd.All);
+
+            foreach (var item in printHikiList)
+            {
+                JoinHikiAll(item);
+            }
+        }
+
+        public void SetSeibanHikiZumiOnly(TableBase hd)
+        {
+            // Only rows that are placed on a slip and are not DoSeiban 0 carry their seiban on.
+            if (hd.iPOrder.isNull() || hd.DoSeiban == 0)
+            {
+                return;
+            }
+
+            SlipQuery hikiateSlip = new SlipQuery();
+
+            if (hikiateSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + SqlBuilder.MakePOrderEKStr(hd.iPOrder, hd.iEda)) !=
+                false)
+            {
+                // Only slips that have no seiban yet are filled in, so a slip reached a second
+                // time stops the recursion.
+                if (hikiateSlip.Seiban.isNull())
+                {
+                    hikiateSlip.Seiban = hd.Seiban;
+                    hikiateSlip.BEda = hd.BEda;
+
+                    TableBase lData = new TableBase();
+
+                    // Rows on this slip that have no seiban but are placed on a further slip
+                    // recurse one level down; the chain ends when a slip already has a seiban.
+                    if (lData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) + " and " +
+                                     SqlBuilder.IsNull("SEIBAN") + " and " + SqlBuilder.IsNotNull("IPORDER")) != false)
+                    {
+                        do
+                        {
+                            lData.Seiban = hikiateSlip.Seiban;
+                            lData.BEda = hikiateSlip.BEda;
+
+                            SetSeibanHikiZumiOnly(lData);
+                        } while (lData.Next());
+
+                        lData.Post();
+                    }
+
+                    hikiateSlip.Post();
+                }
+            }
+        }
+
+        public void HikiateS_Seiban(
+          TableBase hd,
+          SlipQuery oyaSlipData,
+          BUBeCJFtu hikiateSSeib)
+        {
+            // A seiban with nothing left open is skipped, and hd is left untouched.
+            if (hikiateSSeib.KVol - hikiateSSeib.HVol <= 0)
+            {
+                return;
+            }
+
+            decimal restKVol = hd.KVol;
+            decimal hikiKVol = 0;
+
+            BUBeqLOmu tehaiCfg = new BUBeqLOmu();
+            SlipQuery currentSlip = new SlipQuery();
+
+            if (tehaiCfg.GetSQL("select * from " + AppGlobals.LnkPTbl + " where SEIBAN=" + SqlBuilder.MojiIns(hikiateSSeib.Seiban) + " and BEDA=" + hikiateSSeib.BEda) != false)
+            {
+                do
+                {
+                    if (currentSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where PORDER=" + SqlBuilder.MojiIns(tehaiCfg.POrder)
+                                           + " and PEDA=" + tehaiCfg.PEda + " and KBAN=0") != false)
+                    {
+                        decimal tehaiHikiZumiKVol =
+                            SqlBuilder.GetDcm("select sum(KVOL) from " + AppGlobals.HikiTbl + " where IPORDER=" +
+                                      SqlBuilder.MojiIns(currentSlip.POrder) + " and IEDA=" + currentSlip.PEda);
+                        // What is still free on a link is the linked HVol minus everything already
+                        // placed on that slip; zero or less skips it, so a slip is never given
+                        // more than was ordered.
+                        decimal hikiNKVol = tehaiCfg.HVol - tehaiHikiZumiKVol;
+
+                        //なぜか手配しているより多く引き当てて、登録件数が多くなって出庫指示されヤバい
+
+                        if (hikiNKVol > 0)
+                        {
+                            hd.iPOrder = currentSlip.POrder;
+                            hd.iEda = currentSlip.PEda;
+
+                            //計上データは未引当のみ残される
+                            hd.Seiban = oyaSlipData.Seiban;
+                            hd.BEda = oyaSlipData.BEda;
+
+                            // hd is cut down to the free amount on this slip.
+                            if (hd.KVol > hikiNKVol)
+                            {
+                                hd.KVol = hikiNKVol;
+                                hd.KVol0 = hd.KVol;
+                            }
+
+                            restKVol -= hd.KVol;
+                            hikiKVol += hd.KVol;
+
+                            // The rest goes into a fresh row with no slip and no seiban; hd now
+                            // points at that row, so the next link row fills the rest and anything
+                            // still left stays open.
+                            if (restKVol > 0)
+                            {
+                                THikiRc hikiRc = hd.All;
+
+                                hd.AddRow();
+                                hd.Put(hikiRc);
+
+                                hd.KVol = restKVol;
+                                hd.KVol0 = hd.KVol;
+                                hd.ClearIP();
+                                hd.ClearSeib();
+                                hd.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+                            }
+                        }
+                    }
+                } while (tehaiCfg.Next() && restKVol > 0);
+            }
+
+            // The seiban's HVol rises only by what was actually placed, not by the request.
+            hikiateSSeib.HVol = hikiateSSeib.HVol + hikiKVol;
+            hikiateSSeib.Update(false, "");
+
+            hd.Post();
+        }
+
+        #region TSlipRc
+
+        public enum TKaijyoMode
+        {
+            All,
+            S,
+            F,
+            No,
+        }
+
+        #endregion
+
+        #region TMentRc
+        public struct TMentRc
+        {
+            public String Seiban;
+            public int BEda;
+            public int JEda;
+        }
+
+        #endregion
+
+        public enum TSeibShoriMode
+        {
+            NokosuJitu,
+            CancelJitu,
+            Kakunin,
+        }
+
+        #region MentSeibInLoop
+        public struct MentSeibInLoop
+        {
+            //製番あるのでtrue,nullならfalse
+            public bool InLoop;
+            //１部でもメント確認した場合、メント確認済みにする
+            public bool DoMentKoItem;
+
+            public MentSeibInLoop(bool Loop, bool DoMentKo)
+            {
+                this.InLoop = Loop;
+                this.DoMentKoItem = DoMentKo;
+            }
+        }
+        #endregion
+    }
+}
