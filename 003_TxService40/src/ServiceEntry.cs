@@ -14,9 +14,9 @@ namespace TxService40
         {
             // "$$$" skips the release check; any other value must equal the library's release date
             // or the process logs both dates and exits before registering the service.
-            if (ReleaseDate != "$$$" && ReleaseDate != GFE.cReleaseDate)
+            if (ReleaseDate != "$$$" && ReleaseDate != AppGlobals.cReleaseDate)
             {
-                tt.Log.Text(UDE.TransMsg(46997) + "\r\n" + UDE.TransMsg(44467) + " = " + ReleaseDate + "\r\n" + UDE.TransMsg(39672) + " = " + GFE.cReleaseDate);
+                tt.Log.Text(MessageTranslator.TransMsg(46997) + "\r\n" + MessageTranslator.TransMsg(44467) + " = " + ReleaseDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppGlobals.cReleaseDate);
                 return;
             }
 

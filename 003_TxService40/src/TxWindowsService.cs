@@ -8,6 +8,7 @@ using System.Management;
 
 using AlneNix;
 using Module = System.Reflection.Module;
+using LicenseManager = AlneNix.LicenseManager;
 
 namespace TxService40
 {
@@ -17,51 +18,51 @@ namespace TxService40
 
         /// <summary>
         /// Instance field created per service object; Start_Service and Stop_Service work through
-        /// FTOFDJmu.Lsv instead.
+        /// LicenseManager.ServerManager instead.
         /// </summary>
-        CJmFHOnu Lsv = new CJmFHOnu("RLV");
+        SettingStore Lsv = new SettingStore("RLV");
 
         public TxWindowsService()
         {
             this.InitializeComponent();
             
             // Identity is set before OnStart so later library calls run as the service.
-            GFE.MyUserID = FTOFDJmu.cService;
-            GFE.Iam = GFE.cService;
+            AppGlobals.MyUserID = LicenseManager.cService;
+            AppGlobals.Iam = AppGlobals.cService;
         }
         void Start_Service()
         {
-            SFWSFtFTOFDJmu.StartTime = FTOFDJmSPgMJBn.GetTime();
+            LicenseTimerServer.StartTime = LicenseMailClient.GetTime();
 
             // Test environment is set up when any test flag is on or the development multiplier is
             // not 1.
-            if (FTOFDJmu.TestModeLicense || FTOFDJmu.TestModeWriteCKey || FTOFDJmu.cBairituForDevelopMode != 1)
+            if (LicenseManager.TestModeLicense || LicenseManager.TestModeWriteCKey || LicenseManager.cBairituForDevelopMode != 1)
             {
-                FTOFDJmu.SetTestKankyou();
+                LicenseManager.SetTestKankyou();
             }
 
-            FTOFDJmu.DebLog(82, "=============================== Service Start =====================================", false);
+            LicenseManager.DebLog(82, "=============================== Service Start =====================================", false);
 
             // Queues the start mail mark before the timer begins so the first tick sees it.
-            FTOFDJmu.Lsv.TimerEventServer(GFE.MailMarkOfStart);
-            FTOFDJmu.Lsv.StartTimer();
+            LicenseManager.ServerManager.TimerEventServer(AppGlobals.MailMarkOfStart);
+            LicenseManager.ServerManager.StartTimer();
         }
 
         void Stop_Service()
         {
-            FTOFDJmu.Lsv.StopTimer();
+            LicenseManager.ServerManager.StopTimer();
             // Timer stops first so no tick runs while entries are being deleted.
-            FTOFDJmu.Lsv.DeleteAll(true, false, true);
+            LicenseManager.ServerManager.DeleteAll(true, false, true);
 
             // The stop mail is sent, and completion waited for, only when a key is present.
-            if (CJmUYf.isNotNull(ZFlFTOFDJmu.MJBnu.NKey))
+            if (CJmUYf.isNotNull(LicenseCore.MailLicenseMedia.NKey))
             {
-                ((ZFlFTOFDJmu.ILicenseMedia)new ZFlFTOFDJmu.MJBnu()).SendMail(GFE.MailMarkOfStop);
-                FTOFDJmSPgMJBn.Wait(true);
+                ((LicenseCore.ILicenseMedia)new LicenseCore.MailLicenseMedia()).SendMail(AppGlobals.MailMarkOfStop);
+                LicenseMailClient.Wait(true);
             }
 
-            FTOFDJmu.DebLog(82, "------------------------------- Service Stop -------------------------------------", false);
-            FTOFDJmu.Lsv.LogWrite(0, UDE.TransMsg(39586));
+            LicenseManager.DebLog(82, "------------------------------- Service Stop -------------------------------------", false);
+            LicenseManager.ServerManager.LogWrite(0, MessageTranslator.TransMsg(39586));
         }
 
         protected override void OnStart(string[] args)
@@ -69,7 +70,7 @@ namespace TxService40
             try
             {
                 string sConfigFilePath = "";
-                // With no start parameters the path stays empty and EBPmFSq receives "".
+                // With no start parameters the path stays empty and AppStartup receives "".
                 if (!(args == null))
                 {
                     sConfigFilePath = FMJg_HGdu.GetArgs(args);
@@ -79,17 +80,17 @@ namespace TxService40
                     }
                 }
 
-                new EBPmFSq(0, sConfigFilePath);
+                new AppStartup(0, sConfigFilePath);
 
-                FTOFDJmu.MakeInstance(TIam.Service, GFE.HowConnect);
+                LicenseManager.MakeInstance(ApplicationRole.Service, AppGlobals.HowConnect);
 
                 Start_Service();
             }
             catch(Exception ex)
             {
-                tt.UL.WriteEventLog_New(UDE.TransMsg(32230) + "\r\n" + ex.Message, EventLogEntryType.Information, ".", "");
+                tt.UL.WriteEventLog_New(MessageTranslator.TransMsg(32230) + "\r\n" + ex.Message, EventLogEntryType.Information, ".", "");
 
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, UDE.TransMsg(32230), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32230), true);
             }
             
         }
@@ -102,7 +103,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, UDE.TransMsg(32231), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32231), true);
             }
         }
 
@@ -116,7 +117,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, UDE.TransMsg(32232), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32232), true);
             }
         }
 
@@ -130,7 +131,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, UDE.TransMsg(32233), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32233), true);
             }
         }
 
@@ -142,7 +143,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, UDE.TransMsg(32234), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32234), true);
             }
         }
         protected override void Dispose(bool disposing)

@@ -27,36 +27,36 @@ namespace AlneNix
         /// Each array is indexed by MagoLevel, the current depth of the walk. Slot n holds the
         /// cursor and the totals built up by the parents above depth n.
         /// </summary>
-        private static PrtsMemoryCollect[] PrtsPrntMemory = new PrtsMemoryCollect[GlobalConfig.MaxLevel + 1];
+        private static PrtsMemoryCollect[] PrtsPrntMemory = new PrtsMemoryCollect[AppGlobals.MaxLevel + 1];
         public static int MagoLevel = 0 ;
-        StockLedger chw = AppGlobals.LL;
-        private static UserSearchSet[] PrntsMemory = new UserSearchSet[GlobalConfig.MaxLevel + 1];
+        InventoryCalculator chw = AppGlobals.LL;
+        private static UserSearchSet[] PrntsMemory = new UserSearchSet[AppGlobals.MaxLevel + 1];
         /// <summary>
         /// The reset values are the neutral values for how the slots combine: usage 1 and 1 for
         /// multiplying, 0 for the summed fraction and lead times, and MinDate..MaxDate for
         /// narrowing a date range. A reset slot therefore leaves any child it is applied to
         /// unchanged.
         /// </summary>
-        private static decimal[] dSiyouB = new decimal[GlobalConfig.MaxLevel + 1];
-        private static decimal[] dSiyouWB = new decimal[GlobalConfig.MaxLevel + 1];
-        private static decimal[] dSiyouFB = new decimal[GlobalConfig.MaxLevel + 1];
-        private static decimal[] dKoukiB = new decimal[GlobalConfig.MaxLevel + 1];
-        private static decimal[] dKouki2B = new decimal[GlobalConfig.MaxLevel + 1];
-        private static string[] SDateMin = new string[GlobalConfig.MaxLevel + 1];
-        private static string[] EDateMax = new string[GlobalConfig.MaxLevel + 1];
+        private static decimal[] dSiyouB = new decimal[AppGlobals.MaxLevel + 1];
+        private static decimal[] dSiyouWB = new decimal[AppGlobals.MaxLevel + 1];
+        private static decimal[] dSiyouFB = new decimal[AppGlobals.MaxLevel + 1];
+        private static decimal[] dKoukiB = new decimal[AppGlobals.MaxLevel + 1];
+        private static decimal[] dKouki2B = new decimal[AppGlobals.MaxLevel + 1];
+        private static string[] SDateMin = new string[AppGlobals.MaxLevel + 1];
+        private static string[] EDateMax = new string[AppGlobals.MaxLevel + 1];
 
         /// <summary>
         /// Parent section code for each starting depth. Later Next calls expand with the section
         /// given to the first search at that depth.
         /// </summary>
-        private static string[] OyaBumoB = new string[GlobalConfig.MaxLevel + 1];
-        private CalendarUi OpeDtTbl = AppGlobals.UL;
+        private static string[] OyaBumoB = new string[AppGlobals.MaxLevel + 1];
+        private AppUtilities OpeDtTbl = AppGlobals.UL;
         private PrtsMemoryStore TPrtsMemCol = AppGlobals.ML;
 
         private static string OrderBy = " Order By KEDA,KCODE ";
         private static string Order = "";
         private static string Opt2 = "";
-        private static string MsgTitle = MessageTable.TransMsg(13698) + "\r\n" + MessageTable.TransMsg(31609);
+        private static string MsgTitle = MessageTranslator.TransMsg(13698) + "\r\n" + MessageTranslator.TransMsg(31609);
 
         private static string no_opt2 = "";
         private bool NoOpt2Flg = true;
@@ -71,9 +71,9 @@ namespace AlneNix
             Allok = true;
             Finish = false;
             TSCL = new ItemSearchSet();
-            GlobalConfig.GetOptByChar = AppGlobals.NN.GetOptByChar;
+            AppGlobals.GetOptByChar = AppGlobals.NN.GetOptByChar;
             // This loop variable hides the static MagoLevel; the static depth is not reset here.
-            for (int MagoLevel = 0; MagoLevel < GlobalConfig.MaxLevel + 1; MagoLevel++)
+            for (int MagoLevel = 0; MagoLevel < AppGlobals.MaxLevel + 1; MagoLevel++)
             {
                 PrntsMemory[MagoLevel] = new UserSearchSet();
                 PrtsPrntMemory[MagoLevel] = new PrtsMemoryCollect();
@@ -94,20 +94,20 @@ namespace AlneNix
         private bool NoKanriCheck(int MotoLevel, int KoLevel, int NoKanri)
         {
             bool RetBln = true;
-            if (StringHelper.In(NoKanri, new int[] { 0, 1, 2 }))
+            if (TextExtensions.In(NoKanri, new int[] { 0, 1, 2 }))
             {
                 // The value is inverted on the next line, so a 1 or 9 on either side means
                 // "expand".
-                RetBln = (StringHelper.In(MotoLevel, new[] { 1, 9 }) || StringHelper.In(KoLevel, new[] { 1, 9 }));
+                RetBln = (TextExtensions.In(MotoLevel, new[] { 1, 9 }) || TextExtensions.In(KoLevel, new[] { 1, 9 }));
                 RetBln = (RetBln == false);
             }
             else if (NoKanri == 3)
             {
-                RetBln = (StringHelper.In(MotoLevel, new[] { 1 }) || StringHelper.In(KoLevel, new[] { 1 }));
+                RetBln = (TextExtensions.In(MotoLevel, new[] { 1 }) || TextExtensions.In(KoLevel, new[] { 1 }));
             }
             else if (NoKanri == 4)
             {
-                RetBln = !(StringHelper.In(MotoLevel, new[] { 9 }) || StringHelper.In(KoLevel, new[] { 9 }));
+                RetBln = !(TextExtensions.In(MotoLevel, new[] { 9 }) || TextExtensions.In(KoLevel, new[] { 9 }));
             }
             return RetBln;
         }
@@ -131,16 +131,16 @@ namespace AlneNix
         {
             string RetStr = "";
             // The alias is given its dot here, so callers pass the bare alias or nothing.
-            if (StringHelper.isNotNull(betumei))
+            if (TextExtensions.isNotNull(betumei))
             {
                 betumei += ".";
             }
             for (int i = 0; i <= Opt.Length - 1; i++)
             {
-                if (StringHelper.NotIn(Opt[i], GlobalConfig.WildCards))
+                if (TextExtensions.NotIn(Opt[i], AppGlobals.WildCards))
                 {
                     string F = "";
-                    F = chw.MojiIns(F.PadLeft(i, GlobalConfig.WildCard) + Opt[i] + "%");
+                    F = chw.MojiIns(F.PadLeft(i, AppGlobals.WildCard) + Opt[i] + "%");
                     RetStr = RetStr + " or " + betumei + "OPT Like " + F;
                 }
             }
@@ -160,7 +160,7 @@ namespace AlneNix
             KoBumo = "";
             // An empty end date is read as open-ended, so the string comparisons below never see
             // "".
-            if (StringHelper.isNull(PrtsMemory.EDate)) { PrtsMemory.EDate = MaxDate; }
+            if (TextExtensions.isNull(PrtsMemory.EDate)) { PrtsMemory.EDate = MaxDate; }
             RetPrtsMemory = PrtsMemory;
             var RetBln = true;
             if (Allok == false)
@@ -176,7 +176,7 @@ namespace AlneNix
                 // Looks up this child under the parent section. RefModLL holds the item record
                 // whose Bumo, NoKanri, Oyak and lead times drive the rest of the loop.
                 KoBumo = chw.GetBumoItemRcFromOyaBumo(RetPrtsMemory.KCode, PrtBumon, out RefModLL);
-                if (StringHelper.isNotNullBumo(RefModLL.Bumo))
+                if (TextExtensions.isNotNullBumo(RefModLL.Bumo))
                 {
                     if (Youto == 3)
                     {
@@ -193,7 +193,7 @@ namespace AlneNix
                         MagoLevel++;
                         // Depth limit reached: the user is warned and the current part is returned
                         // as found, unexpanded.
-                        if (MagoLevel > GlobalConfig.MaxLevel)
+                        if (MagoLevel > AppGlobals.MaxLevel)
                         {
                             OpeDtTbl.MsgS(MsgTitle);
                             return RetBln;
@@ -212,7 +212,7 @@ namespace AlneNix
                                 if (RetPrtsMemory.Siyou == 0) { RetPrtsMemory.Siyou = 1; }
                                 if (RetPrtsMemory.SiyouW == 0) { RetPrtsMemory.SiyouW = 1; }
                             }
-                            if (StringHelper.isNull(RetPrtsMemory.EDate)) { RetPrtsMemory.EDate = MaxDate; }
+                            if (TextExtensions.isNull(RetPrtsMemory.EDate)) { RetPrtsMemory.EDate = MaxDate; }
                             if (MagoLevel > 0 && PrtsPrntMemory[MagoLevel - 1].Tag == 999)
                             {
                                 // The parent's own usage times the totals built so far. Example:
@@ -271,7 +271,7 @@ namespace AlneNix
                 {
                     // The item has no section under this parent: the problem is logged, the next
                     // level is cleared, and the part is returned unexpanded.
-                    AppGlobals.Log.Write(1, MessageTable.TransMsg(31610) + "\r\n" + MessageTable.TransMsg(1612) + RetPrtsMemory.KCode + MessageTable.TransMsg(145) + KoBumo, true);
+                    AppGlobals.Log.Write(1, MessageTranslator.TransMsg(31610) + "\r\n" + MessageTranslator.TransMsg(1612) + RetPrtsMemory.KCode + MessageTranslator.TransMsg(145) + KoBumo, true);
 
                     OpeDtTbl.SpcCheck(RetPrtsMemory.KCode);
                     OpeDtTbl.SpcCheck(KoBumo);
@@ -330,7 +330,7 @@ namespace AlneNix
                         // possibly after descending, ends the scan.
                         if (CheckPrntsMagoCollect(RetPrtsMemory, OyaBumoB[OrgMago], 
                             no_opt2, out RetPrtsMemory, out dKouki, out dKouki2, out KoBumo, Youto)) { Found = true; break; }
-                        if (StringHelper.isNull(RetPrtsMemory.EDate)) { RetPrtsMemory.EDate = MaxDate; }
+                        if (TextExtensions.isNull(RetPrtsMemory.EDate)) { RetPrtsMemory.EDate = MaxDate; }
                     } while (PrtsPrntMemory[MagoLevel].NextPrtsMemory(out RetPrtsMemory));
                     if (Found)
                     {
@@ -383,7 +383,7 @@ namespace AlneNix
                 // The code is cleared so a popped level does not leave a stale part behind.
                 RetPrtsMemory.Code = "";
             }
-            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= GlobalConfig.MaxLevel)) && (UseMemory == 0)))
+            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= AppGlobals.MaxLevel)) && (UseMemory == 0)))
             {
                 // The level totals are applied to the child's own values. Example: totals 2/1 with
                 // fraction 0.5, and a child of 3/2 with fraction 0.1, give fraction 0.5*3/2+0.1 =
@@ -401,7 +401,7 @@ namespace AlneNix
                     || (string.Compare(RetPrtsMemory.SDate, EDateMax[MagoLevel]) > 0))
                     || (string.Compare(RetPrtsMemory.EDate, SDateMin[MagoLevel]) < 0))
                     || ((string.Compare(RetPrtsMemory.SDate, RetPrtsMemory.EDate) > 0)
-                    && ((SDateMin[MagoLevel] != MinDate) && StringHelper.isNotNull(SDateMin[MagoLevel])
+                    && ((SDateMin[MagoLevel] != MinDate) && TextExtensions.isNotNull(SDateMin[MagoLevel])
                     || (EDateMax[MagoLevel] != MaxDate)))))
                 {
                     RetPrtsMemory.SDate = MaxDate;
@@ -430,10 +430,10 @@ namespace AlneNix
             dKouki2 = 0;
             KoBumo = "";
             var RetBln = false;
-            if (OrgMago == 0 || StringHelper.isNull(SDateMin[0]) || StringHelper.isNull(EDateMax[0]))
+            if (OrgMago == 0 || TextExtensions.isNull(SDateMin[0]) || TextExtensions.isNull(EDateMax[0]))
             {
                 MagoLevel = 0;
-                for (int i = 0; i <= GlobalConfig.MaxLevel; i++)
+                for (int i = 0; i <= AppGlobals.MaxLevel; i++)
                 {
                     if (PrtsPrntMemory[i] != null) { PrtsPrntMemory[i].Tag = 0; }
                     dSiyouB[i] = 1;
@@ -448,7 +448,7 @@ namespace AlneNix
             if (OrgMago != 0)
             {
                 MagoLevel++;
-                if (MagoLevel > GlobalConfig.MaxLevel)
+                if (MagoLevel > AppGlobals.MaxLevel)
                 {
                     Prts = default;
                     OpeDtTbl.MsgS(MsgTitle);
@@ -457,7 +457,7 @@ namespace AlneNix
             }
             // Clears leftovers from an earlier, deeper walk, so they are not multiplied in when
             // this walk reaches those depths.
-            for (int j = MagoLevel + 1; j <= GlobalConfig.MaxLevel; j++)
+            for (int j = MagoLevel + 1; j <= AppGlobals.MaxLevel; j++)
             {
                 dSiyouB[j] = 1;
                 dSiyouWB[j] = 1;
@@ -469,7 +469,7 @@ namespace AlneNix
             }
             if (PrtsPrntMemory[MagoLevel].FilterPrtsMemory(Code, OyaBumo, dOpt, out Prts))
             {
-                if (StringHelper.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
+                if (TextExtensions.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
                 RetBln = true;
                 if (CheckPrntsMagoCollect(Prts, OyaBumo, dOpt, out Prts, out dKouki, out dKouki2, out KoBumo, Youto))
                 {
@@ -481,7 +481,7 @@ namespace AlneNix
                     // siblings with totals not yet applied (1); they are applied once below.
                     RetBln = PrntsMagoCollect(OrgMago, out Prts, out dKouki, out dKouki2, out KoBumo, Youto, 1);
                 }
-                if (StringHelper.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
+                if (TextExtensions.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
             }
             else if (MagoLevel != 0)
             {
@@ -496,7 +496,7 @@ namespace AlneNix
                 MagoLevel--;
                 RetBln = false;
             }
-            if (RetBln && (0 <= MagoLevel) && (MagoLevel <= GlobalConfig.MaxLevel))
+            if (RetBln && (0 <= MagoLevel) && (MagoLevel <= AppGlobals.MaxLevel))
             {
                 Prts.SiyouF = dSiyouFB[MagoLevel] * Prts.Siyou / Prts.SiyouW + Prts.SiyouF;
                 Prts.Siyou = Prts.Siyou * dSiyouB[MagoLevel];
@@ -507,7 +507,7 @@ namespace AlneNix
                     || (string.Compare(Prts.SDate, EDateMax[MagoLevel]) > 0)
                     || (string.Compare(Prts.EDate, SDateMin[MagoLevel]) < 0)
                     || ((string.Compare(Prts.SDate, Prts.EDate) > 0)
-                    && ((SDateMin[MagoLevel] != MinDate) && StringHelper.isNotNull(SDateMin[MagoLevel])
+                    && ((SDateMin[MagoLevel] != MinDate) && TextExtensions.isNotNull(SDateMin[MagoLevel])
                     || (EDateMax[MagoLevel] != MaxDate))))
                 {
                     Prts.SDate = MaxDate;
@@ -534,8 +534,8 @@ namespace AlneNix
             dKouki = 0;
             dKouki2 = 0;
             KoBumo = "";
-            if (StringHelper.isNull(OyaPrts.EDate)) { OyaPrts.EDate = MaxDate; }
-            if (GlobalConfig.GottenMemoryPrts && UseMemory == 1)
+            if (TextExtensions.isNull(OyaPrts.EDate)) { OyaPrts.EDate = MaxDate; }
+            if (AppGlobals.GottenMemoryPrts && UseMemory == 1)
             {
                 return CheckPrntsMagoCollect(OyaPrts, OyaBumo, dOpt, out Prts, out dKouki, out dKouki2, out KoBumo, Youto);
             }
@@ -550,7 +550,7 @@ namespace AlneNix
             do
             {
                 KoBumo = chw.GetBumoItemRcFromOyaBumo(Prts.KCode, OyaBumo, out RefModLL);
-                if (StringHelper.isNotNullBumo(RefModLL.Bumo))
+                if (TextExtensions.isNotNullBumo(RefModLL.Bumo))
                 {
                     if (Youto == 3)
                     {
@@ -563,7 +563,7 @@ namespace AlneNix
                     else
                     {
                         MagoLevel++;
-                        if (MagoLevel > GlobalConfig.MaxLevel)
+                        if (MagoLevel > AppGlobals.MaxLevel)
                         {
                             OpeDtTbl.MsgS(MsgTitle);
                             return RetBln;
@@ -586,7 +586,7 @@ namespace AlneNix
                             if (Prts.Siyou == 0) { Prts.Siyou = 1; }
                             if (Prts.SiyouW == 0) { Prts.SiyouW = 1; }
                         }
-                        if (StringHelper.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
+                        if (TextExtensions.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
                         if (MagoLevel > 0 && PrntsMemory[MagoLevel - 1].Tag == 999)
                         {
                             // Same chaining as the cache form. Here the fraction is computed
@@ -633,12 +633,12 @@ namespace AlneNix
                 }
                 else
                 {
-                    AppGlobals.Log.Write(1, MessageTable.TransMsg(31610) + "\r\n" + MessageTable.TransMsg(1612) + Prts.KCode + MessageTable.TransMsg(145) + KoBumo, true);
+                    AppGlobals.Log.Write(1, MessageTranslator.TransMsg(31610) + "\r\n" + MessageTranslator.TransMsg(1612) + Prts.KCode + MessageTranslator.TransMsg(145) + KoBumo, true);
                     // A part code with no section at all is treated as fatal and ends the
                     // application. Any other missing section is only logged.
-                    if (StringHelper.isNotNull(Prts.KCode) && StringHelper.isNull(KoBumo))
+                    if (TextExtensions.isNotNull(Prts.KCode) && TextExtensions.isNull(KoBumo))
                     {
-                        AppGlobals.Err.Exit(MessageTable.TransMsg(35269) + "\r\n" + MessageTable.TransMsg(44408) + "\r\n" + MessageTable.TransMsg(1612) + Prts.KCode);
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(35269) + "\r\n" + MessageTranslator.TransMsg(44408) + "\r\n" + MessageTranslator.TransMsg(1612) + Prts.KCode);
                     }
                     OpeDtTbl.SpcCheck(Prts.KCode);
                     OpeDtTbl.SpcCheck(KoBumo);
@@ -685,7 +685,7 @@ namespace AlneNix
             else
             {
                 MagoLevel++;
-                if (MagoLevel > GlobalConfig.MaxLevel)
+                if (MagoLevel > AppGlobals.MaxLevel)
                 {
                     OpeDtTbl.MsgS(MsgTitle);
                     return Result;
@@ -724,21 +724,21 @@ namespace AlneNix
             OyaBumoB[OrgMago] = OyaBumo;
             Opt2 = "";
             no_opt2 = "";
-            if (StringHelper.isNotNull(OyaBumo))
+            if (TextExtensions.isNotNull(OyaBumo))
             {
                 Opt2 = chw.MojiBumoAll("", OyaBumo);
             }
             // With no option given, only rows with an empty OPT match. With AllOptPrts given, the
             // option filter is left out entirely.
-            if (StringHelper.isNull(dOpt))
+            if (TextExtensions.isNull(dOpt))
             {
                 Opt2 = chw.PlusAnd(Opt2) + "(" + chw.IsNull("OPT", false) + ")";
             }
             else
             {
-                if (dOpt != GlobalConfig.AllOptPrts)
+                if (dOpt != AppGlobals.AllOptPrts)
                 {
-                    if (GlobalConfig.GetOptByChar)
+                    if (AppGlobals.GetOptByChar)
                     {
                         Opt2 = chw.PlusAnd(Opt2) + "(" + chw.IsNull("OPT", false) + MakeOptStr(dOpt, "") + ")";
                     }
@@ -752,19 +752,19 @@ namespace AlneNix
             // Usage 0 returns rows in table order. Any other usage sorts by KEDA and KCODE.
             if (Youto == 0) { Order = ""; } else { Order = OrderBy; }
             // MemBln lets a caller keep to the database even when the cache is loaded.
-            if ((GlobalConfig.GottenMemoryPrts && UseMemory == 1) && MemBln)
+            if ((AppGlobals.GottenMemoryPrts && UseMemory == 1) && MemBln)
             {
                 return SearchPrtsMemory(OrgMago, Code, OyaBumo, dOpt, out Prts, out dKouki, out dKouki2, out KoBumo, Youto);
             }
-            if (GlobalConfig.UseNoKanri==false)
+            if (AppGlobals.UseNoKanri==false)
             {
                 return SearchPrntsLKMago(OrgMago, Code, OyaBumo, out Prts, out dKouki, out dKouki2, out KoBumo);
             }
             var RetBln = false;
-            if (OrgMago == 0 || StringHelper.isNull(SDateMin[0]) || StringHelper.isNull(EDateMax[0]))
+            if (OrgMago == 0 || TextExtensions.isNull(SDateMin[0]) || TextExtensions.isNull(EDateMax[0]))
             {
                 MagoLevel = 0;
-                for (int i = 0; i <= GlobalConfig.MaxLevel; i++)
+                for (int i = 0; i <= AppGlobals.MaxLevel; i++)
                 {
                     if (PrntsMemory[i] != null) { PrntsMemory[i].Tag = 0; }
                     dSiyouB[i] = 1;
@@ -779,13 +779,13 @@ namespace AlneNix
             if (OrgMago != 0)
             {
                 MagoLevel++;
-                if (MagoLevel > GlobalConfig.MaxLevel)
+                if (MagoLevel > AppGlobals.MaxLevel)
                 {
                     OpeDtTbl.MsgS(MsgTitle);
                     return RetBln;
                 }
             }
-            for (int j = MagoLevel + 1; j <= GlobalConfig.MaxLevel; j++)
+            for (int j = MagoLevel + 1; j <= AppGlobals.MaxLevel; j++)
             {
                 dSiyouB[j] = 1;
                 dSiyouWB[j] = 1;
@@ -809,7 +809,7 @@ namespace AlneNix
                     // totals are applied once below, not twice.
                     RetBln = NextPrtsLKMago(OrgMago, out Prts, out dKouki, out dKouki2, out KoBumo, Youto, UseMemory, 1);
                 }
-                if (StringHelper.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
+                if (TextExtensions.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
             }
             else if (MagoLevel != 0)
             {
@@ -824,7 +824,7 @@ namespace AlneNix
                 MagoLevel--;
                 RetBln = false;
             }
-            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= GlobalConfig.MaxLevel))))
+            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= AppGlobals.MaxLevel))))
             {
                 Prts.SiyouF = dSiyouFB[MagoLevel] * Prts.Siyou / Prts.SiyouW + Prts.SiyouF;
                 Prts.Siyou = Prts.Siyou * dSiyouB[MagoLevel];
@@ -835,7 +835,7 @@ namespace AlneNix
                     || (string.Compare(Prts.SDate, EDateMax[MagoLevel]) > 0))
                     || (string.Compare(Prts.EDate, SDateMin[MagoLevel]) < 0))
                     || ((string.Compare(Prts.SDate, Prts.EDate) > 0)
-                    && (((SDateMin[MagoLevel] != MinDate) && (StringHelper.isNotNull(SDateMin[MagoLevel])))
+                    && (((SDateMin[MagoLevel] != MinDate) && (TextExtensions.isNotNull(SDateMin[MagoLevel])))
                     || (EDateMax[MagoLevel] != MaxDate)))))
                 {
                     Prts.SDate = MaxDate;
@@ -902,11 +902,11 @@ namespace AlneNix
             dKouki = 0;
             dKouki2 = 0;
             KoBumo = "";
-            if (GlobalConfig.GottenMemoryPrts && UseMemory == 1)
+            if (AppGlobals.GottenMemoryPrts && UseMemory == 1)
             {
                 return PrntsMagoCollect(OrgMago, out Prts, out dKouki, out dKouki2, out KoBumo, Youto, NoCalc);
             }
-            if (GlobalConfig.UseNoKanri==false)
+            if (AppGlobals.UseNoKanri==false)
             {
                 return NextPrntsMag(out Prts, out dKouki, out dKouki2, out KoBumo);
             }
@@ -933,7 +933,7 @@ namespace AlneNix
                         }
                         else
                         {
-                            if (StringHelper.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
+                            if (TextExtensions.isNull(Prts.EDate)) { Prts.EDate = MaxDate; }
                         }
                     } while (PrntsMemory[MagoLevel].Next());
                     if (Found)
@@ -984,7 +984,7 @@ namespace AlneNix
 
             // The same scaling and date clipping as the first search, so Next results match the
             // first search's results.
-            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= GlobalConfig.MaxLevel)) && (NoCalc == 0)))
+            if ((((RetBln && (0 <= MagoLevel)) && (MagoLevel <= AppGlobals.MaxLevel)) && (NoCalc == 0)))
             {
                 Prts.SiyouF = dSiyouFB[MagoLevel] * Prts.Siyou / Prts.SiyouW + Prts.SiyouF;
                 Prts.Siyou = Prts.Siyou * dSiyouB[MagoLevel];
@@ -995,7 +995,7 @@ namespace AlneNix
                     || (string.Compare(Prts.SDate, EDateMax[MagoLevel]) > 0))
                     || (string.Compare(Prts.EDate, SDateMin[MagoLevel]) < 0))
                     || ((string.Compare(Prts.SDate, Prts.EDate) > 0)
-                    && ((SDateMin[MagoLevel] != MinDate) && StringHelper.isNotNull(SDateMin[MagoLevel])
+                    && ((SDateMin[MagoLevel] != MinDate) && TextExtensions.isNotNull(SDateMin[MagoLevel])
                     || (EDateMax[MagoLevel] != MaxDate)))))
                 {
                     Prts.SDate = MaxDate;

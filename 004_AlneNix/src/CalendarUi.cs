@@ -46,7 +46,7 @@ using HtmlAgilityPack;
 using System.Dynamic;
 
 namespace AlneNix {
-	public partial class CalendarUi {
+	public partial class AppUtilities {
 
 		#region variable
 		public enum DateLenCtrl {
@@ -108,9 +108,13 @@ namespace AlneNix {
 		#endregion
 
 		private sealed partial class ShiftCodeValidator {
+			public AppUtilities owner;
+			public object[] allowedChars;
+			public string messagePrefix;
+
 			internal bool IsValidShiftCode(string year, string month, string day, string shiftCode) {
 				bool result = true;
-				if (StringHelper.isNull(shiftCode)) {
+				if (TextExtensions.isNull(shiftCode)) {
 					return false;
 				}
 				// Only the first character of the code is checked; any later characters are
@@ -119,8 +123,8 @@ namespace AlneNix {
 				string dateText = string.Concat(year, month, day);
 				// A date matching either fixed sentinel text skips the date, character and
 				// configured-set checks, and the code is accepted as it is.
-				bool isLowSentinel = dateText == StringHelper.Substr("000000011", 0, 8);
-				bool isHighSentinel = dateText == StringHelper.Substr("999999991", 0, 8);
+				bool isLowSentinel = dateText == TextExtensions.Substr("000000011", 0, 8);
+				bool isHighSentinel = dateText == TextExtensions.Substr("999999991", 0, 8);
 				if (isLowSentinel || isHighSentinel) {
 					return result;
 				}
@@ -128,16 +132,16 @@ namespace AlneNix {
 				// bad date, and the error text below is set whenever the code is missing from the
 				// configured set.
 				result = owner.IsDate(dateText, false, false);
-				if (!StringHelper.In(code, allowedChars)) {
+				if (!TextExtensions.In(code, allowedChars)) {
 					result = false;
 				}
-				if (!GlobalConfig.ShiftSetteiList.Contains(owner.ConvS(code, false))) {
-					if (GlobalConfig.TextReadWrite && !GlobalConfig.IsTranRead) {
+				if (!AppGlobals.ShiftSetteiList.Contains(owner.ConvS(code, false))) {
+					if (AppGlobals.TextReadWrite && !AppGlobals.IsTranRead) {
 						// The prefix changes only when text read/write is on and a transaction
 						// read is not in progress; otherwise the existing prefix is kept.
-						messagePrefix = GlobalConfig.KuuhakuStrForMsg;
+						messagePrefix = AppGlobals.KuuhakuStrForMsg;
 					}
-					GlobalConfig.ShiftErrStr = string.Concat("\r\n", messagePrefix, GlobalConfig.cShiftErrMsg);
+					AppGlobals.ShiftErrStr = string.Concat("\r\n", messagePrefix, AppGlobals.cShiftErrMsg);
 					result = false;
 				}
 				return result;
@@ -150,11 +154,11 @@ namespace AlneNix {
 			internal void Append(string text, string separator) {
 				// With nothing accumulated yet, or no separator, the text is appended with no
 				// separator.
-				if (StringHelper.isNull(accumulated) || StringHelper.isNull(separator)) {
+				if (TextExtensions.isNull(accumulated) || TextExtensions.isNull(separator)) {
 					accumulated += text;
 					return;
 				}
-				bool hasParts = StringHelper.isNotNull(text) && StringHelper.isNotNull(separator);
+				bool hasParts = TextExtensions.isNotNull(text) && TextExtensions.isNotNull(separator);
 				if (hasParts && accumulated[accumulated.Length - 1] != separator[0]) {
 					// Example: "A" with separator "," and text "B" gives "A,B".
 					accumulated = accumulated + separator + text;
@@ -164,13 +168,13 @@ namespace AlneNix {
 
 		private sealed class FuncPathBuilder {
 			public string pathText;
-			public Action<ConfigFunction> onParent;
+			public Action<FuncItem> onParent;
 
-			internal void AddNode(ConfigFunction func) {
+			internal void AddNode(FuncItem func) {
 				// Each node is prepended, so walking up through the parents leaves the path in
 				// root-first order; child "B" then parent "A" gives " [A] - [B] -".
 				pathText = " [" + func.Text + "] -" + pathText;
-				ConfigFunction parent = func.ParentFunc;
+				FuncItem parent = func.ParentFunc;
 				// The walk stops at the root node, so the root never appears in the path.
 				if (parent != null && !ReferenceEquals(parent, AppGlobals.FL.fcRoot)) {
 					onParent(parent);
@@ -180,11 +184,11 @@ namespace AlneNix {
 
 		private sealed class FuncPathAccumulator {
 			public string pathText;
-			public Action<ConfigFunction> onParent;
+			public Action<FuncItem> onParent;
 
-			internal void AddNode(ConfigFunction func) {
+			internal void AddNode(FuncItem func) {
 				pathText = " [" + func.Text + "] -" + pathText;
-				ConfigFunction parent = func.ParentFunc;
+				FuncItem parent = func.ParentFunc;
 				if (parent != null && !ReferenceEquals(parent, AppGlobals.FL.fcRoot)) {
 					onParent(parent);
 				}
@@ -192,7 +196,7 @@ namespace AlneNix {
 		}
 
 		private sealed class DesNameMatcher {
-			public CalendarUi owner;
+			public AppUtilities owner;
 			public string desName;
 
 			internal string MatchDesName(string name, string value) {
@@ -205,32 +209,32 @@ namespace AlneNix {
 			}
 		}
 
-		private sealed class LastOrderCanceller {
-			public int lastOrderNum;
-			public string orderName;
-			public CalendarUi owner;
+		private sealed class CancelLastOrderOp {
+			public int OrderNum;
+			public string OrderName;
+			public AppUtilities Owner;
 
-			internal bool TryCancelOrder(int ordKind, int orderNum, int currentLastNum, string name, bool useTable) {
+			internal bool CancelLastOrder(int ordKind, int orderNum, int currentLastNum, string name, bool useTable) {
 				bool cancelled = false;
-				lastOrderNum = currentLastNum;
-				orderName = name;
+				OrderNum = currentLastNum;
+				OrderName = name;
 				if (useTable) {
-					string tableName = owner.OrdKindToOrderName(ordKind);
-					if (StringHelper.isNotNull(tableName)) {
+					string tableName = Owner.OrdKindToOrderName(ordKind);
+					if (TextExtensions.isNotNull(tableName)) {
 						int newLastNum = 0;
 						// With a table, the new last number comes from the table; an empty table
 						// name leaves the passed last number unchanged.
-						cancelled = owner._SetCancelLastOrderNum(tableName, orderNum, ref newLastNum);
+						cancelled = Owner._SetCancelLastOrderNum(tableName, orderNum, ref newLastNum);
 						if (cancelled) {
-							lastOrderNum = newLastNum;
+							OrderNum = newLastNum;
 						}
 					}
-				} else if (0 < lastOrderNum && lastOrderNum == orderNum) {
-					lastOrderNum--;
+				} else if (0 < OrderNum && OrderNum == orderNum) {
+					OrderNum--;
 					cancelled = true;
 				}
 				// The name is cleared on every path, whether or not anything was cancelled.
-				orderName = "";
+				OrderName = "";
 				return cancelled;
 			}
 		}

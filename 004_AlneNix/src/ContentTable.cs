@@ -13,7 +13,7 @@ namespace AlneNix
 		/*===============================================================================================================
 		  コンストラクタ
 		=============================================================================================================== */
-        public ContentLibrary ContentLibrary;
+        public ContStore ContentLibrary;
 		/// <summary>
 		/// Uses the application-wide content library from AppGlobals.
 		/// </summary>
@@ -23,28 +23,28 @@ namespace AlneNix
 
 		}
 
-        public ContentTable(ContentLibrary ContLib)
+        public ContentTable(ContStore ContLib)
         {
             TContDataSet(ContLib);
         }
 
-        public ContentTable(DbControl dbl)
+        public ContentTable(SqlBuilder dbl)
 		{
 			SetDBCtrl(dbl);
 			// The table name stays unset when the control or its definition is null.
-			if (DBL != null && DBL.teigi != null)
+			if (DbControl != null && DbControl.teigi != null)
 			{
-                tName = DBL.teigi.Cont.SchmTbl;
+                tName = DbControl.teigi.Cont.SchmTbl;
 			}
 		}
 
-        public void TContDataSet(ContentLibrary ContLib)
+        public void TContDataSet(ContStore ContLib)
         {
             SetDBCtrl(ContLib);
             ContentLibrary = ContLib;
-            if (DBL != null && DBL.teigi != null)
+            if (DbControl != null && DbControl.teigi != null)
             {
-                tName = DBL.teigi.Cont.SchmTbl;
+                tName = DbControl.teigi.Cont.SchmTbl;
             }
         }
 
@@ -63,8 +63,8 @@ namespace AlneNix
 			if (Table.Columns.Count == 0) GetSQL("select * from " + AppGlobals.ContTbl + " where 1=2");
 			// Add always reports through AppGlobals.Err.ExitEmg and shows a message before
 			// storing; AddSumi is the same insert path without those two calls.
-			AppGlobals.Err.ExitEmg(MessageTable.TransMsg(31790) + " TContData");
-			AppGlobals.UL.MsgS(MessageTable.TransMsg(31791));
+			AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TContData");
+			AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
 			return _AddPut(rc, true);
 		}
         public bool AddSumi(TContRc rc)
@@ -83,21 +83,21 @@ namespace AlneNix
 			FStr = "";
 			VStr = "";
 			//Key項目
-			FStr += ",USERID"; VStr += "," + DBL.MojiIns(rc.UserID);
+			FStr += ",USERID"; VStr += "," + DbControl.MojiIns(rc.UserID);
 			// GROUPLEVEL, FLOATVAL and INTVAL are written unquoted via ToString, so their text
 			// form must be valid SQL numeric literal syntax.
 			FStr += ",GROUPLEVEL"; VStr += "," + rc.GroupLevel.ToString();
-			FStr += ",SECTION"; VStr += "," + DBL.MojiIns(rc.Section);
-			FStr += ",ENTRY"; VStr += "," + DBL.MojiIns(rc.Entry);
-			FStr += ",CKEY"; VStr += "," + DBL.MojiIns(rc.CKey);
-			FStr += ",STRVAL"; VStr += "," + DBL.MojiIns(rc.StrVal);
+			FStr += ",SECTION"; VStr += "," + DbControl.MojiIns(rc.Section);
+			FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
+			FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
+			FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
             FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
-            FStr += ",TEXTVAL"; VStr += "," + DBL.MojiInsLarge(rc.TextVal);
+            FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
 			// Both the INPUTDATE value and the user are taken from the current day and login,
 			// never from the record passed in.
 			FStr += ",INPUTDATE"; VStr += "," + ContentLibrary.TodayInputDate().ToString();
-			FStr += ",INPUTUSER"; VStr += "," + DBL.MojiIns(GlobalConfig.MyUserID);
+			FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppGlobals.MyUserID);
 
 			// Every field was appended with a leading comma, so dropping the first character
 			// leaves a clean list, e.g. ",A,B" becomes "A,B".
@@ -168,7 +168,7 @@ namespace AlneNix
 			IntVal 		= rc.IntVal;
 			TextVal 	= rc.TextVal;
 			InputDate 	= ContentLibrary.TodayInputDate();
-			InputUser 	= GlobalConfig.MyUserID;
+			InputUser 	= AppGlobals.MyUserID;
 
             // Without AutoCommit an update stays pending in the row until a later Post.
             if ((AutoCommit || _AddMode) == true) Post(true, false, true);

@@ -144,7 +144,7 @@ namespace AlneNix
 		            //シノニム設定して、スキーマ間接続している場合を考慮し、Schema名を返す。
                     return Schema;
                 }
-		        else if (StringHelper.isNotNull(Database))
+		        else if (TextExtensions.isNotNull(Database))
 		        {
 		            //SQLserver,PostgreSQL,DB2などのスキーマ名はDatabase名.Schema名
                     return Database + "." + Schema;

@@ -20,9 +20,9 @@ namespace AlneNix
         /// <summary>
         /// DBLインスタンスを指定するコンストラクタです。
         /// </summary>
-        public HeadTable(DbControl _DBL)
+        public HeadTable(SqlBuilder _DBL)
         {
-            this.DBL = _DBL;
+            this.DbControl = _DBL;
             this.tName = AppGlobals.HeadTbl;
             this.SetDefValInTeigi();
         }
@@ -40,10 +40,10 @@ namespace AlneNix
         /// <summary>
         /// DBLインスタンスと AutoCommit を指定するコンストラクタです。
         /// </summary>
-        public HeadTable(DbControl _DBL, bool _AutoCommit)
+        public HeadTable(SqlBuilder _DBL, bool _AutoCommit)
             : base(_AutoCommit)
         {
-            this.DBL = _DBL;
+            this.DbControl = _DBL;
             this.tName = AppGlobals.HeadTbl;
             this.SetDefValInTeigi();
         }
@@ -64,8 +64,8 @@ namespace AlneNix
             }
             // Add raises an emergency exit and a message before saving. SetAll runs only if
             // ExitEmg returns.
-            AppGlobals.Err.ExitEmg(MessageTable.TransMsg(31790) + " THeadData");
-            AppGlobals.UL.MsgS(MessageTable.TransMsg(31791));
+            AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " THeadData");
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
             return this.SetAll(rc, true);
         }
 
@@ -111,7 +111,7 @@ namespace AlneNix
             VStr = "";
             // When a mode string is given, the row goes to the log table with MKUBU and ORGDATE
             // added.
-            if (StringHelper.isNotNull(Kubu))
+            if (TextExtensions.isNotNull(Kubu))
             {
                 // Kubu is placed between literal quotes without MojiIns, so it has to be a plain
                 // mode string.
@@ -121,32 +121,32 @@ namespace AlneNix
             }
 
 
-            FStr += ",CODE"; VStr = VStr + "," + DBL.MojiIns(rc.Code);
-            FStr += ",NAME"; VStr = VStr + "," + DBL.MojiIns(rc.Name);
-            FStr += ",MAINBUMO"; VStr = VStr + "," + DBL.MojiIns(rc.MainBumo);
+            FStr += ",CODE"; VStr = VStr + "," + DbControl.MojiIns(rc.Code);
+            FStr += ",NAME"; VStr = VStr + "," + DbControl.MojiIns(rc.Name);
+            FStr += ",MAINBUMO"; VStr = VStr + "," + DbControl.MojiIns(rc.MainBumo);
             FStr += ",DOFUKUSUU"; VStr = VStr + "," + rc.DoFukusuu.ToString();
             FStr += ",DOSEIBAN"; VStr = VStr + "," + rc.DoSeiban.ToString();
             FStr += ",SEIBHKU"; VStr = VStr + "," + rc.SeibHku.ToString();
             FStr += ",DORIREKIOYA"; VStr = VStr + "," + rc.DoRirekiOya.ToString();
             FStr += ",DORIREKIKO"; VStr = VStr + "," + rc.DoRirekiKo.ToString();
             FStr += ",DOLOT"; VStr = VStr + "," + rc.DoLot.ToString();
-            FStr += ",PLANTID"; VStr = VStr + "," + DBL.MojiIns(rc.PlantID);
+            FStr += ",PLANTID"; VStr = VStr + "," + DbControl.MojiIns(rc.PlantID);
             FStr += ",PROJONLY"; VStr = VStr + "," + rc.ProjOnly.ToString();
-            FStr += ",TANI1"; VStr = VStr + "," + DBL.MojiIns(rc.Tani1);
+            FStr += ",TANI1"; VStr = VStr + "," + DbControl.MojiIns(rc.Tani1);
             FStr += ",OYAK"; VStr = VStr + "," + rc.Oyak.ToString();
-            FStr += ",NOTE"; VStr = VStr + "," + DBL.MojiIns(rc.Note);
-            FStr += ",SYSNOTE"; VStr = VStr + "," + DBL.MojiIns(rc.SysNote);
+            FStr += ",NOTE"; VStr = VStr + "," + DbControl.MojiIns(rc.Note);
+            FStr += ",SYSNOTE"; VStr = VStr + "," + DbControl.MojiIns(rc.SysNote);
             FStr += ",INPUTDATE"; VStr = VStr + "," + InputDate.ToString();
-            FStr += ",INPUTUSER"; VStr = VStr + "," + DBL.MojiIns(GlobalConfig.MyUserID);
+            FStr += ",INPUTUSER"; VStr = VStr + "," + DbControl.MojiIns(AppGlobals.MyUserID);
             // User fields are added to FStr and VStr after the fixed columns and before the
             // leading commas are removed.
-            this.AddUserFields(StringHelper.isNotNull(Kubu), rc);
+            this.AddUserFields(TextExtensions.isNotNull(Kubu), rc);
             // Every field adds a leading comma, and the first one is removed here. The fixed
             // columns guarantee the string is never empty.
             FStr = FStr.Remove(0, 1);
             VStr = VStr.Remove(0, 1);
 
-            if (StringHelper.isNotNull(Kubu))
+            if (TextExtensions.isNotNull(Kubu))
             {
                 return "insert into " + AppGlobals.LHedTbl + " (" + FStr + ")\r\n"
                         + " values \r\n"
@@ -197,7 +197,7 @@ namespace AlneNix
 
             // ExeSQLNoCheck is used, so a failed insert shows up as a count below 1 and not as an
             // exception.
-            int cnt = DBL.ExeSQLNoCheck(this.InsertStr(rc, KubuSt, this.tName, LL_DBLib.TodayInputDate(false, false)));
+            int cnt = DbControl.ExeSQLNoCheck(this.InsertStr(rc, KubuSt, this.tName, LL_DBLib.TodayInputDate(false, false)));
 
             // The log call passes DoWriteLog false, which ends the recursion after one log row.
             if (Kubu != TDMode.err & DoWriteLog)
@@ -222,11 +222,11 @@ namespace AlneNix
             if (AppGlobals.NN.DoLogWriteHead == 1)
             {
                 // New and modified records log the new values. Deletions log the original values.
-                if (StringHelper.In(mode, new object[] { TDMode.Modi, TDMode.New }))
+                if (TextExtensions.In(mode, new object[] { TDMode.Modi, TDMode.New }))
                 {
                     rc = this.Insert(newrc, mode, false, true);
                 }
-                else if (StringHelper.In(mode, new object[] { TDMode.Del }))
+                else if (TextExtensions.In(mode, new object[] { TDMode.Del }))
                 {
                     rc = this.Insert(orgrc, mode, false, true);
                 }
@@ -308,7 +308,7 @@ namespace AlneNix
             // The caller's InputDate and InputUser are ignored and replaced with today and the
             // current user.
             this.InputDate = LL_DBLib.TodayInputDate(false, false);
-            this.InputUser = GlobalConfig.MyUserID;
+            this.InputUser = AppGlobals.MyUserID;
             if (this.AutoCommit | addMode) this.Post(true, false, true);
             // AddMode is cleared whether or not Post ran, so the next SetAll starts in edit mode.
             this.AddMode = false;

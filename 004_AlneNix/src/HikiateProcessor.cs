@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using BUBr;
-using CJBas;
-using CJmCMn;
-using CJmPGHMp;
-using NonMailNetLib;
 
 namespace AlneNix
 {
-    public partial class HikiateProcessor
+    public partial class AllocationManager
     {
         #region Member
 
@@ -21,12 +16,12 @@ namespace AlneNix
         #endregion
 
         public bool GetProjPOrderWhenNullOrFukusuuOfHiki(
-           BUBeKPSqu pd,
-           ref RecordEditor Data)
+           ProjectTable pd,
+           ref DataRowEditor Data)
         {
             bool Result = true;
-            BUBeKPSqu cfg = new BUBeKPSqu();
-            BUBeKPSqu projPOrderCfg = new BUBeKPSqu();
+            ProjectTable cfg = new ProjectTable();
+            ProjectTable projPOrderCfg = new ProjectTable();
             SlipQuery projPOrderSlip = new SlipQuery();
             TSlipRc pOrderSlip = default(TSlipRc);
             String whereStr = "";
@@ -38,19 +33,19 @@ namespace AlneNix
 
             Data.Clear();
 
-            Func<RecordEditor, bool> getAllData = data =>
+            Func<DataRowEditor, bool> getAllData = data =>
            {
                bool localResult = true;
                String getAllDataStr = "";
                String orderStr = "";
 
                if (cfg.GetSQL("select CODE,PORDER,PEDA from " + AppGlobals.ProjTbl + " where " +
-                              SqlBuilder.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")))
+                              Database.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")))
                {
-                   if (cfg.POrder.isNotNull() && cfg.POrder != GlobalConfig.cFukuSuuPOrder)
+                   if (cfg.POrder.isNotNull() && cfg.POrder != AppGlobals.cFukuSuuPOrder)
                    {
                        if (projPOrderSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " +
-                                                 SqlBuilder.MakePOrderEKStr(cfg.POrder, cfg.PEda)) == false)
+                                                 Database.MakePOrderEKStr(cfg.POrder, cfg.PEda)) == false)
                        {
                            localResult = false;
                            return localResult;
@@ -59,19 +54,19 @@ namespace AlneNix
                        pOrderSlip = projPOrderSlip.All;
 
                        getAllDataStr = "select * from " + AppGlobals.HikiTbl + " where " +
-                                       SqlBuilder.MakePOrderECodeStr(pOrderSlip.POrder, pOrderSlip.PEda, pd.Code) +
-                                       " and WCODE=" + SqlBuilder.MojiIns(pOrderSlip.WCode) +
+                                       Database.MakePOrderECodeStr(pOrderSlip.POrder, pOrderSlip.PEda, pd.Code) +
+                                       " and WCODE=" + Database.MojiIns(pOrderSlip.WCode) +
                                        " and DOSEIBAN=" + pd.DoSeiban;
 
                        // For these statuses the request quantity was already changed, so the old
                        // KVOL is what matches the earlier hikiate row and should sort first.
                        if (pd.PStatus.In(new int[] { 10, 102, 7, 72, 8, 82 }))
                        {
-                           orderStr = " order by (case when KVOL=" + SqlBuilder.KakkoF(pd.GetOldDcm("KVOL")) + " then 0 else 1 END)";
+                           orderStr = " order by (case when KVOL=" + Database.KakkoF(pd.GetOldDcm("KVOL")) + " then 0 else 1 END)";
                        }
                        else
                        {
-                           orderStr = " order by (case when KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 END)";
+                           orderStr = " order by (case when KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 END)";
                        }
 
                        if (pd.DoSeiban.In(new int[] { 1 }))
@@ -109,12 +104,12 @@ namespace AlneNix
 
                 if (pd.POrder.isNotNull())
                 {
-                    orderByStr = " order by (case when (PORDER=" + SqlBuilder.MojiIns(pd.POrder) +
+                    orderByStr = " order by (case when (PORDER=" + Database.MojiIns(pd.POrder) +
                                  " and PEDA=" + pd.PEda + ") then 0 else 1 end)";
                 }
 
                 if (Data.GetSQL("select 0 as HID,PORDER,PEDA,HVOL as KVOL from " +
-                                AppGlobals.LnkPTbl + " where SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                                AppGlobals.LnkPTbl + " where SEIBAN=" + Database.MojiIns(pd.Seiban) +
                                 " and BEDA=" + pd.BEda + orderByStr) == false)
                 {
                     Result = false;
@@ -128,7 +123,7 @@ namespace AlneNix
             {
                 //あらかじめ手配を持っている出庫指示
                 if (cfg.GetSQL("select CODE from " + AppGlobals.ProjTbl + " where " +
-                               SqlBuilder.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")) == false)
+                               Database.MakeProjStr(pd.Seiban, pd.BEda, pd.NextEda, 0, "")) == false)
                 {
                     Result = false;
                     return Result;
@@ -136,39 +131,39 @@ namespace AlneNix
 
                 if (pd.POrder.isNotNull())
                 {
-                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                    orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) +
                                  " and h.BEDA=" + pd.BEda.ToString() +
                                  ") then 0 else 1 end)" +
-                                 ",(case when (h.IPORDER=" + SqlBuilder.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                 ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
                                  ") then 0 else 1 end)";
                 }
                 else if (pd.DoSeiban.In(new int[] { 1 }))
                 {
-                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
+                    orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
                                  " then 0 else 1 end)" +
-                                 ",(case when " + SqlBuilder.IsNull("h.IPORDER") + " then 0 else 1 end)" +
-                                 ",(case when h.KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                                 ",(case when " + Database.IsNull("h.IPORDER") + " then 0 else 1 end)" +
+                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 end)";
                 }
                 else
                 {
-                    orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
+                    orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
                                  " then 0 else 1 end)" +
-                                 ",(case when h.KVOL=" + SqlBuilder.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 end)";
                 }
 
                 if (projPOrderCfg.GetSQL("select PORDER,PEDA from " + AppGlobals.ProjTbl + " where SEIBAN=" +
-                                         SqlBuilder.MojiIns(pd.Seiban) + " and BEDA=" + pd.BEda +
-                                         " and RBAN=0 and CODE=" + SqlBuilder.MojiIns(pd.Code) +
+                                         Database.MojiIns(pd.Seiban) + " and BEDA=" + pd.BEda +
+                                         " and RBAN=0 and CODE=" + Database.MojiIns(pd.Code) +
                                          " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92)" +
-                                         " and KVOL>0 and (" + AppGlobals.LL.NotEqOrNull("PORDER", SqlBuilder.MojiIns(pd.POrder)) +
+                                         " and KVOL>0 and (" + AppGlobals.LL.NotEqOrNull("PORDER", Database.MojiIns(pd.POrder)) +
                                          " or " + AppGlobals.LL.NotEqOrNull("PEDA", pd.PEda.ToString()) + ")" +
-                                         " and " + SqlBuilder.IsNotNull("PORDER")))
+                                         " and " + Database.IsNotNull("PORDER")))
                 {
                     // do/while because GetSQL already placed the first row; each row adds one
                     // "(IPORDER and IEDA)" term joined by OR.
                     do
                     {
-                        whereStr = SqlBuilder.PlusOr(whereStr) + "(h.IPORDER=" + SqlBuilder.MojiIns(projPOrderCfg.POrder) + " and h.IEDA=" +
+                        whereStr = Database.PlusOr(whereStr) + "(h.IPORDER=" + Database.MojiIns(projPOrderCfg.POrder) + " and h.IEDA=" +
                                    projPOrderCfg.PEda + ")";
                     } while (projPOrderCfg.Next());
 
@@ -176,10 +171,10 @@ namespace AlneNix
                     {
                         if (pd.POrder.isNotNull())
                         {
-                            orderByStr = " order by (case when (h.SEIBAN=" + SqlBuilder.MojiIns(pd.Seiban) +
+                            orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) +
                                          " and h.BEDA=" + pd.BEda.ToString() + ")" +
                                          " then 0 else 1 end)" +
-                                         ",(case when (h.IPORDER=" + SqlBuilder.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                         ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
                                          ") then 0 else (case when (" + whereStr + ") then 2 else 1 end) end)";
                         }
                         else
@@ -191,13 +186,13 @@ namespace AlneNix
                     }
                 }
 
-                joinXKuStr = SqlBuilder.MakeWithKuSeib(pd.Seiban, pd.BEda.ToString(), true);
+                joinXKuStr = Database.MakeWithKuSeib(pd.Seiban, pd.BEda.ToString(), true);
 
                 whereHeadStr =
                     " select h.* from " + AppGlobals.HikiTbl + " h," + AppGlobals.SlipTbl + " s,saiki " +
                     " where h.IPORDER=saiki.koip and h.IEDA=saiki.koed and s.PORDER=h.PORDER and s.PEDA=h.PEDA " +
-                    " and h.CODE=" + SqlBuilder.MojiIns(pd.Code) + " and h.OYACODE = " + SqlBuilder.MojiIns(cfg.Code) +
-                    " and s.CODE=" + SqlBuilder.MojiIns(cfg.Code) + "";
+                    " and h.CODE=" + Database.MojiIns(pd.Code) + " and h.OYACODE = " + Database.MojiIns(cfg.Code) +
+                    " and s.CODE=" + Database.MojiIns(cfg.Code) + "";
 
                 //製品一括の場合全製番取得
                 if (pd.DoSeiban.In(new int[] { 1 }))
@@ -235,26 +230,26 @@ namespace AlneNix
             if (hd.DoSeiban == 4)
             {
                 //手配にある分は引当済みにする
-                BUBeqLOmu tehaiDetail = new BUBeqLOmu();
-                BUBeCJFtu tehaiSeiban = new BUBeCJFtu();
+                PurchaseLinkLedger tehaiDetail = new PurchaseLinkLedger();
+                SeibanTable tehaiSeiban = new SeibanTable();
 
                 // overKVol is what still has to be placed; each seiban takes at most its own open
                 // amount, e.g. request 10 against seibans open 4 and 3 leaves 3 over.
                 decimal overKVol = hd.KVol;
 
-                if (tehaiDetail.GetSQL("select * from " + AppGlobals.LnkPTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda)) !=
+                if (tehaiDetail.GetSQL("select * from " + AppGlobals.LnkPTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda)) !=
                     false)
                 {
                     // The loop stops early once the whole request is placed, even if more link
                     // rows remain.
                     do
                     {
-                        if (tehaiSeiban.GetSQL("select * from " + AppGlobals.SeibTbl + " where SEIBAN=" + SqlBuilder.MojiIns(tehaiDetail.Seiban) + " and BEDA=" + tehaiDetail.BEda) != false)
+                        if (tehaiSeiban.GetSQL("select * from " + AppGlobals.SeibTbl + " where SEIBAN=" + Database.MojiIns(tehaiDetail.Seiban) + " and BEDA=" + tehaiDetail.BEda) != false)
                         {
                             decimal tehaiNoHikiate = tehaiSeiban.KVol - tehaiSeiban.HVol;
 
-                            tehaiSeiban.HVol = tehaiSeiban.HVol + Calculator.Small(tehaiNoHikiate, overKVol);
-                            overKVol = overKVol - Calculator.Small(tehaiNoHikiate, overKVol);
+                            tehaiSeiban.HVol = tehaiSeiban.HVol + Util.Small(tehaiNoHikiate, overKVol);
+                            overKVol = overKVol - Util.Small(tehaiNoHikiate, overKVol);
 
                             tehaiSeiban.Post();
                         }
@@ -277,7 +272,7 @@ namespace AlneNix
                         newHikiRow.ClearSeib();
                         // The new row takes the current max ID from the table; this must happen
                         // before Insert so the copy does not reuse hd's HID.
-                        newHikiRow.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+                        newHikiRow.HID = IdCounter.GetMaxID(AppGlobals.HikiTbl);
 
                         hd.Insert(newHikiRow, TDMode.New);
 
@@ -319,7 +314,7 @@ namespace AlneNix
                     newHikiRow.ClearSeib();
                     newHikiRow.KVol = beforeKVol - hd.KVol;
                     newHikiRow.KVol0 = newHikiRow.KVol;
-                    newHikiRow.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+                    newHikiRow.HID = IdCounter.GetMaxID(AppGlobals.HikiTbl);
 
                     hd.Insert(newHikiRow, TDMode.New);
 
@@ -336,8 +331,8 @@ namespace AlneNix
 
                 // All kit hikiate rows (DOSEIBAN 1 or 2) placed on this slip get its seiban, and
                 // that seiban is carried down to their own slips.
-                if (RAIiData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) +
-                                    " and " + SqlBuilder.IsNotNull("IPORDER") + " and DOSEIBAN in(1,2)") != false)
+                if (RAIiData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) +
+                                    " and " + Database.IsNotNull("IPORDER") + " and DOSEIBAN in(1,2)") != false)
                 {
                     do
                     {
@@ -370,7 +365,7 @@ namespace AlneNix
 
             SlipQuery hikiateSlip = new SlipQuery();
 
-            if (hikiateSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + SqlBuilder.MakePOrderEKStr(hd.iPOrder, hd.iEda)) !=
+            if (hikiateSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Database.MakePOrderEKStr(hd.iPOrder, hd.iEda)) !=
                 false)
             {
                 // Only slips that have no seiban yet are filled in, so a slip reached a second
@@ -384,8 +379,8 @@ namespace AlneNix
 
                     // Rows on this slip that have no seiban but are placed on a further slip
                     // recurse one level down; the chain ends when a slip already has a seiban.
-                    if (lData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + SqlBuilder.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) + " and " +
-                                     SqlBuilder.IsNull("SEIBAN") + " and " + SqlBuilder.IsNotNull("IPORDER")) != false)
+                    if (lData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) + " and " +
+                                     Database.IsNull("SEIBAN") + " and " + Database.IsNotNull("IPORDER")) != false)
                     {
                         do
                         {
@@ -406,7 +401,7 @@ namespace AlneNix
         public void HikiateS_Seiban(
           TableBase hd,
           SlipQuery oyaSlipData,
-          BUBeCJFtu hikiateSSeib)
+          SeibanTable hikiateSSeib)
         {
             // A seiban with nothing left open is skipped, and hd is left untouched.
             if (hikiateSSeib.KVol - hikiateSSeib.HVol <= 0)
@@ -417,19 +412,19 @@ namespace AlneNix
             decimal restKVol = hd.KVol;
             decimal hikiKVol = 0;
 
-            BUBeqLOmu tehaiCfg = new BUBeqLOmu();
+            PurchaseLinkLedger tehaiCfg = new PurchaseLinkLedger();
             SlipQuery currentSlip = new SlipQuery();
 
-            if (tehaiCfg.GetSQL("select * from " + AppGlobals.LnkPTbl + " where SEIBAN=" + SqlBuilder.MojiIns(hikiateSSeib.Seiban) + " and BEDA=" + hikiateSSeib.BEda) != false)
+            if (tehaiCfg.GetSQL("select * from " + AppGlobals.LnkPTbl + " where SEIBAN=" + Database.MojiIns(hikiateSSeib.Seiban) + " and BEDA=" + hikiateSSeib.BEda) != false)
             {
                 do
                 {
-                    if (currentSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where PORDER=" + SqlBuilder.MojiIns(tehaiCfg.POrder)
+                    if (currentSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where PORDER=" + Database.MojiIns(tehaiCfg.POrder)
                                            + " and PEDA=" + tehaiCfg.PEda + " and KBAN=0") != false)
                     {
                         decimal tehaiHikiZumiKVol =
-                            SqlBuilder.GetDcm("select sum(KVOL) from " + AppGlobals.HikiTbl + " where IPORDER=" +
-                                      SqlBuilder.MojiIns(currentSlip.POrder) + " and IEDA=" + currentSlip.PEda);
+                            Database.GetDcm("select sum(KVOL) from " + AppGlobals.HikiTbl + " where IPORDER=" +
+                                      Database.MojiIns(currentSlip.POrder) + " and IEDA=" + currentSlip.PEda);
                         // What is still free on a link is the linked HVol minus everything already
                         // placed on that slip; zero or less skips it, so a slip is never given
                         // more than was ordered.
@@ -470,7 +465,7 @@ namespace AlneNix
                                 hd.KVol0 = hd.KVol;
                                 hd.ClearIP();
                                 hd.ClearSeib();
-                                hd.HID = IdGenerator.GetMaxID(AppGlobals.HikiTbl);
+                                hd.HID = IdCounter.GetMaxID(AppGlobals.HikiTbl);
                             }
                         }
                     }
@@ -490,8 +485,9 @@ namespace AlneNix
         {
             All,
             S,
-            F,
-            No,
+            Full2,
+            None2,
+            Both,
         }
 
         #endregion

@@ -14,10 +14,10 @@ namespace AlneNix {
             this.baseTextHeight = this.MainTextBox.Height;
             // The system font replaces only the face name; size, style and unit are kept from the
             // designer fonts.
-            if (StringHelper.isNotNull(GlobalConfig.FontNameSys)) {
-                this.HeadingLabel.Font = new Font(GlobalConfig.FontNameSys, this.HeadingLabel.Font.Size, this.HeadingLabel.Font.Style, this.HeadingLabel.Font.Unit);
-                this.Edit0.LabelFont = new Font(GlobalConfig.FontNameSys, this.Edit0.LabelFont.Size, this.Edit0.LabelFont.Style, this.Edit0.LabelFont.Unit);
-                this.Edit0.TxBxFont = new Font(GlobalConfig.FontNameSys, this.Edit0.TxBxFont.Size, this.Edit0.TxBxFont.Style, this.Edit0.TxBxFont.Unit);
+            if (TextExtensions.isNotNull(AppGlobals.FontNameSys)) {
+                this.HeadingLabel.Font = new Font(AppGlobals.FontNameSys, this.HeadingLabel.Font.Size, this.HeadingLabel.Font.Style, this.HeadingLabel.Font.Unit);
+                this.Edit0.LabelFont = new Font(AppGlobals.FontNameSys, this.Edit0.LabelFont.Size, this.Edit0.LabelFont.Style, this.Edit0.LabelFont.Unit);
+                this.Edit0.TxBxFont = new Font(AppGlobals.FontNameSys, this.Edit0.TxBxFont.Size, this.Edit0.TxBxFont.Style, this.Edit0.TxBxFont.Unit);
             }
         }
 
@@ -78,12 +78,12 @@ namespace AlneNix {
                 Top += 6;
             }
 
-            if (StringHelper.In(typ, TIQType.Txt, TIQType.Lbl, TIQType.Memo)) {
+            if (TextExtensions.In(typ, TIQType.Txt, TIQType.Lbl, TIQType.Memo)) {
                 // Text after "//" in the prompt becomes the tooltip, and only the part before it
                 // is shown.
                 string d9 = str;
-                str = CalendarUi.CutStr_static(false, "//", ref d9, false);
-                if (StringHelper.isNotNull(d9)) {
+                str = AppUtilities.CutStr_static(false, "//", ref d9, false);
+                if (TextExtensions.isNotNull(d9)) {
                     tp.SetToolTip(this.MainTextBox, d9);
                 }
                 this.CheckPanel.Visible = false;
@@ -131,7 +131,7 @@ namespace AlneNix {
                     }
 
                     // When bound to a setting, the bound value replaces the val argument.
-                    if (StringHelper.isNotNull(PropertyName)) {
+                    if (TextExtensions.isNotNull(PropertyName)) {
                         this.Edit0._PropertyName = PropertyName;
                         this.Edit0._UseSSBinding = true;
                         this.Edit0.Do_UseBinding();
@@ -141,7 +141,7 @@ namespace AlneNix {
                     this.Edit0.tBx0.Text = this.ul.ConvS(val, false);
 
                     this.TextPanel.Height = this.Edit0.Bottom + 2;
-                    if (StringHelper.isNotNull(d9)) {
+                    if (TextExtensions.isNotNull(d9)) {
                         tp.SetToolTip(this.Edit0.tBx0, d9);
                     }
                 }
@@ -174,7 +174,7 @@ namespace AlneNix {
                 // Each item takes 20 pixels plus 25 for the caption. For example, 3 items give 85.
                 this.Radio0.Height = n * 20 + 25;
 
-                if (StringHelper.isNotNull(PropertyName)) {
+                if (TextExtensions.isNotNull(PropertyName)) {
                     this.Radio0._PropertyName = PropertyName;
                     this.Radio0._UseSSBinding = true;
                     this.Radio0.Do_UseBinding();
@@ -206,7 +206,7 @@ namespace AlneNix {
                 this.CheckPanel.Height = this.Check0.Bottom + gap;
                 this.Check0.Left = gap;
                 this.Check0.Text = str;
-                if (StringHelper.isNotNull(PropertyName)) {
+                if (TextExtensions.isNotNull(PropertyName)) {
                     this.Check0._PropertyName = PropertyName;
                     this.Check0._UseSSBinding = true;
                     this.Check0.Do_UseBinding();
@@ -224,7 +224,7 @@ namespace AlneNix {
                 if (this.firstLayout) {
                     this.CheckPanel.Width = this.maxWidth;
                 }
-                if (StringHelper.isNotNull(d10)) {
+                if (TextExtensions.isNotNull(d10)) {
                     tp.SetToolTip(this.Check0, d10);
                 }
             }
@@ -249,8 +249,8 @@ namespace AlneNix {
             get { return this.maxWidth; }
         }
 
-        ContentLibrary cbw = AppGlobals.CL;
-        CalendarUi ul = AppGlobals.UL;
+        ContStore cbw = AppGlobals.CL;
+        AppUtilities ul = AppGlobals.UL;
         private bool firstLayout = true;
 
         protected override void Dispose(bool disposing) {
@@ -302,9 +302,9 @@ namespace AlneNix {
             // 
             this.Edit0._BxWidth = 268;
             this.Edit0._Caption = "";
-            this.Edit0._FieldType = AlneNix.GlobalConfig.TFieldType.ftUnknown;
+            this.Edit0._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.Edit0._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.Edit0._LblPos = AlneNix.GlobalConfig.EditLabelPos.Upper;
+            this.Edit0._LblPos = AlneNix.AppGlobals.EditLabelPos.Upper;
             this.Edit0._Max = 0M;
             this.Edit0._Min = 0M;
             this.Edit0._PropertyName = "";

@@ -12,7 +12,7 @@ namespace AlneNix
     public class InventoryPoster
     {
 
-        private SystemSettings NN;
+        private AppSettings NN;
         private LedgerLibrary RLib;
         public static int ggOldHasuuTaxJ;
 
@@ -24,8 +24,8 @@ namespace AlneNix
         public TSectRc SectRc;
         public TCurrRc CurrRc;
 
-        public InventoryTableBase ZaikData;
-        public PastInventoryTable ZOldData;
+        public StockEntity ZaikData;
+        public ZoldTable ZOldData;
         public SalesTable BaikData;
         public ReceiptTable ReceData;
         public ReceiptActionTable RActData;
@@ -34,7 +34,7 @@ namespace AlneNix
 
         public List<LinkedActionRecord> OrgLnkARc = new List<LinkedActionRecord>();
 
-        public InventoryPoster(SystemSettings _NN, LedgerLibrary _RLib)
+        public InventoryPoster(AppSettings _NN, LedgerLibrary _RLib)
         {
             NN = _NN;
             RLib = _RLib;
@@ -45,7 +45,7 @@ namespace AlneNix
         /// Two lines count as the same order only when order number, branch and split number all
         /// match.
         /// </summary>
-        public bool SameOrderJ(TRActRc Mrc, RecordEditor rd)
+        public bool SameOrderJ(TRActRc Mrc, DataRowEditor rd)
         {
             return Mrc.SOrder == rd.SOrder && Mrc.SEda == rd.SEda && Mrc.Bun == rd.Bun;
         }
@@ -53,8 +53,8 @@ namespace AlneNix
 
         public void DataAllCreate()
         {
-            ZaikData = new InventoryTableBase();
-            ZOldData = new PastInventoryTable();
+            ZaikData = new StockEntity();
+            ZOldData = new ZoldTable();
             ReceData = new ReceiptTable();
             RActData = new ReceiptActionTable();
             BaikData = new SalesTable();
@@ -164,7 +164,7 @@ namespace AlneNix
         public decimal GetVolAsCVolBase(decimal dVol, TItemMemoryRc dItemRc)
         {
             decimal d = dVol;
-            if (d != decimal.Zero && StringHelper.isNotNull(dItemRc.Code) && dItemRc.KanzanK != decimal.Zero)
+            if (d != decimal.Zero && TextExtensions.isNotNull(dItemRc.Code) && dItemRc.KanzanK != decimal.Zero)
             {
                 d= ResetKanzanJ(d, dItemRc.KanzanJ, dItemRc.KanzanK);
             }
@@ -204,7 +204,7 @@ namespace AlneNix
             // counts as success.
             if (!ZaikData.FindZaik(MRc.Code, MRc.Hokan, 9))
             {
-                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTable.TransMsg(2352) + MRc.Code + "/" + MRc.Hokan, null);
+                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(2352) + MRc.Code + "/" + MRc.Hokan, null);
                 return d;
             }
             string q;
@@ -221,22 +221,22 @@ namespace AlneNix
                 {
                     // In text read/write mode the confirmation dialog is skipped and the row is
                     // always created.
-                    if (GlobalConfig.TextReadWrite || AppGlobals.UL.MsgDlg(MessageTable.TransMsg(42922) + "\r\n" + MessageTable.TransMsg(1612) + MRc.Code + MessageTable.TransMsg(11) + MRc.Hokan, (System.Drawing.Icon)null))
+                    if (AppGlobals.TextReadWrite || AppGlobals.UL.MsgDlg(MessageTranslator.TransMsg(42922) + "\r\n" + MessageTranslator.TransMsg(1612) + MRc.Code + MessageTranslator.TransMsg(11) + MRc.Hokan, (System.Drawing.Icon)null))
                     {
                         AppGlobals.LL.ExeSQL_for_InsertWithUserSql("Insert into " + AppGlobals.ZOldTbl + "(Y4MMDD,CODE,HOKAN,GENKA" + AppGlobals.LL.DateUserStr(false) + ") values (" + AppGlobals.LL.MojiIns(q) + "," + AppGlobals.LL.MojiIns(MRc.Code) + "," + AppGlobals.LL.MojiIns(MRc.Hokan) + "," + AppGlobals.LL.MojiIns(AppGlobals.LL.GetGenkaFromCodeHokan(MRc.Code, MRc.Hokan)) + AppGlobals.LL.DateUserVal(false) + ")", true);
-                        AppGlobals.UL.MsgIkkatu(Footer, GlobalConfig.TextReadWrite, MessageTable.TransMsg(42923) + MRc.Code + ":" + MRc.Hokan, null);
+                        AppGlobals.UL.MsgIkkatu(Footer, AppGlobals.TextReadWrite, MessageTranslator.TransMsg(42923) + MRc.Code + ":" + MRc.Hokan, null);
                         p = ZOldData.FindZOld(q, MRc.Code, MRc.Hokan, 9);
                     }
                     else
                     {
-                        AppGlobals.Err.CancelProc(MessageTable.TransMsg(29786));
+                        AppGlobals.Err.CancelProc(MessageTranslator.TransMsg(29786));
                     }
                 }
                 // With no prior-period row the posting cannot continue; Err.Exit runs before any
                 // stock or sales figure is changed.
                 if (!p)
                 {
-                    AppGlobals.Err.Exit(MessageTable.TransMsg(42712) + "\r\n" + MessageTable.TransMsg(35904) + "\r\n\r\n" + MessageTable.TransMsg(35905) + q + "  " + MessageTable.TransMsg(1612) + MRc.Code + "  " + MessageTable.TransMsg(6235) + MRc.Hokan);
+                    AppGlobals.Err.Exit(MessageTranslator.TransMsg(42712) + "\r\n" + MessageTranslator.TransMsg(35904) + "\r\n\r\n" + MessageTranslator.TransMsg(35905) + q + "  " + MessageTranslator.TransMsg(1612) + MRc.Code + "  " + MessageTranslator.TransMsg(6235) + MRc.Hokan);
                 }
             }
             // sw scales the movement so the same routine can apply or reverse a posting; e is the
@@ -250,9 +250,9 @@ namespace AlneNix
             // Sales statistics are touched for the regular issue classes, and for "R" and "A" only
             // when the other-issue setting is on. The same test guards the unit-price update
             // further down.
-            if (StringHelper.In(h, GlobalConfig.jSeikiHaneiSet) || StringHelper.In(h, new string[] { "R", "A" }) && NN.SonotaHaneiJ)
+            if (TextExtensions.In(h, AppGlobals.jSeikiHaneiSet) || TextExtensions.In(h, new string[] { "R", "A" }) && NN.SonotaHaneiJ)
             {
-                if (StringHelper.isNull(CustRc.Cust) || StringHelper.isNotNull(MRc.Cust) && CustRc.Cust != MRc.Cust)
+                if (TextExtensions.isNull(CustRc.Cust) || TextExtensions.isNotNull(MRc.Cust) && CustRc.Cust != MRc.Cust)
                 {
                     AppGlobals.LL.GetCustRc(MRc.Cust, ref CustRc, false, true);
                 }
@@ -261,7 +261,7 @@ namespace AlneNix
                 ab = MRc.Hokan;
                 // Regular issues look up the statistics row from the source receipt's dates and
                 // quantity; the date used for the search depends on SearchByJDate.
-                if (StringHelper.In(h, GlobalConfig.jSeikiKubuSet))
+                if (TextExtensions.In(h, AppGlobals.jSeikiKubuSet))
                 {
                     ac = -1;
                     ad = "";
@@ -296,11 +296,11 @@ namespace AlneNix
                         i = " where BID=" + ag.ToString();
                     }
                 }
-                if (StringHelper.isNull(i) && NN.NotFindBaik != 0)
+                if (TextExtensions.isNull(i) && NN.NotFindBaik != 0)
                 {
-                    AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTable.TransMsg(1441) + MRc.Code + " " + MRc.CCode + " " + MRc.Cust, null);
+                    AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(1441) + MRc.Code + " " + MRc.CCode + " " + MRc.Cust, null);
                 }
-                if (StringHelper.isNotNull(i))
+                if (TextExtensions.isNotNull(i))
                 {
                     // The amount is unit price times signed quantity, so a reversal lowers the
                     // total.
@@ -332,7 +332,7 @@ namespace AlneNix
                         AppGlobals.LL.PutZaikVolPlus_New(ref ZaikData, ref ZOldData, MRc.Code, ref MRc.Hokan, "ZAIK", -e, "", MRc.FDate, -o);
                         AppGlobals.LL.PutZaikVolPlus_New(ref ZaikData, ref ZOldData, MRc.Code, ref MRc.Hokan, "SOUSUUOUT", e, "", MRc.FDate, o);
                         ZaikData.SouOutKinGaku = ZaikData.SouOutKinGaku + MRc.HPrice * e;
-                        if (StringHelper.isNotNull(i))
+                        if (TextExtensions.isNotNull(i))
                         {
                             AppGlobals.LL.ExeSQL("update " + AppGlobals.BaikTbl + " set SOUSUUOUT=SOUSUUOUT+" + AppGlobals.LL.KakkoF(e) + AppGlobals.LL.SetInputDate(false) + i);
                         }
@@ -349,7 +349,7 @@ namespace AlneNix
                         {
                             AppGlobals.LL.PutZaikVolPlus_New(ref ZaikData, ref ZOldData, MRc.Code, ref MRc.Hokan, "SOUSUUOUT", e, "", MRc.FDate, o);
                             ZaikData.SouOutKinGaku = ZaikData.SouOutKinGaku + MRc.HPrice * e;
-                            if (StringHelper.isNotNull(i))
+                            if (TextExtensions.isNotNull(i))
                             {
                                 AppGlobals.LL.ExeSQL("update " + AppGlobals.BaikTbl + " set SOUSUUOUT=SOUSUUOUT+" + AppGlobals.LL.KakkoF(e) + AppGlobals.LL.SetInputDate(false) + i);
                             }
@@ -380,7 +380,7 @@ namespace AlneNix
                         {
                             AppGlobals.LL.PutZaikVolPlus_New(ref ZaikData, ref ZOldData, MRc.Code, ref MRc.Hokan, "SOUSUUOUT", e, "", MRc.FDate, o);
                             ZaikData.SouOutKinGaku = ZaikData.SouOutKinGaku + MRc.HPrice * e;
-                            if (StringHelper.isNotNull(i))
+                            if (TextExtensions.isNotNull(i))
                             {
                                 AppGlobals.LL.ExeSQL("update " + AppGlobals.BaikTbl + " set SOUSUUOUT=SOUSUUOUT+" + AppGlobals.LL.KakkoF(e) + AppGlobals.LL.SetInputDate(false) + i);
                             }
@@ -400,11 +400,11 @@ namespace AlneNix
                         break;
                     }
             }
-            if (StringHelper.In(h, GlobalConfig.jSeikiHaneiSet) || StringHelper.In(h, new string[] { "R", "A" }) && NN.SonotaHaneiJ)
+            if (TextExtensions.In(h, AppGlobals.jSeikiHaneiSet) || TextExtensions.In(h, new string[] { "R", "A" }) && NN.SonotaHaneiJ)
             {
                 // TankaH 1 writes the line price converted to the stored unit; 2 recomputes the
                 // price as total amount over quantity.
-                if (StringHelper.In(NN.TankaH, new int[] { 1, 2 }) && StringHelper.isNotNull(i))
+                if (TextExtensions.In(NN.TankaH, new int[] { 1, 2 }) && TextExtensions.isNotNull(i))
                 {
                     switch (NN.TankaH)
                     {
@@ -431,28 +431,28 @@ namespace AlneNix
             }
             // Only positive issues are checked, so reversals can never be blocked. Returning false
             // here leaves inventory edits unposted and skips the final Err.Return.
-            if (NN.ProtectUnderZaikVal && StringHelper.In(h, new string[] { "R", "H", "S", "V" }) && e > decimal.Zero && ZaikData.Zaik < decimal.Zero)
+            if (NN.ProtectUnderZaikVal && TextExtensions.In(h, new string[] { "R", "H", "S", "V" }) && e > decimal.Zero && ZaikData.Zaik < decimal.Zero)
             {
-                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTable.TransMsg(31593) + "\r\n" + MessageTable.TransMsg(33108) + "\r\n" + MessageTable.TransMsg(369) + MRc.Code + MessageTable.TransMsg(36400) + MRc.Hokan, null);
-                AppGlobals.Err.Pool(MessageTable.TransMsg(33109));
+                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(31593) + "\r\n" + MessageTranslator.TransMsg(33108) + "\r\n" + MessageTranslator.TransMsg(369) + MRc.Code + MessageTranslator.TransMsg(36400) + MRc.Hokan, null);
+                AppGlobals.Err.Pool(MessageTranslator.TransMsg(33109));
                 d = false;
                 return d;
             }
             // The minimum-stock check only warns and does not stop the posting.
-            if (NN.DoJituMsgJMinZaik && StringHelper.In(h, new string[] { "R", "H", "S", "V" }) && e > decimal.Zero && ZaikData.Zaik < ItemRc.MinZaik)
+            if (NN.DoJituMsgJMinZaik && TextExtensions.In(h, new string[] { "R", "H", "S", "V" }) && e > decimal.Zero && ZaikData.Zaik < ItemRc.MinZaik)
             {
-                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTable.TransMsg(31591) + "\r\n" + MessageTable.TransMsg(369) + MRc.Code + MessageTable.TransMsg(36400) + MRc.Hokan, null);
+                AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(31591) + "\r\n" + MessageTranslator.TransMsg(369) + MRc.Code + MessageTranslator.TransMsg(36400) + MRc.Hokan, null);
             }
             // In batch mode the warning goes to the log instead of the footer message.
-            if (NN.DoJituMsgZaikM & NeedBelowZeroChk && ZaikData.ZaikM < decimal.Zero && StringHelper.In(h, new string[] { "X", "V", "Y" }))
+            if (NN.DoJituMsgZaikM & NeedBelowZeroChk && ZaikData.ZaikM < decimal.Zero && TextExtensions.In(h, new string[] { "X", "V", "Y" }))
             {
                 if (IkkatuMode)
                 {
-                    AppGlobals.Err.Log(MessageTable.TransMsg(33110), MessageTable.TransMsg(7) + MRc.Code + MessageTable.TransMsg(36400) + MRc.Hokan);
+                    AppGlobals.Err.Log(MessageTranslator.TransMsg(33110), MessageTranslator.TransMsg(7) + MRc.Code + MessageTranslator.TransMsg(36400) + MRc.Hokan);
                 }
                 else
                 {
-                    AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTable.TransMsg(33110) + "\r\n" + MessageTable.TransMsg(369) + MRc.Code + MessageTable.TransMsg(36400) + MRc.Hokan, null);
+                    AppGlobals.UL.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(33110) + "\r\n" + MessageTranslator.TransMsg(369) + MRc.Code + MessageTranslator.TransMsg(36400) + MRc.Hokan, null);
                 }
             }
             // The last issue date only moves forward; an older line leaves it unchanged.
@@ -460,7 +460,7 @@ namespace AlneNix
             {
                 ZaikData.FinalOutDate = MRc.FDate;
             }
-            if (StringHelper.In(h, GlobalConfig.jSeikiKubuSet) && StringHelper.isNotNull(i))
+            if (TextExtensions.In(h, AppGlobals.jSeikiKubuSet) && TextExtensions.isNotNull(i))
             {
                 AppGlobals.LL.ExeSQL("update " + AppGlobals.BaikTbl + " set FDATE=" + AppGlobals.LL.MojiIns(MRc.FDate) + AppGlobals.LL.SetInputDate(false) + i);
             }

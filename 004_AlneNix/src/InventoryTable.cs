@@ -12,11 +12,11 @@ namespace AlneNix
             tName = AppGlobals.ZaisTbl;
         }
         /// <summary>
-        /// The given ledger replaces DBL after base construction.
+        /// The given ledger replaces DbControl after base construction.
         /// </summary>
-        public InventoryTable(StockLedger _LL)
+        public InventoryTable(InventoryCalculator _LL)
 		{
-			DBL = _LL;
+			DbControl = _LL;
             tName = AppGlobals.ZaisTbl;
 		}
         /// <summary>
@@ -26,9 +26,9 @@ namespace AlneNix
 		{
             tName = AppGlobals.ZaisTbl;
 		}
-        public InventoryTable(StockLedger _LL, bool _AutoCommit) : base(_AutoCommit)
+        public InventoryTable(InventoryCalculator _LL, bool _AutoCommit) : base(_AutoCommit)
 		{
-			DBL = _LL;
+			DbControl = _LL;
             tName = AppGlobals.ZaisTbl;
 		}
     }

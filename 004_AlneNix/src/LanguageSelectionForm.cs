@@ -23,7 +23,7 @@ namespace AlneNix
         public LanguageSelectionForm(String dLng)
         {
             // The Tag strings set below are what RadioButton_CheckedChanged copies into
-            // MessageTable.SelectedLanguage, so they must match the values the constructor tests
+            // MessageTranslator.SelectedLanguage, so they must match the values the constructor tests
             // for.
             InitializeComponent();
 
@@ -34,7 +34,7 @@ namespace AlneNix
             RB_VTN.Tag = "Vietnam";
 
             // Only one branch can match, so at most one button is checked; any other value,
-            // including null, leaves none checked and MessageTable.SelectedLanguage is not set by
+            // including null, leaves none checked and MessageTranslator.SelectedLanguage is not set by
             // this form.
             if( dLng == "Japanese" || dLng == "" ) RB_Jp.Checked = true;
             if( dLng == "Chinese" ) RB_Chi.Checked = true;
@@ -177,7 +177,7 @@ namespace AlneNix
         {
             // CheckedChanged also fires when a button is unchecked; the newly checked button fires
             // after it, so the last value written is the current selection.
-            MessageTable.SelectedLanguage = ((RadioButton)sender).Tag.ToString();
+            MessageTranslator.SelectedLanguage = ((RadioButton)sender).Tag.ToString();
         }
 
         //--------------------------------------------------------------------

@@ -20,7 +20,7 @@ using Microsoft.Win32;
 
 namespace AlneNix
 {
-  public class LicenseManager
+  public class LicenseCore
   {
     private ILicenseMedia currentMedia;
     public TConnectionType ConnectionType;
@@ -35,7 +35,7 @@ namespace AlneNix
     // 暗号化キー
     private const string cCryptKey = "<ENCRYPTION_KEY>";
 
-    public LicenseManager()
+    public LicenseCore()
     {
       currentMedia = demo;
     }
@@ -61,12 +61,12 @@ namespace AlneNix
           currentMedia = null;
           break;
         case TConnectionType.Sentinel:
-          bool found = sentinel.KeyConnect(232) && !sentinel.GetIsYobiKey() && sentinel.GetTxVer() == GlobalConfig.cVerInt;
+          bool found = sentinel.KeyConnect(232) && !sentinel.GetIsYobiKey() && sentinel.GetTxVer() == AppGlobals.cVerInt;
           if (!found)
           {
             while (sentinel.NextKey())
             {
-              if (!sentinel.GetIsYobiKey() && sentinel.GetTxVer() == GlobalConfig.cVerInt)
+              if (!sentinel.GetIsYobiKey() && sentinel.GetTxVer() == AppGlobals.cVerInt)
               {
                 found = true;
                 break;
@@ -169,50 +169,50 @@ namespace AlneNix
     {
       List<string> r = new List<string>();
       string s = "";
-      r.Add(MessageTable.TransMsg(29702));
+      r.Add(MessageTranslator.TransMsg(29702));
       int ver = KeyMedia.GetTxVer();
       switch (ver)
       {
         case 40:
-          s = s + MessageTable.TransMsg(35368) + " Ver4.0";
+          s = s + MessageTranslator.TransMsg(35368) + " Ver4.0";
           break;
         case 41:
-          s = s + MessageTable.TransMsg(35368) + " Ver4.1";
+          s = s + MessageTranslator.TransMsg(35368) + " Ver4.1";
           break;
         case 42:
-          s = s + MessageTable.TransMsg(35368) + " Ver4.2";
+          s = s + MessageTranslator.TransMsg(35368) + " Ver4.2";
           break;
         case 43:
-          s = s + MessageTable.TransMsg(35368) + " Ver4.3";
+          s = s + MessageTranslator.TransMsg(35368) + " Ver4.3";
           break;
         default:
-          r.Add(MessageTable.TransMsg(39310) + "\r\n" + MessageTable.TransMsg(29703) + "\r\n" + MessageTable.TransMsg(29704) + "\r\n" + MessageTable.TransMsg(39311) + "\r\n" + MessageTable.TransMsg(39312));
+          r.Add(MessageTranslator.TransMsg(39310) + "\r\n" + MessageTranslator.TransMsg(29703) + "\r\n" + MessageTranslator.TransMsg(29704) + "\r\n" + MessageTranslator.TransMsg(39311) + "\r\n" + MessageTranslator.TransMsg(39312));
           return r;
       }
       r.Add(s);
       if (KeyMedia.GetIsYobiKey())
       {
-        r.Add(MessageTable.TransMsg(29705) + "\r\n");
+        r.Add(MessageTranslator.TransMsg(29705) + "\r\n");
       }
-      else if (StringHelper.isNotNull(Honbann))
+      else if (TextExtensions.isNotNull(Honbann))
       {
         r.Add(Honbann);
       }
       s = "";
-      r.Add(MessageTable.TransMsg(29706));
+      r.Add(MessageTranslator.TransMsg(29706));
       foreach (OptCd opt in AppGlobals.UL.GetSortedOptList())
       {
-        if (!StringHelper.In(opt, new object[] { OptCd.Base, OptCd.None }))
+        if (!TextExtensions.In(opt, new object[] { OptCd.Base, OptCd.None }))
         {
-          s = s + OptNameList[opt] + MessageTable.TransMsg(2174);
+          s = s + OptNameList[opt] + MessageTranslator.TransMsg(2174);
           int cnt = KeyMedia.GetOption(opt);
           if (cnt <= 0)
           {
-            s += MessageTable.TransMsg(29707);
+            s += MessageTranslator.TransMsg(29707);
           }
           else
           {
-            s = s + MessageTable.TransMsg(29708) + cnt.ToString() + "]";
+            s = s + MessageTranslator.TransMsg(29708) + cnt.ToString() + "]";
           }
           r.Add(s);
           s = "";
@@ -220,17 +220,17 @@ namespace AlneNix
       }
       r.Add("");
       s = "";
-      r.Add(MessageTable.TransMsg(29709));
+      r.Add(MessageTranslator.TransMsg(29709));
       foreach (TLang lang in Enum.GetValues(typeof(TLang)))
       {
-        s = s + LangNameList[lang] + MessageTable.TransMsg(2174);
+        s = s + LangNameList[lang] + MessageTranslator.TransMsg(2174);
         if (KeyMedia.GetLang(lang))
         {
-          s += MessageTable.TransMsg(29710);
+          s += MessageTranslator.TransMsg(29710);
         }
         else
         {
-          s += MessageTable.TransMsg(29707);
+          s += MessageTranslator.TransMsg(29707);
         }
         r.Add(s);
         s = "";
@@ -240,13 +240,13 @@ namespace AlneNix
       int clients = KeyMedia.GetClient();
       if (clients != 0)
       {
-        s = s + clients.ToString() + MessageTable.TransMsg(29711);
+        s = s + clients.ToString() + MessageTranslator.TransMsg(29711);
       }
       else
       {
-        s += MessageTable.TransMsg(29712);
+        s += MessageTranslator.TransMsg(29712);
       }
-      r.Add(MessageTable.TransMsg(29713) + s);
+      r.Add(MessageTranslator.TransMsg(29713) + s);
       s = "";
       DateTime? hosyu = KeyMedia.GetHosyu();
       if (hosyu.HasValue)
@@ -255,9 +255,9 @@ namespace AlneNix
       }
       else
       {
-        s += MessageTable.TransMsg(29712);
+        s += MessageTranslator.TransMsg(29712);
       }
-      r.Add(MessageTable.TransMsg(29714) + s);
+      r.Add(MessageTranslator.TransMsg(29714) + s);
       s = "";
       DateTime? kigen = KeyMedia.GetKigen();
       if (kigen.HasValue)
@@ -266,9 +266,9 @@ namespace AlneNix
       }
       else
       {
-        s += MessageTable.TransMsg(29712);
+        s += MessageTranslator.TransMsg(29712);
       }
-      r.Add(MessageTable.TransMsg(29715) + s);
+      r.Add(MessageTranslator.TransMsg(29715) + s);
       return r;
     }
 
@@ -330,7 +330,7 @@ namespace AlneNix
     {
       NetworkInterface[] nics = NetworkInterface.GetAllNetworkInterfaces();
       List<NetworkInterface> r = new List<NetworkInterface>();
-      if (StringHelper.isNotNull(nics))
+      if (TextExtensions.isNotNull(nics))
       {
         foreach (NetworkInterface nic in nics)
         {
@@ -347,7 +347,7 @@ namespace AlneNix
     {
       byte[] r = new byte[6];
       List<NetworkInterface> nics = GetAllNics();
-      if (StringHelper.isNotNull(nics))
+      if (TextExtensions.isNotNull(nics))
       {
         foreach (NetworkInterface nic in nics)
         {
@@ -398,9 +398,9 @@ namespace AlneNix
       {
         try
         {
-          if (StringHelper.isNotNull(mo["DNSHostName"]) && host == mo["DNSHostName"].ToString())
+          if (TextExtensions.isNotNull(mo["DNSHostName"]) && host == mo["DNSHostName"].ToString())
           {
-            if (StringHelper.isNotNull(mo["DefaultIPGateway"]))
+            if (TextExtensions.isNotNull(mo["DefaultIPGateway"]))
             {
               return GetMacAddressByIP(IPAddress.Parse(((string[])mo["DefaultIPGateway"])[0]));
             }
@@ -421,7 +421,7 @@ namespace AlneNix
     {
       string kigen;
       DateTime? sntp = AppGlobals.UL.GetSNTPTime();
-      if (StringHelper.isNotNull((object)sntp))
+      if (TextExtensions.isNotNull((object)sntp))
       {
         kigen = sntp.Value.AddMonths(1).ToString();
       }
@@ -430,15 +430,15 @@ namespace AlneNix
         DateTime next = DateTime.Now.AddMonths(1);
         DateTime[] dates = new DateTime[3];
         dates[0] = next;
-        dates[1] = next.AddDays(GlobalConfig.DefDate).Add(GlobalConfig.DefTime);
+        dates[1] = next.AddDays(AppGlobals.DefDate).Add(AppGlobals.DefTime);
         dates[2] = AppGlobals.RLX.GetDBNow().AddMonths(1);
         kigen = AppGlobals.UL.GetMinDate(dates).ToString();
       }
-      if (!OverWrite && StringHelper.isNotNull((object)ReadDecryptKigenFromRegistry(regKeyName, setValueName)))
+      if (!OverWrite && TextExtensions.isNotNull((object)ReadDecryptKigenFromRegistry(regKeyName, setValueName)))
       {
         return false;
       }
-      string enc = CalendarUi.EncryptString(kigen, cCryptKey);
+      string enc = AppUtilities.EncryptString(kigen, cCryptKey);
       try
       {
         RegistryKey key = Registry.LocalMachine.CreateSubKey(regKeyName);
@@ -454,7 +454,7 @@ namespace AlneNix
 
     public static bool DeleteRegistryVal(string RegKeyName, string SetValueName)
     {
-      if (StringHelper.isNull((object)ReadDecryptKigenFromRegistry(RegKeyName, SetValueName)))
+      if (TextExtensions.isNull((object)ReadDecryptKigenFromRegistry(RegKeyName, SetValueName)))
       {
         return true;
       }
@@ -482,9 +482,9 @@ namespace AlneNix
         RegistryKey key = Registry.LocalMachine.OpenSubKey(RegKeyName);
         string s = (string)key.GetValue(GetValueName);
         key.Close();
-        s = CalendarUi.DecryptString(s, cCryptKey);
+        s = AppUtilities.DecryptString(s, cCryptKey);
         DateTime dt;
-        if (StringHelper.isNotNull(s) && DateTime.TryParse(s, out dt))
+        if (TextExtensions.isNotNull(s) && DateTime.TryParse(s, out dt))
         {
           RegistryKigen = dt;
           return dt;
@@ -506,8 +506,8 @@ namespace AlneNix
     {
       try
       {
-        DateTime? kigen = ReadDecryptKigenFromRegistry(FTOFDJmu.RegKeyName, FTOFDJmu.RegKeyValueName);
-        if (StringHelper.isNull((object)kigen))
+        DateTime? kigen = ReadDecryptKigenFromRegistry(LicenseManager.RegKeyName, LicenseManager.RegKeyValueName);
+        if (TextExtensions.isNull((object)kigen))
         {
           return false;
         }
@@ -515,7 +515,7 @@ namespace AlneNix
         DateTime today = DateTime.Now.Date;
         if (today >= dt.Date.AddMonths(-1) && today <= dt.Date)
         {
-          GlobalConfig.RegistryKigen = dt;
+          AppGlobals.RegistryKigen = dt;
           return true;
         }
         return false;
@@ -531,7 +531,7 @@ namespace AlneNix
     /// </summary>
     public static string GetHardDiskSerial(string dir = "")
     {
-      if (StringHelper.isNotNull(dir) && Directory.Exists(dir))
+      if (TextExtensions.isNotNull(dir) && Directory.Exists(dir))
       {
         dir = Path.GetPathRoot(dir);
       }
@@ -541,7 +541,7 @@ namespace AlneNix
       }
       if (dir.EndsWith("\\"))
       {
-        dir = StringHelper.Substr(dir, 0, dir.Length - 1);
+        dir = TextExtensions.Substr(dir, 0, dir.Length - 1);
       }
       dir = "\"" + dir + "\"";
       return (string)new ManagementObject("Win32_LogicalDisk=" + dir).Properties["VolumeSerialNumber"].Value;
@@ -549,7 +549,7 @@ namespace AlneNix
 
     public void LogWrite(int _LogLevel, string msg)
     {
-      FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, _LogLevel, msg, true);
+      LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, _LogLevel, msg, true);
     }
 
     public static bool ExistHardKey = false;
@@ -557,39 +557,39 @@ namespace AlneNix
     public static DateTime? RegistryKigen = null;
 
     public static Dictionary<OptCd, string> OptNameList = new Dictionary<OptCd, string>() {
-            { OptCd.Base,MessageTable.TransMsg(33980)}, //'コアプログラム
-            { OptCd.FMRP,MessageTable.TransMsg(33981)}, //'生産管理資材所要計画
-            { OptCd.SetSeisan,MessageTable.TransMsg(23339)}, //'セット生産
-            { OptCd.Heijyun,MessageTable.TransMsg(13096)}, //'物量平準化
-            { OptCd.MultiLocation,MessageTable.TransMsg(26464)}, //'多棚管理
-            { OptCd.BumoGant,MessageTable.TransMsg(34799)}, //'部門別稼働時間計算
-            { OptCd.Haraidasi,MessageTable.TransMsg(26468)}, //'払い出し
-            { OptCd.Koutei,MessageTable.TransMsg(26469)}, //'工程管理
-            { OptCd.Pull,MessageTable.TransMsg(26471)}, //'PULL型管理
-            { OptCd.Singouki,MessageTable.TransMsg(9897)}, //'新合わせ
-            { OptCd.SCM,MessageTable.TransMsg(28379)}, //'連鎖倉庫
-            { OptCd.Jyuchuu,MessageTable.TransMsg(6160)}, //'受注
-            { OptCd.Seiban,MessageTable.TransMsg(4666)}, //'製番管理
-            { OptCd.Proj,MessageTable.TransMsg(19126)}, //'プロジェクト管理
-            { OptCd.BMInfo,MessageTable.TransMsg(26478)}, //'部材情報
-            { OptCd.Rireki,MessageTable.TransMsg(8624)}, //'履歴管理
-            { OptCd.Hinsitu,MessageTable.TransMsg(13095)}, //'品質管理
-            { OptCd.Transaction,MessageTable.TransMsg(26483)}, //'やり取り情報
-            { OptCd.NaibuTou,MessageTable.TransMsg(22092)}, //'内部統制
-            { OptCd.Delv,MessageTable.TransMsg(6161)}, //'納期回答
-            { OptCd.Sai,MessageTable.TransMsg(14188)}, //'在庫情報
-            { OptCd.MultiPlant,MessageTable.TransMsg(34800)}, //'マルチプラント
-            { OptCd.PTJBi,MessageTable.TransMsg(38301)}, //'配送管理
-            { OptCd.Srvc,MessageTable.TransMsg(40705)}, //サービス品管理
-            { OptCd.Daitai,MessageTable.TransMsg(46493)}, //代替品管理
-            { OptCd.None,MessageTable.TransMsg(33983)}  //'使用不可
+            { OptCd.Base,MessageTranslator.TransMsg(33980)}, //'コアプログラム
+            { OptCd.FMRP,MessageTranslator.TransMsg(33981)}, //'生産管理資材所要計画
+            { OptCd.SetSeisan,MessageTranslator.TransMsg(23339)}, //'セット生産
+            { OptCd.Heijyun,MessageTranslator.TransMsg(13096)}, //'物量平準化
+            { OptCd.MultiLocation,MessageTranslator.TransMsg(26464)}, //'多棚管理
+            { OptCd.BumoGant,MessageTranslator.TransMsg(34799)}, //'部門別稼働時間計算
+            { OptCd.Haraidasi,MessageTranslator.TransMsg(26468)}, //'払い出し
+            { OptCd.Koutei,MessageTranslator.TransMsg(26469)}, //'工程管理
+            { OptCd.Pull,MessageTranslator.TransMsg(26471)}, //'PULL型管理
+            { OptCd.Singouki,MessageTranslator.TransMsg(9897)}, //'新合わせ
+            { OptCd.SCM,MessageTranslator.TransMsg(28379)}, //'連鎖倉庫
+            { OptCd.Jyuchuu,MessageTranslator.TransMsg(6160)}, //'受注
+            { OptCd.Seiban,MessageTranslator.TransMsg(4666)}, //'製番管理
+            { OptCd.Proj,MessageTranslator.TransMsg(19126)}, //'プロジェクト管理
+            { OptCd.BMInfo,MessageTranslator.TransMsg(26478)}, //'部材情報
+            { OptCd.Rireki,MessageTranslator.TransMsg(8624)}, //'履歴管理
+            { OptCd.Hinsitu,MessageTranslator.TransMsg(13095)}, //'品質管理
+            { OptCd.Transaction,MessageTranslator.TransMsg(26483)}, //'やり取り情報
+            { OptCd.NaibuTou,MessageTranslator.TransMsg(22092)}, //'内部統制
+            { OptCd.Delv,MessageTranslator.TransMsg(6161)}, //'納期回答
+            { OptCd.Sai,MessageTranslator.TransMsg(14188)}, //'在庫情報
+            { OptCd.MultiPlant,MessageTranslator.TransMsg(34800)}, //'マルチプラント
+            { OptCd.PTJBi,MessageTranslator.TransMsg(38301)}, //'配送管理
+            { OptCd.Srvc,MessageTranslator.TransMsg(40705)}, //サービス品管理
+            { OptCd.Daitai,MessageTranslator.TransMsg(46493)}, //代替品管理
+            { OptCd.None,MessageTranslator.TransMsg(33983)}  //'使用不可
       };
     public static Dictionary<TLang, string> LangNameList = new Dictionary<TLang, string>() {
-            { TLang.Japanese,MessageTable.TransMsg(5825)}, //'日本語
-            { TLang.SimpleChinese,MessageTable.TransMsg(33984)}, //'簡体中国
-            { TLang.TradChinese,MessageTable.TransMsg(33985)}, //'繁体中国
-            { TLang.English,MessageTable.TransMsg(33986)}, //'英語
-            { TLang.Vietnamese,MessageTable.TransMsg(34347)} // ベトナム
+            { TLang.Japanese,MessageTranslator.TransMsg(5825)}, //'日本語
+            { TLang.SimpleChinese,MessageTranslator.TransMsg(33984)}, //'簡体中国
+            { TLang.TradChinese,MessageTranslator.TransMsg(33985)}, //'繁体中国
+            { TLang.English,MessageTranslator.TransMsg(33986)}, //'英語
+            { TLang.Vietnamese,MessageTranslator.TransMsg(34347)} // ベトナム
       };
 
 
@@ -1343,56 +1343,56 @@ namespace AlneNix
     /// </summary>
     public class MailLicenseMedia : ILicenseMedia
     {
-      private FTOFDJmSPgMJBn licMail;
+      private LicenseMailClient licMail;
       private int SkipCount;
       private int ConnCount;
       private bool inKeyConnect;
 
       public void SendMail(int line)
       {
-        if (StringHelper.isNull(NKey))
+        if (TextExtensions.isNull(NKey))
         {
           return;
         }
-        if (FTOFDJmu.SkipMailSend && GlobalConfig.Iam == GlobalConfig.cService)
+        if (LicenseManager.SkipMailSend && AppGlobals.Iam == AppGlobals.cService)
         {
-          if (FTOFDJmu.SkipMailSendCount >= 3)
+          if (LicenseManager.SkipMailSendCount >= 3)
           {
-            FTOFDJmu.SkipMailSendCount = 0;
-            FTOFDJmu.SkipMailSend = false;
-            FTOFDJmu.DebLog(1750, MessageTable.TransMsg(39303), false); //[スキップカウント３なのでメール送信実施]
+            LicenseManager.SkipMailSendCount = 0;
+            LicenseManager.SkipMailSend = false;
+            LicenseManager.DebLog(1750, MessageTranslator.TransMsg(39303), false); //[スキップカウント３なのでメール送信実施]
           }
           else
           {
-            FTOFDJmu.SkipMailSendCount++;
-            FTOFDJmu.DebLog(1750, MessageTable.TransMsg(39304) + FTOFDJmu.SkipMailSendCount.ToString(), false);  //[スキップカウントアップ]
+            LicenseManager.SkipMailSendCount++;
+            LicenseManager.DebLog(1750, MessageTranslator.TransMsg(39304) + LicenseManager.SkipMailSendCount.ToString(), false);  //[スキップカウントアップ]
             return;
           }
         }
         if (licMail == null)
         {
-          licMail = new FTOFDJmSPgMJBn();
+          licMail = new LicenseMailClient();
         }
-        string StartTm = SFWSFtFTOFDJmu.StartTime;
-        if (StringHelper.isNull(StartTm)) { StartTm = GlobalConfig.cMailTest; }
+        string StartTm = LicenseTimerServer.StartTime;
+        if (TextExtensions.isNull(StartTm)) { StartTm = AppGlobals.cMailTest; }
         string lineMsg = line.ToString();
-        if (line == GlobalConfig.MailMarkOfStart)
+        if (line == AppGlobals.MailMarkOfStart)
         {
           lineMsg = "start";
         }
-        else if (line == GlobalConfig.MailMarkOfStop)
+        else if (line == AppGlobals.MailMarkOfStop)
         {
           lineMsg = "stop";
         }
-        else if (line == GlobalConfig.MailMarkOfTest)
+        else if (line == AppGlobals.MailMarkOfTest)
         {
           lineMsg = "test";
         }
-        string Msg = FTOFDJmSPgMJBn.MakeBody(NKey, LID, StartTm, FTOFDJmSPgMJBn.GetTime(), Environment.MachineName, lineMsg);
+        string Msg = LicenseMailClient.MakeBody(NKey, LID, StartTm, LicenseMailClient.GetTime(), Environment.MachineName, lineMsg);
         licMail.SendForLicense(
-          GlobalConfig.UsMailHost, GlobalConfig.UsMailAdr, GlobalConfig.UsMailPW,
+          AppGlobals.UsMailHost, AppGlobals.UsMailAdr, AppGlobals.UsMailPW,
           SendPortNum,
-          GlobalConfig.FuMailAdr + "@" + GlobalConfig.FuMailHost, GlobalConfig.cKeyStr + "," + NKey + "," + LID, Msg, FTOFDJmSPgMJBn.GetTime()
+          AppGlobals.FuMailAdr + "@" + AppGlobals.FuMailHost, AppGlobals.cKeyStr + "," + NKey + "," + LID, Msg, LicenseMailClient.GetTime()
           );
 
       }
@@ -1410,7 +1410,7 @@ namespace AlneNix
           string yEntry = "";
           string keyWord;
           string mailMode;
-          if (FTOFDJmu.DoMailAngou)
+          if (LicenseManager.DoMailAngou)
           {
             mailMode = "=";
           }
@@ -1424,7 +1424,7 @@ namespace AlneNix
           {
             srBoughtList.Add(keyWord, yEntry);
           }
-          if (StringHelper.isNotNull(body) == false)
+          if (TextExtensions.isNotNull(body) == false)
           {
             break;
           }
@@ -1438,70 +1438,70 @@ namespace AlneNix
       string ReceiveForLicense()
       {
         string r = "";
-        if (StringHelper.isNull(NKey)) { return r; } //NKey がない場合は受信チェック不要
+        if (TextExtensions.isNull(NKey)) { return r; } //NKey がない場合は受信チェック不要
         if (licMail == null)
         {
-          licMail = new FTOFDJmSPgMJBn();
+          licMail = new LicenseMailClient();
         }
         List<string> rs =
         licMail.ReceiveForLicense(
-          GlobalConfig.UsMailHost, RecePortNum,
-          GlobalConfig.UsMailAdr, GlobalConfig.UsMailPW,
+          AppGlobals.UsMailHost, RecePortNum,
+          AppGlobals.UsMailAdr, AppGlobals.UsMailPW,
           NKey 
           );
         if (rs == null)
         {
           return "";
         }
-        FTOFDJmu.KadouchuuMsg = "";
+        LicenseManager.KadouchuuMsg = "";
         foreach (string ss in rs)
         {
           string nykey;
           string btime;
           string status;
           string body;
-          if (FTOFDJmSPgMJBn.GetNKeyStartTime(ss, out nykey, out btime, out status, out body) == NKey)
+          if (LicenseMailClient.GetNKeyStartTime(ss, out nykey, out btime, out status, out body) == NKey)
           {
             r = body;
-            if (body.Contains(GlobalConfig.cNotFound))
+            if (body.Contains(AppGlobals.cNotFound))
             {
               NKey = "";
               LID = "";
               BoughtList.Clear();
-              BoughtList.Add(GlobalConfig.cNotFound.ToUpper(), 1);
-              FTOFDJmu.WriteErrMsg_Static(FTOFDJmu.Lsv.RL, FTOFDJmu.Lsv.MngeData, GlobalConfig.cNotFoundStr, false, true);
+              BoughtList.Add(AppGlobals.cNotFound.ToUpper(), 1);
+              LicenseManager.WriteErrMsg_Static(LicenseManager.ServerManager.LicenseDb, LicenseManager.ServerManager.MngeData, AppGlobals.cNotFoundStr, false, true);
             }
-            else if (body.Contains(GlobalConfig.cStopSendLicense))
+            else if (body.Contains(AppGlobals.cStopSendLicense))
             {
               NKey = "";
               LID = "";
               BoughtList.Clear();
-              BoughtList.Add(GlobalConfig.cStopSendLicense.ToUpper(), 1);
-              FTOFDJmu.WriteErrMsg_Static(FTOFDJmu.Lsv.RL, FTOFDJmu.Lsv.MngeData, GlobalConfig.cStopSendLicenseMsg, false, true);
+              BoughtList.Add(AppGlobals.cStopSendLicense.ToUpper(), 1);
+              LicenseManager.WriteErrMsg_Static(LicenseManager.ServerManager.LicenseDb, LicenseManager.ServerManager.MngeData, AppGlobals.cStopSendLicenseMsg, false, true);
             }
-            else if (body.Contains(GlobalConfig.cStopRemote))
+            else if (body.Contains(AppGlobals.cStopRemote))
             {
               NKey = "";
               LID = "";
               BoughtList.Clear();
-              BoughtList.Add(GlobalConfig.cStopSendLicense.ToUpper(), 1);
-              FTOFDJmu.WriteErrMsg_Static(FTOFDJmu.Lsv.RL, FTOFDJmu.Lsv.MngeData, GlobalConfig.cStopRemoteMsg, false, true);
+              BoughtList.Add(AppGlobals.cStopSendLicense.ToUpper(), 1);
+              LicenseManager.WriteErrMsg_Static(LicenseManager.ServerManager.LicenseDb, LicenseManager.ServerManager.MngeData, AppGlobals.cStopRemoteMsg, false, true);
             }
             else
             {
-              if (body.Contains(GlobalConfig.cKadouchuu))
+              if (body.Contains(AppGlobals.cKadouchuu))
               {
                 NKey = "";
                 LID = "";
-                FTOFDJmu.KadouchuuMsg = GlobalConfig.cKadouchuuMsg;
+                LicenseManager.KadouchuuMsg = AppGlobals.cKadouchuuMsg;
               }
               BodyToBoughtList(body, ref BoughtList);
-              if (StringHelper.isNotNull(GetStrFromBoughtList(GlobalConfig.cKeikoku)))
+              if (TextExtensions.isNotNull(GetStrFromBoughtList(AppGlobals.cKeikoku)))
               {
-                FTOFDJmu.WriteErrMsg_Static(FTOFDJmu.Lsv.RL, FTOFDJmu.Lsv.MngeData, GlobalConfig.cLicenseErrMsg, false, true);
+                LicenseManager.WriteErrMsg_Static(LicenseManager.ServerManager.LicenseDb, LicenseManager.ServerManager.MngeData, AppGlobals.cLicenseErrMsg, false, true);
               }
             }
-            if (GlobalConfig.Iam == GlobalConfig.cService)
+            if (AppGlobals.Iam == AppGlobals.cService)
             {
               break; //見つかったらループ脱出
             }
@@ -1516,20 +1516,20 @@ namespace AlneNix
       DateTime? ReadDate(out string ob)
       {
         ob = "";
-        if (FTOFDJmu.Lsv == null || FTOFDJmu.Lsv.MngeData == null)
+        if (LicenseManager.ServerManager == null || LicenseManager.ServerManager.MngeData == null)
         {
           return null;
         }
-        string wh = " where USERID=" + FTOFDJmu.Lsv.MngeData.RL.MojiIns("ALL")
-          + " and SECTION=" + FTOFDJmu.Lsv.MngeData.RL.MojiIns(cSectionOk)
-          + " and ENTRY=" + FTOFDJmu.Lsv.MngeData.RL.MojiIns(cEntryOk)
-          + " and CKEY=" + FTOFDJmu.Lsv.MngeData.RL.MojiIns("NONE");
-        decimal? v = FTOFDJmu.Lsv.MngeData.RL.GetDcmEx("select FLOATVAL from " + AppGlobals.MngeTbl + wh);
+        string wh = " where USERID=" + LicenseManager.ServerManager.MngeData.MngeLibrary.MojiIns("ALL")
+          + " and SECTION=" + LicenseManager.ServerManager.MngeData.MngeLibrary.MojiIns(cSectionOk)
+          + " and ENTRY=" + LicenseManager.ServerManager.MngeData.MngeLibrary.MojiIns(cEntryOk)
+          + " and CKEY=" + LicenseManager.ServerManager.MngeData.MngeLibrary.MojiIns("NONE");
+        decimal? v = LicenseManager.ServerManager.MngeData.MngeLibrary.GetDcmEx("select FLOATVAL from " + AppGlobals.MngeTbl + wh);
         if (v == null)
         {
           return null;
         }
-        ob = FTOFDJmu.Lsv.MngeData.RL.GetStr("select TEXTVAL from " + AppGlobals.MngeTbl + wh);
+        ob = LicenseManager.ServerManager.MngeData.MngeLibrary.GetStr("select TEXTVAL from " + AppGlobals.MngeTbl + wh);
         return DateTime.FromBinary((long)v.Value).Date;
       }
 
@@ -1545,16 +1545,16 @@ namespace AlneNix
           int retry = 3;
           if (ConnCount >= 3)
           {
-            if (FTOFDJmu.Lsv.RetryCount > retry)
+            if (LicenseManager.ServerManager.RetryCount > retry)
             {
-              retry = FTOFDJmu.Lsv.RetryCount;
+              retry = LicenseManager.ServerManager.RetryCount;
             }
           }
-          while (i < retry && StringHelper.isNull(tm))
+          while (i < retry && TextExtensions.isNull(tm))
           {
             Thread.Sleep(1000);
             tm = ReceiveForLicense();
-            if (StringHelper.isNotNull(tm) && FTOFDJmu.Lsv != null)
+            if (TextExtensions.isNotNull(tm) && LicenseManager.ServerManager != null)
             {
 
               TMngeRc mr = new TMngeRc();
@@ -1563,45 +1563,45 @@ namespace AlneNix
               mr.Entry = cEntryOk;
               mr.CKey = "NONE";
               mr.FloatVal = DateTime.Today.ToBinary();
-              mr.TextVal = CalendarUi.EncryptString(tm, cCryptKey);
-              if (FTOFDJmu.Lsv != null && FTOFDJmu.Lsv.MngeDataMail != null)
+              mr.TextVal = AppUtilities.EncryptString(tm, cCryptKey);
+              if (LicenseManager.ServerManager != null && LicenseManager.ServerManager.MngeDataMail != null)
               {
-                string wh = " where USERID=" + FTOFDJmu.Lsv.RLMail.MojiIns(mr.UserID) + " and SECTION=" + FTOFDJmu.Lsv.RLMail.MojiIns(mr.Section) + " and ENTRY=" + FTOFDJmu.Lsv.RLMail.MojiIns(mr.Entry) + " and CKEY=" + FTOFDJmu.Lsv.RLMail.MojiIns(mr.CKey);
-                if (FTOFDJmu.Lsv.MngeDataMail.GetSQL("select * from " + AppGlobals.MngeTbl + wh))
+                string wh = " where USERID=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.UserID) + " and SECTION=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.Section) + " and ENTRY=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.Entry) + " and CKEY=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.CKey);
+                if (LicenseManager.ServerManager.MngeDataMail.GetSQL("select * from " + AppGlobals.MngeTbl + wh))
                 {
-                  FTOFDJmu.Lsv.RLMail.ExeSQL("update " + AppGlobals.MngeTbl + " set FLOATVAL=" + DateTime.Today.ToBinary().ToString() + ",TEXTVAL=" + FTOFDJmu.Lsv.RLMail.MojiIns(mr.TextVal) + FTOFDJmu.Lsv.RLMail.SetInputDate(false) + wh);
+                  LicenseManager.ServerManager.RLMail.ExeSQL("update " + AppGlobals.MngeTbl + " set FLOATVAL=" + DateTime.Today.ToBinary().ToString() + ",TEXTVAL=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.TextVal) + LicenseManager.ServerManager.RLMail.SetInputDate(false) + wh);
                 }
                 else
                 {
-                  FTOFDJmu.Lsv.MngeDataMail.Insert(mr);
+                  LicenseManager.ServerManager.MngeDataMail.Insert(mr);
                 }
               }
               break;
             }
             i++;
           }
-          if (StringHelper.isNull(tm))
+          if (TextExtensions.isNull(tm))
           {
             SkipCount = -1;
             string ob;
             DateTime? dt = ReadDate(out ob);
-            if (dt != null && GlobalConfig.Iam == GlobalConfig.cService)
+            if (dt != null && AppGlobals.Iam == AppGlobals.cService)
             {
               if ((DateTime.Today.Date - ((DateTime)dt).Date).Days >= AllowDaysGet())
               {
-                FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, "ALL", 0, MessageTable.TransMsg(39068), true); // Txサービス(4.0.0+): Txライセンスメールでの受信ができませんでした、メール送信の設定を確認してください。
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, "ALL", 0, MessageTranslator.TransMsg(39068), true); // Txサービス(4.0.0+): Txライセンスメールでの受信ができませんでした、メール送信の設定を確認してください。
                 BoughtList.Clear();
               }
               else
               {
-                ob = CalendarUi.DecryptString(ob, cCryptKey);
+                ob = AppUtilities.DecryptString(ob, cCryptKey);
                 ob = ob.Replace("SkipCount", "No SkipCount");
-                FTOFDJmu.DebLog(1856, MessageTable.TransMsg(39305) + StringHelper.Substr(ob, ob.Length - 30, 30), false);
+                LicenseManager.DebLog(1856, MessageTranslator.TransMsg(39305) + TextExtensions.Substr(ob, ob.Length - 30, 30), false);
                 if (ConnCount >= 3)
                 {
                   if (licMail.SmtpClientForLicense != null)
                   {
-                    FTOFDJmu.SkipMailSend = true;
+                    LicenseManager.SkipMailSend = true;
                   }
                 }
                 BodyToBoughtList(ob, ref BoughtList);
@@ -1610,27 +1610,27 @@ namespace AlneNix
                 {
                   AllowDayName = " " + AllowDaysGet().ToString();
                 }
-                if (GlobalConfig.Iam == GlobalConfig.cService)
+                if (AppGlobals.Iam == AppGlobals.cService)
                 {
-                  FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, "ALL", 0, MessageTable.TransMsg(39567) + "\r\n" + MessageTable.TransMsg(39568) + AllowDayName, true); // ライセンスメールでの受信が直近の運用許容日数分（{0} 日）できていないため、ライセンスのデータを一時的に前回接続時の状態に設定します。
+                  LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, "ALL", 0, MessageTranslator.TransMsg(39567) + "\r\n" + MessageTranslator.TransMsg(39568) + AllowDayName, true); // ライセンスメールでの受信が直近の運用許容日数分（{0} 日）できていないため、ライセンスのデータを一時的に前回接続時の状態に設定します。
                 }
               }
             }
           }
           else
           {
-            if (GlobalConfig.Iam == GlobalConfig.cService)
+            if (AppGlobals.Iam == AppGlobals.cService)
             {
-              FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, "ALL", 0, MessageTable.TransMsg(39569), true);
+              LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, "ALL", 0, MessageTranslator.TransMsg(39569), true);
             }
-            FTOFDJmu.DebLog(1871, MessageTable.TransMsg(39306) + StringHelper.Substr(tm, tm.Length - 30, 30), false);
+            LicenseManager.DebLog(1871, MessageTranslator.TransMsg(39306) + TextExtensions.Substr(tm, tm.Length - 30, 30), false);
           }
         }
         catch (Exception ex)
         {
-          if (GlobalConfig.Iam == GlobalConfig.cService)
+          if (AppGlobals.Iam == AppGlobals.cService)
           {
-            FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, "ALL", 0, MessageTable.TransMsg(39570), true); // ライセンスメールでの受信が直近の運用許容日数分（{0} 日）できなかったため、ライセンスのデータを消去します。
+            LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, "ALL", 0, MessageTranslator.TransMsg(39570), true); // ライセンスメールでの受信が直近の運用許容日数分（{0} 日）できなかったため、ライセンスのデータを消去します。
           }
         }
       }
@@ -1674,19 +1674,19 @@ namespace AlneNix
             {
               ConnCount++;
             }
-            FTOFDJmu.DebLog(1878, MessageTable.TransMsg(39308) + ConnCount.ToString(), false);
+            LicenseManager.DebLog(1878, MessageTranslator.TransMsg(39308) + ConnCount.ToString(), false);
             SkipCount = 0;
             try
             {
               inKeyConnect = true;
               SendMail(line);
-              FTOFDJmSPgMJBn.Wait(true);
+              LicenseMailClient.Wait(true);
               ReceiveMail();
             }
             catch (Exception e)
             {
-              FTOFDJmu.LogWrite_Static(FTOFDJmu.Lsv.MngeData, FTOFDJmu.cService, 0, MessageTable.TransMsg(39309) + e.Message, true);
-              FTOFDJmu.DebLog(1931, MessageTable.TransMsg(39309)+ e.Message, false);
+              LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(39309) + e.Message, true);
+              LicenseManager.DebLog(1931, MessageTranslator.TransMsg(39309)+ e.Message, false);
             }
             finally
             {
@@ -1696,7 +1696,7 @@ namespace AlneNix
           else
           {
             SkipCount++;
-            FTOFDJmu.DebLog(1878, "●SKIP● in KeyConnect ConnectCount="+ SkipCount.ToString(), false);
+            LicenseManager.DebLog(1878, "●SKIP● in KeyConnect ConnectCount="+ SkipCount.ToString(), false);
           }
         }
         return (BoughtList.Count >0);
@@ -1763,7 +1763,7 @@ namespace AlneNix
       }
       public bool isNotFound()
       {
-        return (GetIntFromBoughtList(GlobalConfig.cNotFound) == 1);
+        return (GetIntFromBoughtList(AppGlobals.cNotFound) == 1);
       }
       /// <summary>
       /// Txerライセンス台数を設定
@@ -1931,7 +1931,7 @@ namespace AlneNix
         try
         {
 
-          s = StringHelper.Substr(GetStrFromBoughtList(keystr), 0, 6);
+          s = TextExtensions.Substr(GetStrFromBoughtList(keystr), 0, 6);
           sn = AppGlobals.UL.MaxDay(s);
           s = s + sn.ToString().PadLeft(2);                 // 日を"YYYYMM 月の最終日"に設定します。
           s = AppGlobals.UL.ShowDateFormatSura(s);                 // yyyy/MM/ddのフォーマットに揃えます。   
@@ -2076,7 +2076,7 @@ namespace AlneNix
       /// </summary>
       public string MediaInfo
       {
-        get { return MessageTable.TransMsg(29701); }
+        get { return MessageTranslator.TransMsg(29701); }
       }
       /// <summary>
       /// 検索を行い、発見したキーの番号が戻される。　（未発見）

@@ -11,21 +11,21 @@ namespace AlneNix
 		/*===============================================================================================================
 		  コンストラクタ
 		=============================================================================================================== */
-        public ManagementLibrary ManagementLibraryField;
+        public SettingStore ManagementLibraryField;
 
-        public ManagementTable(ManagementLibrary MngeLib)
+        public ManagementTable(SettingStore MngeLib)
         {
             TMngeDataSet(MngeLib);
         }
 
-        public void TMngeDataSet(ManagementLibrary MngeLib)
+        public void TMngeDataSet(SettingStore MngeLib)
         {
-            // Points DBL at the management library and the table name at its Mnge schema table.
+            // Points DbControl at the management library and the table name at its Mnge schema table.
             SetDBCtrl(MngeLib);
             ManagementLibraryField = MngeLib;
-            if (DBL != null && DBL.teigi != null)
+            if (DbControl != null && DbControl.teigi != null)
             {
-                tName = DBL.teigi.Mnge.SchmTbl;
+                tName = DbControl.teigi.Mnge.SchmTbl;
             }
         }
 
@@ -38,8 +38,8 @@ namespace AlneNix
             if (Table.Columns.Count == 0) GetSQL("select * from " + AppGlobals.MngeTbl + " where 1=2");
             // As in ContentTable, Add reports through ExitEmg before storing, with the table named
             // TMngeData in the message.
-            AppGlobals.Err.ExitEmg(MessageTable.TransMsg(31790) + " TMngeData");
-            AppGlobals.UL.MsgS(MessageTable.TransMsg(31791));
+            AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TMngeData");
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
             return _AddPut(rc, true);
         }
         public bool AddSumi(TMngeRc rc)
@@ -58,19 +58,19 @@ namespace AlneNix
 			FStr = "";
 			VStr = "";
 			//Key項目
-			FStr += ",USERID"; VStr += "," + DBL.MojiIns(rc.UserID);
+			FStr += ",USERID"; VStr += "," + DbControl.MojiIns(rc.UserID);
 			FStr += ",GROUPLEVEL"; VStr += "," + rc.GroupLevel.ToString();
-			FStr += ",SECTION"; VStr += "," + DBL.MojiIns(rc.Section);
-			FStr += ",ENTRY"; VStr += "," + DBL.MojiIns(rc.Entry);
-			FStr += ",CKEY"; VStr += "," + DBL.MojiIns(rc.CKey);
-			FStr += ",STRVAL"; VStr += "," + DBL.MojiIns(rc.StrVal);
+			FStr += ",SECTION"; VStr += "," + DbControl.MojiIns(rc.Section);
+			FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
+			FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
+			FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
             FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
-            FStr += ",TEXTVAL"; VStr += "," + DBL.MojiInsLarge(rc.TextVal);
+            FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
 			// Insert stamps the date with TodayInputDate(false, true), while _AddPut uses the
 			// parameterless overload, so the two paths may record different date values.
 			FStr += ",INPUTDATE"; VStr += "," + ManagementLibraryField.TodayInputDate(false, true).ToString();
-			FStr += ",INPUTUSER"; VStr += "," + DBL.MojiIns(GlobalConfig.MyUserID);
+			FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppGlobals.MyUserID);
 
 			// Strips the leading comma that every appended field starts with.
 			FStr = FStr.Remove(0, 1);
@@ -138,7 +138,7 @@ namespace AlneNix
 			IntVal 		= rc.IntVal;
 			TextVal 	= rc.TextVal;
 			InputDate	= ManagementLibraryField.TodayInputDate();
-			InputUser 	= GlobalConfig.MyUserID;
+			InputUser 	= AppGlobals.MyUserID;
 
             // Posts immediately only in add mode or when AutoCommit is on.
             if ((AutoCommit || _AddMode) == true) Post(true, false, true);

@@ -10,25 +10,25 @@ namespace AlneNix
     /// </summary>
     public class PermissionManager
     {
-        public static ManagementLibrary MngeLib;
+        public static SettingStore MngeLib;
         public Role MySiyouOpt;
 
         /// <summary>
-        /// 機能モード SetTrmlFunc() でRW必須関数を追加するための、ConfigFunction配列
+        /// 機能モード SetTrmlFunc() でRW必須関数を追加するための、FuncItem配列
         /// </summary>            
-        private static ConfigFunction[] rwBaseFuncList;
+        private static FuncItem[] rwBaseFuncList;
         /// <summary>
-        /// SetTrmlFunc()で、フラットな発注だけでは無く、見積設計も択伸できるようにするため、特定のRO必須関数は除外するための、ConfigFunction配列
+        /// SetTrmlFunc()で、フラットな発注だけでは無く、見積設計も択伸できるようにするため、特定のRO必須関数は除外するための、FuncItem配列
         /// </summary>
-        private static ConfigFunction[] ExcSetArray;
+        private static FuncItem[] ExcSetArray;
 
-        FuncTable FC = AppGlobals.FL;
-        CalendarUi MV = AppGlobals.UL;
+        FunctionCatalog FC = AppGlobals.FL;
+        AppUtilities MV = AppGlobals.UL;
 
         /// <summary>
         /// コントロール名／ファンクション対応リスト
         /// </summary>
-        public Dictionary<object, List<ConfigFunction>> ObjFuncList = new Dictionary<object, List<ConfigFunction>>();
+        public Dictionary<object, List<FuncItem>> ObjFuncList = new Dictionary<object, List<FuncItem>>();
 
         /// <summary>
         /// 役職情報リスト
@@ -40,7 +40,7 @@ namespace AlneNix
         /// </summary>
         /// <param name="_MngeLib">権限管理用ライブラリ</param>
         /// <param name="IsCreated">Changeでは新規名称で、新規名称が""の場合にはAdminにする</param>
-        public PermissionManager(ManagementLibrary _MngeLib, bool IsCreated)
+        public PermissionManager(SettingStore _MngeLib, bool IsCreated)
         {
             MngeLib = _MngeLib;
             string str = "";
@@ -73,14 +73,14 @@ namespace AlneNix
         /// </summary>
         /// <param name="dq"></param>
         /// <returns></returns>
-        private bool isFuncIn_rwBaseFuncList(ConfigFunction dq)
+        private bool isFuncIn_rwBaseFuncList(FuncItem dq)
         {
             // Exclusion is tested before inclusion at each level, and the walk stops at the
             // nearest level that matches either array. So a function listed in both arrays counts
             // as excluded. A nearer ancestor in rwBaseFuncList still wins over a farther ancestor
             // in ExcSetArray.
-            if (StringHelper.In(dq, ExcSetArray)) return false;
-            if (StringHelper.In(dq, rwBaseFuncList)) return true;
+            if (TextExtensions.In(dq, ExcSetArray)) return false;
+            if (TextExtensions.In(dq, rwBaseFuncList)) return true;
             // The root has no parent, so a chain that matches neither array ends here as not
             // required RW.
             if (dq.ParentFunc == null) return false;
@@ -94,7 +94,7 @@ namespace AlneNix
         /// <param name="dr">RW</param>
         /// <param name="ds">RO</param>
         /// <param name="dt">対象ファンクション</param>
-        private void addRO_Funcs(List<ConfigFunction> dr, List<ConfigFunction> ds, ConfigFunction dt)
+        private void addRO_Funcs(List<FuncItem> dr, List<FuncItem> ds, FuncItem dt)
         {
             // RootFuncなら、↓の処理は必要ない
             if (dt != FC.fcRoot)
@@ -125,13 +125,13 @@ namespace AlneNix
 
         #region read permission from DB & create menu items.
         /// <summary>
-        /// Roleがもつ、RW、ROそれぞれのConfigFunction権限を元にコントロールを機能させる
+        /// Roleがもつ、RW、ROそれぞれのFuncItem権限を元にコントロールを機能させる
         /// </summary>
         public void SetTrmlFunc()
         {
             // The mode is set before any role lists are rewritten, and is set even when MyRoles is
             // empty.
-            GlobalConfig.SystemMode = TSystemMode.Trml;
+            AppGlobals.SystemMode = TSystemMode.Trml;
             // Both arrays are static and built only once, from the FC of the first instance that
             // calls this. Later instances reuse them.
             if (rwBaseFuncList == null)
@@ -182,17 +182,17 @@ namespace AlneNix
         #endregion read permission from DB & create menu items.
 
         /// <summary>
-        /// OjbFuncListにTKngen区分が付けられたファンクションを保持したConfigFunction配列を設定する
+        /// OjbFuncListにTKngen区分が付けられたファンクションを保持したFuncItem配列を設定する
         /// </summary>
         /// <param name="str">コントロール名</param>
         /// <param name="fc">ファンクション</param>
-        public void SetObjFunc(string str, ConfigFunction fc)
+        public void SetObjFunc(string str, FuncItem fc)
         {
-            if (StringHelper.isNull(str.Trim()))
+            if (TextExtensions.isNull(str.Trim()))
             {
                 // A blank name is never stored. In DevelopMode, declining the dialog throws the
                 // exception. Otherwise the call just returns.
-                if (AppGlobals.NN.DevelopMode && !MV.MsgDlg("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita" + "\r\n" + MessageTable.TransMsg(35010)))
+                if (AppGlobals.NN.DevelopMode && !MV.MsgDlg("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita" + "\r\n" + MessageTranslator.TransMsg(35010)))
                     throw new Exception("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita");
                 return;
             }
@@ -201,22 +201,22 @@ namespace AlneNix
             // ignored.
             if (!ObjFuncList.ContainsKey(str.ToUpper()))
             {
-                List<ConfigFunction> lst = new List<ConfigFunction>();
+                List<FuncItem> lst = new List<FuncItem>();
                 lst.Add(fc);
                 ObjFuncList.Add(str.ToUpper(), lst);
             }
         }
 
-        public void SetObjFunc(string str, ConfigFunction[] fcs)
+        public void SetObjFunc(string str, FuncItem[] fcs)
         {
-            if (StringHelper.isNull(str.Trim()))
+            if (TextExtensions.isNull(str.Trim()))
             {
-                if (AppGlobals.NN.DevelopMode && !MV.MsgDlg("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita" + "\r\n" + MessageTable.TransMsg(35010))) throw new Exception("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita");
+                if (AppGlobals.NN.DevelopMode && !MV.MsgDlg("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita" + "\r\n" + MessageTranslator.TransMsg(35010))) throw new Exception("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita");
                 return;
             }
             if (!ObjFuncList.ContainsKey(str.ToUpper()))
             {
-                List<ConfigFunction> lst = new List<ConfigFunction>();
+                List<FuncItem> lst = new List<FuncItem>();
                 lst.AddRange(fcs);
                 ObjFuncList.Add(str.ToUpper(), lst);
             }
@@ -235,7 +235,7 @@ namespace AlneNix
             // shown, and declining it throws.
             Func<string, bool> isAddStrIn = (OrgName) =>
             {
-                bool b1 = (StringHelper.Pos(OrgName, AddStr) >= 0);
+                bool b1 = (TextExtensions.Pos(OrgName, AddStr) >= 0);
                 if (b1 && !MV.MsgDlg("<!!!Exception for Developper!!!>" + "\r\n" + "AddStr is already include in OrgName!!!"
                             + "\r\n" + "OrgName= " + OrgName + "\r\n" + " AddStr= " + AddStr))
                     throw new System.Exception("AddStr is already include in OrgName!!!");
@@ -244,9 +244,9 @@ namespace AlneNix
 
             Action<string, string> InfoUndefineName = (oldName, newName) =>
             {
-                if (GlobalConfig.DevelopMode)
-                    MV.MsgS("DevelopMode Message " + "\r\n\r\n" + newName + MessageTable.TransMsg(42459)
-                        + "\r\n" + "\r\n" + MessageTable.TransMsg(42460) + "\r\n" + "「" + oldName + MessageTable.TransMsg(42461));
+                if (AppGlobals.DevelopMode)
+                    MV.MsgS("DevelopMode Message " + "\r\n\r\n" + newName + MessageTranslator.TransMsg(42459)
+                        + "\r\n" + "\r\n" + MessageTranslator.TransMsg(42460) + "\r\n" + "「" + oldName + MessageTranslator.TransMsg(42461));
             };
 
             string obNm = "";
@@ -257,7 +257,7 @@ namespace AlneNix
                     var ts = ((Control)obj).Name;
                     // A control with no Name falls back to its Text. In DevelopMode a message
                     // reports that substitution.
-                    if (StringHelper.isNull(ts))
+                    if (TextExtensions.isNull(ts))
                     {
                         ts = ((Control)obj).Text;
                         InfoUndefineName(AddStr, ts);
@@ -271,7 +271,7 @@ namespace AlneNix
                 if (!isAddStrIn(((ToolStrip)obj).Name))
                 {
                     var ts = ((ToolStrip)obj).Name;
-                    if (StringHelper.isNull(ts)) ts = ((ToolStrip)obj).Text;
+                    if (TextExtensions.isNull(ts)) ts = ((ToolStrip)obj).Text;
                     ((ToolStrip)obj).Name = AddStr + "_" + ts;
                 }
                 obNm = ((ToolStrip)obj).Name;
@@ -281,7 +281,7 @@ namespace AlneNix
                 if (!isAddStrIn(((ToolStripItem)obj).Name))
                 {
                     var orgName = ((ToolStripItem)obj).Name;
-                    if (StringHelper.isNull(orgName))
+                    if (TextExtensions.isNull(orgName))
                     {
                         orgName = ((ToolStripItem)obj).Text;
                         InfoUndefineName(AddStr, orgName);
@@ -307,33 +307,33 @@ namespace AlneNix
         /// <param name="AddStr">コントロール名に追加する文字列</param>
         /// <param name="fc">ファンクション</param>
         /// <param name="IsBarSort">trueならSetObjFuncしない(ツールバーで触ると位置戻ってしまう対策)</param>
-        public void SetObjFunc_withReNameObj(object obj, string AddStr, ConfigFunction fc, bool IsBarSort = false)
+        public void SetObjFunc_withReNameObj(object obj, string AddStr, FuncItem fc, bool IsBarSort = false)
         {
             var _res = ReNameObj(obj, AddStr);
             // A ToolStrip item with IsBarSort true is still renamed but gets no function link, so
             // the later permission pass leaves it untouched.
-            if (StringHelper.isNotNull(_res) && !IsBarSort) SetObjFunc(_res, fc);
+            if (TextExtensions.isNotNull(_res) && !IsBarSort) SetObjFunc(_res, fc);
         }
 
-        public void SetObjFunc_withReNameObj(object obj, string AddStr, ConfigFunction[] fcs)
+        public void SetObjFunc_withReNameObj(object obj, string AddStr, FuncItem[] fcs)
         {
             var _res = ReNameObj(obj, AddStr);
-            if (StringHelper.isNotNull(_res)) SetObjFunc(_res, fcs);
+            if (TextExtensions.isNotNull(_res)) SetObjFunc(_res, fcs);
         }
-        public void SetObjFunc_Fields(FieldDef fld, ConfigFunction fc)
+        public void SetObjFunc_Fields(FieldDef fld, FuncItem fc)
         {
             string obNm = fld.Name;
             // Unlike SetObjFunc, this overload does not check for a blank field name before using
             // it as a key.
             if (!ObjFuncList.ContainsKey(obNm.ToUpper()))
             {
-                List<ConfigFunction> lst = new List<ConfigFunction>();
+                List<FuncItem> lst = new List<FuncItem>();
                 lst.Add(fc);
                 ObjFuncList.Add(obNm.ToUpper(), lst);
             }
         }
 
-        public void SetObjFunc_Fields(FieldDef fld, ConfigFunction[] fcs)
+        public void SetObjFunc_Fields(FieldDef fld, FuncItem[] fcs)
         {
             string obNm = fld.Name;
             // Routing through SetObjFunc means a blank field name gets the same dialog and the
@@ -372,7 +372,7 @@ namespace AlneNix
             // When one field is linked to several options, the result depends on the caller.
             // SetKengen for a control takes the weakest result, while the column and field
             // versions take the strongest.
-            SetObjFunc_Fields(AppGlobals.Teigi.Prts.Opt, new ConfigFunction[] { FC.OptSeiban, FC.OptJyuchuu });  //オプション
+            SetObjFunc_Fields(AppGlobals.Teigi.Prts.Opt, new FuncItem[] { FC.OptSeiban, FC.OptJyuchuu });  //オプション
 
             //伝票
             SetObjFunc_Fields(AppGlobals.Teigi.Denp.Seiban, FC.OptSeiban);  //伝票_製番
@@ -393,19 +393,19 @@ namespace AlneNix
             SetObjFunc("TMKigenOutGaku", FC.OptRireki);//在庫_当月（期限切れによる）消失（金額)
 
             //引落し
-            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iPOrder, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });  //引落し_発注書番号
-            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iEda, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });  //引落し_枝番
-            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iBun, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });  //引落し_分割
+            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iPOrder, new FuncItem[] { FC.OptRireki, FC.OptSeiban });  //引落し_発注書番号
+            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iEda, new FuncItem[] { FC.OptRireki, FC.OptSeiban });  //引落し_枝番
+            SetObjFunc_Fields(AppGlobals.Teigi.Hiki.iBun, new FuncItem[] { FC.OptRireki, FC.OptSeiban });  //引落し_分割
             //出庫記録
-            SetObjFunc_Fields(AppGlobals.Teigi.Pick.fromPS, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });
+            SetObjFunc_Fields(AppGlobals.Teigi.Pick.fromPS, new FuncItem[] { FC.OptRireki, FC.OptSeiban });
             SetObjFunc_Fields(AppGlobals.Teigi.Pick.GDate, FC.OptRireki); //出庫記録　出庫日
 
             //ACT
-            SetObjFunc_Fields(AppGlobals.Teigi.PAct.TUVol, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });   //ACT 計上数量
-            SetObjFunc_Fields(AppGlobals.Teigi.PAct.KariUVol, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });   //ACT 仮計上数量
+            SetObjFunc_Fields(AppGlobals.Teigi.PAct.TUVol, new FuncItem[] { FC.OptRireki, FC.OptSeiban });   //ACT 計上数量
+            SetObjFunc_Fields(AppGlobals.Teigi.PAct.KariUVol, new FuncItem[] { FC.OptRireki, FC.OptSeiban });   //ACT 仮計上数量
 
             //予定外
-            SetObjFunc_Fields(AppGlobals.Teigi.SAct.Haiki, new ConfigFunction[] { FC.OptRireki, FC.OptSeiban });   //予定外廃棄
+            SetObjFunc_Fields(AppGlobals.Teigi.SAct.Haiki, new FuncItem[] { FC.OptRireki, FC.OptSeiban });   //予定外廃棄
 
             SetObjFunc("aDoRirekiOya", FC.OptRireki); // 14= "親妥結作業を行います。";
             SetObjFunc("aDoRirekiKo", FC.OptRireki); // 15= "子(枝番)妥結作業を行います。";
@@ -429,7 +429,7 @@ namespace AlneNix
             SetObjFunc_Fields(AppGlobals.Teigi.Sect.NoAnsTerm, FC.OptSCM); //区分_納期回答不要リードタイム
 
             //プロジェクト情報
-            SetObjFunc_Fields(AppGlobals.Teigi.Head.ProjOnly, new ConfigFunction[] { FC.OptProj, FC.OptMInfo }); //ヘッダー_M情報・プロジェクト情報のみ
+            SetObjFunc_Fields(AppGlobals.Teigi.Head.ProjOnly, new FuncItem[] { FC.OptProj, FC.OptMInfo }); //ヘッダー_M情報・プロジェクト情報のみ
 
             //品質
             SetObjFunc_Fields(AppGlobals.Teigi.Item.Kensa, FC.OptHinsitu); //品目_検査
@@ -513,7 +513,7 @@ namespace AlneNix
         /// </summary>
         /// <param name="fc">fc</param>
         /// <returns></returns>
-        public TKengen isBought(ConfigFunction fc)
+        public TKengen isBought(FuncItem fc)
         {
             if (MySiyouOpt == null) return TKengen.None;
 
@@ -535,13 +535,13 @@ namespace AlneNix
             return TKengen.None;
         }
 
-        public TKengen MyKengen(ConfigFunction fc)
+        public TKengen MyKengen(FuncItem fc)
         {
             // A null function means there is no restriction, so full access is returned.
             if (fc == null) return TKengen.RW;
             //一つでもRWならRW、なければRO、いずれでもNO
 
-            Func<Role, ConfigFunction, object> GetKengen = (ms, mfc) =>
+            Func<Role, FuncItem, object> GetKengen = (ms, mfc) =>
             {
                 //全役職内で、no2に含まれていないこと
                 if (ms.NOFuncList.Contains(mfc)) return TKengen.None;
@@ -624,7 +624,7 @@ namespace AlneNix
                     // consulted.
                     for (int i = 0; i < fc.FamilyFuncs.Count; i++)
                     {
-                        ConfigFunction dov = fc.FamilyFuncs[i];
+                        FuncItem dov = fc.FamilyFuncs[i];
                         _res2 = GetKengen(fm, dov);
                         if (_res2 != null) break;
                     }
@@ -644,7 +644,7 @@ namespace AlneNix
         /// </summary>
         /// <param name="fc"></param>
         /// <returns></returns>
-        public bool MyKengenRW(ConfigFunction fc)
+        public bool MyKengenRW(FuncItem fc)
         {
             return (MyKengen(fc) == TKengen.RW);
         }
@@ -661,7 +661,7 @@ namespace AlneNix
             // A control name that was never registered counts as writable.
             if (ObjFuncList.ContainsKey(str.ToUpper()))
             {
-                foreach (ConfigFunction fc in ObjFuncList[str.ToUpper()])
+                foreach (FuncItem fc in ObjFuncList[str.ToUpper()])
                 {
                     // The loop starts from None and keeps the strongest result, so one RW function
                     // among several is enough.
@@ -673,7 +673,7 @@ namespace AlneNix
             return true;
         }
 
-        public bool Bought(ConfigFunction fc)
+        public bool Bought(FuncItem fc)
         {
             // Any result short of RW, including RO, counts as not bought.
             return MyKengenRW(fc);
@@ -744,7 +744,7 @@ namespace AlneNix
             string obName = cnt.Name.ToUpper();
             if (ObjFuncList.ContainsKey(obName))
             {
-                foreach (ConfigFunction fc in ObjFuncList[obName])
+                foreach (FuncItem fc in ObjFuncList[obName])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenWeaker(k, _k);
@@ -759,7 +759,7 @@ namespace AlneNix
             string obName = cnt.Name.ToUpper();
             if (ObjFuncList.ContainsKey(obName))
             {
-                foreach (ConfigFunction fc in ObjFuncList[obName])
+                foreach (FuncItem fc in ObjFuncList[obName])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenWeaker(k, _k);
@@ -783,7 +783,7 @@ namespace AlneNix
             if (ObjFuncList.ContainsKey(str.ToUpper()))
             {
                 string szhint = "";
-                foreach (ConfigFunction fc in ObjFuncList[str.ToUpper()])
+                foreach (FuncItem fc in ObjFuncList[str.ToUpper()])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenStronger(k, _k);
@@ -798,9 +798,9 @@ namespace AlneNix
 
                 // The tooltip is set only on columns that ended up read-only and only when some
                 // function text was collected. The cell template gets it as well.
-                if (cld.ReadOnly && StringHelper.isNotNull(szhint))
+                if (cld.ReadOnly && TextExtensions.isNotNull(szhint))
                 {
-                    szhint = MessageTable.TransMsg(33278) + "\r\n" + szhint;
+                    szhint = MessageTranslator.TransMsg(33278) + "\r\n" + szhint;
                     cld.ToolTipText = szhint;
                     cld.CellTemplate.ToolTipText = szhint;
                 }
@@ -814,7 +814,7 @@ namespace AlneNix
             TKengen k = TKengen.None;
             if (ObjFuncList.ContainsKey(fld.ToUpper()))
             {
-                foreach (ConfigFunction fc in ObjFuncList[fld.ToUpper()])
+                foreach (FuncItem fc in ObjFuncList[fld.ToUpper()])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenStronger(k, _k);
@@ -862,7 +862,7 @@ namespace AlneNix
             string obName = cnt.Name.ToUpper();
             if (ObjFuncList.ContainsKey(obName))
             {
-                foreach (ConfigFunction fc in ObjFuncList[obName])
+                foreach (FuncItem fc in ObjFuncList[obName])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenWeaker(k, _k);
@@ -878,7 +878,7 @@ namespace AlneNix
             string obName = cnt.Name.ToUpper();
             if (ObjFuncList.ContainsKey(obName))
             {
-                foreach (ConfigFunction fc in ObjFuncList[obName])
+                foreach (FuncItem fc in ObjFuncList[obName])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenWeaker(k, _k);
@@ -893,7 +893,7 @@ namespace AlneNix
             string obName = cnt.Name.ToUpper();
             if (ObjFuncList.ContainsKey(obName))
             {
-                foreach (ConfigFunction fc in ObjFuncList[obName])
+                foreach (FuncItem fc in ObjFuncList[obName])
                 {
                     TKengen _k = MyKengen(fc);
                     k = GetKengenWeaker(k, _k);

@@ -16,9 +16,20 @@ namespace AlneNix
         bool useSSBinding = true;
         private IContainer components;
         private ToolTip toolTip;
-        private CalendarUi cbx = AppGlobals.UL;
+        private AppUtilities cbx = AppGlobals.UL;
 
         public RadioButtonGroup() : base() { InitializeComponent(); }
+
+        /// <summary>
+        /// Raised when the user clicks one of the buttons; the clicked button is already checked.
+        /// </summary>
+        public delegate void Click(object sender, EventArgs e);
+        public event Click On_Click;
+
+        /// <summary>
+        /// true lays the buttons out side by side, false (the default) one under another.
+        /// </summary>
+        public bool YokoNarabi { get; set; }
 
         protected override void OnPaint(PaintEventArgs pe)
         {
@@ -97,8 +108,8 @@ namespace AlneNix
                 this.Controls.Add(R);
                 radioButtons.Add(R);
                 radioButtons[i].AutoSize = true;
-                radioButtons[i].Left = (int)L;
-                radioButtons[i].Top = (int)T * (i + 1);
+                radioButtons[i].Left = YokoNarabi && i > 0 ? radioButtons[i - 1].Right + 8 : (int)L;
+                radioButtons[i].Top = YokoNarabi ? this.Height / 2 : (int)T * (i + 1);
                 radioButtons[i].Name = "rBtn" + i.ToString();
                 radioButtons[i].Size = new Size(items[i].Length, 16);
                 radioButtons[i].TabIndex = 0;
@@ -109,10 +120,11 @@ namespace AlneNix
                 // RadioButton_CheckedChanged.
                 radioButtons[i].Checked = ((i == this._ItemIndex));
                 radioButtons[i].CheckedChanged += RadioButton_CheckedChanged;
+                radioButtons[i].Click += RadioButton_Click;
                 // Widens the group to fit the button, plus an 8 px margin.
                 if (radioButtons[i].Left + radioButtons[i].Size.Width > this.Width)
                     this.Width = radioButtons[i].Left + radioButtons[i].Size.Width + 8;
-                if (StringHelper.isNotNull(toolTip[i]))
+                if (TextExtensions.isNotNull(toolTip[i]))
                     tTip.SetToolTip(radioButtons[i], toolTip[i]);
             }
         }
@@ -121,23 +133,29 @@ namespace AlneNix
         {
             // Acts only in the top-level window whose caption is message 38005, and only for the
             // newly checked button, since the button being unchecked raises this event too.
-            if ((((RadioButton)sender).TopLevelControl.Text == MessageTable.TransMsg(38005)) && ((RadioButton)sender).Checked)
+            if ((((RadioButton)sender).TopLevelControl.Text == MessageTranslator.TransMsg(38005)) && ((RadioButton)sender).Checked)
             {
                 bool isM = false;
                 // Choosing option 39877 checks and enables the related panels; any other option
                 // unchecks and disables them.
-                if (((RadioButton)sender).Text == MessageTable.TransMsg(39877))
+                if (((RadioButton)sender).Text == MessageTranslator.TransMsg(39877))
                     isM = true;
                 // Only direct children of the top-level control are scanned, so panels nested in
                 // other containers are left alone.
                 foreach (System.Windows.Forms.Control C in ((RadioButton)sender).TopLevelControl.Controls)
                     if (C is InputQueryPanel)
-                        if ((((InputQueryPanel)C).Check0.Text != "tCheck0") && (((InputQueryPanel)C).Check0.Text != MessageTable.TransMsg(36949)))
+                        if ((((InputQueryPanel)C).Check0.Text != "tCheck0") && (((InputQueryPanel)C).Check0.Text != MessageTranslator.TransMsg(36949)))
                         {
                             ((InputQueryPanel)C).Check0.Checked = isM;
                             ((InputQueryPanel)C).Enabled = isM;
                         }
             }
+        }
+
+        private void RadioButton_Click(object sender, EventArgs e)
+        {
+            if (On_Click != null)
+                On_Click(this, e);
         }
 
         public void WritePos()
@@ -173,9 +191,9 @@ namespace AlneNix
                 // buttons.
                 if (this.DataBindings.Count > 0)
                     return;
-                if (StringHelper.isNull(_PropertyName) && _UseSSBinding)
+                if (TextExtensions.isNull(_PropertyName) && _UseSSBinding)
                 {
-                    cbx.MsgS(MessageTable.TransMsg(29113) + "\r\nFormName=" + this.FindForm().Name + " PearentName=" + this.Parent.Name + " Name=" + this.Name, null);
+                    cbx.MsgS(MessageTranslator.TransMsg(29113) + "\r\nFormName=" + this.FindForm().Name + " PearentName=" + this.Parent.Name + " Name=" + this.Name, null);
                     return;
                 }
                 // Binding first stores the field value in fldItemIndex, so SetRButton checks the
@@ -186,7 +204,7 @@ namespace AlneNix
             }
             catch (Exception ex)
             {
-                AppGlobals.Err.Show(MessageTable.TransMsg(29114), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(29114), ex);
             }
         }
 
@@ -196,7 +214,7 @@ namespace AlneNix
             get
             {
                 // Without a property name, binding is off whatever was set.
-                if (StringHelper.isNull(_PropertyName))
+                if (TextExtensions.isNull(_PropertyName))
                     return false;
                 return useSSBinding;
             }

@@ -25,7 +25,7 @@ namespace AlneNix {
 				} catch (System.Exception ex) {
 					// The property is named by the literal "Himoku9". A copied or renamed property
 					// must change this string, or reports will point at the wrong column.
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku9", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku9", ex, false, false);
 					// Zero after a failure cannot be told apart from a stored zero.
 					return decimal.Zero;
 				}
@@ -53,7 +53,7 @@ namespace AlneNix {
 				} catch (System.Exception ex) {
 					// The setter returns nothing, so the caller cannot learn that the write
 					// failed. Only this report shows it.
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku9", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku9", ex, false, false);
 				}
 			}
 		}
@@ -68,7 +68,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU10"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU10"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku10", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku10", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -83,7 +83,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku10", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku10", ex, false, false);
 				}
 			}
 		}
@@ -98,7 +98,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU11"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU11"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku11", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku11", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -113,7 +113,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku11", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku11", ex, false, false);
 				}
 			}
 		}
@@ -128,7 +128,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU12"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU12"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku12", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku12", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -143,7 +143,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku12", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku12", ex, false, false);
 				}
 			}
 		}
@@ -158,7 +158,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU13"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU13"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku13", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku13", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -173,7 +173,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku13", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku13", ex, false, false);
 				}
 			}
 		}
@@ -188,7 +188,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU14"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU14"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku14", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku14", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -203,7 +203,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku14", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku14", ex, false, false);
 				}
 			}
 		}
@@ -218,7 +218,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU15"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU15"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku15", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku15", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -233,7 +233,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku15", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku15", ex, false, false);
 				}
 			}
 		}
@@ -248,7 +248,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU16"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU16"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku16", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku16", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -263,7 +263,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku16", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku16", ex, false, false);
 				}
 			}
 		}
@@ -278,7 +278,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU17"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU17"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku17", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku17", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -293,7 +293,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku17", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku17", ex, false, false);
 				}
 			}
 		}
@@ -308,7 +308,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU18"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU18"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku18", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku18", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -323,7 +323,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku18", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku18", ex, false, false);
 				}
 			}
 		}
@@ -338,7 +338,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU19"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU19"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku19", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku19", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -353,7 +353,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku19", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku19", ex, false, false);
 				}
 			}
 		}
@@ -368,7 +368,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU20"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU20"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku20", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku20", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -383,7 +383,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku20", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku20", ex, false, false);
 				}
 			}
 		}
@@ -398,7 +398,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU21"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU21"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku21", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku21", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -413,7 +413,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku21", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku21", ex, false, false);
 				}
 			}
 		}
@@ -428,7 +428,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU22"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU22"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku22", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku22", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -443,7 +443,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku22", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku22", ex, false, false);
 				}
 			}
 		}
@@ -458,7 +458,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU23"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU23"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku23", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku23", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -473,7 +473,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku23", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku23", ex, false, false);
 				}
 			}
 		}
@@ -488,7 +488,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU24"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU24"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku24", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku24", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -503,7 +503,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku24", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku24", ex, false, false);
 				}
 			}
 		}
@@ -518,7 +518,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU25"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU25"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku25", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku25", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -533,7 +533,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku25", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku25", ex, false, false);
 				}
 			}
 		}
@@ -548,7 +548,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU26"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU26"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku26", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku26", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -563,7 +563,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku26", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku26", ex, false, false);
 				}
 			}
 		}
@@ -578,7 +578,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU27"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU27"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku27", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku27", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -593,7 +593,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku27", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku27", ex, false, false);
 				}
 			}
 		}
@@ -608,7 +608,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU28"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU28"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku28", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku28", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -623,7 +623,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku28", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku28", ex, false, false);
 				}
 			}
 		}
@@ -638,7 +638,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU29"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU29"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku29", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku29", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -653,7 +653,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku29", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku29", ex, false, false);
 				}
 			}
 		}
@@ -668,7 +668,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU30"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU30"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku30", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku30", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -683,7 +683,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku30", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku30", ex, false, false);
 				}
 			}
 		}
@@ -698,7 +698,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU31"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU31"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku31", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku31", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -713,7 +713,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku31", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku31", ex, false, false);
 				}
 			}
 		}
@@ -728,7 +728,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU32"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU32"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku32", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku32", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -743,7 +743,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku32", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku32", ex, false, false);
 				}
 			}
 		}
@@ -758,7 +758,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU33"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU33"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku33", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku33", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -773,7 +773,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku33", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku33", ex, false, false);
 				}
 			}
 		}
@@ -788,7 +788,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU34"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU34"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku34", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku34", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -803,7 +803,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku34", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku34", ex, false, false);
 				}
 			}
 		}
@@ -818,7 +818,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU35"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU35"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku35", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku35", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -833,7 +833,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku35", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku35", ex, false, false);
 				}
 			}
 		}
@@ -848,7 +848,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU36"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU36"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku36", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku36", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -863,7 +863,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku36", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku36", ex, false, false);
 				}
 			}
 		}
@@ -878,7 +878,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU37"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU37"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku37", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku37", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -893,7 +893,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku37", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku37", ex, false, false);
 				}
 			}
 		}
@@ -908,7 +908,7 @@ namespace AlneNix {
 					if (CurrentRow >= Table.Rows.Count || Table.Rows[CurrentRow]["HIMOKU38"] is System.DBNull) return decimal.Zero;
 					return System.Convert.ToDecimal(Table.Rows[CurrentRow]["HIMOKU38"]);
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku38", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku38", ex, false, false);
 					return decimal.Zero;
 				}
 			}
@@ -923,7 +923,7 @@ namespace AlneNix {
 						}
 					}
 				} catch (System.Exception ex) {
-					j.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + tName + MessageTable.TransMsg(34621) + "Himoku38", ex, false, false);
+					j.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Himoku38", ex, false, false);
 				}
 			}
 		}

@@ -36,7 +36,7 @@ namespace AlneNix
                     // The message is built from translated fragments, the table name and the
                     // property name. If the name text here is changed, log searches for this field
                     // will no longer match.
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku39", ex, false, false);
                     // The caller gets zero on failure and no exception. Anything summing these
                     // fields will quietly include a zero for a row that could not be read.
@@ -79,7 +79,7 @@ namespace AlneNix
                 {
                     // Errors in the setter are logged and swallowed. The caller cannot tell a
                     // stored value from a dropped one without reading it back.
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku39", ex, false, false);
                 }
             }
@@ -109,7 +109,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku40", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -138,7 +138,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku40", ex, false, false);
                 }
             }
@@ -165,7 +165,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku41", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -195,7 +195,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku41", ex, false, false);
                 }
             }
@@ -221,7 +221,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku42", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -249,7 +249,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku42", ex, false, false);
                 }
             }
@@ -275,7 +275,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku43", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -302,7 +302,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku43", ex, false, false);
                 }
             }
@@ -328,7 +328,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku44", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -355,7 +355,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku44", ex, false, false);
                 }
             }
@@ -381,7 +381,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku45", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -409,7 +409,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku45", ex, false, false);
                 }
             }
@@ -435,7 +435,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku46", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -463,7 +463,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku46", ex, false, false);
                 }
             }
@@ -489,7 +489,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku47", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -516,7 +516,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku47", ex, false, false);
                 }
             }
@@ -542,7 +542,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku48", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -569,7 +569,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku48", ex, false, false);
                 }
             }
@@ -595,7 +595,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku49", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -623,7 +623,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku49", ex, false, false);
                 }
             }
@@ -649,7 +649,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Himoku50", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -676,7 +676,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Himoku50", ex, false, false);
                 }
             }
@@ -704,7 +704,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "WTime", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -732,7 +732,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "WTime", ex, false, false);
                 }
             }
@@ -759,7 +759,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "BPrice", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -787,7 +787,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "BPrice", ex, false, false);
                 }
             }
@@ -818,7 +818,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Mihanei", ex, false, false);
                     // A read failure returns 0, the same value as a blank cell.
                     return 0;
@@ -847,7 +847,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Mihanei", ex, false, false);
                 }
             }
@@ -877,7 +877,7 @@ namespace AlneNix
                 {
                     // The log tag here is the column name rather than the property name, so
                     // searches by "WorkId" will not find these entries.
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "WID", ex, false, false);
                     return 0;
                 }
@@ -905,7 +905,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "WID", ex, false, false);
                 }
             }
@@ -933,7 +933,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "WStatus", ex, false, false);
                     return 0;
                 }
@@ -960,7 +960,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "WStatus", ex, false, false);
                 }
             }
@@ -989,7 +989,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "WResult", ex, false, false);
                     return "";
                 }
@@ -1018,7 +1018,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "WResult", ex, false, false);
                 }
             }
@@ -1046,7 +1046,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "NyukinJyogai", ex, false, false);
                     return 0;
                 }
@@ -1073,7 +1073,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "NyukinJyogai", ex, false, false);
                 }
             }
@@ -1100,7 +1100,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "PBun", ex, false, false);
                     return 0;
                 }
@@ -1127,7 +1127,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "PBun", ex, false, false);
                 }
             }
@@ -1156,7 +1156,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "SMonth", ex, false, false);
                     return "";
                 }
@@ -1184,7 +1184,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "SMonth", ex, false, false);
                 }
             }
@@ -1213,7 +1213,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "NyuKin", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1240,7 +1240,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "NyuKin", ex, false, false);
                 }
             }
@@ -1266,7 +1266,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "TogetuZan", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1293,7 +1293,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "TogetuZan", ex, false, false);
                 }
             }
@@ -1320,7 +1320,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Kensuu", ex, false, false);
                     return 0;
                 }
@@ -1347,7 +1347,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Kensuu", ex, false, false);
                 }
             }
@@ -1373,7 +1373,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "CustName", ex, false, false);
                     return "";
                 }
@@ -1401,7 +1401,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "CustName", ex, false, false);
                 }
             }
@@ -1427,7 +1427,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Buy", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1454,7 +1454,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Buy", ex, false, false);
                 }
             }
@@ -1482,7 +1482,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "BuyGaku", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1510,7 +1510,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "BuyGaku", ex, false, false);
                 }
             }
@@ -1536,7 +1536,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "BuyTax", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1563,7 +1563,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "BuyTax", ex, false, false);
                 }
             }
@@ -1589,7 +1589,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "TimeGaku", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1616,7 +1616,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "TimeGaku", ex, false, false);
                 }
             }
@@ -1642,7 +1642,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                          "Cons", ex, false, false);
                     return Decimal.Zero;
                 }
@@ -1670,7 +1670,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +
+                    errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +
                         "Cons", ex, false, false);
                 }
             }

@@ -24,7 +24,7 @@ namespace AlneNix {
 					// The log text is built from message-table pieces, the table name and the
 					// property name as a literal. That literal is the only thing telling which
 					// field failed, so it must be renamed together with the property.
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldZaikM" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldZaikM" ,caught, false, false);
 					// A failed read returns 0, the same as a DBNull column or a missing row, so
 					// callers cannot tell "no value" from "unreadable value" by the result alone.
 					return 0;
@@ -50,7 +50,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldZaikM" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldZaikM" ,caught, false, false);
 				}
 			}
 		}
@@ -66,7 +66,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NEWZAIKM"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewZaikM" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewZaikM" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -79,7 +79,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewZaikM" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewZaikM" ,caught, false, false);
 				}
 			}
 		}
@@ -96,7 +96,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["OLDNOUBA"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["OLDNOUBA"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldNouba" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldNouba" ,caught, false, false);
 					return "";
 				}
 			}
@@ -109,7 +109,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldNouba" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldNouba" ,caught, false, false);
 				}
 			}
 		}
@@ -119,7 +119,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["NEWNOUBA"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["NEWNOUBA"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewNouba" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewNouba" ,caught, false, false);
 					return "";
 				}
 			}
@@ -132,7 +132,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewNouba" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewNouba" ,caught, false, false);
 				}
 			}
 		}
@@ -148,7 +148,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["OLDSOUSUUIN"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldSousuuIn" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldSousuuIn" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -161,7 +161,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldSousuuIn" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldSousuuIn" ,caught, false, false);
 				}
 			}
 		}
@@ -173,7 +173,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NEWSOUSUUIN"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewSousuuIn" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewSousuuIn" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -186,7 +186,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewSousuuIn" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewSousuuIn" ,caught, false, false);
 				}
 			}
 		}
@@ -202,7 +202,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["OLDSOUSUUOUT"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldSousuuOut" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldSousuuOut" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -215,7 +215,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldSousuuOut" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldSousuuOut" ,caught, false, false);
 				}
 			}
 		}
@@ -227,7 +227,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NEWSOUSUUOUT"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewSousuuOut" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewSousuuOut" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -240,7 +240,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewSousuuOut" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewSousuuOut" ,caught, false, false);
 				}
 			}
 		}
@@ -256,7 +256,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["OLDATUMIPRICE"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldATumiPrice" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldATumiPrice" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -269,7 +269,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldATumiPrice" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldATumiPrice" ,caught, false, false);
 				}
 			}
 		}
@@ -281,7 +281,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NEWATUMIPRICE"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewATumiPrice" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewATumiPrice" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -294,7 +294,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewATumiPrice" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewATumiPrice" ,caught, false, false);
 				}
 			}
 		}
@@ -310,7 +310,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["OLDHVOL"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldHVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldHVol" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -323,7 +323,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"OldHVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"OldHVol" ,caught, false, false);
 				}
 			}
 		}
@@ -335,7 +335,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NEWHVOL"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewHVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewHVol" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -348,7 +348,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NewHVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NewHVol" ,caught, false, false);
 				}
 			}
 		}
@@ -364,7 +364,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["SIKAVOL"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SikaVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SikaVol" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -377,7 +377,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SikaVol" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SikaVol" ,caught, false, false);
 				}
 			}
 		}
@@ -391,7 +391,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["WMAN"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["WMAN"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"WMan" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"WMan" ,caught, false, false);
 					return "";
 				}
 			}
@@ -404,7 +404,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"WMan" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"WMan" ,caught, false, false);
 				}
 			}
 		}
@@ -420,7 +420,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NUM"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Num" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Num" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -433,7 +433,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Num" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Num" ,caught, false, false);
 				}
 			}
 		}
@@ -447,7 +447,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["YMD"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["YMD"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"YMD" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"YMD" ,caught, false, false);
 					return "";
 				}
 			}
@@ -460,7 +460,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"YMD" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"YMD" ,caught, false, false);
 				}
 			}
 		}
@@ -474,7 +474,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["STARTTIME"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["STARTTIME"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"StartTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"StartTime" ,caught, false, false);
 					return "";
 				}
 			}
@@ -487,7 +487,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"StartTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"StartTime" ,caught, false, false);
 				}
 			}
 		}
@@ -501,7 +501,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["LASTTIME"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["LASTTIME"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"LastTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"LastTime" ,caught, false, false);
 					return "";
 				}
 			}
@@ -514,7 +514,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"LastTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"LastTime" ,caught, false, false);
 				}
 			}
 		}
@@ -530,7 +530,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["RECESS"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Recess" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Recess" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -543,7 +543,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Recess" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Recess" ,caught, false, false);
 				}
 			}
 		}
@@ -559,7 +559,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["NOTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NoTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NoTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -572,7 +572,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"NoTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"NoTime" ,caught, false, false);
 				}
 			}
 		}
@@ -588,7 +588,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["WORKTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"WorkTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"WorkTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -601,7 +601,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"WorkTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"WorkTime" ,caught, false, false);
 				}
 			}
 		}
@@ -613,7 +613,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["SDTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SdTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SdTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -626,7 +626,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SdTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SdTime" ,caught, false, false);
 				}
 			}
 		}
@@ -646,7 +646,7 @@ namespace AlneNix {
 					else
 						return Convert.ToInt32(this.Table.Rows[this.CurrentRow]["SetTAct"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SetTAct" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SetTAct" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -659,7 +659,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"SetTAct" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"SetTAct" ,caught, false, false);
 				}
 			}
 		}
@@ -675,7 +675,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["SA"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Sa" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Sa" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -688,7 +688,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Sa" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Sa" ,caught, false, false);
 				}
 			}
 		}
@@ -704,7 +704,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["RATIO"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Ratio" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Ratio" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -717,7 +717,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Ratio" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Ratio" ,caught, false, false);
 				}
 			}
 		}
@@ -730,7 +730,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["HAN"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["HAN"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Han" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Han" ,caught, false, false);
 					return "";
 				}
 			}
@@ -743,7 +743,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Han" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Han" ,caught, false, false);
 				}
 			}
 		}
@@ -757,7 +757,7 @@ namespace AlneNix {
 					if(this.CurrentRow >= this.Table.Rows.Count || this.Table.Rows[this.CurrentRow]["OCC"]== DBNull.Value )return "";
 					else return this.Table.Rows[this.CurrentRow]["OCC"].ToString();
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Occ" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Occ" ,caught, false, false);
 					return "";
 				}
 			}
@@ -770,7 +770,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"Occ" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"Occ" ,caught, false, false);
 				}
 			}
 		}
@@ -786,7 +786,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["TNOTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TNoTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TNoTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -799,7 +799,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TNoTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TNoTime" ,caught, false, false);
 				}
 			}
 		}
@@ -814,7 +814,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["TWORKTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TWorkTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TWorkTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -827,7 +827,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TWorkTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TWorkTime" ,caught, false, false);
 				}
 			}
 		}
@@ -843,7 +843,7 @@ namespace AlneNix {
 					else
 						return Convert.ToDecimal(this.Table.Rows[this.CurrentRow]["TSDTIME"]);
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TSdTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TSdTime" ,caught, false, false);
 					return 0;
 				}
 			}
@@ -856,7 +856,7 @@ namespace AlneNix {
 						if(this.AutoCommit) this.Post(true,false,true);
 					}
 				}catch(Exception caught){
-					this.errorLogger.InCatch(MessageTable.TransMsg(34619) + MessageTable.TransMsg(34620) + this.tName + MessageTable.TransMsg(34621) +"TSdTime" ,caught, false, false);
+					this.errorLogger.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + this.tName + MessageTranslator.TransMsg(34621) +"TSdTime" ,caught, false, false);
 				}
 			}
 		}

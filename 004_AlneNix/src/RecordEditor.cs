@@ -36,7 +36,7 @@ namespace AlneNix
 					// Every failure is logged and swallowed, never rethrown. The getter then
 					// returns "", so a failed read looks the same as a null column. The trailing
 					// literal is the label used in the log.
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"WName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"WName", ex, false, false);
 					return "";
 				}
 			}
@@ -59,7 +59,7 @@ namespace AlneNix
 				} catch(Exception ex) {
 					// The log label must match the getter's label so that read and write errors on
 					// a column can be grouped together.
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"WName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"WName", ex, false, false);
 				}
 			}
 		}
@@ -70,7 +70,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["MNAME"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["MNAME"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"MName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"MName", ex, false, false);
 					return "";
 				}
 			}
@@ -83,7 +83,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"MName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"MName", ex, false, false);
 				}
 			}
 		}
@@ -94,7 +94,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["GNAME"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["GNAME"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"GName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"GName", ex, false, false);
 					return "";
 				}
 			}
@@ -107,7 +107,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"GName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"GName", ex, false, false);
 				}
 			}
 		}
@@ -118,7 +118,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["NNAME"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["NNAME"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"NName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"NName", ex, false, false);
 					return "";
 				}
 			}
@@ -131,7 +131,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"NName", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"NName", ex, false, false);
 				}
 			}
 		}
@@ -142,7 +142,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["ANUM"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["ANUM"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"ANum", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"ANum", ex, false, false);
 					return "";
 				}
 			}
@@ -155,7 +155,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"ANum", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"ANum", ex, false, false);
 				}
 			}
 		}
@@ -166,7 +166,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["MAINBUMO"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["MAINBUMO"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"MainBumo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"MainBumo", ex, false, false);
 					return "";
 				}
 			}
@@ -179,7 +179,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"MainBumo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"MainBumo", ex, false, false);
 				}
 			}
 		}
@@ -200,7 +200,7 @@ namespace AlneNix
 				} catch(Exception ex) {
 					// The log label follows the column name, DoFukusuu, and not the property name
 					// DoMultiple. Search the log for this label.
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoFukusuu", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoFukusuu", ex, false, false);
 					return 0;
 				}
 			}
@@ -213,7 +213,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoFukusuu", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoFukusuu", ex, false, false);
 				}
 			}
 		}
@@ -224,7 +224,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["DOSEIBAN"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["DOSEIBAN"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoSeiban", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoSeiban", ex, false, false);
 					return 0;
 				}
 			}
@@ -237,7 +237,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoSeiban", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoSeiban", ex, false, false);
 				}
 			}
 		}
@@ -248,7 +248,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["LINKSLIP"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["LINKSLIP"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"LinkSlip", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"LinkSlip", ex, false, false);
 					return 0;
 				}
 			}
@@ -261,7 +261,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"LinkSlip", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"LinkSlip", ex, false, false);
 				}
 			}
 		}
@@ -272,7 +272,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["SPICKKU"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["SPICKKU"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SPickKu", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SPickKu", ex, false, false);
 					return 0;
 				}
 			}
@@ -285,7 +285,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SPickKu", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SPickKu", ex, false, false);
 				}
 			}
 		}
@@ -300,7 +300,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["SEIBHKU"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["SEIBHKU"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SeibHku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SeibHku", ex, false, false);
 					return 0;
 				}
 			}
@@ -313,7 +313,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SeibHku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SeibHku", ex, false, false);
 				}
 			}
 		}
@@ -324,7 +324,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["DORIREKIOYA"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["DORIREKIOYA"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoRirekiOya", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoRirekiOya", ex, false, false);
 					return 0;
 				}
 			}
@@ -337,7 +337,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoRirekiOya", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoRirekiOya", ex, false, false);
 				}
 			}
 		}
@@ -348,7 +348,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["DORIREKIKO"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["DORIREKIKO"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoRirekiKo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoRirekiKo", ex, false, false);
 					return 0;
 				}
 			}
@@ -361,7 +361,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoRirekiKo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoRirekiKo", ex, false, false);
 				}
 			}
 		}
@@ -373,7 +373,7 @@ namespace AlneNix
 					return Convert.ToInt32(Table.Rows[CurrentRow]["DOLOT"]);
 				} catch(Exception ex) {
 					// The log label is DoLot, taken from column DOLOT, not from DoLotNumber.
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoLot", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoLot", ex, false, false);
 					return 0;
 				}
 			}
@@ -386,7 +386,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"DoLot", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"DoLot", ex, false, false);
 				}
 			}
 		}
@@ -397,7 +397,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["PROJONLY"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["PROJONLY"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"ProjOnly", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"ProjOnly", ex, false, false);
 					return 0;
 				}
 			}
@@ -410,7 +410,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"ProjOnly", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"ProjOnly", ex, false, false);
 				}
 			}
 		}
@@ -421,7 +421,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["TANI1"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["TANI1"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Tani1", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Tani1", ex, false, false);
 					return "";
 				}
 			}
@@ -434,7 +434,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Tani1", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Tani1", ex, false, false);
 				}
 			}
 		}
@@ -449,7 +449,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["OYAK"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["OYAK"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Oyak", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Oyak", ex, false, false);
 					return 0;
 				}
 			}
@@ -462,7 +462,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Oyak", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Oyak", ex, false, false);
 				}
 			}
 		}
@@ -473,7 +473,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["NOTE"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["NOTE"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Note", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Note", ex, false, false);
 					return "";
 				}
 			}
@@ -486,7 +486,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Note", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Note", ex, false, false);
 				}
 			}
 		}
@@ -499,7 +499,7 @@ namespace AlneNix
 				} catch(Exception ex) {
 					// Unlike the other properties, this one is logged with the upper-case label
 					// SYSNOTE.
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SYSNOTE", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SYSNOTE", ex, false, false);
 					return "";
 				}
 			}
@@ -512,7 +512,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"SYSNOTE", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"SYSNOTE", ex, false, false);
 				}
 			}
 		}
@@ -527,7 +527,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["INPUTDATE"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["INPUTDATE"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"InputDate", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"InputDate", ex, false, false);
 					return 0;
 				}
 			}
@@ -540,7 +540,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"InputDate", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"InputDate", ex, false, false);
 				}
 			}
 		}
@@ -551,7 +551,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["INPUTUSER"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["INPUTUSER"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"InputUser", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"InputUser", ex, false, false);
 					return "";
 				}
 			}
@@ -564,7 +564,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"InputUser", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"InputUser", ex, false, false);
 				}
 			}
 		}
@@ -578,7 +578,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["BUNR"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["BUNR"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Bunr", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Bunr", ex, false, false);
 					return "";
 				}
 			}
@@ -591,7 +591,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Bunr", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Bunr", ex, false, false);
 				}
 			}
 		}
@@ -602,7 +602,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["BUMO"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["BUMO"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Bumo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Bumo", ex, false, false);
 					return "";
 				}
 			}
@@ -615,7 +615,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Bumo", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Bumo", ex, false, false);
 				}
 			}
 		}
@@ -626,7 +626,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["VENDOR"] is System.DBNull) return "";
 					return Table.Rows[CurrentRow]["VENDOR"].ToString();
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Vendor", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Vendor", ex, false, false);
 					return "";
 				}
 			}
@@ -639,7 +639,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Vendor", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Vendor", ex, false, false);
 				}
 			}
 		}
@@ -654,7 +654,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["FIXLEVEL"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["FIXLEVEL"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"FixLevel", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"FixLevel", ex, false, false);
 					return 0;
 				}
 			}
@@ -667,7 +667,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"FixLevel", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"FixLevel", ex, false, false);
 				}
 			}
 		}
@@ -682,7 +682,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["DKAKU"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["DKAKU"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"dKaku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"dKaku", ex, false, false);
 					return 0;
 				}
 			}
@@ -695,7 +695,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"dKaku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"dKaku", ex, false, false);
 				}
 			}
 		}
@@ -710,7 +710,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["KAKU"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["KAKU"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Kaku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Kaku", ex, false, false);
 					return 0;
 				}
 			}
@@ -723,7 +723,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Kaku", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Kaku", ex, false, false);
 				}
 			}
 		}
@@ -739,7 +739,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["KOTEIM"] is System.DBNull) return 0;
 					return Convert.ToInt32(Table.Rows[CurrentRow]["KOTEIM"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"KoteiM", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"KoteiM", ex, false, false);
 					return 0;
 				}
 			}
@@ -752,7 +752,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"KoteiM", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"KoteiM", ex, false, false);
 				}
 			}
 		}
@@ -768,7 +768,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["STZAIK"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["STZAIK"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"StZaik", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"StZaik", ex, false, false);
 					return 0;
 				}
 			}
@@ -781,7 +781,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"StZaik", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"StZaik", ex, false, false);
 				}
 			}
 		}
@@ -796,7 +796,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["LEAD"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["LEAD"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Lead", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Lead", ex, false, false);
 					return 0;
 				}
 			}
@@ -809,7 +809,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Lead", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Lead", ex, false, false);
 				}
 			}
 		}
@@ -824,7 +824,7 @@ namespace AlneNix
 					if (Table.Rows[CurrentRow]["KOUKI"] is System.DBNull) return 0;
 					return Convert.ToDecimal(Table.Rows[CurrentRow]["KOUKI"]);
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Kouki", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Kouki", ex, false, false);
 					return 0;
 				}
 			}
@@ -837,7 +837,7 @@ namespace AlneNix
 						if (AutoCommit) Post(true, false, true);
 					}
 				} catch(Exception ex) {
-					errorLogger.InCatch(MessageTable.TransMsg(34619)+MessageTable.TransMsg(34620)+tName+MessageTable.TransMsg(34621)+"Kouki", ex, false, false);
+					errorLogger.InCatch(MessageTranslator.TransMsg(34619)+MessageTranslator.TransMsg(34620)+tName+MessageTranslator.TransMsg(34621)+"Kouki", ex, false, false);
 				}
 			}
 		}

@@ -16,10 +16,10 @@ namespace AlneNix
     {
         ////カレンダー拡張
 
-        private StockLedger ledger;
-        private ContentLibrary library;
-        private CalendarUi ui;
-        public SystemSettings Options;
+        private InventoryCalculator ledger;
+        private ContStore library;
+        private AppUtilities ui;
+        public AppSettings Options;
 
         #region 初期化等(コンストラクタ)
         /// <summary>
@@ -50,7 +50,7 @@ namespace AlneNix
 
             // A non-zero SaCaleP with a readable date at WideCaleP1 matches the state a completed
             // build leaves, so that calendar is kept rather than replaced by the stored one.
-            if (GlobalConfig.SaCaleP != 0 && StringHelper.isNotNull(ui.GetDateNonErr(GlobalConfig.WideCaleP1)))
+            if (AppGlobals.SaCaleP != 0 && TextExtensions.isNotNull(ui.GetDateNonErr(AppGlobals.WideCaleP1)))
             {
                 return true;
             }
@@ -59,17 +59,17 @@ namespace AlneNix
             ui.NewWideCaleCDays();
 
             //[仮カレンダー]作業実行日読込み
-            ui.SetCDays(0, GlobalConfig.WideCaleP0, 0.0M);
+            ui.SetCDays(0, AppGlobals.WideCaleP0, 0.0M);
             // The row with SKUBU=-1 and CODE " Cale" holds the slot dates as decimals in
             // PV1..PVMaxb.
             if (Seik.GetSQL("select * from " + AppGlobals.SeikTbl + " where CODE="
                    + ledger.MojiIns(" Cale") + " and SKUBU=-1 and BUMO=" + ledger.MojiIns(" Cale")
-                   + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                   + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
             {
                 {
                     TSeikRc withTmp1 = Seik.All;
 
-                    for (int ix = 1; ix <= GlobalConfig.Maxb; ix++)
+                    for (int ix = 1; ix <= AppGlobals.Maxb; ix++)
                     {
                         ui.SetDate(ix, ui.Decim2Cale(withTmp1.PV[ix]));
                     }
@@ -83,13 +83,13 @@ namespace AlneNix
                     // from item rows at 0 and above.
                     if (Seik.GetSQL("select * from " + AppGlobals.SeikTbl + " where CODE =" + ledger.MojiIns(" Cale" + ix)
                                    + " and SKUBU=" + Convert.ToString(-(ix + 1)) + " and BUMO=" + ledger.MojiIns(" Cale" + ix)
-                                   + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                                   + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                     {
                         {
                             TSeikRc withTmp2 = Seik.All;
 
-                            ui.SetCDays(ix, GlobalConfig.WideCaleP0, 0.0M);
-                            for (int iy = 1; iy <= GlobalConfig.Maxb; iy++)
+                            ui.SetCDays(ix, AppGlobals.WideCaleP0, 0.0M);
+                            for (int iy = 1; iy <= AppGlobals.Maxb; iy++)
                             {
                                 ui.SetCDays(ix, iy, withTmp2.PV[iy]);
                             }
@@ -107,7 +107,7 @@ namespace AlneNix
                     {
                         // A missing calendar after the first is filled with calendar 1's values,
                         // slot 0 included, so every calendar up to CaleCnt has data.
-                        for (int iy = 0; iy <= GlobalConfig.Maxb; iy++)
+                        for (int iy = 0; iy <= AppGlobals.Maxb; iy++)
                         {
                             ui.SetCDays(ix, iy, ui.GetCDays(1, iy));
                         }
@@ -115,7 +115,7 @@ namespace AlneNix
                 }
 
                 // Calendar 0 is always a copy of calendar 1; Cale2Seik keeps the same rule.
-                for (int iy = 0; iy <= GlobalConfig.Maxb; iy++)
+                for (int iy = 0; iy <= AppGlobals.Maxb; iy++)
                 {
                     ui.SetCDays(0, iy, ui.GetCDays(1, iy));
                 }
@@ -123,7 +123,7 @@ namespace AlneNix
                 // Buckets are recomputed and TodayPoint located from the loaded dates before the
                 // caller snapshots the old buckets.
                 Cale2SeikForBucket();
-                GlobalConfig.TodayPoint = ui.CaleFind(GlobalConfig.Today19S, -1, out _);
+                AppGlobals.TodayPoint = ui.CaleFind(AppGlobals.Today19S, -1, out _);
 
                 res = true;
             }
@@ -152,7 +152,7 @@ namespace AlneNix
             {
                 if (!AppGlobals.RR.MyKengenRW(AppGlobals.FL.ecUpdate))
                 {
-                    ui.MsgS(MessageTable.TransMsg(31601));
+                    ui.MsgS(MessageTranslator.TransMsg(31601));
                     Seik.Free();
                     return res;
                 }
@@ -163,11 +163,11 @@ namespace AlneNix
                     return res;
                 }
 
-                if (!ui.MsgDlg(MessageTable.TransMsg(33735) + "\r\n\r\n"
-                               + MessageTable.TransMsg(33736) + "\r\n"
+                if (!ui.MsgDlg(MessageTranslator.TransMsg(33735) + "\r\n\r\n"
+                               + MessageTranslator.TransMsg(33736) + "\r\n"
 
-                               + MessageTable.TransMsg(33737) + "\r\n\r\n"
-                               + MessageTable.TransMsg(2189)))
+                               + MessageTranslator.TransMsg(33737) + "\r\n\r\n"
+                               + MessageTranslator.TransMsg(2189)))
                 {
                     Seik.Free();
                     return res;
@@ -181,15 +181,15 @@ namespace AlneNix
                 // one last built. If they are equal, memory already matches and nothing is done.
                 // Otherwise a full rebuild is forced, even when only the memory calendar was asked
                 // for.
-                if (GlobalConfig.TranIntfSenyou)
+                if (AppGlobals.TranIntfSenyou)
                 {
                     string wkPV1Date = ui.ConvS(Seik.GetPV(1), false);
                     if (wkPV1Date.Length == 10)
-                        wkPV1Date = ui.CutYMD8(wkPV1Date) + ui.chokuc(ui.ConvI(StringHelper.Substr(wkPV1Date, 8, 2)));
+                        wkPV1Date = ui.CutYMD8(wkPV1Date) + ui.chokuc(ui.ConvI(TextExtensions.Substr(wkPV1Date, 8, 2)));
                     if (wkPV1Date.Length != 9)
                         wkPV1Date = ui.CutYMD8(wkPV1Date) + "1";
 
-                    if (string.Compare(GlobalConfig.SeikPV1Date, wkPV1Date) == 0)
+                    if (string.Compare(AppGlobals.SeikPV1Date, wkPV1Date) == 0)
                     {
                         res = true;
                         Seik.Free();
@@ -210,7 +210,7 @@ namespace AlneNix
             }
             else
             {
-                ui.MsgS(MessageTable.TransMsg(31600));
+                ui.MsgS(MessageTranslator.TransMsg(31600));
             }
 
             Seik.Free();
@@ -226,20 +226,20 @@ namespace AlneNix
         /// </summary>
         public bool SeikKosin(string SDate = "", bool DoMsg = true)
         {
-            if (StringHelper.isNull(SDate))
+            if (TextExtensions.isNull(SDate))
             {
-                SDate = ui.ShowDateFormat(ui.CalcYYMMDD(GlobalConfig.Today19S, -Options.CaleSentouYoyuu, ""));
+                SDate = ui.ShowDateFormat(ui.CalcYYMMDD(AppGlobals.Today19S, -Options.CaleSentouYoyuu, ""));
             }
 
             #region  編集権限取得
             if (!AppGlobals.RR.MyKengenRW(AppGlobals.FL.ecUpdate))
             {
-                ui.MsgS(MessageTable.TransMsg(36443));
+                ui.MsgS(MessageTranslator.TransMsg(36443));
                 return false;
             }
 
             //[共通機能]排他チェックの確認
-            if (ui.ExistAnotherUser(true, "[" + MessageTable.TransMsg(29472) + "]"))
+            if (ui.ExistAnotherUser(true, "[" + MessageTranslator.TransMsg(29472) + "]"))
             {
                 return false;
             }
@@ -248,8 +248,8 @@ namespace AlneNix
             if (0 < ledger.GetInt("Select count(s.CODE) from " + AppGlobals.SeikTbl + " s," + AppGlobals.HeadTbl +
                " h where SKUBU=1 and SDKAKU>0 and s.CODE=h.CODE and h.DOSEIBAN in(0,1) "))
             {
-                ui.MsgS(MessageTable.TransMsg(31602) + "\r\n"
-                            + MessageTable.TransMsg(31603) + "\r\n" + MessageTable.TransMsg(31604));
+                ui.MsgS(MessageTranslator.TransMsg(31602) + "\r\n"
+                            + MessageTranslator.TransMsg(31603) + "\r\n" + MessageTranslator.TransMsg(31604));
                 return false;
             }
             #endregion  編集権限取得
@@ -257,19 +257,19 @@ namespace AlneNix
             string msg = "";
             if (DoMsg)
             {
-                msg = MessageTable.TransMsg(29430) + "\r\n"
-                           + MessageTable.TransMsg(34283) + "\r\n\r\n";
+                msg = MessageTranslator.TransMsg(29430) + "\r\n"
+                           + MessageTranslator.TransMsg(34283) + "\r\n\r\n";
 
                 // The extra warning is added only when plans exist, because a successful update
                 // deletes all of them.
                 if (PlanManager.PL.CNList.Count > 0)
                 {
-                    msg += MessageTable.TransMsg(33208) + "\r\n" + "\r\n";
+                    msg += MessageTranslator.TransMsg(33208) + "\r\n" + "\r\n";
                 }
 
                 if (ui.InputQuery(
-                   MessageTable.TransMsg(29472),
-                   msg + MessageTable.TransMsg(29431),
+                   MessageTranslator.TransMsg(29472),
+                   msg + MessageTranslator.TransMsg(29431),
                    ref SDate))
                 {
                     if (!ui.SetDateFormatChk(ref SDate))
@@ -279,9 +279,9 @@ namespace AlneNix
 
                     // The new start may not lie after today. Both sides are normalised to the
                     // nine-character form so the comparison runs by date and then by shift.
-                    if (string.Compare(ui.SetYMD19S(SDate), ui.SetYMD19S(GlobalConfig.Today19S)) > 0)
+                    if (string.Compare(ui.SetYMD19S(SDate), ui.SetYMD19S(AppGlobals.Today19S)) > 0)
                     {
-                        ui.MsgS(MessageTable.TransMsg(2419));
+                        ui.MsgS(MessageTranslator.TransMsg(2419));
                         return false;
                     }
                 }
@@ -321,7 +321,7 @@ namespace AlneNix
             bool FindSakuB;
             string[] oldCale;
             decimal[] oldCaleW;
-            int[] icvn = new int[Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays + 1];
+            int[] icvn = new int[Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays + 1];
             bool tempCaleFailed = false;
             string newLastDate = "";
             string lastOldDate = "";
@@ -331,17 +331,17 @@ namespace AlneNix
                 res = false;
 
                 //[カレンダー設定シート用]該選択可能な日付を見つけられなかった場合のみのフラグ
-                ui.SetDate(GlobalConfig.WideCaleP0, "!!NotRead");
+                ui.SetDate(AppGlobals.WideCaleP0, "!!NotRead");
 
-                AppGlobals.Log.Write(1, MessageTable.TransMsg(31605)); // カレンダ問合せ開始
+                AppGlobals.Log.Write(1, MessageTranslator.TransMsg(31605)); // カレンダ問合せ開始
 
                 SeikRr = new SeikQuery();
 
-                if (!ui.DoingCancel(GlobalConfig.DoingAll, GlobalConfig.DoingType.dtCaleKousin, false, false))
+                if (!ui.DoingCancel(AppGlobals.DoingAll, AppGlobals.DoingType.dtCaleKousin, false, false))
                 {
-                    ui.DoingSet(GlobalConfig.DoingType.dtCaleKousin);
+                    ui.DoingSet(AppGlobals.DoingType.dtCaleKousin);
 
-                    ledger.BeginTrans(MessageTable.TransMsg(31606));
+                    ledger.BeginTrans(MessageTranslator.TransMsg(31606));
                     ledger.LockWithAllHead("");
 
                     //[仮カレンダー]
@@ -357,14 +357,14 @@ namespace AlneNix
 
                     //配列を確保
                     //・カレンダー更新前のカレンダー変数
-                    oldCale = new string[Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays + 1];
+                    oldCale = new string[Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays + 1];
                     // Snapshots of the old slot dates and bucket types are taken before the
                     // rebuild overwrites the shared arrays. Both are indexed by raw array
                     // position, so old slot n is at n + oldSa.
                     ui.CaleCopyTo(ref oldCale, 0);
 
                     //・カレンダー更新前のバケット
-                    oldCaleW = new decimal[Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays + 1];
+                    oldCaleW = new decimal[Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays + 1];
                     ui.CaleBucketCopyTo(ref oldCaleW, 0);
 
                     //・作成開始時点
@@ -373,41 +373,41 @@ namespace AlneNix
                     // sTermP, set just above, is Sdate's slot in the old calendar; only old slots
                     // from there on are remapped. lastOldDate is the old last slot date and
                     // becomes the lower bound of the slip rewrite.
-                    lastOldDate = ui.GetDate(GlobalConfig.Maxb);
+                    lastOldDate = ui.GetDate(AppGlobals.Maxb);
 
                     // oldSa keeps the old slot-to-position offset, because the rebuild resets
                     // SaCaleP.
-                    oldSa = GlobalConfig.SaCaleP;
-                    AppGlobals.Counter.Start(MessageTable.TransMsg(31606), Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays + 1, "");
+                    oldSa = AppGlobals.SaCaleP;
+                    AppGlobals.Counter.Start(MessageTranslator.TransMsg(31606), Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays + 1, "");
 
                     //[カレンダー再作成(部分)]現在カレンダーの再展開
                     if (!Cale2SeikWithHolidayChk(Sdate, true))
                     {
                         AppGlobals.Err.Return(); //エラーメッセージ表示
-                        ((DbControl)ledger).RBTrans(MessageTable.TransMsg(31606));
+                        ((SqlBuilder)ledger).RBTrans(MessageTranslator.TransMsg(31606));
                     }
                     else
                     {
-                        newLastDate = ui.GetDate(GlobalConfig.Maxb);
+                        newLastDate = ui.GetDate(AppGlobals.Maxb);
                         // If the old calendar had no last slot, the rewrite range starts at the
                         // new slot before today instead.
-                        if (StringHelper.isNull(lastOldDate))
+                        if (TextExtensions.isNull(lastOldDate))
                         {
-                            lastOldDate = ui.GetDate(GlobalConfig.TodayPoint - 1);
+                            lastOldDate = ui.GetDate(AppGlobals.TodayPoint - 1);
                         }
 
                         if (tempCaleFailed)
                         {
                             res = true;
                         }
-                        else if (AppGlobals.NN.SpeedTestMode && ui.MsgDlg(MessageTable.TransMsg(15413) + "\r\n" + MessageTable.TransMsg(15414)))
+                        else if (AppGlobals.NN.SpeedTestMode && ui.MsgDlg(MessageTranslator.TransMsg(15413) + "\r\n" + MessageTranslator.TransMsg(15414)))
                         {
                             res = true;
                         }
                         else
                         {
                             //旧時点から新時点への対応表を作成
-                            for (ix = 0; ix <= Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays; ix++)
+                            for (ix = 0; ix <= Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays; ix++)
                             {
                                 icvn[ix] = 0;
                             }
@@ -418,11 +418,11 @@ namespace AlneNix
                             // pass can take up to Maxb squared string comparisons. Example: if old
                             // slot 12 holds the date that is now new slot 9, then icvn[12 + oldSa]
                             // = 9.
-                            for (ix = sTermP + oldSa; ix <= GlobalConfig.Maxb + oldSa; ix += 1)
+                            for (ix = sTermP + oldSa; ix <= AppGlobals.Maxb + oldSa; ix += 1)
                             {
                                 // The search stops at Maxb, so iy never passes the last slot; the
                                 // test after the loop decides whether that last candidate matched.
-                                for (iy = 1; oldCale[ix] != ui.GetDateNonErr(iy) && iy < GlobalConfig.Maxb; iy += 1)
+                                for (iy = 1; oldCale[ix] != ui.GetDateNonErr(iy) && iy < AppGlobals.Maxb; iy += 1)
                                 {
                                     ;
                                 }
@@ -464,7 +464,7 @@ namespace AlneNix
                                         oldSeik = newSeik;
                                         oldSeik.PV = zeroSeik.PV;
 
-                                        for (ix = sTermP; ix <= GlobalConfig.Maxb; ix += 1)
+                                        for (ix = sTermP; ix <= AppGlobals.Maxb; ix += 1)
                                         {
                                             if (icvn[ix + oldSa] != 0)
                                             {
@@ -490,7 +490,7 @@ namespace AlneNix
                                                     oldSeik.PV[icvn[ix + oldSa]] = newSeik.PV[ix];
                                                 }
                                             }
-                                            else if (oldCaleW[ix + oldSa] == ui.ConvD(CalendarUi.TBucketType.Day) && ui.GetCaleBucket(icvn[ix + oldSa]) == ui.ConvD(CalendarUi.TBucketType.Day))
+                                            else if (oldCaleW[ix + oldSa] == ui.ConvD(AppUtilities.TBucketType.Day) && ui.GetCaleBucket(icvn[ix + oldSa]) == ui.ConvD(AppUtilities.TBucketType.Day))
                                             {
                                                 // 切り捨てられる時点を合算
                                                 for (iy = ix; icvn[iy + oldSa] == 0 && iy > sTermP; iy -= 1)
@@ -516,11 +516,11 @@ namespace AlneNix
 
                                         // TextReadWrite is forced on for the CaleFind lookups
                                         // below and restored before the row is written.
-                                        bool HondoSakuseiF = GlobalConfig.TextReadWrite;
-                                        GlobalConfig.TextReadWrite = true;
+                                        bool HondoSakuseiF = AppGlobals.TextReadWrite;
+                                        AppGlobals.TextReadWrite = true;
 
                                         //締日変換
-                                        if (newSeik.SKaku > 0 && newSeik.SKaku <= GlobalConfig.Maxb && newSeik.SKubu == 0)
+                                        if (newSeik.SKaku > 0 && newSeik.SKaku <= AppGlobals.Maxb && newSeik.SKubu == 0)
                                         {
                                             // SKAKU holds a slot number. On SKUBU 0 rows it moves
                                             // by date: the old slot's date is looked up in the new
@@ -528,7 +528,7 @@ namespace AlneNix
                                             // a value outside 1..Maxb or any other SKUBU gives 0.
                                             if (string.Compare(oldCale[newSeik.SKaku + oldSa], ui.GetDateNonErr(1)) >= 0)
                                             {
-                                                oldSeik.SKaku = ui.Small(ui.CaleFind(oldCale[newSeik.SKaku + oldSa], 1, out _), GlobalConfig.Maxb);
+                                                oldSeik.SKaku = ui.Small(ui.CaleFind(oldCale[newSeik.SKaku + oldSa], 1, out _), AppGlobals.Maxb);
                                             }
                                             else
                                             {
@@ -541,11 +541,11 @@ namespace AlneNix
                                         }
 
                                         // SDKAKU follows the same rule as SKAKU.
-                                        if (newSeik.SDKaku > 0 && newSeik.SDKaku <= GlobalConfig.Maxb && newSeik.SKubu == 0)
+                                        if (newSeik.SDKaku > 0 && newSeik.SDKaku <= AppGlobals.Maxb && newSeik.SKubu == 0)
                                         {
                                             if (string.Compare(oldCale[newSeik.SDKaku + oldSa], ui.GetDateNonErr(1)) >= 0)
                                             {
-                                                oldSeik.SDKaku = ui.Small(ui.CaleFind(oldCale[newSeik.SDKaku + oldSa], 1, out _), GlobalConfig.Maxb);
+                                                oldSeik.SDKaku = ui.Small(ui.CaleFind(oldCale[newSeik.SDKaku + oldSa], 1, out _), AppGlobals.Maxb);
                                             }
                                             else
                                             {
@@ -557,7 +557,7 @@ namespace AlneNix
                                             oldSeik.SDKaku = 0;
                                         }
 
-                                        GlobalConfig.TextReadWrite = HondoSakuseiF;
+                                        AppGlobals.TextReadWrite = HondoSakuseiF;
 
                                         // A failure inside SeikPut goes to Err.Pool rather than
                                         // being thrown, so the loop carries on with the next row.
@@ -571,7 +571,7 @@ namespace AlneNix
                             // SKAKU = Maxb, overriding the conversion above.
                             if (AppGlobals.Opt.Seiban)
                             {
-                                ledger.ExeSQLNoInputDate("update " + AppGlobals.SeikTbl + " set SKAKU=" + Convert.ToString(GlobalConfig.Maxb) +
+                                ledger.ExeSQLNoInputDate("update " + AppGlobals.SeikTbl + " set SKAKU=" + Convert.ToString(AppGlobals.Maxb) +
                                     " where SKUBU=0 and CODE in (Select CODE from " + AppGlobals.HeadTbl + " where DOSEIBAN in(2,4) )");
                             }
 
@@ -604,27 +604,27 @@ namespace AlneNix
 
                     // Seib rows are rewritten only when some fall between the first slot date and
                     // the new last slot date.
-                    if (ledger.ExistsSQL("select SEIBAN from " + AppGlobals.SeibTbl + " where NDATE>=" + ledger.MojiIns(GlobalConfig.SeikPV1Date) + " and NDATE<=" + ledger.MojiIns(newLastDate)))
+                    if (ledger.ExistsSQL("select SEIBAN from " + AppGlobals.SeibTbl + " where NDATE>=" + ledger.MojiIns(AppGlobals.SeikPV1Date) + " and NDATE<=" + ledger.MojiIns(newLastDate)))
                     {
-                        MM.WriteSeibRecord("", GlobalConfig.SeikPV1Date, newLastDate);
+                        MM.WriteSeibRecord("", AppGlobals.SeikPV1Date, newLastDate);
                     }
                 }
 
                 //カレンダの修飾日付をクリア
-                ui.SetDate(GlobalConfig.WideCaleP0, "!!NotRead");
+                ui.SetDate(AppGlobals.WideCaleP0, "!!NotRead");
 
-                ledger.EndTrans(MessageTable.TransMsg(31606));
-                ui.DoingReset(GlobalConfig.DoingType.dtCaleKousin);
+                ledger.EndTrans(MessageTranslator.TransMsg(31606));
+                ui.DoingReset(AppGlobals.DoingType.dtCaleKousin);
 
                 SeikRr.Free();
-                AppGlobals.Log.Write(1, MessageTable.TransMsg(31608)); //カレンダ問合せ完了
+                AppGlobals.Log.Write(1, MessageTranslator.TransMsg(31608)); //カレンダ問合せ完了
                 return res;
             }
             catch (Exception ex)
             {
                 // On any exception the transaction is rolled back and the wide arrays are reset
                 // with NewWideCaleCDays, so no half-built calendar stays in memory.
-                ledger.RBTransErr(MessageTable.TransMsg(31606), ex);
+                ledger.RBTransErr(MessageTranslator.TransMsg(31606), ex);
                 ui.NewWideCaleCDays();
                 return false;
             }
@@ -652,7 +652,7 @@ namespace AlneNix
                 {
                     // Cleared first so that a failed probe does not leave the calendar marked as
                     // read.
-                    GlobalConfig.Cale2SeikRead = false;
+                    AppGlobals.Cale2SeikRead = false;
 
                     Options.IncludeHoliday = true;
                     // The probe includes every slot, holidays too, so StartDate has a slot even
@@ -670,9 +670,9 @@ namespace AlneNix
                     {
                         if (!DoContinue)
                         {
-                            AppGlobals.Err.Pool(MessageTable.TransMsg(45901) + "\r\n"
-                                  + MessageTable.TransMsg(45902) + "\r\n"
-                                  + MessageTable.TransMsg(45903) + " = " + ui.ShowDateFormat(StartDate));
+                            AppGlobals.Err.Pool(MessageTranslator.TransMsg(45901) + "\r\n"
+                                  + MessageTranslator.TransMsg(45902) + "\r\n"
+                                  + MessageTranslator.TransMsg(45903) + " = " + ui.ShowDateFormat(StartDate));
 
                             return false;
                         }
@@ -690,9 +690,9 @@ namespace AlneNix
 
                         if (ttt == 0 && ui.KadouJikan(ui.GetCDays(1, ttt)) <= 0)
                         {
-                            AppGlobals.Err.Pool(MessageTable.TransMsg(45901) + "\r\n"
-                                      + MessageTable.TransMsg(45904) + "\r\n"
-                                      + MessageTable.TransMsg(45905));
+                            AppGlobals.Err.Pool(MessageTranslator.TransMsg(45901) + "\r\n"
+                                      + MessageTranslator.TransMsg(45904) + "\r\n"
+                                      + MessageTranslator.TransMsg(45905));
                             return false;
                         }
 
@@ -755,16 +755,16 @@ namespace AlneNix
             build.Offset = 0;
 
             //先行して時点合わせをしておかないと日付をデータ変数に読み込む時にエラー発生
-            GlobalConfig.SaCaleP = 0;
+            AppGlobals.SaCaleP = 0;
             // With all three offsets at 0, slot numbers given to GetDate and SetDate are raw array
             // positions for the rest of the build.
-            GlobalConfig.WideCaleP0 = 0;
-            GlobalConfig.WideCaleP1 = 0;
+            AppGlobals.WideCaleP0 = 0;
+            AppGlobals.WideCaleP1 = 0;
 
             // The not-read marker stays until every check has passed and "!!ReadOK!" replaces it.
-            ui.SetDate(GlobalConfig.WideCaleP0, "!!NotRead");
+            ui.SetDate(AppGlobals.WideCaleP0, "!!NotRead");
 
-            GlobalConfig.NeedMCaleOpen = false;
+            AppGlobals.NeedMCaleOpen = false;
 
             string fStart;
             string rStart;
@@ -779,7 +779,7 @@ namespace AlneNix
             // one character. Any other length is cut to the date with shift "1". Example: a date
             // followed by "12" becomes that date followed by chokuc(12).
             if (build.Pv1Date.Length == 10)
-                build.Pv1Date = ui.CutYMD8(build.Pv1Date) + ui.chokuc(ui.ConvI(StringHelper.Substr(build.Pv1Date, 8, 2)));
+                build.Pv1Date = ui.CutYMD8(build.Pv1Date) + ui.chokuc(ui.ConvI(TextExtensions.Substr(build.Pv1Date, 8, 2)));
             if (build.Pv1Date.Length != 9)
                 build.Pv1Date = ui.CutYMD8(build.Pv1Date) + "1";
 
@@ -787,18 +787,18 @@ namespace AlneNix
 
             try
             {
-                ledger.BeginTrans(GlobalConfig.cCaleTenkai);
+                ledger.BeginTrans(AppGlobals.cCaleTenkai);
 
                 ui.NewWideCaleCDays();
 
-                for (int ix = 0; ix <= Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
+                for (int ix = 0; ix <= Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
                 {
                     ui.SetDate(ix, "");
                 }
 
                 // Today is normalised the same way. An unreadable today returns from inside the
                 // try, so finally rolls back and reports.
-                PV1Date2 = GlobalConfig.Today19S;
+                PV1Date2 = AppGlobals.Today19S;
                 if (PV1Date2.Length != 9)
                 {
                     PV1Date2 = ui.CutYMD8(PV1Date2) + "1";
@@ -812,7 +812,7 @@ namespace AlneNix
                 // firstdate is the first day, shift 1, of the earliest month calendar. Change
                 // allows the backward count only when today lies after it.
                 nextfirst0 = ledger.GetStr("select MIN(CALENAME) from " + AppGlobals.CaleTbl + " where CALENO=0 and CALES=0");
-                if (StringHelper.isNotNull(nextfirst0))
+                if (TextExtensions.isNotNull(nextfirst0))
                 {
                     TMod = ledger.GetDcm("select WDAYNUM1 from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextfirst0) + " and CALENO=0 and CALES=0");
                     firstdate = ui.CutYMD8(ui.ConvS(TMod, false)) + "1";
@@ -834,7 +834,7 @@ namespace AlneNix
                 // shift, i.e. the end of the defined slots. Change2 allows the forward count only
                 // when it lies after today.
                 nextlast0 = ledger.GetStr("select MAX(CALENAME) from " + AppGlobals.CaleTbl + " where CALENO=0 and CALES=0");
-                if (StringHelper.isNotNull(nextlast0))
+                if (TextExtensions.isNotNull(nextlast0))
                 {
                     iDAY = ledger.GetInt("select DAYN from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextlast0) + " and CALENO=0 and CALES=0");
                     Tmod1 = ledger.GetDcm("select WDAYNUM" + iDAY + " from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextlast0) + " and CALENO=0 and CALES=0");
@@ -862,11 +862,11 @@ namespace AlneNix
                 // reached.
                 build.Index = 1;
                 build.PeriodStart = ui.CutYMD8(PV1Date2) + "1";
-                build.PeriodName = StringHelper.Substr(build.PeriodStart, 0, 6);
+                build.PeriodName = TextExtensions.Substr(build.PeriodStart, 0, 6);
                 rStart = PV1Date2;
                 bool found = false;
 
-                while ((Change2 && build.Index < GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays) & res && !found)
+                while ((Change2 && build.Index < AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays) & res && !found)
                 {
                     if (!build.CaleReader.GetSQL("select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(build.PeriodName) + ")and(CALENO=0)and(CALES=0)"))
                     {
@@ -877,7 +877,7 @@ namespace AlneNix
 
                     // In the first month, days before today are skipped; later months start at day
                     // 1.
-                    if (StringHelper.isNotNull(build.PeriodStart))
+                    if (TextExtensions.isNotNull(build.PeriodStart))
                     {
                         build.FirstDay = 0;
                         do
@@ -894,7 +894,7 @@ namespace AlneNix
 
                     if (!build.CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(build.PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES"))
                     {
-                        ui.MsgS(MessageTable.TransMsg(39176) + build.PeriodName);
+                        ui.MsgS(MessageTranslator.TransMsg(39176) + build.PeriodName);
                         res = false;
                     }
                     else
@@ -938,7 +938,7 @@ namespace AlneNix
                                     {
                                         build.Index += 1;
                                         rStart = strWork;
-                                        if (build.Index >= GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays)
+                                        if (build.Index >= AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays)
                                         {
                                             res = true;
                                             found = true;
@@ -959,14 +959,14 @@ namespace AlneNix
 
                 if (!res)
                 {
-                    ui.MsgS(MessageTable.TransMsg(31598));
-                    ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(31598));
+                    ledger.EndTrans(AppGlobals.cCaleTenkai);
                     return res;
                 }
 
                 // LDateCalePoint briefly holds the future count; the past count is added after
                 // both passes.
-                GlobalConfig.LDateCalePoint = build.Index;
+                AppGlobals.LDateCalePoint = build.Index;
 
                 //本日以前の稼働日を数える
                 res = true;
@@ -974,7 +974,7 @@ namespace AlneNix
                 // and shifts downward. It stops at firstdate or after the past range is filled.
                 build.Index = 0;
                 build.PeriodStart = ui.CutYMD8(PV1Date2) + "1";
-                build.PeriodName = StringHelper.Substr(build.PeriodStart, 0, 6);
+                build.PeriodName = TextExtensions.Substr(build.PeriodStart, 0, 6);
                 fStart = PV1Date2;
                 found = false;
 
@@ -987,7 +987,7 @@ namespace AlneNix
 
                     build.CaleRow = build.CaleReader.All;
 
-                    if (StringHelper.isNotNull(build.PeriodStart))
+                    if (TextExtensions.isNotNull(build.PeriodStart))
                     {
                         // Start from the last day on or before today whose day entry is not zero.
                         build.FirstDay = build.CaleRow.DayN + 1;
@@ -1005,7 +1005,7 @@ namespace AlneNix
 
                     if (!build.CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(build.PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES desc"))
                     {
-                        ui.MsgS(MessageTable.TransMsg(39176) + build.PeriodName);
+                        ui.MsgS(MessageTranslator.TransMsg(39176) + build.PeriodName);
                         res = false;
                     }
                     else
@@ -1069,8 +1069,8 @@ namespace AlneNix
 
                 if (!res)
                 {
-                    ui.MsgS(MessageTable.TransMsg(31598));
-                    ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(31598));
+                    ledger.EndTrans(AppGlobals.cCaleTenkai);
                     return res;
                 }
 
@@ -1078,30 +1078,30 @@ namespace AlneNix
                 string acq1;
                 // acq1 and ndt2 are the months of today minus the past range and today plus the
                 // future range, counted in calendar days; both month calendars must exist.
-                acq1 = StringHelper.Substr(ui.CalcYYMMDD(GlobalConfig.Today19S, -Options.CalendarRangePastDays, ""), 0, 6);
+                acq1 = TextExtensions.Substr(ui.CalcYYMMDD(AppGlobals.Today19S, -Options.CalendarRangePastDays, ""), 0, 6);
 
                 string ndt2;
-                ndt2 = StringHelper.Substr(ui.CalcYYMMDD(GlobalConfig.Today19S, Options.CalendarRangeFutureDays, ""), 0, 6);
+                ndt2 = TextExtensions.Substr(ui.CalcYYMMDD(AppGlobals.Today19S, Options.CalendarRangeFutureDays, ""), 0, 6);
 
                 // The count runs over the whole table but is zero whenever either month calendar
                 // is missing, and that sets NeedMCaleOpen.
-                if (!GlobalConfig.NeedMCaleOpen && ledger.GetInt("select count(*) from " + AppGlobals.CaleTbl + " where exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(acq1) + " and CALENO=0 and CALES=0) and exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ndt2) + " and CALENO=0 and CALES=0)") == 0)
+                if (!AppGlobals.NeedMCaleOpen && ledger.GetInt("select count(*) from " + AppGlobals.CaleTbl + " where exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(acq1) + " and CALENO=0 and CALES=0) and exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ndt2) + " and CALENO=0 and CALES=0)") == 0)
                 {
-                    GlobalConfig.NeedMCaleOpen = true;
+                    AppGlobals.NeedMCaleOpen = true;
                 }
 
                 // Falling short of either slot count also requires the month calendars to be
                 // opened. The build stops with a message naming the needed range.
-                if (build.Index < Options.CalendarRangePastDays || GlobalConfig.LDateCalePoint < Options.CalendarRangeFutureDays)
+                if (build.Index < Options.CalendarRangePastDays || AppGlobals.LDateCalePoint < Options.CalendarRangeFutureDays)
                 {
-                    GlobalConfig.NeedMCaleOpen = true;
+                    AppGlobals.NeedMCaleOpen = true;
                 }
 
-                if (GlobalConfig.NeedMCaleOpen)
+                if (AppGlobals.NeedMCaleOpen)
                 {
-                    ui.MsgS(MessageTable.TransMsg(33881) + "\r\n" + "\r\n" + "   " + MessageTable.TransMsg(28257) + MessageTable.TransMsg(35638)
-                                      + "\r\n" + "      " + MessageTable.TransMsg(35639) + "=" + Convert.ToString(Options.CalendarRangePastDays) + "\r\n" + "      " + MessageTable.TransMsg(35640) + "="
-                                      + Convert.ToString(Options.CalendarRangeFutureDays) + "\r\n" + "\r\n" + MessageTable.TransMsg(33885) + "\r\n" + "   " + MessageTable.TransMsg(28257)
+                    ui.MsgS(MessageTranslator.TransMsg(33881) + "\r\n" + "\r\n" + "   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(35638)
+                                      + "\r\n" + "      " + MessageTranslator.TransMsg(35639) + "=" + Convert.ToString(Options.CalendarRangePastDays) + "\r\n" + "      " + MessageTranslator.TransMsg(35640) + "="
+                                      + Convert.ToString(Options.CalendarRangeFutureDays) + "\r\n" + "\r\n" + MessageTranslator.TransMsg(33885) + "\r\n" + "   " + MessageTranslator.TransMsg(28257)
                                       + acq1 + " ～ " + ndt2);
                     res = false;
                     return res;
@@ -1129,28 +1129,28 @@ namespace AlneNix
                 {
                     if (pmm == -2)
                     {
-                        Msg_ = MessageTable.TransMsg(33886);
+                        Msg_ = MessageTranslator.TransMsg(33886);
                     }
                     else
                     {
-                        Msg_ = MessageTable.TransMsg(33887);
+                        Msg_ = MessageTranslator.TransMsg(33887);
                     }
 
                     Msg_ += "\r\n"
                               + "\r\n"
                               + "\r\n"
-                              + MessageTable.TransMsg(33888)
+                              + MessageTranslator.TransMsg(33888)
                               + "\r\n"
-                              + "\r\n" + "   " + MessageTable.TransMsg(33889) + "=" + ui.ShowDateFormat(rStart)
-                              + "\r\n" + "   " + MessageTable.TransMsg(33890) + "=" + ui.ShowDateFormat(nextlast)
+                              + "\r\n" + "   " + MessageTranslator.TransMsg(33889) + "=" + ui.ShowDateFormat(rStart)
+                              + "\r\n" + "   " + MessageTranslator.TransMsg(33890) + "=" + ui.ShowDateFormat(nextlast)
                               + "\r\n"
-                              + "\r\n" + MessageTable.TransMsg(36232);
+                              + "\r\n" + MessageTranslator.TransMsg(36232);
 
                     ui.MsgS(Msg_);
 
                     if (pmm == -2)
                     {
-                        GlobalConfig.NeedMCaleOpen = true;
+                        AppGlobals.NeedMCaleOpen = true;
                         res = false;
                         return res;
                     }
@@ -1181,32 +1181,32 @@ namespace AlneNix
                     {
                         if (pmm2 != -2)
                         {
-                            Msg3 = MessageTable.TransMsg(43427);
+                            Msg3 = MessageTranslator.TransMsg(43427);
                         }
                     }
                     else
                     {
-                        Msg3 = MessageTable.TransMsg(43428)
+                        Msg3 = MessageTranslator.TransMsg(43428)
                                  + "\r\n-------------------------------------------------------------------------------\r\n"
-                                 + MessageTable.TransMsg(34286)
+                                 + MessageTranslator.TransMsg(34286)
                                  + "\r\n-------------------------------------------------------------------------------";
                     }
 
                     if (pmm2 == -2)
                     {
-                        Msg_2 = MessageTable.TransMsg(43429);
+                        Msg_2 = MessageTranslator.TransMsg(43429);
                     }
                     else
                     {
-                        Msg_2 = MessageTable.TransMsg(43430);
+                        Msg_2 = MessageTranslator.TransMsg(43430);
                     }
                     Msg_2 += "\r\n"
                                + "\r\n"
                                + "\r\n"
-                               + MessageTable.TransMsg(43431)
+                               + MessageTranslator.TransMsg(43431)
                                + "\r\n"
-                               + "\r\n" + "   " + MessageTable.TransMsg(43432) + "=" + ui.ShowDateFormat(build.Pv1Date)
-                               + "\r\n" + "   " + MessageTable.TransMsg(43433) + "=" + ui.ShowDateFormat(fStart)
+                               + "\r\n" + "   " + MessageTranslator.TransMsg(43432) + "=" + ui.ShowDateFormat(build.Pv1Date)
+                               + "\r\n" + "   " + MessageTranslator.TransMsg(43433) + "=" + ui.ShowDateFormat(fStart)
                                + "\r\n"
                                + "\r\n" + Msg3;
 
@@ -1214,8 +1214,8 @@ namespace AlneNix
                     {
                         if (pmm2 == -2)
                         {
-                            AppGlobals.Err.Exit(MessageTable.TransMsg(43434) + "\r\n"
-                                  + "\r\n" + MessageTable.TransMsg(43435) + " = " + ui.ShowDateFormat(fStart));
+                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(43434) + "\r\n"
+                                  + "\r\n" + MessageTranslator.TransMsg(43435) + " = " + ui.ShowDateFormat(fStart));
                         }
 
                         if (!ui.MsgDlg(Msg_2))
@@ -1236,17 +1236,17 @@ namespace AlneNix
                 }
 
                 // 作業定数編集用の日付配列の作成。
-                GlobalConfig.FDateCalePoint = ui.Large(0, build.Index);
+                AppGlobals.FDateCalePoint = ui.Large(0, build.Index);
                 // FDateCalePoint, set just above, is the number of past slots and is never
                 // negative. LDateCalePoint then becomes the total. Example: 40 past and 150 future
                 // slots give FDateCalePoint 40 and LDateCalePoint 190.
-                GlobalConfig.LDateCalePoint = GlobalConfig.LDateCalePoint + GlobalConfig.FDateCalePoint;
+                AppGlobals.LDateCalePoint = AppGlobals.LDateCalePoint + AppGlobals.FDateCalePoint;
 
                 string nextdate1;
                 {
                     int tmpcale;
                     tmpcale = ledger.GetInt("Select max(CALES) from " + AppGlobals.CaleTbl + " where (CALENAME="
-                                                      + ledger.MojiIns(StringHelper.Substr(rStart, 0, 6))
+                                                      + ledger.MojiIns(TextExtensions.Substr(rStart, 0, 6))
                                                       + ")and(CALETYPE=2)and(CALENO=1)");
                     // The shift character is turned back into a number. Characters from "A" upward
                     // become 10 and more ("A" is 65, minus 55), and digits keep their own value
@@ -1255,7 +1255,7 @@ namespace AlneNix
                     // same day's next shift. Example: with highest shift 3, rStart ending in "3"
                     // gives the next day with "1", and rStart ending in "2" gives the same day
                     // with chokuc(3).
-                    int ccc = Convert.ToInt32(Convert.ToChar(StringHelper.Substr(rStart, 8)));
+                    int ccc = Convert.ToInt32(Convert.ToChar(TextExtensions.Substr(rStart, 8)));
                     if (ccc >= 65)
                     {
                         ccc = ccc - 55;
@@ -1277,22 +1277,22 @@ namespace AlneNix
 
                 // The array is filled up to LDateCalePoint starting at fStart and stops before
                 // nextdate1. OnRefresh writes the stored calendar rows after each expanded month.
-                res = build.BuildCalendarDays(0, GlobalConfig.LDateCalePoint, fStart, nextdate1);
+                res = build.BuildCalendarDays(0, AppGlobals.LDateCalePoint, fStart, nextdate1);
                 if (build.MemoryChk)
                 {
                     // A probe needs only the arrays, so SaCaleP is left at 1 and nothing is
                     // checked or stored.
-                    GlobalConfig.SaCaleP = 1;
+                    AppGlobals.SaCaleP = 1;
                 }
                 else
                 {
                     // A start slot beyond the array end cannot be mapped, so the build goes to
                     // Err.Exit.
-                    if (build.StartPoint - 1 > CalendarUi.WideCale.Length)
+                    if (build.StartPoint - 1 > AppUtilities.WideCale.Length)
                     {
-                        AppGlobals.Err.Exit(MessageTable.TransMsg(46234) + "\r\n"
-                              + "    " + MessageTable.TransMsg(28257)
-                              + MessageTable.TransMsg(46235)
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(46234) + "\r\n"
+                              + "    " + MessageTranslator.TransMsg(28257)
+                              + MessageTranslator.TransMsg(46235)
                               + " = " + ui.ShowDateFormat(build.Pv1Date) + "\r\n");
                     }
 
@@ -1302,27 +1302,27 @@ namespace AlneNix
                     decimal tmpPV = ledger.GetDcm("select PV" + Options.Maxb + " from " + AppGlobals.SeikTbl + " where SKUBU=-1");
                     string lastdate = ui.ConvS(tmpPV, false);
                     if (lastdate.Length == 10)
-                        lastdate = ui.CutYMD8(lastdate) + ui.chokuc(ui.ConvI(StringHelper.Substr(lastdate, 8, 2)));
+                        lastdate = ui.CutYMD8(lastdate) + ui.chokuc(ui.ConvI(TextExtensions.Substr(lastdate, 8, 2)));
                     if (lastdate.Length != 9)
                         lastdate = ui.CutYMD8(lastdate) + "1";
 
                     if (string.Compare(PV1Date2, build.Pv1Date) < 0 || string.Compare(lastdate, PV1Date2) < 0)
                     {
-                        string Msg_3 = MessageTable.TransMsg(33897) + "\r\n"
+                        string Msg_3 = MessageTranslator.TransMsg(33897) + "\r\n"
                                   + "\r\n"
-                                  + "   " + MessageTable.TransMsg(4887) + "=" + ui.ShowDateFormat(PV1Date2)
-                                  + "\r\n" + "   " + MessageTable.TransMsg(33778) + "=" + ui.ShowDateFormat(build.Pv1Date) + "-" + ui.ShowDateFormat(lastdate)
+                                  + "   " + MessageTranslator.TransMsg(4887) + "=" + ui.ShowDateFormat(PV1Date2)
+                                  + "\r\n" + "   " + MessageTranslator.TransMsg(33778) + "=" + ui.ShowDateFormat(build.Pv1Date) + "-" + ui.ShowDateFormat(lastdate)
                                   + "\r\n" + "\r\n";
 
                         string work;
                         work = "";
                         if (FromSeikKoshin)
                         {
-                            work = MessageTable.TransMsg(43436);
+                            work = MessageTranslator.TransMsg(43436);
                         }
                         else
                         {
-                            work = MessageTable.TransMsg(43428) + "\r\n-------------------------------------------------------------------------------\r\n" + MessageTable.TransMsg(34286) + "\r\n-------------------------------------------------------------------------------";
+                            work = MessageTranslator.TransMsg(43428) + "\r\n-------------------------------------------------------------------------------\r\n" + MessageTranslator.TransMsg(34286) + "\r\n-------------------------------------------------------------------------------";
                         }
                         ui.MsgS(Msg_3 + work);
 
@@ -1334,35 +1334,35 @@ namespace AlneNix
                     // With SaCaleP at StartPoint - 1, GetDate(n) reads the built array at stored
                     // slot n. The loops below therefore compare the rows just written with memory,
                     // slot by slot.
-                    GlobalConfig.SaCaleP = build.StartPoint - 1;
+                    AppGlobals.SaCaleP = build.StartPoint - 1;
 
                     string strA1;
-                    strA1 = "" + "\r\n" + MessageTable.TransMsg(34287) + "\r\n" + "\r\n"
-                                + MessageTable.TransMsg(34607) + "\r\n" + "\r\n" + MessageTable.TransMsg(42101) + "\r\n"
-                                + MessageTable.TransMsg(34608);
+                    strA1 = "" + "\r\n" + MessageTranslator.TransMsg(34287) + "\r\n" + "\r\n"
+                                + MessageTranslator.TransMsg(34607) + "\r\n" + "\r\n" + MessageTranslator.TransMsg(42101) + "\r\n"
+                                + MessageTranslator.TransMsg(34608);
 
                     if (build.SeikData.GetSQL("select * from " + AppGlobals.SeikTbl + " where CODE=" + ledger.MojiIns(" Cale")
                                          + " and SKUBU=-1 and BUMO=" + ledger.MojiIns(" Cale")
-                                         + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                                         + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                     {
                         build.SeikRow = build.SeikData.All;
-                        for (int iSmong = 1; iSmong <= GlobalConfig.Maxb; iSmong += 1)
+                        for (int iSmong = 1; iSmong <= AppGlobals.Maxb; iSmong += 1)
                         {
                             // On a mismatch the user is asked whether to build again from PV1Date.
                             // A successful repeat ends this transaction and returns; a refusal or
                             // a failed repeat fails the build.
                             if (ui.Cale2Decim(ui.GetDateNonErr(iSmong)) != build.SeikRow.PV[iSmong])
                             {
-                                if (ui.MsgDlg(MessageTable.TransMsg(34288) + strA1))
+                                if (ui.MsgDlg(MessageTranslator.TransMsg(34288) + strA1))
                                 {
                                     if (Cale2Seik(build.Pv1Date))
                                     {
-                                        ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                                        ledger.EndTrans(AppGlobals.cCaleTenkai);
                                         return res;
                                     }
                                     else
                                     {
-                                        ui.MsgS(MessageTable.TransMsg(30378));
+                                        ui.MsgS(MessageTranslator.TransMsg(30378));
                                         res = false;
                                         return res;
                                     }
@@ -1377,7 +1377,7 @@ namespace AlneNix
                     }
                     else
                     {
-                        ui.MsgS(MessageTable.TransMsg(31594));
+                        ui.MsgS(MessageTranslator.TransMsg(31594));
                         res = false;
                         return res;
                     }
@@ -1389,23 +1389,23 @@ namespace AlneNix
                         if (build.SeikData.GetSQL("select * from "
                         + AppGlobals.SeikTbl + " where CODE =" + ledger.MojiIns(" Cale" + ix)
                         + " and SKUBU=" + Convert.ToString(-(ix + 1)) + " and BUMO=" + ledger.MojiIns(" Cale" + ix)
-                        + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                        + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                         {
                             build.SeikRow = build.SeikData.All;
-                            for (int iSmong = 1; iSmong <= GlobalConfig.Maxb; iSmong += 1)
+                            for (int iSmong = 1; iSmong <= AppGlobals.Maxb; iSmong += 1)
                             {
                                 if (ui.GetCDays(ix, iSmong) != build.SeikRow.PV[iSmong])
                                 {
-                                    if (ui.MsgDlg(MessageTable.TransMsg(34289) + strA1))
+                                    if (ui.MsgDlg(MessageTranslator.TransMsg(34289) + strA1))
                                     {
                                         if (Cale2Seik(build.Pv1Date))
                                         {
-                                            ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                                            ledger.EndTrans(AppGlobals.cCaleTenkai);
                                             return res;
                                         }
                                         else
                                         {
-                                            ui.MsgS(MessageTable.TransMsg(30378));
+                                            ui.MsgS(MessageTranslator.TransMsg(30378));
                                             res = false;
                                             return res;
                                         }
@@ -1422,13 +1422,13 @@ namespace AlneNix
                         {
                             if (ix == 1)
                             {
-                                ui.MsgS(MessageTable.TransMsg(39179));
+                                ui.MsgS(MessageTranslator.TransMsg(39179));
                                 res = false;
                                 return res;
                             }
                             else
                             {
-                                for (int iSmong = 0; iSmong <= GlobalConfig.Maxb; iSmong += 1)
+                                for (int iSmong = 0; iSmong <= AppGlobals.Maxb; iSmong += 1)
                                 {
                                     ui.SetCDays(ix, iSmong, ui.GetCDays(1, iSmong));
                                 }
@@ -1438,46 +1438,46 @@ namespace AlneNix
 
                     // The offset returns to 0 so that the copy into calendar 0 and the read-OK
                     // marker use raw positions across the whole array.
-                    GlobalConfig.SaCaleP = 0;
+                    AppGlobals.SaCaleP = 0;
 
-                    for (int ix = 0; ix <= Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
+                    for (int ix = 0; ix <= Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
                     {
                         ui.SetCDays(0, ix, ui.GetCDays(1, ix));
                     }
 
-                    ui.SetDate(GlobalConfig.WideCaleP0, "!!ReadOK!");
+                    ui.SetDate(AppGlobals.WideCaleP0, "!!ReadOK!");
 
                     if (res)
                     {
-                        GlobalConfig.Cale2SeikRead = true;
+                        AppGlobals.Cale2SeikRead = true;
                     }
 
                     // From here on, stored slot n is array position n + SaCaleP. WideCaleP0 and
                     // WideCaleP1 are the slot numbers of positions 0 and 1, and WideCalePEnd is
                     // that of the last built position. Example: StartPoint 41 and LDateCalePoint
                     // 190 give SaCaleP 40, WideCaleP0 -40, WideCaleP1 -39 and WideCalePEnd 150.
-                    GlobalConfig.SaCaleP = build.StartPoint - 1; // オープン日
+                    AppGlobals.SaCaleP = build.StartPoint - 1; // オープン日
 
-                    GlobalConfig.WideCaleP0 = -GlobalConfig.SaCaleP; //配列用
-                    GlobalConfig.WideCaleP1 = 1 - GlobalConfig.SaCaleP;
-                    GlobalConfig.WideCalePEnd = GlobalConfig.LDateCalePoint - GlobalConfig.SaCaleP;
+                    AppGlobals.WideCaleP0 = -AppGlobals.SaCaleP; //配列用
+                    AppGlobals.WideCaleP1 = 1 - AppGlobals.SaCaleP;
+                    AppGlobals.WideCalePEnd = AppGlobals.LDateCalePoint - AppGlobals.SaCaleP;
 
-                    GlobalConfig.SeikPV1Date = build.Pv1Date;
+                    AppGlobals.SeikPV1Date = build.Pv1Date;
 
-                    GlobalConfig.TodayPoint = ui.CaleFind(GlobalConfig.Today19S, -1, out TodayFound);
+                    AppGlobals.TodayPoint = ui.CaleFind(AppGlobals.Today19S, -1, out TodayFound);
                     // The latest allowed due slot is today plus MaxNoukiB slots, never beyond
                     // Maxb.
-                    GlobalConfig.MaxNoukiP = ui.Small(GlobalConfig.Maxb, GlobalConfig.TodayPoint + Options.MaxNoukiB);
+                    AppGlobals.MaxNoukiP = ui.Small(AppGlobals.Maxb, AppGlobals.TodayPoint + Options.MaxNoukiB);
 
                     Cale2SeikForBucket();
                 }
 
-                ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                ledger.EndTrans(AppGlobals.cCaleTenkai);
             }
             catch (Exception ex)
             {
                 res = false;
-                ledger.RBTransErr(GlobalConfig.cCaleTenkai, ex);
+                ledger.RBTransErr(AppGlobals.cCaleTenkai, ex);
             }
             finally
             {
@@ -1486,13 +1486,13 @@ namespace AlneNix
                 // that has already ended the transaction.
                 if (!res && ledger.InTrans())
                 {
-                    ((DbControl)ledger).RBTrans(GlobalConfig.cCaleTenkai);
-                    ui.MsgS(MessageTable.TransMsg(34290));
+                    ((SqlBuilder)ledger).RBTrans(AppGlobals.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(34290));
                 }
                 else
                 {
                     DateTime Time_ = DateTime.Now;
-                    GlobalConfig.MyMemoryCalendarReadTime = ui.ConvD(ui.FormatDateTime("yMMddHHmmss", Time_));
+                    AppGlobals.MyMemoryCalendarReadTime = ui.ConvD(ui.FormatDateTime("yMMddHHmmss", Time_));
                 }
 
                 build.SeikData.Free();
@@ -1541,13 +1541,13 @@ namespace AlneNix
             memory.MemoryBase = -9999;
 
             // The offsets are reset as in Cale2Seik, so positions stay raw while building.
-            GlobalConfig.SaCaleP = 0;
-            GlobalConfig.WideCaleP0 = 0;
-            GlobalConfig.WideCaleP1 = 0;
+            AppGlobals.SaCaleP = 0;
+            AppGlobals.WideCaleP0 = 0;
+            AppGlobals.WideCaleP1 = 0;
 
-            ui.SetDate(GlobalConfig.WideCaleP0, "!!NotRead");
+            ui.SetDate(AppGlobals.WideCaleP0, "!!NotRead");
 
-            GlobalConfig.NeedMCaleOpen = false;
+            AppGlobals.NeedMCaleOpen = false;
 
             string fStart;
             string rStart;
@@ -1558,7 +1558,7 @@ namespace AlneNix
             memory.SeqList = new List<int>();
 
             if (memory.Pv1Date.Length == 10)
-                memory.Pv1Date = ui.CutYMD8(memory.Pv1Date) + ui.chokuc(ui.ConvI(StringHelper.Substr(memory.Pv1Date, 8, 2)));
+                memory.Pv1Date = ui.CutYMD8(memory.Pv1Date) + ui.chokuc(ui.ConvI(TextExtensions.Substr(memory.Pv1Date, 8, 2)));
             if (memory.Pv1Date.Length != 9)
                 memory.Pv1Date = ui.CutYMD8(memory.Pv1Date) + "1";
 
@@ -1566,11 +1566,11 @@ namespace AlneNix
 
             try
             {
-                ledger.BeginTrans(GlobalConfig.cCaleTenkai);
+                ledger.BeginTrans(AppGlobals.cCaleTenkai);
 
                 ui.NewWideCaleCDays();
 
-                for (int ix = 0; ix <= Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
+                for (int ix = 0; ix <= Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
                 {
                     ui.SetDate(ix, "");
                 }
@@ -1579,12 +1579,12 @@ namespace AlneNix
                 // slot dates. An unreadable last date aborts.
                 string PVM1 = ui.ConvS(ledger.GetDcm("select PV1 from " + AppGlobals.SeikTbl + " where SKUBU=-1"), false);
                 if (PVM1.Length == 10)
-                    PVM1 = ui.CutYMD8(PVM1) + ui.chokuc(ui.ConvI(StringHelper.Substr(PVM1, 8, 2)));
+                    PVM1 = ui.CutYMD8(PVM1) + ui.chokuc(ui.ConvI(TextExtensions.Substr(PVM1, 8, 2)));
                 if (PVM1.Length != 9)
                     PVM1 = ui.CutYMD8(PVM1) + "1";
-                string PV2 = ui.ConvS(ledger.GetDcm("select PV" + GlobalConfig.Maxb + " from " + AppGlobals.SeikTbl + " where SKUBU=-1"), false);
+                string PV2 = ui.ConvS(ledger.GetDcm("select PV" + AppGlobals.Maxb + " from " + AppGlobals.SeikTbl + " where SKUBU=-1"), false);
                 if (PV2.Length == 10)
-                    PV2 = ui.CutYMD8(PV2) + ui.chokuc(ui.ConvI(StringHelper.Substr(PV2, 8, 2)));
+                    PV2 = ui.CutYMD8(PV2) + ui.chokuc(ui.ConvI(TextExtensions.Substr(PV2, 8, 2)));
                 if (PV2.Length != 9)
                     PV2 = ui.CutYMD8(PV2) + "1";
 
@@ -1594,7 +1594,7 @@ namespace AlneNix
                     return res;
                 }
 
-                PV1Date2 = GlobalConfig.Today19S;
+                PV1Date2 = AppGlobals.Today19S;
                 if (PV1Date2.Length != 9)
                 {
                     PV1Date2 = ui.CutYMD8(PV1Date2) + "1";
@@ -1606,7 +1606,7 @@ namespace AlneNix
                 }
 
                 nextfirst0 = ledger.GetStr("select MIN(CALENAME) from " + AppGlobals.CaleTbl + " where CALENO=0 and CALES=0");
-                if (StringHelper.isNotNull(nextfirst0))
+                if (TextExtensions.isNotNull(nextfirst0))
                 {
                     TMod = ledger.GetDcm("select WDAYNUM1 from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextfirst0) + " and CALENO=0 and CALES=0");
                     firstdate = ui.CutYMD8(ui.ConvS(TMod, false)) + "1";
@@ -1626,7 +1626,7 @@ namespace AlneNix
 
                 nextlast0 = ledger.GetStr("select MAX(CALENAME) from " + AppGlobals.CaleTbl + " where CALENO=0 and CALES=0");
 
-                if (StringHelper.isNotNull(nextlast0))
+                if (TextExtensions.isNotNull(nextlast0))
                 {
                     iDAY = ledger.GetInt("select DAYN from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextlast0) + " and CALENO=0 and CALES=0");
                     Tmod1 = ledger.GetDcm("select WDAYNUM" + iDAY + " from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(nextlast0) + " and CALENO=0 and CALES=0");
@@ -1652,19 +1652,19 @@ namespace AlneNix
                 // todayP is the stored slot that holds today; it stays 0 until one is found.
                 if (Seik.GetSQL("select * from " + AppGlobals.SeikTbl + " where CODE=" + ledger.MojiIns(" Cale")
                                      + " and SKUBU=-1 and BUMO=" + ledger.MojiIns(" Cale")
-                                     + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                                     + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                 {
                     string wkDate = "";
                     string wkNextDate = "";
-                    for (int ix = 1; ix <= GlobalConfig.Maxb; ix++)
+                    for (int ix = 1; ix <= AppGlobals.Maxb; ix++)
                     {
                         wkDate = ui.ConvS(Seik.GetPV(ix), false);
                         if (wkDate.Length == 10)
-                            wkDate = ui.CutYMD8(wkDate) + ui.chokuc(ui.ConvI(StringHelper.Substr(wkDate, 8, 2)));
+                            wkDate = ui.CutYMD8(wkDate) + ui.chokuc(ui.ConvI(TextExtensions.Substr(wkDate, 8, 2)));
                         if (wkDate.Length != 9)
                             wkDate = ui.CutYMD8(wkDate) + "1";
 
-                        if (GlobalConfig.Today19S == wkDate)
+                        if (AppGlobals.Today19S == wkDate)
                         {
                             todayP = ix;
                             break;
@@ -1676,49 +1676,49 @@ namespace AlneNix
                     // a slot after today. The last stored slot is the fallback.
                     if (todayP == 0)
                     {
-                        for (int ix = 1; ix <= GlobalConfig.Maxb; ix++)
+                        for (int ix = 1; ix <= AppGlobals.Maxb; ix++)
                         {
                             wkDate = ui.ConvS(Seik.GetPV(ix), false);
-                            if (ix != GlobalConfig.Maxb)
+                            if (ix != AppGlobals.Maxb)
                             {
                                 wkNextDate = ui.ConvS(Seik.GetPV(ix + 1), false);
                             }
 
                             if (wkDate.Length == 10)
                             {
-                                wkDate = ui.CutYMD8(wkDate) + ui.chokuc(ui.ConvI(StringHelper.Substr(wkDate, 8, 2)));
-                                if (ix != GlobalConfig.Maxb)
+                                wkDate = ui.CutYMD8(wkDate) + ui.chokuc(ui.ConvI(TextExtensions.Substr(wkDate, 8, 2)));
+                                if (ix != AppGlobals.Maxb)
                                 {
-                                    wkNextDate = ui.CutYMD8(wkNextDate) + ui.chokuc(ui.ConvI(StringHelper.Substr(wkNextDate, 8, 2)));
+                                    wkNextDate = ui.CutYMD8(wkNextDate) + ui.chokuc(ui.ConvI(TextExtensions.Substr(wkNextDate, 8, 2)));
                                 }
                             }
 
                             if (wkDate.Length != 9)
                             {
                                 wkDate = ui.CutYMD8(wkDate) + "1";
-                                if (ix != GlobalConfig.Maxb)
+                                if (ix != AppGlobals.Maxb)
                                 {
                                     wkNextDate = ui.CutYMD8(wkNextDate) + "1";
                                 }
                             }
 
-                            if (GlobalConfig.Today19S == wkDate)
+                            if (AppGlobals.Today19S == wkDate)
                             {
                                 todayP = ix;
                                 break;
                             }
 
-                            if (ix == GlobalConfig.Maxb)
+                            if (ix == AppGlobals.Maxb)
                             {
                                 todayP = ix;
                                 break;
                             }
 
-                            if (StringHelper.Substr(GlobalConfig.Today19S, 0, 6) == StringHelper.Substr(wkDate, 0, 6))
+                            if (TextExtensions.Substr(AppGlobals.Today19S, 0, 6) == TextExtensions.Substr(wkDate, 0, 6))
                             {
-                                if (string.Compare(GlobalConfig.Today19S, wkDate) <= 0
-                                    || StringHelper.Substr(GlobalConfig.Today19S, 0, 6) != StringHelper.Substr(wkNextDate, 0, 6)
-                                    || string.Compare(GlobalConfig.Today19S, wkNextDate) < 0)
+                                if (string.Compare(AppGlobals.Today19S, wkDate) <= 0
+                                    || TextExtensions.Substr(AppGlobals.Today19S, 0, 6) != TextExtensions.Substr(wkNextDate, 0, 6)
+                                    || string.Compare(AppGlobals.Today19S, wkNextDate) < 0)
                                 {
                                     todayP = ix;
                                     break;
@@ -1732,15 +1732,15 @@ namespace AlneNix
                 // futureBase is where that count starts. Example: Maxb 200, todayP 150 and a
                 // future range of 120 give futureCount 70, because 50 stored slots already lie
                 // after today. A negative result skips the forward pass.
-                int futureCount = Options.CalendarRangeFutureDays - (GlobalConfig.Maxb - todayP);
-                int futureBase = Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + (GlobalConfig.Maxb - todayP);
+                int futureCount = Options.CalendarRangeFutureDays - (AppGlobals.Maxb - todayP);
+                int futureBase = Options.CalendarRangePastDays + AppGlobals.CaleAddCount + (AppGlobals.Maxb - todayP);
 
                 //作業定数の最終時点以降の稼働日を数える
                 res = true;
                 memory.Index = futureBase;
                 // The forward pass starts at the last stored slot and counts on from futureBase.
                 memory.PeriodStart = ui.CutYMD8(PV2) + "1";
-                memory.PeriodName = StringHelper.Substr(memory.PeriodStart, 0, 6);
+                memory.PeriodName = TextExtensions.Substr(memory.PeriodStart, 0, 6);
                 rStart = PV2;
                 bool found = false;
 
@@ -1752,7 +1752,7 @@ namespace AlneNix
                     }
 
                     memory.CaleRow = memory.CaleReader.All;
-                    if (StringHelper.isNotNull(memory.PeriodStart))
+                    if (TextExtensions.isNotNull(memory.PeriodStart))
                     {
                         memory.FirstDay = 0;
                         do
@@ -1769,7 +1769,7 @@ namespace AlneNix
 
                     if (!memory.CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(memory.PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES"))
                     {
-                        ui.MsgS(MessageTable.TransMsg(39176) + memory.PeriodName);
+                        ui.MsgS(MessageTranslator.TransMsg(39176) + memory.PeriodName);
                         res = false;
                     }
                     else
@@ -1826,22 +1826,22 @@ namespace AlneNix
 
                 if (!res)
                 {
-                    ui.MsgS(MessageTable.TransMsg(31598));
-                    ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(31598));
+                    ledger.EndTrans(AppGlobals.cCaleTenkai);
                     return res;
                 }
 
-                GlobalConfig.LDateCalePoint = memory.Index;
+                AppGlobals.LDateCalePoint = memory.Index;
 
                 //作業定数の先頭時点以前の稼働日を数える
-                int pastCount = Options.CalendarRangePastDays + GlobalConfig.CaleAddCount - todayP;
+                int pastCount = Options.CalendarRangePastDays + AppGlobals.CaleAddCount - todayP;
                 // pastCount, set just above, is how many slots are needed before stored slot 1.
                 // Example: a past range of 60, CaleAddCount 10 and todayP 30 give 40.
                 res = true;
                 memory.Index = 0;
                 // The backward pass starts at the first stored slot instead of at today.
                 memory.PeriodStart = ui.CutYMD8(PVM1) + "1";
-                memory.PeriodName = StringHelper.Substr(memory.PeriodStart, 0, 6);
+                memory.PeriodName = TextExtensions.Substr(memory.PeriodStart, 0, 6);
                 fStart = PVM1;
                 found = false;
 
@@ -1854,7 +1854,7 @@ namespace AlneNix
 
                     memory.CaleRow = memory.CaleReader.All;
 
-                    if (StringHelper.isNotNull(memory.PeriodStart))
+                    if (TextExtensions.isNotNull(memory.PeriodStart))
                     {
                         memory.FirstDay = memory.CaleRow.DayN + 1;
                         do
@@ -1871,7 +1871,7 @@ namespace AlneNix
 
                     if (!memory.CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(memory.PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES desc"))
                     {
-                        ui.MsgS(MessageTable.TransMsg(39176) + memory.PeriodName);
+                        ui.MsgS(MessageTranslator.TransMsg(39176) + memory.PeriodName);
                         res = false;
                     }
                     else
@@ -1929,38 +1929,38 @@ namespace AlneNix
 
                 if (!res)
                 {
-                    ui.MsgS(MessageTable.TransMsg(31598));
-                    ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(31598));
+                    ledger.EndTrans(AppGlobals.cCaleTenkai);
                     return res;
                 }
 
                 //表示期間を確保
                 string ag1;
-                ag1 = StringHelper.Substr(ui.CalcYYMMDD(GlobalConfig.Today19S, -Options.CalendarRangePastDays, ""), 0, 6);
+                ag1 = TextExtensions.Substr(ui.CalcYYMMDD(AppGlobals.Today19S, -Options.CalendarRangePastDays, ""), 0, 6);
                 string ag2;
-                ag2 = StringHelper.Substr(ui.CalcYYMMDD(GlobalConfig.Today19S, Options.CalendarRangeFutureDays, ""), 0, 6);
+                ag2 = TextExtensions.Substr(ui.CalcYYMMDD(AppGlobals.Today19S, Options.CalendarRangeFutureDays, ""), 0, 6);
 
-                if (!GlobalConfig.NeedMCaleOpen && ledger.GetInt("select count(*) from " + AppGlobals.CaleTbl + " where exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ag1) + " and CALENO=0 and CALES=0) and exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ag2) + " and CALENO=0 and CALES=0)") == 0)
+                if (!AppGlobals.NeedMCaleOpen && ledger.GetInt("select count(*) from " + AppGlobals.CaleTbl + " where exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ag1) + " and CALENO=0 and CALES=0) and exists(select CALENAME from " + AppGlobals.CaleTbl + " where CALENAME=" + ledger.MojiIns(ag2) + " and CALENO=0 and CALES=0)") == 0)
                 {
-                    GlobalConfig.NeedMCaleOpen = true;
+                    AppGlobals.NeedMCaleOpen = true;
                 }
 
                 // LDateCalePoint is checked against the full array length because its count
                 // started at futureBase.
-                if (memory.Index < pastCount || GlobalConfig.LDateCalePoint < Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays)
+                if (memory.Index < pastCount || AppGlobals.LDateCalePoint < Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays)
                 {
-                    GlobalConfig.NeedMCaleOpen = true;
+                    AppGlobals.NeedMCaleOpen = true;
                 }
 
-                if (GlobalConfig.NeedMCaleOpen)
+                if (AppGlobals.NeedMCaleOpen)
                 {
-                    ui.MsgS(MessageTable.TransMsg(33881) + "\r\n"
-                           + "\r\n" + "   " + MessageTable.TransMsg(28257) + MessageTable.TransMsg(35638)
-                           + "\r\n" + "      " + MessageTable.TransMsg(35639) + "=" + Convert.ToString(Options.CalendarRangePastDays)
-                           + "\r\n" + "      " + MessageTable.TransMsg(35640) + "=" + Convert.ToString(Options.CalendarRangeFutureDays)
+                    ui.MsgS(MessageTranslator.TransMsg(33881) + "\r\n"
+                           + "\r\n" + "   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(35638)
+                           + "\r\n" + "      " + MessageTranslator.TransMsg(35639) + "=" + Convert.ToString(Options.CalendarRangePastDays)
+                           + "\r\n" + "      " + MessageTranslator.TransMsg(35640) + "=" + Convert.ToString(Options.CalendarRangeFutureDays)
                            + "\r\n"
-                           + "\r\n" + MessageTable.TransMsg(33885)
-                           + "\r\n" + "   " + MessageTable.TransMsg(28257) + ag1 + " ～ " + ag2);
+                           + "\r\n" + MessageTranslator.TransMsg(33885)
+                           + "\r\n" + "   " + MessageTranslator.TransMsg(28257) + ag1 + " ～ " + ag2);
 
                     res = false;
                     return res;
@@ -1982,28 +1982,28 @@ namespace AlneNix
                 {
                     if (pmm == -2)
                     {
-                        Msg_ = MessageTable.TransMsg(33886);
+                        Msg_ = MessageTranslator.TransMsg(33886);
                     }
                     else
                     {
-                        Msg_ = MessageTable.TransMsg(33887);
+                        Msg_ = MessageTranslator.TransMsg(33887);
                     }
 
                     Msg_ += "\r\n"
                         + "\r\n"
                         + "\r\n"
-                        + MessageTable.TransMsg(33888)
+                        + MessageTranslator.TransMsg(33888)
                         + "\r\n"
-                        + "\r\n" + "   " + MessageTable.TransMsg(33889) + "=" + ui.ShowDateFormat(rStart)
-                        + "\r\n" + "   " + MessageTable.TransMsg(33890) + "=" + ui.ShowDateFormat(nextlast)
+                        + "\r\n" + "   " + MessageTranslator.TransMsg(33889) + "=" + ui.ShowDateFormat(rStart)
+                        + "\r\n" + "   " + MessageTranslator.TransMsg(33890) + "=" + ui.ShowDateFormat(nextlast)
                         + "\r\n"
-                        + "\r\n" + MessageTable.TransMsg(36232);
+                        + "\r\n" + MessageTranslator.TransMsg(36232);
 
                     ui.MsgS(Msg_);
 
                     if (pmm == -2)
                     {
-                        GlobalConfig.NeedMCaleOpen = true;
+                        AppGlobals.NeedMCaleOpen = true;
                         res = false;
                         return res;
                     }
@@ -2026,26 +2026,26 @@ namespace AlneNix
                 if (pmm2 != 0)
                 {
                     string Msg3 = "";
-                    Msg3 = MessageTable.TransMsg(43428)
+                    Msg3 = MessageTranslator.TransMsg(43428)
                            + "\r\n-------------------------------------------------------------------------------\r\n"
-                           + MessageTable.TransMsg(34286)
+                           + MessageTranslator.TransMsg(34286)
                            + "\r\n-------------------------------------------------------------------------------";
 
                     if (pmm2 == -2)
                     {
-                        Msg_2 = MessageTable.TransMsg(43429);
+                        Msg_2 = MessageTranslator.TransMsg(43429);
                     }
                     else
                     {
-                        Msg_2 = MessageTable.TransMsg(43430);
+                        Msg_2 = MessageTranslator.TransMsg(43430);
                     }
 
                     Msg_2 += "\r\n"
                           + "\r\n"
                           + "\r\n"
-                          + MessageTable.TransMsg(43431) + "\r\n"
-                          + "\r\n" + "   " + MessageTable.TransMsg(43432) + "=" + ui.ShowDateFormat(memory.Pv1Date)
-                          + "\r\n" + "   " + MessageTable.TransMsg(43433) + "=" + ui.ShowDateFormat(fStart)
+                          + MessageTranslator.TransMsg(43431) + "\r\n"
+                          + "\r\n" + "   " + MessageTranslator.TransMsg(43432) + "=" + ui.ShowDateFormat(memory.Pv1Date)
+                          + "\r\n" + "   " + MessageTranslator.TransMsg(43433) + "=" + ui.ShowDateFormat(fStart)
                           + "\r\n"
                           + "\r\n" + Msg3;
 
@@ -2058,28 +2058,28 @@ namespace AlneNix
                 }
 
                 // 作業定数編集用の日付配列の作成。
-                GlobalConfig.FDateCalePoint = ui.Large(0, memory.Index);
+                AppGlobals.FDateCalePoint = ui.Large(0, memory.Index);
 
                 // The first expansion fills positions up to FDateCalePoint from fStart and stops
                 // before PVM1, the first stored slot.
-                res = memory.BuildMemoryDays(0, GlobalConfig.FDateCalePoint, fStart, PVM1);
+                res = memory.BuildMemoryDays(0, AppGlobals.FDateCalePoint, fStart, PVM1);
                 if (res)
                 {
                     if (Seik.GetSQL("select * from " + AppGlobals.SeikTbl + " where CODE=" + ledger.MojiIns(" Cale")
                                          + " and SKUBU=-1 and BUMO=" + ledger.MojiIns(" Cale")
-                                         + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                                         + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                     {
                         oldSeik = Seik.All;
-                        for (int ix = 1; ix <= GlobalConfig.Maxb; ix++)
+                        for (int ix = 1; ix <= AppGlobals.Maxb; ix++)
                         {
                             // The stored slots follow directly: stored slot n goes to position n +
                             // FDateCalePoint.
-                            ui.SetDate(ix + GlobalConfig.FDateCalePoint, ui.Decim2Cale(oldSeik.PV[ix]));
+                            ui.SetDate(ix + AppGlobals.FDateCalePoint, ui.Decim2Cale(oldSeik.PV[ix]));
                         }
                     }
                     else
                     {
-                        AppGlobals.Err.Exit(MessageTable.TransMsg(31594));
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(31594));
                     }
 
                     for (int ix = 1; ix <= Options.CaleCnt; ix++)
@@ -2087,23 +2087,23 @@ namespace AlneNix
                         if (Seik.GetSQL("select * from "
                             + AppGlobals.SeikTbl + " where CODE =" + ledger.MojiIns(" Cale" + ix)
                             + " and SKUBU=" + Convert.ToString(-(ix + 1)) + " and BUMO=" + ledger.MojiIns(" Cale" + ix)
-                            + " and NEXTBUMO=" + ledger.MojiIns(GlobalConfig.NotNextBumo)))
+                            + " and NEXTBUMO=" + ledger.MojiIns(AppGlobals.NotNextBumo)))
                         {
                             oldSeik = Seik.All;
-                            for (int iy = 1; iy <= GlobalConfig.Maxb; iy++)
+                            for (int iy = 1; iy <= AppGlobals.Maxb; iy++)
                             {
-                                ui.SetCDays(ix, iy + GlobalConfig.FDateCalePoint, oldSeik.PV[iy]);
+                                ui.SetCDays(ix, iy + AppGlobals.FDateCalePoint, oldSeik.PV[iy]);
                             }
                         }
                         else if (ix == 1)
                         {
-                            AppGlobals.Err.Exit(MessageTable.TransMsg(31595));
+                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(31595));
                         }
                         else
                         {
-                            for (int iy = 0; iy <= GlobalConfig.Maxb; iy++)
+                            for (int iy = 0; iy <= AppGlobals.Maxb; iy++)
                             {
-                                ui.SetCDays(ix, iy + GlobalConfig.FDateCalePoint, ui.GetCDays(1, iy));
+                                ui.SetCDays(ix, iy + AppGlobals.FDateCalePoint, ui.GetCDays(1, iy));
                             }
                         }
                     }
@@ -2125,7 +2125,7 @@ namespace AlneNix
                             int iSET1 = 1;
                             int ixiEnd = 0;
 
-                            while (iSET1 <= GlobalConfig.Maxb)
+                            while (iSET1 <= AppGlobals.Maxb)
                             {
                                 // ixiEnd is the slot at which the previous pass started. Meeting
                                 // it again means that pass wrote nothing, so the slot is skipped,
@@ -2139,28 +2139,28 @@ namespace AlneNix
                                 {
                                     if (Options.UsePowerCalendar)
                                     {
-                                        AppGlobals.Err.Exit(MessageTable.TransMsg(54946) + "\r\n"
-                                              + MessageTable.TransMsg(54947) + "\r\n"
-                                              + MessageTable.TransMsg(54948) + "\r\n"
-                                              + MessageTable.TransMsg(54949) + "=" + StringHelper.Substr(prevdate, 0, 6));
+                                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(54946) + "\r\n"
+                                              + MessageTranslator.TransMsg(54947) + "\r\n"
+                                              + MessageTranslator.TransMsg(54948) + "\r\n"
+                                              + MessageTranslator.TransMsg(54949) + "=" + TextExtensions.Substr(prevdate, 0, 6));
                                     }
 
                                     iSET1 += 1;
                                     ixiEnd = iSET1;
                                 }
 
-                                prevdate = StringHelper.Substr(ui.GetDate(iSET1 + GlobalConfig.FDateCalePoint), 0, 8);
+                                prevdate = TextExtensions.Substr(ui.GetDate(iSET1 + AppGlobals.FDateCalePoint), 0, 8);
 
                                 if (!rEKCale.GetSQL("select * from "
-                                   + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(StringHelper.Substr(prevdate, 0, 6))
+                                   + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(TextExtensions.Substr(prevdate, 0, 6))
                                    + ")and(CALETYPE=1)and(CALENO=0)"))
                                 {
                                     //省エネなし(標準値)
-                                    while (iSET1 <= GlobalConfig.Maxb
-                                        && StringHelper.Substr(prevdate, 0, 6) == StringHelper.Substr(ui.GetDate(iSET1 + GlobalConfig.FDateCalePoint), 0, 6)
-                                        && string.Compare(StringHelper.Substr(prevdate, 0, 8), StringHelper.Substr(ui.GetDate(iSET1 + GlobalConfig.FDateCalePoint), 0, 8)) >= 0)
+                                    while (iSET1 <= AppGlobals.Maxb
+                                        && TextExtensions.Substr(prevdate, 0, 6) == TextExtensions.Substr(ui.GetDate(iSET1 + AppGlobals.FDateCalePoint), 0, 6)
+                                        && string.Compare(TextExtensions.Substr(prevdate, 0, 8), TextExtensions.Substr(ui.GetDate(iSET1 + AppGlobals.FDateCalePoint), 0, 8)) >= 0)
                                     {
-                                        ui.SetPowerDays(ix1, iSET1 + GlobalConfig.FDateCalePoint, 8M);
+                                        ui.SetPowerDays(ix1, iSET1 + AppGlobals.FDateCalePoint, 8M);
                                         iSET1 += 1;
                                     }
                                     continue;
@@ -2170,15 +2170,15 @@ namespace AlneNix
                                 memory.DayLimit = tmpEKCale.DayN;
 
                                 if (!memory.CaleReader.GetSQL("select * from "
-                                   + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(StringHelper.Substr(prevdate, 0, 6))
+                                   + AppGlobals.CaleTbl + " where (CALENAME=" + ledger.MojiIns(TextExtensions.Substr(prevdate, 0, 6))
                                    + ")and(CALETYPE=3)and(CALENO=" + ix1 + ")"))
                                 {
                                     //省エネなし(標準値)
-                                    while (iSET1 <= GlobalConfig.Maxb
-                                        && StringHelper.Substr(prevdate, 0, 6) == StringHelper.Substr(ui.GetDate(iSET1 + GlobalConfig.FDateCalePoint), 0, 6)
-                                        && string.Compare(StringHelper.Substr(prevdate, 0, 8), StringHelper.Substr(ui.GetDate(iSET1 + GlobalConfig.FDateCalePoint), 0, 8)) >= 0)
+                                    while (iSET1 <= AppGlobals.Maxb
+                                        && TextExtensions.Substr(prevdate, 0, 6) == TextExtensions.Substr(ui.GetDate(iSET1 + AppGlobals.FDateCalePoint), 0, 6)
+                                        && string.Compare(TextExtensions.Substr(prevdate, 0, 8), TextExtensions.Substr(ui.GetDate(iSET1 + AppGlobals.FDateCalePoint), 0, 8)) >= 0)
                                     {
-                                        ui.SetPowerDays(ix1, iSET1 + GlobalConfig.FDateCalePoint, 8M);
+                                        ui.SetPowerDays(ix1, iSET1 + AppGlobals.FDateCalePoint, 8M);
                                         iSET1 += 1;
                                     }
                                     continue;
@@ -2194,10 +2194,10 @@ namespace AlneNix
                                 {
                                     if (prevdate == ui.CutYMD8(ui.Decim2Cale(tmpEKCale.WdayNum[ix2])))
                                     {
-                                        ui.SetPowerDays(ix1, iSET1 + GlobalConfig.FDateCalePoint, tmpPowerCale.WdayNum[ix2]);
+                                        ui.SetPowerDays(ix1, iSET1 + AppGlobals.FDateCalePoint, tmpPowerCale.WdayNum[ix2]);
 
                                         iSET1 += 1;
-                                        if (iSET1 > GlobalConfig.Maxb)
+                                        if (iSET1 > AppGlobals.Maxb)
                                         {
                                             break;
                                         }
@@ -2214,9 +2214,9 @@ namespace AlneNix
                     // slot after rStart. Both are derived as in Cale2Seik, where a highest-shift
                     // slot rolls over to the next day's shift 1.
                     int NToff = ledger.GetInt("Select max(CALES) from " + AppGlobals.CaleTbl + " where (CALENAME="
-                                      + ledger.MojiIns(StringHelper.Substr(PV2, 0, 6))
+                                      + ledger.MojiIns(TextExtensions.Substr(PV2, 0, 6))
                                       + ")and(CALETYPE=2)and(CALENO=1)");
-                    int NToffC = Convert.ToInt32(Convert.ToChar(StringHelper.Substr(PV2, 8)));
+                    int NToffC = Convert.ToInt32(Convert.ToChar(TextExtensions.Substr(PV2, 8)));
                     if (NToffC >= 65)
                     {
                         NToffC = NToffC - 55;
@@ -2236,9 +2236,9 @@ namespace AlneNix
                     }
 
                     NToff = ledger.GetInt("Select max(CALES) from " + AppGlobals.CaleTbl + " where (CALENAME="
-                                    + ledger.MojiIns(StringHelper.Substr(rStart, 0, 6))
+                                    + ledger.MojiIns(TextExtensions.Substr(rStart, 0, 6))
                                     + ")and(CALETYPE=2)and(CALENO=1)");
-                    NToffC = Convert.ToInt32(Convert.ToChar(StringHelper.Substr(rStart, 8)));
+                    NToffC = Convert.ToInt32(Convert.ToChar(TextExtensions.Substr(rStart, 8)));
                     if (NToffC >= 65)
                     {
                         NToffC = NToffC - 55;
@@ -2259,28 +2259,28 @@ namespace AlneNix
 
                     // The second expansion fills from position FDateCalePoint + Maxb up to
                     // LDateCalePoint.
-                    res = memory.BuildMemoryDays(GlobalConfig.FDateCalePoint + GlobalConfig.Maxb, GlobalConfig.LDateCalePoint, nextdate1, nextdate2);
+                    res = memory.BuildMemoryDays(AppGlobals.FDateCalePoint + AppGlobals.Maxb, AppGlobals.LDateCalePoint, nextdate1, nextdate2);
                 }
 
                 decimal tmpPV = ledger.GetDcm("select PV" + Options.Maxb + " from " + AppGlobals.SeikTbl + " where SKUBU=-1");
                 string lastdate = ui.ConvS(tmpPV, false);
                 if (lastdate.Length == 10)
-                    lastdate = ui.CutYMD8(lastdate) + ui.chokuc(ui.ConvI(StringHelper.Substr(lastdate, 8, 2)));
+                    lastdate = ui.CutYMD8(lastdate) + ui.chokuc(ui.ConvI(TextExtensions.Substr(lastdate, 8, 2)));
                 if (lastdate.Length != 9)
                     lastdate = ui.CutYMD8(lastdate) + "1";
 
                 if (string.Compare(PV1Date2, memory.Pv1Date) < 0 || string.Compare(lastdate, PV1Date2) < 0)
                 {
-                    string Msg_3 = MessageTable.TransMsg(33897) + "\r\n"
+                    string Msg_3 = MessageTranslator.TransMsg(33897) + "\r\n"
                               + "\r\n"
-                              + "   " + MessageTable.TransMsg(4887) + "=" + ui.ShowDateFormat(PV1Date2)
-                              + "\r\n" + "   " + MessageTable.TransMsg(33778) + "=" + ui.ShowDateFormat(memory.Pv1Date) + "-" + ui.ShowDateFormat(lastdate)
+                              + "   " + MessageTranslator.TransMsg(4887) + "=" + ui.ShowDateFormat(PV1Date2)
+                              + "\r\n" + "   " + MessageTranslator.TransMsg(33778) + "=" + ui.ShowDateFormat(memory.Pv1Date) + "-" + ui.ShowDateFormat(lastdate)
                               + "\r\n" + "\r\n";
 
                     string work;
-                    work = MessageTable.TransMsg(43428)
+                    work = MessageTranslator.TransMsg(43428)
                              + "\r\n-------------------------------------------------------------------------------\r\n"
-                             + MessageTable.TransMsg(34286)
+                             + MessageTranslator.TransMsg(34286)
                              + "\r\n-------------------------------------------------------------------------------";
 
                     ui.MsgS(Msg_3 + work);
@@ -2289,53 +2289,53 @@ namespace AlneNix
                     return res;
                 }
 
-                GlobalConfig.SaCaleP = 0;
+                AppGlobals.SaCaleP = 0;
 
-                for (int ix = 0; ix <= Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
+                for (int ix = 0; ix <= Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Options.CalendarRangeFutureDays; ix += 1)
                 {
                     ui.SetCDays(0, ix, ui.GetCDays(1, ix));
                 }
 
-                ui.SetDate(GlobalConfig.WideCaleP0, "!!ReadOK!");
+                ui.SetDate(AppGlobals.WideCaleP0, "!!ReadOK!");
 
                 if (res)
                 {
-                    GlobalConfig.Cale2SeikRead = true;
+                    AppGlobals.Cale2SeikRead = true;
                 }
 
                 // MemoryBase is the position holding PV1Date, found by InitMemoryBase during the
                 // expansions. Stored slot n is then position n + SaCaleP, as in Cale2Seik.
-                GlobalConfig.SaCaleP = memory.MemoryBase - 1;
+                AppGlobals.SaCaleP = memory.MemoryBase - 1;
 
-                GlobalConfig.WideCaleP0 = -GlobalConfig.SaCaleP;
-                GlobalConfig.WideCaleP1 = 1 - GlobalConfig.SaCaleP;
-                GlobalConfig.WideCalePEnd = GlobalConfig.LDateCalePoint - GlobalConfig.SaCaleP;
+                AppGlobals.WideCaleP0 = -AppGlobals.SaCaleP;
+                AppGlobals.WideCaleP1 = 1 - AppGlobals.SaCaleP;
+                AppGlobals.WideCalePEnd = AppGlobals.LDateCalePoint - AppGlobals.SaCaleP;
 
-                GlobalConfig.SeikPV1Date = memory.Pv1Date;
+                AppGlobals.SeikPV1Date = memory.Pv1Date;
 
-                GlobalConfig.TodayPoint = ui.CaleFind(GlobalConfig.Today19S, -1, out TodayFound);
-                GlobalConfig.MaxNoukiP = ui.Small(GlobalConfig.Maxb, GlobalConfig.TodayPoint + Options.MaxNoukiB);
+                AppGlobals.TodayPoint = ui.CaleFind(AppGlobals.Today19S, -1, out TodayFound);
+                AppGlobals.MaxNoukiP = ui.Small(AppGlobals.Maxb, AppGlobals.TodayPoint + Options.MaxNoukiB);
 
                 Cale2SeikForBucket();
 
-                ledger.EndTrans(GlobalConfig.cCaleTenkai);
+                ledger.EndTrans(AppGlobals.cCaleTenkai);
             }
             catch (Exception ex)
             {
                 res = false;
-                ledger.RBTransErr(GlobalConfig.cCaleTenkai, ex);
+                ledger.RBTransErr(AppGlobals.cCaleTenkai, ex);
             }
             finally
             {
                 if (!res && ledger.InTrans())
                 {
-                    ((DbControl)ledger).RBTrans(GlobalConfig.cCaleTenkai);
-                    ui.MsgS(MessageTable.TransMsg(34290));
+                    ((SqlBuilder)ledger).RBTrans(AppGlobals.cCaleTenkai);
+                    ui.MsgS(MessageTranslator.TransMsg(34290));
                 }
                 else
                 {
                     DateTime Time_ = DateTime.Now;
-                    GlobalConfig.MyMemoryCalendarReadTime = ui.ConvD(ui.FormatDateTime("yMMddHHmmss", Time_));
+                    AppGlobals.MyMemoryCalendarReadTime = ui.ConvD(ui.FormatDateTime("yMMddHHmmss", Time_));
                 }
 
                 Seik.Free();
@@ -2388,14 +2388,14 @@ namespace AlneNix
 
             if (ini.GetSQL("select * from " + AppGlobals.SeikTbl + " where SKUBU=(-1)"))
             {
-                for (int ix = 1; ix <= GlobalConfig.Maxb; ix += 1)
+                for (int ix = 1; ix <= AppGlobals.Maxb; ix += 1)
                 {
-                    SaPVind = ui.ConvD(CalendarUi.TBucketType.Day);
+                    SaPVind = ui.ConvD(AppUtilities.TBucketType.Day);
 
                     currentdate = ui.GetDate(ix);
                     lastdate = ui.GetDate(ix - 1);
 
-                    if (ix + 1 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 1 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate = ui.GetDate(ix + 1);
                     }
@@ -2404,7 +2404,7 @@ namespace AlneNix
                         nextdate = ind1;
                     }
 
-                    if (ix + 2 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 2 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate2 = ui.GetDate(ix + 2);
                     }
@@ -2413,7 +2413,7 @@ namespace AlneNix
                         nextdate2 = ind1;
                     }
 
-                    if (ix + 3 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 3 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate3 = ui.GetDate(ix + 3);
                     }
@@ -2422,7 +2422,7 @@ namespace AlneNix
                         nextdate3 = ind1;
                     }
 
-                    if (ix + 4 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 4 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate4 = ui.GetDate(ix + 4);
                     }
@@ -2431,7 +2431,7 @@ namespace AlneNix
                         nextdate4 = ind1;
                     }
 
-                    if (ix + 5 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 5 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate5 = ui.GetDate(ix + 5);
                     }
@@ -2440,7 +2440,7 @@ namespace AlneNix
                         nextdate5 = ind1;
                     }
 
-                    if (ix + 6 + GlobalConfig.SaCaleP < CalendarUi.WideCale.Length)
+                    if (ix + 6 + AppGlobals.SaCaleP < AppUtilities.WideCale.Length)
                     {
                         nextdate6 = ui.GetDate(ix + 6);
                     }
@@ -2458,7 +2458,7 @@ namespace AlneNix
                     if (tmphalf)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Half);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Half);
                         if (SKcnt == 2)
                         {
                             SKcnt = 0;
@@ -2468,7 +2468,7 @@ namespace AlneNix
                     else if (tmpquarter1A)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
 
                         if (SKcnt == 4)
                         {
@@ -2479,7 +2479,7 @@ namespace AlneNix
                     else if (tmpquarter2A)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
 
                         if (SKcnt == 4)
                         {
@@ -2490,7 +2490,7 @@ namespace AlneNix
                     else if (tmpquarter3A)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
 
                         if (SKcnt == 4)
                         {
@@ -2501,7 +2501,7 @@ namespace AlneNix
                     else if (tmpweek1)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
 
                         if (SKcnt == 6)
                         {
@@ -2512,7 +2512,7 @@ namespace AlneNix
                     else if (tmpweek2)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
 
                         if (SKcnt == 5)
                         {
@@ -2523,7 +2523,7 @@ namespace AlneNix
                     else if (tmpweek3)
                     {
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
 
                         if (SKcnt == 4)
                         {
@@ -2536,15 +2536,15 @@ namespace AlneNix
                         SKcnt += 1;
                         if (SKcnt == 1)
                         {
-                            SaPVind = ui.ConvD(CalendarUi.TBucketType.Season10);
+                            SaPVind = ui.ConvD(AppUtilities.TBucketType.Season10);
                         }
                         else if (SKcnt == 2)
                         {
-                            SaPVind = ui.ConvD(CalendarUi.TBucketType.Season10);
+                            SaPVind = ui.ConvD(AppUtilities.TBucketType.Season10);
                         }
                         else if (SKcnt == 3)
                         {
-                            SaPVind = ui.ConvD(CalendarUi.TBucketType.Season10);
+                            SaPVind = ui.ConvD(AppUtilities.TBucketType.Season10);
                         }
 
                         if (SKcnt == 3)
@@ -2558,11 +2558,11 @@ namespace AlneNix
                         SKcnt += 1;
                         if (SKcnt == 1)
                         {
-                            SaPVind = ui.ConvD(CalendarUi.TBucketType.Season15);
+                            SaPVind = ui.ConvD(AppUtilities.TBucketType.Season15);
                         }
                         else if (SKcnt == 2)
                         {
-                            SaPVind = ui.ConvD(CalendarUi.TBucketType.Season15);
+                            SaPVind = ui.ConvD(AppUtilities.TBucketType.Season15);
                         }
                         if (SKcnt == 2)
                         {
@@ -2573,119 +2573,119 @@ namespace AlneNix
 
                     //年の判断
                     //対象の年が異なっている場合
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "01"
-                          && (StringHelper.Substr(lastdate, 0, 4) != StringHelper.Substr(currentdate, 0, 4))
-                          && (StringHelper.Substr(currentdate, 0, 4) != StringHelper.Substr(nextdate, 0, 4)))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "01"
+                          && (TextExtensions.Substr(lastdate, 0, 4) != TextExtensions.Substr(currentdate, 0, 4))
+                          && (TextExtensions.Substr(currentdate, 0, 4) != TextExtensions.Substr(nextdate, 0, 4)))
                     {
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Year);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Year);
                     }
                     //半期の判断
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "01"
-                       && StringHelper.Substr(nextdate, 4, 2) == "07"
-                       && StringHelper.Substr(currentdate, 0, 4) == StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "01"
+                       && TextExtensions.Substr(nextdate, 4, 2) == "07"
+                       && TextExtensions.Substr(currentdate, 0, 4) == TextExtensions.Substr(nextdate, 0, 4))
                     {
                         tmphalf = true;
                         // SKcnt is 0 whenever no run is active, so adding 1 starts the run at 1.
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Half);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Half);
                     }
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "07"
-                       && StringHelper.Substr(currentdate, 0, 4) != StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "07"
+                       && TextExtensions.Substr(currentdate, 0, 4) != TextExtensions.Substr(nextdate, 0, 4))
                     {
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Half);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Half);
                     }
                     //四半期の判断
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "01"
-                         && StringHelper.Substr(nextdate, 4, 2) == "04"
-                         && StringHelper.Substr(currentdate, 0, 4) == StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "01"
+                         && TextExtensions.Substr(nextdate, 4, 2) == "04"
+                         && TextExtensions.Substr(currentdate, 0, 4) == TextExtensions.Substr(nextdate, 0, 4))
                     {
                         tmpquarter1A = true;
                         SKcnt += 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
                     }
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "04"
-                         && StringHelper.In(StringHelper.Substr(nextdate, 4, 2), "07")
-                         && StringHelper.Substr(currentdate, 0, 4) == StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "04"
+                         && TextExtensions.In(TextExtensions.Substr(nextdate, 4, 2), "07")
+                         && TextExtensions.Substr(currentdate, 0, 4) == TextExtensions.Substr(nextdate, 0, 4))
                     {
                         tmpquarter2A = true;
                         SKcnt = 2;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
                     }
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "07"
-                         && StringHelper.In(StringHelper.Substr(nextdate, 4, 2), "10")
-                         && StringHelper.Substr(currentdate, 0, 4) == StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "07"
+                         && TextExtensions.In(TextExtensions.Substr(nextdate, 4, 2), "10")
+                         && TextExtensions.Substr(currentdate, 0, 4) == TextExtensions.Substr(nextdate, 0, 4))
                     {
                         tmpquarter3A = true;
                         SKcnt = 3;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
                     }
-                    else if (StringHelper.Substr(currentdate, 4, 2) == "10" &&
-                            StringHelper.Substr(currentdate, 0, 4) != StringHelper.Substr(nextdate, 0, 4))
+                    else if (TextExtensions.Substr(currentdate, 4, 2) == "10" &&
+                            TextExtensions.Substr(currentdate, 0, 4) != TextExtensions.Substr(nextdate, 0, 4))
                     {
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Quarter);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Quarter);
                     }
                     //月の判断
                     //対象の月が異なっている場合
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6) &&
-                            StringHelper.Substr(currentdate, 0, 6) != StringHelper.Substr(nextdate, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6) &&
+                            TextExtensions.Substr(currentdate, 0, 6) != TextExtensions.Substr(nextdate, 0, 6))
                     {
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Month);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Month);
                     }
                     //週の判断
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6)
-                          && StringHelper.Substr(currentdate, 0, 6) == StringHelper.Substr(nextdate, 0, 6)
-                          && StringHelper.Substr(nextdate, 0, 6) == StringHelper.Substr(nextdate2, 0, 6)
-                          && StringHelper.Substr(nextdate2, 0, 6) == StringHelper.Substr(nextdate3, 0, 6)
-                          && StringHelper.Substr(nextdate3, 0, 6) == StringHelper.Substr(nextdate4, 0, 6)
-                          && StringHelper.Substr(nextdate4, 0, 6) == StringHelper.Substr(nextdate5, 0, 6)
-                          && StringHelper.Substr(nextdate5, 0, 6) != StringHelper.Substr(nextdate6, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6)
+                          && TextExtensions.Substr(currentdate, 0, 6) == TextExtensions.Substr(nextdate, 0, 6)
+                          && TextExtensions.Substr(nextdate, 0, 6) == TextExtensions.Substr(nextdate2, 0, 6)
+                          && TextExtensions.Substr(nextdate2, 0, 6) == TextExtensions.Substr(nextdate3, 0, 6)
+                          && TextExtensions.Substr(nextdate3, 0, 6) == TextExtensions.Substr(nextdate4, 0, 6)
+                          && TextExtensions.Substr(nextdate4, 0, 6) == TextExtensions.Substr(nextdate5, 0, 6)
+                          && TextExtensions.Substr(nextdate5, 0, 6) != TextExtensions.Substr(nextdate6, 0, 6))
                     {
                         tmpweek1 = true;
                         SKcnt = 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
                     }
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6)
-                         && StringHelper.Substr(currentdate, 0, 6) == StringHelper.Substr(nextdate, 0, 6)
-                         && StringHelper.Substr(nextdate, 0, 6) == StringHelper.Substr(nextdate2, 0, 6)
-                         && StringHelper.Substr(nextdate2, 0, 6) == StringHelper.Substr(nextdate3, 0, 6)
-                         && StringHelper.Substr(nextdate3, 0, 6) == StringHelper.Substr(nextdate4, 0, 6)
-                         && StringHelper.Substr(nextdate4, 0, 6) != StringHelper.Substr(nextdate5, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6)
+                         && TextExtensions.Substr(currentdate, 0, 6) == TextExtensions.Substr(nextdate, 0, 6)
+                         && TextExtensions.Substr(nextdate, 0, 6) == TextExtensions.Substr(nextdate2, 0, 6)
+                         && TextExtensions.Substr(nextdate2, 0, 6) == TextExtensions.Substr(nextdate3, 0, 6)
+                         && TextExtensions.Substr(nextdate3, 0, 6) == TextExtensions.Substr(nextdate4, 0, 6)
+                         && TextExtensions.Substr(nextdate4, 0, 6) != TextExtensions.Substr(nextdate5, 0, 6))
                     {
                         tmpweek2 = true;
                         SKcnt = 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
                     }
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6)
-                         && StringHelper.Substr(currentdate, 0, 6) == StringHelper.Substr(nextdate, 0, 6)
-                         && StringHelper.Substr(nextdate, 0, 6) == StringHelper.Substr(nextdate2, 0, 6)
-                         && StringHelper.Substr(nextdate2, 0, 6) == StringHelper.Substr(nextdate3, 0, 6)
-                         && StringHelper.Substr(nextdate3, 0, 6) != StringHelper.Substr(nextdate4, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6)
+                         && TextExtensions.Substr(currentdate, 0, 6) == TextExtensions.Substr(nextdate, 0, 6)
+                         && TextExtensions.Substr(nextdate, 0, 6) == TextExtensions.Substr(nextdate2, 0, 6)
+                         && TextExtensions.Substr(nextdate2, 0, 6) == TextExtensions.Substr(nextdate3, 0, 6)
+                         && TextExtensions.Substr(nextdate3, 0, 6) != TextExtensions.Substr(nextdate4, 0, 6))
                     {
                         tmpweek3 = true;
                         SKcnt = 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Week);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Week);
                     }
                     //旬の判断
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6)
-                           && StringHelper.Substr(currentdate, 0, 6) == StringHelper.Substr(nextdate, 0, 6)
-                           && StringHelper.Substr(nextdate, 0, 6) == StringHelper.Substr(nextdate2, 0, 6)
-                           && StringHelper.Substr(nextdate2, 0, 6) != StringHelper.Substr(nextdate3, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6)
+                           && TextExtensions.Substr(currentdate, 0, 6) == TextExtensions.Substr(nextdate, 0, 6)
+                           && TextExtensions.Substr(nextdate, 0, 6) == TextExtensions.Substr(nextdate2, 0, 6)
+                           && TextExtensions.Substr(nextdate2, 0, 6) != TextExtensions.Substr(nextdate3, 0, 6))
                     {
                         tmpseason1 = true;
                         SKcnt = 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Season10);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Season10);
                     }
-                    else if (StringHelper.Substr(lastdate, 0, 6) != StringHelper.Substr(currentdate, 0, 6)
-                           && StringHelper.Substr(currentdate, 0, 6) == StringHelper.Substr(nextdate, 0, 6)
-                           && StringHelper.Substr(nextdate, 0, 6) != StringHelper.Substr(nextdate2, 0, 6))
+                    else if (TextExtensions.Substr(lastdate, 0, 6) != TextExtensions.Substr(currentdate, 0, 6)
+                           && TextExtensions.Substr(currentdate, 0, 6) == TextExtensions.Substr(nextdate, 0, 6)
+                           && TextExtensions.Substr(nextdate, 0, 6) != TextExtensions.Substr(nextdate2, 0, 6))
                     {
                         tmpseason2 = true;
                         SKcnt = 1;
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Season15);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Season15);
                     }
                     else
                     {
-                        SaPVind = ui.ConvD(CalendarUi.TBucketType.Day);
+                        SaPVind = ui.ConvD(AppUtilities.TBucketType.Day);
                     }
 
                     ui.SetCaleBucket(ix, SaPVind);
@@ -2708,7 +2708,7 @@ namespace AlneNix
             string oldwork = "";
             string exesql = "";
             x = false;
-            for (int ix = 1; ix <= GlobalConfig.Maxb; ix += 1)
+            for (int ix = 1; ix <= AppGlobals.Maxb; ix += 1)
             {
                 if (srcRc.PV[ix] != dstRc.PV[ix])
                 {
@@ -2720,7 +2720,7 @@ namespace AlneNix
             // statement is never empty.
             oldwork = "SKAKU=" + dstRc.SKaku + ",SDKAKU=" + dstRc.SDKaku + oldwork;
 
-            if (StringHelper.isNotNull(oldwork))
+            if (TextExtensions.isNotNull(oldwork))
             {
                 exesql = "update "
                     + AppGlobals.SeikTbl + " Set " + oldwork
@@ -2805,7 +2805,7 @@ namespace AlneNix
                         if (string.Compare(Owner.ui.GetDateNonErr(ix), Pv1Date) == 0)
                         {
                             StartPoint = ix;
-                            EndPoint = StartPoint + GlobalConfig.Maxb;
+                            EndPoint = StartPoint + AppGlobals.Maxb;
                             break;
                         }
                     }
@@ -2820,7 +2820,7 @@ namespace AlneNix
                 // During the write, slot n reads position n + StartPoint - 1, so stored slot 1 is
                 // PV1Date. The offset goes back to 0 afterwards because the expansion works on raw
                 // positions.
-                GlobalConfig.SaCaleP = StartPoint - 1;
+                AppGlobals.SaCaleP = StartPoint - 1;
 
                 if (SeikData.GetSQL("select * from " + AppGlobals.SeikTbl + " where SKUBU=-1"))
                 {
@@ -2834,7 +2834,7 @@ namespace AlneNix
                 // Slots up to Offset were written final by earlier calls. The rest, up to Maxb,
                 // are written again on every call, including positions not built yet, so the last
                 // call leaves them right.
-                for (int ix = Offset + 1; ix <= GlobalConfig.Maxb; ix++)
+                for (int ix = Offset + 1; ix <= AppGlobals.Maxb; ix++)
                 {
                     SeikRow.PV[ix] = Owner.ui.Cale2Decim(Owner.ui.GetDateNonErr(ix));
                 }
@@ -2846,7 +2846,7 @@ namespace AlneNix
 
                 // When no row is found, it is cleared and inserted with the calendar key; BUMO
                 // repeats the code.
-                if (StringHelper.isNull(SeikRow.Code))
+                if (TextExtensions.isNull(SeikRow.Code))
                 {
                     SeikRow.SKubu = -1;
                     SeikRow.Code = " Cale";
@@ -2872,14 +2872,14 @@ namespace AlneNix
                         SeikRow.Clear(0);
                     }
 
-                    for (int iy = Offset + 1; iy <= GlobalConfig.Maxb; iy++)
+                    for (int iy = Offset + 1; iy <= AppGlobals.Maxb; iy++)
                     {
                         SeikRow.PV[iy] = Owner.ui.GetCDays(calNo - (StartIndex - 1), iy);
                     }
 
                     SeikRow.SKaku = CaleSCount;
 
-                    if (StringHelper.isNull(SeikRow.Code))
+                    if (TextExtensions.isNull(SeikRow.Code))
                     {
                         SeikRow.SKubu = -(calNo + 1);
                         SeikRow.Code = " Cale" + calNo;
@@ -2893,7 +2893,7 @@ namespace AlneNix
                     }
                 }
 
-                GlobalConfig.SaCaleP = 0;
+                AppGlobals.SaCaleP = 0;
 
                 // Offset becomes the number of stored slots built so far. Example: StartPoint 41
                 // and Position 70 give Offset 30, so the next call rewrites from slot 31.
@@ -2918,12 +2918,12 @@ namespace AlneNix
                 while ((string.Compare(Owner.ui.GetDateNonErr(Index), toDate) < 0 && Index < toPoint) & res)
                 {
                     PeriodStart = Owner.ui.CutYMD8(fromDate) + "1";
-                    PeriodName = StringHelper.Substr(fromDate, 0, 6);
+                    PeriodName = TextExtensions.Substr(fromDate, 0, 6);
                     CaleSeq.Clear();
 
                     if (!CaleReader.GetSQL("select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALENO=0)and(CALES=0)"))
                     {
-                        Owner.ui.MsgS(MessageTable.TransMsg(31596) + PeriodName);
+                        Owner.ui.MsgS(MessageTranslator.TransMsg(31596) + PeriodName);
                         // A missing month marks the rest of the range "     N/A", fails the build
                         // and still calls OnRefresh once for the slots built so far.
                         for (int ix = Index; ix <= toPoint; ix++)
@@ -2942,7 +2942,7 @@ namespace AlneNix
                         // A month whose last day entry is zero goes to Err.Exit.
                         if (CaleRow.WdayNum[CaleRow.DayN] == 0.0M)
                         {
-                            AppGlobals.Err.Exit(MessageTable.TransMsg(39175) + PeriodName + "\r\n" + MessageTable.TransMsg(35709));
+                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(39175) + PeriodName + "\r\n" + MessageTranslator.TransMsg(35709));
                         }
 
                         if (CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES"))
@@ -2956,7 +2956,7 @@ namespace AlneNix
                         }
                         else
                         {
-                            Owner.ui.MsgS(MessageTable.TransMsg(39176) + PeriodName);
+                            Owner.ui.MsgS(MessageTranslator.TransMsg(39176) + PeriodName);
                             CaleRows[1].Clear();
                         }
 
@@ -3037,11 +3037,11 @@ namespace AlneNix
                                         else if (!CaleReader.GetSQL("select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALETYPE=2)and(CALENO=" + calNo + ")and(CALES=" + shift + ")"))
                                         {
                                             CurrentRow.Clear();
-                                            AppGlobals.Err.Exit(MessageTable.TransMsg(43933) + "\r\n    " + MessageTable.TransMsg(43934) + " : "
-                                                + MessageTable.TransMsg(3211) + "=" + PeriodName + ", "
-                                                + MessageTable.TransMsg(44407) + "=" + MessageTable.TransMsg(44318) + ", "
-                                                + MessageTable.TransMsg(3190) + "=" + calNo + ", "
-                                                + MessageTable.TransMsg(3212) + "=" + shift + "\r\n\r\n" + MessageTable.TransMsg(45395));
+                                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(43933) + "\r\n    " + MessageTranslator.TransMsg(43934) + " : "
+                                                + MessageTranslator.TransMsg(3211) + "=" + PeriodName + ", "
+                                                + MessageTranslator.TransMsg(44407) + "=" + MessageTranslator.TransMsg(44318) + ", "
+                                                + MessageTranslator.TransMsg(3190) + "=" + calNo + ", "
+                                                + MessageTranslator.TransMsg(3212) + "=" + shift + "\r\n\r\n" + MessageTranslator.TransMsg(45395));
                                         }
                                         else
                                         {
@@ -3068,7 +3068,7 @@ namespace AlneNix
                                             {
                                                 int seq = CaleSeq[iNext];
                                                 // The base never moves past the full array length.
-                                                if (Position < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                                if (Position < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                                 {
                                                     if (IncludeHoliday || CaleRows[seq].WdayNum[iDay] != 0.0M)
                                                     {
@@ -3095,7 +3095,7 @@ namespace AlneNix
                                     {
                                         for (int iDay = FirstDay; iDay <= DayLimit; iDay++)
                                         {
-                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                             {
                                                 if (IncludeHoliday || CaleRows[1].WdayNum[iDay] != 0.0M)
                                                 {
@@ -3110,7 +3110,7 @@ namespace AlneNix
                                         CaleRow = CaleReader.All;
                                         for (int iDay = FirstDay; iDay <= DayLimit; iDay++)
                                         {
-                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                             {
                                                 if (IncludeHoliday || CaleRows[1].WdayNum[iDay] != 0.0M)
                                                 {
@@ -3206,12 +3206,12 @@ namespace AlneNix
                 while ((string.Compare(Owner.ui.GetDateNonErr(Index), toDate) < 0 && Index < toPoint) & res)
                 {
                     PeriodStart = Owner.ui.CutYMD8(fromDate) + "1";
-                    PeriodName = StringHelper.Substr(fromDate, 0, 6);
+                    PeriodName = TextExtensions.Substr(fromDate, 0, 6);
                     SeqList.Clear();
 
                     if (!CaleReader.GetSQL("select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALENO=0)and(CALES=0)"))
                     {
-                        Owner.ui.MsgS(MessageTable.TransMsg(31596) + PeriodName);
+                        Owner.ui.MsgS(MessageTranslator.TransMsg(31596) + PeriodName);
                         for (int ix = Index; ix <= toPoint; ix++)
                         {
                             Owner.ui.SetDate(ix, "     N/A");
@@ -3227,7 +3227,7 @@ namespace AlneNix
                         CaleRow = CaleReader.All;
                         if (CaleRow.WdayNum[CaleRow.DayN] == 0.0M)
                         {
-                            AppGlobals.Err.Exit(MessageTable.TransMsg(39175) + PeriodName + "\r\n" + MessageTable.TransMsg(35709));
+                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(39175) + PeriodName + "\r\n" + MessageTranslator.TransMsg(35709));
                         }
 
                         if (CaleReader.GetSQL("Select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALETYPE=2)and(CALENO=1) Order by CALES"))
@@ -3241,7 +3241,7 @@ namespace AlneNix
                         }
                         else
                         {
-                            Owner.ui.MsgS(MessageTable.TransMsg(39176) + PeriodName);
+                            Owner.ui.MsgS(MessageTranslator.TransMsg(39176) + PeriodName);
                             CaleRows[1].Clear();
                         }
 
@@ -3315,11 +3315,11 @@ namespace AlneNix
                                         else if (!CaleReader.GetSQL("select * from " + AppGlobals.CaleTbl + " where (CALENAME=" + Owner.ledger.MojiIns(PeriodName) + ")and(CALETYPE=2)and(CALENO=" + calNo + ")and(CALES=" + shift + ")"))
                                         {
                                             CurrentRow.Clear();
-                                            AppGlobals.Err.Exit(MessageTable.TransMsg(43933) + "\r\n    " + MessageTable.TransMsg(43934) + " : "
-                                                + MessageTable.TransMsg(3211) + "=" + PeriodName + ", "
-                                                + MessageTable.TransMsg(44407) + "=" + MessageTable.TransMsg(44318) + ", "
-                                                + MessageTable.TransMsg(3190) + "=" + calNo + ", "
-                                                + MessageTable.TransMsg(3212) + "=" + shift + "\r\n\r\n" + MessageTable.TransMsg(45395));
+                                            AppGlobals.Err.Exit(MessageTranslator.TransMsg(43933) + "\r\n    " + MessageTranslator.TransMsg(43934) + " : "
+                                                + MessageTranslator.TransMsg(3211) + "=" + PeriodName + ", "
+                                                + MessageTranslator.TransMsg(44407) + "=" + MessageTranslator.TransMsg(44318) + ", "
+                                                + MessageTranslator.TransMsg(3190) + "=" + calNo + ", "
+                                                + MessageTranslator.TransMsg(3212) + "=" + shift + "\r\n\r\n" + MessageTranslator.TransMsg(45395));
                                         }
                                         else
                                         {
@@ -3340,7 +3340,7 @@ namespace AlneNix
                                             for (int iNext = 0; iNext < SeqList.Count; iNext++)
                                             {
                                                 int seq = SeqList[iNext];
-                                                if (Point < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                                if (Point < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                                 {
                                                     if (IncludeHoliday || CaleRows[seq].WdayNum[iDay] != 0.0M)
                                                     {
@@ -3363,7 +3363,7 @@ namespace AlneNix
                                     {
                                         for (int iDay = FirstDay; iDay <= DayLimit; iDay++)
                                         {
-                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                             {
                                                 if (IncludeHoliday || CaleRows[1].WdayNum[iDay] != 0.0M)
                                                 {
@@ -3378,7 +3378,7 @@ namespace AlneNix
                                         CaleRow = CaleReader.All;
                                         for (int iDay = FirstDay; iDay <= DayLimit; iDay++)
                                         {
-                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + GlobalConfig.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
+                                            if (MemoryPoint < Owner.Options.CalendarRangePastDays + AppGlobals.CaleAddCount + Owner.Options.CalendarRangeFutureDays)
                                             {
                                                 if (IncludeHoliday || CaleRows[1].WdayNum[iDay] != 0.0M)
                                                 {

@@ -11,6 +11,7 @@ namespace AlneNix
 		//SQLの基本クラス
 		public partial class SqlStatementBase
 		{
+			protected AppUtilities UL = AppGlobals.UL;	//共通的な処理をまとめたクラス
 			public virtual string QueryStr {
 				get {
 					return _queryStr;
@@ -76,7 +77,7 @@ namespace AlneNix
 				} else {
 					Select.Clear();
 				}
-				if(!StringHelper.isNull(selectPart)) {
+				if(!TextExtensions.isNull(selectPart)) {
 					Select.Analyze(selectPart);
 					SetTeigiField();
 				}
@@ -92,7 +93,7 @@ namespace AlneNix
 					From.Clear();
 				}
 				if(_teigi != null) From.SetTeigi(_teigi);
-				if(!StringHelper.isNull(fromPart)) {
+				if(!TextExtensions.isNull(fromPart)) {
 					From.Analyze(fromPart);
 				}
 			}
@@ -102,7 +103,7 @@ namespace AlneNix
 				} else {
 					Where.Clear();
 				}
-				if(!StringHelper.isNull(wherePart)) {
+				if(!TextExtensions.isNull(wherePart)) {
 					Where.Analyze(wherePart);
 				}
 			}
@@ -127,7 +128,7 @@ namespace AlneNix
 								//テーブル定義
 								if(tbl.TeigiTable != null) {
 									//テーブルエイリアスが一致、またはエイリアスなしでテーブルが1つ
-									if(fld.TableAliasName == tbl.TableAliasName || StringHelper.isNull(fld.TableAliasName) && From.SqlTables.Count == 1) {
+									if(fld.TableAliasName == tbl.TableAliasName || TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1) {
 										//「*」ならテーブルのすべてのフィールド
 										if(fld.FieldName == "*") {
 											// Expands "*" into one SqlField for each column of the
@@ -174,7 +175,7 @@ namespace AlneNix
 				// where parts joined with spaces. The group by, having, set operator and order by
 				// parts are not included in that rebuild.
 				get {
-					if(StringHelper.isNull(_queryStr)) {
+					if(TextExtensions.isNull(_queryStr)) {
 						_queryStr = UL.BetweenAddStr(" ", selectPart, fromPart, wherePart);
 					}
 					return _queryStr; 
@@ -206,8 +207,8 @@ namespace AlneNix
 			/// </summary>
 			public string WithStr {
 				get {
-					if(StringHelper.isNull(_withstr)) {
-						if(!StringHelper.isNull(_queryStr)) {
+					if(TextExtensions.isNull(_withstr)) {
+						if(!TextExtensions.isNull(_queryStr)) {
 							string rest;
 							_withstr = SQL.GetWithStr(_queryStr, false, out rest);
 						}
@@ -222,8 +223,8 @@ namespace AlneNix
 			}
 			public string SelectStr {
 				get {
-					if(StringHelper.isNull(selectPart)) {
-						if(!StringHelper.isNull(_queryStr)) {
+					if(TextExtensions.isNull(selectPart)) {
+						if(!TextExtensions.isNull(_queryStr)) {
 							string rest;
 							selectPart = SQL.GetSelectStr(_queryStr, false, out rest);
 						}
@@ -247,7 +248,7 @@ namespace AlneNix
 			public List<FieldDef> SelectTeigiFields {
 				get {
 					// Builds the SelectClause lazily when only the select text is known.
-					if(Select == null && !StringHelper.isNull(selectPart)) {
+					if(Select == null && !TextExtensions.isNull(selectPart)) {
 						Select = new SelectClause(selectPart);
 					}
 					return Select.TeigiFields;
@@ -255,8 +256,8 @@ namespace AlneNix
 			}
 			public string FromStr {
 				get {
-					if(StringHelper.isNull(fromPart)) {
-						if(!StringHelper.isNull(_queryStr)) {
+					if(TextExtensions.isNull(fromPart)) {
+						if(!TextExtensions.isNull(_queryStr)) {
 							string rest;
 							fromPart = SQL.GetFromStr(_queryStr, false, out rest);
 						}
@@ -272,7 +273,7 @@ namespace AlneNix
 			public List<SqlTable2> FromTables {
 				get {
 					// Rebuilds the FromClause from fromPart only when it has no table list yet.
-					if(From.SqlTables == null && !StringHelper.isNull(fromPart)) {
+					if(From.SqlTables == null && !TextExtensions.isNull(fromPart)) {
 						From = new FromClause(fromPart);
 					}
 					return From.SqlTables;
@@ -280,8 +281,8 @@ namespace AlneNix
 			}
 			public string WhereStr {
 				get {
-					if(StringHelper.isNull(wherePart)) {
-						if(!StringHelper.isNull(_queryStr)) {
+					if(TextExtensions.isNull(wherePart)) {
+						if(!TextExtensions.isNull(_queryStr)) {
 							string rest;
 							wherePart = SQL.GetWhereStr(_queryStr, false, out rest);
 						}
@@ -324,7 +325,7 @@ namespace AlneNix
 				get {
 					// The conditions are parsed from wherePart on first use if the WhereClause has
 					// none.
-					if(Where.TSqlConditions == null && !StringHelper.isNull(wherePart)) {
+					if(Where.TSqlConditions == null && !TextExtensions.isNull(wherePart)) {
 						Where = new WhereClause(wherePart);
 					}
 					return Where.TSqlConditions;
@@ -380,7 +381,7 @@ namespace AlneNix
 			private string selectClauseText;	//Select句
 			private List<SqlField> sqlFieldList;
 			private string betweenSelectAndFieldText;
-			private CalendarUi sqlUtil = AppGlobals.UL;
+			private AppUtilities sqlUtil = AppGlobals.UL;
 			public SelectClause() {
 				
 			}
@@ -405,7 +406,7 @@ namespace AlneNix
 			//===SQL表現
 			public string SelectStr {
 				get {
-					if(StringHelper.isNull(selectStrText)) {
+					if(TextExtensions.isNull(selectStrText)) {
 						selectStrText = sqlUtil.AddStrBefore("Select ", selectClauseText);
 					}
 					return selectStrText;
@@ -468,7 +469,7 @@ namespace AlneNix
 				get {
 					// The fields are parsed lazily from the clause text the first time they are
 					// read.
-					if(sqlFieldList == null && !StringHelper.isNull(selectClauseText)) {
+					if(sqlFieldList == null && !TextExtensions.isNull(selectClauseText)) {
 						Analyze(selectClauseText);
 					}
 					return sqlFieldList;
@@ -521,7 +522,7 @@ namespace AlneNix
 			//1文字Select文を解析して、フィールドに分解
 			public void Analyze(string selectstr) {
 				// Empty input leaves both the clause text and the field list unchanged.
-				if(StringHelper.isNull(selectstr)) return;
+				if(TextExtensions.isNull(selectstr)) return;
 				SelectClauseStr = selectstr;
 				sqlFieldList = new List<SqlField>();
 				List<string> list = sqlUtil.GetListSQLCutAtKugiri(this.selectClauseText, ",");
@@ -568,7 +569,7 @@ namespace AlneNix
 				} else {
 					return rtn;
 				}
-				StringHelper.TextDelim(list, " ");
+				TextExtensions.TextDelim(list, " ");
 				rtn = sqlUtil.ListToKugiriStr(list, " ", 0, pos1);
 				s = sqlUtil.ListToKugiriStr(list, " ", pos2, 8);
 				return rtn;
@@ -594,7 +595,7 @@ namespace AlneNix
 			private string aliasNameText = "";		//テーブル別名
 			private SqlTable2 ownerTable;		//Fromテーブル
 			private FieldDef fieldDefinition;	//フィールド定義
-			protected CalendarUi UL = AppGlobals.UL;		//共通的な処理をまとめたクラス
+			protected AppUtilities UL = AppGlobals.UL;		//共通的な処理をまとめたクラス
 			//コンストラクタ
 			public SqlField() {
 				
@@ -608,22 +609,22 @@ namespace AlneNix
 			}
 			//フィールド文字列の解析を行い、プロパティにセットする。
 			public void Analyze(string fieldstr) {
-				if(StringHelper.isNull(fieldstr)) return;
+				if(TextExtensions.isNull(fieldstr)) return;
 				rawFieldStr = fieldstr;
 				//Select別名指定のas文が使われている
 				int pos = UL.SQLSearchPos("as", rawFieldStr, 0, new TSQLSearchPosOptions[]{TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpGetLastPos, TSQLSearchPosOptions.OpExceptKakko});
 				if(0 <= pos) {	//AS文が見つかった	"aaa.fld as fld2"等
-					TableFieldName = StringHelper.SubstringPos(rawFieldStr, 0, UL.PosTyousei(pos - 1, 0, rawFieldStr.Length));
-					VirtualFieldName = StringHelper.SubstringPos(rawFieldStr, UL.CalcStrEndPos(pos, "as") + 1, rawFieldStr.Length);
+					TableFieldName = TextExtensions.SubstringPos(rawFieldStr, 0, UL.PosTyousei(pos - 1, 0, rawFieldStr.Length));
+					VirtualFieldName = TextExtensions.SubstringPos(rawFieldStr, UL.CalcStrEndPos(pos, "as") + 1, rawFieldStr.Length);
 					DisplayFieldName = VirtualFieldName;
 				} else {
 					//テーブルエイリアスにスペースで区切られてフィールドエイリアスがある場合
 					//	"aaa.fld fld2"等
 					int pos2 = UL.SQLSearchPos(" ", rawFieldStr, 0, new TSQLSearchPosOptions[]{TSQLSearchPosOptions.OpGetLastPos, TSQLSearchPosOptions.OpExceptKakko});
 					if(0 <= pos2) {
-						TableFieldName = StringHelper.SubstringPos(rawFieldStr, 0, pos2 - 1).Trim();
+						TableFieldName = TextExtensions.SubstringPos(rawFieldStr, 0, pos2 - 1).Trim();
 						//テーブルエイリアスの後から
-						VirtualFieldName = StringHelper.SubstringPos(rawFieldStr, UL.CalcStrEndPos(pos2, " ") + 1, rawFieldStr.Length);
+						VirtualFieldName = TextExtensions.SubstringPos(rawFieldStr, UL.CalcStrEndPos(pos2, " ") + 1, rawFieldStr.Length);
 						DisplayFieldName = VirtualFieldName;
 					} else {
 						TableFieldName = rawFieldStr;
@@ -641,11 +642,11 @@ namespace AlneNix
 			public string FieldStr {
 				get {
 					string s = "";
-					if(StringHelper.isNull(VirtualFieldName) || FieldName == VirtualFieldName) {
+					if(TextExtensions.isNull(VirtualFieldName) || FieldName == VirtualFieldName) {
 						s = UL.BetweenAddStr(".", TableAliasName, FieldName);
-					} else if(StringHelper.isNull(TableAliasName) && StringHelper.isNotNull(VirtualFieldName)) {
+					} else if(TextExtensions.isNull(TableAliasName) && TextExtensions.isNotNull(VirtualFieldName)) {
 						s = FieldName + " as " + VirtualFieldName;
-					} else if(StringHelper.isNotNull(TableAliasName) && FieldName != VirtualFieldName) {
+					} else if(TextExtensions.isNotNull(TableAliasName) && FieldName != VirtualFieldName) {
 						s = UL.BetweenAddStr(".", TableAliasName, FieldName) + " as " + VirtualFieldName;
 					}
 					return s;
@@ -719,8 +720,8 @@ namespace AlneNix
 						}
 					} while(0 <= pos);
 					if(0 <= kugiBef && cnt == 1) {
-						this.TableAliasName = StringHelper.SubstringPos(s, 0, kugiBef - 1);
-						this.FieldName = StringHelper.SubstringPos(s, kugiBef + 1, s.Length);
+						this.TableAliasName = TextExtensions.SubstringPos(s, 0, kugiBef - 1);
+						this.FieldName = TextExtensions.SubstringPos(s, kugiBef + 1, s.Length);
 					} else {
 						this.TableAliasName = "";
 						this.FieldName = s;
@@ -765,7 +766,7 @@ namespace AlneNix
 			private List<SqlTable2> fromTableList;	//Fromテーブル
 			private string fromStrText;	//FROM文
 			private string fromClauseText;	//From句
-			protected CalendarUi UL = AppGlobals.UL;	//共通的な処理をまとめたクラス
+			protected AppUtilities UL = AppGlobals.UL;	//共通的な処理をまとめたクラス
 			public FromClause() {
 				
 			}
@@ -791,7 +792,7 @@ namespace AlneNix
 			}
 			//From文分解
 			public void Analyze(string fromstr) {
-				if(StringHelper.isNull(fromstr)) return;
+				if(TextExtensions.isNull(fromstr)) return;
 				//初期化
 				FromStr = fromstr;
 				fromTableList = new List<SqlTable2>();
@@ -814,15 +815,15 @@ namespace AlneNix
 						do {
 							cpos = UL.SQLListSearchPos(tslist, after, cpos, new TSQLSearchPosOptions[]{TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko}, true, out statment);
 							if(0 <= cpos) {
-								before = StringHelper.SubstringPos(after, 0, cpos - 1);	//ステートメント前の文字列
+								before = TextExtensions.SubstringPos(after, 0, cpos - 1);	//ステートメント前の文字列
 								fromTableList.Add(new SqlTable2(before, teigiDatabase)); //データベース定義付きで追加
-								after = StringHelper.SubstringPos(after, cpos, after.Length).Trim();	//ステートメント後の文字列
+								after = TextExtensions.SubstringPos(after, cpos, after.Length).Trim();	//ステートメント後の文字列
 								cpos = UL.SQLSearchPos("Join", after, 0, new TSQLSearchPosOptions[]{TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko});	//Join文字列検索
 								cpos++;		//Join文字列の次の位置
-							} else if(StringHelper.isNotNull(after)) {
+							} else if(TextExtensions.isNotNull(after)) {
 								fromTableList.Add(new SqlTable2(after, teigiDatabase)); //データベース定義付きで追加
 							}
-						} while(0 <= cpos && StringHelper.isNotNull(after));
+						} while(0 <= cpos && TextExtensions.isNotNull(after));
 					} else {
 						fromTableList.Add(new SqlTable2(s, teigiDatabase)); //データベース定義付きで追加
 					}
@@ -884,7 +885,7 @@ namespace AlneNix
 			}
 			public string FromStr {
 				get {
-					if(StringHelper.isNull(fromStrText)) {
+					if(TextExtensions.isNull(fromStrText)) {
 						fromStrText = UL.AddStrBefore("From ", fromClauseText);
 					}
 					return fromStrText;
@@ -920,7 +921,7 @@ namespace AlneNix
 			private string databaseNameText = "";
 			private JournalSchema teigiTableRef;
 			private string tableAliasText = "";
-			protected CalendarUi UL = AppGlobals.UL;	//共通的な処理をまとめたクラス
+			protected AppUtilities UL = AppGlobals.UL;	//共通的な処理をまとめたクラス
 			//コンストラクタ
 			public SqlTable2() { }
 			public SqlTable2(string tablestr) {
@@ -932,7 +933,7 @@ namespace AlneNix
 			}
 			//1文のテーブル解析
 			public void Analyze(string tablestr) {
-				if(StringHelper.isNull(tablestr)) return;
+				if(TextExtensions.isNull(tablestr)) return;
 				// Normalised text is stored first, because the splits below read tableStrText.
 				TableStr = tablestr;
 				//Join文確認(データベースのテーブル名に空白が入っていたり、Joinが入っている名称はないという想定)
@@ -1042,7 +1043,7 @@ namespace AlneNix
 			}
 			public List<SqlCondition> JoinOnSqlConditions {
 				get {
-					if(onConditions.TSqlConditions == null && !StringHelper.isNull(joinOnCondition)) {
+					if(onConditions.TSqlConditions == null && !TextExtensions.isNull(joinOnCondition)) {
 						onConditions = new WhereClause(joinOnCondition);
 					}
 					return onConditions.TSqlConditions;				
@@ -1068,7 +1069,7 @@ namespace AlneNix
 					string after = "";
 					//データベース名付きの場合、「.」で区切って前後で分ける
 					UL.DivideStrAtKeyStr(".", s, out before, out after, new TSQLSearchPosOptions[]{TSQLSearchPosOptions.OpExceptKakko, TSQLSearchPosOptions.OpGetLastPos}, TDivideStrOpt.OpExceptKey);
-					if(StringHelper.isNotNull(before)) {
+					if(TextExtensions.isNotNull(before)) {
 						DatabaseName = before;
 						tableNameText = after;
 					} else {
@@ -1140,7 +1141,7 @@ namespace AlneNix
 			private string whereCache;		//Where文
 			private string conditionText;
 			private List<SqlCondition> conditionList;
-			private CalendarUi sqlHelper = AppGlobals.UL;	//共通的な処理をまとめたクラス
+			private AppUtilities sqlHelper = AppGlobals.UL;	//共通的な処理をまとめたクラス
 			//コンストラクタ
 			public WhereClause() { }
 			public WhereClause(string wherestr) {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using TxTempLib;
 
 
 namespace AlneNix
@@ -91,7 +90,7 @@ namespace AlneNix
                             {
                                 HikiClause = "";
                                 OutHikiClause = "";
-                                if (StringHelper.In(DetailCategory, GlobalConfig.SeikiHaneiSet))
+                                if (TextExtensions.In(DetailCategory, AppGlobals.SeikiHaneiSet))
                                 {
                                     HikiClause = ",TMHIKI=TMHIKI+" + Owner.KakkoF(Detail.Jitu0);
                                 }
@@ -105,8 +104,8 @@ namespace AlneNix
                                     + " where CODE=" + Owner.MojiIns(Detail.Code)
                                     + " and HOKAN=" + Owner.MojiIns(Detail.Hokan)
                                     + Owner.AndPlus(ExtraCondition));
-                                if (StringHelper.In(DetailCategory, GlobalConfig.SeikiHaneiSet)
-                                    || Owner.NN.SonotaHanei && StringHelper.In(DetailCategory, new string[] { "T", "Z", "G" }))
+                                if (TextExtensions.In(DetailCategory, AppGlobals.SeikiHaneiSet)
+                                    || Owner.NN.SonotaHanei && TextExtensions.In(DetailCategory, new string[] { "T", "Z", "G" }))
                                 {
                                     Owner.ExeSQL("update " + AppGlobals.HActTbl + " set HPRICE=" + Owner.KakkoF(Detail.ATumiPrice) + Owner.SetInputDate(false)
                                         + " where AID=" + Detail.AID.ToString());
@@ -149,10 +148,10 @@ namespace AlneNix
 
                 // This uses the same reflection rule as the detail update, plus category "Q" for
                 // serial-numbered or history-child items when SonotaHaneiSeiban is on.
-                if (StringHelper.In(Category, GlobalConfig.SeikiHaneiSet)
-                    || (Owner.NN.SonotaHanei && StringHelper.In(Category, new string[] { "T", "Z", "G" })
-                        || (StringHelper.In(Request.DoSeiban, GlobalConfig.fbs_SeibanSet) || StringHelper.In(Request.DoRirekiKo, new int[] { 1 }))
-                            && (Owner.NN.SonotaHaneiSeiban && StringHelper.In(Category, new string[] { "Q" }))))
+                if (TextExtensions.In(Category, AppGlobals.SeikiHaneiSet)
+                    || (Owner.NN.SonotaHanei && TextExtensions.In(Category, new string[] { "T", "Z", "G" })
+                        || (TextExtensions.In(Request.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(Request.DoRirekiKo, new int[] { 1 }))
+                            && (Owner.NN.SonotaHaneiSeiban && TextExtensions.In(Category, new string[] { "Q" }))))
                 {
                     // Weighted average: (old quantity × old price + new amount) / (old quantity +
                     // effective quantity). With 10 @ 100 plus 1200 for 5, the result is 2200/15 ≈
@@ -174,10 +173,10 @@ namespace AlneNix
                     }
                 }
 
-                if (StringHelper.NotIn(Category, new string[] { "G", "F" }))
+                if (TextExtensions.NotIn(Category, new string[] { "G", "F" }))
                 {
                     Stock.Zaik = Stock.Zaik + EffectiveQty;
-                    if (StringHelper.In(Category, GlobalConfig.SeikiHaneiSet))
+                    if (TextExtensions.In(Category, AppGlobals.SeikiHaneiSet))
                     {
                         Stock.TMIn = Stock.TMIn + EffectiveQty;
                     }
@@ -205,7 +204,7 @@ namespace AlneNix
                 {
                     // The issue price recorded on the line is the cumulative price from before
                     // this issue lowers the stock.
-                    if (Owner.NN.SonotaHanei && StringHelper.In(Category, GlobalConfig.ZaikOutKubuSetch))
+                    if (Owner.NN.SonotaHanei && TextExtensions.In(Category, AppGlobals.ZaikOutKubuSetch))
                     {
                         Owner.ExeSQL("update " + AppGlobals.SActTbl + " set APRICE=" + Owner.KakkoF(Stock.ATumiPrice) + Owner.SetInputDate(false)
                             + " where PORDER=" + Owner.MojiIns(Request.POrder)
@@ -228,7 +227,7 @@ namespace AlneNix
             {
                 // "HC" and "ZC" transfers do not credit the destination. They only debit the
                 // source and update the PAct line.
-                if (Owner.NN.SokoHanei && StringHelper.NotIn(Transfer.Kubu, new string[] { "HC", "ZC" }))
+                if (Owner.NN.SokoHanei && TextExtensions.NotIn(Transfer.Kubu, new string[] { "HC", "ZC" }))
                 {
                     Stock.GetSQL("Select ZAIK,ASUMPRICE,ATUMIPRICE,INPUTDATE,INPUTUSER from " + StockTableName
                         + " where CODE=" + Owner.MojiIns(Transfer.Code)
@@ -264,7 +263,7 @@ namespace AlneNix
                     PriceClause = "";
                 }
 
-                if (StringHelper.NotIn(Transfer.Kubu, new string[] { "HC", "ZC" }))
+                if (TextExtensions.NotIn(Transfer.Kubu, new string[] { "HC", "ZC" }))
                 {
                     Owner.ExeSQL("update " + StockTableName + " set ZAIK=ZAIK+" + Owner.KakkoF(Transfer.Jitu0) + ",TMOIN=TMOIN+" + Owner.KakkoF(Transfer.Jitu0) + PriceClause + Owner.SetInputDate(false)
                         + " where CODE=" + Owner.MojiIns(Transfer.Code)
@@ -302,7 +301,7 @@ namespace AlneNix
                     // regular set toward TMHIKI.
                     Stock.Zaik = Stock.Zaik - Detail.Jitu0;
                     Category = DbControl.UL.GetAKubu(Detail.AKubu, Detail.AKubu2);
-                    if (StringHelper.In(Category, StringHelper.Concat(GlobalConfig.SeikiHaneiSet, new string[] { "H" })))
+                    if (TextExtensions.In(Category, TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[] { "H" })))
                     {
                         Stock.TMHiki = Stock.TMHiki + Detail.Jitu0;
                     }
@@ -312,7 +311,7 @@ namespace AlneNix
                     }
                     // This test reads DetailCategory, the field left by earlier processing, and
                     // not the Category just computed.
-                    if (StringHelper.In(DetailCategory, StringHelper.Concat(GlobalConfig.SeikiHaneiSet, new string[] { "H" })) || Owner.NN.SonotaHanei)
+                    if (TextExtensions.In(DetailCategory, TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[] { "H" })) || Owner.NN.SonotaHanei)
                     {
                         Owner.ExeSQL("update " + AppGlobals.HActTbl + " set HPRICE=" + Owner.KakkoF(Stock.ATumiPrice) + Owner.SetInputDate(false)
                             + " where AID=" + Detail.AID.ToString());
@@ -336,10 +335,10 @@ namespace AlneNix
                 {
                     // Stock is lowered only for categories in the out-issue set. The shipment
                     // price is still written for every category.
-                    if (StringHelper.In(Category, GlobalConfig.jZaikOutKubuSetch))
+                    if (TextExtensions.In(Category, AppGlobals.jZaikOutKubuSetch))
                     {
                         Stock.Zaik = Stock.Zaik - Quantity;
-                        if (StringHelper.In(Category, GlobalConfig.jSeikiKubuSet))
+                        if (TextExtensions.In(Category, AppGlobals.jSeikiKubuSet))
                         {
                             Stock.TMOut = Stock.TMOut + Quantity;
                         }

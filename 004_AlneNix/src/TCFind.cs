@@ -42,7 +42,7 @@ namespace AlneNix
                 return keys;
             }
         }
-        private CalendarUi a = AppGlobals.UL;
+        private AppUtilities a = AppGlobals.UL;
         private List<FieldDef> d = new List<FieldDef>();
         public SchemaIndex() { }
         public SchemaIndex(FieldDef[] fields, bool isPrimaryInde)
@@ -104,7 +104,7 @@ namespace AlneNix
 
     public class FieldDef
     {
-        private SqlGenerator a;
+        private DdlBuilder a;
         private string b;
         private string c;
         private string d;
@@ -157,7 +157,7 @@ namespace AlneNix
         /// String and Memo fields with no default anywhere in the master chain report "" in place
         /// of null.
         /// </summary>
-        public object DefaultVal { get { InitField(); var df = (i == null ? (z == null ? null : z.DefaultVal) : i); if (StringHelper.isNull(df) && StringHelper.In(Type, TFieldType.String, TFieldType.Memo)) { df = ""; } return df; } set { i = value; } }
+        public object DefaultVal { get { InitField(); var df = (i == null ? (z == null ? null : z.DefaultVal) : i); if (TextExtensions.isNull(df) && TextExtensions.In(Type, TFieldType.String, TFieldType.Memo)) { df = ""; } return df; } set { i = value; } }
         public bool ReadOny { get { InitField(); return j; } set { j = value; } }
         /// <summary>
         /// With no local value and no master, Required falls back to NullOK.
@@ -167,26 +167,26 @@ namespace AlneNix
         /// Decimal and Int fields always report NullNG, whatever is stored locally or on the
         /// master.
         /// </summary>
-        public TNotNull NotNull { get { InitField(); if (StringHelper.In(Type, TFieldType.Decimal, TFieldType.Int)) { return TNotNull.NullNG; } else { return (l == TNotNull.Misettei ? (z == null ? TNotNull.NullOK : z.NotNull) : l); } } set { l = value; } }
+        public TNotNull NotNull { get { InitField(); if (TextExtensions.In(Type, TFieldType.Decimal, TFieldType.Int)) { return TNotNull.NullNG; } else { return (l == TNotNull.Misettei ? (z == null ? TNotNull.NullOK : z.NotNull) : l); } } set { l = value; } }
         public TNotNull _NotNull { get { return l; } set { l = value; } }
         public string CheckConstraint
         {
             get
             {
                 InitField();
-                if (StringHelper.isNull(m))
+                if (TextExtensions.isNull(m))
                 {
                     // Without a master field, or when this field's name differs from the master's,
                     // no constraint is inherited, except where both names end in DATE.
-                    if (StringHelper.isNull(z) || (Name != z.Name && !(StringHelper.Substr(Name, Name.Length - 4, 4) == "DATE" && StringHelper.Substr(z.Name, Name.Length - 4, 4) == "DATE")))
+                    if (TextExtensions.isNull(z) || (Name != z.Name && !(TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && TextExtensions.Substr(z.Name, Name.Length - 4, 4) == "DATE")))
                     {
                         return "";
                     }
-                    else if (StringHelper.In(Tp, TFieldTp.tpDate, TFieldTp.tpDate19, TFieldTp.tpSDate, TFieldTp.tpEDate, TFieldTp.tpY4MM)
-                        || (!isUserField && Tp == TFieldTp.tpNon && StringHelper.Substr(Name, Name.Length - 4, 4) == "DATE" && Name != "INPUTDATE" && Name != "APPROVEDATE"))
+                    else if (TextExtensions.In(Tp, TFieldTp.tpDate, TFieldTp.tpDate19, TFieldTp.tpSDate, TFieldTp.tpEDate, TFieldTp.tpY4MM)
+                        || (!isUserField && Tp == TFieldTp.tpNon && TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && Name != "INPUTDATE" && Name != "APPROVEDATE"))
                     {
-                        if (StringHelper.isNotNull(y) && y.TableType == TTableType.Table && StringHelper.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri, TTableKind.SrvcMst, TTableKind.SrvcTran)
-                            && StringHelper.NotIn(y.TableKind, TTableKind.DBoard) && StringHelper.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl))
+                        if (TextExtensions.isNotNull(y) && y.TableType == TTableType.Table && TextExtensions.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri, TTableKind.SrvcMst, TTableKind.SrvcTran)
+                            && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl))
                         {
                             return z.CheckConstraint;
                         }
@@ -210,8 +210,8 @@ namespace AlneNix
                 }
             } set { m = value; }
         }
-        public static string NotCons = MessageTable.TransMsg(39982);
-        public string ForeignKey { get { InitField(); return (StringHelper.isNull(o) ? (z == null ? "" : z.ForeignKey) : o); } set { o = value; } }
+        public static string NotCons = MessageTranslator.TransMsg(39982);
+        public string ForeignKey { get { InitField(); return (TextExtensions.isNull(o) ? (z == null ? "" : z.ForeignKey) : o); } set { o = value; } }
         public string Hint
         {
             get
@@ -231,18 +231,18 @@ namespace AlneNix
                     {
                         foreach (PullDownItem pd in r)
                         {
-                            if (!StringHelper.isNull(pd.Description))
+                            if (!TextExtensions.isNull(pd.Description))
                             {
-                                hint = StringHelper.AddLine(hint, pd.Description);
+                                hint = TextExtensions.AddLine(hint, pd.Description);
                             }
-                            else if (!StringHelper.isNull(pd.ShowVal))
+                            else if (!TextExtensions.isNull(pd.ShowVal))
                             {
-                                hint = StringHelper.AddLine(hint, pd.ShowVal);
+                                hint = TextExtensions.AddLine(hint, pd.ShowVal);
                             }
                         }
                     }
                     string ret = p;
-                    ret = StringHelper.AddLine(ret, hint);
+                    ret = TextExtensions.AddLine(ret, hint);
 
                     return ret;
                 }
@@ -280,18 +280,18 @@ namespace AlneNix
                     {
                         foreach (PullDownItem pd in r)
                         {
-                            if (!StringHelper.isNull(pd.Description))
+                            if (!TextExtensions.isNull(pd.Description))
                             {
-                                desc = StringHelper.AddLine(desc, pd.InpuVal?.ToString() + ":" + pd.Description);
+                                desc = TextExtensions.AddLine(desc, pd.InpuVal?.ToString() + ":" + pd.Description);
                             }
-                            else if (!StringHelper.isNull(pd.ShowVal))
+                            else if (!TextExtensions.isNull(pd.ShowVal))
                             {
-                                desc = StringHelper.AddLine(desc, pd.InpuVal?.ToString() + ":" + pd.ShowVal);
+                                desc = TextExtensions.AddLine(desc, pd.InpuVal?.ToString() + ":" + pd.ShowVal);
                             }
                         }
                     }
                     string ret = x;
-                    ret = StringHelper.AddLine(ret, desc);
+                    ret = TextExtensions.AddLine(ret, desc);
 
                     return ret;
                 }
@@ -304,7 +304,7 @@ namespace AlneNix
         /// </summary>
         public void InitField()
         {
-            if (StringHelper.isNotNull(y))
+            if (TextExtensions.isNotNull(y))
             {
                 if (!Table.Inited)
                 {
@@ -392,7 +392,7 @@ namespace AlneNix
         {
             // The master's table is initialised before the link is made, so values read through
             // the master are already loaded.
-            if (StringHelper.isNotNull(masterFiled.Table) && !masterFiled.Table.Inited)
+            if (TextExtensions.isNotNull(masterFiled.Table) && !masterFiled.Table.Inited)
             {
                 masterFiled.Table.Init();
             }
@@ -496,7 +496,7 @@ namespace AlneNix
             f = type;
             // Any field whose name contains LOTNAME, or whose Tp is tpLotName, gets the global
             // code length, and the length argument is ignored for it.
-            if (StringHelper.isNotNull(b) && StringHelper.Pos(b.ToUpper(), "LOTNAME", false) >= 0
+            if (TextExtensions.isNotNull(b) && TextExtensions.Pos(b.ToUpper(), "LOTNAME", false) >= 0
                 || tp == TFieldTp.tpLotName)
             {
                 length = AppGlobals.NN.CodeLen;
@@ -509,15 +509,15 @@ namespace AlneNix
 
             // This derivation depends on the table kind and so needs y to be set before the call;
             // on a field with no table the constraint is stored exactly as passed in.
-            if (StringHelper.isNotNull(y) && y.TableType == TTableType.Table
-                && StringHelper.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri)
-                && StringHelper.NotIn(y.TableKind, TTableKind.DBoard) && StringHelper.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl, AppGlobals.LTogTbl))
+            if (TextExtensions.isNotNull(y) && y.TableType == TTableType.Table
+                && TextExtensions.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri)
+                && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl, AppGlobals.LTogTbl))
             {
                 // Date-typed fields, and untyped fields whose name ends in DATE (apart from
                 // INPUTDATE, APPROVEDATE and LASTSIMEDATE), get an extra clause: the value may be
                 // null, or its length must be 9.
-                if (StringHelper.In(tp, TFieldTp.tpDate, TFieldTp.tpDate19, TFieldTp.tpSDate, TFieldTp.tpEDate)
-                    || (!isUserField && tp == TFieldTp.tpNon && StringHelper.Substr(Name, Name.Length - 4, 4) == "DATE" && Name != "INPUTDATE" && Name != "APPROVEDATE"))
+                if (TextExtensions.In(tp, TFieldTp.tpDate, TFieldTp.tpDate19, TFieldTp.tpSDate, TFieldTp.tpEDate)
+                    || (!isUserField && tp == TFieldTp.tpNon && TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && Name != "INPUTDATE" && Name != "APPROVEDATE"))
                 {
                     if (Name != "LASTSIMEDATE")
                     {
@@ -585,7 +585,7 @@ namespace AlneNix
         /// </summary>
         public void Check()
         {
-            if (StringHelper.isNull(d))
+            if (TextExtensions.isNull(d))
             {
                 d = b;
             }
@@ -629,7 +629,7 @@ namespace AlneNix
                 case TDBType.OracleType:
                     // Oracle string columns are changed in place with a single Modify; only other
                     // types take the scratch-column path.
-                    if (StringHelper.In(fld.Type, TFieldType.String, TFieldType.UniString))
+                    if (TextExtensions.In(fld.Type, TFieldType.String, TFieldType.UniString))
                     {
                         SQL = "Alter Table " + schTbl + " Modify " + SQL;
                         AppGlobals.LL.ExeSQL(SQL);
@@ -655,7 +655,7 @@ namespace AlneNix
                             AppGlobals.LL.ExeSQL("Alter table " + schTbl + " Drop(" + strTempName + ")");
                         }
                         AppGlobals.LL.ExeSQL("Alter table " + schTbl + " Add " + s);
-                        if (StringHelper.isNotNull(check))
+                        if (TextExtensions.isNotNull(check))
                         {
                             AppGlobals.LL.ExeSQL("Alter table " + schTbl + " Add CONSTRAINT " + chkName + " CHECK (" + check + ")");
                         }
@@ -679,7 +679,7 @@ namespace AlneNix
                         AppGlobals.LL.ExeSQL("Alter table " + schTbl + " Modify " + fN + " NOT NULL");
                         // The temporary check was attached only to the scratch column, so it is
                         // dropped before that column is.
-                        if (StringHelper.isNotNull(check))
+                        if (TextExtensions.isNotNull(check))
                         {
                             AppGlobals.LL.ExeSQL("Alter table " + schTbl + " Drop CONSTRAINT " + chkName);
                         }
@@ -719,7 +719,7 @@ namespace AlneNix
                         SQL = "Alter Table " + schTbl + " Add Column " + fN + " Set " + notNull;
                         AppGlobals.LL.ExeSQL(SQL);
                     }
-                    if (StringHelper.isNotNull(AppGlobals.UL.ConvS(fld.DefaultVal, false)))
+                    if (TextExtensions.isNotNull(AppGlobals.UL.ConvS(fld.DefaultVal, false)))
                     {
                         SQL = "Alter Table " + schTbl + " Add Column " + fN + " Set Default " + AppGlobals.UL.ConvS(fld.DefaultVal, false);
                         AppGlobals.LL.ExeSQL(SQL);
@@ -729,7 +729,7 @@ namespace AlneNix
                     break;
             }
         }
-        public bool IsExist { get { return AppGlobals.LL.DDL.Field.IsExist(y.SchmTbl, Name, ""); } }
+        public bool IsExist { get { return AppGlobals.LL.Ddl.Field.IsExist(y.SchmTbl, Name, ""); } }
         /// <summary>
         /// Existence is checked against the database only once and then kept; later schema changes
         /// are not seen through this property.

@@ -198,13 +198,13 @@ namespace AlneNix
 
         /// <summary>
         /// In batch mode, any non-empty string is written if the column exists. Otherwise the field
-        /// must have been entered, and val must be empty according to StringHelper.isNull.
+        /// must have been entered, and val must be empty according to TextExtensions.isNull.
         /// </summary>
         public bool ReadyS(string fld, string val, TCntDB ad, bool inBatch)
         {
             if (inBatch)
             {
-                return AlneNix.StringHelper.isNotNull(val) && ad.FieldExist(fld);
+                return AlneNix.TextExtensions.isNotNull(val) && ad.FieldExist(fld);
             }
             else
             {
@@ -212,8 +212,8 @@ namespace AlneNix
                 if (FVList.ContainsKey(fld))
                 {
                     current = FVList[fld];
-                    // Because d is false here, the comparison reduces to StringHelper.isNull(val).
-                    d = (current.InpVal != null && (d != AlneNix.StringHelper.isNull(val)));
+                    // Because d is false here, the comparison reduces to TextExtensions.isNull(val).
+                    d = (current.InpVal != null && (d != AlneNix.TextExtensions.isNull(val)));
                     if (d)
                     {
                         d = ad.FieldExist(fld);

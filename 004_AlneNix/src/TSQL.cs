@@ -25,7 +25,7 @@ namespace AlneNix{
     /// untouched instead of clearing them.
     /// </summary>
     public void Analyze(string wherestr) {
-      if (StringHelper.isNull(wherestr)) return;
+      if (TextExtensions.isNull(wherestr)) return;
       if (wherestr.Length < 2) return;
       WhereConditionStr = wherestr;
       string WORKWHERESTR;
@@ -56,10 +56,10 @@ namespace AlneNix{
         if (0 <= POS0) POS2 = POS0; else POS2 = WORKWHERESTR.Length + 999;
         // Text up to the keyword becomes one condition; the keyword itself stays at the head of
         // the remainder, where SqlCondition.Analyze strips it into AndOrStr.
-        condstr = StringHelper.SubstringPos (WORKWHERESTR, 0, POS2 - 1).Trim();
+        condstr = TextExtensions.SubstringPos (WORKWHERESTR, 0, POS2 - 1).Trim();
         // The remainder starts at the keyword, so the next search must not match at its own start,
         // or the loop would produce an empty condition.
-        WORKWHERESTR = StringHelper.SubstringPos (WORKWHERESTR, POS2, WORKWHERESTR.Length + 999);
+        WORKWHERESTR = TextExtensions.SubstringPos (WORKWHERESTR, POS2, WORKWHERESTR.Length + 999);
         conditionList.Add ( new SqlCondition (condstr));
       } while (0 <= POS0);
     }
@@ -82,7 +82,7 @@ namespace AlneNix{
       get {
         // Builds the cached text lazily; it stays empty only while conditionText is also empty,
         // and Clear resets the cache.
-        if (StringHelper.isNull(whereCache)) whereCache = sqlHelper.AddStrBefore ("Where ", conditionText);
+        if (TextExtensions.isNull(whereCache)) whereCache = sqlHelper.AddStrBefore ("Where ", conditionText);
         return whereCache;
       }
       set {
@@ -141,7 +141,7 @@ public class SqlCondition {
   // ---------------------------------------------------------
   // For Ex; Where = "{id} IN (423)"
   // ---------------------------------------------------------
-  CalendarUi sqlHelper = AppGlobals.UL;
+  AppUtilities sqlHelper = AppGlobals.UL;
   string conditionText;
   string predicateText;
   string andOrText;
@@ -158,7 +158,7 @@ public class SqlCondition {
   /// "and" and PredicateStr "{id} IN (423)".
   /// </summary>
   public void Analyze ( string conditionstr) {
-    if (StringHelper.isNull(conditionstr))  return ;
+    if (TextExtensions.isNull(conditionstr))  return ;
     ConditionStr = conditionstr ;
     string work;
     work = conditionText ;
@@ -170,7 +170,7 @@ public class SqlCondition {
       AndOrStr = andorstr;
       // The keyword's length comes from the matched text in andorstr, so "and" and "or" are both
       // cut correctly.
-      work = StringHelper.SubstringPos(work, pos0 + andorstr.Length, work.Length);
+      work = TextExtensions.SubstringPos(work, pos0 + andorstr.Length, work.Length);
     }
     PredicateStr = work.Trim();
   }
@@ -298,7 +298,7 @@ public string Str {
     // With no WHEN branches and no case value, the ELSE value alone is the expression, since a
     // CASE with no WHEN branch is not valid SQL.
     if (WhenThens == null || WhenThens.Count == 0) {
-      if (StringHelper.isNull(CaseVal.Trim()) && StringHelper.isNotNull(ElseVal.Trim())) {
+      if (TextExtensions.isNull(CaseVal.Trim()) && TextExtensions.isNotNull(ElseVal.Trim())) {
         wstr = ElseVal;
         return wstr;
       }
@@ -309,7 +309,7 @@ public string Str {
       case TDBType.OracleType:
       // A CASE with a value becomes Decode(value, w1, t1, ..., else) on Oracle; BetweenAddStr puts
       // commas between the non-empty parts.
-      if (!StringHelper.isNull(CaseVal))		wstr = "Decode(" + AppGlobals.UL.BetweenAddStr(",",  CaseVal,  BuildWhenThens(false),  ElseVal) + ")";
+      if (!TextExtensions.isNull(CaseVal))		wstr = "Decode(" + AppGlobals.UL.BetweenAddStr(",",  CaseVal,  BuildWhenThens(false),  ElseVal) + ")";
       else {
 				wstr = CaseStr + " " + BuildWhenThens(true) + " " +  ElseStr;
 				// The final argument lets AddStrAfter avoid a doubled End when the text already
@@ -372,7 +372,7 @@ public string Str {
   public class SqlFunctionBuilder : SqlBuilderBase {
     public string Len(string FieldStr) {
       string returnstr = FieldStr;
-      if (StringHelper.isNull(FieldStr)) return (returnstr);
+      if (TextExtensions.isNull(FieldStr)) return (returnstr);
       switch (Info.DBType) {
         case TDBType.MSSQLType:
         returnstr = "Len(" + FieldStr + ")";
@@ -414,7 +414,7 @@ public string Str {
     }
     switch (Info.DBType) {
       case TDBType.OracleType:
-        if (!StringHelper.isNull(tbstr)) {
+        if (!TextExtensions.isNull(tbstr)) {
           if (GetLeast) returnstr = "Least(" + tbstr + ")";
           else returnstr = "Greatest(" + tbstr + ")";
         }
@@ -487,9 +487,9 @@ public string Str {
 			AppGlobals.UL.GetStrArrayStartMaxInd(Vals, out temki, out maxi);
 			string tbstr = ""; 
 			for (int vali = temki; vali <=  maxi; vali++) {
-        if (!StringHelper.isNull(Vals[vali])) tbstr = AppGlobals.UL.BetweenAddStr(",", tbstr, Vals[vali]);
+        if (!TextExtensions.isNull(Vals[vali])) tbstr = AppGlobals.UL.BetweenAddStr(",", tbstr, Vals[vali]);
 			} 
-      if (!StringHelper.isNull(tbstr)) returnstr = "COALESCE(" + tbstr + ")";
+      if (!TextExtensions.isNull(tbstr)) returnstr = "COALESCE(" + tbstr + ")";
 			return returnstr;
 	}
 
@@ -587,14 +587,14 @@ public string Str {
   WhenThen BuildComparisons(string thisval,  List<string> ListVals, bool GetLeast) {
     WhenThen whenthen = null;
     string cond = "";
-    if (StringHelper.isNull(thisval)) return whenthen; 
+    if (TextExtensions.isNull(thisval)) return whenthen; 
     string leftright; if (GetLeast)  leftright = "<="; else leftright = ">="; 
     foreach ( string compareval in ListVals) {
-      if (thisval != compareval && StringHelper.isNotNull(compareval) ) {
+      if (thisval != compareval && TextExtensions.isNotNull(compareval) ) {
         cond = SQL.BetweenAnd( cond, "(" + thisval + leftright + compareval + ")");
       }
     }
-    if (StringHelper.isNotNull(cond)) whenthen = new WhenThen(cond, thisval);
+    if (TextExtensions.isNotNull(cond)) whenthen = new WhenThen(cond, thisval);
     return  whenthen; 
   }
   // --------------------------------------------------------------------------
@@ -704,8 +704,8 @@ public string Str {
 
     public string Cast(string Field, string FieldType) {
       string returnstr = Field;
-      if (StringHelper.isNull(Field)) return returnstr;
-      if (StringHelper.isNull(FieldType)) return returnstr;
+      if (TextExtensions.isNull(Field)) return returnstr;
+      if (TextExtensions.isNull(FieldType)) return returnstr;
       returnstr = " cast(" + Field + " as " + FieldType + ") ";
       return returnstr;
   }

@@ -10,12 +10,12 @@ namespace AlneNix
             tName = AppGlobals.HTmpTbl;
         }
         /// <summary>
-        /// Assigns DBL after the base constructor has run, so the given ledger replaces whatever
+        /// Assigns DbControl after the base constructor has run, so the given ledger replaces whatever
         /// the base set.
         /// </summary>
-        public TempTable(StockLedger _LL)
+        public TempTable(InventoryCalculator _LL)
 		{
-			DBL = _LL;
+			DbControl = _LL;
             tName = AppGlobals.HTmpTbl;
 		}
         /// <summary>
@@ -25,9 +25,9 @@ namespace AlneNix
 		{
             tName = AppGlobals.HTmpTbl;
 		}
-        public TempTable(StockLedger _LL, bool _AutoCommit) : base(_AutoCommit)
+        public TempTable(InventoryCalculator _LL, bool _AutoCommit) : base(_AutoCommit)
 		{
-			DBL = _LL;
+			DbControl = _LL;
             tName = AppGlobals.HTmpTbl;
 		}
     }

@@ -19,11 +19,11 @@ namespace AlneNix
             // lines.
             LogS.Clear();
             i = 1;
-            LogS.Add(MessageTable.TransMsg(31654));
+            LogS.Add(MessageTranslator.TransMsg(31654));
             // StartTime - StartTime is a zero span, so the start line's elapsed column always
             // reads zero.
             String str = i.ToString().PadLeft(3) + "  " + this.Utils.FormatDateTime("hh:mm:ss.fff", StartTime) + "\t" +
-                this.Utils.FormatDateTime("hh:mm:ss.fff", StartTime - StartTime) + "\t" + MessageTable.TransMsg(6055) + "\t" + this.Utils.ConvS(StartTime, false);
+                this.Utils.FormatDateTime("hh:mm:ss.fff", StartTime - StartTime) + "\t" + MessageTranslator.TransMsg(6055) + "\t" + this.Utils.ConvS(StartTime, false);
             LogS.Add(str);
         }
 
@@ -45,20 +45,20 @@ namespace AlneNix
             i++;
             this.StopTime = DateTime.Now;
             String str = i.ToString().PadLeft(3) + "  " + this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime) + "\t" +
-                this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - this.MidTime) + "\t" + MessageTable.TransMsg(3415) + "\t" + this.Utils.ConvS(this.StopTime - StartTime, false);
+                this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - this.MidTime) + "\t" + MessageTranslator.TransMsg(3415) + "\t" + this.Utils.ConvS(this.StopTime - StartTime, false);
             LogS.Add(str);
-            str = MessageTable.TransMsg(31655) + MessageTable.TransMsg(31656) + "\t" + this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - StartTime) + "\t" + this.Utils.ConvS(this.StopTime, false);
+            str = MessageTranslator.TransMsg(31655) + MessageTranslator.TransMsg(31656) + "\t" + this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - StartTime) + "\t" + this.Utils.ConvS(this.StopTime, false);
             LogS.Add(str);
             // Inserted at index 0 only after all other lines are added, so the total duration
             // heads the text returned by Str.
-            LogS.Insert(0, MessageTable.TransMsg(31656) + "\t" + this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - StartTime));
+            LogS.Insert(0, MessageTranslator.TransMsg(31656) + "\t" + this.Utils.FormatDateTime("hh:mm:ss.fff", this.StopTime - StartTime));
         }
 
         public String Str
         {
-            get { return StringHelper.Text(LogS); }
+            get { return TextExtensions.Text(LogS); }
         }
-        public CalendarUi Utils = AppGlobals.UL;
+        public AppUtilities Utils = AppGlobals.UL;
         public TimingLogger()
         {
         }

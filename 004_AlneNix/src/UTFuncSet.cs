@@ -25,16 +25,16 @@ namespace AlneNix
                     ConfigItem set = (ConfigItem)field.GetValue(this);
                     // Only items with no Name yet are filled in, so an explicit Name passed in
                     // keeps its Section and Entry even when they are empty.
-                    if (StringHelper.isNull(set.Name))
+                    if (TextExtensions.isNull(set.Name))
                     {
                         set.Name = field.Name;
-                        if (StringHelper.isNull(set.Section))
+                        if (TextExtensions.isNull(set.Section))
                         {
                             // Section falls back to the owning function's name; this reads
                             // ParentFnc.Name, so an item built without a function throws here.
                             set.Section = set.ParentFnc.Name;
                         }
-                        if (StringHelper.isNull(set.Entry))
+                        if (TextExtensions.isNull(set.Entry))
                         {
                             // Entry defaults to the field name, so renaming the field changes the
                             // stored key and orphans values saved under the old name.
@@ -99,15 +99,15 @@ namespace AlneNix
             {
                 for (int i = 0; i < set_l.lst.Count; i++)
                 {
-                    if (set_l.lst[i].Attribute == GlobalConfig.AttribType.pub)
+                    if (set_l.lst[i].Attribute == AppGlobals.AttribType.pub)
                     {
                         set_l.fnc.havePub = true;
                     }
-                    else if (set_l.lst[i].Attribute == GlobalConfig.AttribType.prv)
+                    else if (set_l.lst[i].Attribute == AppGlobals.AttribType.prv)
                     {
                         set_l.fnc.havePrv = true;
                     }
-                    else if (set_l.lst[i].Attribute == GlobalConfig.AttribType.sys)
+                    else if (set_l.lst[i].Attribute == AppGlobals.AttribType.sys)
                     {
                         set_l.fnc.haveSys = true;
                     }
@@ -139,7 +139,7 @@ namespace AlneNix
                     /// ORDERの場合前方一致ではない事（実行順がわからなくなる為）
                     if ((ord && set2.Name.ToUpper().EndsWith(_Entry)) || set2.Name.ToUpper() == _Entry)
                     {
-                        set2.GroupName = GlobalConfig.MyGroupID;
+                        set2.GroupName = AppGlobals.MyGroupID;
                         if (!ord)
                         {
                             // break_sw is checked only after the inner loop ends, so every item of
@@ -170,7 +170,7 @@ namespace AlneNix
                 ContentTable db2 = new ContentTable();
                 // The group ID goes through MojiIns before it is concatenated into the SQL text;
                 // the query runs without parameters.
-                if (db2.GetSQL("select USERID,SECTION,ENTRY from " + AppGlobals.ContTbl + " where USERID=" + AppGlobals.LL.MojiIns(GlobalConfig.MyGroupID)))
+                if (db2.GetSQL("select USERID,SECTION,ENTRY from " + AppGlobals.ContTbl + " where USERID=" + AppGlobals.LL.MojiIns(AppGlobals.MyGroupID)))
                 {
                     // do/while because GetSQL returning true leaves the first row current; a while
                     // loop would skip that row.
@@ -184,7 +184,7 @@ namespace AlneNix
             {
                 // Any failure, including one partway through the rows, is only shown; tags already
                 // set stay set and the rest stay empty.
-                AppGlobals.Err.Show(MessageTable.TransMsg(26508), ex, 0);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(26508), ex, 0);
             }
         }
         public FunctionConfigGroup GetFunc_Sets(ConfigFunction fnc)
@@ -213,10 +213,10 @@ namespace AlneNix
         /// モードによって、運用者カラム　か　グループカラムを見に行く。
         /// </summary>
         public static string PubUserName = "";
-        private static string msgGetValue = MessageTable.TransMsg(37907);
-        private static string msgSetValue = MessageTable.TransMsg(46592);
-        private static string msgHasValue = MessageTable.TransMsg(46356);
-        private static string msgDeleteValue = MessageTable.TransMsg(41305);
+        private static string msgGetValue = MessageTranslator.TransMsg(37907);
+        private static string msgSetValue = MessageTranslator.TransMsg(46592);
+        private static string msgHasValue = MessageTranslator.TransMsg(46356);
+        private static string msgDeleteValue = MessageTranslator.TransMsg(41305);
     }
     /// <summary>
     /// UFtu
@@ -241,8 +241,8 @@ namespace AlneNix
             {
                 // Text between the markers "●<" and ">●", markers included, is hidden from the
                 // displayed title. For example "A●<x>●B" reads as "AB".
-                int idx1 = StringHelper.Pos(_Title, "●<", false);
-                int idx2 = StringHelper.Pos(_Title, ">●", false);
+                int idx1 = TextExtensions.Pos(_Title, "●<", false);
+                int idx2 = TextExtensions.Pos(_Title, ">●", false);
                 string str2;
                 // Both markers must be found with the closing one after the opening one; otherwise
                 // the stored title is returned unchanged.
@@ -253,7 +253,7 @@ namespace AlneNix
                     {
                         // The end index is idx2 + 1, the last character of ">●", so SubstringPos
                         // is taken here to include both ends.
-                        str1 = StringHelper.SubstringPos(_Title, idx1, idx2 + ">●".Length - 1);
+                        str1 = TextExtensions.SubstringPos(_Title, idx1, idx2 + ">●".Length - 1);
                         // Replace removes every copy of the marked text, not only the first.
                         str2 = _Title.Replace(str1, "");
                     }
@@ -287,15 +287,15 @@ namespace AlneNix
             get
             {
                 // Same marker hiding as Title, applied to the note.
-                int idx1 = StringHelper.Pos(_Comment, "●<", false);
-                int idx2 = StringHelper.Pos(_Comment, ">●", false);
+                int idx1 = TextExtensions.Pos(_Comment, "●<", false);
+                int idx2 = TextExtensions.Pos(_Comment, ">●", false);
                 string str2;
                 if (idx1 != -1 && idx2 != -1  && 0 < idx2 - idx1)
                 {
                     string str1;
                     try
                     {
-                        str1 = StringHelper.SubstringPos(_Comment, idx1, idx2 + ">●".Length - 1);
+                        str1 = TextExtensions.SubstringPos(_Comment, idx1, idx2 + ">●".Length - 1);
                         str2 = _Comment.Replace(str1, "");
                     }
                     catch (Exception ex)
@@ -314,11 +314,11 @@ namespace AlneNix
         /// <summary>
         /// 属性
         /// </summary>
-        private GlobalConfig.AttribType _atr;
+        private AppGlobals.AttribType _atr;
         /// <summary>
         /// 属性
         /// </summary>
-        public GlobalConfig.AttribType Attribute 
+        public AppGlobals.AttribType Attribute 
         { 
             set
             {
@@ -429,8 +429,8 @@ namespace AlneNix
                 // A "●●" in the raw title or note marks the item as not configurable whatever
                 // _canC says. The raw fields are read, so text hidden by the ●< >● markers still
                 // counts.
-                int ptn1 = StringHelper.Pos(_Title, "●●", false);
-                int ptn2 = StringHelper.Pos(_Comment, "●●", false);
+                int ptn1 = TextExtensions.Pos(_Title, "●●", false);
+                int ptn2 = TextExtensions.Pos(_Comment, "●●", false);
                 if (0 <= ptn1 || 0 <= ptn2)
                 {
                     rsl = false;
@@ -461,7 +461,7 @@ namespace AlneNix
         public string GroupName = "";
         private List<FunctionConfigGroup> groupList = AppGlobals.SetList;
         private ContentLibrary contentLib = AppGlobals.CL;
-        private CalendarUi calendarUi = AppGlobals.UL;
+        private AppUtilities calendarUi = AppGlobals.UL;
         private SystemSettings systemSettings = AppGlobals.NN;
         /// <summary>
         /// 登録名
@@ -495,7 +495,7 @@ namespace AlneNix
         /// <param name="_Comment">この項目の注意書き</param>     
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>
-        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, object _DefVal, GlobalConfig.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, object _DefVal, AppGlobals.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
         {
             // All constructors lead here with empty Section and Entry, which is why
             // AssignFieldNames fills them in later. The _ddList and _pnl branches in Initialize
@@ -511,7 +511,7 @@ namespace AlneNix
         /// <param name="_CKey">この項目の項目名once game定義ファイル名 or definelocal記述項目名  tosu テーブルxml CSVキー項目名を指定  ・-・・機能種類    ・・・テーブル名    ・・--CSV キー項目一致(列) </param>     
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>
-        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, GlobalConfig.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, AppGlobals.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             // Set after the chained constructor, which has already called Initialize and
@@ -529,7 +529,7 @@ namespace AlneNix
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>     
         /// <param name="_ddList">プルダウンリストの選択肢</param>
-        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, GlobalConfig.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, AppGlobals.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _CKey, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             if (_ddList != null)
@@ -537,9 +537,9 @@ namespace AlneNix
                 this.ddList = _ddList;
                 // The cMiteigi choice is appended to the caller's list itself, so a list shared by
                 // several items gains it once and every sharer sees it.
-                if (!ddList.Contains(GlobalConfig.cMiteigi))
+                if (!ddList.Contains(AppGlobals.cMiteigi))
                 {
-                    ddList.Add(GlobalConfig.cMiteigi);
+                    ddList.Add(AppGlobals.cMiteigi);
                 }
             }
         }
@@ -554,16 +554,16 @@ namespace AlneNix
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>     
         /// <param name="_ddDict">プルダウンリストの選択肢</param>
-        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, GlobalConfig.AttribType _atr, Dictionary<object, string> _ddDict, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, string _CKey, object _DefVal, AppGlobals.AttribType _atr, Dictionary<object, string> _ddDict, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _CKey, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             if (_ddDict != null)
             {
                 this.ddDict = _ddDict;
                 // The dictionary is keyed by object; cMiteigi is added as both key and label.
-                if (!ddDict.ContainsKey(GlobalConfig.cMiteigi))
+                if (!ddDict.ContainsKey(AppGlobals.cMiteigi))
                 {
-                    ddDict.Add(GlobalConfig.cMiteigi, GlobalConfig.cMiteigi);
+                    ddDict.Add(AppGlobals.cMiteigi, AppGlobals.cMiteigi);
                 }
             }
         }
@@ -575,7 +575,7 @@ namespace AlneNix
         /// <param name="_Comment">この項目の注意書き</param>     
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>
-        public ConfigItem(ConfigFunction _Fnc, System.Windows.Forms.Panel _pnl, string _Title, string _Comment, object _DefVal, GlobalConfig.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, System.Windows.Forms.Panel _pnl, string _Title, string _Comment, object _DefVal, AppGlobals.AttribType _atr, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             // Panel is assigned after Initialize has already run, so nothing in registration
@@ -594,15 +594,15 @@ namespace AlneNix
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>     
         /// <param name="_ddList">プルダウンリストの選択肢</param>
-        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, object _DefVal, GlobalConfig.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, string _Title, string _Comment, object _DefVal, AppGlobals.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             if (_ddList != null)
             {
                 this.ddList = _ddList;
-                if (!ddList.Contains(GlobalConfig.cMiteigi))
+                if (!ddList.Contains(AppGlobals.cMiteigi))
                 {
-                    ddList.Add(GlobalConfig.cMiteigi);
+                    ddList.Add(AppGlobals.cMiteigi);
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace AlneNix
         /// <param name="_DefVal">この項目の初めの値</param>     
         /// <param name="_atr">グループ設定の有無</param>     
         /// <param name="_ddList">プルダウンリストの選択肢</param>
-        public ConfigItem(ConfigFunction _Fnc, System.Windows.Forms.Panel _pnl, string _Title, string _Comment, string _Entry, string _CKey, object _DefVal, GlobalConfig.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
+        public ConfigItem(ConfigFunction _Fnc, System.Windows.Forms.Panel _pnl, string _Title, string _Comment, string _Entry, string _CKey, object _DefVal, AppGlobals.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _DefVal, _atr, _canConfig, _InpMinMax)
         {
             if (_pnl != null)
@@ -626,16 +626,16 @@ namespace AlneNix
             if (_ddList != null)
             {
                 this.ddList = _ddList;
-                if (!ddList.Contains(GlobalConfig.cMiteigi))
+                if (!ddList.Contains(AppGlobals.cMiteigi))
                 {
-                    ddList.Add(GlobalConfig.cMiteigi);
+                    ddList.Add(AppGlobals.cMiteigi);
                 }
             }
     }
         /// <summary>
         /// 初期化
         /// </summary>
-        private void Initialize(ConfigFunction _Fnc, string _Title, string _Comment, string _Section, string _Entry, string _CKey, object _DefVal, GlobalConfig.AttribType _atr, List<string> _ddList, System.Windows.Forms.Panel _pnl, bool _canC, int[] _InpMax)
+        private void Initialize(ConfigFunction _Fnc, string _Title, string _Comment, string _Section, string _Entry, string _CKey, object _DefVal, AppGlobals.AttribType _atr, List<string> _ddList, System.Windows.Forms.Panel _pnl, bool _canC, int[] _InpMax)
         {
             this.Title = _Title;
             this.Comment = _Comment;
@@ -663,9 +663,9 @@ namespace AlneNix
             if (_ddList != null)
             {
                 this.ddList = _ddList;
-                if (!ddList.Contains(GlobalConfig.cMiteigi))
+                if (!ddList.Contains(AppGlobals.cMiteigi))
                 {
-                    ddList.Add(GlobalConfig.cMiteigi);
+                    ddList.Add(AppGlobals.cMiteigi);
                 }
             }
             else
@@ -685,15 +685,15 @@ namespace AlneNix
         /// Shared by every bool item; changing it from one item changes the choices for all of
         /// them.
         /// </summary>
-        private static List<string> boolChoices = new List<string>() { "ON", "OFF", GlobalConfig.cMiteigi };
+        private static List<string> boolChoices = new List<string>() { "ON", "OFF", AppGlobals.cMiteigi };
 
         /// <summary>
         /// ユーザ設定換算を行う。
         /// </summary>
-        public string SetUserID(GlobalConfig.AttribType atr)
+        public string SetUserID(AppGlobals.AttribType atr)
         {
             string str = "";
-            if (atr == GlobalConfig.AttribType.pub)
+            if (atr == AppGlobals.AttribType.pub)
             {
                 if (ConfigRegistry.PubUserName != "")
                 {
@@ -711,7 +711,7 @@ namespace AlneNix
                     str = "ALL";
                 }
             }
-            else if (atr == GlobalConfig.AttribType.sys)
+            else if (atr == AppGlobals.AttribType.sys)
             {
                 /// 機器設定はグループ設定でも運用外として扱われ、All以外は存在しないはず
                 str = "ALL";
@@ -719,7 +719,7 @@ namespace AlneNix
             else
             {
                 /// 個別設定
-                return GlobalConfig.MyUserID;
+                return AppGlobals.MyUserID;
             }
 
             return str;
@@ -1086,7 +1086,7 @@ namespace AlneNix
                 if (se_.fnc == set._ParentFnc)
                 {
                     // Fukumu keeps the same item from being added twice to its group.
-                    if (!StringHelper.Fukumu(se_.lst, set))
+                    if (!TextExtensions.Fukumu(se_.lst, set))
                     {
                         se_.lst.Add(set);
                     }

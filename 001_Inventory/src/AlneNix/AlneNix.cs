@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Net.Mail;
-using NonMail;
 using System.Management;
 using System.Net.NetworkInformation;
 
@@ -22,12 +21,12 @@ namespace AlneNix
             value = @"abc";
             // Either non-empty value clears value, so the NotIn test below sees an empty value
             // whenever that branch ran.
-            if (StringChecks.isNotNull(value) || StringChecks.isNotNull(extra))
+            if (TextExtensions.isNotNull(value) || TextExtensions.isNotNull(extra))
             {
                 value = string.Empty;
             }
             
-            if (StringChecks.NotIn(value, "", "") && StringChecks.NotIn(kind, 2, 4, 5))
+            if (TextExtensions.NotIn(value, "", "") && TextExtensions.NotIn(kind, 2, 4, 5))
             {
                 value = "kkk";
             }

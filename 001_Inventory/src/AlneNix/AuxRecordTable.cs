@@ -9,10 +9,10 @@ namespace AlneNix
         {
             tName = AppGlobals.ZaisTbl;
         }
-        public AuxRecordTable(DatabaseClient _LL)
+        public AuxRecordTable(InventoryCalculator _LL)
         {
             // Uses the given client in place of the default.
-            DBL = _LL;
+            DbControl = _LL;
             tName = AppGlobals.ZaisTbl;
         }
         public AuxRecordTable(bool _AutoCommit)
@@ -20,10 +20,10 @@ namespace AlneNix
         {
             tName = AppGlobals.ZaisTbl;
         }
-        public AuxRecordTable(DatabaseClient _LL, bool _AutoCommit)
+        public AuxRecordTable(InventoryCalculator _LL, bool _AutoCommit)
             : base(_AutoCommit)
         {
-            DBL = _LL;
+            DbControl = _LL;
             tName = AppGlobals.ZaisTbl;
         }
     }

@@ -6,34 +6,34 @@ namespace AlneNix
     /// </summary>
     public class ContRecordTable : QueryReader
     {
-        public DataDbConnection ContLibrary;
+        public ContStore ContLibrary;
 
         public ContRecordTable()
         {
             TContDataSet(AppGlobals.CL);
         }
-        public ContRecordTable(DataDbConnection ContLib)
+        public ContRecordTable(ContStore ContLib)
         {
             TContDataSet(ContLib);
         }
-        public ContRecordTable(DbLibrary dbl)
+        public ContRecordTable(SqlBuilder dbl)
         {
             SetDBCtrl(dbl);
-            if (this.DBL != null && this.DBL.teigi != null)
+            if (this.DbControl != null && this.DbControl.teigi != null)
             {
-                tName = this.DBL.teigi.Cont.SchmTbl;
+                tName = this.DbControl.teigi.Cont.SchmTbl;
             }
         }
         //-------------------------------------------------------------------------------------------
         //	TCont
         //-------------------------------------------------------------------------------------------
-        public void TContDataSet(DataDbConnection ContLib)
+        public void TContDataSet(ContStore ContLib)
         {
             SetDBCtrl(ContLib);
             ContLibrary = ContLib;
-            if (this.DBL != null && this.DBL.teigi != null)
+            if (this.DbControl != null && this.DbControl.teigi != null)
             {
-                tName = this.DBL.teigi.Cont.SchmTbl;
+                tName = this.DbControl.teigi.Cont.SchmTbl;
             }
         }
         
@@ -48,10 +48,10 @@ namespace AlneNix
             //-------------------------------------
             //DB接続不備考慮
             //-------------------------------------
-            AppGlobals.Err.ExitEmg(MessageText.TransMsg(31790) + " TContData");
+            AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TContData");
             // Both messages come before SetRecord, so every call to Add reports them even when the
             // record is then posted.
-            AppGlobals.UL.MsgS(MessageText.TransMsg(31791));
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
 
             // Add mode always posts, whatever AutoCommit is.
             return SetRecord(rc, true);
@@ -85,21 +85,21 @@ namespace AlneNix
             VStr = "";
             // Each column and value starts with a comma so the steps can be reordered or dropped
             // freely; the leading comma is cut once after the last one.
-            FStr += ",USERID"; VStr += "," + DBL.MojiIns(rc.UserID);
+            FStr += ",USERID"; VStr += "," + DbControl.MojiIns(rc.UserID);
             FStr += ",GROUPLEVEL"; VStr += "," + rc.GroupLevel.ToString();
-            FStr += ",SECTION"; VStr += "," + DBL.MojiIns(rc.Section);
-            FStr += ",ENTRY"; VStr += "," + DBL.MojiIns(rc.Entry);
-            FStr += ",CKEY"; VStr += "," + DBL.MojiIns(rc.CKey);
-            FStr += ",STRVAL"; VStr += "," + DBL.MojiIns(rc.StrVal);
+            FStr += ",SECTION"; VStr += "," + DbControl.MojiIns(rc.Section);
+            FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
+            FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
+            FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
             // Numbers go in as ToString() with the current culture, so the number format must suit
             // the SQL text.
             FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
-            FStr += ",TEXTVAL"; VStr += "," + DBL.MojiInsLarge(rc.TextVal);
+            FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             // INPUTDATE and INPUTUSER always come from today's date and the current user, never
             // from rc.
             FStr += ",INPUTDATE"; VStr += "," + ContLibrary.TodayInputDate(false, false).ToString();
-            FStr += ",INPUTUSER"; VStr += "," + DBL.MojiIns(AppSettings.MyUserID);
+            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppSettings.MyUserID);
             //--削れ
             FStr = FStr.Remove(0, 1);
             VStr = VStr.Remove(0, 1);
@@ -114,13 +114,13 @@ namespace AlneNix
         {
             FStr = "";
             FStr += " and ";
-            FStr += "USERID = " + DBL.MojiIns(rc.UserID);
+            FStr += "USERID = " + DbControl.MojiIns(rc.UserID);
             FStr += " and ";
-            FStr += "SECTION = " + DBL.MojiIns(rc.Section);
+            FStr += "SECTION = " + DbControl.MojiIns(rc.Section);
             FStr += " and ";
-            FStr += "ENTRY = " + DBL.MojiIns(rc.Entry);
+            FStr += "ENTRY = " + DbControl.MojiIns(rc.Entry);
             FStr += " and ";
-            FStr += "CKEY = " + DBL.MojiIns(rc.CKey);
+            FStr += "CKEY = " + DbControl.MojiIns(rc.CKey);
             // Drops the leading " and " (5 characters), leaving "USERID = ... and ... CKEY = ...".
             FStr = FStr.Remove(0, 5);
 

@@ -116,7 +116,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    if (StringChecks.isNotNull(this.Database))
+                    if (TextExtensions.isNotNull(this.Database))
                     {
                         return this.Database + ".".ToString(CultureInfo.InvariantCulture) + this.Schema;
                     }

@@ -12,8 +12,8 @@ namespace AlneNix
 	/// </summary>
 	public class InputQueryForm : Form
 	{
-		private DataDbConnection dbConn = AppGlobals.CL;
-		private MessageHelper msgHelper = AppGlobals.UL;
+		private ContStore dbConn = AppGlobals.CL;
+		private AppUtilities msgHelper = AppGlobals.UL;
 		private AppContext appCtx = AppGlobals.NN;
 
 		/// <summary>
@@ -53,9 +53,9 @@ namespace AlneNix
 		{
 			InitializeComponent();
 
-			if (StringChecks.isNotNull(AppSettings.FontNameSys))
+			if (TextExtensions.isNotNull(AppGlobals.FontNameSys))
 			{
-				this.Font = new Font(AppSettings.FontNameSys, this.Font.Size, this.Font.Style, this.Font.Unit);
+				this.Font = new Font(AppGlobals.FontNameSys, this.Font.Size, this.Font.Style, this.Font.Unit);
 			}
 
 
@@ -190,7 +190,7 @@ namespace AlneNix
 
 			// For the dialog whose caption is message 38005, the first row's radio list starts
 			// with nothing selected (index -1).
-			if (this.Text == MessageText.TransMsg(38005))
+			if (this.Text == MessageTranslator.TransMsg(38005))
 			{
 				QueryPart1.Radio0.rBtns[0].Checked = false;
 				QueryPart1.Radio0.fldItemIndex = -1;
@@ -982,16 +982,16 @@ namespace AlneNix
 				// button text. Otherwise it holds the message of the first item that has one.
 				if (this.Text != AppSettings.MySystemName)
 				{
-					AppGlobals.Log.Write(1, this.Text, MessageText.TransMsg(31649) + "=" + ((System.Windows.Forms.Button)sender).Text, "", true);
+					AppGlobals.Log.Write(1, this.Text, MessageTranslator.TransMsg(31649) + "=" + ((System.Windows.Forms.Button)sender).Text, "", true);
 				}
 				else
 				{
 					int PrcText = 0;
 					while (InputQueries != null && PrcText < InputQueries.Length)
 					{
-						if (StringChecks.isNull(InputQueries[PrcText].Msg) == false)
+						if (TextExtensions.isNull(InputQueries[PrcText].Msg) == false)
 						{
-							AppGlobals.Log.Write(1, MessageText.TransMsg(31650), InputQueries[PrcText].Msg, MessageText.TransMsg(31649) + "=" + ((System.Windows.Forms.Button)sender).Text, true);
+							AppGlobals.Log.Write(1, MessageTranslator.TransMsg(31650), InputQueries[PrcText].Msg, MessageTranslator.TransMsg(31649) + "=" + ((System.Windows.Forms.Button)sender).Text, true);
 							break;
 						}
 						PrcText = PrcText + 1;
@@ -1148,7 +1148,7 @@ namespace AlneNix
 			BtnCancel.Name = "BtnCancel";
 			BtnCancel.Size = new System.Drawing.Size(65, 20);
 			BtnCancel.TabIndex = 2;
-			BtnCancel.Text = MessageText.TransMsg(3770);
+			BtnCancel.Text = MessageTranslator.TransMsg(3770);
 			BtnCancel.UseVisualStyleBackColor = true;
 			BtnCancel.Click += new System.EventHandler(Button_Click);
 			//
@@ -1159,7 +1159,7 @@ namespace AlneNix
 			BtnYes.Name = "BtnYes";
 			BtnYes.Size = new System.Drawing.Size(65, 20);
 			BtnYes.TabIndex = 1;
-			BtnYes.Text = MessageText.TransMsg(31651);
+			BtnYes.Text = MessageTranslator.TransMsg(31651);
 			BtnYes.UseVisualStyleBackColor = true;
 			BtnYes.Click += new System.EventHandler(Button_Click);
 			//
@@ -1170,7 +1170,7 @@ namespace AlneNix
 			BtnNo.Name = "BtnNo";
 			BtnNo.Size = new System.Drawing.Size(65, 20);
 			BtnNo.TabIndex = 3;
-			BtnNo.Text = MessageText.TransMsg(31652);
+			BtnNo.Text = MessageTranslator.TransMsg(31652);
 			BtnNo.UseVisualStyleBackColor = true;
 			BtnNo.Click += new System.EventHandler(Button_Click);
 			//
@@ -1201,7 +1201,7 @@ namespace AlneNix
 			BtnSet.Name = "BtnSet";
 			BtnSet.Size = new System.Drawing.Size(65, 20);
 			BtnSet.TabIndex = 8;
-			BtnSet.Text = MessageText.TransMsg(3402);
+			BtnSet.Text = MessageTranslator.TransMsg(3402);
 			BtnSet.UseVisualStyleBackColor = true;
 			BtnSet.Click += new System.EventHandler(Button_Click);
 			//
@@ -1212,7 +1212,7 @@ namespace AlneNix
 			BtnNoNeed.Name = "BtnNoNeed";
 			BtnNoNeed.Size = new System.Drawing.Size(65, 20);
 			BtnNoNeed.TabIndex = 4;
-			BtnNoNeed.Text = MessageText.TransMsg(18949);
+			BtnNoNeed.Text = MessageTranslator.TransMsg(18949);
 			BtnNoNeed.UseVisualStyleBackColor = true;
 			BtnNoNeed.Click += new System.EventHandler(Button_Click);
 			//
@@ -1224,7 +1224,7 @@ namespace AlneNix
 			BtnAbort.Name = "BtnAbort";
 			BtnAbort.Size = new System.Drawing.Size(65, 20);
 			BtnAbort.TabIndex = 6;
-			BtnAbort.Text = MessageText.TransMsg(5953);
+			BtnAbort.Text = MessageTranslator.TransMsg(5953);
 			BtnAbort.UseVisualStyleBackColor = false;
 			BtnAbort.Click += new System.EventHandler(Button_Click);
 			//
@@ -1235,7 +1235,7 @@ namespace AlneNix
 			BtnIgnore.Name = "BtnIgnore";
 			BtnIgnore.Size = new System.Drawing.Size(65, 20);
 			BtnIgnore.TabIndex = 5;
-			BtnIgnore.Text = MessageText.TransMsg(31653);
+			BtnIgnore.Text = MessageTranslator.TransMsg(31653);
 			BtnIgnore.UseVisualStyleBackColor = true;
 			BtnIgnore.Click += new System.EventHandler(Button_Click);
 			//
@@ -1246,7 +1246,7 @@ namespace AlneNix
 			BtnJikkou.Name = "BtnJikkou";
 			BtnJikkou.Size = new System.Drawing.Size(65, 20);
 			BtnJikkou.TabIndex = 7;
-			BtnJikkou.Text = MessageText.TransMsg(3988);
+			BtnJikkou.Text = MessageTranslator.TransMsg(3988);
 			BtnJikkou.UseVisualStyleBackColor = false;
 			BtnJikkou.Click += new System.EventHandler(Button_Click);
 			//
@@ -1257,7 +1257,7 @@ namespace AlneNix
 			BtnAll.Name = "BtnAll";
 			BtnAll.Size = new System.Drawing.Size(65, 20);
 			BtnAll.TabIndex = 9;
-			BtnAll.Text = MessageText.TransMsg(33115);
+			BtnAll.Text = MessageTranslator.TransMsg(33115);
 			BtnAll.UseVisualStyleBackColor = false;
 			BtnAll.Click += new System.EventHandler(Button_Click);
 			//
@@ -1268,7 +1268,7 @@ namespace AlneNix
 			BtnYesToAll.Name = "BtnYesToAll";
 			BtnYesToAll.Size = new System.Drawing.Size(65, 20);
 			BtnYesToAll.TabIndex = 10;
-			BtnYesToAll.Text = MessageText.TransMsg(33116);
+			BtnYesToAll.Text = MessageTranslator.TransMsg(33116);
 			BtnYesToAll.UseVisualStyleBackColor = false;
 			BtnYesToAll.Click += new System.EventHandler(Button_Click);
 			//
@@ -1279,7 +1279,7 @@ namespace AlneNix
 			BtnNoToAll.Name = "BtnNoToAll";
 			BtnNoToAll.Size = new System.Drawing.Size(65, 20);
 			BtnNoToAll.TabIndex = 11;
-			BtnNoToAll.Text = MessageText.TransMsg(33117);
+			BtnNoToAll.Text = MessageTranslator.TransMsg(33117);
 			BtnNoToAll.UseVisualStyleBackColor = false;
 			BtnNoToAll.Click += new System.EventHandler(Button_Click);
 			//
@@ -1362,7 +1362,7 @@ namespace AlneNix
 			BtnPreview.Name = "BtnPreview";
 			BtnPreview.Size = new System.Drawing.Size(65, 20);
 			BtnPreview.TabIndex = 12;
-			BtnPreview.Text = MessageText.TransMsg(37025);
+			BtnPreview.Text = MessageTranslator.TransMsg(37025);
 			BtnPreview.UseVisualStyleBackColor = false;
 			BtnPreview.Click += new System.EventHandler(Button_Click);
 			//

@@ -169,7 +169,7 @@ namespace AlneNix
         {
             // Runs when a button is checked and also when it is unchecked. It writes the sender's
             // Tag into the shared setting.
-            MessageText.SelectedLanguage = ((RadioButton)sender).Tag.ToString();
+            MessageTranslator.SelectedLanguage = ((RadioButton)sender).Tag.ToString();
         }
         protected override void Dispose(bool disposing)
         {

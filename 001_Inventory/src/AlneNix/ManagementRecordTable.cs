@@ -5,22 +5,22 @@ namespace AlneNix
     /// </summary>
     public class ManagementRecordTable : ContRecordTable
     {
-        public MngeDbLibrary MngeLibrary;
+        public SettingStore MngeLibrary;
 
-        public ManagementRecordTable(MngeDbLibrary MngeLib)
+        public ManagementRecordTable(SettingStore MngeLib)
         {
             TMngeDataSet(MngeLib);
         }
         //-------------------------------------------------------------------
         //	TMnge
         //-------------------------------------------------------------------
-        public void TMngeDataSet(MngeDbLibrary MngeLib)
+        public void TMngeDataSet(SettingStore MngeLib)
         {
             SetDBCtrl(MngeLib);
             MngeLibrary = MngeLib;
-            if (this.DBL != null && this.DBL.teigi != null)
+            if (this.DbControl != null && this.DbControl.teigi != null)
             {
-                tName = this.DBL.teigi.Mnge.SchmTbl;
+                tName = this.DbControl.teigi.Mnge.SchmTbl;
             }
         }
         //-------------------------------------------------------------------
@@ -34,8 +34,8 @@ namespace AlneNix
             //-------------------------------------
             //DB接続不備考慮
             //-------------------------------------
-            AppGlobals.Err.ExitEmg(MessageText.TransMsg(31790) + " TMngeData");
-            AppGlobals.UL.MsgS(MessageText.TransMsg(31791));
+            AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TMngeData");
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
             return SetRecord(rc, true);
         }
         public bool AddSumi(TMngeRc rc)
@@ -61,19 +61,19 @@ namespace AlneNix
             FStr = "";
             VStr = "";
             // Each pair starts with a comma that is stripped once after the list.
-            FStr += ",USERID"; VStr += "," + DBL.MojiIns(rc.UserID);
+            FStr += ",USERID"; VStr += "," + DbControl.MojiIns(rc.UserID);
             FStr += ",GROUPLEVEL"; VStr += "," + rc.GroupLevel.ToString();
-            FStr += ",SECTION"; VStr += "," + DBL.MojiIns(rc.Section);
-            FStr += ",ENTRY"; VStr += "," + DBL.MojiIns(rc.Entry);
-            FStr += ",CKEY"; VStr += "," + DBL.MojiIns(rc.CKey);
-            FStr += ",STRVAL"; VStr += "," + DBL.MojiIns(rc.StrVal);
+            FStr += ",SECTION"; VStr += "," + DbControl.MojiIns(rc.Section);
+            FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
+            FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
+            FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
             FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
-            FStr += ",TEXTVAL"; VStr += "," + DBL.MojiInsLarge(rc.TextVal);
+            FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             // Unlike SetRecord and the parent's Insert, the second TodayInputDate argument here is
             // true.
             FStr += ",INPUTDATE"; VStr += "," + MngeLibrary.TodayInputDate(false, true).ToString();
-            FStr += ",INPUTUSER"; VStr += "," + DBL.MojiIns(AppSettings.MyUserID);
+            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppSettings.MyUserID);
             //--削れ
             FStr = FStr.Remove(0, 1);
             // Strips the leading comma so the lists start with USERID.
@@ -88,13 +88,13 @@ namespace AlneNix
         {
             FStr = "";
             FStr += " and ";
-            FStr += "USERID = " + DBL.MojiIns(rc.UserID);
+            FStr += "USERID = " + DbControl.MojiIns(rc.UserID);
             FStr += " and ";
-            FStr += "SECTION = " + DBL.MojiIns(rc.Section);
+            FStr += "SECTION = " + DbControl.MojiIns(rc.Section);
             FStr += " and ";
-            FStr += "ENTRY = " + DBL.MojiIns(rc.Entry);
+            FStr += "ENTRY = " + DbControl.MojiIns(rc.Entry);
             FStr += " and ";
-            FStr += "CKEY = " + DBL.MojiIns(rc.CKey);
+            FStr += "CKEY = " + DbControl.MojiIns(rc.CKey);
             // Removes the leading " and " (5 characters).
             FStr = FStr.Remove(0, 5);
 

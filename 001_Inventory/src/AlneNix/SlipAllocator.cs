@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using O2S.Components.PDFView4NET;
 using Microsoft.CSharp;
 namespace AlneNix
 {
@@ -40,7 +39,7 @@ namespace AlneNix
                             // The project row must have a real POrder, not the shared multi-order
                             // marker. Otherwise there is no single slip to read and the fetch
                             // reports false.
-                            if (StringChecks.isNotNull(ProjectSlip.POrder) && ProjectSlip.POrder != AppSettings.cFukuSuuPOrder)
+                            if (TextExtensions.isNotNull(ProjectSlip.POrder) && ProjectSlip.POrder != AppSettings.cFukuSuuPOrder)
                             {
                                 if (!SlipData.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Sql.MakePOrderEKStr(ProjectSlip.POrder, ProjectSlip.PEda, 0)))
                                 {
@@ -52,14 +51,14 @@ namespace AlneNix
                                 // For these statuses the ordering uses the KVOL held before the
                                 // current edit, so the row matching the earlier quantity sorts
                                 // first.
-                                if (StringChecks.In(pd.PStatus, new[] { 10, 102, 7, 72, 8, 82 }))
+                                if (TextExtensions.In(pd.PStatus, new[] { 10, 102, 7, 72, 8, 82 }))
                                     SortStr = " order by (case when KVOL=" + Sql.KakkoF(pd.GetOldDcm("KVOL")) + " then 0 else 1 END)";
                                 else
                                     SortStr = " order by (case when KVOL=" + Sql.KakkoF(pd.KVol) + " then 0 else 1 END)";
                                 // With DoSeiban 1 the own-slip query is unioned with the same-part
                                 // rows built in the outer branch, and the outer ordering replaces
                                 // SortStr.
-                                if (StringChecks.In(pd.DoSeiban, new[] { 1 }))
+                                if (TextExtensions.In(pd.DoSeiban, new[] { 1 }))
                                     SqlStr = SelectPrefix + " select h.* from (" + UnionPart + " union " + SqlStr + ") h " + OrderByClause;
                                 else
                                     SqlStr = SqlStr + SortStr;
@@ -79,12 +78,12 @@ namespace AlneNix
                 // ' ==================================================
                 // ' 単品データ取り出し
                 // ' 親子指示で、引き算がないなら単品データをそのまま返す。
-                if (StringChecks.isNotNull(pd.POrder))
+                if (TextExtensions.isNotNull(pd.POrder))
                     OrderByClause = " order by (case when (PORDER=" + Sql.MojiIns(pd.POrder) + " and PEDA=" + pd.PEda.ToString() + ") then 0 else 1 end)";
                 if (!Data.GetSQL("select 0 as HID,PORDER,PEDA,HVOL as KVOL from " + AppGlobals.LnkPTbl + " where SEIBAN=" + Sql.MojiIns(pd.Seiban) + " and BEDA=" + pd.BEda.ToString() + OrderByClause))
                     JF = false;
             }
-            else if (StringChecks.In(pd.DoSeiban, new[] { 0 }))
+            else if (TextExtensions.In(pd.DoSeiban, new[] { 0 }))
             {
                 JF = NormalGet(Data);
             }
@@ -102,9 +101,9 @@ namespace AlneNix
                 }
 
                 // 直前の指示を取り出す。
-                if (StringChecks.isNotNull(pd.POrder))
+                if (TextExtensions.isNotNull(pd.POrder))
                     OrderByClause = " order by (case when (h.SEIBAN=" + Sql.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda.ToString() + ") then 0 else 1 end),(case when (h.IPORDER=" + Sql.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda.ToString() + ") then 0 else 1 end)";
-                else if (StringChecks.In(pd.DoSeiban, new[] { 1 }))
+                else if (TextExtensions.In(pd.DoSeiban, new[] { 1 }))
                     OrderByClause = " order by (case when (h.SEIBAN=" + Sql.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda.ToString() + ") then 0 else 1 end),(case when " + Sql.IsNull("h.IPORDER") + " then 0 else 1 end),(case when h.KVOL=" + Sql.KakkoF(pd.KVol) + " then 0 else 1 end)";
                 else
                     OrderByClause = " order by (case when (h.SEIBAN=" + Sql.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda.ToString() + ") then 0 else 1 end),(case when h.KVOL=" + Sql.KakkoF(pd.KVol) + " then 0 else 1 end)";
@@ -118,9 +117,9 @@ namespace AlneNix
                     do
                         SaikiStr = Sql.PlusOr(SaikiStr) + "(h.IPORDER=" + Sql.MojiIns(MP.POrder) + " and h.IEDA=" + MP.PEda.ToString() + ")";
                     while (MP.Next());
-                    if (StringChecks.isNotNull(SaikiStr))
+                    if (TextExtensions.isNotNull(SaikiStr))
                     {
-                        if (StringChecks.isNotNull(pd.POrder))
+                        if (TextExtensions.isNotNull(pd.POrder))
                             OrderByClause = " order by (case when (h.SEIBAN=" + Sql.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda.ToString() + ") then 0 else 1 end),(case when (h.IPORDER=" + Sql.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda.ToString() + ") then 0 else (case when (" + SaikiStr + ") then 2 else 1 end) end)";
                         else
                             OrderByClause = OrderByClause + ",(case when (" + SaikiStr + ") then 3 else 2 end)";
@@ -133,7 +132,7 @@ namespace AlneNix
                 // prefixed by it.
                 UnionPart = " select h.* from " + AppGlobals.HikiTbl + " h," + AppGlobals.SlipTbl + " s,saiki  where h.IPORDER=saiki.koip and h.IEDA=saiki.koed and s.PORDER=h.PORDER and s.PEDA=h.PEDA and h.CODE=" + Sql.MojiIns(pd.Code) + " and h.OYACODE = " + Sql.MojiIns(ProjectSlip.Code) + " and s.CODE=" + Sql.MojiIns(ProjectSlip.Code);
 
-                if (StringChecks.In(pd.DoSeiban, new[] { 1 }))
+                if (TextExtensions.In(pd.DoSeiban, new[] { 1 }))
                     JF = NormalGet(Data);
                 else
                 {
@@ -208,7 +207,7 @@ namespace AlneNix
             else
             {
                 //未引き当ての工事別情報が未設定だったら、引当先の工事別情報を代入する。
-                if (StringChecks.isNull(hikiateSlip.Seiban))
+                if (TextExtensions.isNull(hikiateSlip.Seiban))
                 {
                     hikiateSlip.Seiban = oyaSlipRc.Seiban;
                     hikiateSlip.BEda = oyaSlipRc.BEda;
@@ -267,13 +266,13 @@ namespace AlneNix
         public void SetSeibanHikiZumiOnly(HikiTable hd)
         {
             // Rows with no supplier order, or with DoSeiban 0, carry no Seiban down.
-            if (StringChecks.isNull(hd.iPOrder) || hd.DoSeiban == 0)
+            if (TextExtensions.isNull(hd.iPOrder) || hd.DoSeiban == 0)
                 return;
             SlipRecord SlipRc = new SlipRecord();
             // Only a supplier slip that has no Seiban yet is stamped. Because a stamped slip no
             // longer matches this condition, recursing through its detail rows stops at slips that
             // are already set.
-            if (SlipRc.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Sql.MakePOrderEKStr(hd.iPOrder, hd.iEda, 0)) && StringChecks.isNull(SlipRc.Seiban))
+            if (SlipRc.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Sql.MakePOrderEKStr(hd.iPOrder, hd.iEda, 0)) && TextExtensions.isNull(SlipRc.Seiban))
             {
                 SlipRc.Seiban = hd.Seiban;
                 SlipRc.BEda = hd.BEda;

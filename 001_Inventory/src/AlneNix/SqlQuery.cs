@@ -27,7 +27,7 @@ namespace AlneNix
                     Where.Clear();
                 }
                 // Empty WHERE text leaves Where cleared, with no conditions.
-                if (StringChecks.isNull(this.e) == false)
+                if (TextExtensions.isNull(this.e) == false)
                 {
                     Where.Analyze(this.e);
                 }
@@ -55,7 +55,7 @@ namespace AlneNix
                                 {
                                     //テーブル別名が一緒かも
                                     if (fld.TableAliasName == table.TableAliasName ||
-                                        (StringChecks.isNull(fld.TableAliasName) && From.SqlTables.Count == 1))
+                                        (TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1))
                                     {
                                         if (fld.FieldName == "*") //全カラムフィールドの場合
                                         {
@@ -107,19 +107,19 @@ namespace AlneNix
             {
                 get
                 {
-                    if (StringChecks.isNull(_queryStr))
+                    if (TextExtensions.isNull(_queryStr))
                     {
                         // The full text is rebuilt only while the cached text is empty. The clause
                         // setters below do not reset it, so a rebuilt value goes stale after later
                         // edits.
-                        _queryStr = UL.BetweenAddStr(" ", c, this.d, this.e);
+                        _queryStr = AppStartup.Ui.BetweenAddStr(" ", c, this.d, this.e);
                     }
                     return _queryStr;
                 }
                 set
                 {
                     string _tempstr = value.Trim();
-                    _tempstr = UL.DelSQLSpc(_tempstr);
+                    _tempstr = AppStartup.Ui.DelSQLSpc(_tempstr);
                     _queryStr = _tempstr;
                     string _rest;
                     // _rest is overwritten by each extraction. Only the remainder from the ORDER
@@ -144,7 +144,7 @@ namespace AlneNix
                 {
                     // This extracts lazily only when nothing is cached and a full query exists. It
                     // passes false where the QueryStr setter passes true.
-                    if (StringChecks.isNull(_withstr) && StringChecks.isNull(_queryStr) == false)
+                    if (TextExtensions.isNull(_withstr) && TextExtensions.isNull(_queryStr) == false)
                     {
                         string rest;
                         _withstr = SQL.GetWithStr(_queryStr, false, out rest);
@@ -155,7 +155,7 @@ namespace AlneNix
                 set
                 {
                     string _tempstr = value.Trim();
-                    _tempstr = UL.DelSQLSpc(_tempstr);
+                    _tempstr = AppStartup.Ui.DelSQLSpc(_tempstr);
                     _withstr = _tempstr;
                 }
 
@@ -167,7 +167,7 @@ namespace AlneNix
             {
                 get
                 {
-                    if (StringChecks.isNull(c) && StringChecks.isNull(_queryStr) == false)
+                    if (TextExtensions.isNull(c) && TextExtensions.isNull(_queryStr) == false)
                     {
                         string rest;
                         c = SQL.GetSelectStr(_queryStr, false, out rest);
@@ -178,7 +178,7 @@ namespace AlneNix
                 set
                 {
                     string _tempstr = value.Trim();
-                    _tempstr = UL.DelSQLSpc(_tempstr);
+                    _tempstr = AppStartup.Ui.DelSQLSpc(_tempstr);
                     c = _tempstr;
                 }
 
@@ -202,7 +202,7 @@ namespace AlneNix
                 {
                     // Select is built from the stored select text only when it is still null. If
                     // both are empty, Select stays null.
-                    if (Select == null && StringChecks.isNull(c) == false)
+                    if (Select == null && TextExtensions.isNull(c) == false)
                     {
                         Select = new SelectClause(c);
                     }
@@ -216,7 +216,7 @@ namespace AlneNix
             {
                 get
                 {
-                    if (StringChecks.isNull(this.d) && StringChecks.isNull(_queryStr) == false)
+                    if (TextExtensions.isNull(this.d) && TextExtensions.isNull(_queryStr) == false)
                     {
                         string rest;
                         this.d = SQL.GetFromStr(_queryStr, false, out rest);
@@ -226,7 +226,7 @@ namespace AlneNix
                 set
                 {
                     string _tempstr = value.Trim();
-                    _tempstr = UL.DelSQLSpc(_tempstr);
+                    _tempstr = AppStartup.Ui.DelSQLSpc(_tempstr);
                     this.d = _tempstr;
                 }
             }
@@ -239,7 +239,7 @@ namespace AlneNix
                 get
                 {
                     // The table list is rebuilt from the FROM text only when it is null.
-                    if (From.SqlTables == null && StringChecks.isNull(this.d) == false)
+                    if (From.SqlTables == null && TextExtensions.isNull(this.d) == false)
                     {
                         From = new FromClause(this.d);
                     }
@@ -253,7 +253,7 @@ namespace AlneNix
             {
                 get
                 {
-                    if (StringChecks.isNull(this.e) && StringChecks.isNull(_queryStr) == false)
+                    if (TextExtensions.isNull(this.e) && TextExtensions.isNull(_queryStr) == false)
                     {
                         string rest;
                         this.e = SQL.GetWhereStr(_queryStr, false, out rest);
@@ -263,7 +263,7 @@ namespace AlneNix
                 set
                 {
                     string _tempstr = value.Trim();
-                    _tempstr = UL.DelSQLSpc(_tempstr);
+                    _tempstr = AppStartup.Ui.DelSQLSpc(_tempstr);
                     this.e = _tempstr;
                 }
             }
@@ -302,7 +302,7 @@ namespace AlneNix
                 get
                 {
                     // The conditions are rebuilt from the WHERE text only when none are held.
-                    if (Where.TSqlConditions == null && StringChecks.isNull(this.e) == false)
+                    if (Where.TSqlConditions == null && TextExtensions.isNull(this.e) == false)
                     {
                         Where = new WhereClause(this.e);
                     }
@@ -403,7 +403,7 @@ namespace AlneNix
             /// ALL/Distinct のキーワード部
             /// </summary>
             private string betweenselectandfieldstr;
-            private MessageHelper SqlUtil = AppGlobals.UL;
+            private AppUtilities SqlUtil = AppGlobals.UL;
 
 
             public SelectClause()
@@ -448,7 +448,7 @@ namespace AlneNix
 
                 get
                 {
-                    if (StringChecks.isNull(_selectstr))
+                    if (TextExtensions.isNull(_selectstr))
                     {
                         // The full text is rebuilt with a "Select " prefix only while the cached
                         // text is empty.
@@ -536,7 +536,7 @@ namespace AlneNix
                 {
                     // The fields are parsed lazily on first access from the stored clause text.
                     // With no text, this returns null.
-                    if (fieldlist == null && StringChecks.isNull(_selectclausestr) == false)
+                    if (fieldlist == null && TextExtensions.isNull(_selectclausestr) == false)
                     {
                         //定義取得
                         Analyze(_selectclausestr);
@@ -625,7 +625,7 @@ namespace AlneNix
             public void Analyze(string selectstr)
             {
 
-                if (StringChecks.isNull(selectstr))
+                if (TextExtensions.isNull(selectstr))
                 {
                     return;
                 }
@@ -694,7 +694,7 @@ namespace AlneNix
                     // unchanged.
                     return _betweenstr;
                 }
-                StringChecks.TextDelim(splist, " ");
+                TextExtensions.TextDelim(splist, " ");
                 _betweenstr = SqlUtil.ListToKugiriStr(splist, " ", 0, _isqlsplist);
                 selectstr = SqlUtil.ListToKugiriStr(splist, " ", _fieldfrom, 8);
                 return _betweenstr;
@@ -729,7 +729,7 @@ namespace AlneNix
             private string _tablename;
             private FromTable sqltable;
             private FieldDefinition teigifield;
-            protected MessageHelper SqlUtil = AppGlobals.UL;
+            protected AppUtilities SqlUtil = AppGlobals.UL;
 
 
             public SelectField()
@@ -757,7 +757,7 @@ namespace AlneNix
             /// <param name="fieldstr">対象の文字列</param>
             public void Analyze(string fieldstr)
             {
-                if (StringChecks.isNull(fieldstr)) { return; }
+                if (TextExtensions.isNull(fieldstr)) { return; }
 
                 _fieldstr = fieldstr;
                 //　as　での場合分け
@@ -768,8 +768,8 @@ namespace AlneNix
                 // the virtual name.
                 if (-1 < _posas)
                 {
-                    TableFieldName = StringChecks.SubstringPos(_fieldstr, 0, SqlUtil.PosTyousei(_posas - 1, 0, _fieldstr.Length));
-                    VirtualFieldName = StringChecks.SubstringPos(_fieldstr, SqlUtil.CalcStrEndPos(_posas, "as") + 1, _fieldstr.Length);
+                    TableFieldName = TextExtensions.SubstringPos(_fieldstr, 0, SqlUtil.PosTyousei(_posas - 1, 0, _fieldstr.Length));
+                    VirtualFieldName = TextExtensions.SubstringPos(_fieldstr, SqlUtil.CalcStrEndPos(_posas, "as") + 1, _fieldstr.Length);
                     DisplayFieldName = VirtualFieldName;
                     return;
                 }
@@ -779,8 +779,8 @@ namespace AlneNix
                 // alias.
                 if (-1 < _posspace)
                 {
-                    TableFieldName = StringChecks.SubstringPos(_fieldstr, 0, _posspace - 1).Trim();
-                    VirtualFieldName = StringChecks.SubstringPos(_fieldstr, SqlUtil.CalcStrEndPos(_posspace, " ") + 1, _fieldstr.Length);
+                    TableFieldName = TextExtensions.SubstringPos(_fieldstr, 0, _posspace - 1).Trim();
+                    VirtualFieldName = TextExtensions.SubstringPos(_fieldstr, SqlUtil.CalcStrEndPos(_posspace, " ") + 1, _fieldstr.Length);
                     DisplayFieldName = VirtualFieldName;
                     return;
                 }
@@ -804,15 +804,15 @@ namespace AlneNix
                     string backstr = "";
                     // AS is written only when a virtual name exists and differs from the field
                     // name. An alias equal to the field name is dropped.
-                    if (StringChecks.isNull(VirtualFieldName) || FieldName == VirtualFieldName)
+                    if (TextExtensions.isNull(VirtualFieldName) || FieldName == VirtualFieldName)
                     {
                         backstr = SqlUtil.BetweenAddStr(".", TableAliasName, FieldName);
                     }
-                    else if (StringChecks.isNull(TableAliasName) && StringChecks.isNotNull(VirtualFieldName))
+                    else if (TextExtensions.isNull(TableAliasName) && TextExtensions.isNotNull(VirtualFieldName))
                     {
                         backstr = FieldName + " as " + VirtualFieldName;
                     }
-                    else if (StringChecks.isNotNull(TableAliasName) && FieldName != VirtualFieldName)
+                    else if (TextExtensions.isNotNull(TableAliasName) && FieldName != VirtualFieldName)
                     {
                         backstr = SqlUtil.BetweenAddStr(".", TableAliasName, FieldName) + " as " + VirtualFieldName;
                     }
@@ -916,8 +916,8 @@ namespace AlneNix
                     while (-1 < _pos);
                     if (-1 < _posfirstkuk && 1 == _poskukfrom)//テーブル別名。フィールド名
                     {
-                        TableAliasName = StringChecks.SubstringPos(_tempstr, 0, _posfirstkuk - 1);
-                        FieldName = StringChecks.SubstringPos(_tempstr, _posfirstkuk + 1, _tempstr.Length);
+                        TableAliasName = TextExtensions.SubstringPos(_tempstr, 0, _posfirstkuk - 1);
+                        FieldName = TextExtensions.SubstringPos(_tempstr, _posfirstkuk + 1, _tempstr.Length);
                     }
                     else
                     {
@@ -978,7 +978,7 @@ namespace AlneNix
             private string _fromstr;
             private string _fromclausestr;
 
-            protected MessageHelper SqlUtil = AppGlobals.UL;
+            protected AppUtilities SqlUtil = AppGlobals.UL;
 
             public FromClause()
             {
@@ -1018,7 +1018,7 @@ namespace AlneNix
             /// <param name="fromstr">対象文字列</param>
             public void Analyze(string fromstr)
             {
-                if (StringChecks.isNull(fromstr)) { return; }
+                if (TextExtensions.isNull(fromstr)) { return; }
                 FromStr = fromstr;
                 _sqltablelist = new List<FromTable>();
 
@@ -1046,13 +1046,13 @@ namespace AlneNix
                             if (0 <= _keywordsearchpos)
                             {
                                 //キーワードの前が対象文字列
-                                other = StringChecks.SubstringPos(_joinedfromnamestr, 0, _keywordsearchpos - 1);
+                                other = TextExtensions.SubstringPos(_joinedfromnamestr, 0, _keywordsearchpos - 1);
                                 // The text before the keyword becomes one table. On the first pass
                                 // this is the base table, which has no join keyword.
                                 _sqltablelist.Add(new FromTable(other, _teigitable));
 
                                 //キーワード以降が対象文字列
-                                _joinedfromnamestr = StringChecks.SubstringPos(_joinedfromnamestr, _keywordsearchpos, _joinedfromnamestr.Length).Trim();//pos無しはこっちの処理の方が良い
+                                _joinedfromnamestr = TextExtensions.SubstringPos(_joinedfromnamestr, _keywordsearchpos, _joinedfromnamestr.Length).Trim();//pos無しはこっちの処理の方が良い
 
                                 // The next search starts just past this JOIN. A LEFT/INNER/etc.
                                 // already in front of it therefore stays with the table that
@@ -1060,7 +1060,7 @@ namespace AlneNix
                                 _searchstartpos = SqlUtil.SQLSearchPos("Join", _joinedfromnamestr, 0, TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko);
                                 _searchstartpos++;
                             }
-                            else if (StringChecks.isNotNull(_joinedfromnamestr))//繰り返し終わり
+                            else if (TextExtensions.isNotNull(_joinedfromnamestr))//繰り返し終わり
                             {
                                 //キーワードの前が対象文字列
                                 _sqltablelist.Add(new FromTable(_joinedfromnamestr, _teigitable));
@@ -1073,7 +1073,7 @@ namespace AlneNix
                                 break;
                             }
                         }
-                        while (StringChecks.isNotNull(_joinedfromnamestr));//最終的にうまく含まれていない場合分け
+                        while (TextExtensions.isNotNull(_joinedfromnamestr));//最終的にうまく含まれていない場合分け
                     }
                     else
                     {
@@ -1176,7 +1176,7 @@ namespace AlneNix
             {
                 get
                 {
-                    if (StringChecks.isNull(_fromstr))
+                    if (TextExtensions.isNull(_fromstr))
                     {
                         // The full text is rebuilt with a "From " prefix only while the cached
                         // text is empty.
@@ -1227,7 +1227,7 @@ namespace AlneNix
             private TeigiDatabase _teigi;
             private string _tablealiasname = "";
             private string _tablestr;
-            protected MessageHelper SqlUtil = AppGlobals.UL;
+            protected AppUtilities SqlUtil = AppGlobals.UL;
 
             public FromTable()
             {
@@ -1251,7 +1251,7 @@ namespace AlneNix
             /// <param name="tablestr">対象文字列 </param>
             public void Analyze(string tablestr)
             {
-                if (StringChecks.isNull(tablestr)) { return; }
+                if (TextExtensions.isNull(tablestr)) { return; }
                 //set
                 TableStr = tablestr;
 
@@ -1416,7 +1416,7 @@ namespace AlneNix
             {
                 get
                 {
-                    if (_joinonsqlconditions.TSqlConditions == null && StringChecks.isNull(_joinonconditionstr) == false)
+                    if (_joinonsqlconditions.TSqlConditions == null && TextExtensions.isNull(_joinonconditionstr) == false)
                     {
                         _joinonsqlconditions = new WhereClause(_joinonconditionstr);
                     }
@@ -1454,7 +1454,7 @@ namespace AlneNix
                         new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko,
                         TSQLSearchPosOptions.OpGetLastPos },
                         TDivideStrOpt.OpExceptKey);
-                    if (StringChecks.isNotNull(sitei))
+                    if (TextExtensions.isNotNull(sitei))
                     {
                         _databasename = sitei;
                         _tablename = tname;
@@ -1560,7 +1560,7 @@ namespace AlneNix
             private System.Collections.Generic.List<WhereCondition> sqlconditions;
 
 
-            private MessageHelper SqlUtil = AppGlobals.UL;
+            private AppUtilities SqlUtil = AppGlobals.UL;
 
             public WhereClause()
             {
@@ -1590,7 +1590,7 @@ namespace AlneNix
 
                 // Empty text or text under 2 characters is ignored. The previous conditions and
                 // strings stay as they were.
-                if (StringChecks.isNull(wherestr) || wherestr.Length < 2)
+                if (TextExtensions.isNull(wherestr) || wherestr.Length < 2)
                 {
                     return;
                 }
@@ -1643,10 +1643,10 @@ namespace AlneNix
                         _poscommon = _remainder.Length + 999;
                     }
                     //エイ、オア部分を調整して取得
-                    _condition = StringChecks.SubstringPos(_remainder, 0, _poscommon - 1).Trim();
+                    _condition = TextExtensions.SubstringPos(_remainder, 0, _poscommon - 1).Trim();
 
                     //残り
-                    _remainder = StringChecks.SubstringPos(_remainder, _poscommon, _remainder.Length + 999);
+                    _remainder = TextExtensions.SubstringPos(_remainder, _poscommon, _remainder.Length + 999);
                     //格納部分呼び出し
                     this.sqlconditions.Add(new WhereCondition(_condition));
                 }

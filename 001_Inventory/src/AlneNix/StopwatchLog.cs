@@ -39,8 +39,8 @@ namespace AlneNix
             _Result.Clear();
             _Count       = 1;
 
-            _Result.Add(MessageText.TransMsg(31654));
-            string Item  = _Count.ToString().PadLeft(3) + "  " + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StartTime) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StartTime - _StartTime) + "\t" + MessageText.TransMsg(6055) + "\t" + TimeFormatter.ConvS(_StartTime, false);
+            _Result.Add(MessageTranslator.TransMsg(31654));
+            string Item  = _Count.ToString().PadLeft(3) + "  " + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StartTime) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StartTime - _StartTime) + "\t" + MessageTranslator.TransMsg(6055) + "\t" + TimeFormatter.ConvS(_StartTime, false);
             _Result.Add(Item);
         }
         /// <summary>
@@ -70,14 +70,14 @@ namespace AlneNix
             _Count++;
 
             _StopTime = DateTime.Now;
-            string Item = _Count.ToString().PadLeft(3) + "  " + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _LastTime) + "\t" + MessageText.TransMsg(3415) + "\t" + TimeFormatter.ConvS(_StopTime - _StartTime, false);
+            string Item = _Count.ToString().PadLeft(3) + "  " + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _LastTime) + "\t" + MessageTranslator.TransMsg(3415) + "\t" + TimeFormatter.ConvS(_StopTime - _StartTime, false);
             _Result.Add(Item);
-            Item = MessageText.TransMsg(31655) + MessageText.TransMsg(31656) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _StartTime) + "\t" + TimeFormatter.ConvS( _StopTime, false );
+            Item = MessageTranslator.TransMsg(31655) + MessageTranslator.TransMsg(31656) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _StartTime) + "\t" + TimeFormatter.ConvS( _StopTime, false );
             _Result.Add(Item);
 
             // Inserted at index 0 only after the stop lines are added, so the total duration heads
             // the report; calling Stop twice inserts a second header line.
-            _Result.Insert( 0 , MessageText.TransMsg(31656) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _StartTime) );
+            _Result.Insert( 0 , MessageTranslator.TransMsg(31656) + "\t" + TimeFormatter.FormatDateTime("hh:mm:ss.fff", _StopTime - _StartTime) );
         }
         /// <summary>
         /// 結果
@@ -86,13 +86,13 @@ namespace AlneNix
         {
             get
             {
-                return StringChecks.Text(_Result);
+                return TextExtensions.Text(_Result);
             }
         }
         /// <summary>
         /// 計時結果集合
         /// </summary>
         List<string> _Result = new List<string>();
-        public MessageHelper TimeFormatter = AppGlobals.UL;
+        public AppUtilities TimeFormatter = AppGlobals.UL;
     }
 }

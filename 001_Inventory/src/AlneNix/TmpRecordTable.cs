@@ -9,10 +9,10 @@ namespace AlneNix
         {
             tName = AppGlobals.HTmpTbl;
         }
-        public TmpRecordTable(DatabaseClient _LL)
+        public TmpRecordTable(InventoryCalculator _LL)
         {
             // Set before tName so the table uses this client instead of the default.
-            DBL = _LL;
+            DbControl = _LL;
             tName = AppGlobals.HTmpTbl;
         }
         public TmpRecordTable(bool _AutoCommit)
@@ -20,10 +20,10 @@ namespace AlneNix
         {
             tName = AppGlobals.HTmpTbl;
         }
-        public TmpRecordTable(DatabaseClient _LL, bool _AutoCommit)
+        public TmpRecordTable(InventoryCalculator _LL, bool _AutoCommit)
             : base(_AutoCommit)
         {
-            DBL = _LL;
+            DbControl = _LL;
             tName = AppGlobals.HTmpTbl;
         }
     }

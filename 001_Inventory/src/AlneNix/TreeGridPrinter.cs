@@ -78,7 +78,7 @@ namespace AlneNix
         /// </summary>
         public TreeGridPrinter(int FontSize = -1)
         {
-            if (StringChecks.isNotNull(AppGlobals.NN.FontNameSys))
+            if (TextExtensions.isNotNull(AppGlobals.NN.FontNameSys))
             {
                 this.fontName = AppGlobals.NN.FontNameSys;
             }
@@ -106,7 +106,7 @@ namespace AlneNix
         private void PreviewDialog_Load(object sender, System.EventArgs e)
         {
             string bounds = AppGlobals.CL.GetTxt("PrintPreviewDialog", "Form", "NONE", "", AppSettings.AttribType.prv);
-            if (StringChecks.isNotNull(bounds))
+            if (TextExtensions.isNotNull(bounds))
             {
                 int left = AppGlobals.UL.CutInt(ref bounds);
                 int top = AppGlobals.UL.CutInt(ref bounds);
@@ -166,7 +166,7 @@ namespace AlneNix
             this.nodeIndent = AppGlobals.NN.NodeIndent;
             this.namePos = AppGlobals.NN.PrintTreeNamePos;
             this.orderPos = AppGlobals.NN.PrintTreePOrderPos;
-            if (StringChecks.In(this.treeMode, new object[]
+            if (TextExtensions.In(this.treeMode, new object[]
             {
                 TreeGridPrinter.TTreeMode.Parts,
                 TreeGridPrinter.TTreeMode.Proj
@@ -210,16 +210,16 @@ namespace AlneNix
             this.treeMode = _TreeMode;
             if (this.treeView == null || this.treeView.Nodes.Count == 0)
             {
-                AppGlobals.UL.MsgS(MessageText.TransMsg(39931) + "\r\n" + MessageText.TransMsg(42178), null, default(System.Nullable<bool>));
+                AppGlobals.UL.MsgS(MessageTranslator.TransMsg(39931) + "\r\n" + MessageTranslator.TransMsg(42178), null, default(System.Nullable<bool>));
                 return;
             }
-            InputQueryButton answer = AppGlobals.UL.MsgBtns(titlettr + MessageText.TransMsg(39932), new InputQueryButton[]
+            DialogButton answer = AppGlobals.UL.MsgBtns(titlettr + MessageTranslator.TransMsg(39932), new DialogButton[]
             {
-                InputQueryButton.Yes,
-                InputQueryButton.Preview,
-                InputQueryButton.Cancel
+                DialogButton.Yes,
+                DialogButton.Preview,
+                DialogButton.Cancel
             }, null);
-            if (answer == InputQueryButton.Cancel)
+            if (answer == DialogButton.Cancel)
             {
                 return;
             }
@@ -228,7 +228,7 @@ namespace AlneNix
             // The handler is added on every call and never removed, so calling this again on the
             // same instance adds another PrintPage handler.
             this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.TreeDocument_PrintPage);
-            if (answer == InputQueryButton.Preview)
+            if (answer == DialogButton.Preview)
             {
                 if (this.previewDialog == null)
                 {
@@ -242,13 +242,13 @@ namespace AlneNix
                 }
             }
             this.printDocument.Print();
-            AppGlobals.UL.MsgS(MessageText.TransMsg(39933), null, default(System.Nullable<bool>));
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(39933), null, default(System.Nullable<bool>));
         }
         public void StartIchiranPrint(System.Windows.Forms.DataGridView _g, bool DoPreview, string OminField, string wstr, string Title)
         {
             if (_g.Rows.Count <= 0)
             {
-                AppGlobals.UL.MsgS(MessageText.TransMsg(698), null, default(System.Nullable<bool>));
+                AppGlobals.UL.MsgS(MessageTranslator.TransMsg(698), null, default(System.Nullable<bool>));
                 return;
             }
             this.grid = _g;
@@ -262,7 +262,7 @@ namespace AlneNix
             this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.ListDocument_PrintPage);
             // OminField is split into header names. Columns with these names are left out of the
             // print.
-            while (StringChecks.isNotNull(OminField))
+            while (TextExtensions.isNotNull(OminField))
             {
                 this.omittedColumns.Add(AppGlobals.UL.CutStr(ref OminField));
             }
@@ -279,13 +279,13 @@ namespace AlneNix
                 }
             }
             this.printDocument.Print();
-            AppGlobals.UL.MsgS(MessageText.TransMsg(39933), null, default(System.Nullable<bool>));
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(39933), null, default(System.Nullable<bool>));
         }
         public void StartBGantPrint(System.Windows.Forms.DataGridView _g, bool DoPreview, int FixedCol, int _PlnWidth, string StartDate, int daynum, string Title)
         {
             if (_g.Rows.Count <= 0)
             {
-                AppGlobals.UL.MsgS(MessageText.TransMsg(698), null, default(System.Nullable<bool>));
+                AppGlobals.UL.MsgS(MessageTranslator.TransMsg(698), null, default(System.Nullable<bool>));
                 return;
             }
             this.grid = _g;
@@ -335,7 +335,7 @@ namespace AlneNix
                 }
             }
             this.printDocument.Print();
-            AppGlobals.UL.MsgS(MessageText.TransMsg(39933), null, default(System.Nullable<bool>));
+            AppGlobals.UL.MsgS(MessageTranslator.TransMsg(39933), null, default(System.Nullable<bool>));
         }
         /// <summary>
         /// The date position is measured on the first page and then reused on later pages. The page
@@ -355,24 +355,24 @@ namespace AlneNix
             int titleX = (int)(((float)this.rightLimit - e.Graphics.MeasureString(this.title, new System.Drawing.Font(this.fontName, (float)(AppGlobals.NN.PrintFontSize + 3))).Width) / 2f);
             this.WriteLn(e, titleX, this.halfIconSize, 0, this.title, AppGlobals.NN.PrintFontSize + 3, false);
             int headerY = this.CursorY;
-            this.WriteLn(e, this.treeLeft, headerY, this.namePos - this.treeLeft, MessageText.TransMsg(1739), -1, false);
-            this.WriteLn(e, this.namePos, headerY, this.volumePos - this.namePos, MessageText.TransMsg(1740), -1, false);
+            this.WriteLn(e, this.treeLeft, headerY, this.namePos - this.treeLeft, MessageTranslator.TransMsg(1739), -1, false);
+            this.WriteLn(e, this.namePos, headerY, this.volumePos - this.namePos, MessageTranslator.TransMsg(1740), -1, false);
             if (this.treeMode == TreeGridPrinter.TTreeMode.Parts)
             {
-                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(1809), -1, false);
-                this.WriteLn(e, this.detailPos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(43512), -1, false);
-                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(39977), -1, false);
+                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(1809), -1, false);
+                this.WriteLn(e, this.detailPos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(43512), -1, false);
+                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(39977), -1, false);
             }
             else if (this.treeMode == TreeGridPrinter.TTreeMode.Proj)
             {
-                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(1176), -1, false);
-                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(39978), -1, false);
+                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(1176), -1, false);
+                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(39978), -1, false);
             }
             else
             {
-                this.WriteLn(e, this.orderPos, headerY, this.volumePos - this.orderPos, MessageText.TransMsg(39979), -1, false);
-                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(39980), -1, false);
-                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageText.TransMsg(3249), -1, false);
+                this.WriteLn(e, this.orderPos, headerY, this.volumePos - this.orderPos, MessageTranslator.TransMsg(39979), -1, false);
+                this.WriteLn(e, this.volumePos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(39980), -1, false);
+                this.WriteLn(e, this.dateColumnPos, headerY, this.rightLimit - this.volumePos, MessageTranslator.TransMsg(3249), -1, false);
             }
             this.NewLine(0);
         }
@@ -419,9 +419,9 @@ namespace AlneNix
                 rest = rest.Trim();
                 volume = AppGlobals.UL.CutStr(" ", ref rest, false).Trim();
                 volume = AppGlobals.UL.CutStr("]", ref volume, false).Trim();
-                if (rest.Contains(MessageText.TransMsg(43513)))
+                if (rest.Contains(MessageTranslator.TransMsg(43513)))
                 {
-                    unitInfo = AppGlobals.UL.CutStr(MessageText.TransMsg(43514), ref rest, false).Trim();
+                    unitInfo = AppGlobals.UL.CutStr(MessageTranslator.TransMsg(43514), ref rest, false).Trim();
                     subInfo = AppGlobals.UL.CutStr(" ", ref rest, false);
                     subInfo = "(" + subInfo + ")";
                 }
@@ -432,7 +432,7 @@ namespace AlneNix
                 }
                 // Both branches end by storing in detail1 and detail2 the text after "=", not the
                 // key in front of it.
-                if (rest.StartsWith(MessageText.TransMsg(43134)))
+                if (rest.StartsWith(MessageTranslator.TransMsg(43134)))
                 {
                     part = AppGlobals.UL.CutStr(" ", ref rest, false).Trim();
                     detail1 = AppGlobals.UL.CutStr("=", ref part, false).Trim();
@@ -443,7 +443,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    part = AppGlobals.UL.CutStrEnd(MessageText.TransMsg(146), ref rest).Trim();
+                    part = AppGlobals.UL.CutStrEnd(MessageTranslator.TransMsg(146), ref rest).Trim();
                     if (part.Contains("["))
                     {
                         AppGlobals.UL.CutStr("[", ref part, false).Trim();
@@ -474,7 +474,7 @@ namespace AlneNix
             {
                 code = ((TTvRc)node.Tag).Code;
                 name = ((TTvRc)node.Tag).Name;
-                if (StringChecks.isNotNull(((TTvRc)node.Tag).POrder))
+                if (TextExtensions.isNotNull(((TTvRc)node.Tag).POrder))
                 {
                     order = ((TTvRc)node.Tag).POrder + ":" + ((TTvRc)node.Tag).PEda.ToString();
                 }
@@ -590,9 +590,9 @@ namespace AlneNix
         }
         private void PrintListHeader(System.Drawing.Printing.PrintPageEventArgs e)
         {
-            if (StringChecks.isNull(this.title))
+            if (TextExtensions.isNull(this.title))
             {
-                AppGlobals.Err.Exit(MessageText.TransMsg(39981));
+                AppGlobals.Err.Exit(MessageTranslator.TransMsg(39981));
             }
             // Column layout is worked out once on the first page and then reused. widthSpec is
             // used up one entry per column. Omitted columns get width 0; a width of zero or less
@@ -610,7 +610,7 @@ namespace AlneNix
                     }
                     else
                     {
-                        if (StringChecks.isNull(spec))
+                        if (TextExtensions.isNull(spec))
                         {
                             width = this.grid.Columns[col].Width;
                         }
@@ -739,9 +739,9 @@ namespace AlneNix
         /// </summary>
         private void PrintGanttHeader(System.Drawing.Printing.PrintPageEventArgs e)
         {
-            if (StringChecks.isNull(this.title))
+            if (TextExtensions.isNull(this.title))
             {
-                AppGlobals.Err.Exit(MessageText.TransMsg(39981));
+                AppGlobals.Err.Exit(MessageTranslator.TransMsg(39981));
             }
             if (this.columnWidths.Count == 0)
             {
@@ -784,7 +784,7 @@ namespace AlneNix
                     }
                     else
                     {
-                        AppGlobals.UL.MsgS(MessageText.TransMsg(42297), null, default(System.Nullable<bool>));
+                        AppGlobals.UL.MsgS(MessageTranslator.TransMsg(42297), null, default(System.Nullable<bool>));
                     }
                 }
                 else
@@ -946,7 +946,7 @@ namespace AlneNix
                         this.DrawBox(e, new System.Drawing.Pen(barColor, 1f), this.columnLefts[lineIndex], this.summaryBottom - barHeight, this.columnWidths[lineIndex], barHeight, true);
                     }
                 }
-                if (StringChecks.isNotNull(text) && cell.Tag != null && cell.Tag is VendorRecord)
+                if (TextExtensions.isNotNull(text) && cell.Tag != null && cell.Tag is VendorRecord)
                 {
                     VendorRecord vendor = (VendorRecord)cell.Tag;
                     this.DrawBox(e, new System.Drawing.Pen(vendor.BkColor, 1f), this.columnLefts[lineIndex], rowY - 1, this.columnWidths[lineIndex], this.lineHeight, true);
@@ -1171,7 +1171,7 @@ namespace AlneNix
         public bool WriteLn(System.Drawing.Printing.PrintPageEventArgs e, int x, int y, int w, string txt, int fontSize = -1, bool Migi = false)
         {
             // Empty text counts as written and draws nothing.
-            if (StringChecks.isNull(txt))
+            if (TextExtensions.isNull(txt))
             {
                 this.charPos = 0;
                 return true;
@@ -1196,7 +1196,7 @@ namespace AlneNix
                 // fits w. The right end of the text is what stays visible.
                 while (e.Graphics.MeasureString(txt, font).Width > (float)w)
                 {
-                    txt = StringChecks.RemoveStart(txt, 1);
+                    txt = TextExtensions.RemoveStart(txt, 1);
                 }
             }
             // Draws one wrapped line per pass until the text ends, the next line would cross

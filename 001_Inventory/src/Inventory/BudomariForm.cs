@@ -5,11 +5,13 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using AlneNix;
 using static AlneNix.AppGlobals;
-using static AlneNix.StringChecks;
+using static AlneNix.TextExtensions;
 
 namespace Inventory {
     /// <summary>全表示画面のパーツ・処理集</summary>
     public class BudomariForm : BaseDataForm {
+        public InventoryCalculator LL = AppStartup.LedgerDb;
+        public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
         /// <summary>全表示画面コードのアクセス用変数</summary>
         public static BudomariForm Frm;
         /// <summary>ライブラリ部へのアクセス用変数</summary>
@@ -32,7 +34,7 @@ namespace Inventory {
         public MacroButton BtnDateItem;
         private MacroButton BtnItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private QueryReader sa = new QueryReader();
+        private DataRowEditor sa = new DataRowEditor();
 
 
         /// <summary>コンストラクタ</summary>
@@ -55,8 +57,8 @@ namespace Inventory {
             //ボタンのイメージを戻す
             BtnBName.Image = Inventory.Properties.Resources.ao;
             BtnMName.Image = Inventory.Properties.Resources.ao;
-            ChartTitle1.Text = MessageText.TransMsg(43442);// "各部門（費目）別の推移";
-            ChartTitle2.Text = MessageText.TransMsg(42719);// "費目別の30%以上の部門";
+            ChartTitle1.Text = MessageTranslator.TransMsg(43442);// "各部門（費目）別の推移";
+            ChartTitle2.Text = MessageTranslator.TransMsg(42719);// "費目別の30%以上の部門";
         }
 
 
@@ -65,7 +67,7 @@ namespace Inventory {
             SetChecked(tBar1, false);
             // With DownBtnAll the per-day department view runs at once on showing. Otherwise every
             // toolbar button starts unchecked.
-            if (AppSettings.DownBtnAll) {
+            if (AppStartup.Network.DownBtnAll) {
                 ULF.Click(BtnDate, true);
                 return;
             }
@@ -76,7 +78,7 @@ namespace Inventory {
         // 指定された項目群を日付単位に、部門割合を合計する
         //
         private void ShowData(ChartMode k, string name, SortedList<string, ChartItem> hs) {
-            ChartTitle1.Text = MessageText.TransMsg(43443);// "日次の部門割合推移";
+            ChartTitle1.Text = MessageTranslator.TransMsg(43443);// "日次の部門割合推移";
 
             Chart02.Series.Clear();
             Chart02.ChartAreas.Clear(); //グラフエリアの削除
@@ -86,7 +88,7 @@ namespace Inventory {
             if (sa.ExistRecord) {
 
                 ChartArea ca = new ChartArea();
-                ca.AxisY.Title = MessageText.TransMsg(42718);// "部門の占める割合";
+                ca.AxisY.Title = MessageTranslator.TransMsg(42718);// "部門の占める割合";
                 ca.AxisX.LabelStyle.Interval = 1;
                 ca.AxisX.LabelStyle.Angle = -45;
 
@@ -111,14 +113,14 @@ namespace Inventory {
                         name2 = sa.Name;
                     }
 
-                    if (isNull(code)) {
+                    if (TextExtensions.isNull(code)) {
                         code = "NoBody"; name2 = "NoBody";
                     }
 
 
                     // With no name filter every entry gets a line. With a filter only entries
                     // whose name equals it exactly are drawn, and the OTHER line is left out.
-                    if (isNull(name) || (name == name2)) {
+                    if (TextExtensions.isNull(name) || (name == name2)) {
                         Chart02.Series.Add(code);
                         // The series reads column F_n, where n is the position given to this key
                         // when the SQL was built. Looking it up by key keeps series and column
@@ -130,8 +132,8 @@ namespace Inventory {
                 } while (sa.Next());
 
 
-                if (isNull(name)) {
-                    Chart02.Series.Add(MessageText.TransMsg(4200));// "その他";
+                if (TextExtensions.isNull(name)) {
+                    Chart02.Series.Add(MessageTranslator.TransMsg(4200));// "その他";
                     Chart02.Series[Chart02.Series.Count - 1].YValueMembers = "OTHER";
                 }
 
@@ -156,7 +158,7 @@ namespace Inventory {
                 Chart02.DataBind();
             }
             else {
-                StringUtil.MsgS(MessageText.TransMsg(42720), null, null);// "対象が無いのでグラフ作成が出来ません。");
+                StringUtil.MsgS(MessageTranslator.TransMsg(42720), null, null);// "対象が無いのでグラフ作成が出来ません。");
             }
         }
 
@@ -182,7 +184,7 @@ namespace Inventory {
             ca.AxisX.MajorTickMark.Enabled = false;
 
             if (BtnVendor.Checked || BtnWMan.Checked || BtnItem.Checked) {
-                ChartTitle1.Text = MessageText.TransMsg(43442);// "各部門（費目）別の推移";
+                ChartTitle1.Text = MessageTranslator.TransMsg(43442);// "各部門（費目）別の推移";
             }
 
             Chart02.ChartAreas.Add(ca); //グラフエリアの追加
@@ -201,7 +203,7 @@ namespace Inventory {
                 xname = "NAME";
             }
 
-            Chart02.Series.Add(MessageText.TransMsg(42721));// "部門別の百分率"];
+            Chart02.Series.Add(MessageTranslator.TransMsg(42721));// "部門別の百分率"];
 
             int ccc = Chart02.Series.Count - 1;
             Chart02.Series[ccc].XValueMember = xname;
@@ -276,8 +278,8 @@ namespace Inventory {
 
                     // MakeTopStr gives the row limit either as a select prefix (w31) or as a where
                     // condition (aa), depending on the database.
-                    DefaultDb.SQL.MakeTopStr(AppSettings.LineNumOnChart, out w31, "", out aa);//結果制限SQL構文の取得
-                    if (isNotNull(aa)) {
+                    DefaultDb.SQL.MakeTopStr(AppStartup.Network.LineNumOnChart, out w31, "", out aa);//結果制限SQL構文の取得
+                    if (TextExtensions.isNotNull(aa)) {
                         aa=" where "+ aa;//WhanキーワードのSQL構文の追加
                     }
                     // The query picks the entries that get their own line, ordered by their total
@@ -301,7 +303,7 @@ namespace Inventory {
 
                             // A row with no key is stored as "NoBody". ShowData maps empty keys
                             // the same way, so the lookup hs[code] there must use this exact text.
-                            if (isNull(vendor)) {
+                            if (TextExtensions.isNull(vendor)) {
                                 vendor = "NoBody"; bname = "NoBody";
                             }
 
@@ -333,7 +335,7 @@ namespace Inventory {
                     // The leading comma is dropped. If no entries came back the list is empty and
                     // the run stops here, because "not in()" would not be valid SQL.
                     w20 = RemoveStart(w20, 1);
-                    if (isNull(w20)) {
+                    if (TextExtensions.isNull(w20)) {
                         return;
                     }
 
@@ -352,15 +354,15 @@ namespace Inventory {
                     MainDh.mmx.Columns.Clear();
                     MainDh.mmx.AutoGenerateColumns = true;
                     MainDh.GetSiboriData(true);
-                    MainDh.mmx.Columns["FDATE"].HeaderText = MessageText.TransMsg(8758);// "伝票日";
-                    MainDh.mmx.Columns["OTHER"].HeaderText = MessageText.TransMsg(4200);// "その他";
+                    MainDh.mmx.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);// "伝票日";
+                    MainDh.mmx.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);// "その他";
 
 
                     // sa is rewound because ShowData reads the same entry list again with do/while
                     // from the first row.
                     sa.First();
                     for (int i = 0; i < hs.Keys.Count; i++) {
-                        if (isNotNull(hs.Values[i].Name)) {
+                        if (TextExtensions.isNotNull(hs.Values[i].Name)) {
                             MainDh.mmx.Columns["F_" + hs.Values[i].No.ToString()].HeaderText = hs.Values[i].Name;
                         }
                         else {
@@ -376,7 +378,7 @@ namespace Inventory {
                             fDate = MainDh.Db.GetStr("FDATE");
                         }
 
-                        if (isNotNull(fDate)) {
+                        if (TextExtensions.isNotNull(fDate)) {
                             MainDh.Db.SetStr("DUMMYDATE", StringUtil.ShowDateFormat(fDate));
                         }
                     } while (MainDh.Db.Next());
@@ -402,7 +404,7 @@ namespace Inventory {
                     //指定の項目群の部門割合を集計する
 
                     string w30r = "", w30w = "";
-                    DefaultDb.SQL.MakeTopStr(AppSettings.BarNumOnChart, out w30r, "", out w30w);//結果制限SQL構文の取得
+                    DefaultDb.SQL.MakeTopStr(AppStartup.Network.BarNumOnChart, out w30r, "", out w30w);//結果制限SQL構文の取得
 
 
                     string nKey;
@@ -422,7 +424,7 @@ namespace Inventory {
 
                     // WhereWorkStr is set only when the limit syntax gives a where part. Otherwise
                     // it keeps whatever value it held before.
-                    if (isNotNull(w30w)) MainDh.WhereWorkStr = "where " + w30w;
+                    if (TextExtensions.isNotNull(w30w)) MainDh.WhereWorkStr = "where " + w30w;
 
                     MainDh.GroupByWorkStr = "group by " + nKey;
 
@@ -433,18 +435,18 @@ namespace Inventory {
                     MainDh.GetSiboriData(true);
 
                     if (BtnVendor.Checked) {
-                        MainDh.mmx.Columns["BNAME"].HeaderText = MessageText.TransMsg(13969);// "部門";
+                        MainDh.mmx.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969);// "部門";
                     }
                     else if (BtnWMan.Checked) {
-                        MainDh.mmx.Columns["MNAME"].HeaderText = MessageText.TransMsg(42722);// "担当者名";
+                        MainDh.mmx.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42722);// "担当者名";
                     }
                     else {
-                        MainDh.mmx.Columns["NAME"].HeaderText = MessageText.TransMsg(42723);// "費目名";
+                        MainDh.mmx.Columns["NAME"].HeaderText = MessageTranslator.TransMsg(42723);// "費目名";
                     }
 
-                    MainDh.mmx.Columns["JITU"].HeaderText = MessageText.TransMsg(34633);// "実査額";
-                    MainDh.mmx.Columns["JITU2"].HeaderText = MessageText.TransMsg(42724);// "含む額";
-                    MainDh.mmx.Columns["BUDOMARI"].HeaderText = MessageText.TransMsg(42718);// "部門割合";
+                    MainDh.mmx.Columns["JITU"].HeaderText = MessageTranslator.TransMsg(34633);// "実査額";
+                    MainDh.mmx.Columns["JITU2"].HeaderText = MessageTranslator.TransMsg(42724);// "含む額";
+                    MainDh.mmx.Columns["BUDOMARI"].HeaderText = MessageTranslator.TransMsg(42718);// "部門割合";
 
 
                     ShowData();
@@ -452,7 +454,7 @@ namespace Inventory {
                 return;
             }
             catch (Exception ss) {
-                Err.Show(MessageText.TransMsg(42725), ss, 0);// "全表示画面で予期せぬエラーが発生しました。");
+                Err.Show(MessageTranslator.TransMsg(42725), ss, 0);// "全表示画面で予期せぬエラーが発生しました。");
             }
             finally {
                 MouseDef();
@@ -586,8 +588,8 @@ namespace Inventory {
             BtnDate.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnDate.Name = "BtnDate";
             BtnDate.Size = new System.Drawing.Size(93, 22);
-            BtnDate.Text = MessageText.TransMsg(42766);
-            BtnDate.ToolTipText = MessageText.TransMsg(42715);
+            BtnDate.Text = MessageTranslator.TransMsg(42766);
+            BtnDate.ToolTipText = MessageTranslator.TransMsg(42715);
             BtnDate.Click += SiboriBtn_Click;
             // 
             // BtnDateMan
@@ -600,8 +602,8 @@ namespace Inventory {
             BtnDateMan.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnDateMan.Name = "BtnDateMan";
             BtnDateMan.Size = new System.Drawing.Size(81, 22);
-            BtnDateMan.Text = MessageText.TransMsg(42767);
-            BtnDateMan.ToolTipText = MessageText.TransMsg(42765);
+            BtnDateMan.Text = MessageTranslator.TransMsg(42767);
+            BtnDateMan.ToolTipText = MessageTranslator.TransMsg(42765);
             BtnDateMan.Click += SiboriBtn_Click;
             // 
             // BtnDateItem
@@ -614,8 +616,8 @@ namespace Inventory {
             BtnDateItem.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnDateItem.Name = "BtnDateItem";
             BtnDateItem.Size = new System.Drawing.Size(82, 22);
-            BtnDateItem.Text = MessageText.TransMsg(42768);
-            BtnDateItem.ToolTipText = MessageText.TransMsg(42765);
+            BtnDateItem.Text = MessageTranslator.TransMsg(42768);
+            BtnDateItem.ToolTipText = MessageTranslator.TransMsg(42765);
             BtnDateItem.Click += SiboriBtn_Click;
             // 
             // toolStripSeparator2
@@ -633,8 +635,8 @@ namespace Inventory {
             BtnVendor.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnVendor.Name = "BtnVendor";
             BtnVendor.Size = new System.Drawing.Size(69, 22);
-            BtnVendor.Text = MessageText.TransMsg(30748);
-            BtnVendor.ToolTipText = MessageText.TransMsg(42769);
+            BtnVendor.Text = MessageTranslator.TransMsg(30748);
+            BtnVendor.ToolTipText = MessageTranslator.TransMsg(42769);
             BtnVendor.Click += SiboriBtn_Click;
             // 
             // BtnWMan
@@ -647,8 +649,8 @@ namespace Inventory {
             BtnWMan.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnWMan.Name = "BtnWMan";
             BtnWMan.Size = new System.Drawing.Size(57, 22);
-            BtnWMan.Text = MessageText.TransMsg(42770);
-            BtnWMan.ToolTipText = MessageText.TransMsg(42771);
+            BtnWMan.Text = MessageTranslator.TransMsg(42770);
+            BtnWMan.ToolTipText = MessageTranslator.TransMsg(42771);
             BtnWMan.Click += SiboriBtn_Click;
             // 
             // BtnItem
@@ -661,8 +663,8 @@ namespace Inventory {
             BtnItem.ImageTransparentColor = System.Drawing.Color.Magenta;
             BtnItem.Name = "BtnItem";
             BtnItem.Size = new System.Drawing.Size(58, 22);
-            BtnItem.Text = MessageText.TransMsg(15992);// "費目";
-            BtnItem.ToolTipText = MessageText.TransMsg(42772);// "費目による部門構成比推移";
+            BtnItem.Text = MessageTranslator.TransMsg(15992);// "費目";
+            BtnItem.ToolTipText = MessageTranslator.TransMsg(42772);// "費目による部門構成比推移";
             BtnItem.Click += SiboriBtn_Click;
             // 
             // Separator1
@@ -674,7 +676,7 @@ namespace Inventory {
             // 
             BLNameLbl.Name = "LblBName";
             BLNameLbl.Size = new System.Drawing.Size(53, 22);
-            BLNameLbl.Text = MessageText.TransMsg(13968);
+            BLNameLbl.Text = MessageTranslator.TransMsg(13968);
             // 
             // EditBName
             // 
@@ -701,7 +703,7 @@ namespace Inventory {
             // 
             WManLbl.Name = "LblMName";
             WManLbl.Size = new System.Drawing.Size(41, 22);
-            WManLbl.Text = MessageText.TransMsg(42773);
+            WManLbl.Text = MessageTranslator.TransMsg(42773);
             // 
             // EditMName
             // 

@@ -19,7 +19,7 @@ namespace Inventory {
         /// </summary>
         /// <param name="SimpleSearch">trueのとき簡易検索</param>
         public void PlanSearch(bool SimpleSearch) {
-            if (StringChecks.isNull(activeGrid) || (activeGrid == MainGrid && MainGrid.Rows.Count <= 0) || (activeGrid == SubGrid && SubGrid.Rows.Count <= 0)) { return; }
+            if (TextExtensions.isNull(activeGrid) || (activeGrid == MainGrid && MainGrid.Rows.Count <= 0) || (activeGrid == SubGrid && SubGrid.Rows.Count <= 0)) { return; }
             try {
                 // Keyed by the filter row's control index so conditions apply in on-screen order;
                 // index 0 is used only by the simple search.
@@ -30,14 +30,14 @@ namespace Inventory {
                 bool fc = false;     //not
                 if (SimpleSearch) {
                     ez = ComboField.Text;                    //フィールド
-                    fa = StringUtil.ConvS(EditVal.Text);            //値
+                    fa = AppStartup.Ui.ConvS(EditVal.Text);            //値
                     // The condition named by message 13375 is the one field allowed an empty
                     // value; any other field with no value ends the search with an error and
                     // clears the previous result list.
-                    if (ez != AlneNix.MessageText.TransMsg(13375) && StringChecks.isNull(fa)) { Err.Exit("\r\n" + AlneNix.MessageText.TransMsg(44652) + "\r\n\r\n" + "    " + AlneNix.MessageText.TransMsg(4822) + " = " + ez + ", " + AlneNix.MessageText.TransMsg(5064) + " = " + AlneNix.MessageText.TransMsg(16096)); DispSearchlist.Clear(); return; }
+                    if (ez != AlneNix.MessageTranslator.TransMsg(13375) && TextExtensions.isNull(fa)) { Err.Exit("\r\n" + AlneNix.MessageTranslator.TransMsg(44652) + "\r\n\r\n" + "    " + AlneNix.MessageTranslator.TransMsg(4822) + " = " + ez + ", " + AlneNix.MessageTranslator.TransMsg(5064) + " = " + AlneNix.MessageTranslator.TransMsg(16096)); DispSearchlist.Clear(); return; }
                     fb = operatorCombo.Text;                            //比較
                     fc = BtnNot.Checked;                     //not
-                    if (StringChecks.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
+                    if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
                         cU.Add(0, MakeWhereForLinQ(ez, fa, fb, fc));
                     }
                 } else {
@@ -59,11 +59,11 @@ namespace Inventory {
                                     fc = ((MacroButton)filterToolStrip.Items[j]).Checked;        //Not
                                 }
                             }
-                            if (StringChecks.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
+                            if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
                                 // In the multi-row search a row with an empty value is skipped
                                 // silently instead of raising an error, except for the field named
                                 // by message 13375.
-                                if (StringChecks.isNotNull(fa) || ez == AlneNix.MessageText.TransMsg(13375)) {
+                                if (TextExtensions.isNotNull(fa) || ez == AlneNix.MessageTranslator.TransMsg(13375)) {
                                     cU.Add(i, MakeWhereForLinQ(ez, fa, fb, fc));
                                 }
                             }
@@ -71,8 +71,8 @@ namespace Inventory {
                     }
                 }
                 if (cU.Count <= 0) {
-                    if (StringChecks.isNotNull(CurrentGrid) && StringChecks.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
-                    StringUtil.MsgS(AlneNix.MessageText.TransMsg(44630)); DispSearchlist.Clear(); return;
+                    if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
+                    AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(44630)); DispSearchlist.Clear(); return;
                 }
                 IEnumerable<KeyValuePair<string, VendorRecord>> GFo = null;
                 // The simple search always uses AND, even though it adds at most one condition.
@@ -103,12 +103,12 @@ namespace Inventory {
                     }
                 }
                 if (GFo == null || GFo.Count() <= 0) {
-                    if (StringChecks.isNotNull(CurrentGrid) && StringChecks.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
-                    StringUtil.MsgS(AlneNix.MessageText.TransMsg(44630)); DispSearchlist.Clear(); return;
+                    if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
+                    AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(44630)); DispSearchlist.Clear(); return;
                 }
                 // With no current cell, the first row whose first cell is visible becomes current;
                 // if none is visible the search stops without a message.
-                if (StringChecks.isNull(CurrentGrid.CurrentCell)) {
+                if (TextExtensions.isNull(CurrentGrid.CurrentCell)) {
                     if (CurrentGrid.RowCount <= 0) { return; }
                     int cI = -1;
                     while (cI < CurrentGrid.RowCount - 1) {
@@ -141,11 +141,11 @@ namespace Inventory {
                             // later next/previous step can continue from it.
                             NowSearchDisp = i;
                             if (CurrentGrid == MainGrid) {
-                                if (StringChecks.isNull(v1.vCell) || v1.vCell.RowIndex < 0 || !CurrentGrid[v1.vCell.ColumnIndex, v1.vCell.RowIndex].Visible) { continue; }
+                                if (TextExtensions.isNull(v1.vCell) || v1.vCell.RowIndex < 0 || !CurrentGrid[v1.vCell.ColumnIndex, v1.vCell.RowIndex].Visible) { continue; }
                                 CurrentGrid[v1.vCell.ColumnIndex, v1.vCell.RowIndex].Selected = true;
                                 InvalidateChain(v2, v1, CurrentGrid);
                             } else {
-                                if (StringChecks.isNull(v1.bCell) || v1.bCell.RowIndex < 0 || !CurrentGrid[v1.bCell.ColumnIndex, v1.bCell.RowIndex].Visible) { continue; }
+                                if (TextExtensions.isNull(v1.bCell) || v1.bCell.RowIndex < 0 || !CurrentGrid[v1.bCell.ColumnIndex, v1.bCell.RowIndex].Visible) { continue; }
                                 CurrentGrid[v1.bCell.ColumnIndex, v1.bCell.RowIndex].Selected = true;
                                 InvalidateChain(v2, v1, CurrentGrid);
                             }
@@ -157,7 +157,7 @@ namespace Inventory {
                             if (Zj > activeGrid.FirstDisplayedScrollingRowIndex) { //上にスクロールした
                                                                            //チラツキ防止
                                 if (activeGrid.FirstDisplayedScrollingRowIndex == activeGrid.CurrentRow.Index || NI == activeGrid.CurrentRow.Index + 1) { //下へのスクロールなら別途
-                                    int j = StringUtil.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (NI - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
+                                    int j = AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (NI - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
                                     // Walks down to the nearest visible row, because
                                     // FirstDisplayedScrollingRowIndex cannot be set to a hidden
                                     // row.
@@ -178,12 +178,12 @@ namespace Inventory {
                     // Matches existed but none could be shown in the grid, so the result is
                     // treated the same as finding nothing.
                     if (!SearchSeted) {
-                        if (StringChecks.isNotNull(CurrentGrid) && StringChecks.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
-                        StringUtil.MsgS(AlneNix.MessageText.TransMsg(44630)); DispSearchlist.Clear();
+                        if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
+                        AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(44630)); DispSearchlist.Clear();
                     }
                 }
             } catch (Exception ex) {
-                Err.Show(AlneNix.MessageText.TransMsg(44633), ex);
+                Err.Show(AlneNix.MessageTranslator.TransMsg(44633), ex);
             }
         }
     }

@@ -12,8 +12,8 @@ namespace Inventory
         #region 클래스 변수
 
         public static Type SelfType = typeof(ContainerComponent);
-        private static String primaryLabel = AlneNix.MessageText.TransMsg(35797);
-        private static String secondaryLabel = AlneNix.MessageText.TransMsg(38089);
+        private static String primaryLabel = AlneNix.MessageTranslator.TransMsg(35797);
+        private static String secondaryLabel = AlneNix.MessageTranslator.TransMsg(38089);
         private static Int32 itemCount = 0;
 
         #endregion
@@ -27,10 +27,10 @@ namespace Inventory
         {
             // Each CutStr call takes the next field off the front of spec, so these four reads
             // must stay in this order: cmd1, cmd2, cmd3, then title.
-            String cmd1 = UL.CutStr(ref spec);           // 타입1
-            String cmd2 = UL.CutStr(ref spec);           // 타입2
-            String cmd3 = UL.CutStr(ref spec);           // 타입3
-            String title = UL.CutStr(ref spec);          // = 이후가 타이틀
+            String cmd1 = AppStartup.Ui.CutStr(ref spec);           // 타입1
+            String cmd2 = AppStartup.Ui.CutStr(ref spec);           // 타입2
+            String cmd3 = AppStartup.Ui.CutStr(ref spec);           // 타입3
+            String title = AppStartup.Ui.CutStr(ref spec);          // = 이후가 타이틀
 
             item.Text = cmd1;                            // New 정의
 
@@ -85,15 +85,15 @@ namespace Inventory
                 ThirdField = Owner.UL.CutStr(ref line);
                 ValueField = Owner.UL.CutStr(ref line);
 
-                if (AlneNix.StringChecks.isNotNull(KeyField) && ValueField != AlneNix.AppSettings.cNasi)
+                if (AlneNix.TextExtensions.isNotNull(KeyField) && ValueField != AlneNix.AppSettings.cNasi)
                 {
                     Total++;
 
                     // DgvCount rises only while the main grid is active, and DgbCount only while
                     // the sub grid is active. With any other grid, a row adds to Total alone.
-                    if (Owner.activeGrid == Owner.MainGrid && AlneNix.StringChecks.In(KeyField, new String[] { AlneNix.MessageText.TransMsg(13968), AlneNix.MessageText.TransMsg(13969) }))
+                    if (Owner.activeGrid == Owner.MainGrid && AlneNix.TextExtensions.In(KeyField, new String[] { AlneNix.MessageTranslator.TransMsg(13968), AlneNix.MessageTranslator.TransMsg(13969) }))
                         DgvCount++;    //승인
-                    else if (Owner.activeGrid == Owner.SubGrid && AlneNix.StringChecks.In(KeyField, new String[] { AlneNix.MessageText.TransMsg(1916), AlneNix.MessageText.TransMsg(3225) }))
+                    else if (Owner.activeGrid == Owner.SubGrid && AlneNix.TextExtensions.In(KeyField, new String[] { AlneNix.MessageTranslator.TransMsg(1916), AlneNix.MessageTranslator.TransMsg(3225) }))
                         DgbCount++;    //수리
                 }
             }
@@ -131,12 +131,12 @@ namespace Inventory
 
                 // Every column except the one named by message 13375 must have a value. Without
                 // one, Err.Exit is called with the column name.
-                if (Column != AlneNix.MessageText.TransMsg(13375) && AlneNix.StringChecks.isNull(Value))
+                if (Column != AlneNix.MessageTranslator.TransMsg(13375) && AlneNix.TextExtensions.isNull(Value))
                 {
-                    Owner.Err.Exit("\r\n" + AlneNix.MessageText.TransMsg(44651) + "\r\n\r\n    " + AlneNix.MessageText.TransMsg(4822) + " = " + Column + ", " + AlneNix.MessageText.TransMsg(5064) + " = " + AlneNix.MessageText.TransMsg(16096));
+                    Owner.Err.Exit("\r\n" + AlneNix.MessageTranslator.TransMsg(44651) + "\r\n\r\n    " + AlneNix.MessageTranslator.TransMsg(4822) + " = " + Column + ", " + AlneNix.MessageTranslator.TransMsg(5064) + " = " + AlneNix.MessageTranslator.TransMsg(16096));
                 }
 
-                if (AlneNix.StringChecks.isNotNull(Column) && Operator != AlneNix.AppSettings.cNasiStr)
+                if (AlneNix.TextExtensions.isNotNull(Column) && Operator != AlneNix.AppSettings.cNasiStr)
                 {
                     // Index rises before each Add, so keys begin at 1 when Index starts at 0. A
                     // repeated key makes SortedList.Add throw, so Index must not be reset between

@@ -5,13 +5,14 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 using AlneNix;
-using static AlneNix.StringChecks;
+using static AlneNix.TextExtensions;
 
 
 namespace Inventory
 {
     public partial class ContainerComponent : BindingFormC
     {
+        public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
         # region  === OnCalendarDateChanged ===
         private void OnCalendarDateChanged(object sender, EventArgs e)
         {
@@ -25,7 +26,7 @@ namespace Inventory
             // stepped one day back from the refused date, not reset to the plan's old date.
             if (plan.NDate.CompareTo(ymd) < 0)
             {
-                StringUtil.MsgS(MessageText.TransMsg(41766));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41766));
                 calendar.SetDate(calendar.SelectionStart.AddDays(-1));
                 return;
             }
@@ -33,7 +34,7 @@ namespace Inventory
             // plan's group. If none is found, planRow stays 0.
             for (int i = cell.RowIndex; i < activeGrid.RowCount; i++)
             {
-                if (StringUtil.ConvS(activeGrid.Rows[i].Tag, false) == "P")
+                if (AppStartup.Ui.ConvS(activeGrid.Rows[i].Tag, false) == "P")
                 {
                     planRow = i;
                     break;
@@ -92,7 +93,7 @@ namespace Inventory
             if (dgv.Cell != null)
             {
                 int dy = dgv.Cell.RowIndex;
-                if (isNotNull(dgv.Rows[dy].Tag) && dgv.Rows[dy].Tag.ToString() == "S")
+                if (TextExtensions.isNotNull(dgv.Rows[dy].Tag) && dgv.Rows[dy].Tag.ToString() == "S")
                 {
                     // The new state is the opposite of the row below the S row. That row stands
                     // for the whole group, so every row in the group ends up in the same state.
@@ -133,7 +134,7 @@ namespace Inventory
             int y = 0;
             for (int i = 0; i < dgv.RowCount; i++)
             {
-                if (dgv.Rows[i].Tag != null && NotIn(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
+                if (dgv.Rows[i].Tag != null && TextExtensions.NotIn(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
                 {
                     // y caches the index of the next "P" row for the current run of detail rows.
                     // It is searched once per run and reset to 0 whenever an S or P row is met.
@@ -171,7 +172,7 @@ namespace Inventory
 
         private void OnCountClick(object sender, EventArgs e)
         {
-            StringUtil.MsgS(MessageText.TransMsg(30736) + "\r\n" + VendorRecord.PL.CNList.Count.ToString() + MessageText.TransMsg(385), null);
+            AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30736) + "\r\n" + VendorRecord.PL.CNList.Count.ToString() + MessageTranslator.TransMsg(385), null);
         }
         #endregion
         #region  ColumnWidth
@@ -188,9 +189,9 @@ namespace Inventory
             DataGridView dgv = e.Column.DataGridView;
             Color co = e.Column.HeaderCell.Style.BackColor;
             string m;
-            if (co == Color.Red) m = MessageText.TransMsg(42168);
-            else m = MessageText.TransMsg(42169);
-            if (StringUtil.MsgDlg(m))
+            if (co == Color.Red) m = MessageTranslator.TransMsg(42168);
+            else m = MessageTranslator.TransMsg(42169);
+            if (AppStartup.Ui.MsgDlg(m))
             {
                 if (co == Color.Red)
                 {
@@ -201,7 +202,7 @@ namespace Inventory
                     bool b = false;
                     for (int i = 0; i < dgv.RowCount; i++)
                     {
-                        if (dgv.Rows[i].Tag != null && dgv.Rows[i].Tag.ToString() == "S" && StringUtil.ConvD(dgv[e.Column.Index, i].Value) != 0)
+                        if (dgv.Rows[i].Tag != null && dgv.Rows[i].Tag.ToString() == "S" && AppStartup.Ui.ConvD(dgv[e.Column.Index, i].Value) != 0)
                         {
                             b = true; break;
                         }
@@ -211,7 +212,7 @@ namespace Inventory
                 }
                 // The stored setting is the three widths joined with commas, always in the order
                 // plan, red, other. Whatever reads the setting back must use the same order.
-                AppSettings.PBumoColumnWidth = planColumnWidth.ToString() + "," + redColumnWidth.ToString() + "," + otherColumnWidth.ToString();
+                AppStartup.Network.PBumoColumnWidth = planColumnWidth.ToString() + "," + redColumnWidth.ToString() + "," + otherColumnWidth.ToString();
 
                 if (co == Color.Red)
                 {
@@ -277,8 +278,8 @@ namespace Inventory
             {
                 if (!caleCountWarned)
                 {
-                    AppGlobals.UL.MsgS(MessageText.TransMsg(44122) + "\r\n\r\n    " + MessageText.TransMsg(1916) + "=" + dBumo +
-                        ",  " + MessageText.TransMsg(44019) + "=" + dCaleN.ToString() + ",  " + MessageText.TransMsg(27998) + "=" + AppGlobals.NN.CaleCnt.ToString());
+                    AppGlobals.UL.MsgS(MessageTranslator.TransMsg(44122) + "\r\n\r\n    " + MessageTranslator.TransMsg(1916) + "=" + dBumo +
+                        ",  " + MessageTranslator.TransMsg(44019) + "=" + dCaleN.ToString() + ",  " + MessageTranslator.TransMsg(27998) + "=" + AppGlobals.NN.CaleCnt.ToString());
                     caleCountWarned = true;
                 }
                 return 1;
@@ -296,8 +297,8 @@ namespace Inventory
             {
                 if (!powerCountWarned)
                 {
-                    AppGlobals.UL.MsgS(MessageText.TransMsg(44123) + "\r\n\r\n    " + MessageText.TransMsg(1916) + "=" + dBumo +
-                        ",  " + MessageText.TransMsg(44124) + "=" + dCalePowerN.ToString() + ",  " + MessageText.TransMsg(44125) + "=" + AppGlobals.NN.CalePowerCnt.ToString());
+                    AppGlobals.UL.MsgS(MessageTranslator.TransMsg(44123) + "\r\n\r\n    " + MessageTranslator.TransMsg(1916) + "=" + dBumo +
+                        ",  " + MessageTranslator.TransMsg(44124) + "=" + dCalePowerN.ToString() + ",  " + MessageTranslator.TransMsg(44125) + "=" + AppGlobals.NN.CalePowerCnt.ToString());
                     powerCountWarned = true;
                 }
                 return 1;
@@ -347,7 +348,7 @@ namespace Inventory
                             int ix = cx;
                             while (n <= c)
                             {
-                                if (StringUtil.GetCDays(plan.CaleN, plan.PVPos - m) != 0)
+                                if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - m) != 0)
                                 {
                                     if (dgv == MainGrid && ix - m >= columnLimitTop || dgv == SubGrid && ix - m >= columnLimitBottom)
                                     {
@@ -377,7 +378,7 @@ namespace Inventory
         private void OnSeibanChanged(object sender, EventArgs e)
         {
             if (selectedPlan != null && ak(ref selectedPlan) != null &&
-                selectedPlan.Seiban == CmbSeiban.Text && selectedPlan.BEda == StringUtil.ConvI(EditEda.Text))
+                selectedPlan.Seiban == CmbSeiban.Text && selectedPlan.BEda == AppStartup.Ui.ConvI(EditEda.Text))
             {
                 // The selection is reset so the found cell becomes current again. Colors are then
                 // cleared and reapplied, with messages pumped after each step so each state is
@@ -398,10 +399,10 @@ namespace Inventory
                     selectedPlan = null;
                     // An empty search text drops the old selection and redraws everything to
                     // remove its highlight.
-                    if (isNull(CmbSeiban.Text)) m(false, false);
+                    if (TextExtensions.isNull(CmbSeiban.Text)) m(false, false);
                 }
-                if (isNull(CmbSeiban.Text)) return;
-                VendorRecord plan = VendorRecord.PL.FindSeiban(CmbSeiban.Text, StringUtil.ConvI(EditEda.Text));
+                if (TextExtensions.isNull(CmbSeiban.Text)) return;
+                VendorRecord plan = VendorRecord.PL.FindSeiban(CmbSeiban.Text, AppStartup.Ui.ConvI(EditEda.Text));
                 if (plan != null)
                 {
                     selectedPlan = plan;
@@ -410,7 +411,7 @@ namespace Inventory
                     CurrentGrid.CurrentCell = null;
                     CurrentGrid.CurrentCell = ak(ref plan);
                     Application.DoEvents();
-                    if (AppSettings.SetMouseSeiban) CurrentGrid.SetMouseCurrentCell(null);
+                    if (AppStartup.Network.SetMouseSeiban) CurrentGrid.SetMouseCurrentCell(null);
                 }
                 // The pick list is refreshed only when the change did not come from the combo
                 // itself.
@@ -447,7 +448,7 @@ namespace Inventory
             else { gridRowHeight /= ts; gridFontSize /= td; }
             // Snapping to the configured height and font when within 2 px stops drift from
             // repeated multiply and divide, so zooming back returns to the exact defaults.
-            if (Math.Abs(gridRowHeight - AppSettings.PBumoDataRowHeight) <= 2) { gridRowHeight = AppSettings.PBumoDataRowHeight; gridFontSize = AppSettings.PBumoDataFontSize; }
+            if (Math.Abs(gridRowHeight - AppStartup.Network.PBumoDataRowHeight) <= 2) { gridRowHeight = AppStartup.Network.PBumoDataRowHeight; gridFontSize = AppStartup.Network.PBumoDataFontSize; }
             gridFont = new Font(gridFont.FontFamily, gridFontSize);
             int height = (int)gridRowHeight;
             try
@@ -457,7 +458,7 @@ namespace Inventory
                 ULF.MouseHG(CurrentGrid); isResizing = true;
                 foreach (DataGridViewRow row in CurrentGrid.Rows)
                 {
-                    if (row.Tag == null || NotIn(row.Tag.ToString(), new string[] { "S", "P" }))
+                    if (row.Tag == null || TextExtensions.NotIn(row.Tag.ToString(), new string[] { "S", "P" }))
                     {
                         row.Height = height;
                         row.DefaultCellStyle.Font = gridFont;
@@ -478,7 +479,7 @@ namespace Inventory
         private void OnRowHeightChanged(object sender, DataGridViewRowEventArgs e)
         {
             if (isResizing) return;
-            if (e.Row.Tag == null || NotIn(e.Row.Tag.ToString(), new string[] { "S", "P" }))
+            if (e.Row.Tag == null || TextExtensions.NotIn(e.Row.Tag.ToString(), new string[] { "S", "P" }))
             {
                 // A height of 0 is treated as 3 so the scale factor never becomes 0.
                 float z = e.Row.Height; if (z == 0) z = 3;
@@ -493,12 +494,12 @@ namespace Inventory
                 int pp = 0, qq = dgv.Rows.Count, ix = e.Row.Index;
                 for (int i = ix; i >= 0; i--)
                 {
-                    if (isNotNull(dgv.Rows[i].Tag) && In(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
+                    if (TextExtensions.isNotNull(dgv.Rows[i].Tag) && TextExtensions.In(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
                     { pp = i; break; }
                 }
                 for (int i = ix; i < dgv.Rows.Count; i++)
                 {
-                    if (isNotNull(dgv.Rows[i].Tag) && In(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
+                    if (TextExtensions.isNotNull(dgv.Rows[i].Tag) && TextExtensions.In(dgv.Rows[i].Tag.ToString(), new string[] { "S", "P" }))
                     { qq = i; break; }
                 }
                 Font f = dgv.Rows[pp].DefaultCellStyle.Font;
@@ -509,7 +510,7 @@ namespace Inventory
                 float rh = dgv.Rows[pp].Height * ts;
                 if (baseRowHeight > z) fs *= td;
                 else fs /= td;
-                if (Math.Abs(z - AppSettings.PBumoDataRowHeight) <= 2) { rh = AppSettings.PBumoDataRowHeight; fs = AppSettings.PBumoDataFontSize; }
+                if (Math.Abs(z - AppStartup.Network.PBumoDataRowHeight) <= 2) { rh = AppStartup.Network.PBumoDataRowHeight; fs = AppStartup.Network.PBumoDataFontSize; }
                 f = new Font(f.FontFamily, fs);
                 int height = (int)rh;
                 for (int i = pp + 1; i < qq; i++)
@@ -530,7 +531,7 @@ namespace Inventory
         private void InvalidateChain(VendorRecord plan, VendorRecord nextPlan, ExtendedDataGrid dgv)
         {
             DataGridViewCell cell;
-            if (showKouki && isNotNull(plan) && plan.VMKouki > 0)
+            if (showKouki && TextExtensions.isNotNull(plan) && plan.VMKouki > 0)
             {
                 cell = br(dgv, plan);
                 int cx = -1;
@@ -542,7 +543,7 @@ namespace Inventory
                 int ix = cx;
                 while (n <= c)
                 {
-                    if (StringUtil.GetCDays(plan.CaleN, plan.PVPos - m) != 0)
+                    if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - m) != 0)
                     {
                         if (dgv == MainGrid && ix - m >= columnLimitTop || dgv == SubGrid && ix - m >= columnLimitBottom)
                         {
@@ -566,7 +567,7 @@ namespace Inventory
                 int ix = cx;
                 while (n <= c)
                 {
-                    if (StringUtil.GetCDays(nextPlan.CaleN, nextPlan.PVPos - m) != 0)
+                    if (AppStartup.Ui.GetCDays(nextPlan.CaleN, nextPlan.PVPos - m) != 0)
                     {
                         if (dgv == MainGrid && ix - m >= columnLimitTop || dgv == SubGrid && ix - m >= columnLimitBottom)
                         {
@@ -652,7 +653,7 @@ namespace Inventory
         private void RefreshFukaDisplay(object sender, EventArgs e)
         {
             if (DPnlCale.Visible) DPnlCale.Switch(-1);
-            if (isNull(activeGrid) || (activeGrid == MainGrid && MainGrid.Rows.Count <= 0) || (activeGrid == SubGrid && SubGrid.Rows.Count <= 0)) return;
+            if (TextExtensions.isNull(activeGrid) || (activeGrid == MainGrid && MainGrid.Rows.Count <= 0) || (activeGrid == SubGrid && SubGrid.Rows.Count <= 0)) return;
             int c = 0;
             DispFukaList.Clear();
             NowFukaDisp = 0;
@@ -668,8 +669,8 @@ namespace Inventory
                 {
                     for (int j = minCol; j < activeGrid.ColumnCount; j++)
                     {
-                        if (decimal.TryParse(StringUtil.ConvS(activeGrid[j, k].Value, false), out f1) &&
-                            decimal.TryParse(StringUtil.ConvS(activeGrid[j, k + 1].Value, false), out f2) &&
+                        if (decimal.TryParse(AppStartup.Ui.ConvS(activeGrid[j, k].Value, false), out f1) &&
+                            decimal.TryParse(AppStartup.Ui.ConvS(activeGrid[j, k + 1].Value, false), out f2) &&
                             f2 > 0)
                         {
                             if (f1 / f2 * 100 >= minFukaPercent)
@@ -708,7 +709,7 @@ namespace Inventory
                     if (activeGrid.FirstDisplayedScrollingRowIndex == activeGrid.CurrentRow.Index ||
                         lastIdx == activeGrid.CurrentRow.Index + 1)//↓か最終行に移動
                     {
-                        int m = StringUtil.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (lastIdx - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
+                        int m = AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (lastIdx - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
                         while (!activeGrid.Rows[m].Visible && activeGrid.RowCount - 1 > m) { m++; }
                         if (activeGrid.Rows[m].Visible)
                         {
@@ -754,7 +755,7 @@ namespace Inventory
                         if (activeGrid.FirstDisplayedScrollingRowIndex == activeGrid.CurrentRow.Index ||
                             lastIdx == activeGrid.CurrentRow.Index + 1)//↓か最終行に移動
                         {
-                            int m = StringUtil.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (lastIdx - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
+                            int m = AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (lastIdx - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
                             while (!activeGrid.Rows[m].Visible && activeGrid.RowCount - 1 > m) { m++; }
                             if (activeGrid.Rows[m].Visible)
                             {
@@ -826,7 +827,7 @@ namespace Inventory
         {
             // The new threshold takes effect on the next RefreshFukaDisplay. The list that is
             // already built is not recomputed.
-            minFukaPercent = StringUtil.ConvD(demandTextBox.Text);
+            minFukaPercent = AppStartup.Ui.ConvD(demandTextBox.Text);
         }
 
 
@@ -836,7 +837,7 @@ namespace Inventory
         private void OnKikanClick(object sender, EventArgs e)
         {
             if (DPnlCale.Visible) DPnlCale.Switch(-1);
-            kikanTextBox.Text = StringUtil.ConvS(AppSettings.PBumoKikan, false);
+            kikanTextBox.Text = AppStartup.Ui.ConvS(AppStartup.Network.PBumoKikan, false);
             kikanPanel.Switch(true);//期間ｺﾝﾄﾛｰﾙ表示
         }
 
@@ -844,7 +845,7 @@ namespace Inventory
         private void OnKikanChanged(object sender, EventArgs e)
         {
             // Stored straight into the setting on every text change.
-            AppSettings.PBumoKikan = StringUtil.ConvI(kikanTextBox.Text);
+            AppStartup.Network.PBumoKikan = AppStartup.Ui.ConvI(kikanTextBox.Text);
         }
 
         #endregion
@@ -874,7 +875,7 @@ namespace Inventory
             {
                 b = true;
                 if (activeGrid.Rows[j].Tag != null
-                    && NotIn(StringUtil.ConvS(activeGrid.Rows[j].Tag, false), new string[] { "S", "P" }))
+                    && TextExtensions.NotIn(AppStartup.Ui.ConvS(activeGrid.Rows[j].Tag, false), new string[] { "S", "P" }))
                 {
                     for (int i = 0; i < activeGrid.ColumnCount; i++)
                     {
@@ -889,7 +890,7 @@ namespace Inventory
                     // as one group. Each row still follows its own display button, so turning "not
                     // planned" back on does not show rows that the details or load-line settings
                     // keep hidden.
-                    if (b && activeGrid.RowCount > j + 1 && StringUtil.ConvS(activeGrid.Rows[j].Tag, false) != StringUtil.ConvS(activeGrid.Rows[j + 1].Tag, false))
+                    if (b && activeGrid.RowCount > j + 1 && AppStartup.Ui.ConvS(activeGrid.Rows[j].Tag, false) != AppStartup.Ui.ConvS(activeGrid.Rows[j + 1].Tag, false))
                     {
                         activeGrid.Rows[j].Visible = c && BtnMeisai.Checked;
                         activeGrid.Rows[j + 1].Visible = c && BtnDispFukaLine.Checked;
@@ -911,11 +912,11 @@ namespace Inventory
             VendorRecord plan = null;
             // The plan is captured before the redraw because the redraw rebuilds the grid. The
             // current cell is then set back from the plan's stored cell.
-            if (isNotNull(CurrentGrid) && isNotNull(CurrentGrid.CurrentCell) && isNotNull(CurrentGrid.CurrentCell.Tag))
+            if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell) && TextExtensions.isNotNull(CurrentGrid.CurrentCell.Tag))
                 plan = (VendorRecord)CurrentGrid.CurrentCell.Tag;
             showKouki = BtnDispKouki.Checked;
             m(false, false);
-            if (isNotNull(plan))
+            if (TextExtensions.isNotNull(plan))
             {
                 if (CurrentGrid == SubGrid) CurrentGrid.CurrentCell = plan.bCell;
                 else CurrentGrid.CurrentCell = plan.vCell;

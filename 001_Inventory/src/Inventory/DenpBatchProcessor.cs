@@ -10,13 +10,15 @@ namespace Inventory
 	/// </summary>
 	public partial class DenpBatchProcessor
 	{
+		public InventoryCalculator Db = AppStartup.LedgerDb;
+
 		/// <summary>
 		/// Returns -2 when cancelled, -1 when a statement fails, otherwise the temp row count.
 		/// </summary>
 		private int RenumberTempDenp(string tw)
 		{
-			AppGlobals.Counter.CMsg(MessageText.TransMsg(20727));
-			AppGlobals.Counter.CMsg2(MessageText.TransMsg(21122), false);
+			AppGlobals.Counter.CMsg(MessageTranslator.TransMsg(20727));
+			AppGlobals.Counter.CMsg2(MessageTranslator.TransMsg(21122), false);
 			if (AppGlobals.Counter.Canceled) {
 				return -2;
 			}
@@ -47,7 +49,7 @@ namespace Inventory
 				return -1;
 			}
 
-			AppGlobals.Counter.CMsg2(MessageText.TransMsg(21123), false);
+			AppGlobals.Counter.CMsg2(MessageTranslator.TransMsg(21123), false);
 			if (AppGlobals.Counter.Canceled) {
 				return -2;
 			}
@@ -65,8 +67,8 @@ namespace Inventory
 
 		private int ReplaceDenpFromTemp(string tw)
 		{
-			AppGlobals.Counter.CMsg(MessageText.TransMsg(20727));
-			AppGlobals.Counter.CMsg2(MessageText.TransMsg(7098), false);
+			AppGlobals.Counter.CMsg(MessageTranslator.TransMsg(20727));
+			AppGlobals.Counter.CMsg2(MessageTranslator.TransMsg(7098), false);
 			if (AppGlobals.Counter.Canceled) {
 				return -2;
 			}
@@ -78,7 +80,7 @@ namespace Inventory
 			if (0>Db.ExeSQLNoInputDate(sql)) {
 				return -1;
 			}
-			var fldlst = AlneNix.StringChecks.CommaText(AppGlobals.Teigi.GetTable(AppGlobals.DenpTbl).GetFieldNameList);
+			var fldlst = AlneNix.TextExtensions.CommaText(AppGlobals.Teigi.GetTable(AppGlobals.DenpTbl).GetFieldNameList);
 			sql = "Insert Into "+AppGlobals.DenpTbl+" ("+fldlst+") Select "+fldlst+" From "+tw+" tw Where not "
 				+"Exists(Select * From "+AppGlobals.DenpTbl+" d Where tw.DID=d.DID)";
 			if (0>Db.ExeSQLNoInputDate(sql)) {

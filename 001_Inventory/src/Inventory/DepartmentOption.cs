@@ -15,7 +15,7 @@ namespace Inventory
                 // Empty check runs first, so a fully empty entry shows nothing; "ALL" appears only
                 // when both fields are exactly "ALL". Otherwise shows name then code, e.g. Sales
                 // and 100 give "Sales:100".
-                if (StringChecks.isNull(Bumo) && StringChecks.isNull(BName))
+                if (TextExtensions.isNull(Bumo) && TextExtensions.isNull(BName))
                     return "";
                 else if (Bumo == "ALL" && BName == "ALL")
                     return "ALL";

@@ -92,10 +92,10 @@ namespace Inventory
       get { return panelStyle; }
       set { panelStyle = value; }
     }
-    protected AlneNix.MessageHelper Utility = AppGlobals.UL;
+    protected AlneNix.AppUtilities Utility = AppGlobals.UL;
     protected FormHelpers ControlEnv = StaticLoader.MainLibrary;
-    protected AlneNix.DataDbConnection ControlRecords = AppGlobals.CL;
-    protected AlneNix.QPSq_HGdu Config = AppGlobals.NN;
+    protected AlneNix.ContStore ControlRecords = AppGlobals.CL;
+    protected AlneNix.AppSettings Config = AppGlobals.NN;
 
     private bool firstPaint = true;
 
@@ -196,7 +196,7 @@ namespace Inventory
         // changes if items are added or removed before this.
         if (Name == "DPnlJyoku")
         {
-          BtnClear_Jyoku.Text = MessageText.TransMsg(3944);//moji
+          BtnClear_Jyoku.Text = MessageTranslator.TransMsg(3944);//moji
           Header.Items.Insert(7, BtnClear_Jyoku);
           ConditionSpacer.Text = " ";
           Header.Items.Insert(8, ConditionSpacer);
@@ -230,7 +230,7 @@ namespace Inventory
           BtnSearchUe.Image = Properties.Resources.av;
           Header.Items.Insert(7, BtnSearchUe);
 
-          BtnClear_Jyoku.Text = MessageText.TransMsg(3944);//moji
+          BtnClear_Jyoku.Text = MessageTranslator.TransMsg(3944);//moji
           Header.Items.Insert(8, BtnClear_Jyoku);
           ConditionSpacer.Text = " ";
           Header.Items.Insert(9, ConditionSpacer);
@@ -254,7 +254,7 @@ namespace Inventory
       else if (panelStyle == AlneNix.AppSettings.DPnlStyle.InTrans)
       {
         Spacer1.Visible = true;
-        BtnDo.Text = MessageText.TransMsg(10252);//moji
+        BtnDo.Text = MessageTranslator.TransMsg(10252);//moji
         // Both buttons stay disabled until SetTrans enables them for a pending transaction.
         BtnDo.Enabled = false;
         BtnCancel.Enabled = false;
@@ -345,7 +345,7 @@ namespace Inventory
         && this.FindForm() != null && this.FindForm() == FormHolder.Frm
         && 50 < AlneNix.AppGlobals.LL.GetInt("select count(*) from " + AlneNix.AppGlobals.HeadTbl))
       {
-        Utility.MsgS(MessageText.TransMsg(35859) + "\r\n" + MessageText.TransMsg(35861));
+        Utility.MsgS(MessageTranslator.TransMsg(35859) + "\r\n" + MessageTranslator.TransMsg(35861));
         return;
       }
       // The order matters: form-specific connections end their transaction first, and the shared
@@ -424,7 +424,7 @@ namespace Inventory
       }
       catch (Exception ex)
       {
-        AppGlobals.Err.Show(MessageText.TransMsg(29060), ex);//moji
+        AppGlobals.Err.Show(MessageTranslator.TransMsg(29060), ex);//moji
       }
     }
 
@@ -933,7 +933,7 @@ namespace Inventory
 
       try
       {
-        if (isEnv || AlneNix.StringChecks.isNull(this.Name)) { return; }
+        if (isEnv || AlneNix.TextExtensions.isNull(this.Name)) { return; }
         string key = this.FindForm().Name;
         // The position is stored as "Left,Top,Width,Height", for example "120,80,364,129", per
         // user, form name and panel name.
@@ -968,7 +968,7 @@ namespace Inventory
       SetBtns();
 
       if (this.DesignMode) { return; }
-      if (isEnv || AlneNix.StringChecks.isNull(this.Name)) { return; }
+      if (isEnv || AlneNix.TextExtensions.isNull(this.Name)) { return; }
 
       Form fm = this.FindForm();
       string key = fm.Name;
@@ -978,7 +978,7 @@ namespace Inventory
 
       // With no saved position, the panel uses its original size, is centred horizontally and is
       // placed 80 pixels from the top.
-      if (AlneNix.StringChecks.isNull(CtRc.TextVal) || AlneNix.StringChecks.isNull(CtRc.StrVal))
+      if (AlneNix.TextExtensions.isNull(CtRc.TextVal) || AlneNix.TextExtensions.isNull(CtRc.StrVal))
       {
         this.Height = OriginalHeight;
         this.Width = OriginalWidth;
@@ -1096,7 +1096,7 @@ namespace Inventory
       Header._AllUpOnClosing = false;
       Header._CanClose = true;
       Header._ColorBtn = true;
-      Header._HeaderText = MessageText.TransMsg(4083);//moji
+      Header._HeaderText = MessageTranslator.TransMsg(4083);//moji
       Header.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
       Header.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.BtnClose,
@@ -1129,7 +1129,7 @@ namespace Inventory
       this.BtnDo.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.BtnDo.Name = "BtnDo";
       this.BtnDo.Size = new System.Drawing.Size(36, 22);
-      this.BtnDo.Text = MessageText.TransMsg(3852);//Multimoji
+      this.BtnDo.Text = MessageTranslator.TransMsg(3852);//Multimoji
       // 
       // Spacer1
       // 
@@ -1144,7 +1144,7 @@ namespace Inventory
       this.BtnCancel.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.BtnCancel.Name = "BtnCancel";
       this.BtnCancel.Size = new System.Drawing.Size(72, 22);
-      this.BtnCancel.Text = MessageText.TransMsg(3770);//moji
+      this.BtnCancel.Text = MessageTranslator.TransMsg(3770);//moji
       // 
       // Spacer2
       // 

@@ -15,6 +15,7 @@ using NonMailNet;
 
 namespace Inventory {
     public partial class DockedPanel : DockContent {
+        public AlneNix.InventoryCalculator LL = AlneNix.AppStartup.LedgerDb;
 
         #region 변수
 

@@ -49,7 +49,7 @@ namespace Inventory {
         /// データエラー時にメッセージを出す
         /// </summary>
         public bool DoDataErrMsg = true;
-        MessageHelper lb = AppGlobals.UL;
+        AppUtilities lb = AppGlobals.UL;
         bool fSt = true;
         List<string> lsSt = new List<string>();
         string strSt = "";
@@ -83,7 +83,7 @@ namespace Inventory {
             AutoGenerateColumns = false;
             AllowUserToAddRows = false;
             AlternatingRowsDefaultCellStyle.BackColor = AppSettings.BGray1;
-            if (AppSettings.HeaderWrapMode || OnlyWrapMode) {
+            if (AppGlobals.HeaderWrapMode || OnlyWrapMode) {
                 ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             } else {
@@ -111,7 +111,7 @@ namespace Inventory {
             if (DoDataErrMsg && anError.Exception != null)
             {
                 //同一フィールドに対して、1回目はエラーダイアログで知らせ以降はログに書く
-                strSt = MessageText.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + MessageText.TransMsg(21286) +
+                strSt = MessageTranslator.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + MessageTranslator.TransMsg(21286) +
                     this[anError.ColumnIndex, anError.RowIndex].Value.ToString();
                 if (!lsSt.Contains(strSt))
                 {
@@ -119,14 +119,14 @@ namespace Inventory {
                     if (fSt)
                     {
                         fSt = false;
-                        lb.MsgS(MessageText.TransMsg(33203) + "\r\n" + MessageText.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + "\r\n" +
-                            MessageText.TransMsg(21286) + this[anError.ColumnIndex, anError.RowIndex].Value.ToString() +
-                            "\r\n\r\n" + MessageText.TransMsg(38125) + "\r\n" + MessageText.TransMsg(38126) + "\r\n\r\n" + MessageText.TransMsg(45971));
+                        lb.MsgS(MessageTranslator.TransMsg(33203) + "\r\n" + MessageTranslator.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + "\r\n" +
+                            MessageTranslator.TransMsg(21286) + this[anError.ColumnIndex, anError.RowIndex].Value.ToString() +
+                            "\r\n\r\n" + MessageTranslator.TransMsg(38125) + "\r\n" + MessageTranslator.TransMsg(38126) + "\r\n\r\n" + MessageTranslator.TransMsg(45971));
                     }
                     else
-                        AppGlobals.Log.Write(1, MessageText.TransMsg(33203) + "\r\n" + MessageText.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + "\r\n" + MessageText.TransMsg(21286) +
+                        AppGlobals.Log.Write(1, MessageTranslator.TransMsg(33203) + "\r\n" + MessageTranslator.TransMsg(33204) + Columns[anError.ColumnIndex].HeaderText + "\r\n" + MessageTranslator.TransMsg(21286) +
                         this[anError.ColumnIndex, anError.RowIndex].Value.ToString() +
-                        "\r\n\r\n" + MessageText.TransMsg(45972), true);
+                        "\r\n\r\n" + MessageTranslator.TransMsg(45972), true);
                 }
             }
         }
@@ -283,7 +283,7 @@ namespace Inventory {
                 ProcessTabKey(keyData);
                 return ProcessLeftKey(keyData);
             }
-            if (this is SettingGrid && StringChecks.In(keyData, Keys.Left, Keys.Right) && IsCurrentCellInEditMode)
+            if (this is SettingGrid && TextExtensions.In(keyData, Keys.Left, Keys.Right) && IsCurrentCellInEditMode)
             {//編集中は左、右でセル移動をさせないようLeft、Rightキーを封じる
                 // Changing the key to Shift leaves base processing nothing to act on, so
                 // Left/Right do not move the current cell while SettingGrid is editing.
@@ -323,7 +323,7 @@ namespace Inventory {
                 if (CurrentCell.Value.ToString() != cmbval)
                     CurrentCell.Value = cmbval;
             }
-            if (this is SettingGrid && StringChecks.In(e.KeyCode, Keys.Left, Keys.Right) && IsCurrentCellInEditMode)
+            if (this is SettingGrid && TextExtensions.In(e.KeyCode, Keys.Left, Keys.Right) && IsCurrentCellInEditMode)
             {//編集中は左、右でセル移動をさせないようLeft、Rightキーを封じる
                 e.Handled = true;
                 return false;
@@ -448,9 +448,9 @@ namespace Inventory {
         /// DataTableの行位置をGridの行位置へ変換
         /// 該当無しは-1
         /// </summary>
-        /// <param name="Data">SQL結果が入っているQueryReader</param>
+        /// <param name="Data">SQL結果が入っているDataRowEditor</param>
         /// <returns>見つからなかったときは-1</returns>
-        public int GridRowIndex(QueryReader Data)
+        public int GridRowIndex(DataRowEditor Data)
         {
             // Only grid rows 0..RecordCount-1 are scanned, so it assumes the grid shows at least
             // as many rows as the reader reports.
@@ -515,14 +515,14 @@ namespace Inventory {
             string STp = AppGlobals.Teigi.GetField(OwnerDh.Db.tName, fld).Tp;
             // A null numeric value becomes the field's defined default, or "0" when there is none,
             // and a null string becomes "". This keeps DBNull out of typed DataTable columns.
-            if (StringChecks.In(Tp, AppSettings.TFieldType.ftInteger, AppSettings.TFieldType.ftDecimal) && StringChecks.isNull(val))
+            if (TextExtensions.In(Tp, AppSettings.TFieldType.ftInteger, AppSettings.TFieldType.ftDecimal) && TextExtensions.isNull(val))
             {
                 Object DefaultVal = AppGlobals.Teigi.GetTable(OwnerDh.MainTblStr).GetField(fld).DefaultVal;
-                if (StringChecks.isNotNull(DefaultVal)) val = DefaultVal.ToString();
+                if (TextExtensions.isNotNull(DefaultVal)) val = DefaultVal.ToString();
                 else val = "0";
             }
-            if (StringChecks.In(Tp, AppSettings.TFieldType.ftString) && StringChecks.isNull(val)) val = "";
-            if (CurrentRow == null) { lb.MsgS(MessageText.TransMsg(29110)); return; }
+            if (TextExtensions.In(Tp, AppSettings.TFieldType.ftString) && TextExtensions.isNull(val)) val = "";
+            if (CurrentRow == null) { lb.MsgS(MessageTranslator.TransMsg(29110)); return; }
             CurrentRow.Cells[fld].Value = val;
         }
 
@@ -544,7 +544,7 @@ namespace Inventory {
         /// <param name="val">設定する値</param>
         public void SetGrid(int i, object val)
         {
-            if (CurrentRow == null) { lb.MsgS(MessageText.TransMsg(29110)); return; }
+            if (CurrentRow == null) { lb.MsgS(MessageTranslator.TransMsg(29110)); return; }
             CurrentRow.Cells[i].Value = val;
         }
 
@@ -565,7 +565,7 @@ namespace Inventory {
         /// <param name="RowID">行番号</param>
         /// <param name="val">設定する値</param>
         /// <param name="func">行に格納させる関数</param>
-        public void SetGridFunc(int RowID, object val, ColumnSpec func)
+        public void SetGridFunc(int RowID, object val, FuncItem func)
         {
             this.Rows[RowID].Tag = func;
             this[0, RowID].Value = val;
@@ -580,7 +580,7 @@ namespace Inventory {
             // Returns 0 (false, or "" in the other getters) after showing a message when there is
             // no current row. A caller cannot tell this apart from a real zero.
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return 0;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return 0;
             }
             return CurrentRow.Cells[fld].Value;
         }
@@ -614,7 +614,7 @@ namespace Inventory {
         public string GetGridStr(string fld, bool Val = true)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return "";
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return "";
             }
             if (Val) return lb.ConvS(CurrentRow.Cells[fld].Value, false);
             else return lb.ConvS(CurrentRow.Cells[fld].FormattedValue, false);
@@ -649,7 +649,7 @@ namespace Inventory {
         public int GetGridInt(string fld)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return 0;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return 0;
             }
             return lb.ConvI(CurrentRow.Cells[fld].Value);
         }
@@ -681,7 +681,7 @@ namespace Inventory {
         public decimal GetGridDcm(string fld)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return 0;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return 0;
             }
             return lb.ConvD(CurrentRow.Cells[fld].Value);
         }
@@ -693,7 +693,7 @@ namespace Inventory {
         public decimal GetGridDcm(int ColID)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return 0;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return 0;
             }
             return lb.ConvD(CurrentRow.Cells[ColID].Value);
         }
@@ -727,7 +727,7 @@ namespace Inventory {
         public double GridDbl(string fld)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return 0;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return 0;
             }
             return lb.ConvDbl(CurrentRow.Cells[fld].Value);
         }
@@ -794,7 +794,7 @@ namespace Inventory {
         public bool GetGridBool(string fld)
         {
             if (CurrentRow == null) {
-                lb.MsgS(MessageText.TransMsg(29109)); return false;
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return false;
             }
             return lb.ConvB(CurrentRow.Cells[fld].Value);
         }
@@ -826,7 +826,7 @@ namespace Inventory {
         {
             if (CurrentRow == null)
             {
-                lb.MsgS(MessageText.TransMsg(29109)); return "";
+                lb.MsgS(MessageTranslator.TransMsg(29109)); return "";
             }
             return CurrentRow.Cells[i].OwningColumn.DataPropertyName;
         }
@@ -920,7 +920,7 @@ namespace Inventory {
             dt = lb.SetDateFormat(dt);
             bool found;
             int w;
-            if (StringChecks.isNotNull(OwnerDh))
+            if (TextExtensions.isNotNull(OwnerDh))
             {
                 // The time grid is offset by the editor's FixCol, or by 3 when there is no owner.
                 w = lb.CaleFind(dt, -1, out found) + OwnerDh.FixCol;
@@ -938,7 +938,7 @@ namespace Inventory {
         /// <returns></returns>
         private int GetFixColEndIndex()
         {
-            return StringChecks.isNotNull(OwnerDh) && StringChecks.isNotNull(OwnerDh.grid.Columns["PV1"]) ?
+            return TextExtensions.isNotNull(OwnerDh) && TextExtensions.isNotNull(OwnerDh.grid.Columns["PV1"]) ?
                 OwnerDh.grid.Columns["PV1"].Index - 1 : AppSettings.SeikFixGridCol;
         }
 
@@ -958,14 +958,14 @@ namespace Inventory {
             int FieldCount = 0;
             // Fields is a delimited list that CutStr consumes. It is counted first so the array
             // can be sized and checked against the number of values.
-            while (StringChecks.isNotNull(fields))
+            while (TextExtensions.isNotNull(fields))
             {
                 lb.CutStr(ref fields);
                 FieldCount++;
             }
             // A count mismatch or an empty list ends the program through ExitEmg instead of
             // returning false.
-            if (StringChecks.isNull(Fields) ||
+            if (TextExtensions.isNull(Fields) ||
                 FieldCount != Vals.Length ||
                 FieldCount <= 0 ||
                 Vals.Length == 0)
@@ -1154,7 +1154,7 @@ namespace Inventory {
             // A negative FirstDisplayedScrollingColumnIndex means no column can scroll yet. The
             // user is asked before the form is resized.
             if (FirstDisplayedScrollingColumnIndex < 0 &&
-                !lb.MsgDlg(MessageText.TransMsg(40229) + "\r\n\r\n" + MessageText.TransMsg(40230), null)) return;
+                !lb.MsgDlg(MessageTranslator.TransMsg(40229) + "\r\n\r\n" + MessageTranslator.TransMsg(40230), null)) return;
             while (true)
             {
                 if (FirstDisplayedScrollingColumnIndex >= 0)
@@ -1164,7 +1164,7 @@ namespace Inventory {
                 }
                 else
                 {
-                    if (AppSettings.ViewStyle == AppSettings.TViewStyle.DockStyle
+                    if (AppGlobals.ViewStyle == AppSettings.TViewStyle.DockStyle
                         && FindForm() == MainFormHolder.Frm)
                     {
                         if (FormSizeHolder.Frm.Width <= 1000)
@@ -1258,9 +1258,9 @@ namespace Inventory {
         /// <returns>選択された行のリストを返す</returns>
         public List<int> SelectedList(int Zero1 = 9, bool shoujyunn = false, string fld = null)
         {
-            if (StringChecks.isNull(OwnerDh) && StringChecks.isNotNull(fld))
+            if (TextExtensions.isNull(OwnerDh) && TextExtensions.isNotNull(fld))
             {
-                AppGlobals.Err.Exit(MessageText.TransMsg(39360));
+                AppGlobals.Err.Exit(MessageTranslator.TransMsg(39360));
             }
             List<int> workList = new List<int>();
             SortedList<string, int> SDic = new SortedList<string, int>();
@@ -1268,7 +1268,7 @@ namespace Inventory {
             {
                 for (int i = 0; i < SelectedRows.Count; i++)
                 {
-                    if (StringChecks.isNull(fld))
+                    if (TextExtensions.isNull(fld))
                         workList.Add(SelectedRows[i].Index);
                     else
                     {
@@ -1287,7 +1287,7 @@ namespace Inventory {
                 if (Zero1 == 8) Zero1 = SelectDefaultCount();
                 if (Zero1 == 1 && CurrentRow != null)
                 {
-                    if (StringChecks.isNull(fld))
+                    if (TextExtensions.isNull(fld))
                         workList.Add(CurrentRow.Index);
                     else
                     {
@@ -1303,7 +1303,7 @@ namespace Inventory {
                 {
                     for (int i = 0; i < Rows.Count; i++)
                     {
-                        if (StringChecks.isNull(fld))
+                        if (TextExtensions.isNull(fld))
                             workList.Add(Rows[i].Index);
                         else
                         {
@@ -1317,7 +1317,7 @@ namespace Inventory {
                     }
                 }
             }
-            if (StringChecks.isNull(fld))
+            if (TextExtensions.isNull(fld))
             {
                 if (shoujyunn)
                     workList.Sort();
@@ -1340,7 +1340,7 @@ namespace Inventory {
             // Without a sort field the list holds grid row indexes, which are turned into
             // DataTable indexes here and then sorted again. Descending order lets a caller delete
             // DataTable rows by index without shifting the rows it has not reached yet.
-            if (OwnerDh != null && StringChecks.isNull(fld))
+            if (OwnerDh != null && TextExtensions.isNull(fld))
             {
                 //DataTableの行位置に変換する
                 List<int> workList2 = new List<int>();
@@ -1413,7 +1413,7 @@ namespace Inventory {
             sumColumns = new Dictionary<string, int>();
             string fd = AppGlobals.NN.PrintSumField;
             int idx = 0;
-            while (StringChecks.isNotNull(fd))
+            while (TextExtensions.isNotNull(fd))
             {
                 sumFields.Add(lb.CutStr(ref fd));
             }
@@ -1425,11 +1425,11 @@ namespace Inventory {
                 // parameter. The only caller passes this grid, so the two are the same.
                 if (Columns[i].Visible)
                 {
-                    if (StringChecks.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
+                    if (TextExtensions.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
                         lb.isBetween(i, start1, end1) ||
                         lb.isBetween(i, start2, end2))
                     {
-                        if (StringChecks.In(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl))
+                        if (TextExtensions.In(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl))
                         {
                             // For the schedule and time tables, only PV/TM columns (plus
                             // TOUGETU/RAIGETU for the schedule table) that fall inside the printed
@@ -1506,7 +1506,7 @@ namespace Inventory {
             // helpers during the export. The finally block puts them back, including
             // TextReadWrite's saved value, so other screens do not keep print formatting.
             AppSettings.NowPrinting = FileName.EndsWith("ForPrint.csv")|ForMail;
-            AppSettings.TextNoKanzan = !DoKanzan && !AppGlobals.NN.PrnDoComma;
+            AppGlobals.TextNoKanzan = !DoKanzan && !AppGlobals.NN.PrnDoComma;
             bool TextReadWritePSv = AppSettings.TextReadWrite;
             AppSettings.TextReadWrite = true;
             string msg = "";
@@ -1533,7 +1533,7 @@ namespace Inventory {
             {
                 if (!AppGlobals.Counter.Visible)
                 {
-                    msg = MessageText.TransMsg(26236);/*エクスポート中*/
+                    msg = MessageTranslator.TransMsg(26236);/*エクスポート中*/
                     AppGlobals.Counter.Start(msg, Rows.Count + 1, "", true);
                 }
                 string workstr = "";
@@ -1577,12 +1577,12 @@ namespace Inventory {
                         case 2: msgIds = new int[] { 32370, 2111 }; break;
                     }
                     if (msgIds != null && k >= 0 && k < msgIds.Length)
-                        label = MessageText.TransMsg(msgIds[k]);
+                        label = MessageTranslator.TransMsg(msgIds[k]);
                     for (int j = 0; j < Columns.Count; j++)
                     {
                         if (Columns[j].Visible)
                         {
-                            if (StringChecks.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
+                            if (TextExtensions.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
                                 lb.isBetween(j, 0, cTS) ||
                                 lb.isBetween(j, 最初[0], 最後[0]) ||
                                 lb.isBetween(j, 最初[1], 最後[1]))
@@ -1623,9 +1623,9 @@ namespace Inventory {
                 //並び順から集計キーを求める
                 void forPrintData3()
                 {
-                    if (StringChecks.isNull(OwnerDh.OrderByActStr.Trim()) ||
+                    if (TextExtensions.isNull(OwnerDh.OrderByActStr.Trim()) ||
                         (!AppGlobals.NN.PrintSumRowMaster &&
-                        StringChecks.In(AppGlobals.Teigi.GetTable(table).TableKind, TTableKind.Master, TTableKind.HaisMst,
+                        TextExtensions.In(AppGlobals.Teigi.GetTable(table).TableKind, TTableKind.Master, TTableKind.HaisMst,
                         TTableKind.SrvcMst)))
                     {
                         // Setting workField to null turns off subtotal rows. nokori stays 0, so
@@ -1636,7 +1636,7 @@ namespace Inventory {
                     string wGopr = OwnerDh.OrderByActStr;
                     List<string> workField2 = new List<string>();
                     string wgg1 = AppGlobals.NN.NoSumKeyFiled;
-                    while (StringChecks.isNotNull(wgg1))
+                    while (TextExtensions.isNotNull(wgg1))
                     {
                         workField2.Add(lb.CutStr(ref wgg1));
                     }
@@ -1653,21 +1653,21 @@ namespace Inventory {
                     workField[0, 0] = "";
                     workField[1, 0] = "";
                     int n4 = 1;
-                    while (StringChecks.isNotNull(wGopr))
+                    while (TextExtensions.isNotNull(wGopr))
                     {
                         wgg1 = lb.CutStr(ref wGopr);
-                        if (StringChecks.Pos(wgg1, ".", false) >= 0)
+                        if (TextExtensions.Pos(wgg1, ".", false) >= 0)
                         {
                             lb.CutStr(".", ref wgg1, false);
                         }
                         if (OwnerDh.Db.FieldExist(wgg1) && !workField2.Contains(wgg1))
                         {
-                            if (StringChecks.NotIn(table, AppGlobals.SeikTbl,
+                            if (TextExtensions.NotIn(table, AppGlobals.SeikTbl,
                                 AppGlobals.ZaikTbl, AppGlobals.ZaisTbl, AppGlobals.ZOldTbl) ||
-                                StringChecks.NotIn(wgg1, "CODE"))
+                                TextExtensions.NotIn(wgg1, "CODE"))
                             {
-                                if (StringChecks.NotIn(table, AppGlobals.TimeTbl) ||
-                                    StringChecks.NotIn(wgg1, "BUMO", "TKUBU"))
+                                if (TextExtensions.NotIn(table, AppGlobals.TimeTbl) ||
+                                    TextExtensions.NotIn(wgg1, "BUMO", "TKUBU"))
                                 {
                                     // At most MaxCount2-1 sort keys become subtotal levels,
                                     // because slot 0 is reserved for the grand total. workDecimal
@@ -1706,7 +1706,7 @@ namespace Inventory {
                 if (ForPrint)
                 {
                     table = OwnerDh.Db.tName;
-                    if (StringChecks.In(table, AppGlobals.SeikTbl))
+                    if (TextExtensions.In(table, AppGlobals.SeikTbl))
                     {//計画有り
                         // For the schedule table, the printed date window covers PrintNissuu
                         // columns starting at StartDate's column. For example, a start at column
@@ -1719,13 +1719,13 @@ namespace Inventory {
                         最後[1] = GetGridFieldPos("RAIGETU");
                         cTS = GetFixColEndIndex();
                     }
-                    else if (StringChecks.In(table, AppGlobals.TimeTbl))
+                    else if (TextExtensions.In(table, AppGlobals.TimeTbl))
                     {
                         最初[0] = GetGridTimePos(StartDate);
                         最後[0] = 最初[0] + PrintNissuu - 1;
                         最初[1] = -1;
                         最後[1] = -1;
-                        if (StringChecks.isNotNull(OwnerDh)) cTS = OwnerDh.FixCol;
+                        if (TextExtensions.isNotNull(OwnerDh)) cTS = OwnerDh.FixCol;
                         else cTS = 3;
                     }
                     BuildSumColumns(table, this, out SDic, 最初[0], 最後[0], 最初[1], 最後[1]);
@@ -1733,7 +1733,7 @@ namespace Inventory {
                     // into it. More summed columns than that would go out of range.
                     if (SDic.Count > MaxCount1)
                     {
-                        AppGlobals.Err.Exit(MessageText.TransMsg(32373));
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(32373));
                     }
                     // This first line of a print file is a header record read by the print side.
                     // The field order must stay matched with that reader.
@@ -1755,7 +1755,7 @@ namespace Inventory {
                     {
                         if (Columns[i].Visible)
                         {
-                            if (StringChecks.NotIn(table,AppGlobals.SeikTbl,AppGlobals.TimeTbl) ||
+                            if (TextExtensions.NotIn(table,AppGlobals.SeikTbl,AppGlobals.TimeTbl) ||
                                 lb.isBetween(i, 0, cTS) ||
                                 lb.isBetween(i, 最初[0], 最後[0]) ||
                                 lb.isBetween(i, 最初[1], 最後[1]))
@@ -1774,7 +1774,7 @@ namespace Inventory {
                     {
                         if (Columns[i].Visible)
                         {
-                            if (StringChecks.NotIn(table,AppGlobals.SeikTbl,AppGlobals.TimeTbl) ||
+                            if (TextExtensions.NotIn(table,AppGlobals.SeikTbl,AppGlobals.TimeTbl) ||
                                 lb.isBetween(i, 0, cTS) ||
                                 lb.isBetween(i, 最初[0], 最後[0]) ||
                                 lb.isBetween(i, 最初[1], 最後[1]))
@@ -1793,7 +1793,7 @@ namespace Inventory {
                     {
                         if (Columns[i].Visible)
                         {
-                            if (StringChecks.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
+                            if (TextExtensions.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
                                 lb.isBetween(i, 0, cTS) ||
                                 lb.isBetween(i, 最初[0], 最後[0]) ||
                                 lb.isBetween(i, 最初[1], 最後[1]))
@@ -1823,7 +1823,7 @@ namespace Inventory {
                                 // Columns that are not right-aligned are typed "Str" whatever
                                 // their value type, so numbers shown as codes stay as text when
                                 // printed.
-                                if (StringChecks.NotIn(Columns[i].DefaultCellStyle.Alignment,
+                                if (TextExtensions.NotIn(Columns[i].DefaultCellStyle.Alignment,
                                    DataGridViewContentAlignment.BottomRight,
                                    DataGridViewContentAlignment.MiddleRight,
                                    DataGridViewContentAlignment.TopRight))
@@ -1841,15 +1841,15 @@ namespace Inventory {
                 }
                 else
                 {
-                    if (StringChecks.isNotNull(Atesaki)) fObj.WriteLine(Atesaki);
+                    if (TextExtensions.isNotNull(Atesaki)) fObj.WriteLine(Atesaki);
                     #region ヘッダ見出しの措置
                     if (AppGlobals.NN.WriteFieldCaption && AppGlobals.NN.WriteHeaderTitle)
                     {
                         string wgg1 = "";
-                        wgg1 = lb.MakeSetteiMsg(MessageText.TransMsg(39591),AppGlobals.PP.WriteFieldCaption, true, true);
+                        wgg1 = lb.MakeSetteiMsg(MessageTranslator.TransMsg(39591),AppGlobals.PP.WriteFieldCaption, true, true);
                         wgg1 = lb.MakeSetteiMsg(wgg1, AppGlobals.PP.WriteHeaderTitle, true, true) + "\r\n\r\n\r\n";
-                        wgg1 = lb.MakeSetteiMsg(wgg1 + MessageText.TransMsg(39592) + "  " +
-                             MessageText.TransMsg(39593) + "\r\n\r\n" + MessageText.TransMsg(39594) + " = ", AppGlobals.PP.WriteHeaderTitle, false, true);
+                        wgg1 = lb.MakeSetteiMsg(wgg1 + MessageTranslator.TransMsg(39592) + "  " +
+                             MessageTranslator.TransMsg(39593) + "\r\n\r\n" + MessageTranslator.TransMsg(39594) + " = ", AppGlobals.PP.WriteHeaderTitle, false, true);
                         if (lb.MsgDlg(wgg1, null))
                         {
                             AppGlobals.NN.WriteHeaderTitle = false;
@@ -1862,7 +1862,7 @@ namespace Inventory {
                         if (column.Visible && 
                             !header(Columns.IndexOf(column),JyogaiList))
                         {
-                            if (StringChecks.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
+                            if (TextExtensions.NotIn(table, AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
                                 lb.isBetween(Columns.IndexOf(column), 0, cTS) ||
                                 lb.isBetween(Columns.IndexOf(column), 最初[0], 最後[0]) ||
                                 lb.isBetween(Columns.IndexOf(column), 最初[1], 最後[1]))
@@ -1870,7 +1870,7 @@ namespace Inventory {
                                 if (AppGlobals.NN.WriteFieldCaption)
                                 {//列見出しだけの行を追加する
                                     string wheadtext = column.HeaderText;
-                                    if (AppGlobals.NN.WriteHeaderBetumei && StringChecks.isNotNull(HenkanList) &&
+                                    if (AppGlobals.NN.WriteHeaderBetumei && TextExtensions.isNotNull(HenkanList) &&
                                         HenkanList.ContainsKey(column.DataPropertyName))
                                     {
                                         wheadtext = toCaliasAdd(HenkanList,column.DataPropertyName);
@@ -1886,7 +1886,7 @@ namespace Inventory {
                                 if (WriteHeaderTitle)
                                 {//列見出しを表題にする場合
                                     string wheadtext = column.HeaderText;
-                                    if (AppGlobals.NN.WriteHeaderBetumei && StringChecks.isNotNull(HenkanList) &&
+                                    if (AppGlobals.NN.WriteHeaderBetumei && TextExtensions.isNotNull(HenkanList) &&
                                         HenkanList.ContainsKey(column.DataPropertyName))
                                     {
                                         wheadtext = toCaliasAdd(HenkanList,column.DataPropertyName);
@@ -1908,7 +1908,7 @@ namespace Inventory {
                         // leading delimiter stays as the separator after it. Without it, the
                         // leading delimiter is removed.
                         if (WriteDKubu)
-                            workstr3 = MessageText.TransMsg(39595) + workstr3;
+                            workstr3 = MessageTranslator.TransMsg(39595) + workstr3;
                         else
                             workstr3 = workstr3.Remove(0, 1);
                         fObj.WriteLine(workstr3);
@@ -1928,7 +1928,7 @@ namespace Inventory {
                     if (!SelectedOnly || Rows[i].Selected)
                     {
                         #region キーが変わったら集計行を書き込む
-                        if (StringChecks.isNotNull(SDic) && SDic.Count > 0 && nokori > 0)
+                        if (TextExtensions.isNotNull(SDic) && SDic.Count > 0 && nokori > 0)
                         {
                             // Subtotal levels run from the deepest key (nokori-1) up to level 1.
                             // Level j closes when any key at level 1..j has changed on this row.
@@ -1948,7 +1948,7 @@ namespace Inventory {
                                 }
                                 if (found)
                                 {
-                                    if (StringChecks.isNotNull(workField[1, j]))
+                                    if (TextExtensions.isNotNull(workField[1, j]))
                                     {
                                         workstr = forPrintData2(j);
                                         fObj.WriteLine(workstr);
@@ -1964,17 +1964,17 @@ namespace Inventory {
                             if (Columns[j].Visible && 
                                 !header(j, JyogaiList))
                             {
-                                if (StringChecks.NotIn(table,AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
+                                if (TextExtensions.NotIn(table,AppGlobals.SeikTbl, AppGlobals.TimeTbl) ||
                                     lb.isBetween(j, 0, cTS) ||
                                     lb.isBetween(j, 最初[0], 最後[0]) ||
                                     lb.isBetween(j, 最初[1], 最後[1]))
                                 {
-                                    if (StringChecks.isNotNull(SDic) && SDic.Count > 0)
+                                    if (TextExtensions.isNotNull(SDic) && SDic.Count > 0)
                                     {
                                         if (table != AppGlobals.SeikTbl ||
                                                 GetGridInt("SKUBU", i) == 0)
                                         {//生産計画部分は"SKUBU=0"のみ対象
-                                            if (StringChecks.NotIn(table,AppGlobals.TimeTbl))
+                                            if (TextExtensions.NotIn(table,AppGlobals.TimeTbl))
                                             {//時間計画部分は対象外
                                                 forPrintData1(i, j);
                                             }
@@ -1991,7 +1991,7 @@ namespace Inventory {
                                         if (Columns[j].ValueType == typeof(string)
                                             || Columns[j].ValueType == typeof(DateTime))
                                         {
-                                            if (StringChecks.isNotNull(AppGlobals.NN.ChangeComma)) workstr3 = lb.ExchangeComma(workstr3);
+                                            if (TextExtensions.isNotNull(AppGlobals.NN.ChangeComma)) workstr3 = lb.ExchangeComma(workstr3);
                                             workstr3 = lb.AddQuotation(workstr3, AppGlobals.NN.DoQuote);
                                         }
                                     }
@@ -2001,7 +2001,7 @@ namespace Inventory {
                                     // containing commas are quoted, and only in CSV. Values
                                     // already starting or ending with a quote are left as they
                                     // are.
-                                    if (AppSettings.NowPrinting || (StringChecks.isNotNull(workstr3)
+                                    if (AppSettings.NowPrinting || (TextExtensions.isNotNull(workstr3)
                                         && workstr3.Contains(",") && !tsv))
                                     {
                                         if (!workstr3.StartsWith("\"") &&
@@ -2022,14 +2022,14 @@ namespace Inventory {
                         workstr = lb.ExchangeCRLF(workstr);
                         fObj.WriteLine(workstr);
                         kosuu = kosuu + 1;
-                        if (StringChecks.isNotNull(msg))
+                        if (TextExtensions.isNotNull(msg))
                         AppGlobals.Counter.Count();
                     }
                 }
                 #region 最後の集計行を書き込む
                 // After the last row, every level down to 0 (the grand total) is flushed, deepest
                 // first. This runs only when there are at least two levels.
-                if (StringChecks.isNotNull(SDic) && SDic.Count > 0 && nokori > 1)
+                if (TextExtensions.isNotNull(SDic) && SDic.Count > 0 && nokori > 1)
                 {
                     for (int j = nokori - 1; j >= 0; j--)
                     {
@@ -2041,16 +2041,16 @@ namespace Inventory {
             }
             catch (Exception e1)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(29126) + FileName + MessageText.TransMsg(29127), e1, 0);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(29126) + FileName + MessageTranslator.TransMsg(29127), e1, 0);
                 kosuu = -1;
             }
             finally
             {
-                AppSettings.TextNoKanzan = AppGlobals.NN.TextNoKanzan;
+                AppGlobals.TextNoKanzan = AppGlobals.NN.TextNoKanzan;
                 AppSettings.NowPrinting = false;
                 AppSettings.TextReadWrite = TextReadWritePSv;
                 fObj.Close();
-                if (StringChecks.isNotNull(msg))
+                if (TextExtensions.isNotNull(msg))
                 AppGlobals.Counter.Stop();
             }
             return kosuu;
@@ -2078,7 +2078,7 @@ namespace Inventory {
             {
                 if (!AppGlobals.Counter.Visible)
                 {
-                    msg = MessageText.TransMsg(26236);/*エクスポート中*/
+                    msg = MessageTranslator.TransMsg(26236);/*エクスポート中*/
                     AppGlobals.Counter.Start(msg, Rows.Count + 1, "", true);
                 }
                 string workstr = "";
@@ -2090,10 +2090,10 @@ namespace Inventory {
                     if (AppGlobals.NN.WriteFieldCaption && AppGlobals.NN.WriteHeaderTitle)
                     {
                         string wgg1 = "";
-                        wgg1 = lb.MakeSetteiMsg(MessageText.TransMsg(39591), AppGlobals.PP.WriteFieldCaption, true, true);
+                        wgg1 = lb.MakeSetteiMsg(MessageTranslator.TransMsg(39591), AppGlobals.PP.WriteFieldCaption, true, true);
                         wgg1 = lb.MakeSetteiMsg(wgg1, AppGlobals.PP.WriteHeaderTitle, true, true) + "\r\n\r\n\r\n";
-                        wgg1 = lb.MakeSetteiMsg(wgg1 + MessageText.TransMsg(39592) + "  " +
-                             MessageText.TransMsg(39593) + "\r\n\r\n" + MessageText.TransMsg(39594) + " = ", AppGlobals.PP.WriteHeaderTitle, false, true);
+                        wgg1 = lb.MakeSetteiMsg(wgg1 + MessageTranslator.TransMsg(39592) + "  " +
+                             MessageTranslator.TransMsg(39593) + "\r\n\r\n" + MessageTranslator.TransMsg(39594) + " = ", AppGlobals.PP.WriteHeaderTitle, false, true);
                         if (lb.MsgDlg(wgg1, null))
                         {
                             AppGlobals.NN.WriteHeaderTitle = false;
@@ -2106,14 +2106,14 @@ namespace Inventory {
                         // Line breaks in a header become a quote character here, unlike the "/"
                         // used in WriteCSV.
                         wheadtext = wheadtext.Replace("\r\n", "\"");
-                        if (StringChecks.isNotNull(Columns[i].DataPropertyName))
+                        if (TextExtensions.isNotNull(Columns[i].DataPropertyName))
                             workstr3 = workstr3 + dlmt + wheadtext + "\"";//ダブルクォーテーション
                     }
                     // Columns without a DataPropertyName are date columns identified by
                     // ToolTipText. Those outside sdate..edate are skipped in every header line.
                     // The comparison is a string comparison after SetDateFormatChk, so it only
                     // works when both sides share the same sortable format.
-                    if (StringChecks.isNotNull(Columns[i].DataPropertyName))
+                    if (TextExtensions.isNotNull(Columns[i].DataPropertyName))
                     {
                         if (WriteHeaderTitle)
                         {//列見出しを表題にする場合
@@ -2128,8 +2128,8 @@ namespace Inventory {
                     {
                         wTp = Columns[i].ToolTipText;
                         lb.SetDateFormatChk(ref wTp, false);
-                        if (StringChecks.isNotNull(sdate) && wTp.CompareTo(sdate) < 0 ||
-                           StringChecks.isNotNull(edate) && wTp.CompareTo(edate) > 0)
+                        if (TextExtensions.isNotNull(sdate) && wTp.CompareTo(sdate) < 0 ||
+                           TextExtensions.isNotNull(edate) && wTp.CompareTo(edate) > 0)
                         {
                             continue;
                         }
@@ -2141,12 +2141,12 @@ namespace Inventory {
                     }
                     // VENDOR and BUMO each produce two output fields: the value and a NAME
                     // companion. The data rows match this by writing wNVendor and wVendor.
-                    if (StringChecks.In(Columns[i].DataPropertyName, "VENDOR", "BUMO"))
+                    if (TextExtensions.In(Columns[i].DataPropertyName, "VENDOR", "BUMO"))
                     {
                         if (WriteHeaderTitle)
                         {
                             workstr = workstr + dlmt + Columns[i].HeaderText +
-                                MessageText.TransMsg(42471);
+                                MessageTranslator.TransMsg(42471);
                         }
                         else
                         {
@@ -2156,7 +2156,7 @@ namespace Inventory {
                         if (AppGlobals.NN.WriteFieldCaption)
                         {
                             workstr3 = workstr3 + dlmt + Columns[i].HeaderText +
-                                MessageText.TransMsg(42471);
+                                MessageTranslator.TransMsg(42471);
                         }
                     }
                 }
@@ -2182,23 +2182,23 @@ namespace Inventory {
                         workstr = "";
                         for (int j = 0; j < Columns.Count; j++)
                         {
-                            if (StringChecks.In(Columns[j].DataPropertyName,"KUBU")){
+                            if (TextExtensions.In(Columns[j].DataPropertyName,"KUBU")){
                                 posKubu = j;
                             }
-                            if (StringChecks.In(Columns[j].DataPropertyName, "VENDOR", "BUMO"))
+                            if (TextExtensions.In(Columns[j].DataPropertyName, "VENDOR", "BUMO"))
                             {
                                 // When this row's VENDOR/BUMO cell is empty, the next non-empty
                                 // value below it is used, together with the one after it if that
                                 // is also non-empty. The values found are kept in wVendor/wNVendor
                                 // for later rows.
-                                if (StringChecks.isNull(Rows[i].Cells[j].Value))
+                                if (TextExtensions.isNull(Rows[i].Cells[j].Value))
                                 {
                                     for (int k = i; k < RowCount; k++)
                                     {
-                                        if (StringChecks.isNotNull(Rows[k].Cells[j].Value))
+                                        if (TextExtensions.isNotNull(Rows[k].Cells[j].Value))
                                         {
                                             wVendor = "\"" + GetGridStr(j, k) + "\"";
-                                            if (k + 1 < RowCount && StringChecks.isNotNull(Rows[k + 1].Cells[j].Value))
+                                            if (k + 1 < RowCount && TextExtensions.isNotNull(Rows[k + 1].Cells[j].Value))
                                             {
                                                 wNVendor = "\"" + GetGridStr(j, k + 1) + "\"";
                                                 break;
@@ -2207,15 +2207,15 @@ namespace Inventory {
                                     }
                                 }
                             }
-                            if (StringChecks.In(Columns[j].DataPropertyName, "NEXTBUMO"))
+                            if (TextExtensions.In(Columns[j].DataPropertyName, "NEXTBUMO"))
                             {
-                                if (StringChecks.isNull(Rows[i].Cells[j].Value))
+                                if (TextExtensions.isNull(Rows[i].Cells[j].Value))
                                 {
                                     // This loop does not break, so an empty NEXTBUMO cell takes
                                     // the last non-empty value found below it, not the nearest.
                                     for (int k = i; k < RowCount; k++)
                                     {
-                                        if (StringChecks.isNotNull(Rows[k].Cells[j].Value))
+                                        if (TextExtensions.isNotNull(Rows[k].Cells[j].Value))
                                         {
                                             wBumo = "\"" + GetGridStr(j, k) + "\"";
                                         }
@@ -2225,20 +2225,20 @@ namespace Inventory {
                             wTp = Columns[j].ToolTipText;
                             lb.SetDateFormatChk(ref wTp, false );
                             if ((
-                                StringChecks.isNull(Columns[j].DataPropertyName) &&
-                                StringChecks.isNotNull(sdate) && wTp.CompareTo(sdate) < 0) ||
-                                (StringChecks.isNull(Columns[j].DataPropertyName) &&
-                                StringChecks.isNotNull(edate) && wTp.CompareTo(edate) > 0))
+                                TextExtensions.isNull(Columns[j].DataPropertyName) &&
+                                TextExtensions.isNotNull(sdate) && wTp.CompareTo(sdate) < 0) ||
+                                (TextExtensions.isNull(Columns[j].DataPropertyName) &&
+                                TextExtensions.isNotNull(edate) && wTp.CompareTo(edate) > 0))
                             {
                                 continue;
                             }
                             if (lb.isBetween(j, 計画最初PV, 計画最後PV) ||
                                 lb.isBetween(j, 計画最初BG, 計画最後BG))
                             {
-                                if (StringChecks.In(Columns[j].DataPropertyName, "VENDOR", "BUMO")){
+                                if (TextExtensions.In(Columns[j].DataPropertyName, "VENDOR", "BUMO")){
                                     workstr3 = wNVendor + "," + wVendor;
                                 }
-                                else if (StringChecks.In(Columns[j].DataPropertyName, "NEXTBUMO"))
+                                else if (TextExtensions.In(Columns[j].DataPropertyName, "NEXTBUMO"))
                                 {
                                     workstr3 = wBumo ;
                                 }                                
@@ -2256,22 +2256,22 @@ namespace Inventory {
                         workstr = workstr.Remove(0, 1);
                         // Only rows whose KUBU cell is filled are written. posKubu falls back to
                         // column 0 when no KUBU column exists before this point.
-                        if (!StringChecks.isNull(Rows[i].Cells[posKubu].Value))
+                        if (!TextExtensions.isNull(Rows[i].Cells[posKubu].Value))
                         {
                             fObj.WriteLine(workstr);
                             // A filled KUBU row followed by another filled one is kept as the base
                             // line for a ratio row.
-                            if (StringChecks.isNotNull(Rows[i].Cells[posKubu].Value)
-                                && i + 1 < RowCount && StringChecks.isNotNull(Rows[i + 1].Cells[posKubu].Value))
+                            if (TextExtensions.isNotNull(Rows[i].Cells[posKubu].Value)
+                                && i + 1 < RowCount && TextExtensions.isNotNull(Rows[i + 1].Cells[posKubu].Value))
                             {
                                 workKubu = workstr;
                             }
                             // The ratio line is written right after the current row, and only when
                             // the previous row also has KUBU filled.
                             if (i > 0
-                            && StringChecks.isNotNull(workKubu) && 
-                            StringChecks.isNotNull(Rows[i].Cells[posKubu].Value)
-                            && StringChecks.isNotNull(Rows[i - 1].Cells[posKubu].Value))
+                            && TextExtensions.isNotNull(workKubu) && 
+                            TextExtensions.isNotNull(Rows[i].Cells[posKubu].Value)
+                            && TextExtensions.isNotNull(Rows[i - 1].Cells[posKubu].Value))
                             {
                                 string kPer = "";
                                 string wSP = "";
@@ -2282,7 +2282,7 @@ namespace Inventory {
                                 // zero or negative value gives "0". Text equal to the previous
                                 // row's KUBU is shown as the "same" label. The fields are read
                                 // with the CutStr helper.
-                                while (StringChecks.isNotNull(workKubu))
+                                while (TextExtensions.isNotNull(workKubu))
                                 {
                                     //数値の列は比率(%)に置き換える
                                     wSP = lb.CutStr(ref workKubu);
@@ -2298,18 +2298,18 @@ namespace Inventory {
                                     }
                                     else if(wSP == Rows[i - 1].Cells[posKubu].Value.ToString())
                                     {
-                                        wSP = MessageText.TransMsg(42416) /*同じ*/;
+                                        wSP = MessageTranslator.TransMsg(42416) /*同じ*/;
                                     }
                                     kPer = kPer + "," + wSP;
                                 }
-                                if (StringChecks.isNotNull(kPer))
+                                if (TextExtensions.isNotNull(kPer))
                                 {
                                     kPer = kPer.Remove(0, 1);
                                     fObj.WriteLine(kPer);
                                 }
                             }
                             kosuu = kosuu + 1;
-                            if (StringChecks.isNotNull(msg))
+                            if (TextExtensions.isNotNull(msg))
                                 AppGlobals.Counter.Count();
                         }
                     }
@@ -2317,14 +2317,14 @@ namespace Inventory {
             }
             catch (Exception e1)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(29126) + FileName + MessageText.TransMsg(29127), e1, 0);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(29126) + FileName + MessageTranslator.TransMsg(29127), e1, 0);
                 kosuu = -1;
             }
             finally
             {
                 AppSettings.NowPrinting = false;
                 fObj.Close();
-                if (StringChecks.isNotNull(msg))
+                if (TextExtensions.isNotNull(msg))
                     AppGlobals.Counter.Stop();
             }
             return kosuu;
@@ -2396,11 +2396,11 @@ namespace Inventory {
             // followed by "42". A value longer than its width is not cut, so it can sort out of
             // place.
             string key = "";
-            while (StringChecks.isNotNull(fields))
+            while (TextExtensions.isNotNull(fields))
             {
                 string fd = lb.CutStr(ref fields);
                 int len = 15;
-                if (!StringChecks.In(OwnerDh.Db.dt.Columns[fd].DataType, typeof(decimal), typeof(int), typeof(double)))
+                if (!TextExtensions.In(OwnerDh.Db.dt.Columns[fd].DataType, typeof(decimal), typeof(int), typeof(double)))
                 {
                     len = AppGlobals.Teigi.GetTable(OwnerDh.Db.tName).GetField(fd).Length;
                 }

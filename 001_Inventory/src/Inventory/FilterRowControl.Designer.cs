@@ -33,13 +33,13 @@ namespace Inventory
             this.BtnSelectTorikomi.Name = "BtnSelectTorikomi";
             this.BtnSelectTorikomi.Size = new System.Drawing.Size(30, 123);
             this.BtnSelectTorikomi.Text = "→";
-            this.BtnSelectTorikomi.ToolTipText = AlneNix.MessageText.TransMsg(29115);
+            this.BtnSelectTorikomi.ToolTipText = AlneNix.MessageTranslator.TransMsg(29115);
             // 
             // EditField
             // 
             this.EditField.Name = "EditField";
             this.EditField.Size = new System.Drawing.Size(160, 126);
-            this.EditField.ToolTipText = AlneNix.MessageText.TransMsg(29116);
+            this.EditField.ToolTipText = AlneNix.MessageTranslator.TransMsg(29116);
             this.EditField.KeyDown += new System.Windows.Forms.KeyEventHandler(this.EditField_KeyDown);
             // 
             // EditVal
@@ -47,13 +47,13 @@ namespace Inventory
             this.EditVal.Name = "EditVal";
             this.EditVal.Size = new System.Drawing.Size(210, 126);
             this.EditVal._Text = "";
-            this.EditVal.ToolTipText = AlneNix.MessageText.TransMsg(29117);
+            this.EditVal.ToolTipText = AlneNix.MessageTranslator.TransMsg(29117);
             // 
             // ComboOpe
             // 
             this.ComboOpe.Name = "ComboOpe";
             this.ComboOpe.Size = new System.Drawing.Size(120, 126);
-            this.ComboOpe.ToolTipText = AlneNix.MessageText.TransMsg(29118);
+            this.ComboOpe.ToolTipText = AlneNix.MessageTranslator.TransMsg(29118);
             // 
             // BtnNot
             // 
@@ -65,7 +65,7 @@ namespace Inventory
             this.BtnNot.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnNot.Name = "BtnNot";
             this.BtnNot.Size = new System.Drawing.Size(30, 123);
-            this.BtnNot.ToolTipText = AlneNix.MessageText.TransMsg(29119);
+            this.BtnNot.ToolTipText = AlneNix.MessageTranslator.TransMsg(29119);
             // 
             // FilterRowControl
             // 

@@ -52,7 +52,7 @@ namespace Inventory {
                 // Line breaks in a header become "/", so "Qty\r\nIn" maps to "Qty/In".
                 columnMap.Add(column.DataPropertyName, column.HeaderText.Replace("\r\n", "/"));
               }
-              else if ((object)page == (object)FormHolder.Frm && editor.Name == "Data1" && AlneNix.StringChecks.NotIn(column.Name, new string[]{"CODE", "NAME"}))
+              else if ((object)page == (object)FormHolder.Frm && editor.Name == "Data1" && AlneNix.TextExtensions.NotIn(column.Name, new string[]{"CODE", "NAME"}))
               {
                 columnMap.Add(column.DataPropertyName + "1", column.HeaderText.Replace("\r\n", "/"));
               }
@@ -63,7 +63,7 @@ namespace Inventory {
               {
                 VisibleColumnNames.Add(column.DataPropertyName);
               }
-              else if ((object)page == (object)FormHolder.Frm && editor.Name == "Data1" && AlneNix.StringChecks.NotIn(column.Name, new string[]{"CODE", "NAME"}))
+              else if ((object)page == (object)FormHolder.Frm && editor.Name == "Data1" && AlneNix.TextExtensions.NotIn(column.Name, new string[]{"CODE", "NAME"}))
               {
                 VisibleColumnNames.Add(column.DataPropertyName + "1");
               }
@@ -81,7 +81,7 @@ namespace Inventory {
 
       public static Func<SortedList<string, string>, string, string> ResolveFromSortedList;
 
-      public static Func<AlneNix.QueryReader, bool> CanPrintRecord;
+      public static Func<AlneNix.DataRowEditor, bool> CanPrintRecord;
 
       public static Func<Dictionary<string, string>, string, string> ResolveFromDictionary;
 
@@ -99,7 +99,7 @@ namespace Inventory {
         return key;
       }
 
-      internal bool CheckSeibanPrintable(AlneNix.QueryReader reader)
+      internal bool CheckSeibanPrintable(AlneNix.DataRowEditor reader)
       {
         // This global setting bypasses every check below.
         if (AlneNix.AppGlobals.NN.CanPrintNoSeiban)
@@ -108,13 +108,13 @@ namespace Inventory {
         }
         // A printing block applies only when DOSEIBAN holds a value from fbs_SeibanSet; every
         // other record prints.
-        if (reader.FieldExist("DOSEIBAN") && AlneNix.StringChecks.In(reader.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+        if (reader.FieldExist("DOSEIBAN") && AlneNix.TextExtensions.In(reader.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
         {
           // Without both SEIBAN and HVOL fields the record is allowed to print.
           if (reader.FieldExist("SEIBAN") && reader.FieldExist("HVOL"))
           {
             // Blocked when the production number is empty or HVOL is zero or negative.
-            if (AlneNix.StringChecks.isNull(reader.Seiban) || reader.HVol <= Decimal.Zero)
+            if (AlneNix.TextExtensions.isNull(reader.Seiban) || reader.HVol <= Decimal.Zero)
             {
               return false;
             }
@@ -185,7 +185,7 @@ namespace Inventory {
           }
           // The progress total is EndIndex * 2, set without regard to how many tables or fields
           // are actually counted.
-          AlneNix.AppGlobals.Counter.Start(AlneNix.MessageText.TransMsg(36424), EndIndex * 2, "", true);
+          AlneNix.AppGlobals.Counter.Start(AlneNix.MessageTranslator.TransMsg(36424), EndIndex * 2, "", true);
           foreach (KeyValuePair<string, AlneNix.Table2> entry in PendingTables)
           {
             CurrentTable = entry.Value;
@@ -202,7 +202,7 @@ namespace Inventory {
                 field = CurrentTable.GetField(CurrentKey + index.ToString());
                 if (!field.IsExist)
                 {
-                  AlneNix.AppGlobals.Log.Write(1, AlneNix.MessageText.TransMsg(141) + CurrentTable.SchmTbl + "." + field.Name.ToUpper(), true);
+                  AlneNix.AppGlobals.Log.Write(1, AlneNix.MessageTranslator.TransMsg(141) + CurrentTable.SchmTbl + "." + field.Name.ToUpper(), true);
                   // Each missing field is logged before the table is altered, so an entry is
                   // written even if the alter fails.
                   field.AlterTableOnly_ByAdd(CurrentTable, field);

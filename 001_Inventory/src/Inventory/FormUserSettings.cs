@@ -14,11 +14,11 @@ namespace Inventory
     /// </summary>
     public class FormUserSettings
     {
-        private AlneNix.MessageHelper messageHelper = AlneNix.AppGlobals.UL;
-        private AlneNix.UTJmDOVgu flHelper = AlneNix.AppGlobals.FL;
-        private AlneNix.DataDbConnection dbConnection = AlneNix.AppGlobals.CL;
+        private AlneNix.AppUtilities messageHelper = AlneNix.AppGlobals.UL;
+        private AlneNix.FunctionCatalog flHelper = AlneNix.AppGlobals.FL;
+        private AlneNix.ContStore dbConnection = AlneNix.AppGlobals.CL;
         private string formName = "";
-        public AlneNix.UTJmUFtu Backend;
+        public AlneNix.ConfigManager Backend;
         /// <summary>
         /// A null control maps all settings to the shared key "Unit"; otherwise FindForm must
         /// return a form, or the constructor throws before Backend is set.

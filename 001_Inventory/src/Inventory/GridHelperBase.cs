@@ -20,7 +20,7 @@ namespace Inventory
             public int gnum;
             /// <summary> Txl对应列开始列对应 
             /// </summary>
-            public AlneNix.ColumnSpec gridColumn;
+            public AlneNix.FuncItem gridColumn;
             /// <summary> 是否是用户行
             /// </summary>
             public bool IsUserForm;

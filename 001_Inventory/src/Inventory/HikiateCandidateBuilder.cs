@@ -42,7 +42,7 @@ namespace Inventory
 		    /// </summary>
 		    internal void Collect(TreeNode node, decimal kouki)
 		    {
-			    if(StringChecks.In(Owner.MTV.GetDoSeibanFromNode(node), AppSettings.fbs_SeibanSet)){
+			    if(TextExtensions.In(Owner.MTV.GetDoSeibanFromNode(node), AppSettings.fbs_SeibanSet)){
 				    ItemCount++;
 				    CaleNo=Owner.LL.GetCaleNo(Owner.LL.GetMainBumo(Owner.MTV.GetCodeFromNode(node)));
 				    // The cutoff date is moved from BaseDate by kouki on the calendar of the
@@ -56,7 +56,7 @@ namespace Inventory
 				    string code=Owner.MTV.GetCodeFromNode(node);
 				    // Non-root DoSeiban 4 nodes match lines that carry a SEIBAN and still have
 				    // unallocated volume.
-				    if(StringChecks.In(Owner.MTV.GetDoSeibanFromNode(node), new int[]{4}) && node.Parent!=null){
+				    if(TextExtensions.In(Owner.MTV.GetDoSeibanFromNode(node), new int[]{4}) && node.Parent!=null){
 					    CandidateSql=CandidateSql + " or " + Owner.LL.SetKakko("s.CODE=" + Owner.LL.MojiIns(code) + NDateFilter + " and " + Owner.LL.IsNotNull("lp.SEIBAN", false) + " and se.KVOL>se.HVOL ");
 				    }else{
 					    CandidateSql+=Owner.LL.OrPlus(Owner.LL.SetKakko(" s.CODE=" + Owner.LL.MojiIns(code) + NDateFilter + " and s.KVOL0>s.HVOL"));
@@ -65,13 +65,13 @@ namespace Inventory
 			    // Checked after the clause is added, so the node that reaches the limit is still
 			    // included before the message appears.
 			    if(ItemCount>=Owner.NN.MaxHikiateKouhoItem){
-				    string msg=Owner.Utility.MakeSetteiMsg(MessageText.TransMsg(37971), AppGlobals.PP.MaxHikiateKouhoItem, true, true) + "\r\n" + MessageText.TransMsg(37972);
+				    string msg=Owner.Utility.MakeSetteiMsg(MessageTranslator.TransMsg(37971), AppGlobals.PP.MaxHikiateKouhoItem, true, true) + "\r\n" + MessageTranslator.TransMsg(37972);
 				    Owner.Utility.MsgS(msg, null, null);
 				    return;
 			    }
 			    // Children below a non-root DoSeiban 4 node are not visited; that node's clause
 			    // stands for its subtree.
-			    if(StringChecks.NotIn(Owner.MTV.GetDoSeibanFromNode(node), new int[]{4}) || node.Parent==null){
+			    if(TextExtensions.NotIn(Owner.MTV.GetDoSeibanFromNode(node), new int[]{4}) || node.Parent==null){
 				    foreach(TreeNode child in node.Nodes){
 					    // Checked before each child because OnChildNode can raise ItemCount.
 					    if(ItemCount>=Owner.NN.MaxHikiateKouhoItem){
@@ -100,7 +100,7 @@ namespace Inventory
 		    public HikiateCandidateBuilder Owner;
 		    public TSlipRc Slip;
 		    public TSlipRc TargetSlip;
-		    public BUBeJLJiu HikiateTable;
+		    public HikiTable HikiateTable;
 		    public TItemMemoryRc ItemMemory;
 
 		    internal void WriteRecordWithFmrp(TPrtsMemoryRc parts, TItemMemoryRc item)
@@ -120,7 +120,7 @@ namespace Inventory
 			    Record.Hand=0;
 			    Record.NDate=Slip.NDate;
 			    Record.Code=TargetSlip.Code;
-			    if(item.DoSeiban==0 && StringChecks.In(Slip.DoSeiban, AppSettings.fbs_SeibanSet)){
+			    if(item.DoSeiban==0 && TextExtensions.In(Slip.DoSeiban, AppSettings.fbs_SeibanSet)){
 				    Record.Seiban=Slip.Seiban;
 				    Record.BEda=Slip.BEda;
 			    }

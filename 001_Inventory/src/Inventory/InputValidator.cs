@@ -8,13 +8,13 @@ using DD = System.Double;
 namespace Inventory {
     class InputValidator {
 
-	public DatabaseClient LabelSet = AppGlobals.LL;
-	public MessageHelper Converter = AppGlobals.UL;
-	public DataDbConnection CodeLabels = AppGlobals.CL;
+	public InventoryCalculator LabelSet = AppGlobals.LL;
+	public AppUtilities Converter = AppGlobals.UL;
+	public ContStore CodeLabels = AppGlobals.CL;
 	private CJmZSPNFnu ModuleList = AppGlobals.ML;
-	private QPSq_HGdu BaseClass;
+	private AppSettings BaseClass;
 
-	public InputValidator(QPSq_HGdu Base) {
+	public InputValidator(AppSettings Base) {
 		BaseClass = Base;
 	}
 
@@ -22,7 +22,7 @@ namespace Inventory {
 	/// Always returns true; the result is carried in the three error flags, and strTrigData is left
 	/// untouched.
 	/// </summary>
-	public bool ValidateInput(UFtu InputControl, object value, out bool MinError, out bool MaxError, out bool NumError, ref string[] strTrigData) {
+	public bool ValidateInput(ConfigItem InputControl, object value, out bool MinError, out bool MaxError, out bool NumError, ref string[] strTrigData) {
 		bool ret = true;
 		MinError = false;
 		MaxError = false;

@@ -24,22 +24,25 @@ namespace Inventory
 {
     public partial class InventoryUpdater : BindingFormC
     {
+        public SettingStore ManageDb = AppStartup.ReportDb;
+        public ContStore ContractDb = AppStartup.ClientDb;
+        public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
         #region SetData
 
         private string BuildColumnCondition(string column)
         {
-            if (StringChecks.isNull(mainData.Get(column)))
+            if (TextExtensions.isNull(mainData.Get(column)))
             {
                 // An empty TDATE or EDATE adds no condition at all, so it matches any date. Other
                 // empty columns fall back to their column default, or to the null test when there
                 // is no default.
-                if (StringChecks.In(column, new string[] { "TDATE", "EDATE" }))
+                if (TextExtensions.In(column, new string[] { "TDATE", "EDATE" }))
                 {
                     return "";
                 }
                 else
                 {
-                    if (StringChecks.isNull(mainData.dt.Columns[column].DefaultValue))
+                    if (TextExtensions.isNull(mainData.dt.Columns[column].DefaultValue))
                     {
                         return DefaultDb.IsNull(column, true);
                     }
@@ -87,7 +90,7 @@ namespace Inventory
             // return success at once, before any checks are made.
             if (isSingleRecord)
             {
-                if (StringChecks.In(tableName, new string[] { AppGlobals.SActTbl, AppGlobals.PActTbl, AppGlobals.RActTbl, AppGlobals.HActTbl, AppGlobals.SlipTbl, AppGlobals.ReceTbl, AppGlobals.SeibTbl, AppGlobals.ProjTbl }) ||
+                if (TextExtensions.In(tableName, new string[] { AppGlobals.SActTbl, AppGlobals.PActTbl, AppGlobals.RActTbl, AppGlobals.HActTbl, AppGlobals.SlipTbl, AppGlobals.ReceTbl, AppGlobals.SeibTbl, AppGlobals.ProjTbl }) ||
                     skipValidation)
                 {
                     return true;
@@ -98,14 +101,14 @@ namespace Inventory
             // tables.
             bool flag_i = allowDelete;
             bool flag_u = false;
-            bool flag_s = mainData.FieldExist("SDATE") && StringChecks.NotIn(tableName, new string[] { AppGlobals.EPBMTbl, AppGlobals.SeibTbl, AppGlobals.ChngTbl });
+            bool flag_s = mainData.FieldExist("SDATE") && TextExtensions.NotIn(tableName, new string[] { AppGlobals.EPBMTbl, AppGlobals.SeibTbl, AppGlobals.ChngTbl });
             bool flag_e = mainData.FieldExist("EDATE") && (tableName != AppGlobals.EPBMTbl);
             bool flag_t = mainData.FieldExist("TDATE");
 
             if (!isSingleRecord)
             {
-                if (StringChecks.NotIn(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei) &&
-                    StringChecks.NotIn(tableName, new string[] { AppGlobals.SeikTbl, AppGlobals.ContTbl, AppGlobals.UserTbl }))
+                if (TextExtensions.NotIn(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei) &&
+                    TextExtensions.NotIn(tableName, new string[] { AppGlobals.SeikTbl, AppGlobals.ContTbl, AppGlobals.UserTbl }))
                 {
                     flag_i = false;
                 }
@@ -121,7 +124,7 @@ namespace Inventory
             bool bc = true;
             List<string> keyFields = AppGlobals.Teigi.GetTable(tableName).PrimaryIndex.FieldStrs;
             DataColumn[] keyColumns = new DataColumn[keyFields.Count];
-            if (!DefaultDb.IDTbls.ContainsKey(tableName) || StringChecks.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }))
+            if (!DefaultDb.IDTbls.ContainsKey(tableName) || TextExtensions.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }))
             {
                 for (int i = 0; i < keyFields.Count; i++)
                 {
@@ -159,19 +162,19 @@ namespace Inventory
                             // An empty SDATE, EDATE or TDATE gets its fixed fill value before the
                             // key text is built. This matters because date columns can take part
                             // in the match conditions.
-                            if (flag_s && StringChecks.isNull(mainData.SDate)) { mainData.SDate = "000000011"; }
-                            if (flag_e && StringChecks.isNull(mainData.EDate)) { mainData.EDate = "999999991"; }
-                            if (flag_t && StringChecks.isNull(mainData.TDate)) { mainData.TDate = "000000011"; }
+                            if (flag_s && TextExtensions.isNull(mainData.SDate)) { mainData.SDate = "000000011"; }
+                            if (flag_e && TextExtensions.isNull(mainData.EDate)) { mainData.EDate = "999999991"; }
+                            if (flag_t && TextExtensions.isNull(mainData.TDate)) { mainData.TDate = "000000011"; }
                             // For these two tables a row whose first key column still equals its
                             // column default is matched on a fixed set of business columns instead
                             // of the primary key. Both loops build this match the same way, so a
                             // change here must be repeated at the same step in the database loop
                             // below.
-                            if (StringChecks.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }) &&
+                            if (TextExtensions.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }) &&
                                mainData.dt.Columns[keyFields[0]].DefaultValue.ToString() == mainData.Get(keyFields[0]).ToString())
                             {
                                 defaultCond = BuildColumnCondition("CODE") + DefaultDb.AndPlus(BuildColumnCondition("TDATE")) + DefaultDb.AndPlus(BuildColumnCondition("EDATE")) + DefaultDb.AndPlus(BuildColumnCondition("TVOL"));
-                                if (StringChecks.In(tableName, new string[] { AppGlobals.TankTbl }))
+                                if (TextExtensions.In(tableName, new string[] { AppGlobals.TankTbl }))
                                 { defaultCond += DefaultDb.AndPlus(BuildColumnCondition("VENDOR")) + DefaultDb.AndPlus(BuildColumnCondition("WCODE")) + DefaultDb.AndPlus(BuildColumnCondition("TEMA")); }
                                 else
                                 { defaultCond += DefaultDb.AndPlus(BuildColumnCondition("CCODE")) + DefaultDb.AndPlus(BuildColumnCondition("CUST")); }
@@ -184,7 +187,7 @@ namespace Inventory
                                     // For these tables each key must also differ from its column
                                     // default, so rows that still carry the default key never
                                     // match each other as duplicates.
-                                    if (StringChecks.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl, AppGlobals.TogoTbl, AppGlobals.TOrgTbl }))
+                                    if (TextExtensions.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl, AppGlobals.TogoTbl, AppGlobals.TOrgTbl }))
                                     { row = DefaultDb.PlusAnd(row) + keyFields[i] + "<>'" + mainData.dt.Columns[keyFields[i]].DefaultValue.ToString().Replace("'", "''") + "'"; }
                                 }
                             }
@@ -193,7 +196,7 @@ namespace Inventory
 
                             // Order rows of the receipt table with an empty SOrder are not checked
                             // for duplicates.
-                            if (!StringChecks.In(tableName, new string[] { AppGlobals.ReceTbl }) || !StringChecks.isNull(mainData.SOrder))          // 受注伝票は除外する.
+                            if (!TextExtensions.In(tableName, new string[] { AppGlobals.ReceTbl }) || !TextExtensions.isNull(mainData.SOrder))          // 受注伝票は除外する.
                             {
                                 if (y.Length > 1)
                                 {
@@ -216,7 +219,7 @@ namespace Inventory
                                         // passes over its other copies.
                                         if (!reported.Contains(row))
                                         {
-                                            AppGlobals.Err.Log(MessageText.TransMsg(38888) + row.Replace("''", "'"));
+                                            AppGlobals.Err.Log(MessageTranslator.TransMsg(38888) + row.Replace("''", "'"));
                                             reported.Add(row);
                                             for (int i = 0; i < y.Length; i++)
                                             {
@@ -231,7 +234,7 @@ namespace Inventory
                                     }
                                     else
                                     {
-                                        mainData.EResult = MessageText.TransMsg(38888);
+                                        mainData.EResult = MessageTranslator.TransMsg(38888);
                                     }
                                 }
                             }
@@ -251,10 +254,10 @@ namespace Inventory
                                 // DOFUKUSUU value is in the multi-hiki set. The value comes from
                                 // the item cache, or from the head table when the cache lookup
                                 // fails.
-                                if (StringChecks.In(doFukusuu, AlneNix.AppSettings.MultiHikiSet))
+                                if (TextExtensions.In(doFukusuu, AlneNix.AppSettings.MultiHikiSet))
                                 {
                                     CheckDuplicateKeys(new List<string>() { "CODE", "HOKAN" },
-                                          MessageText.TransMsg(33230) + "\r\n" + MessageText.TransMsg(13396));
+                                          MessageTranslator.TransMsg(33230) + "\r\n" + MessageTranslator.TransMsg(13396));
                                 }
                             }
                         }
@@ -262,7 +265,7 @@ namespace Inventory
                     while (mainData.Next());
                     // Rows marked with the duplicate message stop the import here. For the EPBM
                     // table, each affected row's line and drawing keys are logged first.
-                    y = mainData.dt.Select("EResult =" + DefaultDb.MojiInsS(MessageText.TransMsg(38888)));
+                    y = mainData.dt.Select("EResult =" + DefaultDb.MojiInsS(MessageTranslator.TransMsg(38888)));
                     if (y.Length > 0)
                     {
                         string extraMessage = "";
@@ -277,18 +280,18 @@ namespace Inventory
                                 // is reported as line 2 when it is the first row after the header.
                                 // For example, index 0 gives 2 and index 5 gives 7.
                                 int rowLine = mainData.dt.Rows.IndexOf(row2) + 2;
-                                string rowMsg = string.Format(MessageText.TransMsg(47152), rowLine);
-                                AppGlobals.Err.Log(MessageText.TransMsg(38888) + " \r\n" + rowMsg + " ZUBAN=" + zd + " ZREV=" + zr + " KZUBAN=" + kz);
+                                string rowMsg = string.Format(MessageTranslator.TransMsg(47152), rowLine);
+                                AppGlobals.Err.Log(MessageTranslator.TransMsg(38888) + " \r\n" + rowMsg + " ZUBAN=" + zd + " ZREV=" + zr + " KZUBAN=" + kz);
                             }
-                            extraMessage = "\r\n" + MessageText.TransMsg(47153);
+                            extraMessage = "\r\n" + MessageTranslator.TransMsg(47153);
                         }
-                        AppGlobals.Err.Exit(MessageText.TransMsg(39673) + extraMessage);
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(39673) + extraMessage);
                     }
                     // Any error pooled while scanning for duplicates also stops the import, even
                     // when no row was marked.
                     if (AppGlobals.Err.ErrList.Count > 0)
                     {
-                        AppGlobals.Err.Exit(MessageText.TransMsg(39674));
+                        AppGlobals.Err.Exit(MessageTranslator.TransMsg(39674));
                     }
                 }
             }
@@ -332,14 +335,14 @@ namespace Inventory
                     keyCond = "";
                     string defaultCond = "";
                     {
-                        if (flag_s && StringChecks.isNull(mainData.SDate)) { mainData.SDate = "000000011"; }
-                        if (flag_e && StringChecks.isNull(mainData.EDate)) { mainData.EDate = "999999991"; }
-                        if (flag_t && StringChecks.isNull(mainData.TDate)) { mainData.TDate = "000000011"; }
-                        if (StringChecks.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }) &&
+                        if (flag_s && TextExtensions.isNull(mainData.SDate)) { mainData.SDate = "000000011"; }
+                        if (flag_e && TextExtensions.isNull(mainData.EDate)) { mainData.EDate = "999999991"; }
+                        if (flag_t && TextExtensions.isNull(mainData.TDate)) { mainData.TDate = "000000011"; }
+                        if (TextExtensions.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl }) &&
                            mainData.dt.Columns[keyFields[0]].DefaultValue.ToString() == mainData.Get(keyFields[0]).ToString())
                         {
                             defaultCond = defaultCond + BuildColumnCondition("CODE") + DefaultDb.AndPlus(BuildColumnCondition("TDATE")) + DefaultDb.AndPlus(BuildColumnCondition("EDATE")) + DefaultDb.AndPlus(BuildColumnCondition("TVOL"));
-                            if (StringChecks.In(tableName, new string[] { AppGlobals.TankTbl }))
+                            if (TextExtensions.In(tableName, new string[] { AppGlobals.TankTbl }))
                             { defaultCond += DefaultDb.AndPlus(BuildColumnCondition("VENDOR")) + DefaultDb.AndPlus(BuildColumnCondition("WCODE")) + DefaultDb.AndPlus(BuildColumnCondition("TEMA")); }
                             else
                             { defaultCond += DefaultDb.AndPlus(BuildColumnCondition("CCODE")) + DefaultDb.AndPlus(BuildColumnCondition("CUST")); }
@@ -349,7 +352,7 @@ namespace Inventory
                             for (int i = 0; i < keyFields.Count; i++)
                             {
                                 keyCond = DefaultDb.PlusAnd(keyCond) + keyFields[i] + "='" + mainData.Get(keyFields[i]).Replace("'", "''") + "'";
-                                if (StringChecks.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl, AppGlobals.TogoTbl, AppGlobals.TOrgTbl }))
+                                if (TextExtensions.In(tableName, new string[] { AppGlobals.BaikTbl, AppGlobals.TankTbl, AppGlobals.TogoTbl, AppGlobals.TOrgTbl }))
                                 { keyCond = DefaultDb.PlusAnd(keyCond) + keyFields[i] + "<>'" + mainData.dt.Columns[keyFields[i]].DefaultValue.ToString().Replace("'", "''") + "'"; }
                             }
                         }
@@ -360,9 +363,9 @@ namespace Inventory
                         // import stops.
                         if (isBatchMode || page == (TemplatePage)EntryForm.Frm)  //棚登録
                         {
-                            if (StringChecks.isNull(AppGlobals.NN.TanaStartDate) && !AppGlobals.NN.CanInputZaikTana)
+                            if (TextExtensions.isNull(AppGlobals.NN.TanaStartDate) && !AppGlobals.NN.CanInputZaikTana)
                             {
-                                AppGlobals.Err.Exit(MessageText.TransMsg(38920));
+                                AppGlobals.Err.Exit(MessageTranslator.TransMsg(38920));
                                 bc = false;
                                 continue;
                             }
@@ -376,9 +379,9 @@ namespace Inventory
                             // through the page's delete hook. The project table is only logged.
                             // All other tables run a direct SQL delete, which has to affect
                             // exactly one row.
-                            if (mainData.DKubu.ToUpper() == AppSettings.DKubuDel.ToUpper())
+                            if (mainData.DKubu.ToUpper() == AppStartup.Network.DKubuDel.ToUpper())
                             {
-                                if (AppSettings.DoUpdateCheck && StringChecks.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isSingleRecord)
+                                if (AppStartup.Network.DoUpdateCheck && TextExtensions.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isSingleRecord)
                                 {
                                     recordEditor.Db.First();
                                     bool cancel = false;
@@ -399,14 +402,14 @@ namespace Inventory
                                             AppGlobals.Err.LoopCount--;
                                             if (cancel)
                                             {
-                                                mainData.EResult = MessageText.TransMsg(29675) + " → " + keyText;
+                                                mainData.EResult = MessageTranslator.TransMsg(29675) + " → " + keyText;
                                                 if (isSingleRecord)
                                                 {
                                                     break;
                                                 }
                                                 else
                                                 {
-                                                    errorLog.Pool(MessageText.TransMsg(29676) + " → " + keyText);
+                                                    errorLog.Pool(MessageTranslator.TransMsg(29676) + " → " + keyText);
                                                     break;
                                                 }
                                             }
@@ -423,7 +426,7 @@ namespace Inventory
                                 }
                                 else if (tableName == AppGlobals.ProjTbl)
                                 {
-                                    AppGlobals.Log.Write(1, MessageText.TransMsg(41596) + keyText, true);
+                                    AppGlobals.Log.Write(1, MessageTranslator.TransMsg(41596) + keyText, true);
                                 }
                                 else if (1 == DefaultDb.ExeSQL("delete from " + tableName + " where " + keyCond))
                                 {
@@ -432,9 +435,9 @@ namespace Inventory
                                 }
                                 else
                                 {
-                                    mainData.EResult = MessageText.TransMsg(29675) + " → " + keyText;
+                                    mainData.EResult = MessageTranslator.TransMsg(29675) + " → " + keyText;
                                     y[0].Delete();
-                                    errorLog.Pool(MessageText.TransMsg(29676) + " → " + keyText);
+                                    errorLog.Pool(MessageTranslator.TransMsg(29676) + " → " + keyText);
                                     bc = false;
                                 }
                             }
@@ -442,9 +445,9 @@ namespace Inventory
                             {
                                 // A modify code only updates a matched row in single-record mode,
                                 // for master-like kinds, or for the listed tables.
-                                flag_u = mainData.DKubu.ToUpper() == AppSettings.DKubuMod.ToUpper() &&
-                                                (isSingleRecord || StringChecks.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei) ||
-                                                  StringChecks.In(tableName, new string[] { AppGlobals.SeikTbl, AppGlobals.ContTbl, AppGlobals.UserTbl }));
+                                flag_u = mainData.DKubu.ToUpper() == AppStartup.Network.DKubuModi.ToUpper() &&
+                                                (isSingleRecord || TextExtensions.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei) ||
+                                                  TextExtensions.In(tableName, new string[] { AppGlobals.SeikTbl, AppGlobals.ContTbl, AppGlobals.UserTbl }));
                                 if (flag_i || flag_u)
                                 {
                                     string row = "";
@@ -462,9 +465,9 @@ namespace Inventory
                                             row = mainData.dt.Columns[i].ColumnName;
                                             // In batch mode only ZAIKTANA is copied, and only for
                                             // new rows or when it is an updatable field.
-                                            if (StringChecks.In(row, new string[] { "ZAIKTANA" }))
+                                            if (TextExtensions.In(row, new string[] { "ZAIKTANA" }))
                                             {
-                                                if (mainData.DKubu == AppSettings.DKubuNew || updatableFields.ContainsKey(row))
+                                                if (mainData.DKubu == AppStartup.Network.DKubuNew || updatableFields.ContainsKey(row))
                                                 {
                                                     if (y[0][row].ToString() != mainData.Get(i))
                                                     { y[0][row] = mainData.Get(i); }
@@ -478,8 +481,8 @@ namespace Inventory
                                         {
                                             row = mainData.dt.Columns[i].ColumnName;
                                             if ((forceKeyCheck && row == "CODE") ||
-                                                StringChecks.In(tableName, new string[] { AppGlobals.EPBMTbl, AppGlobals.ZuCdTbl }) &&
-                                                (StringChecks.In(row, AlneNix.AppSettings.MojiChkFldList) || row == "CURRE"))
+                                                TextExtensions.In(tableName, new string[] { AppGlobals.EPBMTbl, AppGlobals.ZuCdTbl }) &&
+                                                (TextExtensions.In(row, AlneNix.AppSettings.MojiChkFldList) || row == "CURRE"))
                                             {
                                                 // Trailing spaces are trimmed from the key and the
                                                 // checked character fields before comparison.
@@ -497,7 +500,7 @@ namespace Inventory
 
                                             if (!skipColumns.Contains(row))
                                             {
-                                                if (mainData.DKubu == AppSettings.DKubuNew || updatableFields.ContainsKey(row) || forceKeyCheck)
+                                                if (mainData.DKubu == AppStartup.Network.DKubuNew || updatableFields.ContainsKey(row) || forceKeyCheck)
                                                 {
                                                     if (y[0][row].ToString() != mainData.Get(i))
                                                     { y[0][row] = mainData.Get(i); }
@@ -513,9 +516,9 @@ namespace Inventory
                                     // never written. A modify request on a transaction table is
                                     // also logged.
                                     dbData.dt.Rows.Remove(y[0]);
-                                    if (mainData.DKubu.ToUpper() == AppSettings.DKubuMod.ToUpper() && !isSingleRecord && StringChecks.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Transaction))
+                                    if (mainData.DKubu.ToUpper() == AppStartup.Network.DKubuModi.ToUpper() && !isSingleRecord && TextExtensions.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Transaction))
                                     {
-                                        AppGlobals.Log.Write(1, MessageText.TransMsg(41597) + keyText, true);
+                                        AppGlobals.Log.Write(1, MessageTranslator.TransMsg(41597) + keyText, true);
                                     }
                                 }
                                 mainData.Delete(false, false, true);
@@ -528,29 +531,29 @@ namespace Inventory
                             // while the item form is reading info text. In batch mode the miss is
                             // logged, and the row is switched to the modify code when rows remain
                             // and single-record transactions are not set.
-                            if (mainData.DKubu.ToUpper() == AppSettings.DKubuDel.ToUpper() && !isBatchMode)
+                            if (mainData.DKubu.ToUpper() == AppStartup.Network.DKubuDel.ToUpper() && !isBatchMode)
                             {
-                                if (!(page == (TemplatePage)ItemInfoForm.Frm && StringChecks.In(tableName, new string[] { AppGlobals.ZuCdTbl }) && ItemInfoForm.Frm.InfoTextReading))
+                                if (!(page == (TemplatePage)ItemInfoForm.Frm && TextExtensions.In(tableName, new string[] { AppGlobals.ZuCdTbl }) && ItemInfoForm.Frm.InfoTextReading))
                                 {
-                                    mainData.EResult = MessageText.TransMsg(32434) + " → " + keyText;
-                                    errorLog.Pool(MessageText.TransMsg(29676) + MessageText.TransMsg(32435) + " → " + keyText);
+                                    mainData.EResult = MessageTranslator.TransMsg(32434) + " → " + keyText;
+                                    errorLog.Pool(MessageTranslator.TransMsg(29676) + MessageTranslator.TransMsg(32435) + " → " + keyText);
                                     bc = false;
                                     continue;
                                 }
                             }
-                            if (mainData.DKubu.ToUpper() == AppSettings.DKubuMod.ToUpper() && !isBatchMode)
+                            if (mainData.DKubu.ToUpper() == AppStartup.Network.DKubuModi.ToUpper() && !isBatchMode)
                             {
-                                mainData.EResult = MessageText.TransMsg(32436) + " → " + keyText;
-                                errorLog.Pool(MessageText.TransMsg(32437) + MessageText.TransMsg(32435) + " → " + keyText);
+                                mainData.EResult = MessageTranslator.TransMsg(32436) + " → " + keyText;
+                                errorLog.Pool(MessageTranslator.TransMsg(32437) + MessageTranslator.TransMsg(32435) + " → " + keyText);
                                 bc = false;
                                 continue;
                             }
                             else if (isBatchMode)
                             {
-                                AppGlobals.Err.Log(MessageText.TransMsg(32437) + MessageText.TransMsg(32435) + " → " + keyText);
+                                AppGlobals.Err.Log(MessageTranslator.TransMsg(32437) + MessageTranslator.TransMsg(32435) + " → " + keyText);
                                 if (!AppGlobals.NN.SetTransactionOneRecordTana && mainData.RecordCount != 0)
                                 {
-                                    mainData.DKubu = AppSettings.DKubuMod;
+                                    mainData.DKubu = AppStartup.Network.DKubuModi;
                                 }
                             }
                         }
@@ -570,7 +573,7 @@ namespace Inventory
                 // in Err.ErrList.
                 if (dbData.RecordCount > 0)         //onCheckで編集出来る.
                 {
-                    if (AppSettings.DoUpdateCheck && ((StringChecks.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isSingleRecord)))
+                    if (AppStartup.Network.DoUpdateCheck && ((TextExtensions.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isSingleRecord)))
                     {
                         AlneNix.AppSettings.TKoushinMode mode = AlneNix.AppSettings.TKoushinMode.Normal;
                         recordEditor.Db.First();
@@ -603,7 +606,7 @@ namespace Inventory
                                 {
                                     if (recordEditor.Db.dt.Rows[recordEditor.Db.Crnt] == dbData.dt.Rows[i])
                                     {
-                                        dbData.EResult = StringUtil.AddStrAfter(dbData.EResult, "  \r\n", false) + str;
+                                        dbData.EResult = AppStartup.Ui.AddStrAfter(dbData.EResult, "  \r\n", false) + str;
 
                                         if (e is AlneNix.OPJUQFDYfu)
                                         {
@@ -622,7 +625,7 @@ namespace Inventory
                                                 errorLog.ErrList.Add(err1);
                                                 str = err1.TMessage;
                                                 if (str.StartsWith("\r\n")) { str = str.Remove(0, "\r\n".Length); }
-                                                dbData.EResult = StringUtil.AddStrAfter(dbData.EResult, "  \r\n", false) + str;
+                                                dbData.EResult = AppStartup.Ui.AddStrAfter(dbData.EResult, "  \r\n", false) + str;
                                             }
                                         }
                                         break;
@@ -639,8 +642,8 @@ namespace Inventory
                 // fails and is marked on its row.
                 foreach (DataRow dataRow in mainData.dt.Select("DKUBU='D'"))
                 {
-                    dataRow["EResult"] = MessageText.TransMsg(29675);
-                    errorLog.Pool(MessageText.TransMsg(29676));
+                    dataRow["EResult"] = MessageTranslator.TransMsg(29675);
+                    errorLog.Pool(MessageTranslator.TransMsg(29676));
                     bc = false;
                 }
             }
@@ -668,7 +671,7 @@ namespace Inventory
             } while (mainData.Next());
         }
 
-        private void SetDbControls(CJmFTBcceu control)
+        private void SetDbControls(SqlBuilder control)
         {
             mainData.SetDBCtrl(control);
             dbData.SetDBCtrl(control);
@@ -746,7 +749,7 @@ namespace Inventory
         {
             // The same condition is used in Begin, End and Rollback, so every transaction that was
             // opened is also closed.
-            if (!isSingleRecord || !AppSettings.SetTransactionOneRecord || forceKeyCheck)
+            if (!isSingleRecord || !AppStartup.Network.SetTransactionOneRecord || forceKeyCheck)
             {
                 if (tableName == AppGlobals.MngeTbl)
                 {
@@ -770,7 +773,7 @@ namespace Inventory
         /// </summary>
         private void EndTableTransaction(string tableName, string transName)
         {
-            if (!isSingleRecord || !AppSettings.SetTransactionOneRecord || forceKeyCheck)
+            if (!isSingleRecord || !AppStartup.Network.SetTransactionOneRecord || forceKeyCheck)
             {
                 if (tableName == AppGlobals.MngeTbl)
                 {
@@ -792,7 +795,7 @@ namespace Inventory
 
         private void RollbackTableTransaction(string tableName, string transName)
         {
-            if (!isSingleRecord || !AppSettings.SetTransactionOneRecord || forceKeyCheck)
+            if (!isSingleRecord || !AppStartup.Network.SetTransactionOneRecord || forceKeyCheck)
             {
                 if (tableName == AppGlobals.MngeTbl)
                 {
@@ -846,7 +849,7 @@ namespace Inventory
             {
                 DefaultDb.RBTransShowErrOldStyle(transName, error, detail);
             }
-            else if (StringChecks.isNotNull(AlneNix.SSfu.ErrForDB))
+            else if (TextExtensions.isNotNull(AlneNix.SSfu.ErrForDB))
             {
                 AlneNix.SSfu.ErrForDB.Show(transName, error);
             }

@@ -9,11 +9,11 @@ namespace Inventory
         {
             var val = cof;
             // The loop relies on CutStr shortening val through ref on each pass.
-            while (AlneNix.StringChecks.isNotNull(val))
+            while (AlneNix.TextExtensions.isNotNull(val))
             {
                 var rs = "";
-                var cut = StringUtil.CutStr(ref val);
-                rs = StringUtil.CutStr(":", ref cut, false);
+                var cut = AlneNix.AppStartup.Ui.CutStr(ref val);
+                rs = AlneNix.AppStartup.Ui.CutStr(":", ref cut, false);
                 // A key already in the list keeps its first value, so later duplicates are skipped
                 // and Add never throws.
                 if (!coe.ContainsKey(cut))

@@ -94,7 +94,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Code", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Code", Err, false, false);
                     return "";
                 }
             }
@@ -108,7 +108,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Code", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Code", Err, false, false);
                     return;
                 }
             }
@@ -129,7 +129,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Code(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Code(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -153,7 +153,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Bun(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Bun(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -173,7 +173,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "TKubu(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "TKubu(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -194,7 +194,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "TJitu(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "TJitu(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -214,7 +214,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "SKubu(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "SKubu(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -234,7 +234,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "SKaku(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "SKaku(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -253,7 +253,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "SDKaku(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "SDKaku(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -279,7 +279,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "RBan", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "RBan", Err, false, false);
                     return 0;
                 }
             }
@@ -295,7 +295,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "RBan", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "RBan", Err, false, false);
                     return;
                 }
             }
@@ -316,7 +316,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "RBan(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "RBan(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -339,7 +339,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "POrder", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "POrder", Err, false, false);
                     return "";
                 }
             }
@@ -353,7 +353,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "POrder", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "POrder", Err, false, false);
                     return;
                 }
             }
@@ -372,7 +372,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "POrder(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "POrder(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -395,7 +395,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "PEda", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "PEda", Err, false, false);
                     return 0;
                 }
             }
@@ -409,7 +409,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "PEda", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "PEda", Err, false, false);
                     return;
                 }
             }
@@ -430,7 +430,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "PEda(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "PEda(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -450,7 +450,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "OyaCode(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "OyaCode(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -470,7 +470,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Nouba(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Nouba(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -491,7 +491,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "KVol(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "KVol(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -510,7 +510,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "KCode(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "KCode(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -530,7 +530,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Kaku(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Kaku(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -548,7 +548,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "iPOrder(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "iPOrder(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -571,7 +571,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Hand", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Hand", Err, false, false);
                     return 0;
                 }
             }
@@ -585,7 +585,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Hand", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Hand", Err, false, false);
                     return;
                 }
             }
@@ -607,7 +607,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "FixLevel(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "FixLevel(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -628,7 +628,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "DoRirekiKo(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "DoRirekiKo(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -648,7 +648,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "dKaku(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "dKaku(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -668,7 +668,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "DayN(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "DayN(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -688,7 +688,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "CaleS(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "CaleS(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -708,7 +708,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "CaleNo(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "CaleNo(int RowInd)", Err, false, false);
                 return 0;
             }
         }
@@ -727,7 +727,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "Bumo(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "Bumo(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -746,7 +746,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "AKubu(int RowInd)", Err, false, false);
+                frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "AKubu(int RowInd)", Err, false, false);
                 return "";
             }
         }
@@ -766,7 +766,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "FDate", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "FDate", Err, false, false);
                     return "";
                 }
             }
@@ -780,7 +780,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "FDate", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "FDate", Err, false, false);
                     return;
                 }
             }
@@ -799,7 +799,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "SFDate", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "SFDate", Err, false, false);
                     return "";
                 }
             }
@@ -813,7 +813,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "SFDate", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "SFDate", Err, false, false);
                     return;
                 }
             }
@@ -831,7 +831,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "AKubu", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "AKubu", Err, false, false);
                     return "";
                 }
             }
@@ -845,7 +845,7 @@ namespace Inventory
                 }
                 catch (Exception Err)
                 {
-                    frmErr.InCatch(MessageText.TransMsg(29111) + " " + MessageText.TransMsg(29112) + "AKubu", Err, false, false);
+                    frmErr.InCatch(MessageTranslator.TransMsg(29111) + " " + MessageTranslator.TransMsg(29112) + "AKubu", Err, false, false);
                     return;
                 }
             }

@@ -44,7 +44,7 @@ namespace Inventory
             // here.
             if (this.ActiveDh.Db.Err_Have)
             {
-                if (Utility.MsgDlg(MessageText.TransMsg(30017) + "\r\n" + MessageText.TransMsg(30018) + this.ActiveDh.Db.Err_Naiyou))
+                if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30017) + "\r\n" + MessageTranslator.TransMsg(30018) + this.ActiveDh.Db.Err_Naiyou))
                 {
                     this.ActiveDh.On_nvCancel_Click(null, null);
                 }

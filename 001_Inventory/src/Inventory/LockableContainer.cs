@@ -53,7 +53,7 @@ namespace Inventory
                     c.Enabled = false;
                 }
 
-                LockMsg.Text = MessageText.TransMsg(38127);
+                LockMsg.Text = MessageTranslator.TransMsg(38127);
                 // The label is added only when locking, so an unlocked panel never shows it.
                 this.Controls.Add(LockMsg);
                 // The label is placed just after the title button and spacer; its current position

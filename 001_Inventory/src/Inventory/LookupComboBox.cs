@@ -14,6 +14,7 @@ namespace Inventory
     /// </summary>
     public class LookupComboBox : ToolStripComboBox
     {
+        public InventoryCalculator LL = AppStartup.LedgerDb;
         private System.ComponentModel.IContainer components;
 
         public LookupComboBox()
@@ -72,19 +73,19 @@ namespace Inventory
         public void SetList(String wstr = "", string ostr = "", bool AddNul = true)
         {
             Graphics g = Graphics.FromImage(new Bitmap(Width, Height));
-            Font ft = new Font("Arial", AppSettings.FontSizeSys);
+            Font ft = new Font("Arial", AppGlobals.FontSizeSys);
             Size sz = new Size();
             Size mdsz = new Size();
 
 
-            QueryReader rd;
+            DataRowEditor rd;
 
             // The busy flag stops a nested call from refilling the list while a refill is running;
             // it is reset only after the query loop ends.
             if (CBXISBUSY) return;
             CBXISBUSY = true;
 
-            rd = new QueryReader();
+            rd = new DataRowEditor();
             wstr = UL.AddWhere(wstr);
 
             Items.Clear();

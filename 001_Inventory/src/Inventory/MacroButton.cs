@@ -39,7 +39,7 @@ namespace Inventory
             // itself.
             if (AppSettings.WriteingMacro && _WriteSelectedRows)
             {
-                Form fm = StringChecks.FindForm(this);
+                Form fm = TextExtensions.FindForm(this);
                 if (fm != null && fm is TemplatePage)
                 {
                     StaticLoader.MainLibrary.WriteMacroSelectRows((TemplatePage)fm, this);

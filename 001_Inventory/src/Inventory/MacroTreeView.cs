@@ -60,7 +60,7 @@ namespace Inventory
         /// </summary>
         public string NodeCaption(string txt)
         {
-            return StringChecks.Substr(txt, ") ").Trim();
+            return TextExtensions.Substr(txt, ") ").Trim();
         }
 
         TreeNode FindNodeIn(TreeNode nd, string caption)
@@ -94,7 +94,7 @@ namespace Inventory
             }
             if (GetNode == null)
             {
-                Err.Exit(MessageText.TransMsg(42417) + "\r\n" + MessageText.TransMsg(42418) + node);
+                Err.Exit(MessageTranslator.TransMsg(42417) + "\r\n" + MessageTranslator.TransMsg(42418) + node);
             }
             return GetNode;
         }

@@ -9,9 +9,9 @@ namespace Inventory
     public class MailSender
     {
         public MailClient Mailer;
-        private SystemSettings tNN;
-        private DatabaseClient tLL;
-        private MessageHelper tUL;
+        private AppSettings tNN;
+        private InventoryCalculator tLL;
+        private AppUtilities tUL;
         private ConfirmForm tMailCheck;
         private PdfMerger mMergePdf = new PdfMerger();
         //マージ済みのpdfファイルリスト
@@ -41,7 +41,7 @@ namespace Inventory
         /// <param name="fnc"></param>
         /// <param name="domsg"></param>
         /// <returns></returns>
-        public bool InitMail(string Msg, ColumnSpec fnc, bool domsg)
+        public bool InitMail(string Msg, FuncItem fnc, bool domsg)
         {
             // A send still in progress must finish before the settings and DoMsg flag are changed.
             WaitSendingMail();
@@ -79,11 +79,11 @@ namespace Inventory
                 string Tt = "";//Title
                 if (Mailer.DoKakuninBeforeSend)
                 {
-                    Tt = MessageText.TransMsg(36452);//(送信前に内容をチェックして送信します)
+                    Tt = MessageTranslator.TransMsg(36452);//(送信前に内容をチェックして送信します)
                 }
                 else
                 {
-                    Tt = MessageText.TransMsg(36453);//(送信します)
+                    Tt = MessageTranslator.TransMsg(36453);//(送信します)
                 }
                 // When the user declines the confirmation, preparation fails and the caller should
                 // not send.
@@ -130,7 +130,7 @@ namespace Inventory
                 // path.
                 if (Mailer.Canceled)
                 {
-                    AppGlobals.Err.CancelProc(MessageText.TransMsg(42266));
+                    AppGlobals.Err.CancelProc(MessageTranslator.TransMsg(42266));
                 }
             }
             else//チェック表示しない場合
@@ -151,7 +151,7 @@ namespace Inventory
         public bool SendMailSCM(WebSupplyLink WL, TByHostOrTrmnl ByHostOrTrmnl, TDataOrTran DataOrTran, bool ShowMsg)
         {
             bool msg = false;
-            QueryReader RR;
+            DataRowEditor RR;
             string Tbl = "", TSectbl = "", FileName = "", SentStatus = "",
                 MSg2 = "", TextTo = "", Vendor, hLocalAdrSQL, FTbl;
             string CustVenCol = "";//Custコード(VENDOR or CUST)格納テーブルの列名
@@ -173,7 +173,7 @@ namespace Inventory
                     CustVenCol = "VENDOR";
                     CustVenName = "BUMO";
                     NameCol = "BNAME";
-                    MSg2 = MessageText.TransMsg(41339);
+                    MSg2 = MessageTranslator.TransMsg(41339);
                     SendFolder = tNN.SendDataFolder_Host;
                     break;
                 case TByHostOrTrmnl.HostYotei:
@@ -182,7 +182,7 @@ namespace Inventory
                     CustVenCol = "VENDOR";
                     CustVenName = "BUMO";
                     NameCol = "BNAME";
-                    MSg2 = MessageText.TransMsg(40948);
+                    MSg2 = MessageTranslator.TransMsg(40948);
                     SendFolder = tNN.SendDataFolder_Host;
                     break;
                 case TByHostOrTrmnl.Trmnl:
@@ -191,7 +191,7 @@ namespace Inventory
                     CustVenCol = "CUST";
                     CustVenName = "CUST";//取引先
                     NameCol = "CNAME";
-                    MSg2 = MessageText.TransMsg(41008);
+                    MSg2 = MessageTranslator.TransMsg(41008);
                     SendFolder = tNN.SendDataFolder_Trml;
                     break;
                 case TByHostOrTrmnl.TrmnlYotei:
@@ -200,7 +200,7 @@ namespace Inventory
                     CustVenCol = "CUST";
                     CustVenName = "CUST";//取引先
                     NameCol = "CNAME";
-                    MSg2 = MessageText.TransMsg(40950);
+                    MSg2 = MessageTranslator.TransMsg(40950);
                     SendFolder = tNN.SendDataFolder_Trml;
                     break;
             }
@@ -214,7 +214,7 @@ namespace Inventory
                 case TDataOrTran.Tran:
                     FileName = "TRANFILE";
                     SentStatus = "TrSt";
-                    MSg2 = MSg2 + " " + MessageText.TransMsg(41198);
+                    MSg2 = MSg2 + " " + MessageTranslator.TransMsg(41198);
                     break;
             }
 
@@ -234,18 +234,18 @@ namespace Inventory
 
             if (numall == 0)
             {
-                tUL.MsgSW(ShowMsg, MSg2 + "\r\n" + MessageText.TransMsg(40801));
+                tUL.MsgSW(ShowMsg, MSg2 + "\r\n" + MessageTranslator.TransMsg(40801));
                 return msg;
             }
 
             if (!tNN.CommunicationByFolder)
             {
-                AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MSg2 + MessageText.TransMsg(40951));
+                AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MSg2 + MessageTranslator.TransMsg(40951));
             }
 
             if (isOk)
             {
-                RR = new QueryReader();
+                RR = new DataRowEditor();
 
                 try
                 {
@@ -280,11 +280,11 @@ namespace Inventory
                                     switch (DataOrTran)
                                     {
                                         case TDataOrTran.Data:
-                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageText.TransMsg(36483) + "\r\n" + tNN.MsgSendBodyText_Host;
+                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageTranslator.TransMsg(36483) + "\r\n" + tNN.MsgSendBodyText_Host;
                                             MsgSubject = tNN.MsgSendSubject_Host;
                                             break;
                                         case TDataOrTran.Tran:
-                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageText.TransMsg(36483) + "\r\n" + tNN.MsgTranBodyText_Host;
+                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageTranslator.TransMsg(36483) + "\r\n" + tNN.MsgTranBodyText_Host;
                                             MsgSubject = tNN.MsgTranSubject_Host;
                                             break;
                                     }
@@ -297,11 +297,11 @@ namespace Inventory
                                     switch (DataOrTran)
                                     {
                                         case TDataOrTran.Data:
-                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageText.TransMsg(36483) + "\r\n" + tNN.MsgSendBodyText_Trml;
+                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageTranslator.TransMsg(36483) + "\r\n" + tNN.MsgSendBodyText_Trml;
                                             MsgSubject = tNN.MsgSendSubject_Trml;
                                             break;
                                         case TDataOrTran.Tran:
-                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageText.TransMsg(36483) + "\r\n" + tNN.MsgTranBodyText_Trml;
+                                            TextTo = RR.GetStr(NameCol) + "\r\n" + RR.Busho + "\r\n" + RR.Hito + MessageTranslator.TransMsg(36483) + "\r\n" + tNN.MsgTranBodyText_Trml;
                                             MsgSubject = tNN.MsgTranSubject_Trml;
                                             break;
                                     }
@@ -338,11 +338,11 @@ namespace Inventory
 
                                 if (OkFlg)
                                 {
-                                    AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MessageText.TransMsg(40952) + numrest.ToString() + "/" + numall.ToString() + MessageText.TransMsg(247) + Vendor + MessageText.TransMsg(40953) + RR.Mail + MessageText.TransMsg(40954) + AttachFile);
+                                    AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MessageTranslator.TransMsg(40952) + numrest.ToString() + "/" + numall.ToString() + MessageTranslator.TransMsg(247) + Vendor + MessageTranslator.TransMsg(40953) + RR.Mail + MessageTranslator.TransMsg(40954) + AttachFile);
                                 }
                                 else
                                 {
-                                    AppGlobals.Log.Write(1, MessageText.TransMsg(40955) + Vendor + MessageText.TransMsg(40953) + RR.Mail + MessageText.TransMsg(40954) + AttachFile);
+                                    AppGlobals.Log.Write(1, MessageTranslator.TransMsg(40955) + Vendor + MessageTranslator.TransMsg(40953) + RR.Mail + MessageTranslator.TransMsg(40954) + AttachFile);
                                 }
                             }
                             else
@@ -382,7 +382,7 @@ namespace Inventory
 
                         if (!tNN.CommunicationByFolder)
                         {
-                            AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MessageText.TransMsg(40956) + numrest + MessageText.TransMsg(40957) + numall.ToString());
+                            AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MessageTranslator.TransMsg(40956) + numrest + MessageTranslator.TransMsg(40957) + numall.ToString());
                         }
 
                     }
@@ -395,7 +395,7 @@ namespace Inventory
 
             if (!tNN.CommunicationByFolder)
             {
-                AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MSg2 + MessageText.TransMsg(40958));
+                AppGlobals.Log.Write(tNN.WebSupplyLogLevel, MSg2 + MessageTranslator.TransMsg(40958));
             }
 
             // Error-state return runs on every path except the empty case, which returns earlier.
@@ -820,7 +820,7 @@ namespace Inventory
             }
             catch (Exception e)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(36463), e);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(36463), e);
             }
             finally
             {

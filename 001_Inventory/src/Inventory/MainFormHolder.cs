@@ -79,7 +79,7 @@ namespace Inventory
             {
                 this.UpdateMei();
                 // The code, name, order number and branch are shown on two lines, split by CRLF.
-                return Record.Code + " " + Record.Name + "\r\n" + MessageText.TransMsg(352) + Record.POrder + MessageText.TransMsg(2) + Record.PEda.ToString();
+                return Record.Code + " " + Record.Name + "\r\n" + MessageTranslator.TransMsg(352) + Record.POrder + MessageTranslator.TransMsg(2) + Record.PEda.ToString();
             }
         }
 
@@ -170,7 +170,7 @@ namespace Inventory
             this.UpdateMei();
             // With no allocation date the difference is 0, so PDate then resolves to the same
             // column as NDate.
-            if (StringChecks.isNull(Record.PDate)) return 0; // 引き当日がない
+            if (TextExtensions.isNull(Record.PDate)) return 0; // 引き当日がない
 
             bool _;
             int p = AppGlobals.UL.CaleFind(Record.PDate, 0, out _);
@@ -190,7 +190,7 @@ namespace Inventory
         /// One static record for every ScheduleCell. The cursor position, not the instance, decides
         /// which row a getter sees, so reads for different cells must not interleave.
         /// </summary>
-        public static BUBeQJMtu Record = (BUBeQJMtu)MainFormHolder.Frm.MainData;
+        public static SlipTable Record = (SlipTable)MainFormHolder.Frm.MainData;
     }
     
     public class MainFormLib : SharedServices

@@ -11,6 +11,8 @@ namespace Inventory
 {
 	public class MasterForm : BaseDataForm
 	{
+		public ContStore ContractDb = AppStartup.ClientDb;
+		public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
 		public static MasterForm Current;
 		public MasterFormLib FrmLib;
 		private System.ComponentModel.IContainer components;
@@ -66,28 +68,28 @@ namespace Inventory
 		override public void Each_Load(Object sender,System.EventArgs e)
 		{
 			base.Each_Load(sender,e);
-			ChartTitle1.Text = AlneNix.MessageText.TransMsg(42752);
-			ChartTitle2.Text = AlneNix.MessageText.TransMsg(42753);
+			ChartTitle1.Text = AlneNix.MessageTranslator.TransMsg(42752);
+			ChartTitle2.Text = AlneNix.MessageTranslator.TransMsg(42753);
 
 			// Koumoku holds one 0/1 flag per chart menu, comma-terminated, read in the fixed order
 			// Kansei, Kout, Gai, Hatu, VO; the default shows the first four series.
 			string Koumoku = ContractDb.GetTxt(this.Name,"Koumoku","1,1,1,1,0,0,",AlneNix.AppSettings.AttribType.prv);
-			MenuDes.Text = AlneNix.MessageText.TransMsg(42754);
+			MenuDes.Text = AlneNix.MessageTranslator.TransMsg(42754);
 
-			MenuKansei.Text = AlneNix.MessageText.TransMsg(42755);
-			MenuKansei.Checked = StringUtil.CutInt(ref Koumoku) == 1;
+			MenuKansei.Text = AlneNix.MessageTranslator.TransMsg(42755);
+			MenuKansei.Checked = AppStartup.Ui.CutInt(ref Koumoku) == 1;
 			MenuKansei.Click += MenuClick;
-			MenuKout.Text = AlneNix.MessageText.TransMsg(42756);
-			MenuKout.Checked = StringUtil.CutInt(ref Koumoku) == 1;
+			MenuKout.Text = AlneNix.MessageTranslator.TransMsg(42756);
+			MenuKout.Checked = AppStartup.Ui.CutInt(ref Koumoku) == 1;
 			MenuKout.Click += MenuClick;
-			MenuGai.Text = AlneNix.MessageText.TransMsg(3075);
-			MenuGai.Checked = StringUtil.CutInt(ref Koumoku) == 1;
+			MenuGai.Text = AlneNix.MessageTranslator.TransMsg(3075);
+			MenuGai.Checked = AppStartup.Ui.CutInt(ref Koumoku) == 1;
 			MenuGai.Click += MenuClick;
-			MenuHatu.Text = AlneNix.MessageText.TransMsg(42757);
-			MenuHatu.Checked = StringUtil.CutInt(ref Koumoku) == 1;
+			MenuHatu.Text = AlneNix.MessageTranslator.TransMsg(42757);
+			MenuHatu.Checked = AppStartup.Ui.CutInt(ref Koumoku) == 1;
 			MenuHatu.Click += MenuClick;
-			MenuVO.Text = AlneNix.MessageText.TransMsg(13373);
-			MenuVO.Checked = StringUtil.CutInt(ref Koumoku) == 1;
+			MenuVO.Text = AlneNix.MessageTranslator.TransMsg(13373);
+			MenuVO.Checked = AppStartup.Ui.CutInt(ref Koumoku) == 1;
 			MenuVO.Click += MenuClick;
 
 			MenuDes.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -121,7 +123,7 @@ namespace Inventory
 			base.Each_AfterShown();
 			SetChecked(BarStyle,false);
 			// Under DownBtnAll the screen starts sorted by days on theoretical stock.
-			if(AppSettings.DownBtnAll)
+			if(AppStartup.Network.DownBtnAll)
 			{
 				ULF.Click(BtnZaikDay,true);
 				ULF.Click(BtnRiron,true);
@@ -134,7 +136,7 @@ namespace Inventory
 					// Headers of the computed day columns and of SUMLEAD and DKAKU, the columns
 					// the chart can plot, are tinted.
 					if( Dc.DataPropertyName.ToString().Contains("_DAY")  ||
-						StringChecks.In(Dc.DataPropertyName,new string[] 
+						TextExtensions.In(Dc.DataPropertyName,new string[] 
 					{
 						"SUMLEAD",
 						"DKAKU"
@@ -366,13 +368,13 @@ namespace Inventory
 
 
 			//日数０の物を除外
-			string ALL = "((m.PV_36/" + AlneNix.AppSettings.Maxb.ToString() + "+m.OUT_DAY)/2)";
+			string ALL = "((m.PV_36/" + AlneNix.AppGlobals.Maxb.ToString() + "+m.OUT_DAY)/2)";
 
 			// With only BtnSeik checked the PV_36 part is used alone, and with only BtnZOld
 			// checked OUT_DAY alone; with both or neither checked the mean is kept.
 			if(BtnSeik.Checked && !BtnZOld.Checked)
 			{
-				ALL = "(m.PV_36/" + AlneNix.AppSettings.Maxb.ToString() + ")";
+				ALL = "(m.PV_36/" + AlneNix.AppGlobals.Maxb.ToString() + ")";
 			}
 			else if(!BtnSeik.Checked  && BtnZOld.Checked)
 			{
@@ -433,24 +435,24 @@ namespace Inventory
 			//在庫日数
 			if(MenuKansei.Checked)
 			{
-				string MenuStr = AlneNix.MessageText.TransMsg(42758);
+				string MenuStr = AlneNix.MessageTranslator.TransMsg(42758);
 				string ColStr = "RIRONZAIK_DAY";
 
 				// The series follows the stock measure in the same order as the sort, so the chart
 				// and the grid show the same column.
 				if(BtnPlan.Checked)
 				{
-					MenuStr = AlneNix.MessageText.TransMsg(42759);
+					MenuStr = AlneNix.MessageTranslator.TransMsg(42759);
 					ColStr = "PLANZAIK_DAY";
 				}
 				else if(BtnYotei.Checked)
 				{
-					MenuStr = AlneNix.MessageText.TransMsg(42760);
+					MenuStr = AlneNix.MessageTranslator.TransMsg(42760);
 					ColStr = "YOTEIZAIK_DAY";
 				}
 				else if(BtnZaik.Checked)
 				{
-					MenuStr = AlneNix.MessageText.TransMsg(42761);
+					MenuStr = AlneNix.MessageTranslator.TransMsg(42761);
 					ColStr = "ZAIK_DAY";
 				}
 				Chart02.Series.Add(MenuStr);
@@ -463,7 +465,7 @@ namespace Inventory
 			//安全在庫
 			if(MenuKout.Checked)
 			{
-				Chart02.Series.Add(AlneNix.MessageText.TransMsg(3054));
+				Chart02.Series.Add(AlneNix.MessageTranslator.TransMsg(3054));
 				i = Chart02.Series.Count - 1;
 				Chart02.Series[i].XValueMember="NAME";
 				Chart02.Series[i].ChartType = SeriesChartType.Bar;
@@ -474,7 +476,7 @@ namespace Inventory
 			//ロットサイズ
 			if(MenuGai.Checked)
 			{
-				Chart02.Series.Add(AlneNix.MessageText.TransMsg(3075));
+				Chart02.Series.Add(AlneNix.MessageTranslator.TransMsg(3075));
 				i = Chart02.Series.Count - 1;
 				Chart02.Series[i].XValueMember="NAME";
 				Chart02.Series[i].ChartType = SeriesChartType.Bar;
@@ -485,7 +487,7 @@ namespace Inventory
 
 			if(MenuHatu.Checked)
 			{
-				Chart02.Series.Add(AlneNix.MessageText.TransMsg(42757));
+				Chart02.Series.Add(AlneNix.MessageTranslator.TransMsg(42757));
 				i = Chart02.Series.Count - 1;
 				Chart02.Series[i].XValueMember="NAME";
 				Chart02.Series[i].ChartType = SeriesChartType.Bar;
@@ -494,7 +496,7 @@ namespace Inventory
 
 			if(MenuVO.Checked)
 			{
-				Chart02.Series.Add(AlneNix.MessageText.TransMsg(13373));
+				Chart02.Series.Add(AlneNix.MessageTranslator.TransMsg(13373));
 				i = Chart02.Series.Count - 1;
 				Chart02.Series[i].XValueMember="NAME";
 				Chart02.Series[i].ChartType = SeriesChartType.Bar;
@@ -522,7 +524,7 @@ namespace Inventory
 			}
 			catch(System.Exception ex)
 			{
-				AlneNix.AppGlobals.Err.Show(AlneNix.MessageText.TransMsg(42725),ex,0);
+				AlneNix.AppGlobals.Err.Show(AlneNix.MessageTranslator.TransMsg(42725),ex,0);
 			}
 			finally
 			{
@@ -648,8 +650,8 @@ namespace Inventory
 			this.BtnZaikDay.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnZaikDay.Name = "BtnZaikDay";
 			this.BtnZaikDay.Size = new System.Drawing.Size(57, 22);
-			this.BtnZaikDay.Text = AlneNix.MessageText.TransMsg(42755);
-			this.BtnZaikDay.ToolTipText = AlneNix.MessageText.TransMsg(42774);
+			this.BtnZaikDay.Text = AlneNix.MessageTranslator.TransMsg(42755);
+			this.BtnZaikDay.ToolTipText = AlneNix.MessageTranslator.TransMsg(42774);
 			this.BtnZaikDay.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnGaku
@@ -662,8 +664,8 @@ namespace Inventory
 			this.BtnGaku.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnGaku.Name = "BtnGaku";
 			this.BtnGaku.Size = new System.Drawing.Size(57, 22);
-			this.BtnGaku.Text = AlneNix.MessageText.TransMsg(42775);
-			this.BtnGaku.ToolTipText = AlneNix.MessageText.TransMsg(42776);
+			this.BtnGaku.Text = AlneNix.MessageTranslator.TransMsg(42775);
+			this.BtnGaku.ToolTipText = AlneNix.MessageTranslator.TransMsg(42776);
 			this.BtnGaku.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnStZaik
@@ -676,8 +678,8 @@ namespace Inventory
 			this.BtnStZaik.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnStZaik.Name = "BtnStZaik";
 			this.BtnStZaik.Size = new System.Drawing.Size(57, 22);
-			this.BtnStZaik.Text = AlneNix.MessageText.TransMsg(3054);
-			this.BtnStZaik.ToolTipText = AlneNix.MessageText.TransMsg(42777);
+			this.BtnStZaik.Text = AlneNix.MessageTranslator.TransMsg(3054);
+			this.BtnStZaik.ToolTipText = AlneNix.MessageTranslator.TransMsg(42777);
 			this.BtnStZaik.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnLotS
@@ -690,8 +692,8 @@ namespace Inventory
 			this.BtnLotS.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnLotS.Name = "BtnLotS";
 			this.BtnLotS.Size = new System.Drawing.Size(62, 22);
-			this.BtnLotS.Text = AlneNix.MessageText.TransMsg(3075);
-			this.BtnLotS.ToolTipText = AlneNix.MessageText.TransMsg(42778);
+			this.BtnLotS.Text = AlneNix.MessageTranslator.TransMsg(3075);
+			this.BtnLotS.ToolTipText = AlneNix.MessageTranslator.TransMsg(42778);
 			this.BtnLotS.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// toolStripSeparator3
@@ -709,8 +711,8 @@ namespace Inventory
 			this.BtnRiron.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnRiron.Name = "BtnRiron";
 			this.BtnRiron.Size = new System.Drawing.Size(57, 22);
-			this.BtnRiron.Text = AlneNix.MessageText.TransMsg(42779);
-			this.BtnRiron.ToolTipText = AlneNix.MessageText.TransMsg(42780);
+			this.BtnRiron.Text = AlneNix.MessageTranslator.TransMsg(42779);
+			this.BtnRiron.ToolTipText = AlneNix.MessageTranslator.TransMsg(42780);
 			this.BtnRiron.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnPlan
@@ -723,8 +725,8 @@ namespace Inventory
 			this.BtnPlan.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnPlan.Name = "BtnPlan";
 			this.BtnPlan.Size = new System.Drawing.Size(57, 22);
-			this.BtnPlan.Text = AlneNix.MessageText.TransMsg(42781);
-			this.BtnPlan.ToolTipText = AlneNix.MessageText.TransMsg(42782);
+			this.BtnPlan.Text = AlneNix.MessageTranslator.TransMsg(42781);
+			this.BtnPlan.ToolTipText = AlneNix.MessageTranslator.TransMsg(42782);
 			this.BtnPlan.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnYotei
@@ -737,8 +739,8 @@ namespace Inventory
 			this.BtnYotei.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnYotei.Name = "BtnYotei";
 			this.BtnYotei.Size = new System.Drawing.Size(57, 22);
-			this.BtnYotei.Text = AlneNix.MessageText.TransMsg(42783);
-			this.BtnYotei.ToolTipText = AlneNix.MessageText.TransMsg(42784);
+			this.BtnYotei.Text = AlneNix.MessageTranslator.TransMsg(42783);
+			this.BtnYotei.ToolTipText = AlneNix.MessageTranslator.TransMsg(42784);
 			this.BtnYotei.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnZaik
@@ -751,8 +753,8 @@ namespace Inventory
 			this.BtnZaik.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnZaik.Name = "BtnZaik";
 			this.BtnZaik.Size = new System.Drawing.Size(57, 22);
-			this.BtnZaik.Text = AlneNix.MessageText.TransMsg(3126);
-			this.BtnZaik.ToolTipText = AlneNix.MessageText.TransMsg(42785);
+			this.BtnZaik.Text = AlneNix.MessageTranslator.TransMsg(3126);
+			this.BtnZaik.ToolTipText = AlneNix.MessageTranslator.TransMsg(42785);
 			this.BtnZaik.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// toolStripSeparator2
@@ -770,8 +772,8 @@ namespace Inventory
 			this.BtnSeik.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnSeik.Name = "BtnSeik";
 			this.BtnSeik.Size = new System.Drawing.Size(69, 22);
-			this.BtnSeik.Text = AlneNix.MessageText.TransMsg(42786);
-			this.BtnSeik.ToolTipText = AlneNix.MessageText.TransMsg(42787);
+			this.BtnSeik.Text = AlneNix.MessageTranslator.TransMsg(42786);
+			this.BtnSeik.ToolTipText = AlneNix.MessageTranslator.TransMsg(42787);
 			this.BtnSeik.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnZOld
@@ -784,8 +786,8 @@ namespace Inventory
 			this.BtnZOld.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnZOld.Name = "BtnZOld";
 			this.BtnZOld.Size = new System.Drawing.Size(69, 22);
-			this.BtnZOld.Text = AlneNix.MessageText.TransMsg(42788);
-			this.BtnZOld.ToolTipText = AlneNix.MessageText.TransMsg(42789) + AlneNix.MessageText.TransMsg(42790);
+			this.BtnZOld.Text = AlneNix.MessageTranslator.TransMsg(42788);
+			this.BtnZOld.ToolTipText = AlneNix.MessageTranslator.TransMsg(42789) + AlneNix.MessageTranslator.TransMsg(42790);
 			this.BtnZOld.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// toolStripSeparator1
@@ -803,8 +805,8 @@ namespace Inventory
 			this.BtnZaikZ.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnZaikZ.Name = "BtnZaikoZero";
 			this.BtnZaikZ.Size = new System.Drawing.Size(52, 22);
-			this.BtnZaikZ.Text = AlneNix.MessageText.TransMsg(42791);
-			this.BtnZaikZ.ToolTipText = AlneNix.MessageText.TransMsg(42792);
+			this.BtnZaikZ.Text = AlneNix.MessageTranslator.TransMsg(42791);
+			this.BtnZaikZ.ToolTipText = AlneNix.MessageTranslator.TransMsg(42792);
 			this.BtnZaikZ.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// BtnSumVol0
@@ -817,8 +819,8 @@ namespace Inventory
 			this.BtnSumVol0.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.BtnSumVol0.Name = "BtnVolZero";
 			this.BtnSumVol0.Size = new System.Drawing.Size(64, 22);
-			this.BtnSumVol0.Text = AlneNix.MessageText.TransMsg(42793);
-			this.BtnSumVol0.ToolTipText = AlneNix.MessageText.TransMsg(42794);
+			this.BtnSumVol0.Text = AlneNix.MessageTranslator.TransMsg(42793);
+			this.BtnSumVol0.ToolTipText = AlneNix.MessageTranslator.TransMsg(42794);
 			this.BtnSumVol0.Click += new System.EventHandler(this.MasterFormBtn_Click);
 			// 
 			// MasterForm

@@ -48,7 +48,7 @@ namespace Inventory
         private bool CanMoveDetail()
         {
             return 0 != SubData.dt.Rows.Count &&
-                   StringChecks.isNotNull(SubData.Code) &&
+                   TextExtensions.isNotNull(SubData.Code) &&
                    PnlNaviMeisaiIsVisible(10);
         }
     }

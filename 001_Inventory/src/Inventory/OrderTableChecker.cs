@@ -6,8 +6,8 @@ namespace Inventory
 {
     public class OrderTableChecker
     {
-        public AlneNix.DatabaseClient Database;
-        public AlneNix.DataDbConnection CL_Set;
+        public AlneNix.InventoryCalculator Database;
+        public AlneNix.ContStore CL_Set;
 
 
         /// <summary>
@@ -18,7 +18,7 @@ namespace Inventory
         {
             bool val_er = false;
 
-            AlneNix.ContRecordTable Ctbl = new AlneNix.ContRecordTable();
+            AlneNix.ContData Ctbl = new AlneNix.ContData();
 
             // テーブル有無調査
             Func<string, int> GetSQL = (pmsg) =>
@@ -47,7 +47,7 @@ namespace Inventory
             };
 
             string name = "ORDERWORK";
-            string msg = AlneNix.MessageText.TransMsg(45195);
+            string msg = AlneNix.MessageTranslator.TransMsg(45195);
             // Both tables are always checked, with no early return, so each missing one gets its
             // own warning.
             if (!IsCheckTable(name))
@@ -57,7 +57,7 @@ namespace Inventory
                 AlneNix.AppGlobals.UL.MsgS(msg + name, null);
             }
             name = "ORDERSLIP";
-            msg = AlneNix.MessageText.TransMsg(45196);
+            msg = AlneNix.MessageTranslator.TransMsg(45196);
             if (!IsCheckTable(name))
             {
                 val_er = true;

@@ -82,7 +82,7 @@ namespace Inventory {
 
 			// Any failure while opening, copying or saving ends up here; false is returned only if
 			// Exit comes back.
-			AppGlobals.Err.Exit(MessageText.TransMsg(54056));
+			AppGlobals.Err.Exit(MessageTranslator.TransMsg(54056));
 		}
 
 		return false;

@@ -10,7 +10,7 @@ namespace Inventory
             // placed.
             TFirst = 0; TLast = 0; NFirst = 0; NLast = 0;
             // Builds this month's first-day key from the first six characters of today plus "011".
-            string vn = AlneNix.StringChecks.Substr(AlneNix.AppSettings.Today19S, 0, 6) + "011";
+            string vn = AlneNix.TextExtensions.Substr(AlneNix.AppSettings.Today19S, 0, 6) + "011";
             string t = Utility.CalcYYMM(vn, 1) + "011";
             int wTLast;
             bool TzaikO;
@@ -20,7 +20,7 @@ namespace Inventory
             // When the calendar step is 1 and next month's start was found, the step added above
             // is taken back.
             if (Utility.CaleFind_1 == 1 & NzaikO == true) NFirst = NFirst - Utility.CaleFind_1;
-            if (NzaikO == false && NFirst == AlneNix.AppSettings.Maxb + SeikFixGridCol) TLast = NFirst;
+            if (NzaikO == false && NFirst == AlneNix.AppGlobals.Maxb + SeikFixGridCol) TLast = NFirst;
             else TLast = NFirst - 1;
             // If neither this month nor next month was found, this month's end is left at 0.
             if ((TzaikO == false) && (NzaikO == false)) TLast = 0;
@@ -33,7 +33,7 @@ namespace Inventory
             NLast = wTLast;
             // An end outside the grid columns, or one where neither month was found, is reported
             // as 0.
-            if (NLast < SeikFixGridCol || NLast > AlneNix.AppSettings.Maxb + SeikFixGridCol || NzaikO == false && Sanka2O == false) NLast = 0;
+            if (NLast < SeikFixGridCol || NLast > AlneNix.AppGlobals.Maxb + SeikFixGridCol || NzaikO == false && Sanka2O == false) NLast = 0;
         }
     }
 }

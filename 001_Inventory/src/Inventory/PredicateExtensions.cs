@@ -52,7 +52,7 @@ namespace Inventory
 
             foreach (var expression in expressions.Skip(1))
             {
-                if (AlneNix.StringChecks.isNull(expression))
+                if (AlneNix.TextExtensions.isNull(expression))
                     continue;
 
                 // Make sure they share the same parameter

@@ -24,25 +24,25 @@ namespace Inventory
 			public bool ReceiptReleased;
 			public int CallCount;
 			public bool KVolChanged;
-			public AlneNix.BUBeJLJiu SourceSlip;
+			public AlneNix.HikiTable SourceSlip;
 			public string CurrentPOrder;
 			public int CurrentPEda;
 			public decimal OldKVol;
-			public AlneNix.BUBeKPSqu ProjectRow;
-			public AlneNix.BUBeQJMtu TargetSlip;
+			public AlneNix.ProjectTable ProjectRow;
+			public AlneNix.SlipTable TargetSlip;
 			public ProjectSlipAllocator Owner;
 			public AlneNix.TSlipRc OriginalSlip;
 			public decimal PreviousKVol;
 			public decimal Allocated;
 			public decimal Remaining;
 			public string MentKey;
-			public AlneNix.BUBeKPSqu NextProject;
-			public AlneNix.BUBeQJMtu NextSlips;
+			public AlneNix.ProjectTable NextProject;
+			public AlneNix.SlipTable NextSlips;
 			public string WithClause;
 			public string ExtraFilter;
 			public string TrailingFilter;
 			public AlneNix.TSlipRc NextSlip;
-			public AlneNix.BUBeJLJiu HikiRecord;
+			public AlneNix.HikiTable HikiRecord;
 			public AlneNix.TItemMemoryRc ItemMemory;
 			public int DeletedCount;
 			public AlneNix.TSlipRc NewSlip;
@@ -50,17 +50,17 @@ namespace Inventory
 
 			private string BuildSlipMessage(int messageId)
 			{
-				return AlneNix.MessageText.TransMsg(messageId) + "\r\n" + AlneNix.MessageText.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageText.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageText.TransMsg(149) + this.ProjectRow.Name + AlneNix.MessageText.TransMsg(6) + this.CurrentPOrder + AlneNix.MessageText.TransMsg(2) + this.CurrentPEda.ToString() + " ";
+				return AlneNix.MessageTranslator.TransMsg(messageId) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + AlneNix.MessageTranslator.TransMsg(6) + this.CurrentPOrder + AlneNix.MessageTranslator.TransMsg(2) + this.CurrentPEda.ToString() + " ";
 			}
 
 			private string BuildSeibanMessage()
 			{
-				return AlneNix.MessageText.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageText.TransMsg(12880) + "=" + this.ProjectRow.BEda.ToString();
+				return AlneNix.MessageTranslator.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(12880) + "=" + this.ProjectRow.BEda.ToString();
 			}
 
 			private string BuildHikiMessage()
 			{
-				return AlneNix.MessageText.TransMsg(43632) + "\r\n" + AlneNix.MessageText.TransMsg(43633) + "\r\n" + AlneNix.MessageText.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageText.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageText.TransMsg(149) + this.ProjectRow.Name + " HID=" + this.HikiRecord.HID.ToString() + " " + AlneNix.MessageText.TransMsg(3227) + "=" + this.ProjectRow.KVol.ToString() + " " + AlneNix.MessageText.TransMsg(3248) + "=" + this.HikiRecord.TJitu.ToString();
+				return AlneNix.MessageTranslator.TransMsg(43632) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43633) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + " HID=" + this.HikiRecord.HID.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3227) + "=" + this.ProjectRow.KVol.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3248) + "=" + this.HikiRecord.TJitu.ToString();
 			}
 
 			private string HikiWhere()
@@ -84,7 +84,7 @@ namespace Inventory
 			/// <summary>
 			/// The same record is never added to the exclusion list twice.
 			/// </summary>
-			private void ExcludeMentRc(AlneNix.SlipAllocator.TMentRc mentRc)
+			private void ExcludeMentRc(AlneNix.AllocationManager.TMentRc mentRc)
 			{
 				if (!this.Owner.ec.MentRcJogaiList.Contains(mentRc))
 				{
@@ -97,7 +97,7 @@ namespace Inventory
 				this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.SeibTbl + " set KVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KVol) + this.Owner.ConfigLookup.SetInputDate(false) + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and BEDA=" + this.ProjectRow.BEda.ToString());
 			}
 
-			internal bool TryAllocate(AlneNix.SlipAllocator.TMentRc mentRc)
+			internal bool TryAllocate(AlneNix.AllocationManager.TMentRc mentRc)
 			{
 				// The per-call flags are reset here, while CallCount, Remaining and Allocated
 				// carry over between calls for the same source.
@@ -106,7 +106,7 @@ namespace Inventory
 				this.KVolChanged = false;
 				// A source slip with its own order number takes precedence over the project row's
 				// order and over the project's previous quantity.
-				if (AlneNix.StringChecks.isNotNull(this.SourceSlip.iPOrder))
+				if (AlneNix.TextExtensions.isNotNull(this.SourceSlip.iPOrder))
 				{
 					this.CurrentPOrder = this.SourceSlip.iPOrder;
 					this.CurrentPEda = this.SourceSlip.iEda;
@@ -123,7 +123,7 @@ namespace Inventory
 					// A missing slip is tolerated only for these statuses and only when no active
 					// child project line points back to this line through NEXTEDA. Every other
 					// case stops the run.
-					if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
+					if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
 					{
 						if (this.Owner.ConfigLookup.GetInt("select count(SEIBAN) from " + AlneNix.AppGlobals.ProjTbl + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and NEXTEDA=" + this.ProjectRow.JEda.ToString() + " and RBAN=0") == 0)
 						{
@@ -136,7 +136,7 @@ namespace Inventory
 				// Price, tax and times are left as they are when the line keeps its order,
 				// including when the slip quantity still equals the old one. Otherwise they are
 				// taken from the project row along with the quantity.
-				if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 10, 102 }) && AlneNix.StringChecks.isNotNull(this.ProjectRow.POrder) || AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && AlneNix.StringChecks.isNotNull(this.ProjectRow.POrder) && this.TargetSlip.KVol == this.OldKVol)
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 10, 102 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) || AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) && this.TargetSlip.KVol == this.OldKVol)
 				{
 					this.Owner.ConfigLookup.CopyDt2Dt(this.ProjectRow, this.TargetSlip, new List<string>
 					{
@@ -160,11 +160,11 @@ namespace Inventory
 				}
 				// The project quantity before this edit is kept for the test further down that
 				// decides whether the reservation is released completely.
-				if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 7, 72, 8, 82 }))
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 7, 72, 8, 82 }))
 				{
 					this.PreviousKVol = this.ProjectRow.GetOldDcm("KVOL");
 				}
-				if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 8, 82 }))
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }))
 				{
 					if (this.TargetSlip.KVol != this.OldKVol)
 					{
@@ -180,7 +180,7 @@ namespace Inventory
 						this.TargetSlip.KVol = this.TargetSlip.KVol + this.Allocated;
 					}
 				}
-				if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 10, 102 }))
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 10, 102 }))
 				{
 					// Small portions are taken on every call but the last when the source has
 					// several records, or whenever PSumi is "Q". The final call falls through to
@@ -246,11 +246,11 @@ namespace Inventory
 				if (this.ProjectRow.NextEda != 0)
 				{
 					this.NextProject.GetSQL("select CODE,PORDER,PEDA from " + AlneNix.AppGlobals.ProjTbl + " where " + this.Owner.ConfigLookup.MakeProjStr(this.ProjectRow.Seiban, this.ProjectRow.BEda, this.ProjectRow.NextEda, 0, ""), false, default(Nullable<bool>));
-					if (AlneNix.StringChecks.isNotNull(this.NextProject.POrder) && this.NextProject.POrder != AlneNix.AppSettings.cFukuSuuPOrder)
+					if (AlneNix.TextExtensions.isNotNull(this.NextProject.POrder) && this.NextProject.POrder != AlneNix.AppSettings.cFukuSuuPOrder)
 					{
 						if (!this.NextSlips.GetSQL("select * from " + AlneNix.AppGlobals.SlipTbl + " where " + this.Owner.ConfigLookup.MakePOrderEKStr(this.NextProject.POrder, this.NextProject.PEda, 0, ""), false, default(Nullable<bool>)))
 						{
-							AlneNix.AppGlobals.Err.Exit(AlneNix.MessageText.TransMsg(34121) + "\r\n" + AlneNix.MessageText.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageText.TransMsg(2278) + "=" + this.ProjectRow.JEda.ToString() + ", " + AlneNix.MessageText.TransMsg(1739) + "=" + this.ProjectRow.Code + ", " + AlneNix.MessageText.TransMsg(3390) + "=" + this.NextSlips.Code + ", " + AlneNix.MessageText.TransMsg(44480) + "=" + this.NextSlips.POrder + ", " + AlneNix.MessageText.TransMsg(44481) + "=" + this.NextSlips.PEda.ToString());
+							AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(34121) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + this.ProjectRow.JEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + this.ProjectRow.Code + ", " + AlneNix.MessageTranslator.TransMsg(3390) + "=" + this.NextSlips.Code + ", " + AlneNix.MessageTranslator.TransMsg(44480) + "=" + this.NextSlips.POrder + ", " + AlneNix.MessageTranslator.TransMsg(44481) + "=" + this.NextSlips.PEda.ToString());
 						}
 					}
 					else
@@ -267,10 +267,10 @@ namespace Inventory
 				// The bitwise or evaluates both operands. The reserved-quantity path runs for
 				// these statuses or whenever a status 8 or 82 slip had its quantity changed
 				// elsewhere.
-				if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 7, 72 }) | this.KVolChanged)
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 7, 72 }) | this.KVolChanged)
 				{
 					Nullable<decimal> seibHVol = this.Owner.ConfigLookup.GetDcmEx("select HVOL from " + AlneNix.AppGlobals.SeibTbl + " where " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""));
-					if (AlneNix.StringChecks.isNotNull((object)seibHVol))
+					if (AlneNix.TextExtensions.isNotNull((object)seibHVol))
 					{
 						// The quantity may drop below what is already reserved on the SEIB row
 						// only when it drops to zero, and then only after the user confirms. Any
@@ -279,9 +279,9 @@ namespace Inventory
 						{
 							if (this.ProjectRow.KVol == decimal.Zero)
 							{
-								if (!this.Owner.Utility.MsgDlgSW(!AlneNix.AppSettings.TextReadWrite, AlneNix.MessageText.TransMsg(46440) + "\r\n" + AlneNix.MessageText.TransMsg(46441) + "\r\n" + this.Owner.ConfigLookup.MakeSeibEMsg(this.ProjectRow.Seiban, this.ProjectRow.BEda), null))
+								if (!this.Owner.Utility.MsgDlgSW(!AlneNix.AppSettings.TextReadWrite, AlneNix.MessageTranslator.TransMsg(46440) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46441) + "\r\n" + this.Owner.ConfigLookup.MakeSeibEMsg(this.ProjectRow.Seiban, this.ProjectRow.BEda), null))
 								{
-									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageText.TransMsg(29786));
+									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(29786));
 								}
 								// The receipt release waits until after the slip update below, so
 								// that it sees the slip already detached from the seiban.
@@ -289,13 +289,13 @@ namespace Inventory
 							}
 							else
 							{
-								AlneNix.AppGlobals.Err.Exit(AlneNix.MessageText.TransMsg(39156) + "\r\n" + AlneNix.MessageText.TransMsg(39157) + "\r\n" + this.BuildSeibanMessage());
+								AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(39156) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39157) + "\r\n" + this.BuildSeibanMessage());
 							}
 						}
 					}
 					else
 					{
-						AlneNix.AppGlobals.Err.Exit(AlneNix.MessageText.TransMsg(35173) + "\r\n" + this.BuildSeibanMessage());
+						AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(35173) + "\r\n" + this.BuildSeibanMessage());
 					}
 					// An unchanged or zeroed quantity releases the whole reservation. Without a
 					// following line the slip is detached from the seiban and the SEIB row is
@@ -308,21 +308,21 @@ namespace Inventory
 							this.TargetSlip.HVol = decimal.Zero;
 							this.TargetSlip.Seiban = "";
 							this.TargetSlip.BEda = 0;
-							AlneNix.BUBeCJFtu seibRow = new AlneNix.BUBeCJFtu();
+							AlneNix.SeibanTable seibRow = new AlneNix.SeibanTable();
 							if (seibRow.GetSQL("select SEIBAN,BEDA,HVOL,DOSEIBAN from " + AlneNix.AppGlobals.SeibTbl + " where " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""), false, default(Nullable<bool>)))
 							{
 								this.Owner.ec.KaijyoAll(seibRow, 1, true);
 							}
 							else
 							{
-								AlneNix.AppGlobals.Err.Exit(AlneNix.MessageText.TransMsg(35173));
+								AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(35173));
 							}
 						}
 						else
 						{
 							this.Owner.ec.KaijyoSons(this.TargetSlip.POrder, this.TargetSlip.PEda, this.NextSlip.DoSeiban, this.ProjectRow.Seiban, this.ProjectRow.BEda, true, true);
 						}
-						if (AlneNix.StringChecks.isNotNull(this.NextSlip.POrder))
+						if (AlneNix.TextExtensions.isNotNull(this.NextSlip.POrder))
 						{
 							if (this.HikiRecord.GetSQL(this.HikiSelectSql(), false, default(Nullable<bool>)))
 							{
@@ -416,7 +416,7 @@ namespace Inventory
 							this.ExcludeMentRc(mentRc);
 						}
 					}
-					if (this.ProjectRow.NextEda == 0 && AlneNix.StringChecks.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+					if (this.ProjectRow.NextEda == 0 && AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
 					{
 						this.UpdateSeibKVol();
 						// The link rows of both the current order and the "Mihikiate" placeholder
@@ -441,13 +441,13 @@ namespace Inventory
 					// the reservation is cleared, and the withdrawal rows lose their seiban.
 					if (this.TargetSlip.KVol == decimal.Zero)
 					{
-						if (AlneNix.StringChecks.isNotNull(this.OriginalSlip.POrder))
+						if (AlneNix.TextExtensions.isNotNull(this.OriginalSlip.POrder))
 						{
-							if (AlneNix.StringChecks.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && this.Owner.ConfigLookup.GetInt("select count(*) from " + AlneNix.AppGlobals.HActTbl + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.OriginalSlip.POrder, this.OriginalSlip.PEda, "")) > 0)
+							if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && this.Owner.ConfigLookup.GetInt("select count(*) from " + AlneNix.AppGlobals.HActTbl + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.OriginalSlip.POrder, this.OriginalSlip.PEda, "")) > 0)
 							{
-								if (!this.Owner.Utility.MsgDlg(AlneNix.MessageText.TransMsg(55142) + "\r\n" + AlneNix.MessageText.TransMsg(47143) + "\r\n" + AlneNix.MessageText.TransMsg(55143) + "\r\n" + AlneNix.MessageText.TransMsg(55144) + "\r\n\r\n" + this.Owner.ConfigLookup.MakeCodePOrderEMsg(this.OriginalSlip.Code, this.OriginalSlip.POrder, this.OriginalSlip.PEda), (System.Drawing.Icon)null))
+								if (!this.Owner.Utility.MsgDlg(AlneNix.MessageTranslator.TransMsg(55142) + "\r\n" + AlneNix.MessageTranslator.TransMsg(47143) + "\r\n" + AlneNix.MessageTranslator.TransMsg(55143) + "\r\n" + AlneNix.MessageTranslator.TransMsg(55144) + "\r\n\r\n" + this.Owner.ConfigLookup.MakeCodePOrderEMsg(this.OriginalSlip.Code, this.OriginalSlip.POrder, this.OriginalSlip.PEda), (System.Drawing.Icon)null))
 								{
-									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageText.TransMsg(29786) + "\r\n\r\n" + this.Owner.ConfigLookup.MakeCodePOrderEMsg(this.OriginalSlip.Code, this.OriginalSlip.POrder, this.OriginalSlip.PEda));
+									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(29786) + "\r\n\r\n" + this.Owner.ConfigLookup.MakeCodePOrderEMsg(this.OriginalSlip.Code, this.OriginalSlip.POrder, this.OriginalSlip.PEda));
 								}
 								this.TargetSlip.KVol = this.OriginalSlip.KVol;
 								this.TargetSlip.KVol0 = this.OriginalSlip.KVol0;
@@ -478,7 +478,7 @@ namespace Inventory
 						this.Owner.ec.CountHenkouSlipForProjTorikomi(this.OriginalSlip, this.TargetSlip.All, false);
 						this.TargetSlip.Update(false, "", false, true);
 					}
-					if (AlneNix.StringChecks.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+					if (AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
 					{
 						this.SeibAllPOrder = "";
 						this.Owner.ec.MentSeibAllPOrder(this.OriginalSlip, this.NewSlip, null, ref this.SeibAllPOrder, true, true, false, false, true, false);
@@ -514,7 +514,7 @@ namespace Inventory
 			/// </summary>
 			internal void ProcessRBans(string seiban, int bEda, int nextEda)
 			{
-				AlneNix.BUBeKPSqu project = new AlneNix.BUBeKPSqu();
+				AlneNix.ProjectTable project = new AlneNix.ProjectTable();
 				if (project.GetSQLw("select SEIBAN,BEDA,JEDA,RBAN,PSTATUS,JEDA,PORDER,PEDA,KVOL,CODE,INPUTDATE,INPUTUSER from " + AlneNix.AppGlobals.ProjTbl + " where " + this.Parent.ConfigLookup.MakeSeibEStr(seiban, new Nullable<int>(bEda), "") + " and NEXTEDA=" + nextEda.ToString() + " and RBAN=0 and ((PSTATUS in (0,2,4,42,1,12,10,102,11,112,13,132,6,62,5,52,50,502,59,592)) or (PSTATUS in (77,772,88,882) and KVOL>0))"))
 				{
 					do
@@ -522,26 +522,26 @@ namespace Inventory
 						this.Parent.ec.MentRBan(project);
 						// Request rows for these statuses get ISTATUS 9 before the status itself
 						// is overwritten.
-						if (AlneNix.StringChecks.In(project.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
+						if (AlneNix.TextExtensions.In(project.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
 						{
 							this.Parent.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.IraiTbl + " set ISTATUS=9" + this.Parent.ConfigLookup.SetInputDate(false) + " where " + this.Parent.ConfigLookup.MakePOrderEStr(project.POrder, project.PEda, ""));
 						}
-						if (AlneNix.StringChecks.In(project.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
+						if (AlneNix.TextExtensions.In(project.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
 						{
 							project.PStatus = 88;
 							project.KVol = decimal.Zero;
 						}
 						else
 						{
-							// The SlipAllocator is created only on first need.
+							// The AllocationManager is created only on first need.
 							if (this.Parent.ec == null)
 							{
-								this.Parent.ec = new AlneNix.SlipAllocator(this.Parent.Query);
+								this.Parent.ec = new AlneNix.AllocationManager(this.Parent.Query);
 							}
 							project.PStatus = this.Parent.ec.NewDelePStatus(project.PStatus);
 							project.KVol = decimal.Zero;
 						}
-						this.Report = this.Report + AlneNix.MessageText.TransMsg(2277) + "=" + project.Seiban + ", " + AlneNix.MessageText.TransMsg(12880) + "=" + project.BEda.ToString() + ", " + AlneNix.MessageText.TransMsg(2278) + "=" + project.JEda.ToString() + ", " + AlneNix.MessageText.TransMsg(1739) + "=" + project.Code + "\r\n";
+						this.Report = this.Report + AlneNix.MessageTranslator.TransMsg(2277) + "=" + project.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(12880) + "=" + project.BEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + project.JEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + project.Code + "\r\n";
 						this.OnRecordProcessed(seiban, bEda, project.JEda);
 					}
 					while (project.Next());

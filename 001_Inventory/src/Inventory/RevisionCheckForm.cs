@@ -10,13 +10,14 @@ namespace Inventory
     /// </summary>
     public partial class RevisionCheckForm : BaseForm
     {
+        public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
         /// <summary>
         /// 実体
         /// </summary>
         public static RevisionCheckForm Current;
 
         // 绑定对象
-        private AlneNix.HokanRows zitm = new HokanRows();
+        private AlneNix.StockEntity zitm = new StockEntity();
         /// <summary>
         /// Links the grid to the DataTable loaded in SetGrid; the grid binds here once, and later
         /// reloads only replace this DataSource.
@@ -24,8 +25,8 @@ namespace Inventory
         private System.Windows.Forms.BindingSource binding = new BindingSource();
 
         // 绑定对象
-        private AlneNix.HokanRows zData;
-        private AlneNix.QueryReader aData;
+        private AlneNix.StockEntity zData;
+        private AlneNix.DataRowEditor aData;
         public bool Canceled;
         /// <summary>
         /// Buttons and the text box are created here and inserted into the panel header on load,
@@ -53,12 +54,12 @@ namespace Inventory
 
             // 初期化
             dPnlRevCheck.BtnCancel.Alignment = ToolStripItemAlignment.Right;
-            this.zTblHaneiNyuuryoku.Text = AlneNix.MessageText.TransMsg(32381);
-            this.LblpdHaneiRange.Text = AlneNix.MessageText.TransMsg(16088);
-            this.zTblHaneiNyuuryoku.ToolTipText = AlneNix.MessageText.TransMsg(32382);
-            this.LblpdHaneiRange.ToolTipText = AlneNix.MessageText.TransMsg(32383);
-            dPnlRevCheck.BtnDo.ToolTipText = AlneNix.MessageText.TransMsg(32384);
-            dPnlRevCheck.BtnCancel.ToolTipText = AlneNix.MessageText.TransMsg(22864);
+            this.zTblHaneiNyuuryoku.Text = AlneNix.MessageTranslator.TransMsg(32381);
+            this.LblpdHaneiRange.Text = AlneNix.MessageTranslator.TransMsg(16088);
+            this.zTblHaneiNyuuryoku.ToolTipText = AlneNix.MessageTranslator.TransMsg(32382);
+            this.LblpdHaneiRange.ToolTipText = AlneNix.MessageTranslator.TransMsg(32383);
+            dPnlRevCheck.BtnDo.ToolTipText = AlneNix.MessageTranslator.TransMsg(32384);
+            dPnlRevCheck.BtnCancel.ToolTipText = AlneNix.MessageTranslator.TransMsg(22864);
 
             // Positions 7 to 9 assume the header already holds at least seven items; fewer would
             // make Insert throw.
@@ -144,7 +145,7 @@ namespace Inventory
             {
                 // A row that differs from the current location needs confirmation, after which
                 // zData is reloaded with the chosen row. Declining leaves everything unchanged.
-                if (!StringUtil.MsgDlg(AlneNix.MessageText.TransMsg(32385) + "\r\n" + AlneNix.MessageText.TransMsg(32386) + zData.Hokan + AlneNix.MessageText.TransMsg(32387) + zitm.Hokan, (Icon)null))
+                if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32385) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32386) + zData.Hokan + AlneNix.MessageTranslator.TransMsg(32387) + zitm.Hokan, (Icon)null))
                 { return; }
                 zData.GetSQL(
                 "select * from " + zData.tName +
@@ -158,7 +159,7 @@ namespace Inventory
             {
                 // A nonzero result only shows a message; the item master is still updated
                 // afterwards.
-                if (DefaultDb.GetDoFukusuu(zData.Code) != 0) { StringUtil.MsgS(AlneNix.MessageText.TransMsg(32388), (Icon)null, null); }
+                if (DefaultDb.GetDoFukusuu(zData.Code) != 0) { AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32388), (Icon)null, null); }
                 AlneNix.AppGlobals.LL.ExeSQL(
                 "update " + AlneNix.AppGlobals.ItemTbl +
                 " set HOKAN=" + DefaultDb.MojiIns(zitm.Hokan) +
@@ -173,16 +174,16 @@ namespace Inventory
         }
 
         // グリッドの初期化
-        public void SetGrid(ref HokanRows zData, ref QueryReader aData)
+        public void SetGrid(ref StockEntity zData, ref DataRowEditor aData)
         {
             this.zData = zData;
             this.aData = aData;
             // The revision is read here and shown in the label; an empty revision gets the
             // alternative text.
             this.Revision = zData.Rev;
-            this.LblRev.Text = AlneNix.MessageText.TransMsg(16095);
-            if (AlneNix.StringChecks.isNull(this.Revision))
-            { this.LblRev.Text += AlneNix.MessageText.TransMsg(16096); }
+            this.LblRev.Text = AlneNix.MessageTranslator.TransMsg(16095);
+            if (AlneNix.TextExtensions.isNull(this.Revision))
+            { this.LblRev.Text += AlneNix.MessageTranslator.TransMsg(16096); }
             else
             { this.LblRev.Text += this.Revision; }
 
@@ -192,7 +193,7 @@ namespace Inventory
             {
                 // 列の生成
                 this.Grid.ColumnCount = 5;
-                string captions = AlneNix.MessageText.TransMsg(32389);
+                string captions = AlneNix.MessageTranslator.TransMsg(32389);
                 // The three lists are cut in step, one item per column; each must hold exactly
                 // five comma-separated entries, matching ColumnCount.
                 string datanames = "CODE,HOKAN,REV,ZAIK,GENKA";
@@ -218,11 +219,11 @@ namespace Inventory
         /// </summary>
         private void LblpdHaneiRange_Click(object sender, EventArgs e)
         {
-            if (StringChecks.isNull(LblHoKan.Text))
-            { StringUtil.MsgS(AlneNix.MessageText.TransMsg(32390), (Icon)null, (bool?)null); return; }
-            if (StringChecks.isNull(DefaultDb.GetBumoName(LblHoKan.Text)))
-            { StringUtil.MsgS(AlneNix.MessageText.TransMsg(32391), (Icon)null, (bool?)null); return; }
-            if (!StringUtil.MsgDlg(AlneNix.MessageText.TransMsg(32392), (Icon)null))
+            if (TextExtensions.isNull(LblHoKan.Text))
+            { AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32390), (Icon)null, (bool?)null); return; }
+            if (TextExtensions.isNull(DefaultDb.GetBumoName(LblHoKan.Text)))
+            { AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32391), (Icon)null, (bool?)null); return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32392), (Icon)null))
             { return; }
             // Adding a row moves zitm onto the new empty row, so the unit cost must be read from
             // the selected row first or it would be lost.
@@ -249,7 +250,7 @@ namespace Inventory
         {
             // Only copies this form's Revision onto aData; a null aData skips the copy after the
             // user has already confirmed.
-            if (!StringUtil.MsgDlg(AlneNix.MessageText.TransMsg(32393) + "\r\n" + AlneNix.MessageText.TransMsg(32394) + this.Revision, (Icon)null))
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32393) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32394) + this.Revision, (Icon)null))
             { return; }
             if (this.aData != null)
             { this.aData.Rev = this.Revision; }
@@ -288,11 +289,11 @@ namespace Inventory
             // 
             // dPnlRevCheck
             // 
-            this.dPnlRevCheck._BtnCancelText = AlneNix.MessageText.TransMsg(3770);
-            this.dPnlRevCheck._BtnDoText = AlneNix.MessageText.TransMsg(3852);
+            this.dPnlRevCheck._BtnCancelText = AlneNix.MessageTranslator.TransMsg(3770);
+            this.dPnlRevCheck._BtnDoText = AlneNix.MessageTranslator.TransMsg(3852);
             this.dPnlRevCheck._CanClose = true;
             this.dPnlRevCheck._DPnlStyle = AlneNix.AppSettings.DPnlStyle.UseCancelBtn;
-            this.dPnlRevCheck._HeaderText = AlneNix.MessageText.TransMsg(32395);
+            this.dPnlRevCheck._HeaderText = AlneNix.MessageTranslator.TransMsg(32395);
             this.dPnlRevCheck.BorderStyle = BorderStyle.FixedSingle;
             this.dPnlRevCheck.Controls.Add(this.Grid);
             this.dPnlRevCheck.Controls.Add(this.cbxHaneiItemMaster);
@@ -335,8 +336,8 @@ namespace Inventory
             this.cbxHaneiItemMaster.Name = "CBxHaneiItemMaster";
             this.cbxHaneiItemMaster.Size = new Size(231, 16);
             this.cbxHaneiItemMaster.TabIndex = 2;
-            this.cbxHaneiItemMaster.Text = AlneNix.MessageText.TransMsg(16092);
-            this.Hint.SetToolTip(this.cbxHaneiItemMaster, AlneNix.MessageText.TransMsg(32396));
+            this.cbxHaneiItemMaster.Text = AlneNix.MessageTranslator.TransMsg(16092);
+            this.Hint.SetToolTip(this.cbxHaneiItemMaster, AlneNix.MessageTranslator.TransMsg(32396));
             this.cbxHaneiItemMaster.UseVisualStyleBackColor = true;
             // 
             // EnvRevCheck

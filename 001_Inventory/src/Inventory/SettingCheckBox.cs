@@ -14,7 +14,7 @@ namespace Inventory
     /// </summary>
     public class SettingCheckBox : CheckBox
     {
-        protected MessageHelper Messages = AppGlobals.UL;
+        protected AppUtilities Messages = AppGlobals.UL;
         #region コンポーネント デザイナで生成されたコード
         /// <summary>
         /// 必要ならデザイナで使用される変数です。
@@ -83,7 +83,7 @@ namespace Inventory
         /// </summary>
         private bool LdfPos1
         {
-            get { return StringChecks.Pos(_propertyName, "/") == 0; }
+            get { return TextExtensions.Pos(_propertyName, "/") == 0; }
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace Inventory
                 {
                     // On other forms the name is rewritten by MakeNewWord and checked against NN
                     // again; the rewritten name stays in _propertyName for later calls.
-                    _PropertyName = MessageHelper.MakeNewWord(_PropertyName);
+                    _PropertyName = AppUtilities.MakeNewWord(_PropertyName);
                     if (AppGlobals.NN.Contains(_PropertyName))
                     {
                         ALBS = AppGlobals.BNN;
@@ -199,9 +199,9 @@ namespace Inventory
                     return;
                 // This test can never pass, because _UseSSBinding returns false whenever the name
                 // is null.
-                if (StringChecks.isNull(_PropertyName) && _UseSSBinding)
+                if (TextExtensions.isNull(_PropertyName) && _UseSSBinding)
                 {
-                    Messages.MsgS(MessageText.TransMsg(29052) + "\r\nFormName=" + this.FindForm().Name + " PearentName=" + this.Parent.Name + " Name=" + this.Name);
+                    Messages.MsgS(MessageTranslator.TransMsg(29052) + "\r\nFormName=" + this.FindForm().Name + " PearentName=" + this.Parent.Name + " Name=" + this.Name);
                     return;
                 }
                 // A name still starting with "/" is taken as unset and left unbound, without a
@@ -219,7 +219,7 @@ namespace Inventory
             }
             catch (Exception Err)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(29053), Err, 0);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(29053), Err, 0);
                 return;
             }
 
@@ -238,7 +238,7 @@ namespace Inventory
             get
             {
                 // With no field name the control never binds, whatever was set.
-                if (StringChecks.isNull(_PropertyName))
+                if (TextExtensions.isNull(_PropertyName))
                     return false;
                 return group;
             }
@@ -255,7 +255,7 @@ namespace Inventory
             if (DesignMode)
                 return;
             // Boxes without an AccessibleName are not grouped.
-            if (StringChecks.isNull(this.AccessibleName))
+            if (TextExtensions.isNull(this.AccessibleName))
                 return;
             foreach (Control c in this.Parent.Controls)
             {

@@ -10,18 +10,18 @@ using AlneNix;
 public class SettingGrid:ExtendedDataGrid {
 
 	public AlneNix.DOVg_FMPsu Permissions;
-	public AlneNix.UTJmUFtu PublicSettings;
-	public AlneNix.QPSq_HGdu CommonSettings;
-	public AlneNix.DataDbConnection ConfigStore = AppGlobals.CL;
-	public AlneNix.MessageHelper Utility = AppGlobals.UL;
-	public AlneNix.DatabaseClient SetteiLogic = AppGlobals.LL;
-	public AlneNix.UTJmDOVgu FuncVisibility = AppGlobals.FL;
+	public AlneNix.ConfigManager PublicSettings;
+	public AlneNix.AppSettings CommonSettings;
+	public AlneNix.ContStore ConfigStore = AppGlobals.CL;
+	public AlneNix.AppUtilities Utility = AppGlobals.UL;
+	public AlneNix.InventoryCalculator SetteiLogic = AppGlobals.LL;
+	public AlneNix.FunctionCatalog FuncVisibility = AppGlobals.FL;
 	string formName;
 	string gridName;
 	string settingKey;
 	string typeText = "";
 	System.Collections.Generic.List<bool> modifiedFlags = new List<bool>();
-	AlneNix.ColumnSpec currentFunc = new AlneNix.ColumnSpec();
+	AlneNix.FuncItem currentFunc = new AlneNix.FuncItem();
 	System.Windows.Forms.DataGridViewComboBoxEditingControl editingCombo = null;
 	InputValidator validator;//;Parameter settei list no Grid
 	public Boolean HenkouAri;
@@ -70,7 +70,7 @@ public class SettingGrid:ExtendedDataGrid {
 		// from the front of the list.
 		string gamen_hukasikoti_kensaku = "200,100,100,50,300,40,60,120";
 		string hukasikoti = this.ConfigStore.GetTxt(formName, gridName, settingKey, gamen_hukasikoti_kensaku, AppSettings.AttribType.prv);
-		if (StringChecks.isNull(hukasikoti)) {
+		if (TextExtensions.isNull(hukasikoti)) {
 			hukasikoti = gamen_hukasikoti_kensaku;
 		}
 		validator = new InputValidator(CommonSettings);
@@ -79,20 +79,20 @@ public class SettingGrid:ExtendedDataGrid {
 		// The order of these calls fixes the column positions, and the ValCol to NameCol
 		// assignments must match them; the value column is the only combo column, and it is named
 		// "ComboBox", which the editing handlers look up by name.
-		dgvAction(MessageText.TransMsg(4083), Utility.CutInt(ref hukasikoti));//;設定項目
-		colAction(MessageText.TransMsg(29087), Utility.CutInt(ref hukasikoti));//;値
+		dgvAction(MessageTranslator.TransMsg(4083), Utility.CutInt(ref hukasikoti));//;設定項目
+		colAction(MessageTranslator.TransMsg(29087), Utility.CutInt(ref hukasikoti));//;値
 		this.ValCol = 1;
-		dgvAction(MessageText.TransMsg(29088), Utility.CutInt(ref hukasikoti));//;現在値
+		dgvAction(MessageTranslator.TransMsg(29088), Utility.CutInt(ref hukasikoti));//;現在値
 		this.NowCol = 2;
-		dgvAction(MessageText.TransMsg(21701), Utility.CutInt(ref hukasikoti));//;初期値
+		dgvAction(MessageTranslator.TransMsg(21701), Utility.CutInt(ref hukasikoti));//;初期値
 		this.DefCol = 3;
-		dgvAction(MessageText.TransMsg(5500), Utility.CutInt(ref hukasikoti));//;説明
+		dgvAction(MessageTranslator.TransMsg(5500), Utility.CutInt(ref hukasikoti));//;説明
 		this.SetumeiCol = 4;
-		dgvAction(MessageText.TransMsg(29089), Utility.CutInt(ref hukasikoti));//;属性
+		dgvAction(MessageTranslator.TransMsg(29089), Utility.CutInt(ref hukasikoti));//;属性
 		this.AtrCol = 5;
-		dgvAction(MessageText.TransMsg(29090), Utility.CutInt(ref hukasikoti));//;型
+		dgvAction(MessageTranslator.TransMsg(29090), Utility.CutInt(ref hukasikoti));//;型
 		this.KataCol = 6;
-		dgvAction(MessageText.TransMsg(5356), Utility.CutInt(ref hukasikoti));//;項目名
+		dgvAction(MessageTranslator.TransMsg(5356), Utility.CutInt(ref hukasikoti));//;項目名
 		this.NameCol = 7;
 		WidthSet();
 		this.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -108,16 +108,16 @@ public class SettingGrid:ExtendedDataGrid {
 		// Freezing the first column keeps the setting title visible while the grid is scrolled
 		// sideways.
 		this.Columns[0].Frozen = true;
-		this.Columns[ValCol].ToolTipText = MessageText.TransMsg(29091);
-		this.Columns[NowCol].ToolTipText = MessageText.TransMsg(29092);
-		this.Columns[DefCol].ToolTipText = $"「{AppSettings.cMiteigi}" + MessageText.TransMsg(32369);
+		this.Columns[ValCol].ToolTipText = MessageTranslator.TransMsg(29091);
+		this.Columns[NowCol].ToolTipText = MessageTranslator.TransMsg(29092);
+		this.Columns[DefCol].ToolTipText = $"「{AppSettings.cMiteigi}" + MessageTranslator.TransMsg(32369);
 
 	}
 
 	string cb_MapOnOff(object o) => o == null ? AppSettings.cMiteigi : (bool)o ? "ON" : "OFF";
 
-	public void WriteLine(UFtu set) {
-		string PubName = UTJmUFtu.PubUserName;
+	public void WriteLine(ConfigItem set) {
+		string PubName = ConfigManager.PubUserName;
 		if (!set.CanConfig) return;
 		// The target row is the one just before the new-row placeholder, so this relies on
 		// AllowUserToAddRows being true while rows are written (WriteGrid sets it). If it is
@@ -157,7 +157,7 @@ public class SettingGrid:ExtendedDataGrid {
 				// "0: A", "1: B".
 				if (!(set.DefVal is bool) && s != AppSettings.cMiteigi) {
 					if (set.DefVal is string) {
-						if (StringChecks.NotIn(set, PublicSettings.FontNameSys, PublicSettings.FontNameData)) {
+						if (TextExtensions.NotIn(set, PublicSettings.FontNameSys, PublicSettings.FontNameData)) {
 							ToolTip = ToolTip + cutLength + s;
 						}
 					} else {
@@ -167,7 +167,7 @@ public class SettingGrid:ExtendedDataGrid {
 				}
 			}
 			if (cutLength != "\r\n") {
-				ToolTip = "\r\n" + StringChecks.RemoveStart(ToolTip, cutLength);
+				ToolTip = "\r\n" + TextExtensions.RemoveStart(ToolTip, cutLength);
 			}
 			ddc.FlatStyle = FlatStyle.Standard;
 		} else if (set.ddDict != null) {
@@ -192,7 +192,7 @@ public class SettingGrid:ExtendedDataGrid {
 			SetGrid(ValCol, rowIndex, cb_MapOnOff(set.GetVal(PubName)));//"値"
 			SetGrid(NowCol, rowIndex, cb_MapOnOff(set.NowVal));//"現在値"
 			SetGrid(DefCol, rowIndex, cb_MapOnOff(set.DefVal));//"初期値"
-			typeText = MessageText.TransMsg(29094/*"ON/OFF"*/);
+			typeText = MessageTranslator.TransMsg(29094/*"ON/OFF"*/);
 		} else {
 			if (set.GetVal(PubName) != null) {
 				if (set.ddList != null) {
@@ -219,19 +219,19 @@ public class SettingGrid:ExtendedDataGrid {
 			}
 			SetGrid(DefCol, rowIndex, set.DefVal);//"初期値"
 			if (set.DefVal is int) {
-				typeText = MessageText.TransMsg(29095/*"整数"*/);
+				typeText = MessageTranslator.TransMsg(29095/*"整数"*/);
 			} else if (set.DefVal is decimal) {
-				typeText = MessageText.TransMsg(29096/*"小数(*2桁)"*/);
+				typeText = MessageTranslator.TransMsg(29096/*"小数(*2桁)"*/);
 			} else if (set.DefVal is string) {
-				typeText = MessageText.TransMsg(29097/*"文字列(ﾌﾟﾛｼﾞｪｸﾄNo.　等)"*/);
+				typeText = MessageTranslator.TransMsg(29097/*"文字列(ﾌﾟﾛｼﾞｪｸﾄNo.　等)"*/);
 			} else if (set.DefVal is double) {
 				//;Gosa
-				typeText = MessageText.TransMsg(29096);
+				typeText = MessageTranslator.TransMsg(29096);
 			}
 			// The "Gosa" entry is always shown with the decimal type text, whatever the type of
 			// its default.
 			if (set.Entry == "Gosa") {
-				typeText = MessageText.TransMsg(29096);
+				typeText = MessageTranslator.TransMsg(29096);
 			}
 		}
 		string nyuuryokuhani = Utility.NyuuryokuHaniStr(set);
@@ -240,7 +240,7 @@ public class SettingGrid:ExtendedDataGrid {
 		SetGrid(KataCol, rowIndex, typeText);//"型"
 		SetGrid(NameCol, rowIndex, set.Name + "\r\n" + set.ParentFnc?.Name);//"項目名"
 		modifiedFlags[rowIndex] = false;//"未修正を設定
-		// The UFtu stored in the row Tag is what CheckInputVal and UpdateRows read back later; a
+		// The ConfigItem stored in the row Tag is what CheckInputVal and UpdateRows read back later; a
 		// row whose Tag is null is skipped on save.
 		Rows[rowIndex].Tag = set; //RowTagにSetteiOneを埋め込んでおき、描画やチェック等に利用する
 		//;重要設定は、システムでのみ編集可
@@ -249,7 +249,7 @@ public class SettingGrid:ExtendedDataGrid {
 			// function, when the function is one of the listed envDB functions and the running
 			// program is "Tx", when it is one of the listed display-name or user-button functions,
 			// or when the setting name is in ROSetteiList.
-			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.RW || ((StringChecks.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppSettings.Iam == "Tx") || (StringChecks.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
+			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.RW || ((TextExtensions.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppSettings.Iam == "Tx") || (TextExtensions.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
 			ddc.ReadOnly = ReadOnly;
 			if (ReadOnly) {
 				ddc.Style.BackColor = AppSettings.ReadOnlyColor;
@@ -271,7 +271,7 @@ public class SettingGrid:ExtendedDataGrid {
 	}
 
 	public void WriteLine(string Txt, string nm) {
-		string PubName = UTJmUFtu.PubUserName;
+		string PubName = ConfigManager.PubUserName;
 		rowIndex = this.RowCount - 1;
 		if ((this.rowIndex < 0)) {
 			this.rowIndex = 0;
@@ -280,7 +280,7 @@ public class SettingGrid:ExtendedDataGrid {
 		modifiedFlags.Add(false);
 		SetGrid(0, rowIndex, Txt);
 		// Rows added by this overload carry the setting name as a string in Tag, unlike rows from
-		// WriteLine(UFtu) that carry the UFtu; UpdateRows tells the two apart by the Tag type and
+		// WriteLine(ConfigItem) that carry the ConfigItem; UpdateRows tells the two apart by the Tag type and
 		// saves string-tagged rows straight to the "OPROprm" section.
 		DataGridViewComboBoxCell ddc = (DataGridViewComboBoxCell)base[ValCol, rowIndex];
 		string s = "OPROprm";
@@ -288,7 +288,7 @@ public class SettingGrid:ExtendedDataGrid {
 		string defaultIntervalair = new PSQpu { ServerPrint = { TP = $"{nm}_0" } }.ServerPrint.ParamsStr;
 		string val = ConfigStore.GetVal(TContDataType.TEXT, "", s, nm, "NONE", defaultIntervalair, AppSettings.AttribType.pub).ToString();
 		interval = ConfigStore._GetTxtPP(PubName, s, nm, "NONE", null, AppSettings.AttribType.pub);
-		if (StringChecks.isNull(interval)) {
+		if (TextExtensions.isNull(interval)) {
 			interval = AppSettings.cMiteigi;
 		}
 		ddc.Items.Add(interval);
@@ -296,9 +296,9 @@ public class SettingGrid:ExtendedDataGrid {
 		SetGrid(ValCol, rowIndex, interval);//"値"
 		SetGrid(NowCol, rowIndex, val);//"現在値"
 		SetGrid(DefCol, rowIndex, defaultIntervalair);//"初期値"
-		SetGrid(SetumeiCol, rowIndex, MessageText.TransMsg(29098/*"個人任意設定"*/));//"説明"
+		SetGrid(SetumeiCol, rowIndex, MessageTranslator.TransMsg(29098/*"個人任意設定"*/));//"説明"
 		SetGrid(AtrCol, rowIndex, "pub");//"属性"
-		SetGrid(KataCol, rowIndex, MessageText.TransMsg(29097));//"型"
+		SetGrid(KataCol, rowIndex, MessageTranslator.TransMsg(29097));//"型"
 		SetGrid(NameCol, rowIndex, nm);//"項目名"
 		modifiedFlags[rowIndex] = false;//"未修正を設定
 		Rows[rowIndex].Tag = nm;//Tagに設定を埋め込んでおき、描画やチェック等に利用する
@@ -314,7 +314,7 @@ public class SettingGrid:ExtendedDataGrid {
 	/// branch sets only the flag for the first problem it finds and then returns, so one call
 	/// reports at most one error per setting.
 	/// </summary>
-	public void CheckInputValOther(UFtu set, object dVal, ref bool ErrMin, ref bool ErrMax, ref bool ErrType, ref string[] ErrStrArray) {
+	public void CheckInputValOther(ConfigItem set, object dVal, ref bool ErrMin, ref bool ErrMax, ref bool ErrType, ref string[] ErrStrArray) {
 		int check;
 		string buf;
 		string min;
@@ -322,7 +322,7 @@ public class SettingGrid:ExtendedDataGrid {
 			buf = Utility.ConvS(dVal, false);
 			// The value must contain exactly one comma, e.g. "62, 400", split as min, max;
 			// anything else counts as a type error.
-			if (StringChecks.Pos(buf, ",", false) == -1 || Utility.GetCommaCount(buf) != 1) {
+			if (TextExtensions.Pos(buf, ",", false) == -1 || Utility.GetCommaCount(buf) != 1) {
 				ErrType = true;
 				return;
 			}
@@ -351,7 +351,7 @@ public class SettingGrid:ExtendedDataGrid {
 		}
 		if ((set.Name.ToUpper() == "PGNTCRTRANGE")) {
 			var buf1 = Utility.ConvS(dVal, false);
-			if (StringChecks.Pos(buf1, ",", false) == -1 || Utility.GetCommaCount(buf1) != 1) {
+			if (TextExtensions.Pos(buf1, ",", false) == -1 || Utility.GetCommaCount(buf1) != 1) {
 				ErrType = true;
 				return;
 			}
@@ -382,7 +382,7 @@ public class SettingGrid:ExtendedDataGrid {
 		if ((set.Name.ToUpper() == "MAILFOLDER")) {
 			//;本体メール格納フォルダ
 			if (Utility.ConvS(dVal, false).Contains("_")) {
-				ErrStrArray[0] = "\r\n\r\n●" + MessageText.TransMsg(38987/*"エラーがあります"*/) + "\r\n" + MessageText.TransMsg(38988/*"本体メール格納フォルダにアンダースコアを入力する事はできません"*/);
+				ErrStrArray[0] = "\r\n\r\n●" + MessageTranslator.TransMsg(38987/*"エラーがあります"*/) + "\r\n" + MessageTranslator.TransMsg(38988/*"本体メール格納フォルダにアンダースコアを入力する事はできません"*/);
 				ErrType = true;
 				return;
 			}
@@ -390,7 +390,7 @@ public class SettingGrid:ExtendedDataGrid {
 		if ((set.Name.ToUpper() == "BACKUPMAILFOLDER")) {
 			//;メール保存フォルダ
 			if (Utility.ConvS(dVal, false).Contains("_")) {
-				ErrStrArray[0] = "\r\n\r\n●" + MessageText.TransMsg(38987/*"エラーがあります"*/) + "\r\n" + MessageText.TransMsg(38989/*"メール保存フォルダにアンダースコアを入力する事はできません"*/);
+				ErrStrArray[0] = "\r\n\r\n●" + MessageTranslator.TransMsg(38987/*"エラーがあります"*/) + "\r\n" + MessageTranslator.TransMsg(38989/*"メール保存フォルダにアンダースコアを入力する事はできません"*/);
 				ErrType = true;
 				return;
 			}
@@ -400,7 +400,7 @@ public class SettingGrid:ExtendedDataGrid {
 			if (Utility.ConvI(dVal) > CommonSettings.Maxb) {
 				// Only element 0 of ErrStrArray carries type and special messages, and element 1
 				// carries range messages; callers join both for display.
-				ErrStrArray[0] = "\r\n" + string.Format(MessageText.TransMsg(41894), CommonSettings.Maxb.ToString());
+				ErrStrArray[0] = "\r\n" + string.Format(MessageTranslator.TransMsg(41894), CommonSettings.Maxb.ToString());
 				ErrMax = true;
 				return;
 			}
@@ -420,8 +420,8 @@ public class SettingGrid:ExtendedDataGrid {
 		Boolean ErrType = false;
 		var dVal_tmp = dVal;
 		// dVal must not be null, since ToString is called on it before any other check.
-		if ((dVal_tmp.ToString() != AppSettings.cMiteigi && Rows[dRowIndex].Tag is UFtu)) {
-			UFtu set = (UFtu)Rows[dRowIndex].Tag;
+		if ((dVal_tmp.ToString() != AppSettings.cMiteigi && Rows[dRowIndex].Tag is ConfigItem)) {
+			ConfigItem set = (ConfigItem)Rows[dRowIndex].Tag;
 			if (set == null) {
 				return true;
 			}
@@ -434,74 +434,74 @@ public class SettingGrid:ExtendedDataGrid {
 				// 99999, which stands outside the order. Each rule compares the new value against
 				// the limit currently in effect, not against values still being edited in the
 				// grid.
-				if (StringChecks.In(set, PublicSettings.DSyougaku)) {
+				if (TextExtensions.In(set, PublicSettings.DSyougaku)) {
 					if (Utility.ConvI(dVal) > CommonSettings.DApproveLimit1) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(37539);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(37539);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.DApproveLimit1)) {
+				if (TextExtensions.In(set, PublicSettings.DApproveLimit1)) {
 					if (Utility.ConvI(dVal) > CommonSettings.DApproveLimit2) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(37511);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(37511);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.DApproveLimit2)) {
+				if (TextExtensions.In(set, PublicSettings.DApproveLimit2)) {
 					if (Utility.ConvI(dVal) < CommonSettings.DApproveLimit1 || (CommonSettings.DApproveLimit3 != 99999 && Utility.ConvI(dVal) > CommonSettings.DApproveLimit3)) {
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(37512);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(37512);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.DApproveLimit3)) {
+				if (TextExtensions.In(set, PublicSettings.DApproveLimit3)) {
 					if (Utility.ConvI(dVal) != 99999 && Utility.ConvI(dVal) < CommonSettings.DApproveLimit2) {
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(37513);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(37513);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
 
 				// These calendar numbers may not exceed the number of calendars, CaleCnt.
-				if (StringChecks.In(set, PublicSettings.OffdayCaleNo)) {
+				if (TextExtensions.In(set, PublicSettings.OffdayCaleNo)) {
 					if (Utility.ConvI(dVal) > AppGlobals.NN.CaleCnt) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(46421);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(46421);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.PickSakuseiCaleN)) {
+				if (TextExtensions.In(set, PublicSettings.PickSakuseiCaleN)) {
 					if (Utility.ConvI(dVal) > AppGlobals.NN.CaleCnt) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(46422);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(46422);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.PickSakuseiCaleNJPick)) {
+				if (TextExtensions.In(set, PublicSettings.PickSakuseiCaleNJPick)) {
 					if (Utility.ConvI(dVal) > AppGlobals.NN.CaleCnt) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(46423);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(46423);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.ShukkaDenpCaleN)) {
+				if (TextExtensions.In(set, PublicSettings.ShukkaDenpCaleN)) {
 					if (Utility.ConvI(dVal) > AppGlobals.NN.CaleCnt) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(46424);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(46424);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
 				}
-				if (StringChecks.In(set, PublicSettings.Maxtempfilesize)) {
+				if (TextExtensions.In(set, PublicSettings.Maxtempfilesize)) {
 					if (Utility.ConvD(dVal) < 0) {
 						ret = false;
-						ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageText.TransMsg(43649/*"マイナスの設定は出来ません"*/);
+						ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + "\r\n" + MessageTranslator.TransMsg(43649/*"マイナスの設定は出来ません"*/);
 						Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 						return false;
 					}
@@ -512,8 +512,8 @@ public class SettingGrid:ExtendedDataGrid {
 		// A message set earlier by a specific check is kept; the generic text is filled in only
 		// when the slot is still empty.
 		if (ErrType) {
-			if (StringChecks.isNull(ErrStrArray[0])) {
-				ErrStrArray[0] = "\r\n\r\n●" + MessageText.TransMsg(29099) + "\r\n   " + MessageText.TransMsg(29100) + "\r\n   " + MessageText.TransMsg(33975/*"数値または制約の範囲の数値を設定して下さい"*/);
+			if (TextExtensions.isNull(ErrStrArray[0])) {
+				ErrStrArray[0] = "\r\n\r\n●" + MessageTranslator.TransMsg(29099) + "\r\n   " + MessageTranslator.TransMsg(29100) + "\r\n   " + MessageTranslator.TransMsg(33975/*"数値または制約の範囲の数値を設定して下さい"*/);
 			}
 			Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Yellow;
 			ret = false;
@@ -523,8 +523,8 @@ public class SettingGrid:ExtendedDataGrid {
 			}
 		}
 		if (ErrMin || ErrMax) {
-			if (StringChecks.isNull(ErrStrArray[1])) {
-				ErrStrArray[1] = "\r\n\r\n●" + MessageText.TransMsg(29102/*"エラー内容は次のとおりです"*/) + $"\r\n   {MessageText.TransMsg(29103)}\r\n   {MessageText.TransMsg(33975/*"数値または制約の範囲の数値を設定して下さい"*/)}\r\n   " + $"({MessageText.TransMsg(29105/*"＊これ以上の値は登録できません"*/)})";
+			if (TextExtensions.isNull(ErrStrArray[1])) {
+				ErrStrArray[1] = "\r\n\r\n●" + MessageTranslator.TransMsg(29102/*"エラー内容は次のとおりです"*/) + $"\r\n   {MessageTranslator.TransMsg(29103)}\r\n   {MessageTranslator.TransMsg(33975/*"数値または制約の範囲の数値を設定して下さい"*/)}\r\n   " + $"({MessageTranslator.TransMsg(29105/*"＊これ以上の値は登録できません"*/)})";
 			}
 			Rows[dRowIndex].Cells[ValCol].Style.BackColor = Color.Red;
 			ret = false;
@@ -538,12 +538,12 @@ public class SettingGrid:ExtendedDataGrid {
 
 	/// <summary>
 	/// Saves every flagged row for user or group PubName. PubUserName is switched to PubName for
-	/// the whole loop and restored in finally, so the UFtu values read during the save belong to
+	/// the whole loop and restored in finally, so the ConfigItem values read during the save belong to
 	/// PubName. Rows that fail validation keep their flag and are retried on the next save; the
 	/// errors gathered are shown once at the end.
 	/// </summary>
 	public void UpdateRows(string PubName) {
-		string PubUser = UTJmUFtu.PubUserName;
+		string PubUser = ConfigManager.PubUserName;
 		string[] ErrStrArray = new string[2];
 		bool IsRePaint = false;
 		bool Teigi = false;
@@ -551,7 +551,7 @@ public class SettingGrid:ExtendedDataGrid {
 			if (modifiedFlags.Count <= 0) {
 				return;
 			}
-			UTJmUFtu.PubUserName = PubName;
+			ConfigManager.PubUserName = PubName;
 			object s = null;
 			for (int i = 0; i < modifiedFlags.Count; i++) {
 				if (modifiedFlags[i] && Rows[i].Tag != null) {
@@ -559,20 +559,20 @@ public class SettingGrid:ExtendedDataGrid {
 						string nm = Rows[i].Tag.ToString();
 						ConfigStore.SetTxt(PubName, "OPROprm", nm, "NONE", GetGridStr(ValCol, i, true), AppSettings.AttribType.pub);
 					} else {
-						UFtu set = (UFtu)Rows[i].Tag;
-						TIQBtn OKCancel = TIQBtn.Yes;
+						ConfigItem set = (ConfigItem)Rows[i].Tag;
+						DialogButton OKCancel = DialogButton.Yes;
 						if (set.atr != AlneNix.AppSettings.AttribType.sys) {
 							// When saving for the user's group, or for another user when the
 							// current user has no group, an existing personal setting would hide
 							// the new value. "Jikkou" writes or deletes the personal value as
 							// well, "No" skips this row, and "Cancel" stops the whole save,
 							// leaving later rows flagged.
-							if (PubName == AppSettings.MyGroupID || (StringChecks.isNull(AppSettings.MyGroupID) && PubName != AppSettings.MyUserID)) {
+							if (PubName == AppSettings.MyGroupID || (TextExtensions.isNull(AppSettings.MyGroupID) && PubName != AppSettings.MyUserID)) {
 								if (SetteiLogic.ExistsSQL($"select * from {AppGlobals.ContTbl} where  " + ConfigStore.MakeGetWhere(AppSettings.MyUserID, set.Section, set.Entry, set.CKey, set.atr, false))) {
-									OKCancel = Utility.MsgBtns(MessageText.TransMsg(35657/*既に個人設定が登録されています。*/) + "\r\n" + MessageText.TransMsg(35658/*個人設定は適用されません。*/) + "\r\n" + MessageText.TransMsg(35659/*個人設定された値を設定するには、個人設定を解除して下さい。*/), new TIQBtn[] { TIQBtn.Jikkou, TIQBtn.Yes, TIQBtn.No, TIQBtn.Cancel }, null);
-									if (OKCancel == TIQBtn.Cancel) {
+									OKCancel = Utility.MsgBtns(MessageTranslator.TransMsg(35657/*既に個人設定が登録されています。*/) + "\r\n" + MessageTranslator.TransMsg(35658/*個人設定は適用されません。*/) + "\r\n" + MessageTranslator.TransMsg(35659/*個人設定された値を設定するには、個人設定を解除して下さい。*/), new DialogButton[] { DialogButton.Jikkou, DialogButton.Yes, DialogButton.No, DialogButton.Cancel }, null);
+									if (OKCancel == DialogButton.Cancel) {
 										break;
-									} else if (OKCancel == TIQBtn.No) {
+									} else if (OKCancel == DialogButton.No) {
 										continue;
 									}
 								}
@@ -588,13 +588,13 @@ public class SettingGrid:ExtendedDataGrid {
 						if (s == null || s.ToString() == AppSettings.cMiteigi) {
 							//;未設定なら
 							if (set.Name == PublicSettings.OracleFecthSize.Name) {
-								AppSettings.OracleFecthSize = 0;
-								AppGlobals.FF.OracleFecthSize = AppSettings.OracleFecthSize;
+								AppGlobals.OracleFecthSize = 0;
+								AppGlobals.FF.OracleFecthSize = AppGlobals.OracleFecthSize;
 								AppGlobals.FF.Save();
 							}
 
 							set.Delete(PubName);
-							if (OKCancel == TIQBtn.Jikkou) {
+							if (OKCancel == DialogButton.Jikkou) {
 								set.Delete(AppSettings.MyUserID);//;個人設定値を削除して会社設定を有効にする
 							}
 							object DefVal2 = "";
@@ -608,7 +608,7 @@ public class SettingGrid:ExtendedDataGrid {
 								if (!CheckInputVal(base[ValCol, i].FormattedValue, i, ref ErrStrArray)) {
 									continue;
 								}
-								if (OKCancel == TIQBtn.Jikkou) {
+								if (OKCancel == DialogButton.Jikkou) {
 									set.SetVal(AppSettings.MyUserID, GetGridStr(ValCol, i, true));
 								}
 								set.SetVal(PubName, GetGridStr(ValCol, i, true));
@@ -619,42 +619,42 @@ public class SettingGrid:ExtendedDataGrid {
 									// closed: the cell, and the shared setting, go back to the
 									// value in AppSettings. Otherwise AppSettings takes the new
 									// value and the calendar data is marked for reload.
-									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageText.TransMsg(12506)}", false);
+									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageTranslator.TransMsg(12506)}", false);
 									if (!Teigi) {
 										Teigi = !StaticLoader.MainLibrary.CloseAllFormEx((ISettingsForm)this.FindForm(), true, true, true);
 									}
 									if (Teigi) {
 										DataGridViewComboBoxCell mycnt_cmb = (DataGridViewComboBoxCell)base[ValCol, i];
-										mycnt_cmb.Items.Insert(0, AppSettings.CalendarRange);
-										mycnt_cmb.Value = AppSettings.CalendarRange;
-										CommonSettings.CalendarRange = AppSettings.CalendarRange;
+										mycnt_cmb.Items.Insert(0, AppGlobals.CalendarRange);
+										mycnt_cmb.Value = AppGlobals.CalendarRange;
+										CommonSettings.CalendarRange = AppGlobals.CalendarRange;
 									} else {
 										//;検索編集カレンダー連動日付範囲
-										AppSettings.CalendarRange = CommonSettings.CalendarRange;
+										AppGlobals.CalendarRange = CommonSettings.CalendarRange;
 										AppSettings.Cale2SeikRead = false;
 									}
 								}
 								if ((set.Name == PublicSettings.PGntCrtRange.Name)) {
-									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageText.TransMsg(12506)}", false);
+									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageTranslator.TransMsg(12506)}", false);
 									if (Teigi) {
 										DataGridViewComboBoxCell mycnt_cmb = (DataGridViewComboBoxCell)base[ValCol, i];
-										mycnt_cmb.Items.Insert(0, AppSettings.PGntCrtRange);
-										mycnt_cmb.Value = AppSettings.PGntCrtRange;
-										CommonSettings.PGntCrtRange = AppSettings.PGntCrtRange;
+										mycnt_cmb.Items.Insert(0, AppGlobals.PGntCrtRange);
+										mycnt_cmb.Value = AppGlobals.PGntCrtRange;
+										CommonSettings.PGntCrtRange = AppGlobals.PGntCrtRange;
 									} else {
 										//;プログラム編集カレンダー連動日付範囲
-										AppSettings.PGntCrtRange = CommonSettings.PGntCrtRange;
+										AppGlobals.PGntCrtRange = CommonSettings.PGntCrtRange;
 										AppSettings.Cale2SeikRead = false;
 									}
 								}
-								if ((set.Name == PublicSettings.MyLanguage.Name) && ConnectionSettings.MyLanguage != set._TxtVal(PubName)) {
-									if (AppGlobals.UL.MsgDlg(MessageText.TransMsg(36184) + "\r\n" + MessageText.TransMsg(36185) + ConnectionSettings.MyLanguage + MessageText.TransMsg(36186) + ConnectionSettings.GetConfigPath() + " )", null)) {
-										ConnectionSettings.MyLanguage = set._TxtVal(PubName);
+								if ((set.Name == PublicSettings.MyLanguage.Name) && ServiceConfig.MyLanguage != set._TxtVal(PubName)) {
+									if (AppGlobals.UL.MsgDlg(MessageTranslator.TransMsg(36184) + "\r\n" + MessageTranslator.TransMsg(36185) + ServiceConfig.MyLanguage + MessageTranslator.TransMsg(36186) + ServiceConfig.GetConfigPath() + " )", null)) {
+										ServiceConfig.MyLanguage = set._TxtVal(PubName);
 										AppGlobals.FF.Save();
 									}
 								}
 								if (set.Name == PublicSettings.DefaultAllBumo.Name && GetGridStr(ValCol, i, true) != GetGridStr(NowCol, i, true)) {
-									Utility.MsgS(MessageText.TransMsg(41968), null, null);
+									Utility.MsgS(MessageTranslator.TransMsg(41968), null, null);
 								}
 								if ((set.Name == PublicSettings.DefaultBumo.Name)) {
 									AppSettings.cDefBumo = CommonSettings.DefaultBumo;
@@ -669,7 +669,7 @@ public class SettingGrid:ExtendedDataGrid {
 									// the chosen text in ddList, e.g. the third entry saves 2.
 									for (int j = 0; j < set.ddList.Count; j++) {
 										if (set.ddList[j] == GetGridStr(ValCol, i, true)) {
-											if (OKCancel == TIQBtn.Jikkou) {
+											if (OKCancel == DialogButton.Jikkou) {
 												set.SetVal(AppSettings.MyUserID, j);
 											}
 											set.SetVal(PubName, j);
@@ -679,14 +679,14 @@ public class SettingGrid:ExtendedDataGrid {
 								} else if ((set.ddDict != null)) {
 									foreach (KeyValuePair<object, string> kv in set.ddDict) {
 										if (kv.Value == GetGridStr(ValCol, i, true)) {
-											if (OKCancel == TIQBtn.Jikkou) {
+											if (OKCancel == DialogButton.Jikkou) {
 												set.SetVal(AppSettings.MyUserID, kv.Key);
 											}
 											set.SetVal(PubName, kv.Key);
 											break;
 										}
 									}
-									if (StringChecks.In(set, PublicSettings.DoLogWriteSlip, PublicSettings.DoLogWriteHiki, PublicSettings.DoLogWriteHAct, PublicSettings.DoLogWriteSAct, PublicSettings.DoLogWriteRece, PublicSettings.DoLogWriteRAct, PublicSettings.DoLogWritePAct, PublicSettings.DoLogWriteHead, PublicSettings.DoLogWriteItem, PublicSettings.DoLogWriteJika, PublicSettings.DoLogWriteSect, PublicSettings.DoLogWriteWMan, PublicSettings.DoLogWritePrts, PublicSettings.DoLogWriteCurr, PublicSettings.DoLogWriteTank, PublicSettings.DoLogWriteBunk, PublicSettings.DoLogWriteDivi, PublicSettings.DoLogWriteChng, PublicSettings.DoLogWriteKout, PublicSettings.DoLogWriteCale, PublicSettings.DoLogWriteCust, PublicSettings.DoLogWriteBaik, PublicSettings.DoLogWriteTeik, PublicSettings.DoLogWriteWork, PublicSettings.DoLogWriteZaik)) {
+									if (TextExtensions.In(set, PublicSettings.DoLogWriteSlip, PublicSettings.DoLogWriteHiki, PublicSettings.DoLogWriteHAct, PublicSettings.DoLogWriteSAct, PublicSettings.DoLogWriteRece, PublicSettings.DoLogWriteRAct, PublicSettings.DoLogWritePAct, PublicSettings.DoLogWriteHead, PublicSettings.DoLogWriteItem, PublicSettings.DoLogWriteJika, PublicSettings.DoLogWriteSect, PublicSettings.DoLogWriteWMan, PublicSettings.DoLogWritePrts, PublicSettings.DoLogWriteCurr, PublicSettings.DoLogWriteTank, PublicSettings.DoLogWriteBunk, PublicSettings.DoLogWriteDivi, PublicSettings.DoLogWriteChng, PublicSettings.DoLogWriteKout, PublicSettings.DoLogWriteCale, PublicSettings.DoLogWriteCust, PublicSettings.DoLogWriteBaik, PublicSettings.DoLogWriteTeik, PublicSettings.DoLogWriteWork, PublicSettings.DoLogWriteZaik)) {
 										// For the log-writing settings the trigger receives true
 										// only when the stored value is 2.
 										SetteiLogic.TriggerSettei(set.Title, set.IntVal == 2, "");
@@ -695,7 +695,7 @@ public class SettingGrid:ExtendedDataGrid {
 									if (!CheckInputVal(base[ValCol, i].FormattedValue, i, ref ErrStrArray)) {
 										continue;
 									}
-									if (OKCancel == TIQBtn.Jikkou) {
+									if (OKCancel == DialogButton.Jikkou) {
 										set.SetVal(AppSettings.MyUserID, GetGridInt(ValCol, i));
 									}
 									set.SetVal(PubName, GetGridInt(ValCol, i));
@@ -707,39 +707,39 @@ public class SettingGrid:ExtendedDataGrid {
 										// 300, new 350 gives "62, 450". MaxB_Changed returns -1 to
 										// roll back both values, 0 to accept the new Maxb, and any
 										// other value to take both from CommonSettings.
-										CommonSettings.CalendarRange = $"{Utility.ConvS(CommonSettings.CalendarRangePastDays, false)}, {Utility.ConvS(CommonSettings.CalendarRangeFutureDays + Utility.ConvI(base[ValCol, i].FormattedValue) - AppSettings.Maxb, false)}";
+										CommonSettings.CalendarRange = $"{Utility.ConvS(CommonSettings.CalendarRangePastDays, false)}, {Utility.ConvS(CommonSettings.CalendarRangeFutureDays + Utility.ConvI(base[ValCol, i].FormattedValue) - AppGlobals.Maxb, false)}";
 										int maxBint = StaticLoader.MainLibrary.MaxB_Changed(base[ValCol, i].FormattedValue, true);
 										if (maxBint == -1) {
 											DataGridViewComboBoxCell maxb = (DataGridViewComboBoxCell)base[ValCol, i];
-											maxb.Items.Insert(0, AppSettings.Maxb);
-											maxb.Value = AppSettings.Maxb;
-											CommonSettings.Maxb = AppSettings.Maxb;
-											CommonSettings.CalendarRange = AppSettings.CalendarRange;
+											maxb.Items.Insert(0, AppGlobals.Maxb);
+											maxb.Value = AppGlobals.Maxb;
+											CommonSettings.Maxb = AppGlobals.Maxb;
+											CommonSettings.CalendarRange = AppGlobals.CalendarRange;
 										} else if (maxBint == 0) {
-											AppSettings.Maxb = Utility.ConvI(base[ValCol, i].FormattedValue);
+											AppGlobals.Maxb = Utility.ConvI(base[ValCol, i].FormattedValue);
 										} else {
-											AppSettings.Maxb = CommonSettings.Maxb;
-											AppSettings.CalendarRange = CommonSettings.CalendarRange;
+											AppGlobals.Maxb = CommonSettings.Maxb;
+											AppGlobals.CalendarRange = CommonSettings.CalendarRange;
 										}
 									} else if (set.Name == PublicSettings.CommandTimeout.Name) {
 										//;コマンドタイムアウトを処理
-										AppSettings.CommandTimeout = Utility.ConvI(set._Val);
+										AppGlobals.CommandTimeout = Utility.ConvI(set._Val);
 									} else if (set.Name == PublicSettings.ConnectionTimeout.Name) {
 										//;接続タイムアウトを処理
-										AppSettings.ConnectionTimeout = Utility.ConvI(set._Val);
+										AppGlobals.ConnectionTimeout = Utility.ConvI(set._Val);
 										// The connection timeout is also written to both
 										// connections in the local connection file, but only when
 										// it actually changed, to avoid a needless save.
-										if (AppGlobals.FF.DataConn.ConnectionTimeout != AppSettings.ConnectionTimeout) {
-											AppGlobals.FF.DataConn.ConnectionTimeout = AppSettings.ConnectionTimeout;
-											AppGlobals.FF.MngeConn.ConnectionTimeout = AppSettings.ConnectionTimeout;
+										if (AppGlobals.FF.DataConn.ConnectionTimeout != AppGlobals.ConnectionTimeout) {
+											AppGlobals.FF.DataConn.ConnectionTimeout = AppGlobals.ConnectionTimeout;
+											AppGlobals.FF.MngeConn.ConnectionTimeout = AppGlobals.ConnectionTimeout;
 											AppGlobals.FF.Save();
 										}
 									} else if (set.Name == PublicSettings.OracleFecthSize.Name) {
 										//;データ取得サイズを処理
-										AppSettings.OracleFecthSize = Utility.ConvI(set._Val);
-										if (AppGlobals.FF.OracleFecthSize != AppSettings.OracleFecthSize) {
-											AppGlobals.FF.OracleFecthSize = AppSettings.OracleFecthSize;
+										AppGlobals.OracleFecthSize = Utility.ConvI(set._Val);
+										if (AppGlobals.FF.OracleFecthSize != AppGlobals.OracleFecthSize) {
+											AppGlobals.FF.OracleFecthSize = AppGlobals.OracleFecthSize;
 											AppGlobals.FF.Save();
 										}
 									}
@@ -750,7 +750,7 @@ public class SettingGrid:ExtendedDataGrid {
 								if (!CheckInputVal(base[ValCol, i].FormattedValue, i, ref ErrStrArray)) {
 									continue;
 								}
-								if (OKCancel == TIQBtn.Jikkou) {
+								if (OKCancel == DialogButton.Jikkou) {
 									set.SetVal(AppSettings.MyUserID, GetGridDcm(ValCol, i));
 								}
 								set.SetVal(PubName, GetGridDcm(ValCol, i));
@@ -762,21 +762,21 @@ public class SettingGrid:ExtendedDataGrid {
 									//;ON だったら dBool はTrue、ただしDBのデータは"1"(True)にするのでこうする
 									//;ON をTrueにしないでONにすると"ON"と入る
 									set.SetVal(PubName, true);
-									if (OKCancel == TIQBtn.Jikkou) {
+									if (OKCancel == DialogButton.Jikkou) {
 										set.SetVal(AppSettings.MyUserID, true);
 									}
 									if (set.Name == PublicSettings.SetSameItemSamePriceOnReCalc.Name) {
 										// Turning this on while JituTankaH is 2 or 3 switches
 										// SokoHanei off and tells the user.
-										if (StringChecks.In(CommonSettings.JituTankaH, 2, 3) && CommonSettings.SokoHanei) {
+										if (TextExtensions.In(CommonSettings.JituTankaH, 2, 3) && CommonSettings.SokoHanei) {
 											CommonSettings.SokoHanei = false;
-											Utility.MsgS(Utility.MakeSetteiMsg(MessageText.TransMsg(36936), PublicSettings.SokoHanei, true, true), null, null);
+											Utility.MsgS(Utility.MakeSetteiMsg(MessageTranslator.TransMsg(36936), PublicSettings.SokoHanei, true, true), null, null);
 										}
 									}
 
 								} else {
 									set.SetVal(PubName, false);
-									if (OKCancel == TIQBtn.Jikkou) {
+									if (OKCancel == DialogButton.Jikkou) {
 										set.SetVal(AppSettings.MyUserID, false);
 									}
 								}
@@ -787,7 +787,7 @@ public class SettingGrid:ExtendedDataGrid {
 								}
 								set.SetVal(PubName, GetGridDbl(ValCol, i));
 								if (set.Name == PublicSettings.DefDate.Name) {
-									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageText.TransMsg(12506)}", false);
+									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageTranslator.TransMsg(12506)}", false);
 									if (!Teigi) {
 										Teigi = !StaticLoader.MainLibrary.CloseAllFormEx((ISettingsForm)this.FindForm(), true, true, true);
 									}
@@ -806,7 +806,7 @@ public class SettingGrid:ExtendedDataGrid {
 						}
 						//;定義再読込が必要な設定か確認
 						//;※現在定義再読込が必要な設定は全部小文字か大文字で"Def"が入っている
-						if (StringChecks.Pos(set.Name.ToLower(), "def", false) >= 0) {
+						if (TextExtensions.Pos(set.Name.ToLower(), "def", false) >= 0) {
 							IsRePaint = true;
 						}
 					}
@@ -818,13 +818,13 @@ public class SettingGrid:ExtendedDataGrid {
 			if ((IsRePaint)) {
 				AppGlobals.Teigi.InitTables(true);
 			}
-			if ((StringChecks.isNotNull(ErrStrArray[0]) || StringChecks.isNotNull(ErrStrArray[1]))) {
-				Utility.MsgS(MessageText.TransMsg(29106/*"範囲外のエラーがあります。再入力して下さい。"*/) + ErrStrArray[0] + ErrStrArray[1], System.Drawing.SystemIcons.Exclamation, null);
+			if ((TextExtensions.isNotNull(ErrStrArray[0]) || TextExtensions.isNotNull(ErrStrArray[1]))) {
+				Utility.MsgS(MessageTranslator.TransMsg(29106/*"範囲外のエラーがあります。再入力して下さい。"*/) + ErrStrArray[0] + ErrStrArray[1], System.Drawing.SystemIcons.Exclamation, null);
 			}
 		} catch (Exception ex) {
 			AppGlobals.Err.Show("●", ex, 0);
 		} finally {
-			UTJmUFtu.PubUserName = PubUser;
+			ConfigManager.PubUserName = PubUser;
 		}
 	}
 
@@ -843,12 +843,12 @@ public class SettingGrid:ExtendedDataGrid {
 		}
 		ClearRows();
 	}
-	public void WriteGrid(ColumnSpec pf, string PubUser, AppSettings.AttribType atr) {
+	public void WriteGrid(FuncItem pf, string PubUser, AppSettings.AttribType atr) {
 		this.AllowUserToAddRows = true;
 		if (pf.ChildFuncs.Count > 0) {
-			TUFt_DOVgu set = PublicSettings.GetFunc_Sets(pf);
+			FuncGroup set = PublicSettings.GetFunc_Sets(pf);
 			if (set != null) {
-				foreach (UFtu set_sub in set.lst) {
+				foreach (ConfigItem set_sub in set.Items) {
 					if ((atr == AppSettings.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
 						if (FuncVisibility.HyoujiSetByAtr(set_sub, PubUser, atr)) {
 							WriteLine(set: set_sub);
@@ -856,15 +856,15 @@ public class SettingGrid:ExtendedDataGrid {
 					}
 				}
 			}
-			foreach (ColumnSpec func in pf.ChildFuncs) {
+			foreach (FuncItem func in pf.ChildFuncs) {
 				if (Permissions.MyKengen(func) != AlneNix.TKengen.NO && FuncVisibility.HyoujiFuncByAtr(func, atr)) {
 					WriteGrid(func, PubUser, atr);
 				}
 			}
 		} else {
-			TUFt_DOVgu set = PublicSettings.GetFunc_Sets(pf);
+			FuncGroup set = PublicSettings.GetFunc_Sets(pf);
 			if (set != null) {
-				foreach (UFtu set_sub in set.lst) {
+				foreach (ConfigItem set_sub in set.Items) {
 					if ((atr == AppSettings.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
 						if (FuncVisibility.HyoujiSetByAtr(set_sub, PubUser, atr)) {
 							WriteLine(set: set_sub);
@@ -879,7 +879,7 @@ public class SettingGrid:ExtendedDataGrid {
 	/// <summary>
 	/// グリッドを更新・クリアしてから、指定機能の設定を書き込む
 	/// </summary>
-	public void WriteGridAll(ColumnSpec fc, string PubUser, AppSettings.AttribType atr, bool DoUpdate) {
+	public void WriteGridAll(FuncItem fc, string PubUser, AppSettings.AttribType atr, bool DoUpdate) {
 		try {
 			if ((this.PublicSettings == null)) {
 				this.PublicSettings = AppGlobals.PP;
@@ -891,7 +891,7 @@ public class SettingGrid:ExtendedDataGrid {
 			AppGlobals.Err.Show("●", ex, 0);
 		}
 	}
-	public void WriteGridAll(ColumnSpec fc, string PubUser, AppSettings.AttribType atr) {
+	public void WriteGridAll(FuncItem fc, string PubUser, AppSettings.AttribType atr) {
 		this.WriteGridAll(fc, PubUser, atr, true);
 	}
 	/// <summary>
@@ -942,7 +942,7 @@ public class SettingGrid:ExtendedDataGrid {
 				//;リストの編集
 				String[] ErrStrArray = new string[2];
 				if (!CheckInputVal(e.FormattedValue, e.RowIndex, ref ErrStrArray)) {
-					Utility.MsgS(MessageText.TransMsg(29107/*"設定値をエラーの項目名で指定してOKボタンで登録して下さい。"*/) + ErrStrArray[0] + ErrStrArray[1], System.Drawing.SystemIcons.Exclamation, null);
+					Utility.MsgS(MessageTranslator.TransMsg(29107/*"設定値をエラーの項目名で指定してOKボタンで登録して下さい。"*/) + ErrStrArray[0] + ErrStrArray[1], System.Drawing.SystemIcons.Exclamation, null);
 				}
 				// Typed text becomes the only list item, followed by the "undefined" marker, so
 				// the cell keeps a legal value. A failed check only warns; the value is still
@@ -976,7 +976,7 @@ public class SettingGrid:ExtendedDataGrid {
 				}
 			}
 		} catch (Exception ex) {
-			AppGlobals.Err.Show(MessageText.TransMsg(29108/*"列の計算をすることができません。"*/), ex, 0);
+			AppGlobals.Err.Show(MessageTranslator.TransMsg(29108/*"列の計算をすることができません。"*/), ex, 0);
 		}
 	}
 
@@ -997,10 +997,10 @@ public class SettingGrid:ExtendedDataGrid {
 			modifiedFlags[CurrentRow.Index] = true;
 			this.HenkouAri = true;
 			this.HenkouNasi = false;
-			if (CurrentRow.Tag is UFtu && (UFtu)CurrentRow.Tag == PublicSettings.ViewStyle) {
+			if (CurrentRow.Tag is ConfigItem && (ConfigItem)CurrentRow.Tag == PublicSettings.ViewStyle) {
 				((ISettingsForm)this.FindForm()).ViewStyleHenkouAri = true;
 			}
-			if (CurrentRow.Tag is UFtu && (UFtu)CurrentRow.Tag == PublicSettings.NaijiStatus) {
+			if (CurrentRow.Tag is ConfigItem && (ConfigItem)CurrentRow.Tag == PublicSettings.NaijiStatus) {
 				((ISettingsForm)this.FindForm()).NaijiStatusHenkouAri = true;
 			}
 			;

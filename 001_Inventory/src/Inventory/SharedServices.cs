@@ -11,12 +11,12 @@ namespace Inventory
     /// </summary>
     public class SharedServices
     {
-        public QPSq_HGdu Query;
+        public AppSettings Query;
         public FormUserSettings Screens;
         public UDbv UserAccess;
         public AlneNix.SSfu Err = AlneNix.AppGlobals.Err;
-        public AlneNix.MessageHelper Utility = AlneNix.AppGlobals.UL;
-        public static AlneNix.DatabaseClient ConfigLookup = AlneNix.AppGlobals.LL;
-        public static DataDbConnection ConfigList = AlneNix.AppGlobals.CL;
+        public AlneNix.AppUtilities Utility = AlneNix.AppGlobals.UL;
+        public static AlneNix.InventoryCalculator ConfigLookup = AlneNix.AppGlobals.LL;
+        public static ContStore ConfigList = AlneNix.AppGlobals.CL;
     }
 }

@@ -33,7 +33,7 @@ namespace Inventory {
 		}
 	    }
 	    // If no field matched, the prefix falls back to the pre-release text.
-	    if (StringChecks.isNull(AppSettings.NotNandokukaStr)) {
+	    if (TextExtensions.isNull(AppSettings.NotNandokukaStr)) {
 		    AppSettings.NotNandokukaStr = AppSettings.cPreRelease;
         }
 
@@ -46,13 +46,13 @@ namespace Inventory {
 	    // Hours 20 through 4 wrap past midnight, so they are tested first; the later branches then
 	    // cover 5 to 10, 11 to 16 and 17 to 19.
 	    if (now.Hour < 5 || now.Hour >= 20) {
-		LblWelcome.Text = MessageText.TransMsg(28918);
+		LblWelcome.Text = MessageTranslator.TransMsg(28918);
 	    } else if (now.Hour < 11) {
-		LblWelcome.Text = MessageText.TransMsg(28919);
+		LblWelcome.Text = MessageTranslator.TransMsg(28919);
 	    } else if (now.Hour < 17) {
-		LblWelcome.Text = MessageText.TransMsg(28920);
+		LblWelcome.Text = MessageTranslator.TransMsg(28920);
 	    } else if (now.Hour < 20) {
-		LblWelcome.Text = MessageText.TransMsg(28921);
+		LblWelcome.Text = MessageTranslator.TransMsg(28921);
 	    }
 	    // The prefix is prepended after the greeting has been chosen, so it appears in every time
 	    // band.
@@ -62,7 +62,7 @@ namespace Inventory {
 	    this.BackColor = AppSettings.OpeningFrmColor;
 
 
-        if (MessageText.TALVERIOMode) {
+        if (MessageTranslator.TALVERIOMode) {
 		panel1.BackColor = Color.White;
 		PictBox.Visible = false;
 		// The logo box fills the whole panel and hides the default picture.
@@ -102,10 +102,10 @@ namespace Inventory {
 	    this.LblInfo.AutoSize = true;
 	    this.LblInfo.Font = new Font("MS UI Gothic", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
 	    this.LblInfo.Location = new Point(161, 184);
-	    this.LblInfo.Name = MessageText.TransMsg(35526);
+	    this.LblInfo.Name = MessageTranslator.TransMsg(35526);
 	    this.LblInfo.Size = new Size(155, 13);
 	    this.LblInfo.TabIndex = 2;
-	    this.LblInfo.Text = MessageText.TransMsg(21572);
+	    this.LblInfo.Text = MessageTranslator.TransMsg(21572);
 	    //
 	    // LblVer
 	    //
@@ -125,7 +125,7 @@ namespace Inventory {
 	    this.LblWelcome.Name = "LblWelcome";
 	    this.LblWelcome.Size = new Size(74, 23);
 	    this.LblWelcome.TabIndex = 4;
-	    this.LblWelcome.Text = MessageText.TransMsg(28922);
+	    this.LblWelcome.Text = MessageTranslator.TransMsg(28922);
 	    //
 	    // panel1
 	    //
@@ -170,7 +170,7 @@ namespace Inventory {
 	    this.Controls.Add(this.panel1);
 	    this.FormBorderStyle = FormBorderStyle.None;
 	    this.Name = "OpeningFrm";
-	    this.Text = MessageText.TransMsg(43992);
+	    this.Text = MessageTranslator.TransMsg(43992);
 	    this.Load += new EventHandler(this.OpeningFrm_Load);
 	    this.panel1.ResumeLayout(false);
 	    this.panel1.PerformLayout();

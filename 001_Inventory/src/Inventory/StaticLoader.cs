@@ -47,13 +47,13 @@ namespace Inventory
 		    if (IsSclambled) {
 			for (Int32 intI = 0; intI < FormHelpers.X00KeishouMotoList.Count; intI++) {
 			    // Items are replaced in place, so list counts and indexes stay the same.
-			    FormHelpers.X00KeishouMotoList[intI] = MessageHelper.MakeNewWord(FormHelpers.X00KeishouMotoList[intI], null);
+			    FormHelpers.X00KeishouMotoList[intI] = AppUtilities.MakeNewWord(FormHelpers.X00KeishouMotoList[intI], null);
 			}
 			for (Int32 intI = 0; intI < FormHelpers.M00KeishouMotoList.Count; intI++) {
-			    FormHelpers.M00KeishouMotoList[intI] = MessageHelper.MakeNewWord(FormHelpers.M00KeishouMotoList[intI], null);
+			    FormHelpers.M00KeishouMotoList[intI] = AppUtilities.MakeNewWord(FormHelpers.M00KeishouMotoList[intI], null);
 			}
 			for (Int32 intI = 0; intI < FormHelpers.E00KeishouMotoList.Count; intI++) {
-			    FormHelpers.E00KeishouMotoList[intI] = MessageHelper.MakeNewWord(FormHelpers.E00KeishouMotoList[intI], null);
+			    FormHelpers.E00KeishouMotoList[intI] = AppUtilities.MakeNewWord(FormHelpers.E00KeishouMotoList[intI], null);
 			}
 		    }
 		} catch (Exception ErrEx) {

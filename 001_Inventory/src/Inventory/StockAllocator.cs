@@ -154,11 +154,11 @@ namespace Inventory {
 				// Stock is allocated when UseZaikInDelv is 2, or when it is 1 and the fix level is
 				// not 1. In every other case the quantities of periods 0 through MaxNoukiP (both
 				// ends included) are zeroed and stored instead.
-				if (StringChecks.In(Owner.NN.UseZaikInDelv, new int[] { 2 }) || (StringChecks.In(Owner.NN.UseZaikInDelv, new int[] { 1 }) && Owner.LL.GetFixLevel(Slot0.Code, Slot0.Bumo) != 1)) {
+				if (TextExtensions.In(Owner.NN.UseZaikInDelv, new int[] { 2 }) || (TextExtensions.In(Owner.NN.UseZaikInDelv, new int[] { 1 }) && Owner.LL.GetFixLevel(Slot0.Code, Slot0.Bumo) != 1)) {
 					int Fuku = Owner.LL.GetDoFukusuu(Slot0.Code);
 					string MHBumo = Owner.LL.GetMainBumo(Slot0.Code);
-					if ((Fuku == 0) || StringChecks.In(Fuku, AppSettings.MultiHikiSet) || Slot0.Bumo == MHBumo) {
-						if (StringChecks.In(Fuku, new int[] { 1, 2 })) {
+					if ((Fuku == 0) || TextExtensions.In(Fuku, AppSettings.MultiHikiSet) || Slot0.Bumo == MHBumo) {
+						if (TextExtensions.In(Fuku, new int[] { 1, 2 })) {
 							// When Fuku is 1 or 2, Result is replaced by the record from
 							// GetSeikRc. The Result cleared above is then dropped for this call.
 							Result = Owner.GetSeikRc(Slot0.Code);

@@ -5,7 +5,7 @@ using System.Drawing.Design;
 using System.Runtime.InteropServices;
 
 using AlneNix;
-using static AlneNix.StringChecks;
+using static AlneNix.TextExtensions;
 
 namespace Inventory
 {
@@ -80,7 +80,7 @@ namespace Inventory
                 this.DataBindings.Add("_StrVal", bindingSource, _PropertyName, true, DataSourceUpdateMode.OnPropertyChanged);
             }
         }
-        MessageHelper messages = AppGlobals.UL;
+        AppUtilities messages = AppGlobals.UL;
 
         private void On_Load(object sender, EventArgs e)
         {
@@ -98,10 +98,10 @@ namespace Inventory
 
                 // This reports a missing property name with form, parent and control names, so the
                 // field can be found.
-                if (StringChecks.isNull(_PropertyName) && _UseSSBinding == true)
+                if (TextExtensions.isNull(_PropertyName) && _UseSSBinding == true)
                 {
                     messages.MsgS(
-                        MessageText.TransMsg(29069) + "\r\n" +
+                        MessageTranslator.TransMsg(29069) + "\r\n" +
                         "FormName=" + this.FindForm().Name +
                         " PearentName=" + this.Parent.Name +
                         " Name=" + this.Name
@@ -121,7 +121,7 @@ namespace Inventory
                 }
 
                 // 工具提示語
-                if (StringChecks.isNotNull(_HintMsg))
+                if (TextExtensions.isNotNull(_HintMsg))
                 {
                     ToolTip hp = new ToolTip();
                     hp.SetToolTip(this, _HintMsg);
@@ -135,7 +135,7 @@ namespace Inventory
             {
                 // The message names the property as well, to point at the failing binding.
                 AppGlobals.Err.Show(
-                    MessageText.TransMsg(29070) +
+                    MessageTranslator.TransMsg(29070) +
                     "\r\n" +
                     "FormName=" + this.FindForm().Name +
                     " PearentName=" + this.Parent.Name +
@@ -347,7 +347,7 @@ namespace Inventory
         {
             string result = "";
 
-            if (In(ft,
+            if (TextExtensions.In(ft,
                 AppSettings.TFieldType.ftString,
                 AppSettings.TFieldType.ftDate,
                 AppSettings.TFieldType.ftDate99,
@@ -357,14 +357,14 @@ namespace Inventory
             {
                 result = "(Str)";
             }
-            else if (In(ft,
+            else if (TextExtensions.In(ft,
                 AppSettings.TFieldType.ftInteger,
                 AppSettings.TFieldType.ftAutoInc
             ))
             {
                 result = "(Int)";
             }
-            else if (In(ft,
+            else if (TextExtensions.In(ft,
                 AppSettings.TFieldType.ftDouble,
                 AppSettings.TFieldType.ftDecimal,
                 AppSettings.TFieldType.ftFloat,
@@ -634,7 +634,7 @@ namespace Inventory
                 // overwrite text saved earlier, so unhiding brings back the last non-empty text.
                 if (value == true)
                 {
-                    if (StringChecks.isNotNull(_StrVal))
+                    if (TextExtensions.isNotNull(_StrVal))
                     {
                         this.hiddenText = _StrVal;
                     }
@@ -644,7 +644,7 @@ namespace Inventory
                 else
                 {
                     // If no text was ever saved, unhiding leaves the field as it is.
-                    if (StringChecks.isNotNull(this.hiddenText))
+                    if (TextExtensions.isNotNull(this.hiddenText))
                     {
                         _StrVal = this.hiddenText;
                     }
@@ -659,7 +659,7 @@ namespace Inventory
             get
             {
                 // Without a property name there is no binding, whatever was set.
-                if (StringChecks.isNull(_PropertyName))
+                if (TextExtensions.isNull(_PropertyName))
                 {
                     return false;
                 }
@@ -693,7 +693,7 @@ namespace Inventory
                 {
                     if (!messages.IsDate(_StrVal, false, true))
                     {
-                        s = MessageText.TransMsg(29071);
+                        s = MessageTranslator.TransMsg(29071);
                     }
                 }
                 else if (_FieldType == AppSettings.TFieldType.ftDate99)
@@ -709,12 +709,12 @@ namespace Inventory
 
                     if (!messages.IsDate(ys, false, true))
                     {
-                        s = MessageText.TransMsg(29071);
+                        s = MessageTranslator.TransMsg(29071);
                     }
                 }
                 else if (_FieldType == AppSettings.TFieldType.ftDecimal)
                 {
-                    if (isNull(_StrVal))
+                    if (TextExtensions.isNull(_StrVal))
                     {
                         // An empty decimal field is filled with _DefNum. This writes through
                         // _StrVal, so a bound record sees the default too.
@@ -723,12 +723,12 @@ namespace Inventory
 
                     if (!messages.IsDcm(_StrVal))
                     {
-                        s = MessageText.TransMsg(29056);
+                        s = MessageTranslator.TransMsg(29056);
                     }
                 }
                 else if (_FieldType == AppSettings.TFieldType.ftInteger)
                 {
-                    if (isNull(_StrVal))
+                    if (TextExtensions.isNull(_StrVal))
                     {
                         // An empty integer field takes the whole part of _DefNum, so 2.7 is
                         // written as "2".
@@ -737,7 +737,7 @@ namespace Inventory
 
                     if (!messages.IsInt(_StrVal))
                     {
-                        s = s + MessageText.TransMsg(29057);
+                        s = s + MessageTranslator.TransMsg(29057);
                     }
                 }
 
@@ -748,11 +748,11 @@ namespace Inventory
                 {
                     if (i < this.MinValue)
                     {
-                        s = s + this.MinValue.ToString() + MessageText.TransMsg(29058);
+                        s = s + this.MinValue.ToString() + MessageTranslator.TransMsg(29058);
                     }
                     else if (i > this.MaxValue)
                     {
-                        s = s + this.MaxValue.ToString() + MessageText.TransMsg(29059);
+                        s = s + this.MaxValue.ToString() + MessageTranslator.TransMsg(29059);
                     }
                 }
 
@@ -795,7 +795,7 @@ namespace Inventory
 
         private void On_KeyUp(object sender, KeyEventArgs e)
         {
-            if (In(e.KeyCode, Keys.Down, Keys.Up))
+            if (TextExtensions.In(e.KeyCode, Keys.Down, Keys.Up))
             {
                 On_Key(this, e);
             }
@@ -907,7 +907,7 @@ namespace Inventory
 
             TEditBtnBtn0.Top = EdtiEdCb0.Top - 2;
 
-            if (isNotNull(this.Parent))
+            if (TextExtensions.isNotNull(this.Parent))
             {
                 // If the control runs past the parent's right edge, it is shrunk to leave a 50 px
                 // margin. Setting Width here raises SizeChanged again.

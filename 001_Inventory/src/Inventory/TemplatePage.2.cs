@@ -10,6 +10,7 @@ namespace Inventory
 
     public partial class TemplatePage : DockContent
     {
+        public InventoryCalculator LL = AppStartup.LedgerDb;
         /// <summary>
         /// Swaps the TabIndex of btw with the visible ToolStrip just after it (direction &gt; 0) or
         /// just before it. If btw is already first or last, or is not in the panel, nothing
@@ -67,15 +68,15 @@ namespace Inventory
             string segment;
             string result = "";
             string rest = text;
-            int start = StringChecks.Pos(text, "{%", false);
+            int start = TextExtensions.Pos(text, "{%", false);
             // The first bounds come from text, which equals rest at this point. The loop stops
             // when no "%}" follows the next "{%", and the unmatched tail is kept as is.
-            for (int end = StringChecks.Pos(text, "%}", false); (start >= 0) && ((end >= 0) && (start < end)); end = StringChecks.Pos(rest, "%}", false))
+            for (int end = TextExtensions.Pos(text, "%}", false); (start >= 0) && ((end >= 0) && (start < end)); end = TextExtensions.Pos(rest, "%}", false))
             {
                 // The segment runs up to and including "%}", so literal text before the
                 // placeholder is carried into the result.
-                segment = StringChecks.Substr(rest, 0, end + 2);
-                string column = StringChecks.SubstringPos(rest, start + 2, end - 1);
+                segment = TextExtensions.Substr(rest, 0, end + 2);
+                string column = TextExtensions.SubstringPos(rest, start + 2, end - 1);
                 // Drops the processed segment so the next search starts after it.
                 this.Utility.CutStr("%}", ref rest, false);
                 if (this.ActiveData.dt.Columns.Contains(column))
@@ -86,7 +87,7 @@ namespace Inventory
                 {
                     result = result + segment;
                 }
-                start = StringChecks.Pos(rest, "{%", false);
+                start = TextExtensions.Pos(rest, "{%", false);
             }
             return (result + rest);
         }
@@ -126,7 +127,7 @@ namespace Inventory
 
             internal void Open(string fileName, string arguments)
             {
-                if (StringChecks.isNotNull(fileName))
+                if (TextExtensions.isNotNull(fileName))
                 {
                     Process.Start(fileName, arguments);
                     return;

@@ -9,9 +9,10 @@ namespace Inventory
 {
     public partial class GridEditor : UserControl
     {
+        public InventoryCalculator LL = AppStartup.LedgerDb;
         public delegate void AfterCommitEvent(GridEditor Dh, bool NewRecord);
 
-        public delegate void AfterDeleteEvent(QueryReader DelDb, ref bool Cancel);
+        public delegate void AfterDeleteEvent(DataRowEditor DelDb, ref bool Cancel);
 
         public delegate void AfterScrollEvent(GridEditor Dh, DataGridViewCellEventArgs e);
 
@@ -25,7 +26,7 @@ namespace Inventory
 
         public delegate void BtnDesNameClickEvent(object sender, EventArgs e);
 
-        public delegate void CalcFieldEvent(ItemGrid g, int StartRow, int LastRow, QueryReader Db);
+        public delegate void CalcFieldEvent(ItemGrid g, int StartRow, int LastRow, DataRowEditor Db);
 
         public delegate void CellDoubleClickEvent(ItemGrid g, DataGridViewCellEventArgs e);
 
@@ -95,7 +96,7 @@ namespace Inventory
             {
                 // Returns the text unchanged when either string is empty or the filter is already
                 // present, so calling this again on the same query never inserts the filter twice.
-                if (StringChecks.isNull(sql) || StringChecks.isNull(injectText) || sql.Contains(injectText))
+                if (TextExtensions.isNull(sql) || TextExtensions.isNull(injectText) || sql.Contains(injectText))
                 {
                     return sql;
                 }
@@ -105,7 +106,7 @@ namespace Inventory
                     // right after the 6-character "select". If the list is not found, the text is
                     // returned as is, or an exception is thrown in develop mode so the mismatch
                     // shows up.
-                    int num = StringChecks.Pos(sql, "select s.PORDER, s.PEDA, s.KBAN, s.CODE, s.DENGON,", false);
+                    int num = TextExtensions.Pos(sql, "select s.PORDER, s.PEDA, s.KBAN, s.CODE, s.DENGON,", false);
                     if (num > 0)
                     {
                         sql = sql.Insert(num + 6, injectText);
@@ -146,7 +147,7 @@ namespace Inventory
             {
                 // Same rule as the select filter: with an empty clause, an empty filter or the
                 // filter already present, nothing is added.
-                if (StringChecks.isNull(where) || StringChecks.isNull(this.extraWhere) || where.Contains(this.extraWhere))
+                if (TextExtensions.isNull(where) || TextExtensions.isNull(this.extraWhere) || where.Contains(this.extraWhere))
                 {
                     return where;
                 }
@@ -158,7 +159,7 @@ namespace Inventory
                 {
                     where = where.Insert(matchPos + 6, this.extraWhere + " and ");
                 }
-                else if (StringChecks.isNull(where))
+                else if (TextExtensions.isNull(where))
                 {
                     where = "where " + this.extraWhere;
                 }
@@ -189,12 +190,12 @@ namespace Inventory
             {
                 // INPUTUSER is never used as a key. TEXTVAL is skipped for the listed form codes
                 // and NOTE is skipped for XUSER.
-                if (fieldName == "INPUTUSER" || (fieldName == "TEXTVAL" && StringChecks.In(formCode, new string[3]
+                if (fieldName == "INPUTUSER" || (fieldName == "TEXTVAL" && TextExtensions.In(formCode, new string[3]
                 {
             "XCONT",
             "XMNGE",
             ""
-                })) || (fieldName == "NOTE" && StringChecks.In(formCode, new string[] { "XUSER" })))
+                })) || (fieldName == "NOTE" && TextExtensions.In(formCode, new string[] { "XUSER" })))
                 {
                     return "";
                 }
@@ -205,7 +206,7 @@ namespace Inventory
                 // bare, so a numeric KBAN of 3 gives " and KBAN=3".
                 if (grid.LL.GetFieldType(grid.Db.dt.Columns[fieldName]) == TFieldType.ftString || grid.LL.GetFieldType(grid.Db.dt.Columns[fieldName]) == TFieldType.ftDateTime)
                 {
-                    if (obj == null || StringChecks.isNull(s))
+                    if (obj == null || TextExtensions.isNull(s))
                     {
                         text = (skipNulls ? "" : grid.LL.IsNull(fieldName));
                     }
@@ -221,7 +222,7 @@ namespace Inventory
                         text = fieldName + "=" + grid.LL.MojiIns(s);
                     }
                 }
-                else if (obj == null || StringChecks.isNull(s))
+                else if (obj == null || TextExtensions.isNull(s))
                 {
                     // A missing value is matched with "is null" unless skipNulls is set, in which
                     // case the field adds no condition.
@@ -353,7 +354,7 @@ namespace Inventory
                     num = getNewBan();
                     if (num < 0)
                     {
-                        owner.mmj.MsgS(MessageText.TransMsg(30028));
+                        owner.mmj.MsgS(MessageTranslator.TransMsg(30028));
                     }
                 }
                 return num;
@@ -416,8 +417,8 @@ namespace Inventory
                         if (num != -1 && closePos != -1 && num < closePos)
                         {
                             int depth = 1;
-                            string str = StringChecks.Substr(sql, 0, closePos);
-                            while (depth != 0 && StringChecks.isNotNull(str))
+                            string str = TextExtensions.Substr(sql, 0, closePos);
+                            while (depth != 0 && TextExtensions.isNotNull(str))
                             {
                                 if (str[str.Length - 1] == '(')
                                 {
@@ -429,7 +430,7 @@ namespace Inventory
                                 }
                                 str = str.Remove(str.Length - 1);
                             }
-                            if (StringChecks.isNotNull(str))
+                            if (TextExtensions.isNotNull(str))
                             {
                                 num = str.LastIndexOf(",");
                             }
@@ -457,7 +458,7 @@ namespace Inventory
                 {
                     return true;
                 }
-                string text = StringChecks.Substr(sql, pos - 1, 1);
+                string text = TextExtensions.Substr(sql, pos - 1, 1);
                 return text == "." || text == "," || text == " ";
             }
 
@@ -469,7 +470,7 @@ namespace Inventory
             /// </summary>
             internal string ExtractField(int pos, bool checkBetumei)
             {
-                int num = StringChecks.Pos(sql.ToLower(), "distinct", false);
+                int num = TextExtensions.Pos(sql.ToLower(), "distinct", false);
                 if (num >= 0)
                 {
                     num += 8;
@@ -479,14 +480,14 @@ namespace Inventory
                 {
                     num = 0;
                 }
-                string text = StringChecks.Substr(sql, num, pos - num);
+                string text = TextExtensions.Substr(sql, num, pos - num);
                 pos = text.LastIndexOf(",");
                 int num2 = text.LastIndexOf(")");
                 if (pos != -1 && num2 != -1 && pos < num2)
                 {
                     int num3 = 1;
-                    string str = StringChecks.Substr(text, 0, num2);
-                    while (num3 != 0 && StringChecks.isNotNull(str))
+                    string str = TextExtensions.Substr(text, 0, num2);
+                    while (num3 != 0 && TextExtensions.isNotNull(str))
                     {
                         if (str[str.Length - 1] == '(')
                         {
@@ -498,12 +499,12 @@ namespace Inventory
                         }
                         str = str.Remove(str.Length - 1);
                     }
-                    if (StringChecks.isNotNull(str))
+                    if (TextExtensions.isNotNull(str))
                     {
                         pos = str.LastIndexOf(",");
                     }
                 }
-                text = StringChecks.Substr(text, pos + 1);
+                text = TextExtensions.Substr(text, pos + 1);
                 // In develop mode, a result equal to Betumei means the main-table field list has
                 // not been set up, and a notice is shown.
                 if (checkBetumei && text == owner.Betumei && owner.mml.DevelopMode)
@@ -523,15 +524,15 @@ namespace Inventory
             {
                 string text = value;
                 int result = 0;
-                if (owner.mmj.ConvS(value[0]) == "'" || int.TryParse(owner.mmj.ConvS(value[0]), out result) || (value.Length > 5 && owner.mmj.ConvS(StringChecks.Substr(value, 0, 5)) == "cast(" && (owner.mmj.ConvS(value[5]) == "'" || int.TryParse(owner.mmj.ConvS(value[5]), out result))))
+                if (owner.mmj.ConvS(value[0]) == "'" || int.TryParse(owner.mmj.ConvS(value[0]), out result) || (value.Length > 5 && owner.mmj.ConvS(TextExtensions.Substr(value, 0, 5)) == "cast(" && (owner.mmj.ConvS(value[5]) == "'" || int.TryParse(owner.mmj.ConvS(value[5]), out result))))
                 {
-                    string text2 = MessageText.TransMsg(38554);
+                    string text2 = MessageTranslator.TransMsg(38554);
                     if (owner.OwnerFrm.DPnlSort.Visible)
                     {
-                        text2 = MessageText.TransMsg(38555);
+                        text2 = MessageTranslator.TransMsg(38555);
                     }
                     text = "<ERR>";
-                    owner.mmj.MsgS(text2 + "\r\n" + MessageText.TransMsg(7847) + "=" + whereText);
+                    owner.mmj.MsgS(text2 + "\r\n" + MessageTranslator.TransMsg(7847) + "=" + whereText);
                 }
                 return text;
             }
@@ -543,32 +544,32 @@ namespace Inventory
             /// </summary>
             internal List<string> ParseCaseFields(string text)
             {
-                while (StringChecks.isNotNull(text))
+                while (TextExtensions.isNotNull(text))
                 {
-                    int thenPos = StringChecks.Pos(text, " then ", true);
-                    int elsePos = StringChecks.Pos(text, " else ", true);
+                    int thenPos = TextExtensions.Pos(text, " then ", true);
+                    int elsePos = TextExtensions.Pos(text, " else ", true);
                     // Skips the THEN markers that come before the next ELSE so that only the last
                     // branch result before the ELSE is kept.
                     while (thenPos >= 0 && thenPos < elsePos)
                     {
                         owner.mmj.CutStr(" then ", ref text, true);
-                        thenPos = StringChecks.Pos(text, " then ", true);
-                        elsePos = StringChecks.Pos(text, " else ", true);
+                        thenPos = TextExtensions.Pos(text, " then ", true);
+                        elsePos = TextExtensions.Pos(text, " else ", true);
                     }
-                    if (StringChecks.isNotNull(text))
+                    if (TextExtensions.isNotNull(text))
                     {
                         if (text.StartsWith(")"))
                         {
                             text = owner.mmj.RemoveStart(text, 1);
                         }
-                        elsePos = StringChecks.Pos(text, " else ", true);
-                        int endPos = StringChecks.Pos(text, " end", true);
+                        elsePos = TextExtensions.Pos(text, " else ", true);
+                        int endPos = TextExtensions.Pos(text, " end", true);
                         // When " end" comes before " else ", the result is closed by END.
                         // Otherwise it runs up to ELSE.
                         if (endPos >= 0 && endPos < elsePos)
                         {
                             string text3 = owner.mmj.CutStr(" end", ref text, true).Trim();
-                            if (StringChecks.isNotNull(text3))
+                            if (TextExtensions.isNotNull(text3))
                             {
                                 fields.Add(text3);
                             }
@@ -576,17 +577,17 @@ namespace Inventory
                         else
                         {
                             string text4 = owner.mmj.CutStr(" else ", ref text, true).Trim();
-                            if (StringChecks.isNotNull(text4))
+                            if (TextExtensions.isNotNull(text4))
                             {
                                 fields.Add(text4);
                             }
                         }
                     }
-                    thenPos = StringChecks.Pos(text, " then ", true);
-                    elsePos = StringChecks.Pos(text, " else ", true);
+                    thenPos = TextExtensions.Pos(text, " then ", true);
+                    elsePos = TextExtensions.Pos(text, " else ", true);
                     // With no THEN or ELSE left, the rest up to " end" is the ELSE result and the
                     // scan ends.
-                    if (thenPos < 0 && elsePos < 0 && StringChecks.isNotNull(text))
+                    if (thenPos < 0 && elsePos < 0 && TextExtensions.isNotNull(text))
                     {
                         fields.Add(owner.mmj.CutStr(" end", ref text, true));
                         break;
@@ -613,16 +614,16 @@ namespace Inventory
                 {
                     return true;
                 }
-                string text = StringChecks.Substr(parser.sql, pos + fieldName.Length, 1);
+                string text = TextExtensions.Substr(parser.sql, pos + fieldName.Length, 1);
                 if (text == " ")
                 {
-                    string text2 = StringChecks.Substr(parser.sql, pos, parser.sql.Length);
-                    int num = StringChecks.Pos(text2.ToLower(), ",");
+                    string text2 = TextExtensions.Substr(parser.sql, pos, parser.sql.Length);
+                    int num = TextExtensions.Pos(text2.ToLower(), ",");
                     if (num >= 0)
                     {
-                        text2 = StringChecks.Substr(parser.sql, pos, num);
+                        text2 = TextExtensions.Substr(parser.sql, pos, num);
                     }
-                    num = StringChecks.Pos(text2.ToLower(), "as");
+                    num = TextExtensions.Pos(text2.ToLower(), "as");
                     if (num >= 0)
                     {
                         return false;
@@ -700,7 +701,7 @@ namespace Inventory
     {
         private DataRow row;
 
-        public DatabaseClient Database = AppGlobals.LL;
+        public InventoryCalculator Database = AppGlobals.LL;
 
         /// <summary>
         /// DBNull and null both become "", so Changed treats a null that turns into an empty string

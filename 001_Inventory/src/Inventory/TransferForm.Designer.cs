@@ -102,31 +102,31 @@ namespace Inventory
       this.DDBtnIdou.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.DDBtnIdou.Name = "DDBtnIdou";
       this.DDBtnIdou.Size = new System.Drawing.Size(90, 22);
-      this.DDBtnIdou.Text = AlneNix.MessageText.TransMsg(9482);
+      this.DDBtnIdou.Text = AlneNix.MessageTranslator.TransMsg(9482);
       // 
       // BtnKensakuIdou
       // 
       this.BtnKensakuIdou.Name = "BtnKensakuIdou";
       this.BtnKensakuIdou.Size = new System.Drawing.Size(152, 22);
-      this.BtnKensakuIdou.Text = AlneNix.MessageText.TransMsg(10162);
-      this.BtnKensakuIdou.ToolTipText = AlneNix.MessageText.TransMsg(35413);
+      this.BtnKensakuIdou.Text = AlneNix.MessageTranslator.TransMsg(10162);
+      this.BtnKensakuIdou.ToolTipText = AlneNix.MessageTranslator.TransMsg(35413);
       this.BtnKensakuIdou.Click += new System.EventHandler(this.BtnKensakuIdou_Click);
       // 
       // BtnIdou
       // 
       this.BtnIdou.Name = "BtnIdou";
       this.BtnIdou.Size = new System.Drawing.Size(152, 22);
-      this.BtnIdou.Text = AlneNix.MessageText.TransMsg(30986);
-      this.BtnIdou.ToolTipText = AlneNix.MessageText.TransMsg(35414);
+      this.BtnIdou.Text = AlneNix.MessageTranslator.TransMsg(30986);
+      this.BtnIdou.ToolTipText = AlneNix.MessageTranslator.TransMsg(35414);
       this.BtnIdou.Click += this.BtnIdou_Click;
       // 
       // BtnIkkatsuIdou
       // 
       this.BtnIkkatsuIdou.ForeColor = System.Drawing.Color.Maroon;
-      this.BtnIkkatsuIdou.Name = AlneNix.MessageText.TransMsg(35415);
+      this.BtnIkkatsuIdou.Name = AlneNix.MessageTranslator.TransMsg(35415);
       this.BtnIkkatsuIdou.Size = new System.Drawing.Size(152, 22);
-      this.BtnIkkatsuIdou.Text = AlneNix.MessageText.TransMsg(35416);
-      this.BtnIkkatsuIdou.ToolTipText = AlneNix.MessageText.TransMsg(35417);
+      this.BtnIkkatsuIdou.Text = AlneNix.MessageTranslator.TransMsg(35416);
+      this.BtnIkkatsuIdou.ToolTipText = AlneNix.MessageTranslator.TransMsg(35417);
       this.BtnIkkatsuIdou.Click += this.BtnSrchIkkatsuIdou_Click;
       // 
       // DDBtnCopy
@@ -140,31 +140,31 @@ namespace Inventory
       this.DDBtnCopy.ImageTransparentColor = System.Drawing.Color.Magenta;
       this.DDBtnCopy.Name = "DDBtnCopy";
       this.DDBtnCopy.Size = new System.Drawing.Size(81, 22);
-      this.DDBtnCopy.Text = AlneNix.MessageText.TransMsg(10508);
+      this.DDBtnCopy.Text = AlneNix.MessageTranslator.TransMsg(10508);
       // 
       // BtnKensakuKo
       // 
       this.BtnKensakuKo.Name = "BtnKensakuKo";
       this.BtnKensakuKo.Size = new System.Drawing.Size(145, 22);
-      this.BtnKensakuKo.Text = AlneNix.MessageText.TransMsg(30987);
-      this.BtnKensakuKo.ToolTipText = AlneNix.MessageText.TransMsg(35418);
+      this.BtnKensakuKo.Text = AlneNix.MessageTranslator.TransMsg(30987);
+      this.BtnKensakuKo.ToolTipText = AlneNix.MessageTranslator.TransMsg(35418);
       this.BtnKensakuKo.Click += new System.EventHandler(this.BtnKensakuKo_Click);
       // 
       // BtnCopyKo
       // 
       this.BtnCopyKo.Name = "BtnCopyKo";
       this.BtnCopyKo.Size = new System.Drawing.Size(145, 22);
-      this.BtnCopyKo.Text = AlneNix.MessageText.TransMsg(30988);
-      this.BtnCopyKo.ToolTipText = AlneNix.MessageText.TransMsg(35419);
+      this.BtnCopyKo.Text = AlneNix.MessageTranslator.TransMsg(30988);
+      this.BtnCopyKo.ToolTipText = AlneNix.MessageTranslator.TransMsg(35419);
       this.BtnCopyKo.Click += this.BtnIkkatsuIdou_Click;
       // 
       // BtnIkkatsuKo
       // 
       this.BtnIkkatsuKo.ForeColor = System.Drawing.Color.Maroon;
-      this.BtnIkkatsuKo.Name = AlneNix.MessageText.TransMsg(35420);
+      this.BtnIkkatsuKo.Name = AlneNix.MessageTranslator.TransMsg(35420);
       this.BtnIkkatsuKo.Size = new System.Drawing.Size(145, 22);
-      this.BtnIkkatsuKo.Text = AlneNix.MessageText.TransMsg(35421);
-      this.BtnIkkatsuKo.ToolTipText = AlneNix.MessageText.TransMsg(35422);
+      this.BtnIkkatsuKo.Text = AlneNix.MessageTranslator.TransMsg(35421);
+      this.BtnIkkatsuKo.ToolTipText = AlneNix.MessageTranslator.TransMsg(35422);
       this.BtnIkkatsuKo.Click += this.BtnSrchIkkatsuKo_Click;
       // 
       // QFuku

@@ -34,7 +34,7 @@ namespace Inventory
     /// <summary>
     /// LLFukuインスタンス
     /// </summary>
-    public static AlneNix.DatabaseClient LLFuku = new AlneNix.DatabaseClient("LLFuku");
+    public static AlneNix.InventoryCalculator LLFuku = new AlneNix.InventoryCalculator("LLFuku");
     /// <summary>
     /// コンストラクタ
     /// </summary>
@@ -71,12 +71,12 @@ namespace Inventory
       }
     }
 
-    private string MsgSouko = AlneNix.MessageText.TransMsg(35433);
-    private string MsgBuhin = AlneNix.MessageText.TransMsg(35434);
-    private string MsgChousa = AlneNix.MessageText.TransMsg(35435);
-    private string MsgHontai = AlneNix.MessageText.TransMsg(35436);
+    private string MsgSouko = AlneNix.MessageTranslator.TransMsg(35433);
+    private string MsgBuhin = AlneNix.MessageTranslator.TransMsg(35434);
+    private string MsgChousa = AlneNix.MessageTranslator.TransMsg(35435);
+    private string MsgHontai = AlneNix.MessageTranslator.TransMsg(35436);
     // 確認メッセージ
-    string msgKakunin0 = "\r\n\r\n" + AlneNix.MessageText.TransMsg(36885) + "\r\n" + AlneNix.MessageText.TransMsg(36886);
+    string msgKakunin0 = "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(36885) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36886);
 
     /// <summary>
     /// LoadイベントのEach_Load
@@ -102,8 +102,8 @@ namespace Inventory
             }
           }
         }
-        Utility.MsgS(AlneNix.MessageText.TransMsg(30980) +"\r\n"+ 
-                      Utility.MakeSetteiMsg(AlneNix.MessageText.TransMsg(29613), AlneNix.MessageText.TransMsg(30981), true));
+        AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30980) +"\r\n"+ 
+                      AlneNix.AppStartup.Ui.MakeSetteiMsg(AlneNix.MessageTranslator.TransMsg(29613), AlneNix.MessageTranslator.TransMsg(30981), true));
         return;
       }
       // SQLServerのMSWにおけるトランザクション分離レベル Snapshotは追加構成が必要
@@ -174,7 +174,7 @@ namespace Inventory
       LL.SetNoLockCheck();
       if (SGrid.SelectedRows.Count <= 0)
       {
-        Utility.MsgS(AlneNix.MessageText.TransMsg(30982));
+        AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30982));
         return false;
       }
       // The work tables are emptied before each search so codes from an earlier run are not mixed
@@ -256,7 +256,7 @@ namespace Inventory
     public bool CallSrchRelatedItem(bool MoveModeTrueCopyFalse, GridEditor Dh)
     {
       List<int> lstSel = MainDh.SelectedList(1, false);
-      if (!Utility.MsgDlg(AlneNix.MessageText.TransMsg(41770) + "\r\n" + AlneNix.MessageText.TransMsg(30633) + lstSel.Count + msgKakunin0)) return false;
+      if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(41770) + "\r\n" + AlneNix.MessageTranslator.TransMsg(30633) + lstSel.Count + msgKakunin0)) return false;
       try
       {
         // The right-hand panel is switched to its Yose state before the search, so the search grid
@@ -269,7 +269,7 @@ namespace Inventory
       }
       catch (Exception ex)
       {
-        Err.Show(AlneNix.MessageText.TransMsg(30983), ex);
+        Err.Show(AlneNix.MessageTranslator.TransMsg(30983), ex);
         return false;
       }
     }
@@ -283,10 +283,10 @@ namespace Inventory
       CallSrchRelatedItem(false, ActiveDh);
     }
 
-    private void Copy2FukuItem(AlneNix.DatabaseClient LL, AlneNix.DatabaseClient LLFuku, AlneNix.Table2 TblIndex, bool MoveModeTrueCopyFalse, bool Main2FukuMode)
+    private void Copy2FukuItem(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.Table2 TblIndex, bool MoveModeTrueCopyFalse, bool Main2FukuMode)
     {
-      AlneNix.QueryReader SrcData = new AlneNix.QueryReader(LLFuku);
-      AlneNix.QueryReader DstData = new AlneNix.QueryReader();
+      AlneNix.DataRowEditor SrcData = new AlneNix.DataRowEditor(LLFuku);
+      AlneNix.DataRowEditor DstData = new AlneNix.DataRowEditor();
       String wh;
       String fld = "", seLect = "", strSQL = "";
       String SrchColName;
@@ -305,7 +305,7 @@ namespace Inventory
       strSQL = "";
       // Tables in this set link to items through the parent code, so they are matched on OYACODE
       // instead of CODE.
-      if (AlneNix.StringChecks.In(TblIndex.SchmTbl, AlneNix.AppGlobals.HikiTbl, AlneNix.AppGlobals.HActTbl))
+      if (AlneNix.TextExtensions.In(TblIndex.SchmTbl, AlneNix.AppGlobals.HikiTbl, AlneNix.AppGlobals.HActTbl))
         SrchColName = "OYACODE"; // 親品目コードで検索
       else
         SrchColName = "CODE";
@@ -317,28 +317,28 @@ namespace Inventory
       {
         fld += "," + col.ColumnName;
       }
-      if (AlneNix.StringChecks.isNotNull(fld))
+      if (AlneNix.TextExtensions.isNotNull(fld))
       {
         // When going from main to secondary, target rows with the same codes are deleted first so
         // the insert does not duplicate them.
         if(Main2FukuMode)
           LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " where " + SrchColName +
                         " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID) + wh + ")");
-        fld = AlneNix.StringChecks.RemoveStart(fld, 1);
+        fld = AlneNix.TextExtensions.RemoveStart(fld, 1);
         seLect = " select " + fld + "\r\n from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode)
           + "\r\n where " + SrchColName + " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID) + wh + ")";
         fld = "(" + fld + ")";
         strSQL = "insert into " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + fld + "\r\n" + seLect;
 
         // IDENTITY列の対応
-        bool bIdentity = LLFuku.DBType == AlneNix.TDBType.SQLServerType && AlneNix.StringChecks.In(TblIndex.SchmTbl,
+        bool bIdentity = LLFuku.DBType == AlneNix.TDBType.MSSQLType && AlneNix.TextExtensions.In(TblIndex.SchmTbl,
                  AlneNix.AppGlobals.GnkLTbl, AlneNix.AppGlobals.LRecTbl, AlneNix.AppGlobals.LRAcTbl, AlneNix.AppGlobals.LSAcTbl, AlneNix.AppGlobals.LHAcTbl, AlneNix.AppGlobals.LPAcTbl, AlneNix.AppGlobals.LSlpTbl, AlneNix.AppGlobals.LHikTbl,
                                          AlneNix.AppGlobals.TogoTbl, AlneNix.AppGlobals.LTogTbl, AlneNix.AppGlobals.MMstTbl, AlneNix.AppGlobals.TmplTbl);
         if (bIdentity)
           LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " ON");
         // During a move, the SeikTbl table is not inserted into the target, but the source rows
         // are still deleted below.
-        if(AlneNix.StringChecks.NotIn(TblIndex.SchmTbl, AlneNix.AppGlobals.SeikTbl) || !MoveModeTrueCopyFalse)
+        if(AlneNix.TextExtensions.NotIn(TblIndex.SchmTbl, AlneNix.AppGlobals.SeikTbl) || !MoveModeTrueCopyFalse)
           LLFuku.ExeSQL(strSQL);
         if (bIdentity)
           LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " OFF");
@@ -354,10 +354,10 @@ namespace Inventory
     /// <summary>
     /// Replaces the whole target table with the source rows; no code filter is applied.
     /// </summary>
-    private void Copy2FukuWithYuu(AlneNix.DatabaseClient LL, AlneNix.DatabaseClient LLFuku, AlneNix.Table2 TblIndex, bool Main2FukuMode)
+    private void Copy2FukuWithYuu(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.Table2 TblIndex, bool Main2FukuMode)
     {
-      AlneNix.QueryReader SrcData = new AlneNix.QueryReader(LLFuku);
-      AlneNix.QueryReader DstData = new AlneNix.QueryReader();
+      AlneNix.DataRowEditor SrcData = new AlneNix.DataRowEditor(LLFuku);
+      AlneNix.DataRowEditor DstData = new AlneNix.DataRowEditor();
       String fld = "", seLect = "", strSQL = "";
       //
       fld = "";
@@ -369,11 +369,11 @@ namespace Inventory
       {
         fld += "," + col.ColumnName;
       }
-      if (AlneNix.StringChecks.isNotNull(fld))
+      if (AlneNix.TextExtensions.isNotNull(fld))
       {
         if (Main2FukuMode)
           LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode));
-        fld = AlneNix.StringChecks.RemoveStart(fld, 1);
+        fld = AlneNix.TextExtensions.RemoveStart(fld, 1);
         seLect = " select " + fld + " from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode);
         fld = "(" + fld + ")";
         strSQL = "insert into " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + fld + "\r\n" + seLect;
@@ -386,16 +386,16 @@ namespace Inventory
     /// </summary>
     private void BtnIdou_Click(object sender, EventArgs e)
     {
-      if (!Utility.MsgDlg(AlneNix.MessageText.TransMsg(36888) + msgKakunin0)) return;
+      if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(36888) + msgKakunin0)) return;
       Copy2FukuItemSelected(true, ActiveDh == this.MainDh);
     }
     private void Copy2FukuItemSelected(bool MoveModeTrueCopyFalse, bool Main2FukuMode)
     {
       string msg;
       if (MoveModeTrueCopyFalse)
-        msg = AlneNix.MessageText.TransMsg(30984);
+        msg = AlneNix.MessageTranslator.TransMsg(30984);
       else
-        msg = AlneNix.MessageText.TransMsg(30985);
+        msg = AlneNix.MessageTranslator.TransMsg(30985);
       AlneNix.AppGlobals.Counter.Start(msg, AlneNix.AppGlobals.Teigi.Tables.Count);
       try
       {
@@ -406,9 +406,9 @@ namespace Inventory
         if (Main2FukuMode)  //対象側をロックする（コピー元）
           LL.LockWithAllHead(" where CODE in(select CODE from " + AlneNix.AppGlobals.SrchTbl + ")");
         // Snapshot分離レベルを有効にする
-        if (!LLFuku.SetSnapshotIsolationLevel(AppSettings.DatabaseFuku))
+        if (!LLFuku.SetSnapshotIsolationLevel(AppStartup.Network.DatabaseFuku))
         {
-          Utility.MsgBox("err", null);
+          AlneNix.AppStartup.Ui.MsgBox("err", null);
           return;
         }
         // テーブルコピー
@@ -416,9 +416,9 @@ namespace Inventory
         {
           if (index.TableType == AlneNix.TTableType.Table)
           {
-            if (AlneNix.StringChecks.NotIn(index.SchmTbl, AlneNix.AppGlobals.AActTbl, AlneNix.AppGlobals.ATrnTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.SrchTbl))
+            if (AlneNix.TextExtensions.NotIn(index.SchmTbl, AlneNix.AppGlobals.AActTbl, AlneNix.AppGlobals.ATrnTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.SrchTbl))
             {
-              if (AlneNix.StringChecks.In(index.TableKind, AlneNix.TTableKind.Kanri, AlneNix.TTableKind.Master, AlneNix.TTableKind.Transaction, 
+              if (AlneNix.TextExtensions.In(index.TableKind, AlneNix.TTableKind.Kanri, AlneNix.TTableKind.Master, AlneNix.TTableKind.Transaction, 
                                              AlneNix.TTableKind.HaisMst, AlneNix.TTableKind.HaisTran, AlneNix.TTableKind.SrvcMst, AlneNix.TTableKind.SrvcTran) &&
                     index.GetFieldNameList.Contains("CODE") && index.IsCreated)
               {
@@ -451,7 +451,7 @@ namespace Inventory
       }
       catch (Exception ex)
       {
-        LL.RBTrans(msg, null);
+        LL.RBTrans(msg);
         LLFuku.RBTransErr(msg, ex);
       }
       finally
@@ -469,19 +469,19 @@ namespace Inventory
     {
       // BtnCopyKo is wired to this handler, which makes a plain copy (false) of the selected
       // items.
-      if (!Utility.MsgDlg(AlneNix.MessageText.TransMsg(36889) + msgKakunin0)) return;
+      if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(36889) + msgKakunin0)) return;
       Copy2FukuItemSelected(false, ActiveDh == this.MainDh);
     }
     private void BtnSrchIkkatsuIdou_Click(object sender, EventArgs e)
     {
-      if (!Utility.MsgDlg(AlneNix.MessageText.TransMsg(35543) + msgKakunin0)) return;
+      if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(35543) + msgKakunin0)) return;
       // The copy or move runs only if the related-item search succeeded.
       if (CallSrchRelatedItem(true, ActiveDh))
         Copy2FukuItemSelected(true, ActiveDh == this.MainDh);
     }
     private void BtnSrchIkkatsuKo_Click(object sender, EventArgs e)
     {
-      if (!Utility.MsgDlg(AlneNix.MessageText.TransMsg(35544) + msgKakunin0)) return;
+      if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(35544) + msgKakunin0)) return;
       if (CallSrchRelatedItem(false, ActiveDh))
         Copy2FukuItemSelected(false, ActiveDh == this.MainDh);
     }

@@ -191,7 +191,7 @@ namespace Inventory
         /// </summary>
         public void SetEdt(GridEditor aDh, string FldTitle)
         {
-            if (!Initialize() || StringChecks.isNull(FldTitle))
+            if (!Initialize() || TextExtensions.isNull(FldTitle))
             {
                 SetTxBx();
                 return;
@@ -201,7 +201,7 @@ namespace Inventory
             String Fld = aDh.GetFieldFromGrid(FldTitle);
             cl = aDh.grid.Columns[Fld];
 
-            if (StringChecks.isNotNull(cl))
+            if (TextExtensions.isNotNull(cl))
             {
                 if (cl is DataGridViewComboBoxColumn) SetCmb((DataGridViewComboBoxColumn)cl);
                 else SetTxBx();
@@ -213,7 +213,7 @@ namespace Inventory
             // column bound to that field. If none matches, the current mode is left unchanged.
             foreach (GridEditor w in aDh.OwnerFrm.DhList)
             {
-                if (aDh == w || aDh == w.AlterDh || aDh.AlterDh == w || (StringChecks.isNotNull(aDh.AlterDh) && aDh.AlterDh == w.AlterDh))
+                if (aDh == w || aDh == w.AlterDh || aDh.AlterDh == w || (TextExtensions.isNotNull(aDh.AlterDh) && aDh.AlterDh == w.AlterDh))
                 {
                     for (int j = 0; j < w.grid.ColumnCount; j++)
                     {

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 
 namespace RaldaVel0
 {
-    public partial class DBSettingForm : System.Windows.Forms.Form
+    public partial class NSPgHOJUUFtce : System.Windows.Forms.Form
     {
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DBSettingForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(NSPgHOJUUFtce));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
@@ -317,13 +317,13 @@ namespace RaldaVel0
             this.TabPageDbConn.Padding = new System.Windows.Forms.Padding(3);
             this.TabPageDbConn.Size = new System.Drawing.Size(1073, 535);
             this.TabPageDbConn.TabIndex = 0;
-            this.TabPageDbConn.Text = AlneNix.MessageText.TransMsg(29162);
+            this.TabPageDbConn.Text = AlneNix.MessageTranslator.TransMsg(29162);
             this.TabPageDbConn.UseVisualStyleBackColor = true;
             // 
             // CmbLangforDBTool
             // 
             this.FieldTypeCombo._BxWidth = 230;
-            this.FieldTypeCombo._Caption = AlneNix.MessageText.TransMsg(35354);
+            this.FieldTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(35354);
             this.FieldTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.FieldTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.FieldTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -363,7 +363,7 @@ namespace RaldaVel0
             this.ConfigPathLabel.Name = "label1";
             this.ConfigPathLabel.Size = new System.Drawing.Size(118, 12);
             this.ConfigPathLabel.TabIndex = 63;
-            this.ConfigPathLabel.Text = AlneNix.MessageText.TransMsg(32212);
+            this.ConfigPathLabel.Text = AlneNix.MessageTranslator.TransMsg(32212);
             // 
             // LblNote
             // 
@@ -372,7 +372,7 @@ namespace RaldaVel0
             this.DbConnHintLabel.Name = "LblNote";
             this.DbConnHintLabel.Size = new System.Drawing.Size(219, 29);
             this.DbConnHintLabel.TabIndex = 59;
-            this.DbConnHintLabel.Text = AlneNix.MessageText.TransMsg(35358);
+            this.DbConnHintLabel.Text = AlneNix.MessageTranslator.TransMsg(35358);
             // 
             // EdtCfgFolder
             // 
@@ -399,7 +399,7 @@ namespace RaldaVel0
             this.HeaderDbConn._AllUpOnClosing = false;
             this.HeaderDbConn._CanClose = true;
             this.HeaderDbConn._ColorBtn = true;
-            this.HeaderDbConn._HeaderText = AlneNix.MessageText.TransMsg(29163);
+            this.HeaderDbConn._HeaderText = AlneNix.MessageTranslator.TransMsg(29163);
             this.HeaderDbConn.ClickThrough = false;
             this.HeaderDbConn.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderDbConn.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -418,7 +418,7 @@ namespace RaldaVel0
             this.DbConnSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DbConnSaveButton.Name = "BtnConnect";
             this.DbConnSaveButton.Size = new System.Drawing.Size(35, 22);
-            this.DbConnSaveButton.Text = AlneNix.MessageText.TransMsg(4116);
+            this.DbConnSaveButton.Text = AlneNix.MessageTranslator.TransMsg(4116);
             this.DbConnSaveButton.Click += new System.EventHandler(this.ApplyDataConnection);
             // 
             // toolStripLabel3
@@ -430,7 +430,7 @@ namespace RaldaVel0
             // EdtServer
             // 
             this.ServerNameBox.BoxWidth = 230;
-            this.ServerNameBox._Caption = AlneNix.MessageText.TransMsg(6453);
+            this.ServerNameBox._Caption = AlneNix.MessageTranslator.TransMsg(6453);
             this.ServerNameBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -471,7 +471,7 @@ namespace RaldaVel0
             // EdtDatabase
             // 
             this.ServerUserBox.BoxWidth = 230;
-            this.ServerUserBox._Caption = AlneNix.MessageText.TransMsg(4128);
+            this.ServerUserBox._Caption = AlneNix.MessageTranslator.TransMsg(4128);
             this.ServerUserBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -512,7 +512,7 @@ namespace RaldaVel0
             // EdtSchema
             // 
             this.ServerPasswordBox.BoxWidth = 230;
-            this.ServerPasswordBox._Caption = AlneNix.MessageText.TransMsg(35356);
+            this.ServerPasswordBox._Caption = AlneNix.MessageTranslator.TransMsg(35356);
             this.ServerPasswordBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -553,7 +553,7 @@ namespace RaldaVel0
             // EdtPassword
             // 
             this.EdtPassword.BoxWidth = 230;
-            this.EdtPassword._Caption = AlneNix.MessageText.TransMsg(4107);
+            this.EdtPassword._Caption = AlneNix.MessageTranslator.TransMsg(4107);
             this.EdtPassword._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -575,7 +575,7 @@ namespace RaldaVel0
             0}));
             this.EdtPassword._PropertyName = "";
             this.EdtPassword._RowCount = 0;
-            this.EdtPassword._StrVal = AlneNix.MessageText.TransMsg(35357);
+            this.EdtPassword._StrVal = AlneNix.MessageTranslator.TransMsg(35357);
             this.EdtPassword._TBx0AnchorStyle = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.EdtPassword._UseSSBinding = false;
             this.EdtPassword.BackColor = System.Drawing.Color.Transparent;
@@ -596,7 +596,7 @@ namespace RaldaVel0
             // EdtUser
             // 
             this.DatabaseNameBox.BoxWidth = 230;
-            this.DatabaseNameBox._Caption = AlneNix.MessageText.TransMsg(3923);
+            this.DatabaseNameBox._Caption = AlneNix.MessageTranslator.TransMsg(3923);
             this.DatabaseNameBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -637,7 +637,7 @@ namespace RaldaVel0
             // CmbDBAuth
             // 
             this.DbTypeCombo._BxWidth = 230;
-            this.DbTypeCombo._Caption = AlneNix.MessageText.TransMsg(29164);
+            this.DbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
             this.DbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.DbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.DbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -673,7 +673,7 @@ namespace RaldaVel0
             // CmbDBType
             // 
             this.ConnTypeCombo._BxWidth = 230;
-            this.ConnTypeCombo._Caption = AlneNix.MessageText.TransMsg(25979);
+            this.ConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
             this.ConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.ConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.ConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -714,7 +714,7 @@ namespace RaldaVel0
             this.ServerLabel.Name = "label14";
             this.ServerLabel.Size = new System.Drawing.Size(86, 12);
             this.ServerLabel.TabIndex = 58;
-            this.ServerLabel.Text = AlneNix.MessageText.TransMsg(20564);
+            this.ServerLabel.Text = AlneNix.MessageTranslator.TransMsg(20564);
             // 
             // panel1
             // 
@@ -782,7 +782,7 @@ namespace RaldaVel0
             this.SnapshotGroup.Size = new System.Drawing.Size(423, 258);
             this.SnapshotGroup.TabIndex = 75;
             this.SnapshotGroup.TabStop = false;
-            this.SnapshotGroup.Text = AlneNix.MessageText.TransMsg(26447);
+            this.SnapshotGroup.Text = AlneNix.MessageTranslator.TransMsg(26447);
             // 
             // BtnReadCommittedSnapshot
             // 
@@ -790,7 +790,7 @@ namespace RaldaVel0
             this.SnapshotApplyButton.Name = "BtnReadCommittedSnapshot";
             this.SnapshotApplyButton.Size = new System.Drawing.Size(65, 23);
             this.SnapshotApplyButton.TabIndex = 78;
-            this.SnapshotApplyButton.Text = AlneNix.MessageText.TransMsg(7098);
+            this.SnapshotApplyButton.Text = AlneNix.MessageTranslator.TransMsg(7098);
             this.SnapshotApplyButton.UseVisualStyleBackColor = true;
             this.SnapshotApplyButton.Click += new System.EventHandler(this.ApplyReadCommittedSnapshot);
             // 
@@ -842,7 +842,7 @@ namespace RaldaVel0
             this.SnapshotInfoBox.ScrollBars = System.Windows.Forms.ScrollBars.Both;
             this.SnapshotInfoBox.Size = new System.Drawing.Size(399, 66);
             this.SnapshotInfoBox.TabIndex = 77;
-            this.SnapshotInfoBox.Text = AlneNix.MessageText.TransMsg(43016);
+            this.SnapshotInfoBox.Text = AlneNix.MessageTranslator.TransMsg(43016);
             // 
             // BtnSetCollate
             // 
@@ -850,7 +850,7 @@ namespace RaldaVel0
             this.CollationFixButton.Name = "BtnSetCollate";
             this.CollationFixButton.Size = new System.Drawing.Size(73, 23);
             this.CollationFixButton.TabIndex = 69;
-            this.CollationFixButton.Text = AlneNix.MessageText.TransMsg(38590);
+            this.CollationFixButton.Text = AlneNix.MessageTranslator.TransMsg(38590);
             this.CollationFixButton.UseVisualStyleBackColor = true;
             this.CollationFixButton.Click += new System.EventHandler(this.OnResetClick);
             // 
@@ -860,7 +860,7 @@ namespace RaldaVel0
             this.AutoStatsOffButton.Name = "BtnAutoStats";
             this.AutoStatsOffButton.Size = new System.Drawing.Size(65, 23);
             this.AutoStatsOffButton.TabIndex = 72;
-            this.AutoStatsOffButton.Text = AlneNix.MessageText.TransMsg(7098);
+            this.AutoStatsOffButton.Text = AlneNix.MessageTranslator.TransMsg(7098);
             this.AutoStatsOffButton.UseVisualStyleBackColor = true;
             this.AutoStatsOffButton.Click += new System.EventHandler(this.ApplyAutoUpdateStats);
             // 
@@ -877,7 +877,7 @@ namespace RaldaVel0
             // CombAutoStats
             // 
             this.AutoStatsCombo._BxWidth = 90;
-            this.AutoStatsCombo._Caption = AlneNix.MessageText.TransMsg(43017);
+            this.AutoStatsCombo._Caption = AlneNix.MessageTranslator.TransMsg(43017);
             this.AutoStatsCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.AutoStatsCombo._ImeMode = System.Windows.Forms.ImeMode.On;
             this.AutoStatsCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -927,7 +927,7 @@ namespace RaldaVel0
             this.TabPageMngConn.Padding = new System.Windows.Forms.Padding(3);
             this.TabPageMngConn.Size = new System.Drawing.Size(1073, 535);
             this.TabPageMngConn.TabIndex = 4;
-            this.TabPageMngConn.Text = AlneNix.MessageText.TransMsg(35332);
+            this.TabPageMngConn.Text = AlneNix.MessageTranslator.TransMsg(35332);
             this.TabPageMngConn.UseVisualStyleBackColor = true;
             // 
             // label3
@@ -937,14 +937,14 @@ namespace RaldaVel0
             this.ReCreateLabel1.Name = "label3";
             this.ReCreateLabel1.Size = new System.Drawing.Size(219, 29);
             this.ReCreateLabel1.TabIndex = 59;
-            this.ReCreateLabel1.Text = AlneNix.MessageText.TransMsg(35358);
+            this.ReCreateLabel1.Text = AlneNix.MessageTranslator.TransMsg(35358);
             // 
             // HeaderMnge
             // 
             this.HeaderMnge._AllUpOnClosing = false;
             this.HeaderMnge._CanClose = true;
             this.HeaderMnge._ColorBtn = true;
-            this.HeaderMnge._HeaderText = AlneNix.MessageText.TransMsg(39487);
+            this.HeaderMnge._HeaderText = AlneNix.MessageTranslator.TransMsg(39487);
             this.HeaderMnge.ClickThrough = false;
             this.HeaderMnge.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderMnge.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -966,7 +966,7 @@ namespace RaldaVel0
             this.MngeSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.MngeSaveButton.Name = "BtnMnge";
             this.MngeSaveButton.Size = new System.Drawing.Size(35, 22);
-            this.MngeSaveButton.Text = AlneNix.MessageText.TransMsg(4116);
+            this.MngeSaveButton.Text = AlneNix.MessageTranslator.TransMsg(4116);
             // 
             // toolStripLabel2
             // 
@@ -981,7 +981,7 @@ namespace RaldaVel0
             this.MngeRunButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.MngeRunButton.Name = "BtnClearMnge";
             this.MngeRunButton.Size = new System.Drawing.Size(59, 22);
-            this.MngeRunButton.Text = AlneNix.MessageText.TransMsg(32219);
+            this.MngeRunButton.Text = AlneNix.MessageTranslator.TransMsg(32219);
             this.MngeRunButton.Click += new System.EventHandler(this.ClearManageConnection);
             // 
             // BtnMakeTbl
@@ -991,7 +991,7 @@ namespace RaldaVel0
             this.FieldToolButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldToolButton2.Name = "BtnMakeTbl";
             this.FieldToolButton2.Size = new System.Drawing.Size(71, 22);
-            this.FieldToolButton2.Text = AlneNix.MessageText.TransMsg(3909);
+            this.FieldToolButton2.Text = AlneNix.MessageTranslator.TransMsg(3909);
             this.FieldToolButton2.Click += new System.EventHandler(this.OnCreateTablesClick);
             // 
             // BtnCopyDict
@@ -1001,13 +1001,13 @@ namespace RaldaVel0
             this.FieldToolButton3.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldToolButton3.Name = "BtnCopyDict";
             this.FieldToolButton3.Size = new System.Drawing.Size(84, 22);
-            this.FieldToolButton3.Text = AlneNix.MessageText.TransMsg(35341);
+            this.FieldToolButton3.Text = AlneNix.MessageTranslator.TransMsg(35341);
             this.FieldToolButton3.Click += new System.EventHandler(this.OnCopyDictClick);
             // 
             // ChkUseManageConn
             // 
             this.ManageConnCheck._PropertyName = "";
-            this.ManageConnCheck._Text = AlneNix.MessageText.TransMsg(29167);
+            this.ManageConnCheck._Text = AlneNix.MessageTranslator.TransMsg(29167);
             this.ManageConnCheck._UseSSBinding = false;
             this.ManageConnCheck.AutoSize = true;
             this.ManageConnCheck.BackColor = System.Drawing.Color.Transparent;
@@ -1015,7 +1015,7 @@ namespace RaldaVel0
             this.ManageConnCheck.Name = "ChkUseManageConn";
             this.ManageConnCheck.Size = new System.Drawing.Size(263, 16);
             this.ManageConnCheck.TabIndex = 84;
-            this.ManageConnCheck.Text = AlneNix.MessageText.TransMsg(29167);
+            this.ManageConnCheck.Text = AlneNix.MessageTranslator.TransMsg(29167);
             this.ManageConnCheck.UseVisualStyleBackColor = false;
             this.ManageConnCheck.CheckedChanged += new System.EventHandler(this.OnManageToggled);
             this.ManageConnCheck.Validated += new System.EventHandler(this.OnSaveConfigClick);
@@ -1023,7 +1023,7 @@ namespace RaldaVel0
             // EdtServerManage
             // 
             this.MngServerNameBox.BoxWidth = 230;
-            this.MngServerNameBox._Caption = AlneNix.MessageText.TransMsg(6453);
+            this.MngServerNameBox._Caption = AlneNix.MessageTranslator.TransMsg(6453);
             this.MngServerNameBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1064,7 +1064,7 @@ namespace RaldaVel0
             // EdtDatabaseManage
             // 
             this.MngUserBox.BoxWidth = 230;
-            this.MngUserBox._Caption = AlneNix.MessageText.TransMsg(4128);
+            this.MngUserBox._Caption = AlneNix.MessageTranslator.TransMsg(4128);
             this.MngUserBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1105,7 +1105,7 @@ namespace RaldaVel0
             // EdtSchemaManage
             // 
             this.MngPasswordBox.BoxWidth = 230;
-            this.MngPasswordBox._Caption = AlneNix.MessageText.TransMsg(35356);
+            this.MngPasswordBox._Caption = AlneNix.MessageTranslator.TransMsg(35356);
             this.MngPasswordBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1146,7 +1146,7 @@ namespace RaldaVel0
             // EdtPasswordManage
             // 
             this.MngDatabaseBox.BoxWidth = 230;
-            this.MngDatabaseBox._Caption = AlneNix.MessageText.TransMsg(4107);
+            this.MngDatabaseBox._Caption = AlneNix.MessageTranslator.TransMsg(4107);
             this.MngDatabaseBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1168,7 +1168,7 @@ namespace RaldaVel0
             0}));
             this.MngDatabaseBox._PropertyName = "";
             this.MngDatabaseBox._RowCount = 0;
-            this.MngDatabaseBox._StrVal = AlneNix.MessageText.TransMsg(35357);
+            this.MngDatabaseBox._StrVal = AlneNix.MessageTranslator.TransMsg(35357);
             this.MngDatabaseBox._TBx0AnchorStyle = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.MngDatabaseBox._UseSSBinding = false;
             this.MngDatabaseBox.BackColor = System.Drawing.Color.Transparent;
@@ -1188,7 +1188,7 @@ namespace RaldaVel0
             // EdtUserManage
             // 
             this.MngSchemaBox.BoxWidth = 230;
-            this.MngSchemaBox._Caption = AlneNix.MessageText.TransMsg(3923);
+            this.MngSchemaBox._Caption = AlneNix.MessageTranslator.TransMsg(3923);
             this.MngSchemaBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1229,7 +1229,7 @@ namespace RaldaVel0
             // CmbDBAuthManage
             // 
             this.MngDbTypeCombo._BxWidth = 230;
-            this.MngDbTypeCombo._Caption = AlneNix.MessageText.TransMsg(29164);
+            this.MngDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
             this.MngDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.MngDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.MngDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -1266,7 +1266,7 @@ namespace RaldaVel0
             // CmbDBTypeManage
             // 
             this.MngConnTypeCombo._BxWidth = 230;
-            this.MngConnTypeCombo._Caption = AlneNix.MessageText.TransMsg(25979);
+            this.MngConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
             this.MngConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.MngConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.MngConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -1309,7 +1309,7 @@ namespace RaldaVel0
             this.TabPageOptions.Padding = new System.Windows.Forms.Padding(3);
             this.TabPageOptions.Size = new System.Drawing.Size(1073, 535);
             this.TabPageOptions.TabIndex = 8;
-            this.TabPageOptions.Text = AlneNix.MessageText.TransMsg(32220);
+            this.TabPageOptions.Text = AlneNix.MessageTranslator.TransMsg(32220);
             this.TabPageOptions.UseVisualStyleBackColor = true;
             // 
             // Grid
@@ -1352,7 +1352,7 @@ namespace RaldaVel0
             this.HeaderTblSetting._AllUpOnClosing = true;
             this.HeaderTblSetting._CanClose = true;
             this.HeaderTblSetting._ColorBtn = false;
-            this.HeaderTblSetting._HeaderText = AlneNix.MessageText.TransMsg(32220);
+            this.HeaderTblSetting._HeaderText = AlneNix.MessageTranslator.TransMsg(32220);
             this.HeaderTblSetting.ClickThrough = false;
             this.HeaderTblSetting.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderTblSetting.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1379,7 +1379,7 @@ namespace RaldaVel0
             this.KetaCalcButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.KetaCalcButton.Name = "BtnSeik";
             this.KetaCalcButton.Size = new System.Drawing.Size(71, 22);
-            this.KetaCalcButton.Text = AlneNix.MessageText.TransMsg(772);
+            this.KetaCalcButton.Text = AlneNix.MessageTranslator.TransMsg(772);
             this.KetaCalcButton.Click += new System.EventHandler(this.OnKetaOptionChecked);
             // 
             // BtnLength
@@ -1391,7 +1391,7 @@ namespace RaldaVel0
             this.MojiKetaButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.MojiKetaButton.Name = "BtnLength";
             this.MojiKetaButton.Size = new System.Drawing.Size(137, 22);
-            this.MojiKetaButton.Text = AlneNix.MessageText.TransMsg(38486);
+            this.MojiKetaButton.Text = AlneNix.MessageTranslator.TransMsg(38486);
             this.MojiKetaButton.Click += new System.EventHandler(this.OnKetaOptionChecked);
             // 
             // BtnPeriod
@@ -1403,7 +1403,7 @@ namespace RaldaVel0
             this.DecimalPointButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DecimalPointButton.Name = "BtnPeriod";
             this.DecimalPointButton.Size = new System.Drawing.Size(105, 22);
-            this.DecimalPointButton.Text = AlneNix.MessageText.TransMsg(4183);
+            this.DecimalPointButton.Text = AlneNix.MessageTranslator.TransMsg(4183);
             this.DecimalPointButton.Click += new System.EventHandler(this.OnKetaOptionChecked);
             // 
             // BtnView
@@ -1415,7 +1415,7 @@ namespace RaldaVel0
             this.MngeRefreshButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.MngeRefreshButton.Name = "BtnView";
             this.MngeRefreshButton.Size = new System.Drawing.Size(93, 22);
-            this.MngeRefreshButton.Text = AlneNix.MessageText.TransMsg(34558);
+            this.MngeRefreshButton.Text = AlneNix.MessageTranslator.TransMsg(34558);
             this.MngeRefreshButton.Click += new System.EventHandler(this.OnKetaOptionChecked);
             // 
             // BtnTouroku
@@ -1425,7 +1425,7 @@ namespace RaldaVel0
             this.CheckOtherButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CheckOtherButton.Name = "BtnTouroku";
             this.CheckOtherButton.Size = new System.Drawing.Size(35, 22);
-            this.CheckOtherButton.Text = AlneNix.MessageText.TransMsg(27);
+            this.CheckOtherButton.Text = AlneNix.MessageTranslator.TransMsg(27);
             this.CheckOtherButton.Click += new System.EventHandler(this.OnSaveClick);
             // 
             // toolStripSeparator2
@@ -1440,8 +1440,8 @@ namespace RaldaVel0
             this.CheckAllButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CheckAllButton.Name = "BtnStrLengthTekiyou";
             this.CheckAllButton.Size = new System.Drawing.Size(126, 22);
-            this.CheckAllButton.Text = AlneNix.MessageText.TransMsg(40596);
-            this.CheckAllButton.ToolTipText = AlneNix.MessageText.TransMsg(29389);
+            this.CheckAllButton.Text = AlneNix.MessageTranslator.TransMsg(40596);
+            this.CheckAllButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(29389);
             this.CheckAllButton.Click += new System.EventHandler(this.OnRunTableCheckClick);
             // 
             // BtnKetasuuTekiyou
@@ -1451,8 +1451,8 @@ namespace RaldaVel0
             this.CheckDecimalButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CheckDecimalButton.Name = "BtnKetasuuTekiyou";
             this.CheckDecimalButton.Size = new System.Drawing.Size(138, 22);
-            this.CheckDecimalButton.Text = AlneNix.MessageText.TransMsg(33188);
-            this.CheckDecimalButton.ToolTipText = AlneNix.MessageText.TransMsg(29389);
+            this.CheckDecimalButton.Text = AlneNix.MessageTranslator.TransMsg(33188);
+            this.CheckDecimalButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(29389);
             this.CheckDecimalButton.Click += new System.EventHandler(this.OnCheckDecimalClick);
             // 
             // TabCreate
@@ -1465,7 +1465,7 @@ namespace RaldaVel0
             this.CreateTab.Padding = new System.Windows.Forms.Padding(3);
             this.CreateTab.Size = new System.Drawing.Size(1073, 535);
             this.CreateTab.TabIndex = 7;
-            this.CreateTab.Text = AlneNix.MessageText.TransMsg(3909);
+            this.CreateTab.Text = AlneNix.MessageTranslator.TransMsg(3909);
             this.CreateTab.UseVisualStyleBackColor = true;
             // 
             // MenuMain
@@ -1507,7 +1507,7 @@ namespace RaldaVel0
             this.HeaderCreate._AllUpOnClosing = true;
             this.HeaderCreate._CanClose = false;
             this.HeaderCreate._ColorBtn = false;
-            this.HeaderCreate._HeaderText = AlneNix.MessageText.TransMsg(3909);
+            this.HeaderCreate._HeaderText = AlneNix.MessageTranslator.TransMsg(3909);
             this.HeaderCreate.ClickThrough = false;
             this.HeaderCreate.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderCreate.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1535,8 +1535,8 @@ namespace RaldaVel0
             this.CreateAddButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CreateAddButton.Name = "BtnTableType";
             this.CreateAddButton.Size = new System.Drawing.Size(47, 22);
-            this.CreateAddButton.Text = AlneNix.MessageText.TransMsg(2967);
-            this.CreateAddButton.ToolTipText = AlneNix.MessageText.TransMsg(40023);
+            this.CreateAddButton.Text = AlneNix.MessageTranslator.TransMsg(2967);
+            this.CreateAddButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40023);
             this.CreateAddButton.CheckedChanged += new System.EventHandler(this.OnTabChanged);
             // 
             // BtnViewType
@@ -1548,8 +1548,8 @@ namespace RaldaVel0
             this.CreateDeleteButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CreateDeleteButton.Name = "BtnViewType";
             this.CreateDeleteButton.Size = new System.Drawing.Size(35, 22);
-            this.CreateDeleteButton.Text = AlneNix.MessageText.TransMsg(18656);
-            this.CreateDeleteButton.ToolTipText = AlneNix.MessageText.TransMsg(40024);
+            this.CreateDeleteButton.Text = AlneNix.MessageTranslator.TransMsg(18656);
+            this.CreateDeleteButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40024);
             this.CreateDeleteButton.CheckedChanged += new System.EventHandler(this.OnTabChanged);
             // 
             // BtnNotCreated
@@ -1560,8 +1560,8 @@ namespace RaldaVel0
             this.LicenseButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.LicenseButton.Name = "BtnNotCreated";
             this.LicenseButton.Size = new System.Drawing.Size(47, 22);
-            this.LicenseButton.Text = AlneNix.MessageText.TransMsg(30590);
-            this.LicenseButton.ToolTipText = AlneNix.MessageText.TransMsg(40027);
+            this.LicenseButton.Text = AlneNix.MessageTranslator.TransMsg(30590);
+            this.LicenseButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40027);
             this.LicenseButton.CheckedChanged += new System.EventHandler(this.OnTabChanged);
             // 
             // DDBtnBunrui
@@ -1571,7 +1571,7 @@ namespace RaldaVel0
             this.ReCreateDropDown.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateDropDown.Name = "DDBtnBunrui";
             this.ReCreateDropDown.Size = new System.Drawing.Size(68, 22);
-            this.ReCreateDropDown.Text = AlneNix.MessageText.TransMsg(40777);
+            this.ReCreateDropDown.Text = AlneNix.MessageTranslator.TransMsg(40777);
             // 
             // toolStripSeparator1
             // 
@@ -1586,7 +1586,7 @@ namespace RaldaVel0
             this.CreateSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CreateSaveButton.Name = "BtnCreate";
             this.CreateSaveButton.Size = new System.Drawing.Size(35, 22);
-            this.CreateSaveButton.Text = AlneNix.MessageText.TransMsg(4127);
+            this.CreateSaveButton.Text = AlneNix.MessageTranslator.TransMsg(4127);
             // 
             // BtnDelete
             // 
@@ -1595,7 +1595,7 @@ namespace RaldaVel0
             this.FieldToolButton4.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldToolButton4.Name = "BtnDelete";
             this.FieldToolButton4.Size = new System.Drawing.Size(35, 22);
-            this.FieldToolButton4.Text = AlneNix.MessageText.TransMsg(623);
+            this.FieldToolButton4.Text = AlneNix.MessageTranslator.TransMsg(623);
             this.FieldToolButton4.Visible = false;
             this.FieldToolButton4.Click += new System.EventHandler(this.OnDropTablesClick);
             // 
@@ -1607,8 +1607,8 @@ namespace RaldaVel0
             this.ReCreateSwapButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateSwapButton.Name = "BtnJyogai";
             this.ReCreateSwapButton.Size = new System.Drawing.Size(116, 22);
-            this.ReCreateSwapButton.Text = AlneNix.MessageText.TransMsg(40281);
-            this.ReCreateSwapButton.ToolTipText = AlneNix.MessageText.TransMsg(40282);
+            this.ReCreateSwapButton.Text = AlneNix.MessageTranslator.TransMsg(40281);
+            this.ReCreateSwapButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40282);
             this.ReCreateSwapButton.Visible = false;
             this.ReCreateSwapButton.CheckedChanged += new System.EventHandler(this.OnTabChanged);
             // 
@@ -1621,7 +1621,7 @@ namespace RaldaVel0
             this.MngConnTab.Padding = new System.Windows.Forms.Padding(3);
             this.MngConnTab.Size = new System.Drawing.Size(1073, 535);
             this.MngConnTab.TabIndex = 3;
-            this.MngConnTab.Text = AlneNix.MessageText.TransMsg(31748);
+            this.MngConnTab.Text = AlneNix.MessageTranslator.TransMsg(31748);
             this.MngConnTab.UseVisualStyleBackColor = true;
             // 
             // splPanelDb
@@ -1667,7 +1667,7 @@ namespace RaldaVel0
             this.HeaderVer._AllUpOnClosing = false;
             this.HeaderVer._CanClose = false;
             this.HeaderVer._ColorBtn = true;
-            this.HeaderVer._HeaderText = AlneNix.MessageText.TransMsg(32222);
+            this.HeaderVer._HeaderText = AlneNix.MessageTranslator.TransMsg(32222);
             this.HeaderVer.ClickThrough = false;
             this.HeaderVer.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderVer.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1688,7 +1688,7 @@ namespace RaldaVel0
             this.CreateTablesButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CreateTablesButton.Name = "BtnVer";
             this.CreateTablesButton.Size = new System.Drawing.Size(79, 22);
-            this.CreateTablesButton.Text = AlneNix.MessageText.TransMsg(32223);
+            this.CreateTablesButton.Text = AlneNix.MessageTranslator.TransMsg(32223);
             this.CreateTablesButton.Click += new System.EventHandler(this.OnVersionClick);
             // 
             // toolStripLabel1
@@ -1704,7 +1704,7 @@ namespace RaldaVel0
             this.CheckTablesButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.CheckTablesButton.Name = "BtnDoSQL";
             this.CheckTablesButton.Size = new System.Drawing.Size(68, 22);
-            this.CheckTablesButton.Text = AlneNix.MessageText.TransMsg(32224);
+            this.CheckTablesButton.Text = AlneNix.MessageTranslator.TransMsg(32224);
             this.CheckTablesButton.Click += new System.EventHandler(this.OnLoadResultClick);
             // 
             // TabPageFuku
@@ -1723,7 +1723,7 @@ namespace RaldaVel0
             this.TabPageFuku.Padding = new System.Windows.Forms.Padding(3);
             this.TabPageFuku.Size = new System.Drawing.Size(1073, 535);
             this.TabPageFuku.TabIndex = 5;
-            this.TabPageFuku.Text = AlneNix.MessageText.TransMsg(32225);
+            this.TabPageFuku.Text = AlneNix.MessageTranslator.TransMsg(32225);
             this.TabPageFuku.UseVisualStyleBackColor = true;
             // 
             // label4
@@ -1733,14 +1733,14 @@ namespace RaldaVel0
             this.ReCreateLabel2.Name = "label4";
             this.ReCreateLabel2.Size = new System.Drawing.Size(219, 29);
             this.ReCreateLabel2.TabIndex = 59;
-            this.ReCreateLabel2.Text = AlneNix.MessageText.TransMsg(35358);
+            this.ReCreateLabel2.Text = AlneNix.MessageTranslator.TransMsg(35358);
             // 
             // HeaderFuku
             // 
             this.HeaderFuku._AllUpOnClosing = false;
             this.HeaderFuku._CanClose = true;
             this.HeaderFuku._ColorBtn = true;
-            this.HeaderFuku._HeaderText = AlneNix.MessageText.TransMsg(32226);
+            this.HeaderFuku._HeaderText = AlneNix.MessageTranslator.TransMsg(32226);
             this.HeaderFuku.ClickThrough = false;
             this.HeaderFuku.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderFuku.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -1757,13 +1757,13 @@ namespace RaldaVel0
             this.FukuSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FukuSaveButton.Name = "BtnConnectFuku";
             this.FukuSaveButton.Size = new System.Drawing.Size(35, 22);
-            this.FukuSaveButton.Text = AlneNix.MessageText.TransMsg(4116);
+            this.FukuSaveButton.Text = AlneNix.MessageTranslator.TransMsg(4116);
             this.FukuSaveButton.Click += new System.EventHandler(this.TestFukuConnection);
             // 
             // EdtServerFuku
             // 
             this.DbNameBox.BoxWidth = 230;
-            this.DbNameBox._Caption = AlneNix.MessageText.TransMsg(6453);
+            this.DbNameBox._Caption = AlneNix.MessageTranslator.TransMsg(6453);
             this.DbNameBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1803,7 +1803,7 @@ namespace RaldaVel0
             // EdtDatabaseFuku
             // 
             this.FukuUserBox.BoxWidth = 230;
-            this.FukuUserBox._Caption = AlneNix.MessageText.TransMsg(4128);
+            this.FukuUserBox._Caption = AlneNix.MessageTranslator.TransMsg(4128);
             this.FukuUserBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1843,7 +1843,7 @@ namespace RaldaVel0
             // EdtSchemaFuku
             // 
             this.FukuPasswordBox.BoxWidth = 230;
-            this.FukuPasswordBox._Caption = AlneNix.MessageText.TransMsg(35356);
+            this.FukuPasswordBox._Caption = AlneNix.MessageTranslator.TransMsg(35356);
             this.FukuPasswordBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1883,7 +1883,7 @@ namespace RaldaVel0
             // EdtPasswordFuku
             // 
             this.FukuDatabaseBox.BoxWidth = 230;
-            this.FukuDatabaseBox._Caption = AlneNix.MessageText.TransMsg(4107);
+            this.FukuDatabaseBox._Caption = AlneNix.MessageTranslator.TransMsg(4107);
             this.FukuDatabaseBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1905,7 +1905,7 @@ namespace RaldaVel0
             0}));
             this.FukuDatabaseBox._PropertyName = "PasswordFuku";
             this.FukuDatabaseBox._RowCount = 0;
-            this.FukuDatabaseBox._StrVal = AlneNix.MessageText.TransMsg(35357);
+            this.FukuDatabaseBox._StrVal = AlneNix.MessageTranslator.TransMsg(35357);
             this.FukuDatabaseBox._TBx0AnchorStyle = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.FukuDatabaseBox.BackColor = System.Drawing.Color.Transparent;
             this.FukuDatabaseBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
@@ -1924,7 +1924,7 @@ namespace RaldaVel0
             // EdtUserFuku
             // 
             this.FukuSchemaBox.BoxWidth = 230;
-            this.FukuSchemaBox._Caption = AlneNix.MessageText.TransMsg(3923);
+            this.FukuSchemaBox._Caption = AlneNix.MessageTranslator.TransMsg(3923);
             this.FukuSchemaBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -1964,7 +1964,7 @@ namespace RaldaVel0
             // CmbDBAuthFuku
             // 
             this.FukuDbTypeCombo._BxWidth = 230;
-            this.FukuDbTypeCombo._Caption = AlneNix.MessageText.TransMsg(29164);
+            this.FukuDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
             this.FukuDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.FukuDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.FukuDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -2001,7 +2001,7 @@ namespace RaldaVel0
             // CmbDBTypeFuku
             // 
             this.FukuConnTypeCombo._BxWidth = 230;
-            this.FukuConnTypeCombo._Caption = AlneNix.MessageText.TransMsg(25979);
+            this.FukuConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
             this.FukuConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.FukuConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.FukuConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -2051,7 +2051,7 @@ namespace RaldaVel0
             this.TabPageFMRP.Padding = new System.Windows.Forms.Padding(3);
             this.TabPageFMRP.Size = new System.Drawing.Size(1073, 535);
             this.TabPageFMRP.TabIndex = 6;
-            this.TabPageFMRP.Text = AlneNix.MessageText.TransMsg(29614);
+            this.TabPageFMRP.Text = AlneNix.MessageTranslator.TransMsg(29614);
             this.TabPageFMRP.UseVisualStyleBackColor = true;
             // 
             // label5
@@ -2061,14 +2061,14 @@ namespace RaldaVel0
             this.ReCreateLabel3.Name = "label5";
             this.ReCreateLabel3.Size = new System.Drawing.Size(219, 29);
             this.ReCreateLabel3.TabIndex = 86;
-            this.ReCreateLabel3.Text = AlneNix.MessageText.TransMsg(35358);
+            this.ReCreateLabel3.Text = AlneNix.MessageTranslator.TransMsg(35358);
             // 
             // HeaderFMRP
             // 
             this.HeaderFMRP._AllUpOnClosing = false;
             this.HeaderFMRP._CanClose = true;
             this.HeaderFMRP._ColorBtn = true;
-            this.HeaderFMRP._HeaderText = AlneNix.MessageText.TransMsg(32227);
+            this.HeaderFMRP._HeaderText = AlneNix.MessageTranslator.TransMsg(32227);
             this.HeaderFMRP.ClickThrough = false;
             this.HeaderFMRP.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderFMRP.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -2085,13 +2085,13 @@ namespace RaldaVel0
             this.FmrpSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FmrpSaveButton.Name = "BtnConnectFMRP";
             this.FmrpSaveButton.Size = new System.Drawing.Size(35, 22);
-            this.FmrpSaveButton.Text = AlneNix.MessageText.TransMsg(4116);
+            this.FmrpSaveButton.Text = AlneNix.MessageTranslator.TransMsg(4116);
             this.FmrpSaveButton.Click += new System.EventHandler(this.TestFMRPConnection);
             // 
             // EdtServerFMRP
             // 
             this.ColumnBox.BoxWidth = 230;
-            this.ColumnBox._Caption = AlneNix.MessageText.TransMsg(6453);
+            this.ColumnBox._Caption = AlneNix.MessageTranslator.TransMsg(6453);
             this.ColumnBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2131,7 +2131,7 @@ namespace RaldaVel0
             // EdtDatabaseFMRP
             // 
             this.FmrpUserBox.BoxWidth = 230;
-            this.FmrpUserBox._Caption = AlneNix.MessageText.TransMsg(4128);
+            this.FmrpUserBox._Caption = AlneNix.MessageTranslator.TransMsg(4128);
             this.FmrpUserBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2171,7 +2171,7 @@ namespace RaldaVel0
             // EdtSchemaFMRP
             // 
             this.FmrpPasswordBox.BoxWidth = 230;
-            this.FmrpPasswordBox._Caption = AlneNix.MessageText.TransMsg(35356);
+            this.FmrpPasswordBox._Caption = AlneNix.MessageTranslator.TransMsg(35356);
             this.FmrpPasswordBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2211,7 +2211,7 @@ namespace RaldaVel0
             // EdtPasswordFMRP
             // 
             this.FmrpDatabaseBox.BoxWidth = 230;
-            this.FmrpDatabaseBox._Caption = AlneNix.MessageText.TransMsg(4107);
+            this.FmrpDatabaseBox._Caption = AlneNix.MessageTranslator.TransMsg(4107);
             this.FmrpDatabaseBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2233,7 +2233,7 @@ namespace RaldaVel0
             0}));
             this.FmrpDatabaseBox._PropertyName = "PasswordFMRP";
             this.FmrpDatabaseBox._RowCount = 0;
-            this.FmrpDatabaseBox._StrVal = AlneNix.MessageText.TransMsg(35357);
+            this.FmrpDatabaseBox._StrVal = AlneNix.MessageTranslator.TransMsg(35357);
             this.FmrpDatabaseBox._TBx0AnchorStyle = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.FmrpDatabaseBox.BackColor = System.Drawing.Color.Transparent;
             this.FmrpDatabaseBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
@@ -2252,7 +2252,7 @@ namespace RaldaVel0
             // EdtUserFMRP
             // 
             this.FmrpSchemaBox.BoxWidth = 230;
-            this.FmrpSchemaBox._Caption = AlneNix.MessageText.TransMsg(3923);
+            this.FmrpSchemaBox._Caption = AlneNix.MessageTranslator.TransMsg(3923);
             this.FmrpSchemaBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2292,7 +2292,7 @@ namespace RaldaVel0
             // CmbDBAuthFMRP
             // 
             this.FmrpDbTypeCombo._BxWidth = 230;
-            this.FmrpDbTypeCombo._Caption = AlneNix.MessageText.TransMsg(29164);
+            this.FmrpDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
             this.FmrpDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.FmrpDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.FmrpDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -2329,7 +2329,7 @@ namespace RaldaVel0
             // CmbDBTypeFMRP
             // 
             this.FmrpConnTypeCombo._BxWidth = 230;
-            this.FmrpConnTypeCombo._Caption = AlneNix.MessageText.TransMsg(25979);
+            this.FmrpConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
             this.FmrpConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
             this.FmrpConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.FmrpConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
@@ -2372,7 +2372,7 @@ namespace RaldaVel0
             this.DictTab.Padding = new System.Windows.Forms.Padding(3);
             this.DictTab.Size = new System.Drawing.Size(1073, 535);
             this.DictTab.TabIndex = 9;
-            this.DictTab.Text = AlneNix.MessageText.TransMsg(35333);
+            this.DictTab.Text = AlneNix.MessageTranslator.TransMsg(35333);
             this.DictTab.UseVisualStyleBackColor = true;
             // 
             // SPnlDict
@@ -2429,14 +2429,14 @@ namespace RaldaVel0
             this.DictFirstButton.Name = "bindingNavigatorAddNewItem1";
             this.DictFirstButton.RightToLeftAutoMirrorImage = true;
             this.DictFirstButton.Size = new System.Drawing.Size(23, 22);
-            this.DictFirstButton.Text = AlneNix.MessageText.TransMsg(35334);
+            this.DictFirstButton.Text = AlneNix.MessageTranslator.TransMsg(35334);
             // 
             // bindingNavigatorCountItem1
             // 
             this.DictPositionLabel.Name = "bindingNavigatorCountItem1";
             this.DictPositionLabel.Size = new System.Drawing.Size(29, 22);
             this.DictPositionLabel.Text = "/ {0}";
-            this.DictPositionLabel.ToolTipText = AlneNix.MessageText.TransMsg(35335);
+            this.DictPositionLabel.ToolTipText = AlneNix.MessageTranslator.TransMsg(35335);
             // 
             // bindingNavigatorDeleteItem1
             // 
@@ -2445,7 +2445,7 @@ namespace RaldaVel0
             this.DictPrevButton.Name = "bindingNavigatorDeleteItem1";
             this.DictPrevButton.RightToLeftAutoMirrorImage = true;
             this.DictPrevButton.Size = new System.Drawing.Size(23, 22);
-            this.DictPrevButton.Text = AlneNix.MessageText.TransMsg(623);
+            this.DictPrevButton.Text = AlneNix.MessageTranslator.TransMsg(623);
             // 
             // bindingNavigatorMoveFirstItem1
             // 
@@ -2454,7 +2454,7 @@ namespace RaldaVel0
             this.DictNextButton.Name = "bindingNavigatorMoveFirstItem1";
             this.DictNextButton.RightToLeftAutoMirrorImage = true;
             this.DictNextButton.Size = new System.Drawing.Size(23, 22);
-            this.DictNextButton.Text = AlneNix.MessageText.TransMsg(35336);
+            this.DictNextButton.Text = AlneNix.MessageTranslator.TransMsg(35336);
             // 
             // bindingNavigatorMovePreviousItem1
             // 
@@ -2463,7 +2463,7 @@ namespace RaldaVel0
             this.DictLastButton.Name = "bindingNavigatorMovePreviousItem1";
             this.DictLastButton.RightToLeftAutoMirrorImage = true;
             this.DictLastButton.Size = new System.Drawing.Size(23, 22);
-            this.DictLastButton.Text = AlneNix.MessageText.TransMsg(35337);
+            this.DictLastButton.Text = AlneNix.MessageTranslator.TransMsg(35337);
             // 
             // bindingNavigatorSeparator3
             // 
@@ -2472,12 +2472,12 @@ namespace RaldaVel0
             // 
             // bindingNavigatorPositionItem1
             // 
-            this.DictPageBox.AccessibleName = AlneNix.MessageText.TransMsg(6525);
+            this.DictPageBox.AccessibleName = AlneNix.MessageTranslator.TransMsg(6525);
             this.DictPageBox.AutoSize = false;
             this.DictPageBox.Name = "bindingNavigatorPositionItem1";
             this.DictPageBox.Size = new System.Drawing.Size(50, 19);
             this.DictPageBox.Text = "0";
-            this.DictPageBox.ToolTipText = AlneNix.MessageText.TransMsg(29083);
+            this.DictPageBox.ToolTipText = AlneNix.MessageTranslator.TransMsg(29083);
             // 
             // bindingNavigatorSeparator4
             // 
@@ -2491,7 +2491,7 @@ namespace RaldaVel0
             this.DictSaveButton.Name = "bindingNavigatorMoveNextItem1";
             this.DictSaveButton.RightToLeftAutoMirrorImage = true;
             this.DictSaveButton.Size = new System.Drawing.Size(23, 22);
-            this.DictSaveButton.Text = AlneNix.MessageText.TransMsg(35338);
+            this.DictSaveButton.Text = AlneNix.MessageTranslator.TransMsg(35338);
             // 
             // bindingNavigatorMoveLastItem1
             // 
@@ -2500,7 +2500,7 @@ namespace RaldaVel0
             this.DictCancelButton.Name = "bindingNavigatorMoveLastItem1";
             this.DictCancelButton.RightToLeftAutoMirrorImage = true;
             this.DictCancelButton.Size = new System.Drawing.Size(23, 22);
-            this.DictCancelButton.Text = AlneNix.MessageText.TransMsg(35339);
+            this.DictCancelButton.Text = AlneNix.MessageTranslator.TransMsg(35339);
             // 
             // bindingNavigatorSeparator5
             // 
@@ -2570,14 +2570,14 @@ namespace RaldaVel0
             this.DictBottomFirstButton.Name = "bindingNavigatorAddNewItem";
             this.DictBottomFirstButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomFirstButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomFirstButton.Text = AlneNix.MessageText.TransMsg(35334);
+            this.DictBottomFirstButton.Text = AlneNix.MessageTranslator.TransMsg(35334);
             // 
             // bindingNavigatorCountItem
             // 
             this.DictBottomPositionLabel.Name = "bindingNavigatorCountItem";
             this.DictBottomPositionLabel.Size = new System.Drawing.Size(29, 22);
             this.DictBottomPositionLabel.Text = "/ {0}";
-            this.DictBottomPositionLabel.ToolTipText = AlneNix.MessageText.TransMsg(35335);
+            this.DictBottomPositionLabel.ToolTipText = AlneNix.MessageTranslator.TransMsg(35335);
             // 
             // bindingNavigatorDeleteItem
             // 
@@ -2586,7 +2586,7 @@ namespace RaldaVel0
             this.DictBottomPrevButton.Name = "bindingNavigatorDeleteItem";
             this.DictBottomPrevButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomPrevButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomPrevButton.Text = AlneNix.MessageText.TransMsg(623);
+            this.DictBottomPrevButton.Text = AlneNix.MessageTranslator.TransMsg(623);
             // 
             // bindingNavigatorMoveFirstItem
             // 
@@ -2595,7 +2595,7 @@ namespace RaldaVel0
             this.DictBottomNextButton.Name = "bindingNavigatorMoveFirstItem";
             this.DictBottomNextButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomNextButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomNextButton.Text = AlneNix.MessageText.TransMsg(35336);
+            this.DictBottomNextButton.Text = AlneNix.MessageTranslator.TransMsg(35336);
             // 
             // bindingNavigatorMovePreviousItem
             // 
@@ -2604,7 +2604,7 @@ namespace RaldaVel0
             this.DictBottomLastButton.Name = "bindingNavigatorMovePreviousItem";
             this.DictBottomLastButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomLastButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomLastButton.Text = AlneNix.MessageText.TransMsg(35337);
+            this.DictBottomLastButton.Text = AlneNix.MessageTranslator.TransMsg(35337);
             // 
             // bindingNavigatorSeparator
             // 
@@ -2613,12 +2613,12 @@ namespace RaldaVel0
             // 
             // bindingNavigatorPositionItem
             // 
-            this.DictBottomPageBox.AccessibleName = AlneNix.MessageText.TransMsg(6525);
+            this.DictBottomPageBox.AccessibleName = AlneNix.MessageTranslator.TransMsg(6525);
             this.DictBottomPageBox.AutoSize = false;
             this.DictBottomPageBox.Name = "bindingNavigatorPositionItem";
             this.DictBottomPageBox.Size = new System.Drawing.Size(50, 19);
             this.DictBottomPageBox.Text = "0";
-            this.DictBottomPageBox.ToolTipText = AlneNix.MessageText.TransMsg(29083);
+            this.DictBottomPageBox.ToolTipText = AlneNix.MessageTranslator.TransMsg(29083);
             // 
             // bindingNavigatorSeparator1
             // 
@@ -2632,7 +2632,7 @@ namespace RaldaVel0
             this.DictBottomSaveButton.Name = "bindingNavigatorMoveNextItem";
             this.DictBottomSaveButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomSaveButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomSaveButton.Text = AlneNix.MessageText.TransMsg(35338);
+            this.DictBottomSaveButton.Text = AlneNix.MessageTranslator.TransMsg(35338);
             // 
             // bindingNavigatorMoveLastItem
             // 
@@ -2641,7 +2641,7 @@ namespace RaldaVel0
             this.DictBottomCancelButton.Name = "bindingNavigatorMoveLastItem";
             this.DictBottomCancelButton.RightToLeftAutoMirrorImage = true;
             this.DictBottomCancelButton.Size = new System.Drawing.Size(23, 22);
-            this.DictBottomCancelButton.Text = AlneNix.MessageText.TransMsg(35339);
+            this.DictBottomCancelButton.Text = AlneNix.MessageTranslator.TransMsg(35339);
             // 
             // bindingNavigatorSeparator2
             // 
@@ -2681,7 +2681,7 @@ namespace RaldaVel0
             this.HeaderDict._AllUpOnClosing = false;
             this.HeaderDict._CanClose = true;
             this.HeaderDict._ColorBtn = true;
-            this.HeaderDict._HeaderText = AlneNix.MessageText.TransMsg(35342);
+            this.HeaderDict._HeaderText = AlneNix.MessageTranslator.TransMsg(35342);
             this.HeaderDict.ClickThrough = false;
             this.HeaderDict.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderDict.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -2705,7 +2705,7 @@ namespace RaldaVel0
             this.DictSearchButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DictSearchButton.Name = "BtnMDB";
             this.DictSearchButton.Size = new System.Drawing.Size(61, 22);
-            this.DictSearchButton.Text = AlneNix.MessageText.TransMsg(35296);
+            this.DictSearchButton.Text = AlneNix.MessageTranslator.TransMsg(35296);
             this.DictSearchButton.Click += new System.EventHandler(this.OnConnectDbFileClick);
             // 
             // EditMDB
@@ -2713,7 +2713,7 @@ namespace RaldaVel0
             this.DatabasePathBox.Name = "EditMDB";
             this.DatabasePathBox.Size = new System.Drawing.Size(100, 25);
             this.DatabasePathBox.Text = "Trans40.mdb";
-            this.DatabasePathBox.ToolTipText = AlneNix.MessageText.TransMsg(35343);
+            this.DatabasePathBox.ToolTipText = AlneNix.MessageTranslator.TransMsg(35343);
             // 
             // BtnSearch
             // 
@@ -2721,7 +2721,7 @@ namespace RaldaVel0
             this.DictAddButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DictAddButton.Name = "BtnSearch";
             this.DictAddButton.Size = new System.Drawing.Size(23, 22);
-            this.DictAddButton.ToolTipText = AlneNix.MessageText.TransMsg(35344);
+            this.DictAddButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(35344);
             this.DictAddButton.Click += new System.EventHandler(this.OnBrowseDbFileClick);
             // 
             // DDBtnSelect
@@ -2737,43 +2737,43 @@ namespace RaldaVel0
             this.DictMenuDropDown.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DictMenuDropDown.Name = "DDBtnSelect";
             this.DictMenuDropDown.Size = new System.Drawing.Size(126, 22);
-            this.DictMenuDropDown.Text = AlneNix.MessageText.TransMsg(35345);
-            this.DictMenuDropDown.ToolTipText = AlneNix.MessageText.TransMsg(35346);
+            this.DictMenuDropDown.Text = AlneNix.MessageTranslator.TransMsg(35345);
+            this.DictMenuDropDown.ToolTipText = AlneNix.MessageTranslator.TransMsg(35346);
             // 
             // DDBtnEng
             // 
             this.DictMenuItemImport.CheckOnClick = true;
             this.DictMenuItemImport.Name = "DDBtnEng";
             this.DictMenuItemImport.Size = new System.Drawing.Size(154, 22);
-            this.DictMenuItemImport.Text = AlneNix.MessageText.TransMsg(35199);
+            this.DictMenuItemImport.Text = AlneNix.MessageTranslator.TransMsg(35199);
             // 
             // DDBtnChn
             // 
             this.DictMenuItemExport.CheckOnClick = true;
             this.DictMenuItemExport.Name = "DDBtnChn";
             this.DictMenuItemExport.Size = new System.Drawing.Size(154, 22);
-            this.DictMenuItemExport.Text = AlneNix.MessageText.TransMsg(35200);
+            this.DictMenuItemExport.Text = AlneNix.MessageTranslator.TransMsg(35200);
             // 
             // DDBtnTrd
             // 
             this.DictMenuItemCopy.CheckOnClick = true;
             this.DictMenuItemCopy.Name = "DDBtnTrd";
             this.DictMenuItemCopy.Size = new System.Drawing.Size(154, 22);
-            this.DictMenuItemCopy.Text = AlneNix.MessageText.TransMsg(35201);
+            this.DictMenuItemCopy.Text = AlneNix.MessageTranslator.TransMsg(35201);
             // 
             // DDBtnVtn
             // 
             this.DictMenuItemPaste.CheckOnClick = true;
             this.DictMenuItemPaste.Name = "DDBtnVtn";
             this.DictMenuItemPaste.Size = new System.Drawing.Size(154, 22);
-            this.DictMenuItemPaste.Text = AlneNix.MessageText.TransMsg(35202);
+            this.DictMenuItemPaste.Text = AlneNix.MessageTranslator.TransMsg(35202);
             // 
             // DDBtnJpn
             // 
             this.FieldMenuItem.CheckOnClick = true;
             this.FieldMenuItem.Name = "DDBtnJpn";
             this.FieldMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.FieldMenuItem.Text = AlneNix.MessageText.TransMsg(35559);
+            this.FieldMenuItem.Text = AlneNix.MessageTranslator.TransMsg(35559);
             // 
             // BtnCopy
             // 
@@ -2781,8 +2781,8 @@ namespace RaldaVel0
             this.DictEditButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DictEditButton.Name = "BtnCopy";
             this.DictEditButton.Size = new System.Drawing.Size(35, 22);
-            this.DictEditButton.Text = AlneNix.MessageText.TransMsg(3820);
-            this.DictEditButton.ToolTipText = AlneNix.MessageText.TransMsg(35347);
+            this.DictEditButton.Text = AlneNix.MessageTranslator.TransMsg(3820);
+            this.DictEditButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(35347);
             this.DictEditButton.Click += new System.EventHandler(this.OnImportClick);
             // 
             // BtnMent
@@ -2791,8 +2791,8 @@ namespace RaldaVel0
             this.FieldToolButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldToolButton1.Name = "BtnMent";
             this.FieldToolButton1.Size = new System.Drawing.Size(64, 22);
-            this.FieldToolButton1.Text = AlneNix.MessageText.TransMsg(35348);
-            this.FieldToolButton1.ToolTipText = AlneNix.MessageText.TransMsg(35349);
+            this.FieldToolButton1.Text = AlneNix.MessageTranslator.TransMsg(35348);
+            this.FieldToolButton1.ToolTipText = AlneNix.MessageTranslator.TransMsg(35349);
             this.FieldToolButton1.Click += new System.EventHandler(this.OnRebuildClick);
             // 
             // BtnDict
@@ -2801,8 +2801,8 @@ namespace RaldaVel0
             this.DictDeleteButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DictDeleteButton.Name = "BtnDict";
             this.DictDeleteButton.Size = new System.Drawing.Size(50, 22);
-            this.DictDeleteButton.Text = AlneNix.MessageText.TransMsg(35350);
-            this.DictDeleteButton.ToolTipText = AlneNix.MessageText.TransMsg(35351);
+            this.DictDeleteButton.Text = AlneNix.MessageTranslator.TransMsg(35350);
+            this.DictDeleteButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(35351);
             this.DictDeleteButton.Click += new System.EventHandler(this.OnLoadDictClick);
             // 
             // BtnShuusei
@@ -2812,8 +2812,8 @@ namespace RaldaVel0
             this.DebugButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DebugButton.Name = "BtnShuusei";
             this.DebugButton.Size = new System.Drawing.Size(61, 22);
-            this.DebugButton.Text = AlneNix.MessageText.TransMsg(35352);
-            this.DebugButton.ToolTipText = AlneNix.MessageText.TransMsg(35353);
+            this.DebugButton.Text = AlneNix.MessageTranslator.TransMsg(35352);
+            this.DebugButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(35353);
             this.DebugButton.Visible = false;
             this.DebugButton.Click += new System.EventHandler(this.OnWriteBackClick);
             // 
@@ -2833,13 +2833,13 @@ namespace RaldaVel0
             this.FieldAddTab.Padding = new System.Windows.Forms.Padding(3);
             this.FieldAddTab.Size = new System.Drawing.Size(1073, 535);
             this.FieldAddTab.TabIndex = 10;
-            this.FieldAddTab.Text = AlneNix.MessageText.TransMsg(38972);
+            this.FieldAddTab.Text = AlneNix.MessageTranslator.TransMsg(38972);
             this.FieldAddTab.UseVisualStyleBackColor = true;
             // 
             // EdtPeriod
             // 
             this.SnapshotServerBox.BoxWidth = 170;
-            this.SnapshotServerBox._Caption = AlneNix.MessageText.TransMsg(4183);
+            this.SnapshotServerBox._Caption = AlneNix.MessageTranslator.TransMsg(4183);
             this.SnapshotServerBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -2884,7 +2884,7 @@ namespace RaldaVel0
             this.ReCreateNoteLabel.Name = "label2";
             this.ReCreateNoteLabel.Size = new System.Drawing.Size(455, 12);
             this.ReCreateNoteLabel.TabIndex = 23;
-            this.ReCreateNoteLabel.Text = AlneNix.MessageText.TransMsg(40466);
+            this.ReCreateNoteLabel.Text = AlneNix.MessageTranslator.TransMsg(40466);
             // 
             // LblAddTbl
             // 
@@ -2893,7 +2893,7 @@ namespace RaldaVel0
             this.FieldAddDefaultLabel.Name = "LblAddTbl";
             this.FieldAddDefaultLabel.Size = new System.Drawing.Size(101, 12);
             this.FieldAddDefaultLabel.TabIndex = 22;
-            this.FieldAddDefaultLabel.Text = AlneNix.MessageText.TransMsg(38973);
+            this.FieldAddDefaultLabel.Text = AlneNix.MessageTranslator.TransMsg(38973);
             // 
             // TxtAddFld
             // 
@@ -2904,14 +2904,14 @@ namespace RaldaVel0
             this.FieldAddDefaultBox.Size = new System.Drawing.Size(581, 19);
             this.FieldAddDefaultBox.TabIndex = 21;
             this.FieldAddDefaultBox.TabStop = false;
-            this.FieldAddDefaultBox.Text = AlneNix.MessageText.TransMsg(40080);
+            this.FieldAddDefaultBox.Text = AlneNix.MessageTranslator.TransMsg(40080);
             // 
             // HeaderFieldAdd
             // 
             this.HeaderFieldAdd._AllUpOnClosing = false;
             this.HeaderFieldAdd._CanClose = true;
             this.HeaderFieldAdd._ColorBtn = true;
-            this.HeaderFieldAdd._HeaderText = AlneNix.MessageText.TransMsg(38975);
+            this.HeaderFieldAdd._HeaderText = AlneNix.MessageTranslator.TransMsg(38975);
             this.HeaderFieldAdd.ClickThrough = false;
             this.HeaderFieldAdd.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderFieldAdd.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -2933,7 +2933,7 @@ namespace RaldaVel0
             this.FieldAddSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldAddSaveButton.Name = "BtnAddField";
             this.FieldAddSaveButton.Size = new System.Drawing.Size(76, 22);
-            this.FieldAddSaveButton.Text = AlneNix.MessageText.TransMsg(38972);
+            this.FieldAddSaveButton.Text = AlneNix.MessageTranslator.TransMsg(38972);
             this.FieldAddSaveButton.Click += new System.EventHandler(this.OnAddFieldClick);
             // 
             // toolStripLabel4
@@ -2949,8 +2949,8 @@ namespace RaldaVel0
             this.FieldAddRunButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldAddRunButton.Name = "BtnClear";
             this.FieldAddRunButton.Size = new System.Drawing.Size(59, 22);
-            this.FieldAddRunButton.Text = AlneNix.MessageText.TransMsg(26223);
-            this.FieldAddRunButton.ToolTipText = AlneNix.MessageText.TransMsg(40036);
+            this.FieldAddRunButton.Text = AlneNix.MessageTranslator.TransMsg(26223);
+            this.FieldAddRunButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40036);
             this.FieldAddRunButton.Click += new System.EventHandler(this.OnClearSelectionClick);
             // 
             // toolStripLabel5
@@ -2962,7 +2962,7 @@ namespace RaldaVel0
             // EdtKetasuu
             // 
             this.FieldAddSizeBox.BoxWidth = 170;
-            this.FieldAddSizeBox._Caption = AlneNix.MessageText.TransMsg(38977);
+            this.FieldAddSizeBox._Caption = AlneNix.MessageTranslator.TransMsg(38977);
             this.FieldAddSizeBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -3002,9 +3002,9 @@ namespace RaldaVel0
             // 
             // RadioFieldType
             // 
-            this.FieldAddTypeRadio._Caption = AlneNix.MessageText.TransMsg(38978);
+            this.FieldAddTypeRadio._Caption = AlneNix.MessageTranslator.TransMsg(38978);
             this.FieldAddTypeRadio._ItemIndex = 0;
-            this.FieldAddTypeRadio._Items = AlneNix.MessageText.TransMsg(38979);
+            this.FieldAddTypeRadio._Items = AlneNix.MessageTranslator.TransMsg(38979);
             this.FieldAddTypeRadio._PropertyName = null;
             this.FieldAddTypeRadio._UseSSBinding = false;
             this.FieldAddTypeRadio.Location = new System.Drawing.Point(29, 47);
@@ -3012,7 +3012,7 @@ namespace RaldaVel0
             this.FieldAddTypeRadio.Size = new System.Drawing.Size(290, 75);
             this.FieldAddTypeRadio.TabIndex = 3;
             this.FieldAddTypeRadio.TabStop = false;
-            this.FieldAddTypeRadio.Text = AlneNix.MessageText.TransMsg(38978);
+            this.FieldAddTypeRadio.Text = AlneNix.MessageTranslator.TransMsg(38978);
             this.FieldAddTypeRadio.YokoNarabi = false;
             this.FieldAddTypeRadio.On_Click += new Inventory.FieldModeBox.Click(this.OnFieldTypeChanged);
             // 
@@ -3030,7 +3030,7 @@ namespace RaldaVel0
             // EdtField
             // 
             this.FieldAddNameBox.BoxWidth = 170;
-            this.FieldAddNameBox._Caption = AlneNix.MessageText.TransMsg(38980);
+            this.FieldAddNameBox._Caption = AlneNix.MessageTranslator.TransMsg(38980);
             this.FieldAddNameBox._DefNum = (new decimal(new int[] {
             0,
             0,
@@ -3081,7 +3081,7 @@ namespace RaldaVel0
             this.FieldDelTab.Padding = new System.Windows.Forms.Padding(3);
             this.FieldDelTab.Size = new System.Drawing.Size(1073, 535);
             this.FieldDelTab.TabIndex = 11;
-            this.FieldDelTab.Text = AlneNix.MessageText.TransMsg(38983);
+            this.FieldDelTab.Text = AlneNix.MessageTranslator.TransMsg(38983);
             this.FieldDelTab.UseVisualStyleBackColor = true;
             // 
             // TxtDelFld
@@ -3092,7 +3092,7 @@ namespace RaldaVel0
             this.FieldDelNameBox.Size = new System.Drawing.Size(530, 19);
             this.FieldDelNameBox.TabIndex = 25;
             this.FieldDelNameBox.TabStop = false;
-            this.FieldDelNameBox.Text = AlneNix.MessageText.TransMsg(38984);
+            this.FieldDelNameBox.Text = AlneNix.MessageTranslator.TransMsg(38984);
             // 
             // LblDelFld
             // 
@@ -3101,7 +3101,7 @@ namespace RaldaVel0
             this.FieldDelNameLabel.Name = "LblDelFld";
             this.FieldDelNameLabel.Size = new System.Drawing.Size(171, 12);
             this.FieldDelNameLabel.TabIndex = 23;
-            this.FieldDelNameLabel.Text = AlneNix.MessageText.TransMsg(38985);
+            this.FieldDelNameLabel.Text = AlneNix.MessageTranslator.TransMsg(38985);
             // 
             // LblDelTbl
             // 
@@ -3110,14 +3110,14 @@ namespace RaldaVel0
             this.FieldDelTypeLabel.Name = "LblDelTbl";
             this.FieldDelTypeLabel.Size = new System.Drawing.Size(101, 12);
             this.FieldDelTypeLabel.TabIndex = 22;
-            this.FieldDelTypeLabel.Text = AlneNix.MessageText.TransMsg(38986);
+            this.FieldDelTypeLabel.Text = AlneNix.MessageTranslator.TransMsg(38986);
             // 
             // HeaderFieldDel
             // 
             this.HeaderFieldDel._AllUpOnClosing = false;
             this.HeaderFieldDel._CanClose = true;
             this.HeaderFieldDel._ColorBtn = true;
-            this.HeaderFieldDel._HeaderText = AlneNix.MessageText.TransMsg(38975);
+            this.HeaderFieldDel._HeaderText = AlneNix.MessageTranslator.TransMsg(38975);
             this.HeaderFieldDel.ClickThrough = false;
             this.HeaderFieldDel.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderFieldDel.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -3138,7 +3138,7 @@ namespace RaldaVel0
             this.FieldDelSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldDelSaveButton.Name = "BtnFieldDel";
             this.FieldDelSaveButton.Size = new System.Drawing.Size(76, 22);
-            this.FieldDelSaveButton.Text = AlneNix.MessageText.TransMsg(38983);
+            this.FieldDelSaveButton.Text = AlneNix.MessageTranslator.TransMsg(38983);
             this.FieldDelSaveButton.Click += new System.EventHandler(this.DropColumns);
             // 
             // toolStripLabel7
@@ -3154,8 +3154,8 @@ namespace RaldaVel0
             this.FieldDelRunButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.FieldDelRunButton.Name = "BtnDelClear";
             this.FieldDelRunButton.Size = new System.Drawing.Size(59, 22);
-            this.FieldDelRunButton.Text = AlneNix.MessageText.TransMsg(26223);
-            this.FieldDelRunButton.ToolTipText = AlneNix.MessageText.TransMsg(40036);
+            this.FieldDelRunButton.Text = AlneNix.MessageTranslator.TransMsg(26223);
+            this.FieldDelRunButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40036);
             this.FieldDelRunButton.Click += new System.EventHandler(this.OnClearTargetClick);
             // 
             // DelFieldList
@@ -3196,7 +3196,7 @@ namespace RaldaVel0
             this.ReCreateTab.Padding = new System.Windows.Forms.Padding(3);
             this.ReCreateTab.Size = new System.Drawing.Size(1073, 535);
             this.ReCreateTab.TabIndex = 12;
-            this.ReCreateTab.Text = AlneNix.MessageText.TransMsg(40030);
+            this.ReCreateTab.Text = AlneNix.MessageTranslator.TransMsg(40030);
             this.ReCreateTab.UseVisualStyleBackColor = true;
             // 
             // LblFusokuSeiyaku
@@ -3206,7 +3206,7 @@ namespace RaldaVel0
             this.ReCreateSourceLabel.Name = "LblFusokuSeiyaku";
             this.ReCreateSourceLabel.Size = new System.Drawing.Size(111, 12);
             this.ReCreateSourceLabel.TabIndex = 33;
-            this.ReCreateSourceLabel.Text = AlneNix.MessageText.TransMsg(40031);
+            this.ReCreateSourceLabel.Text = AlneNix.MessageTranslator.TransMsg(40031);
             // 
             // LblFusokuIndex
             // 
@@ -3215,7 +3215,7 @@ namespace RaldaVel0
             this.ReCreateTargetLabel.Name = "LblFusokuIndex";
             this.ReCreateTargetLabel.Size = new System.Drawing.Size(139, 12);
             this.ReCreateTargetLabel.TabIndex = 32;
-            this.ReCreateTargetLabel.Text = AlneNix.MessageText.TransMsg(40032);
+            this.ReCreateTargetLabel.Text = AlneNix.MessageTranslator.TransMsg(40032);
             // 
             // FusokuSeiyakuList
             // 
@@ -3244,14 +3244,14 @@ namespace RaldaVel0
             this.ReCreateInfoLabel.Name = "LblTable";
             this.ReCreateInfoLabel.Size = new System.Drawing.Size(77, 12);
             this.ReCreateInfoLabel.TabIndex = 23;
-            this.ReCreateInfoLabel.Text = AlneNix.MessageText.TransMsg(40033);
+            this.ReCreateInfoLabel.Text = AlneNix.MessageTranslator.TransMsg(40033);
             // 
             // HeaderReCreate
             // 
             this.HeaderReCreate._AllUpOnClosing = false;
             this.HeaderReCreate._CanClose = false;
             this.HeaderReCreate._ColorBtn = false;
-            this.HeaderReCreate._HeaderText = AlneNix.MessageText.TransMsg(40034);
+            this.HeaderReCreate._HeaderText = AlneNix.MessageTranslator.TransMsg(40034);
             this.HeaderReCreate.ClickThrough = false;
             this.HeaderReCreate.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.HeaderReCreate.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -3277,7 +3277,7 @@ namespace RaldaVel0
             this.ReCreateSaveButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateSaveButton.Name = "SelectAllTable";
             this.ReCreateSaveButton.Size = new System.Drawing.Size(83, 22);
-            this.ReCreateSaveButton.Text = AlneNix.MessageText.TransMsg(40035);
+            this.ReCreateSaveButton.Text = AlneNix.MessageTranslator.TransMsg(40035);
             this.ReCreateSaveButton.Click += new System.EventHandler(this.CheckAllAllTables);
             // 
             // BtnTableClear
@@ -3286,8 +3286,8 @@ namespace RaldaVel0
             this.ReCreateRefreshButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateRefreshButton.Name = "BtnTableClear";
             this.ReCreateRefreshButton.Size = new System.Drawing.Size(59, 22);
-            this.ReCreateRefreshButton.Text = AlneNix.MessageText.TransMsg(26223);
-            this.ReCreateRefreshButton.ToolTipText = AlneNix.MessageText.TransMsg(40036);
+            this.ReCreateRefreshButton.Text = AlneNix.MessageTranslator.TransMsg(26223);
+            this.ReCreateRefreshButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40036);
             this.ReCreateRefreshButton.Click += new System.EventHandler(this.UncheckAllAllTables);
             // 
             // toolStripLabel8
@@ -3302,8 +3302,8 @@ namespace RaldaVel0
             this.ReCreateStopButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateStopButton.Name = "ReCreateIndex";
             this.ReCreateStopButton.Size = new System.Drawing.Size(100, 22);
-            this.ReCreateStopButton.Text = AlneNix.MessageText.TransMsg(40037);
-            this.ReCreateStopButton.ToolTipText = AlneNix.MessageText.TransMsg(40038);
+            this.ReCreateStopButton.Text = AlneNix.MessageTranslator.TransMsg(40037);
+            this.ReCreateStopButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40038);
             this.ReCreateStopButton.Click += new System.EventHandler(this.RecreateIndexes);
             // 
             // toolStripLabel6
@@ -3318,8 +3318,8 @@ namespace RaldaVel0
             this.ReCreateRunButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateRunButton.Name = "ReCreateSeiyaku";
             this.ReCreateRunButton.Size = new System.Drawing.Size(71, 22);
-            this.ReCreateRunButton.Text = AlneNix.MessageText.TransMsg(40039);
-            this.ReCreateRunButton.ToolTipText = AlneNix.MessageText.TransMsg(40040);
+            this.ReCreateRunButton.Text = AlneNix.MessageTranslator.TransMsg(40039);
+            this.ReCreateRunButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40040);
             this.ReCreateRunButton.Click += new System.EventHandler(this.DropCheckConstraints);
             // 
             // toolStripLabel9
@@ -3334,8 +3334,8 @@ namespace RaldaVel0
             this.ReCreateLogButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.ReCreateLogButton.Name = "BtnShowFusoku";
             this.ReCreateLogButton.Size = new System.Drawing.Size(142, 22);
-            this.ReCreateLogButton.Text = AlneNix.MessageText.TransMsg(40041);
-            this.ReCreateLogButton.ToolTipText = AlneNix.MessageText.TransMsg(40042);
+            this.ReCreateLogButton.Text = AlneNix.MessageTranslator.TransMsg(40041);
+            this.ReCreateLogButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(40042);
             this.ReCreateLogButton.Click += new System.EventHandler(this.ListMissingIndexes);
             // 
             // ReCreateTableList
@@ -3356,7 +3356,7 @@ namespace RaldaVel0
             this.VersionTab.Name = "TabFieldMent";
             this.VersionTab.Size = new System.Drawing.Size(1073, 535);
             this.VersionTab.TabIndex = 13;
-            this.VersionTab.Text = AlneNix.MessageText.TransMsg(46416);
+            this.VersionTab.Text = AlneNix.MessageTranslator.TransMsg(46416);
             this.VersionTab.UseVisualStyleBackColor = true;
             // 
             // splitContainerFieldDataMent
@@ -3406,7 +3406,7 @@ namespace RaldaVel0
             this.OptionTabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.OptionTabPage1.Size = new System.Drawing.Size(1065, 498);
             this.OptionTabPage1.TabIndex = 0;
-            this.OptionTabPage1.Text = AlneNix.MessageText.TransMsg(42106);
+            this.OptionTabPage1.Text = AlneNix.MessageTranslator.TransMsg(42106);
             this.OptionTabPage1.UseVisualStyleBackColor = true;
             // 
             // BtnAddFieldForLogTbl
@@ -3415,7 +3415,7 @@ namespace RaldaVel0
             this.VersionUpdateButton.Name = "BtnAddFieldForLogTbl";
             this.VersionUpdateButton.Size = new System.Drawing.Size(240, 23);
             this.VersionUpdateButton.TabIndex = 71;
-            this.VersionUpdateButton.Text = AlneNix.MessageText.TransMsg(41924);
+            this.VersionUpdateButton.Text = AlneNix.MessageTranslator.TransMsg(41924);
             this.VersionUpdateButton.UseVisualStyleBackColor = true;
             this.VersionUpdateButton.Click += new System.EventHandler(this.RecreateLogTables);
             // 
@@ -3426,7 +3426,7 @@ namespace RaldaVel0
             this.SnapshotStatusLabel.Name = "label16";
             this.SnapshotStatusLabel.Size = new System.Drawing.Size(749, 100);
             this.SnapshotStatusLabel.TabIndex = 80;
-            this.SnapshotStatusLabel.Text = AlneNix.MessageText.TransMsg(46520);
+            this.SnapshotStatusLabel.Text = AlneNix.MessageTranslator.TransMsg(46520);
             // 
             // BtnSetLengthInputdate
             // 
@@ -3434,7 +3434,7 @@ namespace RaldaVel0
             this.VersionCheckButton.Name = "BtnSetLengthInputdate";
             this.VersionCheckButton.Size = new System.Drawing.Size(240, 23);
             this.VersionCheckButton.TabIndex = 70;
-            this.VersionCheckButton.Text = AlneNix.MessageText.TransMsg(42109);
+            this.VersionCheckButton.Text = AlneNix.MessageTranslator.TransMsg(42109);
             this.VersionCheckButton.UseVisualStyleBackColor = true;
             this.VersionCheckButton.Click += new System.EventHandler(this.OnRunTableCheckAllClick);
             // 
@@ -3444,7 +3444,7 @@ namespace RaldaVel0
             this.SnapshotOffButton.Name = "BtnAlterColumnXEFld";
             this.SnapshotOffButton.Size = new System.Drawing.Size(240, 23);
             this.SnapshotOffButton.TabIndex = 79;
-            this.SnapshotOffButton.Text = AlneNix.MessageText.TransMsg(46282);
+            this.SnapshotOffButton.Text = AlneNix.MessageTranslator.TransMsg(46282);
             this.SnapshotOffButton.UseVisualStyleBackColor = true;
             this.SnapshotOffButton.Click += new System.EventHandler(this.ConvertNtextColumns);
             // 
@@ -3455,7 +3455,7 @@ namespace RaldaVel0
             this.VersionLabel1.Name = "label6";
             this.VersionLabel1.Size = new System.Drawing.Size(426, 12);
             this.VersionLabel1.TabIndex = 72;
-            this.VersionLabel1.Text = AlneNix.MessageText.TransMsg(41926);
+            this.VersionLabel1.Text = AlneNix.MessageTranslator.TransMsg(41926);
             // 
             // label15
             // 
@@ -3464,7 +3464,7 @@ namespace RaldaVel0
             this.SnapshotLabel.Name = "label15";
             this.SnapshotLabel.Size = new System.Drawing.Size(426, 52);
             this.SnapshotLabel.TabIndex = 78;
-            this.SnapshotLabel.Text = AlneNix.MessageText.TransMsg(45744);
+            this.SnapshotLabel.Text = AlneNix.MessageTranslator.TransMsg(45744);
             // 
             // label7
             // 
@@ -3473,7 +3473,7 @@ namespace RaldaVel0
             this.VersionLabel3.Name = "label7";
             this.VersionLabel3.Size = new System.Drawing.Size(426, 12);
             this.VersionLabel3.TabIndex = 73;
-            this.VersionLabel3.Text = AlneNix.MessageText.TransMsg(42108);
+            this.VersionLabel3.Text = AlneNix.MessageTranslator.TransMsg(42108);
             // 
             // BtnSetLengthXEFld
             // 
@@ -3481,7 +3481,7 @@ namespace RaldaVel0
             this.SnapshotOnButton.Name = "BtnSetLengthXEFld";
             this.SnapshotOnButton.Size = new System.Drawing.Size(240, 23);
             this.SnapshotOnButton.TabIndex = 77;
-            this.SnapshotOnButton.Text = AlneNix.MessageText.TransMsg(45745);
+            this.SnapshotOnButton.Text = AlneNix.MessageTranslator.TransMsg(45745);
             this.SnapshotOnButton.UseVisualStyleBackColor = true;
             this.SnapshotOnButton.Click += new System.EventHandler(this.AlterFieldColumns);
             // 
@@ -3492,7 +3492,7 @@ namespace RaldaVel0
             this.VersionLabel2.Name = "label11";
             this.VersionLabel2.Size = new System.Drawing.Size(426, 12);
             this.VersionLabel2.TabIndex = 74;
-            this.VersionLabel2.Text = AlneNix.MessageText.TransMsg(42107);
+            this.VersionLabel2.Text = AlneNix.MessageTranslator.TransMsg(42107);
             // 
             // label12
             // 
@@ -3501,7 +3501,7 @@ namespace RaldaVel0
             this.VersionLabel4.Name = "label12";
             this.VersionLabel4.Size = new System.Drawing.Size(445, 12);
             this.VersionLabel4.TabIndex = 76;
-            this.VersionLabel4.Text = AlneNix.MessageText.TransMsg(42158);
+            this.VersionLabel4.Text = AlneNix.MessageTranslator.TransMsg(42158);
             // 
             // BtnAddFieldForZold
             // 
@@ -3509,7 +3509,7 @@ namespace RaldaVel0
             this.AutoStatsOnButton.Name = "BtnAddFieldForZold";
             this.AutoStatsOnButton.Size = new System.Drawing.Size(240, 23);
             this.AutoStatsOnButton.TabIndex = 75;
-            this.AutoStatsOnButton.Text = AlneNix.MessageText.TransMsg(42160);
+            this.AutoStatsOnButton.Text = AlneNix.MessageTranslator.TransMsg(42160);
             this.AutoStatsOnButton.UseVisualStyleBackColor = true;
             this.AutoStatsOnButton.Click += new System.EventHandler(this.ListColumnDifferences);
             // 
@@ -3522,7 +3522,7 @@ namespace RaldaVel0
             this.OptionTabPage2.Padding = new System.Windows.Forms.Padding(3);
             this.OptionTabPage2.Size = new System.Drawing.Size(1065, 498);
             this.OptionTabPage2.TabIndex = 1;
-            this.OptionTabPage2.Text = AlneNix.MessageText.TransMsg(46417);
+            this.OptionTabPage2.Text = AlneNix.MessageTranslator.TransMsg(46417);
             this.OptionTabPage2.UseVisualStyleBackColor = true;
             // 
             // label17
@@ -3540,7 +3540,7 @@ namespace RaldaVel0
             this.OptionButton.Name = "BtnMentSActADTimeOfMinusJitu";
             this.OptionButton.Size = new System.Drawing.Size(240, 23);
             this.OptionButton.TabIndex = 80;
-            this.OptionButton.Text = AlneNix.MessageText.TransMsg(46418);
+            this.OptionButton.Text = AlneNix.MessageTranslator.TransMsg(46418);
             this.OptionButton.UseVisualStyleBackColor = true;
             this.OptionButton.Click += new System.EventHandler(this.RunTimeAdjustment);
             // 
@@ -3552,7 +3552,7 @@ namespace RaldaVel0
             this.Controls.Add(this.TabContDB);
             this.KeyPreview = true;
             this.Name = "DBSettingForm";
-            this.Text = AlneNix.MessageText.TransMsg(32228);
+            this.Text = AlneNix.MessageTranslator.TransMsg(32228);
             this.Load += new System.EventHandler(this.InitializeForm);
             this.Shown += new System.EventHandler(this.SelectDefaultOption);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnShortcutKeyDown);

@@ -10,7 +10,7 @@ namespace RaldaVel0
     /// <summary>
     /// データベースツールのメインフォーム
     /// </summary>
-    public partial class DBTool : Form
+    public partial class NSPgHOJUUFtce : Form
     {
         /// <summary>
         /// Returns the localized label for a table kind. Kinds with no case fall back to formTitle,
@@ -21,69 +21,69 @@ namespace RaldaVel0
             String Str = formTitle;
             switch (TableKind)
             {
-                case AlneNix.TTableKind.System: { Str = MessageText.TransMsg(3395); break; }
+                case AlneNix.TTableKind.System: { Str = MessageTranslator.TransMsg(3395); break; }
 
-                case AlneNix.TTableKind.LicenseKanri: { Str = MessageText.TransMsg(31807); break; }
+                case AlneNix.TTableKind.LicenseKanri: { Str = MessageTranslator.TransMsg(31807); break; }
 
-                case AlneNix.TTableKind.MikanMst: { Str = MessageText.TransMsg(40925); break; }
+                case AlneNix.TTableKind.MikanMst: { Str = MessageTranslator.TransMsg(40925); break; }
 
-                case AlneNix.TTableKind.MikanTran: { Str = MessageText.TransMsg(40926); break; }
+                case AlneNix.TTableKind.MikanTran: { Str = MessageTranslator.TransMsg(40926); break; }
 
-                case AlneNix.TTableKind.MikanLog: { Str = MessageText.TransMsg(40464); break; }
+                case AlneNix.TTableKind.MikanLog: { Str = MessageTranslator.TransMsg(40464); break; }
 
-                case AlneNix.TTableKind.MikanView: { Str = MessageText.TransMsg(40465); break; }
+                case AlneNix.TTableKind.MikanView: { Str = MessageTranslator.TransMsg(40465); break; }
 
-                case AlneNix.TTableKind.Master: { Str = MessageText.TransMsg(38327); break; }
+                case AlneNix.TTableKind.Master: { Str = MessageTranslator.TransMsg(38327); break; }
 
-                case AlneNix.TTableKind.MasterLog: { Str = MessageText.TransMsg(40770); break; }
+                case AlneNix.TTableKind.MasterLog: { Str = MessageTranslator.TransMsg(40770); break; }
 
-                case AlneNix.TTableKind.MasterView: { Str = MessageText.TransMsg(40771); break; }
+                case AlneNix.TTableKind.MasterView: { Str = MessageTranslator.TransMsg(40771); break; }
 
-                case AlneNix.TTableKind.Kanri: { Str = MessageText.TransMsg(32365); break; }
+                case AlneNix.TTableKind.Kanri: { Str = MessageTranslator.TransMsg(32365); break; }
 
-                case AlneNix.TTableKind.KanriLog: { Str = MessageText.TransMsg(40772); break; }
+                case AlneNix.TTableKind.KanriLog: { Str = MessageTranslator.TransMsg(40772); break; }
 
-                case AlneNix.TTableKind.KanriView: { Str = MessageText.TransMsg(40773); break; }
+                case AlneNix.TTableKind.KanriView: { Str = MessageTranslator.TransMsg(40773); break; }
 
-                case AlneNix.TTableKind.Transaction: { Str = MessageText.TransMsg(38329); break; }
+                case AlneNix.TTableKind.Transaction: { Str = MessageTranslator.TransMsg(38329); break; }
 
-                case AlneNix.TTableKind.TransactionLog: { Str = MessageText.TransMsg(40774); break; }
+                case AlneNix.TTableKind.TransactionLog: { Str = MessageTranslator.TransMsg(40774); break; }
 
-                case AlneNix.TTableKind.TransactionView: { Str = MessageText.TransMsg(40775); break; }
+                case AlneNix.TTableKind.TransactionView: { Str = MessageTranslator.TransMsg(40775); break; }
 
-                case AlneNix.TTableKind.ViewTransaction: { Str = MessageText.TransMsg(38880); break; }
+                case AlneNix.TTableKind.ViewTransaction: { Str = MessageTranslator.TransMsg(38880); break; }
 
-                case AlneNix.TTableKind.ViewKanri: { Str = MessageText.TransMsg(39486); break; }
+                case AlneNix.TTableKind.ViewKanri: { Str = MessageTranslator.TransMsg(39486); break; }
 
-                case AlneNix.TTableKind.ViewShuukei: { Str = MessageText.TransMsg(38446); break; }
+                case AlneNix.TTableKind.ViewShuukei: { Str = MessageTranslator.TransMsg(38446); break; }
 
-                case AlneNix.TTableKind.Shuukei: { Str = MessageText.TransMsg(38330); break; }
+                case AlneNix.TTableKind.Shuukei: { Str = MessageTranslator.TransMsg(38330); break; }
 
-                case AlneNix.TTableKind.HaisMst: { Str = MessageText.TransMsg(40714); break; }
+                case AlneNix.TTableKind.HaisMst: { Str = MessageTranslator.TransMsg(40714); break; }
 
                 // HaisTran has the same label as HaisMst. The dropdown hides HaisTran, so only the
                 // Mst entry shows that label.
-                case AlneNix.TTableKind.HaisTran: { Str = MessageText.TransMsg(40714); break; }
+                case AlneNix.TTableKind.HaisTran: { Str = MessageTranslator.TransMsg(40714); break; }
 
-                case AlneNix.TTableKind.HaisLog: { Str = MessageText.TransMsg(40715); break; }
+                case AlneNix.TTableKind.HaisLog: { Str = MessageTranslator.TransMsg(40715); break; }
 
-                case AlneNix.TTableKind.HaisView: { Str = MessageText.TransMsg(40716); break; }
+                case AlneNix.TTableKind.HaisView: { Str = MessageTranslator.TransMsg(40716); break; }
 
-                case AlneNix.TTableKind.DBoard: { Str = MessageText.TransMsg(40927); break; }
+                case AlneNix.TTableKind.DBoard: { Str = MessageTranslator.TransMsg(40927); break; }
 
-                case AlneNix.TTableKind.SrvcMst: { Str = MessageText.TransMsg(40717); break; }
+                case AlneNix.TTableKind.SrvcMst: { Str = MessageTranslator.TransMsg(40717); break; }
 
                 // SrvcTran has the same label as SrvcMst. The dropdown hides SrvcTran, so only the
                 // Mst entry shows that label.
-                case AlneNix.TTableKind.SrvcTran: { Str = MessageText.TransMsg(40717); break; }
+                case AlneNix.TTableKind.SrvcTran: { Str = MessageTranslator.TransMsg(40717); break; }
 
-                case AlneNix.TTableKind.SrvcLog: { Str = MessageText.TransMsg(40718); break; }
+                case AlneNix.TTableKind.SrvcLog: { Str = MessageTranslator.TransMsg(40718); break; }
 
-                case AlneNix.TTableKind.SrvcView: { Str = MessageText.TransMsg(40719); break; }
+                case AlneNix.TTableKind.SrvcView: { Str = MessageTranslator.TransMsg(40719); break; }
 
-                case AlneNix.TTableKind.ShuukeiLog: { Str = MessageText.TransMsg(46148); break; }
+                case AlneNix.TTableKind.ShuukeiLog: { Str = MessageTranslator.TransMsg(46148); break; }
 
-                case AlneNix.TTableKind.ShuukeiView: { Str = MessageText.TransMsg(46149); break; }
+                case AlneNix.TTableKind.ShuukeiView: { Str = MessageTranslator.TransMsg(46149); break; }
 
                 // Unlisted kinds, including UnKind, keep formTitle. The menu builder then appends
                 // the enum name so they can still be told apart.
@@ -171,7 +171,7 @@ namespace RaldaVel0
 
             // While the management tables are not usable, only the management connection tab and
             // the list tab are handled. Every other tab returns here.
-            if (StringChecks.NotIn(TabContDB.SelectedTab, TabPageMngConn,
+            if (TextExtensions.NotIn(TabContDB.SelectedTab, TabPageMngConn,
                                                 CreateTab) &&
                 (AppState.IsReadyMnge == false))
             {
@@ -205,7 +205,7 @@ namespace RaldaVel0
 
                         // The first entry is a non-checkable header tagged UnKind.
                         // ClearCheckedExcept relies on this tag to keep it.
-                        ToolStripMenuItem.Text = MessageText.TransMsg(40776);
+                        ToolStripMenuItem.Text = MessageTranslator.TransMsg(40776);
                         ToolStripMenuItem.Tag = AlneNix.TTableKind.UnKind;
                         ToolStripMenuItem.CheckOnClick = false;
                         ToolStripMenuItem.Click += new EventHandler(OnTabChanged);
@@ -232,7 +232,7 @@ namespace RaldaVel0
                             // UnKind is skipped because the header already carries it. The Hais
                             // and Srvc log, transaction and view kinds are left out, so only their
                             // Mst entries are offered.
-                            if (StringChecks.In(tmp, AlneNix.TTableKind.UnKind,
+                            if (TextExtensions.In(tmp, AlneNix.TTableKind.UnKind,
                                 TTableKind.HaisLog,
                                 TTableKind.HaisTran,
                                 TTableKind.HaisView,
@@ -340,9 +340,9 @@ namespace RaldaVel0
         private void BrowseConfigFolder(object sender, EventArgs e)
         {
             FolderBrowserDialog OpenDialog = new FolderBrowserDialog();
-            OpenDialog.Description = MessageText.TransMsg(32202);
+            OpenDialog.Description = MessageTranslator.TransMsg(32202);
             OpenDialog.RootFolder = Environment.SpecialFolder.MyComputer;
-            if (StringChecks.isNotNull(ConfigPathBox.Text))
+            if (TextExtensions.isNotNull(ConfigPathBox.Text))
             {
                 // The box holds a file path, so only its folder is used as the starting point.
                 OpenDialog.SelectedPath = Path.GetDirectoryName(ConfigPathBox.Text);
@@ -450,7 +450,7 @@ namespace RaldaVel0
                 // For both Oracle types, schema and user are upper-cased. The value is written to
                 // the box and to the config, so the binding does not bring the mixed case back on
                 // Validate. These boxes are bound to Schema and User in SetConn.
-                if (StringChecks.In(ConfigFile.DataConn.DBConnType
+                if (TextExtensions.In(ConfigFile.DataConn.DBConnType
                     , TDBConnType.OracleType
                     , TDBConnType.OracleODPType))
                 {
@@ -461,7 +461,7 @@ namespace RaldaVel0
                 }
                 this.Validate();
 
-                CJmFTBcceu NewDataConnL;
+                SqlBuilder NewDataConnL;
                 if (Connect(ConfigFile.DataConn, out NewDataConnL))
                 {
                     try
@@ -470,8 +470,8 @@ namespace RaldaVel0
                         // tabs disabled.
                         if (NewDataConnL.IsExistSchema(ConfigFile.DataConn.Schema) == false)
                         {
-                            Dialogs.MsgBox(MessageText.TransMsg(35455)
-                                + "\r\n" + MessageText.TransMsg(35557),
+                            Dialogs.MsgBox(MessageTranslator.TransMsg(35455)
+                                + "\r\n" + MessageTranslator.TransMsg(35557),
                                 null);
 
                             SetTabsEnabled(false);
@@ -481,7 +481,7 @@ namespace RaldaVel0
                         {
                             // When HowConnect is set, only the connection and the schema are
                             // checked. Nothing is saved.
-                            if (StringChecks.isNotNull(AlneNix.AppSettings.HowConnect))
+                            if (TextExtensions.isNotNull(AlneNix.AppSettings.HowConnect))
                             {
                                 return;
                             }
@@ -489,7 +489,7 @@ namespace RaldaVel0
 
                         // 表示されているコンフィギュレーションファイルの情報と、
                         // 現状のコンフィギュレーション情報を比較
-                        if (StringChecks.In(OldDataConn.DBConnType
+                        if (TextExtensions.In(OldDataConn.DBConnType
                             , TDBConnType.OracleType
                             , TDBConnType.OracleODPType))
                         {
@@ -502,10 +502,10 @@ namespace RaldaVel0
                                 || (OldDataConn.User.ToUpper() != ConfigFile.DataConn.User.ToUpper())
                                 || (OldDataConn.Password != ConfigFile.DataConn.Password)))
                             {
-                                ShortMsg = "\r\n\r\n" + MessageText.TransMsg(45855);
+                                ShortMsg = "\r\n\r\n" + MessageTranslator.TransMsg(45855);
                             }
                         }
-                        else if (OldDataConn.DBConnType == TDBConnType.SQLServerType)
+                        else if (OldDataConn.DBConnType == TDBConnType.MSSQLType)
                         {
                             // タイプ：SQLサーバ
                             if (((OldDataConn.DBConnType != ConfigFile.DataConn.DBConnType)
@@ -515,7 +515,7 @@ namespace RaldaVel0
                                 || (OldDataConn.User != ConfigFile.DataConn.User)
                                 || (OldDataConn.Password != ConfigFile.DataConn.Password)))
                             {
-                                ShortMsg = "\r\n\r\n" + MessageText.TransMsg(45855);
+                                ShortMsg = "\r\n\r\n" + MessageTranslator.TransMsg(45855);
                             }
                         }
 
@@ -539,9 +539,9 @@ namespace RaldaVel0
                         // follows is never reached.
                         if (AppGlobals.OrgDBConnType != TDBConnType.UnKnownDBType && AppGlobals.OrgDBConnType != ConfigFile.DataConn.DBConnType)
                         {
-                            Dialogs.MsgBox(MessageText.TransMsg(32203)
-                                + "\r\n\r\n" + MessageText.TransMsg(35458)
-                                + "\r\n" + MessageText.TransMsg(35294), null);
+                            Dialogs.MsgBox(MessageTranslator.TransMsg(32203)
+                                + "\r\n\r\n" + MessageTranslator.TransMsg(35458)
+                                + "\r\n" + MessageTranslator.TransMsg(35294), null);
                             System.Environment.Exit(0);
                             return;
                         }
@@ -549,15 +549,15 @@ namespace RaldaVel0
                         // The tabs stay disabled until the logger connects. If any step fails
                         // before SetTabsEnabled(true), they remain disabled.
                         SetTabsEnabled(false);
-                        Dialogs.MsgBox(MessageText.TransMsg(32203) + ShortMsg, null);
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(32203) + ShortMsg, null);
 
                         BuildConnectionDescription();
-                        this.Text = AlneNix.AppSettings.NotNandokukaStr + MessageText.TransMsg(32228) + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
+                        this.Text = AlneNix.AppSettings.NotNandokukaStr + MessageTranslator.TransMsg(32228) + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
 
                         try
                         {
                             // ロガー接続
-                            new EBPmFSq(2, PathString);
+                            new AppStartup(2, PathString);
 
                             SetTabsEnabled(true);
 
@@ -566,9 +566,9 @@ namespace RaldaVel0
                             //////////////////////////////////////////////////////////////
                             if ((AppState.IsReadyMnge == true) && AppGlobals.Teigi.Mnge.IsCreated)
                             {
-                                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.DBSetting, "");
-                                AppGlobals.FL.MakeFunctionList(FTOFDJmu.Lcl.RL, AppGlobals.Teigi.Mnge.IsCreated);
-                                AppGlobals.RR = new DOVg_FMPsu(FTOFDJmu.Lcl.RL, false);
+                                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.DBSetting, "");
+                                AppGlobals.FL.MakeFunctionList(LicenseManager.ClientManager.LicenseDb, AppGlobals.Teigi.Mnge.IsCreated);
+                                AppGlobals.RR = new DOVg_FMPsu(LicenseManager.ClientManager.LicenseDb, false);
                             }
 
                             CheckCaseInsensitiveCollation();
@@ -579,7 +579,7 @@ namespace RaldaVel0
                             if (AppGlobals.Teigi.Cont.IsCreated == false)
                             {
                                 // ［データベース設定］タブ以外の呼び元からなら
-                                if (StringChecks.isNull(AlneNix.AppSettings.HowConnect) && !CollationFixButton.Visible)
+                                if (TextExtensions.isNull(AlneNix.AppSettings.HowConnect) && !CollationFixButton.Visible)
                                 {
                                     TabContDB.SelectedTab = CreateTab;
                                 }
@@ -610,14 +610,14 @@ namespace RaldaVel0
                         }
                         catch (Exception ex)
                         {
-                            Dialogs.MsgBox(MessageText.TransMsg(32204)
+                            Dialogs.MsgBox(MessageTranslator.TransMsg(32204)
                                 + "\r\n" + ex.Message,
                                 SystemIcons.Error);
                         }
                     }
                     catch (Exception ex)
                     {
-                        Dialogs.MsgBox(MessageText.TransMsg(29143)
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(29143)
                                    + "\r\n" + ex.Message, SystemIcons.Error);
                     }
 
@@ -626,16 +626,16 @@ namespace RaldaVel0
                 {
                     SetTabsEnabled(false);
 
-                    String TmpMsg = MessageText.TransMsg(29144);
-                    TmpMsg = StringChecks.AddLine(TmpMsg, MessageText.TransMsg(29145));
+                    String TmpMsg = MessageTranslator.TransMsg(29144);
+                    TmpMsg = TextExtensions.AddLine(TmpMsg, MessageTranslator.TransMsg(29145));
                     Dialogs.MsgBox(TmpMsg, SystemIcons.Error);
                 }
             }
             catch (Exception)
             {
                 SetTabsEnabled(false);
-                String TmpMsg = MessageText.TransMsg(29144);
-                TmpMsg = StringChecks.AddLine(TmpMsg, MessageText.TransMsg(29145));
+                String TmpMsg = MessageTranslator.TransMsg(29144);
+                TmpMsg = TextExtensions.AddLine(TmpMsg, MessageTranslator.TransMsg(29145));
                 Dialogs.MsgBox(TmpMsg, SystemIcons.Error);
             }
         }
@@ -662,7 +662,7 @@ namespace RaldaVel0
                 ConfigFile.MngeConn.Server == ConfigFile.DataConn.Server &&
                 ConfigFile.MngeConn.Schema == ConfigFile.DataConn.Schema)
             {
-                Dialogs.MsgS(MessageText.TransMsg(35295), null);
+                Dialogs.MsgS(MessageTranslator.TransMsg(35295), null);
                 return;
             }
 
@@ -670,13 +670,13 @@ namespace RaldaVel0
             {
                 // This is cleared before connecting. Nothing in this method sets it back to true.
                 AppState.IsReadyMnge = false;
-                CJmFTBcceu TempL;
+                SqlBuilder TempL;
                 if (Connect(ConfigFile.MngeConn, out TempL))
                 {
                     if (TempL.IsExistSchema(ConfigFile.MngeConn.Schema) == false)
                     {
-                        Dialogs.MsgBox(MessageText.TransMsg(35455)
-                            + "\r\n" + MessageText.TransMsg(35557),
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(35455)
+                            + "\r\n" + MessageTranslator.TransMsg(35557),
                             null);
                         SetTabsEnabled(false);
                         return;
@@ -686,42 +686,42 @@ namespace RaldaVel0
                     {
                         // When HowConnect is set, the connection is only checked. The config is
                         // not saved.
-                        if (StringChecks.isNotNull(AlneNix.AppSettings.HowConnect)) { return; }
+                        if (TextExtensions.isNotNull(AlneNix.AppSettings.HowConnect)) { return; }
 
                         // 上書き保存
                         ConfigFile.ConfigFilePath = ConfigPathBox.Text;
                         ConfigFile.Save();
 
-                        Dialogs.MsgBox(MessageText.TransMsg(29146), null);
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(29146), null);
 
                         // ロガー接続
                         try
                         {
-                            new EBPmFSq(2, ConfigPathBox.Text);
+                            new AppStartup(2, ConfigPathBox.Text);
                             SetTabsEnabled(true);
                         }
                         catch (Exception ex)
                         {
-                            Dialogs.MsgBox(MessageText.TransMsg(32204)
+                            Dialogs.MsgBox(MessageTranslator.TransMsg(32204)
                                 + "\r\n" + ex.Message, SystemIcons.Error);
                         }
                     }
                     catch (Exception ex)
                     {
-                        Dialogs.MsgBox(MessageText.TransMsg(29147)
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(29147)
                             + "\r\n" + ex.Message, SystemIcons.Error);
                     }
                 }
                 else
                 {
                     SetTabsEnabled(false);
-                    Dialogs.MsgBox(MessageText.TransMsg(29148), SystemIcons.Error);
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(29148), SystemIcons.Error);
                 }
             }
             catch (Exception ex)
             {
                 SetTabsEnabled(false);
-                Dialogs.MsgBox(MessageText.TransMsg(29148) + "\r\n" + ex.Message, SystemIcons.Error);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(29148) + "\r\n" + ex.Message, SystemIcons.Error);
             }
         }
 
@@ -732,8 +732,8 @@ namespace RaldaVel0
         private void ClearManageConnection(object sender, EventArgs e)
         {
 
-            if (Dialogs.MsgDlgBox(MessageText.TransMsg(32205)
-                + "\r\n" + MessageText.TransMsg(32206)) == false)
+            if (Dialogs.MsgDlgBox(MessageTranslator.TransMsg(32205)
+                + "\r\n" + MessageTranslator.TransMsg(32206)) == false)
             { return; }
 
             MngServerNameBox._StrVal = "";
@@ -760,20 +760,20 @@ namespace RaldaVel0
                 ManageConnCheck.Checked = false;
                 MngServerNameBox.Focus();
                 this.Validate();
-                Dialogs.MsgBox(MessageText.TransMsg(32207), null);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(32207), null);
             }
             catch (Exception ex)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(32208), ex, 0);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(32208), ex, 0);
             }
         }
 
         /// <summary> 接続テスト失敗時のメッセージを表示する。</summary>
         private void ShowConnectionTestFailure(String FromName, String ToName, String Note)
         {
-            Dialogs.MsgBox(FromName + MessageText.TransMsg(35713)
-                + "\r\n" + FromName + MessageText.TransMsg(35714) + ToName + MessageText.TransMsg(35715)
-                + "\r\n" + ToName + MessageText.TransMsg(38918) + Note, null);
+            Dialogs.MsgBox(FromName + MessageTranslator.TransMsg(35713)
+                + "\r\n" + FromName + MessageTranslator.TransMsg(35714) + ToName + MessageTranslator.TransMsg(35715)
+                + "\r\n" + ToName + MessageTranslator.TransMsg(38918) + Note, null);
         }
 
         /// <summary> 接続テストを行う。</summary>
@@ -783,7 +783,7 @@ namespace RaldaVel0
         {
             // For Oracle, schema and user are upper-cased in both the box and the state before
             // comparing.
-            if (StringChecks.In(AppState.DBTypeFuku, TDBConnType.OracleType, TDBConnType.OracleODPType))
+            if (TextExtensions.In(AppState.DBTypeFuku, TDBConnType.OracleType, TDBConnType.OracleODPType))
             {
                 FukuPasswordBox._StrVal = FukuPasswordBox._StrVal.ToUpper();
                 AppState.SchemaFuku = FukuPasswordBox._StrVal.ToUpper();
@@ -800,11 +800,11 @@ namespace RaldaVel0
                 AppGlobals.FF.DataConn.Database == AppState.DatabaseFuku &&
                 AppGlobals.FF.DataConn.Schema == AppState.SchemaFuku)
             {
-                Dialogs.MsgBox(MessageText.TransMsg(29149), SystemIcons.Error);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(29149), SystemIcons.Error);
                 return;
             }
 
-            DatabaseClient TmpConn = new DatabaseClient("tmp");
+            InventoryCalculator TmpConn = new InventoryCalculator("tmp");
             // If ConnectDB returns false, no message is shown here.
             if (TmpConn.ConnectDB("Fuku", ""))
             {
@@ -826,11 +826,11 @@ namespace RaldaVel0
                         {
                             Note = ReleaseNoteText;
                         }
-                        ShowConnectionTestFailure(MessageText.TransMsg(35718), MessageText.TransMsg(35719), Note);
+                        ShowConnectionTestFailure(MessageTranslator.TransMsg(35718), MessageTranslator.TransMsg(35719), Note);
                         return;
                     }
                     TmpConn.GetInt("select count(CODE) from " + AppGlobals.HeadTbl);
-                    Dialogs.MsgBox(MessageText.TransMsg(29150), null);
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(29150), null);
                 }
                 catch (Exception)
                 {
@@ -839,7 +839,7 @@ namespace RaldaVel0
                     {
                         Note = ReleaseNoteText;
                     }
-                    ShowConnectionTestFailure(MessageText.TransMsg(35719), MessageText.TransMsg(35718), Note);
+                    ShowConnectionTestFailure(MessageTranslator.TransMsg(35719), MessageTranslator.TransMsg(35718), Note);
                 }
             }
         }
@@ -849,7 +849,7 @@ namespace RaldaVel0
         /// <param name="e">イベント引数</param>
         private void TestFMRPConnection(object sender, EventArgs e)
         {
-            if (StringChecks.In(AppState.DBTypeFMRP, TDBConnType.OracleType, TDBConnType.OracleODPType))
+            if (TextExtensions.In(AppState.DBTypeFMRP, TDBConnType.OracleType, TDBConnType.OracleODPType))
             {
                 FmrpPasswordBox._StrVal = FmrpPasswordBox._StrVal.ToUpper();
                 AppState.SchemaFMRP = FmrpPasswordBox._StrVal.ToUpper();
@@ -866,11 +866,11 @@ namespace RaldaVel0
                 AppGlobals.FF.DataConn.Database == AppState.DatabaseFMRP &&
                 AppGlobals.FF.DataConn.Schema == AppState.SchemaFMRP)
             {
-                Dialogs.MsgBox(MessageText.TransMsg(29151), SystemIcons.Error);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(29151), SystemIcons.Error);
                 return;
             }
 
-            DatabaseClient TmpConn = new DatabaseClient("tmp");
+            InventoryCalculator TmpConn = new InventoryCalculator("tmp");
             if (TmpConn.ConnectDB("FMRP", ""))
             {
                 try
@@ -886,11 +886,11 @@ namespace RaldaVel0
                         {
                             Note = ReleaseNoteText;
                         }
-                        ShowConnectionTestFailure(MessageText.TransMsg(35718), MessageText.TransMsg(35720), Note);
+                        ShowConnectionTestFailure(MessageTranslator.TransMsg(35718), MessageTranslator.TransMsg(35720), Note);
                         return;
                     }
                     TmpConn.GetInt("select count(CODE) from " + AppGlobals.HeadTbl);
-                    Dialogs.MsgBox(MessageText.TransMsg(29150), null);
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(29150), null);
                 }
                 catch (Exception)
                 {
@@ -899,17 +899,17 @@ namespace RaldaVel0
                     {
                         Note = ReleaseNoteText;
                     }
-                    ShowConnectionTestFailure(MessageText.TransMsg(35720), MessageText.TransMsg(35718), Note);
+                    ShowConnectionTestFailure(MessageTranslator.TransMsg(35720), MessageTranslator.TransMsg(35718), Note);
                 }
             }
         }
 
         /// <summary> 指定の接続情報でデータベースへ接続する。</summary>
-        public bool Connect(ConnectionSettings.OOPdce OOPdce, out CJmFTBcceu TempL)
+        public bool Connect(AlneNix.ServiceConfig.DBConnSetting OOPdce, out CJmFTBcceu TempL)
         {
             // A new connection object is created on every call. The caller gets the object even
             // when opening fails.
-            TempL = new CJmFTBcceu("TempL");
+            TempL = new SqlBuilder("TempL");
             return TempL.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(OOPdce), "", false);
         }
 
@@ -964,7 +964,7 @@ namespace RaldaVel0
                 MngDatabaseBox.DataBindings.Add("_StrVal", ConfigFile.MngeConn, "Password");
 
                 // オラクルではデータベース名を使わない
-                ServerUserBox.Enabled = StringChecks.NotIn(ConfigFile.DataConn.DBConnType, TDBConnType.OracleType);
+                ServerUserBox.Enabled = TextExtensions.NotIn(ConfigFile.DataConn.DBConnType, TDBConnType.OracleType);
                 ServerUserBox.TextHidden = !ServerUserBox.Enabled;
 
                 // 接続テスト
@@ -1026,18 +1026,18 @@ namespace RaldaVel0
         /// <summary> 一覧表グリッドの列見出しと幅を設定する。</summary>
         private void ResizeGridColumns()
         {
-            if (StringChecks.isNotNull(StaticLoader.MainLibrary))
+            if (TextExtensions.isNotNull(StaticLoader.MainLibrary))
             {
                 StaticLoader.MainLibrary.SetWidth(CreateGrid);
             }
             // Columns 0 through 5 are indexed below, so the list must have at least six columns.
             if (CreateGrid.ColumnCount > 0)
             {
-                CreateGrid.Columns[0].HeaderText = MessageText.TransMsg(4500);
-                CreateGrid.Columns[1].HeaderText = MessageText.TransMsg(4456);
-                CreateGrid.Columns[2].HeaderText = MessageText.TransMsg(2967);
-                CreateGrid.Columns[3].HeaderText = MessageText.TransMsg(3050);
-                CreateGrid.Columns[4].HeaderText = MessageText.TransMsg(26185);
+                CreateGrid.Columns[0].HeaderText = MessageTranslator.TransMsg(4500);
+                CreateGrid.Columns[1].HeaderText = MessageTranslator.TransMsg(4456);
+                CreateGrid.Columns[2].HeaderText = MessageTranslator.TransMsg(2967);
+                CreateGrid.Columns[3].HeaderText = MessageTranslator.TransMsg(3050);
+                CreateGrid.Columns[4].HeaderText = MessageTranslator.TransMsg(26185);
 
                 CreateGrid.Columns[0].Width = 30;
                 CreateGrid.Columns[1].Width = 150;

@@ -10,7 +10,7 @@ using AlneNix;
 using Inventory;
 
 namespace RaldaVel0 {
-    public partial class DbToolForm : Form {
+    public partial class NSPgHOJUUFtce : Form {
 
         /// <summary>展開対象テーブルリストの設定</summary>
         /// <param name="tableList">BindingSourceをセットするリスト</param>
@@ -45,11 +45,11 @@ namespace RaldaVel0 {
                 if (fld.TableKind == TTableKind.Dmy || fld.TableKind == TTableKind.LicenseKanri) {
                     // A special table that is not one of the seven system tables is pre-checked
                     // whenever tables are requested at all.
-                    if (checkTable && !StringChecks.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
+                    if (checkTable && !TextExtensions.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
                         collector.includeTable = true;
-                    } else if (IsTableKindChecked(TTableKind.LicenseKanri) && StringChecks.In(fld.SchmTbl, AppGlobals.MngeTbl)) {
+                    } else if (IsTableKindChecked(TTableKind.LicenseKanri) && TextExtensions.In(fld.SchmTbl, AppGlobals.MngeTbl)) {
                         collector.includeTable = true;
-                    } else if (IsTableKindChecked(TTableKind.System) && StringChecks.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
+                    } else if (IsTableKindChecked(TTableKind.System) && TextExtensions.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
                         collector.includeTable = true;
                     } else {
                         // Any remaining special table is pre-checked only in "not created only"
@@ -123,12 +123,12 @@ namespace RaldaVel0 {
         /// </summary>
         private bool ValidateSelectedTables() {
             for (int i = 0; i < FieldItemList.Count; i++) {
-                if (StringChecks.In(FieldItemList[i].Name, AppGlobals.ContTbl)) {
+                if (TextExtensions.In(FieldItemList[i].Name, AppGlobals.ContTbl)) {
                     if (FieldItemList[i].Check && FieldItemList[i].IsExist) {
                         for (int j = 0; j < FieldItemList.Count; j++) {
-                            if (!StringChecks.In(FieldItemList[j].Name, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
+                            if (!TextExtensions.In(FieldItemList[j].Name, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
                                 if (FieldItemList[j].Check && FieldItemList[j].IsExist) {
-                                    Dialogs.MsgS(MessageText.TransMsg(36414) + "\r\n" + MessageText.TransMsg(36415), null);
+                                    Dialogs.MsgS(MessageTranslator.TransMsg(36414) + "\r\n" + MessageTranslator.TransMsg(36415), null);
                                     return false;
                                 }
                             }
@@ -150,7 +150,7 @@ namespace RaldaVel0 {
         private bool SelectMissingRequired() {
             bool doesExistMikanSystem = true;
             for (int i = 0; i < FieldItemList.Count; i++) {
-                if (StringChecks.In(FieldItemList[i].Name, AlneNix.AppGlobals.ContTbl, AlneNix.AppGlobals.MngeTbl, AlneNix.AppGlobals.DictTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.UserTbl, AlneNix.AppGlobals.EfldTbl, AlneNix.AppGlobals.UfldTbl)) {
+                if (TextExtensions.In(FieldItemList[i].Name, AlneNix.AppGlobals.ContTbl, AlneNix.AppGlobals.MngeTbl, AlneNix.AppGlobals.DictTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.UserTbl, AlneNix.AppGlobals.EfldTbl, AlneNix.AppGlobals.UfldTbl)) {
                     if (!FieldItemList[i].Check && !FieldItemList[i].IsExist) {
                         FieldItemList[i].Check = true;
                         doesExistMikanSystem = false;
@@ -183,7 +183,7 @@ namespace RaldaVel0 {
             // This message tells the user that system tables were added to the selection. The run
             // still continues in repair mode.
             if (!doesExistMikanSystem) {
-                Dialogs.MsgBox(MessageText.TransMsg(32209), SystemIcons.Error);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(32209), SystemIcons.Error);
                 CreateGrid.Refresh();
             }
 
@@ -204,13 +204,13 @@ namespace RaldaVel0 {
         /// than two characters throws. The loop runs only for idx 0. It returns true as soon as the
         /// editor gets a tab title, otherwise false.
         /// </summary>
-        private bool CheckTableData(GridEditor editor, ColumnSpec spec) {
+        private bool CheckTableData(GridEditor editor, FuncItem spec) {
             bool err = false;
             String key = spec.Name.Remove(0, 2);
 
             for (int idx = 0; idx < 1; idx++) {
                 Inventory.DataHouseLoader.EachDataHouse(key, editor, idx, false, 1, Database, false);
-                if (StringChecks.isNotNull(editor.TabTitleStr)) {
+                if (TextExtensions.isNotNull(editor.TabTitleStr)) {
                     return true;
                 }
             }
@@ -233,21 +233,21 @@ namespace RaldaVel0 {
                 return;
             } else if (0 < FieldItemList.Where(val => val.IsExist).Count()) {
                 if (libsRepairMode) {
-                    repairMsg = "\r\n" + MessageText.TransMsg(29152) + "\r\n" + MessageText.TransMsg(29153);
+                    repairMsg = "\r\n" + MessageTranslator.TransMsg(29152) + "\r\n" + MessageTranslator.TransMsg(29153);
                 } else {
-                    Dialogs.MsgBox(MessageText.TransMsg(29154) + "\r\n" + MessageText.TransMsg(29155), SystemIcons.Information);
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(29154) + "\r\n" + MessageTranslator.TransMsg(29155), SystemIcons.Information);
                     return;
                 }
             }
 
             // While a table check is running (isInitialized), confirmation is skipped and no
             // tables are rebuilt. Only views are recreated.
-            if (isInitialized || Dialogs.MsgDblBox(MessageText.TransMsg(29156) + repairMsg)) {
+            if (isInitialized || Dialogs.MsgDblBox(MessageTranslator.TransMsg(29156) + repairMsg)) {
                 try {
                     if (isInitialized) {
-                        repairModeMsg = MessageText.TransMsg(43055);
+                        repairModeMsg = MessageTranslator.TransMsg(43055);
                     } else {
-                        repairModeMsg = MessageText.TransMsg(3909);
+                        repairModeMsg = MessageTranslator.TransMsg(3909);
                     }
 
                     // The counter is created lazily, because the finally block calls Stop on it
@@ -263,7 +263,7 @@ namespace RaldaVel0 {
                         foreach (var fld in FieldItemList) {
                             // Only non-view rows are counted here. Views are counted in the second
                             // pass, so each checked row adds one to the targetCount total.
-                            if (fld.Check && StringChecks.NotIn(AppGlobals.Teigi.GetTable(fld.Name).TableType, TTableType.View, TTableType.TempView)) {
+                            if (fld.Check && TextExtensions.NotIn(AppGlobals.Teigi.GetTable(fld.Name).TableType, TTableType.View, TTableType.TempView)) {
                                 AppGlobals.Counter.Count();
                                 AppGlobals.Counter.CMsg(fld.Name);
 
@@ -284,7 +284,7 @@ namespace RaldaVel0 {
 
                     foreach (var fld in FieldItemList) {
                         if (fld.Check) {
-                            if (StringChecks.In(AppGlobals.Teigi.GetTable(fld.Name).TableType, TTableType.View, TTableType.TempView)) {
+                            if (TextExtensions.In(AppGlobals.Teigi.GetTable(fld.Name).TableType, TTableType.View, TTableType.TempView)) {
                                 AppGlobals.Counter.Count();
                                 AppGlobals.Counter.CMsg(fld.Name);
                                 if (fld.IsExist) {
@@ -300,11 +300,11 @@ namespace RaldaVel0 {
                     // The settings list is reloaded from the config file. The environment,
                     // function list and access rights are then rebuilt, because they depend on the
                     // tables that were just created.
-                    new EnvConfigLoader(0, ConfigPathBox.Text);
+                    new AppStartup(0, ConfigPathBox.Text);
 
-                    DbEnvironment.MakeInstance(TIam.DBSetting, AlneNix.AppSettings.HowConnect);
-                    AlneNix.AppGlobals.FL.MakeFunctionList(DbEnvironment.Lcl.RL, AppGlobals.Teigi.Mnge.IsCreated);
-                    AlneNix.AppGlobals.RR = new AccessRights(DbEnvironment.Lcl.RL, false);
+                    LicenseManager.MakeInstance(ApplicationRole.DBSetting, AlneNix.AppSettings.HowConnect);
+                    AlneNix.AppGlobals.FL.MakeFunctionList(LicenseManager.ClientManager.LicenseDb, AppGlobals.Teigi.Mnge.IsCreated);
+                    AlneNix.AppGlobals.RR = new AccessRights(LicenseManager.ClientManager.LicenseDb, false);
                     foreach (TabPage tabPage in TabContDB.TabPages) {
                         // The other tabs are enabled only after a successful build. The connection
                         // tab is left as it is.
@@ -313,9 +313,9 @@ namespace RaldaVel0 {
                         }
                     }
 
-                    Dialogs.MsgBox(String.Format(MessageText.TransMsg(43114), repairModeMsg));
+                    Dialogs.MsgBox(String.Format(MessageTranslator.TransMsg(43114), repairModeMsg));
                 } catch (Exception e) {
-                    AppGlobals.Err.Show(String.Format(MessageText.TransMsg(43115), repairModeMsg), e);
+                    AppGlobals.Err.Show(String.Format(MessageTranslator.TransMsg(43115), repairModeMsg), e);
                 } finally {
                     // Stop is also called in the success path. It runs here again so that a
                     // failure does not leave the progress display open.
@@ -389,14 +389,14 @@ namespace RaldaVel0 {
                         MngOutputBox.Text = Database.GetStr(MngScriptBox.Text);
                         break;
                     case TDBType.PostgreSQLType:
-                        MngOutputBox.Text = Database.GetStr(MngScriptBox.Text) + MessageText.TransMsg(15295);
+                        MngOutputBox.Text = Database.GetStr(MngScriptBox.Text) + MessageTranslator.TransMsg(15295);
                         break;
                     case TDBType.DB2Type:
                         MngOutputBox.Text = Database.GetStr(MngScriptBox.Text);
                         break;
                 }
             } catch (Exception ex) {
-                AlneNix.AppGlobals.Err.Show(MessageText.TransMsg(32210), ex);
+                AlneNix.AppGlobals.Err.Show(MessageTranslator.TransMsg(32210), ex);
             } finally {
                 Dialogs.MouseD();
             }
@@ -404,11 +404,11 @@ namespace RaldaVel0 {
         private void OnLoadResultClick(object sender, EventArgs e) {
             try {
                 // A blank script is not run.
-                if (StringChecks.isNotNull(MngScriptBox.Text)) {
+                if (TextExtensions.isNotNull(MngScriptBox.Text)) {
                     MngOutputBox.Text = Database.GetStr(MngScriptBox.Text);
                 }
             } catch (Exception ex) {
-                AlneNix.AppGlobals.Err.Show(MessageText.TransMsg(32211), ex);
+                AlneNix.AppGlobals.Err.Show(MessageTranslator.TransMsg(32211), ex);
             }
         }
 
@@ -418,7 +418,7 @@ namespace RaldaVel0 {
             }
         }
 
-        private void ShowSettingsGrid(ColumnSpec spec, AlneNix.AppSettings.AttribType attrib) {
+        private void ShowSettingsGrid(FuncItem spec, AlneNix.AppSettings.AttribType attrib) {
             // HenkouMada is set while the grid is rebuilt, presumably so the rewrite is not
             // treated as user edits. It is reset afterwards. An exception skips the reset.
             Grid.HenkouMada = true;
@@ -484,18 +484,18 @@ namespace RaldaVel0 {
             try {
                 // Grid changes are saved inside one transaction, and any failure rolls it back.
                 // The environment is reapplied only after a commit, and only if NN is ready.
-                CjmConnection.BeginTrans(MessageText.TransMsg(29302), true);
+                CjmConnection.BeginTrans(MessageTranslator.TransMsg(29302), true);
 
                 Grid.EndEdit();
                 Grid.UpdateRows("ALL");
 
-                CjmConnection.EndTrans(MessageText.TransMsg(29302));
+                CjmConnection.EndTrans(MessageTranslator.TransMsg(29302));
 
                 if (AppGlobals.NN.IsReady) {
                     ApplyEnvOptions();
                 }
             } catch (Exception e) {
-                CjmConnection.RBTransErr(MessageText.TransMsg(29302), e);
+                CjmConnection.RBTransErr(MessageTranslator.TransMsg(29302), e);
             }
         }
 
@@ -520,9 +520,9 @@ namespace RaldaVel0 {
         private void RunAllTableCheck(bool usePrecision = false) {//Replace of Table
             string fldCatCurr = "";
             string fldNameCurr = "";
-            QueryReader dbGetList = new QueryReader();
+            DataRowEditor dbGetList = new DataRowEditor();
             List<string> lststringLog = new List<string>();
-            int iRetry = AlneNix.AppSettings.CommandTimeout;
+            int iRetry = AlneNix.AppGlobals.CommandTimeout;
             // isInitialized makes the save and rebuild that can follow skip the table recreation,
             // so only views are rebuilt.
             isInitialized = true;
@@ -530,7 +530,7 @@ namespace RaldaVel0 {
                 fldCatCurr = tb.SchmTbl;
                 AppGlobals.Counter.Count();
                 AppGlobals.Counter.CMsg(fldCatCurr);
-                if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!StringChecks.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {
+                if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!TextExtensions.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {
                     foreach (var fldDef in tb.Fields) {
                         if (fldDef.Type != TFieldType.Decimal && fldDef.Type != TFieldType.Double && fldDef.Type != TFieldType.Float) {
                             continue;
@@ -542,11 +542,11 @@ namespace RaldaVel0 {
                         }
                         fldNameCurr = fldDef.Name.ToUpper();
                         //数量単価
-                        if (!StringChecks.In(fldDef.Tp, TFieldTp.tpTeis, TFieldTp.tpDate, TFieldTp.tpWATrn)) {
+                        if (!TextExtensions.In(fldDef.Tp, TFieldTp.tpTeis, TFieldTp.tpDate, TFieldTp.tpWATrn)) {
                             if (Dialogs.GetColumnScale(fldCatCurr, fldNameCurr) != fldDef.DecimalPoint) {
                                 //金額
                                 AppGlobals.Counter.CMsg2(fldNameCurr);
-                                AppGlobals.Log.Write(1, MessageText.TransMsg(14357) + fldCatCurr + "." + fldNameCurr, true);
+                                AppGlobals.Log.Write(1, MessageTranslator.TransMsg(14357) + fldCatCurr + "." + fldNameCurr, true);
                                 // The query "where 1=2" returns no rows, only the column list. It
                                 // checks that the column really exists before anything is altered.
                                 dbGetList.GetSQL("select * from " + fldCatCurr + " where 1=2");
@@ -566,16 +566,16 @@ namespace RaldaVel0 {
             };
 
             try {
-                if (Dialogs.MsgDblBox(MessageText.TransMsg(3416) + "\r\n"
-                                 + MessageText.TransMsg(29333)
-                                 + "\r\n" + MessageText.TransMsg(3418) + "\r\n" + MessageText.TransMsg(6769) + "\r\n" + MessageText.TransMsg(6770) + "\r\n" + MessageText.TransMsg(6771))) {
+                if (Dialogs.MsgDblBox(MessageTranslator.TransMsg(3416) + "\r\n"
+                                 + MessageTranslator.TransMsg(29333)
+                                 + "\r\n" + MessageTranslator.TransMsg(3418) + "\r\n" + MessageTranslator.TransMsg(6769) + "\r\n" + MessageTranslator.TransMsg(6770) + "\r\n" + MessageTranslator.TransMsg(6771))) {
                     // Pending grid edits are saved first, so the check uses the current decimal
                     // settings.
                     Touroku();
                     // The command timeout is raised to at least 300 for the long ALTERs and is
                     // restored in the finally block. Dialogs.Large presumably returns the larger
                     // value.
-                    AlneNix.AppSettings.CommandTimeout = Dialogs.Large(300, AlneNix.AppSettings.CommandTimeout);
+                    AlneNix.AppGlobals.CommandTimeout = Dialogs.Large(300, AlneNix.AppGlobals.CommandTimeout);
                     Dialogs.MouseH();
                     CheckAllButton.Enabled = false;
                     AppGlobals.Counter.Start("Checking All Tables...", AppGlobals.Teigi.Tables.Count, "", true);
@@ -602,14 +602,14 @@ namespace RaldaVel0 {
                     if (lststringLog.Count > 0) {
                         string str = "";
                         foreach (string strTbl in lststringLog) {
-                            str += MessageText.TransMsg(28257) + strTbl + "\r\n";
+                            str += MessageTranslator.TransMsg(28257) + strTbl + "\r\n";
                         }
-                        Dialogs.MsgBox(MessageText.TransMsg(41683) + "\r\n" + MessageText.TransMsg(41684) + "\r\n" + str);
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(41683) + "\r\n" + MessageTranslator.TransMsg(41684) + "\r\n" + str);
                     }
                     // If the user agrees, the grid is switched to delete-and-recreate mode with
                     // the system, license and dashboard kinds off, and save is triggered to
                     // rebuild the views.
-                    if (Dialogs.MsgDlg(MessageText.TransMsg(40720) + "\r\n" + MessageText.TransMsg(39206) + "\r\n" + MessageText.TransMsg(39207))) {
+                    if (Dialogs.MsgDlg(MessageTranslator.TransMsg(40720) + "\r\n" + MessageTranslator.TransMsg(39206) + "\r\n" + MessageTranslator.TransMsg(39207))) {
                         CreateDeleteButton.Checked = true;
                         CreateAddButton.Checked = false;
                         SetTableKindChecked(AlneNix.TTableKind.System, false);
@@ -622,9 +622,9 @@ namespace RaldaVel0 {
                     Dialogs.MsgEnd(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + DbDescriptionText);
                 }
             } catch (Exception e) {
-                AppGlobals.Err.Show(MessageText.TransMsg(40595), e);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(40595), e);
             } finally {
-                AlneNix.AppSettings.CommandTimeout = iRetry;
+                AlneNix.AppGlobals.CommandTimeout = iRetry;
                 CheckAllButton.Enabled = true;
                 isInitialized = false;
                 Dialogs.MouseD();
@@ -634,19 +634,19 @@ namespace RaldaVel0 {
         private void OnCheckDecimalClick(object sender, EventArgs e) {//Replace 2
             string fldCatCurr = "";
             string fldNameCurr = "";
-            QueryReader dbGetList = new QueryReader();
+            DataRowEditor dbGetList = new DataRowEditor();
             List<string> lststringLog = new List<string>();
-            int iRetry = AlneNix.AppSettings.CommandTimeout;
+            int iRetry = AlneNix.AppGlobals.CommandTimeout;
             isInitialized = true;
             try {
                 // PostgreSQL and DB2 are rejected before anything runs.
                 if (Database.DBType == TDBType.PostgreSQLType || Database.DBType == TDBType.DB2Type) {
-                    Dialogs.MsgBox(MessageText.TransMsg(21428) + "\r\n" + MessageText.TransMsg(21429) + "\r\n" + MessageText.TransMsg(15300), SystemIcons.Error);
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(21428) + "\r\n" + MessageTranslator.TransMsg(21429) + "\r\n" + MessageTranslator.TransMsg(15300), SystemIcons.Error);
                     return;
                 }
 
-                if (Dialogs.MsgDblBox(MessageText.TransMsg(3416) + "\r\n" + MessageText.TransMsg(29333)
-                                 + "\r\n" + MessageText.TransMsg(3418) + "\r\n" + MessageText.TransMsg(6769) + "\r\n" + MessageText.TransMsg(6770) + "\r\n" + MessageText.TransMsg(6771))) {
+                if (Dialogs.MsgDblBox(MessageTranslator.TransMsg(3416) + "\r\n" + MessageTranslator.TransMsg(29333)
+                                 + "\r\n" + MessageTranslator.TransMsg(3418) + "\r\n" + MessageTranslator.TransMsg(6769) + "\r\n" + MessageTranslator.TransMsg(6770) + "\r\n" + MessageTranslator.TransMsg(6771))) {
                     Touroku();
                     Dialogs.MouseH();
                     CheckDecimalButton.Enabled = false;
@@ -659,18 +659,18 @@ namespace RaldaVel0 {
                         fldCatCurr = tb.SchmTbl;
                         AppGlobals.Counter.Count();
                         AppGlobals.Counter.CMsg(fldCatCurr);
-                        if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!StringChecks.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {
+                        if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!TextExtensions.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {
                             foreach (var fldDef in tb.Fields) {
                                 //数量単価
                                 if (fldDef.Type != TFieldType.Decimal && fldDef.Type != TFieldType.Double && fldDef.Type != TFieldType.Float) {
                                     AppGlobals.Counter.CMsg2("");
                                 } else {
                                     fldNameCurr = fldDef.Name.ToUpper();
-                                    if (!StringChecks.In(fldDef.Tp, TFieldTp.tpTeis, TFieldTp.tpDate, TFieldTp.tpWATrn)) {
+                                    if (!TextExtensions.In(fldDef.Tp, TFieldTp.tpTeis, TFieldTp.tpDate, TFieldTp.tpWATrn)) {
                                         //金額
                                         if (Dialogs.GetColumnScale(fldCatCurr, fldNameCurr) != fldDef.DecimalPoint) {
                                             AppGlobals.Counter.CMsg2(fldNameCurr);
-                                            AppGlobals.Log.Write(1, MessageText.TransMsg(14357) + fldCatCurr + "." + fldNameCurr, true);
+                                            AppGlobals.Log.Write(1, MessageTranslator.TransMsg(14357) + fldCatCurr + "." + fldNameCurr, true);
                                             dbGetList.GetSQL("select * from " + fldCatCurr + " where 1=2");
                                             if (!dbGetList.FieldExist(fldNameCurr)) {
                                                 if (!lststringLog.Contains(tb.TableCaption)) {
@@ -696,11 +696,11 @@ namespace RaldaVel0 {
                     if (lststringLog.Count > 0) {
                         string str = "";
                         foreach (string strTbl in lststringLog) {
-                            str += MessageText.TransMsg(28257) + strTbl + "\r\n";
+                            str += MessageTranslator.TransMsg(28257) + strTbl + "\r\n";
                         }
-                        Dialogs.MsgBox(MessageText.TransMsg(41683) + "\r\n" + MessageText.TransMsg(41684) + "\r\n" + str);
+                        Dialogs.MsgBox(MessageTranslator.TransMsg(41683) + "\r\n" + MessageTranslator.TransMsg(41684) + "\r\n" + str);
                     }
-                    if (Dialogs.MsgDlg(MessageText.TransMsg(39205) + "\r\n" + MessageText.TransMsg(39206) + "\r\n" + MessageText.TransMsg(39207))) {
+                    if (Dialogs.MsgDlg(MessageTranslator.TransMsg(39205) + "\r\n" + MessageTranslator.TransMsg(39206) + "\r\n" + MessageTranslator.TransMsg(39207))) {
                         CreateDeleteButton.Checked = true;
                         CreateAddButton.Checked = false;
                         SetTableKindChecked(AlneNix.TTableKind.System, false);
@@ -713,7 +713,7 @@ namespace RaldaVel0 {
                     Dialogs.MsgEnd(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + DbDescriptionText);
                 }
             } catch (Exception ex) {
-                AppGlobals.Err.Show(MessageText.TransMsg(29334), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(29334), ex);
             } finally {
                 Dialogs.ResetTempCommandTimeout(iRetry);
                 CheckDecimalButton.Enabled = true;
@@ -724,37 +724,37 @@ namespace RaldaVel0 {
 
         private void OnConnectDbFileClick(object sender, EventArgs e) {
             try {
-                AppGlobals.Err.Begin(MessageText.TransMsg(35296));
+                AppGlobals.Err.Begin(MessageTranslator.TransMsg(35296));
 
                 // An empty path or a missing file stops the load with a message.
-                if (StringChecks.isNull(DatabasePathBox.Text)) {
-                    Dialogs.MsgS(MessageText.TransMsg(35297));
+                if (TextExtensions.isNull(DatabasePathBox.Text)) {
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35297));
                     return;
                 }
                 if (!File.Exists(DatabasePathBox.Text)) {
-                    Dialogs.MsgS(MessageText.TransMsg(35298) + "\r\n" + MessageText.TransMsg(35299) + DatabasePathBox.Text);
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35298) + "\r\n" + MessageTranslator.TransMsg(35299) + DatabasePathBox.Text);
                     return;
                 }
                 MdbConnection.Database = DatabasePathBox.Text;
                 // A failed open only shows a message. The query below still runs, and its
                 // exception is caught, which clears the database path.
                 if (!MdbDatabase.SetOpenConnection(MdbConnection, "", false)) {
-                    Dialogs.MsgS(MessageText.TransMsg(35300));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35300));
                 }
                 DataAccess.GetData("select * from " + TableNames.TransTbl);
                 DatabaseGrid.RowHeadersWidth = 21;
-                AppGlobals.Err.End(MessageText.TransMsg(35296));
+                AppGlobals.Err.End(MessageTranslator.TransMsg(35296));
             } catch (Exception ex) {
                 // The path is cleared on failure, so a later step does not reuse a connection that
                 // has failed.
-                MdbConnection.Database = ""; AppGlobals.Err.Show(MessageText.TransMsg(35296), ex);
+                MdbConnection.Database = ""; AppGlobals.Err.Show(MessageTranslator.TransMsg(35296), ex);
             }
         }
 
         private void OnBrowseDbFileClick(object sender, EventArgs e) {
             OpenFileDialog df = new OpenFileDialog();
             df.FileName = "Trans40.mdb";
-            df.Title = MessageText.TransMsg(35301);
+            df.Title = MessageTranslator.TransMsg(35301);
             df.InitialDirectory = @"C:\";
             df.RestoreDirectory = true;
             df.CheckFileExists = true;

@@ -17,7 +17,7 @@ namespace RaldaVel0
 	/// <summary>
 	/// データベース設定ツールのメイン画面
 	/// </summary>
-	public partial class MainForm : Form
+	public partial class NSPgHOJUUFtce : Form
 	{
 		private string statusText;
 		public FormUserSettings ServerSettings;
@@ -29,18 +29,18 @@ namespace RaldaVel0
 		/// <summary>
 		/// DBインスタンス
 		/// </summary>
-		public DatabaseClient Database = AppGlobals.LL;
-		public DataDbConnection CjmConnection = AppGlobals.CL;
-		public AlneNix.CJmFHOnu CjmReadConnection = AppGlobals.RLX;
-		public MessageHelper Dialogs = AppGlobals.UL;
-		public AlneNix.ConnectionSettings ConfigFile = AppGlobals.FF;
-		public AlneNix.QPSq_HGdu AppState = AppGlobals.NN;
+		public InventoryCalculator Database = AppGlobals.LL;
+		public ContStore CjmConnection = AppGlobals.CL;
+		public AlneNix.SettingStore CjmReadConnection = AppGlobals.RLX;
+		public AppUtilities Dialogs = AppGlobals.UL;
+		public AlneNix.ServiceConfig ConfigFile = AppGlobals.FF;
+		public AlneNix.AppSettings AppState = AppGlobals.NN;
 		public BindingSource BSS = new BindingSource();
 
 		TranslationQuery DataAccess;
 		DbConnectionSettings MdbConnection;
 		DictionaryTable ConnectionSettings;
-		private DatabaseClient MdbDatabase = new DatabaseClient("MDB");
+		private InventoryCalculator MdbDatabase = new InventoryCalculator("MDB");
 		private List<Table2> ConnectionHistory = new List<Table2>();
 		private List<Table2> ConnectionHistoryCopy = new List<Table2>();
 		private List<FieldDefinition> ColumnList = new List<FieldDefinition>();
@@ -57,13 +57,13 @@ namespace RaldaVel0
 		string connectionDescription;
 		bool isConfigured;
 
-		private string OracleCaption = MessageText.TransMsg(35291);
-		private string MssqlCaption = MessageText.TransMsg(6453);
-		private string MdbCaption = MessageText.TransMsg(42290);
-		private string ServerUserCaption = MessageText.TransMsg(35359);
-		private string PlainUserCaption = MessageText.TransMsg(4128);
+		private string OracleCaption = MessageTranslator.TransMsg(35291);
+		private string MssqlCaption = MessageTranslator.TransMsg(6453);
+		private string MdbCaption = MessageTranslator.TransMsg(42290);
+		private string ServerUserCaption = MessageTranslator.TransMsg(35359);
+		private string PlainUserCaption = MessageTranslator.TransMsg(4128);
 		private bool isDefaultLanguage = true;
-		private string ReleaseNoteText = "\r\n\r\n" + MessageText.TransMsg(38917) + "\r\n" + MessageText.TransMsg(35712);
+		private string ReleaseNoteText = "\r\n\r\n" + MessageTranslator.TransMsg(38917) + "\r\n" + MessageTranslator.TransMsg(35712);
 		#endregion
 
 		#region コントロール
@@ -271,7 +271,7 @@ namespace RaldaVel0
 		private SplitContainer OptionSplitter;
 		#endregion
 
-		public MainForm()
+		public NSPgHOJUUFtce()
 		{
 		    InitializeComponent();
 		}
@@ -286,17 +286,17 @@ namespace RaldaVel0
 		    // previous value, or null, remains.
 		    if (Database.DBConnType == AlneNix.TDBConnType.MSSQLType)
 		    {
-		        connectionDescription = MessageText.TransMsg(28969) + AppGlobals.FF.DataConn.Database;
+		        connectionDescription = MessageTranslator.TransMsg(28969) + AppGlobals.FF.DataConn.Database;
 		        return;
 		    }
 		    if (Database.DBConnType == AlneNix.TDBConnType.OracleType)
 		    {
-		        connectionDescription = MessageText.TransMsg(35028) + AppGlobals.FF.DataConn.Server + MessageText.TransMsg(40227) + AppGlobals.FF.DataConn.Schema;
+		        connectionDescription = MessageTranslator.TransMsg(35028) + AppGlobals.FF.DataConn.Server + MessageTranslator.TransMsg(40227) + AppGlobals.FF.DataConn.Schema;
 		        return;
 		    }
 		    if (Database.DBConnType == AlneNix.TDBConnType.OracleODPType)
 		    {
-		        connectionDescription = MessageText.TransMsg(42298) + AppGlobals.FF.DataConn.Server + MessageText.TransMsg(42299) + AppGlobals.FF.DataConn.Database + MessageText.TransMsg(40227) + AppGlobals.FF.DataConn.Schema;
+		        connectionDescription = MessageTranslator.TransMsg(42298) + AppGlobals.FF.DataConn.Server + MessageTranslator.TransMsg(42299) + AppGlobals.FF.DataConn.Database + MessageTranslator.TransMsg(40227) + AppGlobals.FF.DataConn.Schema;
 		    }
 		}
 		#endregion
@@ -318,7 +318,7 @@ namespace RaldaVel0
 		    }
 		    // If the loop found no match, the title prefix falls back to cPreRelease. This check
 		    // must run before the title is built at the assignment to this.Text.
-		    if(StringChecks.isNull(AlneNix.AppSettings.NotNandokukaStr)){
+		    if(TextExtensions.isNull(AlneNix.AppSettings.NotNandokukaStr)){
 		        AlneNix.AppSettings.NotNandokukaStr = AlneNix.AppSettings.cPreRelease;
 		    }
 		    string _resPath;
@@ -330,10 +330,10 @@ namespace RaldaVel0
 		    // designer gave the box.
 		    BrowseConfigButton.Left = ConfigPathBox.Left + ConfigPathBox.Width + 3;
 
-		    new AlneNix.EBPmFSq(1, ConfigPathBox.Text);
+		    new AlneNix.AppStartup(1, ConfigPathBox.Text);
 		    
 		    new LibraryLoader();
-		    AlneNix.ConnectionSettings.MyLanguage = MessageText.CfgLanguage;
+		    AlneNix.ServiceConfig.MyLanguage = MessageTranslator.CfgLanguage;
 
 		    // 接続先の説明を作成し、画面タイトルに表示する
 		    BuildConnectionDescription();
@@ -347,12 +347,12 @@ namespace RaldaVel0
 		    if(AppGlobals.NN.IsReady && AppState.IsReadyMnge){
 		        // Config.cfg情報からセッションパラメータを取得し、
 		        // 対象データベースに対してSetを行い、DBアクセスを可能とする
-		        AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.DBSetting, AlneNix.AppSettings.HowConnect);
+		        AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.DBSetting, AlneNix.AppSettings.HowConnect);
 		        AppGlobals.FL.MakeFunctionList(
-		            AlneNix.FTOFDJmu.Lcl.RL,
+		            AlneNix.LicenseManager.ClientManager.LicenseDb,
 		            AppGlobals.Teigi.Mnge.IsCreated
 		        );
-		        AppGlobals.RR = new AlneNix.DOVg_FMPsu(AlneNix.FTOFDJmu.Lcl.RL, false);
+		        AppGlobals.RR = new AlneNix.DOVg_FMPsu(AlneNix.LicenseManager.ClientManager.LicenseDb, false);
 		        AppGlobals.PP.ResetSetAll();
 		        Database.InitializeFldDefVal();
 		    } else{
@@ -405,7 +405,7 @@ namespace RaldaVel0
 		    // No.340-->
 		    MngeSaveButton.Click += this.ApplyManageConnection;
 		    CreateSaveButton.Click += this.OnRefreshTablesClick;
-		    CreateSaveButton.ToolTipText = MessageText.TransMsg(29138);
+		    CreateSaveButton.ToolTipText = MessageTranslator.TransMsg(29138);
 		    SetConn();
 		    // Toolbar colours come from the bar palette only when settings are ready and
 		    // SetPanelHeaderColor is on. Otherwise the menu palette is used.
@@ -438,7 +438,7 @@ namespace RaldaVel0
 		    }
 
 		    if(AppState.IsReady){
-		        AlneNix.AppSettings.CommandTimeout = AppGlobals.NN.CommandTimeout;
+		        AlneNix.AppGlobals.CommandTimeout = AppGlobals.NN.CommandTimeout;
 		    }
 
 		    // The management connection check starts off on every load. Later
@@ -449,8 +449,8 @@ namespace RaldaVel0
 		    Grid.HenkouMada = false;
 		    CheckDecimalButton.Enabled = false;
 		    CheckAllButton.Enabled = false;
-		    AlneNix.AppSettings.Maxb = AppState.Maxb;
-		    AlneNix.AppSettings.CalendarRange = AppState.CalendarRange;
+		    AlneNix.AppGlobals.Maxb = AppState.Maxb;
+		    AlneNix.AppGlobals.CalendarRange = AppState.CalendarRange;
 		    DictAddButton.Image = Properties.Resources.Culture;
 
 		    // The translation grid and its navigator share one static BindingSource. Any other
@@ -507,7 +507,7 @@ namespace RaldaVel0
 		    FieldTypeCombo.ComboCbx0.Items.AddRange(AlneNix.AppSettings.LangStrList);
 		    // The current language is set before the TextChanged handler is attached. Otherwise
 		    // this assignment would already save the config and show a message.
-		    FieldTypeCombo._StrVal = MessageText.ReadLanguage;
+		    FieldTypeCombo._StrVal = MessageTranslator.ReadLanguage;
 		    FieldTypeCombo.ComboCbx0.TextChanged += this.SaveLanguageSettings;
 		    FieldTypeCombo.ComboCbx0.DropDownStyle = ComboBoxStyle.DropDownList;
 		    FieldAddTypeRadio.SetRButton();
@@ -530,7 +530,7 @@ namespace RaldaVel0
 		    // This method hides SnapshotGroup and shows it again only for MSSQL.
 		    // LoadReadCommittedSnapshotSetting repeats the same step afterwards.
 		    LoadAutoUpdateStatsSetting();
-		    SnapshotInfoBox.Text += "\r\n" + MessageText.TransMsg(43018);
+		    SnapshotInfoBox.Text += "\r\n" + MessageTranslator.TransMsg(43018);
 		    // <-- Added by 2014/12/18(Thr)
 
 		    // 読み取り時のスナップショット設定 Added by 2016/12/07(Wed) -->
@@ -546,9 +546,9 @@ namespace RaldaVel0
 		    SnapshotApplyButton.Visible = false;
 		    OptionSplitter.SplitterDistance = 10;
 		    SnapshotStatusLabel.Text =
-		      MessageText.TransMsg(46342)
-		    + MessageText.TransMsg(46343)
-		    + MessageText.TransMsg(46344)
+		      MessageTranslator.TransMsg(46342)
+		    + MessageTranslator.TransMsg(46343)
+		    + MessageTranslator.TransMsg(46344)
 		    ;
 		    // <-- Added by 2016/12/07(Wed)
 		}
@@ -586,8 +586,8 @@ namespace RaldaVel0
 		                CollationWarningBox.Visible = true;
 		                DbConnHintLabel.Visible = false;
 
-		                string mssql_warning = "\r\n" + MessageText.TransMsg(38580);
-		                CollationWarningBox.Text = ConfigFile.DataConn.Database + MessageText.TransMsg(38581) + "\r\n" + MessageText.TransMsg(38582) + mssql_warning;
+		                string mssql_warning = "\r\n" + MessageTranslator.TransMsg(38580);
+		                CollationWarningBox.Text = ConfigFile.DataConn.Database + MessageTranslator.TransMsg(38581) + "\r\n" + MessageTranslator.TransMsg(38582) + mssql_warning;
 		            }
 		            else
 		            {
@@ -599,14 +599,14 @@ namespace RaldaVel0
 		                {
 		                    case AlneNix.TDBConnType.MSSQLType:
 		                        DbConnHintLabel.Visible = true;
-		                        DbConnHintLabel.Text = ConfigFile.DataConn.Database + MessageText.TransMsg(38583);
+		                        DbConnHintLabel.Text = ConfigFile.DataConn.Database + MessageTranslator.TransMsg(38583);
 		                        break;
 		                }
 		            }
 		        }
 		        catch (Exception ex)
 		        {
-		            Dialogs.MsgBox(MessageText.TransMsg(38584) + "\r\n" + ex.Message);
+		            Dialogs.MsgBox(MessageTranslator.TransMsg(38584) + "\r\n" + ex.Message);
 		        }
 		    }
 		}
@@ -665,7 +665,7 @@ namespace RaldaVel0
 		        }
 		        catch (Exception)
 		        {
-		            Dialogs.MsgBox(MessageText.TransMsg(43019));
+		            Dialogs.MsgBox(MessageTranslator.TransMsg(43019));
 		        }
 		    }
 		}
@@ -721,7 +721,7 @@ namespace RaldaVel0
 		        }
 		        catch (Exception)
 		        {
-		            Dialogs.MsgBox(MessageText.TransMsg(46334));
+		            Dialogs.MsgBox(MessageTranslator.TransMsg(46334));
 		        }
 		    }
 		}
@@ -735,11 +735,11 @@ namespace RaldaVel0
 		    bool isConfigPathChanged = ConfigFile.ConfigFilePath != sFileName;
 		    ConfigFile.ConfigFilePath = sFileName;
 		    // 連続して同じ言語を設定しようとした場合には質問しないようにする。
-		    if (isConfigPathChanged || (AlneNix.ConnectionSettings.MyLanguage != FieldTypeCombo._StrVal && AppGlobals.UL.MsgDlg(MessageText.TransMsg(36126) + AlneNix.ConnectionSettings.GetConfigPath() + ")"))){
-		        AlneNix.ConnectionSettings.MyLanguage = FieldTypeCombo._StrVal;
+		    if (isConfigPathChanged || (AlneNix.ServiceConfig.MyLanguage != FieldTypeCombo._StrVal && AppGlobals.UL.MsgDlg(MessageTranslator.TransMsg(36126) + AlneNix.ServiceConfig.GetConfigPath() + ")"))){
+		        AlneNix.ServiceConfig.MyLanguage = FieldTypeCombo._StrVal;
 		    }
 		    ConfigFile.Save();
-		    Dialogs.MsgBox(MessageText.TransMsg(35290));
+		    Dialogs.MsgBox(MessageTranslator.TransMsg(35290));
 		}
 		#endregion
 		
@@ -766,7 +766,7 @@ namespace RaldaVel0
 		    {
 		        // The user boxes are usable only for MSSQL and ODP connections. For other types
 		        // they are disabled and their text is hidden.
-		        bool IsCI = StringChecks.In((AlneNix.TDBConnType)ConnTypeCombo.ComboCbx0.SelectedValue, new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType });
+		        bool IsCI = TextExtensions.In((AlneNix.TDBConnType)ConnTypeCombo.ComboCbx0.SelectedValue, new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType });
 		        ServerUserBox.Enabled = IsCI;
 		        ServerUserBox.TextHidden = !IsCI;
 		        FukuUserBox.Enabled = IsCI;
@@ -811,7 +811,7 @@ namespace RaldaVel0
 		    }
 		    else
 		    {
-		        bool IsCI = StringChecks.In((AlneNix.TDBConnType)MngConnTypeCombo.ComboCbx0.SelectedValue, new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType });
+		        bool IsCI = TextExtensions.In((AlneNix.TDBConnType)MngConnTypeCombo.ComboCbx0.SelectedValue, new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType });
 		        // The management user box also needs ManageConnCheck to be checked.
 		        CtrlManageSettingEnable();
 		        MngUserBox.Enabled = IsCI && ManageConnCheck.Checked;
@@ -853,7 +853,7 @@ namespace RaldaVel0
 		{
 		    _resPath = AppGlobals.FF.ConfigFilePath;
 		    var path = _resPath;
-		    if (StringChecks.isNotNull(path)) {
+		    if (TextExtensions.isNotNull(path)) {
 		        path = Path.GetDirectoryName(path);
 		        if(Directory.Exists(path)){
 		            // Strip one trailing backslash, so "C:\" becomes "C:". The caller then adds
@@ -879,13 +879,13 @@ namespace RaldaVel0
 		#endregion <-- No.267
 
 		#region 更新ボタンの中で使用しているフィールド
-		private List<MainForm.TableCheckItem> FieldItemList = new List<MainForm.TableCheckItem>();
+		private List<NSPgHOJUUFtce.TableCheckItem> FieldItemList = new List<NSPgHOJUUFtce.TableCheckItem>();
 
 		private SortedList<string, string> SettingsSortedList = new SortedList<string, string>();
 
-		private string DbTypeText = MessageText.TransMsg(29159);
+		private string DbTypeText = MessageTranslator.TransMsg(29159);
 
-		private string DbDescriptionText = MessageText.TransMsg(44463);
+		private string DbDescriptionText = MessageTranslator.TransMsg(44463);
 
 		private string changeUser = "";
 		#endregion

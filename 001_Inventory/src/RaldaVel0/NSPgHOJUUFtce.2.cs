@@ -21,30 +21,30 @@ namespace RaldaVel0
         /// </summary>
         private void DropColumns(object sender, System.EventArgs e)
         {
-            int oldTimeout = AlneNix.AppSettings.CommandTimeout;
+            int oldTimeout = AlneNix.AppGlobals.CommandTimeout;
             try
             {
                 // Exactly one table must be checked, because the field list shows the columns of
                 // one table only.
                 if (FieldDelKeyList.CheckedItems.Count != 1)
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(38967));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(38967));
                     return;
                 }
                 if (FieldDelFieldList.CheckedItems.Count == 0)
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(38968));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(38968));
                     return;
                 }
-                if (!Dialogs.MsgDbl(MessageText.TransMsg(38969) + "\r\n" + MessageText.TransMsg(38962) + "\r\n" + MessageText.TransMsg(38970)))
+                if (!Dialogs.MsgDbl(MessageTranslator.TransMsg(38969) + "\r\n" + MessageTranslator.TransMsg(38962) + "\r\n" + MessageTranslator.TransMsg(38970)))
                 {
                     return;
                 }
                 // The timeout is raised to at least 300 for the DDL; the finally block always puts
                 // the old value back, even on an early return.
-                AlneNix.AppSettings.CommandTimeout = Dialogs.Large(300, AlneNix.AppSettings.CommandTimeout);
+                AlneNix.AppGlobals.CommandTimeout = Dialogs.Large(300, AlneNix.AppGlobals.CommandTimeout);
                 List<Table2> tables = new List<Table2>();
-                QueryReader reader;
+                DataRowEditor reader;
                 int index;
                 foreach (object item in FieldDelKeyList.CheckedItems)
                 {
@@ -84,7 +84,7 @@ namespace RaldaVel0
                     }
                 }
 
-                reader = new QueryReader();
+                reader = new DataRowEditor();
                 foreach (Table2 tbl in tables)
                 {
                     if (tbl.TableType != TTableType.View)
@@ -98,7 +98,7 @@ namespace RaldaVel0
                             {
                                 switch (AppGlobals.LL.DBType)
                                 {
-                                    case TDBType.SQLServerType:
+                                    case TDBType.MSSQLType:
                                         // On SQL Server a column that still has a default or check
                                         // constraint on it cannot be dropped, so every constraint
                                         // that sys.sysconstraints ties to this column is found and
@@ -156,11 +156,11 @@ namespace RaldaVel0
             }
             catch (Exception err)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(38971), err);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(38971), err);
             }
             finally
             {
-                AlneNix.AppSettings.CommandTimeout = oldTimeout;
+                AlneNix.AppGlobals.CommandTimeout = oldTimeout;
             }
         }
 
@@ -241,8 +241,8 @@ namespace RaldaVel0
                     // Keep tables, views and tables whose captions contain these texts are never
                     // shown, so they are never changed here.
                     if ((table.SchmTbl == AppGlobals.ZOldTbl) || (table.SchmTbl == AppGlobals.TOrgTbl) || table.TableType == TTableType.View
-                        || table.TableCaption.Contains(MessageText.TransMsg(36332)) || table.TableCaption.Contains(MessageText.TransMsg(773))
-                        || table.TableCaption.Contains(MessageText.TransMsg(9268))) //キープテーブルシステムは更新しないように
+                        || table.TableCaption.Contains(MessageTranslator.TransMsg(36332)) || table.TableCaption.Contains(MessageTranslator.TransMsg(773))
+                        || table.TableCaption.Contains(MessageTranslator.TransMsg(9268))) //キープテーブルシステムは更新しないように
                     {
                         continue;
                     }
@@ -341,26 +341,26 @@ namespace RaldaVel0
         {
             if ((ReCreateTableList.CheckedItems.Count == 0))
             {
-                Dialogs.MsgS(MessageText.TransMsg(38960));
+                Dialogs.MsgS(MessageTranslator.TransMsg(38960));
                 return;
             }
 
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(40043))))
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(40043))))
             {
                 return;
             }
 
-            int oldTimeout = AlneNix.AppSettings.CommandTimeout;
+            int oldTimeout = AlneNix.AppGlobals.CommandTimeout;
 
             try
             {
-                AlneNix.AppSettings.CommandTimeout = Dialogs.Large(300, AlneNix.AppSettings.CommandTimeout);
+                AlneNix.AppGlobals.CommandTimeout = Dialogs.Large(300, AlneNix.AppGlobals.CommandTimeout);
 
                 // The progress counter is shown only for more than 10 tables; Counter.Visible
                 // below keeps Count from running when it was never started.
                 if ((ReCreateTableList.CheckedItems.Count > 10))
                 {
-                    AppGlobals.Counter.Start(MessageText.TransMsg(40044), ReCreateTableList.CheckedItems.Count, "", true);
+                    AppGlobals.Counter.Start(MessageTranslator.TransMsg(40044), ReCreateTableList.CheckedItems.Count, "", true);
                 }
 
                 foreach (object item in ReCreateTableList.CheckedItems)
@@ -374,13 +374,13 @@ namespace RaldaVel0
                                 // Only fields that define a check constraint are touched; an
                                 // existing constraint is dropped first so Add does not meet a name
                                 // that is already there.
-                                if (!StringChecks.isNull(field.CheckConstraint))
+                                if (!TextExtensions.isNull(field.CheckConstraint))
                                 {
-                                    if (table.DBL.DDL.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
+                                    if (table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
                                     {
-                                        table.DBL.DDL.Constraint.Drop(TConstraintType.Check, table.SchmTbl, field.Name);
+                                        table.DBL.Ddl.Constraint.Drop(TConstraintType.Check, table.SchmTbl, field.Name);
                                     }
-                                    table.DBL.DDL.Constraint.Add(TConstraintType.Check, table.SchmTbl, field.Name, field.CheckConstraint);
+                                    table.DBL.Ddl.Constraint.Add(TConstraintType.Check, table.SchmTbl, field.Name, field.CheckConstraint);
                                 }
                             }
                             // The first table matching the caption is processed and the search
@@ -395,16 +395,16 @@ namespace RaldaVel0
                 }
                 // Stop runs here and again in finally; the second call also covers the error path.
                 AppGlobals.Counter.Stop();
-                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageText.TransMsg(40178), ReCreateLogButton.Text);
+                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
             }
             catch (Exception err)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(40045), err);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(40045), err);
             }
             finally
             {
                 AppGlobals.Counter.Stop();
-                AlneNix.AppSettings.CommandTimeout = oldTimeout;
+                AlneNix.AppGlobals.CommandTimeout = oldTimeout;
             }
         }
 
@@ -416,24 +416,24 @@ namespace RaldaVel0
         {
             if ((ReCreateTableList.CheckedItems.Count == 0))
             {
-                Dialogs.MsgS(MessageText.TransMsg(38960));
+                Dialogs.MsgS(MessageTranslator.TransMsg(38960));
                 return;
             }
 
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(40046))))
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(40046))))
             {
                 return;
             }
 
-            int oldTimeout = AlneNix.AppSettings.CommandTimeout;
+            int oldTimeout = AlneNix.AppGlobals.CommandTimeout;
 
             try
             {
-                AlneNix.AppSettings.CommandTimeout = Dialogs.Large(300, AlneNix.AppSettings.CommandTimeout);
+                AlneNix.AppGlobals.CommandTimeout = Dialogs.Large(300, AlneNix.AppGlobals.CommandTimeout);
 
                 if ((ReCreateTableList.CheckedItems.Count > 10))
                 {
-                    AppGlobals.Counter.Start(MessageText.TransMsg(40047), ReCreateTableList.CheckedItems.Count, "", true);
+                    AppGlobals.Counter.Start(MessageTranslator.TransMsg(40047), ReCreateTableList.CheckedItems.Count, "", true);
                 }
 
                 foreach (object item in ReCreateTableList.CheckedItems)
@@ -455,13 +455,13 @@ namespace RaldaVel0
                                 // インデックス削除
                                 if ((table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, dropIndex.Name))))
                                 {
-                                    table.DBL.DDL.Index.Drop(dropIndex.IsPrimaryIndex, table.SchmTbl, dropIndex.Name);
+                                    table.DBL.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchmTbl, dropIndex.Name);
                                 }
                             }
                             foreach (YFEOju createIndex in table.Indexs)
                             {
                                 // インデックス作成
-                                table.DBL.DDL.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchmTbl, createIndex.Name, createIndex.FieldStrs);
+                                table.DBL.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchmTbl, createIndex.Name, createIndex.FieldStrs);
                             }
                             break;
                         }
@@ -472,16 +472,16 @@ namespace RaldaVel0
                     }
                 }
                 AppGlobals.Counter.Stop();
-                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageText.TransMsg(40178), ReCreateLogButton.Text);
+                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
             }
             catch (Exception err)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(40048), err);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(40048), err);
             }
             finally
             {
                 AppGlobals.Counter.Stop();
-                AlneNix.AppSettings.CommandTimeout = oldTimeout;
+                AlneNix.AppGlobals.CommandTimeout = oldTimeout;
             }
         }
 
@@ -497,7 +497,7 @@ namespace RaldaVel0
 
             if ((ReCreateTableList.CheckedItems.Count == 0))
             {
-                Dialogs.MsgS(MessageText.TransMsg(38960));
+                Dialogs.MsgS(MessageTranslator.TransMsg(38960));
                 return;
             }
 
@@ -524,7 +524,7 @@ namespace RaldaVel0
                         //チェック制約が定義されているのに、DBに存在しない制約を未作成として表示
                         foreach (FieldDefinition field in table.Fields)
                         {
-                            if (!StringChecks.isNull(field.CheckConstraint) && !table.DBL.DDL.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
+                            if (!TextExtensions.isNull(field.CheckConstraint) && !table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
                             {
                                 ReCreateSourceList.Items.Add(table.SQL.Constraint.MakeConstraintName(TConstraintType.Check, table.SchmTbl, field.Name));
                             }
@@ -540,7 +540,7 @@ namespace RaldaVel0
 		/// </summary>
 		private void AddAdminUser()
         {
-            ManagementRecordTable record = new ManagementRecordTable(CjmReadConnection);
+            MngeData2 record = new MngeData2(CjmReadConnection);
             // The admin records are added only when no ROLES row with a TEXTVAL containing "Admin"
             // exists, so running this again adds nothing.
             if ((!record.GetSQL("select * from " + AppGlobals.MngeTbl + " where SECTION=" + CjmReadConnection.MojiIns("ROLES") + " and ENTRY=" + CjmReadConnection.MojiIns("MYROLENAME") + " and TEXTVAL like " + CjmReadConnection.MojiIns("%Admin%"))))
@@ -557,7 +557,7 @@ namespace RaldaVel0
                 userRec.Entry = record.Entry;
                 userRec.CKey = "NONE";
                 // The user's TEXTVAL is stored encrypted.
-                userRec.TextVal = MessageHelper.EncryptString(record.TextVal, "ENCRYPTION_KEY_PLACEHOLDER");
+                userRec.TextVal = AppUtilities.EncryptString(record.TextVal, "ENCRYPTION_KEY_PLACEHOLDER");
                 userRec.StrVal = record.StrVal;
                 userRec.IntVal = record.IntVal;
                 // ロール
@@ -585,11 +585,11 @@ namespace RaldaVel0
 
         private void AlterFieldColumns(object sender, System.EventArgs e)
         {
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(45746) + "\r\nFIELD\r\nCAPTION\r\nDEFVAL"))) { return; }
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(45746) + "\r\nFIELD\r\nCAPTION\r\nDEFVAL"))) { return; }
             try
             {
                 // The counter is set to 3 steps, one for each column that is altered below.
-                AppGlobals.Counter.StartAbs(MessageText.TransMsg(45747), 3, "", true);
+                AppGlobals.Counter.StartAbs(MessageTranslator.TransMsg(45747), 3, "", true);
                 Table2 fldtble = AppGlobals.Teigi.GetTable((AppGlobals.EfldTbl));
                 FieldDefinition fld_Field = fldtble.GetField(("FIELD")), fld_Caption = fldtble.GetField(("CAPTION"));
                 FieldDefinition fld_Defval = fldtble.GetField(("DEFVAL"));
@@ -599,23 +599,23 @@ namespace RaldaVel0
             }
             catch (Exception err)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(45748), err);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(45748), err);
             }
             finally { AppGlobals.Counter.StopAbs(); }
         }
 
         private void ConvertNtextColumns(object sender, System.EventArgs e)
         {
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(46283) + "\r\n" + MessageText.TransMsg(46284) + "\r\n\r\n"
-                + MessageText.TransMsg(46285) + "\r\n" + MessageText.TransMsg(46286) + "\r\n"
-                + MessageText.TransMsg(46287) + "\r\n\r\n" + MessageText.TransMsg(46288) + "\r\n" + MessageText.TransMsg(46286)))) { return; }
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(46283) + "\r\n" + MessageTranslator.TransMsg(46284) + "\r\n\r\n"
+                + MessageTranslator.TransMsg(46285) + "\r\n" + MessageTranslator.TransMsg(46286) + "\r\n"
+                + MessageTranslator.TransMsg(46287) + "\r\n\r\n" + MessageTranslator.TransMsg(46288) + "\r\n" + MessageTranslator.TransMsg(46286)))) { return; }
             try
             {
                 switch (Database.DBType)
                 {
-                    case TDBType.SQLServerType:
+                    case TDBType.MSSQLType:
                         {
-                            QueryReader con = new QueryReader();
+                            DataRowEditor con = new DataRowEditor();
                             // On SQL Server a column type cannot be changed while a default
                             // constraint is bound to it, so the defaults are dropped, the type is
                             // changed to ntext, and an empty-string default is added back.
@@ -641,7 +641,7 @@ namespace RaldaVel0
                         }
                     default:
                         {
-                            QueryReader sta = new QueryReader();
+                            DataRowEditor sta = new DataRowEditor();
                             // On Oracle, extended statistics that cover the column would block the
                             // rename and drop, so they are removed first.
                             if (sta.GetSQL(("select * from dba_stat_extensions where OWNER=" + Database.MojiIns(Database.Info.Schema)
@@ -691,19 +691,19 @@ namespace RaldaVel0
                 }
                 Dialogs.MsgEnd();
             }
-            catch (Exception err) { AppGlobals.Err.Show(MessageText.TransMsg(46289), err); }
+            catch (Exception err) { AppGlobals.Err.Show(MessageTranslator.TransMsg(46289), err); }
         }
 
         private void RunTimeAdjustment(object sender, System.EventArgs e)
         {
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(46419)))) { return; }
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(46419)))) { return; }
             try { Database.MentSActADTimeOfMinusJitu(); Dialogs.MsgEnd(); }
-            catch (Exception err) { AppGlobals.Err.Show(MessageText.TransMsg(46420), err); }
+            catch (Exception err) { AppGlobals.Err.Show(MessageTranslator.TransMsg(46420), err); }
         }
 
         private void RecreateLogTables(object sender, System.EventArgs e)
         {
-            if ((!Dialogs.MsgDlg(MessageText.TransMsg(41926) + "\r\n" + MessageText.TransMsg(41927)))) { return; }
+            if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(41926) + "\r\n" + MessageTranslator.TransMsg(41927)))) { return; }
             Table2 tble1 = new Table2();
             Table2 tble2 = new Table2();
             bool flg = false;
@@ -723,7 +723,7 @@ namespace RaldaVel0
                             // SyncColumns for that base table only and is reset for the next one.
                             if (!tble2.IsCreated)
                             {
-                                Dialogs.MsgS(MessageText.TransMsg(41928), tble2.TableCaption); flg = true;
+                                Dialogs.MsgS(MessageTranslator.TransMsg(41928), tble2.TableCaption); flg = true;
                             }
                             break;
                         }
@@ -736,7 +736,7 @@ namespace RaldaVel0
         }
         private void ListColumnDifferences(object sender, System.EventArgs e)
         {
-            if (!Dialogs.MsgDlg(MessageText.TransMsg(42158))) { return; }
+            if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(42158))) { return; }
             Table2 tble1 = AppGlobals.Teigi.GetTable(AppGlobals.ZaikTbl);
             Table2 tble2 = AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl);
             // Column sync runs before the check, so the query below shows the columns that the
@@ -744,9 +744,9 @@ namespace RaldaVel0
             SyncColumns(tble1, tble2);
 
             List<string> nameList = new List<string>();
-            QueryReader dt = new QueryReader();
+            DataRowEditor dt = new DataRowEditor();
 
-            if (Database.Info.DBType == TDBType.SQLServerType)
+            if (Database.Info.DBType == TDBType.MSSQLType)
             {
                 dt.GetSQL(("select COLUMN_NAME as name,DATA_TYPE as BName,CHARACTER_MAXIMUM_LENGTH as CName,NUMERIC_PRECISION as WName,NUMERIC_SCALE as MName,COLUMN_DEFAULT as GName,IS_NULLABLE as NName from INFORMATION_SCHEMA.COLUMNS a where TABLE_CATALOG = " + Database.MojiIns(Database.Info.Database) + " and TABLE_SCHEMA = " + Database.MojiIns(Database.Info.Schema) + " and TABLE_NAME = " + Database.MojiIns(tble2.TableName) + " and not exists (select COLUMN_NAME from INFORMATION_SCHEMA.COLUMNS b where TABLE_CATALOG = " + Database.MojiIns(Database.Info.Database) + " and TABLE_SCHEMA = " + Database.MojiIns(Database.Info.Schema) + " and TABLE_NAME = " + Database.MojiIns(tble1.TableName) + " and a.COLUMN_NAME = b.COLUMN_NAME)"));
             }
@@ -770,7 +770,7 @@ namespace RaldaVel0
             }
             if (nameList.Count != 0)
             {
-                Dialogs.MsgS(MessageText.TransMsg(42159) + "\r\n" + MessageText.TransMsg(42144) + "\r\n\r\n" + MessageText.TransMsg(42145) + "  " + StringChecks.CommaText(nameList));
+                Dialogs.MsgS(MessageTranslator.TransMsg(42159) + "\r\n" + MessageTranslator.TransMsg(42144) + "\r\n\r\n" + MessageTranslator.TransMsg(42145) + "  " + TextExtensions.CommaText(nameList));
             }
             Dialogs.MsgEnd();
         }

@@ -23,7 +23,7 @@ namespace RaldaVel0
 		/// <summary>テーブル定義チェック</summary>
 		private void SyncColumns(Table2 sourceTable, Table2 targetTable) {
 			//	カラム定義取得
-			QueryReader reader = new QueryReader();
+			DataRowEditor reader = new DataRowEditor();
 			string sql = "";
 			string size = "";
 
@@ -40,15 +40,15 @@ namespace RaldaVel0
 						size = "";
 						// These types take no length or precision in SQL Server, so no size is
 						// appended for them.
-						if (StringChecks.NotIn(reader.BName.ToUpper(), "SMALLINT", "INT", "BIGINT", "REAL", "TEXT", "NTEXT")) {
+						if (TextExtensions.NotIn(reader.BName.ToUpper(), "SMALLINT", "INT", "BIGINT", "REAL", "TEXT", "NTEXT")) {
 							// A character length takes priority; precision and scale are used only
 							// when it is empty, e.g. precision 10 and scale 2 give "10,2" before
 							// Kakko wraps it.
-							if (StringChecks.isNotNull(reader.CName)) {	// varchar
+							if (TextExtensions.isNotNull(reader.CName)) {	// varchar
 								size = Dialogs.Kakko(reader.CName);
-							} else if (StringChecks.isNotNull(reader.WName)) {	// numeric
+							} else if (TextExtensions.isNotNull(reader.WName)) {	// numeric
 								size = reader.WName;
-								if (StringChecks.isNotNull(reader.MName)) {
+								if (TextExtensions.isNotNull(reader.MName)) {
 									size = size + "," + reader.MName;
 								}
 								size = Dialogs.Kakko(size);
@@ -57,7 +57,7 @@ namespace RaldaVel0
 						}
 						// The default text is appended exactly as read from the catalog, with no
 						// quoting added here.
-						if (StringChecks.isNotNull(reader.GName)) {
+						if (TextExtensions.isNotNull(reader.GName)) {
 							sql = sql + " Default " + reader.GName;
 						}
 						// INFORMATION_SCHEMA reports nullability as "YES" or "NO"; Oracle's
@@ -70,7 +70,7 @@ namespace RaldaVel0
 						try {
 							Database.ExeSQL(sql);
 						} catch (Exception ex) {
-							AppGlobals.Err.Show(MessageText.TransMsg(38972), ex);
+							AppGlobals.Err.Show(MessageTranslator.TransMsg(38972), ex);
 						}
 					} while (reader.Next());
 					// Returning here skips the Oracle branch; with no rows the method falls
@@ -87,19 +87,19 @@ namespace RaldaVel0
 						size = "";
 						// Only CLOB is exempt from a size on Oracle; every other type gets a
 						// length or precision when one is present.
-						if (StringChecks.NotIn(reader.BName.ToUpper(), "CLOB")) {
-							if (StringChecks.isNotNull(reader.CName)) {	// varchar
+						if (TextExtensions.NotIn(reader.BName.ToUpper(), "CLOB")) {
+							if (TextExtensions.isNotNull(reader.CName)) {	// varchar
 								size = Dialogs.Kakko(reader.CName);
-							} else if (StringChecks.isNotNull(reader.WName)) {	// numeric
+							} else if (TextExtensions.isNotNull(reader.WName)) {	// numeric
 								size = reader.WName;
-								if (StringChecks.isNotNull(reader.MName)) {
+								if (TextExtensions.isNotNull(reader.MName)) {
 									size = size + "," + reader.MName;
 								}
 								size = Dialogs.Kakko(size);
 							}
 							sql += size;
 						}
-						if (StringChecks.isNotNull(reader.GName)) {
+						if (TextExtensions.isNotNull(reader.GName)) {
 							sql = sql + " Default " + reader.GName;
 						}
 						if (reader.NName == "N") {
@@ -108,7 +108,7 @@ namespace RaldaVel0
 						try {
 							Database.ExeSQL(sql);
 						} catch (Exception ex) {
-							AppGlobals.Err.Show(MessageText.TransMsg(38972), ex);
+							AppGlobals.Err.Show(MessageTranslator.TransMsg(38972), ex);
 						}
 					} while (reader.Next());
 				} // Oracle 終了

@@ -9,7 +9,7 @@ namespace RaldaVel0
 
     public partial class NSPgHOJUUFtce : Form
     {
-        private static string formTitle = MessageText.TransMsg(40769);
+        private static string formTitle = MessageTranslator.TransMsg(40769);
         public static bool IamTranslator = false;
 
         public class TableCheckItem
@@ -133,14 +133,14 @@ namespace RaldaVel0
                     // Inclusion rules are tried in order and the first true result wins: tables
                     // when allowed, then views when allowed, then tables not yet created when
                     // recreateMissing is set.
-                    this.includeTable = AlneNix.StringChecks.In<AlneNix.TTableType>(table.TableType, new AlneNix.TTableType[]
+                    this.includeTable = AlneNix.TextExtensions.In<AlneNix.TTableType>(table.TableType, new AlneNix.TTableType[]
                     {
                         AlneNix.TTableType.Table,
                         AlneNix.TTableType.TempTable
                     }) && this.allowTables;
                     if (this.includeTable == false)
                     {
-                        this.includeTable = (AlneNix.StringChecks.In<AlneNix.TTableType>(table.TableType, new AlneNix.TTableType[]
+                        this.includeTable = (AlneNix.TextExtensions.In<AlneNix.TTableType>(table.TableType, new AlneNix.TTableType[]
                         {
                             AlneNix.TTableType.View,
                             AlneNix.TTableType.TempView
@@ -154,12 +154,12 @@ namespace RaldaVel0
 
                     // A ticked kind selects its own tables. A ticked HaisMst or SrvcMst kind also
                     // selects the matching Log, Tran and View kinds.
-                    if (this.mainForm.IsTableKindChecked(table.TableKind) || (AlneNix.StringChecks.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
+                    if (this.mainForm.IsTableKindChecked(table.TableKind) || (AlneNix.TextExtensions.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
                     {
                         AlneNix.TTableKind.HaisLog,
                         AlneNix.TTableKind.HaisTran,
                         AlneNix.TTableKind.HaisView
-                    }) && this.mainForm.IsTableKindChecked(AlneNix.TTableKind.HaisMst)) || (AlneNix.StringChecks.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
+                    }) && this.mainForm.IsTableKindChecked(AlneNix.TTableKind.HaisMst)) || (AlneNix.TextExtensions.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
                     {
                         AlneNix.TTableKind.SrvcLog,
                         AlneNix.TTableKind.SrvcTran,
@@ -169,7 +169,7 @@ namespace RaldaVel0
                         this.includeTable = true;
                         // When the swap option is visible and checked, master, kanri and
                         // transaction views stay unchecked even though their kind is ticked.
-                        if (AlneNix.StringChecks.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
+                        if (AlneNix.TextExtensions.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
                         {
                             AlneNix.TTableKind.MasterView,
                             AlneNix.TTableKind.KanriView,
@@ -221,7 +221,7 @@ namespace RaldaVel0
             public string schemaTable;
             public bool usePrecision;
             public string fieldName;
-            public AlneNix.QueryReader columnReader;
+            public AlneNix.DataRowEditor columnReader;
             public System.Collections.Generic.List<string> affectedTables;
 
             public ColumnFixer() { }
@@ -243,13 +243,13 @@ namespace RaldaVel0
                         // connection.
                         if (this.mainForm.Database.SetOpenConnection(this.mainForm.Dialogs.CfgDBConnToTDBInfo(this.mainForm.ConfigFile.MngeConn), "", false) == false)
                         {
-                            string message = MessageText.TransMsg(35324);
+                            string message = MessageTranslator.TransMsg(35324);
                             this.mainForm.Dialogs.MsgBox(message, null);
                             return;
                         }
                         if (this.mainForm.CjmConnection.SetOpenConnection(this.mainForm.Dialogs.CfgDBConnToTDBInfo(this.mainForm.ConfigFile.MngeConn), "", false) == false)
                         {
-                            string message2 = MessageText.TransMsg(35324);
+                            string message2 = MessageTranslator.TransMsg(35324);
                             this.mainForm.Dialogs.MsgBox(message2, null);
                             return;
                         }
@@ -267,7 +267,7 @@ namespace RaldaVel0
                     {
                         return;
                     }
-                    if (StringChecks.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
+                    if (TextExtensions.In<AlneNix.TTableKind>(table.TableKind, new AlneNix.TTableKind[]
                     {
                         AlneNix.TTableKind.MikanLog,
                         AlneNix.TTableKind.MikanMst,
@@ -299,7 +299,7 @@ namespace RaldaVel0
                             int columnSize;
                             // Fields of type tpDate or tpWATrn are never altered, even when their
                             // type would otherwise qualify.
-                            if (StringChecks.In<AlneNix.TFieldTp>(field.Tp, new AlneNix.TFieldTp[]
+                            if (TextExtensions.In<AlneNix.TFieldTp>(field.Tp, new AlneNix.TFieldTp[]
                             {
                                 AlneNix.TFieldTp.tpDate,
                                 AlneNix.TFieldTp.tpWATrn
@@ -345,13 +345,13 @@ namespace RaldaVel0
                                                 AlneNix.YFEOju index = table.Indexs[i];
                                                 if (table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, index.Name)))
                                                 {
-                                                    table.DBL.DDL.Index.Drop(index.IsPrimaryIndex, table.SchmTbl, index.Name);
+                                                    table.DBL.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchmTbl, index.Name);
                                                 }
                                             }
                                             indexesDropped = true;
                                         }
                                         AppGlobals.Counter.CMsg2(this.fieldName, false);
-                                        string logMessage = MessageText.TransMsg(41925);
+                                        string logMessage = MessageTranslator.TransMsg(41925);
                                         AppGlobals.Log.Write(1, logMessage + this.schemaTable + "." + this.fieldName, true);
                                         field.AlterTableOnly_ByAlterColumn(table, field);
                                     }
@@ -370,7 +370,7 @@ namespace RaldaVel0
                         for (int i2 = 0; i2 < table.Indexs.Length; i2++)
                         {
                             AlneNix.YFEOju index = table.Indexs[i2];
-                            table.DBL.DDL.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchmTbl, index.Name, index.FieldStrs);
+                            table.DBL.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchmTbl, index.Name, index.FieldStrs);
                         }
                     }
                     // Points both connections back at the data database whether or not the work
@@ -380,12 +380,12 @@ namespace RaldaVel0
                     {
                         if (this.mainForm.Database.SetOpenConnection(this.mainForm.Dialogs.CfgDBConnToTDBInfo(this.mainForm.ConfigFile.DataConn), "", false) == false)
                         {
-                            string message5 = MessageText.TransMsg(35326);
+                            string message5 = MessageTranslator.TransMsg(35326);
                             this.mainForm.Dialogs.MsgBox(message5, null);
                         }
                         else if (this.mainForm.CjmConnection.SetOpenConnection(this.mainForm.Dialogs.CfgDBConnToTDBInfo(this.mainForm.ConfigFile.DataConn), "", false) == false)
                         {
-                            string message6 = MessageText.TransMsg(35326);
+                            string message6 = MessageTranslator.TransMsg(35326);
                             this.mainForm.Dialogs.MsgBox(message6, null);
                         }
                     }

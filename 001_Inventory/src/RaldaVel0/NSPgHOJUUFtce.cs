@@ -17,7 +17,7 @@ namespace RaldaVel0
             try
             {
                 //エラーメッセージ初期化
-                AppGlobals.Err.Begin(MessageText.TransMsg(35303));
+                AppGlobals.Err.Begin(MessageTranslator.TransMsg(35303));
                 // Lock hints are turned off for everything that follows, including the bulk delete
                 // and the per-row inserts into the dictionary table.
                 Database.SetNoLockCheck(); //ロックヒント付加しない
@@ -26,7 +26,7 @@ namespace RaldaVel0
                 string languageColumns = "";
                 // The confirmation text starts with a fixed line and gains one line for each
                 // language that is ticked, so the prompt lists exactly what will be replaced.
-                string confirmText = "\r\n\r\n" + MessageText.TransMsg(35304);
+                string confirmText = "\r\n\r\n" + MessageTranslator.TransMsg(35304);
                 bool useEnglish = false;
                 bool useChinese = false;
                 bool useTraditional = false;
@@ -44,7 +44,7 @@ namespace RaldaVel0
                     languageColumns += ",ENG";
                     deleteCondition += " or LNG=" + Database.MojiIns("ENG");
                     useEnglish = true;
-                    confirmText += "\r\n" + MessageText.TransMsg(35305);
+                    confirmText += "\r\n" + MessageTranslator.TransMsg(35305);
                 }
 
                 if (DictMenuItemExport.Checked)
@@ -52,7 +52,7 @@ namespace RaldaVel0
                     languageColumns += ",CHI";
                     deleteCondition += " or LNG=" + Database.MojiIns("CHN");
                     useChinese = true;
-                    confirmText += "\r\n" + MessageText.TransMsg(35306);
+                    confirmText += "\r\n" + MessageTranslator.TransMsg(35306);
                 }
 
                 if (DictMenuItemCopy.Checked)
@@ -60,7 +60,7 @@ namespace RaldaVel0
                     languageColumns += ",TRAD";
                     deleteCondition += " or LNG=" + Database.MojiIns("CTR");
                     useTraditional = true;
-                    confirmText += "\r\n" + MessageText.TransMsg(35307);
+                    confirmText += "\r\n" + MessageTranslator.TransMsg(35307);
                 }
 
                 if (DictMenuItemPaste.Checked)
@@ -68,34 +68,34 @@ namespace RaldaVel0
                     languageColumns += ",VTN";
                     deleteCondition += " or LNG=" + Database.MojiIns("VTN");
                     useVietnamese = true;
-                    confirmText += "\r\n" + MessageText.TransMsg(35308);
+                    confirmText += "\r\n" + MessageTranslator.TransMsg(35308);
                 }
 
                 if (FieldMenuItem.Checked)
                 {
-                    confirmText += "\r\n" + MessageText.TransMsg(35560);
+                    confirmText += "\r\n" + MessageTranslator.TransMsg(35560);
                 }
 
                 // Stop when no language is ticked and the field item is not ticked either; there
                 // would be nothing to load.
-                if (StringChecks.isNull(languageColumns) && !FieldMenuItem.Checked)
+                if (TextExtensions.isNull(languageColumns) && !FieldMenuItem.Checked)
                 {
 
-                    Dialogs.MsgS(MessageText.TransMsg(35309) + "\r\n\r\n" + MessageText.TransMsg(35310));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35309) + "\r\n\r\n" + MessageTranslator.TransMsg(35310));
                     return;
                 }
 
                 // A translation database file name is required before anything is read or deleted.
-                if (StringChecks.isNull(MdbConnection.Database))
+                if (TextExtensions.isNull(MdbConnection.Database))
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(35311));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35311));
                     return;
                 }
 
                 // On SQL Server a plain load first tries a set-based copy through a linked source.
                 // If that works, the per-row loop is skipped completely. If it fails, the user is
                 // asked whether to fall back to the slow path.
-                if (!rebuild && Database.DBType == TDBType.SQLServerType)
+                if (!rebuild && Database.DBType == TDBType.MSSQLType)
                 {
                     Boolean copied;
                     // "JPN" is put first so the column list never starts with a comma. For
@@ -104,14 +104,14 @@ namespace RaldaVel0
 
                     if (copied)
                     {
-                        AppGlobals.Err.End(MessageText.TransMsg(35303));
+                        AppGlobals.Err.End(MessageTranslator.TransMsg(35303));
                         Dialogs.MsgEnd();
                         return;
                     }
                     else
                     {
-                        if (!Dialogs.MsgDlg(MessageText.TransMsg(35766)))
-                            AppGlobals.Err.CancelProc(MessageText.TransMsg(29786));
+                        if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(35766)))
+                            AppGlobals.Err.CancelProc(MessageTranslator.TransMsg(29786));
 
                     }
                 }
@@ -126,7 +126,7 @@ namespace RaldaVel0
                 // load deletes the ticked languages first and then inserts them again.
                 if (rebuild)
                 {
-                    if (!Dialogs.MsgDlg(MessageText.TransMsg(37538) + "\r\n" + MessageText.TransMsg(35313) + confirmText))
+                    if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(37538) + "\r\n" + MessageTranslator.TransMsg(35313) + confirmText))
                         return;
 
                     // Only rows whose CHNG value is non-empty and not null are touched, so
@@ -140,15 +140,15 @@ namespace RaldaVel0
                     // Cancelling it goes through CancelProc instead of a plain return.
                     if (Database.GetInt("select count(DID) from " + AppGlobals.DictTbl) > 0)
                     {
-                        if (Dialogs.MsgDlg(MessageText.TransMsg(35314) + "\r\n" + MessageText.TransMsg(35315) +
-                                    "\r\n" + MessageText.TransMsg(35316) + "\r\n" + MessageText.TransMsg(35313) + confirmText))
+                        if (Dialogs.MsgDlg(MessageTranslator.TransMsg(35314) + "\r\n" + MessageTranslator.TransMsg(35315) +
+                                    "\r\n" + MessageTranslator.TransMsg(35316) + "\r\n" + MessageTranslator.TransMsg(35313) + confirmText))
                             Database.ExeSQL("delete from " + AppGlobals.DictTbl + " where " + deleteCondition);
                         else
-                            AppGlobals.Err.CancelProc(MessageText.TransMsg(29786));
+                            AppGlobals.Err.CancelProc(MessageTranslator.TransMsg(29786));
                     }
                     else
                     {
-                        if (!Dialogs.MsgDlg(MessageText.TransMsg(35317) + "\r\n" + MessageText.TransMsg(35313) + confirmText))
+                        if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(35317) + "\r\n" + MessageTranslator.TransMsg(35313) + confirmText))
                             return;
                     }
                 }
@@ -156,8 +156,8 @@ namespace RaldaVel0
                 DictionaryTable dictTable = new DictionaryTable();
 
                 DataAccess.First();
-                AppGlobals.Counter.Start(MessageText.TransMsg(35318), DataAccess.RecordCount);
-                AppGlobals.Counter.CMsg(MessageText.TransMsg(35319) + "\r\n" + MessageText.TransMsg(35320));
+                AppGlobals.Counter.Start(MessageTranslator.TransMsg(35318), DataAccess.RecordCount);
+                AppGlobals.Counter.CMsg(MessageTranslator.TransMsg(35319) + "\r\n" + MessageTranslator.TransMsg(35320));
 
                 // The change user is the current month and day, for example "0315" on 15 March.
                 this.changeUser = DateTime.Today.ToString("MMdd");
@@ -176,7 +176,7 @@ namespace RaldaVel0
                         // Text longer than 2000 characters is cut to its first 1990. A
                         // 2500-character text is stored as 1990 characters.
                         if (dictRecord.TxtVal.Length > 2000)
-                            dictRecord.TxtVal = StringChecks.Substr(dictRecord.TxtVal, 0, 1990);
+                            dictRecord.TxtVal = TextExtensions.Substr(dictRecord.TxtVal, 0, 1990);
                         dictTable.Insert(dictRecord);
                     }
 
@@ -186,7 +186,7 @@ namespace RaldaVel0
                         if (dictRecord.TxtVal != null)
                         {
                             if (dictRecord.TxtVal.Length > 2000)
-                                dictRecord.TxtVal = StringChecks.Substr(dictRecord.TxtVal, 0, 1990);
+                                dictRecord.TxtVal = TextExtensions.Substr(dictRecord.TxtVal, 0, 1990);
                             dictTable.Insert(dictRecord);
                         }
                     }
@@ -199,7 +199,7 @@ namespace RaldaVel0
                         if (dictRecord.TxtVal != null)
                         {
                             if (dictRecord.TxtVal.Length > 2000)
-                                dictRecord.TxtVal = StringChecks.Substr(dictRecord.TxtVal, 0, 1990);
+                                dictRecord.TxtVal = TextExtensions.Substr(dictRecord.TxtVal, 0, 1990);
                             dictTable.Insert(dictRecord);
                         }
                     }
@@ -209,7 +209,7 @@ namespace RaldaVel0
                         if (dictRecord.TxtVal != null)
                         {
                             if (dictRecord.TxtVal.Length > 2000)
-                                dictRecord.TxtVal = StringChecks.Substr(dictRecord.TxtVal, 0, 1990);
+                                dictRecord.TxtVal = TextExtensions.Substr(dictRecord.TxtVal, 0, 1990);
                             dictTable.Insert(dictRecord);
                         }
                     }
@@ -219,7 +219,7 @@ namespace RaldaVel0
                         if (dictRecord.TxtVal != null)
                         {
                             if (dictRecord.TxtVal.Length > 2000)
-                                dictRecord.TxtVal = StringChecks.Substr(dictRecord.TxtVal, 0, 1990);
+                                dictRecord.TxtVal = TextExtensions.Substr(dictRecord.TxtVal, 0, 1990);
                             dictTable.Insert(dictRecord);
                         }
                     }
@@ -231,13 +231,13 @@ namespace RaldaVel0
 
                 } while (DataAccess.Next());
 
-                AppGlobals.Err.End(MessageText.TransMsg(35303));
+                AppGlobals.Err.End(MessageTranslator.TransMsg(35303));
                 Dialogs.MsgEnd();
 
             }
             catch (Exception ex)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(35303), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(35303), ex);
             }
         }
 
@@ -253,12 +253,12 @@ namespace RaldaVel0
             string mdbname = MdbConnection.Database;
 
             succeeded = false;
-            if (StringChecks.isNull(languages) || Database.DBType != TDBType.SQLServerType)
+            if (TextExtensions.isNull(languages) || Database.DBType != TDBType.MSSQLType)
                 return;
 
             try
             {
-                AppGlobals.Counter.Start(MessageText.TransMsg(35318), 5);
+                AppGlobals.Counter.Start(MessageTranslator.TransMsg(35318), 5);
                 dsn = "Microsoft.Jet.OLEDB.4.0";
 
                 // The default file name with no path is resolved against the current working
@@ -271,7 +271,7 @@ namespace RaldaVel0
 
                 //SQL文生成・実行
 
-                while (StringChecks.isNotNull(languages))
+                while (TextExtensions.isNotNull(languages))
                 {
                     // CutStr takes the first comma-separated item off the front of languages,
                     // which ends the loop once the string is empty.
@@ -296,7 +296,7 @@ namespace RaldaVel0
                     //取得したデータを登録する
                     Database.ExeSQLNoCheck("Insert into " + AppGlobals.DictTbl + "(LNG,DID,TXTVAL,CHNG,INPUTDATE,INPUTUSER)" +
                                      "Select " + Database.MojiIns(languageCode) +
-                                     ",ID,(case when cast(" + column + " as varchar)=" + Database.MojiIns(MessageText.cMihonyaku) + " then '' when " + column + " is null then '' else " + column +
+                                     ",ID,(case when cast(" + column + " as varchar)=" + Database.MojiIns(MessageTranslator.SampleTranslation) + " then '' when " + column + " is null then '' else " + column +
                                      " end),''," + Database.TodayInputDate() +
                                      "," + Database.MojiIns(AppSettings.MyUserID) + " from " + serverName +
                                      "...XTRAN");
@@ -343,7 +343,7 @@ namespace RaldaVel0
         {
             try
             {
-                AppGlobals.Err.Begin(MessageText.TransMsg(35321));
+                AppGlobals.Err.Begin(MessageTranslator.TransMsg(35321));
                 if (this.ConnectionSettings == null)
                     this.ConnectionSettings = new DictionaryTable();
 
@@ -355,17 +355,17 @@ namespace RaldaVel0
                     this.DictDetailGrid.RowHeadersWidth = 21;
                 }
 
-                AppGlobals.Err.End(MessageText.TransMsg(35321));
+                AppGlobals.Err.End(MessageTranslator.TransMsg(35321));
             }
             catch (Exception ex)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(35321), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(35321), ex);
             }
         }
 
         private void OnWriteBackClick(object sender, EventArgs e)
         {
-            if (!Dialogs.MsgDlg(MessageText.TransMsg(35322)))
+            if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(35322)))
                 return;
 
             DictionaryTable dictTable = new DictionaryTable();
@@ -374,10 +374,10 @@ namespace RaldaVel0
             // the edited rows to be written back.
             if (dictTable.GetSQL("select * from " + AppGlobals.DictTbl + " where LNG like '___U'"))
             {
-                AppGlobals.Counter.Start(MessageText.TransMsg(35323), dictTable.RecordCount);
+                AppGlobals.Counter.Start(MessageTranslator.TransMsg(35323), dictTable.RecordCount);
                 // The dictionary updates run inside a transaction. The writes to the translation
                 // database file are separate from it.
-                Database.BeginTrans(MessageText.TransMsg(7098));
+                Database.BeginTrans(MessageTranslator.TransMsg(7098));
 
                 //TRANSコネクション生成
                 MdbDatabase.SetNoLockCheck();
@@ -388,7 +388,7 @@ namespace RaldaVel0
 
                 if (!MdbDatabase.SetOpenConnection(connectionInfo))
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(35300));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35300));
                     return;
                 }
 
@@ -397,7 +397,7 @@ namespace RaldaVel0
                     string column = "";
                     // The first three letters give the base language code. Japanese and any other
                     // code leave the column name empty.
-                    string languageCode = StringChecks.Substr(dictTable.Lng, 0, 3);
+                    string languageCode = TextExtensions.Substr(dictTable.Lng, 0, 3);
                     if (languageCode == "ENG")
                         column = "ENG";
                     else if (languageCode == "VTN")
@@ -424,13 +424,13 @@ namespace RaldaVel0
 
                 } while (dictTable.Next());
 
-                Database.EndTrans(MessageText.TransMsg(7098));
+                Database.EndTrans(MessageTranslator.TransMsg(7098));
 
                 Dialogs.MsgEnd();
             }
             else
             {
-                Dialogs.MsgS(MessageText.TransMsg(26203));
+                Dialogs.MsgS(MessageTranslator.TransMsg(26203));
             }
         }
 
@@ -446,17 +446,17 @@ namespace RaldaVel0
             {
                 if (!Database.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.MngeConn)))
                 {
-                    Dialogs.MsgBox(MessageText.TransMsg(35324));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(35324));
                     return;
                 }
 
                 if (!CjmConnection.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.MngeConn)))
                 {
-                    Dialogs.MsgBox(MessageText.TransMsg(35324));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(35324));
                     return;
                 }
 
-                if (!Dialogs.MsgDlgBox(MessageText.TransMsg(32301)))
+                if (!Dialogs.MsgDlgBox(MessageTranslator.TransMsg(32301)))
                     return;
 
 
@@ -482,15 +482,15 @@ namespace RaldaVel0
             }
             catch (Exception ex)
             {
-                Dialogs.MsgBox(MessageText.TransMsg(35325) + "\r\n" + ex.Message);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(35325) + "\r\n" + ex.Message);
             }
             finally
             {
                 if (!Database.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.DataConn)))
-                    Dialogs.MsgBox(MessageText.TransMsg(35326));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(35326));
 
                 else if (!CjmConnection.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.DataConn)))
-                    Dialogs.MsgBox(MessageText.TransMsg(35326));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(35326));
             }
         }
 
@@ -504,11 +504,11 @@ namespace RaldaVel0
 
                 if (!Database.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.MngeConn)))
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(35324));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(35324));
                     return;
                 }
 
-                if (!Dialogs.MsgDlgBox(MessageText.TransMsg(35327) + "\r\n" + MessageText.TransMsg(35328) + recordCount))
+                if (!Dialogs.MsgDlgBox(MessageTranslator.TransMsg(35327) + "\r\n" + MessageTranslator.TransMsg(35328) + recordCount))
                     return;
 
                 string targetTable;
@@ -534,16 +534,16 @@ namespace RaldaVel0
                 Decimal copiedCount = Database.ExeSQLNoInputDate("insert into " + targetTable + "(LNG,DID,TXTVAL,CHNG,INPUTDATE,INPUTUSER) "
                                                     + "select LNG,DID,TXTVAL,CHNG,INPUTDATE,INPUTUSER from " + sourceTable);
 
-                Dialogs.MsgBox(MessageText.TransMsg(35329) + "\r\n" + MessageText.TransMsg(35328) + copiedCount);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(35329) + "\r\n" + MessageTranslator.TransMsg(35328) + copiedCount);
             }
             catch (Exception ex)
             {
-                Dialogs.MsgBox(MessageText.TransMsg(35330) + "\r\n" + ex.Message);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(35330) + "\r\n" + ex.Message);
             }
             finally
             {
                 if (!Database.SetOpenConnection(Dialogs.CfgDBConnToTDBInfo(ConfigFile.DataConn)))
-                    Dialogs.MsgBox(MessageText.TransMsg(35326));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(35326));
             }
         }
 
@@ -554,7 +554,7 @@ namespace RaldaVel0
                 ServerNameBox.Focus();
                 // Oracle connection types get a different set of default values from the other
                 // types.
-                if (StringChecks.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
+                if (TextExtensions.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
                     ServerNameBox._StrVal = "orcl";
                 else
                     ServerNameBox._StrVal = "localhost";
@@ -562,13 +562,13 @@ namespace RaldaVel0
                 // Each box is focused before it is set, and Validate is called at the end, so each
                 // box's own validation runs on the value set here.
                 this.ServerPasswordBox.Focus();
-                if (StringChecks.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
+                if (TextExtensions.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
                     ServerPasswordBox._StrVal = "YN1";
                 else
                     ServerPasswordBox._StrVal = "dbo";
 
                 DatabaseNameBox.Focus();
-                if (StringChecks.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
+                if (TextExtensions.In((TDBConnType)this.ConnTypeCombo.SelectedValue, TDBConnType.OracleType, TDBConnType.OracleODPType))
                     DatabaseNameBox._StrVal = "YN1";
                 else
                     DatabaseNameBox._StrVal = "sa";
@@ -594,10 +594,10 @@ namespace RaldaVel0
         private void OnDropTablesClick(object sender, EventArgs e)
         {
             // Two confirmations are required before anything is dropped.
-            if (Dialogs.MsgDbl(MessageText.TransMsg(35561) + "\r\n" + MessageText.TransMsg(43697) + "\r\n"
-                        + MessageText.TransMsg(35563) + "\r\n" + MessageText.TransMsg(35564) + "\r\n" + MessageText.TransMsg(35565)))
+            if (Dialogs.MsgDbl(MessageTranslator.TransMsg(35561) + "\r\n" + MessageTranslator.TransMsg(43697) + "\r\n"
+                        + MessageTranslator.TransMsg(35563) + "\r\n" + MessageTranslator.TransMsg(35564) + "\r\n" + MessageTranslator.TransMsg(35565)))
             {
-                if (Dialogs.MsgDlg(MessageText.TransMsg(35566)))
+                if (Dialogs.MsgDlg(MessageTranslator.TransMsg(35566)))
                 {
                     this.Validate();
 
@@ -605,7 +605,7 @@ namespace RaldaVel0
                     int dropCount = this.FieldItemList.Where(m => m.Check).Count() * 2;
                     if (AppGlobals.Counter == null)
                         AppGlobals.Counter = new ProgressCounter();
-                    AppGlobals.Counter.Start(MessageText.TransMsg(5075), dropCount);
+                    AppGlobals.Counter.Start(MessageTranslator.TransMsg(5075), dropCount);
 
                     //Viewを先に消す
                     foreach (TableCheckItem item in this.FieldItemList)
@@ -634,7 +634,7 @@ namespace RaldaVel0
 
                     AppGlobals.Counter.Stop();
 
-                    Dialogs.MsgBox(MessageText.TransMsg(688) + "\r\n" + MessageText.TransMsg(35567));
+                    Dialogs.MsgBox(MessageTranslator.TransMsg(688) + "\r\n" + MessageTranslator.TransMsg(35567));
 
                     // The application exits after the drop, because the loaded definitions no
                     // longer match the database.
@@ -661,8 +661,8 @@ namespace RaldaVel0
                 {
                     if (table.IsCreated)
                     {
-                        if (flag && !Dialogs.MsgDlgBox(MessageText.TransMsg(38585) + "\r\n" +
-                                                 MessageText.TransMsg(46809)))
+                        if (flag && !Dialogs.MsgDlgBox(MessageTranslator.TransMsg(38585) + "\r\n" +
+                                                 MessageTranslator.TransMsg(46809)))
                         {
                             return;
                         }
@@ -677,7 +677,7 @@ namespace RaldaVel0
             }
             catch (Exception ex)
             {
-                Dialogs.MsgBox(MessageText.TransMsg(38587) + "\r\n" + ex.Message);
+                Dialogs.MsgBox(MessageTranslator.TransMsg(38587) + "\r\n" + ex.Message);
                 return;
             }
 
@@ -706,7 +706,7 @@ namespace RaldaVel0
                 string message = "";
                 if (flag)
                 {
-                    message = "\r\n" + MessageText.TransMsg(38588);
+                    message = "\r\n" + MessageTranslator.TransMsg(38588);
                     TabContDB.SelectedTab = CreateTab;
                 }
 
@@ -714,26 +714,26 @@ namespace RaldaVel0
             }
             catch (Exception ex)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(38589), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(38589), ex);
             }
         }
 
         private void OnAddFieldClick(object sender, EventArgs e)
         {
-            int commandTimeout = AppSettings.CommandTimeout;
+            int commandTimeout = AppGlobals.CommandTimeout;
             try
             {
-                if (StringChecks.isNull(FieldAddNameBox._StrVal) || StringChecks.isNull(FieldAddSizeBox._StrVal))
+                if (TextExtensions.isNull(FieldAddNameBox._StrVal) || TextExtensions.isNull(FieldAddSizeBox._StrVal))
                 {
-                    this.Dialogs.MsgS(MessageText.TransMsg(38958));
+                    this.Dialogs.MsgS(MessageTranslator.TransMsg(38958));
                     return;
                 }
 
                 int firstChar = 0;
                 // A name that starts with a digit is rejected.
-                if (int.TryParse(StringChecks.Substr(this.FieldAddNameBox._StrVal, 0, 1), out firstChar))
+                if (int.TryParse(TextExtensions.Substr(this.FieldAddNameBox._StrVal, 0, 1), out firstChar))
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(38959));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(38959));
                     return;
                 }
 
@@ -741,17 +741,17 @@ namespace RaldaVel0
                 // Zero and non-numeric sizes are rejected. Negative sizes are not rejected here.
                 if (!int.TryParse(FieldAddSizeBox._StrVal, out length) || length == 0)
                 {
-                    this.Dialogs.MsgS(MessageText.TransMsg(42487));
+                    this.Dialogs.MsgS(MessageTranslator.TransMsg(42487));
                     return;
                 }
 
                 if (FieldAddCheckList.CheckedItems.Count == 0)
                 {
-                    Dialogs.MsgS(MessageText.TransMsg(38960));
+                    Dialogs.MsgS(MessageTranslator.TransMsg(38960));
                     return;
                 }
 
-                if (!Dialogs.MsgDlgBox(MessageText.TransMsg(38961) + "\r\n" + MessageText.TransMsg(38962) + "\r\n" + MessageText.TransMsg(38963)))
+                if (!Dialogs.MsgDlgBox(MessageTranslator.TransMsg(38961) + "\r\n" + MessageTranslator.TransMsg(38962) + "\r\n" + MessageTranslator.TransMsg(38963)))
                     return;
 
                 // The command timeout is changed for the ALTER statements. The finally block
@@ -774,8 +774,8 @@ namespace RaldaVel0
                             // before anything is altered.
                             if (AppGlobals.Teigi.GetTable(table.TableName).GetFieldNameList.Contains(this.Dialogs.RemoveDoubleQuotation(field.Name)))
                             {
-                                this.Dialogs.MsgS(MessageText.TransMsg(32377) + "\r\n" +
-                                            MessageText.TransMsg(32378));
+                                this.Dialogs.MsgS(MessageTranslator.TransMsg(32377) + "\r\n" +
+                                            MessageTranslator.TransMsg(32378));
                                 return;
                             }
 
@@ -826,7 +826,7 @@ namespace RaldaVel0
                     field.NotNull = TNotNull.NullNG;
 
                     int decimalPoint = 0;
-                    if (StringChecks.isNull(SnapshotServerBox._StrVal))
+                    if (TextExtensions.isNull(SnapshotServerBox._StrVal))
                     {
                         decimalPoint = 0;
                     }
@@ -834,7 +834,7 @@ namespace RaldaVel0
                     {
                         if (!int.TryParse(SnapshotServerBox._StrVal, out decimalPoint))
                         {
-                            this.Dialogs.MsgS(MessageText.TransMsg(38964));
+                            this.Dialogs.MsgS(MessageTranslator.TransMsg(38964));
                             return;
                         }
 
@@ -842,7 +842,7 @@ namespace RaldaVel0
                         // precision of 29 set by the type switch.
                         if (decimalPoint < 0 || decimalPoint >= 29)
                         {
-                            this.Dialogs.MsgS(MessageText.TransMsg(43036));
+                            this.Dialogs.MsgS(MessageTranslator.TransMsg(43036));
                             return;
                         }
                     }
@@ -874,7 +874,7 @@ namespace RaldaVel0
             catch (Exception
                 ex)
             {
-                AppGlobals.Err.Show(MessageText.TransMsg(38965), ex);
+                AppGlobals.Err.Show(MessageTranslator.TransMsg(38965), ex);
             }
             finally
             {

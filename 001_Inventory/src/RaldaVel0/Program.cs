@@ -15,12 +15,12 @@ namespace RaldaVel0
             // date exactly, or startup stops after showing both dates.
             if (BuildDate != "$$$" && BuildDate != AppSettings.cReleaseDate)
             {
-                AppGlobals.UL.MsgBox(MessageText.TransMsg(44464) + "\r\n" + MessageText.TransMsg(44465) + " = " + BuildDate + "\r\n" + MessageText.TransMsg(39672) + " = " + AppSettings.cReleaseDate, null);
+                AppGlobals.UL.MsgBox(MessageTranslator.TransMsg(44464) + "\r\n" + MessageTranslator.TransMsg(44465) + " = " + BuildDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppSettings.cReleaseDate, null);
                 return;
             }
             // Reading this property loads the language data before any further messages are
             // produced.
-            _ = MessageText.ReadLanguage;
+            _ = MessageTranslator.ReadLanguage;
             for (int i = 0; i < args.Length; i++)
             {
                 // Any argument that contains "/Trans", even as part of a longer argument, switches

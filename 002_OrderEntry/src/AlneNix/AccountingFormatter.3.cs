@@ -467,7 +467,7 @@ namespace AlneNix
                             if (TextExtensions.In(settings.JituTankaH, new int[] { 2, 3 }))
                             {
                                 string wZaik = "Y4MMDD=" + Database.QuoteValue(Database.GetZengetu(oldKisho, oldMode));
-                                BUBeEMpau pp = new BUBeEMpau();
+                                ZoldTable pp = new ZoldTable();
                                 // The having clause drops the row when the carried-over quantity
                                 // sums to 0. The Q values then stay 0 and the average falls back
                                 // to current data only.

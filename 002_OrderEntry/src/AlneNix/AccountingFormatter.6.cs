@@ -1,6 +1,5 @@
 using System;
 using static AlneNix.TextExtensions;
-using static SqlHelper;
 
 namespace AlneNix
 {
@@ -39,7 +38,7 @@ namespace AlneNix
             // must be non-empty after cutting, because its first character is read.
             Func<string, string, string> ReplSegment = (bumo, kamoku) =>
             {
-                bumo = SqlHelper.CutMatch(bumo, TextExtensions.SPList);
+                bumo = Database.CutMatch(bumo, TextExtensions.SPList);
                 if (bumo[0] == '#')
                 {
                     // The sub-account must be non-empty here, because its first character is read.
@@ -59,11 +58,11 @@ namespace AlneNix
 
                 if (instr == null || instr == "")
                 {
-                    retStr = TextExtensions.Substr(MojiInsS("                                                                                                                       ", "", length), 0, length);
+                    retStr = TextExtensions.Substr(Database.MojiInsS("                                                                                                                       ", "", length), 0, length);
                 }
                 else
                 {
-                    retStr = TextExtensions.Substr(MojiInsS(instr, "", length), 0, length);
+                    retStr = TextExtensions.Substr(Database.MojiInsS(instr, "", length), 0, length);
                 }
                 return retStr;
             };
@@ -83,18 +82,18 @@ namespace AlneNix
 
                 if (instr == null || instr == "")
                 {
-                    retStr = TextExtensions.Substr(MojiInsS("", " ", length), 0, length);
+                    retStr = TextExtensions.Substr(Database.MojiInsS("", " ", length), 0, length);
                 }
                 else
                 {
-                    retStr = TextExtensions.Substr(MojiInsS(instr, " ", length), 0, length);
+                    retStr = TextExtensions.Substr(Database.MojiInsS(instr, " ", length), 0, length);
                 }
                 return retStr;
             };
 
             Func<decimal, string> f3 = (instr) =>
             {
-                return UiHelper.ConvS((object)instr, false);
+                return AppStartup.Ui.ConvS((object)instr, false);
             };
 
             Func<string, string> f4 = (instr) =>
@@ -120,12 +119,12 @@ namespace AlneNix
 
             // Cases 5, 3, 1, 6 and 7 work out tax from the global rate. Case 2/8 uses the rate on
             // KaikData instead.
-            taxRate = GlobalSettings.Tax;
+            taxRate = settings.Tax;
 
             row = "";
 
             // An empty delimiter defaults to a comma for every layout.
-            if (isNull(Delim)) Delim = ",";
+            if (TextExtensions.isNull(Delim)) Delim = ",";
 
             switch (KaikeiType)
             {
@@ -134,41 +133,41 @@ namespace AlneNix
                     // An empty slip number becomes "0" before NumPrts reduces it to digits.
                     if (TextExtensions.isNull(KaikeiRc.POrder)) KaikeiRc.POrder = "0";
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
-                    KaikeiRc.DDate = UiHelper.CutYMD8(KaikeiRc.DDate);
+                    KaikeiRc.DDate = AppStartup.Ui.CutYMD8(KaikeiRc.DDate);
 
-                    amount = UiHelper.OrgF45(KaikeiRc.FAmount, 0, GlobalSettings.G45);
+                    amount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount, 0, settings.G45);
                     // Tax is the amount times the rate percent, rounded to a whole number with the
                     // Tax45 rule. Example: 10000 at 10 gives 1000.
-                    taxAmount = UiHelper.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, GlobalSettings.Tax45);
+                    taxAmount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, settings.Tax45);
 
                     if (KaiUriMode == 0)
                     {
-                        nTax = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
                         kbn = "52";
                         kbn1 = "1159";
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
                         if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                         ntaxK = "";
                         exTax = "";
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
                     }
 
                     if (KaiUriMode == 1)
                     {
-                        nTax = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
                         kbn = "";
                         kbn1 = "";
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
 
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                         ntaxK = "12";
                         exTax = "2123";
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
                         if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         {
                             KaikeiRc.KasiHojoKamoku = KaikeiRc.KasiHojoKamoku2;
@@ -178,19 +177,19 @@ namespace AlneNix
 
                     if (KaiUriMode == 2 || KaiUriMode == 3)
                     {
-                        nTax = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
                         kbn = "";
                         kbn1 = "";
-                        tax = UiHelper.ConvS(0, false);
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        tax = AppStartup.Ui.ConvS(0, false);
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                         ntaxK = "";
                         exTax = "";
-                        taxK = UiHelper.ConvS(0, false);
+                        taxK = AppStartup.Ui.ConvS(0, false);
                     }
 
                     // This runs after the per-mode sub-account swap, so the segment rule applies
@@ -240,9 +239,9 @@ namespace AlneNix
                     if (TextExtensions.isNull(KaikeiRc.POrder)) KaikeiRc.POrder = "0";
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
                     // The date is reformatted by YYYYMMDDStoYYYYMMDD and then YMD19Sura.
-                    KaikeiRc.DDate = UiHelper.YMD19Sura(UiHelper.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate));
+                    KaikeiRc.DDate = AppStartup.Ui.YMD19Sura(AppStartup.Ui.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate));
 
-                    amount = UiHelper.Gf45(KaikeiRc.FAmount);
+                    amount = AppStartup.Ui.Gf45(KaikeiRc.FAmount);
 
                     if (KaiUriMode == 0)
                     {
@@ -289,12 +288,12 @@ namespace AlneNix
                     row += f2(KaikeiRc.KariHojoKamoku, 14) + Delim;
                     row += f2(KaikeiRc.KariBumo, 14) + Delim;
                     row += kbn + Delim;
-                    row += f2(UiHelper.ConvS(amount, false), 11) + Delim;
+                    row += f2(AppStartup.Ui.ConvS(amount, false), 11) + Delim;
                     row += f2(KaikeiRc.KasiKamoku, 14) + Delim;
                     row += f2(KaikeiRc.KasiHojoKamoku, 14) + Delim;
                     row += f2(KaikeiRc.KasiBumo, 14) + Delim;
                     row += f2(ntaxK, 10) + Delim;
-                    row += f2(UiHelper.ConvS(amount, false), 11) + Delim;
+                    row += f2(AppStartup.Ui.ConvS(amount, false), 11) + Delim;
                     row += f2(KaikeiRc.Description, 40) + Delim;
                     row += "0" + Delim;
                     // Nine empty trailing fields keep the column count that this layout expects.
@@ -314,16 +313,16 @@ namespace AlneNix
 
                     if (TextExtensions.isNull(KaikeiRc.POrder)) KaikeiRc.POrder = "0";
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
-                    KaikeiRc.DDate = UiHelper.CutYMD8(KaikeiRc.DDate);
+                    KaikeiRc.DDate = AppStartup.Ui.CutYMD8(KaikeiRc.DDate);
 
-                    amount = UiHelper.OrgF45(KaikeiRc.FAmount, 0, GlobalSettings.G45);
+                    amount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount, 0, settings.G45);
 
                     // Tax is only computed for modes 0 and 1. Receipts and payments carry no tax
                     // amount.
                     taxAmount = 0;
-                    if (In(KaiUriMode, 0, 1))
+                    if (TextExtensions.In(KaiUriMode, 0, 1))
                     {
-                        taxAmount = UiHelper.OrgF45(KaikeiRc.FAmount * KaikData.TaxRate * (decimal)0.01, 0, GlobalSettings.Tax45);
+                        taxAmount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount * KaikData.TaxRate * (decimal)0.01, 0, settings.Tax45);
                     }
 
                     if (KaiUriMode == 0)
@@ -344,18 +343,18 @@ namespace AlneNix
                             kbn = "00";
                         }
 
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
 
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
 
                         ntaxK = "00";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
                     }
 
                     if (KaiUriMode == 1)
@@ -377,13 +376,13 @@ namespace AlneNix
                         }
 
                         kbn = "00";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
 
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
 
-                        if (isNotNull(KaikeiRc.KasiHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         {
                             KaikeiRc.KasiHojoKamoku = KaikeiRc.KasiHojoKamoku2;
                             KaikeiRc.KasiHojoKamoku2 = "";
@@ -393,16 +392,16 @@ namespace AlneNix
                     if (KaiUriMode == 2 || KaiUriMode == 3)
                     {
                         kbn = "00";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(0, false);
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(0, false);
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
                         ntaxK = "00";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(0, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(0, false);
 
                         // A fee line on a receipt drops the debit side and credits the fee account
                         // code. Its tax code "R5" goes on the credit side.
@@ -413,13 +412,13 @@ namespace AlneNix
                             nTax = "";
                             KaikeiRc.KariBumo = "";
                             KaikeiRc.KariKamoku = "";
-                            KaikeiRc.KasiKamoku = UiHelper.ConvS(AppStartup.AccountCodes.KasiKamoku_PayCharge, false);
+                            KaikeiRc.KasiKamoku = AppStartup.Ui.ConvS(AppStartup.Network.KasiKamoku_PayCharge, false);
                         }
                         // A receipt that is not a fee line debits the amount plus the fee, so that
                         // it balances against the separate fee line.
                         if (!Charge && KaiUriMode == 2)
                         {
-                            nTax = UiHelper.ConvS(amount + KaikData.Charge, false);
+                            nTax = AppStartup.Ui.ConvS(amount + KaikData.Charge, false);
                         }
 
                         // A fee line on a payment drops the credit side and debits the fee account
@@ -431,12 +430,12 @@ namespace AlneNix
                             nTaxK = "";
                             KaikeiRc.KasiBumo = "";
                             KaikeiRc.KasiKamoku = "";
-                            KaikeiRc.KariKamoku = UiHelper.ConvS(AppStartup.AccountCodes.KariKamoku_NyukCharge, false);
+                            KaikeiRc.KariKamoku = AppStartup.Ui.ConvS(AppStartup.Network.KariKamoku_NyukCharge, false);
                         }
                         // A payment that is not a fee line credits the amount plus the fee.
                         if (!Charge && KaiUriMode == 3)
                         {
-                            nTaxK = UiHelper.ConvS(amount + KaikData.Charge, false);
+                            nTaxK = AppStartup.Ui.ConvS(amount + KaikData.Charge, false);
                         }
 
                     }
@@ -445,7 +444,7 @@ namespace AlneNix
 
                     row = KaikeiRc.DDate + Delim;
                     row += f2(KaikeiRc.POrder, 5) + Delim;
-                    if (In(KaiUriMode, 2, 3))
+                    if (TextExtensions.In(KaiUriMode, 2, 3))
                     {
                         row += "0" + Delim; //単振になるので「0」
                     }
@@ -456,7 +455,7 @@ namespace AlneNix
                     row += KaikeiRc.KariBumo + Delim;
 
                     // When a receipt carries a bill, the debit account is replaced with "301".
-                    if (In(KaiUriMode, 2) && Charge == false && isNotNull(KaikData.Bill))  //案件⇒受取手形
+                    if (TextExtensions.In(KaiUriMode, 2) && Charge == false && TextExtensions.isNotNull(KaikData.Bill))  //案件⇒受取手形
                     {
                         row += "301" + Delim;
                     }
@@ -472,10 +471,10 @@ namespace AlneNix
 
                     // When the tax code is "00", the amount and the tax are summed into one figure
                     // and the tax field is zero. Example: 10000 + 800 gives 10800 and 0.
-                    if (In(KaiUriMode, 0, 1) && kbn == "00")   //本体も税額も同じ科目なら合計金額を出力
+                    if (TextExtensions.In(KaiUriMode, 0, 1) && kbn == "00")   //本体も税額も同じ科目なら合計金額を出力
                     {
-                        row += f2(UiHelper.ConvS(amount + taxAmount, false), 11) + Delim;
-                        row += f2(UiHelper.ConvS(0, false), 10) + Delim;
+                        row += f2(AppStartup.Ui.ConvS(amount + taxAmount, false), 11) + Delim;
+                        row += f2(AppStartup.Ui.ConvS(0, false), 10) + Delim;
                     }
                     else
                     {
@@ -488,7 +487,7 @@ namespace AlneNix
 
                     // A payment with both a bill number and a bill date has its credit account
                     // replaced with "150".
-                    if (In(KaiUriMode, 3) && Charge == false && isNotNull(KaikData.Bill) && isNotNull(KaikData.BDate))  //案件⇒支払手形
+                    if (TextExtensions.In(KaiUriMode, 3) && Charge == false && TextExtensions.isNotNull(KaikData.Bill) && TextExtensions.isNotNull(KaikData.BDate))  //案件⇒支払手形
                     {
                         row += "150" + Delim;
                     }
@@ -502,10 +501,10 @@ namespace AlneNix
                     row += Delim; //空白
                     row += ntaxK + Delim;
 
-                    if (In(KaiUriMode, 0, 1) && ntaxK == "00")   //本体も税額も同じ科目なら合計金額を出力
+                    if (TextExtensions.In(KaiUriMode, 0, 1) && ntaxK == "00")   //本体も税額も同じ科目なら合計金額を出力
                     {
-                        row += f2(UiHelper.ConvS(amount + taxAmount, false), 11) + Delim;
-                        row += f2(UiHelper.ConvS(0, false), 10) + Delim;
+                        row += f2(AppStartup.Ui.ConvS(amount + taxAmount, false), 11) + Delim;
+                        row += f2(AppStartup.Ui.ConvS(0, false), 10) + Delim;
                     }
                     else
                     {
@@ -514,9 +513,9 @@ namespace AlneNix
                     }
                     // The due date is written only on payments that are not fee lines, cut to six
                     // characters. On every other row the field is left empty.
-                    if (In(KaiUriMode, 3) && Charge == false)
+                    if (TextExtensions.In(KaiUriMode, 3) && Charge == false)
                     {
-                        var dt = UiHelper.CutYMD6(KaikData.BDate);
+                        var dt = AppStartup.Ui.CutYMD6(KaikData.BDate);
                         row += dt + Delim; //支払期日
                     }
                     else
@@ -524,7 +523,7 @@ namespace AlneNix
                         row += Delim;
                     }
 
-                    if (In(KaiUriMode, 2, 3) && Charge == false)
+                    if (TextExtensions.In(KaiUriMode, 2, 3) && Charge == false)
                     {
                         row += KaikData.Bill + Delim;   //手形
                     }
@@ -537,7 +536,7 @@ namespace AlneNix
 
                     // For VendorGroup 8, the row built above is thrown away and rebuilt in the
                     // longer layout, while keeping the same side rules.
-                    if (GlobalSettings.VendorGroup == 8)
+                    if (settings.VendorGroup == 8)
                     {
                         row = KaikeiRc.DDate + Delim;
                         row += f2(KaikeiRc.POrder, 5) + Delim; //伝票No
@@ -545,7 +544,7 @@ namespace AlneNix
                         row += "0" + Delim; //消費税繰延区分＝繰延なし
                         // Note that this layout writes "1" for single-line slips, whereas the
                         // shorter layout writes "0".
-                        if (In(KaiUriMode, 2, 3))
+                        if (TextExtensions.In(KaiUriMode, 2, 3))
                         {
                             row += "1" + Delim;//単振になるので「1」
                         }
@@ -556,9 +555,9 @@ namespace AlneNix
 
                         // Receipts and payments use segment "000". A fee receipt leaves the
                         // segment empty instead.
-                        if (In(KaiUriMode, 2, 3))
+                        if (TextExtensions.In(KaiUriMode, 2, 3))
                         {
-                            if (Charge && In(KaiUriMode, 2))
+                            if (Charge && TextExtensions.In(KaiUriMode, 2))
                             {
                                 row += Delim;
                             }
@@ -574,7 +573,7 @@ namespace AlneNix
 
                         row += Delim; //予備１
 
-                        if (In(KaiUriMode, 2) && Charge == false && isNotNull(KaikData.Bill))  //案件⇒受取手形
+                        if (TextExtensions.In(KaiUriMode, 2) && Charge == false && TextExtensions.isNotNull(KaikData.Bill))  //案件⇒受取手形
                         {
                             row += "301" + Delim;
                         }
@@ -588,10 +587,10 @@ namespace AlneNix
                         row += kbn + Delim;
                         row += Delim; //税率
 
-                        if (In(KaiUriMode, 0, 1) && kbn == "00")   //本体も税額も同じ科目なら合計金額を出力
+                        if (TextExtensions.In(KaiUriMode, 0, 1) && kbn == "00")   //本体も税額も同じ科目なら合計金額を出力
                         {
-                            row += f2(UiHelper.ConvS(amount + taxAmount, false), 11) + Delim;
-                            row += f2(UiHelper.ConvS(0, false), 10) + Delim;
+                            row += f2(AppStartup.Ui.ConvS(amount + taxAmount, false), 11) + Delim;
+                            row += f2(AppStartup.Ui.ConvS(0, false), 10) + Delim;
                         }
                         else
                         {
@@ -600,7 +599,7 @@ namespace AlneNix
                         }
 
                         //2ページ目
-                        if (In(KaiUriMode, 2, 3))
+                        if (TextExtensions.In(KaiUriMode, 2, 3))
                         {
                             row += "1" + Delim;//単振になるので「1」
                         }
@@ -608,7 +607,7 @@ namespace AlneNix
                         {
                             row += "2" + Delim;//複合伝票になるので「2」
                         }
-                        if (In(KaiUriMode, 2, 3))
+                        if (TextExtensions.In(KaiUriMode, 2, 3))
                         {
                             row += "000" + Delim;
                         }
@@ -618,7 +617,7 @@ namespace AlneNix
                         }
                         row += Delim; //予備１
 
-                        if (In(KaiUriMode, 3) && Charge == false && isNotNull(KaikData.Bill) && isNotNull(KaikData.BDate))  //案件⇒支払手形
+                        if (TextExtensions.In(KaiUriMode, 3) && Charge == false && TextExtensions.isNotNull(KaikData.Bill) && TextExtensions.isNotNull(KaikData.BDate))  //案件⇒支払手形
                         {
                             row += "150" + Delim;
                         }
@@ -633,10 +632,10 @@ namespace AlneNix
                         row += ntaxK + Delim;
                         row += Delim; //税率
 
-                        if (In(KaiUriMode, 0, 1) && ntaxK == "00")   //本体も税額も同じ科目なら合計金額を出力
+                        if (TextExtensions.In(KaiUriMode, 0, 1) && ntaxK == "00")   //本体も税額も同じ科目なら合計金額を出力
                         {
-                            row += f2(UiHelper.ConvS(amount + taxAmount, false), 11) + Delim;
-                            row += f2(UiHelper.ConvS(0, false), 10) + Delim;
+                            row += f2(AppStartup.Ui.ConvS(amount + taxAmount, false), 11) + Delim;
+                            row += f2(AppStartup.Ui.ConvS(0, false), 10) + Delim;
                         }
                         else
                         {
@@ -644,9 +643,9 @@ namespace AlneNix
                             row += f2(taxK, 10) + Delim;
                         }
                         row += KaikeiRc.Description + Delim;
-                        if (In(KaiUriMode, 3) && Charge == false)
+                        if (TextExtensions.In(KaiUriMode, 3) && Charge == false)
                         {
-                            var dt = UiHelper.CutYMD6(KaikData.BDate);
+                            var dt = AppStartup.Ui.CutYMD6(KaikData.BDate);
                             row += dt + Delim; //支払期日
                         }
                         else
@@ -654,7 +653,7 @@ namespace AlneNix
                             row += Delim;
                         }
 
-                        if (In(KaiUriMode, 2, 3) && Charge == false)
+                        if (TextExtensions.In(KaiUriMode, 2, 3) && Charge == false)
                         {
                             row += KaikData.Bill + Delim;   //手形
                         }
@@ -686,42 +685,42 @@ namespace AlneNix
 
                     // Unlike cases 5, 4 and 2, an empty slip number is not defaulted to "0" here.
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
-                    KaikeiRc.DDate = UiHelper.CutYMD8(KaikeiRc.DDate);
+                    KaikeiRc.DDate = AppStartup.Ui.CutYMD8(KaikeiRc.DDate);
 
-                    amount = UiHelper.Gf45(KaikeiRc.FAmount);
+                    amount = AppStartup.Ui.Gf45(KaikeiRc.FAmount);
                     // Tax uses Taxf45 rounding on the global rate, and the rate is also written
                     // into each side as a two-character field.
-                    taxAmount = UiHelper.Taxf45(KaikeiRc.FAmount * taxRate * (decimal)0.01);
+                    taxAmount = AppStartup.Ui.Taxf45(KaikeiRc.FAmount * taxRate * (decimal)0.01);
 
                     if (KaiUriMode == 0)
                     {
                         kbn = "21";
                         kbn1 = "0";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(taxAmount, false);
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
                         ntaxK = "0";
                         exTaxK = "3";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
                     }
 
                     if (KaiUriMode == 1)
                     {
                         kbn = "0";
                         kbn1 = "3";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
 
                         ntaxK = "11";
                         exTaxK = "0";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(taxAmount, false);
-                        if (isNotNull(KaikeiRc.KasiHojoKamoku2))
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
+                        if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         {
                             KaikeiRc.KasiHojoKamoku = KaikeiRc.KasiHojoKamoku2;
                             KaikeiRc.KasiHojoKamoku2 = "";
@@ -732,36 +731,36 @@ namespace AlneNix
                     {
                         kbn = "0";
                         kbn1 = "3";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(0, false);
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(0, false);
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
                         ntaxK = "0";
                         exTaxK = "3";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(0, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(0, false);
                     }
 
                     KaikeiRc.KariHojoKamoku = ReplSegment(KaikeiRc.Bumo, KaikeiRc.KariHojoKamoku);
                     KaikeiRc.KasiHojoKamoku = ReplSegment(KaikeiRc.Bumo, KaikeiRc.KasiHojoKamoku);
 
                     // Empty sub-accounts become "0" so that the field is never blank.
-                    if (isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = "0";
-                    if (isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = "0";
+                    if (TextExtensions.isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = "0";
+                    if (TextExtensions.isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = "0";
 
                     row = f2(KaikeiRc.POrder, 7) + Delim;
                     row += "1" + Delim;
-                    row += SqlHelper.MojiInsS(KaikeiRc.DDate) + Delim;
+                    row += Database.MojiInsS(KaikeiRc.DDate) + Delim;
                     row += f2(KaikeiRc.KariKamoku, 4) + Delim;
                     row += f2(KaikeiRc.KariHojoKamoku, 4) + Delim;
                     row += f2(KaikeiRc.KariBumo, 4) + Delim;
                     row += kbn + Delim;
                     row += "0" + Delim; //空白
                     row += kbn1 + Delim;
-                    row += f2(UiHelper.ConvS(taxRate, false), 2) + Delim;
+                    row += f2(AppStartup.Ui.ConvS(taxRate, false), 2) + Delim;
                     row += f2(nTax, 11) + Delim;
                     row += f2(tax, 11) + Delim;
                     row += f2(KaikeiRc.KasiKamoku, 4) + Delim;
@@ -770,10 +769,10 @@ namespace AlneNix
                     row += ntaxK + Delim;
                     row += "0" + Delim;
                     row += exTaxK + Delim;
-                    row += f2(UiHelper.ConvS(taxRate, false), 2) + Delim;
+                    row += f2(AppStartup.Ui.ConvS(taxRate, false), 2) + Delim;
                     row += f2(nTaxK, 11) + Delim;
                     row += f2(taxK, 11) + Delim;
-                    row += f2(SqlHelper.MojiInsS(KaikeiRc.Description), 80);
+                    row += f2(Database.MojiInsS(KaikeiRc.Description), 80);
 
                     break;
 
@@ -781,16 +780,16 @@ namespace AlneNix
 
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
                     // This layout takes a six-character date.
-                    KaikeiRc.DDate = UiHelper.CutYMD6(KaikeiRc.DDate);
+                    KaikeiRc.DDate = AppStartup.Ui.CutYMD6(KaikeiRc.DDate);
 
-                    amount = UiHelper.Gf45(KaikeiRc.FAmount);
-                    taxAmount = UiHelper.Taxf45(KaikeiRc.FAmount * taxRate * (decimal)0.01);
+                    amount = AppStartup.Ui.Gf45(KaikeiRc.FAmount);
+                    taxAmount = AppStartup.Ui.Taxf45(KaikeiRc.FAmount * taxRate * (decimal)0.01);
 
                     if (KaiUriMode == 0)
                     {
                         nTax = f3(amount);
                         tax = f3(taxAmount);
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
@@ -808,7 +807,7 @@ namespace AlneNix
                         taxK = f3(taxAmount);
                         // Mode 1 here moves the debit sub-account, unlike the other layouts, which
                         // move the credit sub-account for mode 1.
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
@@ -819,7 +818,7 @@ namespace AlneNix
                     {
                         nTax = f3(amount);
                         tax = f3(0); //0円 
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
                             KaikeiRc.KariHojoKamoku2 = "";
@@ -832,8 +831,8 @@ namespace AlneNix
                     KaikeiRc.KasiHojoKamoku = ReplSegment(KaikeiRc.Bumo, KaikeiRc.KasiHojoKamoku);
 
                     // Empty sub-accounts become four spaces.
-                    if (isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = Substr("                                                                                                                       ", 0, 4);
-                    if (isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = Substr("                                                                                                                       ", 0, 4);
+                    if (TextExtensions.isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = Substr("                                                                                                                       ", 0, 4);
+                    if (TextExtensions.isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = Substr("                                                                                                                       ", 0, 4);
 
                     // Fixed markers ("*" and single spaces) plus blank two-character fields fill
                     // slots that this layout always expects.
@@ -865,58 +864,58 @@ namespace AlneNix
 
                     if (TextExtensions.isNull(KaikeiRc.POrder)) KaikeiRc.POrder = "0";
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
-                    KaikeiRc.DDate = UiHelper.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate);
+                    KaikeiRc.DDate = AppStartup.Ui.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate);
 
-                    amount = UiHelper.OrgF45(KaikeiRc.FAmount, 0, GlobalSettings.G45);   // Rounding(整数) 
-                    taxAmount = UiHelper.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, GlobalSettings.Tax45);
+                    amount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount, 0, settings.G45);   // Rounding(整数) 
+                    taxAmount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, settings.Tax45);
 
                     if (KaiUriMode == 0)
                     {
                         kbn = "";
-                        nTax = UiHelper.ConvS(amount, false);
-                        tax = UiHelper.ConvS(taxAmount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        tax = AppStartup.Ui.ConvS(taxAmount, false);
                         kesame = KaikeiRc.Seiban;   //消し貸方の請求書番号
                         ntaxK = "";
                         // A purchase credits the amount plus tax as one figure with zero tax. A
                         // sale does the reverse on the debit side. Example: 10000 and 1000 give
                         // 11000 and 0.
-                        nTaxK = UiHelper.ConvS(amount + taxAmount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount + taxAmount, false);
                         taxK = "0";
                         // Both clearing fields carry the same bill number.
                         kesameK = KaikeiRc.Seiban;   //消し借方の請求書番号     消し貸方と同じ番号になる
-                        if (isNotNull(KaikeiRc.KasiHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         { KaikeiRc.KasiHojoKamoku2 = ""; }
                     }
 
                     if (KaiUriMode == 1)
                     {
                         kbn = "";
-                        nTax = UiHelper.ConvS(amount + taxAmount, false);
+                        nTax = AppStartup.Ui.ConvS(amount + taxAmount, false);
                         tax = "0";
                         kesame = KaikeiRc.Seiban;   //消し貸方の請求書番号
-                        if (isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
                         {
                             KaikeiRc.KariHojoKamoku2 = "";
                         }
                         ntaxK = "";
-                        nTaxK = UiHelper.ConvS(amount, false);
-                        taxK = UiHelper.ConvS(taxAmount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
+                        taxK = AppStartup.Ui.ConvS(taxAmount, false);
                         kesameK = KaikeiRc.Seiban;   //消し借方の請求書番号     消し貸方と同じ番号になる
                     }
 
                     if (KaiUriMode == 2 || KaiUriMode == 3)
                     {
                         kbn = "";
-                        nTax = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
                         tax = "0";
                         kesame = KaikeiRc.Seiban;
 
-                        if (isNotNull(KaikeiRc.KasiHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         {
                             KaikeiRc.KasiHojoKamoku2 = "";
                         }
                         ntaxK = "";
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                         taxK = "0";
                         kesameK = KaikeiRc.Seiban;
                     }
@@ -929,8 +928,8 @@ namespace AlneNix
                     row += "2" + Delim; //単振複合
                     // The registration date is always today's date and does not come from the
                     // entry.
-                    row += UiHelper.YYYYMMDDStoYYYYMMDD(UiHelper.TDateTimeToYYYYMMDDS(DateTime.Today)) + Delim; //登録日付
-                    if (In(KaiUriMode, 2, 3))
+                    row += AppStartup.Ui.YYYYMMDDStoYYYYMMDD(AppStartup.Ui.TDateTimeToYYYYMMDDS(DateTime.Today)) + Delim; //登録日付
+                    if (TextExtensions.In(KaiUriMode, 2, 3))
                     {
                         row += "0" + Delim; //単振になるので「0」
                     }
@@ -1026,22 +1025,22 @@ namespace AlneNix
                     // An empty slip number becomes "999999".
                     if (TextExtensions.isNull(KaikeiRc.POrder)) KaikeiRc.POrder = "999999"; //指定なしの場合6桁目は9が半角で入る
                     KaikeiRc.POrder = NumPrts(KaikeiRc.POrder);
-                    KaikeiRc.DDate = UiHelper.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate);   //元のデータだけが半角スラッシュだった
+                    KaikeiRc.DDate = AppStartup.Ui.YYYYMMDDStoYYYYMMDD(KaikeiRc.DDate);   //元のデータだけが半角スラッシュだった
 
-                    amount = UiHelper.OrgF45(KaikeiRc.FAmount, 0, GlobalSettings.G45);
-                    taxAmount = UiHelper.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, GlobalSettings.Tax45);
+                    amount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount, 0, settings.G45);
+                    taxAmount = AppStartup.Ui.OrgF45(KaikeiRc.FAmount * taxRate * (decimal)0.01, 0, settings.Tax45);
 
                     // Both mode groups set the same amounts, and no tax is output in this layout.
-                    if (In(KaiUriMode, 0, 2))
+                    if (TextExtensions.In(KaiUriMode, 0, 2))
                     {
-                        nTax = UiHelper.ConvS(amount, false);
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                     }
 
-                    if (In(KaiUriMode, 1, 3))
+                    if (TextExtensions.In(KaiUriMode, 1, 3))
                     {
-                        nTax = UiHelper.ConvS(amount, false);
-                        nTaxK = UiHelper.ConvS(amount, false);
+                        nTax = AppStartup.Ui.ConvS(amount, false);
+                        nTaxK = AppStartup.Ui.ConvS(amount, false);
                     }
 
                     // On the first repeat a translated header line and a CRLF come before the
@@ -1078,7 +1077,7 @@ namespace AlneNix
                 default:
 
                     // An unknown layout type shows a message and returns an empty string.
-                    UiHelper.MsgS(MessageTranslator.TransMsg(17184/* 未定義の入力形式です。 */));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(17184/* 未定義の入力形式です。 */));
                     break;
             }
 

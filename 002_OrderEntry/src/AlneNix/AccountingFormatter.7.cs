@@ -454,7 +454,7 @@ namespace AlneNix
                                 // bucket 8 give SDKAKU 5 and pSDKaku 8.
                                 if (Forecast.SDKaku < TmpSlipCaleNo)
                                 {
-                                    if (TextExtensions.In(Slip.DoSeiban, AppGlobals.bjs_SeibanSet) && (Database.GetInt("Select Count( * ) from " + AppStartup.SlipTbl + " where (" + Database.IsNull("PSUMI", false) + " or " + AppStartup.SqlLiterals.NotEqOrNull("PSUMI", Database.QuoteValue("B")) + ") and KBAN=0 and HAND=0 and CODE=" + Database.QuoteValue(Slip.Code) + " and BUMO=" + Database.QuoteValue(Slip.Bumo) + " and NEXTBUMO=" + Database.QuoteValue(Slip.NextBumo) + " and NDATE=" + Database.QuoteValue(Slip.NDate)) == 0))
+                                    if (TextExtensions.In(Slip.DoSeiban, AppGlobals.bjs_SeibanSet) && (Database.GetInt("Select Count( * ) from " + AppStartup.SlipTbl + " where (" + Database.IsNull("PSUMI", false) + " or " + AppStartup.LedgerDb.NotEqOrNull("PSUMI", Database.QuoteValue("B")) + ") and KBAN=0 and HAND=0 and CODE=" + Database.QuoteValue(Slip.Code) + " and BUMO=" + Database.QuoteValue(Slip.Bumo) + " and NEXTBUMO=" + Database.QuoteValue(Slip.NextBumo) + " and NDATE=" + Database.QuoteValue(Slip.NDate)) == 0))
                                     {
                                         pSDKaku = TmpSlipCaleNo;
                                     }

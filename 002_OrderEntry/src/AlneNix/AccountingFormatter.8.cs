@@ -277,7 +277,7 @@ namespace AlneNix
                                 {
                                     if (TextExtensions.In(QUe.DoSeiban, AppGlobals.bjs_SeibanSet)
                                        && Database.GetInt("Select Count( * ) from " + AppStartup.SlipTbl + " where (" + Database.IsNull("PSUMI", false) +
-                                                  " or " + AppStartup.SqlLiterals.NotEqOrNull("PSUMI", Database.QuoteValue("B")) + ") and KBAN=0 and HAND=0" +
+                                                  " or " + AppStartup.LedgerDb.NotEqOrNull("PSUMI", Database.QuoteValue("B")) + ") and KBAN=0 and HAND=0" +
                                                   " and CODE=" + Database.QuoteValue(QUe.Code) + " and BUMO=" + Database.QuoteValue(QUe.Bumo) +
                                                   " and NEXTBUMO=" + Database.QuoteValue(QUe.NextBumo) + " and NDATE=" + Database.QuoteValue(QUe.NDate)) == 0)
                                     //全部生産が出来ていないまたは計画の伝票しか無い場合
@@ -500,7 +500,7 @@ namespace AlneNix
             }
             catch (DbOperationException ex)
             {
-                ((SqlBuilder)Database).RBTrans(MessageTranslator.TransMsg(45790), null);
+                ((SqlBuilder)Database).RBTrans(MessageTranslator.TransMsg(45790));
                 AppStartup.Err.Show(MessageTranslator.TransMsg(45832), ex, 0);
             }
         }
@@ -574,7 +574,7 @@ namespace AlneNix
                 "from " + AppStartup.SlipTbl + " s," + AppStartup.PrtsTbl + " p," + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i\r\n" +
                 "where s.PORDER=h.PORDER and s.PEDA=h.PEDA  and s.CODE=h.OYACODE and h.CODE=p.KCODE and p.NOKANRI in(0,2)\r\n" +
                 "and i.CODE=p.KCODE and i.BUMO=h.BUMO and i.NOKANRI in(0,2)\r\n" +
-                "and (" + AppStartup.SqlLiterals.NotEqOrNull("SIYOUW", "0") +
+                "and (" + AppStartup.LedgerDb.NotEqOrNull("SIYOUW", "0") +
                 " and i.HIKILOTS>0 and abs(h.KVOL-((" + Database.SQL.Func.Ceil(Database.SQL.Func.Ceil("s.KVOL*p.SIYOU/SIYOUW") + "/i.HIKILOTS") +
                     "*i.HIKILOTS)+p.SIYOUF))>" + Calendar.F45GosaStr(settings.PeriodVol) + " or SIYOUW=0 and i.HIKILOTS<=0 and " +
                     "abs(h.KVOL-(s.KVOL*p.SIYOU+p.SIYOUF))>" + Calendar.F45GosaStr(settings.PeriodVol) + ")\r\n" +

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using AlneNix;
-using TCnTools1;
 using System.Collections.Generic;
 using System.Linq;
 

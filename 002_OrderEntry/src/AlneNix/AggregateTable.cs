@@ -31,13 +31,13 @@ namespace AlneNix {
 			// The six columns of the lookup index (parent order, parent branch, purchase order,
 			// purchase branch, row, split) are all declared required and not null, so every row
 			// carries a full hierarchy position.
-			OyaOrder.SetField(MessageTranslator.TransMsg(3297), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false,
+			OyaOrder.SetField(MessageTranslator.TransMsg(3297), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false,
 						null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
 			// Branch and row numbers default to 0, so a top-level row is stored with 0 instead of
 			// a missing value.
 			ParentBranchNo.SetField(MessageTranslator.TransMsg(3311), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
 						0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
-			OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false,
+			OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false,
 						null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "");
 			//・左項目に「工事注文書番号」枝番・孫の工事注文書番号が入る
 			POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
@@ -48,20 +48,20 @@ namespace AlneNix {
 			SplitNo.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, //その配下の分細の枝番
 						0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
 			//商品コード（更新の場合Ｙｅｓ） ※２
-			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null,
+			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null,
 			TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null,
 			ImeMode.Off, "", "", "");
-			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false, null,
+			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null,
 			TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 			ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
-			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null,
+			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null,
 			TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null,
 			ImeMode.Off, "", "", "");
 			// Vendor code uses the department code length, not a vendor-specific constant.
-			Vendor.SetField(MessageTranslator.TransMsg(1741)+"\r\n"+MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null,
+			Vendor.SetField(MessageTranslator.TransMsg(1741)+"\r\n"+MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null,
 			TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null,
 			ImeMode.Off, "", "", "");
-			VendorName.SetField(MessageTranslator.TransMsg(3067)+"\r\n"+MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null,
+			VendorName.SetField(MessageTranslator.TransMsg(3067)+"\r\n"+MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null,
 			TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 			ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
 			// Copies its definition from the Himoku field of the item table.

@@ -36,12 +36,12 @@ namespace AlneNix
 				remainKVol0 = origKVol0;
 			}
 			string nDateCond = " NDATE<=" + Database.MojiIns(nDate);
-			if (mac.HikiateAfterNDate)
+			if (ConfigSettings.HikiateAfterNDate)
 			{
 				nDateCond = "";
 			}
 			string orderDir = "";
-			if (!mac.DoSeibHikiateOrderbyNDateAsc)
+			if (!ConfigSettings.DoSeibHikiateOrderbyNDateAsc)
 			{
 				orderDir = " desc";
 			}
@@ -154,7 +154,7 @@ namespace AlneNix
 								// A zero quantity is inserted only when the setting allows zero
 								// records and the source order still has slips. This keeps a trace
 								// of the link even though nothing was moved.
-								if (hiki.KVol > new decimal(0) || ((mac.SeibTenkaiMakeHikiZero && hiki.KVol == (new decimal(0))) && Database.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(hiki.POrder, hiki.PEda)) > 0))
+								if (hiki.KVol > new decimal(0) || ((ConfigSettings.SeibTenkaiMakeHikiZero && hiki.KVol == (new decimal(0))) && Database.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(hiki.POrder, hiki.PEda)) > 0))
 								{
 									hiki.HID = IdCounter.GetMaxID(AppStartup.HikiTbl);
 									hiki.iPOrder = linkLedger.POrder;
@@ -192,7 +192,7 @@ namespace AlneNix
 				// Lot HVOL changes are written back once, after both loops finish.
 				seibanTable.Post(true);
 			}
-			else if ((((mac.SeibTenkaiMakeHikiZero && hiki.KVol == (new decimal(0))) && Database.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(hiki.POrder, hiki.PEda)) > 0) && TextExtensions.isNotNull(hiki.POrder)) && (((Database.GetInt("select count(PORDER) from " + AppStartup.HikiTbl + " where PORDER=" + Database.MojiIns(hiki.POrder) + " and PEDA=" + hiki.PEda.ToString() + " and CODE=" + Database.MojiIns(hiki.Code) + " and OYACODE=" + Database.MojiIns(hiki.OyaCode) + " and KVOL=0 and KVOL0=0 and SEIBAN=" + Database.MojiIns("") + " and BEDA=0 and DOSEIBAN=4") <= 0))))
+			else if ((((ConfigSettings.SeibTenkaiMakeHikiZero && hiki.KVol == (new decimal(0))) && Database.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(hiki.POrder, hiki.PEda)) > 0) && TextExtensions.isNotNull(hiki.POrder)) && (((Database.GetInt("select count(PORDER) from " + AppStartup.HikiTbl + " where PORDER=" + Database.MojiIns(hiki.POrder) + " and PEDA=" + hiki.PEda.ToString() + " and CODE=" + Database.MojiIns(hiki.Code) + " and OYACODE=" + Database.MojiIns(hiki.OyaCode) + " and KVOL=0 and KVOL0=0 and SEIBAN=" + Database.MojiIns("") + " and BEDA=0 and DOSEIBAN=4") <= 0))))
 			{
 				hiki.HID = IdCounter.GetMaxID(AppStartup.HikiTbl);
 				hiki.KVol = remain;
@@ -254,7 +254,7 @@ namespace AlneNix
 			TTaishouRc taishou = default(TTaishouRc);
 
 			List<THikiRc> joinList = new List<THikiRc>();
-			if (!mac.DoSeibHikiateOrderbyNDateAsc)
+			if (!ConfigSettings.DoSeibHikiateOrderbyNDateAsc)
 			{
 				sortDirection = " desc";
 			}
@@ -290,7 +290,7 @@ namespace AlneNix
 						taishou.PEda = hikis.iEda;
 						ListTaishou.Add(taishou.Code, taishou);
 					}
-					if (!mac.HikiateAfterNDate)
+					if (!ConfigSettings.HikiateAfterNDate)
 					{
 						// A slip dated after the requirement still qualifies when it is the one
 						// already linked.
@@ -543,7 +543,7 @@ namespace AlneNix
 					// Zero-quantity records are left out when the setting allows zero records.
 					if (!tenkaiDone && TextExtensions.isNull(hikis.iPOrder))
 					{
-						if (hikis.KVol > new decimal(0) || !mac.SeibTenkaiMakeHikiZero)
+						if (hikis.KVol > new decimal(0) || !ConfigSettings.SeibTenkaiMakeHikiZero)
 						{
 							fusokuMsgList.Add(MessageTranslator.TransMsg(6) + hikis.POrder + MessageTranslator.TransMsg(2) + hikis.PEda.ToString() + MessageTranslator.TransMsg(1612) + hikis.Code + MessageTranslator.TransMsg(243) + remain.ToString());
 						}
@@ -573,7 +573,7 @@ namespace AlneNix
 			{
 				betu += ".";
 			}
-			if ((TextExtensions.In(DoSeiban, AppGlobals.bs_SeibanSet) && mac.SeibHikiateOnlySameOpt))
+			if ((TextExtensions.In(DoSeiban, AppGlobals.bs_SeibanSet) && ConfigSettings.SeibHikiateOnlySameOpt))
 			{
 				if (TextExtensions.isNull(POrder))
 				{
@@ -613,11 +613,11 @@ namespace AlneNix
 			string optCond = "";
 			string nDateCond = " NDATE<=" + Database.MojiIns(seibdata.NDate);
 			string slipWhere = "";
-			if (mac.HikiateAfterNDate)
+			if (ConfigSettings.HikiateAfterNDate)
 			{
 				nDateCond = "";
 			}
-			if (!mac.DoSeibHikiateOrderbyNDateAsc)
+			if (!ConfigSettings.DoSeibHikiateOrderbyNDateAsc)
 			{
 				sortDirection = " desc";
 			}

@@ -81,7 +81,7 @@ namespace AlneNix
 				// stores 5.
 				slip.HVol = Util.Large(newHVol, excess);
 				changed = true;
-				if (!(isDelete | isKaijyo) && mac.ChangeOtherSeiban && (slip.Seiban != context.maw.Seiban || slip.BEda != context.maw.BEda))
+				if (!(isDelete | isKaijyo) && ConfigSettings.ChangeOtherSeiban && (slip.Seiban != context.maw.Seiban || slip.BEda != context.maw.BEda))
 				{
 					if (kVolDiff > 0m)
 					{
@@ -189,7 +189,7 @@ namespace AlneNix
 				return;
 			}
 			string kedaCond = "";
-			if (mac.MakeHikiByEachPrtsData)
+			if (ConfigSettings.MakeHikiByEachPrtsData)
 			{
 				kedaCond = " and KEDA=" + Util.ConvS(hrc.KEda, false);
 			}
@@ -215,7 +215,7 @@ namespace AlneNix
 				return;
 			}
 			string kedaCond = "";
-			if (mac.MakeHikiByEachPrtsData)
+			if (ConfigSettings.MakeHikiByEachPrtsData)
 			{
 				kedaCond = " and KEDA=" + Util.ConvS(kohd.KEda, false);
 			}
@@ -257,7 +257,7 @@ namespace AlneNix
 				iPOrderCond = Database.IsNull("IPORDER", false);
 			}
 			string kedaCond = "";
-			if (mac.MakeHikiByEachPrtsData)
+			if (ConfigSettings.MakeHikiByEachPrtsData)
 			{
 				kedaCond = " and KEDA=" + Util.ConvS(hrc.KEda, false);
 			}

@@ -264,7 +264,7 @@ namespace AlneNix
                                 // handed to another production number. Another purchase link is
                                 // tried first, then the earliest hiki row by NDATE. If neither
                                 // exists, a placeholder text is stored with branch 0.
-                                if (otherLink.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakePOrderEStr(pdp.POrder, pdp.PEda) + " and (" + AppStartup.SqlLiterals.NotEqOrNull("PORDER", Database.MojiIns("Mihikiate")) + " and (" + AppStartup.SqlLiterals.NotEqOrNull("SEIBAN", Database.MojiIns(pdp.Seiban)) + " or " + AppStartup.SqlLiterals.NotEqOrNull("BEDA", pdp.BEda.ToString()) + "))"))
+                                if (otherLink.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakePOrderEStr(pdp.POrder, pdp.PEda) + " and (" + AppStartup.LedgerDb.NotEqOrNull("PORDER", Database.MojiIns("Mihikiate")) + " and (" + AppStartup.LedgerDb.NotEqOrNull("SEIBAN", Database.MojiIns(pdp.Seiban)) + " or " + AppStartup.LedgerDb.NotEqOrNull("BEDA", pdp.BEda.ToString()) + "))"))
                                 {
                                     text = otherLink.Seiban;
                                     pdp.Seiban = otherLink.Seiban;
@@ -273,7 +273,7 @@ namespace AlneNix
                                 else
                                 {
                                     HikiTable hiki = new HikiTable();
-                                    if (hiki.GetSQL("select SEIBAN,BEDA from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(pdp.POrder, pdp.PEda) + " and " + Database.IsNotNull("SEIBAN", false) + " and (" + AppStartup.SqlLiterals.NotEqOrNull("SEIBAN", Database.MojiIns(pdp.Seiban)) + " or " + AppStartup.SqlLiterals.NotEqOrNull("BEDA", pdp.BEda.ToString()) + ") order by NDATE"))
+                                    if (hiki.GetSQL("select SEIBAN,BEDA from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(pdp.POrder, pdp.PEda) + " and " + Database.IsNotNull("SEIBAN", false) + " and (" + AppStartup.LedgerDb.NotEqOrNull("SEIBAN", Database.MojiIns(pdp.Seiban)) + " or " + AppStartup.LedgerDb.NotEqOrNull("BEDA", pdp.BEda.ToString()) + ") order by NDATE"))
                                     {
                                         text = hiki.Seiban;
                                         pdp.Seiban = hiki.Seiban;
@@ -392,9 +392,9 @@ namespace AlneNix
                                 // the other links.
                                 if (seiban.NDate.CompareTo(receData.NDate) > 0)
                                 {
-                                    if (!mac.HikiateAfterNDateRece || (!AppGlobals.TextReadWrite && mac.SetSeibNDate && Util.MsgDlg(MessageTranslator.TransMsg(42255) + "\r\n" + MessageTranslator.TransMsg(36430), null)))
+                                    if (!ConfigSettings.HikiateAfterNDateRece || (!AppGlobals.TextReadWrite && ConfigSettings.SetSeibNDate && Util.MsgDlg(MessageTranslator.TransMsg(42255) + "\r\n" + MessageTranslator.TransMsg(36430), null)))
                                     {
-                                        if (AppGlobals.TextReadWrite && mac.HikiateAfterNDateRece)
+                                        if (AppGlobals.TextReadWrite && ConfigSettings.HikiateAfterNDateRece)
                                         {
                                             AppStartup.Log.Write(1, MessageTranslator.TransMsg(42256), true);
                                             string text = seiban.Note;
@@ -406,7 +406,7 @@ namespace AlneNix
                                     }
                                     {
                                         TSeibRc oldRc = seiban.All;
-                                        if (mac.SetSeibNDate)
+                                        if (ConfigSettings.SetSeibNDate)
                                         {
                                             seiban.NDate = receData.NDate;
                                         }
@@ -431,7 +431,7 @@ namespace AlneNix
                         // when the receipt has exactly one link and that number has exactly one
                         // sales link. Otherwise a shared number would be moved by a single
                         // receipt.
-                        if (TextExtensions.In(seiban.HLevel, 0, 6) && mac.ModSeibanNDate && link.Table.Rows.Count == 1)
+                        if (TextExtensions.In(seiban.HLevel, 0, 6) && ConfigSettings.ModSeibanNDate && link.Table.Rows.Count == 1)
                         {
                             if (Database.GetInt(" select count(SEIBAN) from " + AppStartup.LnkSTbl + " where SEIBAN= " + Database.MojiIns(seiban.Seiban) + " and BEDA= " + seiban.BEda.ToString()) == 1)
                             {

@@ -201,7 +201,7 @@ namespace AlneNix
          {
             string NDateWhere = " and NDATE<=" + Database.MojiIns(dNDate);
             // With this setting on, lots dated after the receipt delivery date are also allowed.
-            if (mac.HikiateAfterNDateRece) NDateWhere = "";
+            if (ConfigSettings.HikiateAfterNDateRece) NDateWhere = "";
             string StatusWhere = "";
             if (ReceData.FieldExist("RSTATUS") == true)
             {

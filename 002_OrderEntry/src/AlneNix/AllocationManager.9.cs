@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using CJmS;
-using BukTbl;
 
 
 namespace AlneNix

@@ -7,6 +7,9 @@ namespace AlneNix
 	/// </summary>
 	public partial class AllocationManager
 	{
+		public InventoryCalculator Database = AppStartup.LedgerDb;
+		public AppUtilities Util = AppStartup.Ui;
+
 		#region クラス特有のサブルーチン
 		/// <summary>
 		/// 下位伝票をセットする
@@ -450,7 +453,7 @@ namespace AlneNix
                     // New job branches are numbered from this value, so the copies never clash
                     // with existing JEDAs of the target seiban.
                     int IntM30aSirT1 = Database.GetMaxJEda1(SirTSeiban, Util.ConvI(SirTBEda));
-                    if (AppStartup.LedgerDb.DBType == TDBType.SQLType)
+                    if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                     {
                         strfield = TextExtensions.ReplaceOnce(strfield, "JEDA",
                             "(row_number() over(order by p.SEIBAN,p.BEDA,p.NEXTEDA,p.JEDA,p.RBAN))+" +

@@ -68,7 +68,7 @@ namespace AlneNix {
 					if (TextExtensions.isNull(AActData.Code)) {
 						AppStartup.Err.Exit(MessageTranslator.TransMsg(62));
 					}
-					if (TextExtensions.In(AActData.KeyVolume, mac.AActFloatDefVal, 0)) {
+					if (TextExtensions.In(AActData.KeyVolume, ConfigSettings.AActFloatDefVal, 0)) {
 						AppStartup.Err.Exit(MessageTranslator.TransMsg(39185));
 					}
 					if (TargetListContainsHLEVEL && TextExtensions.In(AActData.HLevel, 1, 3)) {
@@ -240,7 +240,7 @@ namespace AlneNix {
 				if (FName == "HDATE" || BackupOrgHDate != AllData.HDate) {
 					if (dItemRc.Code == AllData.Code) {
 						if (RLib == null) {
-							RLib = new ReceManager(mac);
+							RLib = new ReceManager(ConfigSettings);
 						}
 						// When the item is known, NDATE is derived from its lead times through the
 						// department calendar. Otherwise it is HDATE moved by one.
@@ -285,8 +285,8 @@ namespace AlneNix {
 				if (ad.Price == decimal.Zero) {
 					// A zero-price unit price is stored only for SLIP or GAIC destinations, and
 					// only when the matching setting allows zero-price slips.
-					if (!Util.IsEqDesName(DesName, "SLIP") || !mac.MakeSlipEvenIfSlipPrice0) {
-						if (!Util.IsEqDesName(DesName, "GAIC") || !mac.MakeSlipEvenIfGaicPrice0) {
+					if (!Util.IsEqDesName(DesName, "SLIP") || !ConfigSettings.MakeSlipEvenIfSlipPrice0) {
+						if (!Util.IsEqDesName(DesName, "GAIC") || !ConfigSettings.MakeSlipEvenIfGaicPrice0) {
 							return false;
 						}
 					}
@@ -351,7 +351,7 @@ namespace AlneNix {
 		/// </summary>
 		public int ItemKubu2ProjOnly(int ItemKubu) {
 			int ProjOnly;
-			if (mac.MarkNewItem) {
+			if (ConfigSettings.MarkNewItem) {
 				if (TextExtensions.In(ItemKubu, 1, 2, 5, 10, 18, 19)) {
 					ProjOnly = 3;
 				} else {
@@ -383,7 +383,7 @@ namespace AlneNix {
 					if (ad.FieldExist("ItemKubu")) {
 						th.ProjOnly = ItemKubu2ProjOnly(ad.ItemKubu);
 					} else {
-						th.ProjOnly = ItemKubu2ProjOnly(mac.DefaultItemKubu);
+						th.ProjOnly = ItemKubu2ProjOnly(ConfigSettings.DefaultItemKubu);
 					}
 					if (TextExtensions.isNullBumo(th.MainBumo) && ad.FieldExist("BUMO")) {
 						th.MainBumo = ad.Bumo;
@@ -409,8 +409,8 @@ namespace AlneNix {
 					if (ad.FieldExist("VENDOR") && !ad.FieldExist("BUMO")) {
 						hi.Bumo = ad.Vendor;
 					}
-					hi.Lead = mac.DefProjLead;
-					hi.PeriodCode = mac.DefProjKouki;
+					hi.Lead = ConfigSettings.DefProjLead;
+					hi.PeriodCode = ConfigSettings.DefProjKouki;
 				}
 				if (ad.FieldExist("BunrM")) {
 					hi.Bunr = ad.BunrM;
@@ -457,7 +457,7 @@ namespace AlneNix {
 				hi.Rounding = hi.DisplayRounding;
 				// A period still at 0 or the default is replaced by the working days between the
 				// due date and PDATE, floored at 0.
-				if (hi.PeriodCode == decimal.Zero || hi.PeriodCode == mac.DefProjKouki) {
+				if (hi.PeriodCode == decimal.Zero || hi.PeriodCode == ConfigSettings.DefProjKouki) {
 					if (TextExtensions.isNull(dPDate)) {
 						if (ad.FieldExist("PDATE")) {
 							dPDate = ad.PDate;
@@ -760,7 +760,7 @@ namespace AlneNix {
 				if (Tank.GetSQL("select TAXKUBU,TAXRATE from " + AppStartup.TankTbl + " where TID=" + icl.TID.ToString())) {
 					Database.GetTax(ick.Vendor, Tank.TaxClass, ick.Price, ick.KeyVolume, ick.Price * ick.KeyVolume, Tank.TaxRate, "", out TaxRate);
 				} else {
-					Database.GetTax(ick.Vendor, 1, ick.Price, ick.KeyVolume, ick.Price * ick.KeyVolume, mac.Tax, "", out TaxRate);
+					Database.GetTax(ick.Vendor, 1, ick.Price, ick.KeyVolume, ick.Price * ick.KeyVolume, ConfigSettings.Tax, "", out TaxRate);
 				}
 				icl.Tax = TaxRate;
 			}

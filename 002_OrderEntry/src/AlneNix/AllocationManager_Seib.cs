@@ -243,7 +243,7 @@ namespace AlneNix
 
                 // Form input follows the OnFrm setting, where 1 always adds and 0 asks the user;
                 // text import adds only when the OnTextRead setting is 0.
-                if (!AppGlobals.TextReadWrite && (mac.SeibanHikiKVolDecreaseTypeOnFrm == 1 || mac.SeibanHikiKVolDecreaseTypeOnFrm == 0 && Util.MsgDlg(MessageTranslator.TransMsg(43621) + "\r\n" + MessageTranslator.TransMsg(43622))) || AppGlobals.TextReadWrite && mac.SeibanHikiKVolDecreaseTypeOnTextRead == 0)
+                if (!AppGlobals.TextReadWrite && (ConfigSettings.SeibanHikiKVolDecreaseTypeOnFrm == 1 || ConfigSettings.SeibanHikiKVolDecreaseTypeOnFrm == 0 && Util.MsgDlg(MessageTranslator.TransMsg(43621) + "\r\n" + MessageTranslator.TransMsg(43622))) || AppGlobals.TextReadWrite && ConfigSettings.SeibanHikiKVolDecreaseTypeOnTextRead == 0)
                 {
                     ac(OrgRc);
                     FusokuHikiAdded = true;
@@ -298,7 +298,7 @@ namespace AlneNix
 
                         // Only level 0, level 1 with DoSeiban 1, or a set DoRendouRStatus may take
                         // the receipt status; anything else is recorded as a shortage.
-                        if (n3.HLevel == 0 || n3.HLevel == 1 && TextExtensions.In(n3.DoSeiban, new int[] { 1 }) || mac.DoRendouRStatus)
+                        if (n3.HLevel == 0 || n3.HLevel == 1 && TextExtensions.In(n3.DoSeiban, new int[] { 1 }) || ConfigSettings.DoRendouRStatus)
                         {
                             if (TextExtensions.In(n3.DoSeiban, AppGlobals.bs_SeibanSet))
                             {
@@ -430,7 +430,7 @@ namespace AlneNix
         public void SetYoJitu(DataRowEditor sd, bool OnlyMySeiban = false)
         {
             //引当累計を登録する
-            if (mac.KouteiType == 1)
+            if (ConfigSettings.KouteiType == 1)
             {
                 kbanCondition = "(" + Database.IsNull("g.JCODE", false) + " or (g.KBAN<>0 or g.KBAN is NULL)) ";
 
@@ -448,7 +448,7 @@ namespace AlneNix
             fsql += Database.SQL.Case("", new List<string>() { "when g.STANK=0 or saiki.vol=0 then 0" },
                 "else (saiki.vol/g.KVOL*" + Database.SQL.Case("",
                                     new WhenThenPair("saiki.DOFUKUSUU =5", "-g.SLIPSGAKU"), "g.SLIPSGAKU") + "  ) end");
-            fsql += "+g.SHPRICE*saiki.vol)" + Database.DcmTeigi(mac.PeriodGaku) + ") as SGAKU,\r\n sum(cast(";
+            fsql += "+g.SHPRICE*saiki.vol)" + Database.DecimalTypeSuffix(ConfigSettings.PeriodGaku) + ") as SGAKU,\r\n sum(cast(";
             // When the quantity is below JITU, the actual amount is used pro rata; otherwise the
             // remaining part is priced at plan and the JITU0 part at actual.
             fsql += Database.SQL.Case("case ", "when saiki.vol<g.JITU then (" +
@@ -461,7 +461,7 @@ namespace AlneNix
                 + ")+(g.SHPRICE*(saiki.vol-g.JITU))) + (" + Database.SQL.Case("", new List<string>() { "when g.ATANK=0 or g.JITU0=0 then 0" },
                 "else (" + Database.SQL.Case("", new WhenThenPair("saiki.DOFUKUSUU =5", "-g.SACTAGAKU"), "g.SACTAGAKU") + ") end") +
                 "+g.AHPRICE*g.JITU0) end");
-            fsql += Database.DcmTeigi(mac.PeriodGaku) + ") as MGAKU,\r\n " + "sum(cast(";
+            fsql += Database.DecimalTypeSuffix(ConfigSettings.PeriodGaku) + ") as MGAKU,\r\n " + "sum(cast(";
             // AGAKU adds FURYOUVOL to the quantity, so defective quantity is also charged at
             // actual cost.
             fsql += Database.SQL.Case("case ", "when saiki.vol<g.JITU then (" +
@@ -471,7 +471,7 @@ namespace AlneNix
                 " else (" + Database.SQL.Case("", new List<string>() { "when g.ATANK=0 or (g.JITU0+g.FURYOUVOL)=0 then 0" },
                 "else ((g.JITU0+g.FURYOUVOL)/g.JITU0*" + Database.SQL.Case("",
                                      new WhenThenPair("saiki.DOFUKUSUU =5", "-g.SACTAGAKU"), "g.SACTAGAKU") + ") end") + "+g.AHPRICE*(g.JITU0+g.FURYOUVOL)) end")
-                + Database.DcmTeigi(mac.PeriodGaku) + ") as AGAKU\r\n" + "from " + AppStartup.GnkBTbl + " g,saiki \r\n"; //施工引当数量
+                + Database.DecimalTypeSuffix(ConfigSettings.PeriodGaku) + ") as AGAKU\r\n" + "from " + AppStartup.GnkBTbl + " g,saiki \r\n"; //施工引当数量
 
             string fsql2;
             fsql2 = "where " + Database.BetweenAnd(Util.Kakko("(g.PORDER=saiki.koip and g.PEDA=saiki.koed and g.DOSEIBAN<>0) or " +
@@ -510,7 +510,7 @@ namespace AlneNix
 
                 decimal htax;
                 htax = 0;
-                Database.GetTax("", 1, sd.SubtotalAmount, 1, 0, mac.Tax, ad.NDate, out htax);
+                Database.GetTax("", 1, sd.SubtotalAmount, 1, 0, ConfigSettings.Tax, ad.NDate, out htax);
                 sd.Tax = htax;
                 sd.Update(false, "", false, true);
             }
@@ -575,11 +575,11 @@ namespace AlneNix
                         string l9;
                         // The tax date follows SearchByJDate: JDATE when it is 1, CDATE when it is
                         // 0 or 2, otherwise today.
-                        if (mac.SearchByJDate == 1 && md.FieldExist("JDATE"))
+                        if (ConfigSettings.SearchByJDate == 1 && md.FieldExist("JDATE"))
                         {
                             l9 = md.JDate;
                         }
-                        else if (TextExtensions.In(mac.SearchByJDate, new int[] { 0, 2 }) && md.FieldExist("CDATE"))
+                        else if (TextExtensions.In(ConfigSettings.SearchByJDate, new int[] { 0, 2 }) && md.FieldExist("CDATE"))
                         {
                             l9 = md.CDate;
                         }
@@ -588,7 +588,7 @@ namespace AlneNix
                             l9 = AppGlobals.Today19S;
                         }
 
-                        Database.GetTax("", 1, md.SGaku, 1, 0, mac.Tax, l9, out htax);    //課税率はとりあえず1にしたけど。。。
+                        Database.GetTax("", 1, md.SGaku, 1, 0, ConfigSettings.Tax, l9, out htax);    //課税率はとりあえず1にしたけど。。。
                         md.Tax = htax;
                     }
                 }
@@ -677,11 +677,11 @@ namespace AlneNix
                         {
                             string l9;
                             l9 = AppGlobals.Today19S;
-                            if (mac.SearchByJDate == 1 && AllData.FieldExist("JDATE"))
+                            if (ConfigSettings.SearchByJDate == 1 && AllData.FieldExist("JDATE"))
                             {
                                 l9 = AllData.JDate;
                             }
-                            else if (TextExtensions.In(mac.SearchByJDate, new int[] { 0, 2 }) && AllData.FieldExist("CDATE"))
+                            else if (TextExtensions.In(ConfigSettings.SearchByJDate, new int[] { 0, 2 }) && AllData.FieldExist("CDATE"))
                             {
                                 l9 = AllData.CDate;
                             }
@@ -741,11 +741,11 @@ namespace AlneNix
             {
                 string l9;
                 l9 = AppGlobals.Today19S;
-                if (mac.SearchByJDate == 1 && AllData.FieldExist("JDATE"))
+                if (ConfigSettings.SearchByJDate == 1 && AllData.FieldExist("JDATE"))
                 {
                     l9 = AllData.JDate;
                 }
-                else if (TextExtensions.In(mac.SearchByJDate, new int[] { 0, 2 }) && AllData.FieldExist("CDATE"))
+                else if (TextExtensions.In(ConfigSettings.SearchByJDate, new int[] { 0, 2 }) && AllData.FieldExist("CDATE"))
                 {
                     l9 = AllData.CDate;
                 }

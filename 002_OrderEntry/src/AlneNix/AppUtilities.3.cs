@@ -1025,8 +1025,8 @@ namespace AlneNix
 			InputQueryForm wInputQuery = new InputQueryForm(Header, HeaderTitle, Btns, AryIQRc, _Icon, defBtn);
 			var colr = Color.WhiteSmoke;
 			wInputQuery.BackColor = colr;
-			wInputQuery.QueryPart1.PnlTxtBx.BackColor = colr;
-			wInputQuery.QueryPart1.tBx0.BackColor = colr;
+			wInputQuery.QueryPart1.TextPanel.BackColor = colr;
+			wInputQuery.QueryPart1.HintTextBox.BackColor = colr;
 			wInputQuery.PnlBtn.BackColor = SystemColors.Control;
 			wInputQuery.WriteLog = _WriteLog;
 			if(AppGlobals.AutoTask.On) {

@@ -117,12 +117,12 @@ namespace AlneNix
 
             retName = col.Name;
 
-            if (StringUtil.isNull(retName))
+            if (TextExtensions.isNull(retName))
             {
                 retName = col.HeaderText;
             }
 
-            if (StringUtil.isNull(retName))
+            if (TextExtensions.isNull(retName))
             {
                 retName = Convert.ToString(col.Index);
             }
@@ -154,7 +154,7 @@ namespace AlneNix
                 // statements below need at least one column.
                 if ((dTableorGrid == null) | (dtable.Columns.Count == 0))
                 {
-                    AppGlobals.Err.Exit(MessageText.TransMsg(31683));
+                    AppGlobals.Err.Exit(MessageTranslator.TransMsg(31683));
                     // 出力元Tableは空です。Table is empty
                 }
             }
@@ -163,7 +163,7 @@ namespace AlneNix
                 dgv = (DataGridView)dTableorGrid;
                 if ((dTableorGrid == null) | (dgv.Columns.Count == 0))
                 {
-                    AppGlobals.Err.Exit(MessageText.TransMsg(31684));
+                    AppGlobals.Err.Exit(MessageTranslator.TransMsg(31684));
                     // 出力元Tableは空です。Table is empty
                 }
             }
@@ -681,7 +681,7 @@ namespace AlneNix
                     // type, and columns named in UnVisibleList are skipped. For all other types,
                     // oleace_xlsx included, each column keeps its ValueType and hidden columns are
                     // still created.
-                    if (StringUtil.In(fileType, TFileType.olejet_xls, TFileType.oleace_xls))
+                    if (TextExtensions.In(fileType, TFileType.olejet_xls, TFileType.oleace_xls))
                     {
                         foreach (DataGridViewColumn dc in dgv.Columns)
                         {
@@ -779,7 +779,7 @@ namespace AlneNix
                         DataTable schema = dConn.GetSchema("Tables");
                         foreach (DataRow row in schema.Rows)
                         {
-                            if (0 < StringUtil.Pos(row["TABLE_NAME"].ToString(), "$", false))
+                            if (0 < TextExtensions.Pos(row["TABLE_NAME"].ToString(), "$", false))
                             {
                                 sheetCount++;
                             }
@@ -807,7 +807,7 @@ namespace AlneNix
                             foreach (DataRow row in schema.Rows)
                             {
                                 string sheetName = row["TABLE_NAME"].ToString();
-                                if (sheetName.ToUpper() != tableName.ToUpper() && sheetName.ToUpper() != (tableName + "$").ToUpper() && -1 == StringUtil.Pos(sheetName, "$", false))
+                                if (sheetName.ToUpper() != tableName.ToUpper() && sheetName.ToUpper() != (tableName + "$").ToUpper() && -1 == TextExtensions.Pos(sheetName, "$", false))
                                 {
                                     OleDbDataAdapter selAdpt = new OleDbDataAdapter("Select * From [" + sheetName + "$] ", dConn);
                                     DataTable sheetData = new DataTable();
@@ -983,7 +983,7 @@ namespace AlneNix
             // delimiter or encoding, and TFileExistMode.DeleteTable.
             string dir = "";
             string name = "";
-            if (StringUtil.isNotNull(filePath))
+            if (TextExtensions.isNotNull(filePath))
             {
                 dir = Path.GetDirectoryName(filePath);
                 name = Path.GetFileName(filePath);
@@ -1028,11 +1028,11 @@ namespace AlneNix
             {
                 if (Is64Bit())
                 {
-                    MsgS(MessageText.TransMsg(40343), null, null);
+                    MsgS(MessageTranslator.TransMsg(40343), null, null);
                 }
                 else
                 {
-                    MsgS(MessageText.TransMsg(40344), null, null);
+                    MsgS(MessageTranslator.TransMsg(40344), null, null);
                 }
                 return false;
             }
@@ -1050,10 +1050,10 @@ namespace AlneNix
 
             // Only the olejet_ and oleace_ types go through OLE DB. The direct_ types and any
             // other type are written by ExportToFile.
-            if (!StringUtil.In(fileType, TFileType.direct_csv, TFileType.direct_txt, TFileType.direct_xml, TFileType.direct_xmlNoSchma)
-                && (StringUtil.In(fileType, TFileType.olejet_csv, TFileType.oleace_csv, TFileType.olejet_txt, TFileType.oleace_txt)
-                || StringUtil.In(fileType, TFileType.olejet_xls, TFileType.oleace_xls, TFileType.oleace_xlsx)
-                || StringUtil.In(fileType, TFileType.olejet_mdb, TFileType.oleace_accdb)))
+            if (!TextExtensions.In(fileType, TFileType.direct_csv, TFileType.direct_txt, TFileType.direct_xml, TFileType.direct_xmlNoSchma)
+                && (TextExtensions.In(fileType, TFileType.olejet_csv, TFileType.oleace_csv, TFileType.olejet_txt, TFileType.oleace_txt)
+                || TextExtensions.In(fileType, TFileType.olejet_xls, TFileType.oleace_xls, TFileType.oleace_xlsx)
+                || TextExtensions.In(fileType, TFileType.olejet_mdb, TFileType.oleace_accdb)))
             {
                 return ExportToOleDb(
                     dTableorGrid, fileType, fileDirctory, fileName, sheet_tablename, writeHeader, fmt_x, delmiChar, encodingName, fileExistMode, UnVisibleList);

@@ -682,7 +682,7 @@ namespace AlneNix
             {
                 return TDMode.New;
             }
-            else if (TextExtensions.Pos(dKubu.ToUpper(), Settings.DKubuMod.ToUpper()) != -1)
+            else if (TextExtensions.Pos(dKubu.ToUpper(), Settings.DKubuModi.ToUpper()) != -1)
             {
                 return TDMode.Modi;
             }
@@ -737,7 +737,7 @@ namespace AlneNix
             // A mode without a code, such as NorM, gives an empty string.
             string result = "";
             if (dmode == TDMode.New) result = Settings.DKubuNew;
-            else if (dmode == TDMode.Modi) result = Settings.DKubuMod;
+            else if (dmode == TDMode.Modi) result = Settings.DKubuModi;
             else if (dmode == TDMode.Del) result = Settings.DKubuDel;
             else if (dmode == TDMode.MinusJitu) result = Settings.DKubuAka;
             return result;

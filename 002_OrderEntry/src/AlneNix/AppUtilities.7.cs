@@ -9,9 +9,6 @@ namespace AlneNix
 {
     public partial class AppUtilities
     {
-        public const int mrNoToAll = 10;
-        public AppSettings Settings; public InventoryCalculator Db;
-        private static decimal[,] WideCaleTableOne;
         public static string GottenOrderRece;
         public static string GottenOrderSrvc;
         public static string GottenOrderNewSrvc;
@@ -669,7 +666,7 @@ namespace AlneNix
             return v.ToString(FormatStr);
         }
 
-        public DbConnectionSettings CfgDBConnToTDBInfo(ServiceConfig.DbConnConfig cfgDbconn  )
+        public DbConnectionSettings CfgDBConnToTDBInfo(ServiceConfig.DBConnSetting cfgDbconn  )
         {
             DbConnectionSettings m = new DbConnectionSettings();
             m.DBConnType = cfgDbconn.DBConnType;

@@ -10,13 +10,13 @@ namespace AlneNix
             {
                 string macroBtn;
                 ReadMacroIQ(dsp, out macroBtn);
-                if (StringUtil.isNotNull(macroBtn))
+                if (TextExtensions.isNotNull(macroBtn))
                 {
                     return ParseDialogButton(macroBtn);
                 }
                 dsp.UInputQuery_Load(null, null);
                 DialogButton autoBtn = DialogButton.Unknown;
-                if (StringUtil.isNotNull(AppGlobals.AutoTask.Btn))
+                if (TextExtensions.isNotNull(AppGlobals.AutoTask.Btn))
                 {
                     autoBtn = ParseDialogButton(AppGlobals.AutoTask.Btn);
                 }

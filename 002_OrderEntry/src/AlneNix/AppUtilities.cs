@@ -521,7 +521,7 @@ namespace AlneNix
 			{
 				{ "XAACT", typeof(ActivityTable) },
 				{ "VATOK", typeof(AtoKDataAccess) },
-				{ "XATRN", typeof(AtrnTable) },
+				{ "XATRN", typeof(ATrnBusiness) },
 				{ "XBAIK", typeof(BaikRecordTable) },
 				{ "XBANK", typeof(BankAccess) },
 				{ "XBUNK", typeof(BunkEntity) },
@@ -572,7 +572,7 @@ namespace AlneNix
 				{ "VMITU", typeof(QuoteLedger) },
 				{ "XLNKP", typeof(PurchaseLinkLedger) },
 				{ "XLNKS", typeof(SalesLinkLedger) },
-				{ "XRHIK", typeof(RhikTable) },
+				{ "XRHIK", typeof(RHikTable) },
 				{ "XLNKA", typeof(LnkATable) },
 				{ "XNYUK", typeof(ReceiptAccess) },
 				{ "XPACT", typeof(PActBusiness) },
@@ -586,7 +586,7 @@ namespace AlneNix
 				{ "XSECT", typeof(SectionTable) },
 				{ "XSEIK", typeof(SeikTable) },
 				{ "VSIKA", typeof(SikaRecordTable) },
-				{ "XZLOT", typeof(ZlotTable) },
+				{ "XZLOT", typeof(ZLotRecordTable) },
 				{ "XSKYU", typeof(SkyuTable) },
 				{ "XSLIP", typeof(SlipTable) },
 				{ "XSRCH", typeof(SearchAccess) },
@@ -690,7 +690,7 @@ namespace AlneNix
 				{ "XPAYS", typeof(PaymentScheduleTable) },
 				{ "XPAYA", typeof(PaymentActualTable) },
 				{ "XEFRM", typeof(FormDataAccess) },
-				{ "XETAB", typeof(EtabTable) }
+				{ "XETAB", typeof(TabDataAccess) }
 			};
 		}
 

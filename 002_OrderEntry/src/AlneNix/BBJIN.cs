@@ -36,11 +36,11 @@ namespace AlneNix
 
 
             // This is the only key column of the table, and both its required and not-null flags
-            // are set to NG. Its length comes from Constants.BumoLen, so changing that constant
+            // are set to NG. Its length comes from IdSource.BumoLen, so changing that constant
             // changes the length of this column.
-            this.Cust.SetField(MessageTranslator.TransMsg(3316), TFieldKind.StrCode, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField
+            this.Cust.SetField(MessageTranslator.TransMsg(3316), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField
                 , 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            this.CName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
+            this.CName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
                 , System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
             this.DesName.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(13059), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK
                  , "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(13762), null);
@@ -99,7 +99,7 @@ namespace AlneNix
                 , "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             this.Kamoku.SetFieldFromField(Teigi.Sect.Kamoku, MessageTranslator.TransMsg(3198), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0
                  , null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(954), null);
-            this.Curre.SetFieldFromField(Teigi.Sect.Curre, MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.Unknown, Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
+            this.Curre.SetFieldFromField(Teigi.Sect.Curre, MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.Unknown, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(952), null);
             this.Zip.SetFieldFromField(Teigi.Sect.Zip, MessageTranslator.TransMsg(3200), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon
                 , 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
@@ -123,7 +123,7 @@ namespace AlneNix
         , new ChoiceItem(2, MessageTranslator.TransMsg(45424), "")}
                  , System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
             // This field has the same length as Cust, so any Cust value fits in it.
-            this.LinkCust.SetField(MessageTranslator.TransMsg(45425), TFieldKind.StrCode, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField
+            this.LinkCust.SetField(MessageTranslator.TransMsg(45425), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField
                 , 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(45426), null, null);
         }
 

@@ -35,7 +35,7 @@ namespace AlneNix {
 			// This error call always runs before any row is set, so Add can only get past it if
 			// ExitEmg returns.
 			AppStartup.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TCostData");		// 追加モードになっていません。
-			AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
+			AppStartup.Ui.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
 			return SetAll(rc,true);
 		}
 
@@ -204,7 +204,7 @@ namespace AlneNix {
 		public bool Add(Cost2Record rc) {
 			if(Table.Columns.Count == 0) { GetSQL("select * from " + AppStartup.Cst2Tbl + " where 1=2"); }	// 非バインド時に対応
 			AppStartup.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TCst2Data");		// 追加モードになっていません。
-			AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
+			AppStartup.Ui.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
 			return SetAll(rc,true);
 		}
 

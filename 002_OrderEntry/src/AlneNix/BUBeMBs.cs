@@ -2,9 +2,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-using VBClassLibrary;
-using VBControlExtender;
-using VBChartLib;
 
 namespace AlneNix{
 	public class PayeeMasterTable:DataRowEditor{
@@ -601,9 +598,9 @@ namespace AlneNix{
 			SetDefValInTeigi();
 		}
 	}
-	public class StockLogTable:StockEntity{
+	public class StockLogEntity:StockEntity{
 
-		public StockLogTable():base(){
+		public StockLogEntity():base(){
 			tName=AppStartup.LZaiTbl	;
 			SetDefValInTeigi();
 		}

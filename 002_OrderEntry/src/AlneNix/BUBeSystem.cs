@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using static CmnSt.PubVar;
 
 using System.Data.OracleClient;
 namespace AlneNix {

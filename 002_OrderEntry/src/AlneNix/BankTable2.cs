@@ -17,12 +17,12 @@ namespace AlneNix
             // The shared base fields come first.
             base.setFieldAll();
             // The bank code is the only column in the primary key.
-            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // The account number is marked as a key-field check code, but Init does not add it to
             // any index.
-            ANum.SetField(MessageTranslator.TransMsg(33172), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
-            GName.SetField(MessageTranslator.TransMsg(9371), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
-            NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
+            ANum.SetField(MessageTranslator.TransMsg(33172), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            GName.SetField(MessageTranslator.TransMsg(9371), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
+            NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
             // The check limits the group class to 'ODN' or 'CRT', the two values in the choice
             // list. A new value must go into both places.
             GroupClass.SetField(MessageTranslator.TransMsg(9992), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullNG, TNotNull.NullNG, " GKUBU in ('ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem("ODN", MessageTranslator.TransMsg(32410), ""), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411),"") }, ImeMode.NoControl, "", null, null, "", null, null);

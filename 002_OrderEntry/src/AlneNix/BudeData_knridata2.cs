@@ -1,7 +1,5 @@
 using System;
-using LL;
 
-using CS;
 
 namespace AlneNix {
 /// <summary>

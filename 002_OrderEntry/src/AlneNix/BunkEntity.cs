@@ -137,7 +137,7 @@ namespace AlneNix
 
 		/// <summary>
 		/// レコードを挿入する。
-		/// AppStartup.Network.DoLogWriteBnk == 1 の場合は、ログテーブルにも書き込む
+		/// AppStartup.Network.DoLogWriteBunk == 1 の場合は、ログテーブルにも書き込む
 		/// </summary>
 		/// <param name="rc">TBunkRc型の変数</param>
 		/// <param name="Kubu">MKUBU = "M"(変更) "N"(新規)</param>
@@ -161,7 +161,7 @@ namespace AlneNix
 
 		/// <summary>
 		/// レコードをログテーブルに挿入する。
-		/// AppStartup.Network.DoLogWriteBnk == 1 の場合は、ログテーブルに書き込む
+		/// AppStartup.Network.DoLogWriteBunk == 1 の場合は、ログテーブルに書き込む
 		/// </summary>
 		/// <param name="orgrc">TBunkRc型の変数</param>
 		/// <param name="newrc">TBunkRc型の変数</param>
@@ -171,7 +171,7 @@ namespace AlneNix
 			// Stays true when logging is off or the mode is not Modi, New or Del.
 			bool LogRet = true;
 
-			if (AppStartup.Network.DoLogWriteBnk == 1)
+			if (AppStartup.Network.DoLogWriteBunk == 1)
 			{
 				// New and changed data log the new record; a deletion logs the original one.
 				if (TextExtensions.In((int)mode, (int)TDMode.Modi, (int)TDMode.New))

@@ -286,7 +286,7 @@ Index0,CODE,BUMO,NEXTBUMO
             UpDated = 0;
             HB.Free();
 			AppStartup.CounterForMemoryLib.Stop();
-			RTime.Rap("Set Chng Memory " + i.ToString());
+			RTime.Lap("Set Chng Memory " + i.ToString());
 			// Only a full read that was not cancelled sets the change loaded flag.
 			if (DoRead & NoError)
             {

@@ -523,7 +523,7 @@ namespace AlneNix
 		public	ConfigItem WriteHojyoKamokuMode_Kaik;
 		public	ConfigItem ChgToBaseCurre_Kaik;
 		public	ConfigItem BikouTextOut_Kaik;
-		public	ConfigItem TPiCSWroteTekiyoMark_Kaik;
+		public	ConfigItem DordaVoWroteTekiyoMark_Kaik;
 		public	ConfigItem KariBumo_Urik;
 		public	ConfigItem KariKamoku_Urik;
 		public	ConfigItem KasiKamoku_Urik;
@@ -535,7 +535,7 @@ namespace AlneNix
 		public	ConfigItem WriteHojyoKamokuMode_Urik;
 		public	ConfigItem ChgToBaseCurre_Urik;
 		public	ConfigItem BikouTextOut_Urik;
-		public	ConfigItem TPiCSWroteTekiyoMark_Urik;
+		public	ConfigItem DordaVoWroteTekiyoMark_Urik;
 		public	ConfigItem KariBumo_Pay;
 		public	ConfigItem KariKamoku_Pay;
 		public	ConfigItem KasiBumo_Pay;
@@ -544,7 +544,7 @@ namespace AlneNix
 		public	ConfigItem AutoNumberingOnKaikei_Pay;
 		public	ConfigItem WriteHojyoKamokuMode_Pay;
 		public	ConfigItem BikouTextOut_Pay;
-		public	ConfigItem TPiCSWroteTekiyoMark_Pay;
+		public	ConfigItem DordaVoWroteTekiyoMark_Pay;
 		public	ConfigItem KariBumo_Nyuk;
 		public	ConfigItem KariKamoku_Nyuk;
 		public	ConfigItem KariKamoku_NyukCharge;
@@ -553,7 +553,7 @@ namespace AlneNix
 		public	ConfigItem AutoNumberingOnKaikei_Nyuk;
 		public	ConfigItem WriteHojyoKamokuMode_Nyuk;
 		public	ConfigItem BikouTextOut_Nyuk;
-		public	ConfigItem TPiCSWroteTekiyoMark_Nyuk;
+		public	ConfigItem DordaVoWroteTekiyoMark_Nyuk;
 		public	ConfigItem OtherSQLPasswordJ;
 		public	ConfigItem OtherUserNameJ;
 		public	ConfigItem NoUseRece;
@@ -1463,7 +1463,7 @@ namespace AlneNix
 		public ConfigItem CounterHyoujiKensuu;
 		public ConfigItem SQLTestMode;
 		public ConfigItem UseDropDownList;
-		public ConfigItem TPiCSClose;
+		public ConfigItem DordaVoClose;
 		public ConfigItem ShutDownTime;
 		public ConfigItem AbortMsg;
 		public ConfigItem UseTaskOnGetObj;
@@ -1639,6 +1639,43 @@ namespace AlneNix
 
 		public ConfigItem GetCRateForSAct;
 		public ConfigItem GetCRateForRAct;
+
+		/// <summary>
+		/// Entries that AppSettings reads and that no field above holds: the test and
+		/// development switches, the second ("Fuku") and FMRP database connections, the user's
+		/// group and roles, and a few switches of single screens.
+		/// </summary>
+		public ConfigItem DevelopMode;
+		public ConfigItem CheckMode;
+		public ConfigItem DebugMode;
+		public ConfigItem SpeedTestMode;
+		public ConfigItem LockTestMode;
+		public ConfigItem LockStopMode;
+		public ConfigItem DoingStopMode;
+		public ConfigItem ErrExitOnPool;
+		public ConfigItem ManualMode;
+		public ConfigItem NoTransForDebug;
+		public ConfigItem DBTypeFuku;
+		public ConfigItem DBAuthFuku;
+		public ConfigItem ServerFuku;
+		public ConfigItem DatabaseFuku;
+		public ConfigItem SchemaFuku;
+		public ConfigItem UserFuku;
+		public ConfigItem DBTypeFMRP;
+		public ConfigItem DBAuthFMRP;
+		public ConfigItem ServerFMRP;
+		public ConfigItem DatabaseFMRP;
+		public ConfigItem SchemaFMRP;
+		public ConfigItem UserFMRP;
+		public ConfigItem MyGroupID;
+		public ConfigItem MyRoleName;
+		public ConfigItem DefaultKengen;
+		public ConfigItem MultiSetPOrder;
+		public ConfigItem NoDeleteJPick;
+		public ConfigItem HimokuMax;
+		public ConfigItem TextRWMitsumori;
+		public ConfigItem CBMySelectAndChecked;
+		public ConfigItem SqlCompatibilityMode;
 		#endregion
 
 

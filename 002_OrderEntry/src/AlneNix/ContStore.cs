@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ClosedXML.Excel;
-using SQL;
-using ESUtlLib;
 using System.Runtime.InteropServices;
 
 namespace AlneNix {
@@ -115,7 +113,7 @@ namespace AlneNix {
     if (atr == AppGlobals.AttribType.sys) {
      // In develop mode this reports a sys read that names a specific user. The query still reads
      // the ALL row.
-     if (UserID.ToUpper () != "ALL" && AppSettings.DevelopMode) {
+     if (UserID.ToUpper () != "ALL" && AppGlobals.DevelopMode) {
       Util.MsgS ("Attrib ga sys nanoni UserID ga ALL dewa arimase SECTION" + Section + " ENTRY" + Entry + " User=" + UserID);
      }
      CNDUID = "USERID =" + this.QuoteValue ("ALL");
@@ -677,7 +675,7 @@ namespace AlneNix {
     this.SetDcm ("ALL", Couns, Centr, Cckey, rr, Catr);
     EndTrans ("GetSetLastID_fromCont-" + Tbl);
    } catch (Exception e) {
-    RBTrans ("GetSetLastID_fromCont-" + Tbl, null);
+    RBTrans ("GetSetLastID_fromCont-" + Tbl);
     AppStartup.Err.InCatch (e, false);
    }
    return rr;
@@ -759,7 +757,7 @@ namespace AlneNix {
 
      EndTrans ("GetSetLastID_fromCont-" + Tbl);
     } catch (Exception e) {
-     RBTrans ("GetSetLastID_fromCont-" + Tbl, null);
+     RBTrans ("GetSetLastID_fromCont-" + Tbl);
      //エラー処理
      if (jj == c99) {
       AppStartup.Err.InCatch (e,false);
@@ -787,29 +785,29 @@ namespace AlneNix {
   public void ResetAllPOrder (bool ChkKengen=false) {
    string Titles = "";
    Action<ConfigItem> AddTitle = delegate (ConfigItem jjt) { if(!jjt.Title.StartsWith("●●")) {Titles = Titles + "\r\n" + jjt.Title; } };
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderWork.ParentFnc))) { AppSettings.LastNumOrderWork = Util.GetMaxOrderNum (1); AddTitle(AppStartup.Pipeline.LastNumOrderWork);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSlip.ParentFnc))) { AppSettings.LastNumOrderSlip = Util.GetMaxOrderNum (3); AddTitle(AppStartup.Pipeline.LastNumOrderSlip);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderGaic.ParentFnc))) { AppSettings.LastNumOrderGaic = Util.GetMaxOrderNum (5); AddTitle(AppStartup.Pipeline.LastNumOrderGaic);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderCons.ParentFnc))) { AppSettings.LastNumOrderCons = Util.GetMaxOrderNum (7); AddTitle(AppStartup.Pipeline.LastNumOrderCons);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderTuika.ParentFnc))) { AppSettings.LastNumOrderTuika = Util.GetMaxOrderNum (9); AddTitle(AppStartup.Pipeline.LastNumOrderTuika);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderHaiso.ParentFnc))) { AppSettings.LastNumOrderHaiso = Util.GetMaxOrderNum (22); AddTitle(AppStartup.Pipeline.LastNumOrderHaiso);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderDelv.ParentFnc))) { AppSettings.LastNumOrderDelv = Util.GetMaxOrderNum (26); AddTitle(AppStartup.Pipeline.LastNumOrderDelv);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderRece.ParentFnc))) { AppSettings.LastNumOrderRece = Util.GetMaxOrderNum (10); AddTitle(AppStartup.Pipeline.LastNumOrderRece);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSrvc.ParentFnc))) { AppSettings.LastNumOrderSrvc = Util.GetMaxOrderNum (24); AddTitle(AppStartup.Pipeline.LastNumOrderSrvc);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderNewSrvc.ParentFnc))) { AppSettings.LastNumOrderNewSrvc = Util.GetMaxOrderNum (25); AddTitle(AppStartup.Pipeline.LastNumOrderNewSrvc);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonotaJ.ParentFnc))) { AppSettings.LastNumOrderSonotaJ = Util.GetMaxOrderNum (11); AddTitle(AppStartup.Pipeline.LastNumOrderSonotaJ);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonota.ParentFnc))) { AppSettings.LastNumOrderSonota = Util.GetMaxOrderNum (12); AddTitle(AppStartup.Pipeline.LastNumOrderSonota);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonotaH.ParentFnc))) { AppSettings.LastNumOrderSonotaH = Util.GetMaxOrderNum (14); AddTitle(AppStartup.Pipeline.LastNumOrderSonotaH);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderIdou.ParentFnc))) { AppSettings.LastNumOrderIdou = Util.GetMaxOrderNum (15); AddTitle(AppStartup.Pipeline.LastNumOrderIdou);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderNyuk.ParentFnc))) { AppSettings.LastNumOrderNyuk = Util.GetMaxOrderNum (16); AddTitle(AppStartup.Pipeline.LastNumOrderNyuk);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderPick.ParentFnc))) { AppSettings.LastNumOrderPick = Util.GetMaxOrderNum (17); AddTitle(AppStartup.Pipeline.LastNumOrderPick);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSeiban.ParentFnc))) { AppSettings.LastNumOrderSeiban = Util.GetMaxOrderNum (18); AddTitle(AppStartup.Pipeline.LastNumOrderSeiban);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSeibanAuto.ParentFnc))) { AppSettings.LastNumOrderSeibanAuto = Util.GetMaxOrderNum (30); AddTitle(AppStartup.Pipeline.LastNumOrderSeibanAuto);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderHsFc.ParentFnc))) { AppSettings.LastNumOrderHsFc = Util.GetMaxOrderNum (19); AddTitle(AppStartup.Pipeline.LastNumOrderHsFc);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderZaikAct.ParentFnc))) { AppSettings.LastNumOrderZaikAct = Util.GetMaxOrderNum (21); AddTitle(AppStartup.Pipeline.LastNumOrderZaikAct);}
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderPay.ParentFnc))) { AppSettings.LastNumOrderPay = Util.GetMaxOrderNum(27); AddTitle(AppStartup.Pipeline.LastNumOrderPay); }
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSky.ParentFnc))) { AppSettings.LastNumOrderSky = Util.GetMaxOrderNum(28); AddTitle(AppStartup.Pipeline.LastNumOrderSky); }
-   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSPick.ParentFnc))) { AppSettings.LastNumOrderSPick = Util.GetMaxOrderNum(29); AddTitle(AppStartup.Pipeline.LastNumOrderSPick); }
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderWork.ParentFnc))) { AppStartup.Network.LastNumOrderWork = Util.GetMaxOrderNum (1); AddTitle(AppStartup.Pipeline.LastNumOrderWork);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSlip.ParentFnc))) { AppStartup.Network.LastNumOrderSlip = Util.GetMaxOrderNum (3); AddTitle(AppStartup.Pipeline.LastNumOrderSlip);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderGaic.ParentFnc))) { AppStartup.Network.LastNumOrderGaic = Util.GetMaxOrderNum (5); AddTitle(AppStartup.Pipeline.LastNumOrderGaic);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderCons.ParentFnc))) { AppStartup.Network.LastNumOrderCons = Util.GetMaxOrderNum (7); AddTitle(AppStartup.Pipeline.LastNumOrderCons);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderTuika.ParentFnc))) { AppStartup.Network.LastNumOrderTuika = Util.GetMaxOrderNum (9); AddTitle(AppStartup.Pipeline.LastNumOrderTuika);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderHaiso.ParentFnc))) { AppStartup.Network.LastNumOrderHaiso = Util.GetMaxOrderNum (22); AddTitle(AppStartup.Pipeline.LastNumOrderHaiso);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderDelv.ParentFnc))) { AppStartup.Network.LastNumOrderDelv = Util.GetMaxOrderNum (26); AddTitle(AppStartup.Pipeline.LastNumOrderDelv);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderRece.ParentFnc))) { AppStartup.Network.LastNumOrderRece = Util.GetMaxOrderNum (10); AddTitle(AppStartup.Pipeline.LastNumOrderRece);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSrvc.ParentFnc))) { AppStartup.Network.LastNumOrderSrvc = Util.GetMaxOrderNum (24); AddTitle(AppStartup.Pipeline.LastNumOrderSrvc);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderNewSrvc.ParentFnc))) { AppStartup.Network.LastNumOrderNewSrvc = Util.GetMaxOrderNum (25); AddTitle(AppStartup.Pipeline.LastNumOrderNewSrvc);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonotaJ.ParentFnc))) { AppStartup.Network.LastNumOrderSonotaJ = Util.GetMaxOrderNum (11); AddTitle(AppStartup.Pipeline.LastNumOrderSonotaJ);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonota.ParentFnc))) { AppStartup.Network.LastNumOrderSonota = Util.GetMaxOrderNum (12); AddTitle(AppStartup.Pipeline.LastNumOrderSonota);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSonotaH.ParentFnc))) { AppStartup.Network.LastNumOrderSonotaH = Util.GetMaxOrderNum (14); AddTitle(AppStartup.Pipeline.LastNumOrderSonotaH);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderIdou.ParentFnc))) { AppStartup.Network.LastNumOrderIdou = Util.GetMaxOrderNum (15); AddTitle(AppStartup.Pipeline.LastNumOrderIdou);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderNyuk.ParentFnc))) { AppStartup.Network.LastNumOrderNyuk = Util.GetMaxOrderNum (16); AddTitle(AppStartup.Pipeline.LastNumOrderNyuk);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderPick.ParentFnc))) { AppStartup.Network.LastNumOrderPick = Util.GetMaxOrderNum (17); AddTitle(AppStartup.Pipeline.LastNumOrderPick);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSeiban.ParentFnc))) { AppStartup.Network.LastNumOrderSeiban = Util.GetMaxOrderNum (18); AddTitle(AppStartup.Pipeline.LastNumOrderSeiban);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSeibanAuto.ParentFnc))) { AppStartup.Network.LastNumOrderSeibanAuto = Util.GetMaxOrderNum (30); AddTitle(AppStartup.Pipeline.LastNumOrderSeibanAuto);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderHsFc.ParentFnc))) { AppStartup.Network.LastNumOrderHsFc = Util.GetMaxOrderNum (19); AddTitle(AppStartup.Pipeline.LastNumOrderHsFc);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderZaikAct.ParentFnc))) { AppStartup.Network.LastNumOrderZaikAct = Util.GetMaxOrderNum (21); AddTitle(AppStartup.Pipeline.LastNumOrderZaikAct);}
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderPay.ParentFnc))) { AppStartup.Network.LastNumOrderPay = Util.GetMaxOrderNum(27); AddTitle(AppStartup.Pipeline.LastNumOrderPay); }
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSky.ParentFnc))) { AppStartup.Network.LastNumOrderSky = Util.GetMaxOrderNum(28); AddTitle(AppStartup.Pipeline.LastNumOrderSky); }
+   if(!ChkKengen || (AppStartup.Sessions.MyKengenRW(AppStartup.Pipeline.LastNumOrderSPick.ParentFnc))) { AppStartup.Network.LastNumOrderSPick = Util.GetMaxOrderNum(29); AddTitle(AppStartup.Pipeline.LastNumOrderSPick); }
    if(ChkKengen && Titles.isNotNull()) { AppStartup.Log.Write(1,MessageTranslator.TransMsg(46294)+"\r\n" + Titles);}
   }
   /// <summary>
@@ -817,28 +815,28 @@ namespace AlneNix {
   /// never moves backwards here.
   /// </summary>
   public void ResetAllPOrder_ifSmall () {
-   AppSettings.LastNumOrderWork   = Util.Large((int)AppStartup.Pipeline.LastNumOrderWork.NowVal, Util.GetMaxOrderNum (1));
-   AppSettings.LastNumOrderSlip   = Util.Large((int)AppStartup.Pipeline.LastNumOrderSlip.NowVal, Util.GetMaxOrderNum (3));
-   AppSettings.LastNumOrderGaic   = Util.Large((int)AppStartup.Pipeline.LastNumOrderGaic.NowVal, Util.GetMaxOrderNum (5));
-   AppSettings.LastNumOrderCons   = Util.Large((int)AppStartup.Pipeline.LastNumOrderCons.NowVal, Util.GetMaxOrderNum (7));
-   AppSettings.LastNumOrderTuika  = Util.Large((int)AppStartup.Pipeline.LastNumOrderTuika.NowVal, Util.GetMaxOrderNum (9));
-   AppSettings.LastNumOrderHaiso  = Util.Large((int)AppStartup.Pipeline.LastNumOrderHaiso.NowVal, Util.GetMaxOrderNum (22));
-   AppSettings.LastNumOrderDelv   = Util.Large((int)AppStartup.Pipeline.LastNumOrderDelv.NowVal, Util.GetMaxOrderNum (26));
-   AppSettings.LastNumOrderRece   = Util.Large((int)AppStartup.Pipeline.LastNumOrderRece.NowVal, Util.GetMaxOrderNum (10));
-   AppSettings.LastNumOrderSrvc   = Util.Large((int)AppStartup.Pipeline.LastNumOrderSrvc.NowVal, Util.GetMaxOrderNum (24));
-   AppSettings.LastNumOrderNewSrvc= Util.Large((int)AppStartup.Pipeline.LastNumOrderNewSrvc.NowVal, Util.GetMaxOrderNum (25));
-   AppSettings.LastNumOrderSonotaJ= Util.Large((int)AppStartup.Pipeline.LastNumOrderSonotaJ.NowVal, Util.GetMaxOrderNum (11));
-   AppSettings.LastNumOrderSonota = Util.Large((int)AppStartup.Pipeline.LastNumOrderSonota.NowVal, Util.GetMaxOrderNum (12));
-   AppSettings.LastNumOrderSonotaH= Util.Large((int)AppStartup.Pipeline.LastNumOrderSonotaH.NowVal, Util.GetMaxOrderNum (14));
-   AppSettings.LastNumOrderIdou   = Util.Large((int)AppStartup.Pipeline.LastNumOrderIdou.NowVal, Util.GetMaxOrderNum (15));
-   AppSettings.LastNumOrderNyuk   = Util.Large((int)AppStartup.Pipeline.LastNumOrderNyuk.NowVal, Util.GetMaxOrderNum (16));
-   AppSettings.LastNumOrderPick   = Util.Large((int)AppStartup.Pipeline.LastNumOrderPick.NowVal, Util.GetMaxOrderNum (17));
-   AppSettings.LastNumOrderSeiban = Util.Large((int)AppStartup.Pipeline.LastNumOrderSeiban.NowVal, Util.GetMaxOrderNum (18));
-   AppSettings.LastNumOrderSeibanAuto = Util.Large((int)AppStartup.Pipeline.LastNumOrderSeibanAuto.NowVal, Util.GetMaxOrderNum (30));
-   AppSettings.LastNumOrderHsFc   = Util.Large((int)AppStartup.Pipeline.LastNumOrderHsFc.NowVal, Util.GetMaxOrderNum (19));
-   AppSettings.LastNumOrderZaikAct= Util.Large((int)AppStartup.Pipeline.LastNumOrderZaikAct.NowVal, Util.GetMaxOrderNum (21));
-   AppSettings.LastNumOrderPay    = Util.Large((int)AppStartup.Pipeline.LastNumOrderPay.NowVal, Util.GetMaxOrderNum (27));
-   AppSettings.LastNumOrderSPick  = Util.Large((int)AppStartup.Pipeline.LastNumOrderSPick.NowVal, Util.GetMaxOrderNum (29));
+   AppStartup.Network.LastNumOrderWork   = Util.Large((int)AppStartup.Pipeline.LastNumOrderWork.NowVal, Util.GetMaxOrderNum (1));
+   AppStartup.Network.LastNumOrderSlip   = Util.Large((int)AppStartup.Pipeline.LastNumOrderSlip.NowVal, Util.GetMaxOrderNum (3));
+   AppStartup.Network.LastNumOrderGaic   = Util.Large((int)AppStartup.Pipeline.LastNumOrderGaic.NowVal, Util.GetMaxOrderNum (5));
+   AppStartup.Network.LastNumOrderCons   = Util.Large((int)AppStartup.Pipeline.LastNumOrderCons.NowVal, Util.GetMaxOrderNum (7));
+   AppStartup.Network.LastNumOrderTuika  = Util.Large((int)AppStartup.Pipeline.LastNumOrderTuika.NowVal, Util.GetMaxOrderNum (9));
+   AppStartup.Network.LastNumOrderHaiso  = Util.Large((int)AppStartup.Pipeline.LastNumOrderHaiso.NowVal, Util.GetMaxOrderNum (22));
+   AppStartup.Network.LastNumOrderDelv   = Util.Large((int)AppStartup.Pipeline.LastNumOrderDelv.NowVal, Util.GetMaxOrderNum (26));
+   AppStartup.Network.LastNumOrderRece   = Util.Large((int)AppStartup.Pipeline.LastNumOrderRece.NowVal, Util.GetMaxOrderNum (10));
+   AppStartup.Network.LastNumOrderSrvc   = Util.Large((int)AppStartup.Pipeline.LastNumOrderSrvc.NowVal, Util.GetMaxOrderNum (24));
+   AppStartup.Network.LastNumOrderNewSrvc= Util.Large((int)AppStartup.Pipeline.LastNumOrderNewSrvc.NowVal, Util.GetMaxOrderNum (25));
+   AppStartup.Network.LastNumOrderSonotaJ= Util.Large((int)AppStartup.Pipeline.LastNumOrderSonotaJ.NowVal, Util.GetMaxOrderNum (11));
+   AppStartup.Network.LastNumOrderSonota = Util.Large((int)AppStartup.Pipeline.LastNumOrderSonota.NowVal, Util.GetMaxOrderNum (12));
+   AppStartup.Network.LastNumOrderSonotaH= Util.Large((int)AppStartup.Pipeline.LastNumOrderSonotaH.NowVal, Util.GetMaxOrderNum (14));
+   AppStartup.Network.LastNumOrderIdou   = Util.Large((int)AppStartup.Pipeline.LastNumOrderIdou.NowVal, Util.GetMaxOrderNum (15));
+   AppStartup.Network.LastNumOrderNyuk   = Util.Large((int)AppStartup.Pipeline.LastNumOrderNyuk.NowVal, Util.GetMaxOrderNum (16));
+   AppStartup.Network.LastNumOrderPick   = Util.Large((int)AppStartup.Pipeline.LastNumOrderPick.NowVal, Util.GetMaxOrderNum (17));
+   AppStartup.Network.LastNumOrderSeiban = Util.Large((int)AppStartup.Pipeline.LastNumOrderSeiban.NowVal, Util.GetMaxOrderNum (18));
+   AppStartup.Network.LastNumOrderSeibanAuto = Util.Large((int)AppStartup.Pipeline.LastNumOrderSeibanAuto.NowVal, Util.GetMaxOrderNum (30));
+   AppStartup.Network.LastNumOrderHsFc   = Util.Large((int)AppStartup.Pipeline.LastNumOrderHsFc.NowVal, Util.GetMaxOrderNum (19));
+   AppStartup.Network.LastNumOrderZaikAct= Util.Large((int)AppStartup.Pipeline.LastNumOrderZaikAct.NowVal, Util.GetMaxOrderNum (21));
+   AppStartup.Network.LastNumOrderPay    = Util.Large((int)AppStartup.Pipeline.LastNumOrderPay.NowVal, Util.GetMaxOrderNum (27));
+   AppStartup.Network.LastNumOrderSPick  = Util.Large((int)AppStartup.Pipeline.LastNumOrderSPick.NowVal, Util.GetMaxOrderNum (29));
   }
   /// <summary>
   /// With ChkCrntContMaxNum, only the listed counters are passed to ResetCrntOrder with the
@@ -856,12 +854,12 @@ namespace AlneNix {
     ii = Util.GetMaxOrderNum (21); Util.ResetCrntOrder (AppStartup.Pipeline.LastNumOrderZaikAct, ii);
     return;
    }
-   AppSettings.LastNumOrderWork = Util.GetMaxOrderNum (1);
-   AppSettings.LastNumOrderSlip = Util.GetMaxOrderNum (3);
-   AppSettings.LastNumOrderGaic = Util.GetMaxOrderNum (5);
-   AppSettings.LastNumOrderCons = Util.GetMaxOrderNum (7);
-   AppSettings.LastNumOrderTuika = Util.GetMaxOrderNum (9);
-   AppSettings.LastNumOrderZaikAct= Util.GetMaxOrderNum(21);
+   AppStartup.Network.LastNumOrderWork = Util.GetMaxOrderNum (1);
+   AppStartup.Network.LastNumOrderSlip = Util.GetMaxOrderNum (3);
+   AppStartup.Network.LastNumOrderGaic = Util.GetMaxOrderNum (5);
+   AppStartup.Network.LastNumOrderCons = Util.GetMaxOrderNum (7);
+   AppStartup.Network.LastNumOrderTuika = Util.GetMaxOrderNum (9);
+   AppStartup.Network.LastNumOrderZaikAct= Util.GetMaxOrderNum(21);
   }
   /// <summary>
   /// Order matters. The counters are reset, then every *_LASTID counter row is deleted, and then
@@ -1012,7 +1010,7 @@ namespace AlneNix {
      // Returning inside the try keeps the transaction and its row lock open for the caller.
      return true;
     } catch (Exception ex) {
-     RBTrans ("LockContLastID", null);//エラー処理
+     RBTrans ("LockContLastID");//エラー処理
      if (jj == c99) {
       AppStartup.Err.InCatch (ex,false);
      } else {
@@ -1263,7 +1261,7 @@ namespace AlneNix {
     TimeSpan ts = DateTime.ParseExact("20" + dcm.ToString(), "yyyyMMddHHmmss", null) - dtm;
     // The clock is only changed when the whole-second gap exceeds JikanGosa. For example, with a
     // 30 s tolerance a 30.9 s gap floors to 30 and is left alone.
-    if (Math.Floor(Math.Abs(ts.TotalSeconds)) > AppSettings.JikanGosa) {
+    if (Math.Floor(Math.Abs(ts.TotalSeconds)) > AppStartup.Network.JikanGosa) {
      string msg = "";//真ん中の  がないと位置が重なるので注意！
      msg = Math.Floor(Math.Abs(ts.TotalSeconds)).ToString() + " " + MessageTranslator.TransMsg(36168);
      return SetSysTime(dcm, DoMsg, msg);

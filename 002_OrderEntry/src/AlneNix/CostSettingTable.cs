@@ -15,14 +15,14 @@ namespace AlneNix
 		public override void setFieldAll()
 		{
 			base.setFieldAll();
-			this.Code.SetField(   MessageTranslator.TransMsg( 1739 ) ,TFieldKind.UnKind,  TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Code.SetField(   MessageTranslator.TransMsg( 1739 ) ,TFieldKind.UnKind,  TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			// CostClass accepts only 0, 1 or 2. The database check and the three ChoiceItem
 			// entries must stay in step, because a value added to only one of them is either
 			// rejected or cannot be chosen.
 			this.CostClass.SetField(  MessageTranslator.TransMsg( 3024 ) ,TFieldKind.UnKind,  TFieldType.Int,    0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.CostClass.n+" BETWEEN 0 AND 2", "", TFieldTp.tpCKubu, 36, new List<ChoiceItem>(){ new ChoiceItem( 0, "", "" ),new ChoiceItem( 1, "", "" ),new ChoiceItem( 2, "", "" )}, ImeMode.Off,"","","",MessageTranslator.TransMsg( 11235 ),null,null);
-			// This builds one decimal column per index from 1 to Constants.HimokuMax, named
+			// This builds one decimal column per index from 1 to IdSource.HimokuMax, named
 			// HIMOKU1, HIMOKU2 and so on. If HimokuMax is 0 or less, no columns are built.
-			for(int i = 1;i<=Constants.HimokuMax;i++)
+			for(int i = 1;i<=IdSource.HimokuMax;i++)
 			{
 				FieldDef t = new FieldDef();
 				t.SetFieldFromField( Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg( 2248 ) + i.ToString(), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "",  MessageTranslator.TransMsg( 11236 ), null, "" );

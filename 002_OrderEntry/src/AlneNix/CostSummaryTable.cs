@@ -15,18 +15,18 @@ namespace AlneNix
 		{
 			base.setFieldAll();
 			this.RecordNo.SetField(   "No.", TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			this.Code.SetField(   MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.String,  Constants.CodeLen,    0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
-			this.Name.SetField(   MessageTranslator.TransMsg( 1740 ) ,TFieldKind.UnKind,  TFieldType.String,  Constants.NameLen,   0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 899 ), null, null );
+			this.Code.SetField(   MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.String,  IdSource.CodeLen,    0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Name.SetField(   MessageTranslator.TransMsg( 1740 ) ,TFieldKind.UnKind,  TFieldType.String,  IdSource.NameLen,   0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 899 ), null, null );
 
 			this.Himoku.SetFieldFromField( Teigi.Item.Himoku ,MessageTranslator.TransMsg( 2248 ) , TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 1081 ), null, "" );
-			this.Bumo.SetField(   MessageTranslator.TransMsg( 1916 ) ,TFieldKind.UnKind,  TFieldType.String,  Constants.BumoLen,    0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Bumo.SetField(   MessageTranslator.TransMsg( 1916 ) ,TFieldKind.UnKind,  TFieldType.String,  IdSource.BumoLen,    0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			// The check string is built from Revision.n, so it follows the field's column name.
 			// Because it is built before the field is set in this call, it assumes n already holds
 			// that name at this point. Revision must be 0 or greater.
 			this.Revision.SetField(   MessageTranslator.TransMsg( 31799 ) ,TFieldKind.UnKind,  TFieldType.Int,       0,   0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.Revision.n+">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			// WCode is the only field here that passes true in that position and has "NONE" as its
 			// default value.
-			this.WCode.SetFieldFromField( Teigi.Work.WCode,MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "" );
+			this.WCode.SetFieldFromField( Teigi.Work.WCode,MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "" );
 			this.Volume.SetFieldFromField(   Teigi.FieldMaster.FloatSiyou,MessageTranslator.TransMsg( 1809 ),     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyou, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32174 ), null, "" );
 			// StandardAmount and ActualAmount share the FloatTank master and the tpTank type,
 			// while SPrice and APrice use tpCTank. Those types decide how each column is

@@ -16,8 +16,8 @@ namespace AlneNix
 
 			base.setFieldAll();
 
-			// The currency code length is forced to Constants.CurreLen.
-			Curre.SetFieldFromField(Teigi.FieldMaster.Curre, MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.Unknown, Constants.CurreLen, 0, false, null,
+			// The currency code length is forced to IdSource.CurreLen.
+			Curre.SetFieldFromField(Teigi.FieldMaster.Curre, MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.Unknown, IdSource.CurreLen, 0, false, null,
 				TRequired.NullNG, TNotNull.NullNG,
 				"", "", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, "", null, null, "", null, "");

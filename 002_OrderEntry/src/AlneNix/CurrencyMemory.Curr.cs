@@ -18,7 +18,7 @@ namespace AlneNix
         /// </summary>
         public string MakeCurrKey(string dCurre, string dTDate)
         {
-            dCurre = dCurre.PadRight(AppStartup.AccountCodes.CurreLen);
+            dCurre = dCurre.PadRight(AppStartup.Network.CurreLen);
 
             return dCurre + dTDate;
         }
@@ -193,7 +193,7 @@ namespace AlneNix
             UpDated = 0;
             acs.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Curr Memory " + nCount.ToString());
+            RTime.Lap("Set Curr Memory " + nCount.ToString());
             if (valid)
             {
                 AppGlobals.GottenMemoryCurr = true;

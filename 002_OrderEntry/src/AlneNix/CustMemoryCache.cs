@@ -191,7 +191,7 @@ namespace AlneNix
 
             Cust.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Cust Memory " + ProgC);
+            RTime.Lap("Set Cust Memory " + ProgC);
 
             if (SetResult)
             {

@@ -95,10 +95,10 @@ namespace AlneNix {
     public void Clear() {
       this.Code = "";
       this.Bunr = "";
-      this.Bumo = AppStartup.AccountCodes.DefaultBumo;
+      this.Bumo = AppStartup.Network.DefaultBumo;
       // The vendor default is the same account code as the department default, not a separate
       // vendor code.
-      this.Vendor = AppStartup.AccountCodes.DefaultBumo;
+      this.Vendor = AppStartup.Network.DefaultBumo;
       this.FixLevel = 0;
       // The cost factors start at 1, not 0, so a cleared record leaves a product unchanged instead
       // of zeroing it.
@@ -112,7 +112,7 @@ namespace AlneNix {
       this.Kuriage = 1;
       this.JCode = "";
       this.KoutHiki = 1;
-      this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+      this.Hokan = AppStartup.Network.DefaultBumo;
       this.NextBumo = AppGlobals.NotNextBumo;
       this.LotH = 1;
       this.LotS = 1;
@@ -392,8 +392,8 @@ namespace AlneNix {
       this.ProjOnly = 0;
       this.Tani1 = "";
       this.Bunr = "";
-      this.Bumo = AppStartup.AccountCodes.DefaultBumo;
-      this.Vendor = AppStartup.AccountCodes.DefaultBumo;
+      this.Bumo = AppStartup.Network.DefaultBumo;
+      this.Vendor = AppStartup.Network.DefaultBumo;
       this.FixLevel = 0;
       this.DKaku = 1;
       this.Kaku = 1;
@@ -405,7 +405,7 @@ namespace AlneNix {
       this.Kuriage = 1;
       this.JCode = "";
       this.KoutHiki = 1;
-      this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+      this.Hokan = AppStartup.Network.DefaultBumo;
       this.NextBumo = AppGlobals.NotNextBumo;
       this.LotH = 1;
       this.LotS = 1;
@@ -711,7 +711,7 @@ namespace AlneNix {
       this.KEda = 0;
       // Parts default to the all-department code, while the item records default to the single
       // default department.
-      this.Bumo = AppStartup.AccountCodes.DefaultAllBumo;
+      this.Bumo = AppStartup.Network.DefaultAllBumo;
       this.Opt = "";
       this.Siyou = 1;
       this.SiyouW = 1;
@@ -767,12 +767,12 @@ namespace AlneNix {
     public void Clear() {
       this.EStatus = 0;
       this.Zuban = "";
-      this.ZRev = AppStartup.AccountCodes.DefaultZRev;
+      this.ZRev = AppStartup.Network.DefaultZRev;
       this.KZuban = "";
       this.Code = "";
       this.Rev = "";
       // The component code starts with the drawing-number head prefix instead of empty.
-      this.KCode = AppStartup.AccountCodes.ZubanHead;
+      this.KCode = AppStartup.Network.ZubanHead;
       this.KEda = 0;
       // Unlike PartsRecord, the drawing link dates start empty rather than at the widest range.
       // Code that compares them must handle an empty string.
@@ -821,9 +821,9 @@ namespace AlneNix {
     public void Clear() {
       this.Zuban = "";
       this.ZName = "";
-      this.Code = AppStartup.AccountCodes.ZubanHead;
+      this.Code = AppStartup.Network.ZubanHead;
       this.Name = "";
-      this.MainBumo = AppStartup.AccountCodes.DefaultBumo;
+      this.MainBumo = AppStartup.Network.DefaultBumo;
       this.Note = "";
       this.SysNote = "";
       this.InputDate = 0;
@@ -1012,8 +1012,8 @@ namespace AlneNix {
       string StartStr;
       // StartLastTime holds the start and end times together. CutStr takes RetStr by reference,
       // returns the part it cuts off, and leaves the rest in RetStr.
-      string RetStr = AppStartup.AccountCodes.StartLastTime;
-      StartStr = AppStartup.TextUtil.CutStr(ref RetStr);
+      string RetStr = AppStartup.Network.StartLastTime;
+      StartStr = AppStartup.Ui.CutStr(ref RetStr);
       this.StartTime = StartStr;
       // This must run after CutStr. Read before the call, RetStr would still hold the whole
       // combined string.
@@ -1140,7 +1140,7 @@ namespace AlneNix {
       this.SDate = "000000011";
       this.EDate = "999999991";
       this.Taishou = 0;
-      this.Vendor = AppStartup.AccountCodes.DefaultBumo;
+      this.Vendor = AppStartup.Network.DefaultBumo;
       this.CJyun = 0;
       this.LotS = 1;
       // BMax starts negative, a value that no real split quantity takes. BRitu starts at 1, so by
@@ -1178,7 +1178,7 @@ namespace AlneNix {
       this.SDate = "000000011";
       this.EDate = "999999991";
       this.Taishou = 0;
-      this.Bumo = AppStartup.AccountCodes.DefaultBumo;
+      this.Bumo = AppStartup.Network.DefaultBumo;
       this.CJyun = 0;
       // Same negative BMax default as TBunkRc, so both kinds of split rule start in the same
       // state.
@@ -1247,7 +1247,7 @@ namespace AlneNix {
       this.Rev = "";
       this.Jyogai = 0;
       // Stock location defaults to the default department code, matching Hokan in TItemRc.
-      this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+      this.Hokan = AppStartup.Network.DefaultBumo;
       this.Zaik = 0;
       this.ZaikK = 0;
       this.ZaikM = 0;
@@ -1280,7 +1280,7 @@ namespace AlneNix {
       this.SouOutKinGaku = 0;
       this.Saigo = "";
       // Genka defaults to the department account code, the same default as Hokan.
-      this.Genka = AppStartup.AccountCodes.DefaultBumo;
+      this.Genka = AppStartup.Network.DefaultBumo;
       this.FinalInDate = "";
       this.FinalOutDate = "";
       this.TanaSDate = "";

@@ -49,17 +49,17 @@ namespace AlneNix
 			// The ID takes its fixed column name rather than a translated caption, and defaults to
 			// 0.
 			ServiceId.SetField("SID", TFieldKind.ID, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551), (string)null, (string)null);
-			SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, (object)null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1095), (string)null, (string)null);
+			SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, (object)null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1095), (string)null, (string)null);
 			ServiceBranch.SetFieldFromField(Teigi.Rece.SEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1090), null, "");
 			Category.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
 			Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(40447), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
 			// The date columns are 9-character strings that use date shifting, not native date
 			// types.
 			CDate.SetField(MessageTranslator.TransMsg(43238), TFieldKind.StrDateShift, TFieldType.String, 9, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
-			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), (string)null, (string)null);
+			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), (string)null, (string)null);
 			Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
 			Contact.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(40632), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-			Nouba.SetField(MessageTranslator.TransMsg(40631), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
+			Nouba.SetField(MessageTranslator.TransMsg(40631), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
 			FDate.SetField(MessageTranslator.TransMsg(3369), TFieldKind.StrDateShift, TFieldType.String, 9, 0, false, (object)null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
 			ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(32156), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
 			Seiban.SetFieldFromField(Teigi.Denp.Seiban, MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
@@ -89,13 +89,13 @@ namespace AlneNix
 	/// One row per change to a service slip: all slip columns, plus a log ID, an update kind of at
 	/// most 2 characters, and the change time.
 	/// </summary>
-	public class ServiceLogTable : ServiceTranTable
+	public class ServiceTranLogTable : ServiceTranTable
 	{
 		public FieldDef LogId = new FieldDef();    //ＩＤ
 		public FieldDef MachineKind = new FieldDef();    //更新区分
 		public FieldDef OrgDate = new FieldDef();    //追加変更日時
 
-		public ServiceLogTable(SqlBuilder dbLib) : base(dbLib)
+		public ServiceTranLogTable(SqlBuilder dbLib) : base(dbLib)
 		{
 			TableName = "XLSRV";
 			TableCaption = MessageTranslator.TransMsg(40444);
@@ -137,7 +137,7 @@ namespace AlneNix
 	/// Reads through the log layout, so it has every slip column plus the log ID, update kind and
 	/// change time, and is marked as a view.
 	/// </summary>
-	public class ServiceView : ServiceLogTable
+	public class ServiceView : ServiceTranLogTable
 	{
 		public ServiceView(SqlBuilder dbLib) : base(dbLib)
 		{
@@ -219,7 +219,7 @@ namespace AlneNix
 			SEda.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "" + SEda.n + ">=0", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1033), null, "");
 			Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
 			Code.SetFieldFromField(Teigi.Denp.Code, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-			NewCode.SetField(MessageTranslator.TransMsg(43242), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
+			NewCode.SetField(MessageTranslator.TransMsg(43242), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, (object)null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, (List<ChoiceItem>)null, System.Windows.Forms.ImeMode.Off, "", "", "", "", (string)null, (string)null);
 			ParentBranch.SetFieldFromField(Teigi.Denp.Code, MessageTranslator.TransMsg(43243), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
 			OyaCode.SetFieldFromField(Teigi.Denp.Code, MessageTranslator.TransMsg(43244), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
 			// Input is required, but the column itself may be null; the default is 0.

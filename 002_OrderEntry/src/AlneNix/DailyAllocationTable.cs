@@ -16,7 +16,7 @@ namespace AlneNix
 		{
 			base.setFieldAll();
 
-			this.SOrder.SetField(    MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.SOrder.SetField(    MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.SalesBranch.SetField(    MessageTranslator.TransMsg( 11233 ) , TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 
 			this.KeepVolume.SetFieldFromField(   Teigi.TempFieldDefs.KVol,     MessageTranslator.TransMsg( 3227 ),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,     TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "" );
@@ -28,7 +28,7 @@ namespace AlneNix
 			this.PickVol.SetFieldFromField( Teigi.TempFieldDefs.PickVol, MessageTranslator.TransMsg( 24519 ),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,     TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "" );
 			// Unlike in LinkSlipTable, seiban and buy branch are nullable here because they are
 			// not part of this table's key.
-			this.Seiban.SetField(  MessageTranslator.TransMsg( 2277 ) , TFieldKind.UnKind, TFieldType.String , Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Seiban.SetField(  MessageTranslator.TransMsg( 2277 ) , TFieldKind.UnKind, TFieldType.String , IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.BuyBranch.SetField(    MessageTranslator.TransMsg( 12880 ) , TFieldKind.UnKind,     TFieldType.Int,     0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 
 			this.IPOrder.SetFieldFromField( Teigi.Hiki.iPOrder, MessageTranslator.TransMsg( 3299 ),               TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,	TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIPOrder, 0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 1079 ), null, "" );
@@ -36,9 +36,9 @@ namespace AlneNix
 			this.InnerPart.SetFieldFromField(    Teigi.HAct.iBun,  MessageTranslator.TransMsg( 8515 ),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,     TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 1079 ), null, "" );
 			this.FromPS.SetFieldFromField(  Teigi.HAct.fromPS, MessageTranslator.TransMsg( 3024 ),              TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 15189 ), null, "" );
 
-			// Moto takes Constants.DefaultBumo as its default and is checked as a code through
+			// Moto takes IdSource.DefaultBumo as its default and is checked as a code through
 			// tpChkCode.
-			this.Moto.SetFieldFromField( Teigi.TempFieldDefs.Hokan, MessageTranslator.TransMsg( 44559 ),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null,              null, null, "", null, "" );
+			this.Moto.SetFieldFromField( Teigi.TempFieldDefs.Hokan, MessageTranslator.TransMsg( 44559 ),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null,              null, null, "", null, "" );
 			// REID is the ID field and the only column of the unique primary key, so it is
 			// required and never null.
 			this.REID.SetFieldFromField(    Teigi.Hiki.HID,"REID",     TFieldKind.ID,     TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon,      0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 20551 ), null, "" );

@@ -46,11 +46,11 @@ namespace AlneNix
 				"", TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			// Constants.StartLastTime holds both default times. CutStr takes the first piece into
+			// IdSource.StartLastTime holds both default times. CutStr takes the first piece into
 			// s1 and leaves the rest in s. Reading s1 before s is what makes each default go to
 			// the right field.
-			string s = Constants.StartLastTime;
-			string s1 = TextUtil.CutStr(ref s);
+			string s = IdSource.StartLastTime;
+			string s1 = AppStartup.Ui.CutStr(ref s);
 
 			// Start and last times are required on input (NullNG) but the column allows null
 			// (NullOK). They default to the two parts of StartLastTime.

@@ -18,7 +18,7 @@ namespace AlneNix {
 
         //LogicTable
         public FormTable EditForm;
-        public CBufu ETab;
+        public ListTabTable ETab;
         public CalendarTable2 Cale;
         public CalendarLog CalendarList;
         public CalendarView CalendarView;
@@ -35,11 +35,11 @@ namespace AlneNix {
         public WorkLogView WorkView;
 
         public KoutMaster Kout;
-        public VPlmu CourseList;
+        public KoutLog CourseList;
         public KoutLogView CourseView;
 
         public HeadTable Head;
-        public EFimu HeaderList;
+        public HeadLogTable HeaderList;
         public HeadView HeaderView;
 
         public ItemMaster Item;
@@ -50,7 +50,7 @@ namespace AlneNix {
         public PartsMasterView PartsView;
 
         public TankMaster Tank;
-        public LOumu TankList;
+        public TankLog TankList;
         public TankView TankView;
         public JikaMaster Schedule;
         public MasterLogTable ScheduleList;
@@ -60,7 +60,7 @@ namespace AlneNix {
         public BunkView BunkerView;
 
         public DiviMaster Divi;
-        public WJemu LDiv;
+        public DiviLog LDiv;
         public DiviView VDiv;
 
         public CurrencyMaster Curr;
@@ -81,7 +81,7 @@ namespace AlneNix {
 
         public BankTable2 Bank;
         public ItemMasterTable Teik;
-        public LFumu RegularList;
+        public ItemMasterLogTable RegularList;
         public ItemMasterView RegularView;
 
         public PackMaster Pack;
@@ -96,7 +96,7 @@ namespace AlneNix {
 
         public ProductStructureTable Togo;
         public OrganizationMaster TOrg;
-        public HPumu DestinationList;
+        public OrganizationLog DestinationList;
 
         public ItemMaster2 MainMaster;
 
@@ -105,11 +105,11 @@ namespace AlneNix {
         public DailyAttendance TAct;
 
         public StockTable Stock;
-        public JBamu StockList;
+        public StockLogTable StockList;
         public StockLogView StockView;
         public StockSummaryView2 StockSub;
 
-        public EMpau ZOld;
+        public OldStockTable ZOld;
         public SeibanControl Seik;
 
         public TimeSummary Time;
@@ -131,7 +131,7 @@ namespace AlneNix {
         public HikiView WithdrawalView;
 
         public ActTable4 HAct;
-        public Dbimu HActivityList;
+        public HActLogTable HActivityList;
         public TransactionLogView HActivityView;
 
         public PickTable Pick;
@@ -145,7 +145,7 @@ namespace AlneNix {
         public OrderReceiptLogView ReceiptListView;
         public ReceiptView ReceiptView;
 
-        public LJisu ReceiptDetail;
+        public DailyAllocationTable ReceiptDetail;
 
         public ActionTable RAct;
         public ActionLogTable RActivityList;
@@ -180,7 +180,7 @@ namespace AlneNix {
 
         public StockSummaryView Sika;
 
-        public UPmau Lot;
+        public StockLotTable Lot;
 
         public AggregateTable CostLedger;
         public PurchaseSummaryView3 CostLedgerView;
@@ -204,7 +204,7 @@ namespace AlneNix {
         public SearchTable Search;
 
         public Dispatch Hais;
-        public JBimu DistributionList;
+        public DispatchLog DistributionList;
         public DispatchView DistributionView;
 
         public LoadTable2 Load;
@@ -238,7 +238,7 @@ namespace AlneNix {
         public OrderReceiptView SyncJournalView;
         public MonthlyCostView EstimateView;
         public MonthlyWorkSummaryView VTehi;
-        public JSPowu VNori;
+        public OperationRateView VNori;
         public VendorSalesSummary CardDownloadView;
         public StockSummaryTable MemberBaseView;
         public VendorBudgetBoard BudgetRecordView;
@@ -251,7 +251,7 @@ namespace AlneNix {
         public ServiceLogView SubPartsView;
 
         public ServiceTranTable Service;
-        public WStmu ServiceList;
+        public ServiceTranLogTable ServiceList;
         public ServiceView WorkStation;
 
         public ReserveTranTable Reserve;
@@ -339,7 +339,7 @@ namespace AlneNix {
             Efld = new FieldDefTable(mhs);
             Ufld = new TableFieldMapTable(mhs);
             EditForm = new FormTable(mhs);
-            ETab = new CBufu(mhs);
+            ETab = new ListTabTable(mhs);
             Cale = new CalendarTable2(mhs);
             Sect = new SectionMaster(mhs);
             WorkManager = new WorkerMaster(mhs);
@@ -381,7 +381,7 @@ namespace AlneNix {
             MaterialSet = new SlipHikiView(mhs);
             ProductionSheet = new SeibanTreeView(mhs);
 
-            ZOld = new EMpau(mhs);
+            ZOld = new OldStockTable(mhs);
             Accounting = new PurchaseSummaryView(mhs);
             Payable = new InventoryView(mhs);
 
@@ -389,23 +389,23 @@ namespace AlneNix {
             Baik = new SalesPriceMaster(mhs);
             Bank = new BankTable2(mhs);
             Rece = new OrderReceiptTable(mhs);
-            ReceiptDetail = new LJisu(mhs);
+            ReceiptDetail = new DailyAllocationTable(mhs);
             RAct = new ActionTable(mhs);
             LinkedAccount = new LinkAdjustTable(mhs);
-            HeaderList = new EFimu(mhs);
+            HeaderList = new HeadLogTable(mhs);
             ItemList = new ItemMasterLog(mhs);
             SectionList = new SectionLog(mhs);
             ManagerList = new WorkerMasterLog(mhs);
             PartsList = new PartsMasterLog(mhs);
             LCur = new CurrencyLog(mhs);
-            TankList = new LOumu(mhs);
-            RegularList = new LFumu(mhs);
+            TankList = new TankLog(mhs);
+            RegularList = new ItemMasterLogTable(mhs);
             BunkerList = new BunkLog(mhs);
-            LDiv = new WJemu(mhs);
+            LDiv = new DiviLog(mhs);
             ChangeList = new XchngLog(mhs);
-            CourseList = new VPlmu(mhs);
+            CourseList = new KoutLog(mhs);
             ScheduleList = new MasterLogTable(mhs);
-            StockList = new JBamu(mhs);
+            StockList = new StockLogTable(mhs);
             CalendarList = new CalendarLog(mhs);
             CustomerList = new CustomerMasterLog(mhs);
             SaleList = new SalesPriceMasterLog(mhs);
@@ -415,9 +415,9 @@ namespace AlneNix {
             SlipList = new SlipLogTable(mhs);
             SActivityList = new TransactionLogTable(mhs);
             WithdrawalList = new HikiLogTable(mhs);
-            HActivityList = new Dbimu(mhs);
+            HActivityList = new HActLogTable(mhs);
             PActivityList = new PayActLogTable(mhs);
-            DestinationList = new HPumu(mhs);
+            DestinationList = new OrganizationLog(mhs);
             PayAdvanceList = new PaymentLogTable(mhs);
             IntakeList = new ReceiptLogTable(mhs);
             SupplyList = new MonthlySummaryLogTable(mhs);
@@ -472,7 +472,7 @@ namespace AlneNix {
             Mitu = new ItemStockView(mhs);
             Trce = new OrderLineTable(mhs);
             Sika = new StockSummaryView(mhs);
-            Lot = new UPmau(mhs);
+            Lot = new StockLotTable(mhs);
 
             CostLedger = new AggregateTable(mhs);
             CostLedgerView = new PurchaseSummaryView3(mhs);
@@ -518,7 +518,7 @@ namespace AlneNix {
             AreaView = new AreaView(mhs);
 
             Hais = new Dispatch(mhs);
-            DistributionList = new JBimu(mhs);
+            DistributionList = new DispatchLog(mhs);
             DistributionView = new DispatchView(mhs);
 
             Load = new LoadTable2(mhs);
@@ -529,7 +529,7 @@ namespace AlneNix {
             SyncJournalView = new OrderReceiptView(mhs);
             EstimateView = new MonthlyCostView(mhs);
             VTehi = new MonthlyWorkSummaryView(mhs);
-            VNori = new JSPowu(mhs);
+            VNori = new OperationRateView(mhs);
             CardDownloadView = new VendorSalesSummary(mhs);
             MemberBaseView = new StockSummaryTable(mhs);
             BudgetRecordView = new VendorBudgetBoard(mhs);
@@ -542,7 +542,7 @@ namespace AlneNix {
             SubPartsView = new ServiceLogView(mhs);
 
             Service = new ServiceTranTable(mhs);
-            ServiceList = new WStmu(mhs);
+            ServiceList = new ServiceTranLogTable(mhs);
             WorkStation = new ServiceView(mhs);
 
             Reserve = new ReserveTranTable(mhs);

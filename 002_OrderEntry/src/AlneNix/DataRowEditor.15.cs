@@ -38,7 +38,7 @@ namespace AlneNix
                     // property tag between them. The tag is written by hand in each property and
                     // does not always match the column name in case, so keep it in step when
                     // renaming.
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "TKubu", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "TKubu", ex, false, false);
                     return 0;
                 }
             }
@@ -75,7 +75,7 @@ namespace AlneNix
                     // Errors are logged and swallowed, so a failed set or post never reaches the
                     // caller. The tag matches the getter's tag so both sides log under the same
                     // name.
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "TKubu", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "TKubu", ex, false, false);
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "HLevel", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "HLevel", ex, false, false);
                     return 0;
                 }
             }
@@ -124,7 +124,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "HLevel", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "HLevel", ex, false, false);
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SOrder", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SOrder", ex, false, false);
                     return "";
                 }
             }
@@ -173,7 +173,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SOrder", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SOrder", ex, false, false);
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SEda", ex, false, false);
                     return 0;
                 }
             }
@@ -222,7 +222,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SEda", ex, false, false);
                 }
             }
         }
@@ -243,7 +243,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Naiji", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Naiji", ex, false, false);
                     return 0;
                 }
             }
@@ -268,7 +268,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Naiji", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Naiji", ex, false, false);
                 }
             }
         }
@@ -292,7 +292,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "IBan", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "IBan", ex, false, false);
                     return 0;
                 }
             }
@@ -317,7 +317,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "IBan", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "IBan", ex, false, false);
                 }
             }
         }
@@ -338,7 +338,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Tantou", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Tantou", ex, false, false);
                     return "";
                 }
             }
@@ -362,7 +362,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Tantou", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Tantou", ex, false, false);
                 }
             }
         }
@@ -384,7 +384,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Zentei", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Zentei", ex, false, false);
                     return 0;
                 }
             }
@@ -408,7 +408,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Zentei", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Zentei", ex, false, false);
                 }
             }
         }
@@ -433,7 +433,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "AKVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "AKVol", ex, false, false);
                     return 0;
                 }
             }
@@ -458,7 +458,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "AKVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "AKVol", ex, false, false);
                 }
             }
         }
@@ -481,7 +481,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "ANDate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "ANDate", ex, false, false);
                     return "";
                 }
             }
@@ -506,7 +506,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "ANDate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "ANDate", ex, false, false);
                 }
             }
         }
@@ -528,7 +528,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "ADate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "ADate", ex, false, false);
                     return "";
                 }
             }
@@ -552,7 +552,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "ADate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "ADate", ex, false, false);
                 }
             }
         }
@@ -574,7 +574,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "RBan", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "RBan", ex, false, false);
                     return 0;
                 }
             }
@@ -598,7 +598,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "RBan", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "RBan", ex, false, false);
                 }
             }
         }
@@ -622,7 +622,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "JEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "JEda", ex, false, false);
                     return 0;
                 }
             }
@@ -647,7 +647,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "JEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "JEda", ex, false, false);
                 }
             }
         }
@@ -669,7 +669,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NextEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NextEda", ex, false, false);
                     return 0;
                 }
             }
@@ -693,7 +693,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NextEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NextEda", ex, false, false);
                 }
             }
         }
@@ -716,7 +716,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Kahi", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Kahi", ex, false, false);
                     return 0;
                 }
             }
@@ -740,7 +740,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Kahi", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Kahi", ex, false, false);
                 }
             }
         }
@@ -761,7 +761,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "BunrB", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "BunrB", ex, false, false);
                     return "";
                 }
             }
@@ -785,7 +785,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "BunrB", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "BunrB", ex, false, false);
                 }
             }
         }
@@ -807,7 +807,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "BunrM", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "BunrM", ex, false, false);
                     return "";
                 }
             }
@@ -831,7 +831,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "BunrM", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "BunrM", ex, false, false);
                 }
             }
         }
@@ -853,7 +853,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "MTime", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "MTime", ex, false, false);
                     return 0;
                 }
             }
@@ -878,7 +878,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "MTime", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "MTime", ex, false, false);
                 }
             }
         }
@@ -899,7 +899,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "MPrice", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "MPrice", ex, false, false);
                     return 0;
                 }
             }
@@ -924,7 +924,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "MPrice", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "MPrice", ex, false, false);
                 }
             }
         }
@@ -946,7 +946,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "PEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PEda", ex, false, false);
                     return 0;
                 }
             }
@@ -970,7 +970,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "PEda", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PEda", ex, false, false);
                 }
             }
         }
@@ -991,7 +991,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Tekiyou", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Tekiyou", ex, false, false);
                     return "";
                 }
             }
@@ -1016,7 +1016,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Tekiyou", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Tekiyou", ex, false, false);
                 }
             }
         }
@@ -1038,7 +1038,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "PCode", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PCode", ex, false, false);
                     return "";
                 }
             }
@@ -1063,7 +1063,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "PCode", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PCode", ex, false, false);
                 }
             }
         }
@@ -1085,7 +1085,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "RDate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "RDate", ex, false, false);
                     return "";
                 }
             }
@@ -1110,7 +1110,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "RDate", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "RDate", ex, false, false);
                 }
             }
         }
@@ -1132,7 +1132,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SVol", ex, false, false);
                     return 0;
                 }
             }
@@ -1156,7 +1156,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SVol", ex, false, false);
                 }
             }
         }
@@ -1178,7 +1178,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "HVol0", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "HVol0", ex, false, false);
                     return 0;
                 }
             }
@@ -1202,7 +1202,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "HVol0", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "HVol0", ex, false, false);
                 }
             }
         }
@@ -1224,7 +1224,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NHVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NHVol", ex, false, false);
                     return 0;
                 }
             }
@@ -1248,7 +1248,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NHVol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NHVol", ex, false, false);
                 }
             }
         }
@@ -1270,7 +1270,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NHVol0", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NHVol0", ex, false, false);
                     return 0;
                 }
             }
@@ -1294,7 +1294,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "NHVol0", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "NHVol0", ex, false, false);
                 }
             }
         }
@@ -1316,7 +1316,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Vol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Vol", ex, false, false);
                     return 0;
                 }
             }
@@ -1340,7 +1340,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Vol", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Vol", ex, false, false);
                 }
             }
         }
@@ -1361,7 +1361,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Kakouhi", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Kakouhi", ex, false, false);
                     return 0;
                 }
             }
@@ -1385,7 +1385,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "Kakouhi", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "Kakouhi", ex, false, false);
                 }
             }
         }
@@ -1407,7 +1407,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SlNo", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SlNo", ex, false, false);
                     return "";
                 }
             }
@@ -1431,7 +1431,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "SlNo", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "SlNo", ex, false, false);
                 }
             }
         }
@@ -1452,7 +1452,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "YURAI", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "YURAI", ex, false, false);
                     return "";
                 }
             }
@@ -1477,7 +1477,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "YURAI", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "YURAI", ex, false, false);
                 }
             }
         }
@@ -1499,7 +1499,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "KSUMI", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "KSUMI", ex, false, false);
                     return "";
                 }
             }
@@ -1524,7 +1524,7 @@ namespace AlneNix
                 }
                 catch (Exception ex)
                 {
-                    errorHandler.InCatch(UDE.TransMsg(34619) + UDE.TransMsg(34620) + tName + UDE.TransMsg(34621) + "KSUMI", ex, false, false);
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "KSUMI", ex, false, false);
                 }
             }
         }

@@ -612,7 +612,7 @@ namespace AlneNix {
 			if(mode == TDMode.New){
 				k = "-" + AppStartup.Network.DKubuNew;
 			}else if(mode == TDMode.Modi){
-				k = "-" + AppStartup.Network.DKubuMod;
+				k = "-" + AppStartup.Network.DKubuModi;
 			}else if(mode == TDMode.Del){
 				k = "-" + AppStartup.Network.DKubuDel;
 			}else{

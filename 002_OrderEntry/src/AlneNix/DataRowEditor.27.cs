@@ -61,7 +61,7 @@ namespace AlneNix {
 
         string ToDisplayString(object oo, AppGlobals.TFieldType otFT) {
             if (oo == DBNull.Value || oo == null || oo == (object)"") {
-                if (otFT == AppGlobals.TFieldType.TEXT) {
+                if (otFT == AppGlobals.TFieldType.ftString) {
                     return "";
                 }
                 else {
@@ -86,7 +86,7 @@ namespace AlneNix {
             string otS;
             object oo;
             var o = "";
-            if (columnName == "TEXTVAL" && In(tName, AppStartup.ContTbl, AppStartup.MngeTbl, "")) {
+            if (columnName == "TEXTVAL" && TextExtensions.In(tName, AppStartup.ContTbl, AppStartup.MngeTbl, "")) {
                 return "";
             }
 
@@ -119,7 +119,7 @@ namespace AlneNix {
                     otS = columnName + " IS NULL";
                 }
             }
-            else if (oo == null || isNull(o)) {
+            else if (oo == null || TextExtensions.isNull(o)) {
                 if (suppressNull) {
                     otS = "";
                 }
@@ -127,14 +127,14 @@ namespace AlneNix {
                     otS = AppStartup.LedgerDb.IsNull(columnName, false);
                 }
             }
-            else if (isNotNull(prefix)) {
-                if (otFT == AppGlobals.TFieldType.TEXT) {
+            else if (TextExtensions.isNotNull(prefix)) {
+                if (otFT == AppGlobals.TFieldType.ftString) {
                     otS = prefix + columnName + "=" + AppStartup.LedgerDb.MojiIns(o);
                 }
                 else
                     otS = prefix + columnName + "=" + o;
             }
-            else if (otFT == AppGlobals.TFieldType.TEXT) {
+            else if (otFT == AppGlobals.TFieldType.ftString) {
                 otS = columnName + "=" + AppStartup.LedgerDb.MojiIns(o);
             }
             else {

@@ -36,7 +36,7 @@ public partial class DataRowEditor
     string dKbn = "";
     //
     if (mode == TDMode.New) { dKbn = "-" + AppStartup.Network.DKubuNew; }
-    else if (mode == TDMode.Modi) { dKbn = "-" + AppStartup.Network.DKubuMod; }
+    else if (mode == TDMode.Modi) { dKbn = "-" + AppStartup.Network.DKubuModi; }
     else if (mode == TDMode.Del) { dKbn = "-" + AppStartup.Network.DKubuDel; }
     else if (mode == TDMode.MinusJitu) {dKbn = "-" + AppStartup.Network.DKubuAka;}
     else { return; }

@@ -162,12 +162,12 @@ namespace AlneNix
                     case TDBType.MSSQLType:
                         // An empty table or schema adds no filter, so the search covers every
                         // table or schema.
-                        if (StringHelper.isNull(Table) == false)
+                        if (TextExtensions.isNull(Table) == false)
                         {
                             WhereT = " and o.name=" + SQL.MojiIns(Table);
                         }
 
-                        if (StringHelper.isNull(Schema) == false)
+                        if (TextExtensions.isNull(Schema) == false)
                         {
                             WhereS = " and s.name=" + SQL.MojiIns(Schema);
                         }
@@ -179,12 +179,12 @@ namespace AlneNix
                             + SQL.MojiIns(Index) + WhereS + WhereT;
                         break;
                     case TDBType.OracleType:
-                        if (StringHelper.isNull(Table) == false)
+                        if (TextExtensions.isNull(Table) == false)
                         {
                             WhereT = " and TABLE_NAME=" + SQL.MojiIns(Table);
                         }
 
-                        if (StringHelper.isNull(Schema) == false)
+                        if (TextExtensions.isNull(Schema) == false)
                         {
                             WhereS = " and TABLE_OWNER=" + SQL.MojiIns(Schema);
                         }
@@ -194,12 +194,12 @@ namespace AlneNix
                         R = "Select INDEX_NAME From USER_INDEXES Where INDEX_NAME=" + SQL.MojiIns(Index) + WhereS + WhereT;
                         break;
                     case TDBType.PostgreSQLType:
-                        if (StringHelper.isNull(Table) == false)
+                        if (TextExtensions.isNull(Table) == false)
                         {
                             WhereT = " and tablename=" + SQL.MojiIns(Table);
                         }
 
-                        if (StringHelper.isNull(Schema) == false)
+                        if (TextExtensions.isNull(Schema) == false)
                         {
                             WhereS = " and schemaname=" + SQL.MojiIns(Schema);
                         }
@@ -209,12 +209,12 @@ namespace AlneNix
                         R = "Select indexname From pg_indexes Where indexname=" + SQL.MojiIns(Index.ToLower()) + WhereS + WhereT;
                         break;
                     case TDBType.DB2Type:
-                        if (StringHelper.isNull(Table) == false)
+                        if (TextExtensions.isNull(Table) == false)
                         {
                             WhereT = " and TABNAME=" + SQL.MojiIns(Table);
                         }
 
-                        if (StringHelper.isNull(Schema) == false)
+                        if (TextExtensions.isNull(Schema) == false)
                         {
                             WhereS = " and TABSCHEMA=" + SQL.MojiIns(Schema);
                         }
@@ -278,7 +278,7 @@ namespace AlneNix
                             // On SQL Server the "#" marks of a temporary table are removed;
                             // example: "#Work" with 1 gives "Work1".
                             SQL.Lib.DivideSchemaTable(TblName, out SchemaName, out Tbl);
-                            AppStartup.TextUtil.ReplaseSearchStr(ref Tbl, "#", "", true);
+                            AppStartup.Ui.ReplaseSearchStr(ref Tbl, "#", "", true);
                             break;
                         case TDBType.OracleType:
                         case TDBType.PostgreSQLType:
@@ -314,7 +314,7 @@ namespace AlneNix
                 Index = SQL.Lib.GetTableNameOnly(Index);
 
                 // With an empty schema this is the bare table name.
-                string tblSchma = AppStartup.TextUtil.BetweenAddStr(".", Schema, Table);
+                string tblSchma = AppStartup.Ui.BetweenAddStr(".", Schema, Table);
 
                 //クエリーを作る
                 if (IsPrimaryKey == true)
@@ -422,7 +422,7 @@ namespace AlneNix
                 foreach (string s in Fields)
                 {
                     // Example: ["A","B"] gives "A,B".
-                    R = AppStartup.TextUtil.BetweenAddStr(",", R, s);
+                    R = AppStartup.Ui.BetweenAddStr(",", R, s);
                 }
 
                 return Create(IsPrimaryKey, isUnique, SchmTbl, Name, R);
@@ -499,7 +499,7 @@ namespace AlneNix
 
                 // A missing check text or name gives an empty string, so the caller can leave the
                 // clause out.
-                if (StringHelper.isNotNull(CheckStr) && StringHelper.isNotNull(ConstraintName))
+                if (TextExtensions.isNotNull(CheckStr) && TextExtensions.isNotNull(ConstraintName))
                 {
                     R = "Constraint " + ConstraintName + " Check (" + CheckStr + ")";
                 }
@@ -587,17 +587,17 @@ namespace AlneNix
                 switch (SQL.Info.DBType)
                 {
                     case TDBType.OracleType:
-                        if (StringHelper.isNull(ConstraintName) == false)
+                        if (TextExtensions.isNull(ConstraintName) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "CONSTRAINT_NAME=" + SQL.MojiIns(ConstraintName));
                         }
 
-                        if (StringHelper.isNull(table) == false)
+                        if (TextExtensions.isNull(table) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABLE_NAME=" + SQL.MojiIns(table));
                         }
 
-                        if (StringHelper.isNull(owner) == false)
+                        if (TextExtensions.isNull(owner) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "OWNER=" + SQL.MojiIns(owner));
                         }
@@ -608,17 +608,17 @@ namespace AlneNix
 
                         break;
                     case TDBType.MSSQLType:
-                        if (StringHelper.isNull(ConstraintName) == false)
+                        if (TextExtensions.isNull(ConstraintName) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "CONSTRAINT_NAME=" + SQL.MojiIns(ConstraintName));
                         }
 
-                        if (StringHelper.isNull(table) == false)
+                        if (TextExtensions.isNull(table) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABLE_NAME=" + SQL.MojiIns(table));
                         }
 
-                        if (StringHelper.isNull(owner) == false)
+                        if (TextExtensions.isNull(owner) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABLE_SCHEMA=" + SQL.MojiIns(owner));
                         }
@@ -627,19 +627,19 @@ namespace AlneNix
 
                         break;
                     case TDBType.PostgreSQLType:
-                        if (StringHelper.isNull(ConstraintName) == false)
+                        if (TextExtensions.isNull(ConstraintName) == false)
                         {
                             // The schema is not put in lower case here, unlike the constraint and
                             // table names.
                             Where = SQL.BetweenAnd(Where, "CONSTRAINT_NAME=" + SQL.MojiIns(ConstraintName.ToLower()));
                         }
 
-                        if (StringHelper.isNull(table) == false)
+                        if (TextExtensions.isNull(table) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABLE_NAME=" + SQL.MojiIns(table.ToLower()));
                         }
 
-                        if (StringHelper.isNull(owner) == false)
+                        if (TextExtensions.isNull(owner) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABLE_SCHEMA=" + SQL.MojiIns(owner));
                         }
@@ -648,17 +648,17 @@ namespace AlneNix
 
                         break;
                     case TDBType.DB2Type:
-                        if (StringHelper.isNull(ConstraintName) == false)
+                        if (TextExtensions.isNull(ConstraintName) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "CONSTNAME=" + SQL.MojiIns(ConstraintName));
                         }
 
-                        if (StringHelper.isNull(table) == false)
+                        if (TextExtensions.isNull(table) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABNAME=" + SQL.MojiIns(table));
                         }
 
-                        if (StringHelper.isNull(owner) == false)
+                        if (TextExtensions.isNull(owner) == false)
                         {
                             Where = SQL.BetweenAnd(Where, "TABSCHEMA=" + SQL.MojiIns(owner));
                         }
@@ -799,7 +799,7 @@ namespace AlneNix
                             iIncVal = " Increment By " + IncVal;
                         }
 
-                        if (StringHelper.isNull(MinVal.Trim()) == false)
+                        if (TextExtensions.isNull(MinVal.Trim()) == false)
                         {
                             // "NO" (in any case) asks for no limit; Oracle writes it as one word,
                             // the others as two.
@@ -820,7 +820,7 @@ namespace AlneNix
                             }
                         }
 
-                        if (StringHelper.isNull(MaxVal.Trim()) == false)
+                        if (TextExtensions.isNull(MaxVal.Trim()) == false)
                         {
                             if (MaxVal.Trim().ToUpper() == "NO")
                             {
@@ -899,7 +899,7 @@ namespace AlneNix
             {
                 // Always queries Oracle's all_sequences, whatever the dialect. The sequence name
                 // is in upper case but the schema is used as given.
-                return "select count(*) from all_sequences where sequence_owner=" + AppStartup.SqlLiterals.MojiIns(Schema) + " and sequence_name =" + AppStartup.SqlLiterals.MojiIns(MakeSequenceName(TableName, FieldName));
+                return "select count(*) from all_sequences where sequence_owner=" + AppStartup.LedgerDb.MojiIns(Schema) + " and sequence_name =" + AppStartup.LedgerDb.MojiIns(MakeSequenceName(TableName, FieldName));
             }
 
             /// <summary>
@@ -920,7 +920,7 @@ namespace AlneNix
                     case TDBType.DB2Type:
                         // With an empty schema the name is used without a schema prefix.
                         R = "Drop Sequence "
-                        + AppStartup.TextUtil.BetweenAddStr(".", Schema, MakeSequenceName(TableName, FieldName));
+                        + AppStartup.Ui.BetweenAddStr(".", Schema, MakeSequenceName(TableName, FieldName));
                         break;
                     case TDBType.MSSQLType:
                         break;
@@ -943,7 +943,7 @@ namespace AlneNix
                 // upper case too.
                 R = "Trigger_" + TableName + "_" + FieldName;
 
-                R = AppStartup.TextUtil.BetweenAddStr(".", Schema, R);
+                R = AppStartup.Ui.BetweenAddStr(".", Schema, R);
 
                 return R.ToUpper();
             }
@@ -983,7 +983,7 @@ namespace AlneNix
                     case TDBType.MSSQLType:
                         R = "Select Count( * ) From sysobjects Where name=" +
                             SQL.MojiIns(TriggerName) + " and uid=(Select uid " +
-                            " From sysusers where name=" + SQL.MojiIns(AppStartup.TextUtil.DropPeriod(AppStartup.SqlLiterals.Info.Schema)) + ")";
+                            " From sysusers where name=" + SQL.MojiIns(AppStartup.Ui.DropPeriod(AppStartup.LedgerDb.Info.Schema)) + ")";
                         break;
                     case TDBType.PostgreSQLType:
                         // Lower case is applied after quoting; this has no effect on the quotes.
@@ -1176,7 +1176,7 @@ namespace AlneNix
                     case TDBType.MSSQLType:
                         // An optional database prefix makes "DB.INFORMATION_SCHEMA.COLUMNS"; an
                         // empty database leaves no prefix.
-                        database = AppStartup.TextUtil.AddPeriod(database);
+                        database = AppStartup.Ui.AddPeriod(database);
                         database = database.ToUpper();
                         table = table.ToUpper();
                         field = field.ToUpper();
@@ -1220,13 +1220,13 @@ namespace AlneNix
                     case TDBType.MSSQLType:
                         // Brackets quote the name on SQL Server so that reserved words and spaces
                         // are allowed.
-                        s = AppStartup.TextUtil.BetweenAddStr(" ",
+                        s = AppStartup.Ui.BetweenAddStr(" ",
                             "[" + TxField.Name + "]",
                             DefinitionFieldType(TxField.Type, TxField.Length, TxField.DecimalPoint, false));
                         // COLLATE database_default gives text columns the database's collation,
                         // which avoids collation conflicts when they are compared with columns of
                         // permanent tables.
-                        if (NeedCollation && StringHelper.In(TxField.Type,TFieldType.String, TFieldType.Memo, TFieldType.UniMemo, TFieldType.UniString))
+                        if (NeedCollation && TextExtensions.In(TxField.Type,TFieldType.String, TFieldType.Memo, TFieldType.UniMemo, TFieldType.UniString))
                         {
                             s += " COLLATE database_default";
                         }
@@ -1237,7 +1237,7 @@ namespace AlneNix
                     case TDBType.DB2Type:
                     case TDBType.UnKnownDBType:
                     default:
-                        s = AppStartup.TextUtil.BetweenAddStr(" ",
+                        s = AppStartup.Ui.BetweenAddStr(" ",
                                     TxField.Name,
                                     DefinitionFieldType(TxField.Type, TxField.Length, TxField.DecimalPoint, false));
                         break;
@@ -1245,10 +1245,10 @@ namespace AlneNix
 
                 // Order is name, type, default, then NOT NULL; parts that come back empty are
                 // skipped by BetweenAddStr.
-                s = AppStartup.TextUtil.BetweenAddStr(" ", s,
+                s = AppStartup.Ui.BetweenAddStr(" ", s,
                     DefinitionDefault(TxField.Type, TxField.DefaultVal));
 
-                s = AppStartup.TextUtil.BetweenAddStr(" ", s,
+                s = AppStartup.Ui.BetweenAddStr(" ", s,
                     DefinitionNotNull(TxField.NotNull));
 
                 return s;

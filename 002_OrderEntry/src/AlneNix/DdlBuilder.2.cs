@@ -53,8 +53,8 @@ namespace AlneNix
 
                 // SubstringPos takes inclusive start and end positions, so EndP - 1 stops just
                 // before the keyword that ends the clause, and RestStr starts at that keyword.
-                HavingStr = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP - 1).Trim();
-                RestStr = StringHelper.SubstringPos(QuerySQLStr, EndP, QuerySQLStr.Length);
+                HavingStr = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP - 1).Trim();
+                RestStr = TextExtensions.SubstringPos(QuerySQLStr, EndP, QuerySQLStr.Length);
             }
 
             return HavingStr;
@@ -106,7 +106,7 @@ namespace AlneNix
                     EndWhereStr--;
                 }
 
-                ElseWhereStr = StringHelper.SubstringPos(QuerySQLStr, StartWhereStr, EndWhereStr);
+                ElseWhereStr = TextExtensions.SubstringPos(QuerySQLStr, StartWhereStr, EndWhereStr);
                 ElseWhereStr = ElseWhereStr.Trim();
                 #endregion
             }
@@ -158,8 +158,8 @@ namespace AlneNix
                 }
 
 
-                OrderByStr = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP - 1).Trim();
-                RestStr = StringHelper.SubstringPos(QuerySQLStr, EndP, QuerySQLStr.Length);
+                OrderByStr = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP - 1).Trim();
+                RestStr = TextExtensions.SubstringPos(QuerySQLStr, EndP, QuerySQLStr.Length);
             }
 
             return OrderByStr;
@@ -225,8 +225,8 @@ namespace AlneNix
                     StEndP = p;
                 }
 
-                SetOperatorsStr = StringHelper.SubstringPos(QuerySQLStr, StEndP, EndEndP - 1).Trim();
-                RestStr = StringHelper.SubstringPos(QuerySQLStr, EndEndP, QuerySQLStr.Length);
+                SetOperatorsStr = TextExtensions.SubstringPos(QuerySQLStr, StEndP, EndEndP - 1).Trim();
+                RestStr = TextExtensions.SubstringPos(QuerySQLStr, EndEndP, QuerySQLStr.Length);
             }
 
             return SetOperatorsStr;
@@ -419,7 +419,7 @@ namespace AlneNix
                         }
                     }
 
-                    ret = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP);
+                    ret = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP);
                 }
 
                 // Update ステートメントの場合
@@ -439,7 +439,7 @@ namespace AlneNix
                     StartP = cUpdate.Length + 1;
                     EndP -= 1;
 
-                    ret = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP);
+                    ret = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP);
                 }
 
                 // Insertステートメントの場合
@@ -497,7 +497,7 @@ namespace AlneNix
                         EndP = p2 - 1;
                     }
 
-                    ret = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP);
+                    ret = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP);
                     ret = ret.Trim();
 
                     // ステートメント末尾が括弧の場合で、
@@ -509,7 +509,7 @@ namespace AlneNix
                         if (0 < p2)
                         {
                             EndP = p2 - 1;
-                            ret = StringHelper.SubstringPos(ret, 0, EndP);
+                            ret = TextExtensions.SubstringPos(ret, 0, EndP);
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace AlneNix
                         EndP -= 1;
                     }
 
-                    ret = StringHelper.SubstringPos(QuerySQLStr, StartP, EndP);
+                    ret = TextExtensions.SubstringPos(QuerySQLStr, StartP, EndP);
                 }
             }
             else
@@ -557,10 +557,10 @@ namespace AlneNix
             ret = ret.Trim();
 
             // Only the first word is kept, which drops an alias; for example "Emp e" gives "Emp".
-            int p3 = StringHelper.Pos(ret, " ", false);
+            int p3 = TextExtensions.Pos(ret, " ", false);
             if (p3 > 0)
             {
-                ret = StringHelper.Substr(ret, 0, p3);
+                ret = TextExtensions.Substr(ret, 0, p3);
             }
 
             return ret.Trim();
@@ -659,7 +659,7 @@ namespace AlneNix
                         p3 = p1;
                     }
 
-                    SQLStr = StringHelper.SubstringPos(SQLStr, p3, p4);
+                    SQLStr = TextExtensions.SubstringPos(SQLStr, p3, p4);
 
                     ret = "Select Count( * ) From (" + SQLStr + ") CountTbl";
                 }
@@ -682,7 +682,7 @@ namespace AlneNix
                 // table.
                 if (p4 >= 0)
                 {
-                    StmChkWk = StringHelper.SubstringPos(StmChkWk, 0, p4);
+                    StmChkWk = TextExtensions.SubstringPos(StmChkWk, 0, p4);
 
                     string FrmChkWk = GetFromStr(SQLStr, true, out bf2);
 
@@ -723,7 +723,7 @@ namespace AlneNix
             sqlSearch.GetStrArrayStartMaxInd(keyData, out p1, out p2);
             for (i = p1; i <= p2; i++)
             {
-                if (StringHelper.isNull(keyData[i]))
+                if (TextExtensions.isNull(keyData[i]))
                 {
                     break;
                 }
@@ -788,13 +788,13 @@ namespace AlneNix
 
                     for (int c = 0; c <= 10; c++)
                     {
-                        if (StringHelper.isNull(soaESL[c]))
+                        if (TextExtensions.isNull(soaESL[c]))
                         {
                             break;
                         }
 
                         string buf;
-                        AppStartup.TextUtil.DivideFieldTableBatuName(soaESL[c], out buf, out soaEKOL[c]);
+                        AppStartup.Ui.DivideFieldTableBatuName(soaESL[c], out buf, out soaEKOL[c]);
                     }
 
                     ret = "Order By " + sqlSearch.ArrayStrToStr(soaEKOL, ",");
@@ -831,7 +831,7 @@ namespace AlneNix
             for (int i = StartInd; i <= MaxInd; i++)
             {
                 // 開発モードでは連結位置に番号コメントを付ける
-                if (AppStartup.AccountCodes.DevelopMode)
+                if (AppStartup.Network.DevelopMode)
                 {
                     devComment = " --" + i.ToString();
                 }
@@ -903,7 +903,7 @@ namespace AlneNix
             NotNullCount = 0;
             for (i = 0; i <= SubQuery.Length - 1; i++)
             {
-                if (StringHelper.isNotNull(SubQuery[i].Trim()))
+                if (TextExtensions.isNotNull(SubQuery[i].Trim()))
                 {
                     NotNullCount++;
                     // SingleProc remembers the index of the first non-blank entry, for the
@@ -946,7 +946,7 @@ namespace AlneNix
                 ValidateSubQuery(SubQuery[i]);
 
                 // 当該引数の値が null 出なかったら
-                if (StringHelper.isNotNull(SubQuery[i]))
+                if (TextExtensions.isNotNull(SubQuery[i]))
                 {
                     // 前処理で操作したテーブル毎の付属SQLステートメントを保存しておく
                     HoldA[NotNullCount] = SubQuery[i];
@@ -1027,7 +1027,7 @@ namespace AlneNix
 
             for (i = 0; i <= num; i++)
             {
-                if (StringHelper.isNull(JoinStr[i]))
+                if (TextExtensions.isNull(JoinStr[i]))
                 {
                     continue;
                 }
@@ -1157,7 +1157,7 @@ namespace AlneNix
             
             #endregion
 
-            if (StringHelper.isNull(accRetStirng))
+            if (TextExtensions.isNull(accRetStirng))
             {
                 // Conditions gathered for joins written in WHERE, as for Oracle inner joins, are
                 // placed ahead of the user's WHERE condition.
@@ -1193,7 +1193,7 @@ namespace AlneNix
             for (i = 0; i < 10; i++)
             {
                 // 文字が入っていたら
-                if (!StringHelper.isNull(hg2[0][i]))
+                if (!TextExtensions.isNull(hg2[0][i]))
                 {
                     //比較演算子を探す
                     string[] skh = { "=", "<", ">", "<=", ">=", "<>", "!=" };
@@ -1217,13 +1217,13 @@ namespace AlneNix
                         sqlSearch.DivideFieldTableBatuName(ConditionLeftStr, out hg2[1][i], out hg2[2][i]);
                         // Each side must name a table as well as a column, for example a.id =
                         // b.id; a side without a table qualifier is reported.
-                        if (StringHelper.isNull(hg2[1][i]))
+                        if (TextExtensions.isNull(hg2[1][i]))
                         {
                             AppStartup.Err.ExitDb(MessageTranslator.TransMsg(20583), "Join on Statement", hg2[0][i]);
                         }
 
                         sqlSearch.DivideFieldTableBatuName(ConditionRightStr, out hg2[4][i], out hg2[5][i]);
-                        if (StringHelper.isNull(hg2[4][i]))
+                        if (TextExtensions.isNull(hg2[4][i]))
                         {
                             AppStartup.Err.ExitDb(MessageTranslator.TransMsg(20583), "Join on Statement", hg2[0][i]);
                         }
@@ -1252,12 +1252,12 @@ namespace AlneNix
             // method always returns false.
             for (io = 0; io <= 10; io++)
             {
-                if (!StringHelper.isNull(jy[0][io]))
+                if (!TextExtensions.isNull(jy[0][io]))
                 {
                     // 左方テーブル名と合致する場合
                     if (TblName.Trim().ToUpper() == jy[1][io].Trim().ToUpper())
                     {
-                        if (StringHelper.isNull(WhichSideTable))
+                        if (TextExtensions.isNull(WhichSideTable))
                         {
                             WhichSideTable = jy[4][io];
                         }
@@ -1282,7 +1282,7 @@ namespace AlneNix
                     // 右方テーブル名と合致する場合
                     if (TblName.Trim().ToUpper() == jy[4][io].Trim().ToUpper())
                     {
-                        if (StringHelper.isNull(WhichSideTable))
+                        if (TextExtensions.isNull(WhichSideTable))
                         {
                             WhichSideTable = jy[1][io];
                         }
@@ -1323,10 +1323,10 @@ namespace AlneNix
 
             for (i = 0; i <= 10; i++)
             {
-                if (!StringHelper.isNull(jy[0][i]))
+                if (!TextExtensions.isNull(jy[0][i]))
                 {
                     //副問い合わせで外部結合は対応しない
-                    if (StringHelper.isNull(jy[1][i]) || StringHelper.isNull(jy[4][i]))
+                    if (TextExtensions.isNull(jy[1][i]) || TextExtensions.isNull(jy[4][i]))
                     {
 
                         // 左辺または右辺に Select 文が含まれていたら
@@ -1379,7 +1379,7 @@ namespace AlneNix
 
             for (i = 0; i <= 10; i++)
             {
-                if (!StringHelper.isNull(jy[0][i]))
+                if (!TextExtensions.isNull(jy[0][i]))
                 {
                     switch (joinmode)
                     {
@@ -1460,7 +1460,7 @@ namespace AlneNix
             int p = sqlSearch.SQLSearchPos("Join", TableJoinOnStr, 0, TSQLSearchPosOptions.OpWordSearch);
             if (p >= 0)
             {
-                JoinModeStr = StringHelper.SubstringPos(TableJoinOnStr, 0, sqlSearch.CalcStrEndPos(p, "Join"));
+                JoinModeStr = TextExtensions.SubstringPos(TableJoinOnStr, 0, sqlSearch.CalcStrEndPos(p, "Join"));
             }
             else
             {
@@ -1477,10 +1477,10 @@ namespace AlneNix
             if (k >= 0)
             {
                 //結合テーブル代入
-                TableLeftStr = StringHelper.SubstringPos(TableJoinOnStr, p + "Join".Length, k - 1);
+                TableLeftStr = TextExtensions.SubstringPos(TableJoinOnStr, p + "Join".Length, k - 1);
 
                 //結合条件代入
-                TableRightStr = StringHelper.SubstringPos(TableJoinOnStr, k + OnKeyword.Length, TableJoinOnStr.Length);
+                TableRightStr = TextExtensions.SubstringPos(TableJoinOnStr, k + OnKeyword.Length, TableJoinOnStr.Length);
             }
             else
             {
@@ -1489,7 +1489,7 @@ namespace AlneNix
                 {
                     // CROSS JOIN has no ON; everything after JOIN is the table, and there is no
                     // condition.
-                    TableLeftStr = StringHelper.SubstringPos(TableJoinOnStr, p + "Join".Length, TableJoinOnStr.Length);
+                    TableLeftStr = TextExtensions.SubstringPos(TableJoinOnStr, p + "Join".Length, TableJoinOnStr.Length);
                     TableRightStr = "";
                 }
                 else

@@ -52,7 +52,7 @@ namespace AlneNix
             private string whereText;   //       Where wwww
             private string whereCondition;   //       wwww
             private List<DdlBuilder.WhereCondition> conditions = new List<DdlBuilder.WhereCondition>();
-            private SqlSearchHelper sqlUtil = AppStartup.Ui;
+            private AppUtilities sqlUtil = AppStartup.Ui;
             public WhereClause()
             {
 
@@ -72,7 +72,7 @@ namespace AlneNix
             {
                 // Null input and input shorter than two characters return without clearing earlier
                 // conditions or text.
-                if (StringHelper.isNull(wherestr) || wherestr.Length < 2) return;
+                if (TextExtensions.isNull(wherestr) || wherestr.Length < 2) return;
                 this.WhereConditionStr = wherestr;
 
                 string mWhereConditionStr2 = whereCondition;
@@ -107,8 +107,8 @@ namespace AlneNix
                     // The separator at ind3 is not copied into this condition. It stays at the
                     // head of the remaining text, so each later WhereCondition starts with its own
                     // And/Or.
-                    ConditionStr = StringHelper.SubstringPos(mWhereConditionStr2, 0, ind3 - 1).Trim();
-                    mWhereConditionStr2 = StringHelper.SubstringPos(mWhereConditionStr2, ind3, mWhereConditionStr2.Length + 999);
+                    ConditionStr = TextExtensions.SubstringPos(mWhereConditionStr2, 0, ind3 - 1).Trim();
+                    mWhereConditionStr2 = TextExtensions.SubstringPos(mWhereConditionStr2, ind3, mWhereConditionStr2.Length + 999);
                     // Conditions are added to the same list that Analyze replaced above, so
                     // calling Analyze again never keeps conditions from an earlier call.
                     TSqlConditions.Add(new DdlBuilder.WhereCondition(ConditionStr));
@@ -137,7 +137,7 @@ namespace AlneNix
                     // Where text is built from the condition part only while whereText is empty,
                     // and the result is cached. Setting WhereConditionStr alone after this does
                     // not change WhereStr.
-                    if (StringHelper.isNull(whereText))
+                    if (TextExtensions.isNull(whereText))
                         whereText = sqlUtil.AddStrBefore("Where ", whereCondition);
                     return whereText;
                 }
@@ -219,7 +219,7 @@ namespace AlneNix
             private string conditionText;   //      and xx=20
             private string predicateText;    //      xx=20
             private string andOrText;        //      and  or
-            private SqlSearchHelper sqlUtil = AppStartup.Ui;
+            private AppUtilities sqlUtil = AppStartup.Ui;
             public WhereCondition()
             {
 
@@ -230,7 +230,7 @@ namespace AlneNix
             }
             public void Analyze(string conditionstr)
             {
-                if (StringHelper.isNull(conditionstr)) return;
+                if (TextExtensions.isNull(conditionstr)) return;
                 this.ConditionStr = conditionstr;
 
                 string mConditionStr2 = conditionText;
@@ -242,7 +242,7 @@ namespace AlneNix
                 if (Ind == 0)
                 {
                     this.AndOrStr = AndOrStr;
-                    mConditionStr2 = StringHelper.SubstringPos(mConditionStr2, Ind + AndOrStr.Length, mConditionStr2.Length);
+                    mConditionStr2 = TextExtensions.SubstringPos(mConditionStr2, Ind + AndOrStr.Length, mConditionStr2.Length);
                 }
                 PredicateStr = mConditionStr2.Trim();
             }
@@ -390,7 +390,7 @@ namespace AlneNix
                     // value is returned, because a Case without When is not valid SQL.
                     if (WhenThens == null || WhenThens.Count == 0)
                     {
-                        if (StringHelper.isNull(CaseVal.Trim()) && StringHelper.isNotNull(ElseVal.Trim()))
+                        if (TextExtensions.isNull(CaseVal.Trim()) && TextExtensions.isNotNull(ElseVal.Trim()))
                         {
                             RetVal = ElseVal;
                             return RetVal;
@@ -404,7 +404,7 @@ namespace AlneNix
                             // On Oracle a simple Case with a case value becomes Decode(value,
                             // when1, then1, ..., else). A searched Case without a value still uses
                             // Case ... End.
-                            if (!StringHelper.isNull(CaseVal))
+                            if (!TextExtensions.isNull(CaseVal))
                             {//Case部分がついているなら
                                 RetVal = "Decode(" + AppStartup.Ui.BetweenAddStr(",", CaseVal, BuildWhenThens(false), ElseVal) + ")";
                             }
@@ -432,7 +432,7 @@ namespace AlneNix
         public class SqlDialectBase
         {
             private DdlBuilder sqlStatement = null;                 //       SQLへの参照
-            protected DatabaseInfo _Info = null;                  //       DBInfoがある場合は、親のSQL内のDBInfoの代わりに、この値を使用する
+            protected DbConnectionSettings _Info = null;                  //       DBInfoがある場合は、親のSQL内のDBInfoの代わりに、この値を使用する
             public SqlDialectBase()
             {
 
@@ -453,11 +453,11 @@ namespace AlneNix
             /// 処理変更のためのテーブル情報書き換え
             /// NULLの場合は SQLのDBInfoを使用する。
             /// </summary>
-            public void SetDBInfo(DatabaseInfo info)
+            public void SetDBInfo(DbConnectionSettings info)
             {
                 _Info = info;
             }
-            protected DatabaseInfo Info
+            protected DbConnectionSettings Info
             {
                 get
                 {
@@ -482,7 +482,7 @@ namespace AlneNix
             public string Len(string FieldStr)
             {
                 string RetVal = FieldStr;
-                if (StringHelper.isNull(FieldStr)) return RetVal;
+                if (TextExtensions.isNull(FieldStr)) return RetVal;
                 switch (Info.DBType)
                 {
                     case TDBType.MSSQLType:
@@ -502,7 +502,7 @@ namespace AlneNix
             {
                 WhenThenPair RetVal = null;
                 var Conditions = "";
-                if (StringHelper.isNull(isCompareFld)) return RetVal;
+                if (TextExtensions.isNull(isCompareFld)) return RetVal;
                 var ltOrGt = "";//<=or>=
                 if (GetLeast)
                 {
@@ -516,12 +516,12 @@ namespace AlneNix
                 {
                     // A value is not compared with itself or with empty entries. If it equals
                     // another value, it is left out of the comparison with that value.
-                    if (isCompareFld != comparedFld && StringHelper.isNotNull(comparedFld))
+                    if (isCompareFld != comparedFld && TextExtensions.isNotNull(comparedFld))
                         Conditions = SQL.BetweenAnd(Conditions, "(" + isCompareFld + ltOrGt + comparedFld + ")");
                 }
                 // With no other non-empty value to compare with, no pair is returned. A single
                 // value therefore adds no When to the Case.
-                if (StringHelper.isNotNull(Conditions))
+                if (TextExtensions.isNotNull(Conditions))
                     RetVal = new WhenThenPair(Conditions, isCompareFld);
                 return RetVal;
             }
@@ -558,7 +558,7 @@ namespace AlneNix
                 switch (Info.DBType)
                 {
                     case TDBType.OracleType:
-                        if (!StringHelper.isNull(Josi))
+                        if (!TextExtensions.isNull(Josi))
                         {
                             if (GetLeast)
                             {
@@ -664,10 +664,10 @@ namespace AlneNix
                 Josi = "";
                 for (int i = mStartInd; i <= mEndInd; i++)
                 {
-                    if (!StringHelper.isNull(Vals[i]))
+                    if (!TextExtensions.isNull(Vals[i]))
                         Josi = AppStartup.Ui.BetweenAddStr(",", Josi, Vals[i]);
                 }
-                if (!StringHelper.isNull(Josi))
+                if (!TextExtensions.isNull(Josi))
                     RetVal = "COALESCE(" + Josi + ")";
                 return RetVal;
             }
@@ -922,9 +922,9 @@ namespace AlneNix
             public string Cast(string Field, string FieldType)
             {
                 string RetVal = Field;
-                if (StringHelper.isNull(Field)) return RetVal;
+                if (TextExtensions.isNull(Field)) return RetVal;
 
-                if (StringHelper.isNull(FieldType)) return RetVal;
+                if (TextExtensions.isNull(FieldType)) return RetVal;
                 RetVal = " cast(" + Field + " as " + FieldType + ") ";
                 return RetVal;
             }

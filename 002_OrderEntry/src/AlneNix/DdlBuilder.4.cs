@@ -87,7 +87,7 @@ namespace AlneNix
 
                 // Only the first branch of a UNION is kept, because that branch alone decides the
                 // column names and types.
-                int i = AppStartup.TextUtil.SQLSearchPos(DdlBuilder.cUnion, SQ, 1,
+                int i = AppStartup.Ui.SQLSearchPos(DdlBuilder.cUnion, SQ, 1,
                     TSQLSearchPosOptions.OpWordSearch);
 
                 // A negative position means no UNION was found, and the query is used whole.
@@ -95,12 +95,12 @@ namespace AlneNix
                 {
                     // Cuts the text just before the UNION keyword; the positions given to
                     // SubstringPos start at 1.
-                    SQ = StringHelper.SubstringPos(SQ, 1, i - 1);
+                    SQ = TextExtensions.SubstringPos(SQ, 1, i - 1);
                 }
 
                 // The outer brackets are removed so that the SELECT, FROM and WHERE parts can be
                 // found at the top level.
-                SQ = AppStartup.TextUtil.DelKakko(SQ);
+                SQ = AppStartup.Ui.DelKakko(SQ);
 
                 wh = SQL.GetWhereStr(SQ);
 
@@ -108,13 +108,13 @@ namespace AlneNix
 
                 // Example: "a>0" becomes "a>0 and 1=2", which can never be true, so the query
                 // returns the columns and no rows.
-                wh1 = AppStartup.TextUtil.BetweenAddStr(" and ", "1=2", wh1);
+                wh1 = AppStartup.Ui.BetweenAddStr(" and ", "1=2", wh1);
 
                 // When a WHERE part already exists it is replaced in place, and any GROUP BY or
                 // ORDER BY after it stays where it was.
-                if (StringHelper.isNotNull(wh) == true)
+                if (TextExtensions.isNotNull(wh) == true)
                 {
-                    AppStartup.TextUtil.ReplaseSearchStr(ref SQ, wh, wh1);
+                    AppStartup.Ui.ReplaseSearchStr(ref SQ, wh, wh1);
 
                     R = SQ;
                 }
@@ -125,7 +125,7 @@ namespace AlneNix
                     wh1 = "Where " + wh1;
 
                     //R = 右記のものを連結する　" ", SELECT文, FROM文, 1=2, その他の文
-                    R = AppStartup.TextUtil.BetweenAddStr(" ",
+                    R = AppStartup.Ui.BetweenAddStr(" ",
                                 SQL.GetSelectStr(SQ, true),
                                 SQL.GetFromStr(SQ, true),
                                 wh1,

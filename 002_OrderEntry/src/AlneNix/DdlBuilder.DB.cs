@@ -10,7 +10,7 @@ namespace AlneNix
         /// Builds the type, default and not-null fragments of a column definition for the engine
         /// selected in SQL.Info.DBType.
         /// </summary>
-        public class ColumnDdl : SqlDialectBase
+        public partial class ColumnDdl : SqlDialectBase
         {
 
 
@@ -116,13 +116,13 @@ namespace AlneNix
                                 // The identity clause is appended to the type text, so "int"
                                 // becomes "int IDENTITY(1,1)": seed 1, step 1.
                                 if (fieldType == TFieldType.AutoInc || (fieldType == TFieldType.Int && AutoInc))
-                                    rtnFieldType = AppStartup.TextUtil.BetweenAddStr(" ", rtnFieldType, "IDENTITY(1,1)");
+                                    rtnFieldType = AppStartup.Ui.BetweenAddStr(" ", rtnFieldType, "IDENTITY(1,1)");
                                 break;
                             case TFieldType.Long:
                             case TFieldType.AutoIncLong:
                                 rtnFieldType = "bigint";
                                 if (fieldType == TFieldType.AutoIncLong || (fieldType == TFieldType.Long && AutoInc))
-                                    rtnFieldType = AppStartup.TextUtil.BetweenAddStr(" ", rtnFieldType, "IDENTITY(1,1)");
+                                    rtnFieldType = AppStartup.Ui.BetweenAddStr(" ", rtnFieldType, "IDENTITY(1,1)");
                                 break;
                             case TFieldType.Float:
                                 rtnFieldType = "real";
@@ -266,11 +266,11 @@ namespace AlneNix
                                 break;
                             case TFieldType.AutoInc:
                                 rtnFieldType = "INTEGER";
-                                rtnFieldType = AppStartup.TextUtil.BetweenAddStr(" ", rtnFieldType, "GENERATED ALWAYS AS IDENTITY");
+                                rtnFieldType = AppStartup.Ui.BetweenAddStr(" ", rtnFieldType, "GENERATED ALWAYS AS IDENTITY");
                                 break;
                             case TFieldType.AutoIncLong:
                                 rtnFieldType = "BIGINT";
-                                rtnFieldType = AppStartup.TextUtil.BetweenAddStr(" ", rtnFieldType, "GENERATED ALWAYS AS IDENTITY");
+                                rtnFieldType = AppStartup.Ui.BetweenAddStr(" ", rtnFieldType, "GENERATED ALWAYS AS IDENTITY");
                                 break;
                             case TFieldType.Float:
                                 rtnFieldType = "real";
@@ -405,7 +405,7 @@ namespace AlneNix
                 SQLStatement = "";
                 rtnStatementSQLLang = TSQLLangType.UnKnowType;
                 //*****SQLクエリーの前後の不要な空白を除去
-                QuerySQLStr = AppStartup.TextUtil.DelSQLSpc(QuerySQLStr);
+                QuerySQLStr = AppStartup.Ui.DelSQLSpc(QuerySQLStr);
                 //***SQL文の分類
                 //SQL文=DDL+DCL+DML
                 //
@@ -431,7 +431,7 @@ namespace AlneNix
                 //    　RollbackWork文
 
                 //***DMLのＳＱＬ文か判定
-                if (AppStartup.TextUtil.IsSameAsSearchArray(QuerySQLStr, DMLStrList, false, true, true, ref retKey))
+                if (AppStartup.Ui.IsSameAsSearchArray(QuerySQLStr, DMLStrList, false, true, true, ref retKey))
                 {
                     SQLStatement = retKey;
                     rtnStatementSQLLang = TSQLLangType.DMLType;
@@ -439,7 +439,7 @@ namespace AlneNix
                 }
 
                 //***DDLのＳＱＬ文か判定
-                if (AppStartup.TextUtil.IsSameAsSearchArray(QuerySQLStr, DDLStrList, false, true, true, ref retKey))
+                if (AppStartup.Ui.IsSameAsSearchArray(QuerySQLStr, DDLStrList, false, true, true, ref retKey))
                 {
                     SQLStatement = retKey;
                     rtnStatementSQLLang = TSQLLangType.DDLType;
@@ -447,7 +447,7 @@ namespace AlneNix
                 }
 
                 //***DCLのＳＱＬ文か判定
-                if (AppStartup.TextUtil.IsSameAsSearchArray(QuerySQLStr, DCLStrList, false, true, true, ref retKey))
+                if (AppStartup.Ui.IsSameAsSearchArray(QuerySQLStr, DCLStrList, false, true, true, ref retKey))
                 {
                     SQLStatement = retKey;
                     rtnStatementSQLLang = TSQLLangType.DCLType;
@@ -497,22 +497,22 @@ namespace AlneNix
                             // match overwrites the earlier one. A CTE ending in "insert ...
                             // select" therefore reports InsertType. If none is found, it stays
                             // UnKnowType with the keyword "with".
-                            if (0 <= AppStartup.TextUtil.SQLSearchPos(cSelect, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
+                            if (0 <= AppStartup.Ui.SQLSearchPos(cSelect, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
                             {
                                 QueryType = TSQLQueryType.SelectType;
                                 retrunKeyword = cSelect;
                             }
-                            if (0 <= AppStartup.TextUtil.SQLSearchPos(cUpdate, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
+                            if (0 <= AppStartup.Ui.SQLSearchPos(cUpdate, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
                             {
                                 QueryType = TSQLQueryType.UpdateType;
                                 retrunKeyword = cUpdate;
                             }
-                            if (0 <= AppStartup.TextUtil.SQLSearchPos(cInsert, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
+                            if (0 <= AppStartup.Ui.SQLSearchPos(cInsert, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
                             {
                                 QueryType = TSQLQueryType.InsertType;
                                 retrunKeyword = cInsert;
                             }
-                            if (0 <= AppStartup.TextUtil.SQLSearchPos(cDelete, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
+                            if (0 <= AppStartup.Ui.SQLSearchPos(cDelete, querystr, 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpExceptKakko }))
                             {
                                 QueryType = TSQLQueryType.DeleteType;
                                 retrunKeyword = cDelete;
@@ -602,7 +602,7 @@ namespace AlneNix
                 if (TableStr.Trim().isNull())
                     return;
 
-                AppStartup.TextUtil.SetElementOfArrayCutAtKugiri(TableStr, ".", ref SchemaStrs);
+                AppStartup.Ui.SetElementOfArrayCutAtKugiri(TableStr, ".", ref SchemaStrs);
 
                 j = 0;
                 for (i = 5; i >= 0; i--)
@@ -643,7 +643,7 @@ namespace AlneNix
                 // Splits at the last space outside subqueries, so "(select ...) x" gives the
                 // subquery as the table and "x" as the alias. Text with no space presumably yields
                 // no alias.
-                AppStartup.TextUtil.DivideStrAtKeyStr(" ", FromStr, out TblName, out TblBetuName, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpGetLastPos, TSQLSearchPosOptions.OpExceptSubQuery }, TDivideStrOpt.OpExceptKey);
+                AppStartup.Ui.DivideStrAtKeyStr(" ", FromStr, out TblName, out TblBetuName, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpGetLastPos, TSQLSearchPosOptions.OpExceptSubQuery }, TDivideStrOpt.OpExceptKey);
                 TblName = TblName.Trim();
                 TblBetuName = TblBetuName.Trim();
             }
@@ -654,7 +654,7 @@ namespace AlneNix
             /// </summary>
             public void ReplaseTblBetuName(ref string Str, string SearchStr, string ReplaseStr)
             {
-                AppStartup.TextUtil.ReplaseSearchStr(ref Str, SearchStr, ReplaseStr, true, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch });
+                AppStartup.Ui.ReplaseSearchStr(ref Str, SearchStr, ReplaseStr, true, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch });
             }
 
 
@@ -676,13 +676,13 @@ namespace AlneNix
 
                 FromStr = FromStr.Trim();
 
-                if (!AppStartup.TextUtil.CheckIndMaxMin(new int[] { TableStrs.GetUpperBound(0), Tables.GetUpperBound(0), BetuNames.GetUpperBound(0) }, ref TableStrsMaxInd, false))
+                if (!AppStartup.Ui.CheckIndMaxMin(new int[] { TableStrs.GetUpperBound(0), Tables.GetUpperBound(0), BetuNames.GetUpperBound(0) }, ref TableStrsMaxInd, false))
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(20664));
-                if (!AppStartup.TextUtil.CheckIndMaxMin(new int[] { TableStrs.GetLowerBound(0), Tables.GetLowerBound(0), BetuNames.GetLowerBound(0) }, ref TableStrsMinInd, true))
+                if (!AppStartup.Ui.CheckIndMaxMin(new int[] { TableStrs.GetLowerBound(0), Tables.GetLowerBound(0), BetuNames.GetLowerBound(0) }, ref TableStrsMinInd, true))
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(20665));
 
                 //*** FromStrの文字列を区切り文字配置列に設定する
-                rtnSettedMaxInd = AppStartup.TextUtil.SetElementOfArrayCutAtKugiri(FromStr, ",", ref TableStrs);
+                rtnSettedMaxInd = AppStartup.Ui.SetElementOfArrayCutAtKugiri(FromStr, ",", ref TableStrs);
                 //***区切り文字配置列の値を順次、テーブル名、テーブル内名に変換する
                 for (i = TableStrsMinInd; i < TableStrsMinInd + rtnSettedMaxInd; i++)
                     DivideFromStr(TableStrs[i], out Tables[i], out BetuNames[i]);
@@ -707,12 +707,12 @@ namespace AlneNix
 
                 BetweenSelectAndFieldStr = "";
 
-                if (!AppStartup.TextUtil.CheckIndMaxMin(new int[] { FieldStrs.GetUpperBound(0), Fields.GetUpperBound(0), BetuNames.GetUpperBound(0), CorrectFields.GetUpperBound(0), TableBetuNames.GetUpperBound(0) }, ref TableStrsMaxInd, false))
+                if (!AppStartup.Ui.CheckIndMaxMin(new int[] { FieldStrs.GetUpperBound(0), Fields.GetUpperBound(0), BetuNames.GetUpperBound(0), CorrectFields.GetUpperBound(0), TableBetuNames.GetUpperBound(0) }, ref TableStrsMaxInd, false))
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(20664));
-                if (!AppStartup.TextUtil.CheckIndMaxMin(new int[] { FieldStrs.GetLowerBound(0), Fields.GetLowerBound(0), BetuNames.GetLowerBound(0), CorrectFields.GetLowerBound(0), TableBetuNames.GetLowerBound(0) }, ref TableStrsMinInd, true))
+                if (!AppStartup.Ui.CheckIndMaxMin(new int[] { FieldStrs.GetLowerBound(0), Fields.GetLowerBound(0), BetuNames.GetLowerBound(0), CorrectFields.GetLowerBound(0), TableBetuNames.GetLowerBound(0) }, ref TableStrsMinInd, true))
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(20665));
 
-                rtnSettedMaxInd = AppStartup.TextUtil.SetElementOfArrayCutAtKugiri(SelectStr, ",", ref FieldStrs);
+                rtnSettedMaxInd = AppStartup.Ui.SetElementOfArrayCutAtKugiri(SelectStr, ",", ref FieldStrs);
                 for (i = TableStrsMinInd; i <= TableStrsMinInd + rtnSettedMaxInd - 1; i++)
                 {
                     if (i == TableStrsMinInd)
@@ -735,7 +735,7 @@ namespace AlneNix
                 string[] tmpStrs = new string[9];
 
                 rtnStr = "";
-                AppStartup.TextUtil.SetElementOfArrayCutAtKugiri(RefStrs, " ", ref tmpStrs);
+                AppStartup.Ui.SetElementOfArrayCutAtKugiri(RefStrs, " ", ref tmpStrs);
 
                 int dStart, dEnd;
                 if (tmpStrs[0].ToUpper() == "Distinct".ToUpper() || tmpStrs[0].ToUpper() == "All".ToUpper())
@@ -760,14 +760,14 @@ namespace AlneNix
                 else
                     return rtnStr;
 
-                rtnStr = AppStartup.TextUtil.ArrayStrToStr(tmpStrs, " ", 0, dStart);
-                RefStrs = AppStartup.TextUtil.ArrayStrToStr(tmpStrs, " ", dEnd, 8);
+                rtnStr = AppStartup.Ui.ArrayStrToStr(tmpStrs, " ", 0, dStart);
+                RefStrs = AppStartup.Ui.ArrayStrToStr(tmpStrs, " ", dEnd, 8);
                 return rtnStr;
             }
 
             public void DivideFieldStr(string FieldStr, out string TblFieldName, out string FieldName, out string BetuFieldName, out string TgtFieldName, out string TableBetuName)
             {
-                AppStartup.TextUtil.DivideFieldStr(FieldStr, out TblFieldName, out FieldName, out BetuFieldName, out TgtFieldName, out TableBetuName);
+                AppStartup.Ui.DivideFieldStr(FieldStr, out TblFieldName, out FieldName, out BetuFieldName, out TgtFieldName, out TableBetuName);
             }
 
             /// <summary>
@@ -787,14 +787,14 @@ namespace AlneNix
                 if (WhereStr.isNull())
                     return;
 
-                PosOfAnd = AppStartup.TextUtil.SQLAraaySearchPos(new string[] { cAnd, cOr }, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, true, ref preSerchStr);
+                PosOfAnd = AppStartup.Ui.SQLAraaySearchPos(new string[] { cAnd, cOr }, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, true, ref preSerchStr);
 
                 // The AND inside "x BETWEEN a AND b" belongs to BETWEEN, so when BETWEEN comes
                 // before the first AND or OR, the search skips to the next one. Despite its name,
                 // PosOfOr holds the BETWEEN position.
-                PosOfOr = AppStartup.TextUtil.SQLSearchPos(cBetween, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko });
+                PosOfOr = AppStartup.Ui.SQLSearchPos(cBetween, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko });
                 if (0 <= PosOfOr && PosOfOr < PosOfAnd)
-                    PosOfAnd = AppStartup.TextUtil.SQLAraaySearchPos(new string[] { cAnd, cOr }, WhereStr, PosOfAnd + 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, true, ref preSerchStr);
+                    PosOfAnd = AppStartup.Ui.SQLAraaySearchPos(new string[] { cAnd, cOr }, WhereStr, PosOfAnd + 1, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, true, ref preSerchStr);
 
                 //*** And,Orが検出されないときの設定指定
                 if (0 <= PosOfAnd)
@@ -804,7 +804,7 @@ namespace AlneNix
 
                 string CheckStr1 = TextExtensions.SubstringPos(WhereStr, 0, PredicateEndPos - 1).Trim();
                 //*** <> != = < <= > >= などの位置でIsAndで検出された位置を探す
-                PredicateActualEndPos = AppStartup.TextUtil.PosTyousei(AppStartup.TextUtil.SQLSearchPos(CheckStr1, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch }) + CheckStr1.Length - 1, 0, WhereStr.Length);
+                PredicateActualEndPos = AppStartup.Ui.PosTyousei(AppStartup.Ui.SQLSearchPos(CheckStr1, WhereStr, 0, new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch }) + CheckStr1.Length - 1, 0, WhereStr.Length);
 
                 //*** Where文の第１述語の分割
                 PredicateStr = TextExtensions.SubstringPos(WhereStr, 0, PredicateActualEndPos);

@@ -12,11 +12,17 @@ namespace AlneNix
         /// </summary>
         public partial class QueryBase
         {
+            protected DdlBuilder SQL;
+            protected string _queryStr;
+            protected DataContext _teigi;
+            protected string keyword;
+            protected TSQLQueryType? cachedQueryType;
+
             /// <summary>
             /// Stores the owning builder and raw text, then attaches the schema; subclasses that
             /// override SetTeigi run here before their own fields are set.
             /// </summary>
-            public QueryBase(DdlBuilder Sql, string querystr, DataContext teigi)
+            public QueryBase(DdlBuilder Sql, string querystr, DataContext teigi = null)
             {
                 SQL = Sql;
                 _queryStr = querystr;
@@ -123,6 +129,7 @@ namespace AlneNix
             private string setOperatorsText;
             private string orderByText;
             private string tailText;
+            private AppUtilities sqlUtil = AppStartup.Ui;
 
             /// <summary>
             /// Analysis runs in the constructor, so the clause objects are filled as soon as the

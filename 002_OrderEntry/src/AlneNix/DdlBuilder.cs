@@ -208,6 +208,11 @@ namespace AlneNix
             return this.MojiIns(str, false);
         }
 
+        public string QuoteValue(string str)
+        {
+            return this.MojiIns(str);
+        }
+
         /// <summary>
         /// With no connection info, the result is an empty string, not a quoted literal. Embedded
         /// quotes are doubled only when the global setting asks for it.

@@ -557,10 +557,10 @@ namespace AlneNix
         public void Clear()
         {
             Code = "";
-            // The department default comes from AppStartup.AccountCodes at the moment Clear runs.
+            // The department default comes from AppStartup.Network at the moment Clear runs.
             // That value must be loaded first, and clearing before startup finishes gives whatever
             // it held then.
-            Bumo = AppStartup.AccountCodes.DefaultBumo;
+            Bumo = AppStartup.Network.DefaultBumo;
             Zaik = 0;
             StZaik = 0;
             Furyou = 0;
@@ -1751,7 +1751,7 @@ namespace AlneNix
 		{
 			// Genka defaults to the same startup department code as MonthlyStockBalance.Bumo. It
 			// has the same ordering rule: clear only after AppStartup has set it.
-			Genka=AppStartup.AccountCodes.DefaultBumo;
+			Genka=AppStartup.Network.DefaultBumo;
 			Zenzan=0;
 			ZenzanGaku=0;
 			Harai=0;

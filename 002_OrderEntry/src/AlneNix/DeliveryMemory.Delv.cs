@@ -209,7 +209,7 @@ namespace AlneNix
             }
             // Positions the first match for the key; NextDelvMemory1 then steps through the rest
             // using the caller's counter.
-            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index1.GetList(mCurrentKey1)[0])];
+            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index1.GetList(mCurrentKey1)[0])];
             Rc = DDelvRc;
             return NextDelvMemory1;
 
@@ -226,7 +226,7 @@ namespace AlneNix
             if (mCurrent1 < Index1.GetList(mCurrentKey1).Count - 1)
             {
                 mCurrent1++;
-                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index1.GetList(mCurrentKey1)[mCurrent1])];
+                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index1.GetList(mCurrentKey1)[mCurrent1])];
                 Rc = DDelvRc;
             }
             else
@@ -251,7 +251,7 @@ namespace AlneNix
                 Rc = new WorkOrderItem();
                 return false;
             }
-            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index2.GetList(mCurrentKey2)[0])];
+            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index2.GetList(mCurrentKey2)[0])];
             Rc = DDelvRc;
             return NextDelvMemory2;
         }
@@ -263,7 +263,7 @@ namespace AlneNix
             if (mCurrent2 < Index2.GetList(mCurrentKey2).Count - 1)
             {
                 mCurrent2++;
-                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index2.GetList(mCurrentKey2)[mCurrent2])];
+                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index2.GetList(mCurrentKey2)[mCurrent2])];
                 Rc = DDelvRc;
             }
             else
@@ -291,7 +291,7 @@ namespace AlneNix
                 Rc = new WorkOrderItem();
                 return 0;
             }
-            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index4.GetList(mCurrentKey4)[0])];
+            var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index4.GetList(mCurrentKey4)[0])];
             Rc = DDelvRc;
             return Index4.GetList(mCurrentKey4).Count;
         }
@@ -303,7 +303,7 @@ namespace AlneNix
             if (mCurrent4 < Index4.GetList(mCurrentKey4).Count - 1)
             {
                 mCurrent4++;
-                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.TextUtil.ConvI(Index4.GetList(mCurrentKey4)[mCurrent4])];
+                var DDelvRc = (WorkOrderItem)AllRcList[AppStartup.Ui.ConvI(Index4.GetList(mCurrentKey4)[mCurrent4])];
                 Rc = DDelvRc;
             }
             else

@@ -27,7 +27,7 @@ namespace AlneNix {
 
             // Together with IraiEda this forms the unique primary key. Both are required and not
             // null.
-            SOrder.SetField(MessageTranslator.TransMsg(42587), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082), null, null);
+            SOrder.SetField(MessageTranslator.TransMsg(42587), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082), null, null);
             IraiEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(42588), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, "");
 
             Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
@@ -40,7 +40,7 @@ namespace AlneNix {
             CHDate.SetField(MessageTranslator.TransMsg(43181), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
             CNDate.SetField(MessageTranslator.TransMsg(43182), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, tFieldTp: TFieldTp.tpChkCode, memo: MessageTranslator.TransMsg(1103));
+            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tFieldTp: TFieldTp.tpChkCode, memo: MessageTranslator.TransMsg(1103));
             Opt.SetFieldFromField(Teigi.FieldMaster.StrCode, MessageTranslator.TransMsg(3384), TFieldKind.StrCode, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
 
             // The check expression allows only 0, 1 or 2. Null is still allowed because the column

@@ -13,24 +13,24 @@ public class KindTable: TransactionTable{
 	public override void setFieldAll(){
 		// Call the base first so its fields are set up before the kinds below are added.
 		base.setFieldAll();
-		StrCode.SetField(MessageTranslator.TransMsg(2247),TFieldKind.StrCode, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 32,null,ImeMode.Off,"","","","",null,null);
+		StrCode.SetField(MessageTranslator.TransMsg(2247),TFieldKind.StrCode, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 32,null,ImeMode.Off,"","","","",null,null);
 		// The lookup target is written as "table(column)" and is built from the head table and its
 		// Code column. Changing a column name in Teigi.Head changes this reference as well.
-		HeadCode.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.Unknown, Constants.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.HeadTbl + "(" + Teigi.Head.Code.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"","","","",null,"");
+		HeadCode.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.Unknown, IdSource.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.HeadTbl + "(" + Teigi.Head.Code.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"","","","",null,"");
 
 		// Items are checked against two columns together, Code and Bumo, so the reference lists
 		// both inside the parentheses.
-		ItemCode.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.Unknown, Constants.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.ItemTbl + "(" + Teigi.Item.Code.Name + "," + Teigi.Item.Bumo.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
+		ItemCode.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.Unknown, IdSource.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.ItemTbl + "(" + Teigi.Item.Code.Name + "," + Teigi.Item.Bumo.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 
 		// Unlike the other code references, this one uses tpChkCode instead of tpChkCodeKeyField
 		// and has a default value.
-		Bumo.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1916), TFieldKind.StrBumo, TFieldType.Unknown, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "",AppStartup.SectTbl + "(" + Teigi.Sect.Bumo.Name + ")",TFieldTp.tpChkCode, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
+		Bumo.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(1916), TFieldKind.StrBumo, TFieldType.Unknown, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "",AppStartup.SectTbl + "(" + Teigi.Sect.Bumo.Name + ")",TFieldTp.tpChkCode, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 
-		// Customer codes take Constants.BumoLen as their length, not Constants.CodeLen.
-		Cust.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(3316), TFieldKind.StrCode, TFieldType.Unknown, Constants.BumoLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.CustTbl + "(" + Teigi.Cust.Cust.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
+		// Customer codes take IdSource.BumoLen as their length, not IdSource.CodeLen.
+		Cust.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(3316), TFieldKind.StrCode, TFieldType.Unknown, IdSource.BumoLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "",AppStartup.CustTbl + "(" + Teigi.Cust.Cust.Name + ")",TFieldTp.tpChkCodeKeyField, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 
 		// This is a key field without a lookup reference, shown at a width of 6.
-		Curre.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.Unknown, Constants.CurreLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpKeyField, 6,null,ImeMode.Off,"",null,null,"",null,"");
+		Curre.SetFieldFromField(Teigi.FieldMaster.StrCode,MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.Unknown, IdSource.CurreLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpKeyField, 6,null,ImeMode.Off,"",null,null,"",null,"");
 
 		Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, 64, 0, false, "", TRequired.NullOK, TNotNull.NullNG, "","",TFieldTp.tpNon, 64,null,ImeMode.On,"","","","",null,null);
 
@@ -63,44 +63,44 @@ public class KindTable: TransactionTable{
 
 		// ID cannot be empty on input and cannot be null in storage.
 		ID.SetField(MessageTranslator.TransMsg(31798), TFieldKind.ID, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 4,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(20551),null,null);
-		StrOrder.SetField(MessageTranslator.TransMsg(3226), TFieldKind.StrOrder, TFieldType.String, Constants.OrderLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 32,null,ImeMode.Off,"",null,null,"",null,null);
+		StrOrder.SetField(MessageTranslator.TransMsg(3226), TFieldKind.StrOrder, TFieldType.String, IdSource.OrderLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 32,null,ImeMode.Off,"",null,null,"",null,null);
 		// POrder and Seiban copy from StrOrder, and PEda, Bun, KBan and BEda copy from IntParam.
 		// FieldMaster must already hold those kinds when this method runs.
 		POrder.SetFieldFromField(Teigi.FieldMaster.StrOrder,MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		PEda.SetFieldFromField(Teigi.FieldMaster.IntParam,MessageTranslator.TransMsg(2278), TFieldKind.IntEda, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		Bun.SetFieldFromField(Teigi.FieldMaster.IntParam,MessageTranslator.TransMsg(3255), TFieldKind.IntBun, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		KBan.SetFieldFromField(Teigi.FieldMaster.IntParam,MessageTranslator.TransMsg(31799), TFieldKind.IntKBan, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
-		// Seiban changes the length to Constants.SeibanLen. Every other setting comes from
+		// Seiban changes the length to IdSource.SeibanLen. Every other setting comes from
 		// StrOrder.
-		Seiban.SetFieldFromField(Teigi.FieldMaster.StrOrder,MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.Unknown, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
+		Seiban.SetFieldFromField(Teigi.FieldMaster.StrOrder,MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.Unknown, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		BEda.SetFieldFromField(Teigi.FieldMaster.IntParam,MessageTranslator.TransMsg(12880), TFieldKind.IntEda, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
-		// All decimal kinds use Constants.NumKeta digits. Only their scale constant differs per
+		// All decimal kinds use IdSource.NumKeta digits. Only their scale constant differs per
 		// kind.
-		FloatVol.SetField(MessageTranslator.TransMsg(1176), TFieldKind.FloatVol, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodVol, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpVol, 4,null,ImeMode.Off,"","","","",null,null);
+		FloatVol.SetField(MessageTranslator.TransMsg(1176), TFieldKind.FloatVol, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodVol, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpVol, 4,null,ImeMode.Off,"","","","",null,null);
 		FloatIVol.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(31800), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpIVol, 0,null,ImeMode.NoControl,null,null,null,null,null,"");
-		// FloatSiyou copies FloatVol but replaces the scale with Constants.PeriodSiyou and uses 1
+		// FloatSiyou copies FloatVol but replaces the scale with IdSource.PeriodSiyou and uses 1
 		// as the default.
-		FloatSiyou.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, Constants.PeriodSiyou, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpSiyouKo, 4,null,ImeMode.NoControl,null,null,null,null,null,"");
+		FloatSiyou.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, IdSource.PeriodSiyou, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpSiyouKo, 4,null,ImeMode.NoControl,null,null,null,null,null,"");
 		// Both FloatLead and FloatCurrRate default to 1. The other plain decimal kinds default to
 		// 0.
-		FloatLead.SetField(MessageTranslator.TransMsg(31801), TFieldKind.FloatOiage, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodLead, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpLead, 4,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatLoad.SetField(MessageTranslator.TransMsg(1181), TFieldKind.FloatLoad, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodLoad, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpLoad, 4,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatRitu.SetField(MessageTranslator.TransMsg(2919), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodFuryou, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpFuryou, 4,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatTime.SetField(MessageTranslator.TransMsg(3019), TFieldKind.FloatTime, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpTime, 8,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatCale.SetField(MessageTranslator.TransMsg(31802), TFieldKind.Float, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodCale, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpCale, 4,null,ImeMode.Off,"",null,null,null,null,null);
-		FloatGaku.SetField(MessageTranslator.TransMsg(1179), TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpGaku, 16,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatLead.SetField(MessageTranslator.TransMsg(31801), TFieldKind.FloatOiage, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodLead, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpLead, 4,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatLoad.SetField(MessageTranslator.TransMsg(1181), TFieldKind.FloatLoad, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodLoad, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpLoad, 4,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatRitu.SetField(MessageTranslator.TransMsg(2919), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodFuryou, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpFuryou, 4,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatTime.SetField(MessageTranslator.TransMsg(3019), TFieldKind.FloatTime, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpTime, 8,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatCale.SetField(MessageTranslator.TransMsg(31802), TFieldKind.Float, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodCale, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpCale, 4,null,ImeMode.Off,"",null,null,null,null,null);
+		FloatGaku.SetField(MessageTranslator.TransMsg(1179), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpGaku, 16,null,ImeMode.Off,"",null,null,"",null,null);
 		// FloatTank is the only decimal kind that must be entered and may not be null.
-		FloatTank.SetField(MessageTranslator.TransMsg(1177), TFieldKind.FloatTank, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodTanka, false, 0, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpTank, 12,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatTank.SetField(MessageTranslator.TransMsg(1177), TFieldKind.FloatTank, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodTanka, false, 0, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpTank, 12,null,ImeMode.Off,"",null,null,"",null,null);
 		FloatTax.SetFieldFromField(Teigi.FieldMaster.FloatGaku,MessageTranslator.TransMsg(3286), TFieldKind.FloatTax, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 12,null,ImeMode.NoControl,"",null,null,"",null,"");
 		FloatFGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku,MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpFGaku, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		FloatFTank.SetFieldFromField(Teigi.FieldMaster.FloatTank,MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpFTank, 0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		// FloatFTax copies FloatFGaku, which in turn copies FloatGaku. Its Misettei flags leave
 		// the required and not-null settings unset here.
 		FloatFTax.SetFieldFromField(Teigi.FieldMaster.FloatFGaku,MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "","",TFieldTp.tpNon, 0,null,ImeMode.NoControl,"","","","",null,"");
-		FloatTaxRate.SetField(MessageTranslator.TransMsg(24113), TFieldKind.FloatTaxRate, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodTaxRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpTaxRate, 8,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatCurrRate.SetField(MessageTranslator.TransMsg(5843), TFieldKind.FloatKeisu, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodCurrRate, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 8,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatRate.SetField(MessageTranslator.TransMsg(1182), TFieldKind.FloatKeisu, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 8,null,ImeMode.Off,"",null,null,"",null,null);
-		FloatKanzan.SetField(MessageTranslator.TransMsg(1180), TFieldKind.FloatKeisu, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodKanzan, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpKanzan, 16,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatTaxRate.SetField(MessageTranslator.TransMsg(24113), TFieldKind.FloatTaxRate, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodTaxRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpTaxRate, 8,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatCurrRate.SetField(MessageTranslator.TransMsg(5843), TFieldKind.FloatKeisu, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodCurrRate, false, 1, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 8,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatRate.SetField(MessageTranslator.TransMsg(1182), TFieldKind.FloatKeisu, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 8,null,ImeMode.Off,"",null,null,"",null,null);
+		FloatKanzan.SetField(MessageTranslator.TransMsg(1180), TFieldKind.FloatKeisu, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodKanzan, false, 0, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpKanzan, 16,null,ImeMode.Off,"",null,null,"",null,null);
 		// UserID is a 40-character string. The "all" argument appears only on this field, and
 		// ContentTable copies this definition for its own UserID.
 		UserID.SetField("UserID", TFieldKind.Str, TFieldType.String, 40, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "","",TFieldTp.tpNon, 10,null,ImeMode.NoControl,"","all",null,"",null,null);
@@ -207,7 +207,7 @@ public class ContentTable: TransactionTable{
 		StrVal.SetField(MessageTranslator.TransMsg(11243), TFieldKind.UnKind, TFieldType.String, 250, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "","",TFieldTp.tpNon, 10,null,ImeMode.NoControl,"",null,null,"",null,null);
 		// FloatVal is kept at 2 decimal places. FloatVal and IntVal default to 0 and are stored as
 		// not-null, so a row that has only a string value still carries 0 in these columns.
-		FloatVal.SetField(MessageTranslator.TransMsg(11244), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 2, false, 0m, TRequired.NullOK, TNotNull.NullNG, "","",TFieldTp.tpNon, 10,null,ImeMode.NoControl,"",null,null,"",null,null);
+		FloatVal.SetField(MessageTranslator.TransMsg(11244), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 2, false, 0m, TRequired.NullOK, TNotNull.NullNG, "","",TFieldTp.tpNon, 10,null,ImeMode.NoControl,"",null,null,"",null,null);
 		IntVal.SetField(MessageTranslator.TransMsg(11245), TFieldKind.UnKind, TFieldType.Int, 4, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "","",TFieldTp.tpNon, 10,null,ImeMode.NoControl,"",null,null,"",null,null);
 		// TextVal is a Memo field of up to 3000 characters for values longer than the 250 that
 		// StrVal allows.

@@ -315,12 +315,12 @@ namespace AlneNix
 						{
 							if (line.Length == 0)
 							{
-								line.Append(AppStartup.TextUtil.ConvS(row[column.ColumnName], false));
+								line.Append(AppStartup.Ui.ConvS(row[column.ColumnName], false));
 							}
 							else
 							{
 								line.Append(DelmitorChar);
-								line.Append(AppStartup.TextUtil.ConvS(row[column.ColumnName], false));
+								line.Append(AppStartup.Ui.ConvS(row[column.ColumnName], false));
 							}
 						}
 						text.AppendLine(line.ToString());
@@ -353,12 +353,12 @@ namespace AlneNix
 							if (line.Length == 0)
 							{
 								// The whole cell object is passed to ConvS, not the cell's value.
-								line.Append(AppStartup.TextUtil.ConvS(row.Cells[column.Name], false));
+								line.Append(AppStartup.Ui.ConvS(row.Cells[column.Name], false));
 							}
 							else
 							{
 								line.Append(DelmitorChar);
-								line.Append(AppStartup.TextUtil.ConvS(row.Cells[column.Name], false));
+								line.Append(AppStartup.Ui.ConvS(row.Cells[column.Name], false));
 							}
 						}
 						text.AppendLine(line.ToString());

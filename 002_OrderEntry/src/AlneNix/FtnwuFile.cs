@@ -75,7 +75,7 @@ namespace AlneNix {
                             TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                             null, null, "", null, "");
       WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065) /* "作業コード" */, TFieldKind.UnKind,
-                              TFieldType.Unknown, Constants.WCodeLen, 0, false, "NONE",
+                              TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE",
                               TRequired.NullOK, TNotNull.NullNG, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                               null, null, MessageTranslator.TransMsg(13777) /* "=ノーティーチ作業" */, null, "");
@@ -100,12 +100,12 @@ namespace AlneNix {
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               "", "", "", null, "");
       BumoName.SetField(MessageTranslator.TransMsg(3225) /* "工程名称" */, TFieldKind.UnKind,
-                            TFieldType.String, Constants.CompLen, 0, false, null,
+                            TFieldType.String, IdSource.CompLen, 0, false, null,
                             TRequired.NullOK, TNotNull.NullOK, "", "",
                             TFieldTp.tpNon, 0, null, ImeMode.Off, "", "",
                             "", MessageTranslator.TransMsg(899) /* "文字列" */, null, null);
       VendorName.SetField(MessageTranslator.TransMsg(13969) /* "委託先名称" */, TFieldKind.UnKind,
-                          TFieldType.String, Constants.CompLen, 0, false, null,
+                          TFieldType.String, IdSource.CompLen, 0, false, null,
                           TRequired.NullOK, TNotNull.NullOK, "", "",
                           TFieldTp.tpNon, 0, null, ImeMode.On, "", "",
                           "", "", null, null);
@@ -115,7 +115,7 @@ namespace AlneNix {
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                               null, null, "", null, "");
       KoName.SetField(MessageTranslator.TransMsg(18259) /* "子品名" */, TFieldKind.UnKind,
-                            TFieldType.String, Constants.NameLen, 0, false, null,
+                            TFieldType.String, IdSource.NameLen, 0, false, null,
                             TRequired.NullOK, TNotNull.NullOK, "", "",
                             TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "",
                             MessageTranslator.TransMsg(899) /* "文字列" */, null, null);
@@ -251,7 +251,7 @@ namespace AlneNix {
               "union\r\n" +
                "select 2 as KBAN,\r\n" +
                " k.PORDER,k.PEDA,k.OYACODE,k.BUMO, k.WCODE,N'' as VENDOR,\r\n" +
-               " (case when k.DOSEIBAN=0 then " + DbFunctions.MojiIns_Cast("FMRP") + " else " + DbFunctions.MojiIns_Cast("Mihikiate") + " end) as SEIBAN,\r\n"+
+               " (case when k.DOSEIBAN=0 then " + Database.MojiIns_Cast("FMRP") + " else " + Database.MojiIns_Cast("Mihikiate") + " end) as SEIBAN,\r\n"+
                " k.BEDA,N''  as NAME,\r\n" +
                " N'' as BUMONAME,N'' as VENDORNAME,k.CODE as KCODE,hk.NAME as KONAME,\r\n" +
                " k.NDATE,k.KVOL,null as KVOL0,null as HVOL,k.TJITU,\r\n" +
@@ -259,7 +259,7 @@ namespace AlneNix {
                " k.DOSEIBAN,k.DORIREKIKO,0 as DORIREKIOYA,0 as LINKSLIP,k.DOFUKUSUU,k.HID\r\n" +
                "from " + AppStartup.HikiTbl + " k\r\n" +
                " left join " + AppStartup.HeadTbl + " hk on k.CODE=hk.CODE\r\n" +
-               "where " + DbFunctions.IsNull("k.IPORDER", false);
+               "where " + Database.IsNull("k.IPORDER", false);
       }
     }
   }
@@ -298,7 +298,7 @@ namespace AlneNix {
         // The WITH clause built by MakeWithKuTreeSeib must come first, because a common table
         // expression has to precede the SELECT that uses it. The line break keeps the two
         // statements apart.
-        return DbFunctions.MakeWithKuTreeSeib("", "", "", true) + "\r\n" +
+        return Database.MakeWithKuTreeSeib("", "", "", true) + "\r\n" +
                "select m.* ,tree,saiki.lvl,saiki.usingseib,saiki.usingbeda,saiki.usingvol \r\n" +
                "from (" + base.ViewSelect + ") m,saiki\r\n" +
                "where m.PORDER=saiki.koip and m.PEDA=saiki.koed";
@@ -369,10 +369,10 @@ namespace AlneNix {
                         TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                         null, null, MessageTranslator.TransMsg(31960) /* "直送の場合，移動先工程（次工程）：" */ + AppGlobals.NextBumoMsg + MessageTranslator.TransMsg(13897) /* "を入力する" */, null, "");
 
-      // This adds one completion-quantity column for each index from 1 to Constants.Maxb, named
+      // This adds one completion-quantity column for each index from 1 to IdSource.Maxb, named
       // PV1, PV2 and so on, with a one-based suffix. With Maxb = 3, the columns are PV1, PV2 and
       // PV3.
-      for (int i = 1; i <= Constants.Maxb; i++) {
+      for (int i = 1; i <= IdSource.Maxb; i++) {
         FieldDef em = new FieldDef();
         em.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(1176) /* "完成数" */ + i.ToString(), TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,

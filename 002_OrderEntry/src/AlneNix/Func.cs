@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using TxDef;
-using TxLocate;
 
 namespace AlneNix
 {

@@ -1833,7 +1833,7 @@ namespace AlneNix {
 					// The count leaves out the DEFAULTTKENGEN and MYROLENAME entries and the
 					// purchased-option row. Only user-defined or default roles decide whether the
 					// defaults are rebuilt.
-					cnt = RL.GetInt("select count(*) from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLENAME")) + " and " + AppStartup.SqlLiterals.NotEqOrNull("STRVAL", ledgerDb.QuoteValue("KounyuuOpt".ToUpper())));
+					cnt = RL.GetInt("select count(*) from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLENAME")) + " and " + AppStartup.LedgerDb.NotEqOrNull("STRVAL", ledgerDb.QuoteValue("KounyuuOpt".ToUpper())));
 
 					// With no stored roles, the default role set is built in memory. This branch
 					// does not write it to the table.
@@ -1926,7 +1926,7 @@ namespace AlneNix {
 			if (rc12.GetSQL("Select m.*,(case when STRVAL=" + ledgerDb.QuoteValue("SiyouOpt")
 				+ " then 9999 when STRVAL=" + ledgerDb.QuoteValue("KounyuuOpt")
 				+ " then 10000 else " + ledgerDb.SQL.StrToInt("ENTRY") + " end) as ENT from " + AppStartup.MngeTbl + " m where m.SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper())
-				+ " and " + AppStartup.SqlLiterals.NotEqOrNull("m.ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.SqlLiterals.NotEqOrNull("m.ENTRY", ledgerDb.QuoteValue("MYROLENAME")) + " and m.STRVAL<>" + ledgerDb.QuoteValue("KounyuuOpt") + " order by ENT")) {
+				+ " and " + AppStartup.LedgerDb.NotEqOrNull("m.ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("m.ENTRY", ledgerDb.QuoteValue("MYROLENAME")) + " and m.STRVAL<>" + ledgerDb.QuoteValue("KounyuuOpt") + " order by ENT")) {
 				do {
 					rr = rc12.All;
 					Role roMngeRole = new Role();
@@ -2042,7 +2042,7 @@ namespace AlneNix {
 			// The delete removes every numbered role row, keeping only the default, my-role and
 			// purchased-option rows, and then rewrites all roles, including option roles.
 			AppStartup.ReportDb.GetInt("delete from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper())
-				+ " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLENAME"))
+				+ " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLENAME"))
 				+ " and STRVAL<>" + ledgerDb.QuoteValue("KounyuuOpt"));
 
 			for (int i = 0; i < AllRoleList.Count; i++) {
@@ -2058,7 +2058,7 @@ namespace AlneNix {
 			try {
 				// The next entry number is MAX + 1 over numeric entries. This excludes
 				// DEFAULTTKENGEN and MYROLE, while other queries exclude MYROLENAME.
-				int entryNo = AppStartup.ReportDb.GetInt("Select MAX(" + ledgerDb.SQL.StrToInt("ENTRY") + ") from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.SqlLiterals.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLE")));
+				int entryNo = AppStartup.ReportDb.GetInt("Select MAX(" + ledgerDb.SQL.StrToInt("ENTRY") + ") from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLE")));
 				entryNo = entryNo + 1;
 				AllRoleList[pos].WriteRole(entryNo);
 			}

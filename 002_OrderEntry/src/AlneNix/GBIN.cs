@@ -20,7 +20,7 @@ namespace AlneNix
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null);
             // The tpOneSpc setting is kept distinct from a plain code, so handling of the blank
             // value depends on it.
-            CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.StrCode, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpOneSpc
+            CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.StrCode, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpOneSpc
                 , 0, null
                 , System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null);
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""

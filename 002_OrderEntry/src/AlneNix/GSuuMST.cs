@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix
 {
@@ -20,7 +19,7 @@ namespace AlneNix
             // only field in the primary key below.
             CID.SetField("CID", TFieldKind.UnKind, TFieldType.Long, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
-            EndItem.SetField(MessageTranslator.TransMsg(44454), TFieldKind.StrItem, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            EndItem.SetField(MessageTranslator.TransMsg(44454), TFieldKind.StrItem, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
         }
 
         /// <summary>
@@ -79,8 +78,8 @@ namespace AlneNix
             LogId.SetField("LID", TFieldKind.ID, TFieldType.AutoIncLong, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551), null, null);
             // OrgDate is NullNG both for entry and in storage, so every history row must carry a
             // date value.
-            OrgDate.SetField(MessageTranslator.TransMsg(44627), TFieldKind.FloatTimeStamp, TFieldType.String, Constants.NumKeta, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpTeis, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(33186), null, null);
-            RevNum.SetField(MessageTranslator.TransMsg(44460), TFieldKind.Str, TFieldType.String, Constants.ZubanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", null, null, "", null);
+            OrgDate.SetField(MessageTranslator.TransMsg(44627), TFieldKind.FloatTimeStamp, TFieldType.String, IdSource.NumKeta, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpTeis, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(33186), null, null);
+            RevNum.SetField(MessageTranslator.TransMsg(44460), TFieldKind.Str, TFieldType.String, IdSource.ZubanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", null, null, "", null);
             CID.SetField("CID", TFieldKind.UnKind, TFieldType.Long, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
         }
 
@@ -230,7 +229,7 @@ namespace AlneNix
         {
             base.setFieldAll();
 
-            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // POrder, ProductionBranch and fromPS copy their type and length from shared
             // definitions, which is why TFieldType.Unknown and a size of 0 are passed.
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
@@ -239,14 +238,14 @@ namespace AlneNix
 
             Segment.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970), null, null);
             fromPS.SetFieldFromField(Teigi.TempFieldDefs.fromPS, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(15189), null, "");
-            Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // TanaZen and ZaikTana both take their definition from the same stock quantity field
             // and differ only in caption and flags. TanaZen's true flag differs from ZaikTana's
             // false.
             TanaZen.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(17545), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(17546), null, "");
             ZaikTana.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(11440), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31978), null, "");
 
-            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             SubBranch.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             EResult.SetField(MessageTranslator.TransMsg(17642), TFieldKind.UnKind, TFieldType.String, 2000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", MessageTranslator.TransMsg(17643), null, null);
             // ZStatus accepts only the three choices 0, 1 and 2. It defaults to 0 and may not be
@@ -439,9 +438,9 @@ namespace AlneNix
             base.setFieldAll();
 
             //●●●●●●●●「入力日時」項目作成
-            InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.FloatTimeStamp, TFieldType.Decimal, Constants.NumKeta, 0, true , 0, TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpTeis, 10, null, ImeMode.NoControl, "", "all", "", MessageTranslator.TransMsg(13748), null , null );
+            InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.FloatTimeStamp, TFieldType.Decimal, IdSource.NumKeta, 0, true , 0, TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpTeis, 10, null, ImeMode.NoControl, "", "all", "", MessageTranslator.TransMsg(13748), null , null );
             //●●●●●●●●「入力PC」項目作成
-            InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, true , ""  , TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpNon  , 10, null, System.Windows.Forms.ImeMode.NoControl, "", "all", "", "", null , null );
+            InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, true , ""  , TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpNon  , 10, null, System.Windows.Forms.ImeMode.NoControl, "", "all", "", "", null , null );
 
         }
 
@@ -514,9 +513,9 @@ namespace AlneNix
             UserID.SetFieldFromField(Teigi.FieldMaster.UserID, MessageTranslator.TransMsg(24780), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.NullNG, "" , "" , TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "" , "", "", null, "");
 
             //●●●●●●●●「入力日時」項目作成
-            InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.FloatTimeStamp, TFieldType.Decimal, Constants.NumKeta, 0, true , 0, TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpTeis, 10, null, ImeMode.NoControl, "", "all", "", MessageTranslator.TransMsg(13748), null , null );
+            InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.FloatTimeStamp, TFieldType.Decimal, IdSource.NumKeta, 0, true , 0, TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpTeis, 10, null, ImeMode.NoControl, "", "all", "", MessageTranslator.TransMsg(13748), null , null );
             //●●●●●●●●「入力PC」項目作成
-            InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, true , ""  , TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpNon  , 10, null, System.Windows.Forms.ImeMode.NoControl, "", "all", "", "", null , null );
+            InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, true , ""  , TRequired.NullOK, TNotNull.NullOK, "", "" , TFieldTp.tpNon  , 10, null, System.Windows.Forms.ImeMode.NoControl, "", "all", "", "", null , null );
 
         }
 
@@ -626,7 +625,7 @@ namespace AlneNix
                 // example, fields A.X and B.Y give "A.X,B.Y". With no fields the result is "".
                 foreach (FieldDef Fld in this._fields.Values)
                 {
-                    Rslt = TextUtil.BetweenAddStr(",", Rslt, TextUtil.BetweenAddStr(".", Fld.TableBetu, Fld.Name));
+                    Rslt = AppStartup.Ui.BetweenAddStr(",", Rslt, AppStartup.Ui.BetweenAddStr(".", Fld.TableBetu, Fld.Name));
                 }
                 
 

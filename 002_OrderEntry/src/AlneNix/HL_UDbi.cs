@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix {
 
@@ -67,9 +66,9 @@ namespace AlneNix {
    ProductionSubNo.SetFieldFromField( SAct.PEda, MessageTranslator.TransMsg( 3311 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null					, null, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
    Division.SetFieldFromField( SAct.Bun, MessageTranslator.TransMsg( 3312 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
    Code.SetFieldFromField( Hiki.Code, MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
-   // The default comes from Constants.DefaultBumo. PickTable uses the same constant for both Moto
+   // The default comes from IdSource.DefaultBumo. PickTable uses the same constant for both Moto
    // and Hokan.
-   Bumo.SetFieldFromField( Hiki.Bumo, MessageTranslator.TransMsg( 3298 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
+   Bumo.SetFieldFromField( Hiki.Bumo, MessageTranslator.TransMsg( 3298 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
    Hokan.SetFieldFromField( Hiki.Hokan, MessageTranslator.TransMsg( 3009 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 9965 ), null, "" );
    AreaKind.SetFieldFromField( SAct.AKubu, MessageTranslator.TransMsg( 3103 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1076 ), null, "" );
    AreaKind2.SetFieldFromField( SAct.AKubu2, MessageTranslator.TransMsg( 3105 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1071 ), null, "" );
@@ -88,7 +87,7 @@ namespace AlneNix {
    // The default "NONE" combined with TNotNull.NullNG means an unset warehouse code is stored as
    // that literal value and not left empty. Filters that test for a missing code have to match
    // "NONE".
-   WCode.SetFieldFromField( Denp.WCode, MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, null, null, "" );
+   WCode.SetFieldFromField( Denp.WCode, MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, null, null, "" );
    iPOrder.SetFieldFromField( Hiki.iPOrder, MessageTranslator.TransMsg( 3299 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIPOrder, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
    // Unlike the other issue-related fields, this column and IssuedDivision are required and not
    // null, with a default of 0, so a row with no issue source stores 0 in them.
@@ -191,12 +190,12 @@ namespace AlneNix {
    // The base fields are set first, before this table's own field definitions.
    base.setFieldAll();
 
-   POrder.SetField( MessageTranslator.TransMsg( 12988 ), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
+   POrder.SetField( MessageTranslator.TransMsg( 12988 ), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
    ProductionSubNo.SetField( MessageTranslator.TransMsg( 2278 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
    Code.SetFieldFromField( FieldMaster.HeadCode, MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
-   Moto.SetField( MessageTranslator.TransMsg( 12984 ), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
-   Hokan.SetField( MessageTranslator.TransMsg( 12986 ), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
-   Seiban.SetField( MessageTranslator.TransMsg( 2277 ), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+   Moto.SetField( MessageTranslator.TransMsg( 12984 ), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
+   Hokan.SetField( MessageTranslator.TransMsg( 12986 ), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
+   Seiban.SetField( MessageTranslator.TransMsg( 2277 ), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
    BranchSubNo.SetField( MessageTranslator.TransMsg( 12880 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
    // These four volume columns inherit from FloatVol but override the type to Decimal. The
    // shipment table leaves the type as Unknown, which keeps the inherited type.

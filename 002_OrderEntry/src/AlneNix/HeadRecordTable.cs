@@ -49,7 +49,7 @@ namespace AlneNix
 			// Always calls ExitEmg before inserting, so Add reaches Addsub only if ExitEmg
 			// returns. AddSumi is the variant without this call.
 			AppStartup.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " THeadData");
-			AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(31791),null,null);
+			AppStartup.Ui.MsgS(MessageTranslator.TransMsg(31791),null,null);
 			return Addsub(rc,true);
 		}
 		//内部利用用途でのみ、
@@ -154,7 +154,7 @@ namespace AlneNix
 			}
 			UserFldInsertStr(LogSW,dt);
 		}
-		public bool Insert(THeadRc rc,TRNLib.TDMode Kubu=TRNLib.TDMode.err , bool DoWriteLog=true , bool IsLogTbl=false) {
+		public bool Insert(THeadRc rc,TDMode Kubu=TDMode.err , bool DoWriteLog=true , bool IsLogTbl=false) {
 			string MKUBU = "";
 			if(IsLogTbl){
 				MKUBU = MakeDModeStr(Kubu);
@@ -162,19 +162,19 @@ namespace AlneNix
 			// With IsLogTbl false, MKUBU stays empty and the row goes to the header table. Logging
 			// is skipped when Kubu is err.
 			int i=DbControl.ExeSQLNoCheck(InsertStr(rc,MKUBU,this.tName,LL_DBLib.TodayInputDate()));
-			if(Kubu != TRNLib.TDMode.err && DoWriteLog){
+			if(Kubu != TDMode.err && DoWriteLog){
 				this.InsertLogATrn(rc,rc,Kubu);
 			}
 			return 1 <= i;
 		}
 		//ログ書き込み用途でのみ、 別テーブルに対して編集してる場合には、考慮が当然必要 wkTrnFuncModi()
-		public bool InsertLogATrn(THeadRc orgrc,THeadRc newrc,TRNLib.TDMode mode=TRNLib.TDMode.err,bool InDelAct = false){
+		public bool InsertLogATrn(THeadRc orgrc,THeadRc newrc,TDMode mode=TDMode.err,bool InDelAct = false){
 			bool rt = true;
 			if(AppStartup.Network.DoLogWriteHead==1){
-				if(mode.In(TRNLib.TDMode.Modi,TRNLib.TDMode.New)){
+				if(mode.In(TDMode.Modi,TDMode.New)){
 					// Passes DoWriteLog false so that a log insert never logs itself again.
 					rt = Insert(newrc,mode,false,true);
-				}else if(mode.In(TRNLib.TDMode.Del)){
+				}else if(mode.In(TDMode.Del)){
 					rt = Insert(orgrc,mode,false,true);
 				}
 			}

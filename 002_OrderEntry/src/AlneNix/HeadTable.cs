@@ -21,12 +21,12 @@ namespace AlneNix
             //親クラス
             base.setFieldAll();
 
-            // Primary key field, required and non-null, with length fixed by Constants.CodeLen.
-            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField);
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
-            // Required and non-null, with Constants.DefaultBumo as the default, so a new row
+            // Primary key field, required and non-null, with length fixed by IdSource.CodeLen.
+            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField);
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
+            // Required and non-null, with IdSource.DefaultBumo as the default, so a new row
             // always carries a main department.
-            MainBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904), null, "");
+            MainBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904), null, "");
 
             // The check expression allows exactly the six choice values 0–5. Keep both in step
             // when adding a kind.

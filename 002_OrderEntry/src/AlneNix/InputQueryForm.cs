@@ -731,7 +731,7 @@ namespace AlneNix
             {
                 // Text, check state and selected option are all copied whatever the row's type;
                 // the caller picks the one that applies.
-                ResultAry[0].ResultStr = QueryPart1.Edit0.tBx0.Text;
+                ResultAry[0].ResultStr = QueryPart1.Edit0.EditBox.Text;
 
                 ResultAry[0].Checked = QueryPart1.Check0.Checked;
                 ResultAry[0].SelectedIndex = selectIndex(QueryPart1.RadioPanel);
@@ -739,7 +739,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 1)
             {
-                ResultAry[1].ResultStr = QueryPart2.Edit0.tBx0.Text;
+                ResultAry[1].ResultStr = QueryPart2.Edit0.EditBox.Text;
 
                 ResultAry[1].Checked = QueryPart2.Check0.Checked;
                 ResultAry[1].SelectedIndex = selectIndex(QueryPart2.RadioPanel);
@@ -747,7 +747,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 2)
             {
-                ResultAry[2].ResultStr = QueryPart3.Edit0.tBx0.Text;
+                ResultAry[2].ResultStr = QueryPart3.Edit0.EditBox.Text;
 
                 ResultAry[2].Checked = QueryPart3.Check0.Checked;
                 ResultAry[2].SelectedIndex = selectIndex(QueryPart3.RadioPanel);
@@ -755,7 +755,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 3)
             {
-                ResultAry[3].ResultStr = QueryPart4.Edit0.tBx0.Text;
+                ResultAry[3].ResultStr = QueryPart4.Edit0.EditBox.Text;
 
                 ResultAry[3].Checked = QueryPart4.Check0.Checked;
                 ResultAry[3].SelectedIndex = selectIndex(QueryPart4.RadioPanel);
@@ -763,7 +763,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 4)
             {
-                ResultAry[4].ResultStr = QueryPart5.Edit0.tBx0.Text;
+                ResultAry[4].ResultStr = QueryPart5.Edit0.EditBox.Text;
 
                 ResultAry[4].Checked = QueryPart5.Check0.Checked;
                 ResultAry[4].SelectedIndex = selectIndex(QueryPart5.RadioPanel);
@@ -771,7 +771,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 5)
             {
-                ResultAry[5].ResultStr = QueryPart6.Edit0.tBx0.Text;
+                ResultAry[5].ResultStr = QueryPart6.Edit0.EditBox.Text;
 
                 ResultAry[5].Checked = QueryPart6.Check0.Checked;
                 ResultAry[5].SelectedIndex = selectIndex(QueryPart6.RadioPanel);
@@ -779,7 +779,7 @@ namespace AlneNix
 
             if (ResultAry.Length > 6)
             {
-                ResultAry[6].ResultStr = QueryPart7.Edit0.tBx0.Text;
+                ResultAry[6].ResultStr = QueryPart7.Edit0.EditBox.Text;
 
                 ResultAry[6].Checked = QueryPart7.Check0.Checked;
                 ResultAry[6].SelectedIndex = selectIndex(QueryPart7.RadioPanel);

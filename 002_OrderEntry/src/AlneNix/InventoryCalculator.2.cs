@@ -693,13 +693,6 @@ namespace AlneNix
 
     #region Public内臓関数 LockWithSQLStrその他
 
-    enum TLockTimeOutResult
-    {
-      Success,
-      Timeout,
-      Err,
-    }
-
     TLockTimeOutResult ExecuteLockQuery(DbConnectionSettings cn, string SQLStr, int LockTimeoutMSec, bool DoneMsg = true)
     {
       Func<TDBType, string, int, string> makeSQLFunc = BuildLockSql;
@@ -730,7 +723,7 @@ namespace AlneNix
 
             // In lock-test mode, locking zero rows asks the user, and declining throws.
             if (exeResult == 0 && DoneMsg
-              && Options.LockTestMode && !Utility.MsgDlg(MessageTranslator.TransMsg(35017)
+              && Options.LockTestMode && !Util.MsgDlg(MessageTranslator.TransMsg(35017)
                                                      + "\r\n" + UnderLockWith + "\r\n" + qSQLStr + "\r\n" + MessageTranslator.TransMsg(35010)))
               throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
           }
@@ -871,7 +864,7 @@ namespace AlneNix
             // the new transaction.
             if (DBType == TDBType.OracleType && TableSetting != null) Ddl.TempTable.Drop(TableSetting.tName);
             AppStartup.Err.Clear();
-            base.RBTrans(qTranskey, null);
+            base.RBTrans(qTranskey);
             System.Threading.Thread.Sleep(AppGlobals.LockLocalWaitMSec);
             BeginTrans(qTranskey, true);
             // The lock key is set back to the value captured at entry after the transaction
@@ -931,7 +924,7 @@ namespace AlneNix
                     MessageTranslator.TransMsg(37997) + " : " + AppStartup.LedgerDb._ActTransName + "; " + "\r\n" +
                     MessageTranslator.TransMsg(24780) + " : " + AppGlobals.MyUserID + "; " + "\r\n" +
                     MessageTranslator.TransMsg(43528) + " : " + SQLStr + ";", true);
-        Utility.MsgBox("【LockStopMode】 : " + MessageTranslator.TransMsg(43535) + "; " + "\r\n" +
+        Util.MsgBox("【LockStopMode】 : " + MessageTranslator.TransMsg(43535) + "; " + "\r\n" +
                    MessageTranslator.TransMsg(37997) + " : " + AppStartup.LedgerDb._ActTransName + "; " + "\r\n" +
                    MessageTranslator.TransMsg(24780) + " : " + AppGlobals.MyUserID + ";");
       }
@@ -951,7 +944,7 @@ namespace AlneNix
       // repeated call is harmless.
       if (qLockWithKey == UnderLockWith) return true;
       if (TextExtensions.isNotNull(UnderLockWith) && UnderLockWith != "NoCheck" && Options.LockTestMode
-        && !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
+        && !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
                      + MessageTranslator.TransMsg(35020) + UnderLockWith + "\r\n" + MessageTranslator.TransMsg(35021) + qLockWithKey + "\r\n" + MessageTranslator.TransMsg(35010)))
         throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
       // "NoCheck" is sticky: once it is set, later lock calls keep it and skip the nested-lock
@@ -976,7 +969,7 @@ namespace AlneNix
       string qLockWithKey = "LockWithPrtsAll(" + dCode + ")";
       if (qLockWithKey == UnderLockWith) return true;
       if (TextExtensions.isNotNull(UnderLockWith) && UnderLockWith != "NoCheck" && Options.LockTestMode
-        && !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
+        && !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
                      + MessageTranslator.TransMsg(35020) + UnderLockWith + "\r\n" + MessageTranslator.TransMsg(35021) + qLockWithKey + "\r\n" + MessageTranslator.TransMsg(35010)))
         throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
       if (UnderLockWith != "NoCheck") UnderLockWith = qLockWithKey;
@@ -1005,7 +998,7 @@ namespace AlneNix
       string qLockWithKey = "LockWithInfoAll(" + dCode + ")";
       if (qLockWithKey == UnderLockWith) return true;
       if (TextExtensions.isNotNull(UnderLockWith) && UnderLockWith != "NoCheck" && Options.LockTestMode
-        && !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
+        && !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
                      + MessageTranslator.TransMsg(35020) + UnderLockWith + "\r\n" + MessageTranslator.TransMsg(35021) + qLockWithKey + "\r\n" + MessageTranslator.TransMsg(35010)))
         throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
       if (UnderLockWith != "NoCheck") UnderLockWith = qLockWithKey;
@@ -1033,7 +1026,7 @@ namespace AlneNix
       string qLockWithKey = "LockWithCode(" + dCode + ")";
       if (qLockWithKey == UnderLockWith) return true;
       if (TextExtensions.isNotNull(UnderLockWith) && UnderLockWith != "NoCheck" && Options.LockTestMode
-        && !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
+        && !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
                      + MessageTranslator.TransMsg(35020) + UnderLockWith + "\r\n" + MessageTranslator.TransMsg(35021) + qLockWithKey + "\r\n" + MessageTranslator.TransMsg(35010)))
         throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
       if (UnderLockWith != "NoCheck") UnderLockWith = qLockWithKey;
@@ -1062,7 +1055,7 @@ namespace AlneNix
 
       if (qLockWithKey == UnderLockWith) return true;
       if (TextExtensions.isNotNull(UnderLockWith) && UnderLockWith != "NoCheck" && Options.LockTestMode
-        && !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
+        && !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n"
                      + MessageTranslator.TransMsg(35020) + UnderLockWith + "\r\n" + MessageTranslator.TransMsg(35021) + qLockWithKey + "\r\n" + MessageTranslator.TransMsg(35010)))
         throw new Exception(MessageTranslator.TransMsg(35271) + "\r\n「" + UnderLockWith + MessageTranslator.TransMsg(35016));
       if (UnderLockWith != "NoCheck") UnderLockWith = qLockWithKey;

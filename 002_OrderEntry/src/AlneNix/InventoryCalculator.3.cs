@@ -27,7 +27,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -75,7 +75,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -119,7 +119,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -155,7 +155,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& ! Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& ! Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -208,7 +208,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -256,7 +256,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -299,7 +299,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -346,7 +346,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -389,7 +389,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -442,7 +442,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -462,7 +462,7 @@ namespace AlneNix
 			{
 				// withStr is used only on SQL Server, where it is prefixed to the update. On other
 				// database types it is ignored.
-				if (this.DBType == TDBType.SQLServerType) MaeStr = withStr;
+				if (this.DBType == TDBType.MSSQLType) MaeStr = withStr;
 			}
 			return LockWithRetry(MaeStr
 				+ "update " + AppStartup.HeadTbl + " set INPUTDATE=INPUTDATE " + wstr,
@@ -480,7 +480,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -527,7 +527,7 @@ namespace AlneNix
 
 			// The root code jpd is always added, even if the parts search below finds nothing.
 			retb = (0 <= this.ExeSQLNoInputDate("insert into " + AppStartup.LTmpTbl + " (CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO)"
-			 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.SqlLiterals.MojiIns(jpd)
+			 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.LedgerDb.MojiIns(jpd)
 			 + ")"));
 			if (!retb) AppStartup.Err.Exit(MessageTranslator.TransMsg(35652));
 
@@ -539,10 +539,10 @@ namespace AlneNix
 				do
 				{
 					// A child part is added only when OyakYuukMemory accepts it for jpf.
-					if (AppStartup.SqlLiterals.OyakYuukMemory(jpf, rmr))
+					if (AppStartup.LedgerDb.OyakYuukMemory(jpf, rmr))
 					{
 						retb = (0 <= this.ExeSQLNoInputDate("insert into " + AppStartup.LTmpTbl + " (CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO)"
-						 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.SqlLiterals.MojiIns(rmr.KCode)
+						 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.LedgerDb.MojiIns(rmr.KCode)
 						 + ")"));
 						if (!retb) AppStartup.Err.Exit(MessageTranslator.TransMsg(35652));
 						//既契約の場合は、新規も組み上げる
@@ -552,7 +552,7 @@ namespace AlneNix
 						if (chL.GetChngRc(rmr.KCode, "", jpe, -1, out ChngRc) == 1)
 						{
 							retb = (0 <= this.ExeSQLNoInputDate("insert into " + AppStartup.LTmpTbl + " (CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO)"
-							 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.SqlLiterals.MojiIns(ChngRc.NewCode)
+							 + " (select CODE,DOSEIBAN,DORIREKIOYA,DORIREKIKO from " + AppStartup.HeadTbl + " where CODE=" + AppStartup.LedgerDb.MojiIns(ChngRc.NewCode)
 							 + ")"));
 	                        if (!retb) AppStartup.Err.Exit(MessageTranslator.TransMsg(35652));
 						}
@@ -572,7 +572,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -630,7 +630,7 @@ namespace AlneNix
 					if (TextExtensions.isNotNull(this.UnderLockWith)
 						&& this.UnderLockWith != "NoCheck"
 						&& this.Options.LockTestMode
-						&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+						&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 							+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 							+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 							+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -719,7 +719,7 @@ namespace AlneNix
 			if (TextExtensions.isNotNull(this.UnderLockWith)
 				&& this.UnderLockWith != "NoCheck"
 				&& this.Options.LockTestMode
-				&& !Utility.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
+				&& !Util.MsgDlg(MessageTranslator.TransMsg(35019) + "\r\n" //"ロックの入れ子を使うと、他PCをブロックしてしまいます。\r\n"
 					+ MessageTranslator.TransMsg(35020) + this.UnderLockWith + "\r\n" //"以前使ったロック関数「"+UnderLockWith+"」"
 					+ MessageTranslator.TransMsg(35021) + TestStr + "\r\n" //"今使おうとしている関数「"+TestStr+"」"
 					+ MessageTranslator.TransMsg(35010), //"本当に続けてよろしいですか\r\n"
@@ -762,7 +762,7 @@ namespace AlneNix
 			// "1".
 			if (AppGlobals.Today19S.Length != 9)
 			{
-				AppGlobals.Today19S = Utility.CutYMD8(AppGlobals.Today19S) + "1";
+				AppGlobals.Today19S = Util.CutYMD8(AppGlobals.Today19S) + "1";
 			}
 			// This derives the upper bound that precedes the shift character. For example,
 			// "202401153" becomes "202401152". The mapping is '1'→'z', 'A'→'9' and 'a'→'Z'. Any
@@ -892,7 +892,7 @@ namespace AlneNix
 				{
 					// Slots 10 to 12 become letters: 10+55=65 'A', 11→'B', 12→'C'. This matches
 					// the list built in TodaySet.
-					retS = Utility.ConvS(Convert.ToChar(s + 55)); //A以降
+					retS = Util.ConvS(Convert.ToChar(s + 55)); //A以降
 				}
 			}
 			else
@@ -929,20 +929,20 @@ namespace AlneNix
 				// The list is rebuilt on each call. It holds 1, then one entry for each configured
 				// start (2–9, A–C), and ends with "z" as the upper bound used by Today99Set.
 				AppGlobals.ShiftSetteiList.Clear();
-				AppGlobals.ShiftSetteiList.Add(Utility.ConvS(1));
+				AppGlobals.ShiftSetteiList.Add(Util.ConvS(1));
 
-				if (TextExtensions.isNotNull(Options.Shift2Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(2));
-				if (TextExtensions.isNotNull(Options.Shift3Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(3));
-				if (TextExtensions.isNotNull(Options.Shift4Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(4));
-				if (TextExtensions.isNotNull(Options.Shift5Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(5));
-				if (TextExtensions.isNotNull(Options.Shift6Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(6));
-				if (TextExtensions.isNotNull(Options.Shift7Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(7));
-				if (TextExtensions.isNotNull(Options.Shift8Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(8));
-				if (TextExtensions.isNotNull(Options.Shift9Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(9));
-				if (TextExtensions.isNotNull(Options.Shift10Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(Convert.ToChar(65)));
-				if (TextExtensions.isNotNull(Options.Shift11Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(Convert.ToChar(66)));
-				if (TextExtensions.isNotNull(Options.Shift12Start)) AppGlobals.ShiftSetteiList.Add(Utility.ConvS(Convert.ToChar(67)));
-				AppGlobals.ShiftSetteiList.Add(Utility.ConvS("z"));
+				if (TextExtensions.isNotNull(Options.Shift2Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(2));
+				if (TextExtensions.isNotNull(Options.Shift3Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(3));
+				if (TextExtensions.isNotNull(Options.Shift4Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(4));
+				if (TextExtensions.isNotNull(Options.Shift5Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(5));
+				if (TextExtensions.isNotNull(Options.Shift6Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(6));
+				if (TextExtensions.isNotNull(Options.Shift7Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(7));
+				if (TextExtensions.isNotNull(Options.Shift8Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(8));
+				if (TextExtensions.isNotNull(Options.Shift9Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(9));
+				if (TextExtensions.isNotNull(Options.Shift10Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(Convert.ToChar(65)));
+				if (TextExtensions.isNotNull(Options.Shift11Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(Convert.ToChar(66)));
+				if (TextExtensions.isNotNull(Options.Shift12Start)) AppGlobals.ShiftSetteiList.Add(Util.ConvS(Convert.ToChar(67)));
+				AppGlobals.ShiftSetteiList.Add(Util.ConvS("z"));
 
 				Date = System.DateTime.MinValue;
 				if (TextExtensions.isNull(DStr))
@@ -977,7 +977,7 @@ namespace AlneNix
 					SDef = true;
 				}
 
-				TimeSpan ts = new TimeSpan(Utility.ConvI(tenD), 0, 0, 0);
+				TimeSpan ts = new TimeSpan(Util.ConvI(tenD), 0, 0, 0);
 				System.DateTime dtMin = Date + ts;
 				if (SDef)
 				{
@@ -990,9 +990,9 @@ namespace AlneNix
 
 				// For example, for 2024-01-15 with shift "2": TodayS is "2401152", Today19S is
 				// "202401152" and TodaySr is "24/01/15".
-				AppGlobals.TodayS = Utility.FormatDateTime("yyMMdd", dtMin) + S2;
-				AppGlobals.Today19S = Utility.FormatDateTime("yyyyMMdd", dtMin) + S2;
-				AppGlobals.TodaySr = Utility.FormatDateTime("yy/MM/dd", dtMin);
+				AppGlobals.TodayS = Util.FormatDateTime("yyMMdd", dtMin) + S2;
+				AppGlobals.Today19S = Util.FormatDateTime("yyyyMMdd", dtMin) + S2;
+				AppGlobals.TodaySr = Util.FormatDateTime("yy/MM/dd", dtMin);
 				Today99Set();
 				Options.DefDate = tenD;
 			}
@@ -1011,14 +1011,14 @@ namespace AlneNix
 			int p, ss;
 			// This is the point reached by going back DKaku from TPoint. The result never falls
 			// below it or below SeikRc.SDKaku.
-			int OrderKanriDe = Utility.CaleOiageDenp(TPoint, -DKaku, CN);
-			p = Utility.Large(SeikRc.SDKaku, OrderKanriDe);
+			int OrderKanriDe = Util.CaleOiageDenp(TPoint, -DKaku, CN);
+			p = Util.Large(SeikRc.SDKaku, OrderKanriDe);
 			// The loop moves the point forward to the latest slot from TPoint to Maxb that has a
 			// nonzero PV and whose back-calculated point, with the lead time, is still no later
 			// than that limit.
 			for (ss = TPoint; ss <= AppGlobals.Maxb; ss++)
 			{
-				if ((SeikRc.PV[ss] != 0) && (Utility.CaleOiageDenp(ss, Utility.CalcKouki(Kouki, Kouki2, TaniKouki, SeikRc.PV[ss]), CN) <= OrderKanriDe) && (p < ss))
+				if ((SeikRc.PV[ss] != 0) && (Util.CaleOiageDenp(ss, Util.CalcKouki(Kouki, Kouki2, TaniKouki, SeikRc.PV[ss]), CN) <= OrderKanriDe) && (p < ss))
 				{
 					p = ss;
 				}
@@ -1026,7 +1026,7 @@ namespace AlneNix
 
 			// Final lower bound: the point found is never earlier than TPoint minus the whole lead
 			// time (DKaku+Kouki+Kouki2).
-			OrderKanriDe = Utility.CaleOiageDenp(TPoint, -(DKaku + Kouki + Kouki2), CN);
+			OrderKanriDe = Util.CaleOiageDenp(TPoint, -(DKaku + Kouki + Kouki2), CN);
 			if (p < OrderKanriDe) p = OrderKanriDe;
 			return p;
 		}

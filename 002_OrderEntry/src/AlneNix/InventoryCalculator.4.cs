@@ -13,7 +13,7 @@ namespace AlneNix
 			decimal ATime = 0;
 			decimal VmTime, KounyuuGaku;
 
-			Utility.GetAKubu(Newrc.AKubu, Newrc.AKubu2);
+			Util.GetAKubu(Newrc.AKubu, Newrc.AKubu2);
 
 			KounyuuGaku=0;
 			VmTime=0;
@@ -31,18 +31,18 @@ namespace AlneNix
 			do {
 					// The purchase amount is added to the machine time here, so KounyuuGaku on the
 					// record holds time and purchase cost together.
-					KounyuuVMTime += Utility.Waru((TUAct.VMTime+TUAct.KounyuuGaku) * Newrc.Jitu, TUAct.Jitu0);
-					KounyuuGaku += Utility.Waru(TUAct.KounyuuGaku, TUAct.Jitu0);
-					VmTime += Utility.Waru(TUAct.VMTime * Newrc.Jitu, TUAct.Jitu0);
-					ATime += Utility.Waru(TUAct.ATime * Newrc.Jitu, TUAct.Jitu0);
+					KounyuuVMTime += Util.Waru((TUAct.VMTime+TUAct.KounyuuGaku) * Newrc.Jitu, TUAct.Jitu0);
+					KounyuuGaku += Util.Waru(TUAct.KounyuuGaku, TUAct.Jitu0);
+					VmTime += Util.Waru(TUAct.VMTime * Newrc.Jitu, TUAct.Jitu0);
+					ATime += Util.Waru(TUAct.ATime * Newrc.Jitu, TUAct.Jitu0);
 			}while (TUAct.Next());
 		
 			// VMTime gets the plain time total. The rate-weighted total only reaches the record as
 			// the ratio in Rate.
 			Newrc.VMTime = ATime;
-			Newrc.Rate= Utility.Waru(VmTime, ATime);
+			Newrc.Rate= Util.Waru(VmTime, ATime);
 			// ATime is stored per unit of Newrc.Jitu, while VMTime above stays a total.
-			Newrc.ATime = Utility.Waru(ATime, Newrc.Jitu);
+			Newrc.ATime = Util.Waru(ATime, Newrc.Jitu);
 			Newrc.APrice = KounyuuGaku;
 			Newrc.KounyuuGaku = KounyuuVMTime;
 			Newrc.CRate=1;
@@ -61,7 +61,7 @@ namespace AlneNix
 
 			// SQL Server updates every level in one statement and returns. Other databases read
 			// the levels first and update one item at a time below.
-			if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+			if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 			{
 				if (aUseOddOyak)
 				{

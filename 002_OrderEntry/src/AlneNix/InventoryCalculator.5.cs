@@ -46,9 +46,9 @@ public partial class InventoryCalculator : SqlBuilder
 		ctx.ToDate = Options.TogetuEndDate;
 
 		if (CalcTougetuMode) {
-			ctx.KeyJ = tt.ZaikTbl;
+			ctx.KeyJ = AppStartup.ZaikTbl;
 		} else {
-			ctx.KeyJ = tt.ZOldTbl;
+			ctx.KeyJ = AppStartup.ZOldTbl;
 			// The previous-month table holds several months, so reads carry Y4MMDD and every
 			// update is restricted by ExtraWhere to the prior month's rows.
 			ctx.ColumnPrefix = "Y4MMDD,";
@@ -93,7 +93,7 @@ public partial class InventoryCalculator : SqlBuilder
 		ctx.PriceRows = new ActTable();
 
 		// N_ZaikTableFound is set here but not read again in this method.
-		if (GetInt("Select Count( * ) From " + tt.ZOldTbl + " WHERE Y4MMDD=" + QuoteValue(GetZengetu("", false))) != 0) {
+		if (GetInt("Select Count( * ) From " + AppStartup.ZOldTbl + " WHERE Y4MMDD=" + QuoteValue(GetZengetu("", false))) != 0) {
 			N_ZaikTableFound = true;
 		} else {
 			N_ZaikTableFound = false;
@@ -122,34 +122,34 @@ public partial class InventoryCalculator : SqlBuilder
 
 					// The counter's maximum is the index gap, so a one-day range counts from 0
 					// while the loop still runs once.
-					tt.Counter.Start("Doing...", (FDateEnd - FDateInd), "", true);
-					tt.Log.Write(0, MessageTranslator.TransMsg(22535), true);
-					tt.Log.Write(-1, MessageTranslator.TransMsg(31775) + Util.GetDate(FDateInd), true);
+					AppStartup.Counter.Start("Doing...", (FDateEnd - FDateInd), "", true);
+					AppStartup.Log.Write(0, MessageTranslator.TransMsg(22535), true);
+					AppStartup.Log.Write(-1, MessageTranslator.TransMsg(31775) + Util.GetDate(FDateInd), true);
 					for (; FDateInd <= FDateEnd; FDateInd++){
 						Fdate = Util.GetDate(FDateInd);
-						tt.Counter.Count();
-						tt.Counter.CMsg("Date=" + Fdate);
+						AppStartup.Counter.Count();
+						AppStartup.Counter.CMsg("Date=" + Fdate);
 						// Cancelling returns from inside the try, so the finally block still frees
 						// the record sets, but no commit is made.
-						if (tt.Counter.Canceled) {
+						if (AppStartup.Counter.Canceled) {
 							return;
 						}
 
 						// Parent levels are visited from the highest OYAK value downward, so each
 						// level's prices are settled before the next level down, which may consume
 						// those items, is priced.
-						if (Md.GetSQL("select distinct OYAK from " + tt.HeadTbl + " order by OYAK desc", false, null)) { do {
+						if (Md.GetSQL("select distinct OYAK from " + AppStartup.HeadTbl + " order by OYAK desc", false, null)) { do {
 
 							ctx.HikiCount = Md.ParentFlag;
-							tt.Counter.CMsg2("OyakLevel=" + ctx.HikiCount.ToString(), false);
+							AppStartup.Counter.CMsg2("OyakLevel=" + ctx.HikiCount.ToString(), false);
 
 							// Inbound records for the day are applied first, so transfers and
 							// outbounds later that day see the updated average price.
 							if (ctx.ActRecords.GetSQL("select s.PORDER,s.PEDA,s.BUN,s.KBAN,s.WCODE,s.CODE,s.HOKAN,s.JITU,s.JITU0,s.APRICE,s.KOUNYUUGAKU,s.RATE,s.CRATE,s.VMTIME,s.AKUBU,s.AKUBU2,s.DOSEIBAN,s.DORIREKIKO,sl.KVOL,sl.KOUTHIKI\r\n"
-							 + " from " + tt.SActTbl + " s\r\n"
-							 + " left join " + tt.SlipTbl + " sl\r\n"
+							 + " from " + AppStartup.SActTbl + " s\r\n"
+							 + " left join " + AppStartup.SlipTbl + " sl\r\n"
 							  + " on s.PORDER =sl.PORDER and s.PEDA=sl.PEDA and s.KBAN=sl.KBAN\r\n"
-							 + " and s.AKUBU in (" + AppGlobals.SeikiHaneiKubu + ")\r\n," + tt.HeadTbl + " h\r\n"
+							 + " and s.AKUBU in (" + AppGlobals.SeikiHaneiKubu + ")\r\n," + AppStartup.HeadTbl + " h\r\n"
 							 + " where s.FDATE=" + QuoteValue(Fdate) + " and s.CODE=h.CODE and h.OYAK=" + ctx.HikiCount.ToString() + " and (AKUBU in (" + AppGlobals.ZaikInKubuSet + "," + QuoteValue("G") + "," + QuoteValue("N") + "," + QuoteValue("F") + ") or ((AKUBU=" + QuoteValue("A") + ")and(AKUBU2 in (" + AppGlobals.ZaikInKubuSet + "," + QuoteValue("G") + "," + QuoteValue("N") + "," + QuoteValue("F") + "))))\r\n"
 							  + " Order by s.CODE,s.PORDER,s.PEDA,s.BUN", false, null)) {
 								do {
@@ -167,7 +167,7 @@ public partial class InventoryCalculator : SqlBuilder
 								if (ctx.ReadRecords.GetSQL("select z1.ZAIK,z1.ASUMPRICE,z1.ATUMIPRICE,"
 								 + "  z2.ZAIK,z2.ASUMPRICE,z2.ATUMIPRICE,"
 								  + "  p.CODE,p.MOTO,p.HOKAN,p.JITU0,p.KUBU,p.PORDER,p.PEDA,p.BUN"
-								 + "  from " + tt.PActTbl + " p," + ctx.KeyJ + " z1," + ctx.KeyJ + " z2," + tt.HeadTbl + " h where FDATE=" + QuoteValue(Fdate) + "" + " and h.CODE=p.CODE and h.OYAK=" + ctx.HikiCount.ToString() + "" + AndPlus(AddBetumei("z1.", ctx.ExtraWhere)) + AndPlus(AddBetumei("z2.", ctx.ExtraWhere)) + " and not((KUBU like " + QuoteValue("*_") + ") or (KUBU like " + QuoteValue("*__") + ")) and z1.CODE=p.CODE and z1.HOKAN=p.MOTO and z2.CODE=p.CODE and z2.HOKAN=p.HOKAN order by p.CODE,p.FTIME,p.MOTO,z1.ZAIK-p.JITU0 desc ,p.PORDER", false, null)) {
+								 + "  from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z1," + ctx.KeyJ + " z2," + AppStartup.HeadTbl + " h where FDATE=" + QuoteValue(Fdate) + "" + " and h.CODE=p.CODE and h.OYAK=" + ctx.HikiCount.ToString() + "" + AndPlus(AddBetumei("z1.", ctx.ExtraWhere)) + AndPlus(AddBetumei("z2.", ctx.ExtraWhere)) + " and not((KUBU like " + QuoteValue("*_") + ") or (KUBU like " + QuoteValue("*__") + ")) and z1.CODE=p.CODE and z1.HOKAN=p.MOTO and z2.CODE=p.CODE and z2.HOKAN=p.HOKAN order by p.CODE,p.FTIME,p.MOTO,z1.ZAIK-p.JITU0 desc ,p.PORDER", false, null)) {
 									do {
 										// Stops the pass when the code repeats, so each code takes
 										// at most one transfer per pass before the query runs
@@ -182,10 +182,10 @@ public partial class InventoryCalculator : SqlBuilder
 
 							// Strips the processed markers from the KUBU values after all transfer
 							// passes for the day, so the next day's query sees those rows again.
-							ExeSQL("update " + tt.PActTbl + " set KUBU=" + SQL.Substr("KUBU", 2, 4) + SetInputDate(false) + " where (KUBU like " + QuoteValue("*_") + " or KUBU like " + QuoteValue("*__") + ") and FDATE=" + QuoteValue(Fdate));
+							ExeSQL("update " + AppStartup.PActTbl + " set KUBU=" + SQL.Substr("KUBU", 2, 4) + SetInputDate(false) + " where (KUBU like " + QuoteValue("*_") + " or KUBU like " + QuoteValue("*__") + ") and FDATE=" + QuoteValue(Fdate));
 
 							//出庫以外単価更新
-							if (ctx.ActRecords.GetSQL("select s.PORDER,s.PEDA,s.BUN,s.CODE,s.HOKAN,s.JITU,s.JITU0,s.APRICE,s.ADTIME,s.ATIME,s.VENDOR,s.AKUBU,s.AKUBU2 from " + tt.SActTbl + " s," + tt.HeadTbl + " h where s.FDATE=" + QuoteValue(Fdate) + " and s.KBAN=0 and s.CODE=h.CODE and h.OYAK=" + ctx.HikiCount.ToString() + " and (AKUBU in (" + AppGlobals.ZaikOutKubuSet + "," + QuoteValue("N") + ") or ((AKUBU=" + QuoteValue("A") + ")and(AKUBU2 in (" + AppGlobals.ZaikOutKubuSet + "," + QuoteValue("N") + ")))) Order by s.CODE,s.PORDER,s.PEDA,s.BUN", false, null)) {
+							if (ctx.ActRecords.GetSQL("select s.PORDER,s.PEDA,s.BUN,s.CODE,s.HOKAN,s.JITU,s.JITU0,s.APRICE,s.ADTIME,s.ATIME,s.VENDOR,s.AKUBU,s.AKUBU2 from " + AppStartup.SActTbl + " s," + AppStartup.HeadTbl + " h where s.FDATE=" + QuoteValue(Fdate) + " and s.KBAN=0 and s.CODE=h.CODE and h.OYAK=" + ctx.HikiCount.ToString() + " and (AKUBU in (" + AppGlobals.ZaikOutKubuSet + "," + QuoteValue("N") + ") or ((AKUBU=" + QuoteValue("A") + ")and(AKUBU2 in (" + AppGlobals.ZaikOutKubuSet + "," + QuoteValue("N") + ")))) Order by s.CODE,s.PORDER,s.PEDA,s.BUN", false, null)) {
 								do {
 									FetchOutHold();
 								} while (!(ctx.ActRecords.Next() == false));
@@ -193,14 +193,14 @@ public partial class InventoryCalculator : SqlBuilder
 
 							// Allocation rows already matched by a stock record in the period are
 							// skipped, so the same quantity is not priced twice.
-							if (ctx.PriceRows.GetSQL("select h.CODE,h.HOKAN,h.AKUBU,h.AKUBU2,h.JITU0,PORDER,PEDA,BUN,AID from " + tt.HActTbl + " h," + tt.HeadTbl + " n where h.FDATE=" + QuoteValue(Fdate) + " and h.CODE=n.CODE and n.OYAK=" + ctx.HikiCount.ToString() + " and not exists(select PORDER,PEDA,BUN from " + tt.SActTbl + " s where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.BUN=h.BUN and s.WCODE=h.WCODE and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ")order by h.CODE,h.PORDER,h.PEDA,h.BUN", false, null)) {
+							if (ctx.PriceRows.GetSQL("select h.CODE,h.HOKAN,h.AKUBU,h.AKUBU2,h.JITU0,PORDER,PEDA,BUN,AID from " + AppStartup.HActTbl + " h," + AppStartup.HeadTbl + " n where h.FDATE=" + QuoteValue(Fdate) + " and h.CODE=n.CODE and n.OYAK=" + ctx.HikiCount.ToString() + " and not exists(select PORDER,PEDA,BUN from " + AppStartup.SActTbl + " s where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.BUN=h.BUN and s.WCODE=h.WCODE and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ")order by h.CODE,h.PORDER,h.PEDA,h.BUN", false, null)) {
 								do {
 									FetchHPart();
 								} while (!(ctx.PriceRows.Next() == false));
 							}
 
 							// Return and dispatch records close out each day's level.
-							if (ctx.PriceRecords.GetSQL("select r.SORDER,r.SEDA,r.BUN,r.CODE,r.HOKAN,r.JITU0,r.AKUBU,r.AKUBU2 from " + tt.RActTbl + " r," + tt.HeadTbl + " h where r.FDATE=" + QuoteValue(Fdate) + " and r.CODE=h.CODE and h.OYAK=" + ctx.HikiCount.ToString() + " Order by r.CODE,r.SORDER,r.SEDA,r.BUN", false, null)) {
+							if (ctx.PriceRecords.GetSQL("select r.SORDER,r.SEDA,r.BUN,r.CODE,r.HOKAN,r.JITU0,r.AKUBU,r.AKUBU2 from " + AppStartup.RActTbl + " r," + AppStartup.HeadTbl + " h where r.FDATE=" + QuoteValue(Fdate) + " and r.CODE=h.CODE and h.OYAK=" + ctx.HikiCount.ToString() + " Order by r.CODE,r.SORDER,r.SEDA,r.BUN", false, null)) {
 								do {
 									FetchRPart();
 								} while (!(ctx.PriceRecords.Next() == false));
@@ -210,30 +210,30 @@ public partial class InventoryCalculator : SqlBuilder
 						}
 					}
 					{
-						tt.Log.Write(-1, MessageTranslator.TransMsg(31776) + Util.GetDate(FDateEnd), true);
+						AppStartup.Log.Write(-1, MessageTranslator.TransMsg(31776) + Util.GetDate(FDateEnd), true);
 						// Total value is rebuilt from the final average price times the total
 						// inbound quantity after every day is done.
 						ExeSQL("Update " + ctx.KeyJ + " set SOUKINGAKU=ASUMPRICE*SOUSUUIN" + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
-						tt.Counter.Max();
+						AppStartup.Counter.Max();
 					}
 					break;
 				case 1:
 				{
 					//前月を設定
-					ExeSQL("Update " + ctx.KeyJ + " set ASUMPRICE=" + SQL.NullFunc0("(select ASUMPRICE from " + tt.ZOldTbl + " zz where Y4MMDD=" + QuoteValue(GetZengetu(heanzen, false)) + " and zz.CODE=" + AddBetumei(ctx.KeyJ, ".CODE") + " and zz.HOKAN=" + AddBetumei(ctx.KeyJ, ".HOKAN") + ")") + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
+					ExeSQL("Update " + ctx.KeyJ + " set ASUMPRICE=" + SQL.NullFunc0("(select ASUMPRICE from " + AppStartup.ZOldTbl + " zz where Y4MMDD=" + QuoteValue(GetZengetu(heanzen, false)) + " and zz.CODE=" + AddBetumei(ctx.KeyJ, ".CODE") + " and zz.HOKAN=" + AddBetumei(ctx.KeyJ, ".HOKAN") + ")") + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
 					// With one price per item, the latest qualifying record across all locations
 					// sets the price for every location of that code.
 					if (Options.SetSameItemSamePriceOnReCalc) {
-						if (ctx.LinkRecord.GetSQL("select distinct CODE from " + ctx.KeyJ + " z  where (Exists(select * from " + tt.SActTbl + " s where s.CODE=z.CODE and s.HOKAN=z.HOKAN and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ") or Exists(select * from " + tt.PActTbl + " p where p.CODE=z.CODE and p.HOKAN=z.HOKAN and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + ")) " + AndPlus(ctx.ExtraWhere) + " order by CODE", false, null)) {
-							tt.Counter.Start("Doing...", ctx.LinkRecord.RecordCount, "", true);
+						if (ctx.LinkRecord.GetSQL("select distinct CODE from " + ctx.KeyJ + " z  where (Exists(select * from " + AppStartup.SActTbl + " s where s.CODE=z.CODE and s.HOKAN=z.HOKAN and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ") or Exists(select * from " + AppStartup.PActTbl + " p where p.CODE=z.CODE and p.HOKAN=z.HOKAN and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + ")) " + AndPlus(ctx.ExtraWhere) + " order by CODE", false, null)) {
+							AppStartup.Counter.Start("Doing...", ctx.LinkRecord.RecordCount, "", true);
 							do {
-								tt.Counter.Count();
-								tt.Counter.CMsg1(ctx.LinkRecord.Code, false);
+								AppStartup.Counter.Count();
+								AppStartup.Counter.CMsg1(ctx.LinkRecord.Code, false);
 								// Stock records are combined with transfers, which are priced at
 								// the source location's average price; "999" as FTIME sorts
 								// transfers after stock records on the same date, and the newest
 								// row comes first.
-								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + tt.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + tt.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
+								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + AppStartup.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
 									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AKubu, ctx.ActRecords.AKubu2);
 									ctx.LineQuantity = ctx.ActRecords.Jitu0;
 									// Only the first qualifying row, meaning the latest, is used;
@@ -267,18 +267,18 @@ public partial class InventoryCalculator : SqlBuilder
 								}
 							} while (!(ctx.LinkRecord.Next() == false));
 							ExeSQL("Update " + ctx.KeyJ + " set SOUKINGAKU=ASUMPRICE*SOUSUUIN" + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
-							tt.Counter.Max();
+							AppStartup.Counter.Max();
 						}
 					} else {
 						// Without one price per item, each code and location pair is priced on its
 						// own and written back through Post.
-						if (ctx.LinkRecord.GetSQL("select " + ctx.ColumnPrefix + "CODE,HOKAN,ASUMPRICE,INPUTDATE,INPUTUSER from " + ctx.KeyJ + " z  where (Exists(select * from " + tt.SActTbl + " s where s.CODE=z.CODE and s.HOKAN=z.HOKAN and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ") or Exists(select * from " + tt.PActTbl + " p where p.CODE=z.CODE and p.HOKAN=z.HOKAN and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + ")) " + AndPlus(ctx.ExtraWhere) + " order by CODE,HOKAN", false, null)) {
-							tt.Counter.Start("Doing...", ctx.LinkRecord.RecordCount, "", true);
+						if (ctx.LinkRecord.GetSQL("select " + ctx.ColumnPrefix + "CODE,HOKAN,ASUMPRICE,INPUTDATE,INPUTUSER from " + ctx.KeyJ + " z  where (Exists(select * from " + AppStartup.SActTbl + " s where s.CODE=z.CODE and s.HOKAN=z.HOKAN and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + ") or Exists(select * from " + AppStartup.PActTbl + " p where p.CODE=z.CODE and p.HOKAN=z.HOKAN and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + ")) " + AndPlus(ctx.ExtraWhere) + " order by CODE,HOKAN", false, null)) {
+							AppStartup.Counter.Start("Doing...", ctx.LinkRecord.RecordCount, "", true);
 							do {
-								tt.Counter.Count();
-								tt.Counter.CMsg1(ctx.LinkRecord.Code, false);
-								tt.Counter.CMsg2(ctx.LinkRecord.Hokan, false);
-								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + tt.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + tt.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
+								AppStartup.Counter.Count();
+								AppStartup.Counter.CMsg1(ctx.LinkRecord.Code, false);
+								AppStartup.Counter.CMsg2(ctx.LinkRecord.Hokan, false);
+								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + AppStartup.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
 									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AKubu, ctx.ActRecords.AKubu2);
 									ctx.LineQuantity = ctx.ActRecords.Jitu0;
 									if (TextExtensions.In(ctx.Kubu, AppGlobals.SeikiHaneiSet) || (Options.SonotaHanei && TextExtensions.In(ctx.Kubu, new string[]{"T","Z","G"})) || ((Options.SokoHanei && TextExtensions.isNull(ctx.ActRecords.AKubu)) || (Options.SonotaHaneiSeiban && TextExtensions.In(ctx.ActRecords.AKubu, new string[]{"Q"}) && (TextExtensions.In(ctx.ActRecords.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(ctx.ActRecords.DoRirekiKo, new int[]{1}))))) {
@@ -304,7 +304,7 @@ public partial class InventoryCalculator : SqlBuilder
 								ctx.LinkRecord.Post(true, false, true);
 							} while (!(ctx.LinkRecord.Next() == false));
 							ExeSQL("Update " + ctx.KeyJ + " set SOUKINGAKU=ASUMPRICE*SOUSUUIN" + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
-							tt.Counter.Max();
+							AppStartup.Counter.Max();
 						}
 					}
 
@@ -314,7 +314,7 @@ public partial class InventoryCalculator : SqlBuilder
 				case 3:
 				{
 					//まずアイテムマスターにあるのならばその値をセットしておく
-					tt.Counter.Start("SOUKINGAKU...", 0, "", true);
+					AppStartup.Counter.Start("SOUKINGAKU...", 0, "", true);
 					// In previous-month mode every subquery on the stock table is also tied to the
 					// prior month's rows so it does not match other months.
 					string Calc_DupFix = "";
@@ -324,8 +324,8 @@ public partial class InventoryCalculator : SqlBuilder
 					// Items still priced at 0 take their item master price, averaged across
 					// duplicates of code and location, and then the master price for the main
 					// department.
-					ExeSQLNoInputDate("update " + ctx.KeyJ + " set ASUMPRICE=(Select avg(SSUMPRICE) from " + tt.ItemTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " group by CODE,HOKAN)" + "where Exists(Select CODE,HOKAN from " + tt.ItemTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + ") and ASUMPRICE=0");
-					ExeSQLNoInputDate("update " + ctx.KeyJ + " set ASUMPRICE=(Select i.SSUMPRICE from " + tt.ItemTbl + " i," + tt.HeadTbl + " h where i.CODE=" + ctx.KeyJ + "." + "CODE" + Calc_DupFix + " and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)" + "where Exists(Select i.CODE from " + tt.ItemTbl + " i," + tt.HeadTbl + " h where i.CODE=" + ctx.KeyJ + "." + "CODE" + Calc_DupFix + " and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)" + " and ASUMPRICE=0");
+					ExeSQLNoInputDate("update " + ctx.KeyJ + " set ASUMPRICE=(Select avg(SSUMPRICE) from " + AppStartup.ItemTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " group by CODE,HOKAN)" + "where Exists(Select CODE,HOKAN from " + AppStartup.ItemTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + ") and ASUMPRICE=0");
+					ExeSQLNoInputDate("update " + ctx.KeyJ + " set ASUMPRICE=(Select i.SSUMPRICE from " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h where i.CODE=" + ctx.KeyJ + "." + "CODE" + Calc_DupFix + " and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)" + "where Exists(Select i.CODE from " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h where i.CODE=" + ctx.KeyJ + "." + "CODE" + Calc_DupFix + " and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)" + " and ASUMPRICE=0");
 					string StrKubu2 = "";
 					StrKubu2 = AppGlobals.SeikiHaneiKubu;
 
@@ -343,12 +343,12 @@ public partial class InventoryCalculator : SqlBuilder
 					}
 
 					string Calc_DupFix_S1_1 = "";
-					Calc_DupFix_S1_1 = NullFunc0("(select sum(JITU0) from " + tt.SActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + " group by CODE,HOKAN)");
+					Calc_DupFix_S1_1 = NullFunc0("(select sum(JITU0) from " + AppStartup.SActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + " group by CODE,HOKAN)");
 					string Calc_DupFix_S1_1_CKazu = "";
 					if (CalcTougetuMode) {
 						// The current-month cumulative total quantity leaves out the end date, so
 						// records after the month are included too.
-						Calc_DupFix_S1_1_CKazu = NullFunc0("(select sum(JITU0) from " + tt.SActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " group by CODE,HOKAN)");
+						Calc_DupFix_S1_1_CKazu = NullFunc0("(select sum(JITU0) from " + AppStartup.SActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " group by CODE,HOKAN)");
 					} else {
 						Calc_DupFix_S1_1_CKazu = Calc_DupFix_S1_1;
 					}
@@ -369,7 +369,7 @@ public partial class InventoryCalculator : SqlBuilder
 							// value; for example, amount 1000 with CRATE -4 gives 250.
 							Porder_Calc = "(" + SQL.Case("Case ", new System.Collections.Generic.List<string>{"when s.CRATE>0 then ((" + Porder_Calc + ")*s.CRATE)", "when s.CRATE<0 then ((" + Porder_Calc + ")/(-s.CRATE))"}, "else (" + Porder_Calc + ") end") + ")";
 						}
-						Calc_DupFix_S1_3 = NullFunc0("(select sum(" + Porder_Calc + ") from " + tt.SActTbl + " s left join " + tt.SlipTbl + " p on s.PORDER=p.PORDER and s.PEDA=p.PEDA and s.KBAN=p.KBAN  where s.CODE=" + ctx.KeyJ + "." + "CODE and s.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS2 + ") and s.KBAN=0 and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + " group by s.CODE,s.HOKAN)");
+						Calc_DupFix_S1_3 = NullFunc0("(select sum(" + Porder_Calc + ") from " + AppStartup.SActTbl + " s left join " + AppStartup.SlipTbl + " p on s.PORDER=p.PORDER and s.PEDA=p.PEDA and s.KBAN=p.KBAN  where s.CODE=" + ctx.KeyJ + "." + "CODE and s.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS2 + ") and s.KBAN=0 and s.FDATE>=" + QuoteValue(ctx.FromDate) + " and s.FDATE<=" + QuoteValue(ctx.ToDate) + " group by s.CODE,s.HOKAN)");
 						if (CalcTougetuMode) {
 							// The cumulative amount is made by removing the end-date condition
 							// from the text; it depends on this exact substring appearing in the
@@ -383,7 +383,7 @@ public partial class InventoryCalculator : SqlBuilder
 						if (Options.UseFukusuuCurre) {
 							Porder_Calc = "(" + SQL.Case("Case ", new System.Collections.Generic.List<string>{"when s.CRATE>0 then ((" + Porder_Calc + ")*s.CRATE)", "when s.CRATE<0 then ((" + Porder_Calc + ")/(-s.CRATE))"}, "else (" + Porder_Calc + ") end") + ")";
 						}
-						Calc_DupFix_S1_3 = NullFunc0("(select sum(" + Porder_Calc + ") from " + tt.SActTbl + " s where s.CODE=" + ctx.KeyJ + "." + "CODE and s.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + " group by CODE,HOKAN)");
+						Calc_DupFix_S1_3 = NullFunc0("(select sum(" + Porder_Calc + ") from " + AppStartup.SActTbl + " s where s.CODE=" + ctx.KeyJ + "." + "CODE and s.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + " and (AKUBU in (" + StrKubu2 + ")" + Calc_DupFix_SonotaS1 + ") and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + " group by CODE,HOKAN)");
 						if (CalcTougetuMode) {
 							Calc_DupFix_S1_3_CKin = Calc_DupFix_S1_3.Replace(" and FDATE<=" + QuoteValue(ctx.ToDate), "");
 						} else {
@@ -398,14 +398,14 @@ public partial class InventoryCalculator : SqlBuilder
 					if (Options.SokoHanei) {
 						// Warehouse transfers count toward quantity, except the HC and ZC kinds;
 						// in the current-month cumulative count HD is left out instead of HC.
-						Calc_DupFix_S1_2 = "+" + NullFunc0("(select sum(JITU0) from " + tt.PActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HC") + "," + QuoteValue("ZC"))) + " group by CODE,HOKAN)");
+						Calc_DupFix_S1_2 = "+" + NullFunc0("(select sum(JITU0) from " + AppStartup.PActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HC") + "," + QuoteValue("ZC"))) + " group by CODE,HOKAN)");
 						if (CalcTougetuMode) {
-							Calc_DupFix_S1_2_CKazu = "+" + NullFunc0("(select sum(JITU0) from " + tt.PActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and FDATE>=" + QuoteValue(ctx.FromDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HD") + "," + QuoteValue("ZC"))) + " group by CODE,HOKAN)");
+							Calc_DupFix_S1_2_CKazu = "+" + NullFunc0("(select sum(JITU0) from " + AppStartup.PActTbl + " where CODE=" + ctx.KeyJ + "." + "CODE and HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and FDATE>=" + QuoteValue(ctx.FromDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HD") + "," + QuoteValue("ZC"))) + " group by CODE,HOKAN)");
 						} else {
 							Calc_DupFix_S1_2_CKazu = Calc_DupFix_S1_2;
 						}
 						// Transfers are valued at the source location's current average price.
-						Calc_DupFix_S1_2_1 = "+" + NullFunc0("(select sum(p.JITU0*z.ASUMPRICE) from " + tt.PActTbl + " p," + ctx.KeyJ + " z  where p.CODE=" + ctx.KeyJ + "." + "CODE and p.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HC") + "," + QuoteValue("ZC"))) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + " group by p.CODE,p.HOKAN)");
+						Calc_DupFix_S1_2_1 = "+" + NullFunc0("(select sum(p.JITU0*z.ASUMPRICE) from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z  where p.CODE=" + ctx.KeyJ + "." + "CODE and p.HOKAN=" + ctx.KeyJ + "." + "HOKAN" + Calc_DupFix + "  and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + AndPlus(NotInOrNull("KUBU", QuoteValue("HC") + "," + QuoteValue("ZC"))) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + " group by p.CODE,p.HOKAN)");
 						if (CalcTougetuMode) {
 							Calc_DupFix_S1_2_1_CKin = Calc_DupFix_S1_2_1.Replace(" and p.FDATE<=" + QuoteValue(ctx.ToDate), "");
 						} else {
@@ -430,15 +430,15 @@ public partial class InventoryCalculator : SqlBuilder
 						// Method 3 opening stock comes from the term's opening snapshot if that
 						// snapshot exists; otherwise it comes from the month before the start
 						// date.
-						zaikOldMode0 = 0 < GetInt("Select Count(*) from " + tt.ZOldTbl + " where Y4MMDD=" + QuoteValue(GetKisho(PZaikDate)));
+						zaikOldMode0 = 0 < GetInt("Select Count(*) from " + AppStartup.ZOldTbl + " where Y4MMDD=" + QuoteValue(GetKisho(PZaikDate)));
 					}
 					string KyangZaikSQL = " where zo.Y4MMDD=" + QuoteValue(GetZengetu(PZaikDate, zaikOldMode0)) + " and zo.CODE=" + ctx.KeyJ + ".CODE and zo.HOKAN=" + ctx.KeyJ + ".HOKAN ";
 
 					string Calc_DupFix_S1_1_Z = "";
 					string Calc_KagakuIns_1_1 = "";
-					Calc_DupFix_S1_1_Z = NullFunc0("(select ZAIK from " + tt.ZOldTbl + " zo " + KyangZaikSQL + ")");
-					Calc_KagakuIns_1_1 = NullFunc0("(select ZAIK*ASUMPRICE from " + tt.ZOldTbl + " zo " + KyangZaikSQL + ")");
-					tt.Counter.Start("ASUMPRICE...", 0, "", true);
+					Calc_DupFix_S1_1_Z = NullFunc0("(select ZAIK from " + AppStartup.ZOldTbl + " zo " + KyangZaikSQL + ")");
+					Calc_KagakuIns_1_1 = NullFunc0("(select ZAIK*ASUMPRICE from " + AppStartup.ZOldTbl + " zo " + KyangZaikSQL + ")");
+					AppStartup.Counter.Start("ASUMPRICE...", 0, "", true);
 
 					// Average = (opening value + period amount) / (opening qty + period qty), and
 					// 0 when the quantity is 0; for example, 10 at 100 opening plus 30 bought for
@@ -453,7 +453,7 @@ public partial class InventoryCalculator : SqlBuilder
 				}
 				case 9:
 
-					tt.Counter.Start("Doing...", 0, "", true);
+					AppStartup.Counter.Start("Doing...", 0, "", true);
 					// Method 9 carries the prior month's price forward unchanged and recomputes
 					// value from it.
 					ExeSQL("update " + ctx.KeyJ + " set ASUMPRICE=" + MakeZengetuStr("ASUMPRICE", ctx.KeyJ, heanzen) + SetInputDate(false) + PlusWhere(ctx.ExtraWhere));
@@ -491,7 +491,7 @@ public partial class InventoryCalculator : SqlBuilder
 
 			ctx.PriceRows.Free();
 
-			tt.Counter.Stop();
+			AppStartup.Counter.Stop();
 		}
 
 

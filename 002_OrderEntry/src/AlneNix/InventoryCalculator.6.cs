@@ -81,7 +81,7 @@ namespace AlneNix
                         {
                             // Cancelling rolls back the zeroing as well, so a half-built set of
                             // totals is never kept.
-                            base.RBTrans(MessageTranslator.TransMsg(31778), null);
+                            base.RBTrans(MessageTranslator.TransMsg(31778));
                             return;
                         }
                         int num;
@@ -883,7 +883,7 @@ namespace AlneNix
             return (((" (" + Betu) + "VENDOR=" + QuoteValue(dVendor) + " or ") + Betu + "VENDOR=" + QuoteValue(Options.DefaultAllBumo) + ")");
         }
 
-        public bool PutZaikTanka_New(ref StockEntity dZaikData, ref BUBeEMpau dZOldData, string dCode, string dHokan, string Fld, decimal v, string dFdate, bool SkipZaikMode = false, bool SkipZOldMode = false)
+        public bool PutZaikTanka_New(ref StockEntity dZaikData, ref ZoldTable dZOldData, string dCode, string dHokan, string Fld, decimal v, string dFdate, bool SkipZaikMode = false, bool SkipZOldMode = false)
         {
             if (!SkipZaikMode) {
                 dZaikData.SetDcm(Fld, v);
@@ -942,7 +942,7 @@ namespace AlneNix
             return ok;
         }
 
-        public bool PutZaikKingaku_New(ref StockEntity dZaikData, ref BUBeEMpau dZOldData, string dCode, string dHokan, string Fld, decimal v, decimal dv, string dFdate)
+        public bool PutZaikKingaku_New(ref StockEntity dZaikData, ref ZoldTable dZOldData, string dCode, string dHokan, string Fld, decimal v, decimal dv, string dFdate)
         {
             dZaikData.SetDcm(Fld, dZaikData.GetDcm(Fld) + v);
             if (string.Compare(dFdate, Options.TogetuStartDate) < 0 && dZOldData != null && dZOldData.Code == dZaikData.Code && dZOldData.Hokan == dZaikData.Hokan) {
@@ -982,7 +982,7 @@ namespace AlneNix
             return flag;
         }
 
-        public bool PutZaikVolPlus_New(ref StockEntity dZaikData, ref BUBeEMpau dZOldData, string dCode, ref string dHokan, string Fld, decimal v, string dRev, string dFdate, decimal dVol)
+        public bool PutZaikVolPlus_New(ref StockEntity dZaikData, ref ZoldTable dZOldData, string dCode, ref string dHokan, string Fld, decimal v, string dRev, string dFdate, decimal dVol)
         {
             // The quantity is rounded before it is added. dVol is what gets added to the
             // previous-month row, and it can differ from v.

@@ -18,7 +18,7 @@ namespace AlneNix {
 			/// Returns early, leaving the stock row unposted, when that row cannot be read.
 			/// </summary>
 			internal void ApplyInbound() {
-				Kubu = SqlBuilder.Utility.GetAKubu(ActRecords.AccountClass, ActRecords.AccountClass2);
+				Kubu = SqlBuilder.Util.GetAKubu(ActRecords.AccountClass, ActRecords.AccountClass2);
 				// For this class, OriginalUnitPrice carries the movement quantity, and the same
 				// field is treated as a quantity in every posting below.
 				LineQuantity = ActRecords.OriginalUnitPrice;
@@ -40,11 +40,11 @@ namespace AlneNix {
 				// With process type 1 and a qualifying order, only the purchase amount is costed.
 				// Otherwise the processing amount from VMTime and Rate is added on top.
 				if( Owner.Options.KouteiType == 1 && IsSeiki ) {
-					AmountM = SqlBuilder.Utility.CalcGaku(ActRecords.KounyuuGaku, ActRecords.CRate);
+					AmountM = SqlBuilder.Util.CalcGaku(ActRecords.KounyuuGaku, ActRecords.CRate);
 				}
 				else {
-					AmountM = SqlBuilder.Utility.CalcGaku(ActRecords.KounyuuGaku, ActRecords.CRate)
-						+ SqlBuilder.Utility.CalcKakouGaku_New(ActRecords.VMTime, 0m, ActRecords.Rate, ActRecords.CRate);
+					AmountM = SqlBuilder.Util.CalcGaku(ActRecords.KounyuuGaku, ActRecords.CRate)
+						+ SqlBuilder.Util.CalcKakouGaku_New(ActRecords.VMTime, 0m, ActRecords.Rate, ActRecords.CRate);
 				}
 				AmountN = AmountM;
 
@@ -66,7 +66,7 @@ namespace AlneNix {
 								// because they are priced from the grouped sum further down.
 								AmountN += PriceRows.ATumiPrice * PriceRows.OriginalUnitPrice;
 							}
-							CodeQ = SqlBuilder.Utility.GetAKubu(PriceRows.AccountClass, PriceRows.AccountClass2);
+							CodeQ = SqlBuilder.Util.GetAKubu(PriceRows.AccountClass, PriceRows.AccountClass2);
 							// A deduction row is posted to stock when its class matches this
 							// line's class or its FDate falls within FromDate..ToDate. Both are
 							// compared as strings, so the dates must share one sortable text
@@ -106,8 +106,8 @@ namespace AlneNix {
 								// and then of KVOL values. Waru0 presumably returns 0 on a zero
 								// divisor. For example, HPrice 100, unit prices 2 and 4, and
 								// volumes 3 and 3 give 100*2/4 = 50, then 50*3/3 = 50.
-								decimal HikiPrice = SqlBuilder.Utility.Waru0(PriceRows.HPrice * ActRecords.UnitPrice, PriceRows.UnitPrice);
-								HikiPrice = SqlBuilder.Utility.Waru0(HikiPrice * PriceRows.KeyVolume, ActRecords.KeyVolume);
+								decimal HikiPrice = SqlBuilder.Util.Waru0(PriceRows.HPrice * ActRecords.UnitPrice, PriceRows.UnitPrice);
+								HikiPrice = SqlBuilder.Util.Waru0(HikiPrice * PriceRows.KeyVolume, ActRecords.KeyVolume);
 								HikiTotal += HikiPrice;
 							} while ( PriceRows.Next() );
 							AmountN += HikiTotal;
@@ -126,15 +126,15 @@ namespace AlneNix {
 					// plus amount 60 over 2 units gives (50+60)/12 = 9.1666, which OrgF45 then
 					// rounds to the configured digits.
 					if( LinkRecord.StockQuantity2 > 0m ) {
-						AmountT = SqlBuilder.Utility.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ASumPrice + AmountM, LinkRecord.StockQuantity2 + AmountG);
-						LinkRecord.ASumPrice = SqlBuilder.Utility.OrgF45(AmountT, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
-						AmountN = SqlBuilder.Utility.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ATumiPrice + AmountN, LinkRecord.StockQuantity2 + AmountG);
-						LinkRecord.ATumiPrice = SqlBuilder.Utility.OrgF45(AmountN, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
+						AmountT = SqlBuilder.Util.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ASumPrice + AmountM, LinkRecord.StockQuantity2 + AmountG);
+						LinkRecord.ASumPrice = SqlBuilder.Util.OrgF45(AmountT, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
+						AmountN = SqlBuilder.Util.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ATumiPrice + AmountN, LinkRecord.StockQuantity2 + AmountG);
+						LinkRecord.ATumiPrice = SqlBuilder.Util.OrgF45(AmountN, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
 					}
 					else if( LinkRecord.StockQuantity2 + LineQuantity > 0m ) {
-						AmountT = SqlBuilder.Utility.Waru0(AmountM, AmountG);
-						LinkRecord.ASumPrice = SqlBuilder.Utility.OrgF45(AmountT, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
-						LinkRecord.ATumiPrice = SqlBuilder.Utility.Waru0(AmountN, LineQuantity);
+						AmountT = SqlBuilder.Util.Waru0(AmountM, AmountG);
+						LinkRecord.ASumPrice = SqlBuilder.Util.OrgF45(AmountT, Owner.Options.PeriodHyoujiTanka, Owner.Options.G45);
+						LinkRecord.ATumiPrice = SqlBuilder.Util.Waru0(AmountN, LineQuantity);
 					}
 				}
 				// Classes "G" and "F" change prices only and leave quantities and in-counters
@@ -159,7 +159,7 @@ namespace AlneNix {
 			/// read before the stock is reduced.
 			/// </summary>
 			internal void ApplyOutbound() {
-				Kubu = SqlBuilder.Utility.GetAKubu(ActRecords.AccountClass, ActRecords.AccountClass2);
+				Kubu = SqlBuilder.Util.GetAKubu(ActRecords.AccountClass, ActRecords.AccountClass2);
 				string StockSql = "select " + ColumnPrefix + "CODE,HOKAN,ZAIK,ASUMPRICE,ATUMIPRICE,TMIN,TMOUT,TMOIN,TMOOUT,TMHIKI,TMOHIKI,INPUTDATE,INPUTUSER from " + KeyJ
 					+ " where CODE=" + Owner.QuoteValue(ActRecords.Code)
 					+ " and HOKAN=" + Owner.QuoteValue(ActRecords.Hokan)
@@ -201,8 +201,8 @@ namespace AlneNix {
 							AmountN = ReadRecords.GetDcm(2);
 						}
 						else {
-							AmountT = SqlBuilder.Utility.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ASumPrice + SqlBuilder.Utility.Gf45(ReadRecords.OriginalUnitPrice * ReadRecords.GetDcm(1)), LinkRecord.StockQuantity2 + ReadRecords.OriginalUnitPrice);
-							AmountN = SqlBuilder.Utility.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ATumiPrice + SqlBuilder.Utility.Gf45(ReadRecords.OriginalUnitPrice * ReadRecords.GetDcm(2)), LinkRecord.StockQuantity2 + ReadRecords.OriginalUnitPrice);
+							AmountT = SqlBuilder.Util.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ASumPrice + SqlBuilder.Util.Gf45(ReadRecords.OriginalUnitPrice * ReadRecords.GetDcm(1)), LinkRecord.StockQuantity2 + ReadRecords.OriginalUnitPrice);
+							AmountN = SqlBuilder.Util.Waru0(LinkRecord.StockQuantity2 * LinkRecord.ATumiPrice + SqlBuilder.Util.Gf45(ReadRecords.OriginalUnitPrice * ReadRecords.GetDcm(2)), LinkRecord.StockQuantity2 + ReadRecords.OriginalUnitPrice);
 						}
 						CodeV = ",ASUMPRICE=" + Owner.ParenthesizeNumber(AmountT) + ",ATUMIPRICE=" + Owner.ParenthesizeNumber(AmountN);
 					}
@@ -246,7 +246,7 @@ namespace AlneNix {
 					+ Owner.AndPlus(ExtraWhere);
 				if( LinkRecord.GetSQL(StockSql, false, null) ) {
 					LinkRecord.StockQuantity2 = LinkRecord.StockQuantity2 - PriceRows.OriginalUnitPrice;
-					Kubu = SqlBuilder.Utility.GetAKubu(PriceRows.AccountClass, PriceRows.AccountClass2);
+					Kubu = SqlBuilder.Util.GetAKubu(PriceRows.AccountClass, PriceRows.AccountClass2);
 					if( Kubu.In(TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[]{"H"})) ) {
 						LinkRecord.TimeDeduction = LinkRecord.TimeDeduction + PriceRows.OriginalUnitPrice;
 					}
@@ -269,7 +269,7 @@ namespace AlneNix {
 			/// but still receive the price.
 			/// </summary>
 			internal void ApplySlipDispatch() {
-				Kubu = SqlBuilder.Utility.GetAKubu(PriceRecords.AccountClass, PriceRecords.AccountClass2);
+				Kubu = SqlBuilder.Util.GetAKubu(PriceRecords.AccountClass, PriceRecords.AccountClass2);
 				LineQuantity = PriceRecords.OriginalUnitPrice;
 				string StockSql = "select " + ColumnPrefix + "CODE,HOKAN,ZAIK,ATUMIPRICE,TMOUT,TMOOUT,TMIN,TMOIN,INPUTDATE,INPUTUSER from " + KeyJ
 					+ " where CODE=" + Owner.QuoteValue(PriceRecords.Code)
@@ -288,8 +288,8 @@ namespace AlneNix {
 					LinkRecord.Post(true, false, true);
 					Owner.ExeSQL("update " + AppStartup.RActTbl + " set HPRICE=" + Owner.ParenthesizeNumber(LinkRecord.ATumiPrice) + Owner.SetInputDate(false)
 						+ " where SORDER=" + Owner.QuoteValue(PriceRecords.SOrder)
-						+ " and SEDA=" + SqlBuilder.Utility.ConvS(PriceRecords.SlipNumber, false)
-						+ " and BUN=" + SqlBuilder.Utility.ConvS(PriceRecords.Portion, false));
+						+ " and SEDA=" + SqlBuilder.Util.ConvS(PriceRecords.SlipNumber, false)
+						+ " and BUN=" + SqlBuilder.Util.ConvS(PriceRecords.Portion, false));
 				}
 			}
 			#endregion

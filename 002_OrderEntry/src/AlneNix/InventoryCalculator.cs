@@ -7,11 +7,12 @@ namespace AlneNix
     public partial class InventoryCalculator : SqlBuilder
     {
         private DataRowEditor sqlReader;
+        private SortedList<string, string> SqlCache = new SortedList<string, string>();
         public TItemMemoryRc HyoujiItemD;
         public TSectRc HyoujiBumoD;
         public TCustRc HyoujiCustD;
         public TCurrRc HyoujiCurrD;
-        public BUBeOSubu ATrnData;
+        public ATrnBusiness ATrnData;
         public InventoryCalculator LLWriteTrn;
         private TItemMemoryRc itemMemory;
         private TSectRc sectRc;
@@ -102,7 +103,7 @@ namespace AlneNix
                 {
                     this.LLWriteTrn = new InventoryCalculator("LLWriteTrn");
                     this.LLWriteTrn.SetOpenConnection(AppStartup.Config.DataConn, "", false);
-                    this.ATrnData = new BUBeOSubu(this.LLWriteTrn);
+                    this.ATrnData = new ATrnBusiness(this.LLWriteTrn);
                     this.ATrnData.GetNoData();
                 }
             }
@@ -154,7 +155,7 @@ namespace AlneNix
         {
             // Resets Maxb and clears the user-field check flag on every defined table, so that
             // each table's user fields are checked again the next time they are used.
-            AppGlobals.Maxb = Constants.Maxb;
+            AppGlobals.Maxb = Options.Maxb;
             foreach (TxTable info in AppStartup.Teigi.Tables)
             {
                 info.CheckedUserFields = false;
@@ -219,30 +220,30 @@ namespace AlneNix
             // number and length through ref. An alias that is not recognized falls back to the
             // consumption series when DoFukusuu is in SikyuuSet. Otherwise it is logged and given
             // a slip-series number.
-            if (SqlBuilder.Utility.IsEqDesName(DesName, "SLIP"))
+            if (SqlBuilder.Util.IsEqDesName(DesName, "SLIP"))
             {
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderSlip, Constants.LengthOrder, ref AppGlobals.LengthNumSlip, AppStartup.Pipeline.LastNumOrderSlip, ref AppGlobals.LastNumOrderSlip, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderSlip, Options.LengthOrder, ref AppGlobals.LengthNumSlip, AppStartup.Pipeline.LastNumOrderSlip, ref AppGlobals.LastNumOrderSlip, Options.MultiSetPOrder);
             }
-            else if (SqlBuilder.Utility.IsEqDesName(DesName, "WORK"))
+            else if (SqlBuilder.Util.IsEqDesName(DesName, "WORK"))
             {
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderWork, Constants.LengthOrder, ref AppGlobals.LengthNumWork, AppStartup.Pipeline.LastNumOrderWork, ref AppGlobals.LastNumOrderWork, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderWork, Options.LengthOrder, ref AppGlobals.LengthNumWork, AppStartup.Pipeline.LastNumOrderWork, ref AppGlobals.LastNumOrderWork, Options.MultiSetPOrder);
             }
-            else if (SqlBuilder.Utility.IsEqDesName(DesName, "GAIC"))
+            else if (SqlBuilder.Util.IsEqDesName(DesName, "GAIC"))
             {
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderGaic, Constants.LengthOrder, ref AppGlobals.LengthNumGaic, AppStartup.Pipeline.LastNumOrderGaic, ref AppGlobals.LastNumOrderGaic, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderGaic, Options.LengthOrder, ref AppGlobals.LengthNumGaic, AppStartup.Pipeline.LastNumOrderGaic, ref AppGlobals.LastNumOrderGaic, Options.MultiSetPOrder);
             }
-            else if (SqlBuilder.Utility.IsEqDesName(DesName, "CONS"))
+            else if (SqlBuilder.Util.IsEqDesName(DesName, "CONS"))
             {
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderCons, Constants.LengthOrder, ref AppGlobals.LengthNumCons, AppStartup.Pipeline.LastNumOrderCons, ref AppGlobals.LastNumOrderCons, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderCons, Options.LengthOrder, ref AppGlobals.LengthNumCons, AppStartup.Pipeline.LastNumOrderCons, ref AppGlobals.LastNumOrderCons, Options.MultiSetPOrder);
             }
             else if (DoFukusuu.In(AppGlobals.SikyuuSet))
             {
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderCons, Constants.LengthOrder, ref AppGlobals.LengthNumCons, AppStartup.Pipeline.LastNumOrderCons, ref AppGlobals.LastNumOrderCons, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderCons, Options.LengthOrder, ref AppGlobals.LengthNumCons, AppStartup.Pipeline.LastNumOrderCons, ref AppGlobals.LastNumOrderCons, Options.MultiSetPOrder);
             }
             else
             {
                 AppStartup.Err.Log(MessageTranslator.TransMsg(45405) + DesName);
-                T = SqlBuilder.Utility.SetOrder(Constants.HeadOrderSlip, Constants.LengthOrder, ref AppGlobals.LengthNumSlip, AppStartup.Pipeline.LastNumOrderSlip, ref AppGlobals.LastNumOrderSlip, Constants.MultiSetPOrder);
+                T = SqlBuilder.Util.SetOrder(Options.HeadOrderSlip, Options.LengthOrder, ref AppGlobals.LengthNumSlip, AppStartup.Pipeline.LastNumOrderSlip, ref AppGlobals.LastNumOrderSlip, Options.MultiSetPOrder);
             }
             return T;
         }
@@ -291,7 +292,7 @@ namespace AlneNix
         public string GetHikiBumo(string dCode, int dDoFukusuu, string OyaBumo)
         {
             // DefaultBumo is returned when no source gives a non-empty section.
-            string s = Constants.DefaultBumo;
+            string s = Options.DefaultBumo;
             TItemMemoryRc rc;
             rc = new TItemMemoryRc();
             this.GetItemRc(dCode, "", ref rc, "", true);
@@ -650,7 +651,7 @@ namespace AlneNix
 
         public bool IsNoPrintVendor(string vendor, string bumo, int dofukusuu)
         {
-            string[] array = Constants.NoPrintDesName.Split(',');
+            string[] array = Options.NoPrintDesName.Split(',');
             string dName = GetDesName(vendor);
             // For workplace value 5 the alias comes from the section and not the vendor. The
             // result is true only when that alias is in the comma-separated NoPrintDesName list.
@@ -669,7 +670,7 @@ namespace AlneNix
         /// <paramref name="Code">品番。</paramref>
         public string GetSect(string Code)
         {
-            string s2 = Constants.DefaultBumo;
+            string s2 = Options.DefaultBumo;
             this.GetItemRc(Code, "", ref this.itemMemory, "", true);
             if (TextExtensions.isNotNullBumo(this.itemMemory.Vendor))
             {
@@ -689,7 +690,7 @@ namespace AlneNix
         /// <paramref name="Next">次所属。</paramref>
         public string GetBumoNext(string Code, string Next)
         {
-            string s2 = Constants.DefaultBumo;
+            string s2 = Options.DefaultBumo;
             TItemMemoryRc rc;
             rc = new TItemMemoryRc();
             this.GetItemRc(Code, "", ref rc, "", true);
@@ -763,8 +764,8 @@ namespace AlneNix
         /// <returns></returns>
         public void GetHikiBumoHokan(string dCode, int dDoFukusuu, string OyaBumo, out string dBumo, out string dHokan)
         {
-            dBumo = Constants.DefaultBumo;
-            dHokan = Constants.DefaultBumo;
+            dBumo = Options.DefaultBumo;
+            dHokan = Options.DefaultBumo;
             TItemMemoryRc rcH, rcF;
             rcF = new TItemMemoryRc();
             this.GetItemRc(dCode, "", ref rcF, "", true);
@@ -791,7 +792,7 @@ namespace AlneNix
             // one location. The outputs are not changed by this check.
             if (dDoFukusuu.In(AppGlobals.MultiHikiSet))
             {
-                if (sqlReader.GetSQL("select BUMO from " + AppStartup.SeikTbl + " where CODE=" + this.QuoteValue(dCode) + " and HOKAN=" + this.QuoteValue(dHokan) + " and SKUBU=6 and " + AppStartup.SqlLiterals.NotEqOrNull("NEXTBUMO", QuoteValue(OyaBumo)) + SQLadd, false, null))
+                if (sqlReader.GetSQL("select BUMO from " + AppStartup.SeikTbl + " where CODE=" + this.QuoteValue(dCode) + " and HOKAN=" + this.QuoteValue(dHokan) + " and SKUBU=6 and " + AppStartup.LedgerDb.NotEqOrNull("NEXTBUMO", QuoteValue(OyaBumo)) + SQLadd, false, null))
                 {
                     AppStartup.Err.Pool(MessageTranslator.TransMsg(13345) + AppGlobals.MultiHikiMsg + MessageTranslator.TransMsg(14382), MessageTranslator.TransMsg(14383) + dCode + MessageTranslator.TransMsg(14384) + dHokan + MessageTranslator.TransMsg(14385) + sqlReader.Bumo + " : " + dBumo);
                 }
@@ -831,7 +832,7 @@ namespace AlneNix
             // goes through GetPickMoto.
             if (OyaPickKu.In(AppGlobals.PickOyaSet) && this.itemMemory.PickKu.In(AppGlobals.PickKoSet))
             {
-                if (Constants.SetPickSakiVendor && dDoFukusuu.In(AppGlobals.NotMultiHikiSet))
+                if (Options.SetPickSakiVendor && dDoFukusuu.In(AppGlobals.NotMultiHikiSet))
                 {
                     GetHikiHokan_str = OyaVendor;
                 }
@@ -1016,7 +1017,7 @@ namespace AlneNix
         public void GetPOrderPEda(string dSeiban, int dEda, out string dPOrder, out int dPEda)
         {
             // Rows whose order is "STOCK" are left out.
-            string SQLStr = "select PORDER,PEDA from " + AppStartup.MfctTbl + " where SEIBAN=" + this.QuoteValue(dSeiban) + " and BEDA=" + dEda.ToString() + " and " + AppStartup.SqlLiterals.NotEqOrNull("PORDER", QuoteValue("STOCK")) + " Order by SEIBAN desc,BEDA desc";
+            string SQLStr = "select PORDER,PEDA from " + AppStartup.MfctTbl + " where SEIBAN=" + this.QuoteValue(dSeiban) + " and BEDA=" + dEda.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("PORDER", QuoteValue("STOCK")) + " Order by SEIBAN desc,BEDA desc";
             GetStrIntField(SQLStr, "PORDER", "PEDA", out dPOrder, out dPEda);
         }
 
@@ -1131,7 +1132,7 @@ namespace AlneNix
             // The second unit is used only when conversion is on and the main record has a
             // non-zero conversion value. A given section then reloads the record before the second
             // unit is read.
-            if (Constants.DoKanzan && this.itemMemory.KanzanV != 0.0m)
+            if (Options.DoKanzan && this.itemMemory.KanzanV != 0.0m)
             {
                 if (TextExtensions.isNotNull(Bumo))
                 {

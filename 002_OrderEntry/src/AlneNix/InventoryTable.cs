@@ -4,8 +4,6 @@ using System.Data.OleDb;
 using Oracle.ManagedDataAccess.Client;
 using System.Data;
 using System.Data.SqlClient;
-using OblevexLib;
-using MyTabGroup;
 
 namespace AlneNix
 {
@@ -43,8 +41,8 @@ namespace AlneNix
             // uses the 9-character tpDate form.
             FourDigitDate.SetField(MessageTranslator.TransMsg(13546), TFieldKind.UnKind, TFieldType.String, 8, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
-            // Width comes from Constants.NumKeta. It defaults to 0 and may be null.
-            Volume.SetField(MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0,
+            // Width comes from IdSource.NumKeta. It defaults to 0 and may be null.
+            Volume.SetField(MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
             SDate.SetField(MessageTranslator.TransMsg(9719), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Teigi;
-using TCCode;
 
 namespace AlneNix
 {
@@ -61,11 +59,11 @@ namespace AlneNix
             // kubu carries the branch number of the union. -1 and 0 are earlier closing months, 1
             // is current stock, and the others are movement sources.
             Category.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0);
-            Code.SetField(MessageTranslator.TransMsg(1739), "s", TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG,
+            Code.SetField(MessageTranslator.TransMsg(1739), "s", TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG,
                 TNotNull.NullNG, "", "", TFieldTp.tpChkCode);
-            Name.SetField(MessageTranslator.TransMsg(1740), "n", TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullOK,
+            Name.SetField(MessageTranslator.TransMsg(1740), "n", TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
-            Hokan.SetField(MessageTranslator.TransMsg(3068), "s", TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK,
+            Hokan.SetField(MessageTranslator.TransMsg(3068), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
             // Length 9 fits an eight-digit date plus the trailing '9' that closing-stock rows
             // append.
@@ -77,9 +75,9 @@ namespace AlneNix
             ActualCategory2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
 
-            Bumo.SetField(MessageTranslator.TransMsg(1916), "s", TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK,
+            Bumo.SetField(MessageTranslator.TransMsg(1916), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
-            Vendor.SetField(MessageTranslator.TransMsg(1741), "s", TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK,
+            Vendor.SetField(MessageTranslator.TransMsg(1741), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
 
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
@@ -93,24 +91,24 @@ namespace AlneNix
             Portion.SetField(MessageTranslator.TransMsg(8515), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebEda);
 
-            StockIn.SetField(MessageTranslator.TransMsg(11534), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            StockIn.SetField(MessageTranslator.TransMsg(11534), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            ZaikOut.SetField(MessageTranslator.TransMsg(11535), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikOut.SetField(MessageTranslator.TransMsg(11535), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockKIn.SetField(MessageTranslator.TransMsg(11537), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            StockKIn.SetField(MessageTranslator.TransMsg(11537), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            ZaikKOut.SetField(MessageTranslator.TransMsg(11538), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikKOut.SetField(MessageTranslator.TransMsg(11538), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockSIn.SetField(MessageTranslator.TransMsg(38525), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            StockSIn.SetField(MessageTranslator.TransMsg(38525), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            ZaikSOut.SetField(MessageTranslator.TransMsg(38526), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikSOut.SetField(MessageTranslator.TransMsg(38526), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockMIn.SetField(MessageTranslator.TransMsg(38527), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            StockMIn.SetField(MessageTranslator.TransMsg(38527), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            ZaikMOut.SetField(MessageTranslator.TransMsg(38528), "s", TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikMOut.SetField(MessageTranslator.TransMsg(38528), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
 
-            OyaOrder.SetField(MessageTranslator.TransMsg(12035), "s", TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK,
+            OyaOrder.SetField(MessageTranslator.TransMsg(12035), "s", TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
             ParentLine.SetField(MessageTranslator.TransMsg(12036), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
@@ -118,11 +116,11 @@ namespace AlneNix
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
             ParentPortion.SetField(MessageTranslator.TransMsg(12037), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
-            OyaCode.SetField(MessageTranslator.TransMsg(3390), "s", TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK,
+            OyaCode.SetField(MessageTranslator.TransMsg(3390), "s", TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
-            OyaBumo.SetField(MessageTranslator.TransMsg(41283), "s", TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK,
+            OyaBumo.SetField(MessageTranslator.TransMsg(41283), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
-            OyaVendor.SetField(MessageTranslator.TransMsg(41284), "s", TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK,
+            OyaVendor.SetField(MessageTranslator.TransMsg(41284), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
             // KEDA is required and limited to 0 through 9999. Its default condition text is built
             // from KedaLine.n, so the field must already have its name when this string is built.
@@ -227,10 +225,10 @@ namespace AlneNix
                 // integer zeros with decimal JITU values, and without the cast the result type of
                 // each column would depend on the database engine.
                 vstr2 = "select s.kubu,s.CODE,n.NAME,s.HOKAN,s.FDATE,s.FTIME,s.AKUBU,s.AKUBU2,s.BUMO,s.VENDOR,s.PORDER,s.PEDA,s.KBAN,s.BUN,\r\n" +
-                    "cast(s.ZAIKIN" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as ZAIKIN,cast(s.ZAIKOUT" + Database.DecimalTypeSuffix(Constants.PeriodVol) +
-                    " as ZAIKOUT,cast(s.ZAIKKIN" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as ZAIKKIN,cast(s.ZAIKKOUT" + Database.DecimalTypeSuffix(Constants.PeriodVol) +
-                    " as ZAIKKOUT,cast(s.ZAIKSIN" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as ZAIKSIN,cast(s.ZAIKSOUT" + Database.DecimalTypeSuffix(Constants.PeriodVol) +
-                    " as ZAIKSOUT,cast(s.ZAIKMIN" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as ZAIKMIN,cast(s.ZAIKMOUT" + Database.DecimalTypeSuffix(Constants.PeriodVol) +
+                    "cast(s.ZAIKIN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAIKIN,cast(s.ZAIKOUT" + Database.DecimalTypeSuffix(IdSource.PeriodVol) +
+                    " as ZAIKOUT,cast(s.ZAIKKIN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAIKKIN,cast(s.ZAIKKOUT" + Database.DecimalTypeSuffix(IdSource.PeriodVol) +
+                    " as ZAIKKOUT,cast(s.ZAIKSIN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAIKSIN,cast(s.ZAIKSOUT" + Database.DecimalTypeSuffix(IdSource.PeriodVol) +
+                    " as ZAIKSOUT,cast(s.ZAIKMIN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAIKMIN,cast(s.ZAIKMOUT" + Database.DecimalTypeSuffix(IdSource.PeriodVol) +
                     " as ZAIKMOUT, FURYOUVOL,\r\ns.OYAORDER,s.OYAEDA,s.OYAKBAN,s.OYABUN,s.OYACODE,s.OYABUMO,s.OYAVENDOR,s.KEDA";
                 vstr3 = "\r\n from (";
                 // This is an inner join to the item master. Any row whose CODE has no master

@@ -25,10 +25,10 @@ namespace AlneNix
             Bunr.SetFieldFromField(Teigi.FieldMaster.StrBunr, MessageTranslator.TransMsg(3050), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 
             // 部署
-            Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904), null, "");
+            Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904), null, "");
 
             // 資材担当者
-            Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905), null, "");
+            Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905), null, "");
 
             // 固定レベル
             FixLevel.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052), null, "");
@@ -83,7 +83,7 @@ namespace AlneNix
                 }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(31858), null, "");
 
             // 補還先工程
-            Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3216), null, "");
+            Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3216), null, "");
 
             // 次工程
             NextBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13374), null, "");
@@ -391,7 +391,7 @@ namespace AlneNix
             SetGrp.SetField(MessageTranslator.TransMsg(23212), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(31923), null, null);
 
             // 関連品目レート
-            SetGrpRatio.SetField(MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.n + ">0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244), null, null);
+            SetGrpRatio.SetField(MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.n + ">0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244), null, null);
 
             // 期限管理区分
             KigenKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(23267), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KigenKubu.n + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()

@@ -71,7 +71,7 @@ namespace AlneNix {
 			#region シリアライズ可能なフィールドのアサイン
             // PCode defaults to an empty string and may not be null, and with ItemBranchNo it
             // forms the unique primary key.
-            PCode.SetField(MessageTranslator.TransMsg(33823), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false,
+            PCode.SetField(MessageTranslator.TransMsg(33823), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false,
                 "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -79,7 +79,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false,
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
@@ -105,11 +105,11 @@ namespace AlneNix {
                 "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false,
+            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            Hokan.SetField(MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false,
+            Hokan.SetField(MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3216),null,null);
@@ -123,7 +123,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
-            JCode.SetField(MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false,
+            JCode.SetField(MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);

@@ -338,7 +338,7 @@ Index0,CODE,BUMO
 			UpDated = 0;
 			MB.Free();
 			AppStartup.CounterForMemoryLib.Stop();
-			RTime.Rap("Set Item Memory " + i.ToString());
+			RTime.Lap("Set Item Memory " + i.ToString());
 			// Only a complete full read marks the item cache as loaded. Incremental refreshes
 			// leave the flag unchanged.
 			if (DoRead & NoError)

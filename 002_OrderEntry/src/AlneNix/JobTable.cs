@@ -74,7 +74,7 @@ namespace AlneNix
       // Required on input but nullable in the database, so rows written outside input checks may
       // hold null.
       Bumo.SetField(MessageTranslator.TransMsg(1916) /*"部門"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
+        TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
         "", "", TFieldTp.tpChkCode);
       NDate.SetField(MessageTranslator.TransMsg(3249) /*"登録日"*/ ,
         TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
@@ -146,7 +146,7 @@ namespace AlneNix
                    , ImeMode.NoControl, "", null, null, "");
 
       SOrder.SetField(MessageTranslator.TransMsg(3315) /*"売上箇所"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+        TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 
       // Required and non-null with default 0, so a job without a sales line still stores branch 0.
@@ -155,11 +155,11 @@ namespace AlneNix
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 
       Cust.SetField(MessageTranslator.TransMsg(3316) /*"売上先"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+        TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpChkCode);
 
       Nouba.SetField(MessageTranslator.TransMsg(3238) /*"指定納場"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+        TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpChkCode);
 
       HDate.SetField(MessageTranslator.TransMsg(3317) /*"払出し日"*/ ,
@@ -178,35 +178,35 @@ namespace AlneNix
       // All amount fields share the same digit count and decimal places from the constants and the
       // same special flag 0x10, so a change to one should normally be made to all.
       UriageGaku.SetField(MessageTranslator.TransMsg(30990) /*"売上金額"*/,
-                  TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+                  TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
                   TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       ShippedAmount.SetField(MessageTranslator.TransMsg(33176) /*"売上金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       MonthlyAmount.SetField(MessageTranslator.TransMsg(34638) /*"原材料金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       AccruedAmount.SetField(MessageTranslator.TransMsg(3325) /*"加工費金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       Balance.SetField(MessageTranslator.TransMsg(33177) /*"在庫金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       CustomShippedAmount.SetField(MessageTranslator.TransMsg(34639) /*"自社用金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       CustomMonthlyAmount.SetField(MessageTranslator.TransMsg(34640) /*"自社原材料金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       CustomAccruedAmount.SetField(MessageTranslator.TransMsg(34641) /*"自社加工費金額"*/,
-      TFieldKind.FloatGaku, TFieldType.Decimal, Constants.NumKeta, Constants.PeriodGaku, false, 0,
+      TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
       // Tax takes its size from the master tax field and uses the tax amount input type, not the

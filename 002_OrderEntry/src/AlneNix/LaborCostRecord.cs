@@ -23,7 +23,7 @@ namespace AlneNix
 			// "NONE" stands for "no work center" in WCode. Vendor starts from the account default
 			// department instead.
 			WCode = "NONE";
-			Vendor = AppStartup.AccountCodes.DefaultBumo;
+			Vendor = AppStartup.Network.DefaultBumo;
 			KBan = 0;
 			DTime = 0;
 			STime = 0;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using static CmnSt.PubVar;
 
 
 namespace AlneNix {

@@ -32,7 +32,7 @@ namespace AlneNix
         /// <summary>
         /// 現在、FMRPライセンスが使われている？
         /// </summary>
-        public bool HasFmrpOption;
+        public bool NowFMRP;
         /// <summary>
         /// 現在、連番･枝番展開ライセンスが使われている？
         /// </summary>
@@ -639,10 +639,10 @@ namespace AlneNix
 
             if (CheckUpdateOptionServer(cSe_Client, dtchk))
             {
-                if ((HasFmrpOption ||
+                if ((NowFMRP ||
                      NowSeiban ) && ClLastCheckDT != null)
                 {
-                    if (HasFmrpOption)
+                    if (NowFMRP)
                         UpdateOp(OptCd.FMRP.ToString().ToUpper(), ClLastCheckDT.Value, dtchk);
                     if (NowSeiban)
                         UpdateOp(OptCd.Seiban.ToString().ToUpper(), ClLastCheckDT.Value, dtchk);

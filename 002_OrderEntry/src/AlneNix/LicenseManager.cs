@@ -407,7 +407,7 @@ namespace AlneNix
 		/// 接続して　テーブル名を作る
 		/// </summary>
 		/// <returns></returns>
-		public virtual bool Connect(ServiceConfig.OOPdce cfgDBConn, string HowConnect = "")
+		public virtual bool Connect(ServiceConfig.DBConnSetting cfgDBConn, string HowConnect = "")
 		{
 			bool ret = LicenseDb.SetOpenConnection(cfgDBConn, HowConnect, false);
 
@@ -444,11 +444,11 @@ namespace AlneNix
 		protected string FromWhere(
 			string ui,
 			string sct,
-			string ent,
-			string txt,
-			DateTime? CompareDT,
-			bool DoAngou,
-			bool Dynamic)
+			string ent = null,
+			string txt = null,
+			DateTime? CompareDT = null,
+			bool DoAngou = true,
+			bool Dynamic = true)
 		{
 			return " from " + AppStartup.MngeTbl + Where(ui, sct, ent, txt, CompareDT, DoAngou, Dynamic);
 		}
@@ -462,9 +462,9 @@ namespace AlneNix
             string sct,
             string ent,
             string txt,
-            DateTime? CompareDT,
-            bool DoAngou,
-            bool Dynamic,
+            DateTime? CompareDT = null,
+            bool DoAngou = true,
+            bool Dynamic = true,
             bool fromSv = true)
         {
             if (RLForWhere == null)
@@ -510,9 +510,9 @@ namespace AlneNix
             string sct,
             string ent,
             string txt,
-            DateTime? CompareDT,
-            bool DoAngou,
-            bool Dynamic)
+            DateTime? CompareDT = null,
+            bool DoAngou = true,
+            bool Dynamic = true)
         {
             return Where_Static(LicenseDb, ui, sct, ent, txt, CompareDT, DoAngou, Dynamic);
         }
@@ -594,7 +594,7 @@ namespace AlneNix
             AppGlobals.ApplicationExitFromLicense = ErrStr;
         }
 
-        public static string ToEncrypt(string str, bool DoAngou, bool Dynamic)
+        public static string ToEncrypt(string str, bool DoAngou = true, bool Dynamic = true)
         {
 
             // Null and empty strings pass through unencrypted, so empty values remain findable by
@@ -628,7 +628,7 @@ namespace AlneNix
             return AppUtilities.EncryptString(str, key);
         }
 
-        public static string ToDecrypt(string str, bool DoAngou, bool Dynamic)
+        public static string ToDecrypt(string str, bool DoAngou = true, bool Dynamic = true)
         {
             if (TextExtensions.isNull(str))
             {
@@ -1178,7 +1178,7 @@ namespace AlneNix
             MngeDataForInsert.Insert(MngeRc);
         }
 
-        protected void Insert(string sct, string ent, string strval, string txtval, bool DoAngou, bool Dynamic)
+        protected void Insert(string sct, string ent, string strval, string txtval, bool DoAngou = true, bool Dynamic = true)
         {
             Insert_Static(MngeData, sct, ent, strval, txtval, DoAngou, Dynamic);
         }

@@ -72,7 +72,7 @@ namespace AlneNix {
             TimerServer.Enabled = false;
             string PM = MessageTranslator.TransMsg(39653) ;
             // The log message differs for the client role only.
-            if(CurrentRole == ApplicationRole.Client)
+            if(CurrentRole == ApplicationRole.Tx)
                 PM = MessageTranslator.TransMsg(38238);
             LogWrite(0, PM);
         }
@@ -92,7 +92,7 @@ namespace AlneNix {
                     TServerStatus ServerStat = CheckServer();
                     switch(ServerStat) {
                         case TServerStatus.AnotherServer:
-                            if(CurrentRole == ApplicationRole.Client) {
+                            if(CurrentRole == ApplicationRole.Tx) {
                                 //クライアントは停止する
                                 StopTimer();
                             }
@@ -129,12 +129,12 @@ namespace AlneNix {
         /// ライセンス関連の項目をすべて削除する
         /// DelHKeyExist=falseのときは TimerEventServer から呼ばれている
         /// </summary>
-        public void DeleteAll(bool DelAngouKey, bool DelErrMsg, bool DelHKeyExist = true) {
+        public void DeleteAll(bool DelAngouKey, bool DelErrMsg = true, bool DelHKeyExist = true) {
             // Every delete below is forced, so records go regardless of their written time.
             bool Force = true;
 
             // A client never clears the records while the service owns them.
-            if(CurrentRole == ApplicationRole.Client) {
+            if(CurrentRole == ApplicationRole.Tx) {
                 GetHKeyExist(out AppGlobals.SystemMode, out _, out string SERVER_YOBI ) ;
                 if (SERVER_YOBI==cService ) {
                     //サービスが存在していたら終了
@@ -349,22 +349,22 @@ namespace AlneNix {
             // in TextVal.
             MailRc = LicenseDb.GetRc(MailRc, AppGlobals.AttribType.sys);
             if(MailRc.StrVal.isNotNull()) {
-                LicenseCore.MailSetting.SendPortNum = MailRc.IntVal;
-                LicenseCore.MailSetting.RecePortNum = AppStartup.Ui.ConvI(MailRc.FloatVal);
-                LicenseCore.MailSetting.NKey = MailRc.StrVal;
-                LicenseCore.MailSetting.LID = MailRc.TextVal;
+                LicenseCore.MailLicenseMedia.SendPortNum = MailRc.IntVal;
+                LicenseCore.MailLicenseMedia.RecePortNum = AppStartup.Ui.ConvI(MailRc.FloatVal);
+                LicenseCore.MailLicenseMedia.NKey = MailRc.StrVal;
+                LicenseCore.MailLicenseMedia.LID = MailRc.TextVal;
                 UseRemoteLK = true;
             } else {
                 // Without the record the ports become -1 and NKey stays empty, which makes
                 // KeyConnect use the hardware key.
-                LicenseCore.MailSetting.SendPortNum = -1;
-                LicenseCore.MailSetting.RecePortNum = -1;
-                LicenseCore.MailSetting.NKey = "";
-                LicenseCore.MailSetting.LID = "";
+                LicenseCore.MailLicenseMedia.SendPortNum = -1;
+                LicenseCore.MailLicenseMedia.RecePortNum = -1;
+                LicenseCore.MailLicenseMedia.NKey = "";
+                LicenseCore.MailLicenseMedia.LID = "";
                 UseRemoteLK = false;
             }
-            if(LicenseCore.MailSetting.NKey.isNotNull()) {
-                LogWrite(0, MessageTranslator.TransMsg(39490) + LicenseCore.MailSetting.LID + MessageTranslator.TransMsg(39578) + LicenseCore.MailSetting.NKey + " SMTP=" + LicenseCore.MailSetting.SendPortNum.ToString() + " IMAP=" + LicenseCore.MailSetting.RecePortNum.ToString());
+            if(LicenseCore.MailLicenseMedia.NKey.isNotNull()) {
+                LogWrite(0, MessageTranslator.TransMsg(39490) + LicenseCore.MailLicenseMedia.LID + MessageTranslator.TransMsg(39578) + LicenseCore.MailLicenseMedia.NKey + " SMTP=" + LicenseCore.MailLicenseMedia.SendPortNum.ToString() + " IMAP=" + LicenseCore.MailLicenseMedia.RecePortNum.ToString());
             }
         }
         /// <summary>
@@ -373,13 +373,13 @@ namespace AlneNix {
         public bool KeyConnect(int line, int RCount) {
             // Zero retries never connects. A client only tries the key in develop mode; otherwise
             // the service is expected to hold the key.
-            if(RCount == 0 || (CurrentRole == ApplicationRole.Client && !AppStartup.Network.DevelopMode)) {
+            if(RCount == 0 || (CurrentRole == ApplicationRole.Tx && !AppStartup.Network.DevelopMode)) {
                 return false;
             }
             bool Connect = false;
             LicenseCore.TConnectionType ConType;
             // A mail NKey selects mail; without one the hardware key is used.
-            if(LicenseCore.MailSetting.NKey.isNotNull()) {
+            if(LicenseCore.MailLicenseMedia.NKey.isNotNull()) {
                 ConType = LicenseCore.TConnectionType.Mail;
             } else {
                 ConType = LicenseCore.TConnectionType.Sentinel;
@@ -432,10 +432,10 @@ namespace AlneNix {
             try {
                 TimerCnt++;
                 string m;
-                if(LicenseCore.MailSetting.NKey.isNull()) {
+                if(LicenseCore.MailLicenseMedia.NKey.isNull()) {
                     m = " RetryCount=" + RetryCount;
                 } else {
-                    m = " NKey=" + LicenseCore.MailSetting.NKey;
+                    m = " NKey=" + LicenseCore.MailLicenseMedia.NKey;
                 }
                 LogWrite(0, MessageTranslator.TransMsg(39654) + m);
 
@@ -497,7 +497,7 @@ namespace AlneNix {
                             // Otherwise everything, including AngouKey, is deleted and the timer
                             // stops.
                             if(GetHeadTblCount(NowTime) > 50) {
-                                if(CurrentRole == ApplicationRole.Client && AppStartup.Network.ActTrml) {
+                                if(CurrentRole == ApplicationRole.Tx && AppStartup.Network.ActTrml) {
                                     AppGlobals.SystemMode = TSystemMode.Terminal;
                                 } else {
                                     DeleteAll(true, false, true);
@@ -511,7 +511,7 @@ namespace AlneNix {
                         }
                     }
                 }
-                DebLog(7016, MessageTranslator.TransMsg(39531) + LicenseCore.MailSetting.NKey);//1:M32630
+                DebLog(7016, MessageTranslator.TransMsg(39531) + LicenseCore.MailLicenseMedia.NKey);//1:M32630
                 // NowTime comes from the database clock, not the local one, so every process
                 // compares against one clock. It must be set before Set_KeyInfo, which reads
                 // NowTime.Value.
@@ -593,7 +593,7 @@ namespace AlneNix {
         public TServerStatus CheckServer() {
             // A client rebuilds AngouKey on every check, before GetHKeyExist reads the owner
             // marker with it.
-            if(CurrentRole == ApplicationRole.Client)//ここは毎回
+            if(CurrentRole == ApplicationRole.Tx)//ここは毎回
             {
                 MakeAngouKey(out AngouKey, false);
             }
@@ -601,7 +601,7 @@ namespace AlneNix {
             // Ownership is decided by the marker alone. The service owns the pass when the marker
             // equals cService. A client owns it when the marker is anything else, including empty.
             if((CurrentRole == ApplicationRole.Service && FA== cService )
-                || (CurrentRole == ApplicationRole.Client && FA!= cService ))
+                || (CurrentRole == ApplicationRole.Tx && FA!= cService ))
                {
                 return TServerStatus.ThisServer;
             }
@@ -640,7 +640,7 @@ namespace AlneNix {
                     return TServerStatus.ThisServer;
                 return TServerStatus.AnotherServer;
             } else {
-                if(CurrentRole == ApplicationRole.Client && s == cService) {
+                if(CurrentRole == ApplicationRole.Tx && s == cService) {
                     return TServerStatus.AnotherServer;
                 } else {
                     LogWrite(0, MessageTranslator.TransMsg(39579));

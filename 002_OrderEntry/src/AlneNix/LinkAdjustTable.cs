@@ -16,7 +16,7 @@ namespace AlneNix
 		{
 			base.setFieldAll();
 
-			this.SOrder.SetField(    MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.SOrder.SetField(    MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.SalesBranch.SetField(    MessageTranslator.TransMsg( 11233 ) , TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.PartNo.SetField(     MessageTranslator.TransMsg( 3255 ) , TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
 
@@ -32,7 +32,7 @@ namespace AlneNix
 
 			// The lot name is capped at a fixed 25 characters instead of a Constants length.
 			this.LotName.SetField(  MessageTranslator.TransMsg( 3261 ),   TFieldKind.UnKind,  TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1052 ), null, null );
-			this.Hokan.SetField(    MessageTranslator.TransMsg( 3361 ) ,   TFieldKind.UnKind,  TFieldType.String,  Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 9965 ), null, null );
+			this.Hokan.SetField(    MessageTranslator.TransMsg( 3361 ) ,   TFieldKind.UnKind,  TFieldType.String,  IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 9965 ), null, null );
 			this.REID.SetFieldFromField(    Teigi.Hiki.HID,"REID",     TFieldKind.ID,     TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon,      0, null, ImeMode.NoControl, "", null, null,  MessageTranslator.TransMsg( 44561 ), null, "" );
 			// RAID is optional on entry but not null in storage. It is also the sole column of the
 			// unique primary key, so every stored row needs a distinct value.

@@ -18,9 +18,9 @@ namespace AlneNix
 
 			// Every key field is set NullNG for both required and not-null, because a null key
 			// column would break the uniqueness of PrimaryIndex.
-			this.SOrder.SetField( MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String , Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.SOrder.SetField( MessageTranslator.TransMsg( 3315 ) , TFieldKind.UnKind, TFieldType.String , IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.SalesBranch.SetField(    MessageTranslator.TransMsg( 11233 ) , TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
-			this.Seiban.SetField(  MessageTranslator.TransMsg( 2277 ) , TFieldKind.UnKind, TFieldType.String , Constants.SeibanLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Seiban.SetField(  MessageTranslator.TransMsg( 2277 ) , TFieldKind.UnKind, TFieldType.String , IdSource.SeibanLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.BuyBranch.SetField(    MessageTranslator.TransMsg( 12880 ) , TFieldKind.ID,     TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 20551 ), null, null );
 
 			//	非主キー項目

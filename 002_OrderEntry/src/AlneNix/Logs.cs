@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix
 {
@@ -162,9 +161,9 @@ namespace AlneNix
                        TRequired.NullOK, TNotNull.NullOK, ExcludeFlag.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)), new ChoiceItem(1, MessageTranslator.TransMsg(31974), MessageTranslator.TransMsg(31975)) }, ImeMode.NoControl, "",
                        null, null, "", null, "");
 
-            // The department is required and defaults to Constants.DefaultBumo. Since it is half
+            // The department is required and defaults to IdSource.DefaultBumo. Since it is half
             // of the primary key, rows without an explicit department all fall under that default.
-            Hokan.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo,
+            Hokan.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
                        TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        null, null, null, MessageTranslator.TransMsg(3216), null, "");
 
@@ -275,9 +274,9 @@ namespace AlneNix
             Saigo.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(3170), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                          TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                          "", null, null, MessageTranslator.TransMsg(45410), null, "");
-            // Like Hokan, this department is required and falls back to Constants.DefaultBumo when
+            // Like Hokan, this department is required and falls back to IdSource.DefaultBumo when
             // no value is given.
-            Genka.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo,
+            Genka.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
                         TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(15629), null, "");
             FinalInDate.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(45411), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,

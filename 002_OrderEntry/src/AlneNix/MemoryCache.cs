@@ -85,7 +85,7 @@ namespace AlneNix
 			if (SectMemory.ReadMemorySect(DoRead) == false) return false;
 			// The flat option is passed only when called from Fmrp and the account enables DoFlat;
 			// OrgSeikMemory is handed over as the second target.
-			if (SeikMemory.ReadMemorySeik(this.OrgSeikMemory, DoRead, FromFmrp && AppStartup.AccountCodes.DoFlat) == false) return false;
+			if (SeikMemory.ReadMemorySeik(this.OrgSeikMemory, DoRead, FromFmrp && AppStartup.Network.DoFlat) == false) return false;
 			if (PrtsMemory.ReadMemoryPrts(DoRead, FromFmrp) == false) return false;
 			if (ChngMemory.ReadMemoryChng(DoRead) == false) return false;
 			// Customers, currencies, work requests and packing load only on the normal path; a
@@ -110,7 +110,7 @@ namespace AlneNix
 			logdir = Environment.CurrentDirectory +"\\"+ MessageTranslator.TransMsg(39049) +"\\" ;
 
 			// Nothing is written unless the user confirms the dialog showing the target folder.
-			if (AppStartup.TextUtil.MsgDlg(MessageTranslator.TransMsg(39758) +"\r\n"+ logdir) == true)
+			if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(39758) +"\r\n"+ logdir) == true)
 			{
 				if (Directory.Exists(logdir) == false)
 				{
@@ -132,9 +132,9 @@ namespace AlneNix
 		{
 			// Each cache loads only when forced, already loaded once, or enabled for seiban use in
 			// the account settings.
-			if (DoRead || AppGlobals.GottenMemoryPrts || AppStartup.AccountCodes.UseMemorySeiban_Prts) if (PrtsMemory.ReadMemoryPrts(DoRead) == false) return false;
-			if (DoRead || AppGlobals.GottenMemoryItem || AppStartup.AccountCodes.UseMemorySeiban_Item) if (ItemMemory.ReadMemoryItem(DoRead) == false) return false;
-			if (DoRead || AppGlobals.GottenMemorySect || AppStartup.AccountCodes.UseMemorySeiban_Sect) if (SectMemory.ReadMemorySect(DoRead) == false) return false;
+			if (DoRead || AppGlobals.GottenMemoryPrts || AppStartup.Network.UseMemorySeiban_Prts) if (PrtsMemory.ReadMemoryPrts(DoRead) == false) return false;
+			if (DoRead || AppGlobals.GottenMemoryItem || AppStartup.Network.UseMemorySeiban_Item) if (ItemMemory.ReadMemoryItem(DoRead) == false) return false;
+			if (DoRead || AppGlobals.GottenMemorySect || AppStartup.Network.UseMemorySeiban_Sect) if (SectMemory.ReadMemorySect(DoRead) == false) return false;
 			if (DoRead == false)
 			{
 				if (CustMemory.ReadMemoryCust() == false) return false;
@@ -156,7 +156,7 @@ namespace AlneNix
 				// Divides by 1,000,000 rather than 1,048,576, so 300,000,000 bytes is shown as 300
 				// "MByte".
 				mbu.dwAvailVirtual = mbu.dwAvailVirtual / 1000000;
-				AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(35553) +"\r\n"+ MessageTranslator.TransMsg(35554) +"\r\n"+ MessageTranslator.TransMsg(14364) +"\r\n"+ MessageTranslator.TransMsg(35555) + mbu.dwAvailVirtual + "MByte");
+				AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35553) +"\r\n"+ MessageTranslator.TransMsg(35554) +"\r\n"+ MessageTranslator.TransMsg(14364) +"\r\n"+ MessageTranslator.TransMsg(35555) + mbu.dwAvailVirtual + "MByte");
 				// Ends the process with code 999 right after the message, without clearing the
 				// caches or asking the user.
 				Environment.Exit(999);

@@ -27,9 +27,25 @@ namespace AlneNix
 
 	    public static string SampleTranslation = "未翻訳";
 	    public static bool GlobalVer = true;
-	    public static string ReadLanguage = "", CfgLanguage = "";
+	    public static string CfgLanguage = "";
 	    public static string SelectedLanguage = null;
-	    public static string SvName = "";
+	    public static string SvName = "", DbName = "", UsName = "", PWord = "";
+	    public static bool TALVERIOMode = false;
+	    public const string CrLfm = "\r\n";
+
+	    /// <summary>
+	    /// 読み込んだ言語。読むと、まだ辞書が読めていなければ読み込む（SetLang）
+	    /// </summary>
+	    public static string ReadLanguage
+	    {
+	        get
+	        {
+	            if (!dctReady) SetLang(string.IsNullOrEmpty(_ReadLanguage) ? (string.IsNullOrEmpty(ServiceConfig.MyLanguage) ? "Japanese" : ServiceConfig.MyLanguage) : _ReadLanguage);
+	            return _ReadLanguage;
+	        }
+	        set { _ReadLanguage = value; }
+	    }
+	    private static string _ReadLanguage = "";
 	    #endregion
 
 	    #region Public
@@ -40,6 +56,106 @@ namespace AlneNix
 
 	    #region インスタンス
 	    public static MessageTranslator Instance = new MessageTranslator(AppEnvironment.ExeMode);
+
+	    /// <summary>
+	    /// 実行モード("DB","TX","SV")ごとのインスタンス。文言は SetLang で読み込む
+	    /// </summary>
+	    public MessageTranslator(string exeMode)
+	    {
+	    }
+	    #endregion
+
+	    #region メッセージ取得
+	    /// <summary>
+	    /// 文言IDの文言を返す。辞書(XDICT)にない時は "#" + ID を返す
+	    /// </summary>
+	    public static string TransMsg(int id)
+	    {
+	        string msg;
+	        if (TransMessages.TryGetValue(id, out msg))
+	        {
+	            return msg;
+	        }
+	        return "#" + id.ToString();
+	    }
+
+	    /// <summary>
+	    /// 文字列で書かれた文言はそのまま返す（辞書はIDで引く）
+	    /// </summary>
+	    public static string TransMsg(string msg)
+	    {
+	        return msg;
+	    }
+	    #endregion
+
+	    #region 言語の切替
+	    /// <summary>
+	    /// 言語を切り替え、XDICTからその言語の文言(LNG=言語コード)を読み込む。
+	    /// ユーザーが直した文言(LNG=言語コード+"U")があればそちらを使う。
+	    /// 同じ言語を読み込み済みなら何もしない。DBに未接続なら読まず、TransMsgは "#"+ID を返す
+	    /// </summary>
+	    public static void SetLang(string lang)
+	    {
+	        if (lang == _ReadLanguage && dctReady)
+	        {
+	            return;
+	        }
+	        _ReadLanguage = lang;
+	        dctReady = false;
+	        TransMessages = new Dictionary<int, string>();
+
+	        SqlBuilder db = AppStartup.LedgerDb;
+	        if (db == null || db.OOPdce == null || !db.HasConnected)
+	        {
+	            return;
+	        }
+
+	        string code;
+	        switch (lang)
+	        {
+	            case "English": code = "ENG"; break;
+	            case "Chinese": code = "CHN"; break;
+	            case "ChiTrad": code = "CTR"; break;
+	            case "Vietnam": code = "VTN"; break;
+	            default: code = "JPN"; break;
+	        }
+
+	        try
+	        {
+	            Dictionary<int, string> dct = new Dictionary<int, string>();
+	            using (System.Data.Common.DbCommand cmd = db.OOPdce.CreateCommand())
+	            {
+	                string p = db.DBConnType == TDBConnType.MSSQLType ? "@" : ":";
+	                cmd.Transaction = db.DBTran;
+	                cmd.CommandText = "select LNG,DID,TXTVAL from " + AppStartup.DictTbl + " where LNG=" + p + "LNG or LNG=" + p + "LNGU order by LNG";
+	                System.Data.Common.DbParameter prm = cmd.CreateParameter();
+	                prm.ParameterName = p + "LNG";
+	                prm.Value = code;
+	                cmd.Parameters.Add(prm);
+	                prm = cmd.CreateParameter();
+	                prm.ParameterName = p + "LNGU";
+	                prm.Value = code + "U";
+	                cmd.Parameters.Add(prm);
+	                using (System.Data.Common.DbDataReader rd = cmd.ExecuteReader())
+	                {
+	                    // LNG順なので、"U"付きの行が後から上書きする
+	                    while (rd.Read())
+	                    {
+	                        string txt = rd.IsDBNull(2) ? "" : rd.GetValue(2).ToString();
+	                        if (txt != "")
+	                        {
+	                            dct[Convert.ToInt32(rd.GetValue(1))] = txt.Replace("\\r\\n", "\r\n");
+	                        }
+	                    }
+	                }
+	            }
+	            TransMessages = dct;
+	            dctReady = true;
+	        }
+	        catch (Exception)
+	        {
+	        }
+	    }
 	    #endregion
 
 	    #endregion
@@ -257,8 +373,8 @@ namespace AlneNix
 	        System.Net.Mail.MailMessage MM = (System.Net.Mail.MailMessage)e.UserState;
 	        string Msg = MM.Subject;
 
-	        AppStartup.TextUtil.CutStr(",", ref Msg);
-	        MailTitl = AppStartup.TextUtil.CutStr(ref Msg);
+	        AppStartup.Ui.CutStr(",", ref Msg);
+	        MailTitl = AppStartup.Ui.CutStr(ref Msg);
 
 	        if (e.Cancelled)
 	        {
@@ -463,10 +579,10 @@ namespace AlneNix
 						}
 						//次から未応答のメールシーケンス番号がスペース区切りでセットされます
 						string content = buf;
-						content = AppStartup.TextUtil.CutStr("\r", ref content, false);
+						content = AppStartup.Ui.CutStr("\r", ref content, false);
 						content = TextExtensions.Substr(content, 9, content.Length);
 
-						string n = AppStartup.TextUtil.CutStr(" ", ref content, false);	/* 返答は「* SearcH n0 n1 nn\r\n」*/
+						string n = AppStartup.Ui.CutStr(" ", ref content, false);	/* 返答は「* SearcH n0 n1 nn\r\n」*/
 						while ( TextExtensions.isNotNull(n) )
 						{
 							buf = SendSecure(stream, nkeyTag + "Fetch " + n + ":" + n + " (RFC822.Text)\r\n", charset, nkeyTag );
@@ -474,14 +590,14 @@ namespace AlneNix
 							string MailBody = buf;
 							if (!buf.StartsWith("*"))
 							{
-								n = AppStartup.TextUtil.CutStr(" ", ref content, false);
+								n = AppStartup.Ui.CutStr(" ", ref content, false);
 								continue;
 							}
 
 							if (buf.Contains("This is a MIME-encapsulated message."))
 							{
 								MarkAnswered(stream, 555, n);
-								n = AppStartup.TextUtil.CutStr(" ", ref content, false);
+								n = AppStartup.Ui.CutStr(" ", ref content, false);
 								continue;
 							}
 
@@ -490,9 +606,9 @@ namespace AlneNix
 							
 							if (LicenseManager.DoMailAngou)
 							{
-								AppStartup.TextUtil.CutStr("\r\n", ref buf, false);
+								AppStartup.Ui.CutStr("\r\n", ref buf, false);
 								string cut = buf;
-								buf = AppStartup.TextUtil.CutStr(")", ref cut, false);
+								buf = AppStartup.Ui.CutStr(")", ref cut, false);
 								buf = buf.Replace("=\r\n", "");
 								buf = buf.Replace(EQ_OkikaeMoji, "=" );	/* = の記号は MIME化されてしまうので */
 								buf = LicenseManager.ToDecrypt(buf, true);
@@ -513,7 +629,7 @@ namespace AlneNix
 									+ MailBody_Crypted ) 
 									;
 								MarkAnswered(stream, 571, n);
-								n = AppStartup.TextUtil.CutStr(" ", ref content, false);
+								n = AppStartup.Ui.CutStr(" ", ref content, false);
 								continue;
 							}
 
@@ -578,7 +694,7 @@ namespace AlneNix
 								MarkAnswered(stream, 623, n);
 							}
 
-							n = AppStartup.TextUtil.CutStr(" ", ref content, false);	/* 返答は「* SearcH n0 n1 nn\r\n」*/
+							n = AppStartup.Ui.CutStr(" ", ref content, false);	/* 返答は「* SearcH n0 n1 nn\r\n」*/
 						}
 						
 						//メールを削除
@@ -640,7 +756,7 @@ namespace AlneNix
 			buf = buf.Replace("=\r\n", "");
 			while(true)
 			{
-				string cLine = AppStartup.TextUtil.CutStr("\r\n", ref buf, false).Trim();
+				string cLine = AppStartup.Ui.CutStr("\r\n", ref buf, false).Trim();
 				if( cLine.StartsWith(AppGlobals.cKeyStr))
 				{
                     KeyLine = cLine;
@@ -673,11 +789,11 @@ namespace AlneNix
 			string result ;
 			if (LicenseManager.DoMailAngou)
 			{
-				result = AppStartup.TextUtil.CutStr( key + "=", ref line, false) ; result = AppStartup.TextUtil.CutStr(ref line);
+				result = AppStartup.Ui.CutStr( key + "=", ref line, false) ; result = AppStartup.Ui.CutStr(ref line);
 			}
 			else 
 			{
-				result = AppStartup.TextUtil.CutStr( key + "=3D", ref line, false) ; result = AppStartup.TextUtil.CutStr(ref line);
+				result = AppStartup.Ui.CutStr( key + "=3D", ref line, false) ; result = AppStartup.Ui.CutStr(ref line);
 			}
 			return  result;
 		}

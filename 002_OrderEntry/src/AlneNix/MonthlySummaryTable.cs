@@ -17,7 +17,7 @@ namespace AlneNix
             base.setFieldAll();
             // This order number is required here because it leads the primary key. In ActionTable
             // the same field is optional.
-            SkyOrder.SetField(MessageTranslator.TransMsg(44428), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            SkyOrder.SetField(MessageTranslator.TransMsg(44428), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The summary branch defaults to 0 and cannot be null. It is the second key column.
             SummaryBranch.SetField(MessageTranslator.TransMsg(44429), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The summary month is a 6-character string that is required and part of the key.

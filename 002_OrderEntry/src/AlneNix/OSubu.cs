@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 
-using Teigi;
 
 
 namespace AlneNix
@@ -38,38 +37,38 @@ namespace AlneNix
 			KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32184), null, null);
 			Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958), null, null);
 			// Code is required and not-null, and it uses the checked-code key field mode, so every
-			// detail row must carry a code of up to Constants.CodeLen characters.
-			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "",TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			// detail row must carry a code of up to IdSource.CodeLen characters.
+			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "",TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// The Misettei rule is passed for required on AKubu, and for both rules on AKubu2,
 			// DoSeiban, Opt, CRate, SeibHku and HikiKu.
 			AKubu.SetFieldFromField(SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			AKubu2.SetFieldFromField(SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			Jitu.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Jitu.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			// FuryouVol takes its base definition from SAct.Jitu, the same source as Jitu, so a
 			// change to SAct.Jitu alters both fields.
-			FuryouVol.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			Jitu0.SetFieldFromField(SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			// These location and party codes all share Constants.BumoLen and the checked-code
+			FuryouVol.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Jitu0.SetFieldFromField(SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			// These location and party codes all share IdSource.BumoLen and the checked-code
 			// input mode.
-			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Vendor.SetField(MessageTranslator.TransMsg(17636), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Hokan.SetField(MessageTranslator.TransMsg(34669), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Moto.SetField(MessageTranslator.TransMsg(12984), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			NextBumo.SetField(MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13898), null, null);
+			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Vendor.SetField(MessageTranslator.TransMsg(17636), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Hokan.SetField(MessageTranslator.TransMsg(34669), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Moto.SetField(MessageTranslator.TransMsg(12984), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			NextBumo.SetField(MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13898), null, null);
 			Ema.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1043), null, null);
 			// Dates are stored as strings of length 9 in date input mode. This same length is used
 			// for every date field in the table.
 			PDate.SetField(MessageTranslator.TransMsg(3231), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// DTime and STime derive from FieldMaster.FloatTime, so they share its definition as
 			// decimal times.
-			DTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			STime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			DTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			STime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			JCode.SetFieldFromField(Item.JCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
 			// WCode is the only field here with a string default, "NONE". It is also not-null, so
 			// a row written without a work code still gets this value rather than null. Its length
-			// comes from Constants.WCodeLen.
-			WCode.SetFieldFromField(Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
+			// comes from IdSource.WCodeLen.
+			WCode.SetFieldFromField(Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
 			WMan.SetFieldFromField(SAct.WMan, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 			Hand.SetFieldFromField(Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			ODate.SetField(MessageTranslator.TransMsg(21996), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
@@ -78,10 +77,10 @@ namespace AlneNix
 			// definition and differ only in the caption and other arguments given here.
 			SPickKu.SetFieldFromField(Item.PickKu, MessageTranslator.TransMsg(44563), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			// ApproveKey holds at most 5 characters. Approver's length follows
-			// Constants.InputUserLen.
+			// IdSource.InputUserLen.
 			ApproveKey.SetField(MessageTranslator.TransMsg(22478), TFieldKind.UnKind, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.UnKind, TFieldType.String, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.UnKind, TFieldType.String, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
 			//
 			//条件フィールド
@@ -109,27 +108,27 @@ namespace AlneNix
 			FTime.SetField(MessageTranslator.TransMsg(8759), TFieldKind.UnKind, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJikoku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32090), null, null);
 			// MinasiZaik, CVol and KVol are the only fields passing true for the seventh argument.
 			// The other fields pass false.
-			MinasiZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475), null, "");
-			Haiki.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060), null, "");
-			ADTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			ATime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			MinasiZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475), null, "");
+			Haiki.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060), null, "");
+			ADTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			ATime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// VMTime is based on SAct.ATime rather than FieldMaster.FloatTime, which the
 			// neighbouring ADTime and ATime use.
-			VMTime.SetFieldFromField(SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115), null, "");
+			VMTime.SetFieldFromField(SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115), null, "");
 			// LotName holds at most 25 characters.
 			LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1052), null, null);
 			Opt.SetFieldFromField(Slip.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			// Rev and Tani hold at most 4 characters each.
 			Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			APrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			HPrice.SetFieldFromField(StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641), null, "");
-			KounyuuGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			Tax.SetFieldFromField(FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			APrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			HPrice.SetFieldFromField(StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641), null, "");
+			KounyuuGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			Tax.SetFieldFromField(FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// Rate is copied from Sect.Rate and shown in rate input mode. CRate is copied from
 			// SAct.CRate.
-			Rate.SetFieldFromField(Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
-			CRate.SetFieldFromField(SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Rate.SetFieldFromField(Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
+			CRate.SetFieldFromField(SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
 			//
 			//出力フィールド
@@ -147,7 +146,7 @@ namespace AlneNix
 			//
 			//抽象フィールド
 			//
-			Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// JEda reuses caption message 2278, which PEda also uses. Unlike PEda, it is NullNG
 			// for both required and not-null, so every row must carry a value.
@@ -175,31 +174,31 @@ namespace AlneNix
 			Himoku.SetFieldFromField(Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
 			Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(24359), null, null);
 			// MTime, MPrice and MGaku default to 0. Most other decimal fields in this table use
-			// Constants.AActFloatDefVal instead.
+			// IdSource.AActFloatDefVal instead.
 			MTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(18666), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13779), null, "");
 			MPrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
 			MGaku.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
 			// HVol, like MinasiZaik, takes its base definition from StockFieldDefinitions.Zaik.
-			HVol.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
+			HVol.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
 			SeibHku.SetFieldFromField(Head.SeibHku, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			HikiKu.SetFieldFromField(Item.HikiKu, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			PickVol.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(24519), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			Need.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null, null);
-			Cust.SetField(MessageTranslator.TransMsg(3340), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null, null);
+			Cust.SetField(MessageTranslator.TransMsg(3340), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			RStatus.SetField(MessageTranslator.TransMsg(18579), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32186), null, null);
 			SLevel.SetField(MessageTranslator.TransMsg(3352), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32187), null, null);
 			CDate.SetField(MessageTranslator.TransMsg(3353), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			NDate.SetField(MessageTranslator.TransMsg(3249), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32145), null, null);
 			HDate.SetField(MessageTranslator.TransMsg(3317), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32146), null, null);
-			CVol.SetFieldFromField(Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			KVol.SetFieldFromField(Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			Price.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJCTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, "");
-			UriageGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188), null, "");
-			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			CVol.SetFieldFromField(Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			KVol.SetFieldFromField(Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			Price.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJCTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, "");
+			UriageGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188), null, "");
+			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			JDate.SetField(MessageTranslator.TransMsg(3357), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Eigyou.SetField(MessageTranslator.TransMsg(3358), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Discount.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			Eigyou.SetField(MessageTranslator.TransMsg(3358), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Discount.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// Note and SysNote allow up to 1000 characters and EResult up to 2000. These are the
 			// only fields here that turn the IME on.
 			Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);

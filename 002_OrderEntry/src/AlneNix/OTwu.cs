@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using Teigi;
-using NClass.CLL;
-using NClass.GLL;
-using AlneNix.LLb;
 
 // @@@<UsingList>
 // @@@<\UsingList>
@@ -58,29 +54,29 @@ namespace AlneNix
       // フィールド設定
       // ----------------------------------------------------------------
       // <フィールド設定 主キー・共通>
-      Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,Constants.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //品番
-      Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.UnKind,TFieldType.String,Constants.NameLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //品名
+      Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //品番
+      Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.UnKind,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //品名
 
       // <フィールド設定 主キー>
-      SOrder.SetField(MessageTranslator.TransMsg(3315),TFieldKind.UnKind,TFieldType.String,Constants.OrderLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注番号
+      SOrder.SetField(MessageTranslator.TransMsg(3315),TFieldKind.UnKind,TFieldType.String,IdSource.OrderLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注番号
       SalesLine.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注枝番
 
       // <フィールド設定 共通>
       Bundle.SetField(MessageTranslator.TransMsg(3255),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //ﾘｰﾄ分類
-      Cust.SetField(MessageTranslator.TransMsg(3316),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //客先
-      CustName.SetField(MessageTranslator.TransMsg(3345),TFieldKind.UnKind,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //客先名称
-      Nouba.SetField(MessageTranslator.TransMsg(3238),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //納場所
-      NoubaName.SetField(MessageTranslator.TransMsg(3239),TFieldKind.UnKind,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //納場所名
+      Cust.SetField(MessageTranslator.TransMsg(3316),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //客先
+      CustName.SetField(MessageTranslator.TransMsg(3345),TFieldKind.UnKind,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //客先名称
+      Nouba.SetField(MessageTranslator.TransMsg(3238),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //納場所
+      NoubaName.SetField(MessageTranslator.TransMsg(3239),TFieldKind.UnKind,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //納場所名
       HDate.SetField(MessageTranslator.TransMsg(3317),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpDate,0);  //ﾌｨｯﾄ処理日
       CDate.SetField(MessageTranslator.TransMsg(47216),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpDate,0);  //着荷日
       FDate.SetField(MessageTranslator.TransMsg(3369),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0);  //出荷日
       AFDate.SetField(MessageTranslator.TransMsg(47217),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0);  //出荷日
       JDate.SetField(MessageTranslator.TransMsg(3357),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpDate,0);  //実荷日
-      OrderedVolume.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0);  //請求数
+      OrderedVolume.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0);  //請求数
       ClosedVolume.SetFieldFromField(FieldMaster.FloatIVol,MessageTranslator.TransMsg(37239),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpIVol,0,null,ImeMode.NoControl,null);  //本日在庫数
       ShippedVolume.SetFieldFromField(FieldMaster.FloatVol,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.NoControl,"");  //前出数計
       ActualVolume.SetFieldFromField(FieldMaster.FloatVol,MessageTranslator.TransMsg(47218),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実積数
-      Amount.SetField(MessageTranslator.TransMsg(47219),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //ﾘｰﾄ仕掛
+      Amount.SetField(MessageTranslator.TransMsg(47219),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //ﾘｰﾄ仕掛
       Defn_F.SetField(MessageTranslator.TransMsg(47220),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //出荷遅延日数
     }
 
@@ -134,7 +130,7 @@ namespace AlneNix
             +"left join " + AppStartup.CustTbl + " c1 on r.CUST=c1.CUST\r\n"
             +"left join " + AppStartup.CustTbl + " c2 on r.NOUBA=c2.CUST\r\n"
             + "where (r.KVOL>r.TJITU or " + SQL.Substr("r.HDATE", 1, 8)
-            + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (r.TJITU>0 or "
+            + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (r.TJITU>0 or "
             + SQL.Substr("r.HDATE", 1, 8)
             + "<=" + SQL.Today(0) + ")";
       }
@@ -168,8 +164,8 @@ namespace AlneNix
       // ----------------------------------------------------------------
       // <フィールド設定>
       MonthKey.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
-      Genka.SetField(MessageTranslator.TransMsg(47221),TFieldKind.UnKind,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //原価ｾﾝﾀｰ
-      Amount.SetField(MessageTranslator.TransMsg(1179),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //在庫金額
+      Genka.SetField(MessageTranslator.TransMsg(47221),TFieldKind.UnKind,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //原価ｾﾝﾀｰ
+      Amount.SetField(MessageTranslator.TransMsg(1179),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //在庫金額
     }
  
     // @<\ClassMembers>
@@ -208,7 +204,7 @@ namespace AlneNix
         // yields one total per cost centre: the sum of ATUMIPRICE times ZAIK.
         return "select " + AppStartup.LedgerDb.SQL.Substr("z.Y4MMDD", 1, 6) + " as Y4MM,z.GENKA,sum(z.ATUMIPRICE*z.ZAIK) as GAKU\r\n"
              + "from " + AppStartup.ZOldTbl + " z\r\n"
-             + "where Y4MMDD>=" + SQL.Today(0, -Constants.MonthNumOnView) + " and z.Y4MMDD like '%99'\r\n"
+             + "where Y4MMDD>=" + SQL.Today(0, -IdSource.MonthNumOnView) + " and z.Y4MMDD like '%99'\r\n"
              + "group by " + AppStartup.LedgerDb.SQL.Substr("z.Y4MMDD", 1, 6) + ",z.GENKA\r\n"
              + "union \r\n"
              + "select " + s2 + " as Y4MM,z.GENKA,sum(z.ATUMIPRICE*z.ZAIK) as GAKU\r\n"
@@ -246,10 +242,10 @@ namespace AlneNix
       // ----------------------------------------------------------------
       // <フィールド設定>
       MonthKey.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
-      Work.SetField(MessageTranslator.TransMsg(47222),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //進行中・未完
-      Slip0.SetField(MessageTranslator.TransMsg(47223),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //加工完了
-      Slip1.SetField(MessageTranslator.TransMsg(47224),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //未納品
-      Rece.SetField(MessageTranslator.TransMsg(47225),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //受注残金額
+      Work.SetField(MessageTranslator.TransMsg(47222),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //進行中・未完
+      Slip0.SetField(MessageTranslator.TransMsg(47223),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //加工完了
+      Slip1.SetField(MessageTranslator.TransMsg(47224),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //未納品
+      Rece.SetField(MessageTranslator.TransMsg(47225),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //受注残金額
     }
  
     // @<\ClassMembers>
@@ -291,7 +287,7 @@ namespace AlneNix
             + "(\r\n"
             //進行中(残あり、かつ着手日が集計開始日以降)
             + "  select case when " + SQL.Substr("s.NDATE",1,6) + SQL.Joint() + "'01'>=" 
-            +     SQL.Today(0, -Constants.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else " 
+            +     SQL.Today(0, -IdSource.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else " 
             +                             s + " end as Y4MM\r\n"
             + "  ,sum((s.KVOL-s.TJITU)*(s.PRICE+s.STIME*s.RATE)+s.DTIME*s.RATE) as WORK,0 as SLIP0,0 as SLIP1,0 as RECE\r\n"
             + "  from " + AppStartup.SlipTbl + " s, " + AppStartup.SectTbl + " c\r\n"
@@ -300,7 +296,7 @@ namespace AlneNix
             + "union\r\n"
             //加工完了、納品済み(残なり、かつ納品済み)
             + "  select case when " + SQL.Substr("s.NDATE",1,6) + SQL.Joint() + "'01'>=" 
-            +     SQL.Today(0, -Constants.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else "
+            +     SQL.Today(0, -IdSource.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else "
             +                             s + " end as Y4MM\r\n"
             + "  ,0 as WORK,sum((s.KVOL-s.TJITU)*(s.PRICE+s.STIME*s.RATE)+s.DTIME*s.RATE) as SLIP0,0 as SLIP1,0 as RECE\r\n"
             + "  from " + AppStartup.SlipTbl + " s, " + AppStartup.SectTbl + " c\r\n"
@@ -308,14 +304,14 @@ namespace AlneNix
             + "  group by " + SQL.Substr("s.NDATE",1,6) + "\r\n"
             + "union\r\n"
             //加工完了、納品待ち(残あり、かつ納品日指定あり)
-            + "  select case when " + SQL.Substr("s.NDATE",1,6) + SQL.Joint() + "'01'>=" + SQL.Today(0, -Constants.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else " + s + " end as Y4MM\r\n"
+            + "  select case when " + SQL.Substr("s.NDATE",1,6) + SQL.Joint() + "'01'>=" + SQL.Today(0, -IdSource.MonthNumOnView) + " then " + SQL.Substr("s.NDATE",1,6) + " else " + s + " end as Y4MM\r\n"
             + "  ,0 as WORK,0 as SLIP0,sum((s.KVOL-s.TJITU)*(s.PRICE+s.STIME*s.RATE)+s.DTIME*s.RATE) as SLIP1,0 as RECE\r\n"
             + "  from " + AppStartup.SlipTbl + " s, " + AppStartup.SectTbl + " c\r\n"
             + "  where s.KVOL>s.TJITU and c.BUMO=s.VENDOR and " + AppStartup.LedgerDb.SQL.IsNull("s.DDATE", false) + " and c.GKU=0\r\n"
             + "  group by " + SQL.Substr("s.NDATE",1,6) + "\r\n"
             + "union\r\n"
             //未納(残あり)
-            + "  select case when " + SQL.Substr("r.HDATE",1,6) + SQL.Joint() + "'01'>=" + SQL.Today(0, -Constants.MonthNumOnView) + " then " + SQL.Substr("r.HDATE",1,6) + " else " + s + " end as Y4MM\r\n"
+            + "  select case when " + SQL.Substr("r.HDATE",1,6) + SQL.Joint() + "'01'>=" + SQL.Today(0, -IdSource.MonthNumOnView) + " then " + SQL.Substr("r.HDATE",1,6) + " else " + s + " end as Y4MM\r\n"
             + "  ,0 as WORK,0 as SLIP0,0 as SLIP1,sum((r.KVOL-r.TJITU)*r.PRICE) as RECE\r\n"
             + "  from " + AppStartup.ReceTbl + " r\r\n"
             + "  where r.KVOL>r.TJITU\r\n"
@@ -357,14 +353,14 @@ namespace AlneNix
       // フィールド設定
       // ----------------------------------------------------------------
       // <フィールド設定>
-      Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //製造所ｺｰﾄﾞ
-      BName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //製造所名
+      Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //製造所ｺｰﾄﾞ
+      BName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //製造所名
       WorkerCode.SetFieldFromField(FieldMaster.Bumo,MessageTranslator.TransMsg(33060),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,"",TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null);  //作業者
-      MName.SetFieldFromField(FieldMaster.Bumo,MessageTranslator.TransMsg(42831),TFieldKind.UnKind,TFieldType.Unknown,Constants.NameLen,0,false,"",TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,null);  //作業者名
+      MName.SetFieldFromField(FieldMaster.Bumo,MessageTranslator.TransMsg(42831),TFieldKind.UnKind,TFieldType.Unknown,IdSource.NameLen,0,false,"",TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,null);  //作業者名
       FDate.SetField(MessageTranslator.TransMsg(8758),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0); //実績日
       VMTime.SetFieldFromField(SAct.ATime,MessageTranslator.TransMsg(3168),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //機械稼働
       STTime.SetFieldFromField(FieldMaster.FloatTime,MessageTranslator.TransMsg(3185),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実作稼働
-      Ritu.SetField(MessageTranslator.TransMsg(42811),TFieldKind.FloatRitu,TFieldType.Decimal,Constants.NumKeta,0,false,1,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,new List<ChoiceItem>(){new ChoiceItem(0,MessageTranslator.TransMsg(31959),"")},ImeMode.Off,"",null,null,MessageTranslator.TransMsg(961));  //稼働率
+      Ritu.SetField(MessageTranslator.TransMsg(42811),TFieldKind.FloatRitu,TFieldType.Decimal,IdSource.NumKeta,0,false,1,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,new List<ChoiceItem>(){new ChoiceItem(0,MessageTranslator.TransMsg(31959),"")},ImeMode.Off,"",null,null,MessageTranslator.TransMsg(961));  //稼働率
     }
  
     // @<\ClassMembers>
@@ -407,7 +403,7 @@ namespace AlneNix
             + "  left join " + AppStartup.SectTbl + " c on a.VENDOR=c.BUMO\r\n"
             + "  left join " + AppStartup.WManTbl + " m on a.WMAN=m.WMAN\r\n"
             + "  ," + AppStartup.SlipTbl + " s\r\n"
-            + "  where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView)
+            + "  where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView)
             + " and a.PORDER=s.PORDER and a.PEDA=s.PEDA and (s.DTIME<>0 or s.STIME<>0) and c.GKU<>0\r\n"
             + "union\r\n"
             + "  SELECT a.PORDER,a.PEDA,a.VENDOR,c.BNAME,a.WMAN,m.MNAME," + SQL.Substr("a.FDATE", 1, 8) + " as FDATE,a.VMTIME\r\n"
@@ -417,7 +413,7 @@ namespace AlneNix
             + "  left join " + AppStartup.JikaTbl + " j2 on a.CODE=j2.CODE and j2.VENDOR=" + Database.QuoteValue("ALL") + "\r\n"
             + "  left join " + AppStartup.SectTbl + " c on a.VENDOR=c.BUMO\r\n"
             + "  left join " + AppStartup.WManTbl + " m on a.WMAN=m.WMAN\r\n"
-            + "  where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView)
+            + "  where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView)
             + " and not exists(select s.PORDER from " + AppStartup.SlipTbl + " s where a.PORDER=s.PORDER and a.PEDA=s.PEDA)\r\n"
             + "  and (j.DTIME<>0 or j.STIME<>0 or j2.DTIME<>0 or j2.STIME<>0 or a.VMTIME<>0) and c.GKU<>0\r\n"
             + ") sss\r\n"

@@ -7,9 +7,9 @@ namespace AlneNix
     /// Row editor for the stock snapshot table; each record is keyed by a date string plus code and
     /// revision, and every constructor binds the table name before defaults are applied.
     /// </summary>
-    public class OldStockTable : DataRowEditor
+    public class ZoldTable : DataRowEditor
     {
-        public OldStockTable()
+        public ZoldTable()
         {
             tName = AppStartup.ZOldTbl;
             // Defaults are loaded after tName is set, so the table name has to be assigned first
@@ -20,7 +20,7 @@ namespace AlneNix
         /// <summary>
         /// Uses the given SqlBuilder for all later SQL instead of the default connection.
         /// </summary>
-        public OldStockTable(SqlBuilder _DBL)
+        public ZoldTable(SqlBuilder _DBL)
         {
             DbControl = _DBL;
             tName = AppStartup.ZOldTbl;
@@ -30,14 +30,14 @@ namespace AlneNix
         /// <summary>
         /// AutoCommit decides whether SubPut posts the row right away on a Put, not only on an Add.
         /// </summary>
-        public OldStockTable(bool _AutoCommit)
+        public ZoldTable(bool _AutoCommit)
             : base(_AutoCommit)
         {
             tName = AppStartup.ZOldTbl;
             SetDefValInTeigi();
         }
 
-        public OldStockTable(SqlBuilder _DBL, bool _AutoCommit)
+        public ZoldTable(SqlBuilder _DBL, bool _AutoCommit)
             : base(_AutoCommit)
         {
             DbControl = _DBL;
@@ -153,7 +153,7 @@ namespace AlneNix
         {
             // A separate instance is used so the staging row does not disturb this editor's
             // current row.
-            OldStockTable pr = new OldStockTable();
+            ZoldTable pr = new ZoldTable();
             pr.GetNoData();//新規
             pr.AddRow(true);//ONにする
             pr.Put(jsd);//登録する一行
@@ -301,6 +301,6 @@ namespace AlneNix
             }
         }
         #endregion  専用プロパティ
-    }  //OldStockTableクラス
+    }  //ZoldTableクラス
 
 }

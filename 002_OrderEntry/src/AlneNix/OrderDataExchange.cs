@@ -11,9 +11,7 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.ServiceProcess;
 using static AlneNix.MessageTranslator;
-using TSubC;
 using System.Data.Common;
-using TSListC;
 using System.Globalization;
 using System.Threading;
 

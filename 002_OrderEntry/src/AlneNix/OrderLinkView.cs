@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Teigi;
 namespace AlneNix{
 	/// <summary>
 	/// Read-only view over the slip table that pairs each production order line with the parent
@@ -16,29 +15,29 @@ namespace AlneNix{
 			POrder.SetFieldFromField(Slip.POrder,MessageTranslator.TransMsg(3226),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
 			ProductBranch.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			ControlNumber.SetField(MessageTranslator.TransMsg(31799),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,Constants.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
-			Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.StrName,TFieldType.String,Constants.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			Quantity.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
+			Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
+			Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			Quantity.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
 			// The "(TJITU<=KVOL)" expression ties the actual quantity to the planned quantity. The
 			// message passed after it goes with that check.
 			ActualQuantity.SetFieldFromField(SAct.Jitu,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,true,0,TRequired.NullOK,TNotNull.NullOK,"(TJITU<=KVOL)","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"",null,null,MessageTranslator.TransMsg(1037),null,"");
-			Bumo.SetField(MessageTranslator.TransMsg(1916),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
-			BumoName.SetField(MessageTranslator.TransMsg(3066),TFieldKind.StrName,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
-			VendorName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			Bumo.SetField(MessageTranslator.TransMsg(1916),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
+			BumoName.SetField(MessageTranslator.TransMsg(3066),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
+			VendorName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			// Allocated quantity is NullNG, unlike Quantity. Its value comes from sp1.HVOL in
 			// ViewSelect.
-			AllocatedQuantity.SetField(MessageTranslator.TransMsg(3308),TFieldKind.UnKind,TFieldType.Decimal,Constants.NumKeta,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(15212),null,null);
-			OyaBumo.SetField(MessageTranslator.TransMsg(18204),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			OyaBumoName.SetField(MessageTranslator.TransMsg(39331),TFieldKind.StrName,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			OyaVendor.SetField(MessageTranslator.TransMsg(18205),TFieldKind.UnKind,TFieldType.String,Constants.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			OyaVendorName.SetField(MessageTranslator.TransMsg(39332),TFieldKind.StrName,TFieldType.String,Constants.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			Seiban.SetField(MessageTranslator.TransMsg(2277),TFieldKind.UnKind,TFieldType.String,Constants.SeibanLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			AllocatedQuantity.SetField(MessageTranslator.TransMsg(3308),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(15212),null,null);
+			OyaBumo.SetField(MessageTranslator.TransMsg(18204),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			OyaBumoName.SetField(MessageTranslator.TransMsg(39331),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			OyaVendor.SetField(MessageTranslator.TransMsg(18205),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			OyaVendorName.SetField(MessageTranslator.TransMsg(39332),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			Seiban.SetField(MessageTranslator.TransMsg(2277),TFieldKind.UnKind,TFieldType.String,IdSource.SeibanLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			ProductionBranch.SetField(MessageTranslator.TransMsg(18206),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaOrder.SetFieldFromField(Slip.POrder,MessageTranslator.TransMsg(18207),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
 			ParentBranch.SetField(MessageTranslator.TransMsg(18208),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			OyaCode.SetField(MessageTranslator.TransMsg(18209),TFieldKind.UnKind,TFieldType.String,Constants.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
-			OyaName.SetField(MessageTranslator.TransMsg(39333),TFieldKind.StrName,TFieldType.String,Constants.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
+			OyaCode.SetField(MessageTranslator.TransMsg(18209),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
+			OyaName.SetField(MessageTranslator.TransMsg(39333),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			// The date is held as a 9-character string typed tpDate, not as a date column.
 			NDate.SetField(MessageTranslator.TransMsg(3249),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0,null,ImeMode.Off,"","","","",null,null);
 			// This field takes its type from TempFieldDefs.KVol. In ViewSelect it lines up with
@@ -93,12 +92,12 @@ namespace AlneNix{
 		/// </summary>
 		public override string ViewSelect{
 			get{
-				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(Constants.PeriodVol)+" as "+Quantity.n+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(Constants.PeriodVol)+"as TJITU,sp1.NDATE" +
+				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as "+Quantity.n+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+"as TJITU,sp1.NDATE" +
 				"\r\n,h.SEIBAN as NSEIBAN,h.BEDA as NBEDA" +
 				"\r\n,sp1.SEIBAN,sp1.BEDA" +
 				"\r\n,h.PORDER as OYAORDER,h.PEDA as OYAEDA,sp2.CODE as OYACODE,hd2.NAME as OYANAME,sp2.BUMO as OYABUMO,ob.BNAME as OYABUMONAME,sp2.VENDOR as OYAVENDOR ,ov.BNAME as OYAVENDORNAME " +
-				"\r\n, cast(sp1.HVOL"+Database.DecimalTypeSuffix(Constants.PeriodVol)+" as HVOL " +
-				"\r\n,(case when h.KVOL is null then 0 else cast(h.KVOL"+Database.DecimalTypeSuffix(Constants.PeriodVol)+" end) as NHVOL " +
+				"\r\n, cast(sp1.HVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as HVOL " +
+				"\r\n,(case when h.KVOL is null then 0 else cast(h.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" end) as NHVOL " +
 				"\r\nFrom "+AppStartup.SlipTbl+" sp1 " +
 				"\r\nleft join (Select PORDER,PEDA,IPORDER,IEDA,SEIBAN,BEDA,Sum(KVOL)as KVOL from "+AppStartup.HikiTbl+" where DOSEIBAN in(1,2,4) " +
 				"\r\n group by PORDER,PEDA,IPORDER,IEDA,SEIBAN,BEDA" +

@@ -51,17 +51,17 @@ namespace AlneNix
 			this.ItemNo.SetField(MessageTranslator.TransMsg("依頼番号"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off);
 			// Code is checked as a code and marked as a key field, but it is not part of the
 			// primary index set in Init.
-			this.Code.SetField(MessageTranslator.TransMsg("図番"), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
-			this.Tantou.SetField(MessageTranslator.TransMsg("担当"), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
-			// Vendor is required and starts as Constants.DefaultBumo, so a new row has a vendor
+			this.Code.SetField(MessageTranslator.TransMsg("図番"), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
+			this.Tantou.SetField(MessageTranslator.TransMsg("担当"), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
+			// Vendor is required and starts as IdSource.DefaultBumo, so a new row has a vendor
 			// code before anything is typed.
-			this.Vendor.SetField(MessageTranslator.TransMsg("外注先"), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg("【No Entry/】として入力"));
+			this.Vendor.SetField(MessageTranslator.TransMsg("外注先"), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg("【No Entry/】として入力"));
 			// Only these status values can be chosen; 4 and 7 are not among them. A stored value
 			// outside the list has no matching choice.
 			this.IStatus.SetField(MessageTranslator.TransMsg("外注状態"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, "", ""), new ChoiceItem(2, "", ""), new ChoiceItem(3, "", ""), new ChoiceItem(5, "", ""), new ChoiceItem(6, "", ""), new ChoiceItem(8, "", ""), new ChoiceItem(9, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg("リスト値を詳細で詳しく説明する　リスト値を詳細で詳しく説明する　リスト値を詳細で詳しく説明する　"));
 			// The only values allowed are 0, 1 and 2.
 			this.Zentei.SetField(MessageTranslator.TransMsg("全体／繰越区分"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, "", ""), new ChoiceItem(2, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg("0＊＊全体指示　1＊＊＊繰越指示　2＊＊その他"));
-			this.Seiban.SetField(MessageTranslator.TransMsg("製番"), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
+			this.Seiban.SetField(MessageTranslator.TransMsg("製番"), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 			this.BranchNo.SetField(MessageTranslator.TransMsg("親工程"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 			this.JointBranchNo.SetField(MessageTranslator.TransMsg("外注工程"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 			// Type and size come from the FloatTank definition. The Decimal type given here is

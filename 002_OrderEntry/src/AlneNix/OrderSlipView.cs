@@ -48,9 +48,9 @@ namespace AlneNix {
 		public override void setFieldAll() {
 			base.setFieldAll();
 			Division.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目番号
-			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目名称
-			POrder.SetField(MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);					//製造番号
+			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目番号
+			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目名称
+			POrder.SetField(MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);					//製造番号
 			PurchaseBranch.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);									//親枝番
 			BatchNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);								//子番
 			ItemCategory.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);										//分割
@@ -60,8 +60,8 @@ namespace AlneNix {
 			// AFDate is FDate with today substituted while the slip is unfinished, so the delay
 			// columns keep growing until completion instead of being null.
 			AFDate.SetField(MessageTranslator.TransMsg(47206), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);								//完了日
-			Vendor.SetField(MessageTranslator.TransMsg(42825), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);						//発注先
-			BName.SetField(MessageTranslator.TransMsg(47207), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);						//職場名称
+			Vendor.SetField(MessageTranslator.TransMsg(42825), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);						//発注先
+			BName.SetField(MessageTranslator.TransMsg(47207), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);						//職場名称
 			// DesName is the first 4 characters of the section's DESNAME, which is what the
 			// 'WORK', 'KOUT', 'SLIP', 'GAIC' and 'CONS' comparisons in ViewSelect match against.
 			DesName.SetField(MessageTranslator.TransMsg(47208), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, "", "", "", "", null, null);					//仕入先(Ｖ)／外注加工先(Ａ)／他職場(Ｗ／Ｗ)／出庫先(ＯＫ)
@@ -73,8 +73,8 @@ namespace AlneNix {
 			// DTIME. Once one exists, both come from the actual row. RATE, BName and DesName are
 			// read from the sav section (actual vendor) once FDATE is set, otherwise from sv (slip
 			// vendor).
-			Amount.SetField(MessageTranslator.TransMsg(47211), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);					//金額
-			Volume.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, null);									//注残
+			Amount.SetField(MessageTranslator.TransMsg(47211), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);					//金額
+			Volume.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, null);									//注残
             // TJitu and Jitu reuse the FloatVol master field definition instead of a fixed type
             // and length, so their precision follows that master.
             ActualQtyTotal.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.NoControl, "", null, null, "", null, "");											//TJitu
@@ -178,8 +178,8 @@ namespace AlneNix {
 				"    left join " + AppStartup.SActTbl + " ak on\r\n" +
 				"    ha.IPORDER=ak.PORDER and ha.IEDA=ak.PEDA and ha.BUN=ak.BUN and ak.KBAN=0\r\n" +
 				"    where (s.JCODE='' or s.JCODE is null) and " + Database.IsNotNull("ha.IPORDER", false) + "\r\n" +
-					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
-					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ")\r\n" +
+					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
+					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ")\r\n" +
 					"    and (s.KBAN=0 or s.KBAN=(select min(ss.KBAN) from XSLIP ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA and ss.KBAN>0))\r\n" +
 					"    group by s.CODE,s.PORDER,s.PEDA,s.KBAN,a.BUN,s.NDATE,s.ODATE,a.FDATE,s.VENDOR,a.VENDOR,s.EMA,s.DTIME,s.STIME,s.PRICE,s.KVOL,s.TJITU,a.PORDER,a.JITU,a.JITU0,a.APRICE,a.VMTIME\r\n" +
 				"    union \r\n" +
@@ -193,8 +193,8 @@ namespace AlneNix {
 				"    left join " + AppStartup.SActTbl + " ak on\r\n" +
 				"    h.IPORDER=ak.PORDER and h.IEDA=ak.PEDA and (h.IBUN=ak.BUN or h.IBUN=0) and ak.CODE=h.CODE and ak.KBAN=0\r\n" +
 				"    where (s.JCODE='' or s.JCODE is null) and " + Database.IsNotNull("h.IPORDER", false) + " and " + Database.IsNull("ha.IPORDER", false) + "\r\n" +
-					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
-					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ")\r\n" +
+					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
+					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ")\r\n" +
 					"    and (s.KBAN=0 or s.KBAN=(select min(ss.KBAN) from XSLIP ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA and ss.KBAN>0))\r\n" +
 					"    group by s.CODE,s.PORDER,s.PEDA,s.KBAN,a.BUN,s.NDATE,s.ODATE,a.FDATE,s.VENDOR,a.VENDOR,s.EMA,s.DTIME,s.STIME,s.PRICE,s.KVOL,s.TJITU,a.PORDER,a.JITU,a.JITU0,a.APRICE,a.VMTIME\r\n" +
 				"    union \r\n" +
@@ -206,10 +206,10 @@ namespace AlneNix {
 				"    left join " + AppStartup.HikiTbl + " h on s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.WCODE=h.WCODE\r\n" +
 				"    left join " + AppStartup.HActTbl + " ha on a.PORDER=ha.PORDER and a.PEDA=ha.PEDA and a.BUN=ha.BUN\r\n" +
 				"    left join " + AppStartup.SActTbl + " ak on\r\n" +
-					" ak.CODE=h.CODE and ak.KBAN=0 and ak.FDATE<= (case when ha.FDATE is null then h.NDATE else ha.FDATE END) and " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + "\r\n" +
+					" ak.CODE=h.CODE and ak.KBAN=0 and ak.FDATE<= (case when ha.FDATE is null then h.NDATE else ha.FDATE END) and " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + "\r\n" +
 				"    where (s.JCODE='' or s.JCODE is null) and " + Database.IsNull("h.IPORDER", false) + " and " + Database.IsNull("ha.IPORDER", false) + "\r\n" +
-					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
-					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ")\r\n" +
+					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
+					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ")\r\n" +
 					"    and (s.KBAN=0 or s.KBAN=(select min(ss.KBAN) from XSLIP ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA and ss.KBAN>0))\r\n" +
 					"    group by s.CODE,s.PORDER,s.PEDA,s.KBAN,a.BUN,s.NDATE,s.ODATE,a.FDATE,s.VENDOR,a.VENDOR,s.EMA,s.DTIME,s.STIME,s.PRICE,s.KVOL,s.TJITU,a.PORDER,a.JITU,a.JITU0,a.APRICE,a.VMTIME\r\n" +
 				"    union \r\n" +
@@ -222,8 +222,8 @@ namespace AlneNix {
 					"    and exists ( select sa.KBAN from " + AppStartup.SActTbl + " sa where ak.PORDER = sa.PORDER and ak.PEDA = sa.PEDA and sa.KBAN = " +
 					"(select max(ss.KBAN) from " + AppStartup.SlipTbl + " ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA))\r\n" +
 					"    where s.JCODE<>'' and s.JCODE is not null\r\n" +
-					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
-					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ")\r\n" +
+					"    and ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
+					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ")\r\n" +
 					"    and s.KBAN=0\r\n" +
 					"    group by s.CODE,s.PORDER,s.PEDA,s.KBAN,a.BUN,s.NDATE,s.ODATE,a.FDATE,s.VENDOR,a.VENDOR,s.EMA,s.DTIME,s.STIME,s.PRICE,s.KVOL,s.TJITU,a.PORDER,a.JITU,a.JITU0,a.APRICE,a.VMTIME\r\n" +
 				"    union \r\n" +
@@ -236,8 +236,8 @@ namespace AlneNix {
 				"    and exists (select sa.KBAN from " + AppStartup.SActTbl + " sa where ak.PORDER=sa.PORDER and ak.PEDA=sa.PEDA and sa.KBAN= " +
 				"(select max(ss.KBAN) from " + AppStartup.SlipTbl + " ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA and ss.KBAN<s.KBAN))\r\n" +
 					"    where \r\n" +
-					"    ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
-					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView) + ")\r\n" +
+					"    ((s.KVOL>s.TJITU or " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ") and (s.TJITU>0 or " + SQL.Substr("s.NDATE", 1, 8) + "<=" + SQL.Today() + "))\r\n" +
+					"    and (" + Database.IsNull("ak.FDATE", false) + " or " + SQL.Substr("ak.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView) + ")\r\n" +
 					"    and s.KBAN>(select min(ss.KBAN) from XSLIP ss where ss.PORDER=s.PORDER and ss.PEDA=s.PEDA and ss.KBAN>0)\r\n" +
 					"    group by s.CODE,s.PORDER,s.PEDA,s.KBAN,a.BUN,s.NDATE,s.ODATE,a.FDATE,s.VENDOR,a.VENDOR,s.EMA,s.DTIME,s.STIME,s.PRICE,s.KVOL,s.TJITU,a.PORDER,a.JITU,a.JITU0,a.APRICE,a.VMTIME\r\n" +
 				"    ) k \r\n" +

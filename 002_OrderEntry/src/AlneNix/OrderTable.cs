@@ -4,8 +4,6 @@ using System.Data.OleDb;
 using Oracle.ManagedDataAccess.Client;
 using System.Data;
 using System.Data.SqlClient;
-using OblevexLib;
-using MyTabGroup;
 
 namespace AlneNix
 {
@@ -61,8 +59,8 @@ namespace AlneNix
         {
             base.setFieldAll();
             // Order number, the first part of the primary key. Its length comes from
-            // Constants.OrderLen, so changing that constant resizes this column too.
-            SOrder.SetField(MessageTranslator.TransMsg(42587), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null,
+            // IdSource.OrderLen, so changing that constant resizes this column too.
+            SOrder.SetField(MessageTranslator.TransMsg(42587), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082), null, null);
             // Takes its definition from FieldMaster.PEda and keeps the same caption-lookup message
             // as SOrder. It is the second part of the primary key.
@@ -91,9 +89,9 @@ namespace AlneNix
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null);
             Bumo.SetFieldFromField(Teigi.Denp.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null);
-            // Vendor is sized by Constants.BumoLen, which is the department length and not a
+            // Vendor is sized by IdSource.BumoLen, which is the department length and not a
             // vendor-specific constant. It is checked as a code (tpChkCode) and may be null.
-            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null,
+            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null,
                 TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "");
             dAPDate.SetField(MessageTranslator.TransMsg(42590), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
             dANDate.SetField(MessageTranslator.TransMsg(42591), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");

@@ -66,7 +66,7 @@ namespace AlneNix
       base.setFieldAll(); // 共通フィールド保存
 
       POrder.SetField(MessageTranslator.TransMsg(12988) /*"方向箇所"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG,
+        TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1079));
 
       BranchNo.SetField(MessageTranslator.TransMsg(2278) /*"枝番"*/ ,
@@ -86,11 +86,11 @@ namespace AlneNix
       // Process and storage location both default to the standard department code and are checked
       // against the code master.
       Moto.SetField(MessageTranslator.TransMsg(12984) /*"プロセス記号"*/ ,
-        TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
+        TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
         "", "", TFieldTp.tpChkCode);
 
       Hokan.SetField(MessageTranslator.TransMsg(12986) /*"保管場所"*/ ,
-          TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
+          TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
           "", "", TFieldTp.tpChkCode);
 
       ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990) /*"容量"*/ ,

@@ -20,8 +20,8 @@ namespace AlneNix
         {
             string v;
 
-            v = iml.PadRight(AppStartup.AccountCodes.CodeLen) +
-                imm.PadRight(AppStartup.AccountCodes.BumoLen);
+            v = iml.PadRight(AppStartup.Network.CodeLen) +
+                imm.PadRight(AppStartup.Network.BumoLen);
             return v;
         }
 
@@ -188,7 +188,7 @@ namespace AlneNix
             UpDated = 0;
             acs.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Pack Memory " + nCount.ToString());
+            RTime.Lap("Set Pack Memory " + nCount.ToString());
             if (valid)
             {
                 AppGlobals.GottenMemoryPack = true;

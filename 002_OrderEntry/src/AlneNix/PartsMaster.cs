@@ -35,9 +35,9 @@ namespace AlneNix
 				TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + ParentBranch.n + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				null, null, null, MessageTranslator.TransMsg(932), null, "");
 
-			// Bumo defaults to Constants.DefaultAllBumo and is part of the primary key, so the
+			// Bumo defaults to IdSource.DefaultAllBumo and is part of the primary key, so the
 			// same structure can exist once per Bumo plus once under that default.
-			Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultAllBumo,
+			Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultAllBumo,
 				TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				null, null, null, MessageTranslator.TransMsg(13758), null, "");
 

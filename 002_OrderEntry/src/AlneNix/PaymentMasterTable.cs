@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix
 {
@@ -36,12 +35,12 @@ namespace AlneNix
             base.setFieldAll();
 
             //write here
-            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "");
-            PName.SetField(MessageTranslator.TransMsg(44564), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
-            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
-            ANum.SetField(MessageTranslator.TransMsg(33172), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
-            GName.SetField(MessageTranslator.TransMsg(9371), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
-            NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
+            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "");
+            PName.SetField(MessageTranslator.TransMsg(44564), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
+            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            ANum.SetField(MessageTranslator.TransMsg(33172), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            GName.SetField(MessageTranslator.TransMsg(9371), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
+            NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
             // The check allows only blank, 'ODN' or 'CRT', and the choice list offers the same
             // three values. Blank is a real choice with its own caption, not a missing value.
             PaymentKind.SetField(MessageTranslator.TransMsg(44435), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, " GKUBU in ('','ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem("", MessageTranslator.TransMsg(44436)), new ChoiceItem("ODN", MessageTranslator.TransMsg(32410)), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411)) }, ImeMode.NoControl, "", null, null, "", null, null);
@@ -64,7 +63,7 @@ namespace AlneNix
             // The overpaid amount is not required on input, but the column is not nullable. A
             // value must be supplied before the row is written.
             OverPay.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44418), TFieldKind.FloatGaku, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
             SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix
 {
@@ -39,13 +38,13 @@ namespace AlneNix
             PMonth.SetField(MessageTranslator.TransMsg(44439), TFieldKind.UnKind, TFieldType.String, 6, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "");
             // The payment order number is not flagged as a key field. Even so, it is the first
             // column of the primary key set in Init.
-            PayOrder.SetField(MessageTranslator.TransMsg(44423), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            PayOrder.SetField(MessageTranslator.TransMsg(44423), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The branch number is part of the primary key and is stored non-null. It is not
             // required on input, so its value has to be supplied before saving.
             PayEda.SetField(MessageTranslator.TransMsg(44440), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The payee code is optional here, even though it is the key of the payee master. A
             // summary row can exist without a payee.
-            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             PayH.SetField(MessageTranslator.TransMsg(44256), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullNG, TNotNull.NullNG, " PAYH in ('CSH','CHK','TRS','BLL','OFS','OTR')", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem("CSH", MessageTranslator.TransMsg(9372)), new ChoiceItem("CHK", MessageTranslator.TransMsg(9373)), new ChoiceItem("TRS", MessageTranslator.TransMsg(33174)), new ChoiceItem("BLL", MessageTranslator.TransMsg(9353)), new ChoiceItem("OFS", MessageTranslator.TransMsg(9374)), new ChoiceItem("OTR", MessageTranslator.TransMsg(4200)) }, ImeMode.NoControl, "", null, null, "", null, null);
             // The closing and scheduled dates are stored as nine-character strings marked as date
             // fields, not as a date type. Comparisons on them are done on the text.
@@ -59,16 +58,16 @@ namespace AlneNix
             ChouseiGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44431), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             PaySumiGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44442), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             HikiateGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44443), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
-            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
-            SNum.SetField(MessageTranslator.TransMsg(44444), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
+            SNum.SetField(MessageTranslator.TransMsg(44444), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The approval key, approver and approval date are all optional. A summary row starts
             // out unapproved and gets these values later.
             ApproveKey.SetField(MessageTranslator.TransMsg(22478), TFieldKind.StrApproveKey, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(22478), null, null);
-            Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.StrName, TFieldType.String, Constants.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21994), null, null);
-            // The approval time is kept as a string of Constants.NumKeta digits, with a timestamp
+            Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.StrName, TFieldType.String, IdSource.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21994), null, null);
+            // The approval time is kept as a string of IdSource.NumKeta digits, with a timestamp
             // kind, rather than as a date type.
-            ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.FloatTimeStamp, TFieldType.String, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(22569), null, null);
+            ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.FloatTimeStamp, TFieldType.String, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(22569), null, null);
             Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
             SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
         }

@@ -16,12 +16,12 @@ namespace AlneNix {
 
             // Sole member of the unique primary index in Init. It is required and not null, so
             // every row must carry its own serial number.
-            SerialNo.SetField(MessageTranslator.TransMsg(23706), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            SerialNo.SetField(MessageTranslator.TransMsg(23706), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             ReferenceCode.SetField(MessageTranslator.TransMsg(23904), TFieldKind.UnKind, TFieldType.String, 12, tFieldTp: TFieldTp.tpKeyField);
             // Takes its definition from the shared item code master field. Type and length are
             // left as Unknown/0 here, which leaves them to the master field rather than this call.
             Code.SetFieldFromField(Teigi.FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, memo: MessageTranslator.TransMsg(23831));
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, memo: MessageTranslator.TransMsg(23831));
             // Borrows the shared floating volume definition but fixes the type as Decimal with a
             // default of 0. It may be left null.
             ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.Off, "", "", "", "", null, "");
@@ -43,13 +43,13 @@ namespace AlneNix {
             // the lowest value allowed.
             RevisionNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, RevisionNo.n + ">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
             Division.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen);
+            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen);
 
             // Optional, unlike the required Bumo column in the delivery request table.
             Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, memo: MessageTranslator.TransMsg(23831));
-            Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, tFieldTp: TFieldTp.tpChkCode);
-            VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, memo: MessageTranslator.TransMsg(23831));
+            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, memo: MessageTranslator.TransMsg(23831));
+            Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tFieldTp: TFieldTp.tpChkCode);
+            VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, memo: MessageTranslator.TransMsg(23831));
 
             Category.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             SecondaryCategory.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");

@@ -32,10 +32,10 @@ namespace AlneNix
             }
 
             {
-                // Bumo defaults to Constants.DefaultBumo. Because it is part of Index1, a row
+                // Bumo defaults to IdSource.DefaultBumo. Because it is part of Index1, a row
                 // entered without a department is grouped under that default.
                 Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind,
-                                       TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG,
+                                       TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG,
                                        TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                                        null, null, null, "", null, "");
             }
@@ -182,7 +182,7 @@ namespace AlneNix
                 // Same default department as in PendingStockTable. Unlike there, the extra text
                 // argument is message 904 rather than an empty string.
                 Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind,
-                                       TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG,
+                                       TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG,
                                        TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                                        null, null, null, MessageTranslator.TransMsg(904), null, "");
             }
@@ -300,9 +300,9 @@ namespace AlneNix
             }
 
             {
-                // The order number is a required string limited to Constants.OrderLen.
+                // The order number is a required string limited to IdSource.OrderLen.
                 POrder.SetField(MessageTranslator.TransMsg(3297), TFieldKind.UnKind, TFieldType.String,
-                                Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
+                                IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
                                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
             }
 
@@ -322,13 +322,13 @@ namespace AlneNix
 
             {
                 OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String,
-                                 Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                 IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                  "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
                 OyaName.SetField(MessageTranslator.TransMsg(9967), TFieldKind.UnKind, TFieldType.String,
-                                 Constants.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                 IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                  "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             }
 
@@ -355,74 +355,74 @@ namespace AlneNix
             }
 
             {
-                // Here the item code is set directly as a required string of Constants.CodeLen
+                // Here the item code is set directly as a required string of IdSource.CodeLen
                 // with tpChkCode input, not copied from FieldMaster as in the stock tables.
                 Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String,
-                              Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
+                              IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
                               "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
-                Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0,
+                Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0,
                               false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,
                               0, null, ImeMode.On);
             }
 
             {
                 VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String,
-                               Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                               IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
             }
 
             {
                 // In this table Bumo is optional and has no default, unlike in the stock tables
-                // where it is required and defaults to Constants.DefaultBumo.
+                // where it is required and defaults to IdSource.DefaultBumo.
                 Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String,
-                              Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
+                              IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
-                // The name columns use Constants.CompLen with the IME on, while their code columns
-                // use Constants.BumoLen with the IME off.
+                // The name columns use IdSource.CompLen with the IME on, while their code columns
+                // use IdSource.BumoLen with the IME off.
                 BumoName.SetField(MessageTranslator.TransMsg(3066), TFieldKind.UnKind, TFieldType.String,
-                                  Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                  IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                   "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             }
 
             {
                 Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String,
-                                Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                 "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
                 VendorName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.UnKind, TFieldType.String,
-                                    Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                    IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                     "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             }
 
             {
                 Hokan.SetField(MessageTranslator.TransMsg(3009), TFieldKind.UnKind, TFieldType.String,
-                               Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                               IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
                 HokanName.SetField(MessageTranslator.TransMsg(3313), TFieldKind.UnKind, TFieldType.String,
-                                   Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+                                   IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                    "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             }
 
             {
                 Nouba.SetField(MessageTranslator.TransMsg(13796), TFieldKind.UnKind, TFieldType.String,
-                               Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
+                               IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
                                TFieldTp.tpChkCode, 0, null, ImeMode.Off);
             }
 
             {
                 NoubaName.SetField(MessageTranslator.TransMsg(13797), TFieldKind.UnKind, TFieldType.String,
-                                   Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
+                                   IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",
                                    TFieldTp.tpNon, 0, null, ImeMode.On);
             }
 

@@ -80,8 +80,8 @@ namespace AlneNix
                                    "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");    // 品番
             OyaCode.SetFieldFromField(Teigi.Denp.Code, MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                    "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");       // OyaCode
-            // Bumo must be present and falls back to Constants.DefaultBumo when not supplied.
-            Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3298), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
+            // Bumo must be present and falls back to IdSource.DefaultBumo when not supplied.
+            Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3298), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
                                    "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");    // 部門
             Hokan.SetFieldFromField(Teigi.Item.Hokan, MessageTranslator.TransMsg(3009), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                    "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");                           // 補完法
@@ -116,8 +116,8 @@ namespace AlneNix
                                    "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");       // 日付
             // WCode may be left empty on input (NullOK), but the column itself is not nullable
             // (NullNG), so the "NONE" default must stay for empty input to be stored. Its length
-            // is fixed by Constants.WCodeLen.
-            WCode.SetFieldFromField(Teigi.Denp.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG,
+            // is fixed by IdSource.WCodeLen.
+            WCode.SetFieldFromField(Teigi.Denp.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG,
                                    "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");            // 倉庫
             // The check constraint accepts only 0, 1 and 2, and the choice list shown to the user
             // offers 0 and 1. The default is 0.

@@ -755,7 +755,7 @@ namespace AlneNix
 			// EndItem is required, is checked as a code key field, and becomes the non-unique
 			// Index1 in Init.
 			EndItem.SetField(MessageTranslator.TransMsg(44454), TFieldKind.StrItem, TFieldType.String,
-						Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
+						IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
 
 			//
 			// 階層番号はここで名前をつけてください。
@@ -804,46 +804,46 @@ namespace AlneNix
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.String,
-							Constants.CodeLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.CodeLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTWCODE" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(31970), TFieldKind.UnKind, TFieldType.String,
-							Constants.NameLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NameLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTWNAME" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String,
-							Constants.BumoLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.BumoLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTVENDOR" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTLEAD" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTKOUKI" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTTANIKOUKI" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
-				// The failure-rate column keeps Constants.PeriodFuryou decimal places. The other
+				// The failure-rate column keeps IdSource.PeriodFuryou decimal places. The other
 				// process decimals here use 0, or their own Period constant for volume, price, tax
 				// rate and time.
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3102), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodFuryou, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodFuryou, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTFURYOU" + (i).ToString();
 				Syousai.Add(item);
 
@@ -851,13 +851,13 @@ namespace AlneNix
 				// The caption ends in a literal "TID" and is not translated. This per-process TID
 				// is Decimal, while the table-level TID below is Int.
 				item.SetField(strKoutTitle + "TID", TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTTID" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String,
-							Constants.CodeLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.CodeLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTVCODE" + (i).ToString();
 				Syousai.Add(item);
 
@@ -877,25 +877,25 @@ namespace AlneNix
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3174), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodVol, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodVol, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTTVOL" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3091) , TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodTanka, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodTanka, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTSPRICE" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodTanka, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodTanka, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTPRICE" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(24113), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodTaxRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodTaxRate, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTTAXRATE" + (i).ToString();
 				Syousai.Add(item);
 
@@ -907,13 +907,13 @@ namespace AlneNix
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta, Constants.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta, IdSource.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTDTIME" + (i).ToString();
 				Syousai.Add(item);
 
 				item = new FieldDef();
 				item.SetField(strKoutTitle + MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal,
-							Constants.NumKeta,Constants.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
+							IdSource.NumKeta,IdSource.PeriodTime, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null);
 				item.Name = "KOUTSTIME" + (i).ToString();
 				Syousai.Add(item);
 
@@ -937,11 +937,11 @@ namespace AlneNix
 						ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551));
 
 			VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.StrItem, TFieldType.String,
-						Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
+						IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 						ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3172));
 
 			MakerName.SetField(MessageTranslator.TransMsg(18720), TFieldKind.StrName, TFieldType.String,
-						Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+						IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 
 			// The table-level validity dates are derived from the shared SDate and EDate
 			// definitions. SDate and EDate further down use them too.
@@ -982,18 +982,18 @@ namespace AlneNix
 			#region ユーザローカルフィールドセット
 
 			Code.SetField(
-				MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.String, Constants.CodeLen, 0, false,
+				MessageTranslator.TransMsg(1739), TFieldKind.StrItem, TFieldType.String, IdSource.CodeLen, 0, false,
 				null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null,
 				ImeMode.Off);
 
 			Name.SetField(
-				MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false,
+				MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false,
 				null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.On);
 
 			MainBumo.SetFieldFromField(
 				Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
+				0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
 
 			DoFukusuu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown,
@@ -1075,15 +1075,15 @@ namespace AlneNix
 				Teigi.FieldMaster.StrBunr, MessageTranslator.TransMsg(3050), TFieldKind.UnKind, TFieldType.Unknown,
 				0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
 
-			// The department is required and defaults to Constants.DefaultBumo. MainBumo, Vendor
+			// The department is required and defaults to IdSource.DefaultBumo. MainBumo, Vendor
 			// and Hokan follow the same rule.
 			Bumo.SetFieldFromField(
 				Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
+				0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
 
 			Vendor.SetFieldFromField(
 				Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905));
+				0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905));
 
 			FixLevel.SetFieldFromField(
 				Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown,
@@ -1147,9 +1147,9 @@ namespace AlneNix
 
 			Hokan.SetFieldFromField(
 				Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3216));
+				0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3216));
 
-			// The default comes from AppGlobals.NotNextBumo, not Constants.DefaultBumo, and the
+			// The default comes from AppGlobals.NotNextBumo, not IdSource.DefaultBumo, and the
 			// field may be null.
 			NextBumo.SetFieldFromField(
 				Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown,
@@ -1473,7 +1473,7 @@ namespace AlneNix
 
 			// The ratio must be greater than 0 and defaults to 1.
 			SetGrpRatio.SetField(
-				MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta,
+				MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta,
 				0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.n + ">0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244));
 
@@ -1509,7 +1509,7 @@ namespace AlneNix
 				0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
 
 			BName.SetField(
-				MessageTranslator.TransMsg(3225), TFieldKind.StrName, TFieldType.String, Constants.CompLen,
+				MessageTranslator.TransMsg(3225), TFieldKind.StrName, TFieldType.String, IdSource.CompLen,
 				0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 
 			DesName.SetFieldFromField(
@@ -1521,11 +1521,11 @@ namespace AlneNix
 				0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(17055));
 
 			VendorName.SetField(
-				MessageTranslator.TransMsg(3067), TFieldKind.StrName, TFieldType.String, Constants.CompLen,
+				MessageTranslator.TransMsg(3067), TFieldKind.StrName, TFieldType.String, IdSource.CompLen,
 				0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 
 			HokanName.SetField(
-				MessageTranslator.TransMsg(4562), TFieldKind.StrName, TFieldType.String, Constants.CompLen,
+				MessageTranslator.TransMsg(4562), TFieldKind.StrName, TFieldType.String, IdSource.CompLen,
 				0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 
 			VendorDesName.SetFieldFromField(
@@ -1605,12 +1605,12 @@ namespace AlneNix
 
 			Curre.SetField(
 				MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String,
-				Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
+				IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(952));
 
 			PayeeCode.SetField(
 				MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String,
-				Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
+				IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", "");
 			#endregion
 

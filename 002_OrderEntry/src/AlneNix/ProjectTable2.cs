@@ -135,8 +135,8 @@ namespace AlneNix {
 				}, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32161),null,null);
             // Seiban is the first primary key column and takes its length from
-            // Constants.SeibanLen, so changing that constant changes the key width.
-            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false,
+            // IdSource.SeibanLen, so changing that constant changes the key width.
+            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -170,7 +170,7 @@ namespace AlneNix {
 					new ChoiceItem(1,MessageTranslator.TransMsg(18696),""), 
 				}, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            JCode.SetField(MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false,
+            JCode.SetField(MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -182,23 +182,23 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            // Bumo defaults to Constants.DefaultBumo and may not be null, so rows saved without a
+            // Bumo defaults to IdSource.DefaultBumo and may not be null, so rows saved without a
             // value take that default.
             Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
-                Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
+                IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
             // Vendor is checked as a code and is indexed alone by Index1, so it is the lookup path
             // for finding steps by vendor.
-            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false,
+            Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false,
+            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3172),null,null);
-            Hokan.SetField(MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false,
+            Hokan.SetField(MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false,
                 null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3216),null,null);

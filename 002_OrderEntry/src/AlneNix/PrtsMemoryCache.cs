@@ -739,7 +739,7 @@ namespace AlneNix
 
             PRes.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Prts Memory " + ProgC);
+            RTime.Lap("Set Prts Memory " + ProgC);
 
             if (DoRead && SetResult)
             {

@@ -41,31 +41,31 @@ namespace AlneNix
       base.setFieldAll();
       // Code and KCode are required and non-null check-code fields. Name and KoName may be stored
       // null but are required on entry.
-      Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
+      Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
       // The quantity fields use the stock kind, the amount fields use the amount kinds and the
       // price fields use the unit-price kind. The SELECT casts each to its matching period scale.
-      Kansei.SetField(MessageTranslator.TransMsg(15636), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      ProcessingCost.SetField(MessageTranslator.TransMsg(15637), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      Hiki.SetField(MessageTranslator.TransMsg(3274), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      HikiGaku.SetField(MessageTranslator.TransMsg(21408), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      APrice.SetField(MessageTranslator.TransMsg(3157), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      STPrice.SetField(MessageTranslator.TransMsg(3091), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      SAPrice.SetField(MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      Kansei.SetField(MessageTranslator.TransMsg(15636), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      ProcessingCost.SetField(MessageTranslator.TransMsg(15637), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      Hiki.SetField(MessageTranslator.TransMsg(3274), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      HikiGaku.SetField(MessageTranslator.TransMsg(21408), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      APrice.SetField(MessageTranslator.TransMsg(3157), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      STPrice.SetField(MessageTranslator.TransMsg(3091), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      SAPrice.SetField(MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
       // POrder, Himoku, WCode and both division fields take their base definition from existing
       // table fields and override only the caption and rules passed here.
       POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
       LineNumber.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       BranchNumber.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-      ActVendor.SetField(MessageTranslator.TransMsg(34649), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      PlnVendor.SetField(MessageTranslator.TransMsg(34650), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      KoName.SetField(MessageTranslator.TransMsg(18259), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
+      ActVendor.SetField(MessageTranslator.TransMsg(34649), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      PlnVendor.SetField(MessageTranslator.TransMsg(34650), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      KoName.SetField(MessageTranslator.TransMsg(18259), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
       // WCode may be left empty on entry but is stored non-null, with "NONE" passed as its
       // default.
-      WCode.SetFieldFromField(Teigi.Denp.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-      Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      WCode.SetFieldFromField(Teigi.Denp.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+      Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
       // The two division fields leave the required and not-null rules unset and carry an extra
       // translated text.
       Division.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1076), null, "");
@@ -100,9 +100,9 @@ namespace AlneNix
         string WhereHojyoClass;
 
         CostStr = "";
-        string costkubus = Constants.CostJituKubu + "," + Constants.CostEJituKubu;
+        string costkubus = IdSource.CostJituKubu + "," + IdSource.CostEJituKubu;
         while (TextExtensions.isNotNull(costkubus)) { 
-          string obj = TextUtil.CutStr(ref costkubus);
+          string obj = AppStartup.Ui.CutStr(ref costkubus);
           // Kinds U, B and A are left out of the actual-cost kind list. Every other non-empty
           // entry from both kind constants is quoted and joined with a leading comma.
           if (obj != "U" && obj != "B" && obj != "A") {
@@ -120,9 +120,9 @@ namespace AlneNix
         WhereHojyoClass = " a.AKUBU in (" + CostStr + ")";
 
         CostHojyoStr = "";
-        costkubus = Constants.CostHojyoNoKubu + "," + Constants.CostEHojyoNoKubu;
+        costkubus = IdSource.CostHojyoNoKubu + "," + IdSource.CostEHojyoNoKubu;
         while (TextExtensions.isNotNull(costkubus)) {
-          string obj = TextUtil.CutStr(ref costkubus);
+          string obj = AppStartup.Ui.CutStr(ref costkubus);
           if (TextExtensions.isNotNull(obj)) {
             CostHojyoStr += ("," + SQL.QuoteValue(obj));
           } // if( sobj != "" ) {
@@ -164,11 +164,11 @@ namespace AlneNix
         // KVOL only when KVOL is nonzero; otherwise the whole DTIME is added.
         return
           "Select d1.CODE,d1.NAME,d1.JCODE,d1.HIMOKU,d1.KCODE,d1.KONAME,d1.WCODE,d1.HOKAN,d1.KANSEI,\r\n" +
-          "cast(d1.KAKOUHI " + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as KAKOUHI,\r\n" +
-          "cast(d1.HIKI" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as " + HikiGaku.n + ",\r\n" +
-          "cast(d1.APRICE" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as APRICE,\r\n" +
-          "cast(d1.STPRICE" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as STPRICE,\r\n" +
-          "cast(d1.STPRICE-d1.APRICE" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as SAPRICE\r\n" +
+          "cast(d1.KAKOUHI " + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI,\r\n" +
+          "cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.n + ",\r\n" +
+          "cast(d1.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as APRICE,\r\n" +
+          "cast(d1.STPRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as STPRICE,\r\n" +
+          "cast(d1.STPRICE-d1.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as SAPRICE\r\n" +
           ",d1.PLNVENDOR,d1.ACTVENDOR,d1.PORDER,d1.PEDA,d1.KBAN,d1.BUN,d1.AKUBU,d1.AKUBU2,d1.NOTE,d1.FDATE\r\n" +
           "From (\r\n" + SQL.MakeUnionSQLStr("Union All", new string[] {
           " select " + Database.NullFuncStrAs("h.OYACODE", "p.CODE", "CODE") + "n1.NAME as NAME,\r\n" +
@@ -176,7 +176,7 @@ namespace AlneNix
           Database.NullFuncMultiField("PORDER,PEDA", "h", "a") + " 0 as KBAN, a.BUN,\r\n" +
           Database.NullFuncMultiField("WCODE", "h", "a") + "4444 as HIMOKU,\r\n" +
           Database.NullFuncStrAs("h.CODE", "a.CODE", "KCODE") + "n2.NAME as KONAME,\r\n" +
-          Database.NullFuncMultiField("HOKAN", "h", "a") + "\r\n cast(0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as KANSEI, cast(0" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as KAKOUHI,\r\n cast(a.JITU0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as HIKI, cast(a.HPRICE*a.JITU0" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as HIKIGAKU,\r\n cast(a.HPRICE" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as APRICE, cast(i.STUMIPRICE" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as STPRICE,\r\n" +
+          Database.NullFuncMultiField("HOKAN", "h", "a") + "\r\n cast(0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as KANSEI, cast(0" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI,\r\n cast(a.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as HIKI, cast(a.HPRICE*a.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as HIKIGAKU,\r\n cast(a.HPRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as APRICE, cast(i.STUMIPRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as STPRICE,\r\n" +
           Database.MojiIns_Cast("") + " as PLNVENDOR," + Database.MojiIns_Cast("") + " as ACTVENDOR,\r\n a.AKUBU,a.AKUBU2,h.NOTE,a.FDATE\r\n" +
           " from " + AppStartup.HActTbl + " a left join " + AppStartup.HikiTbl + " h on h.PORDER=a.PORDER and h.PEDA=a.PEDA and h.CODE=a.CODE and h.BUMO=a.BUMO\r\n" +
           " left join " + AppStartup.SlipTbl + " p on p.PORDER=a.PORDER and p.PEDA=a.PEDA and p.KBAN=0 left join " + AppStartup.HeadTbl + " n1 on p.CODE=n1.CODE\r\n" +
@@ -185,10 +185,10 @@ namespace AlneNix
           " select " + Database.NullFuncStrAs("s.CODE", "a.CODE", "CODE") + "n.NAME as NAME,\r\n" +
           "s.JCODE as JCODE,\r\n" + Database.NullFuncMultiField("PORDER,PEDA,KBAN", "s", "a") + " a.BUN,\r\n" +
           Database.NullFuncMultiField("WCODE", "s", "a") + "s.HIMOKU,\r\n" + Database.MojiIns_Cast(MessageTranslator.TransMsg(4994)) + " as KCODE," + Database.MojiIns_Cast("") + " as KONAME,\r\n" +
-          Database.NullFuncStrAs("s.HOKAN", "a.HOKAN", "HOKAN") + "\r\n cast(a.JITU0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as KANSEI, cast(VMTIME*a.RATE+" + KHGaku + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as KAKOUHI,\r\n" +
-          " cast(0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as HIKI, cast(0" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as HIKIGAKU,\r\n" +
-          " cast(case when a.AKUBU=" + SQL.QuoteValue("G") + " or a.JITU0=0 then (VMTIME*a.RATE+" + JHGaku + ") else (VMTIME*a.RATE+" + JHGaku + ")/(a.JITU0) end" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as APRICE,\r\n" +
-          " cast(case when s.KVOL=0 then  (s.DTIME+s.STIME)*s.RATE+" + KnoTBCrate + " else (s.DTIME/s.KVOL+s.STIME)*s.RATE+" + KnoTBCrate + " end" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as STPRICE,\r\n" +
+          Database.NullFuncStrAs("s.HOKAN", "a.HOKAN", "HOKAN") + "\r\n cast(a.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as KANSEI, cast(VMTIME*a.RATE+" + KHGaku + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI,\r\n" +
+          " cast(0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as HIKI, cast(0" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as HIKIGAKU,\r\n" +
+          " cast(case when a.AKUBU=" + SQL.QuoteValue("G") + " or a.JITU0=0 then (VMTIME*a.RATE+" + JHGaku + ") else (VMTIME*a.RATE+" + JHGaku + ")/(a.JITU0) end" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as APRICE,\r\n" +
+          " cast(case when s.KVOL=0 then  (s.DTIME+s.STIME)*s.RATE+" + KnoTBCrate + " else (s.DTIME/s.KVOL+s.STIME)*s.RATE+" + KnoTBCrate + " end" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as STPRICE,\r\n" +
           " s.VENDOR as PLNVENDOR, a.VENDOR as ACTVENDOR,\r\n a.AKUBU,a.AKUBU2,s.NOTE,a.FDATE\r\n" +
           " from " + AppStartup.SActTbl + " a left join " + AppStartup.SlipTbl + " s on s.PORDER=a.PORDER and s.PEDA=a.PEDA and s.KBAN=a.KBAN\r\n" +
           " left join " + AppStartup.HeadTbl + " n on a.CODE=n.CODE\r\n" +
@@ -212,9 +212,9 @@ namespace AlneNix
         string WhereHojyoStr2 = "";
 
         CostStr = "";
-        string costkubus = Constants.CostJituKubu + "," + Constants.CostEJituKubu;
+        string costkubus = IdSource.CostJituKubu + "," + IdSource.CostEJituKubu;
         while (TextExtensions.isNotNull(costkubus)) {
-          string obj = TextUtil.CutStr(ref costkubus);
+          string obj = AppStartup.Ui.CutStr(ref costkubus);
           if (obj != "U" && obj != "B" && obj != "A") {
             CostStr += ("," + SQL.QuoteValue(obj));
           } // if( sobj != "U" && sobj != "B" && sobj != "A" ) {
@@ -230,9 +230,9 @@ namespace AlneNix
 
         CostHojyoStr = "";
 
-        costkubus = Constants.CostHojyoNoKubu + "," + Constants.CostEHojyoNoKubu;
+        costkubus = IdSource.CostHojyoNoKubu + "," + IdSource.CostEHojyoNoKubu;
         while (TextExtensions.isNotNull(costkubus)) {
-          string obj = TextUtil.CutStr(ref costkubus);
+          string obj = AppStartup.Ui.CutStr(ref costkubus);
           if (TextExtensions.isNotNull(obj)) {
             CostHojyoStr += ("," + SQL.QuoteValue(obj));
           } // if( sobj != "" ) {
@@ -264,8 +264,8 @@ namespace AlneNix
                 "when " + SQL.QuoteValue("/") + " then d1.KAKOUHI/d3.CRATES"
               },
             "else d1.KAKOUHI end") +
-            Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as KAKOUHI\r\n" +
-          ",cast(d1.HIKI" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as " + HikiGaku.n + "\r\n" +
+            Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI\r\n" +
+          ",cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.n + "\r\n" +
           ",cast(" +
             SQL.Case("d3.COPE",
               new List<string>() {
@@ -273,7 +273,7 @@ namespace AlneNix
                 "when " + SQL.QuoteValue("/") + " then d1.APRICE/d3.CRATES"
               },
             "else d1.APRICE end") +
-            Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as APRICE\r\n" +
+            Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as APRICE\r\n" +
           ",cast(" +
             SQL.Case("d2.COPE",
               new List<string>() {
@@ -281,7 +281,7 @@ namespace AlneNix
                 "when " + SQL.QuoteValue("/") + " then d1.STPRICE/d2.CRATES"
               },
             "else d1.STPRICE end") +
-            Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as STPRICE\r\n" +
+            Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as STPRICE\r\n" +
           ",cast(" +
             SQL.Case("Case ",
               new List<string>() {
@@ -295,7 +295,7 @@ namespace AlneNix
                 "when "+SQL.IsNull("d2.COPE", false)+"and(d3.COPE="+SQL.QuoteValue("/")+") then (d1.STPRICE)-(d1.APRICE/d3.CRATES)"
               },
             "else d1.STPRICE-d1.APRICE end") +
-            Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as SAPRICE\r\n" +
+            Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as SAPRICE\r\n" +
           ",d1.PLNVENDOR,d1.ACTVENDOR,d1.PORDER,d1.PEDA,d1.KBAN,d1.AKUBU,d1.AKUBU2,d1.NOTE,d1.FDATE\r\n" +
           "From (\r\n" + SQL.MakeUnionSQLStr("Union All", new string[] {
           " select s.CODE,n1.NAME,4444 as HIMOKU,h.CODE as KCODE,n2.NAME as KONAME,h.HOKAN,\r\n" +

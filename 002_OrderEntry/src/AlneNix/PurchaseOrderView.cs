@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Teigi;
 using FieldKey = System.String;
 
 namespace AlneNix
@@ -32,17 +31,17 @@ namespace AlneNix
             POrder.SetFieldFromField(Denp.POrder, MessageTranslator.TransMsg(3297), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32003), null, "");
             PEda.SetFieldFromField(Denp.PEda, MessageTranslator.TransMsg(3311), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32004), null, "");
             Code.SetFieldFromField(FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             OyaCode.SetFieldFromField(Denp.Code, MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            OyaName.SetField(MessageTranslator.TransMsg(39328), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
-            // The department defaults to Constants.DefaultBumo and must not be null.
-            Bumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(3298), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            BumoName.SetField(MessageTranslator.TransMsg(3066), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+            OyaName.SetField(MessageTranslator.TransMsg(39328), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+            // The department defaults to IdSource.DefaultBumo and must not be null.
+            Bumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(3298), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+            BumoName.SetField(MessageTranslator.TransMsg(3066), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             Hokan.SetFieldFromField(Item.Hokan, MessageTranslator.TransMsg(3009), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
-            HokanName.SetField(MessageTranslator.TransMsg(3313), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+            HokanName.SetField(MessageTranslator.TransMsg(3313), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             // The next department defaults to AppGlobals.NotNextBumo and may be left empty.
             NextBumo.SetFieldFromField(Denp.NextBumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(13898), null, "");
-            NextBumoName.SetField(MessageTranslator.TransMsg(13375), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+            NextBumoName.SetField(MessageTranslator.TransMsg(13375), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
             Opt.SetFieldFromField(Denp.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             // KVol and KVol0 both take their definition from Denp.KVol and differ only in caption.
             // In the SELECT they read hk.KVOL and hk.KVOL0 respectively. Both are stock-quantity
@@ -59,9 +58,9 @@ namespace AlneNix
             // TJitu is based on the generic FieldMaster.FloatVol rather than a slip column. Its
             // value comes from hk.TJITU.
             TJitu.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
-            // WCode is limited to Constants.WCodeLen characters and defaults to "NONE". Input may
+            // WCode is limited to IdSource.WCodeLen characters and defaults to "NONE". Input may
             // be left empty, but the stored value must not be null.
-            WCode.SetFieldFromField(Denp.WCode, MessageTranslator.TransMsg(34636), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,null,null, null, null, null, "");
+            WCode.SetFieldFromField(Denp.WCode, MessageTranslator.TransMsg(34636), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,null,null, null, null, null, "");
             // The check expression restricts HAND to 0, 1 or 2. The choice list offers 0 and 1.
             Hand.SetFieldFromField(Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Hand.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4937), MessageTranslator.TransMsg(32005)), new ChoiceItem(1, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(32006)) }, ImeMode.NoControl, null, null, null, null, null, "");
             iPOrder.SetFieldFromField(SAct.POrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(14051), null, "");
@@ -123,7 +122,7 @@ namespace AlneNix
             A_GDate.SetFieldFromField(SAct.GDate, MessageTranslator.TransMsg(32077), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             // Balance is a computed decimal field with NumKeta digits and no decimals. It defaults
             // to 0, is not null, and has IME off.
-            Balance.SetField(MessageTranslator.TransMsg(39329), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
+            Balance.SetField(MessageTranslator.TransMsg(39329), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
             // SysNote reuses the FieldMaster.Note definition with its own caption, and it is read
             // from hk.SYSNOTE.
             SysNote.SetFieldFromField(FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
@@ -258,14 +257,14 @@ namespace AlneNix
                     "\r\n,hk.HOKAN," + Database.SQL.Case("", new WhenThenPair("sh.BNAME is null", Database.QuoteValue("")), "sh.BNAME") + " as HOKANNAME" +
                     "\r\n,hk.NEXTBUMO," + Database.SQL.Case("", new WhenThenPair("sn.BNAME is null", Database.QuoteValue("")), "sn.BNAME") + " as NEXTBUMONAME" +
                     "\r\n,hk.OPT" +
-                    "\r\n,cast(hk.KVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + KVol.n +
-                    "\r\n,cast(hk.KVOL0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + KVol0.n +
+                    "\r\n,cast(hk.KVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KVol.n +
+                    "\r\n,cast(hk.KVOL0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KVol0.n +
                     "\r\n,hd.TANI1" +
-                    "\r\n,cast(hk.PICKVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + PickVol.n +
+                    "\r\n,cast(hk.PICKVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + PickVol.n +
                     "\r\n,hk." + PDate.n +
                     "\r\n,hk." + NDate.n +
                     "\r\n,hk.SEIBAN,hk.BEDA" +
-                    "\r\n,cast(hk.TJITU" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + TJitu.n +
+                    "\r\n,cast(hk.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + TJitu.n +
                     "\r\n,hk.WCODE" +
                     "\r\n,hk.HAND" +
                     "\r\n,hk.IPORDER,hk.IEDA,hk.IBUN" +
@@ -289,18 +288,18 @@ namespace AlneNix
                     "\r\n,sa.VENDOR as " + A_Vendor.n +
                     "\r\n,sa.AKUBU as " + ActAKubu.n +
                     "\r\n,sa.AKUBU2 as " + ActAKubu2.n +
-                    "\r\n,cast(sa.JITU" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + ActJitu.n +
-                    "\r\n,cast(sa.JITU0" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + ActJitu0.n +
+                    "\r\n,cast(sa.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActJitu.n +
+                    "\r\n,cast(sa.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActJitu0.n +
                     "\r\n,sa.IDATE as " + A_IDate.n +
                     "\r\n,sa.BDATE as " + A_BDate.n +
                     "\r\n,sa.BTIME as " + A_BTime.n +
                     "\r\n,sa.FDATE as " + A_FDate.n +
                     "\r\n,sa.FTIME as " + A_FTime.n +
-                    "\r\n,cast(sa.ADTIME" + Database.DecimalTypeSuffix(Constants.PeriodTime) + " as " + A_ADTime.n +
-                    "\r\n,cast(sa.ATIME" + Database.DecimalTypeSuffix(Constants.PeriodTime) + " as " + A_ATime.n +
-                    "\r\n,cast(sa.VMTIME" + Database.DecimalTypeSuffix(Constants.PeriodTime) + " as " + A_VMTime.n +
-                    "\r\n,cast(sa.RATE" + Database.DecimalTypeSuffix(Constants.PeriodRate) + " as " + A_Rate.n +
-                    "\r\n,cast(sa.CRATE" + Database.DecimalTypeSuffix(Constants.PeriodCurrRate) + " as " + A_CRate.n +
+                    "\r\n,cast(sa.ADTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + A_ADTime.n +
+                    "\r\n,cast(sa.ATIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + A_ATime.n +
+                    "\r\n,cast(sa.VMTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + A_VMTime.n +
+                    "\r\n,cast(sa.RATE" + Database.DecimalTypeSuffix(IdSource.PeriodRate) + " as " + A_Rate.n +
+                    "\r\n,cast(sa.CRATE" + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + " as " + A_CRate.n +
                     "\r\n,sa.LOTNAME as " + A_LotName.n +
                     "\r\n,sa.NOTE as " + A_Note.n +
                     "\r\n,sa.KEIRI as " + A_Keiri.n +
@@ -308,14 +307,14 @@ namespace AlneNix
                     "\r\n,sa.REV as " + ActRev.n +
                     "\r\n,sa.VCODE as " + A_VCode.n +
                     "\r\n,sa.HOKAN as " + A_Hokan.n +
-                    "\r\n,cast(sa.MINASIZAIK" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + A_MinasiZaik.n +
-                    "\r\n,cast(sa.TUVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + ActTUVol.n +
-                    "\r\n,cast(sa.KARIUVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + " as " + A_KariUVol.n +
+                    "\r\n,cast(sa.MINASIZAIK" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + A_MinasiZaik.n +
+                    "\r\n,cast(sa.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActTUVol.n +
+                    "\r\n,cast(sa.KARIUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + A_KariUVol.n +
                     "\r\n,sa.DOSEIBAN as " + A_DoSeiban.n +
                     "\r\n,sa.DORIREKIOYA as " + A_DoRirekiOya.n +
                     "\r\n,sa.DORIREKIKO as " + A_DoRirekiKo.n +
                     "\r\n,sa.GDATE as " + A_GDate.n +
-                    "\r\n,cast(sa.JITU0 - sa.KARIUVOL - sa.TUVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as ZAN" +
+                    "\r\n,cast(sa.JITU0 - sa.KARIUVOL - sa.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as ZAN" +
                     "\r\n,hk.SYSNOTE"
                     ;
 

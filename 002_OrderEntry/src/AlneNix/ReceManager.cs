@@ -1534,7 +1534,7 @@ namespace AlneNix
             {
                 return;
             }
-            BUBeLJisu wz = new BUBeLJisu();
+            RHikTable wz = new RHikTable();
             if (DMode == TDMode.New)
             {
                 // Picking rows left under the same order key are removed first, so a new order
@@ -1616,14 +1616,14 @@ namespace AlneNix
 
             // The picking row ID comes from the table's next ID sequence.
             RHikRc.REID = sequence.GetMaxID(AppStartup.RHikTbl);
-            BUBeLJisu wk = new BUBeLJisu();
+            RHikTable wk = new RHikTable();
             wk.Insert(RHikRc);
         }
         //****************************************
         //　仕掛品出庫登録削除
         public void DeleteRHik(string SOrder, int SEda)
         {
-            BUBeLJisu R_wdata1 = new BUBeLJisu();
+            RHikTable R_wdata1 = new RHikTable();
             PickBusiness ws = new PickBusiness();
             string Sqlstr = "select h.*,r.CODE from " + AppStartup.RHikTbl +
                           " h left join " + AppStartup.ReceTbl +

@@ -52,7 +52,7 @@ namespace AlneNix {
 		public string InsertStr(PaymentReceipt rc, string Kubu, string tName) {
 			FStr = "";
 			VStr = "";
-			if(isNotNull(Kubu)) {
+			if(TextExtensions.isNotNull(Kubu)) {
 				// Kubu is put between quotes as it stands, without QuoteValue.
 				FStr += ",MKUBU"; VStr += ",'" + Kubu + "'";
 				FStr += ",ORGDATE"; VStr += ",'" + LL_DBLib.TodayKousinDate() + "'";
@@ -80,7 +80,7 @@ namespace AlneNix {
 			// Fills the user-defined field list from a scratch row before the statement is
 			// returned.
 			Userfld_SQL_INSERT(false, rc);
-			if(isNotNull(Kubu)) {
+			if(TextExtensions.isNotNull(Kubu)) {
 				// The log table receives the same columns as the main table, plus the two log
 				// columns.
 				return "insert into " + AppStartup.LNykTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")";
@@ -129,11 +129,11 @@ namespace AlneNix {
 		public bool InsertLogATrn(PaymentReceipt orgrc,PaymentReceipt newrc, TDMode mode=TDMode.err, bool InDelAct = false) {
 			bool ret = true;
 			if(AppStartup.Network.DoLogWriteNyuk == 1) {
-				if(In(mode, TDMode.Modi, TDMode.New)) {
+				if(TextExtensions.In(mode, TDMode.Modi, TDMode.New)) {
 					// Passes DoWriteLog as false, so the nested Insert does not log again and
 					// cannot recurse.
 					ret = Insert(newrc, mode,false,true);
-				} else if(In(mode, TDMode.Del)) {
+				} else if(TextExtensions.In(mode, TDMode.Del)) {
 					ret = Insert(orgrc, mode, false, true);
 				}
 				if(ret == false) { return false; }

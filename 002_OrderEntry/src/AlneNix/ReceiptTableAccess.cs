@@ -32,7 +32,7 @@ namespace AlneNix{
 		public bool Add(TReceRc rc) {
 			if(Table.Columns.Count == 0) { GetSQL("select * from " + AppStartup.ReceTbl + " where 1=2"); }	// 非バインド時に対応
 			AppStartup.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TReceData");		// 追加モードになっていません。
-			AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
+			AppStartup.Ui.MsgS(MessageTranslator.TransMsg(31791));					// データ追加処理は注意して行ってください。
 			// An _AddMode of 1 sets add mode and also passes true as the first Post argument.
 			return SetAll(rc,1);
 		}
@@ -96,7 +96,7 @@ namespace AlneNix{
 			FStr += ",NOTE"		; VStr += "," + DbControl.QuoteValue(rc.Note);
 			FStr += ",SYSNOTE"	; VStr += "," + DbControl.QuoteValue(rc.SysNote);
 			// A null JDate is replaced with today's date.
-			FStr += ",JDATE"	; VStr += "," + DbControl.QuoteValue(AppStartup.TextUtil.GetTodayIfDateIsNull(rc.JDate));
+			FStr += ",JDATE"	; VStr += "," + DbControl.QuoteValue(AppStartup.Ui.GetTodayIfDateIsNull(rc.JDate));
 			FStr += ",WATRN"	; VStr += "," + rc.WAtrn		.ToString();
 			FStr += ",INPUTDATE"; VStr += ",'" + LL_DBLib.TodayInputDate(false).ToString() + "'";
 			FStr += ",INPUTUSER"; VStr += "," + DbControl.QuoteValue(AppGlobals.MyUserID);
@@ -286,14 +286,14 @@ namespace AlneNix{
 			bool rtn = true;
 			// The log-table write uses IsLogTbl=true with no attribute or log write of its own, so
 			// it cannot call back into this method.
-			if(AppStartup.AccountCodes.DoLogWriteRece == 1) {
+			if(AppStartup.Network.DoLogWriteRece == 1) {
 				if(TextExtensions.In( mode , TDMode.Modi , TDMode.New)) {
 					rtn = Insert(newrc,mode,false,false,true);
 				} else if(TextExtensions.In( mode , TDMode.Del)) {
 					rtn = Insert(orgrc,mode,false,false,true);
 				}
 			}
-			if(AppStartup.AccountCodes.WriteRece) {
+			if(AppStartup.Network.WriteRece) {
 				if(mode == TDMode.err) {
 					// Mode err is resolved here. An empty old order number gives New. Zero CVol
 					// and zero KVol on the new record give Del. Anything else gives Modi.

@@ -82,7 +82,7 @@ namespace AlneNix {
         public override void setFieldAll() {
             base.setFieldAll();
 
-			SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082));
+			SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082));
 
 			// SEda takes its type and size from the PEda master field. Together with SOrder it
 			// forms the unique primary index set in Init.
@@ -90,11 +90,11 @@ namespace AlneNix {
 
 			Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 
-			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344));
+			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344));
 
 			Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 
-			CustName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
+			CustName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
 
 			RStatus.SetField(MessageTranslator.TransMsg(9341), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
 					 new ChoiceItem( 0 , MessageTranslator.TransMsg(31962) , MessageTranslator.TransMsg(32136))
@@ -131,15 +131,15 @@ namespace AlneNix {
 
 			JyuchuGaku.SetField(MessageTranslator.TransMsg(3356), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJCGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1088));
 
-			Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.String, Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
+			Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.String, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
 
 			CRate.SetFieldFromField(Teigi.Curr.CRateS, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 
 			Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
 
-			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "");
+			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "");
 
-			NoubaName.SetField(MessageTranslator.TransMsg(3239), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
+			NoubaName.SetField(MessageTranslator.TransMsg(3239), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
 
 			JDate.SetField(MessageTranslator.TransMsg(3357), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
@@ -149,15 +149,15 @@ namespace AlneNix {
 
 			TJituM.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(5243), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32147));
 
-			Hokan.SetField(MessageTranslator.TransMsg(3361), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9965));
+			Hokan.SetField(MessageTranslator.TransMsg(3361), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9965));
 
-			HokanName.SetField(MessageTranslator.TransMsg(3362), TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
+			HokanName.SetField(MessageTranslator.TransMsg(3362), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
 
 			DesName.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(13059), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(13762));
 
 			DesNameGenp.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(17034), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(17056));
 
-			Eigyou.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
+			Eigyou.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
 
 			// Mihanei is limited to 0 or 1 by the check text.
 			Mihanei.SetField(MessageTranslator.TransMsg(3360), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, Mihanei.n + " in(0,1)", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32148));
@@ -182,7 +182,7 @@ namespace AlneNix {
 
 			Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
 
-			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
+			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899));
 
 			Busho.SetFieldFromField(Teigi.Sect.Busho, MessageTranslator.TransMsg(3191), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 
@@ -205,11 +205,11 @@ namespace AlneNix {
 
 			TaxGaku.SetField(MessageTranslator.TransMsg(3372), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJCGaku, 0, null, ImeMode.Off, "", "", "", "");
 
-			InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTeis, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13748));
+			InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTeis, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13748));
 
 			Tani1.SetField(MessageTranslator.TransMsg(3128), TFieldKind.StrTani, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(926));
 
-			Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905));
+			Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905));
 
 			IPOrder.SetFieldFromField(Teigi.Hiki.iPOrder, MessageTranslator.TransMsg(3299), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIPOrder, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1079));
 			IEda.SetFieldFromField(Teigi.HAct.iEda, MessageTranslator.TransMsg(8516), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1079));
@@ -228,7 +228,7 @@ namespace AlneNix {
 			RHikVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(46005), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1087));
 			// InputUser is the only field here declared with an empty-string default and the "all"
 			// setting.
-			InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, true, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, "", "all", "", "");
+			InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, true, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, "", "all", "", "");
         }
 
         #region Selectʸ
@@ -258,21 +258,21 @@ namespace AlneNix {
                     " r.CDATE,\r\n" +
                     " r.HDATE,\r\n" +
                     " r.NDATE,\r\n" +
-                    "cast((case when rh.IBUN>0 then rh.KVOL else r.CVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as CVOL,\r\n" +
-                    "cast((CASE WHEN i.KANZANJ=0 THEN (CASE WHEN rh.IBUN>0 THEN rh.KVOL WHEN r.KARIVOL>0 THEN r.KARIVOL ELSE r.KVOL-r.TJITU-r.TJITUM END) WHEN i.KANZANJ=1 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL/i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)/i.KANZANK END) WHEN i.KANZANJ=2 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL*i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)*i.KANZANK END) END)"+Database.DecimalTypeSuffix(Constants.PeriodVol)+" as KKVOL,\r\n" +
+                    "cast((case when rh.IBUN>0 then rh.KVOL else r.CVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as CVOL,\r\n" +
+                    "cast((CASE WHEN i.KANZANJ=0 THEN (CASE WHEN rh.IBUN>0 THEN rh.KVOL WHEN r.KARIVOL>0 THEN r.KARIVOL ELSE r.KVOL-r.TJITU-r.TJITUM END) WHEN i.KANZANJ=1 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL/i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)/i.KANZANK END) WHEN i.KANZANJ=2 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL*i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)*i.KANZANK END) END)"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as KKVOL,\r\n" +
                     "(CASE WHEN i.KANZANJ = 0 THEN h.TANI1 ELSE i.TANI2 END) AS TANI,\r\n" +
-                    "cast((case when rh.IBUN>0 then rh.KVOL else r.KVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KVOL,\r\n" +
-                    "cast((case when rh.IBUN>0 then (rh.KVOL-rh.TJITU) else (r.KVOL-r.TJITU) end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KVOLZAN,\r\n" +
-                    " cast(r.KARIVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KARIVOL,\r\n" +
-                    " cast((case when rh.IBUN>0 then rh.TJITU else r.TJITU end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITU,\r\n" +
-                    " cast(r.TJITUM" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITUM,\r\n" +
+                    "cast((case when rh.IBUN>0 then rh.KVOL else r.KVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KVOL,\r\n" +
+                    "cast((case when rh.IBUN>0 then (rh.KVOL-rh.TJITU) else (r.KVOL-r.TJITU) end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KVOLZAN,\r\n" +
+                    " cast(r.KARIVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KARIVOL,\r\n" +
+                    " cast((case when rh.IBUN>0 then rh.TJITU else r.TJITU end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,\r\n" +
+                    " cast(r.TJITUM" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITUM,\r\n" +
                     "h.TANI1,\r\n" +
-                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + "as PRICE,\r\n" +
-                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.TAX else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as TAX,\r\n" +
-                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " AS JYUCHUGAKU,\r\n" +
-                    "cast((case when rh.REID=(select MIN(rh2.REID) from "+AppStartup.RHikTbl+" rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL +r.TAX else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " AS TAXGAKU,\r\n" +
+                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as PRICE,\r\n" +
+                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.TAX else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as TAX,\r\n" +
+                    "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " AS JYUCHUGAKU,\r\n" +
+                    "cast((case when rh.REID=(select MIN(rh2.REID) from "+AppStartup.RHikTbl+" rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL +r.TAX else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " AS TAXGAKU,\r\n" +
                     Database.SQL.Case("", new WhenThenPair("c1.CURRE is null", Database.QuoteValue("")), "c1.CURRE") + " AS CURRE, \r\n" +
-                    " cast(r.CRATE" + Database.DecimalTypeSuffix(Constants.PeriodCurrRate) + "as CRATE,\r\n" +
+                    " cast(r.CRATE" + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as CRATE,\r\n" +
                     " r.OPT,\r\n" +
                     "i.VENDOR,\r\n" +
                     " r.HOKAN,\r\n" +
@@ -281,8 +281,8 @@ namespace AlneNix {
                     " r.MIHANEI,\r\n" +
                     " r.DOFUKUSUU,\r\n" +
                     " r.DOSEIBAN,\r\n" +
-                    "cast(r.HVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as HVOL,\r\n" +
-                    "cast(i.PCAPA" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as PCAPA,\r\n" +
+                    "cast(r.HVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as HVOL,\r\n" +
+                    "cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,\r\n" +
                     "r.PSUMI,\r\n" +
                     "c2.BUSHO,\r\n" +
                     "c2.HITO,\r\n" +
@@ -350,21 +350,21 @@ namespace AlneNix {
                         " r.CDATE,\r\n" +
                         " r.HDATE,\r\n" +
                         " r.NDATE,\r\n" +
-                        "cast((case when rh.IBUN>0 then rh.KVOL else r.CVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as CVOL,\r\n" +
-                        "cast((CASE WHEN i.KANZANJ=0 THEN (CASE WHEN rh.IBUN>0 THEN rh.KVOL WHEN r.KARIVOL>0 THEN r.KARIVOL ELSE r.KVOL-r.TJITU-r.TJITUM END) WHEN i.KANZANJ=1 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL/i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)/i.KANZANK END) WHEN i.KANZANJ=2 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL*i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)*i.KANZANK END) END)"+Database.DecimalTypeSuffix(Constants.PeriodVol)+" as KKVOL,\r\n" +
+                        "cast((case when rh.IBUN>0 then rh.KVOL else r.CVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as CVOL,\r\n" +
+                        "cast((CASE WHEN i.KANZANJ=0 THEN (CASE WHEN rh.IBUN>0 THEN rh.KVOL WHEN r.KARIVOL>0 THEN r.KARIVOL ELSE r.KVOL-r.TJITU-r.TJITUM END) WHEN i.KANZANJ=1 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL/i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)/i.KANZANK END) WHEN i.KANZANJ=2 THEN (CASE WHEN r.KARIVOL>0 THEN r.KARIVOL*i.KANZANK ELSE (r.KVOL-r.TJITU-r.TJITUM)*i.KANZANK END) END)"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as KKVOL,\r\n" +
                         "(CASE WHEN i.KANZANJ = 0 THEN h.TANI1 ELSE i.TANI2 END) AS TANI,\r\n" +
-                        "cast((case when rh.IBUN>0 then rh.KVOL else r.KVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KVOL,\r\n" +
-                        "cast((case when rh.IBUN>0 then (rh.KVOL-rh.TJITU) else (r.KVOL-r.TJITU) end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KVOLZAN,\r\n" +
-                        " cast(r.KARIVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as KARIVOL,\r\n" +
-                        " cast((case when rh.IBUN>0 then rh.TJITU else r.TJITU end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITU,\r\n" +
-                        " cast(r.TJITUM" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITUM,\r\n" +
+                        "cast((case when rh.IBUN>0 then rh.KVOL else r.KVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KVOL,\r\n" +
+                        "cast((case when rh.IBUN>0 then (rh.KVOL-rh.TJITU) else (r.KVOL-r.TJITU) end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KVOLZAN,\r\n" +
+                        " cast(r.KARIVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as KARIVOL,\r\n" +
+                        " cast((case when rh.IBUN>0 then rh.TJITU else r.TJITU end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,\r\n" +
+                        " cast(r.TJITUM" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITUM,\r\n" +
                         "h.TANI1,\r\n" +
-                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodTanka) + "as PRICE,\r\n" +
-                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.TAX else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as TAX,\r\n" +
-                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " AS JYUCHUGAKU,\r\n" +
-                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL +r.TAX else Null end)" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " AS TAXGAKU,\r\n" +
+                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as PRICE,\r\n" +
+                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.TAX else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as TAX,\r\n" +
+                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " AS JYUCHUGAKU,\r\n" +
+                        "cast((case when rh.REID=(select MIN(rh2.REID) from " + AppStartup.RHikTbl + " rh2 where rh2.SORDER=rh.SORDER and rh2.SEDA=rh.SEDA and rh2.KVOL>rh2.TJITU) or rh.REID is Null then r.PRICE * r.KVOL +r.TAX else Null end)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " AS TAXGAKU,\r\n" +
                         Database.SQL.Case("", new WhenThenPair("c1.CURRE is null", Database.QuoteValue("")), "c1.CURRE") + " AS CURRE, \r\n" +
-                        " cast(r.CRATE" + Database.DecimalTypeSuffix(Constants.PeriodCurrRate) + "as CRATE,\r\n" +
+                        " cast(r.CRATE" + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as CRATE,\r\n" +
                         " r.OPT,\r\n" +
                         "i.VENDOR,\r\n" +
                         " r.HOKAN,\r\n" +
@@ -373,8 +373,8 @@ namespace AlneNix {
                         " r.MIHANEI,\r\n" +
                         " r.DOFUKUSUU,\r\n" +
                         " r.DOSEIBAN,\r\n" +
-                        "cast(r.HVOL" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as HVOL,\r\n" +
-                        "cast(i.PCAPA" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as PCAPA,\r\n" +
+                        "cast(r.HVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as HVOL,\r\n" +
+                        "cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,\r\n" +
                         "r.PSUMI,\r\n" +
                         "c2.BUSHO,\r\n" +
                         "c2.HITO,\r\n" +

@@ -42,19 +42,19 @@ namespace AlneNix
             {
                 // Computed once for the whole process from JikanGosa plus 10 percent and shared by
                 // every cache through the static field.
-                MemoryCache.SakanoboriTime = AppStartup.TextUtil.ConvD((AppStartup.AccountCodes.JikanGosa * 1.1));        //(10% + 数割り込む)
+                MemoryCache.SakanoboriTime = AppStartup.Ui.ConvD((AppStartup.Network.JikanGosa * 1.1));        //(10% + 数割り込む)
             }
             // Backdates the fetch time by that margin so rows written slightly before the clock
             // reading are still seen as new.
-            mGottenTime = AppStartup.SqlLiterals.TodayInputDate() - MemoryCache.SakanoboriTime;        //(10% + 数割り込む)
+            mGottenTime = AppStartup.LedgerDb.TodayInputDate() - MemoryCache.SakanoboriTime;        //(10% + 数割り込む)
         }
         public void SetAllGottenTime()
         {
             if (MemoryCache.SakanoboriTime == -1)
             {
-                MemoryCache.SakanoboriTime = AppStartup.TextUtil.ConvD((AppStartup.AccountCodes.JikanGosa * 1.1));        //(10% + 数割り込む)
+                MemoryCache.SakanoboriTime = AppStartup.Ui.ConvD((AppStartup.Network.JikanGosa * 1.1));        //(10% + 数割り込む)
             }
-            mAllGottenTime = AppStartup.SqlLiterals.TodayInputDate() - MemoryCache.SakanoboriTime;        //(10% + 数割り込む)
+            mAllGottenTime = AppStartup.LedgerDb.TodayInputDate() - MemoryCache.SakanoboriTime;        //(10% + 数割り込む)
         }
 
         public bool IsExist(string Key)

@@ -228,10 +228,10 @@ namespace AlneNix {
             this.NewAKubu = "";
             // The storage and lending departments default to DefaultBumo instead of empty, so a
             // cleared log entry still names a department.
-            this.OldHokan = AppStartup.AccountCodes.DefaultBumo;
-            this.NewHokan = AppStartup.AccountCodes.DefaultBumo;
-            this.OldMoto = AppStartup.AccountCodes.DefaultBumo;
-            this.NewMoto = AppStartup.AccountCodes.DefaultBumo;
+            this.OldHokan = AppStartup.Network.DefaultBumo;
+            this.NewHokan = AppStartup.Network.DefaultBumo;
+            this.OldMoto = AppStartup.Network.DefaultBumo;
+            this.NewMoto = AppStartup.Network.DefaultBumo;
             this.OldKVol = 0;
             this.NewKVol = 0;
             this.OldJitu = 0;
@@ -348,10 +348,10 @@ namespace AlneNix {
             if (this.Nouba == null || this.Nouba.Length == 0) {
                 // A freshly allocated array holds null entries, not empty strings, until something
                 // fills them.
-                this.Nouba = new string[AppStartup.AccountCodes.MaxNouba];
+                this.Nouba = new string[AppStartup.Network.MaxNouba];
             }
             else {
-                for (int i = 0; i < AppStartup.AccountCodes.MaxNouba; i++) {
+                for (int i = 0; i < AppStartup.Network.MaxNouba; i++) {
                     this.Nouba[i] = "";
                 }
             }
@@ -393,13 +393,13 @@ namespace AlneNix {
             // Only Nouba is checked, but Route is assumed to exist with the same length. Both
             // arrays are allocated together here, so they stay paired.
             if (this.Nouba == null || this.Nouba.Length == 0) {
-                this.Nouba = new string[AppStartup.AccountCodes.MaxNouba];
-                this.Route = new int[AppStartup.AccountCodes.MaxNouba];
+                this.Nouba = new string[AppStartup.Network.MaxNouba];
+                this.Route = new int[AppStartup.Network.MaxNouba];
             }
             else {
                 // Reusing the arrays keeps their references, so any other holder of these arrays
                 // sees them blanked too.
-                for (int i = 0; i < AppStartup.AccountCodes.MaxNouba; i++) {
+                for (int i = 0; i < AppStartup.Network.MaxNouba; i++) {
                     this.Nouba[i] = "";
                     this.Route[i] = 0;
                 }
@@ -912,12 +912,12 @@ namespace AlneNix {
         /// rendering in the matching d-field. The display fields have getters only, so they stay in
         /// step with the stored dates only if these setters are the sole writers.
         /// </summary>
-        public string PDate { get { return this._PDate; } set { this._PDate = AppStartup.TextUtil.SetDateFormat(value); this._dPDate = AppStartup.TextUtil.ShowDateFormat(this._PDate); } }
+        public string PDate { get { return this._PDate; } set { this._PDate = AppStartup.Ui.SetDateFormat(value); this._dPDate = AppStartup.Ui.ShowDateFormat(this._PDate); } }
         public string dNDate { get { return this._dNDate; } }
         public string dOyaNDate { get { return this._dOyaNDate; } }
 
         private string _OyaNDate; private string _dOyaNDate;
-        public string OyaNDate { get { return this._OyaNDate; } set { this._OyaNDate = AppStartup.TextUtil.SetDateFormat(value); this._dOyaNDate = AppStartup.TextUtil.ShowDateFormat(this._OyaNDate); } }
+        public string OyaNDate { get { return this._OyaNDate; } set { this._OyaNDate = AppStartup.Ui.SetDateFormat(value); this._dOyaNDate = AppStartup.Ui.ShowDateFormat(this._OyaNDate); } }
         private string _NDate; private string _dNDate;
         /// <summary>
         /// Setting NDate when both an earlier NDate and a PDate exist, and the new value differs,
@@ -926,7 +926,7 @@ namespace AlneNix {
         /// when IdouDate runs, which is why the field is assigned only afterwards. The first
         /// assignment, or one equal to the current value after formatting, never touches PDate.
         /// </summary>
-        public string NDate { get { return this._NDate; } set { string tNDate = AppStartup.TextUtil.SetDateFormat(value); if (TextExtensions.isNotNull(this._NDate) && tNDate != this._NDate && TextExtensions.isNotNull(this._PDate)) { this._PDate = AppStartup.TextUtil.IdouDate(this._NDate, tNDate, this._PDate, this.Bumo, 0); this._dPDate = AppStartup.TextUtil.ShowDateFormat(this._PDate); } this._NDate = tNDate; this._dNDate = AppStartup.TextUtil.ShowDateFormat(tNDate); } }
+        public string NDate { get { return this._NDate; } set { string tNDate = AppStartup.Ui.SetDateFormat(value); if (TextExtensions.isNotNull(this._NDate) && tNDate != this._NDate && TextExtensions.isNotNull(this._PDate)) { this._PDate = AppStartup.Ui.IdouDate(this._NDate, tNDate, this._PDate, this.Bumo, 0); this._dPDate = AppStartup.Ui.ShowDateFormat(this._PDate); } this._NDate = tNDate; this._dNDate = AppStartup.Ui.ShowDateFormat(tNDate); } }
         private decimal _KVol;
         public decimal KVol { get { return this._KVol; } set { this._KVol = value; } }
 
@@ -937,23 +937,23 @@ namespace AlneNix {
         public string APDate {
             get { return _APDate; }
             set {
-                string tAPDate = AppStartup.TextUtil.SetDateFormat(value);
+                string tAPDate = AppStartup.Ui.SetDateFormat(value);
                 // An APDate earlier than Today19S, set when an APDate already exists, is clamped
                 // to today. ANDate is shifted by the same gap through IdouDate, from the requested
                 // date to today, so the two dates keep their spacing. The comparison is an ordinal
                 // string compare, so it is correct only while both values share the SetDateFormat
                 // layout.
-                if (TextExtensions.isNotNull(this._APDate) && String.Compare(AppStartup.TextUtil.SetDateFormat(tAPDate), AppGlobals.Today19S) < 0) {
+                if (TextExtensions.isNotNull(this._APDate) && String.Compare(AppStartup.Ui.SetDateFormat(tAPDate), AppGlobals.Today19S) < 0) {
                     // This writes the private _ANDate rather than the ANDate property. Going
                     // through the property would trigger its own shift of APDate and move the
                     // dates twice.
-                    this._ANDate = AppStartup.TextUtil.IdouDate(tAPDate, AppGlobals.Today19S, this._ANDate, this.Bumo, 0);
-                    this._dANDate = AppStartup.TextUtil.ShowDateFormat(this._ANDate);
+                    this._ANDate = AppStartup.Ui.IdouDate(tAPDate, AppGlobals.Today19S, this._ANDate, this.Bumo, 0);
+                    this._dANDate = AppStartup.Ui.ShowDateFormat(this._ANDate);
                     // The clamped value replaces the requested one. The stored APDate is therefore
                     // never before Today19S once an APDate has been set.
                     tAPDate = AppGlobals.Today19S;
                 }
-                this._APDate = tAPDate; this._dAPDate = AppStartup.TextUtil.ShowDateFormat(tAPDate);
+                this._APDate = tAPDate; this._dAPDate = AppStartup.Ui.ShowDateFormat(tAPDate);
             }
         }
         private string _ANDate, _dANDate;
@@ -964,14 +964,14 @@ namespace AlneNix {
         /// set, so the first assignment leaves APDate alone. The old _ANDate is read before it is
         /// overwritten, so the assignment has to stay last.
         /// </summary>
-        public string ANDate { get { return _ANDate; } set { string tANDate = AppStartup.TextUtil.SetDateFormat(value); if (TextExtensions.isNotNull(this._ANDate) && tANDate != this._ANDate) { this._APDate = AppStartup.TextUtil.IdouDate(this._ANDate, tANDate, this._APDate, this.Bumo, 0); this._dAPDate = AppStartup.TextUtil.ShowDateFormat(this._APDate); } this._ANDate = tANDate; this._dANDate = AppStartup.TextUtil.ShowDateFormat(tANDate); } }
+        public string ANDate { get { return _ANDate; } set { string tANDate = AppStartup.Ui.SetDateFormat(value); if (TextExtensions.isNotNull(this._ANDate) && tANDate != this._ANDate) { this._APDate = AppStartup.Ui.IdouDate(this._ANDate, tANDate, this._APDate, this.Bumo, 0); this._dAPDate = AppStartup.Ui.ShowDateFormat(this._APDate); } this._ANDate = tANDate; this._dANDate = AppStartup.Ui.ShowDateFormat(tANDate); } }
         private decimal _AKVol;
         public decimal AKVol { get { return this._AKVol; } set { this._AKVol = value; } }
         private decimal _AHVol;
         public decimal AHVol { get { return this._AHVol; } set { this._AHVol = value; } }
         private string _CDate, _dCDate;
         public string dCDate { get { return this._dCDate; } }
-        public string CDate { get { return this._CDate; } set { this._CDate = AppStartup.TextUtil.SetDateFormat(value); this._dCDate = AppStartup.TextUtil.ShowDateFormat(this._CDate); } }
+        public string CDate { get { return this._CDate; } set { this._CDate = AppStartup.Ui.SetDateFormat(value); this._dCDate = AppStartup.Ui.ShowDateFormat(this._CDate); } }
         /// <summary>
         /// Stores a flag for whether the parent has stock; nothing in this class reads it.
         /// </summary>

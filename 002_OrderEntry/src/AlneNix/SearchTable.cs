@@ -4,8 +4,6 @@ using System.Data.OleDb;
 using Oracle.ManagedDataAccess.Client;
 using System.Data;
 using System.Data.SqlClient;
-using MyTabGroup;
-using OblevexLib;
 
 namespace AlneNix
 {
@@ -15,7 +13,7 @@ namespace AlneNix
     public class SearchTable:LocalTable
     {
         /// <summary>
-        /// Length comes from Constants.CodeLen, and the field is checked as a code key
+        /// Length comes from IdSource.CodeLen, and the field is checked as a code key
         /// (tpChkCodeKeyField).
         /// </summary>
         public FieldDef Code = new FieldDef();
@@ -36,7 +34,7 @@ namespace AlneNix
         {
             base.setFieldAll();
             // Reuses caption message 1739, the same one as OrderTable.Code.
-            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null,
+            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "");
             // An 8-character flag string that may be null.
             Flag.SetField(MessageTranslator.TransMsg(43347), TFieldKind.UnKind, TFieldType.String, 8, 0, false, null,

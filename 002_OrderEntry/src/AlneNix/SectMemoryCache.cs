@@ -180,7 +180,7 @@ Index0,BUMO
             UpDated = 0;
             MB.Free();
 			AppStartup.CounterForMemoryLib.Stop();
-			RTime.Rap("Set Sect Memory " + i.ToString());
+			RTime.Lap("Set Sect Memory " + i.ToString());
 			// Only a full read that was not cancelled sets the section loaded flag.
 			if (DoRead & NoError)
             {

@@ -290,7 +290,7 @@ namespace AlneNix
           if (Cale2SeikWithHolidayChk(Sdate, true, false) == false)
           {
             AppStartup.Err.Return();
-            ((SqlBuilder)db).RBTrans(MessageTranslator.TransMsg(31606), null);
+            ((SqlBuilder)db).RBTrans(MessageTranslator.TransMsg(31606));
           }
           else
           {

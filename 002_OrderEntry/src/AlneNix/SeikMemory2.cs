@@ -8,7 +8,6 @@ using System.Management;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using WeifenLuo.WinFormsUI;
-using C2Lib;
 
 namespace AlneNix
 {
@@ -521,7 +520,7 @@ namespace AlneNix
                 }
             }
             Query.Free();
-            RTime.Rap(MessageTranslator.TransMsg(14943) + (UpdateCount + InsertCount).ToString() + " (" + UpdateCount.ToString() + "+" + InsertCount.ToString() + ")");
+            RTime.Lap(MessageTranslator.TransMsg(14943) + (UpdateCount + InsertCount).ToString() + " (" + UpdateCount.ToString() + "+" + InsertCount.ToString() + ")");
             AppStartup.CounterForMemoryLib.Stop();
             return BlRet;
         }
@@ -641,7 +640,7 @@ namespace AlneNix
             UpDated = 0;
             Seik.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Seik Memory " + rc.ToString());
+            RTime.Lap("Set Seik Memory " + rc.ToString());
             if (DoRead && Ret)
             {
                 AppGlobals.GottenMemorySeik = true;

@@ -120,7 +120,7 @@ namespace AlneNix
                 TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 
             //部署名
-            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, Constants.CompLen,
+            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
             //出荷先
@@ -128,7 +128,7 @@ namespace AlneNix
                 TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 
             //出荷先名
-            VendorName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.UnKind, TFieldType.String, Constants.CompLen,
+            VendorName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
             //工程
@@ -144,7 +144,7 @@ namespace AlneNix
                 TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 
             //品目名
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen,
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
             //注番
@@ -259,7 +259,7 @@ namespace AlneNix
 
             //通貨
             Curre.SetFieldFromField(Teigi.Curr.Curre, MessageTranslator.TransMsg(3328),
-                TFieldKind.UnKind, TFieldType.Unknown, Constants.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1006), null, "");
+                TFieldKind.UnKind, TFieldType.Unknown, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1006), null, "");
 
             //保管場所
             Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3238), TFieldKind.UnKind,
@@ -267,7 +267,7 @@ namespace AlneNix
 
 
             //保管場所名
-            HokanName.SetField(MessageTranslator.TransMsg(3239), TFieldKind.UnKind, TFieldType.String, Constants.CompLen,
+            HokanName.SetField(MessageTranslator.TransMsg(3239), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(899), null, null);
 
             //治工具コード
@@ -276,7 +276,7 @@ namespace AlneNix
 
             //部署間工程
             WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065),
-                TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
+                TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
 
             //工程名
             WName.SetFieldFromField(Teigi.FieldMaster.Name, MessageTranslator.TransMsg(31970),
@@ -287,7 +287,7 @@ namespace AlneNix
                 TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13898), null, "");
 
             //次工程名
-            NextBumoName.SetField(MessageTranslator.TransMsg(13375), TFieldKind.UnKind, TFieldType.String, Constants.CompLen,
+            NextBumoName.SetField(MessageTranslator.TransMsg(13375), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899), null, null);
 
             //REV
@@ -436,13 +436,13 @@ namespace AlneNix
 
             //承認者
             Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.StrName,
-                TFieldType.String, Constants.InputUserLen, 0, false, null,
+                TFieldType.String, IdSource.InputUserLen, 0, false, null,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "",
                 "", MessageTranslator.TransMsg(21994), null, null);
 
             //承認日時
             ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.FloatTimeStamp, TFieldType.String,
-                Constants.NumKeta, 0, false, 0,//NullNGにすると一覧で項目が編集可になったりするので0とする
+                IdSource.NumKeta, 0, false, 0,//NullNGにすると一覧で項目が編集可になったりするので0とする
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "",
                 "", MessageTranslator.TransMsg(22569), null, null);
 
@@ -453,13 +453,13 @@ namespace AlneNix
 
             //入力日
             InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.UnKind,
-                TFieldType.Decimal, Constants.NumKeta, 0, false, 0,
+                TFieldType.Decimal, IdSource.NumKeta, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTeis, 0, null, ImeMode.Off, "", "",
                 "", MessageTranslator.TransMsg(13748), null, null);
 
             //入力者
             InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String,
-                Constants.InputUserLen, 0, true, "",
+                IdSource.InputUserLen, 0, true, "",
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,
                 10, null, ImeMode.NoControl, "", "all", "", "", null, null);
 
@@ -518,19 +518,19 @@ namespace AlneNix
          "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.n +
          "\r\n,sl." + Code.n + "  ,hd." + Name.n +
          "\r\n,sl." + POrder.n + ",sl." + PEda.n + ",sl." + KBan.n +
-         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + KVol.n +
-         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + WVol.n +
-         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + KVolZan.n +
-         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + HVol.n +
+         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.n +
+         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.n +
+         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.n +
+         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.n +
          "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.n +
-         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(Constants.PeriodRate) + "as " + Rate.n +
-         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(Constants.PeriodCurrRate) + "as " + CRate.n +
-         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(Constants.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as " + TaxGaku.n +
+         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.n +
+         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.n +
+         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.n +
          "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.n +
          "\r\n,sl." + Hokan.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.n +
          "\r\n,sl." + JCode.n + ",sl." + WCode.n + ",w." + WName.n +
          "\r\n,sl." + NextBumo.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.n +
-         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
+         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
          "sl.DOFUKUSUU,sl.DOSEIBAN,sl.DORIREKIOYA,sl.DORIREKIKO,sl.PICKKU,sl.KOUTHIKI" +
          "\r\n,sl." + Hand.n +
          "\r\n,sl." + Note.n + 
@@ -577,19 +577,19 @@ namespace AlneNix
          "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.n +
          "\r\n,sl." + Code.n + "  ,hd." + Name.n +
          "\r\n,sl." + POrder.n + ",sl." + PEda.n + ",sl." + KBan.n +
-         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + KVol.n +
-         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + WVol.n +
-         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + KVolZan.n +
-         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as " + HVol.n +
+         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.n +
+         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.n +
+         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.n +
+         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.n +
          "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.n +
-         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(Constants.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(Constants.PeriodRate) + "as " + Rate.n +
-         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(Constants.PeriodCurrRate) + "as " + CRate.n +
-         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(Constants.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(Constants.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as " + TaxGaku.n +
+         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.n +
+         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.n +
+         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.n +
          "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.n +
          "\r\n,sl." + Hokan.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.n +
          "\r\n,sl." + JCode.n + ",sl." + WCode.n + ",w." + WName.n +
          "\r\n,sl." + NextBumo.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.n +
-         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(Constants.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
+         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
          "sl.DOFUKUSUU,sl.DOSEIBAN,sl.DORIREKIOYA,sl.DORIREKIKO,sl.PICKKU,sl.KOUTHIKI" +
          "\r\n,sl." + Hand.n +
          "\r\n,sl." + Note.n + 

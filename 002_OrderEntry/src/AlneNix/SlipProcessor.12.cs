@@ -565,7 +565,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    RirekiHikiTable RHikiData = new RirekiHikiTable();
+                    RHikTable RHikiData = new RHikTable();
                     // The merge target is another history row of the same SORDER/SEDA and source
                     // order at branch 0. Its KVOL absorbs this pick's quantity, and this pick's
                     // row is deleted.

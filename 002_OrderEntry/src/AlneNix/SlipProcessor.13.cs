@@ -14,14 +14,14 @@ namespace AlneNix
 			if (AppStartup.Opt.Rireki || AppStartup.Opt.Seiban) {
 				// These rows are read and cancelled one by one before the bulk delete below.
 				// Deleting first would leave nothing to cancel.
-				if (PickRc.GetSQL("Select * from " + AppStartup.PickTbl + " where ((DORIREKIKO=1) or (" + AppStartup.SqlLiterals.NotEqOrNull("DOSEIBAN", "0") + " and PACTVOL=0)) and " + Db.IsNotNull("IPORDER", false) + ShiboriStr, false, null)) {
+				if (PickRc.GetSQL("Select * from " + AppStartup.PickTbl + " where ((DORIREKIKO=1) or (" + AppStartup.LedgerDb.NotEqOrNull("DOSEIBAN", "0") + " and PACTVOL=0)) and " + Db.IsNotNull("IPORDER", false) + ShiboriStr, false, null)) {
 					AppStartup.Counter.Start("HikiateCancel", PickRc.RecordCount, "", true);
 					do {
 						PickHikiateCancel(PickRc, dHikiData);
 						AppStartup.Counter.Count();
 					} while (PickRc.Next());
 				}
-				Db.ExeSQL("delete from " + AppStartup.PickTbl + " where ((DORIREKIKO=1) or (" + AppStartup.SqlLiterals.NotEqOrNull("DOSEIBAN", "0") + " and PACTVOL = 0))" + ShiboriStr);
+				Db.ExeSQL("delete from " + AppStartup.PickTbl + " where ((DORIREKIKO=1) or (" + AppStartup.LedgerDb.NotEqOrNull("DOSEIBAN", "0") + " and PACTVOL = 0))" + ShiboriStr);
 			}
 
 			// When the call is narrowed by a filter and SeibanRirekiFlg is set, only the seiban
@@ -32,7 +32,7 @@ namespace AlneNix
 				return;
 			}
 
-			if (PickRc.GetSQL("select HID,PORDER,PEDA,CODE,NEED,PACTVOL from " + AppStartup.PickTbl + " where PICKKU in (12,13) and DOSEIBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("DORIREKIKO", "1") + ShiboriStr + " order by HID", false, null)) {
+			if (PickRc.GetSQL("select HID,PORDER,PEDA,CODE,NEED,PACTVOL from " + AppStartup.PickTbl + " where PICKKU in (12,13) and DOSEIBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("DORIREKIKO", "1") + ShiboriStr + " order by HID", false, null)) {
 
 				do {
 					// A zero receipt sum for this HID means nothing was received, so the
@@ -65,7 +65,7 @@ namespace AlneNix
 
 			// The deletes run after the loop, and also when no rows matched, so the filtered pick
 			// rows are always removed.
-			Db.ExeSQL("delete from " + AppStartup.PickTbl + " where PICKKU in (12,13) and DOSEIBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("DORIREKIKO", "1") + ShiboriStr);
+			Db.ExeSQL("delete from " + AppStartup.PickTbl + " where PICKKU in (12,13) and DOSEIBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("DORIREKIKO", "1") + ShiboriStr);
 			Db.ExeSQL("delete from " + AppStartup.PickTbl + " where (PICKKU in (2,3))" + ShiboriStr);
 			PickRc.Free();
 			AppStartup.Counter.Stop();

@@ -762,7 +762,7 @@ namespace AlneNix
                         stmp = stmp.TrimEnd('.');
                     NewRc.Price = Calendar.ConvD(stmp);
                 }
-                if (Db.DBType == MDBType.SQLServer || stmp.Contains("."))
+                if (Db.DBType == TDBType.MSSQLType || stmp.Contains("."))
                 {
                     NewRc.Price = Calendar.ConvD(Calendar.FormatDcm(Calendar.MakeNonConmaFormat(config.PeriodTanka), NewRc.Price));
                 }
@@ -777,7 +777,7 @@ namespace AlneNix
                         stmp = stmp.TrimEnd('.');
                     NewRc.KVol = Calendar.ConvD(stmp);
                 }
-                if (Db.DBType == MDBType.SQLServer || stmp.Contains("."))
+                if (Db.DBType == TDBType.MSSQLType || stmp.Contains("."))
                 {
                     NewRc.KVol = Calendar.ConvD(Calendar.FormatDcm(Calendar.MakeNonConmaFormat(config.PeriodVol), NewRc.KVol));
                 }

@@ -509,7 +509,7 @@ namespace AlneNix
                             break;
                         case 1:
                             // Access uses Ceiling, other databases CEIL.
-                            if (this.Db.DBType == TDBType.Access)
+                            if (this.Db.DBType == TDBType.MDBType)
                             {
                                 cmpsum = "Ceiling(" + kVol + " * " + power + ")/" + power;
                             }

@@ -1,13 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using CMesc;
-using CMesc.Param;
-using CMesc.Data;
-using CMesc.Subsys.Mm;
-using CMesc.Task;
-using CMesc.Subsys.Sm.Control;
-using CMesc.Utility;
 
 namespace AlneNix {
 	///『製番払出・伝票』

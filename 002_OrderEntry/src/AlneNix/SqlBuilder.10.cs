@@ -28,7 +28,7 @@ namespace AlneNix
           bool al = false;
 
           //このテーブルが存在しているか
-          string tableType = DbFunctions.GetStr(SQL.Table.IsTable(SchmTbl));
+          string tableType = DBL.GetStr(SQL.Table.IsTable(SchmTbl));
 
           /// SQLの特別理解&SQL最短完成教室参照
           if (tableType.ToUpper() == "TABLE")
@@ -73,9 +73,9 @@ namespace AlneNix
           {
             //20130819 トランザクション突っ込みDropしたらその後抜けていなかったので強制でも抜ける
             //20171201 バッチのテンポラリテーブルを削除しても生かされ続けるのを救うのに一応足す
-            if (TextExtensions.isNull(DbFunctions._ActTransName))
+            if (TextExtensions.isNull(DBL._ActTransName))
             {
-              DbFunctions._ActTransName = "CreateTempTable";
+              DBL._ActTransName = "CreateTempTable";
             }
 
             bool al;
@@ -128,7 +128,7 @@ namespace AlneNix
                 // On Oracle the session-named table is an ordinary table that can survive a run,
                 // so it is dropped first. A failed drop sets the result to false, but creation
                 // still goes ahead and overwrites that result.
-                if (!DbFunctions.DDL.TempTable.Drop(CreateTbl))
+                if (!DBL.Ddl.TempTable.Drop(CreateTbl))
                 {
                   al = false;
                 }
@@ -160,10 +160,10 @@ namespace AlneNix
                 break;
             }
 
-            if (DbFunctions._ActTransName == "CreateTempTable")
+            if (DBL._ActTransName == "CreateTempTable")
             {
-              DbFunctions._ActTransName = "";
-              DbFunctions.OOPdce.Close();
+              DBL._ActTransName = "";
+              DBL.OOPdce.Close();
             }
             return al;
           }
@@ -171,9 +171,9 @@ namespace AlneNix
           {
             // On an exception the marker is reset but the connection is not closed, unlike on the
             // normal path.
-            if (DbFunctions._ActTransName == "CreateTempTable")
+            if (DBL._ActTransName == "CreateTempTable")
             {
-              DbFunctions._ActTransName = "";
+              DBL._ActTransName = "";
             }
             return false;
           }
@@ -184,14 +184,14 @@ namespace AlneNix
           bool al = true;
 
           //テキストをテンポラリテーブルにして作成(テンポラリーテーブルは上で消しているのでDropしない）
-          if (0 > DbFunctions.ExeSQLNoInputDate(SQL.TempTable.CreateByTeig(CreateTbl, TeigiStr, CreateAsPermanentTbl)))
+          if (0 > DBL.ExeSQLNoInputDate(SQL.TempTable.CreateByTeig(CreateTbl, TeigiStr, CreateAsPermanentTbl)))
           {
             al = false;
             return al;
           }
 
           //パフォーマンス向上のためにインデックスも作成。
-          if (!DbFunctions.DDL.Index.CreateByList(CreateTbl, commaFieldsList, CreateAsPermanentTbl))
+          if (!DBL.Ddl.Index.CreateByList(CreateTbl, commaFieldsList, CreateAsPermanentTbl))
           {
             al = false;
             return al;
@@ -217,7 +217,7 @@ namespace AlneNix
                   // begins with a WITH clause may not run on Oracle.
                   string insVal = "Insert Into " + tbl + " (" + selectSql + ")";
 
-                  if (0 > DbFunctions.ExeSQLNoInputDate(insVal))
+                  if (0 > DBL.ExeSQLNoInputDate(insVal))
                   {
                     blRV = false;
                     return blRV;
@@ -234,13 +234,13 @@ namespace AlneNix
 
           // The result of the create statement is ignored, so a failed create is only noticed
           // later when the index or insert step fails.
-          DbFunctions.ExeSQLNoInputDate(sql);
+          DBL.ExeSQLNoInputDate(sql);
 
           // SQL Server '#' tables get no indexes from the field list here.
           if (!CreateTbl.StartsWith("#")) // SQLServerのテンポラリテーブルではテーブル構文が取れないのでこちらでとる
           {
             //インデックス実行
-            if (!DbFunctions.DDL.Index.CreateByList(CreateTbl, commaFieldsList, CreateAsPermanentTbl))
+            if (!DBL.Ddl.Index.CreateByList(CreateTbl, commaFieldsList, CreateAsPermanentTbl))
             {
               al = false;
               return al;
@@ -283,7 +283,7 @@ namespace AlneNix
 
           if (CreateAsPermanentTbl)
           {
-            al = SqlBuilder.Utility.AddPeriod(SchemaName) + CreateTbl;
+            al = SqlBuilder.Util.AddPeriod(SchemaName) + CreateTbl;
 
           }
           else
@@ -298,7 +298,7 @@ namespace AlneNix
                 break;
               case TDBType.OracleType:
                 //Session idに応じたテンポラリテーブルにする
-                int sessionID = DbFunctions.GetInt("select USERENV('SESSIONID') from DUAL");
+                int sessionID = DBL.GetInt("select USERENV('SESSIONID') from DUAL");
                 al = SchemaName + "_" + CreateTbl + "_" + sessionID;
                 break;
               case TDBType.PostgreSQLType:
@@ -322,11 +322,11 @@ namespace AlneNix
               // Oracle and PostgreSQL check through a query, while SQL Server and DB2 check by
               // trying to open the table. Any other database type always reports false, so Drop
               // does nothing on it.
-              al = DbFunctions.ExistsSQL(SQL.TempTable.IsExist(Tbl));
+              al = DBL.ExistsSQL(SQL.TempTable.IsExist(Tbl));
               break;
             case TDBType.MSSQLType:
             case TDBType.DB2Type:
-              al = DbFunctions.DDL.Table.IsExistTblFromOpen(Tbl);
+              al = DBL.Ddl.Table.IsExistTblFromOpen(Tbl);
               break;
           }
 
@@ -345,8 +345,8 @@ namespace AlneNix
 
             // The table is emptied before it is dropped. The truncate result is ignored, and only
             // a drop result of -1 counts as failure.
-            DbFunctions.DDL.Table.Truncate(TempTbl);//パフォーマンスのための解体してdeleteで
-            if (-1 == DbFunctions.ExeSQLNoInputDate(SQL.Table.Drop(TempTbl)))
+            DBL.Ddl.Table.Truncate(TempTbl);//パフォーマンスのための解体してdeleteで
+            if (-1 == DBL.ExeSQLNoInputDate(SQL.Table.Drop(TempTbl)))
             {
               al = false;
             }
@@ -364,7 +364,7 @@ namespace AlneNix
         {
           // This is true only when the executor reports a positive count. A DDL statement that
           // reports 0 is treated as a failure.
-          return 0 < DbFunctions.ExeSQLNoInputDate(SQL.View.Drop(SchmTbl));
+          return 0 < DBL.ExeSQLNoInputDate(SQL.View.Drop(SchmTbl));
         }
       }
       public class SchemaDdl : DdlObjectBase
@@ -372,19 +372,19 @@ namespace AlneNix
 
         public bool IsExist(string schema)
         {
-          return DbFunctions.ExistsSQL(SQL.Schema.IsExist(schema));
+          return DBL.ExistsSQL(SQL.Schema.IsExist(schema));
         }
 
 
 
         public bool Create(string schema)
         {
-          return 0 < DbFunctions.ExeSQLNoInputDate(SQL.Schema.Create(schema));
+          return 0 < DBL.ExeSQLNoInputDate(SQL.Schema.Create(schema));
         }
 
         public bool Drop(string schema)
         {
-          return 0 < DbFunctions.ExeSQLNoInputDate(SQL.Schema.Drop(schema));
+          return 0 < DBL.ExeSQLNoInputDate(SQL.Schema.Drop(schema));
         }
       }
       public class TDDLIndex : DdlObjectBase
@@ -392,7 +392,7 @@ namespace AlneNix
 
         public bool Create(bool IsPrimaryKey, bool isUnique, string SchmTbl, string Name, List<string> Fields)
         {
-          return 0 < DbFunctions.ExeSQLNoInputDate(SQL.Index.Create(IsPrimaryKey, isUnique, SchmTbl, Name, Fields));
+          return 0 < DBL.ExeSQLNoInputDate(SQL.Index.Create(IsPrimaryKey, isUnique, SchmTbl, Name, Fields));
         }
 
         /// <summary>
@@ -404,7 +404,7 @@ namespace AlneNix
         {
           // The existence test takes the executor's count as its result rather than reading the
           // query's rows.
-          return 0 < DbFunctions.ExeSQLNoInputDate(SQL.Index.IsExist(SchmTbl, Index));
+          return 0 < DBL.ExeSQLNoInputDate(SQL.Index.IsExist(SchmTbl, Index));
         }
         public bool Drop(bool IsPrimaryKey, string SchmTable, string IndexName)
         {
@@ -430,7 +430,7 @@ namespace AlneNix
             return al;
           }
 
-          if (0 > DbFunctions.ExeSQLNoInputDate(SQL.Index.Drop(IsPrimaryKey, SchmTable, IndexName)))
+          if (0 > DBL.ExeSQLNoInputDate(SQL.Index.Drop(IsPrimaryKey, SchmTable, IndexName)))
           {
             al = false;
           }
@@ -451,7 +451,7 @@ namespace AlneNix
           foreach (string CommaFields in CommaFieldsList)
           {
             count++;
-            if (!DbFunctions.DDL.Index.Create(false, false, TableName, SQL.Index.MakeIndexName(TableName, count, CreateAsPermanentTbl), CommaFields))
+            if (!DBL.Ddl.Index.Create(false, false, TableName, SQL.Index.MakeIndexName(TableName, count, CreateAsPermanentTbl), CommaFields))
             {
               al = false;
             }
@@ -463,7 +463,7 @@ namespace AlneNix
         {
           // This always returns true whatever the statement's outcome, so CreateByList cannot
           // detect a failed index.
-          DbFunctions.ExeSQLNoInputDate(SQL.Index.Create(IsPrimaryKey, isUnique, SchmTbl, Name, CommaFields));
+          DBL.ExeSQLNoInputDate(SQL.Index.Create(IsPrimaryKey, isUnique, SchmTbl, Name, CommaFields));
           return true;
         }
       }
@@ -484,7 +484,7 @@ namespace AlneNix
         public bool IsExist(TConstraintType ConstraintType, string SchmTbl, string TgtField)
         {
           string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
-          return DbFunctions.ExistsSQL(SQL.Constraint.SQLExistConstraint(ConstraintType, SchmTbl, constraintName));
+          return DBL.ExistsSQL(SQL.Constraint.SQLExistConstraint(ConstraintType, SchmTbl, constraintName));
         }
 
         public bool Add(TConstraintType ConstraintType, string SchmTbl, string TgtField, string ConstraintVal)
@@ -496,7 +496,7 @@ namespace AlneNix
             return false;
           }
           string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
-          return (0 < DbFunctions.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal)));
+          return (0 < DBL.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal)));
         }
 
         public bool Drop(TConstraintType ConstraintType, string SchmTbl, string TgtField)
@@ -504,7 +504,7 @@ namespace AlneNix
           if (IsExist(ConstraintType, SchmTbl, TgtField))
           {
             string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
-            return (0 < DbFunctions.ExeSQLNoInputDate(SQL.Constraint.Drop(ConstraintType, SchmTbl, constraintName)));
+            return (0 < DBL.ExeSQLNoInputDate(SQL.Constraint.Drop(ConstraintType, SchmTbl, constraintName)));
           }
           else
           {
@@ -543,7 +543,7 @@ namespace AlneNix
             switch (SQL.Info.DBType)
             {
               case TDBType.MSSQLType:
-                DbFunctions.ExeSQLNoInputDate("Alter Table " + TableName + " Add " + FieldDefinition + " " + checkval);
+                DBL.ExeSQLNoInputDate("Alter Table " + TableName + " Add " + FieldDefinition + " " + checkval);
                 break;
               case TDBType.OracleType:
                 break;
@@ -598,7 +598,7 @@ namespace AlneNix
           try
           {
 
-            return DbFunctions.ExistsSQL(SQL.Field.IsExist(DBName, Tbl, Field));
+            return DBL.ExistsSQL(SQL.Field.IsExist(DBName, Tbl, Field));
 
 
           }

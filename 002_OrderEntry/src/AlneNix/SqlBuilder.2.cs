@@ -367,7 +367,7 @@ namespace AlneNix
 			}
 
 
-			DbCommand dbCmd = this._CreateDbCommand(_dbConnType);
+			DbCommand dbCmd = _CreateDbCommand(_dbConnType);
 			dbCmd.CommandText = "";
 			int retCount = 0;
 			PrepareCommand(dbCmd, _dbConn, _dbTran, SQLStr);
@@ -894,7 +894,7 @@ namespace AlneNix
 		private int FillDataTableOn(DbDataAdapter _dbAdp, DbCommandBuilder _dbCmdBld, bool _keepDatatbl, ref System.Data.DataTable _dataTbl,
 				DbConnection _dbConn, DbTransaction _dbTran, TDBConnType _dbConnType, string addSelectStr)
 		{
-			DbCommand dbCmd = this._CreateDbCommand(_dbConnType);
+			DbCommand dbCmd = _CreateDbCommand(_dbConnType);
 			PrepareCommand(dbCmd, _dbConn, _dbTran, addSelectStr);
 			_dbAdp.SelectCommand = dbCmd;
 			return this.FillDataTable(_dbAdp, _dbCmdBld, _keepDatatbl, ref _dataTbl);
@@ -905,8 +905,8 @@ namespace AlneNix
 		/// </summary>
 		private int CreateAdapterAndFill(out DbDataAdapter _dbAdp, out DbCommandBuilder _dbCmdBld, bool _keepDatatbl, ref System.Data.DataTable _dataTbl, TDBConnType _dbConnType, DbCommand selectCmd)
 		{
-			_dbAdp = this._CreateDbDataAdapter(_dbConnType);
-			_dbCmdBld = this._CreateDbCommandBuilder(_dbConnType,  _dbAdp);
+			_dbAdp = _CreateDbDataAdapter(_dbConnType);
+			_dbCmdBld = _CreateDbCommandBuilder(_dbConnType,  _dbAdp);
 
 			return this.SetDataTable(_dbAdp, _dbCmdBld, _keepDatatbl, ref _dataTbl, selectCmd);
 		}
@@ -917,7 +917,7 @@ namespace AlneNix
 		private int CreateAdapterAndFillOn(out DbDataAdapter _dbAdp, out DbCommandBuilder _dbCmdBld, bool _keepDatatbl, ref System.Data.DataTable _dataTbl,
 				DbConnection _dbConn, DbTransaction _dbTran, TDBConnType _dbConnType, string addSelectStr)
 		{
-			DbCommand dbCmd = this._CreateDbCommand(_dbConnType);
+			DbCommand dbCmd = _CreateDbCommand(_dbConnType);
 			PrepareCommand(dbCmd, _dbConn, _dbTran, addSelectStr);
 
 			return this.CreateAdapterAndFill(out _dbAdp, out _dbCmdBld, _keepDatatbl, ref _dataTbl, _dbConnType, dbCmd);
@@ -993,7 +993,7 @@ namespace AlneNix
 				}
 			}
 			#endregion </set Step_3>
-			DbCommand dbCmd = this._CreateDbCommand(this.DBConnType);
+			DbCommand dbCmd = _CreateDbCommand(this.DBConnType);
 			dbCmd.CommandText = "";
 			PrepareCommand(dbCmd, this.OOPdce, this.DBTran, selectStr);
 
@@ -1026,7 +1026,7 @@ namespace AlneNix
 		/// </summary>
 		private string JoinColumnValuesOn(string _delim, TDBConnType _dbConnType, DbConnection _dbConn, DbTransaction _dbTran, string addSelectStr)
 		{
-			DbCommand dbCmd = this._CreateDbCommand(_dbConnType);
+			DbCommand dbCmd = _CreateDbCommand(_dbConnType);
 			PrepareCommand(dbCmd, _dbConn, _dbTran, addSelectStr);
 			return this.JoinColumnValues(_delim, _dbConnType, dbCmd);
 		}

@@ -271,7 +271,7 @@ namespace AlneNix
 		{
 			if (AppStartup.Opt.NaibuTou == false)
 			{
-				foreach (AlneNix.ConfigItem Cu in AppStartup.Pipeline.GetFunc_Sets(AppStartup.FileLib.envMentLog).lst)
+				foreach (AlneNix.ConfigItem Cu in AppStartup.Pipeline.GetFunc_Sets(AppStartup.FileLib.envMentLog).Items)
 				{
 					if (Cu.Name.Contains("TblHokanNissuu"))
 					{
@@ -575,7 +575,7 @@ namespace AlneNix
 			}
 			else if (TName == AppStartup.HActTbl)
 			{
-				Ad = new AlneNix.HAccountTable();
+				Ad = new AlneNix.ActLogTable();
 				return AppStartup.Network.DoLogWriteHAct == 1;
 			}
 			else if (TName == AppStartup.SActTbl)
@@ -600,7 +600,7 @@ namespace AlneNix
 			}
 			else if (TName == AppStartup.HeadTbl)
 			{
-				Ad = new AlneNix.HeadTable();
+				Ad = new AlneNix.HeadRecordLogTable();
 				return AppStartup.Network.DoLogWriteHead == 1;
 			}
 			else if (TName == AppStartup.ItemTbl)
@@ -641,11 +641,11 @@ namespace AlneNix
 			else if (TName == AppStartup.BunkTbl)
 			{
 				Ad = new AlneNix.BankTable();
-				return AppStartup.Network.DoLogWriteBnk == 1;
+				return AppStartup.Network.DoLogWriteBunk == 1;
 			}
 			else if (TName == AppStartup.DiviTbl)
 			{
-				Ad = new AlneNix.DiviTable();
+				Ad = new AlneNix.DiviLogTable();
 				return AppStartup.Network.DoLogWriteDivi == 1;
 			}
 			else if (TName == AppStartup.ChngTbl)
@@ -675,7 +675,7 @@ namespace AlneNix
 			}
 			else if (TName == AppStartup.TeikTbl)
 			{
-				Ad = new AlneNix.TeikTable();
+				Ad = new AlneNix.ItemLedgerLogTable();
 				return AppStartup.Network.DoLogWriteTeik == 1;
 			}
 			else if (TName == AppStartup.WorkTbl)
@@ -685,7 +685,7 @@ namespace AlneNix
 			}
 			else if (TName == AppStartup.ZaikTbl)
 			{
-				Ad = new AlneNix.StockTable();
+				Ad = new AlneNix.StockLogEntity();
 				return AppStartup.Network.DoLogWriteZaik == 1;
 			}
 			else if (TName == AppStartup.SeibTbl)

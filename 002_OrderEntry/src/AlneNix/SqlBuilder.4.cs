@@ -663,6 +663,42 @@ namespace AlneNix
             return SQL.MojiIns(str);
         }
 
+        public string MojiIns(string str, bool ForceNoUnicode = false)
+        {
+            return SQL.MojiIns(str, ForceNoUnicode);
+        }
+
+        /// <summary>
+        /// The literal without the N prefix, as MojiInsS_Null writes it; DataTable.Select
+        /// filters take only this form.
+        /// </summary>
+        public string MojiInsS(string str)
+        {
+            return SQL.MojiIns(str, true);
+        }
+
+        /// <summary>
+        /// Fits str to a fixed-width field: with a pad, str is right-aligned in length characters
+        /// by padding on the left (e.g. "12", " ", 5 gives "   12"); with no pad it is returned
+        /// as it is, for the caller to cut.
+        /// </summary>
+        public string MojiInsS(string str, string pad, int length)
+        {
+            if (str == null)
+            {
+                str = "";
+            }
+            if (string.IsNullOrEmpty(pad))
+            {
+                return str;
+            }
+            while (str.Length < length)
+            {
+                str = pad + str;
+            }
+            return str;
+        }
+
         /// <summary>
         /// An empty value becomes an IS NULL test instead of a comparison with an empty literal, so
         /// it matches rows where the column holds null.
@@ -758,6 +794,11 @@ namespace AlneNix
 
 
         public string ParenthesizeNumber(decimal v)
+        {
+            return SQL.KakkoF(v);
+        }
+
+        public string KakkoF(decimal v)
         {
             return SQL.KakkoF(v);
         }

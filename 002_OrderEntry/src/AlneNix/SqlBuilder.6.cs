@@ -215,7 +215,7 @@ namespace AlneNix
                 sWhereOnly = SQL.PlusWhere(sWhereOnly);
             }
 
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 string SeibanCount = "";
                 string path_str;
@@ -402,7 +402,7 @@ namespace AlneNix
             else
             { s_sb = ""; }
 
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 if (TextExtensions.isNotNull(dOpt))
                 {
@@ -472,7 +472,7 @@ namespace AlneNix
         public string MakeWithKuKCode(string dKCode)
         {
             string sRes = "";
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // Walks upward from dKCode through the parents that use it. lvl grows as
                 // "1:001:003", like the tree paths.
@@ -538,7 +538,7 @@ namespace AlneNix
                 s_euda = " and h.BEDA=" + EdaValue(dEda) ;
             }
 
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 if (SameSeib)
                 {
@@ -623,7 +623,7 @@ namespace AlneNix
                 sTail = ",kokeda";
             }
 
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 return "with base as \r\n(select  cast((row_number() over(order by p.SEIBAN)) as decimal(28,0)) as ROW,p.PORDER,p.PEDA,p.SEIBAN,p.BEDA,p.HVOL\r\n"
                     + " from " + AppStartup.LnkPTbl + " p" + s_chh + " where " + s_lwhere + "),\r\nsaiki as \r\n"
@@ -679,7 +679,7 @@ namespace AlneNix
         /// <returns>製番系統の情報を返すwith文</returns>
         public string MakeWithKuTreeSeibAll(bool SameSeib = false)
         {
-            if (AppStartup.LedgerDb.DBType == TDBType.SqlSvrType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // Roots are the link orders for every SEIBAN with HLEVEL 1 or 3 and no FDATE. The
                 // Oracle version below applies neither of these filters.

@@ -5,10 +5,6 @@ namespace AlneNix
 {
   public partial class SqlBuilder
   {
-    public AppSettings Options;
-
-    public TDBType DBType { get; set; }
-
     /// <summary>
     /// Returns a WITH clause defining the recursive CTE saiki, seeded from the LnkPTbl rows of one
     /// SEIBAN and optionally one BEDA, for the caller to follow with its own SELECT. dEda must not
@@ -39,7 +35,7 @@ namespace AlneNix
       // example 10 * 3 / 6 = 5, rounded to PeriodVol decimals. Root rows carry CODE '', HID -999
       // and DOFUKUSUU 0, and only slips with KBAN 0 are followed. DecimalTypeSuffix must close the
       // cast, because the text continues with " as vol".
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
         return "with saiki as (Select " + str2 + "p.PORDER as oyapo,p.PEDA as oyaed,p.PORDER as koip,p.PEDA koed,1 as lvl,cast(p.HVOL" + AppStartup.LedgerDb.DecimalTypeSuffix(Options.PeriodVol) + " as vol,cast('' as nvarchar(" + Options.CodeLen.ToString() + ")) as CODE,-999 as HID,0 as DOFUKUSUU from " + AppStartup.LnkPTbl + " p\r\nwhere p.SEIBAN=" + QuoteValue(dSeib) + str1 + "\r\nunion all (Select " + str3 + "h.PORDER,h.PEDA,h.IPORDER,h.IEDA,a.lvl+1 as lvl,cast(a.vol*h.KVOL/s.KVOL" + AppStartup.LedgerDb.DecimalTypeSuffix(Options.PeriodVol) + " as vol,h.CODE as CODE ,h.HID as HID,hd.DOFUKUSUU as DOFUKUSUU from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s," + AppStartup.HeadTbl + " hd, saiki a where h.PORDER=a.koip and h.PEDA=a.koed and h.PORDER=s.PORDER and h.PEDA=s.PEDA and s.KBAN=0 and h.CODE=hd.CODE " + str4 + "))\r\n\r\n";
       string str5 = "";
       if (SameSeib)
@@ -74,7 +70,7 @@ namespace AlneNix
       // is indented three spaces per parent kai. kb carries the parent's KBAN so that the next
       // slip join matches it. Actual rows scale by JITU0 and get HID = -AID, which marks them
       // apart from the allocation rows.
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
         return "with base as \r\n(select  cast((row_number() over(order by SEIBAN)) as decimal(28,0)) as ROW,p.PORDER,p.PEDA,p.HVOL as vol\r\n,cast('' as nvarchar(" + Options.CodeLen.ToString() + ")) as CODE ,-999 as HID\r\n from " + AppStartup.LnkPTbl + " p where p.SEIBAN=" + QuoteValue(dSeib) + str + "),\r\nsaiki as \r\n(select cast(replicate('0'," + AppGlobals.RowNumLenOyaForWithku.ToString() + "-Len(cast(base.ROW as nvarchar(512))))+cast(base.ROW as nvarchar(512)) as nvarchar(512)) as lvl\r\n  ,1 as kai, cast('' as nvarchar(512)) as oyapo, 0 as oyaed, PORDER as koip, PEDA as koed\r\n ,0 as kb\r\n  ,cast(" + HorizontalBar + " as nvarchar(512)) as tree,vol\r\n,cast('' as nvarchar(" + Options.CodeLen.ToString() + ")) as CODE,-999 as HID \r\n ,0 as kokeda\r\n from base\r\n union all\r\n select cast(saiki.lvl +':'+cast(replicate('0'," + AppGlobals.RowNumLenKoForWithku.ToString() + "-Len(cast( (row_number() over(order by h.IPORDER,h.IEDA)) as nvarchar(512)))) \r\n        + cast(row_number() over(order by  h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed\r\n    ,s.KBAN as kb\r\n    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + LastBranchMark + " else " + BranchMark + " end) as nvarchar(512)) as tree\r\n    ,cast(saiki.vol*h.KVOL/s.KVOL as decimal(" + Options.NumKeta.ToString() + "," + Options.PeriodVol.ToString() + ")) as vol\r\n,h.CODE as CODE , h.HID as HID\r\n ,h.KEDA as kokeda\r\n from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s, saiki\r\n where h.PORDER=saiki.koip and h.PEDA=saiki.koed and h.PORDER=s.PORDER and h.PEDA=s.PEDA and s.KBAN=saiki.kb\r\n union all\r\n select cast(saiki.lvl +':'+cast(replicate('0'," + AppGlobals.RowNumLenKoForWithku.ToString() + "-Len(cast( (row_number() over(order by h.IPORDER,h.IEDA)) as nvarchar(512)))) \r\n        + cast(row_number() over(order by  h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed\r\n    ,s.KBAN as kb\r\n    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + LastBranchMark + " else " + BranchMark + " end) as nvarchar(512)) as tree\r\n    ,cast(saiki.vol*h.JITU0/s.KVOL as decimal(" + Options.NumKeta.ToString() + "," + Options.PeriodVol.ToString() + ")) as vol\r\n,h.CODE as CODE , -AID as HID\r\n ,h.KEDA as kokeda\r\n from " + AppStartup.HActTbl + " h," + AppStartup.SlipTbl + " s, saiki\r\n where h.PORDER=saiki.koip and h.PEDA=saiki.koed and h.PORDER=s.PORDER and h.PEDA=s.PEDA and h.HID=0 and s.KBAN=saiki.kb)\r\n\r\n";
       // In Oracle, dumsaiki recurses over HikiTbl only. saiki then adds one level of HActTbl rows
       // (HID 0) below every dumsaiki row, and those rows get no children. lvl here is a rownum
@@ -92,7 +88,7 @@ namespace AlneNix
       if (TextExtensions.isNull(dSOrder))
         return "";
       string str = "";
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
       {
         if (TextExtensions.isNotNull(dEda))
           str = " and " + AppStartup.LnkSTbl + ".SEDA=" + ToSqlNumber(dEda);
@@ -114,7 +110,7 @@ namespace AlneNix
       if (TextExtensions.isNull(dEda))
         dEda = "0";
       dEda = ToSqlNumber(dEda);
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
         return "with base as \r\n(select  cast((row_number() over(order by s.SEIBAN)) as decimal(28,0)) as ROW,PORDER,PEDA\r\n from " + AppStartup.LnkPTbl + " p," + AppStartup.LnkSTbl + " s where s.SORDER=" + QuoteValue(dSOrder) + " and s.SEDA=" + dEda + " and p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA),\r\nsaiki as \r\n(select cast(replicate('0'," + AppGlobals.RowNumLenOyaForWithku.ToString() + "-Len(cast(base.ROW as nvarchar(512))))+cast(base.ROW as nvarchar(512)) as nvarchar(512)) as lvl\r\n  ,1 as kai, cast('' as nvarchar(512)) as oyapo, 0 as oyaed, PORDER as koip, PEDA as koed\r\n  ,cast(" + HorizontalBar + " as nvarchar(512)) as tree\r\n from base\r\n union all\r\n select cast(saiki.lvl +':'+cast(replicate('0'," + AppGlobals.RowNumLenKoForWithku.ToString() + "-Len(cast( (row_number() over(order by h.IPORDER,h.IEDA)) as nvarchar(512)))) \r\n        + cast(row_number() over(order by h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed\r\n    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + BranchMark + " else " + LastBranchMark + " end) as nvarchar(512)) as tree\r\n from saiki," + AppStartup.HikiTbl + " h\r\n where saiki.koip=h.PORDER and saiki.koed=h.PEDA)\r\n\r\n";
       return "with saiki as ( select rownum as lvl,level+1 as kai,h.PORDER as oyapo,h.PEDA as oyaed,h.IPORDER as koip,h.IEDA as koed,lpad(" + LastBranchMark + ",(level+1)*3,' ') as tree,h.SEIBAN as usingseib from " + AppStartup.HikiTbl + " h\r\nstart with h.PORDER=(select p.PORDER from " + AppStartup.LnkPTbl + " p," + AppStartup.LnkSTbl + " s where p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA and s.SORDER=" + QuoteValue(dSOrder) + " and s.SEDA=" + dEda + ") \r\nand h.PEDA=(select p.PEDA from " + AppStartup.LnkPTbl + " p," + AppStartup.LnkSTbl + " s where p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA and s.SORDER=" + QuoteValue(dSOrder) + " and s.SEDA=" + dEda + ") \r\nconnect by prior IPORDER=h.PORDER and prior IEDA=h.PEDA\r\nunion\r\nselect 0 as lvl,1 as kai," + MojiIns_Cast("") + ",0,p.PORDER,p.PEDA," + HorizontalBar + " as tree,p.SEIBAN from " + AppStartup.LnkPTbl + " p," + AppStartup.LnkSTbl + " s where p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA and s.SORDER=" + QuoteValue(dSOrder) + " and s.SEDA=" + dEda + ")\r\n\r\n";
     }
@@ -125,7 +121,7 @@ namespace AlneNix
         return "";
       // The anchor has no FROM and is one literal row. The nvarchar(512) casts make its types
       // match the recursive member, as SQL Server requires.
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
         return "with saiki as (Select cast(" + QuoteValue(dPOrder) + " as nvarchar(512)) as oyapo," + dEda.ToString() + " as oyaed,cast(" + QuoteValue(dPOrder) + " as nvarchar(512)) as koip," + dEda.ToString() + " as koed,1 as lvl\r\nunion all (Select cast(h.PORDER as nvarchar(512)),h.PEDA,cast(h.IPORDER as nvarchar(512)),h.IEDA,saiki.lvl+1 as lvl from " + AppStartup.HikiTbl + " h, saiki where h.PORDER=saiki.koip and h.PEDA=saiki.koed))\r\n\r\n";
       // The root row comes from dual, so it exists even when HikiTbl has no children for the
       // order.
@@ -138,7 +134,7 @@ namespace AlneNix
         return "";
       // The root is the slip with the given KBAN, and kokb passes each slip's KBAN down to the
       // next join.
-      if (AppStartup.LedgerDb.DBType == TDBType.sqlserver)
+      if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
         return "with base as \r\n(select  cast((row_number() over(order by SEIBAN)) as decimal(28,0)) as ROW,PORDER,PEDA,KBAN\r\n from " + AppStartup.SlipTbl + " where PORDER=" + QuoteValue(dPOrder) + " and PEDA=" + dEda.ToString() + " and KBAN=" + dKBAN.ToString() + "),\r\nsaiki as \r\n(select cast(replicate('0'," + AppGlobals.RowNumLenOyaForWithku.ToString() + "-Len(cast(base.ROW as nvarchar(512))))+cast(base.ROW as nvarchar(512)) as nvarchar(512)) as lvl\r\n  ,1 as kai, cast('' as nvarchar(512)) as oyapo, 0 as oyaed, PORDER as koip, PEDA as koed,KBAN as kokb \r\n  ,cast(" + HorizontalBar + " as nvarchar(512)) as tree\r\n from base\r\n union all\r\n select cast(saiki.lvl +':'+cast(replicate('0'," + AppGlobals.RowNumLenKoForWithku.ToString() + "-Len(cast( (row_number() over(order by h.IPORDER,h.IEDA)) as nvarchar(512)))) \r\n        + cast(row_number() over(order by h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed,s.KBAN as kokb\r\n    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + BranchMark + " else " + LastBranchMark + " end) as nvarchar(512)) as tree\r\n from saiki," + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s\r\n where saiki.koip=h.PORDER and saiki.koed=h.PEDA and s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=saiki.kokb)\r\n\r\n";
       return "with saiki as ( select rownum as lvl,level+1 as kai,h.PORDER as oyapo,h.PEDA as oyaed,h.IPORDER as koip,h.IEDA as koed,lpad(" + LastBranchMark + ",(level+1)*3,' ') as tree,h.SEIBAN as usingseib from " + AppStartup.HikiTbl + " h\r\nstart with h.PORDER=" + QuoteValue(dPOrder) + " and PEDA=" + dEda.ToString() + "\r\nconnect by prior IPORDER=h.PORDER and prior IEDA=h.PEDA\r\nunion\r\nselect 0 as lvl,1 as kai," + MojiIns_Cast("") + ",0," + MojiIns_Cast(dPOrder) + "," + dEda.ToString() + "," + HorizontalBar + " as tree," + MojiIns_Cast("") + " from dual)\r\n\r\n";
     }

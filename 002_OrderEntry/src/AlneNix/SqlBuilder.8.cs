@@ -40,7 +40,7 @@ namespace AlneNix
             // no SACT in its chain drops out of the join.
             PActAddJyokenStr = "and s.oyafromps = " + AppStartup.LedgerDb.QuoteValue("S") + " and a.PORDER = s.firstporder and a.PEDA=s.firstpeda and a.BUN=s.firstbun"; 
 
-            if (AppStartup.LedgerDb.DBType == TDBType.MicrosoftSQLServerType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // SQL Server recursive CTE. The anchor emits one row per PACT row, with itself as
                 // the child (kofromps 'P') and itself recorded in the first* columns. Each
@@ -144,7 +144,7 @@ namespace AlneNix
         {
             var retStr = "";
 
-            if (AppStartup.LedgerDb.DBType == TDBType.MicrosoftSQLServerType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // Same recursion as the allocation builder, but anchored on one row and followed
                 // by its own final SELECT, so the result is a complete query.
@@ -246,7 +246,7 @@ namespace AlneNix
         {
             var retStr = "";
 
-            if (AppStartup.LedgerDb.DBType == TDBType.MicrosoftSQLServerType)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 retStr = "with head as \r\n" +
                 "(\r\n" +

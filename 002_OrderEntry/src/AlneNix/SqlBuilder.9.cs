@@ -163,7 +163,7 @@ identify1 + "="+ KZUBAN+" and "+ identify35  +")\r\n"+
 		public void MakeTriggerList() {
 			// Adds every log setting whose name contains DoLogWrite and whose value is 2 to the
 			// trigger table list, keyed by its table name.
-			foreach (ConfigItem di in AppStartup.Pipeline.GetFunc_Sets(AppStartup.FileLib.envMentLog).lst) {
+			foreach (ConfigItem di in AppStartup.Pipeline.GetFunc_Sets(AppStartup.FileLib.envMentLog).Items) {
 				if (di.Name.Contains("DoLogWrite") && TextExtensions.In(di.IntVal, new[] { 2 })) {  //トリガー作成
 					AppGlobals.TriggerTblList.Add(SetteiTname(di.Title), 0);
 				}

@@ -209,7 +209,7 @@ namespace AlneNix
         /// 当日の入力日の値を(yyMMddHHmmss or yyMMddHHmmssfff)packedDecimalで返す
         /// </summary>
         /// <param name="MilliSec">true=yaaMMddhhmmssFFF</param>
-        public decimal TodayInputDate(bool MilliSec, bool _UseDbDate = false)
+        public decimal TodayInputDate(bool MilliSec = false, bool _UseDbDate = false)
         {
             // The incoming MilliSec is overwritten here, so every path below produces the seconds
             // form.
@@ -312,7 +312,7 @@ namespace AlneNix
         /// and deleted rows keep their values. Tables without INPUTDATE are left alone, and
         /// INPUTUSER is then assumed present.
         /// </summary>
-        public void SetTodayInputDate(DataRow DRow, bool isLocal, bool MilliSec)
+        public void SetTodayInputDate(DataRow DRow, bool isLocal, bool MilliSec = false)
         {
             if (DRow.RowState.In(new DataRowState[] { DataRowState.Added, DataRowState.Modified, DataRowState.Detached }))
             {
@@ -332,7 +332,7 @@ namespace AlneNix
         /// <summary>
         /// Dbが最新か、入力日がない場合は処理なし
         /// </summary>
-        public void SetTodayInputDate(DataRowEditor Db, bool isLocal, bool MilliSec)
+        public void SetTodayInputDate(DataRowEditor Db, bool isLocal, bool MilliSec = false)
         {
             // Stamps the row at Db.CurrentIndex only.
             SetTodayInputDate(Db.Table.Rows[Db.CurrentIndex], isLocal, MilliSec);

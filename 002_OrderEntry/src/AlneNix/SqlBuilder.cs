@@ -332,7 +332,7 @@ namespace AlneNix
 
             return Rtv;
         }
-        public virtual bool SetOpenConnection(ServiceConfig.OOPdce cfgDbConn, string HowConnect = "", bool SetConnectionTime = false)
+        public virtual bool SetOpenConnection(ServiceConfig.DBConnSetting cfgDbConn, string HowConnect = "", bool SetConnectionTime = false)
         {
             return SetOpenConnection(AppStartup.Ui.CfgDBConnToTDBInfo(cfgDbConn), HowConnect, SetConnectionTime);
         }

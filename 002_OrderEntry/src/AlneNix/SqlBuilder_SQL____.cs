@@ -44,7 +44,7 @@ namespace AlneNix
             // Both forms yield the same columns (lvl, kai, parent keys, child keys, tree, FROMPS,
             // vol, CODE), so the caller's SELECT that follows this text can stay the same for
             // either database.
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // The lvl key is the parent's lvl plus ':' plus the child's zero-padded row
                 // number. With a parent width of 3 and a child width of 3, the root is "001" and
@@ -165,7 +165,7 @@ namespace AlneNix
                 bI_subQ2 = ",1 as BUN";
                 dBun = 1;
             }
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // The anchor holds one row per TrceTbl row under the given order, 枝番, 分番 and
                 // parent code. RNUM numbers these rows by RID and is copied to every descendant,
@@ -286,7 +286,7 @@ namespace AlneNix
             // step moves from a child key (IPORDER, IEDA, IBUN, CODE) up to its parent key. The
             // walk stops where both the current row and the next row satisfy the MakeKubu
             // condition, and the current RID is never taken again as the next link.
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 return
                     "with base as " +
@@ -357,7 +357,7 @@ namespace AlneNix
             }
             // This is the flat form with no lvl or tree columns. A row links to its parent where
             // its NEXTEDA equals the parent's JEDA. Only rows with RBAN=0 are added as children.
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 return
                     "with base as " +
@@ -401,7 +401,7 @@ namespace AlneNix
             {
                 return "";
             }
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // The SQL Server query has no table alias in base, so the filter is built without
                 // the "p." prefix.
@@ -461,7 +461,7 @@ namespace AlneNix
             }
             // Routing steps are chained by NEXTEDA pointing to the previous JEDA within the same
             // PCODE. There is no RBAN filter, unlike the project form.
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 return
                     "with base as " +
@@ -503,7 +503,7 @@ namespace AlneNix
             }
             // lvl and tree are built the same way as in the other tree queries, and children are
             // ordered by JEDA.
-            if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 return
                     "with base as " +
@@ -547,7 +547,7 @@ namespace AlneNix
        {
            // dCode is not checked for null or blank here. The anchor is the requested code at lvl
            // 1, and each step adds the KCODE rows whose CODE equals the current kocode.
-           if (AppStartup.LedgerDb.DBType == TDBType.SQLServer)
+           if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
            {
                return
                    "with saiki as (Select cast('' as nvarchar(512)) as oyacode,cast(" + QuoteValue(dCode) + " as nvarchar(512)) as kocode,1 as lvl" +

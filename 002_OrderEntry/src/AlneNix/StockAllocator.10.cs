@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using AlneNix;
-using BL;
-using CK;
 namespace AlneNix {
 	public partial class StockAllocator {
 		#region """""""""INデータモトデータ生成関連"""""""""
@@ -72,7 +70,7 @@ namespace AlneNix {
 							// from scratch and this record's own values are added afterwards.
 							if (Math.Abs(SlipCal.KeyVolume - SlipCal.ActualQuantity - Newrc.Jitu) >= Settings.Gosa) {
 								///MAXACTを取得しに行く
-								if (HenkouAriGa.GetSQL("Select sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.ATIME end") + "*k.JITU0) as ATIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.ADTIME end") + ") as ADTIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.VMTIME end") + ") as VMTIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 1 Then k.APRICE" }, "else ((k.ATIME*k.RATE)+k.APRICE) end") + "*k.JITU0) as APRICE,sum(k.JITU0) as JITU0,k.KBAN from " + AppStartup.SActTbl + " k," + AppStartup.SectTbl + " s where k.PORDER=" + Sql.QuoteValue(Newrc.POrder) + " and k.PEDA=" + Newrc.PEda + " and " + AppStartup.SqlLiterals.NotEqOrNull("k.KBAN", AppGlobals.LastProc.ToString()) + " and k.KBUMO=s.BUMO group by k.KBAN Order By k.KBAN")) {
+								if (HenkouAriGa.GetSQL("Select sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.ATIME end") + "*k.JITU0) as ATIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.ADTIME end") + ") as ADTIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 0 Then 0" }, "else k.VMTIME end") + ") as VMTIME,sum(" + Sql.SQL.Case("s.GKU", new List<string> { "When 1 Then k.APRICE" }, "else ((k.ATIME*k.RATE)+k.APRICE) end") + "*k.JITU0) as APRICE,sum(k.JITU0) as JITU0,k.KBAN from " + AppStartup.SActTbl + " k," + AppStartup.SectTbl + " s where k.PORDER=" + Sql.QuoteValue(Newrc.POrder) + " and k.PEDA=" + Newrc.PEda + " and " + AppStartup.LedgerDb.NotEqOrNull("k.KBAN", AppGlobals.LastProc.ToString()) + " and k.KBUMO=s.BUMO group by k.KBAN Order By k.KBAN")) {
 									do {
 										ATime += Util.Waru(HenkouAriGa.ATime, HenkouAriGa.OriginalUnitPrice);
 										ADTime += Util.Waru(HenkouAriGa.ADTime, HenkouAriGa.OriginalUnitPrice);
@@ -562,7 +560,7 @@ namespace AlneNix {
 		public bool KensAlreadyMadeOnAInpt(DataRowEditor HojyoData)
         {
             ///検査かを引いてくる
-            return 0 < Sql.GetInt("Select Count( * ) from " + AppStartup.KensTbl + " where PORDER=" + Sql.QuoteValue(HojyoData.POrder) + " and PEDA=" + HojyoData.ProcessBranch + " and " + AppStartup.SqlLiterals.NotEqOrNull("BUN", "0"));
+            return 0 < Sql.GetInt("Select Count( * ) from " + AppStartup.KensTbl + " where PORDER=" + Sql.QuoteValue(HojyoData.POrder) + " and PEDA=" + HojyoData.ProcessBranch + " and " + AppStartup.LedgerDb.NotEqOrNull("BUN", "0"));
 		}
 		public decimal KensZan(DataRowEditor HojyoData)
         {
@@ -665,7 +663,7 @@ namespace AlneNix {
                 // This looks at the latest earlier batch (highest KBAN, below BatchNumber when
                 // that is set) that has quantity and is not yet complete (KVOL greater than
                 // TJITU).
-                if (HiData.GetSQL("Select k.PORDER,k.KVOL,k.TJITU From " + AppStartup.SlipTbl + " k Where k.PORDER=" + Sql.QuoteValue(SlipData.POrder) + " and k.PEDA=" + SlipData.ProcessBranch + " and k.KBAN=(Select Max(KBAN) from " + AppStartup.SlipTbl + " where PORDER=k.PORDER and PEDA=k.PEDA and KVOL<>0 and " + AppStartup.SqlLiterals.NotEqOrNull("KBAN", "0") + " " + HnS2 + ") and k.KVOL>k.TJITU")) {
+                if (HiData.GetSQL("Select k.PORDER,k.KVOL,k.TJITU From " + AppStartup.SlipTbl + " k Where k.PORDER=" + Sql.QuoteValue(SlipData.POrder) + " and k.PEDA=" + SlipData.ProcessBranch + " and k.KBAN=(Select Max(KBAN) from " + AppStartup.SlipTbl + " where PORDER=k.PORDER and PEDA=k.PEDA and KVOL<>0 and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + " " + HnS2 + ") and k.KVOL>k.TJITU")) {
                     decimal kZ = Util.Large(decimal.Zero, HiData.ActualQuantity - SlipData.ActualQuantity);
                     // kZ is floored at 0 so a slip ahead of the previous batch never yields a
                     // negative ratio. Example: previous TJITU 40, this slip 10, previous KVOL 60

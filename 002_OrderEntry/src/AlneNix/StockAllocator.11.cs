@@ -6,7 +6,6 @@ namespace AlneNix
 {
     public partial class StockAllocator
     {
-        public ActTable UAct_HActData = null;
         public static int UserCount = 0;
         public static bool ssOpenKmoto = false;
         public static bool ssAutoCalcKoutLastProc = false;
@@ -22,8 +21,6 @@ namespace AlneNix
         public static string cDelByModiMark = MessageTranslator.TransMsg(23902);
         public static string cDelByAkaMark = MessageTranslator.TransMsg(23975);
         public static string cAkaZanMark = MessageTranslator.TransMsg(23976);
-        public InventoryCalculator Sql = null;
-        public AppUtilities Util = null;
 
         /// <summary>
         /// Re-links a stock row to the purchase order record chosen in a search and caps its

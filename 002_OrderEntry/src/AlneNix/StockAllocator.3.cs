@@ -178,14 +178,14 @@ public partial class StockAllocator {
 	/// <summary>
 	/// 委託先用引当依頼トランに引当を作成する
 	/// </summary>
-	public void Hikiate_GenrJRire(BUBeLJisu RHikData, string dOyaFDate) {
+	public void Hikiate_GenrJRire(RHikTable RHikData, string dOyaFDate) {
 		RHikRecord All = RHikData.All;
 		decimal Keta, wJitu0;
 		string tbl, SqlWhere;
 		bool OyaFlag;
 		ActTable2 Qdb1;
 		StockEntity Qdb2;
-		BUBeLJisu sRec;
+		RHikTable sRec;
 		string SqlTop = "", SqlOnPla;
 		string wSql = "";
 
@@ -201,7 +201,7 @@ public partial class StockAllocator {
 		}
 
 		tbl = AppStartup.RHikTbl;
-		sRec = new BUBeLJisu();
+		sRec = new RHikTable();
 		Qdb1 = new ActTable2();
 		Qdb2 = new StockEntity();
 		try {

@@ -25,7 +25,7 @@ namespace AlneNix
 		/// <param name="DMode"></param>
 		public void CalcZaikTankaMent_New(
 			ref StockEntity ZaikData,
-			ref StockHistoryEntity ZOldData,
+			ref ZoldTable ZOldData,
 			TSActRc Mrc,
 			bool NoTankaMent, //外部でManの原価計算する用
 			bool SokoMode,
@@ -178,7 +178,7 @@ namespace AlneNix
 					decimal csTempMPriceT = 0;
 
 					StockEntity csTempMData = new StockEntity();
-					StockHistoryEntity csTempZOldData = new StockHistoryEntity();
+					ZoldTable csTempZOldData = new ZoldTable();
 
 					if (Settings.SetSameItemSamePriceOnReCalc)
 					{

@@ -25,7 +25,7 @@ namespace AlneNix
         public AppSettings Settings;
         public ItemTable UAct_ItemData=new ItemTable();
         public StockEntity UAct_ZaikData=new StockEntity();
-        public BUBeEMpau UAct_ZOldData=new BUBeEMpau();
+        public ZoldTable UAct_ZOldData=new ZoldTable();
         public SectionTable UAct_SectData=new SectionTable();
 
         public HikiTable UAct_HikiData=new HikiTable();

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DB;
 
 namespace AlneNix {
   /// <summary>
@@ -78,7 +77,7 @@ namespace AlneNix {
 
       pActZaik = new StockEntity();
       pUAct_Zaik = new StockEntity();
-      PreviousStockEntity pActZOld = new PreviousStockEntity();
+      ZoldTable pActZOld = new ZoldTable();
 
       pOldZOldData = false;
       // Only categories in SeikiHaneiSet read the header slip. pSlipRc stays default otherwise, so

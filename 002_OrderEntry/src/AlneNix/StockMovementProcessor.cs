@@ -8,7 +8,6 @@ using System.Net.Mail;
 using System.Runtime.Remoting;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Security.Cryptography;
-using O2S.Components.PDFView4NET;
 
 namespace AlneNix
 {
@@ -44,7 +43,7 @@ namespace AlneNix
 
 
         public StockEntity ZaikData;  //最も使用する
-        public BUBeEMpau ZOldData;
+        public ZoldTable ZOldData;
         public BaikRecordTable BaikData;
         public ReceiptTableAccess ReceData;  //元受注のほうが良く使う
         public RActTable RActData;
@@ -67,7 +66,7 @@ namespace AlneNix
         public void DataAllCreate()
         {
             ZaikData = new StockEntity();
-            ZOldData = new BUBeEMpau();
+            ZOldData = new ZoldTable();
             ReceData = new ReceiptTableAccess();
             RActData = new RActTable();
             BaikData = new BaikRecordTable();

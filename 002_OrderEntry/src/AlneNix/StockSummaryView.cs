@@ -54,35 +54,35 @@ namespace AlneNix
 		public override void setFieldAll()
 		{
 			base.setFieldAll();
-			this.Code.SetField(MessageTranslator.TransMsg("図番"), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
-			this.Name.SetField(MessageTranslator.TransMsg("品名"), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
+			this.Code.SetField(MessageTranslator.TransMsg("図番"), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			this.Name.SetField(MessageTranslator.TransMsg("品名"), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899));
 			this.LotName.SetField(MessageTranslator.TransMsg("材料品名"), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
-			this.Hokan.SetField(MessageTranslator.TransMsg("保管場所"), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
-			this.HokanName.SetField(MessageTranslator.TransMsg("場所名"), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+			this.Hokan.SetField(MessageTranslator.TransMsg("保管場所"), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			this.HokanName.SetField(MessageTranslator.TransMsg("場所名"), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 			// These definitions take their type and size from the SAct definitions, so a change
 			// there changes this view as well.
 			this.POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg("工番"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
 			this.ProductionBranch.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg("工程"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
 			this.KeyUnit.SetFieldFromField(Teigi.SAct.KBan, MessageTranslator.TransMsg("管理区分"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
 			this.Division.SetField(MessageTranslator.TransMsg("分納回数"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970));
-			this.VCode.SetField(MessageTranslator.TransMsg("商品番号"), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
+			this.VCode.SetField(MessageTranslator.TransMsg("商品番号"), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 			// Balance is the ZAN column, JITU0 minus TUVOL, so it goes negative when more is used
 			// than was put in.
-			this.Balance.SetField(MessageTranslator.TransMsg("残数"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
+			this.Balance.SetField(MessageTranslator.TransMsg("残数"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
 			this.ActualQuantity.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg("実数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
 			this.ActualQuantityZero.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg("自投数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "");
 			this.FDate.SetField(MessageTranslator.TransMsg("入庫日付"), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off);
 			this.GDate.SetField(MessageTranslator.TransMsg("出庫日付"), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off);
-			this.Haiki.SetField(MessageTranslator.TransMsg("発生拍数"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
-			this.ShippedVolume.SetField(MessageTranslator.TransMsg("当累計材料使用量"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
-			this.KariUVol.SetField(MessageTranslator.TransMsg("下期繰越使用量"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
-			this.ADTime.SetField(MessageTranslator.TransMsg("累計標時間"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
-			this.ATime.SetField(MessageTranslator.TransMsg("累計時間"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
-			this.APrice.SetField(MessageTranslator.TransMsg("累計経費"), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank, 0, null, ImeMode.Off);
-			this.Bumo.SetField(MessageTranslator.TransMsg("部門コード"), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
-			this.BumoName.SetField(MessageTranslator.TransMsg("部門名"), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
-			this.Vendor.SetField(MessageTranslator.TransMsg("外注先コード"), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
-			this.VendorName.SetField(MessageTranslator.TransMsg("外注先名"), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+			this.Haiki.SetField(MessageTranslator.TransMsg("発生拍数"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
+			this.ShippedVolume.SetField(MessageTranslator.TransMsg("当累計材料使用量"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
+			this.KariUVol.SetField(MessageTranslator.TransMsg("下期繰越使用量"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
+			this.ADTime.SetField(MessageTranslator.TransMsg("累計標時間"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
+			this.ATime.SetField(MessageTranslator.TransMsg("累計時間"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
+			this.APrice.SetField(MessageTranslator.TransMsg("累計経費"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank, 0, null, ImeMode.Off);
+			this.Bumo.SetField(MessageTranslator.TransMsg("部門コード"), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			this.BumoName.SetField(MessageTranslator.TransMsg("部門名"), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+			this.Vendor.SetField(MessageTranslator.TransMsg("外注先コード"), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			this.VendorName.SetField(MessageTranslator.TransMsg("外注先名"), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 			this.AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
 			this.AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
 			this.IDate.SetField(MessageTranslator.TransMsg("入力日付"), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off);
@@ -118,49 +118,49 @@ namespace AlneNix
             {
                 // An empty setting falls back to this fixed list of AKUBU codes, so the actual
                 // branch is never left without an AKUBU condition.
-                string kb = Constants.SikaJituKubu;
+                string kb = IdSource.SikaJituKubu;
                 if (TextExtensions.isNull(kb)) { kb = "I,J,K,L,T,Z"; }
                 string s1 = ""; string sS1 = "";
-                string s2 = DbFunctions.MakeAKubuJyokenStr(kb, "");
+                string s2 = Database.MakeAKubuJyokenStr(kb, "");
 
                 // Each code in the comma list adds one NotEqOrNull test on AKUBU2, joined by
                 // "and", and a null AKUBU2 is then allowed by "or". With "A,B" the result is " and
                 // (<AKUBU2 vs 'A'> and <AKUBU2 vs 'B'> or AKUBU2 is null)". An empty setting adds
                 // nothing.
                 kb = "";
-                kb = Constants.SikaJituKubuHojyo;
+                kb = IdSource.SikaJituKubuHojyo;
                 if (TextExtensions.isNotNull(kb))
                 {
                     // CutStr takes the first item out of kb through ref, which shortens kb, so the
                     // loop below ends once kb is empty.
-                    sS1 = TextUtil.CutStr(ref kb);
-                    s1 = " and (" + DbFunctions.NotEqOrNull("AKUBU2", SQL.QuoteValue(sS1));
+                    sS1 = AppStartup.Ui.CutStr(ref kb);
+                    s1 = " and (" + Database.NotEqOrNull("AKUBU2", SQL.QuoteValue(sS1));
                     while (TextExtensions.isNotNull(kb))
                     {
-                        sS1 = TextUtil.CutStr(ref kb);
-                        s1 += " and " + DbFunctions.NotEqOrNull("AKUBU2", SQL.QuoteValue(sS1));
+                        sS1 = AppStartup.Ui.CutStr(ref kb);
+                        s1 += " and " + Database.NotEqOrNull("AKUBU2", SQL.QuoteValue(sS1));
                     }
                     s1 += " or " + SQL.IsNull("AKUBU2") + ")";
                 }
 
                 // The AKUBU and AKUBU2 conditions are joined and passed through KakkoChk before
                 // they are put after "where" in the actual branch.
-                string ss = TextUtil.KakkoChk(s2 + s1);
+                string ss = AppStartup.Ui.KakkoChk(s2 + s1);
 
 				// Column order must match ViewList. Each cast rounds to the scale set by the
 				// Period constant for its kind: volumes use PeriodVol, times PeriodTime, prices
 				// PeriodTanka. ZAN is recomputed here from the raw columns, so JITU0 = 10 and
 				// TUVOL = 3 give ZAN 7 at PeriodVol scale, and the inner ZAN is not read.
 				string sel = "Select s.CODE,n.NAME,s.LOTNAME,s.HOKAN,sh.BNAME as HOKANNAME,s.PORDER,s.PEDA,s.KBAN,s.BUN,s.VCODE,"
-							+ "cast(s.JITU0-s.TUVOL" + DbFunctions.DcmTeigi(Constants.PeriodVol) + " as ZAN"
-							+ ",cast(s.JITU" + DbFunctions.DcmTeigi(Constants.PeriodVol) + " as " + ActualQuantity.n
-							+ ",cast(s.JITU0" + DbFunctions.DcmTeigi(Constants.PeriodVol) + " as " + ActualQuantityZero.n
+							+ "cast(s.JITU0-s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAN"
+							+ ",cast(s.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantity.n
+							+ ",cast(s.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantityZero.n
 							+ ",s.FDATE,s.GDATE,s.HAIKI"
-							+ ",cast(s.TUVOL" + DbFunctions.DcmTeigi(Constants.PeriodVol) + " as " + ShippedVolume.n
-							+ ",cast(s.KARIUVOL" + DbFunctions.DcmTeigi(Constants.PeriodVol) + " as " + KariUVol.n
-							+ ",cast(s.ADTIME" + DbFunctions.DcmTeigi(Constants.PeriodTime) + " as " + ADTime.n
-							+ ",cast(s.ATIME" + DbFunctions.DcmTeigi(Constants.PeriodTime) + " as " + ATime.n
-							+ ",cast(s.APRICE" + DbFunctions.DcmTeigi(Constants.PeriodTanka) + " as " + APrice.n
+							+ ",cast(s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ShippedVolume.n
+							+ ",cast(s.KARIUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KariUVol.n
+							+ ",cast(s.ADTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ADTime.n
+							+ ",cast(s.ATIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ATime.n
+							+ ",cast(s.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + APrice.n
 							+ ",s.BUMO,sb.BNAME as BUMONAME,s.VENDOR,sv.BNAME as VENDORNAME,s.AKUBU,s.AKUBU2,s.IDATE,s.FROMPS,s.NOTE,s.DORIREKIKO,s.DOSEIBAN";
 				// Union all keeps every row of both sources, even identical ones. Columns are
 				// matched by position, so every column added to one branch needs a column at the
@@ -168,12 +168,12 @@ namespace AlneNix
 				string fro = "From (" 
 							+ SQL.MakeUnionSQLStr("Union all", new string[] {
 							"(Select CODE,VCODE,LOTNAME,HOKAN,JITU0-TUVOL as ZAN,JITU,JITU0,FDATE,GDATE,HAIKI,TUVOL,KARIUVOL,ADTIME,ATIME,APRICE,BUMO,VENDOR,AKUBU,AKUBU2,PORDER,PEDA,KBAN,BUN,IDATE," 
-							+ DbFunctions.MojiIns("S") + " as FROMPS,NOTE,DORIREKIKO,DOSEIBAN\r\n"
-							+ "  from " + AppStartup.SActTbl + " where " + ss + " and (DORIREKIKO in(1,2)  or DOSEIBAN<>0) and " + DbFunctions.NotEqOrNull("JITU0", "0") + ")",
+							+ Database.MojiIns("S") + " as FROMPS,NOTE,DORIREKIKO,DOSEIBAN\r\n"
+							+ "  from " + AppStartup.SActTbl + " where " + ss + " and (DORIREKIKO in(1,2)  or DOSEIBAN<>0) and " + Database.NotEqOrNull("JITU0", "0") + ")",
 
-							"(Select CODE," + DbFunctions.MojiIns_Cast("") + " ,LOTNAME,HOKAN,JITU0 -TUVOL as ZAN,JITU0,JITU0 ,FDATE,GDATE,HAIKI,TUVOL,KARIUVOL"
-								+ ", 0, 0,HPRICE," + DbFunctions.MojiIns_Cast("") + "," + DbFunctions.MojiIns_Cast("") + "," + DbFunctions.MojiIns_Cast("") + "," + DbFunctions.MojiIns_Cast("") + ",PORDER,PEDA,0,BUN,FDATE,"
-							+ DbFunctions.MojiIns("P") + " as FROMPS,NOTE,DORIREKIKO,DOSEIBAN\r\n from " + AppStartup.PActTbl
+							"(Select CODE," + Database.MojiIns_Cast("") + " ,LOTNAME,HOKAN,JITU0 -TUVOL as ZAN,JITU0,JITU0 ,FDATE,GDATE,HAIKI,TUVOL,KARIUVOL"
+								+ ", 0, 0,HPRICE," + Database.MojiIns_Cast("") + "," + Database.MojiIns_Cast("") + "," + Database.MojiIns_Cast("") + "," + Database.MojiIns_Cast("") + ",PORDER,PEDA,0,BUN,FDATE,"
+							+ Database.MojiIns("P") + " as FROMPS,NOTE,DORIREKIKO,DOSEIBAN\r\n from " + AppStartup.PActTbl
 							+ " where (DORIREKIKO in(1,2)  or DOSEIBAN<>0) and JITU0>0)" }
 							, "") + ") s\r\n"
 

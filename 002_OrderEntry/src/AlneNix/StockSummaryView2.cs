@@ -21,7 +21,7 @@ namespace AlneNix
 				}, ImeMode.NoControl, "",null,null, "", null, "");
 			// Hokan is required and defaults to DefaultBumo. In the view, though, it always holds
 			// one fixed translated caption, so every row shows the same value.
-			Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*倉庫  */MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, Constants.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl,  null,null ,null,  /*０：無効　１：有効が処理対象*/MessageTranslator.TransMsg(3216), null, "");
+			Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*倉庫  */MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, IdSource.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl,  null,null ,null,  /*０：無効　１：有効が処理対象*/MessageTranslator.TransMsg(3216), null, "");
 			// Stock is typed as a stock quantity. Its help text says it is shown but cannot be
 			// entered.
 			Stock.SetFieldFromField(Teigi.FieldMaster.FloatVol, 				/*数量  */MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpZaik , 0, null, ImeMode.NoControl,"",null,null,/*表示されますが、入力できません*/MessageTranslator.TransMsg(31976), null, "");
@@ -65,7 +65,7 @@ namespace AlneNix
 			SouTumiKingaku.SetFieldFromField(StockFieldDefinitions.SouKinGaku, 	/*積総合*/MessageTranslator.TransMsg(14391), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*前残（締めで確定分） + 総入の金額*/MessageTranslator.TransMsg(3161), null, "");
 			SouOutKinGaku.SetFieldFromField(StockFieldDefinitions.SouKinGaku, 		/*総出合*/MessageTranslator.TransMsg(3162), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*出荷伝票・在庫訂正伝票の金額*/MessageTranslator.TransMsg(25629), null, "");
 			// Genka is required, and the view fills it with DefaultBumo for every row.
-			Genka.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*原価集*/MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, Constants.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null, /*原価集計単位*/MessageTranslator.TransMsg(15629), null, "");
+			Genka.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*原価集*/MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, IdSource.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null, /*原価集計単位*/MessageTranslator.TransMsg(15629), null, "");
 		}
 		/// <summary>
 		/// The primary index is Code plus Hokan and is marked unique. Because HOKAN is one fixed
@@ -140,7 +140,7 @@ namespace AlneNix
 				// When MakeShoukeiViewWithJyogai is set, the inner query keeps JYOGAI and groups
 				// by it, so one item can give one row per JYOGAI value. Otherwise JYOGAI is a
 				// constant 0 and each CODE gives a single row.
-				if (Constants.MakeShoukeiViewWithJyogai)
+				if (IdSource.MakeShoukeiViewWithJyogai)
 				{
 					rev = ",JYOGAI";
 					jyogai = ",JYOGAI";
@@ -156,76 +156,76 @@ namespace AlneNix
 				// For example, 3 units at 100 and 2 units at 150 give ASUMPRICE 600 over ZAIK 5,
 				// which is 120.
 				return  "Select "
-					+ "cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),   "SOUKINGAKU / ZAIK")  				+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + " as " + SouKingaku.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "ASUMPRICE/ZAIK") 				   	+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + ASumPrice.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "ATUMIPRICE/ZAIK") 				 	+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + ATumiPrice.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKASACT/ZAIK") 				 		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + TeikaSAct.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKATANK/ZAIK") 				 		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + "  as " + TeikaTank.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKABAIK/ZAIK") 				   	+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + TeikaBaik.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKAJIKA/ZAIK") 				 		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + StdTimePrice.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKA/ZAIK") 				   		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + Teika.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKATUMI/ZAIK")  					+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + TeikaTumi.n 		+ "\r\n"
-				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKARACT/ZAIK") 				   	+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + " as " + TeikaRAct.n 		+ "\r\n"
+					+ "cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),   "SOUKINGAKU / ZAIK")  				+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + SouKingaku.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "ASUMPRICE/ZAIK") 				   	+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + ASumPrice.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "ATUMIPRICE/ZAIK") 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + ATumiPrice.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKASACT/ZAIK") 				 		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + TeikaSAct.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKATANK/ZAIK") 				 		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "  as " + TeikaTank.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKABAIK/ZAIK") 				   	+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + TeikaBaik.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKAJIKA/ZAIK") 				 		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + StdTimePrice.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKA/ZAIK") 				   		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + Teika.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKATUMI/ZAIK")  					+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + TeikaTumi.n 		+ "\r\n"
+				+",cast(" + SQL.Case("",new WhenThenPair("ZAIK=0", "0"),  "TEIKARACT/ZAIK") 				   	+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + TeikaRAct.n 		+ "\r\n"
 				+"" +c+ "\r\n"
 				+",s.CODE,REV,s.JYOGAI,HOKAN"
-				+",cast(ZAIK" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as ZAIK"				+""
-				+",cast(ZAIKK" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as ZAIKK"				+""
-				+",cast(ZAIKM" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as ZAIKM"				+""
-				+",cast(MINASIZAIK" 			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as MINASIZAIK"			+""
-				+",cast(TMIN" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMIN"				+""
-				+",cast(TMOUT" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMOUT"				+""
-				+",cast(TMOIN" 				 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMOIN"				+""
-				+",cast(TMOOUT" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMOOUT"				+""
-				+",cast(TMKIGENOUT" 			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMKIGENOUT"			+""
-				+",cast(TMHIKI" 			 	+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMHIKI"				+""
-				+",cast(TMOHIKI"				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TMOHIKI"			+""
-				+",cast(CHAKUSHUZAIK"			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as CHAKUSHUZAIK"		+"\r\n"
-				+",cast(TANAZEN"			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as TANAZEN"			+""
-				+",cast(ZAIKTANA"				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as ZAIKTANA"			+""			
-				+",cast(SOUSUUIN" 			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as SOUSUUIN"			+""
-				+",cast(SOUSUUOUT"  			+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as SOUSUUOUT"			+""
-                +",cast(SOUTUMIKINGAKU"		+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + 	"as SOUTUMIKINGAKU"		+""
-                +",cast(SOUOUTKINGAKU"		+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + 	"as SOUOUTKINGAKU"		+",TEIKAFROM"		+"\r\n"
+				+",cast(ZAIK" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as ZAIK"				+""
+				+",cast(ZAIKK" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as ZAIKK"				+""
+				+",cast(ZAIKM" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as ZAIKM"				+""
+				+",cast(MINASIZAIK" 			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as MINASIZAIK"			+""
+				+",cast(TMIN" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMIN"				+""
+				+",cast(TMOUT" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMOUT"				+""
+				+",cast(TMOIN" 				 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMOIN"				+""
+				+",cast(TMOOUT" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMOOUT"				+""
+				+",cast(TMKIGENOUT" 			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMKIGENOUT"			+""
+				+",cast(TMHIKI" 			 	+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMHIKI"				+""
+				+",cast(TMOHIKI"				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TMOHIKI"			+""
+				+",cast(CHAKUSHUZAIK"			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as CHAKUSHUZAIK"		+"\r\n"
+				+",cast(TANAZEN"			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as TANAZEN"			+""
+				+",cast(ZAIKTANA"				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as ZAIKTANA"			+""			
+				+",cast(SOUSUUIN" 			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as SOUSUUIN"			+""
+				+",cast(SOUSUUOUT"  			+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as SOUSUUOUT"			+""
+                +",cast(SOUTUMIKINGAKU"		+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + 	"as SOUTUMIKINGAKU"		+""
+                +",cast(SOUOUTKINGAKU"		+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + 	"as SOUOUTKINGAKU"		+",TEIKAFROM"		+"\r\n"
                 
-				+",GENKA,cast(o.ZENZAN" 							+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as ZENZAN"				+""
-				+",cast(o.ZENPRICE"								+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		"as ZENPRICE"			+"\r\n"
+				+",GENKA,cast(o.ZENZAN" 							+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as ZENZAN"				+""
+				+",cast(o.ZENPRICE"								+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		"as ZENPRICE"			+"\r\n"
                 
 				+",(case when HVOL is null then 0 else HVOL end)as HVOL,(case when CANHVOL is null then 0 else CANHVOL end)as CANHVOL"
 				+"\r\n"
 				+"  From (Select CODE,"+Database.QuoteValue("")+" as REV"+rev+","+Database.QuoteValue(/*(倉庫)*/MessageTranslator.TransMsg(2111))+" as HOKAN"
-				+",cast(SUM(ZAIK)" 					+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as ZAIK"
-				+",cast(SUM(ZAIKK) " 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as ZAIKK"
-				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as  ZAIKM"
-				+",cast(0.0 "						+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as  MINASIZAIK"
-				+",cast(SUM(TMIN) " 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMIN"
-				+",cast(SUM(TMOUT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMOUT"
-				+",cast(SUM(TMOIN)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMOIN"
-				+",cast(SUM(TMOOUT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMOOUT" 
-				+",cast(SUM(TMKIGENOUT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMKIGENOUT"
-				+",cast(SUM(TMHIKI)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMHIKI"
-				+",cast(SUM(TMOHIKI)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TMOHIKI"
-				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		"as CHAKUSHUZAIK"
-				+",cast(0.0" 						+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as TANAZEN"
-				+",cast(0.0" 						+ Database.DecimalTypeSuffix(Constants.PeriodVol)+ 		" as ZAIKTANA"		
+				+",cast(SUM(ZAIK)" 					+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as ZAIK"
+				+",cast(SUM(ZAIKK) " 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as ZAIKK"
+				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as  ZAIKM"
+				+",cast(0.0 "						+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as  MINASIZAIK"
+				+",cast(SUM(TMIN) " 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMIN"
+				+",cast(SUM(TMOUT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMOUT"
+				+",cast(SUM(TMOIN)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMOIN"
+				+",cast(SUM(TMOOUT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMOOUT" 
+				+",cast(SUM(TMKIGENOUT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMKIGENOUT"
+				+",cast(SUM(TMHIKI)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMHIKI"
+				+",cast(SUM(TMOHIKI)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TMOHIKI"
+				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		"as CHAKUSHUZAIK"
+				+",cast(0.0" 						+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as TANAZEN"
+				+",cast(0.0" 						+ Database.DecimalTypeSuffix(IdSource.PeriodVol)+ 		" as ZAIKTANA"		
 			
-				+",cast(SUM(SOUSUUIN)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as SOUSUUIN"
-				+",cast(SUM(SOUSUUOUT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodVol) + 		" as SOUSUUOUT"
-				+",cast(SUM(ZAIK*ASUMPRICE)" 		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as ASUMPRICE" 
-				+",cast(SUM(ZAIK*ATUMIPRICE)"		+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as ATUMIPRICE"
-				+",cast(SUM(ZAIK*SOUKINGAKU)"		+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + 		" as SOUKINGAKU"
-				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + 		"as SOUTUMIKINGAKU"			
+				+",cast(SUM(SOUSUUIN)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as SOUSUUIN"
+				+",cast(SUM(SOUSUUOUT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodVol) + 		" as SOUSUUOUT"
+				+",cast(SUM(ZAIK*ASUMPRICE)" 		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as ASUMPRICE" 
+				+",cast(SUM(ZAIK*ATUMIPRICE)"		+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as ATUMIPRICE"
+				+",cast(SUM(ZAIK*SOUKINGAKU)"		+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + 		" as SOUKINGAKU"
+				+",cast(0.0 " 						+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + 		"as SOUTUMIKINGAKU"			
 			
-			+",cast(sum(ZAIK*TEIKASACT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKASACT "
-			+",cast(sum(ZAIK*TEIKATANK) " 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKATANK"
-			+",cast(sum(ZAIK*TEIKABAIK) " 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKABAIK"
-			+",cast(sum(ZAIK*TEIKAJIKA)" 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKAJIKA"
-			+",cast(sum(ZAIK*TEIKA)"				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 	" as TEIKA,"
+			+",cast(sum(ZAIK*TEIKASACT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKASACT "
+			+",cast(sum(ZAIK*TEIKATANK) " 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKATANK"
+			+",cast(sum(ZAIK*TEIKABAIK) " 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKABAIK"
+			+",cast(sum(ZAIK*TEIKAJIKA)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKAJIKA"
+			+",cast(sum(ZAIK*TEIKA)"				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 	" as TEIKA,"
 				+"" + Database.QuoteValue("")		+ 	" as TEIKAFROM"
-			+",cast(sum(ZAIK*TEIKATUMI)" 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKATUMI"
-			+",cast(sum(ZAIK*TEIKARACT)" 				+ Database.DecimalTypeSuffix(Constants.PeriodTanka) + 		" as TEIKARACT"
+			+",cast(sum(ZAIK*TEIKATUMI)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKATUMI"
+			+",cast(sum(ZAIK*TEIKARACT)" 				+ Database.DecimalTypeSuffix(IdSource.PeriodTanka) + 		" as TEIKARACT"
 				
-			+",cast(0.0 " 						+ Database.DecimalTypeSuffix(Constants.PeriodGaku) + 		"as SOUOUTKINGAKU"
-				+"," + Database.QuoteValue(Constants.DefaultBumo) + 	" as GENKA from  " + AppStartup.ZaikTbl + " group by CODE"+jyogai+") s" 
+			+",cast(0.0 " 						+ Database.DecimalTypeSuffix(IdSource.PeriodGaku) + 		"as SOUOUTKINGAKU"
+				+"," + Database.QuoteValue(IdSource.DefaultBumo) + 	" as GENKA from  " + AppStartup.ZaikTbl + " group by CODE"+jyogai+") s" 
 				+"\r\nleft join " 
 					+"(select CODE,JYOGAI,sum(ZAIK) as ZENZAN,sum(ATUMIPRICE) as ZENPRICE from " + AppStartup.ZOldTbl 
 					

@@ -1140,7 +1140,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    ((SqlBuilder)DataAccess).RBTrans("TextReadIdouInput", null);
+                    ((SqlBuilder)DataAccess).RBTrans("TextReadIdouInput");
                 }
             }
         }

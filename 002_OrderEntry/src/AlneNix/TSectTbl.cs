@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using Teigi;
-using MyLib;
 
 namespace AlneNix
 {
@@ -79,7 +77,7 @@ namespace AlneNix
             // null, because it is the whole primary key set in Init.
             Bumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");   //部門番号
 
-            BName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.CompLen       //略称
+            BName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.CompLen       //略称
                           , 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
@@ -199,7 +197,7 @@ namespace AlneNix
                           , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                           , TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
-            Hito.SetField(MessageTranslator.TransMsg(3194), TFieldKind.StrHojyo, TFieldType.String, Constants.NameLen     //担当者
+            Hito.SetField(MessageTranslator.TransMsg(3194), TFieldKind.StrHojyo, TFieldType.String, IdSource.NameLen     //担当者
                           , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
@@ -223,7 +221,7 @@ namespace AlneNix
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", MessageTranslator.TransMsg(946), null, null);        //科目
 
-            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, Constants.CurreLen      //通貨
+            Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, IdSource.CurreLen      //通貨
                           , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(952), null, null);
 
@@ -231,20 +229,20 @@ namespace AlneNix
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
-            Address1.SetField(MessageTranslator.TransMsg(3201), TFieldKind.StrHojyo, TFieldType.String, Constants.AdrLen       //住所１
+            Address1.SetField(MessageTranslator.TransMsg(3201), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所１
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
-            Address2.SetField(MessageTranslator.TransMsg(3202), TFieldKind.StrHojyo, TFieldType.String, Constants.AdrLen       //住所２
+            Address2.SetField(MessageTranslator.TransMsg(3202), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所２
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
-            Mail.SetField(MessageTranslator.TransMsg(7615), TFieldKind.StrHojyo, TFieldType.String, Constants.MailLen      //ＭＡＩＬ
+            Mail.SetField(MessageTranslator.TransMsg(7615), TFieldKind.StrHojyo, TFieldType.String, IdSource.MailLen      //ＭＡＩＬ
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(947), null, null);
 
-            // PayeeCode uses the department-number length constant, Constants.BumoLen.
-            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, Constants.BumoLen      //振込者番号
+            // PayeeCode uses the department-number length constant, IdSource.BumoLen.
+            PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen      //振込者番号
                           , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 

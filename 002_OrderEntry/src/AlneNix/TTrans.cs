@@ -21,11 +21,11 @@ namespace AlneNix
         public decimal KVol { get => _KVol; set => _KVol = value; }            //所要量（計画的所要量（製品数×員数値））　18:30 +OA38(MRP)
         public decimal _KVol0;          //(ｦGenD)
         /// <summary>
-        /// The setter passes every assigned value through TextUtil.f45 with PeriodVol and V45, so
+        /// The setter passes every assigned value through AppStartup.Ui.f45 with PeriodVol and V45, so
         /// reading KVol0 back may not return exactly what was assigned. This also applies to the 0
         /// set in Clear.
         /// </summary>
-        public decimal KVol0 { get => _KVol0; set => _KVol0 = AppStartup.TextUtil.f45(value, AppStartup.AccountCodes.PeriodVol, AppStartup.AccountCodes.V45); }  //必要量（計画的必要量（製品数×員数値））　18:30 +OA37(MRP)
+        public decimal KVol0 { get => _KVol0; set => _KVol0 = AppStartup.Ui.f45(value, AppStartup.Network.PeriodVol, AppStartup.Network.V45); }  //必要量（計画的必要量（製品数×員数値））　18:30 +OA37(MRP)
         public string _Seiban;
         public string Seiban { get => _Seiban; set => _Seiban = value; }        //正番
         public int BEda;                //(ｦGenD)
@@ -67,8 +67,8 @@ namespace AlneNix
             this.OyaCode = "";
             // Bumo and Hokan both start at the account's default department rather than empty, so
             // a cleared row already has a place to book against.
-            this.Bumo = AppStartup.AccountCodes.DefaultBumo; ;
-            this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+            this.Bumo = AppStartup.Network.DefaultBumo; ;
+            this.Hokan = AppStartup.Network.DefaultBumo;
             // NextBumo starts at the "no next department" marker, not an empty string.
             this.NextBumo = AppGlobals.NotNextBumo;
             this.Opt = "";
@@ -228,7 +228,7 @@ namespace AlneNix
             this.PEda = 0;
             this.Bun = 0;
             this.Code = "";
-            this.Bumo = AppStartup.AccountCodes.DefaultBumo;
+            this.Bumo = AppStartup.Network.DefaultBumo;
             this.Hokan = "";
             this.AKubu = "";
             this.AKubu2 = "";
@@ -311,8 +311,8 @@ namespace AlneNix
             this.PEda = 0;
             this.Code = "";
             this.KEda = 0;
-            this.Moto = AppStartup.AccountCodes.DefaultBumo;
-            this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+            this.Moto = AppStartup.Network.DefaultBumo;
+            this.Hokan = AppStartup.Network.DefaultBumo;
             this.Seiban = "";
             this.BEda = 0;
             this.Need = 0M;
@@ -391,8 +391,8 @@ namespace AlneNix
             this.Code = "";
             this.KEda = 0;
             this.Bun = 0;
-            this.Moto = AppStartup.AccountCodes.DefaultBumo;
-            this.Hokan = AppStartup.AccountCodes.DefaultBumo;
+            this.Moto = AppStartup.Network.DefaultBumo;
+            this.Hokan = AppStartup.Network.DefaultBumo;
             this.Jitu0 = 0M;
             this.iPOrder = "";
             this.iEda = 0;
@@ -793,7 +793,7 @@ namespace AlneNix
             this.Code = "";
             this.Tantou = "";
             // The vendor starts at the default department code, not an empty string.
-            this.Vendor = AppStartup.AccountCodes.DefaultBumo;
+            this.Vendor = AppStartup.Network.DefaultBumo;
             this.IStatus = 0;
             this.Zentei = 0;
             this.Seiban = "";

@@ -38,7 +38,7 @@ namespace AlneNix
 			Jyogai = 0;
 			// Hokan and Genka both start from the account default department code, not from an
 			// empty string.
-			Hokan = AppStartup.AccountCodes.DefaultBumo;
+			Hokan = AppStartup.Network.DefaultBumo;
 			Zaik = 0;
 			ZaikK = 0;
 			ZaikM = 0;
@@ -70,7 +70,7 @@ namespace AlneNix
 			SouTumiKingaku = 0;
 			SouOutKinGaku = 0;
             Saigo = "";
-            Genka = AppStartup.AccountCodes.DefaultBumo;
+            Genka = AppStartup.Network.DefaultBumo;
             FinalInDate = "";
             FinalOutDate = "";
             TanaSDate = "";

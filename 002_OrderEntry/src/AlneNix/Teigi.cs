@@ -23,7 +23,7 @@ namespace AlneNix
 
             // 部署
             Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, Constants.DefaultAllBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
+                0, 0, false, IdSource.DefaultAllBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
 
             // 移動先部署
             NextBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown,
@@ -198,16 +198,16 @@ namespace AlneNix
 
             // 品番など管理コード
             JCode.SetFieldFromField(Teigi.FieldMaster.StrCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown,
-                Constants.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
+                IdSource.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 管理番号～
             KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, Constants.KBanSkipNum, TRequired.NullNG, TNotNull.NullNG,
+                0, 0, false, IdSource.KBanSkipNum, TRequired.NullNG, TNotNull.NullNG,
                 KubunBan.n + ">0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 出庫先
             WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown,
-                Constants.WCodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(997));
+                IdSource.WCodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(997));
 
             // 備考
             Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209));
@@ -333,7 +333,7 @@ namespace AlneNix
 
             // WCode
             WCode.SetFieldFromField(Teigi.FieldMaster.StrCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown,
-                Constants.WCodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
+                IdSource.WCodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 作業名
             WName.SetFieldFromField(Teigi.FieldMaster.Name, MessageTranslator.TransMsg(31970), TFieldKind.UnKind, TFieldType.Unknown,
@@ -341,7 +341,7 @@ namespace AlneNix
 
             // 取引先
             Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
+                0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
 
             // リードタイム
             Lead.SetFieldFromField(Teigi.Item.Lead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown,
@@ -519,7 +519,7 @@ namespace AlneNix
                 }, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // ダミー数値を追加する。
-            for (int i = 1; i < Constants.Maxb + 1; i++)
+            for (int i = 1; i < IdSource.Maxb + 1; i++)
             {
                 FieldDef x = new FieldDef();
                 x.SetFieldFromField(Teigi.FieldMaster.FloatLoad, MessageTranslator.TransMsg(3019) + i.ToString(), TFieldKind.UnKind, TFieldType.Unknown,
@@ -579,11 +579,11 @@ namespace AlneNix
 
             // WCode
             WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown,
-                Constants.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(997));
+                IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(997));
 
             // 取引先
             Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
+                0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
 
             // 管理番号～
             KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
@@ -603,7 +603,7 @@ namespace AlneNix
 
             // 段数
             UnitCount.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(4742), TFieldKind.UnKind, TFieldType.Decimal,
-                Constants.NumKeta, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12032));
+                IdSource.NumKeta, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12032));
 
             // ADTime 合計開始時間
             ADTime.SetFieldFromField(Teigi.Jika.DTime, MessageTranslator.TransMsg(3166), TFieldKind.UnKind, TFieldType.Unknown,

@@ -81,7 +81,7 @@ namespace AlneNix
         {
             // When ToUpper is true, only the stored code is upper-cased, not the argument, so the
             // caller must pass an upper-case value for a match.
-            string str_ = AppStartup.AccountCodes.DefaultAllBumo;
+            string str_ = AppStartup.Network.DefaultAllBumo;
             if (ToUpper)
             {
                 str_ = str_.ToUpper();
@@ -908,12 +908,12 @@ namespace AlneNix
         public static bool InTblNameOnly(this string t, params string[] ary)
         {
             // Both sides are reduced to the bare table name first, so "OWNER.TBL" matches "TBL".
-            return ary.Select(name => AppStartup.SqlLiterals.SQL.Lib.GetTableNameOnly(name)).Contains(AppStartup.SqlLiterals.SQL.Lib.GetTableNameOnly(t));
+            return ary.Select(name => AppStartup.LedgerDb.SQL.Lib.GetTableNameOnly(name)).Contains(AppStartup.LedgerDb.SQL.Lib.GetTableNameOnly(t));
         }
         /// <summary>記述はテーブル名のみ、OWNERが付いていてもOK</summary>
         public static bool NotInTblNameOnly(this string t, params string[] ary)
         {
-            return !ary.Select(name => AppStartup.SqlLiterals.SQL.Lib.GetTableNameOnly(name)).Contains(AppStartup.SqlLiterals.SQL.Lib.GetTableNameOnly(t));
+            return !ary.Select(name => AppStartup.LedgerDb.SQL.Lib.GetTableNameOnly(name)).Contains(AppStartup.LedgerDb.SQL.Lib.GetTableNameOnly(t));
         }
         /// <summary>文章(引数1)に対して単語(引数N)複数判定。未記載は認めない</summary>
         public static bool In(this string t, List<string> ary)

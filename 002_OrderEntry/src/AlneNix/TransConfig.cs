@@ -56,7 +56,7 @@ namespace AlneNix
                 S=ln;
                 // The key is compared case-insensitively; the value after the first "=" is kept
                 // exactly as written.
-                if (AppStartup.TextUtil.CutStr("=", ref S, false).ToUpper() == Key) Ret = S;
+                if (AppStartup.Ui.CutStr("=", ref S, false).ToUpper() == Key) Ret = S;
             }
             return Ret;
         }
@@ -75,8 +75,8 @@ namespace AlneNix
             {
                 iPos = TextExtensions.Pos(jgl, "\"", false);
                 if (iPos < 0) break;
-                AppStartup.TextUtil.CutStr("\"", ref jgl, false);
-                Rt += " " + AppStartup.TextUtil.CutStr("\"", ref jgl, false);
+                AppStartup.Ui.CutStr("\"", ref jgl, false);
+                Rt += " " + AppStartup.Ui.CutStr("\"", ref jgl, false);
             }
             // Removes the leading space left by the first join; with no quotes the result is
             // empty.
@@ -115,7 +115,7 @@ namespace AlneNix
             string S = jgp;
             // Text ending in an escaped backslash right before the quote means that quote really
             // closes the literal and must stay.
-            if (AppStartup.TextUtil.CutStrNT("\"", ref S, false) == "\\\\") return;
+            if (AppStartup.Ui.CutStrNT("\"", ref S, false) == "\\\\") return;
 
             // Each backslash-escaped quote is swapped for the marker so the next closing-quote
             // search skips it; the marker is turned back into a quote after the literal is cut
@@ -166,21 +166,21 @@ namespace AlneNix
                     if (TextExtensions.Pos(Line, "*/", false) < 0) continue;
                     else
                     {
-                        F = AppStartup.TextUtil.CutStrNT("*/", ref Line, false);
+                        F = AppStartup.Ui.CutStrNT("*/", ref Line, false);
                         CmtMd = false;
                     }
                 }
-                F = AppStartup.TextUtil.CutStrNT("//", ref Line, false);
+                F = AppStartup.Ui.CutStrNT("//", ref Line, false);
                 // Handles several block comments on one line; one left open sets CmtMd so the
                 // following lines are skipped.
                 while (TextExtensions.Pos(F, "/*", false) >= 0)
                 {
                     Line = F;
-                    F = AppStartup.TextUtil.CutStrNT("/*", ref Line, false);
+                    F = AppStartup.Ui.CutStrNT("/*", ref Line, false);
                     CmtMd = true;
                     if (TextExtensions.Pos(Line, "*/", false) >= 0)
                     {
-                        AppStartup.TextUtil.CutStrNT("*/", ref Line, false);
+                        AppStartup.Ui.CutStrNT("*/", ref Line, false);
                         F = F + " " + Line;
                         CmtMd = false;
                     }
@@ -193,10 +193,10 @@ namespace AlneNix
                     }
                     // The text before the opening quote is thrown away; the second cut below takes
                     // the literal itself.
-                    Line = AppStartup.TextUtil.CutStrNT("\"", ref F, false);
+                    Line = AppStartup.Ui.CutStrNT("\"", ref F, false);
                     PutRepCQChar(TextExtensions.Pos(F, "\"", false), ref F);
 
-                    Line = AppStartup.TextUtil.CutStrNT("\"", ref F, false);
+                    Line = AppStartup.Ui.CutStrNT("\"", ref F, false);
                     DcNg = false;
                     // Marks a literal as bad when it has curly quotes that do not pair up, either
                     // only one kind or unequal counts. It is reported in DcNgMsgStr but still
@@ -256,7 +256,7 @@ namespace AlneNix
                             {
                                 // Must be changed the same way the table keys were stored, or Find
                                 // misses the row.
-                                Jpn = AppStartup.TextUtil.ChngZengoMojiToNew(Jpn, " ", "_");
+                                Jpn = AppStartup.Ui.ChngZengoMojiToNew(Jpn, " ", "_");
 
                                 // Find gives a negative value both for no match and for more than
                                 // one match, so ambiguous text is also reported as not found.
@@ -334,14 +334,14 @@ namespace AlneNix
             while (TextExtensions.isNotNull(F))
             {
                 TC = new DataGridViewTextBoxColumn();
-                Fld = AppStartup.TextUtil.CutStr(ref F);
+                Fld = AppStartup.Ui.CutStr(ref F);
 
                 TC.DataPropertyName = Fld;
                 TC.HeaderText = Fld;
                 TC.Name = Fld;
 
-                Rt = AppStartup.TextUtil.CutStr(ref Width);
-                if (TextExtensions.isNotNull(Rt)) TC.Width = AppStartup.TextUtil.ConvI(Rt);
+                Rt = AppStartup.Ui.CutStr(ref Width);
+                if (TextExtensions.isNotNull(Rt)) TC.Width = AppStartup.Ui.ConvI(Rt);
                 if (TextExtensions.isNotNull(Fld)) Grid.Columns.Add(TC);
             }
             Grid.RowHeadersWidth = 21;

@@ -235,7 +235,7 @@ namespace AlneNix
                 }
 
                 if(TextExtensions.isNotNull(ud))
-                if(AppStartup.TextUtil.ConvS(rs[0]["ALIVE41"])=="None")
+                if(AppStartup.Ui.ConvS(rs[0]["ALIVE41"])=="None")
                 {
                     rs[0]["ALIVE41"]=ud;
                     rs[0]["FORM"]=Form;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 /// <summary>
 /// 取入明細データを操作するクラスです。
@@ -113,19 +112,19 @@ namespace AlneNix {
                 ImeMode.Off,
                 "", "", "", "");
             // The only column checked as a code key field (tpChkCodeKeyField); nulls are refused
-            // and its length follows Constants.CodeLen.
+            // and its length follows IdSource.CodeLen.
             Code.SetField(MessageTranslator.TransMsg(1739), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0,false,
                 null, TRequired.NullNG, TNotNull.NullNG,
                 "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off,
                 "", "", "", "");
             CCode.SetField(MessageTranslator.TransMsg(3343), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");	// 製品コード
             Name.SetField(MessageTranslator.TransMsg(1740), 
-                TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");
@@ -134,12 +133,12 @@ namespace AlneNix {
             JCode.SetFieldFromField(Teigi.Denp.JCode, 
                 MessageTranslator.TransMsg(20069), TFieldKind.UnKind, 
                 TFieldType.Unknown, 0, 0, true);
-            // Copied from Teigi.Denp.WCode but with its own length Constants.WCodeLen; the default
+            // Copied from Teigi.Denp.WCode but with its own length IdSource.WCodeLen; the default
             // "NONE" together with NullNG means a row without a work code stores "NONE" rather
             // than null.
             WCode.SetFieldFromField(Teigi.Denp.WCode, 
                 MessageTranslator.TransMsg(3065), TFieldKind.UnKind, 
-                TFieldType.Unknown, Constants.WCodeLen, 0, true, 
+                TFieldType.Unknown, IdSource.WCodeLen, 0, true, 
                 "NONE", TRequired.NullOK, TNotNull.NullNG);	// 作業コード
             WName.SetFieldFromField(Teigi.FieldMaster.Name, 
                 MessageTranslator.TransMsg(31970), TFieldKind.UnKind, 
@@ -196,15 +195,15 @@ namespace AlneNix {
                 TRequired.NullOK, TNotNull.NullOK, "", "",
                 TFieldTp.tpDateTime, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16540));	// 支給日/時
-            // Customer code uses the department length Constants.BumoLen and is checked as a code
-            // (tpChkCode); its name column uses Constants.CompLen.
+            // Customer code uses the department length IdSource.BumoLen and is checked as a code
+            // (tpChkCode); its name column uses IdSource.CompLen.
             Cust.SetField(MessageTranslator.TransMsg(3316), 
-                TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off,
                 "", "", "", MessageTranslator.TransMsg(16548));	// 得意先コード
             CustName.SetField(MessageTranslator.TransMsg(3345), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.On,
                 "", "", "", MessageTranslator.TransMsg(16549));	// 得意先名称
@@ -252,12 +251,12 @@ namespace AlneNix {
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", MessageTranslator.TransMsg(16550));	// 操作番号
             Bumo.SetField(MessageTranslator.TransMsg(15889), 
-                TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off,
                 "", "", "", "");	// 部署コード
             BumoName.SetField(MessageTranslator.TransMsg(15890), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");	// 部署名称
@@ -271,23 +270,23 @@ namespace AlneNix {
             // Delivery destination code uses the same length and code check as the customer and
             // department codes.
             Nouba.SetField(MessageTranslator.TransMsg(3238), 
-                TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off,
                 "", "", "", "");	// 納入先コード
             NoubaName.SetField(MessageTranslator.TransMsg(3239), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.On,
                 "", "", "", "");	// 納入先名称
             // Supplier code follows the same code length and check as the other party codes.
             Vendor.SetField(MessageTranslator.TransMsg(15891), 
-                TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off,
                 "", "", "", "");	// 支給先コード
             VendorName.SetField(MessageTranslator.TransMsg(15892), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CompLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");	// 支給先名称
@@ -338,7 +337,7 @@ namespace AlneNix {
                 TFieldTp.tpNon, 0, null,
                 System.Windows.Forms.ImeMode.NoControl, "", "", "", "");	// オプション取得
             Seiban.SetField(MessageTranslator.TransMsg(2277), 
-                TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");
@@ -362,7 +361,7 @@ namespace AlneNix {
                 "", TFieldTp.tpNGaku, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", "");	// 金額
             Curre.SetField(MessageTranslator.TransMsg(3328), 
-                TFieldKind.UnKind, TFieldType.String, Constants.CurreLen, 0,false,
+                TFieldKind.UnKind, TFieldType.String, IdSource.CurreLen, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");	// 通貨コード

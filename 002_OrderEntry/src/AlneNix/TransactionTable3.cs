@@ -22,7 +22,7 @@ namespace AlneNix
             if (this is OSubu) return;
             // The value is read and discarded, so the line has no effect on the field definitions
             // that follow.
-            _ = Constants.AllowModToDefault;
+            _ = IdSource.AllowModToDefault;
 
             DKubu.SetField(MessageTranslator.TransMsg(10737), TFieldKind.UnKind, TFieldType.String, 10, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(36805));
             AStatus.SetField(MessageTranslator.TransMsg(9341), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32183));
@@ -34,39 +34,39 @@ namespace AlneNix
             KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32184));
             Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958));
             // Code also checks its value as a code lookup (tpChkCodeKeyField), and its length
-            // follows Constants.CodeLen.
-            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField);
+            // follows IdSource.CodeLen.
+            Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField);
 
             // Required is left unset (Misettei) while not-null is NullOK, so only AKubu2 below
             // leaves both rules unset.
             AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
             AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
 
-            Jitu.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
+            Jitu.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
             // FuryouVol copies its settings from Teigi.SAct.Jitu, the same source Jitu uses, so
             // the two columns share a type and length.
-            FuryouVol.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
-            Jitu0.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
+            FuryouVol.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
+            Jitu0.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
 
-            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
-            Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
-            Vendor.SetField(MessageTranslator.TransMsg(17636), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
-            Hokan.SetField(MessageTranslator.TransMsg(34669), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
+            Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            Vendor.SetField(MessageTranslator.TransMsg(17636), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            Hokan.SetField(MessageTranslator.TransMsg(34669), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
 
-            Moto.SetField(MessageTranslator.TransMsg(12984), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
-            NextBumo.SetField(MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13898));
+            Moto.SetField(MessageTranslator.TransMsg(12984), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            NextBumo.SetField(MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13898));
             Ema.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1043));
 
             // Date columns here are 9-character strings handled as tpDate; the time columns BTime
             // and FTime are 5-character strings handled as tpJikoku.
             PDate.SetField(MessageTranslator.TransMsg(3231), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
-            DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
-            STime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            STime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
 
             JCode.SetFieldFromField(Teigi.Item.JCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777));
             // WCode defaults to the literal "NONE" and is not-null in storage, so a new row always
             // has a value in this column even when nothing is entered.
-            WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777));
+            WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777));
             WMan.SetFieldFromField(Teigi.SAct.WMan, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "");
             Hand.SetFieldFromField(Teigi.Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons);
             ODate.SetField(MessageTranslator.TransMsg(21996), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
@@ -77,10 +77,10 @@ namespace AlneNix
             SPickKu.SetFieldFromField(Teigi.Item.PickKu, MessageTranslator.TransMsg(44563), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons);
 
             ApproveKey.SetField(MessageTranslator.TransMsg(22478), TFieldKind.UnKind, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
-            Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
-            // ApproveDate is a string sized by Constants.NumKeta, yet it is given the integer 0 as
+            Approver.SetField(MessageTranslator.TransMsg(21994), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
+            // ApproveDate is a string sized by IdSource.NumKeta, yet it is given the integer 0 as
             // its default.
-            ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.UnKind, TFieldType.String, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK);
+            ApproveDate.SetField(MessageTranslator.TransMsg(22569), TFieldKind.UnKind, TFieldType.String, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK);
 
             DoFukusuu.SetFieldFromField(Teigi.Head.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
 
@@ -105,28 +105,28 @@ namespace AlneNix
 
             // MinasiZaik and HVol are both based on the stock quantity field; only MinasiZaik
             // passes true in the seventh argument.
-            MinasiZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475));
-            Haiki.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060));
+            MinasiZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475));
+            Haiki.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060));
 
-            ADTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            ADTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
 
-            ATime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            ATime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
             // VMTime is derived from Teigi.SAct.ATime, while ATime above is derived from the
             // shared FloatTime field.
-            VMTime.SetFieldFromField(Teigi.SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115));
+            VMTime.SetFieldFromField(Teigi.SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115));
             LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1052));
 
             Opt.SetFieldFromField(Teigi.Slip.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
             Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
 
-            APrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
-            HPrice.SetFieldFromField(Teigi.StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641));
-            KounyuuGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
-            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
-            Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "", TFieldTp.tpRate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950));
-            CRate.SetFieldFromField(Teigi.SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
+            APrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            HPrice.SetFieldFromField(Teigi.StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641));
+            KounyuuGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "", TFieldTp.tpRate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950));
+            CRate.SetFieldFromField(Teigi.SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
 
-            OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
 
             // iPOrder shares POrder's source field but is not a key field (tpNon). It shares its
             // hint with iEda and iBun.
@@ -139,7 +139,7 @@ namespace AlneNix
             // HID and the ID fields use their literal column names as captions; they are not run
             // through MessageTranslator.
             HID.SetField("HID", TFieldKind.UnKind, TFieldType.Long, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(35457));
-            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, Constants.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
+            Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
             BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK);
             // JEda is required and not-null with default 0, so a new row starts at 0 instead of
             // being left empty.
@@ -166,21 +166,21 @@ namespace AlneNix
             Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450));
             Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(24359));
             // MTime, MPrice and MGaku default to 0, unlike the other decimal amounts, which
-            // default to Constants.AActFloatDefVal.
+            // default to IdSource.AActFloatDefVal.
             MTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(18666), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATime, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13779));
             MPrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019));
             // MGaku copies its settings from FloatTank, not FloatGaku, so its scale follows the
             // unit-price field rather than the amount field.
             MGaku.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019));
 
-            HVol.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836));
+            HVol.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836));
             SeibHku.SetFieldFromField(Teigi.Head.SeibHku, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
             HikiKu.SetFieldFromField(Teigi.Item.HikiKu, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "");
             PickVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(24519), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
             Need.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
 
-            CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344));
-            Cust.SetField(MessageTranslator.TransMsg(3340), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344));
+            Cust.SetField(MessageTranslator.TransMsg(3340), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
             RStatus.SetField(MessageTranslator.TransMsg(18579), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32186));
             SLevel.SetField(MessageTranslator.TransMsg(3352), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32187));
             CDate.SetField(MessageTranslator.TransMsg(3353), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
@@ -188,17 +188,17 @@ namespace AlneNix
             HDate.SetField(MessageTranslator.TransMsg(3317), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32146));
             // CVol and KVol pass true in the seventh argument, like MinasiZaik, and take their
             // type from the Rece definitions.
-            CVol.SetFieldFromField(Teigi.Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK);
-            KVol.SetFieldFromField(Teigi.Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK);
+            CVol.SetFieldFromField(Teigi.Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK);
+            KVol.SetFieldFromField(Teigi.Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK);
 
-            Price.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093));
-            UriageGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188));
+            Price.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093));
+            UriageGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188));
 
-            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
+            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
             JDate.SetField(MessageTranslator.TransMsg(3357), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
-            Eigyou.SetField(MessageTranslator.TransMsg(3358), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
+            Eigyou.SetField(MessageTranslator.TransMsg(3358), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK);
 
-            Discount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, Constants.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
+            Discount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpATank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "");
 
             // Free-text columns switch the IME on so text can be entered directly; code and number
             // columns keep it off.

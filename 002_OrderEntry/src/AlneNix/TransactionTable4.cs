@@ -56,7 +56,7 @@ namespace AlneNix
             this.PurchaseAmount.SetFieldFromField(Teigi.FieldMaster.FloatFGaku, MessageTranslator.TransMsg(0xcc8), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             // WCode defaults to "NONE" rather than null because the column is NOT NULL while the
             // entry itself is optional.
-            this.WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(0xbf9), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+            this.WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(0xbf9), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             this.Revision.SetFieldFromField(Teigi.Slip.Rev, MessageTranslator.TransMsg(0x3b46), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             this.VCode.SetFieldFromField(Teigi.Slip.VCode, MessageTranslator.TransMsg(0x2238), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             this.Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(0xcc9), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
@@ -76,9 +76,9 @@ namespace AlneNix
             this.GDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(0x5aee), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             this.WAtrn.SetFieldFromField(Teigi.Slip.WAtrn, MessageTranslator.TransMsg(0x88d1), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(0xb16b), null, "");
             // PayOrder is the only column defined directly with SetField instead of from a master
-            // field, so its type is fixed as a string of Constants.OrderLen characters with the
+            // field, so its type is fixed as a string of IdSource.OrderLen characters with the
             // IME turned off.
-            this.PayOrder.SetField(MessageTranslator.TransMsg(0xad87), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            this.PayOrder.SetField(MessageTranslator.TransMsg(0xad87), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             this.Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(0x8c8), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(0x4042), null, "");
             this.GDDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(0xb16c), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(0xb16d), null, "");
         }

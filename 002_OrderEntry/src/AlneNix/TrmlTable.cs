@@ -1,4 +1,3 @@
-using DBLib;
 using System.Collections.Generic;
 
 namespace AlneNix

@@ -4,7 +4,7 @@ using System.Linq;
 namespace AlneNix {
   /// <summary>
   /// Dashboard view of quantity and yield per head code, vendor, worker and day, limited to work
-  /// sections and the last Constants.DayNumOnView days.
+  /// sections and the last IdSource.DayNumOnView days.
   /// </summary>
   public class VendorBudgetBoard: SelectView {
 
@@ -30,16 +30,16 @@ namespace AlneNix {
     public override void setFieldAll() {
 
       base.setFieldAll();
-      Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
+      Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
       WorkManCode.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-      MName.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(42831), TFieldKind.UnKind, TFieldType.Unknown, Constants.NameLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, null, null, null, "", null, "");
+      MName.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(42831), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, null, null, null, "", null, "");
       FDate.SetField(MessageTranslator.TransMsg(8758), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 
       ActualQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
       ActualBaseQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
       BalanceQty.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
-      Haiki.SetField(MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Haiki.SetField(MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       ActualAfterDisposal.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
       Budomari.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(42718), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
     }
@@ -65,7 +65,7 @@ namespace AlneNix {
           "left join " + AppStartup.HeadTbl + " h on a.CODE=h.CODE\r\n" +
           "left join " + AppStartup.SectTbl + " c on a.VENDOR=c.BUMO\r\n" +
           "left join " + AppStartup.WManTbl + " m on a.WMAN=m.WMAN\r\n" +
-          "where c.DESNAME like 'WORK%' and " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView, null) + "\r\n" +
+          "where c.DESNAME like 'WORK%' and " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView, null) + "\r\n" +
           "group by a.CODE,h.NAME,a.VENDOR,c.BNAME,a.WMAN,m.MNAME," + SQL.Substr("a.FDATE", 1, 8);
       }
     }
@@ -74,7 +74,7 @@ namespace AlneNix {
 
   /// <summary>
   /// Dashboard view of planned, actual and backlog work per section and day over the last
-  /// Constants.DayNumOnView days.
+  /// IdSource.DayNumOnView days.
   /// </summary>
   public class ShipmentPlanBoard: SelectView {
 
@@ -94,11 +94,11 @@ namespace AlneNix {
     public override void setFieldAll() {
 
       base.setFieldAll();
-      BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
+      BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
       DateKey.SetField(MessageTranslator.TransMsg(1914), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      Okure.SetField(MessageTranslator.TransMsg(47236), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      PlannedQty.SetField(MessageTranslator.TransMsg(47237), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      Jisseki.SetField(MessageTranslator.TransMsg(47238), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Okure.SetField(MessageTranslator.TransMsg(47236), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      PlannedQty.SetField(MessageTranslator.TransMsg(47237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Jisseki.SetField(MessageTranslator.TransMsg(47238), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 
     }
 
@@ -116,16 +116,16 @@ namespace AlneNix {
         return "select c.BNAME,Y4MMDD,sum(okure) as OKURE,sum(keikaku) as KEIKAKU,sum(jisseki) as JISSEKI\r\n" +
           "from (\r\n" +
           "select a.VENDOR," + SQL.Substr("a.FDATE", 1, 8) + " as Y4MMDD,0 as okure,0 as keikaku ,sum(a.VMTIME*a.RATE) as jisseki\r\nfrom " + AppStartup.SActTbl + " a\r\n" +
-          "where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView, null) + " and a.VMTIME<>0\r\n" +
+          "where " + SQL.Substr("a.FDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView, null) + " and a.VMTIME<>0\r\n" +
           "group by a.VENDOR," + SQL.Substr("a.FDATE", 1, 8) + "\r\n" +
           "union\r\n" +
           "select s.VENDOR," + SQL.Substr("s.NDATE", 1, 8) + " as Y4MMDD ," +
           "0 as okure,sum(s.KVOL*s.STIME*s.RATE+s.DTIME*s.RATE) as keikaku,0 as jisseki\r\n" +
-          " from " + AppStartup.SlipTbl + " s\r\n where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView, null) + " and " + SQL.Substr("s.NDATE", 1, 8) + "<=\r\n" + Database.SQL.Today(0, null) + " and s.STIME+s.DTIME<>0\r\n " +
+          " from " + AppStartup.SlipTbl + " s\r\n where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView, null) + " and " + SQL.Substr("s.NDATE", 1, 8) + "<=\r\n" + Database.SQL.Today(0, null) + " and s.STIME+s.DTIME<>0\r\n " +
           "group by s.VENDOR," + SQL.Substr("s.NDATE", 1, 8) + "\r\n " +
           "union\r\n " +
           "select s.VENDOR,\r\n" + Database.SQL.Today(0, null) + " as Y4MMDD ,sum((s.KVOL-s.TJITU)*s.STIME*s.RATE +s.DTIME*s.RATE) as okure ,0 as keikaku,0 as jisseki\r\n " +
-          "from " + AppStartup.SlipTbl + " s\r\n where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-Constants.DayNumOnView, null) + " and " + SQL.Substr("s.NDATE", 1, 8) + "<=\r\n" + Database.SQL.Today(0, null) + " and s.KVOL>s.TJITU and s.STIME+s.DTIME<>0\r\n" +
+          "from " + AppStartup.SlipTbl + " s\r\n where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(-IdSource.DayNumOnView, null) + " and " + SQL.Substr("s.NDATE", 1, 8) + "<=\r\n" + Database.SQL.Today(0, null) + " and s.KVOL>s.TJITU and s.STIME+s.DTIME<>0\r\n" +
           " group by s.VENDOR\r\n " +
           ") b\r\n " +
           "left join " + AppStartup.SectTbl + " c on b.VENDOR=c.BUMO\r\n " +
@@ -201,9 +201,9 @@ namespace AlneNix {
 
       base.setFieldAll();
       Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
-      NewCode.SetField(MessageTranslator.TransMsg(40434), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      NewCode.SetField(MessageTranslator.TransMsg(40434), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       // ParentCode defaults to "ALL" and must not be null, because it is part of the primary key.
-      ParentCode.SetField(MessageTranslator.TransMsg(4768), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, "ALL", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      ParentCode.SetField(MessageTranslator.TransMsg(4768), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, "ALL", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       Durability.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(40435), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
       // Lead time defaults to 1 and must not be negative.
       TehaiLead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(40436), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TehaiLead.n + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Teigi;
 
 
 namespace AlneNix
@@ -23,12 +22,12 @@ namespace AlneNix
       // these codes.
       Area.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(38390));
       // The short name is required for input but may be null in the table.
-      AName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
+      AName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
       // Makes MaxNouba delivery-point columns named NOUBA0 through NOUBA(MaxNouba-1). For example,
       // with MaxNouba 3 they are NOUBA0, NOUBA1 and NOUBA2, captioned with the same index
       // appended.
-      for (int i = 0; i < Constants.MaxNouba; i++)
+      for (int i = 0; i < IdSource.MaxNouba; i++)
       {
         var WK = new FieldDef();
         // The column name is assigned directly. Only the caption is built from the translated
@@ -36,7 +35,7 @@ namespace AlneNix
         WK.Name = "NOUBA" + i.ToString();
         // Each point is code-checked (tpChkCode) and may be empty, so an area can use fewer than
         // MaxNouba points.
-        WK.SetField(MessageTranslator.TransMsg(3238) + i.ToString(), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode,
+        WK.SetField(MessageTranslator.TransMsg(3238) + i.ToString(), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode,
           0, null, ImeMode.Off, "", "", "", "");
         Nouba.Add(WK);
       }

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Teigi;
 
 
 namespace AlneNix
@@ -21,7 +20,7 @@ namespace AlneNix
 
       // The dispatch number is the sole primary key. It is required, not null, and marked as the
       // key field.
-      VOrder.SetField(MessageTranslator.TransMsg(38309), TFieldKind.UnKind, TFieldType.String, Constants.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082));
+      VOrder.SetField(MessageTranslator.TransMsg(38309), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082));
       Vehicle.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(38310));
       // Unlike the vehicle master, the carrier here has no default and must be a valid code.
       Carrier.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(38311), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
@@ -45,12 +44,12 @@ namespace AlneNix
       // Unlike the area master, each index adds two entries to Nouba: NOUBAi and then ROUTEi. The
       // list holds 2×MaxNouba items, with the point at even positions and its route at odd
       // positions. For example, with MaxNouba 2 the order is NOUBA0, ROUTE0, NOUBA1, ROUTE1.
-      for (int i = 0; i < Constants.MaxNouba; i++)
+      for (int i = 0; i < IdSource.MaxNouba; i++)
       {
         var WK = new FieldDef();
         WK.Name = "NOUBA" + i.ToString();
         // Dispatch delivery points are not code-checked, unlike those in the area master.
-        WK.SetField(MessageTranslator.TransMsg(3238) + i.ToString(), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
+        WK.SetField(MessageTranslator.TransMsg(3238) + i.ToString(), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
           "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
         Nouba.Add(WK);
         var WJ = new FieldDef();

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Teigi;
 
 
 namespace AlneNix
@@ -22,7 +21,7 @@ namespace AlneNix
       // The primary key is the vehicle code alone, so one row per vehicle.
       Vehicle.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(38388));
       // The short name is required for input but may be null in the table.
-      VName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
+      VName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullNG, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
       // The carrier defaults to "ALL" and must not be null. The same field on the dispatch slip
       // has no default and is code-checked instead.

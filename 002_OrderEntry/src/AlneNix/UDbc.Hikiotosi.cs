@@ -13,10 +13,8 @@ using System.DirectoryServices;
 using System.Data.OracleClient;
 using Oracle.ManagedDataAccess;
 using Oracle.ManagedDataAccess.Client;
-using O2S.Components.PDFView4NET;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.pdf.parser;
 
 namespace AlneNix {
     public partial class StockAllocator {

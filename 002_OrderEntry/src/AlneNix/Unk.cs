@@ -2,7 +2,6 @@ namespace AlneNix
 {
     using System.Collections.Generic;
     using System.Windows.Forms;
-    using Teigi;
 
     /// <summary>
     /// 単位車載データマスター
@@ -82,7 +81,7 @@ namespace AlneNix
                 "", "", "", "", null, "");
 
             //管理コード
-            VCode.SetField(MessageTranslator.TransMsg( 8760), TFieldKind.StrItem, TFieldType.String, Constants.CodeLen, 0, false,
+            VCode.SetField(MessageTranslator.TransMsg( 8760), TFieldKind.StrItem, TFieldType.String, IdSource.CodeLen, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", MessageTranslator.TransMsg( 3172));
 
@@ -95,12 +94,12 @@ namespace AlneNix
 
             //倉庫コード
             WCode.SetFieldFromField(
-                Teigi.Work.WCode, MessageTranslator.TransMsg( 3065), TFieldKind.UnKind, TFieldType.Unknown, Constants.WCodeLen, 0, false, "NONE",
+                Teigi.Work.WCode, MessageTranslator.TransMsg( 3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE",
                 TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl,
                 "", null, null, MessageTranslator.TransMsg( 997), null, "");
 
             //メーカ名
-            MakerName.SetField(MessageTranslator.TransMsg( 18720), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false,
+            MakerName.SetField(MessageTranslator.TransMsg( 18720), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
                 ImeMode.On, "", "", "", "", null, null);
 
@@ -362,7 +361,7 @@ namespace AlneNix
 
             //運送会社コード
             Vendor.SetFieldFromField(
-                Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg( 1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo,
+                Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg( 1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                 null, null, null, MessageTranslator.TransMsg(9942), null, "");
 
@@ -386,7 +385,7 @@ namespace AlneNix
 
             //割増し率
             BRitu.SetField(
-                MessageTranslator.TransMsg( 3208), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK,
+                MessageTranslator.TransMsg( 3208), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 { new ChoiceItem(0,MessageTranslator.TransMsg( 31959), "") }, ImeMode.Off,
                 "", null, null, MessageTranslator.TransMsg( 961), null, null);
@@ -551,7 +550,7 @@ namespace AlneNix
             //所属コード
             Bumo.SetFieldFromField(
                 Teigi.Bunk.Vendor, MessageTranslator.TransMsg( 1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
-                Constants.DefaultBumo,
+                IdSource.DefaultBumo,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                 null, null, null, MessageTranslator.TransMsg( 9942), null, "");
 

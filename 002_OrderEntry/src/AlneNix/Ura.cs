@@ -1,7 +1,6 @@
 namespace AlneNix
 {
     using System.Windows.Forms;
-    using Teigi;
     
     /// <summary>
     /// Change-log table for the currency master: every CurrencyMaster field plus a log id, a change

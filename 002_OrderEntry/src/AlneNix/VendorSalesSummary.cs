@@ -1,4 +1,3 @@
-using GridCtrl;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -22,20 +21,20 @@ namespace AlneNix
 
 			base.setFieldAll();
 
-			Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
-			BName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.StrName, TFieldType.String, Constants.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
-			Gakusum.SetField(MessageTranslator.TransMsg(42897), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
+			Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
+			BName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
+			Gakusum.SetField(MessageTranslator.TransMsg(42897), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
 			// DDate is six characters, matching the year-month substring produced by ViewSelect,
 			// and it is required.
 			DDate.SetField(MessageTranslator.TransMsg(42801), TFieldKind.UnKind, TFieldType.String, 6, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
-			Amount.SetField(MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
-			STPrice.SetField(MessageTranslator.TransMsg(43461), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
-			ODPrice.SetField(MessageTranslator.TransMsg(43462), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
+			Amount.SetField(MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
+			STPrice.SetField(MessageTranslator.TransMsg(43461), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
+			ODPrice.SetField(MessageTranslator.TransMsg(43462), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
 			// Choice value 0 gives a labelled display for a zero rate. The precision argument of 1
 			// shows the rate with one decimal place.
-			Od_St_Rate.SetField(MessageTranslator.TransMsg(42810), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31959), "") }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(961), null, null);
-			APrice.SetField(MessageTranslator.TransMsg(43464), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
-			A_St_Rate.SetField(MessageTranslator.TransMsg(42811), TFieldKind.FloatRitu, TFieldType.Decimal, Constants.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31959), "") }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(961), null, null);
+			Od_St_Rate.SetField(MessageTranslator.TransMsg(42810), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31959), "") }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(961), null, null);
+			APrice.SetField(MessageTranslator.TransMsg(43464), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
+			A_St_Rate.SetField(MessageTranslator.TransMsg(42811), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31959), "") }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(961), null, null);
 
 		}
 
@@ -119,10 +118,10 @@ namespace AlneNix
 				"left join\r\n" +
 				"  (select s.VENDOR,SUM(s.KVOL*s.PRICE) as GAKUSUM\r\n" +
 				"  from XSLIP s\r\n" +
-				"  where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(0, -Constants.MonthNumOnView) + "\r\n" +
+				"  where " + SQL.Substr("s.NDATE", 1, 8) + ">=" + SQL.Today(0, -IdSource.MonthNumOnView) + "\r\n" +
 				"  group by s.VENDOR\r\n" +
 				"  ) u  on s.VENDOR=u.VENDOR\r\n" +
-				"where c.GKU=0 and h.DOFUKUSUU<>5 and s.KVOL<>0 and " + SQL.Substr("s.DDATE", 1, 8) + ">=" + SQL.Today(0, -Constants.MonthNumOnView) + "\r\n" +
+				"where c.GKU=0 and h.DOFUKUSUU<>5 and s.KVOL<>0 and " + SQL.Substr("s.DDATE", 1, 8) + ">=" + SQL.Today(0, -IdSource.MonthNumOnView) + "\r\n" +
 				"group by s.VENDOR,c.BNAME,u.GAKUSUM," + SQL.Substr("s.DDATE", 1, 6);
 			}
 		}

@@ -225,12 +225,12 @@ namespace AlneNix
                     , false , null , TRequired.NullOK , TNotNull.NullOK , "" , ""
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
                     , null , null , null , MessageTranslator.TransMsg(13777) , null , "");
-            // The length comes from Constants.WCodeLen rather than the master definition. The
+            // The length comes from IdSource.WCodeLen rather than the master definition. The
             // field is NullNG at the database but NullOK for input, so an empty entry depends on
             // the default "NONE", and "NONE" must fit within WCodeLen.
             WCode.SetFieldFromField(Teigi.Kout.WCode ,
                  MessageTranslator.TransMsg(3065) , TFieldKind.UnKind , TFieldType.Unknown
-                    , (int)Constants.WCodeLen //Length
+                    , (int)IdSource.WCodeLen //Length
                     , (int)0 //Dec
                     , false , "NONE" , TRequired.NullOK , TNotNull.NullNG , "" , ""
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
@@ -405,10 +405,10 @@ namespace AlneNix
                 , TFieldTp.tpNon , 0 , (List<ChoiceItem>)null , ImeMode.Off
                 , "" , "" , "" , MessageTranslator.TransMsg(22478) , (string)null , (string)null
                 );
-            // The width follows Constants.InputUserLen, so changing that constant changes this
+            // The width follows IdSource.InputUserLen, so changing that constant changes this
             // column too.
             Approver.SetField(MessageTranslator.TransMsg(21994) , TFieldKind.StrName , TFieldType.String
-                ,  Constants.InputUserLen //Length
+                ,  IdSource.InputUserLen //Length
                 , (int)0 //Dec
                 , false , (object)null , TRequired.NullOK , TNotNull.NullOK , "" , ""
                 , TFieldTp.tpNon , 0 , (List<ChoiceItem>)null , ImeMode.Off
@@ -416,7 +416,7 @@ namespace AlneNix
                 );
             ApproveDate.SetField(MessageTranslator.TransMsg(22569) , TFieldKind.FloatTimeStamp
                 , TFieldType.String
-                ,  Constants.NumKeta //Length
+                ,  IdSource.NumKeta //Length
                 ,  (int)0 //Dec
                 , false , (object)0 , TRequired.NullOK , TNotNull.NullOK , "" , ""
                 , TFieldTp.tpNon , 0 , (List<ChoiceItem>)null , ImeMode.Off

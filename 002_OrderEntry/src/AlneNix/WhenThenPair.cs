@@ -37,7 +37,7 @@ namespace AlneNix
                 // condition; WhenStr puts the keyword back.
                 string s = value;
                 s = s.Trim();
-                s = AppStartup.TextUtil.DelHeadStr("When",s);
+                s = AppStartup.Ui.DelHeadStr("When",s);
                 Wh = s;
             }
         }
@@ -49,7 +49,7 @@ namespace AlneNix
                 string Ret = "";
                 if(TextExtensions.isNotNull(WhenVal))
                 {
-                    Ret = AppStartup.TextUtil.AddStrBefore("When ", WhenVal);
+                    Ret = AppStartup.Ui.AddStrBefore("When ", WhenVal);
                 }
                 return (Ret);
             }
@@ -69,7 +69,7 @@ namespace AlneNix
             {
                 string s = value;
                 s = s.Trim();
-                s = AppStartup.TextUtil.DelHeadStr("Then", s);
+                s = AppStartup.Ui.DelHeadStr("Then", s);
                 Th = s;
             }
         }
@@ -80,7 +80,7 @@ namespace AlneNix
                 string Ret = "";
                 if (TextExtensions.isNotNull(ThenVal))
                 {
-                    Ret = AppStartup.TextUtil.AddStrBefore("Then ", ThenVal);
+                    Ret = AppStartup.Ui.AddStrBefore("Then ", ThenVal);
                 }
                 return (Ret);
             }
@@ -98,7 +98,7 @@ namespace AlneNix
                 // Both sides must be present; otherwise Str is empty rather than half a pair.
                 if(TextExtensions.isNotNull(WhenVal) & TextExtensions.isNotNull(ThenVal))
                 {
-                    Ret = AppStartup.TextUtil.BetweenAddStr(" ", WhenStr, ThenStr);
+                    Ret = AppStartup.Ui.BetweenAddStr(" ", WhenStr, ThenStr);
                 }
                 return (Ret);
             }
@@ -106,7 +106,7 @@ namespace AlneNix
             {
                 string k="";
                 string v="";
-                AppStartup.TextUtil.DivideStrAtKeyStr("Then", value, out k, out v,
+                AppStartup.Ui.DivideStrAtKeyStr("Then", value, out k, out v,
                     new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko },
                     TDivideStrOpt.OpDivideBeforeKey);
                 WhenStr = k;

@@ -190,7 +190,7 @@ namespace AlneNix
 
             Work.Free();
             AppStartup.CounterForMemoryLib.Stop();
-            RTime.Rap("Set Work Memory " + ProgC);
+            RTime.Lap("Set Work Memory " + ProgC);
 
             if (SetResult)
             {

@@ -22,9 +22,9 @@ namespace AlneNix
 				"", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			// The name lengths are forced to Constants.NameLen instead of inheriting the source
+			// The name lengths are forced to IdSource.NameLen instead of inheriting the source
 			// field's length, so a change to that constant changes the column width.
-			MName.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(33141), TFieldKind.UnKind, TFieldType.Unknown, Constants.NameLen, 0, false,
+			MName.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(33141), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false,
 				"", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.On, null, null, null, "", null, "");
 
@@ -34,13 +34,13 @@ namespace AlneNix
 				"", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			VendorName.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, Constants.NameLen, 0, false,
+			VendorName.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false,
 				"", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
 			// This is a plain string field defined with SetField rather than copied from a
 			// template field, so its kind, type and length are all given here.
-			OccupationName.SetField(MessageTranslator.TransMsg(33144), TFieldKind.StrName, TFieldType.String, Constants.NameLen, 0, false, null,
+			OccupationName.SetField(MessageTranslator.TransMsg(33144), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, "", "", "", "", null, null);
 

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using Tx41.Lib;
-using Teigi;
 
 namespace AlneNix
 {

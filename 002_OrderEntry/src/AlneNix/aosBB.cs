@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Teigi;
 
 namespace AlneNix {
 	/// <summary>
@@ -72,19 +71,19 @@ namespace AlneNix {
 			Zuban.SetField(MessageTranslator.TransMsg(18050), TFieldKind.UnKind, TFieldType.String, 100, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
 
 			//最上位改定符号
-			ZubanRevision.SetField(MessageTranslator.TransMsg(18257), TFieldKind.UnKind, TFieldType.String, 4, 0, false, Constants.DefaultZRev, TRequired.NullNG, TNotNull.NullNG, "");
+			ZubanRevision.SetField(MessageTranslator.TransMsg(18257), TFieldKind.UnKind, TFieldType.String, 4, 0, false, IdSource.DefaultZRev, TRequired.NullNG, TNotNull.NullNG, "");
 
 			//構成品目最上位コード
-			KZuban.SetField(MessageTranslator.TransMsg(18051), TFieldKind.UnKind, TFieldType.String, 100, 0, false, Constants.ZubanHead, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
+			KZuban.SetField(MessageTranslator.TransMsg(18051), TFieldKind.UnKind, TFieldType.String, 100, 0, false, IdSource.ZubanHead, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
 
 			//構成品目品目コード
-			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//構成品目改定符号
 			Revision.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "");
 
 			//構成品目親品目コード
-			KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//構成品目親枝番
 			Edition.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + Edition.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(932));
@@ -111,7 +110,7 @@ namespace AlneNix {
 			//(0=材料、1=取置、2=消耗、5=治工具、10=配給品、19=社給品)
 
 			//工程コード
-			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, Constants.BumoLen, 0, false, Constants.DefaultAllBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13758));
+			Bumo.SetField(MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultAllBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13758));
 
 			//オプション
 			Opt.SetFieldFromField(Prts.Opt, MessageTranslator.TransMsg(3384), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei);
@@ -126,10 +125,10 @@ namespace AlneNix {
 			OldKZuban.SetField(MessageTranslator.TransMsg(18052), TFieldKind.UnKind, TFieldType.String, 100, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//変更前構成品目コード
-			OldCode.SetField(MessageTranslator.TransMsg(18364), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			OldCode.SetField(MessageTranslator.TransMsg(18364), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//変更前構成品目親品目コード
-			OldKCode.SetField(MessageTranslator.TransMsg(18261), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
+			OldKCode.SetField(MessageTranslator.TransMsg(18261), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//変更前使用数
 			OldSiyou.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18263), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
@@ -147,10 +146,10 @@ namespace AlneNix {
 			OldEDate.SetField(MessageTranslator.TransMsg(18266), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpEDate, 0, null, ImeMode.Off);
 
 			//入力日
-			InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.UnKind, TFieldType.Decimal, Constants.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTeis, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13748));
+			InputDate.SetField(MessageTranslator.TransMsg(3026), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTeis, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13748));
 
 			//入力者コード
-			InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, Constants.InputUserLen, 0, false);
+			InputUser.SetField(MessageTranslator.TransMsg(13749), TFieldKind.UnKind, TFieldType.String, IdSource.InputUserLen, 0, false);
 		}
 		/// <summary>
 		/// Indexes refer to the FieldDef instances, so this relies on the fields already being
@@ -197,16 +196,16 @@ namespace AlneNix {
 		public override void setFieldAll() {
 			base.setFieldAll();
 			Zuban.SetField(MessageTranslator.TransMsg(18050), TFieldKind.UnKind, TFieldType.String, 100, 0, false,  null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
-			ZName.SetField(MessageTranslator.TransMsg(18361), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
-			// The item code defaults to Constants.ZubanHead, the same default used for KZuban in
+			ZName.SetField(MessageTranslator.TransMsg(18361), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+			// The item code defaults to IdSource.ZubanHead, the same default used for KZuban in
 			// ZubanMaster, so a new name row starts with the value a new structure row carries for
 			// its component top drawing.
-			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, Constants.CodeLen, 0, false, Constants.ZubanHead, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
-			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, Constants.NameLen, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
+			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, IdSource.ZubanHead, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
+			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On);
 
 			// MainBumo takes its definition from FieldMaster.Bumo, passes Unknown as its type, and
-			// is required, with Constants.DefaultBumo filling it when nothing is entered.
-			MainBumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, Constants.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
+			// is required, with IdSource.DefaultBumo filling it when nothing is entered.
+			MainBumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
 
 			Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(3209));
 			SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(45037));

@@ -44,7 +44,7 @@ namespace OrderEntry
 
             // Captions and tooltips are set after base.Each_Load so they replace whatever the base
             // form assigned.
-            BarTaishou.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+            BarTaishou.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             BtnSectBetu.Text = MessageTranslator.TransMsg(15992);
             BtnHimokuBetu.Text = MessageTranslator.TransMsg(32879);

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using O2S.Components.PDFView4NET;
 using System.Net.Mail;
 using System.Management;
 using ClosedXML.Excel;

@@ -894,12 +894,12 @@ namespace OrderEntry
                     if (0 >= SqlHelper.GetInt("Select count(PAYORDER) from " + AppStartup.PaySTbl + " where " + SqlHelper.MakePayOrderEStr(OrgPaySRc.PayOrder, OrgPaySRc.PayEda, "")))
                     {
                         UiMessages.MsgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(44289) + "\r\n" + MessageTranslator.TransMsg(44290) + "=" + OrgPaySRc.PayOrder + "," + MessageTranslator.TransMsg(2278) + "=" + OrgPaySRc.PayEda.ToString(), null);
-                        SqlHelper.RBTrans(MessageTranslator.TransMsg(44288), null);
+                        SqlHelper.RBTrans(MessageTranslator.TransMsg(44288));
                         continue;
                     }
                     if (TextExtensions.isNull(WorkDh.Database.PayOrder))
                     {
-                        SqlHelper.RBTrans(MessageTranslator.TransMsg(44288), null);
+                        SqlHelper.RBTrans(MessageTranslator.TransMsg(44288));
                         continue;
                     }
 
@@ -909,7 +909,7 @@ namespace OrderEntry
                         ClickInvoker.Tourokucheck(SubDh, SelectedDMode, WorkDh.Database, ref checkOk, true);
                         if (!checkOk)
                         {
-                            SqlHelper.RBTrans(MessageTranslator.TransMsg(44288), null);
+                            SqlHelper.RBTrans(MessageTranslator.TransMsg(44288));
                             continue;
                         }
                     }

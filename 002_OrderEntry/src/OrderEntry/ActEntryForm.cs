@@ -306,12 +306,12 @@ namespace OrderEntry
 				// An order or branch search replaces the other filters and clears them. Any other
 				// field builds an AND filter from all filled fields and clears order and branch.
 				if( sender == EditNvPorder.EditDbEdt0 || sender == EditNvPeda.EditDbEdt0 ) {
-					if( isNotNull(EditNvPorder._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvPorder._StrVal) ) {
 						POrderStr = " p.PORDER=" + SqlHelper.QuoteValue(EditNvPorder._StrVal);
 					} else {
 						return;
 					}
-					if( isNotNull(EditNvPeda._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvPeda._StrVal) ) {
 						long PedaVal;
 						// A non-numeric branch is ignored rather than rejected.
 						if( long.TryParse(EditNvPeda._StrVal, out PedaVal) ) EdaStr = " and p.PEDA=" + PedaVal;
@@ -331,47 +331,47 @@ namespace OrderEntry
 					
 				} else {
 					//製品コード
-					if( isNotNull(EditNvCode._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvCode._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.CODE=" + SqlHelper.QuoteValue(EditNvCode._StrVal) );
 					}
 					//元工程
-					if( isNotNull(EditNvMoto._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvMoto._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.MOTO=" + SqlHelper.QuoteValue(EditNvMoto._StrVal) );
 					}
 					//後工程
-					if( isNotNull(EditNvHokan._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvHokan._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.HOKAN=" + SqlHelper.QuoteValue(EditNvHokan._StrVal) );
 					}
 					//LotNo.
-					if( isNotNull(EditNvSeiban._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvSeiban._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.SEIBAN=" + SqlHelper.QuoteValue(EditNvSeiban._StrVal) );
 					}
 					//日付
-					if( isNotNull(EditNvBeda._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvBeda._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.BEDA=" + SqlHelper.QuoteValue(UiMessages.SetDateFormat(EditNvBeda._StrVal)) );
 					}
 					//LotNo
-					if( isNotNull(EditNvLotName._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvLotName._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.LOTNAME=" + SqlHelper.QuoteValue(UiMessages.SetDateFormat(EditNvLotName._StrVal)) );
 					}
 					//HID
-					if( isNotNull(EditNvHID._StrVal) ) {
+					if( TextExtensions.isNotNull(EditNvHID._StrVal) ) {
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, " p.HID=" + SqlHelper.QuoteValue(UiMessages.SetDateFormat(EditNvHID._StrVal)) );
 					}
 					// A field outside the fixed set is mapped to its column name. An unmapped
 					// field stops the search.
-					if( isNotNull(((EditDbControl)((TTextBox)sender).Parent)._StrVal) && NotIn( (EditDbControl)((TTextBox)sender).Parent, EditNvPorder, EditNvPeda, EditNvCode, EditNvMoto, EditNvHokan, EditNvSeiban, EditNvBeda, EditNvName, EditNvLotName, EditNvHID) ) {
+					if( TextExtensions.isNotNull(((EditDbControl)((TTextBox)sender).Parent)._StrVal) && TextExtensions.NotIn( (EditDbControl)((TTextBox)sender).Parent, EditNvPorder, EditNvPeda, EditNvCode, EditNvMoto, EditNvHokan, EditNvSeiban, EditNvBeda, EditNvName, EditNvLotName, EditNvHID) ) {
 						string fname  = MainDh.SetBetumei(((EditDbControl)((TTextBox)sender).Parent)._DataField, true,false)[0];
 						if( fname == "<ERR>" ) { return; }
 						WhereStrForActData = SqlHelper.BetweenAnd(WhereStrForActData, fname + "=" + SqlHelper.QuoteValue(((EditDbControl)((TTextBox)sender).Parent)._StrVal) );
 					}
 
-					if( isNull(WhereStrForActData) ) return; //データ検索条件なし
+					if( TextExtensions.isNull(WhereStrForActData) ) return; //データ検索条件なし
 					
 
 					EditNvPorder._StrVal = "";
 					EditNvPeda._StrVal = "";
-					if(  isNotNull( EditNvCode._StrVal ) ) {
+					if(  TextExtensions.isNotNull( EditNvCode._StrVal ) ) {
 						EditNvName._StrVal = SqlHelper.GetName(EditNvCode._StrVal);
 					}
 				}
@@ -546,7 +546,7 @@ namespace OrderEntry
                 string DesWS = "";
                 // Each checked category is ORed in and the result is ANDed with whereStr. Shikyu
                 // selects only DOFUKUSUU 5 rows; the other categories exclude them.
-                DesWS = "(h.OYAK=0 ) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " )";
+                DesWS = "(h.OYAK=0 ) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " )";
                 if (DesWS != "") WhereDes = "(" + DesWS + ")";
             }
             if (Dh.BtnDesKout.Checked)
@@ -555,7 +555,7 @@ namespace OrderEntry
                     " left join " + AppStartup.SectTbl + " s3 on i3.VENDOR = s3.BUMO";
                 string DesWS = "";
 
-                DesWS = "(h.OYAK>0 ) and (h.OYAK<255 ) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " ) ";
+                DesWS = "(h.OYAK>0 ) and (h.OYAK<255 ) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " ) ";
                 DesWS = SqlHelper.BetweenAnd(DesWS, "(s3.DESNAME like " + SqlHelper.QuoteValue("WORK%") + ")");
 
                 if (DesWS != "")
@@ -571,7 +571,7 @@ namespace OrderEntry
                     " left join " + AppStartup.SectTbl + " s3 on i3.VENDOR = s3.BUMO";
                 string DesWS = "";
 
-                DesWS = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ") ";
+                DesWS = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ") ";
                 DesWS = SqlHelper.BetweenAnd(DesWS, "(s3.DESNAME like " + SqlHelper.QuoteValue("GAIC%") + ")");
 
                 if (DesWS != "")
@@ -588,7 +588,7 @@ namespace OrderEntry
 
                 string DesWS = "";
 
-                DesWS = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                DesWS = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 DesWS = SqlHelper.BetweenAnd(DesWS, "(s3.DESNAME like " + SqlHelper.QuoteValue("SLIP%") + ")");
 
                 if (DesWS != "")
@@ -635,7 +635,7 @@ namespace OrderEntry
 				for(int i = StartRow;i < LastRow; i++) {
 					// Cut rows without a base order are greyed. The grid click handler refuses
 					// rows with this shading.
-					if( g.DoRirekiKoR(i) == 1 && isNull(g.iPOrderR(i)) ) {
+					if( g.DoRirekiKoR(i) == 1 && TextExtensions.isNull(g.iPOrderR(i)) ) {
 						ShadeRow(i);
 					}
 					//引当書受の必要数取得
@@ -652,7 +652,7 @@ namespace OrderEntry
 		public override bool? EachValidatingChk( DataRowEditor AllData, string FName, object FVal, ref string ErrStr)
 		{
 			bool? Result = null;
-			if(FName == "IPORDER" && !TextReadWrite && isNotNull(FVal) ) {
+			if(FName == "IPORDER" && !TextReadWrite && TextExtensions.isNotNull(FVal) ) {
 				Result = UserAccess.IPOrderValidatingChk(AllData, FName, FVal, ref ErrStr, ref SearchedRc, false);
 			}
 			return Result;
@@ -669,7 +669,7 @@ namespace OrderEntry
 
 			if (BtnNew000.Checked || BtnModi000.Checked) {
 				SubDh.SetReadOnlyAndColor("BUN",true);
-				bool DModeFlg = NotIn(SelectedDMode,TDMode.New);
+				bool DModeFlg = TextExtensions.NotIn(SelectedDMode,TDMode.New);
                 SubDh.SetReadOnlyAndColor("CODE", DModeFlg);
                 SubDh.SetReadOnlyAndColor("BUMO", DModeFlg);
 			}
@@ -702,7 +702,7 @@ namespace OrderEntry
 			bool FN = false;
 
 			// Any Kubu other than H, HC or the deleted value is forced to H.
-			if( NotIn(NewData.Kubu, "H","HC", PickDeletedKubu) ) NewData.Kubu = "H";
+			if( TextExtensions.NotIn(NewData.Kubu, "H","HC", PickDeletedKubu) ) NewData.Kubu = "H";
 			
 			//期限チェック
 			if( string.Compare(NewData.FDate, SystemSettings.ZengetuStartDate) < 0 )
@@ -746,14 +746,14 @@ namespace OrderEntry
 
             int IboLot = dCode.DoSeiban;
 
-            if (dCode.LotCount == 1 && isNull(NewData.LotName) && OrgPickRc.DoRirekiKo == 1)
+            if (dCode.LotCount == 1 && TextExtensions.isNull(NewData.LotName) && OrgPickRc.DoRirekiKo == 1)
             {
                 AppStartup.Err.Pool(TransMsg(491));
             }
             dCode.Free();
 
 			//在庫の存在ルールチェック
-			if(isNull(NewData.Moto)) {
+			if(TextExtensions.isNull(NewData.Moto)) {
 				AppStartup.Err.Pool(TransMsg(44955));
 			}
 			if(DZai.FindZaik(NewData.Code,NewData.Moto, 9) == false ) {
@@ -839,7 +839,7 @@ namespace OrderEntry
 					NewData.KariUVol = SqlHelper.GetDcm("select KVOL-TJITU from " + AppStartup.RHikTbl + " where REID=" + NewData.HID);
 				}
 
-				if(isNull(NewData.iPOrder)) { //基準オーダーが入っていなければ
+				if(TextExtensions.isNull(NewData.iPOrder)) { //基準オーダーが入っていなければ
 					AppStartup.Err.Pool(TransMsg(13022)); //引き当てチェック
 				}
 				// A cut item must be recorded for its whole KVol in one entry.
@@ -968,7 +968,7 @@ namespace OrderEntry
 						subdh.Database.Portion = SqlHelper.GetMaxBunPAct1(subdh.Database.POrder, subdh.Database.ProcessBranch);
 					}
 					
-					if(Pick.DoRirekiKo == 1 && isNotNull(Pick.POrder) && DMode != TDMode.MinusJitu ) {
+					if(Pick.DoRirekiKo == 1 && TextExtensions.isNotNull(Pick.POrder) && DMode != TDMode.MinusJitu ) {
 						// On the parent order's pick rows that still have no reservation, PACTVOL
 						// is set to NEED.
 						SqlHelper.ExeSQL("update "+ AppStartup.PickTbl + " set PACTVOL=NEED" + SqlHelper.SetInputDate(false)
@@ -979,13 +979,13 @@ namespace OrderEntry
 					  ) {
 						subdh.Database.fromPS = Pick.fromPS;
 					}
-					BUBeLJisu JReceH = new BUBeLJisu();
+					RHikTable JReceH = new RHikTable();
 					if(JReceH.GetSQL("Select h.*,(select DORIREKIKO from " + AppStartup.HeadTbl + " hd where hd.CODE=s.CODE) as DORIREKIKO,s.DOSEIBAN,1 as DORIREKIOYA,s.DOSEIBAN as OYADOSEIBAN from " + AppStartup.ReceTbl + " s," + AppStartup.RHikTbl + " h where h.REID=" + UiMessages.ConvS(Pick.HID,false) + " and s.SORDER=h.SORDER and s.SEDA=h.SEDA")) {
 						int WPLSeiban = JReceH.GetInt("OYADOSEIBAN");
 						// Allocation source codes move forward when a result is posted: H becomes
 						// P, S or SH becomes SP, P or PH becomes PP. A reversal maps them back
 						// from the reversed result's code and clears that result's reserved usage.
-						if(JReceH.DoRirekiKo == 1 || NotIn(WPLSeiban,0) && NotIn(JReceH.DoSeiban,0) ) {
+						if(JReceH.DoRirekiKo == 1 || TextExtensions.NotIn(WPLSeiban,0) && TextExtensions.NotIn(JReceH.DoSeiban,0) ) {
 							if(DMode != TDMode.MinusJitu) {
 								if( JReceH.fromPS == "D" ) {
 									if(TextExtensions.In(JReceH.fromPS,"S","SH") )      JReceH.fromPS = "SP";
@@ -1124,7 +1124,7 @@ namespace OrderEntry
 									}
 								} else {
 									//削除無し普通計画は、他工程の指示書分を差し引かないと実績がマイナスになる。
-									decimal dbl0 = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + RMutchData.HID + " and (" + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(RMutchData.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", RMutchData.ProcessBranch.ToString() ) + ") and FROMHR=" + SqlHelper.QuoteValue(RMutchData.fromHR));
+									decimal dbl0 = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + RMutchData.HID + " and (" + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(RMutchData.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", RMutchData.ProcessBranch.ToString() ) + ") and FROMHR=" + SqlHelper.QuoteValue(RMutchData.fromHR));
 									W_PickTJSu = SqlHelper.GetDcm("select sum(NEED) from " + AppStartup.PickTbl + " where HID=" + RMutchData.HID +" and PORDER=" + SqlHelper.QuoteValue(RMutchData.POrder) + " and PEDA=" + RMutchData.ProcessBranch + " and FROMHR=" + SqlHelper.QuoteValue(RMutchData.fromHR)) + dbl0;
 								}
 							} else {
@@ -1176,7 +1176,7 @@ namespace OrderEntry
 													W_PickTJSu = WTT;
 												} else {
 													string sPOrder = SqlHelper.GetStr("select max(PORDER) from " + AppStartup.PickTbl + " where HID=" + WHikiData.HID.ToString() + " and "+ WhereHR);
-													decimal dbl1 = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + WHikiData.HID + " and " + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(sPOrder)) + " and "+ WhereHR);
+													decimal dbl1 = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + WHikiData.HID + " and " + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(sPOrder)) + " and "+ WhereHR);
 													W_PickTJSu = SqlHelper.GetDcm("select sum(NEED) from " + AppStartup.PickTbl + " where HID=" + WHikiData.HID +" and PORDER=" + SqlHelper.QuoteValue(sPOrder) + " and "+ WhereHR) + dbl1;
 												}
 											}
@@ -1226,7 +1226,7 @@ namespace OrderEntry
 					//先付計画で履行けオーダーを使ってなければ、不一致エラー
 					AppStartup.Err.Pool(TransMsg(44975) + "\r\n" + TransMsg(44976) + "\r\n" + TransMsg(25085));
 				} else if(0 < SqlHelper.GetInt("select count(PORDER) from " + AppStartup.PickTbl + " where CODE=" + SqlHelper.QuoteValue(PActRc.Code) + " and MOTO=" + SqlHelper.QuoteValue(PActRc.Moto) + " and HOKAN=" + SqlHelper.QuoteValue(PActRc.Hokan) + " and ("
-				                 + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(PActRc.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA",PActRc.PEda.ToString()) + " or CODE=" + SqlHelper.QuoteValue(PActRc.Code) + ") and " + WhereHR)) {
+				                 + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(PActRc.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA",PActRc.PEda.ToString()) + " or CODE=" + SqlHelper.QuoteValue(PActRc.Code) + ") and " + WhereHR)) {
 					//先付計画他のパートでの引当があるかを確認
 					AppStartup.Err.Pool(TransMsg(44977));
 				}
@@ -1277,7 +1277,7 @@ namespace OrderEntry
 			foreach(Control C in Pnl.Controls){
 				if(C is EditDbControl){
 					EditDbControl D = (EditDbControl)C;
-					if(!isNull(D._DataField)) {
+					if(!TextExtensions.isNull(D._DataField)) {
 						if(!SubDh.IsReadOnlyEdit(D._DataField)) {
 							D.Validated += new EventHandler(TEditDBExit);
 						}
@@ -1351,8 +1351,8 @@ namespace OrderEntry
 			
 			PActData.HPrice = SqlHelper.GetDcm("Select ATUMIPRICE from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.QuoteValue(PickData.Code) + " and HOKAN=" + SqlHelper.QuoteValue(PickData.Moto) );
 
-            if (isNull(PActData.FDate)) {
-				if(!TextReadWrite && isNotNull(MainDh.Grid.Columns["FDATE"])) {
+            if (TextExtensions.isNull(PActData.FDate)) {
+				if(!TextReadWrite && TextExtensions.isNotNull(MainDh.Grid.Columns["FDATE"])) {
 					PActData.FDate = MainDh.Grid.FDate;
 				} else {
 					PActData.FDate = Today19S;
@@ -1374,10 +1374,10 @@ namespace OrderEntry
 		{
 			if( !ActiveDh.StartEvent ) return;
 			if( SelectedDMode == TDMode.New ) {
-                if (MainData.DoRirekiKo == 1 && isNull(MainData.iPOrder)) return; 
+                if (MainData.DoRirekiKo == 1 && TextExtensions.isNull(MainData.iPOrder)) return; 
 				PullDownListClear(0);
 				bool OyaIsOut;
-				if(isNotNull(MainData.POrder)) {
+				if(TextExtensions.isNotNull(MainData.POrder)) {
 					OyaIsOut = (SqlHelper.GetInt("select h.DORIREKIOYA from " + AppStartup.HeadTbl + " h," + AppStartup.SlipTbl + " s where h.CODE=s.CODE and s.PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and s.PEDA=" + MainData.ProcessBranch) == 2);
 				} else {
 					OyaIsOut = false;
@@ -1393,7 +1393,7 @@ namespace OrderEntry
 			if(MainData.Active == false) { MainData.Open(); }
 
 			if(MeiSubData.Active == true) {
-				if( isNull(PickData.POrder) ) {
+				if( TextExtensions.isNull(PickData.POrder) ) {
 					PullDownListClear(0);
 					return;               // 新規入力時の指示書データがない時はリターンする
 				}
@@ -1441,7 +1441,7 @@ namespace OrderEntry
 				MeiSubData.AddRow(true);
 				MeiSubNewRecord((PickBusiness)MainData);
 				bool OyaIsOut;
-				if(isNotNull(MainData.POrder)) {
+				if(TextExtensions.isNotNull(MainData.POrder)) {
 					OyaIsOut = (SqlHelper.GetInt("select h.DORIREKIOYA from " + AppStartup.HeadTbl + " h," + AppStartup.SlipTbl + " s where h.CODE=s.CODE and s.PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and s.PEDA=" + MainData.ProcessBranch) == 2);
 				} else {
 					OyaIsOut = false;
@@ -1460,7 +1460,7 @@ namespace OrderEntry
 			if( TBtnSameMoto.Checked ) {
 				HokanWS = " and HOKAN=" + SqlHelper.QuoteValue(dMoto);
 			} else {
-				HokanWS = " and " + AppStartup.SqlLiterals.NotEqOrNull("HOKAN",SqlHelper.QuoteValue(dHokan) );
+				HokanWS = " and " + AppStartup.LedgerDb.NotEqOrNull("HOKAN",SqlHelper.QuoteValue(dHokan) );
 			}
             // Candidates are cut results with unreserved output (JITU0 > TUVOL+KARIUVOL), oldest
             // first. Sales rows with no free quantity left are skipped.
@@ -1512,7 +1512,7 @@ namespace OrderEntry
 
 			if(AppStartup.Opt.Rireki) {
 				if(QFlg == 1) {
-					if(NotIn(SelectedDMode, TDMode.Del)) {
+					if(TextExtensions.NotIn(SelectedDMode, TDMode.Del)) {
 						ActiveDh.SetReadOnlyAndColor("MOTO", DoRirekikoRO);
 						ActiveDh.SetReadOnlyAndColor("HOKAN", DoRirekikoRO);
 					}
@@ -1520,7 +1520,7 @@ namespace OrderEntry
 						ActiveDh.SetReadOnlyAndColor("MOTO", DoRirekikoRO);
 						ActiveDh.SetReadOnlyAndColor("HOKAN", DoRirekikoRO);
 					}
-					if(NotIn(SelectedDMode, TDMode.Del)) {
+					if(TextExtensions.NotIn(SelectedDMode, TDMode.Del)) {
 						ActiveDh.SetReadOnlyAndColor("PORDER", OyaOrderRO);
 					}
 					if(!ActiveDh.ReadOnlyGrid) {
@@ -1606,11 +1606,11 @@ namespace OrderEntry
 			SqlHelper.LockWithCode(_SubDh.Database.Code, true);
 
 			_SubDh.Database.ChkRequiredFldAndDateFormat(true, _SubDh.RequiredList);
-			if(_SubDh.Database.Active == false || isNull(_SubDh.Database.POrder)) {
+			if(_SubDh.Database.Active == false || TextExtensions.isNull(_SubDh.Database.POrder)) {
 				AppStartup.Err.Pool(TransMsg(1659));
 				return;
 			}
-			if(_SubDh.Database.DoRirekiKo == 1  && isNull(_SubDh.Database.iPOrder)) {
+			if(_SubDh.Database.DoRirekiKo == 1  && TextExtensions.isNull(_SubDh.Database.iPOrder)) {
 				AppStartup.Err.Exit(TransMsg(44983)); //履行けのオーダー未入力
 			}
 			
@@ -1754,7 +1754,7 @@ namespace OrderEntry
 
 				// After Modi or MinusJitu with a user filter, the posted row must still match the
 				// filter, otherwise processing exits.
-				if(isNotNull(_SubDh) && isNotNull(_SubDh.UserWhereStr) && TextExtensions.In(DMode, TDMode.Modi, TDMode.MinusJitu)) {
+				if(TextExtensions.isNotNull(_SubDh) && TextExtensions.isNotNull(_SubDh.UserWhereStr) && TextExtensions.In(DMode, TDMode.Modi, TDMode.MinusJitu)) {
 					RetF = true;
 					ClickInvoker.Tourokucheck(_SubDh, SelectedDMode, _SubDh.Database, ref RetF, true);
 					if(RetF == false) AppStartup.Err.Exit( TransMsg(46611));
@@ -1904,17 +1904,17 @@ namespace OrderEntry
                         // A batch reversal is always stored as negative, whatever sign was
                         // supplied.
                         NewData.OriginalUnitPrice = -(Math.Abs(NewData.OriginalUnitPrice));
-                        if (isNull(NewData.FDate)) NewData.FDate = Today19S;
+                        if (TextExtensions.isNull(NewData.FDate)) NewData.FDate = Today19S;
 					}
 				} else {
-					if(NotIn(DMode, TDMode.Del)) {
+					if(TextExtensions.NotIn(DMode, TDMode.Del)) {
 						DMode = TDMode.Modi;
 					}
 					_AddMode = false;
 					PActRc = ((PActBusiness)FvPickData.Database).All;
 				}
 			} else {
-				if(NotIn(DMode, TDMode.Del, TDMode.Modi)) {
+				if(TextExtensions.NotIn(DMode, TDMode.Del, TDMode.Modi)) {
 					DMode = TDMode.New;
 					_AddMode = true;
 				} else {
@@ -1929,7 +1929,7 @@ namespace OrderEntry
 				FvPickData.Database.AddRow(true);
 			}
 
-			if( NotIn(DMode, TDMode.Del) ) {
+			if( TextExtensions.NotIn(DMode, TDMode.Del) ) {
 				if(LittlePactData == null) LittlePactData = new PickBusiness();
 				// The pick is looked up by HID first, then by order, branch and code alone.
 				if( LittlePactData.GetSQL("select * from " + AppStartup.PickTbl + " where " + SqlHelper.MakeHIDPOrderECodeStr(NewData.HID,NewData.POrder, NewData.ProcessBranch, NewData.Code,"")
@@ -1958,7 +1958,7 @@ namespace OrderEntry
 						NewData.iBun = LittlePactData.iBun;
 					}
 					
-					if( NotIn(DMode, TDMode.Modi, TDMode.MinusJitu) ) {
+					if( TextExtensions.NotIn(DMode, TDMode.Modi, TDMode.MinusJitu) ) {
 						DMode = TDMode.New;
 					}
 
@@ -2064,17 +2064,17 @@ namespace OrderEntry
 					if(0 >= SqlHelper.GetInt("Select count(PORDER) from " + AppStartup.PickTbl + " where " + SqlHelper.MakeFromHrHIDPOrderECodeStr(WhPR.fromHR, WhPR.HID,WhPR.POrder, WhPR.PEda, WhPR.Code,"")) ) {
 						UiMessages.MsgSW(!AppGlobals.TextReadWrite,
 						         TransMsg(45001) + "\r\n" + TransMsg(12035) + "=" + WhPR.POrder + "," + TransMsg(2278) + "=" + WhPR.PEda + "," + TransMsg(1739) + "=" + WhPR.Code + ",HID=" + WhPR.HID, null);
-						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000), null);
+						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000));
 
 						continue;
 					}
 					
-					if(TrnDt.Database.DoRirekiKo == 1 && isNull(TrnDt.Database.iPOrder)) {
-						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000), null);
+					if(TrnDt.Database.DoRirekiKo == 1 && TextExtensions.isNull(TrnDt.Database.iPOrder)) {
+						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000));
 						continue;
 					}
 					if(TrnDt.Database.OriginalUnitPrice == 0) {
-						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000), null);
+						((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000));
 
 						continue;
 					}
@@ -2082,11 +2082,11 @@ namespace OrderEntry
 					Touroku(TDMode.New, TrnDt, WhPR);
 
 
-					if(isNotNull(SubDh) && isNotNull(SubDh.UserWhereStr)) {
+					if(TextExtensions.isNotNull(SubDh) && TextExtensions.isNotNull(SubDh.UserWhereStr)) {
 						bool chek1 = true;
 						ClickInvoker.Tourokucheck(SubDh, SelectedDMode, TrnDt.Database, ref chek1, true);
 						if(chek1 == false) {
-							((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000), null);
+							((SqlBuilder)SqlHelper).RBTrans(TransMsg(45000));
 
 							continue;
 						}

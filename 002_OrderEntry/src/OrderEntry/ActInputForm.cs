@@ -70,7 +70,7 @@ namespace OrderEntry
             {
                 return;
             }
-            BarAKubu.BtnV.Image = OrderEntry.Properties.Resources.OnPlan;
+            BarAKubu.BtnV.Image = BRABERIO.Properties.Resources.OnPlan;
             SetHint(BarAKubu.BtnV, MessageTranslator.TransMsg(32648));
             // アクション共通メソッド
             SetAllDh(ref HActDh, null, 2);
@@ -139,7 +139,7 @@ namespace OrderEntry
                         // 検索ボタンの種類
                         TEI_PORDER._SearchBtnType = AlneNix.AppGlobals.SearchBtnType.SearcFrm;
                         TEI_PORDER.Controls.Add(BtnTableSentaku);
-                        BtnTableSentaku.Image = OrderEntry.Properties.Resources.NewOrder;
+                        BtnTableSentaku.Image = BRABERIO.Properties.Resources.NewOrder;
                         SetHint(BtnTableSentaku, MessageTranslator.TransMsg(43594));
                         BtnTableSentaku.Top = 0;
                         BtnTableSentaku.Size = TEI_PORDER.EditDbBtn0.Size;
@@ -242,7 +242,7 @@ namespace OrderEntry
                 {
                     if (SystemSettings.CanSizaiInptWithoutPSumi)
                     {
-                        DoSeibanSikibetu = DoSeibanSikibetu + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("se.GKU", "1") + "  ";
+                        DoSeibanSikibetu = DoSeibanSikibetu + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("se.GKU", "1") + "  ";
                     }
                     if (SystemSettings.CanSagyInptWithoutPSumi)
                     {
@@ -254,7 +254,7 @@ namespace OrderEntry
                 // The optional OR clauses also admit lines that are not released when the settings
                 // allow it.
                 FilterAriJogaiStr = headStr + " (k.KVOL>k.TJITU) and ((k.PSUMI in ('P','T','M','W','H') and ("
-                    + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("k.PSUMI", SqlHelper.QuoteValue("N"))
+                    + AlneNix.AppStartup.LedgerDb.NotEqOrNull("k.PSUMI", SqlHelper.QuoteValue("N"))
                     + "))" 
                     + DoSeibanSikibetu 
                     + ") ";
@@ -1328,7 +1328,7 @@ namespace OrderEntry
                 {
                     if (SqlHelper.LockWithCode(MeiSubData.Code, true) == false)
                     {
-                        ((SqlBuilder)SqlHelper).RBTrans("AHikiTouroku", null);
+                        ((SqlBuilder)SqlHelper).RBTrans("AHikiTouroku");
                         return;
                     }
                 }
@@ -1535,7 +1535,7 @@ namespace OrderEntry
                     UiMessages.MsgFClear(Footer);
                     if (!rolledBack)
                     {
-                        ((SqlBuilder)SqlHelper).RBTrans("AHikiTouroku", null);
+                        ((SqlBuilder)SqlHelper).RBTrans("AHikiTouroku");
                     }
                 }
 

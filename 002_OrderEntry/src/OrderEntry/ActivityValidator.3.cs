@@ -100,7 +100,7 @@ namespace OrderEntry
                         if (rs.GetSQL("Select a.IDATE from " + AppStartup.HActTbl + " a," + AppStartup.HikiTbl + " h"
                             + " where a.PORDER=" + Database.MojiIns(Nrc.POrder) + " and a.PEDA=" + Nrc.PEda.ToString()
                             + " and a.BUN=" + Nrc.Bun.ToString() + " and a.PORDER=h.PORDER" + Database.AndPlus(Database.AddBetumei("a.", AddBetumei)) + " and a.PEDA=h.PEDA and a.CODE=h.CODE"
-                            + " and " + AppStartup.SqlLiterals.NotEqOrNull("h.HIKIKU", "8") + " and " + Database.NotEqOrNull("a.AKUBU", Database.MojiIns("C"))))
+                            + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "8") + " and " + Database.NotEqOrNull("a.AKUBU", Database.MojiIns("C"))))
                         {
                             // An empty IDATE on the first returned row means a required issue date
                             // is missing, and entry stops. When IDATE is set, new and reversing
@@ -432,7 +432,7 @@ namespace OrderEntry
                     //修理品の場合、受入系状況は入力出来ないはず
                     if (Nrc.AKubu == "L")
                     {
-                        s = " and AKUBU in (" + AppGlobals.SeikiHaneiKubu + ") and " + AppStartup.SqlLiterals.NotEqOrNull("AKUBU", Database.MojiIns("L"));
+                        s = " and AKUBU in (" + AppGlobals.SeikiHaneiKubu + ") and " + AppStartup.LedgerDb.NotEqOrNull("AKUBU", Database.MojiIns("L"));
                         s2 = MessageTranslator.TransMsg(30459) + "\r\n" + MessageTranslator.TransMsg(30460);
                     }
                     else

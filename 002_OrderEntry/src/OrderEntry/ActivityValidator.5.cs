@@ -484,7 +484,7 @@ namespace OrderEntry
                                 // These DKUBU values are matched case-insensitively and mark the
                                 // row as a second insert. In that case new-data defaults are not
                                 // applied.
-                                if( TextExtensions.In(Val.ToUpper(), new string[]{Options.DKubuAka.ToUpper(), Options.DKubuMod.ToUpper(), Options.DKubuDel.ToUpper()}) )
+                                if( TextExtensions.In(Val.ToUpper(), new string[]{Options.DKubuAka.ToUpper(), Options.DKubuModi.ToUpper(), Options.DKubuDel.ToUpper()}) )
                                     FstIns = false ; // 赤黒モードは２度目のインサートのはず。
                             }
                             if( KeyFList.Contains(dumName) ) {

@@ -236,7 +236,7 @@ namespace OrderEntry
                     {
                         NewBun = 1 + Database.GetInt("Select Max(BUN) from " + AppStartup.SActTbl + " where " +
                             "PORDER=" + Database.MojiIns(Db.POrder) + " and PEDA=" + Helper.ConvS(Db.ProcessBranch, false) +
-                            " and KBAN=" + Helper.ConvS(Db.BatchNumber, false) + " and " + AppStartup.SqlLiterals.NotEqOrNull("AKUBU", Database.MojiIns("A")));
+                            " and KBAN=" + Helper.ConvS(Db.BatchNumber, false) + " and " + AppStartup.LedgerDb.NotEqOrNull("AKUBU", Database.MojiIns("A")));
                         if (Db.Portion > 0)
                         {
                             string msg9799 = MessageTranslator.TransMsg(518) + MessageTranslator.TransMsg(30488) +

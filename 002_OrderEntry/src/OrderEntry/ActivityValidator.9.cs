@@ -105,7 +105,7 @@ namespace OrderEntry {
                     }
                     // If the vendor differs from the stored row, the stored rate no longer fits,
                     // so it is looked up again for the new vendor as of FDate.
-                    if(isNotNull(ReadData.Vendor) && ReadData.Vendor != dSActOrg.Vendor && TargetListExist_CRate) {
+                    if(TextExtensions.isNotNull(ReadData.Vendor) && ReadData.Vendor != dSActOrg.Vendor && TargetListExist_CRate) {
                         ReadData.CRate = Database.GetCRate(ReadData.Vendor, ReadData.FDate);
                     } else if(TargetListExist_CRate) {
                         ReadData.CRate = dSActOrg.CRate;
@@ -139,20 +139,20 @@ namespace OrderEntry {
 
             // Blank dates default to today and a blank time to the current HH:mm, so later lookups
             // keyed on FDate always get a date.
-            if(isNull(ReadData.FDate.Trim())) {
+            if(TextExtensions.isNull(ReadData.FDate.Trim())) {
                 ReadData.FDate = Today19S;
             }
-            if(isNull(ReadData.FTime.Trim())) {
+            if(TextExtensions.isNull(ReadData.FTime.Trim())) {
                 ReadData.FTime = Helper.FormatDateTime("HH:mm", DateTime.Now);
             }
-            if(isNull(ReadData.IDate.Trim())) {
+            if(TextExtensions.isNull(ReadData.IDate.Trim())) {
                 ReadData.IDate = Today19S;
             }
 
             // The input date is always reset to the current input date, even on modify.
             ReadData.InputDate = Database.TodayInputDate(false, false);
 
-            if(isNull(ReadData.Code)) {
+            if(TextExtensions.isNull(ReadData.Code)) {
                 if(AActData != null) {
                     AActData.AStatus = OrgStatus + 9;
                     AActData.EResult = TransMsg(17750);
@@ -168,10 +168,10 @@ namespace OrderEntry {
                     ReadData.DoRirekiKo = Actions.UAct_ItemData.DoRirekiKo;
                     ReadData.DoRirekiOya = Actions.UAct_ItemData.DoRirekiOya;
                 }
-                if(isNull(ReadData.POrder)) {
+                if(TextExtensions.isNull(ReadData.POrder)) {
                     ReadData.POrder = Helper.GetSetLastOrder(FormNumToOrderKind(), Options.MultiSetHandOrder);
                 }
-                if(isNull((object)ReadData.ProcessBranch)) {
+                if(TextExtensions.isNull((object)ReadData.ProcessBranch)) {
                     ReadData.ProcessBranch = 0;
                 }
                 // For account class "B" items with DoRirekiKo == 1, portions are numbered above
@@ -180,10 +180,10 @@ namespace OrderEntry {
                 // is shifted up. If BDefBun were 100, portion 3 would become 103. All other items
                 // use portion 1.
                 if(ReadData.AccountClass == "B") {
-                    if(isNotNull(ReadData.Code) && Actions.UAct_ItemData.FindCodeBumoH(ReadData.Code, ReadData.Bumo, false)) {
+                    if(TextExtensions.isNotNull(ReadData.Code) && Actions.UAct_ItemData.FindCodeBumoH(ReadData.Code, ReadData.Bumo, false)) {
                         if(Actions.UAct_ItemData.DoRirekiKo == 1) {
                             if(dSActData.FindPOrderEdaKBanBun(ReadData.POrder, ReadData.ProcessBranch, ReadData.BatchNumber, ReadData.Portion + Options.BDefBun)) {
-                                string SQLStr = "select max(BUN) from " + AppStartup.SActTbl + " where PORDER=" + Database.MojiIns(ReadData.POrder) + " and PEDA=" + ReadData.ProcessBranch.ToString() + " and KBAN=" + ReadData.BatchNumber.ToString() + " and ((" + AppStartup.SqlLiterals.NotEqOrNull("AKUBU", Database.MojiIns("A")) + ")or(AKUBU=" + Database.MojiIns("B") + " and BUN>" + Options.BDefBun.ToString() + "))";
+                                string SQLStr = "select max(BUN) from " + AppStartup.SActTbl + " where PORDER=" + Database.MojiIns(ReadData.POrder) + " and PEDA=" + ReadData.ProcessBranch.ToString() + " and KBAN=" + ReadData.BatchNumber.ToString() + " and ((" + AppStartup.LedgerDb.NotEqOrNull("AKUBU", Database.MojiIns("A")) + ")or(AKUBU=" + Database.MojiIns("B") + " and BUN>" + Options.BDefBun.ToString() + "))";
                                 ReadData.Portion = 1 + Database.GetInt(SQLStr);
                             } else if(ReadData.Portion < Options.BDefBun) {
                                 ReadData.Portion = ReadData.Portion + Options.BDefBun;
@@ -202,9 +202,9 @@ namespace OrderEntry {
             // entered date is kept only when correction is allowed.
             if(AppStartup.Opt.Rireki && Actions.UAct_ItemData.FindCodeBumoH(ReadData.Code, ReadData.Bumo, false)) {
                 if(DMode != TDMode.Modi || Options.DoKigenFixedOnModi == false) {
-                    if(In(Actions.UAct_ItemData.KigenKubu, KigenAutoCalcSet)) {
+                    if(TextExtensions.In(Actions.UAct_ItemData.KigenKubu, KigenAutoCalcSet)) {
                         if(DMode == TDMode.New || DMode == TDMode.Modi) {
-                            if(isNull(ReadData.GDate) || Options.CanCorrectKigen == false) {
+                            if(TextExtensions.isNull(ReadData.GDate) || Options.CanCorrectKigen == false) {
                                 ReadData.GDate = Helper.CalcYYMMDD(ReadData.FDate, Actions.UAct_ItemData.Kigen, "");
                             }
                         }
@@ -225,7 +225,7 @@ namespace OrderEntry {
                 TSActRc CurRc = ReadData.All;
                 // Classes "B" and "U" take the stored stock price for the code and storage
                 // location instead of a vendor price lookup.
-                if(NotIn(ReadData.AccountClass, new string[] { "B", "U" })) {
+                if(TextExtensions.NotIn(ReadData.AccountClass, new string[] { "B", "U" })) {
                     if(Database._GetVendorVCodeTanka(ref CurRc.Code, CurRc.KBan, CurRc.Bumo, out CurRc.APrice, ref CurRc.Vendor, out CurRc.CRate, CurRc.WCode, ref CurRc.VCode, ref CurRc.Hokan, CurRc.FDate, CurRc.FDate, CurRc.Jitu0, 0, out CurRc.Tax, TUseVCodeMode.cUseVCode, 0m, false, out int TankaKubun, false, 1, true)) {
                         ReadData.APrice = CurRc.APrice;
                         ReadData.Tax = CurRc.Tax;
@@ -259,7 +259,7 @@ namespace OrderEntry {
                 ReadData.Tax = TaxVal;
             }
 
-            if (In(DMode, TDMode.New, TDMode.MinusJitu)) {
+            if (TextExtensions.In(DMode, TDMode.New, TDMode.MinusJitu)) {
                 // The null sentinel marks a deliberately empty second class. It is cleared and the
                 // method ends here.
                 if (ReadData.AccountClass2 == Options.AActNullVal) {
@@ -267,7 +267,7 @@ namespace OrderEntry {
                     return;
                 }
                 // A blank second class takes the item's default.
-                if (isNull(ReadData.AccountClass2)) {
+                if (TextExtensions.isNull(ReadData.AccountClass2)) {
                     TItemMemoryRc dt2 = default(TItemMemoryRc);
                     Database.GetItemRc(ReadData.Code, ReadData.Bumo, ref dt2, "", true);
                     ReadData.AccountClass2 = dt2.DefaultAKu2;
@@ -288,7 +288,7 @@ namespace OrderEntry {
             bool lErrReturn = false;
             HikiTochuuAri = false;
             ActTable2 dSActData = new ActTable2();
-            if(In(DMode, TDMode.New, TDMode.NorM, TDMode.MinusJitu)) {
+            if(TextExtensions.In(DMode, TDMode.New, TDMode.NorM, TDMode.MinusJitu)) {
                 Database.TranDefvalErase(Db);
                 nLogTrouSa = 1;
                 OrgRc.Clear();
@@ -311,7 +311,7 @@ namespace OrderEntry {
 
                 // The affected items are locked before any read or write. If locking fails,
                 // nothing is changed and the method returns through the error path.
-                if(isNotNull(LockItems)) {
+                if(TextExtensions.isNotNull(LockItems)) {
                     if(Database.LockWithCodes(LockItems) == false) {
                         nRet = false;
                         lErrReturn = true;
@@ -341,15 +341,15 @@ namespace OrderEntry {
                 // Required fields come from the open form's lists. Without a form, they come from
                 // the field definitions. SLIP and GAIC designs use a separate set for class "M"
                 // and for all other classes.
-                if(In(nLogTrouSa, 1, 0)) {
+                if(TextExtensions.In(nLogTrouSa, 1, 0)) {
                     List<string> RequiredList = new List<string>() ;
-                    if(isNotNull(parentForm)) {
-                        if(In(nLogTrouSa, 1)) {RequiredList = formRequiredFieldsNew;
+                    if(TextExtensions.isNotNull(parentForm)) {
+                        if(TextExtensions.In(nLogTrouSa, 1)) {RequiredList = formRequiredFieldsNew;
                         } else { RequiredList = formRequiredFieldsModi;
                         }
                     } else {
                         int HubiStat = 2;
-                        if(In(nLogTrouSa, 1)) { HubiStat = 1; }
+                        if(TextExtensions.In(nLogTrouSa, 1)) { HubiStat = 1; }
                         string AInptEFL = "AINPT";
                         if(Helper.IsEqDesName(Database.GetDesName(Db.Bumo), "SLIP") || Helper.IsEqDesName(Database.GetDesName(Db.Bumo), "GAIC")) {
                             if(Db.AccountClass == "M") {
@@ -372,7 +372,7 @@ namespace OrderEntry {
 
                         if(FromDblPanelHikiMoto == false) {
                             bool parthub = false;
-                            if(TextReadWrite == false && isNotNull(parentForm)) {
+                            if(TextReadWrite == false && TextExtensions.isNotNull(parentForm)) {
                                 if(parentForm == InputForm.Current) {
                                     parthub = InputForm.Current.AlwaysShowHikiPnl;
                                 } else if(parentForm == InputMainForm.Instance) {
@@ -397,7 +397,7 @@ namespace OrderEntry {
 
 
                         nRet = this.NewAct(Db, DMode, FromDblPanelHikiMoto);
-                        if(TextReadWrite == false && isNotNull(UserWhereStr)) {
+                        if(TextReadWrite == false && TextExtensions.isNotNull(UserWhereStr)) {
                             if(SharedState.MacroRecorder.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46609)); };
                         }
                         break;
@@ -434,14 +434,14 @@ namespace OrderEntry {
                                         Db.MakeUserFldList(Db);
                                         ((ActTable2)Db).Insert(NewRc, DMode, false, false, false);
 
-                                        if(TextReadWrite == false && isNotNull(UserWhereStr)) {
+                                        if(TextReadWrite == false && TextExtensions.isNotNull(UserWhereStr)) {
                                             if(SharedState.MacroRecorder.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46610)); };
                                         }
 
                                         if(FromDblPanelHikiMoto == false) {
 
                                             bool parthub = false;
-                                            if(TextReadWrite == false && isNotNull(parentForm)) {
+                                            if(TextReadWrite == false && TextExtensions.isNotNull(parentForm)) {
                                                 if(parentForm == InputForm.Current) {
                                                     parthub = InputForm.Current.AlwaysShowHikiPnl;
                                                 } else if(parentForm == InputMainForm.Instance) {

@@ -487,7 +487,7 @@ namespace OrderEntry
 			int HBsuu = 0;
 			// Counts pending rows with a non-zero quantity whose storage or source order is
 			// missing for their DOSEIBAN kind. Any such row blocks registration.
-			HBsuu = Database.GetInt("Select count(AID) from " + AlneNix.AppStartup.HActTbl + " where " + Database.IsNull("IDATE", false) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("JITU0", "0") + WhereHWC + " and (((not DOSEIBAN in(1,2,4) )  and " + Database.IsNull("HOKAN", false) + " or HOKAN = " + Database.MojiIns(AlneNix.AppGlobals.cDefBumo) + " ) or((" + ZaikStr + "DOSEIBAN in(1,2,4)  )and(" + Database.IsNull("IPORDER", false) + "or" + Database.IsNull("HOKAN", false) + ")))");
+			HBsuu = Database.GetInt("Select count(AID) from " + AlneNix.AppStartup.HActTbl + " where " + Database.IsNull("IDATE", false) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("JITU0", "0") + WhereHWC + " and (((not DOSEIBAN in(1,2,4) )  and " + Database.IsNull("HOKAN", false) + " or HOKAN = " + Database.MojiIns(AlneNix.AppGlobals.cDefBumo) + " ) or((" + ZaikStr + "DOSEIBAN in(1,2,4)  )and(" + Database.IsNull("IPORDER", false) + "or" + Database.IsNull("HOKAN", false) + ")))");
 			if ((HBsuu > 0)) {
 				if ((CanUseHikiCancelBtn)) {
 					SqlHCount = MessageTranslator.TransMsg(34036);
@@ -510,7 +510,7 @@ namespace OrderEntry
 			}
 			// Pending rows whose item and storage place have no stock record block registration.
 			// Confirming the dialog only writes them to the log.
-			Str = "Select PORDER,PEDA,BUN,h.CODE,h.HOKAN from " + AlneNix.AppStartup.HActTbl + " h left join " + AlneNix.AppStartup.ZaikTbl + " z on h.CODE=z.CODE and h.HOKAN=z.HOKAN where " + Database.IsNotNull("h.HOKAN", false) + " and " + Database.IsNull("z.CODE", false) + " and " + Database.IsNull("IDATE", false) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("JITU0", "0") + WhereHWC;
+			Str = "Select PORDER,PEDA,BUN,h.CODE,h.HOKAN from " + AlneNix.AppStartup.HActTbl + " h left join " + AlneNix.AppStartup.ZaikTbl + " z on h.CODE=z.CODE and h.HOKAN=z.HOKAN where " + Database.IsNotNull("h.HOKAN", false) + " and " + Database.IsNull("z.CODE", false) + " and " + Database.IsNull("IDATE", false) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("JITU0", "0") + WhereHWC;
 			if ((tempDb.GetSQL(Str))) {
 				if ((Helper.MsgDlg(MessageTranslator.TransMsg(12955) + MessageTranslator.TransMsg(10553) + tempDb.RecordCount + "\r\n" + MessageTranslator.TransMsg(29914))) ) {
 					do {
@@ -554,7 +554,7 @@ namespace OrderEntry
 				} else {
 					HikiLimitChkMinusStr = " and i.HIKILIMIT<h.JITUPARCENT";
 				}
-				Str = "Select h.PORDER,h.PEDA,h.CODE,h.BUMO,h.JITUPARCENT,i.HIKILIMIT from (" + "Select PORDER,PEDA,CODE,BUMO," + Database.SQL.Case("Case ", new System.Collections.Generic.List<string> { "When SUM(JITU)=0 Then 999" }, "((SUM(JITU0)/SUM(JITU))-1)*100") + " as JITUPARCENT From " + AlneNix.AppStartup.HActTbl + WherePEBWC + " Group by PORDER,PEDA,CODE,BUMO) h," + AlneNix.AppStartup.ItemTbl + " i Where i.CODE=h.CODE and i.BUMO=h.BUMO and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("i.HIKILIMIT", Helper.ConvS(999)) + HikiLimitChkMinusStr + "";
+				Str = "Select h.PORDER,h.PEDA,h.CODE,h.BUMO,h.JITUPARCENT,i.HIKILIMIT from (" + "Select PORDER,PEDA,CODE,BUMO," + Database.SQL.Case("Case ", new System.Collections.Generic.List<string> { "When SUM(JITU)=0 Then 999" }, "((SUM(JITU0)/SUM(JITU))-1)*100") + " as JITUPARCENT From " + AlneNix.AppStartup.HActTbl + WherePEBWC + " Group by PORDER,PEDA,CODE,BUMO) h," + AlneNix.AppStartup.ItemTbl + " i Where i.CODE=h.CODE and i.BUMO=h.BUMO and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("i.HIKILIMIT", Helper.ConvS(999)) + HikiLimitChkMinusStr + "";
 				if ((tempDb.GetSQL(Str))) {
 					if ((Helper.MsgDlg(MessageTranslator.TransMsg(40397) + MessageTranslator.TransMsg(10553) + tempDb.RecordCount.ToString() + "\r\n" + MessageTranslator.TransMsg(29914))) ) {
 						do {

@@ -29,7 +29,6 @@ namespace OrderEntry {
 		public AlneNix.TSActRc KouteiRc = new AlneNix.TSActRc();
 		public AlneNix.ProcessTimeTable JikaData = null;
 		protected AlneNix.LaborCostRecord JikaMentRc = new AlneNix.LaborCostRecord();
-		public static AlneNix.InventoryCalculator Database;	//ここは開示
 		public AlneNix.AppUtilities Helper = AppStartup.Ui;	//ここは開示
 		public AlneNix.ErrorHandler Err = AppStartup.Err;	//ここは開示
 		public AlneNix.SlipTable PlanData = new AlneNix.SlipTable();

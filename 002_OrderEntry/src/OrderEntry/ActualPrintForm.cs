@@ -8,7 +8,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 using AlneNix;
 
 namespace OrderEntry
@@ -793,7 +793,7 @@ namespace OrderEntry
                 SqlHelper.EndTrans(MessageTranslator.TransMsg(42316));
             }
             catch (IOException) {
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316));
                 UiMessages.MsgS(str2 + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780), (Icon)null, new bool?());
                 Redisplay(0);
                 if (fileStream == null)

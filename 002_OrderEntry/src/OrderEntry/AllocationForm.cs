@@ -301,7 +301,7 @@ namespace OrderEntry
 				+" where HID ="	+ActiveData.HID.ToString());
 			}
 			StockEntity RIT_ZAIK = new StockEntity();
-			BUBeEMpau RIT_OLD = new BUBeEMpau();
+			ZoldTable RIT_OLD = new ZoldTable();
 			decimal d9 ;
 			decimal d11;
 			d9 = 0;
@@ -512,7 +512,7 @@ namespace OrderEntry
 			// row is deleted. If there are several, the one first by PEDA receives the quantities.
 			if(RC_HIKI.GetSQL("select HID,KVOL,KVOL0,INPUTUSER,INPUTDATE from "+AppStartup.HikiTbl
 				+" where "+SqlHelper.MakePOrderECodeStr(Dh.Database.POrder,Dh.Database.ProcessBranch,Dh.Database.Code,"")+" and WCODE="+SqlHelper.MojiIns(Dh.Database.WCode)+keda
-				+" and "+SqlHelper.MakeIPOrderEBStr("",0,0,"")+" and "+AppStartup.SqlLiterals.NotEqOrNull("HID",Dh.Database.HID.ToString())
+				+" and "+SqlHelper.MakeIPOrderEBStr("",0,0,"")+" and "+AppStartup.LedgerDb.NotEqOrNull("HID",Dh.Database.HID.ToString())
 				+" order by PEDA "))
 			{
 				RC_HIKI.KeyVolume = RC_HIKI.KeyVolume + Dh.Database.KeyVolume;

@@ -271,7 +271,7 @@ namespace OrderEntry {
           if (decKVOL基 > Dh.Database.KeyVolume)
           {
             decimal decGenSuu = decKVOL基 - Dh.Database.KeyVolume;
-            var JJ = ((BUBeLJisu)(object)Dh.Database).All;
+            var JJ = ((RHikTable)(object)Dh.Database).All;
             JJ.IPOrder = "";
             JJ.IEda = 0;
             JJ.IBun = 0;
@@ -279,11 +279,11 @@ namespace OrderEntry {
             JJ.KVol = decGenSuu;
             JJ.TJitu = 0;
             JJ.REID = CommonLib.GetMaxID(AppStartup.RHikTbl);
-            ((BUBeLJisu)(object)Dh.Database).Insert(JJ);
+            ((RHikTable)(object)Dh.Database).Insert(JJ);
           }
         }
 
-        BUBeLJisu RHiki1 = new BUBeLJisu();
+        RHikTable RHiki1 = new RHikTable();
         // If another row of the same order line already points at the same allocation order,
         // branch, split and source, with PICKVOL 0, its quantity is folded into this row and that
         // row is deleted, so a link appears only once.
@@ -301,7 +301,7 @@ namespace OrderEntry {
         {
           if (Dh.Database.KeyVolume <= 0) AppStartup.Err.Exit(MessageTranslator.TransMsg(45671));
           decimal decKVOL基 = UiMessages.ConvD(Dh.Database.OrgVal("KVOL"));
-          var RHiki1 = new BUBeLJisu();
+          var RHiki1 = new RHikTable();
           // Lowering KVOL moves the difference to the unlinked remainder. An existing remainder
           // grows by it, otherwise a new unlinked row is inserted. Example: 10 to 7 adds 3.
           if (decKVOL基 > Dh.Database.KeyVolume)
@@ -316,7 +316,7 @@ namespace OrderEntry {
             else
             {
               //無かったらInsert
-              var JJ = ((BUBeLJisu)(object)Dh.Database).All;
+              var JJ = ((RHikTable)(object)Dh.Database).All;
               JJ.IPOrder = "";
               JJ.IEda = 0;
               JJ.IBun = 0;
@@ -324,7 +324,7 @@ namespace OrderEntry {
               JJ.KVol = decGenSuu;
               JJ.TJitu = 0;
               JJ.REID = CommonLib.GetMaxID(AppStartup.RHikTbl);
-              ((BUBeLJisu)(object)Dh.Database).Insert(JJ);
+              ((RHikTable)(object)Dh.Database).Insert(JJ);
             }
           }
           else
@@ -358,7 +358,7 @@ namespace OrderEntry {
     /// </summary>
     public void MergeMihikiateRHiki(string SOrder, int SEda)
     {//未引当数があったら統合する
-      var RHiki2 = new BUBeLJisu();
+      var RHiki2 = new RHikTable();
       if (RHiki2.GetSQL("select * from " + AppStartup.RHikTbl + " where " + SqlHelper.MakeSOrderEStr(SOrder, SEda, "") + " and " + SqlHelper.IsNull("IPORDER") + " order by REID"))
       {
         if (RHiki2.RecordCount > 1)
@@ -528,7 +528,7 @@ namespace OrderEntry {
     /// </summary>
     private void Hrhki_Mkub(int strrireid, decimal nyuNidate)
     {
-      BUBeLJisu JJjs = new BUBeLJisu();
+      RHikTable JJjs = new RHikTable();
       string strErr = MessageTranslator.TransMsg(45733);
       if (JJjs.GetSQL(" select SORDER,SEDA,INPUTDATE from " + AppStartup.RHikTbl + " where REID=" + strrireid))
       {
@@ -567,7 +567,7 @@ namespace OrderEntry {
           ActiveData.CurrentIndex = i;
           Hrhki_Mkub(ActiveData.REID, ActiveData.InputDate);
           if (TextExtensions.isNotNull(ActiveData.iPOrder)) continue;
-          UserAccess.Hikiate_GenrJRire((BUBeLJisu)(object)ActiveData, ""); //(2) 出荷在庫/同パレット
+          UserAccess.Hikiate_GenrJRire((RHikTable)(object)ActiveData, ""); //(2) 出荷在庫/同パレット
           AppStartup.Counter.Count();
         }
         AppStartup.Counter.Stop();
@@ -648,7 +648,7 @@ namespace OrderEntry {
       }
       catch (Exception)
       {
-        ((SqlBuilder)SqlHelper).RBTrans("test", null);
+        ((SqlBuilder)SqlHelper).RBTrans("test");
         Redisplay();
       }
 

@@ -297,7 +297,7 @@ namespace OrderEntry
 			if (OyaSlipRc.KoutHiki == 1 && OyaSlipRc.JCode.isNotNull())
 				HikiRc.WCode = SqlHelper.GetStr("Select WCODE from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(OyaSlipRc.POrder, OyaSlipRc.PEda) + " and "
                         + "KBAN=(Select Min(KBAN) from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(OyaSlipRc.POrder, OyaSlipRc.PEda)
-                        + " and " + AppStartup.SqlLiterals.NotEqOrNull("KBAN", "0") + " )" );
+                        + " and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + " )" );
 			else
 				HikiRc.WCode = OyaSlipRc.WCode;
 			HikiRc.Hand = OyaSlipRc.Hand;

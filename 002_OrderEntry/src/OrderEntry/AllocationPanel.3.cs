@@ -503,7 +503,7 @@ public partial class AllocationPanel:DataEntryForm
 									+"\r\n"+AlneNix.MessageTranslator.TransMsg(40206)
 									+"\r\n"+AlneNix.MessageTranslator.TransMsg(36760)
 									+SqlHelper.MakeCodePOrderEKMsg(OrgSlipRc.Code,OrgSlipRc.POrder,OrgSlipRc.PEda,OrgSlipRc.KBan));
-									((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765),null);
+									((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765));
 									// A missing draw record rolls back only this slip; the loop
 									// continues with the next.
 									continue;
@@ -526,7 +526,7 @@ public partial class AllocationPanel:DataEntryForm
 										+"\r\n"+AlneNix.MessageTranslator.TransMsg(36768)
 										,new AlneNix.DialogButton[2]{AlneNix.DialogButton.Yes,AlneNix.DialogButton.Jikkou});
 									if(QBtn0==AlneNix.DialogButton.Yes)
-									{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765),null);
+									{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765));
 										return;
 									}
 								}
@@ -547,7 +547,7 @@ public partial class AllocationPanel:DataEntryForm
 									+"\r\n"+AlneNix.MessageTranslator.TransMsg(28257)+AlneNix.MessageTranslator.TransMsg(47083)
 									,new AlneNix.DialogButton[2]{AlneNix.DialogButton.Jikkou,AlneNix.DialogButton.Abort});
 								if(QBtn1!=AlneNix.DialogButton.Jikkou)
-								{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765),null);
+								{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765));
 									return;
 								}
 							}
@@ -557,7 +557,7 @@ public partial class AllocationPanel:DataEntryForm
 						{	if(!UiMessages.MsgDlg(AlneNix.MessageTranslator.TransMsg(47047)
 								+"\r\n"+AlneNix.MessageTranslator.TransMsg(36760)+SqlHelper.MakeCodePOrderEKMsg(OrgSlipRc.Code,OrgSlipRc.POrder,OrgSlipRc.PEda,OrgSlipRc.KBan)
 								+"\r\n"+SqlHelper.MakeSeibEMsg(OrgSlipRc.Seiban,OrgSlipRc.BEda)))
-							{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765),null);
+							{	((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(30765));
 								return;
 							}
 						}

@@ -312,18 +312,18 @@ namespace OrderEntry {
 							if (slip.GetSQL("select PORDER,PEDA,CODE,BUMO,TJITU,PICKVOL,SEIBAN,BEDA from " + AppStartup.HikiTbl + " where HID=" + hid)) {
 								if (AllocationHandler.IsFinshed(slip.Seiban, slip.BEda)) {
 									UiMessages.MsgS(MessageTranslator.TransMsg(33280) + "\r\n" + MessageTranslator.TransMsg(38047));
-									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025), null);
+									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025));
 									return;
 								}
 								if (slip.ActualQuantity > 0) {
 									UiMessages.MsgS(MessageTranslator.TransMsg(38229) + "\r\n" + MessageTranslator.TransMsg(34999));
-									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025), null);
+									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025));
 									return;
 								}
 								if (slip.PickVol > 0) {
 									if (SystemSettings.CanRemakeHiki_ifPickSumi == false) {
 										UiMessages.MsgS(MessageTranslator.TransMsg(38230) + "\r\n" + MessageTranslator.TransMsg(34999));
-										((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025), null);
+										((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025));
 										return;
 									}
 									decimal pickLot;
@@ -341,7 +341,7 @@ namespace OrderEntry {
 								if (slip.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(pOrder, pEda, 0, ""))) {
 									if (AllocationHandler.IsFinshed(slip.Seiban, slip.BEda)) {
 										UiMessages.MsgS(MessageTranslator.TransMsg(33280) + "\r\n" + MessageTranslator.TransMsg(38047));
-										((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025), null);
+										((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025));
 										return;
 									}
 									orgSlip = slip.All;
@@ -375,7 +375,7 @@ namespace OrderEntry {
 								}
 								else {
 									UiMessages.MsgS(MessageTranslator.TransMsg(38026));
-									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025), null);
+									((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38025));
 									return;
 								}
 							}

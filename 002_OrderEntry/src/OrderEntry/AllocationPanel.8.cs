@@ -4,7 +4,7 @@ using AlneNix ;
 
 namespace OrderEntry
 {
-    public class AllocationPanel : DataEntryForm
+    public partial class AllocationPanel : DataEntryForm
     {
         public static  System.Type  PanelType = typeof(AllocationPanel) ;
 

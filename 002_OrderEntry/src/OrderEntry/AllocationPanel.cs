@@ -233,7 +233,7 @@ namespace OrderEntry
 			BarDousa.Items.Add(dousaCombo);
 			dousaCombo.Text = dousaCombo.Items[0].ToString();
 
-			BarProc.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+			BarProc.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
 			#region コントロールの取出し
 
@@ -247,7 +247,7 @@ namespace OrderEntry
 					// order instead of also searching.
 					porderEdit.EditDbBtn0.Click -= porderEdit.On_btn0_Click;
 					porderEdit.EditDbBtn0.Click += new EventHandler(OnAddButtonClick);
-					porderEdit.EditDbBtn0.Image = OrderEntry.Properties.Resources.NewOrder;
+					porderEdit.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
 					porderEdit._SearchBtnType = AlneNix.AppGlobals.SearchBtnType.NewOrder;
 					SetHint(porderEdit.EditDbBtn0,MessageTranslator.TransMsg(32644));
 				}

@@ -196,7 +196,7 @@ namespace OrderEntry
 							dropRecord.Code + "  " + dropRecord.Name, "", TIQType.Lbl, MessageTranslator.TransMsg(40181), dragSourceRecord.Code + "  " + sourceName, "", TIQType.Lbl, "",
 							MessageTranslator.TransMsg(40182), dropRecord.KVol.ToString(), TIQType.Txt, "", MessageTranslator.TransMsg(8758), UiMessages.ShowDateFormat(UiMessages.CalcYYMMDD(dropRecord.PDate, -1, "")), TIQType.Txt, "",
 							MessageTranslator.TransMsg(47286), SystemSettings.SeibDDMode, TIQType.RBtn, out results) != DialogButton.OK) {
-								((SqlBuilder)SqlHelper).RBTrans("Drop", null); return;
+								((SqlBuilder)SqlHelper).RBTrans("Drop"); return;
 						}
 						// results[4] is the radio choice. A value of 1 keeps the set and 2
 						// allocates an existing slip; AllocateDroppedItem reads these through
@@ -207,7 +207,7 @@ namespace OrderEntry
 						if (AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(40179), "", new DialogButton[] { DialogButton.OK, DialogButton.Cancel }, MessageTranslator.TransMsg(40180),
 							dropRecord.Code + "  " + dropRecord.Name, "", TIQType.Lbl, MessageTranslator.TransMsg(40181), dragSourceRecord.Code + "  " + sourceName, "", TIQType.Lbl, "",
 							MessageTranslator.TransMsg(40182), dropRecord.KVol.ToString(), TIQType.Txt, "", MessageTranslator.TransMsg(8758), UiMessages.ShowDateFormat(UiMessages.CalcYYMMDD(dropRecord.PDate, -1, "")), TIQType.Txt, out results) != DialogButton.OK) {
-								((SqlBuilder)SqlHelper).RBTrans("Drop", null); return;
+								((SqlBuilder)SqlHelper).RBTrans("Drop"); return;
 						}
 						// Without the radio field the mode is forced to 0, so the drop always
 						// creates new slips.

@@ -626,7 +626,7 @@ namespace OrderEntry
             // setMainSeibanButton
             // 
             this.setMainSeibanButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.setMainSeibanButton.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.setMainSeibanButton.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.setMainSeibanButton.Location = new System.Drawing.Point(0, 0);
             this.setMainSeibanButton.Name = "BtnOld";
             this.setMainSeibanButton.Size = new System.Drawing.Size(31, 22);
@@ -689,7 +689,7 @@ namespace OrderEntry
             // newButton
             // 
             this.newButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.newButton.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.newButton.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.newButton.Location = new System.Drawing.Point(0, 0);
             this.newButton.Name = "BtnNew";
             this.newButton.Size = new System.Drawing.Size(31, 22);

@@ -248,13 +248,13 @@ namespace OrderEntry
                     lastOrderField.EditDbBtn0.Click -= new EventHandler(editControl.On_btn0_Click);  //一旦クリックイべントを外す
                     lastOrderField.EditDbBtn0.Click -= new EventHandler(editControl.On_btn0_Click);  //一旦クリックイべントを外す
                     lastOrderField.EditDbBtn0.Click += new EventHandler(ClickAddButton);
-                    lastOrderField.EditDbBtn0.Image = OrderEntry.Properties.Resources.NewOrder;
+                    lastOrderField.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
                     lastOrderField._SearchBtnType = AlneNix.AppGlobals.SearchBtnType.NewOrder;
                     SetHint(lastOrderField.EditDbBtn0, AlneNix.MessageTranslator.TransMsg(32854));
                 }
             }
 
-            this.chkExpandTree.Image = OrderEntry.Properties.Resources.TreeView ;
+            this.chkExpandTree.Image = BRABERIO.Properties.Resources.TreeView ;
 
             this.BtnAdd00.ToolTipText = AlneNix.MessageTranslator.TransMsg(34502);
 
@@ -432,7 +432,7 @@ namespace OrderEntry
             siboriPanel.BtnCancel.Click += new EventHandler(LoadSiboriData);
 
             masterDropDown.Enabled = (ThisReadOnly == false);
-            masterDropDown.Image = OrderEntry.Properties.Resources.MasterI;
+            masterDropDown.Image = BRABERIO.Properties.Resources.MasterI;
 
             sItemMenuItem.Click += new EventHandler(this.OnNavigateButtonClick);
             stockTankMenuItem.Click += new EventHandler(this.OnNavigateButtonClick);
@@ -445,7 +445,7 @@ namespace OrderEntry
             MenuDataKanri.DropDownItems.Add(this.changeSeibanMenuItem);
 
             ToolStripButton siteiButton = new ToolStripButton();
-            siteiButton.Image = OrderEntry.Properties.Resources.Torikomi;
+            siteiButton.Image = BRABERIO.Properties.Resources.Torikomi;
             siteiButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
             siteiButton.Size = dPnlChangeSeib.BtnDo.Size;
             siteiButton.ToolTipText = AlneNix.MessageTranslator.TransMsg(33843);

@@ -30,7 +30,7 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             base.Each_Load(sender, e);
-            this.BtnBName.Image = OrderEntry.Properties.Resources.Ten3;
+            this.BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
             //----------
             ChartTitle1.Text = MessageTranslator.TransMsg(42762);
             ChartTitle2.Text = "";
@@ -41,9 +41,9 @@ namespace OrderEntry
             base.Each_AfterShown();
             //-----------------
             SetChecked(BarGraph, false);
-            if (AppSettings.DownBtnAll)
+            if (AppStartup.Network.DownBtnAll)
             {
-                // When AppSettings.DownBtnAll is set, the chart is drawn as soon as the form is
+                // When AppStartup.Network.DownBtnAll is set, the chart is drawn as soon as the form is
                 // shown.
                 FormHelper.Click(BtnDate, true);
             }
@@ -160,7 +160,7 @@ namespace OrderEntry
                         //
                         if (TextExtensions.isNotNull(maxData))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", CommonUtil.ShowDateFormat(maxData));
+                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(maxData));
                         }
                     } while (MainDh.Db.Next());
                     //'------------

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using AlneNix;
-using TxEditor;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;

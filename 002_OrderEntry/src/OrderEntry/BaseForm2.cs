@@ -60,8 +60,8 @@ namespace OrderEntry
 			zoomOutButton.Click += ButtonExc_Click;
 			resetButton.Click += ButtonExc_Click;
 
-			zoomInButton.Image = global::OrderEntry.Properties.Resources.ZoomIn;
-			zoomOutButton.Image = global::OrderEntry.Properties.Resources.ZoomOut;
+			zoomInButton.Image = global::BRABERIO.Properties.Resources.ZoomIn;
+			zoomOutButton.Image = global::BRABERIO.Properties.Resources.ZoomOut;
 			resetButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			resetButton.Text = "□";
 

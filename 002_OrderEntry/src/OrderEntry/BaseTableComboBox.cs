@@ -50,33 +50,33 @@ namespace OrderEntry
             {
                 if (_BaseTbl == AppGlobals.TBaseTbl.Head)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select CODE from " + AppStartup.HeadTbl + " where NAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " ");
+                    return AppStartup.LedgerDb.GetStr("select CODE from " + AppStartup.HeadTbl + " where NAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " ");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.Sect)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select BUMO from " + AppStartup.SectTbl + " where BNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " ");
+                    return AppStartup.LedgerDb.GetStr("select BUMO from " + AppStartup.SectTbl + " where BNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " ");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.Cust)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select CUST from " + AppStartup.CustTbl + " where CNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " ");
+                    return AppStartup.LedgerDb.GetStr("select CUST from " + AppStartup.CustTbl + " where CNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " ");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.Work)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select WCODE from " + AppStartup.WorkTbl + " where WNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " ");
+                    return AppStartup.LedgerDb.GetStr("select WCODE from " + AppStartup.WorkTbl + " where WNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " ");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.WMan)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select WMAN from " + AppStartup.WManTbl + " where MNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " ");
+                    return AppStartup.LedgerDb.GetStr("select WMAN from " + AppStartup.WManTbl + " where MNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " ");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.PayM)
                 {
                     // PayM and Skyu also require the name column to be non-null, unlike the other
                     // tables.
-                    return AppStartup.SqlLiterals.GetStr("select PAYEECODE from " + AppStartup.PayMTbl + " where PNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " and " + AppStartup.SqlLiterals.IsNotNull("PNAME", false) + "");
+                    return AppStartup.LedgerDb.GetStr("select PAYEECODE from " + AppStartup.PayMTbl + " where PNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " and " + AppStartup.LedgerDb.IsNotNull("PNAME", false) + "");
                 }
                 else if (_BaseTbl == AppGlobals.TBaseTbl.Skyu)
                 {
-                    return AppStartup.SqlLiterals.GetStr("select CUST from " + AppStartup.CustTbl + " where CNAME=" + AppStartup.SqlLiterals.MojiIns(this.Text) + " and " + AppStartup.SqlLiterals.IsNotNull("CNAME", false) + "");
+                    return AppStartup.LedgerDb.GetStr("select CUST from " + AppStartup.CustTbl + " where CNAME=" + AppStartup.LedgerDb.MojiIns(this.Text) + " and " + AppStartup.LedgerDb.IsNotNull("CNAME", false) + "");
                 }
                 return "";
             }
@@ -106,7 +106,7 @@ namespace OrderEntry
 
             // ostr is appended after "order by" as it stands, so an empty ostr leaves the clause
             // incomplete.
-            wstr = AppStartup.TextUtil.AddWhere(wstr);
+            wstr = AppStartup.Ui.AddWhere(wstr);
             this.Items.Clear();
             this.Text = "";
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using AlneNix;
-using AlneNix.customTools;
 
 namespace OrderEntry
 {
@@ -19,7 +18,7 @@ namespace OrderEntry
         private string BuildHierarchyQuery(DataRowEditor bsk)
         {
             string cc = "";
-            if (AppStartup.LedgerDb.DBType == DataBaseType.SQLServer)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 cc = "with head as" + System.Environment.NewLine;
                 cc += "(" + System.Environment.NewLine;

@@ -8,8 +8,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Serialization;
 using System.Linq;
 using System.Linq.Expressions;
-using O2S.Components.PDFView4NET;
-using O2S.Components.PDFView4NET.Documents;
 using AlneNix;
 using WeifenLuo.WinFormsUI.Docking;
 

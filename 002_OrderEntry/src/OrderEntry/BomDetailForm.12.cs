@@ -28,7 +28,7 @@ namespace OrderEntry
 			string cc = "";
 			if (isDetail)
 			{
-				if (AppStartup.LedgerDb.DBType == DBType.SQLServer)
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 				{
 					// SQL Server form of the detail CTEs. The tank CTE keeps one row per CODE and
 					// VENDOR, the one with the lowest rnk. Since rnk orders by TVOL, then PRICE
@@ -76,7 +76,7 @@ namespace OrderEntry
 						+ "(select * from " + AppStartup.JikaTbl + " where " + SqlHelper.NotEqOrNull("WCODE", SqlHelper.MojiIns("NONE")) + ")\r\n";
 				}
 			}
-			else if (AppStartup.LedgerDb.DBType == DBType.SQLServer)
+			else if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 			{
 				// Builds the structure tree on SQL Server. Rows with a null OYACODE are the roots,
 				// and prts turns each child row into a parent-to-child link.

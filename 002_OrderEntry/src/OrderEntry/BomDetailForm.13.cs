@@ -157,7 +157,7 @@ namespace OrderEntry
 
 
 				// DBの種類
-				if (AppStartup.LedgerDb.DBType == DbKind.SqlServer)
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 				{
 					// 再展開
 					sentense =
@@ -286,7 +286,7 @@ namespace OrderEntry
 				}
 
 				// 再展開用SQL
-				if (AppStartup.LedgerDb.DBType == DbKind.SqlServer)
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 				{
 					// REV前品目データ 
 					SqlHelper.ExeSQL(
@@ -528,9 +528,9 @@ namespace OrderEntry
 				else
 				{
 					// 指定品目テーブル削除
-					SqlHelper.DDL.Table.Truncate(AppStartup.TogoTbl);
+					SqlHelper.Ddl.Table.Truncate(AppStartup.TogoTbl);
 					// オリジナル品目テーブル削除
-					SqlHelper.DDL.Table.Truncate(AppStartup.TOrgTbl);
+					SqlHelper.Ddl.Table.Truncate(AppStartup.TOrgTbl);
 				}
 				// The panel is closed only after a successful commit. On failure it stays open
 				// with the entered values.

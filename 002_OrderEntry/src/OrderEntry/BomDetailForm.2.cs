@@ -10,7 +10,7 @@ namespace OrderEntry
 
             if (NewRecord && Dh == MainDh)
             {
-                if (AppStartup.LedgerDb.DBType == DBType.MSSQL)
+                if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                 {
                     // On SQL Server, this copies the newly saved row (t1) under every other
                     // occurrence of its parent that has FLAG 'C' (t2). An occurrence is skipped
@@ -240,7 +240,7 @@ and NOT EXISTS(select CID from " + AppStartup.TOrgTbl + @" o where t.CID = o.CID
                 {
                     // New snapshots take their field values from earlier snapshots of the same
                     // CODE (CID <= lastCid). Snapshots that already existed are not changed.
-                    if (AppStartup.LedgerDb.DBType == DBType.MSSQL)
+                    if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                     {
                         SqlHelper.ExeSQL("update " + AppStartup.TOrgTbl + @" set 
 " + MakeFldStr("t", true) + SqlHelper.SetInputDate(false) + @"

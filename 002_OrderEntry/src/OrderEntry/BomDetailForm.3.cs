@@ -41,23 +41,23 @@ namespace OrderEntry {
 				}
 				// A TogoTbl match copies every field and skips the master lookups below; HeadTbl
 				// is then only checked to set TankJroku.
-				if (subTreeData.GetSQL("select * from "+AlneNix.AppStartup.TogoTbl+" where CODE=" + SqlHelper.MojiIns(CommonUtil.ConvS(FVal)))) {
-					if(headerData.GetSQL("select CODE from "+AlneNix.AppStartup.HeadTbl+" where CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(FVal)))) TankJroku = true;
+				if (subTreeData.GetSQL("select * from "+AlneNix.AppStartup.TogoTbl+" where CODE=" + SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal)))) {
+					if(headerData.GetSQL("select CODE from "+AlneNix.AppStartup.HeadTbl+" where CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal)))) TankJroku = true;
 					SqlHelper.CopyDt2Dt(subTreeData, AllData, allFields);
 				} else {
-					if(headerData.GetSQL("select * from "+AlneNix.AppStartup.HeadTbl+" where CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(FVal)))) {
+					if(headerData.GetSQL("select * from "+AlneNix.AppStartup.HeadTbl+" where CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal)))) {
 						TankJroku = true;
 						// INPUTUSER and NOTE are excluded from every master copy so the user's own
 						// entries survive.
 						SqlHelper.CopyDt2Dt(headerData, AllData, new List<string>{"INPUTUSER","NOTE"});
 						// All price, department, vendor, storage, time and route filling depends
 						// on an item row for the main department; without one none of it runs.
-						if(detailData.GetSQL("select * from "+AlneNix.AppStartup.ItemTbl+" where CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(FVal))+" and BUMO="+SqlHelper.MojiIns(AllData.MainBumo))){
+						if(detailData.GetSQL("select * from "+AlneNix.AppStartup.ItemTbl+" where CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal))+" and BUMO="+SqlHelper.MojiIns(AllData.MainBumo))){
 							SqlHelper.CopyDt2Dt(detailData, AllData, new List<string>{"INPUTUSER","NOTE"});
 							// Only the first price row, by ascending TVOL, is used. EDATE and
 							// HOKAN are copied into TANKEDATE and TANKHOKAN so the row's own
 							// fields with those names stay untouched.
-							if(itemData.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select * from "+AlneNix.AppStartup.TankTbl+" where CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(FVal))+" and VENDOR="+SqlHelper.MojiIns(AllData.Vendor)+" and "+kuFilterSql+" and TEMA = 0 order by TVOL",1))){
+							if(itemData.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select * from "+AlneNix.AppStartup.TankTbl+" where CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal))+" and VENDOR="+SqlHelper.MojiIns(AllData.Vendor)+" and "+kuFilterSql+" and TEMA = 0 order by TVOL",1))){
 								SqlHelper.CopyDt2Dt(itemData, AllData, new List<string>{"INPUTUSER","NOTE"}, false, new Dictionary<string,string>{{"EDATE","TANKEDATE"},{"HOKAN","TANKHOKAN"}});
 							}
 							if(sectionData.GetSQL("select * from "+AlneNix.AppStartup.SectTbl+" where BUMO="+SqlHelper.MojiIns(AllData.Bumo))){
@@ -75,7 +75,7 @@ namespace OrderEntry {
 							}
 							// The row whose WCODE is "NONE" holds the item-level times, as opposed
 							// to per-step ones.
-							if(jikaData.GetSQL("select * from "+AlneNix.AppStartup.JikaTbl+" where CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(FVal))+" and VENDOR="+SqlHelper.MojiIns(AllData.Vendor)+" and WCODE="+SqlHelper.MojiIns("NONE"))){
+							if(jikaData.GetSQL("select * from "+AlneNix.AppStartup.JikaTbl+" where CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(FVal))+" and VENDOR="+SqlHelper.MojiIns(AllData.Vendor)+" and WCODE="+SqlHelper.MojiIns("NONE"))){
 								AllData.DTime = jikaData.DTime;
 								AllData.STime = jikaData.STime;
 							}
@@ -327,7 +327,7 @@ namespace OrderEntry {
 				// that step is refilled.
 				if (FName.StartsWith("KOUTWCODE")) {
 					var r = FName;
-					CommonUtil.CutStr("KOUTWCODE", ref r, false);
+					AppStartup.Ui.CutStr("KOUTWCODE", ref r, false);
 					var KoutField = UseOrg(new List<string>{"WNAME","VENDOR","LEAD","KOUKI","TANIKOUKI","FURYOU"},r);
 					var JikaField = UseOrg(new List<string>{"DTIME","STIME"},r);
 					var TankField = UseOrg(new List<string>{"TID","VCODE","TDATE","EDATE","TVOL","SPRICE","PRICE","TAXRATE","TAXKUBU"},r);
@@ -342,7 +342,7 @@ namespace OrderEntry {
 					}
 					// Unlike the route loops, this lookup also applies kuFilterSql, wrapped in
 					// parentheses.
-					if(itemData.GetSQL("select "+TankField+" from "+AlneNix.AppStartup.TankTbl+" where WCODE="+SqlHelper.MojiIns(FVal.ToString())+" and CODE="+SqlHelper.MojiIns(MainData.Code)+" and VENDOR="+SqlHelper.MojiIns(AllData.GetStr("KOUTVENDOR"+r))+" and "+CommonUtil.Kakko(kuFilterSql))){
+					if(itemData.GetSQL("select "+TankField+" from "+AlneNix.AppStartup.TankTbl+" where WCODE="+SqlHelper.MojiIns(FVal.ToString())+" and CODE="+SqlHelper.MojiIns(MainData.Code)+" and VENDOR="+SqlHelper.MojiIns(AllData.GetStr("KOUTVENDOR"+r))+" and "+AppStartup.Ui.Kakko(kuFilterSql))){
 						SqlHelper.CopyDt2Dt(itemData,AllData);
 					} else {
 						AllData.SetInt("KOUTTID"+r,0);
@@ -358,15 +358,15 @@ namespace OrderEntry {
 				}
 			}
 			// The rounding value only ever rises here; a smaller DKAKU leaves it as it was.
-			if (FName=="DKAKU" && CommonUtil.ConvD(FVal) > AllData.Rounding) {
+			if (FName=="DKAKU" && AppStartup.Ui.ConvD(FVal) > AllData.Rounding) {
 				MessageInput.InpVal("KAKU",FVal);
-				AllData.Rounding = CommonUtil.ConvD(FVal);
+				AllData.Rounding = AppStartup.Ui.ConvD(FVal);
 			}
 			// A positive SPRICE becomes the default PRICE only while PRICE is still zero, so a
 			// price already entered is kept.
 			if (FName == "SPRICE" && Convert.ToDecimal(FVal) > 0 && AllData.Price == 0) {
 				MessageInput.SetVal("PRICE",FVal);
-				AllData.Price = CommonUtil.ConvD(FVal);
+				AllData.Price = AppStartup.Ui.ConvD(FVal);
 			}
 			return ShowTextEditorWindow;
 		}

@@ -64,8 +64,8 @@ namespace OrderEntry {
                     SqlHelper.ExeSQL("delete from " + AppStartup.TogoTbl + " where " + ENDITEM);
                     SqlHelper.ExeSQL("delete from " + AppStartup.TOrgTbl + " where " + ENDITEM);
                 } else {
-                    SqlHelper.DDL.Table.Truncate(AppStartup.TogoTbl);
-                    SqlHelper.DDL.Table.Truncate(AppStartup.TOrgTbl);
+                    SqlHelper.Ddl.Table.Truncate(AppStartup.TogoTbl);
+                    SqlHelper.Ddl.Table.Truncate(AppStartup.TOrgTbl);
                     CommonLib.SetLastID_ToCont(AppStartup.TogoTbl, false);
                 }
 
@@ -93,7 +93,7 @@ namespace OrderEntry {
                         // Alvl is the current MAX(LVL01), so its first-level numbers carry on
                         // after the existing ones. For example, with MAX 5 the new level-1 rows
                         // get 6, 7 and so on.
-                        if (AppStartup.LedgerDb.DBType == DataBaseType.SQLSERVER)
+                        if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                             currentCode = ",(case kai when 1 then cast(row_number() over(partition by saiki.kai order by saiki.lvl) +" + Alvl + " as nvarchar) else " + SqlHelper.MojiIns("") + " end) as lvl1\r\n";
                         else
                             currentCode = ",(case kai when 1 then " + SqlHelper.SQL.Cast("(row_number() over(partition by saiki.kai order by saiki.lvl) +" + Alvl + " ) ",false) + " else " + SqlHelper.SQL.Cast(SqlHelper.MojiIns(""),false) + " end) as lvl1\r\n";
@@ -105,7 +105,7 @@ namespace OrderEntry {
                         // Levels 2 and up restart their numbering for each ENDITEM and level. Each
                         // row fills only the column for its own level (kai) and leaves the other
                         // level columns empty.
-                        if (AppStartup.LedgerDb.DBType == DataBaseType.SQLSERVER)
+                        if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                             currentCode = currentCode + ",(case kai when " + i + " then cast(row_number() over(partition by saiki.ENDITEM, saiki.kai order by saiki.lvl) as nvarchar) else " + SqlHelper.MojiIns("") + " end) as lvl" + i + "\r\n";
                         else
                             currentCode = currentCode + ",(case kai when " + i + " then " + SqlHelper.SQL.Cast("(row_number() over(partition by saiki.ENDITEM, saiki.kai order by saiki.lvl) ) ",false) + " else " + SqlHelper.SQL.Cast(SqlHelper.MojiIns(""),false) + " end) as lvl" + i + "\r\n";
@@ -115,7 +115,7 @@ namespace OrderEntry {
                         currentName = currentName + ",LVL0" + i;
                         currentDate = currentDate + ",(case when 0 < i.main then saikilvl.lvl" + i + " else " + SqlHelper.MojiIns_Cast("") + " end) as LVL0" + i + "\r\n";
                     } else {
-                        if (AppStartup.LedgerDb.DBType == DataBaseType.SQLSERVER)
+                        if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                             currentCode = currentCode + ",(case kai when " + i + " then cast(row_number() over(partition by saiki.ENDITEM, saiki.kai order by saiki.lvl) as nvarchar) else " + SqlHelper.MojiIns("") + " end) as lvl" + i + "\r\n";
                         else
                             currentCode = currentCode + ",(case kai when " + i + " then " + SqlHelper.SQL.Cast("(row_number() over(partition by saiki.ENDITEM, saiki.kai order by saiki.lvl) ) ",false) + " else " + SqlHelper.SQL.Cast(SqlHelper.MojiIns(""),false) + " end) as lvl" + i + "\r\n";
@@ -463,7 +463,7 @@ namespace OrderEntry {
                     " where h.CODE = saikilvl.kocode " + SqlHelper.AndPlus(ENDITEM) + "\r\n" +
                     " order by saikilvl.lvl,h.CODE,i.main desc, i.BUMO \r\n";
 
-                if (AppStartup.LedgerDb.DBType == DataBaseType.SQLSERVER) {
+                if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType) {
                     // On SQL Server the prefix built by MakeWithKuForTogo has to come before the
                     // insert, so it is placed first here. On other databases it is placed after
                     // the column list, directly before the select. Moving it to the other position

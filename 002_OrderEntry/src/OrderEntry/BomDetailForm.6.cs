@@ -402,7 +402,7 @@ HenkouChkKout(tankTable,ref subTreeData,koutCompare,MessageTranslator.TransMsg(7
 // The old price is closed by setting EDATE to today as yyyymmdd with "1" appended, and by adding a
 // note to SYSNOTE. Rows whose SYSNOTE matches the 44228 pattern are skipped. SQL Server uses
 // CONVERT style 112; other databases use to_char, and also match a null SYSNOTE.
-if(AppStartup.LedgerDb.DBType==DBType.SQLServer){
+if(AppStartup.LedgerDb.DBType==TDBType.MSSQLType){
 SqlHelper.ExeSQL("update "+AppStartup.TankTbl+" set EDATE=(CONVERT(nvarchar, current_timestamp, 112) + "+
 SqlHelper.QuoteValue("1")+"),SYSNOTE=SYSNOTE+"+SqlHelper.QuoteValue("  "+
 MessageTranslator.TransMsg(44227))+SqlHelper.SetInputDate(false)+" where TID="+tradeId+" and not SYSNOTE LIKE "+SqlHelper.QuoteValue(MessageTranslator.TransMsg(44228)));
@@ -417,7 +417,7 @@ processedTankKeys.Add(tankKey);
 }
 // Any other open price for the same code and vendor that passes kuFilterSql, with TEMA and TVOL
 // both 0, is closed the same way.
-if(AppStartup.LedgerDb.DBType==DBType.SQLServer){
+if(AppStartup.LedgerDb.DBType==TDBType.MSSQLType){
 SqlHelper.ExeSQL("update "+
 AppStartup.TankTbl+" set EDATE=(CONVERT(nvarchar, current_timestamp, 112) "+SqlHelper.SQL.Joint()+
 " "+SqlHelper.QuoteValue("1")+"),SYSNOTE=SYSNOTE+"+SqlHelper.QuoteValue("  "+MessageTranslator.TransMsg(44227))+SqlHelper.SetInputDate(false)+" where CODE="+SqlHelper.QuoteValue(subTreeData.Code)+" and VENDOR="+SqlHelper.QuoteValue(subTreeData.GetStr("KOUTVENDOR"+kouteiNo))+
@@ -519,7 +519,7 @@ if(tankTable.GetSQL("select * from "+
 AppStartup.TankTbl+" where TID="+subTreeData.TradeId,false,null)){
 HenkouChk(tankTable,ref subTreeData,subItemData,MessageTranslator.TransMsg(759),null);
 }
-if(AppStartup.LedgerDb.DBType==DBType.SQLServer){
+if(AppStartup.LedgerDb.DBType==TDBType.MSSQLType){
 SqlHelper.ExeSQL("update "+
 AppStartup.TankTbl+" set EDATE=(CONVERT(nvarchar, current_timestamp, 112) + "+SqlHelper.QuoteValue("1")+"),SYSNOTE=SYSNOTE+"+SqlHelper.QuoteValue("  "+MessageTranslator.TransMsg(44227))+SqlHelper.SetInputDate(false)+" where TID="+subTreeData.TradeId+" and not SYSNOTE LIKE "+
 SqlHelper.QuoteValue(MessageTranslator.TransMsg(44228)));
@@ -531,7 +531,7 @@ subTreeData.TradeId+" and (not SYSNOTE LIKE "+SqlHelper.QuoteValue(MessageTransl
 if(!processedTankKeys.Contains(tankKey)){
 processedTankKeys.Add(tankKey);
 }
-if(AppStartup.LedgerDb.DBType==DBType.SQLServer){
+if(AppStartup.LedgerDb.DBType==TDBType.MSSQLType){
 SqlHelper.ExeSQL("update "+AppStartup.TankTbl+" set EDATE=(CONVERT(nvarchar, current_timestamp, 112) "+SqlHelper.SQL.Joint()+" "+
 SqlHelper.QuoteValue("1")+"),SYSNOTE=SYSNOTE+"+SqlHelper.QuoteValue("  "+MessageTranslator.TransMsg(44227))+SqlHelper.SetInputDate(false)+" where CODE="+SqlHelper.QuoteValue(subTreeData.Code)+" and VENDOR="+SqlHelper.QuoteValue(subTreeData.Vendor)+
 "\r\n and "+kuFilterSql+" and TEMA=0 and TVOL=0 and not SYSNOTE LIKE "+SqlHelper.QuoteValue(MessageTranslator.TransMsg(44228)));

@@ -281,8 +281,8 @@ namespace OrderEntry
 		public override void On_DebBtn_Click(object sender, System.EventArgs e)
 		{
 			// Both import tables are emptied entirely, with no confirmation and no filter.
-			SqlHelper.DDL.Table.Truncate(AlneNix.AppStartup.TogoTbl);
-			SqlHelper.DDL.Table.Truncate(AlneNix.AppStartup.TOrgTbl);
+			SqlHelper.Ddl.Table.Truncate(AlneNix.AppStartup.TogoTbl);
+			SqlHelper.Ddl.Table.Truncate(AlneNix.AppStartup.TOrgTbl);
 		}
 		#endregion
 

@@ -48,7 +48,7 @@ namespace OrderEntry
             // A,B the result is "A=b.A,B=b.B".
             while (TextExtensions.isNotNull(ss))
             {
-                bb = CommonUtil.CutStr(ref ss);
+                bb = AppStartup.Ui.CutStr(ref ss);
                 aa = aa + bb + "=" + betumei + "." + bb + ",";
             }
             // Only the trailing comma is dropped; if the column list is empty, no pairs are built.

@@ -456,7 +456,7 @@ namespace OrderEntry
             this.filePathBox.Visible = false;
             this.filterButton._WriteSelectedRows = true;
             this.filterButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.filterButton.Image = OrderEntry.Properties.Resources.Ten3;
+            this.filterButton.Image = BRABERIO.Properties.Resources.Ten3;
             this.filterButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.filterButton.Name = "BtnFolderTogo";
             this.filterButton.Size = new System.Drawing.Size(23, 22);
@@ -489,7 +489,7 @@ namespace OrderEntry
             this.outputPathBox.Visible = false;
             this.searchButton._WriteSelectedRows = true;
             this.searchButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.searchButton.Image = OrderEntry.Properties.Resources.Ten3;
+            this.searchButton.Image = BRABERIO.Properties.Resources.Ten3;
             this.searchButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.searchButton.Name = "BtnFolderTogoKaki";
             this.searchButton.Size = new System.Drawing.Size(23, 22);

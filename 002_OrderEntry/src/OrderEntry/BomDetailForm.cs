@@ -23,11 +23,11 @@ namespace OrderEntry
         private EditDbControl codeInput;
         private System.Windows.Forms.Label statusLabel;
         private MacroButton2 headerComboBox;
-        private CheckableButton firstButton;
-        private CheckableButton secondButton;
-        private CheckableButton thirdButton;
-        private CheckableButton fourthButton;
-        private CheckableButton fifthButton;
+        private MacroButton firstButton;
+        private MacroButton secondButton;
+        private MacroButton thirdButton;
+        private MacroButton fourthButton;
+        private MacroButton fifthButton;
         private TransactionPanel detailGrid;
         private System.Windows.Forms.Label countLabel;
         private MacroButton2 detailComboBox;
@@ -36,24 +36,24 @@ namespace OrderEntry
         private BindingCheckBox endItemCheck;
         private System.Windows.Forms.ToolStripSeparator toolbarSeparator;
         private StatefulToolStrip detailToolStrip;
-        public CheckableButton BtnKaisou;
+        public MacroButton BtnKaisou;
         public System.Windows.Forms.SplitContainer SPnlSyousai;
         public StatefulToolStrip BarMaster;
-        private CheckableButton saveButton;
-        private CheckableButton addButton;
-        private CheckableButton editButton;
-        private CheckableButton deleteButton;
-        private CheckableButton copyButton;
-        private CheckableButton printButton;
-        private CheckableButton exportButton;
+        private MacroButton saveButton;
+        private MacroButton addButton;
+        private MacroButton editButton;
+        private MacroButton deleteButton;
+        private MacroButton copyButton;
+        private MacroButton printButton;
+        private MacroButton exportButton;
         private SingleButtonToolBar detailToolBar;
-        private CheckableButton clearButton;
+        private MacroButton clearButton;
         private TToolStripTextBox outputPathBox;
-        private CheckableButton searchButton;
+        private MacroButton searchButton;
         private SingleButtonToolBar validateToolBar;
-        private CheckableButton validateButton;
+        private MacroButton validateButton;
         private TToolStripTextBox filePathBox;
-        private CheckableButton filterButton;
+        private MacroButton filterButton;
         private StatefulToolStrip navigationToolStrip;
         private System.Windows.Forms.ToolStripButton helpButton;
         private TransactionPanel itemGrid;
@@ -62,15 +62,15 @@ namespace OrderEntry
         private MacroButton2 typeComboBox;
         private EditDbControl codeBox;
         private EditDbControl endItemBox;
-        private CheckableButton refreshButton;
-        private CheckableButton reloadButton;
-        private CheckableButton closeButton;
+        private MacroButton refreshButton;
+        private MacroButton reloadButton;
+        private MacroButton closeButton;
         private TransactionPanel filterPanel;
         private BindingCheckBox allItemsCheck;
         private System.Windows.Forms.Label noteLabel;
         private MacroButton2 statusComboBox;
         private EditDbControl statusSearchBox;
-        private CheckableButton tagButton;
+        private MacroButton tagButton;
 
         private HeadRecordTable headerData = new HeadRecordTable();
         private ItemTable detailData = new ItemTable();
@@ -363,7 +363,7 @@ namespace OrderEntry
             // The date window is built per database type because the current-date text is produced
             // with CONVERT style 112 on SQL Server and with to_char 'yyyymmdd' elsewhere. The same
             // comparison shape is used on both.
-            if (AppStartup.LedgerDb.DBType == DBType.MSSql)
+            if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
             {
                 // The current date as yyyymmdd has "1" appended, making a 9-character key, e.g.
                 // 20240105 gives 202401051. A null start date is treated as the lowest 9-character

@@ -370,7 +370,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    SqlHelper.DDL.Table.Truncate(AppStartup.MMstTbl);
+                    SqlHelper.Ddl.Table.Truncate(AppStartup.MMstTbl);
                 }
 
                 string insert = "";

@@ -68,8 +68,8 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             base.Each_Load(sender, e);
-            this.BtnBName.Image = OrderEntry.Properties.Resources.Ten3;
-            BtnMName.Image = OrderEntry.Properties.Resources.Ten3;
+            this.BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
+            BtnMName.Image = BRABERIO.Properties.Resources.Ten3;
 
             ChartTitle1.Text = MessageTranslator.TransMsg(43442);
             ChartTitle2.Text = MessageTranslator.TransMsg(42719);
@@ -86,7 +86,7 @@ namespace OrderEntry
             base.Each_AfterShown();
             //最初は日付のみクリックさせておく
             SetChecked(SortToolbar, false);
-            if (AppSettings.DownBtnAll)
+            if (AppStartup.Network.DownBtnAll)
             {
                 FormHelper.Click(BtnDate, true);
             }
@@ -190,7 +190,7 @@ namespace OrderEntry
             }
             else
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(42720));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(42720));
             }
         }
         /// <summary>
@@ -316,7 +316,7 @@ namespace OrderEntry
                     string sm = "";
                     string sn = "";
                     string so = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.LineNumOnChart, out sm, "", out so);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.LineNumOnChart, out sm, "", out so);
 
                     if (TextExtensions.isNotNull(so))
                     {
@@ -428,7 +428,7 @@ namespace OrderEntry
                         }
                         if (TextExtensions.isNotNull(sp))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", CommonUtil.ShowDateFormat(sp));
+                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(sp));
                         }
                     } while (MainDh.Db.Next() == true);
 
@@ -456,7 +456,7 @@ namespace OrderEntry
                 {
                     string sq = "";
                     string ss = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.BarNumOnChart, out sq, "", out ss);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.BarNumOnChart, out sq, "", out ss);
 
                     string st;
                     if (BtnVendor.Checked)

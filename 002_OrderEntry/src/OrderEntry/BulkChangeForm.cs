@@ -160,7 +160,7 @@ namespace OrderEntry
 
 			// Removes this user's saved message switches, which are the rows with ENTRY starting
 			// "MSGSW" and CKEY "MSGSW". The number of rows deleted is shown.
-			int n = ConfigReader.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID=" + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID) + " and ENTRY like 'MSGSW%' and CKEY=" + AppStartup.SqlLiterals.MojiIns("MSGSW"));
+			int n = ConfigReader.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID=" + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID) + " and ENTRY like 'MSGSW%' and CKEY=" + AppStartup.LedgerDb.MojiIns("MSGSW"));
 
 			ColorHelper.MsgS(n.ToString() + MessageTranslator.TransMsg(29135));
 		}
@@ -525,7 +525,7 @@ namespace OrderEntry
 					if (AppStartup.Counter.Canceled)
 					{
 						nRet = -2;
-						((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11314), null);
+						((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11314));
 						AppStartup.Log.Write(1, MessageTranslator.TransMsg(25418), true);
 						return nRet;
 					}
@@ -540,7 +540,7 @@ namespace OrderEntry
 
 							if (n < 0)
 							{
-								((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11314), null);
+								((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11314));
 								AppStartup.Log.Write(1, MessageTranslator.TransMsg(25418), true);
 								return nRet;
 							}
@@ -789,7 +789,7 @@ namespace OrderEntry
 
 												if (AppStartup.Counter.Canceled)
 												{
-													((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11315), null);
+													((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11315));
 													return;
 												}
 
@@ -807,7 +807,7 @@ namespace OrderEntry
 
 															if (ret == -1)
 															{
-																((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11315), null);
+																((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11315));
 																break;
 															}
 
@@ -1249,7 +1249,7 @@ namespace OrderEntry
 
 			try
 			{
-				System.Text.Encoding cs = AppStartup.TextUtil.GetEncodingFromName(DisplaySettings.TextReadEncoding);
+				System.Text.Encoding cs = AppStartup.Ui.GetEncodingFromName(DisplaySettings.ReadTextEncoding);
 				rd = new StreamReader(strFileName, cs);
 				// Only the header is read through the reader. The data rows come from a second
 				// full read below, whose first line is skipped.
@@ -1553,7 +1553,7 @@ namespace OrderEntry
 				}
 				else
 				{
-					((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(39853), null);
+					((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(39853));
 					ColorHelper.MsgS(MessageTranslator.TransMsg(39855));
 				}
 			}
@@ -1813,7 +1813,7 @@ namespace OrderEntry
 			// 
 			BtnFolderCust._WriteSelectedRows = true;
 			BtnFolderCust.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			BtnFolderCust.Image = ((System.Drawing.Image)(Properties.Resources.Ten3));
+			BtnFolderCust.Image = ((System.Drawing.Image)(BRABERIO.Properties.Resources.Ten3));
 			BtnFolderCust.ImageTransparentColor = System.Drawing.Color.Magenta;
 			BtnFolderCust.Name = "BtnFolderCust";
 			BtnFolderCust.Size = new System.Drawing.Size(23, 22);
@@ -1935,7 +1935,7 @@ namespace OrderEntry
 			// 
 			BtnFolderBumo._WriteSelectedRows = true;
 			BtnFolderBumo.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			BtnFolderBumo.Image = ((System.Drawing.Image)(Properties.Resources.Ten3));
+			BtnFolderBumo.Image = ((System.Drawing.Image)(BRABERIO.Properties.Resources.Ten3));
 			BtnFolderBumo.ImageTransparentColor = System.Drawing.Color.Magenta;
 			BtnFolderBumo.Name = "BtnFolderBumo";
 			BtnFolderBumo.Size = new System.Drawing.Size(23, 22);
@@ -2056,7 +2056,7 @@ namespace OrderEntry
 			// 
 			BtnFolderPOrder._WriteSelectedRows = true;
 			BtnFolderPOrder.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			BtnFolderPOrder.Image = ((System.Drawing.Image)(Properties.Resources.Ten3));
+			BtnFolderPOrder.Image = ((System.Drawing.Image)(BRABERIO.Properties.Resources.Ten3));
 			BtnFolderPOrder.ImageTransparentColor = System.Drawing.Color.Magenta;
 			BtnFolderPOrder.Name = "BtnFolderPOrder";
 			BtnFolderPOrder.Size = new System.Drawing.Size(23, 22);
@@ -2185,7 +2185,7 @@ namespace OrderEntry
 			// 
 			BtnFolderCode._WriteSelectedRows = true;
 			BtnFolderCode.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-			BtnFolderCode.Image = ((System.Drawing.Image)(Properties.Resources.Ten3));
+			BtnFolderCode.Image = ((System.Drawing.Image)(BRABERIO.Properties.Resources.Ten3));
 			BtnFolderCode.ImageTransparentColor = System.Drawing.Color.Magenta;
 			BtnFolderCode.Name = "BtnFolderCode";
 			BtnFolderCode.Size = new System.Drawing.Size(23, 22);
@@ -2671,7 +2671,7 @@ namespace OrderEntry
 
                 if (AppStartup.Counter.Canceled)
                 {
-                    ((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11316), null);
+                    ((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11316));
                     ret = -2;
 
                     return ret;
@@ -2691,7 +2691,7 @@ namespace OrderEntry
                     }
                     else
                     {
-                        ((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11316), null);
+                        ((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(11316));
                         ret = -1;
 
                         return ret;

@@ -77,7 +77,7 @@ namespace OrderEntry {
 		}
 		protected override void MakeObjFuncList() {
 			base.MakeObjFuncList();
-			Permission.SetObjFunc(MenuMakeTank.Name,new FuncItem[] {FormCodes.fcMTank});
+			AppStartup.Sessions.SetObjFunc(MenuMakeTank.Name,new FuncItem[] {AppStartup.FileLib.fcMTank});
 		}
 
 		void BtnKoNavi_Click(object sender,EventArgs e) {
@@ -89,7 +89,7 @@ namespace OrderEntry {
 		void CheckOtherMaster(object sender,System.ComponentModel.CancelEventArgs e) {
 			if(sender is EditDbControl){
 				if(!SqlHelper.CheckHead(((EditDbControl)sender)._StrVal)) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(30552));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30552));
 					e.Cancel=true;
 				}
 			}
@@ -127,7 +127,7 @@ namespace OrderEntry {
 			// Counts up from ud until no entry for the current code uses that number, so the
 			// returned number is always free at the time of the check.
 			while(0<SqlHelper.GetInt("select count(*) from "+ActiveData.tName+" where CODE="+SqlHelper.MojiIns(EditCode._StrVal)+
-				" and VENDOR="+SqlHelper.MojiIns(AppSettings.UDCode+ud.ToString()))) {
+				" and VENDOR="+SqlHelper.MojiIns(AppStartup.Network.UDCode+ud.ToString()))) {
 				ud++;
 			}
 			return ud;
@@ -138,7 +138,7 @@ namespace OrderEntry {
 			int intransflg=0;
 			try {
 				if(ActiveData.RecordCount_Old<=0) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(32816));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32816));
 					return;
 				}
 				// InTrans returning 1 means another operation already holds this transaction name,
@@ -147,28 +147,28 @@ namespace OrderEntry {
 				intransflg=SqlHelper.InTrans(AppGlobals.cSousa+Name);if(intransflg==1) {return;}
 				EditCode._StrVal=ActiveData.Code;
 				if(TextExtensions.isNull(EditCode._StrVal)) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(426));return;
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(426));return;
 				}
 				int num;
 				int udflg=1;
 				int cnt=0;
 				num=CheckFukushaKaisuu(MessageTranslator.TransMsg(30553));
 				if(num==0) {return;}
-				if(!CommonUtil.MsgDlg(MessageTranslator.TransMsg(1612)+EditCode._StrVal+MessageTranslator.TransMsg(247)+AppSettings.UDCode+
+				if(!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(1612)+EditCode._StrVal+MessageTranslator.TransMsg(247)+AppStartup.Network.UDCode+
 					MessageTranslator.TransMsg(30554)+num.ToString())) {return;}
 				// The transaction is opened only after every prompt has been confirmed, so a
 				// cancelled dialog never leaves an open transaction behind.
-				if(intransflg==0 && AppSettings.DoCommitIkkatu) {SqlHelper.BeginTrans(AppGlobals.cSousa+Name,true);}
+				if(intransflg==0 && AppStartup.Network.DoCommitIkkatu) {SqlHelper.BeginTrans(AppGlobals.cSousa+Name,true);}
 				BunkEntity bunkMst=new BunkEntity();
 				// Numbers already used for this code are skipped without counting, so exactly num
 				// new entries are added. For example, if UD1 and UD2 exist and num is 2, UD3 and
 				// UD4 are created.
 				do {
 					if(!bunkMst.GetSQL("select * from "+AppStartup.BunkTbl+" where CODE="+SqlHelper.MojiIns(EditCode._StrVal)+
-						" and VENDOR="+SqlHelper.MojiIns(AppSettings.UDCode+udflg.ToString()),false)) {
+						" and VENDOR="+SqlHelper.MojiIns(AppStartup.Network.UDCode+udflg.ToString()),false)) {
 						bunkMst.AddRow(true);cnt++;
 						bunkMst.Code=EditCode._StrVal;
-						bunkMst.Vendor=AppSettings.UDCode+udflg.ToString();
+						bunkMst.Vendor=AppStartup.Network.UDCode+udflg.ToString();
 						bunkMst.Post(true,false,true);
 					}
 					udflg++;
@@ -177,11 +177,11 @@ namespace OrderEntry {
 				// Simulating Enter on the code box reloads the grid for this code so the new
 				// entries appear.
 				EditDb_KeyDown(EditCode.EditDbEdt0,new KeyEventArgs(Keys.Return));
-				if(AppSettings.DoCommitIkkatu) {
+				if(AppStartup.Network.DoCommitIkkatu) {
 					DPnlTrans.ShowTrans(AppGlobals.cSousa+Name);
 				}
 			} catch(Exception ex) {
-				if(AppSettings.DoCommitIkkatu) {
+				if(AppStartup.Network.DoCommitIkkatu) {
 					SqlHelper.RBTransErr(AppGlobals.cSousa+Name,ex);
 				}
 			}
@@ -192,7 +192,7 @@ namespace OrderEntry {
 			try {
 				intransflg=SqlHelper.InTrans(AppGlobals.cSousa+Name);if(intransflg==1) {return;}
 				if(TextExtensions.isNull(EditCode._StrVal) || TextExtensions.isNull(EditMoto._StrVal)) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(30555));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30555));
 					return;
 				}
 				BunkEntity stationMotoMst=new BunkEntity();
@@ -202,11 +202,11 @@ namespace OrderEntry {
 				// leaves, No replaces all existing entries, Yes keeps them and adds only missing
 				// vendors.
 				if(stationMotoMst.GetSQL("select * from "+AppStartup.BunkTbl+" where CODE="+SqlHelper.MojiIns(EditCode._StrVal),false)) {
-					result=CommonUtil.MsgDlg3(MessageTranslator.TransMsg(30556)+"\r\n"+MessageTranslator.TransMsg(30557)+"\r\n"+
+					result=AppStartup.Ui.MsgDlg3(MessageTranslator.TransMsg(30556)+"\r\n"+MessageTranslator.TransMsg(30557)+"\r\n"+
 						MessageTranslator.TransMsg(30558)+"\r\n"+MessageTranslator.TransMsg(30559)+"\r\n"+MessageTranslator.TransMsg(19261));
 					if(result==DialogButton.Abort)return;
 				} else {
-					if(!CommonUtil.MsgDlg(MessageTranslator.TransMsg(30560)+EditMoto._StrVal+" → "+EditCode._StrVal)) {return;}
+					if(!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30560)+EditMoto._StrVal+" → "+EditCode._StrVal)) {return;}
 					result=DialogButton.Yes;
 				}
 				// The transaction opens before the delete, so the delete and the inserts roll back
@@ -255,17 +255,17 @@ namespace OrderEntry {
 				}
 				// Rows are taken in selection order. When the code changes, the numbering restarts
 				// at 1 for the new code, and the code is added once to the reload filter.
-				if(EditCode._StrVal!=CommonUtil.ConvS(row["CODE"])) {
-					if(!WhereCodeList.Contains(CommonUtil.ConvS(row["CODE"]))) {
-						WhereCodeList.Add(CommonUtil.ConvS(row["CODE"]));
-						WhereCodeStr+=" or b.CODE="+SqlHelper.MojiIns(CommonUtil.ConvS(row["CODE"]));
+				if(EditCode._StrVal!=AppStartup.Ui.ConvS(row["CODE"])) {
+					if(!WhereCodeList.Contains(AppStartup.Ui.ConvS(row["CODE"]))) {
+						WhereCodeList.Add(AppStartup.Ui.ConvS(row["CODE"]));
+						WhereCodeStr+=" or b.CODE="+SqlHelper.MojiIns(AppStartup.Ui.ConvS(row["CODE"]));
 					}
 					// EditCode is changed here because GetNewUDCode looks up numbers for the code
 					// held in EditCode.
-					EditCode._StrVal=CommonUtil.ConvS(row["CODE"]);udflg=1;
+					EditCode._StrVal=AppStartup.Ui.ConvS(row["CODE"]);udflg=1;
 				}
 				udflg=GetNewUDCode(udflg);
-				row["VENDOR"]=AppSettings.UDCode+udflg.ToString();
+				row["VENDOR"]=AppStartup.Network.UDCode+udflg.ToString();
 				SqlHelper.SetTodayInputDate(row,false,false);
 				kind.Table.Rows.Add(row);
 				// Each row is posted before the next number is chosen, so the lookup sees it and
@@ -283,14 +283,14 @@ namespace OrderEntry {
 			WhereCodeStr=" b.CODE="+SqlHelper.MojiIns(ActiveData.Code);
 			try {
 				if(ActiveData.RecordCount_Old<=0) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(698));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(698));
 					return;
 				}
-				if(AppSettings.DoCommitIkkatu) {intransflg=SqlHelper.InTrans(AppGlobals.cSousa+Name);}
+				if(AppStartup.Network.DoCommitIkkatu) {intransflg=SqlHelper.InTrans(AppGlobals.cSousa+Name);}
 				if(intransflg==1) {return;}
 				EditCode._StrVal=ActiveData.Code;
 				if(TextExtensions.isNull(EditCode._StrVal)) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(426));return;
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(426));return;
 				}
 				List<int> ZokuseiKanriFlg=ActiveDh.SelectedList(0,true);
 				// One selected row or none uses the standard single-record copy. Several rows are
@@ -301,7 +301,7 @@ namespace OrderEntry {
 						return;
 					}
 				} else {
-					if(!CommonUtil.MsgDlg(MessageTranslator.TransMsg(28240)+ZokuseiKanriFlg.Count.ToString())) {return;}
+					if(!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(28240)+ZokuseiKanriFlg.Count.ToString())) {return;}
 					if(intransflg==0) {SqlHelper.BeginTrans(AppGlobals.cSousa+Name,true);}
 					WhereSqlAdd(ZokuseiKanriFlg);
 				}
@@ -309,11 +309,11 @@ namespace OrderEntry {
 				string Sql=MainDh.SelectActStr+MainDh.FromActStr+" where "+WhereCodeStr+" "+
 					MainDh.OrderByActStr;
 				MainDh.GetData(Sql,true,null);
-				if(AppSettings.DoCommitIkkatu) {
+				if(AppStartup.Network.DoCommitIkkatu) {
 					DPnlTrans.ShowTrans(AppGlobals.cSousa+Name);
 				}
 			} catch(Exception ex) {
-				if(AppSettings.DoCommitIkkatu) {
+				if(AppStartup.Network.DoCommitIkkatu) {
 					SqlHelper.RBTransErr(AppGlobals.cSousa+Name,ex);
 				}
 			}
@@ -323,7 +323,7 @@ namespace OrderEntry {
 			int intransflg=0;
 			try {
 				if(ActiveData.RecordCount_Old<=0) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(698));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(698));
 					return;
 				}
 				intransflg=SqlHelper.InTrans(AppGlobals.cSousa+Name);if(intransflg==1) {return;}
@@ -338,11 +338,11 @@ namespace OrderEntry {
 					// Rows of the code are highlighted so the user can see what the confirmation
 					// covers, and the highlight is cleared again if the user cancels.
 					for(int i=0;i<ActiveDh.Grid.Rows.Count;i++) {
-						if(CommonUtil.ConvS(ActiveDh.Grid["CODE",i].Value)==EditCode._StrVal) {
+						if(AppStartup.Ui.ConvS(ActiveDh.Grid["CODE",i].Value)==EditCode._StrVal) {
 							ActiveDh.Grid.Rows[i].Selected=true;
 						}
 					}
-					if(!CommonUtil.MsgDlg(MessageTranslator.TransMsg(32817)+"\r\n"+MessageTranslator.TransMsg(1739)+" = "+EditCode._StrVal)) {
+					if(!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(32817)+"\r\n"+MessageTranslator.TransMsg(1739)+" = "+EditCode._StrVal)) {
 						for(int i=0;i<ActiveDh.Grid.Rows.Count;i++) {
 							ActiveDh.Grid.Rows[i].Selected=false;
 						}
@@ -389,10 +389,10 @@ namespace OrderEntry {
 
 		private void MenuMakeTank_Click(object sender,EventArgs e) {
 			int num=0;
-			if (!CommonUtil.MsgDlg(MessageTranslator.TransMsg(13361))) { return; }
+			if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(13361))) { return; }
 			int id; BunkEntity bunkMst=new BunkEntity();
 			try {
-				CommonUtil.MouseH();
+				AppStartup.Ui.MouseH();
 				// Selects the entries that have no tank record with the same CODE and VENDOR.
 				if (bunkMst.GetSQL("select * from "+AppStartup.BunkTbl+" Where not Exists(Select CODE,VENDOR from "+
 					AppStartup.TankTbl+" Where CODE="+AppStartup.BunkTbl+".CODE and VENDOR="+AppStartup.BunkTbl+".VENDOR)",false)) {
@@ -410,13 +410,13 @@ namespace OrderEntry {
 				}
 				// num stays 0 when no entry is missing, and only a message is shown.
 				if(num==0) {
-					CommonUtil.MsgS(MessageTranslator.TransMsg(1552));return;
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(1552));return;
 				}
-				CommonUtil.MsgS(num+MessageTranslator.TransMsg(1553));
+				AppStartup.Ui.MsgS(num+MessageTranslator.TransMsg(1553));
 				Redisplay(0);
 			} finally{
 				bunkMst.Free();
-				CommonUtil.MouseD();
+				AppStartup.Ui.MouseD();
 			}
 		}
 	}

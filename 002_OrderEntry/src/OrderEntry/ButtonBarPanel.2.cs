@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using AlneNix;
 
-using TR;
 
-using TW28;
 
 namespace OrderEntry
 {

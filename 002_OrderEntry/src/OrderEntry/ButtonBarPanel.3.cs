@@ -11,8 +11,6 @@ using System.Linq;
 namespace OrderEntry {
     public partial class ButtonBarPanel : WeifenLuo.WinFormsUI.Docking.DockContent {
 
-        public static bool userbtnchanged;
-        public static bool yobidasibtnchanged;
 
         /// <summary>
         /// Writes the edited name list back into the setting that Set selects. Names are joined

@@ -267,7 +267,7 @@ namespace OrderEntry
             // 
             // BtnResetTable
             // 
-            this.BtnResetTable.Image = global::OrderEntry.Properties.Resources.ChooseColor;
+            this.BtnResetTable.Image = global::BRABERIO.Properties.Resources.ChooseColor;
             this.BtnResetTable.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.BtnResetTable.Location = new System.Drawing.Point(15, 89);
             this.BtnResetTable.Name = "BtnDlg";

@@ -26,15 +26,15 @@ namespace OrderEntry
                 // today's year and zero-padded month, for example 202403.
                 if (EditStartYM.Text.Length != 6)
                 {
-                    if (DoMsg) CommonUtil.MsgS(MessageTranslator.TransMsg(44188/*指定月１が正しくありません。*/) + "\r\n" + MessageTranslator.TransMsg(36202/*例）*/) + System.DateTime.Today.Year.ToString() + System.DateTime.Today.Month.ToString().PadLeft(2, '0'));
+                    if (DoMsg) AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44188/*指定月１が正しくありません。*/) + "\r\n" + MessageTranslator.TransMsg(36202/*例）*/) + System.DateTime.Today.Year.ToString() + System.DateTime.Today.Month.ToString().PadLeft(2, '0'));
                     return false;
                 }
                 var wMonth = EditStartYM.Text.Substr(4, 2);
                 // Only the month part is range-checked, and only the values 1–12 are accepted. The
                 // year part is not validated here.
-                if (!(CommonUtil.ConvI(wMonth).In(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12)))
+                if (!(AppStartup.Ui.ConvI(wMonth).In(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12)))
                 {
-                    if (DoMsg) CommonUtil.MsgS(MessageTranslator.TransMsg(44189/*指定月１の月部分が正しくありません。*/) + "\r\n「" + AppGlobals.Today19S.Substr(0, 6) + MessageTranslator.TransMsg(30569));
+                    if (DoMsg) AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44189/*指定月１の月部分が正しくありません。*/) + "\r\n「" + AppGlobals.Today19S.Substr(0, 6) + MessageTranslator.TransMsg(30569));
                     return false;
                 }
             }
@@ -43,13 +43,13 @@ namespace OrderEntry
             {
                 if (EditEndYM.Text.Length != 6)
                 {
-                    if (DoMsg) CommonUtil.MsgS(MessageTranslator.TransMsg(44190/*指定月２が正しくありません。*/) + "\r\n" + MessageTranslator.TransMsg(36202/*例）*/) + System.DateTime.Today.Year.ToString() + System.DateTime.Today.Month.ToString().PadLeft(2, '0'));
+                    if (DoMsg) AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44190/*指定月２が正しくありません。*/) + "\r\n" + MessageTranslator.TransMsg(36202/*例）*/) + System.DateTime.Today.Year.ToString() + System.DateTime.Today.Month.ToString().PadLeft(2, '0'));
                     return false;
                 }
                 var wMonth = EditEndYM.Text.Substr(4, 2);
-                if (!(CommonUtil.ConvI(wMonth).In(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12)))
+                if (!(AppStartup.Ui.ConvI(wMonth).In(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12)))
                 {
-                    if (DoMsg) CommonUtil.MsgS(MessageTranslator.TransMsg(44191/*指定月２の月部分が正しくありません。*/) + "\r\n「" + AppGlobals.Today19S.Substr(0, 6) + MessageTranslator.TransMsg(30569));
+                    if (DoMsg) AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44191/*指定月２の月部分が正しくありません。*/) + "\r\n「" + AppGlobals.Today19S.Substr(0, 6) + MessageTranslator.TransMsg(30569));
                     return false;
                 }
             }
@@ -62,12 +62,12 @@ namespace OrderEntry
             List<int> MentCalePowerNumberList = new List<int>();
             if (!EditYM_InputCheck(true, false, true)) return;
             var wYYYYMM = EditStartYM.Text.TrimEnd();
-            var wCaleShiftCount = CommonUtil.ConvI(EditShift.Text);
+            var wCaleShiftCount = AppStartup.Ui.ConvI(EditShift.Text);
             // The shift count must be between 1 and 24. A non-numeric entry converts to a value
             // outside that range and is refused here.
             if (!(wCaleShiftCount >= 1 && wCaleShiftCount <= 24))
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(30570));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30570));
                 return;
             }
             var wMentCaleNumberString = mentCaleNumberText.Text;
@@ -81,7 +81,7 @@ namespace OrderEntry
                 // given. A partial rebuild would leave rows with two different shift layouts.
                 if (wMentCaleNumberString.isNotNull())
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(44192/*設定変更のためカレンダーを編集（月追加、削除）できません。*/) + MessageTranslator.TransMsg(17182) + wCalesS.ToString() + "\r\n" + MessageTranslator.TransMsg(30572/*編集する場合、先に月間シフトを変更してください。 */));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44192/*設定変更のためカレンダーを編集（月追加、削除）できません。*/) + MessageTranslator.TransMsg(17182) + wCalesS.ToString() + "\r\n" + MessageTranslator.TransMsg(30572/*編集する場合、先に月間シフトを変更してください。 */));
                     return;
                 }
                 // When the shift count shrinks, type 2 rows with a shift number above the new
@@ -93,12 +93,12 @@ namespace OrderEntry
             }
             while (wMentCaleNumberString.isNotNull())
             {
-                var CaleNumber = CommonUtil.CutInt(ref wMentCaleNumberString);
+                var CaleNumber = AppStartup.Ui.CutInt(ref wMentCaleNumberString);
                 // Calendar numbers above CaleCnt are rejected because the generation loop only
                 // runs from 1 to CaleCnt and would never reach them.
-                if (CaleNumber > AppSettings.CaleCnt)
+                if (CaleNumber > AppStartup.Network.CaleCnt)
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(44193));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44193));
                     return;
                 }
                 MentCaleNumberList.Add(CaleNumber);
@@ -108,12 +108,12 @@ namespace OrderEntry
             // this combination is refused whenever power rows are part of the selected type.
             if (CbxRemarks.Checked && ((shiftTypeCombo.Text).In(MessageTranslator.TransMsg(44194/*すべて*/), MessageTranslator.TransMsg(44195/*電　力*/)) && wMentCalePowerNumberString.isNull()))
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(44196/*上書き指定がありますが、カレンダー番号が指定されていません。*/) + "\r\n" + MessageTranslator.TransMsg(44197/*上書きを利用して、起点照査のみを新規で作成することはできません。*/));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44196/*上書き指定がありますが、カレンダー番号が指定されていません。*/) + "\r\n" + MessageTranslator.TransMsg(44197/*上書きを利用して、起点照査のみを新規で作成することはできません。*/));
                 return;
             }
             while (wMentCalePowerNumberString.isNotNull())
             {
-                var CaleNumber = CommonUtil.CutInt(ref wMentCalePowerNumberString);
+                var CaleNumber = AppStartup.Ui.CutInt(ref wMentCalePowerNumberString);
                 MentCalePowerNumberList.Add(CaleNumber);
             }
             var wUwagaki = CbxRemarks.Checked;
@@ -172,19 +172,19 @@ namespace OrderEntry
                 || !decimal.TryParse(saturdayText.Text, out decimal rwz_Hendou7))
                 
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(44198/*変動単価の値が入力されていない、または数値以外が入力されているため、カレンダー作成を中断しました。*/));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44198/*変動単価の値が入力されていない、または数値以外が入力されているため、カレンダー作成を中断しました。*/));
                 return false;
             }
 
             // The list is cleared so that Add never hits a duplicate key when the list is reused.
             WorkDayPowerList.Clear();
-            WorkDayPowerList.Add(1, CommonUtil.ConvD(sundayText.Text));
-            WorkDayPowerList.Add(2, CommonUtil.ConvD(mondayText.Text));
-            WorkDayPowerList.Add(3, CommonUtil.ConvD(tuesdayText.Text));
-            WorkDayPowerList.Add(4, CommonUtil.ConvD(wednesdayText.Text));
-            WorkDayPowerList.Add(5, CommonUtil.ConvD(thursdayText.Text));
-            WorkDayPowerList.Add(6, CommonUtil.ConvD(fridayText.Text));
-            WorkDayPowerList.Add(7, CommonUtil.ConvD(saturdayText.Text));
+            WorkDayPowerList.Add(1, AppStartup.Ui.ConvD(sundayText.Text));
+            WorkDayPowerList.Add(2, AppStartup.Ui.ConvD(mondayText.Text));
+            WorkDayPowerList.Add(3, AppStartup.Ui.ConvD(tuesdayText.Text));
+            WorkDayPowerList.Add(4, AppStartup.Ui.ConvD(wednesdayText.Text));
+            WorkDayPowerList.Add(5, AppStartup.Ui.ConvD(thursdayText.Text));
+            WorkDayPowerList.Add(6, AppStartup.Ui.ConvD(fridayText.Text));
+            WorkDayPowerList.Add(7, AppStartup.Ui.ConvD(saturdayText.Text));
             return true;
         }
 
@@ -249,7 +249,7 @@ namespace OrderEntry
             if (!CheckYYYYMM(YYYYMM))
             {
                 flgResult = false;
-                CommonUtil.MsgS(MessageTranslator.TransMsg(44199/*カレンダー生成テーブルの作成で処理エラーが発生しました。*/) + "\r\n" + MessageTranslator.TransMsg(44200/*継続処理する場合、カレンダー作成をし直してください。*/) + "\r\n" + MessageTranslator.TransMsg(19433/*想定外*/) + YYYYMM);
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44199/*カレンダー生成テーブルの作成で処理エラーが発生しました。*/) + "\r\n" + MessageTranslator.TransMsg(44200/*継続処理する場合、カレンダー作成をし直してください。*/) + "\r\n" + MessageTranslator.TransMsg(19433/*想定外*/) + YYYYMM);
                 return flgResult;
             }
             // The header row is identified by CALENO=0 and CALES=0. The SQL concatenation has no
@@ -257,7 +257,7 @@ namespace OrderEntry
             if (!In.GetSQLw("SELECT * FROM " + AppStartup.CaleTbl + " WHERE CALENAME=" + SqlHelper.MojiIns(YYYYMM) + "AND CALENO=0 AND CALES=0"))
             {
                 CaleRc.Clear();
-                CaleRc.DayN = CommonUtil.MaxDay(YYYYMM);
+                CaleRc.DayN = AppStartup.Ui.MaxDay(YYYYMM);
                 // Indices 0..31 are all written. Days past the month end are set to 0, and each
                 // valid day holds the YYYYMMDD value as a number, for example 20240229 for
                 // February in a leap year.
@@ -265,7 +265,7 @@ namespace OrderEntry
                 {
                     if (ii <= CaleRc.DayN)
                     {
-                        CaleRc.WdayNum[ii] = CommonUtil.ConvD(YYYYMM + CommonUtil.LeftZero(ii.ToString(), 2));
+                        CaleRc.WdayNum[ii] = AppStartup.Ui.ConvD(YYYYMM + AppStartup.Ui.LeftZero(ii.ToString(), 2));
                     }
                     else
                     {
@@ -318,7 +318,7 @@ namespace OrderEntry
                     // the 1st, minus one. Key 1 gives the 1st and key 7 gives the 7th, so the
                     // seven days cover each weekday exactly once. Each type 3 row found for that
                     // date has its CaleNo stored in WPwrNum under the weekday key.
-                    wPowerCaleRc = GetCaleRowRc(CommonUtil.CutYMD8(wCaleRowRc.CaleName + "1", PowerCale.Key - 1), 3);
+                    wPowerCaleRc = GetCaleRowRc(AppStartup.Ui.CutYMD8(wCaleRowRc.CaleName + "1", PowerCale.Key - 1), 3);
                     // The wCaleRowRc update writes into the same record instance passed in as
                     // CaleRowRc, because TCaleRc is assigned by reference here.
                     wCaleRowRc.WPwrNum[PowerCale.Key] = wPowerCaleRc.CaleNo;
@@ -334,7 +334,7 @@ namespace OrderEntry
 
             if (shiftTypeCombo.Text.In(MessageTranslator.TransMsg(44194), MessageTranslator.TransMsg(44201)))
             {
-                for (int wload = 1; wload <= AppSettings.CaleCnt; wload++)
+                for (int wload = 1; wload <= AppStartup.Network.CaleCnt; wload++)
                 {
                     for (int wShift = 1; wShift <= CaleShiftCount; wShift++)
                     {
@@ -379,7 +379,7 @@ namespace OrderEntry
 
             if (shiftTypeCombo.Text.In(MessageTranslator.TransMsg(44194), MessageTranslator.TransMsg(44195/*電　力*/)))
             {
-                for (int ii = 1; ii <= AppSettings.CalePowerCnt; ii++)
+                for (int ii = 1; ii <= AppStartup.Network.CalePowerCnt; ii++)
                 {
                     AppStartup.Counter.Count();
                     AppStartup.Counter.CMsg(MessageTranslator.TransMsg(44186) + " : " + MessageTranslator.TransMsg(30575/*計算月 ＝ */) + wPowerCaleRc.CaleName + MessageTranslator.TransMsg(30576/* 起 点= */) + ii.ToString());
@@ -508,12 +508,12 @@ namespace OrderEntry
                     var NeedMaxb1 = SqlHelper.GetDcm("select PV1 from " + AppStartup.SeikTbl + " where SKUBU=-1");
                     // One day before the PV1 date is reduced to its month. The window between the
                     // planning start month and that month is treated as the leading range.
-                    var NeedMCaleStartDay1 = CommonUtil.CalcYYMMDD(CommonUtil.CutYMD8(CommonUtil.ConvS(NeedMaxb1, false)) + "1", -1);
+                    var NeedMCaleStartDay1 = AppStartup.Ui.CalcYYMMDD(AppStartup.Ui.CutYMD8(AppStartup.Ui.ConvS(NeedMaxb1, false)) + "1", -1);
 
                     var NeedMaxbEnd1 = SqlHelper.GetDcm("select PV" + AppGlobals.Maxb.ToString() + " from " + AppStartup.SeikTbl + " where SKUBU=-1");
                     // One day after the PV(Maxb) date gives the trailing range, which runs from
                     // that month up to NeedMCaleEndMonth.
-                    var NeedMCaleEndDay1 = CommonUtil.CalcYYMMDD(CommonUtil.CutYMD8(CommonUtil.ConvS(NeedMaxbEnd1, false)) + "1", 1);
+                    var NeedMCaleEndDay1 = AppStartup.Ui.CalcYYMMDD(AppStartup.Ui.CutYMD8(AppStartup.Ui.ConvS(NeedMaxbEnd1, false)) + "1", 1);
 
                     if (RengeStartOrHenkouYM.isNotNull())
                     {
@@ -538,7 +538,7 @@ namespace OrderEntry
                     DateTime dt = DateTime.Now;
                     // The timestamp is stored as a decimal built from the formatted current time.
                     // Only collisions inside the range cause this change marker to be written.
-                    decimal dt2 = CommonUtil.ConvD(CommonUtil.FormatDateTime("yMMddHHmmss", dt));
+                    decimal dt2 = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDateTime("yMMddHHmmss", dt));
                     ChangeLog.WriteCnt("ALL", "GENERAL", "MCALEHENKOUDATETIME"
                                                     , "NONE", "", 0, dt2, ""
                                                     , AppGlobals.AttribType.pub);
@@ -608,9 +608,9 @@ namespace OrderEntry
             // The window spans today minus the past-day setting to today plus the future-day
             // setting. Only its YYYYMM parts are kept. For example, 30 past days from 20240310
             // gives 202402 as the start month.
-            NeedMCaleStartDay = CommonUtil.CalcYYMMDD(AppGlobals.Today19S, -(AppSettings.CalendarRangePastDays));
+            NeedMCaleStartDay = AppStartup.Ui.CalcYYMMDD(AppGlobals.Today19S, -(AppStartup.Network.CalendarRangePastDays));
             NeedMCaleStartMonth = NeedMCaleStartDay.Substr(0, 6);
-            NeedMCaleEndDay = CommonUtil.CalcYYMMDD(AppGlobals.Today19S, AppSettings.CalendarRangeFutureDays);
+            NeedMCaleEndDay = AppStartup.Ui.CalcYYMMDD(AppGlobals.Today19S, AppStartup.Network.CalendarRangeFutureDays);
             NeedMCaleEndMonth = NeedMCaleEndDay.Substr(0, 6);
             LblNowNeedMCaleRange.Text = MessageTranslator.TransMsg(33772) + " : " + NeedMCaleStartMonth + " ～ " + NeedMCaleEndMonth;
             if (!MakeMode && isOtherRangeMode)
@@ -618,7 +618,7 @@ namespace OrderEntry
                 EditStartYM.Text = NeedMCaleStartMonth;
                 // The end month is one month beyond the month of the future limit, so the month
                 // after the window is also built.
-                EditEndYM.Text = CommonUtil.CalcYYMM(CommonUtil.CalcYYMMDD(AppGlobals.Today19S, AppSettings.CalendarRangeFutureDays),1);
+                EditEndYM.Text = AppStartup.Ui.CalcYYMM(AppStartup.Ui.CalcYYMMDD(AppGlobals.Today19S, AppStartup.Network.CalendarRangeFutureDays),1);
                 lblCaleRange.Text = EditStartYM.Text + " ～ " + EditEndYM.Text;
                 lblCaleMonth.Text = EditStartYM.Text;
                 editPanel.BtnCancel.ToolTipText = MessageTranslator.TransMsg(44204/*今回は以下の項目でカレンダーを作成します。*/) + "\r\n" + MessageTranslator.TransMsg(33774/*カレンダー作成対象期間*/) + "\r\n" + lblCaleRange.Text + "\r\n" + MessageTranslator.TransMsg(44205/*カレンダー作成対象期間が間違っている場合、1つ前の画面に戻ってください。*/);
@@ -642,7 +642,7 @@ namespace OrderEntry
             if (EditEndYM.Text.isNull())
             {
                 // The default range is twelve months inclusive: start month plus 11.
-                EditEndYM.Text = CommonUtil.CalcYYMM(EditStartYM.Text, 11);
+                EditEndYM.Text = AppStartup.Ui.CalcYYMM(EditStartYM.Text, 11);
             }
             lblCaleRange.Text = EditStartYM.Text + " ～ " + EditEndYM.Text;
             lblCaleMonth.Text = this.EditStartYM.Text;
@@ -680,7 +680,7 @@ namespace OrderEntry
         {
             // The progress maximum counts only shift rows for all months. Power rows also tick the
             // counter, so the bar may reach its maximum early.
-            AppStartup.Counter.Start(MessageTranslator.TransMsg(30574/*カレンダー情報を生成しています。*/), MakeMonthCount * AppSettings.CaleCnt * CaleShiftCount, "", true);
+            AppStartup.Counter.Start(MessageTranslator.TransMsg(30574/*カレンダー情報を生成しています。*/), MakeMonthCount * AppStartup.Network.CaleCnt * CaleShiftCount, "", true);
             for (int MonthNo = 1; MonthNo <= MakeMonthCount; MonthNo++)
             {
                 if (MonthNo > 1)
@@ -691,9 +691,9 @@ namespace OrderEntry
                     {
                         StartYYYYMMDDS += "01";
                     }
-                    StartYYYYMMDDS = CommonUtil.OffsetMonth(StartYYYYMMDDS, 1);
+                    StartYYYYMMDDS = AppStartup.Ui.OffsetMonth(StartYYYYMMDDS, 1);
                 }
-                _MakeCale(CommonUtil.YYYYMMDDSToYYYYMM(StartYYYYMMDDS), CaleShiftCount,
+                _MakeCale(AppStartup.Ui.YYYYMMDDSToYYYYMM(StartYYYYMMDDS), CaleShiftCount,
                     WorkDayList, WorkDayPowerList,
                     MentCaleNumberSet, MentCalePowerNumberSet,
                     Uwagaki);
@@ -722,7 +722,7 @@ namespace OrderEntry
             }
 
             var wUwagaki = CbxRemarks.Checked;
-            if (!FromOther && !CommonUtil.MsgDlg(MessageTranslator.TransMsg(44204/*今回は以下の項目でカレンダーを作成します。*/) + "\r\n" + MessageTranslator.TransMsg(33774/*カレンダー作成対象期間*/) + "\r\n" + lblCaleRange.Text))
+            if (!FromOther && !AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(44204/*今回は以下の項目でカレンダーを作成します。*/) + "\r\n" + MessageTranslator.TransMsg(33774/*カレンダー作成対象期間*/) + "\r\n" + lblCaleRange.Text))
             {
                 return false;
             }
@@ -738,25 +738,25 @@ namespace OrderEntry
                 var wMentCaleNumberString = mentCaleNumberText.Text;
                 while (wMentCaleNumberString.isNotNull())
                 {
-                    MentCaleNumberList.Add(CommonUtil.CutInt(ref wMentCaleNumberString));
+                    MentCaleNumberList.Add(AppStartup.Ui.CutInt(ref wMentCaleNumberString));
                 }
                 List<int> MentCalePowerNumberList = new List<int>();
                 var wMentCalePowerNumberString = mentCalePowerText.Text;
                 while (wMentCalePowerNumberString.isNotNull())
                 {
-                    MentCalePowerNumberList.Add(CommonUtil.CutInt(ref wMentCalePowerNumberString));
+                    MentCalePowerNumberList.Add(AppStartup.Ui.CutInt(ref wMentCalePowerNumberString));
                 }
                 string wCaleStartMonth = EditStartYM.Text;
                 //月数
-                int wCaleMonthNumber = CommonUtil.MonthSa(EditStartYM.Text + "01", EditEndYM.Text + "01") + 1;
+                int wCaleMonthNumber = AppStartup.Ui.MonthSa(EditStartYM.Text + "01", EditEndYM.Text + "01") + 1;
                 if (FromOther)
                 {
                     wCaleStartMonth = NeedMCaleStartMonth;
                     // Called from another screen, the range is rebuilt around today. It is the
                     // months before today plus the months from today to the window end plus one.
-                    wCaleMonthNumber = CommonUtil.MonthSa(AppGlobals.Today19S, NeedMCaleEndMonth + "01") + 1 + CommonUtil.MonthSa(NeedMCaleStartMonth + "01", AppGlobals.Today19S);
+                    wCaleMonthNumber = AppStartup.Ui.MonthSa(AppGlobals.Today19S, NeedMCaleEndMonth + "01") + 1 + AppStartup.Ui.MonthSa(NeedMCaleStartMonth + "01", AppGlobals.Today19S);
                 }
-                MakeCaleMonthCountFromToday19S(wCaleStartMonth, wCaleMonthNumber, CommonUtil.ConvI(EditShift.Text), SetWorkDayFromCkb(cBxSunday, cBxMonday, cBxTuesday, cBxWednesday
+                MakeCaleMonthCountFromToday19S(wCaleStartMonth, wCaleMonthNumber, AppStartup.Ui.ConvI(EditShift.Text), SetWorkDayFromCkb(cBxSunday, cBxMonday, cBxTuesday, cBxWednesday
                                 , cBxThursday, cBxFriday, cBxSaturday)
                         , wWorkDayPowerList
                         , MentCaleNumberList, MentCalePowerNumberList, wUwagaki);
@@ -806,14 +806,14 @@ namespace OrderEntry
         /// <param name="e"></param>
         private void ShowCaleInfo(Object sender, EventArgs e)
         {
-            if (AppGlobals.Cale2SeikRead && CommonUtil.GetDate(1).isNotNull())
+            if (AppGlobals.Cale2SeikRead && AppStartup.Ui.GetDate(1).isNotNull())
             {
-                CommonUtil.MsgS("●" + MessageTranslator.TransMsg(33777) + "\r\n\r\n   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(33778) + "\r\n        " + MessageTranslator.TransMsg(22987) + CommonUtil.ShowDateFormat(CommonUtil.GetDate(1)) + " : " + MessageTranslator.TransMsg(33779) + CommonUtil.ShowDateFormat(CommonUtil.GetDate(AppGlobals.Maxb)) + "\r\n\r\n   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(33780) + "\r\n        " +
-                    MessageTranslator.TransMsg(22987) + CommonUtil.ShowDateFormat(CommonUtil.GetDate(AppGlobals.WideCaleP1)) + " : " + MessageTranslator.TransMsg(33779) + CommonUtil.ShowDateFormat(CommonUtil.GetDate(AppGlobals.WideCalePEnd)));
+                AppStartup.Ui.MsgS("●" + MessageTranslator.TransMsg(33777) + "\r\n\r\n   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(33778) + "\r\n        " + MessageTranslator.TransMsg(22987) + AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(1)) + " : " + MessageTranslator.TransMsg(33779) + AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(AppGlobals.Maxb)) + "\r\n\r\n   " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(33780) + "\r\n        " +
+                    MessageTranslator.TransMsg(22987) + AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(AppGlobals.WideCaleP1)) + " : " + MessageTranslator.TransMsg(33779) + AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(AppGlobals.WideCalePEnd)));
             }
             else
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(33775) + "\r\n\r\n" + MessageTranslator.TransMsg(33776));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(33775) + "\r\n\r\n" + MessageTranslator.TransMsg(33776));
             }
         }
 
@@ -883,7 +883,7 @@ namespace OrderEntry
                 // Bulk mode sets its own start month, so copying from the grid is refused there.
                 if (RGMakeCaleHani._ItemIndex == 2)
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(44591/*カレンダー作成対象期間で一括を選ぶと指定できません。*/));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44591/*カレンダー作成対象期間で一括を選ぶと指定できません。*/));
                     return;
                 }
                 EditStartYM.Text = MainDh.Db.CaleName;

@@ -312,7 +312,7 @@ namespace OrderEntry
             // 
             this.BtnPickCaleName.FlatAppearance.BorderSize = 0;
             this.BtnPickCaleName.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.BtnPickCaleName.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.BtnPickCaleName.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.BtnPickCaleName.Location = new System.Drawing.Point(3, 32);
             this.BtnPickCaleName.Name = "BtnPickCaleName";
             this.BtnPickCaleName.Size = new System.Drawing.Size(21, 21);
@@ -490,7 +490,7 @@ namespace OrderEntry
             // 
             this.BtnPickPower.FlatAppearance.BorderSize = 0;
             this.BtnPickPower.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.BtnPickPower.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.BtnPickPower.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.BtnPickPower.Location = new System.Drawing.Point(359, 83);
             this.BtnPickPower.Name = "BtnPickPower";
             this.BtnPickPower.Size = new System.Drawing.Size(21, 21);
@@ -504,7 +504,7 @@ namespace OrderEntry
             // 
             this.BtnPickKadoubi.FlatAppearance.BorderSize = 0;
             this.BtnPickKadoubi.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.BtnPickKadoubi.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.BtnPickKadoubi.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.BtnPickKadoubi.Location = new System.Drawing.Point(332, 83);
             this.BtnPickKadoubi.Name = "BtnPickKadoubi";
             this.BtnPickKadoubi.Size = new System.Drawing.Size(21, 21);

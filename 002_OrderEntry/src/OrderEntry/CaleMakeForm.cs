@@ -219,13 +219,13 @@ namespace OrderEntry {
 			if (TextExtensions.isNull(s)) {
 				s = "0,1,1,1,1,1,0";
 			}
-			cBxSunday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxMonday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxTuesday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxWednesday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxThursday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxFriday.Checked = CommonUtil.CutInt(ref s) == 1;
-			cBxSaturday.Checked = CommonUtil.CutInt(ref s) == 1;
+			cBxSunday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxMonday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxTuesday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxWednesday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxThursday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxFriday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
+			cBxSaturday.Checked = AppStartup.Ui.CutInt(ref s) == 1;
 
 			// Hours per weekday, Sunday first; the default gives 8 hours Monday to Friday and 0 on
 			// weekends.
@@ -233,13 +233,13 @@ namespace OrderEntry {
 			if (TextExtensions.isNull(s)) {
 				s = "0,8,8,8,8,8,0";
 			}
-			sundayText.Text = CommonUtil.CutStr(ref s);
-			mondayText.Text = CommonUtil.CutStr(ref s);
-			tuesdayText.Text = CommonUtil.CutStr(ref s);
-			wednesdayText.Text = CommonUtil.CutStr(ref s);
-			thursdayText.Text = CommonUtil.CutStr(ref s);
-			fridayText.Text = CommonUtil.CutStr(ref s);
-			saturdayText.Text = CommonUtil.CutStr(ref s);
+			sundayText.Text = AppStartup.Ui.CutStr(ref s);
+			mondayText.Text = AppStartup.Ui.CutStr(ref s);
+			tuesdayText.Text = AppStartup.Ui.CutStr(ref s);
+			wednesdayText.Text = AppStartup.Ui.CutStr(ref s);
+			thursdayText.Text = AppStartup.Ui.CutStr(ref s);
+			fridayText.Text = AppStartup.Ui.CutStr(ref s);
+			saturdayText.Text = AppStartup.Ui.CutStr(ref s);
 
 			s = AppSettings.DefPower;
 			if (TextExtensions.isNull(s)) {
@@ -365,7 +365,7 @@ namespace OrderEntry {
 
 			// When power calendars are off, the close filter is cleared and its label stays
 			// visible in place of the check box.
-			if (AppSettings.UsePowerCalendar == false) {
+			if (AppStartup.Network.UsePowerCalendar == false) {
 				CbxMyClose.Checked = false;
 				LblMyClose.Visible = true;
 			} else {
@@ -468,7 +468,7 @@ namespace OrderEntry {
 						// A column counts toward Num if it is not a day column, is a user field,
 						// or is blank in the first row; the count stops at WDAYNUM31, so Num is
 						// the offset from grid column index to day number used with DayNR below.
-						if (!g.Columns[c].Name.Contains("WDAYNUM") || daT.GetField(g.Columns[c].Name).isUserField || TextExtensions.isNull(CommonUtil.ConvS(g[c, i].Value, false))) {
+						if (!g.Columns[c].Name.Contains("WDAYNUM") || daT.GetField(g.Columns[c].Name).isUserField || TextExtensions.isNull(AppStartup.Ui.ConvS(g[c, i].Value, false))) {
 							Num = Num + 1;
 						}
 					}
@@ -476,14 +476,14 @@ namespace OrderEntry {
 				}
 				nr = MainDh.FixCol - 1;
 				for (int j = 0; j < g.Columns.Count; j++) {
-					if (daT.GetField(g.Columns[j].Name).isUserField || TextExtensions.isNull(CommonUtil.ConvS(g[j, i].Value, false))) { //ユーザー項目か空欄の場合スルー
+					if (daT.GetField(g.Columns[j].Name).isUserField || TextExtensions.isNull(AppStartup.Ui.ConvS(g[j, i].Value, false))) { //ユーザー項目か空欄の場合スルー
 						nr = nr + 1;
 					} else if (g.CaleNoR(i) == 0 && g.CaleSR(i) == 0) {
-						Wk = CommonUtil.ConvS(g[j, i].Value, false);
+						Wk = AppStartup.Ui.ConvS(g[j, i].Value, false);
 						// Only rows with CALENO 0 and CALES 0 reach this branch: their day cells
 						// hold date text, so Sunday is detected from the value itself, and cells
 						// past the month's day count are greyed to match the background.
-						if (j >= nr && j < g.DayNR(i) + Num && CommonUtil.GetWeek(Wk) == 1) { //日曜日の場合
+						if (j >= nr && j < g.DayNR(i) + Num && AppStartup.Ui.GetWeek(Wk) == 1) { //日曜日の場合
 							g[j, i].Style.ForeColor = Color.Red;
 						} else if (j >= g.DayNR(i) + Num) {
 							g[j, i].Style.ForeColor = AppGlobals.BGray1;
@@ -499,7 +499,7 @@ namespace OrderEntry {
 						}
 						// CALETYPE 3 rows get a green background on every day column, which is how
 						// shutdown calendars stand out in the grid.
-						if (g.Columns[j].Name.Contains("WDAYNUM") && CommonUtil.ConvI(g["CALETYPE", i].Value) == 3) {
+						if (g.Columns[j].Name.Contains("WDAYNUM") && AppStartup.Ui.ConvI(g["CALETYPE", i].Value) == 3) {
 							g[j, i].Style.BackColor = Color.LightGreen;
 						}
 					}
@@ -566,8 +566,8 @@ namespace OrderEntry {
 						EXp = null;
 						EditDbControl EXm = (EditDbControl)Ebm;
 						if (EXm.Name.Contains("EdDate") && dayIndex <= 31) {
-							MainDh.Dict["WDAYNUM" + CommonUtil.ConvS(dayIndex, false)].Visible = true;
-							EXp = MainDh.Dict["WDAYNUM" + CommonUtil.ConvS(dayIndex, false)];
+							MainDh.Dict["WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false)].Visible = true;
+							EXp = MainDh.Dict["WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false)];
 							dayIndex = dayIndex + 1;
 						} else if (EXm == EdCaleName) {
 							EXp = MainDh.Dict["CALENAME"];
@@ -601,12 +601,12 @@ namespace OrderEntry {
 				// the lookup finds nothing, startWeekIndex keeps its previous value.
 				if (MainDh.Database.CaleNo != 0) {
 					if (caleRow.GetSQL("select WDAYNUM1 from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Database.CaleName) + " and CALENO=0", false, null) == true) {
-						startWeekIndex = CommonUtil.GetWeek(CommonUtil.ConvS(caleRow.WdayNum1, false)) - 1;
+						startWeekIndex = AppStartup.Ui.GetWeek(AppStartup.Ui.ConvS(caleRow.WdayNum1, false)) - 1;
 					}
 				} else {
 					// GetWeek returns 1 for Sunday, so subtracting 1 gives a 0-based column index
 					// that matches the Sunday-first week header.
-					startWeekIndex = CommonUtil.GetWeek(CommonUtil.ConvS(MainDh.Database.WdayNum1, false)) - 1;
+					startWeekIndex = AppStartup.Ui.GetWeek(AppStartup.Ui.ConvS(MainDh.Database.WdayNum1, false)) - 1;
 				}
 				foreach (object Ebm in Pnl3.Controls) {
 					if (Ebm is EditDbControl) {
@@ -620,12 +620,12 @@ namespace OrderEntry {
 								// Boxes past the last day of the month hide the matching WDAYNUM
 								// field instead of placing it, so months shorter than 31 days
 								// leave no stray values.
-								if (dayIndex <= CommonUtil.MaxDay(EdCaleName.Text)) {
-									MainDh.Dict["WDAYNUM" + CommonUtil.ConvS(dayIndex, false)].Visible = true;
-									EXp = MainDh.Dict["WDAYNUM" + CommonUtil.ConvS(dayIndex, false)];
+								if (dayIndex <= AppStartup.Ui.MaxDay(EdCaleName.Text)) {
+									MainDh.Dict["WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false)].Visible = true;
+									EXp = MainDh.Dict["WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false)];
 									dayIndex = dayIndex + 1;
-								} else if (MainDh.Dict.ContainsKey("WDAYNUM" + CommonUtil.ConvS(dayIndex, false))) {
-									MainDh.Dict["WDAYNUM" + CommonUtil.ConvS(dayIndex, false)].Visible = false;
+								} else if (MainDh.Dict.ContainsKey("WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false))) {
+									MainDh.Dict["WDAYNUM" + AppStartup.Ui.ConvS(dayIndex, false)].Visible = false;
 									dayIndex = dayIndex + 1;
 								}
 							}

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using AlneNix;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 using static AlneNix.AppGlobals;
 using static AlneNix.TextExtensions;
 using static AlneNix.MessageTranslator;
@@ -81,7 +81,7 @@ namespace OrderEntry {
 			日付範囲取得();
 			// With no current-period snapshot but with data present, the panel for creating one
 			// opens immediately.
-			if (isNull(YYMMDD) && MainData.ExistRecord) {
+			if (TextExtensions.isNull(YYMMDD) && MainData.ExistRecord) {
 				rZennou作成(sender, e);
 			}
 
@@ -103,7 +103,7 @@ namespace OrderEntry {
 		public override void Each_Shown(object sender, EventArgs e) {
 			// This value is overwritten just below by the permission check, so permission alone
 			// decides the final state.
-			MenuMakeZOld.Enabled = isNull(YYMMDD);
+			MenuMakeZOld.Enabled = TextExtensions.isNull(YYMMDD);
 			BarTougetu.Enabled = true;
 
 			if (!SystemSettings.CanModifyZOld || AppStartup.Sessions.MyKengen(Fields.fcQUkeb) == TKengen.ReadOnly2) {
@@ -118,7 +118,7 @@ namespace OrderEntry {
 		/// YYMMDDm. With the listed ZengetuStartDate value, both are left unchanged.
 		/// </summary>
 		private void 日付範囲取得() {
-			if (NotIn(SystemSettings.ZengetuStartDate,new string[] {"000000011"})) {
+			if (TextExtensions.NotIn(SystemSettings.ZengetuStartDate,new string[] {"000000011"})) {
 				YYMMDD=SqlHelper.GetZengetu("",false);
 				YYMMDDm=SqlHelper.GetZengetu(YYMMDD,false);
 
@@ -137,11 +137,11 @@ namespace OrderEntry {
 
 			// A period view limits rows to FDATE on or after the chosen period start. Without one,
 			// rows carrying previous-period PORDER markers are hidden.
-			if ((BtnZengetu.Checked && isNotNull(YYMMDDm)) || (BtnTougetu.Checked && isNotNull(YYMMDD))) {
+			if ((BtnZengetu.Checked && TextExtensions.isNotNull(YYMMDDm)) || (BtnTougetu.Checked && TextExtensions.isNotNull(YYMMDD))) {
 				string ZenRyou="";
-				if (BtnZengetu.Checked && isNotNull(YYMMDDm)) {
+				if (BtnZengetu.Checked && TextExtensions.isNotNull(YYMMDDm)) {
 					ZenRyou=" u.FDATE >= "+SqlHelper.MojiIns(YYMMDDm);
-				} else if (isNotNull(YYMMDD)) {
+				} else if (TextExtensions.isNotNull(YYMMDD)) {
 					ZenRyou=" u.FDATE >= "+SqlHelper.MojiIns(YYMMDD);
 				}
 				WhereStr=SqlHelper.BetweenAnd(WhereStr,ZenRyou);
@@ -160,10 +160,10 @@ namespace OrderEntry {
 			for (int kk=StartRow;kk<LastRow;kk++) {
 				// Previous-period rows are greyed. Rows with cZengetuZ1 also hide ZAIKIN by
 				// painting its text in the background colour.
-				if (In(g["PORDER",kk].Value.ToString(),new string[] { cZengetuZ_1,cZengetuZ0 })) {
+				if (TextExtensions.In(g["PORDER",kk].Value.ToString(),new string[] { cZengetuZ_1,cZengetuZ0 })) {
 					g.Rows[kk].DefaultCellStyle.BackColor = BGray1;
 				}
-				if (In(g["PORDER",kk].Value.ToString(),new string[] { cZengetuZ1 })) {
+				if (TextExtensions.In(g["PORDER",kk].Value.ToString(),new string[] { cZengetuZ1 })) {
 					g.Rows[kk].DefaultCellStyle.BackColor = BGray2;
 					g["ZAIKIN",kk].Style.ForeColor = BGray2;
 				}
@@ -200,17 +200,17 @@ namespace OrderEntry {
 
 			// Top-level rows get a before-close or after-close mark depending on whether PORDER is
 			// set. Child rows get "(+)" below.
-			if (isNull(Grid.OyaCodeR(Row)) && isNotNull(Grid.RowAKubuAt(Row)) && NotIn(Grid.RowAKubuAt(Row),HikiKubuSet) && Grid.Columns[Col].DataPropertyName=="AKUBU") {
-				if (isNotNull(Grid.POrderR(Row)) && NotIn(Grid.RowAKubuAt(Row),KubuSet) && NotIn(Grid.RowAKubuAt(Row),jKubuSet) && NotIn(Grid.RowAKubuAt(Row),new string[] { "Q" })) {
+			if (TextExtensions.isNull(Grid.OyaCodeR(Row)) && TextExtensions.isNotNull(Grid.RowAKubuAt(Row)) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),HikiKubuSet) && Grid.Columns[Col].DataPropertyName=="AKUBU") {
+				if (TextExtensions.isNotNull(Grid.POrderR(Row)) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),KubuSet) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),jKubuSet) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),new string[] { "Q" })) {
 													// 締日付
 					e.Value=e.Value.ToString()+TransMsg(38664);		// "■締前"
-				} else if (isNull(Grid.POrderR(Row)) && NotIn(Grid.RowAKubuAt(Row),KubuSet) && NotIn(Grid.RowAKubuAt(Row),jKubuSet)) {
+				} else if (TextExtensions.isNull(Grid.POrderR(Row)) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),KubuSet) && TextExtensions.NotIn(Grid.RowAKubuAt(Row),jKubuSet)) {
 					e.Value=e.Value.ToString()+TransMsg(38665);		// "■締後"
 				}
 			}
 
-			if (isNotNull(Grid.OyaCodeR(Row)) && isNotNull(Grid.RowAKubuAt(Row)) && Grid.Columns[Col].DataPropertyName=="AKUBU") {
-				if (NotIn(Grid.RowAKubuAt(Row),HikiKubuSet)) {
+			if (TextExtensions.isNotNull(Grid.OyaCodeR(Row)) && TextExtensions.isNotNull(Grid.RowAKubuAt(Row)) && Grid.Columns[Col].DataPropertyName=="AKUBU") {
+				if (TextExtensions.NotIn(Grid.RowAKubuAt(Row),HikiKubuSet)) {
 					e.Value=e.Value.ToString()+TransMsg(38657);		// 処理	"(+)"
 					e.FormattingApplied=true;
 				}
@@ -298,7 +298,7 @@ namespace OrderEntry {
 
 						// Flushes the previous group before its totals are replaced below. Nothing
 						// is written before the first group, because prevCode is still empty then.
-						if (mode==ClosingMode.Commit && !SameKubu && isNotNull(prevCode)){
+						if (mode==ClosingMode.Commit && !SameKubu && TextExtensions.isNotNull(prevCode)){
 							TaToZaikoAdd(ZaiK他取+ZaiK他付,ZaiKK他取+ZaiKK他付,ZaiKS他取+ZaiKS他付,ZaiKM他取+ZaiKM他付);
 						}
 
@@ -366,7 +366,7 @@ namespace OrderEntry {
 						// On a carried-over row the displayed balance is replaced by that row's IN
 						// values. Every difference from the running balance is then recorded in
 						// NOTE, using the same marker texts that On_CalcFields colours.
-						if (In(KUBU,new int[] { 0,1 }) && BtnZengetu.Checked || KUBU==1 && BtnTougetu.Checked) {
+						if (TextExtensions.In(KUBU,new int[] { 0,1 }) && BtnZengetu.Checked || KUBU==1 && BtnTougetu.Checked) {
 							MainData.SetDcm("ZAIK",MainData.GetDcm("ZAIKIN"));
 							MainData.SetDcm("ZAIKK",MainData.GetDcm("ZAIKKIN"));
 							MainData.SetDcm("ZAIKS",MainData.GetDcm("ZAIKSIN"));
@@ -386,9 +386,9 @@ namespace OrderEntry {
 							}
 							// In Refresh, NOTE is changed only when there is a mismatch. Commit
 							// and Preview always overwrite it, clearing old markers.
-							if (isNotNull(NOTE) || In((object)mode,new object[] { ClosingMode.Commit,ClosingMode.Preview })) {
+							if (TextExtensions.isNotNull(NOTE) || TextExtensions.In((object)mode,new object[] { ClosingMode.Commit,ClosingMode.Preview })) {
 								MainData.Note=NOTE;
-								if (In((object)mode,new object[] { ClosingMode.Commit,ClosingMode.Preview })) {
+								if (TextExtensions.In((object)mode,new object[] { ClosingMode.Commit,ClosingMode.Preview })) {
 									if (!SameKubu){
 										// The correction is the stocktaken figure minus the
 										// running balance. For example, ZAIKIN 95 against a
@@ -607,11 +607,11 @@ namespace OrderEntry {
 		}
 
 		private void BtnDo_Switch(object sender,EventArgs e) {
-			if (sender==BtnZengetu && isNull(YYMMDDm)) {
+			if (sender==BtnZengetu && TextExtensions.isNull(YYMMDDm)) {
 				UiMessages.MsgS(TransMsg(38509)+"\r\n"
 					+TransMsg(38510));
 			}
-			if (sender==BtnTougetu && isNull(YYMMDD)) {
+			if (sender==BtnTougetu && TextExtensions.isNull(YYMMDD)) {
 				UiMessages.MsgS(TransMsg(38511)+"\r\n"
 					+TransMsg(39623)+"\r\n"
 					+TransMsg(39624));
@@ -641,7 +641,7 @@ namespace OrderEntry {
 			// Row 0 is never a target, because the bound requires an index greater than 0.
 			while ((currentrowindex + jump) > 0 && (currentrowindex + jump) < grid.RowCount) {
 				currentrowindex = currentrowindex + jump;
-				if (isNotNull(MainDh.Grid[0,currentrowindex].Value.ToString())) {
+				if (TextExtensions.isNotNull(MainDh.Grid[0,currentrowindex].Value.ToString())) {
 					MainDh.Grid.CurrentCell = MainDh.Grid[0,currentrowindex];
 					return;
 				}

@@ -23,7 +23,7 @@ namespace OrderEntry
 
             // The first button shows only its image, so the image must be set here or the button
             // renders empty.
-            BtnSelectTorikomi.Image = Properties.Resources.Torikomi;
+            BtnSelectTorikomi.Image = BRABERIO.Properties.Resources.Torikomi;
 
             // The display strings map to SQL fragments in _OpeStr; adding an entry here needs a
             // matching branch there.

@@ -79,7 +79,7 @@ namespace OrderEntry
                 this.BarStatus.Visible = false;
                 return;
             }
-            this.BarStatus.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+            this.BarStatus.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
         }
         /// <summary>
         /// Rebinds the text box to whichever column was clicked, so it shows and edits the full

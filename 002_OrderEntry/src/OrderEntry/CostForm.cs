@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 using AlneNix;
+using CostForms = BRABERIO.CostForms;
 
 namespace OrderEntry;
 
@@ -362,7 +363,7 @@ public class CostForm : DataEntryForm
 		    {
 			    "when " + SqlHelper.MojiIns("*") + " then b.PRICE*tt.CRATES",
 			    "when " + SqlHelper.MojiIns("/") + " then b.PRICE/tt.CRATES"
-		    }, "else b.PRICE end") + ")" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.SqlLiterals.NotEqOrNull("b.PRICE", "0") + dateCond + " ");
+		    }, "else b.PRICE end") + ")" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.LedgerDb.NotEqOrNull("b.PRICE", "0") + dateCond + " ");
 		    // An average of zero means no usable sales price, so the standard sales and margin
 		    // fields are left blank rather than showing zero.
 		    if (standardSales == 0m)
@@ -384,7 +385,7 @@ public class CostForm : DataEntryForm
 		    {
 			    "when " + SqlHelper.MojiIns("*") + " then b.APRICE*tt.CRATES",
 			    "when " + SqlHelper.MojiIns("/") + " then b.APRICE/tt.CRATES"
-		    }, "else b.APRICE end") + ")" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.SqlLiterals.NotEqOrNull("b.APRICE", "0") + dateCond + " ");
+		    }, "else b.APRICE end") + ")" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.LedgerDb.NotEqOrNull("b.APRICE", "0") + dateCond + " ");
 		    // The actual fields are blanked only when both averages are zero. If only the standard
 		    // price exists, the actual sales still shows, as zero times the volume.
 		    if (standardSales == 0m && actualSales == 0m)
@@ -401,7 +402,7 @@ public class CostForm : DataEntryForm
 		    return;
 	    }
 
-	    decimal salesPrice = SqlHelper.GetDcm("select cast(avg(PRICE)" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.SqlLiterals.NotEqOrNull("PRICE", "0") + dateCond);
+	    decimal salesPrice = SqlHelper.GetDcm("select cast(avg(PRICE)" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.LedgerDb.NotEqOrNull("PRICE", "0") + dateCond);
 	    if (salesPrice == 0m)
 	    {
 		    editStB._StrVal = "";
@@ -413,7 +414,7 @@ public class CostForm : DataEntryForm
 		    editArariS._StrVal = UiMessages.FormatDbl(SystemSettings.FormatTanka, UiMessages.ConvD(editStB._StrVal) - UiMessages.ConvD(editSt._StrVal));
 	    }
 
-	    decimal actualSalesPrice = SqlHelper.GetDcm("select cast(avg(APRICE)" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.SqlLiterals.NotEqOrNull("APRICE", "0") + dateCond);
+	    decimal actualSalesPrice = SqlHelper.GetDcm("select cast(avg(APRICE)" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(edtCode.Text) + " and " + AppStartup.LedgerDb.NotEqOrNull("APRICE", "0") + dateCond);
 	    // This applies the same rule as the multi-currency branch: the actual fields are blank
 	    // only when neither a standard nor an actual price was found.
 	    if (salesPrice == 0m && actualSalesPrice == 0m)
@@ -557,7 +558,7 @@ public class CostForm : DataEntryForm
 	{
 		ClickInvoker.FormCreate(CostForms.CostSiboriForm.FormType);
 
-		CostForms.CostSiboriForm.CurrentForm.SystemSettings = SystemSettings;
+		CostForms.CostSiboriForm.CurrentForm.DisplaySettings = SystemSettings;
 		ClickInvoker.EnvPnlShow(CostForms.CostSiboriForm.CurrentForm.DblPanelSiboriRen, MainForm2.Instance, DoLog: false);
 		CostForms.CostSiboriForm.CurrentForm.DblPanelSiboriRen.SetFocus();
 		Func<int, string> getHimokuName = GetHimokuName;
@@ -678,11 +679,11 @@ public class CostForm : DataEntryForm
 							{
 								"when " + SqlHelper.MojiIns("*") + " then b.PRICE*tt.CRATES",
 								"when " + SqlHelper.MojiIns("/") + " then b.PRICE/tt.CRATES"
-							}, "else b.PRICE end") + ")" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.SqlLiterals.NotEqOrNull("b.PRICE", "0") + dateCond + " ");
+							}, "else b.PRICE end") + ")" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as PRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.LedgerDb.NotEqOrNull("b.PRICE", "0") + dateCond + " ");
 						}
 						else
 						{
-							salesPrice = SqlHelper.GetDcm("select cast(avg(PRICE)" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + " as PRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.SqlLiterals.NotEqOrNull("PRICE", "0") + dateCond);
+							salesPrice = SqlHelper.GetDcm("select cast(avg(PRICE)" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + " as PRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.LedgerDb.NotEqOrNull("PRICE", "0") + dateCond);
 						}
 
 						decimal actualSalesPrice;
@@ -693,11 +694,11 @@ public class CostForm : DataEntryForm
 							{
 								"when " + SqlHelper.MojiIns("*") + " then b.APRICE*tt.CRATES",
 								"when " + SqlHelper.MojiIns("/") + " then b.APRICE/tt.CRATES"
-							}, "else b.APRICE end") + ")" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.SqlLiterals.NotEqOrNull("b.APRICE", "0") + dateCond + " ");
+							}, "else b.APRICE end") + ")" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " b left join " + AppStartup.CustTbl + " c on b.CUST=c.CUST " + currJoin + "where b.CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.LedgerDb.NotEqOrNull("b.APRICE", "0") + dateCond + " ");
 						}
 						else
 						{
-							actualSalesPrice = SqlHelper.GetDcm("select cast(avg(APRICE)" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.SqlLiterals.NotEqOrNull("APRICE", "0") + dateCond);
+							actualSalesPrice = SqlHelper.GetDcm("select cast(avg(APRICE)" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as APRICE from " + AppStartup.BaikTbl + " where CODE=" + SqlHelper.MojiIns(products.Code) + " and " + AppStartup.LedgerDb.NotEqOrNull("APRICE", "0") + dateCond);
 						}
 
 						standardCost.BPrice = salesPrice;
@@ -775,7 +776,7 @@ public class CostForm : DataEntryForm
 		{
 			Dh.FromWorkStr = Dh.FromOrgStr + " left join " + AppStartup.HeadTbl + " he on c.CODE = he.CODE";
 			string condition = "";
-			condition = "(he.OYAK=0) and (" + AppStartup.SqlLiterals.NotEqOrNull("he.DOFUKUSUU", "5") + ")";
+			condition = "(he.OYAK=0) and (" + AppStartup.LedgerDb.NotEqOrNull("he.DOFUKUSUU", "5") + ")";
 			if (condition != "")
 			{
 				filter = "(" + condition + ")";
@@ -867,7 +868,7 @@ public class CostForm : DataEntryForm
 				// The grand total sums every row except the "Total" rows just inserted, so the
 				// per-category subtotals are not added a second time. It must run after the line
 				// above and uses HIMOKU 999.
-				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select 9999," + SqlHelper.MojiIns("GrandTotal") + "," + SqlHelper.MojiIns("") + ",999," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where " + AppStartup.SqlLiterals.NotEqOrNull("CODE", SqlHelper.MojiIns("Total")) + " and USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID), true);
+				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select 9999," + SqlHelper.MojiIns("GrandTotal") + "," + SqlHelper.MojiIns("") + ",999," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where " + AppStartup.LedgerDb.NotEqOrNull("CODE", SqlHelper.MojiIns("Total")) + " and USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID), true);
 				Redisplay(0);
 				UiMessages.MsgF(Footer, MessageTranslator.TransMsg(2245));
 				if (AppGlobals.ssCanCostDisp)
@@ -928,7 +929,7 @@ public class CostForm : DataEntryForm
 
 				columns = UiMessages.DelLastComma(columns);
 				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select " + totalRcNo + "," + SqlHelper.MojiIns("Total") + "," + SqlHelper.MojiIns("") + ",HIMOKU," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID) + " Group By HIMOKU", true);
-				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select " + totalRcNo + "," + SqlHelper.MojiIns("GrandTotal") + "," + SqlHelper.MojiIns("") + ",999," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where " + AppStartup.SqlLiterals.NotEqOrNull("CODE", SqlHelper.MojiIns("Total")) + " and USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID), true);
+				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select " + totalRcNo + "," + SqlHelper.MojiIns("GrandTotal") + "," + SqlHelper.MojiIns("") + ",999," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where " + AppStartup.LedgerDb.NotEqOrNull("CODE", SqlHelper.MojiIns("Total")) + " and USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID), true);
 				columns = "";
 				CostTableAccess costRows = new CostTableAccess();
 				// This reads every row in the cost table with no USERID filter, so rows left by

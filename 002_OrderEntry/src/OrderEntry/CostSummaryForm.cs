@@ -75,7 +75,7 @@ namespace OrderEntry
         /// <param name="e"></param>
         public override void Each_Load(object sender, EventArgs e)
         {
-            this.BarTaishou.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+            this.BarTaishou.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             ManyFields = new List<string>();
             NumFields = new List<string>();
@@ -384,7 +384,7 @@ namespace OrderEntry
                 {
                     // Unlike the Instance query, rows with a nonzero or null KBAN also count as 0
                     // toward KANSEI.
-                    zenzan = SqlHelper.SQL.Case("Case ", new List<string>(){"When g.AKUBU=" + SqlHelper.MojiIns("G") + " or " + AppStartup.SqlLiterals.NotEqOrNull("g.KBAN" , "0") + "  then 0"}, "else g.KANSEI end");
+                    zenzan = SqlHelper.SQL.Case("Case ", new List<string>(){"When g.AKUBU=" + SqlHelper.MojiIns("G") + " or " + AppStartup.LedgerDb.NotEqOrNull("g.KBAN" , "0") + "  then 0"}, "else g.KANSEI end");
 
                     string empty;
                     if (SqlHelper.DBType == TDBType.PostgreSQLType)
@@ -421,15 +421,15 @@ namespace OrderEntry
                         + "cast(case when sum(" + zenzan + ")=0 "
                         + "then 1.0 * (sum(" + kakouhi + ")+sum(HIKIGAKU)) "
                         + "else (1.0 * (sum(" + kakouhi + ")+sum(HIKIGAKU))/sum(" + zenzan + ")) "
-                        + "end" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as APRICE,\r\n"
+                        + "end" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as APRICE,\r\n"
                         + "cast(case when sum(" + zenzan + ")=0 "
                         + "then 1.0 * (sum(STPRICE*HIKI)+sum(" + stprice + "*KANSEI)) "
                         + "else (1.0 * (sum(STPRICE*HIKI)+sum(" + stprice + "*KANSEI))/sum(" + zenzan + ")) "
-                        + "end" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as STPRICE,\r\n"
+                        + "end" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as STPRICE,\r\n"
                         + "cast(case when sum(" + zenzan + ")=0 "
                         + "then (sum(STPRICE*HIKI)+sum(" + stprice + "*KANSEI))-(sum(" + kakouhi + ")+sum(HIKIGAKU)) "
                         + "else (1.0 * sum(STPRICE*HIKI)+sum(" + stprice + "*KANSEI)-(sum(" + kakouhi + ")+sum(HIKIGAKU)))/sum(" + zenzan + ") "
-                        + "end" + SqlHelper.DcmTeigi(SystemSettings.PeriodTanka) + "as SAPRICE";
+                        + "end" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodTanka) + "as SAPRICE";
                     // By-category here means per CODE, PORDER and PEDA. PORDER and PEDA are
                     // appended to the select list so they match the group by.
                     if (BtnHimokuBetu.Checked)   // 明細業者あらば

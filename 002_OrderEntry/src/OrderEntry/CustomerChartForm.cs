@@ -65,7 +65,7 @@ namespace OrderEntry
 		{
 			//業務メニューのボタンイメージ取得元
 			base.Each_Load(sender, e);
-			BtnBName.Image = Properties.Resources.Ten3;
+			BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
 		}
 		#endregion
 		#region CCC

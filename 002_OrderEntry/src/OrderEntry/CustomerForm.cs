@@ -1,6 +1,5 @@
 using System;
 using AlneNix;
-using TxEditor;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;

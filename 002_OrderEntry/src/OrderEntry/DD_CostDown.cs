@@ -89,7 +89,7 @@ namespace OrderEntry
 		{
 			base.Each_Load(sender, e);
 
-			BtnBName.Image = Properties.Resources.Ten3;
+			BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
 
 			ChartTitle1.Text = "詳細値段のＵＰ／ＤＯＷＮ表示";
 			ChartTitle2.Text = AlneNix.MessageTranslator.TransMsg(42805);

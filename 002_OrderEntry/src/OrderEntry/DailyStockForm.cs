@@ -1,4 +1,3 @@
-using O2S.Components.PDFView4NET;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
@@ -69,19 +68,19 @@ public class DailyStockForm : BaseForm2
         string settings = ChangeLog.GetTxt(Name, "Koumoku", "1,1,1,1,0,0,", AlneNix.AppGlobals.AttribType.prv);
         MenuKoumoku.Text = AlneNix.MessageTranslator.TransMsg(42754);
         MenuZaikDay.Text = AlneNix.MessageTranslator.TransMsg(42755);
-        MenuZaikDay.Checked = CommonUtil.CutInt(ref settings) == 1;
+        MenuZaikDay.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
         MenuZaikDay.Click += MenuItem_Click;
         MenuStZaikDay.Text = AlneNix.MessageTranslator.TransMsg(42756);
-        MenuStZaikDay.Checked = CommonUtil.CutInt(ref settings) == 1;
+        MenuStZaikDay.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
         MenuStZaikDay.Click += MenuItem_Click;
         MenuLotS.Text = AlneNix.MessageTranslator.TransMsg(3075);
-        MenuLotS.Checked = CommonUtil.CutInt(ref settings) == 1;
+        MenuLotS.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
         MenuLotS.Click += MenuItem_Click;
         MenuLead.Text = AlneNix.MessageTranslator.TransMsg(42757);
-        MenuLead.Checked = CommonUtil.CutInt(ref settings) == 1;
+        MenuLead.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
         MenuLead.Click += MenuItem_Click;
         MenuDkaku.Text = AlneNix.MessageTranslator.TransMsg(13373);
-        MenuDkaku.Checked = CommonUtil.CutInt(ref settings) == 1;
+        MenuDkaku.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
         MenuDkaku.Click += MenuItem_Click;
         MenuKoumoku.DropDownItems.AddRange(new ToolStripItem[] { MenuZaikDay, MenuStZaikDay, MenuLotS, MenuLead, MenuDkaku });
         // The item menu is inserted at a fixed position in the main menu strip.
@@ -103,7 +102,7 @@ public class DailyStockForm : BaseForm2
         // All style toggles start unchecked after the form is shown; the optional auto-click then
         // selects days-on-hand on the theoretical basis.
         SetChecked(barStyle, _boolChecked: false);
-        if (AppSettings.DownBtnAll)
+        if (AppStartup.Network.DownBtnAll)
         {
             FormHelper.Click(BtnZaikDay, true);
             FormHelper.Click(BtnRiron, true);
@@ -183,13 +182,13 @@ public class DailyStockForm : BaseForm2
         string text2 = "m.";
         if (Dh.BtnDesKansei.Checked)
         {
-            string text3 = text2 + "OYAK=0 and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull(text2 + "DOFUKUSUU", "5");
+            string text3 = text2 + "OYAK=0 and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull(text2 + "DOFUKUSUU", "5");
             text = "(" + text3 + ")";
         }
         if (Dh.BtnDesKout.Checked)
         {
             string text4 = "";
-            text4 = text2 + "OYAK>0 and " + text2 + "OYAK<255 and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull(text2 + "DOFUKUSUU", "5");
+            text4 = text2 + "OYAK>0 and " + text2 + "OYAK<255 and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull(text2 + "DOFUKUSUU", "5");
             text4 = SqlHelper.BetweenAnd(text4, text2 + "DESNAME like " + SqlHelper.MojiIns("WORK%"));
             text4 = "(" + text4 + ")";
             text = SqlHelper.BetweenOr(text, text4);
@@ -197,7 +196,7 @@ public class DailyStockForm : BaseForm2
         if (Dh.BtnDesGai.Checked)
         {
             string text5 = "";
-            text5 = AlneNix.AppStartup.SqlLiterals.NotEqOrNull(text2 + "DOFUKUSUU", "5");
+            text5 = AlneNix.AppStartup.LedgerDb.NotEqOrNull(text2 + "DOFUKUSUU", "5");
             text5 = SqlHelper.BetweenAnd(text5, text2 + "DESNAME like " + SqlHelper.MojiIns("GAIC%"));
             text5 = "(" + text5 + ")";
             text = SqlHelper.BetweenOr(text, text5);
@@ -205,7 +204,7 @@ public class DailyStockForm : BaseForm2
         if (Dh.BtnDesHatu.Checked)
         {
             string text6 = "";
-            text6 = AlneNix.AppStartup.SqlLiterals.NotEqOrNull(text2 + "DOFUKUSUU", "5");
+            text6 = AlneNix.AppStartup.LedgerDb.NotEqOrNull(text2 + "DOFUKUSUU", "5");
             text6 = SqlHelper.BetweenAnd(text6, text2 + "DESNAME like " + SqlHelper.MojiIns("SLIP%"));
             text6 = "(" + text6 + ")";
             text = SqlHelper.BetweenOr(text, text6);

@@ -52,13 +52,13 @@ namespace OrderEntry
             string v2 = "v2.";
             if (Dh.BtnDesKansei.Checked)
             {
-                var temp = h + "OYAK=0 and " + AppStartup.SqlLiterals.NotEqOrNull(h + "DOFUKUSUU", "5");
+                var temp = h + "OYAK=0 and " + AppStartup.LedgerDb.NotEqOrNull(h + "DOFUKUSUU", "5");
                 r = "(" + temp + ")";
             }
             if (Dh.BtnDesKout.Checked)
             {
                 var temp = "";
-                temp = h + "OYAK>0 and " + h + "OYAK<255 and " + AppStartup.SqlLiterals.NotEqOrNull(h + "DOFUKUSUU", "5");
+                temp = h + "OYAK>0 and " + h + "OYAK<255 and " + AppStartup.LedgerDb.NotEqOrNull(h + "DOFUKUSUU", "5");
                 temp = SqlHelper.BetweenAnd(temp, v2 + "DESNAME like " + SqlHelper.MojiIns("WORK%"));
                 temp = "(" + temp + ")";
                 r = SqlHelper.BetweenOr(r, temp);
@@ -66,7 +66,7 @@ namespace OrderEntry
             if (Dh.BtnDesGai.Checked)
             {
                 var temp = "";
-                temp = AppStartup.SqlLiterals.NotEqOrNull(h + "DOFUKUSUU", "5");
+                temp = AppStartup.LedgerDb.NotEqOrNull(h + "DOFUKUSUU", "5");
                 temp = SqlHelper.BetweenAnd(temp, v2 + "DESNAME like " + SqlHelper.MojiIns("GAIC%"));
                 temp = "(" + temp + ")";
                 r = SqlHelper.BetweenOr(r, temp);
@@ -74,7 +74,7 @@ namespace OrderEntry
             if (Dh.BtnDesHatu.Checked)
             {
                 var temp = "";
-                temp = AppStartup.SqlLiterals.NotEqOrNull(h + "DOFUKUSUU", "5");
+                temp = AppStartup.LedgerDb.NotEqOrNull(h + "DOFUKUSUU", "5");
                 temp = SqlHelper.BetweenAnd(temp, v2 + "DESNAME like " + SqlHelper.MojiIns("SLIP%"));
                 temp = "(" + temp + ")";
                 r = SqlHelper.BetweenOr(r, temp);
@@ -103,16 +103,16 @@ namespace OrderEntry
 
             // Items count as slow-moving when both the last receipt (SAIGO) and the last issue
             // (FINALOUTDATE) fall before the cutoff built from this many months back.
-            int daisu = AppSettings.TeitaiMonth;
+            int daisu = AppStartup.Network.TeitaiMonth;
 
             // The cutoff is the year-month this many months before today, followed by the day part
             // of today's string from position 6; it is compared as a string, so both sides must
             // share one format.
-            ym = CommonUtil.CalcYYMM(AppGlobals.Today19S, -daisu) + TextExtensions.Substr(AppGlobals.Today19S, 6, 3);
+            ym = AppStartup.Ui.CalcYYMM(AppGlobals.Today19S, -daisu) + TextExtensions.Substr(AppGlobals.Today19S, 6, 3);
 
             // With the null setting off, an item never received or never issued still counts as
             // slow-moving; with it on, such items are left out.
-            if (!AppSettings.ZaikoSaigoHikiNull)
+            if (!AppStartup.Network.ZaikoSaigoHikiNull)
             {
                 ariStr1 = ") or (" + SqlHelper.IsNull(MainDh.Betumei + "SAIGO", false) + ")";
                 ariStr2 = ") or (" + SqlHelper.IsNull(MainDh.Betumei + "FINALOUTDATE", false) + ")";

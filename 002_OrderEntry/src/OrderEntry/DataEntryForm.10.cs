@@ -10,7 +10,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using System.IO;
 using AlneNix;
 using NonMailNet;
-using TxCtl;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
 using ClosedXML.Excel;

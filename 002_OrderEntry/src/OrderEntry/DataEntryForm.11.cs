@@ -13,7 +13,6 @@ using Oracle.ManagedDataAccess.Client;
 using System.Data;
 using System.Data.OracleClient;
 using System.Drawing;
-using O2S.Components.PDFView4NET;
 using PdfSharp.Pdf;
 using static AlneNix.AppUtilities;
 using System.Runtime.InteropServices;

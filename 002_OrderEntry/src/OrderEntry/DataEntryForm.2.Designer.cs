@@ -632,7 +632,7 @@ namespace OrderEntry
 			this.BtnSetTodayForYuukTerm00.Visible = false;
 			this.BtnSetTodayForYuukTerm00.Click += new EventHandler(this.BtnSetTodayForYuukTerm00_Click);
 			this.calendarButtonStart.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.calendarButtonStart.Image = OrderEntry.Properties.Resources.Calendar;
+			this.calendarButtonStart.Image = BRABERIO.Properties.Resources.Calendar;
 			this.calendarButtonStart.ImageTransparentColor = Color.Magenta;
 			this.calendarButtonStart.Name = "CaleBtnPrtsYuukDateS00";
 			this.calendarButtonStart.Size = new Size(23, 22);
@@ -652,7 +652,7 @@ namespace OrderEntry
 			this.periodLabel.Text = "～";
 			this.periodLabel.Visible = false;
 			this.calendarButtonEnd.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.calendarButtonEnd.Image = OrderEntry.Properties.Resources.Calendar;
+			this.calendarButtonEnd.Image = BRABERIO.Properties.Resources.Calendar;
 			this.calendarButtonEnd.ImageTransparentColor = Color.Magenta;
 			this.calendarButtonEnd.Name = "CaleBtnPrtsYuukDateE00";
 			this.calendarButtonEnd.Size = new Size(23, 22);
@@ -1545,7 +1545,7 @@ namespace OrderEntry
 			this.keyInputBox.ReadOnly = true;
 			this.keyInputBox.Size = new Size(126, 19);
 			this.keyInputBox.TabIndex = 85;
-			this.backspaceKey.BackgroundImage = OrderEntry.Properties.Resources.BackSpace;
+			this.backspaceKey.BackgroundImage = BRABERIO.Properties.Resources.BackSpace;
 			this.backspaceKey.BackgroundImageLayout = ImageLayout.Center;
 			this.backspaceKey.Font = new Font(TransMsg(32925), 15f);
 			this.backspaceKey.Location = new Point(107, 57);

@@ -355,7 +355,7 @@ namespace OrderEntry
                         _Dh.CmbSort.Items.Insert(0, "");
                 }
 
-                boxButton3.Image = OrderEntry.Properties.Resources.Torikomi;
+                boxButton3.Image = BRABERIO.Properties.Resources.Torikomi;
                 Mada = false;
 
                 thisShown = true;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using AlneNix;
-using O2S.Components.PDFView4NET;
 using static AlneNix.TextExtensions;
 using static AlneNix.AppGlobals;
 using static AlneNix.AppStartup;
@@ -242,7 +241,7 @@ namespace OrderEntry
 		/// </summary>
 		public bool IsDetail(object sender)
 		{
-			if (isNull(sender))
+			if (TextExtensions.isNull(sender))
 			{
 				if (AppStartup.Network.DevelopMode)
 				{
@@ -423,7 +422,7 @@ namespace OrderEntry
 				return TDMode.Modi;
 			else if (BtnDel000.Checked)
 				return TDMode.Del;
-			else if (BtnMinusJitu000.Checked && In((Form)this, InputForm.Current, InputMainForm.Instance, InputForm2.Instance, ASingForm.Instance, ReceiptEntryForm.Instance, ActInputForm.Instance, PickActForm.Instance, AccountsPayableForm.Instance, PaymentEntryForm.Instance, ActEntryForm.Instance))
+			else if (BtnMinusJitu000.Checked && TextExtensions.In((Form)this, InputForm.Current, InputMainForm.Instance, InputForm2.Instance, ASingForm.Instance, ReceiptEntryForm.Instance, ActInputForm.Instance, PickActForm.Instance, AccountsPayableForm.Instance, PaymentEntryForm.Instance, ActEntryForm.Instance))
 				return TDMode.MinusJitu;
 			else
 				return TDMode.err;
@@ -441,7 +440,7 @@ namespace OrderEntry
 			{
 				if (SelectedDMode == TDMode.New)
 					BarMultiSelect.BtnV.Enabled = true;
-				else if (In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu))
+				else if (TextExtensions.In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu))
 				{
 					BarMultiSelect.BtnV.Checked = false;
 					BarMultiSelect.BtnV.Enabled = false;
@@ -463,14 +462,14 @@ namespace OrderEntry
 				}
 				// The Dh is switched when New is chosen off MainDh, or when Modi, Del or MinusJitu
 				// is chosen while still on MainDh.
-				if (SelectedDMode == TDMode.New && ActiveDh != MainDh || In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu) && ActiveDh == MainDh)
+				if (SelectedDMode == TDMode.New && ActiveDh != MainDh || TextExtensions.In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu) && ActiveDh == MainDh)
 				{
 					SetActiveDh();
 					TabChanged();
 				}
 			}
 
-			if (In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu))
+			if (TextExtensions.In(SelectedDMode, TDMode.Modi, TDMode.Del, TDMode.MinusJitu))
 				BtnTouroku00.Text = MessageTranslator.TransMsg(3988);   // KOUSI( 修正 / 削除 / マイナス実値 ）);
 			else
 				BtnTouroku00.Text = MessageTranslator.TransMsg(27);          //"登録";

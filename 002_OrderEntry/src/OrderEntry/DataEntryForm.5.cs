@@ -162,7 +162,7 @@ namespace OrderEntry
             if (BtnUD.Text == "↑")
             {
                 BtnUD.Text = "↓";
-                BtnUD.Image = Properties.Resources.Sita;
+                BtnUD.Image = BRABERIO.Properties.Resources.Sita;
 
                 if (this is BaseForm2 && ActiveDh == MainDh)
                 {
@@ -182,7 +182,7 @@ namespace OrderEntry
             else
             {
                 BtnUD.Text = "↑";
-                BtnUD.Image = Properties.Resources.Ue;
+                BtnUD.Image = BRABERIO.Properties.Resources.Ue;
 
                 if (this is BaseForm2 && ActiveDh == MainDh)
                 {
@@ -213,13 +213,13 @@ namespace OrderEntry
                 // back.
                 RightSplitter.Tag = RightSplitter.SplitPosition;
                 BtnLRRight.Text = AppGlobals.YoseLeftHe;
-                BtnLRRight.Image = Properties.Resources.Hidari;
+                BtnLRRight.Image = BRABERIO.Properties.Resources.Hidari;
                 RightSplitter.SplitPosition = 0;
             }
             else
             {
                 BtnLRRight.Text = AppGlobals.YoseMigiHe;
-                BtnLRRight.Image = Properties.Resources.Migi;
+                BtnLRRight.Image = BRABERIO.Properties.Resources.Migi;
                 int ss = 0;
                 if (RightSplitter.Tag is int) ss = (int)RightSplitter.Tag;
                 // If nothing was stored, or the stored position is 0, the splitter opens to 20% of
@@ -234,7 +234,7 @@ namespace OrderEntry
             if (BtnLeftRightLeft.Text == AppGlobals.YoseMigiHe)
             {
                 BtnLeftRightLeft.Text = AppGlobals.YoseLeftHe;
-                BtnLeftRightLeft.Image = Properties.Resources.Hidari;
+                BtnLeftRightLeft.Image = BRABERIO.Properties.Resources.Hidari;
                 int ss = 0;
                 if (SpltrLeft.Tag is int) ss = (int)SpltrLeft.Tag;
                 if (ss == 0) ss = UiMessages.ConvI(base.Width * 0.2);
@@ -246,7 +246,7 @@ namespace OrderEntry
                 // splitter.
                 SpltrLeft.Tag = SpltrLeft.SplitPosition;
                 BtnLeftRightLeft.Text = AppGlobals.YoseMigiHe;
-                BtnLeftRightLeft.Image = Properties.Resources.Migi;
+                BtnLeftRightLeft.Image = BRABERIO.Properties.Resources.Migi;
                 SpltrLeft.SplitPosition = 0;
 
                 //Ａ端一覧窗体閉じる

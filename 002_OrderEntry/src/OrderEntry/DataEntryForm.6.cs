@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using HOOV;
 using AlneNix;
 using WeifenLuo.WinFormsUI.Docking;
 

@@ -504,7 +504,7 @@ namespace OrderEntry
 					{
 						st = Dh.GetBetumei("NAME");
 						if (st.isNotNull())
-							dst = st + "OYAK=0 and " + AppStartup.SqlLiterals.NotEqOrNull(st + "DOFUKUSUU", "5");
+							dst = st + "OYAK=0 and " + AppStartup.LedgerDb.NotEqOrNull(st + "DOFUKUSUU", "5");
 					}
 					if (Dh.Database.FieldExist("KBAN"))
 					{
@@ -526,7 +526,7 @@ namespace OrderEntry
 					{
 						st = Dh.GetBetumei("NAME");
 						if (st.isNotNull())
-							dst = st + "OYAK>0 and " + st + "OYAK<255 and " + AppStartup.SqlLiterals.NotEqOrNull(st + "DOFUKUSUU", "5");
+							dst = st + "OYAK>0 and " + st + "OYAK<255 and " + AppStartup.LedgerDb.NotEqOrNull(st + "DOFUKUSUU", "5");
 					}
 					if (tt1.Contains("XSECT"))
 					{
@@ -570,7 +570,7 @@ namespace OrderEntry
 					{
 						st = Dh.GetBetumei("NAME");
 						if (st.isNotNull())
-							dst = AppStartup.SqlLiterals.NotEqOrNull(st + "DOFUKUSUU", "5");
+							dst = AppStartup.LedgerDb.NotEqOrNull(st + "DOFUKUSUU", "5");
 					}
 					if (tt1.Contains("XSECT"))
 					{
@@ -594,7 +594,7 @@ namespace OrderEntry
 					{
 						st = Dh.GetBetumei("NAME");
 						if (st.isNotNull())
-							dst = AppStartup.SqlLiterals.NotEqOrNull(st + "DOFUKUSUU", "5");
+							dst = AppStartup.LedgerDb.NotEqOrNull(st + "DOFUKUSUU", "5");
 					}
 					if (tt1.Contains("XSECT"))
 					{

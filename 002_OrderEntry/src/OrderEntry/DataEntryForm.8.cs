@@ -9,7 +9,7 @@ using System.Drawing.Printing;
 using System.Data;
 using System.Windows.Forms;
 using AlneNix;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 using System.Data.OracleClient;
 using System.Runtime.InteropServices;
 using System.Reflection;

@@ -24,46 +24,14 @@ namespace OrderEntry {
 		//共通変数
 		//************************************************************************
 		//有効になっているデータソース・データベースインスタンス
-		public DataHouseControl ActiveDh;
-		public AlneNix.DataRowEditor ActiveData;
 
 		//現在選択されているファンクションメニュー情報
-		public AlneNix.FuncItem ThisFunc;
 
-		private bool deleteConfirmPending; //一時変数常時使用しているとブレーク!
 
 		//画面部品参照
-		public TabControl TabCntMain;
-		public MacroButton BtnNew000;
-		public MacroButton BtnModi000;
-		public TransactionPanel BatchPanel;
-		MacroButton2 DisabledOnDeleteButton;
-		RadioButton MultiplyRadio;
-		protected BindingCheckBox CBxDelete;
-		public MacroButton2 BtnDoHenkan00;
-		RadioButton AssignRadio;
-		public TTextBox EditKoumoku00;
-		RadioButton AddRadio;
 		Label HintLabel;
-		public MacroButton BtnKousei00;
-		public SingleButtonToolBar BarMultiSelect;
-		public TextBoxWithLabel ECValue;
-		BindingCheckBox TextModeCheck;
-		public MacroButton ReverseButton;
-		public MacroButton BtnKos00;
-		public MacroButton BtnOyas00;
-		public MacroButton BtnBoxSelect00;
 		//クラス部品参照
-		public AlneNix.ErrorHandler Err;
-		public AlneNix.InventoryCalculator SqlHelper;
-		public AlneNix.ContStore CommonLib;
-		public AlneNix.AppUtilities UiMessages;
-		public FormManager ClickInvoker;
-		public AlneNix.AppSettings SystemSettings;
-		public AlneNix.FuncPermissionManager PermissionChecker;
-		public AlneNix.FunctionCatalog Fields;
 
-		public List<DataHouseControl> DhList;
 
 		//************************************************************************
 		//*****

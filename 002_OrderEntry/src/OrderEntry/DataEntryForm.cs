@@ -344,24 +344,24 @@ namespace OrderEntry
 
                 if (BarTree.Visible)
                 {
-                    BarTree.BtnV.Image = Properties.Resources.TreeView;
+                    BarTree.BtnV.Image = BRABERIO.Properties.Resources.TreeView;
                 }
                 SetHint(BarTree.BtnV, MessageTranslator.TransMsg(28216));
 
-                BarMultiSelect.BtnV.Image = Properties.Resources.Master;
+                BarMultiSelect.BtnV.Image = BRABERIO.Properties.Resources.Master;
                 BarMultiSelect.BtnV.CheckedChanged += HandleMultiSelectChanged;
 
                 if (BarNaviPnl.Visible)
                 {
                     if (FrmCnt.UseBtnSelectRecord)
                     {
-                        BtnSelectRecord.Image = Properties.Resources.Torikomi;
+                        BtnSelectRecord.Image = BRABERIO.Properties.Resources.Torikomi;
                     }
                     else
                     {
                         BarNaviPnl.Items.Remove(BtnSelectRecord);
                     }
-                    BarNaviPnl.BtnV.Image = Properties.Resources.TitlePnl;
+                    BarNaviPnl.BtnV.Image = BRABERIO.Properties.Resources.TitlePnl;
 
                 }
 
@@ -371,20 +371,20 @@ namespace OrderEntry
 
                 if (BarYose.Visible)
                 {
-                    BarYose.BtnV.Image = Properties.Resources.Yose;
+                    BarYose.BtnV.Image = BRABERIO.Properties.Resources.Yose;
                 }
                 SetHint(BarYose.BtnV, MessageTranslator.TransMsg(28218));
 
                 BarYose.BtnV.Click += BtnYose_BtnV_Click;
                 if (BarGazou.Visible)
                 {
-                    BarGazou.BtnV.Image = Properties.Resources.Gazou;
+                    BarGazou.BtnV.Image = BRABERIO.Properties.Resources.Gazou;
                 }
                 SetHint(BarGazou.BtnV, MessageTranslator.TransMsg(31141));
 
                 if (BarMode.Visible)
                 {
-                    BarMode.BtnV.Image = Properties.Resources.Mode;
+                    BarMode.BtnV.Image = BRABERIO.Properties.Resources.Mode;
                 }
                 SetHint(BarMode.BtnV, MessageTranslator.TransMsg(31143));
 
@@ -392,25 +392,25 @@ namespace OrderEntry
 
                 if (BarSeibanHyouji.Visible)
                 {
-                    BarSeibanHyouji.BtnV.Image = Properties.Resources.Seiban;
+                    BarSeibanHyouji.BtnV.Image = BRABERIO.Properties.Resources.Seiban;
                     SetHint(BarSeibanHyouji.BtnV, MessageTranslator.TransMsg(38783));
-                    BtnTreeSeib00.Image = Properties.Resources.TreeView2;
+                    BtnTreeSeib00.Image = BRABERIO.Properties.Resources.TreeView2;
                     SetHint(BtnTreeSeib00, MessageTranslator.TransMsg(33557));
                 }
 
-                naviButton.Image = new Bitmap(Properties.Resources.Torikomi, 16, 16);
+                naviButton.Image = new Bitmap(BRABERIO.Properties.Resources.Torikomi, 16, 16);
 
-                BtnLRRight.Image = Properties.Resources.Hidari;
-                BtnLeftRightLeft.Image = Properties.Resources.Migi;
+                BtnLRRight.Image = BRABERIO.Properties.Resources.Hidari;
+                BtnLeftRightLeft.Image = BRABERIO.Properties.Resources.Migi;
 
                 if (this is BaseForm2)
                 {
                     BtnUD.Text = "↓";
-                    BtnUD.Image = Properties.Resources.Sita;
+                    BtnUD.Image = BRABERIO.Properties.Resources.Sita;
                 }
                 else
                 {
-                    BtnUD.Image = Properties.Resources.Ue;
+                    BtnUD.Image = BRABERIO.Properties.Resources.Ue;
                 }
 
                 // The main data handler is built first because everything below reads MainDh, and

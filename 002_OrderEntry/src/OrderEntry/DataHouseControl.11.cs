@@ -1045,7 +1045,7 @@ namespace OrderEntry
             // With forUpdate false, or on SQL Server, the WITH clause goes back to the caller
             // through withStr. On Oracle with forUpdate true it is put inside each generated
             // subquery instead.
-            if (!forUpdate || Sql.DBType == TDBType.SQLServerType)
+            if (!forUpdate || Sql.DBType == TDBType.MSSQLType)
             {
                 withStr = strWith;
             }

@@ -48,31 +48,10 @@ namespace OrderEntry
             return;
         }
 
-        public delegate void AfterCommitEvent(DataHouseControl Dh, bool NewRecord);
-        /// <summary>
-        /// Handlers set Cancel through ref to stop the delete; likewise for the other ref Cancel
-        /// delegates below.
-        /// </summary>
-        public delegate void AfterDeleteEvent(DataRowEditor DelDb, ref bool Cancel);
-        public delegate void AfterScrollEvent(DataHouseControl Dh, DataGridViewCellEventArgs e);
-        public delegate void AfterUpdateEvent(DataHouseControl Dh, bool NewRecord, ref bool Cancel);
-        public delegate void BeforeCancelEditEvent(DataHouseControl Dh);
-        public delegate void BeforeCommitEvent(DataHouseControl Dh, bool NewRecord, ref bool Cancel);
-        public delegate void BtnAllClickEvent(object sender, EventArgs e);
-        public delegate void BtnDesNameClickEvent(object sender, EventArgs e);
-        public delegate void CalcFieldEvent(OrderGrid g, int StartRow, int LastRow, DataRowEditor Db);
-        public delegate void CellDoubleClickEvent(OrderGrid g, DataGridViewCellEventArgs e);
-        public delegate void DeleteCheckEvent(DataHouseControl Dh, ref bool Cancel);
         public delegate void GridRowEnterEvent(DataHouseControl Dh, DataGridViewCellEventArgs e);
-        public delegate string MakeFilterEvent(DataHouseControl Dh);
         public delegate void MeisaiFocusEvent(DataHouseControl Dh);
         public delegate void OnNewRecordEvent(DataTableNewRowEventArgs e);
         public delegate void SetRequiredColorEvent(bool OnNullErr = true);
-        /// <summary>
-        /// koushinMode is passed by ref so a handler can change the update mode before it is
-        /// applied.
-        /// </summary>
-        public delegate void UpdateCheckEvent(DataHouseControl Dh, bool NewRecord, ref AlneNix.AppGlobals.TKoushinMode koushinMode);
 
         /// <summary>
         /// フォームとメッセージの組

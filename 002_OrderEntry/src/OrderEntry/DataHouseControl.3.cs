@@ -172,7 +172,7 @@ namespace OrderEntry
 
 			AlterDh = aDh;
 			MemoSQL.Text = FormFieldConfig.EachDataHouse(FrmName, this, _gNum, true, 0, LL_Dh, false);
-			if (isNotNull(MemoSQL.Text.Trim()) && AlterDh != null) { Messenger.MsgS("AlterDh ga setteisareteirunoni SQL bun mo Settei sareteimasu", null); }
+			if (TextExtensions.isNotNull(MemoSQL.Text.Trim()) && AlterDh != null) { Messenger.MsgS("AlterDh ga setteisareteirunoni SQL bun mo Settei sareteimasu", null); }
 
 
 			// The FROM, WHERE and ORDER BY fragments are kept with a leading space so they can be
@@ -180,7 +180,7 @@ namespace OrderEntry
 			// so callers can add their own.
 			if (!FromOrgStr.StartsWith(" ")) FromOrgStr = @" " + FromOrgStr;
 			if (!WhereOrgStr.StartsWith(" ")) WhereOrgStr = @" " + WhereOrgStr;
-			if (isNotNull(OrderByOrgStr) && !OrderByOrgStr.StartsWith(" ")) OrderByOrgStr = @" " + OrderByOrgStr;
+			if (TextExtensions.isNotNull(OrderByOrgStr) && !OrderByOrgStr.StartsWith(" ")) OrderByOrgStr = @" " + OrderByOrgStr;
 
 			WhereOrgStr = TextExtensions.ReplaceOnce(WhereOrgStr, @"where", @"", true);
 			KeyField = MainTblStr;
@@ -190,8 +190,8 @@ namespace OrderEntry
 			// becomes "T.ID".
 			MainTblStr = LL_Dh.X_TblHenkan(Messenger.CutStr(@" ", ref KeyField), true, true);
 			Betumei = Messenger.CutStr(ref KeyField);
-			if (isNotNull(Betumei) && !Betumei.EndsWith(".")) Betumei += ".";
-			if (isNotNull(KeyField)) KeyWord = Betumei + KeyField;
+			if (TextExtensions.isNotNull(Betumei) && !Betumei.EndsWith(".")) Betumei += ".";
+			if (TextExtensions.isNotNull(KeyField)) KeyWord = Betumei + KeyField;
 
 			var CheckMultiPlant = AlneNix.AppStartup.Opt.MultiPlant;
 			// Local tables are restricted to the current user's rows by adding a USERID condition
@@ -340,7 +340,7 @@ namespace OrderEntry
 				ZokuseiStr = ZokuseiStr + @",ASYSNOTE=2" + @";U";
 				bAttrib = true;
 			}
-			if (isNotNull(ZokuseiStr))
+			if (TextExtensions.isNotNull(ZokuseiStr))
 			{
 				if (ZokuseiStr.StartsWith(","))
 				{
@@ -383,31 +383,31 @@ namespace OrderEntry
 
 			AlneNix.AppStartup.Transactions.InitializeKanzan(Database);
 
-			SearchStrip.BtnV.Image = global::OrderEntry.Properties.Resources.Kensaku;
+			SearchStrip.BtnV.Image = global::BRABERIO.Properties.Resources.Kensaku;
 			SearchStrip.BtnV.Click += OnSelectToolBarChanged;
-			BarSort.BtnV.Image = global::OrderEntry.Properties.Resources.Sort;
+			BarSort.BtnV.Image = global::BRABERIO.Properties.Resources.Sort;
 
-			BtnSibori.Image = global::OrderEntry.Properties.Resources.Siborikomi;
-			BtnQuick.Image = global::OrderEntry.Properties.Resources.Quick;
+			BtnSibori.Image = global::BRABERIO.Properties.Resources.Siborikomi;
+			BtnQuick.Image = global::BRABERIO.Properties.Resources.Quick;
 			BtnQuick.CheckedChanged += On_BtnQuick_CheckedChanged;
 
 			BarUser.Name = Name + "_" + BarUser.Name;
-			BarUser.BtnV.Image = global::OrderEntry.Properties.Resources.User;
+			BarUser.BtnV.Image = global::BRABERIO.Properties.Resources.User;
 			OwnerFrm.SetHint((ToolStripItem)BarUser.BtnV, AlneNix.MessageTranslator.TransMsg(30007) + AlneNix.MessageTranslator.TransMsg(2174) + AlneNix.MessageTranslator.TransMsg(30008));
 			BarUser.BtnV.Click += OnUserBarClick;
 
 			BarDesName.Name = Name + "_" + BarDesName.Name;
-			BarDesName.BtnV.Image = global::OrderEntry.Properties.Resources.DesName;
+			BarDesName.BtnV.Image = global::BRABERIO.Properties.Resources.DesName;
 			OwnerFrm.SetHint((ToolStripItem)BarDesName.BtnV, AlneNix.MessageTranslator.TransMsg(30009) + AlneNix.MessageTranslator.TransMsg(2174) + AlneNix.MessageTranslator.TransMsg(28221));
 			BarDesName.BtnV.Click += OnUserBarClick;
 
 			// Required fields come from the form setting if present, otherwise from the table
 			// definition. Field-level settings are then merged in either way.
-			if (isNotNull(RequiredFieldStr)) TextExtensions.MakeListFrom(RequiredList, RequiredFieldStr);
-			else if (isNotNull(Database.tName))
+			if (TextExtensions.isNotNull(RequiredFieldStr)) TextExtensions.MakeListFrom(RequiredList, RequiredFieldStr);
+			else if (TextExtensions.isNotNull(Database.tName))
 			{
 				var itms = AlneNix.AppStartup.Teigi.GetTable(Database.tName);
-				if (isNotNull(itms)) RequiredList = itms.GetFieldRequiredList;
+				if (TextExtensions.isNotNull(itms)) RequiredList = itms.GetFieldRequiredList;
 			}
 			Messenger.GetFieldRequiredOfEfld(ref RequiredList, FrmName, gNum);
 
@@ -427,7 +427,7 @@ namespace OrderEntry
 			}
 
 			LstMainTblField.Clear();
-			if (isNotNull(Database.tName))
+			if (TextExtensions.isNotNull(Database.tName))
 			{
 				if (isTxTable || IsUserForm)
 				{
@@ -668,7 +668,7 @@ namespace OrderEntry
 		/// </summary>
 		public void WriteSearchHistory()
 		{
-			if (isNull(searchHistory) || searchHistory.Count == 0) return;
+			if (TextExtensions.isNull(searchHistory) || searchHistory.Count == 0) return;
 
 			string id = @"WriteHistory";
 
@@ -703,7 +703,7 @@ namespace OrderEntry
 			}
 			catch (DbOperationException e)
 			{
-				((AlneNix.SqlBuilder)IdGenerator).RBTrans(id, null);
+				((AlneNix.SqlBuilder)IdGenerator).RBTrans(id);
 				AlneNix.AppStartup.Err.Show(AlneNix.MessageTranslator.TransMsg(43735), e, 0);
 			}
 		}

@@ -10,7 +10,6 @@ namespace OrderEntry
     /// </summary>
     public partial class DataHouseControl : UserControl
     {
-        public bool StartEvent { get; set; }
         /// <summary>
         /// koushinMode is passed by ref so a handler can change the update mode before it is
         /// applied. With several handlers, each one sees the value left by the previous one.
@@ -124,22 +123,15 @@ namespace OrderEntry
                 On_AfterScroll(Dh,e);
             }
         }
-        /// <summary>
-        /// This receives the grid cell that should take focus in the detail area.
-        /// </summary>
-        public delegate void MeisaiFocusEvent(DataGridViewCell e);
         public event MeisaiFocusEvent On_MeisaiFocus;
-        public delegate void SetRequiredColorEvent();
         public event SetRequiredColorEvent On_SetRequiredColor;
         /// <summary>
         /// 新規の時に呼ばれるイベント
         /// </summary>
-        public delegate void OnNewRecordEvent();
         public event OnNewRecordEvent On_NewRecord;
         /// <summary>
         /// 計算フィールドを計算するイベント。
         /// </summary>
-        public delegate void CalcFieldEvent(decimal RowCount, decimal RecCountAddNew);
         public event CalcFieldEvent On_CalcFields;
 
         private bool calcSuspended;
@@ -284,17 +276,6 @@ namespace OrderEntry
 
 
         #region タイムスタンプ対応処理用の必要情報取得イベント対応
-        /// <summary>
-        /// The out parameters must be assigned by every handler, as the language requires. Null is
-        /// a valid result for either timestamp. The delegate is held in a private field, so there
-        /// is no public event for outside code to attach to.
-        /// </summary>
-        public delegate void GridRowEnterEvent(
-            string updtableName,
-            string updkeyField,
-            string updrecordkeyValue,
-            out DateTime? preTimeStamp,
-            out DateTime? newTimeStamp);
         private GridRowEnterEvent gridRowEnterEvent;
         #endregion
 

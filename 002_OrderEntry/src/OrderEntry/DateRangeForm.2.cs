@@ -217,7 +217,7 @@ namespace OrderEntry
                 try
                 {
                     //全在庫を作業用テーブルにコピーする
-                    Database.DDL.TempTable.CreateTempTableFromSubQuery(ref TmpOldName, SelTmpOld, new List<string>(), false);
+                    Database.Ddl.TempTable.CreateTempTableFromSubQuery(ref TmpOldName, SelTmpOld, new List<string>(), false);
 
                     string ZenAsumZan = Database.MakeZengetuStr("ZAIK", TmpOldName, Kisho);
                     string ZenAsum = Database.MakeZengetuStr("ASUMPRICE", TmpOldName, Kisho);
@@ -266,7 +266,7 @@ namespace OrderEntry
                 finally
                 {
                     //一時テーブルを削除する
-                    Database.DDL.TempTable.Drop(TmpOldName);
+                    Database.Ddl.TempTable.Drop(TmpOldName);
                     // The temp table is dropped even when a statement fails. RBTransErr in the
                     // outer catch then rolls the transaction back.
                     Dialogs.MouseD();
@@ -345,17 +345,17 @@ namespace OrderEntry
                     + Database.PlusWhere(Where));
                 // The NotEqOrNull conditions limit the update to rows that actually hold a value,
                 // which keeps the number of changed rows down.
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKA=0,TEIKATUMI=0 where (" + AppStartup.SqlLiterals.NotEqOrNull("TEIKA", "0") + " or " + AppStartup.SqlLiterals.NotEqOrNull("TEIKATUMI", "0") + ")"
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKA=0,TEIKATUMI=0 where (" + AppStartup.LedgerDb.NotEqOrNull("TEIKA", "0") + " or " + AppStartup.LedgerDb.NotEqOrNull("TEIKATUMI", "0") + ")"
                     + Database.AndPlus(Where));
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKASACT=0 where " + AppStartup.SqlLiterals.NotEqOrNull("TEIKASACT", "0")
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKASACT=0 where " + AppStartup.LedgerDb.NotEqOrNull("TEIKASACT", "0")
                     + Database.AndPlus(Where));
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKARACT=0 where " + AppStartup.SqlLiterals.NotEqOrNull("TEIKARACT", "0")
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKARACT=0 where " + AppStartup.LedgerDb.NotEqOrNull("TEIKARACT", "0")
                     + Database.AndPlus(Where));
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKATANK=0 where " + AppStartup.SqlLiterals.NotEqOrNull("TEIKATANK", "0")
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKATANK=0 where " + AppStartup.LedgerDb.NotEqOrNull("TEIKATANK", "0")
                     + Database.AndPlus(Where));
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKABAIK=0 where " + AppStartup.SqlLiterals.NotEqOrNull("TEIKABAIK", "0")
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKABAIK=0 where " + AppStartup.LedgerDb.NotEqOrNull("TEIKABAIK", "0")
                     + Database.AndPlus(Where));
-                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKAJIKA=0 where " + AppStartup.SqlLiterals.NotEqOrNull("TEIKAJIKA", "0")
+                Database.ExeSQLNoInputDate("update " + TableName + " set TEIKAJIKA=0 where " + AppStartup.LedgerDb.NotEqOrNull("TEIKAJIKA", "0")
                     + Database.AndPlus(Where));
 
                 Database.EndTrans(MessageTranslator.TransMsg(35066));
@@ -622,8 +622,8 @@ namespace OrderEntry
             else
             {
                 PriceExpr = "APRICE";
-                PriceWhere = AppStartup.SqlLiterals.NotEqOrNull("s.APRICE", "0") + " and ";
-                SubPriceWhere = AppStartup.SqlLiterals.NotEqOrNull("ss.APRICE", "0") + " and ";
+                PriceWhere = AppStartup.LedgerDb.NotEqOrNull("s.APRICE", "0") + " and ";
+                SubPriceWhere = AppStartup.LedgerDb.NotEqOrNull("ss.APRICE", "0") + " and ";
             }
 
             if (Only)
@@ -724,7 +724,7 @@ namespace OrderEntry
                     string ItemFrom = BaseFrom + "," + AppStartup.ItemTbl + " ii";
                     // BaseCond ends with "i.TANKAH=", so each caller must append the TANKAH value
                     // (0 to 3) straight after it.
-                    string BaseCond = AppStartup.SqlLiterals.NotEqOrNull("t.PRICE", "0") + "  and t.CODE=" + TableName + ".CODE and (t.HOKAN=" + TableName + ".HOKAN or " + Database.IsNull("t.HOKAN", false) + ")"
+                    string BaseCond = AppStartup.LedgerDb.NotEqOrNull("t.PRICE", "0") + "  and t.CODE=" + TableName + ".CODE and (t.HOKAN=" + TableName + ".HOKAN or " + Database.IsNull("t.HOKAN", false) + ")"
                                     + DateWhere + "\r\n and h.CODE=t.CODE " + SectWhere + " and i.CODE=t.CODE and i.BUMO=h.MAINBUMO and i.TANKAH=";
 
                     // Items with TANKAH 0 take the lowest table price. Types 1, 2 and 3 take the

@@ -31,7 +31,7 @@ namespace OrderEntry
             }
 
             TekiyouDate = Dialogs.SetDateFormat(TekiyouDate);
-            if (AlneNix.StringChecks.isNull(TekiyouDate))
+            if (AlneNix.TextExtensions.isNull(TekiyouDate))
             {
                 sNotice = MessageTranslator.TransMsg(23956);
                 sWDate = "";
@@ -55,10 +55,10 @@ namespace OrderEntry
                     // avg.
                     nRec = Database.ExeSQLNoInputDate(
                     "update " + sTable + " set TEIKABAIK=(select avg(PRICE) from " + AppStartup.BaikTbl + " b\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("b.PRICE", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("b.PRICE", "0") + " " +
                     " and b.CODE=" + sTable + ".CODE and (b.HOKAN=" + sTable + ".HOKAN or " + Database.IsNull("b.HOKAN") + ")" + sWDate + ")\r\n" +
                     " where exists(select b.CODE from " + AppStartup.BaikTbl + " b\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("b.PRICE", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("b.PRICE", "0") + " " +
                     " and b.CODE=" + sTable + ".CODE and (b.HOKAN=" + sTable + ".HOKAN or " + Database.IsNull("b.HOKAN") + ")" + sWDate + ")" + Database.AndPlus(sExtWhere));
 
                     // The count shown is the number of rows the update touched, not the number of
@@ -125,19 +125,19 @@ namespace OrderEntry
                     // The first pass covers items with a nonzero lot size on both LOTS and LOTH.
                     // The setup time DTIME is spread over LOTS. For example, DTIME 60, LOTS 10 and
                     // STIME 2 give 8 per unit, and at RATE 100 that is 800.
-                    sCList = " and (" + AppStartup.SqlLiterals.NotEqOrNull("i.LOTS", "0") + " and " + AppStartup.SqlLiterals.NotEqOrNull("i.LOTH", "0") + " )";
+                    sCList = " and (" + AppStartup.LedgerDb.NotEqOrNull("i.LOTS", "0") + " and " + AppStartup.LedgerDb.NotEqOrNull("i.LOTH", "0") + " )";
                     sTime = "j.DTIME/i.LOTS+j.STIME";
 
                     nRec += Database.ExeSQLNoInputDate(
                     "update " + sTable + " set TEIKAJIKA=(select avg((" + sTime + ")*s.RATE)\r\n" +
                     " from " + AppStartup.JikaTbl + " j," + AppStartup.SectTbl + " s," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("j.STIME", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("j.STIME", "0") + " " +
                     " and j.CODE=" + sTable + ".CODE and i.CODE=j.CODE and h.CODE=i.CODE and i.BUMO=h.MAINBUMO\r\n" +
-                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.SqlLiterals.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")\r\n" +
+                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.LedgerDb.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")\r\n" +
                     " where exists(select j.CODE from " + AppStartup.JikaTbl + " j," + AppStartup.SectTbl + " s," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("j.STIME", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("j.STIME", "0") + " " +
                     " and j.CODE=" + sTable + ".CODE and i.CODE=j.CODE and h.CODE=i.CODE and i.BUMO=h.MAINBUMO\r\n" +
-                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.SqlLiterals.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")" + Database.AndPlus(sExtWhere));
+                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.LedgerDb.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")" + Database.AndPlus(sExtWhere));
                     // The second pass takes the rows the first pass excluded. With no usable lot
                     // size, dividing by LOTS would fail or mean nothing, so only STIME is used.
                     sCList = " and (i.LOTS=0 or i.LOTH=0)";
@@ -145,13 +145,13 @@ namespace OrderEntry
                     nRec += Database.ExeSQLNoInputDate(
                     "update " + sTable + " set TEIKAJIKA=(select avg((" + sTime + ")*s.RATE)\r\n" +
                     " from " + AppStartup.JikaTbl + " j," + AppStartup.SectTbl + " s," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("j.STIME", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("j.STIME", "0") + " " +
                     " and j.CODE=" + sTable + ".CODE and i.CODE=j.CODE and h.CODE=i.CODE and i.BUMO=h.MAINBUMO\r\n" +
-                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.SqlLiterals.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")\r\n" +
+                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.LedgerDb.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")\r\n" +
                     " where exists(select j.CODE from " + AppStartup.JikaTbl + " j," + AppStartup.SectTbl + " s," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("j.STIME", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("j.STIME", "0") + " " +
                     " and j.CODE=" + sTable + ".CODE and i.CODE=j.CODE and h.CODE=i.CODE and i.BUMO=h.MAINBUMO\r\n" +
-                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.SqlLiterals.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")" + Database.AndPlus(sExtWhere));
+                    " and s.BUMO=j.VENDOR " + sSGKu + " and " + AppStartup.LedgerDb.NotEqOrNull("s.RATE", "0") + " " + sCList + " and j.WCODE=" + Database.MojiIns("NONE") + ")" + Database.AndPlus(sExtWhere));
 
                     Database.EndTrans(MessageTranslator.TransMsg(35070));
                     Dialogs.MsgEnd(nRec.ToString() + MessageTranslator.TransMsg(23953));
@@ -275,7 +275,7 @@ namespace OrderEntry
         {
             // The wrapper is released in finally, so the query result is freed even when the CSV
             // write throws.
-            AlneNix.DataTableWrapper MC = null;
+            AlneNix.DataRowEditor MC = null;
             if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(24275)))
             {
                 return;
@@ -298,7 +298,7 @@ namespace OrderEntry
 
             try
             {
-                MC = new AlneNix.DataTableWrapper();
+                MC = new AlneNix.DataRowEditor();
                 if (TeikaHouTougetuMode)
                 {
                     MC.tName = AppStartup.ZaikTbl;
@@ -325,7 +325,7 @@ namespace OrderEntry
                 // table is joined twice: once for the HOKAN name and once for the GENKA name.
                 if (MC.GetSQL(sSQL + "\r\n" +
                     "from " + sTable + " z," + AppStartup.HeadTbl + " h," + AppStartup.SectTbl + " sh," + AppStartup.SectTbl + " sg \r\n" +
-                    "where " + AppStartup.SqlLiterals.NotEqOrNull("z.ATUMIPRICE", "z.TEIKATUMI") + " and h.CODE=z.CODE and sh.BUMO=z.HOKAN and sg.BUMO=z.GENKA" + Database.AndPlus(Database.AddBetumei("z.", sExtWhere))))
+                    "where " + AppStartup.LedgerDb.NotEqOrNull("z.ATUMIPRICE", "z.TEIKATUMI") + " and h.CODE=z.CODE and sh.BUMO=z.HOKAN and sg.BUMO=z.GENKA" + Database.AndPlus(Database.AddBetumei("z.", sExtWhere))))
                 {
                     MC.WriteCSV(fName);
                 }
@@ -368,7 +368,7 @@ namespace OrderEntry
             LastFDate = Dialogs.SetDateFormat(LastFDate);
             // With both dates empty, all shipment dates are used. With only one date, the range is
             // open on the other side. With both dates, the range is inclusive.
-            if (AlneNix.StringChecks.isNull(StartFDate) && AlneNix.StringChecks.isNull(LastFDate))
+            if (AlneNix.TextExtensions.isNull(StartFDate) && AlneNix.TextExtensions.isNull(LastFDate))
             {
                 sNotice = MessageTranslator.TransMsg(24094);
                 sYMD = "";
@@ -376,11 +376,11 @@ namespace OrderEntry
             else
             {
                 sNotice = MessageTranslator.TransMsg(24886);
-                if (AlneNix.StringChecks.isNull(StartFDate))
+                if (AlneNix.TextExtensions.isNull(StartFDate))
                 {
                     sYMD = " and rr.FDATE<=" + Database.MojiIns(LastFDate);
                 }
-                else if (AlneNix.StringChecks.isNull(LastFDate))
+                else if (AlneNix.TextExtensions.isNull(LastFDate))
                 {
                     sYMD = " and rr.FDATE>=" + Database.MojiIns(StartFDate);
                 }
@@ -391,7 +391,7 @@ namespace OrderEntry
             }
             // The R category is added to the counted shipment kinds only when the setting asks for
             // it.
-            if (AppSettings.SonotaHaneiJ)
+            if (AppStartup.Network.SonotaHaneiJ)
             {
                 sJRate = " and AKUBU in (" + AppGlobals.jSeikiKubu + "," + Database.MojiIns("R") + ")";
             }
@@ -411,12 +411,12 @@ namespace OrderEntry
                     nRec = Database.ExeSQLNoInputDate(
                     "update " + sTable + " set TEIKARACT=\r\n" +
                     "            (select avg(r.APRICE) from " + sRact + " r\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("r.APRICE", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("r.APRICE", "0") + " " +
                     " and r.CODE=" + sTable + ".CODE\r\n" +
                     " and r.JITU0>0 " + sJRate + "\r\n" +
                     " and r.FDATE=(select max(FDATE) from " + sRact + " rr where r.CODE=rr.CODE " + sYMD + "))\r\n" +
                     " where exists(select r.CODE from " + sRact + " r\r\n" +
-                    " where " + AppStartup.SqlLiterals.NotEqOrNull("r.APRICE", "0") + " " +
+                    " where " + AppStartup.LedgerDb.NotEqOrNull("r.APRICE", "0") + " " +
                     " and r.CODE=" + sTable + ".CODE\r\n" +
                     " and r.JITU0>0 " + sJRate + "\r\n" +
                     " and r.FDATE=(select max(FDATE) from " + sRact + " rr where r.CODE=rr.CODE " + sYMD + "))" + Database.AndPlus(sExtWhere));
@@ -574,7 +574,7 @@ namespace OrderEntry
                 // The filter comes from the current search on TankForm. With no filter, the update
                 // applies to every row of the table.
                 FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
-                if (AlneNix.StringChecks.isNotNull(sWhere))
+                if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     // MakeWhereStrKouseiHyouji can return an extra SQL prefix in sExtWhere, which
                     // is placed in front of the update statement.
@@ -609,7 +609,7 @@ namespace OrderEntry
                 string sExtWhere = "";
                 string sTWhere = "";
                 FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
-                if (AlneNix.StringChecks.isNotNull(sWhere))
+                if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     sWhere = TankForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(sWhere, out sExtWhere, true);
                     sTWhere = " where TID in (select t.TID " + sFrom + " " + sWhere + ")";
@@ -659,7 +659,7 @@ namespace OrderEntry
                 string sExtWhere = "";
                 string sTWhere = "";
                 FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
-                if (AlneNix.StringChecks.isNotNull(sWhere))
+                if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     sWhere = TankForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(sWhere, out sExtWhere, true);
                     sTWhere = " where TID in (select t.TID " + sFrom + " " + sWhere + ")";
@@ -765,7 +765,7 @@ namespace OrderEntry
                 string sExtWhere2 = "";
                 string sTWhere = "";
                 FormHelper.GetSQLStr(fo, out sSelect, out sFrom, out sWhere);
-                if (AlneNix.StringChecks.isNotNull(sWhere))
+                if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     // The search filter is combined with the month condition before being turned
                     // into SQL.

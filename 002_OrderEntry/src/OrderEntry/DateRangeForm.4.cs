@@ -349,8 +349,8 @@ namespace OrderEntry{
       InfoPanelB.Switch(ContentPanel);
       EighthChoice._ItemIndex = 0;
       // The default range comes from the current-month start and end settings, cut to YYYYMM.
-      InfoInputB._StrVal = AlneNix.TextExtensions.Substr(AppSettings.TogetuStartDate,0,6);
-      EndDateInput._StrVal = AlneNix.TextExtensions.Substr(AppSettings.TogetuEndDate,0,6);
+      InfoInputB._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuStartDate,0,6);
+      EndDateInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuEndDate,0,6);
       CaptionedDateBoxA._StrVal = "";
     }
     private void UpdateSlipRates( object sender,EventArgs e ) {
@@ -434,8 +434,8 @@ namespace OrderEntry{
     private void OpenExchangePanel( object sender,EventArgs e ) { //□通貨掛率更新
       ExchangePanel.Switch(ContentPanel);
       FifthChoice._ItemIndex = 0;
-      ExchangeStartInput._StrVal = AlneNix.TextExtensions.Substr(AppSettings.TogetuStartDate,0,6);
-      ExchangeEndInput._StrVal = AlneNix.TextExtensions.Substr(AppSettings.TogetuEndDate,0,6);
+      ExchangeStartInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuStartDate,0,6);
+      ExchangeEndInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuEndDate,0,6);
       CaptionedDateBoxB._StrVal = "";
       CaptionedDateBoxB.EditDbEdt0.Width = 50;
       CaptionedDateBoxB.Width = CaptionedDateBoxB.EditDbEdt0.Left + CaptionedDateBoxB.EditDbEdt0.Width + 2;
@@ -573,10 +573,10 @@ namespace OrderEntry{
         }
         // The period settings are saved right away, before the stock steps run. A later failure
         // does not undo them.
-        AppSettings.ZenkiStartDate = tDate;
-        AppSettings.ToukiStartDate = fDate;
-        NoteTextA.Text = AppSettings.ToukiStartDate;
-        NoteTextB.Text = AppSettings.ZenkiStartDate;
+        AppStartup.Network.ZenkiStartDate = tDate;
+        AppStartup.Network.ToukiStartDate = fDate;
+        NoteTextA.Text = AppStartup.Network.ToukiStartDate;
+        NoteTextB.Text = AppStartup.Network.ZenkiStartDate;
       }
       if( NoteDateBoxB.Checked ) {
         ZOK = MakeKishoZaik();

@@ -309,7 +309,7 @@ namespace OrderEntry
             }
             string text = box.Text;
             Dialogs.SetDateFormatChk(ref text, true);
-            box.Text = AlneNix.AppStartup.TextUtil.SetYMD19S(text);
+            box.Text = AlneNix.AppStartup.Ui.SetYMD19S(text);
         }
 
         private void OnDateLeave(object sender, System.EventArgs e)
@@ -321,7 +321,7 @@ namespace OrderEntry
             }
             string text = box.Text;
             Dialogs.SetDateFormatChk(ref text, true);
-            box.Text = AlneNix.AppStartup.TextUtil.SetYMD19S(text);
+            box.Text = AlneNix.AppStartup.Ui.SetYMD19S(text);
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace OrderEntry
                         // The same update is written in two dialects. SQL Server uses UPDATE ...
                         // FROM with the joins, and Oracle uses a correlated subquery matched on
                         // CODE and HOKAN. Any other DBType leaves the snapshot uncorrected.
-                        if (AlneNix.AppStartup.LedgerDb.DBType == AlneNix.TDBType.SqlServerType)
+                        if (AlneNix.AppStartup.LedgerDb.DBType == AlneNix.TDBType.MSSQLType)
                         {
                             // Each sum is wrapped in NullFunc0, so a product with no later
                             // movement subtracts zero instead of turning the column into NULL.
@@ -885,7 +885,7 @@ namespace OrderEntry
             // Negative when the new period's start is before today. The warning below fires only
             // when it is 20 or more days ahead, e.g. a start of the 1st of next month seen from
             // the 5th of this month gives about 26 days.
-            System.TimeSpan span = AlneNix.AppStartup.TextUtil.YYYYMMDDSToTDateTime(TogetuStartInput._StrVal) - AlneNix.AppStartup.TextUtil.YYYYMMDDSToTDateTime(AlneNix.AppGlobals.Today19S);
+            System.TimeSpan span = AlneNix.AppStartup.Ui.YYYYMMDDSToTDateTime(TogetuStartInput._StrVal) - AlneNix.AppStartup.Ui.YYYYMMDDSToTDateTime(AlneNix.AppGlobals.Today19S);
             int days = 0;
             // A yes to the warning stops the closing. The 20-day threshold is in whole days after
             // ConvS turns the span into text; if the text does not parse as an int, the check is
@@ -927,7 +927,7 @@ namespace OrderEntry
                 // On failure both transactions are rolled back and the display fields are reloaded
                 // from DisplaySettings, so the screen shows whatever DisplaySettings holds after
                 // the rollback.
-                ConfigReader.RBTrans(transName, null);
+                ConfigReader.RBTrans(transName);
                 AlneNix.AppStartup.Pipeline.ResetSetAll();
                 Database.RBTransErr(transName, ex);
                 ZengetuStartDisplay._StrVal = DisplaySettings.ZengetuStartDate;

@@ -264,7 +264,7 @@ namespace OrderEntry {
 		}
 
 		//Communication
-		public bool Connect(AlneNix.ServiceConfig.OOPdce connSetting) {
+		public bool Connect(AlneNix.ServiceConfig.DBConnSetting connSetting) {
 			AlneNix.SqlBuilder Con = new AlneNix.SqlBuilder("TempL");
 			return Con.SetOpenConnection(
 				ColorHelper.CfgDBConnToTDBInfo(connSetting), "", false);

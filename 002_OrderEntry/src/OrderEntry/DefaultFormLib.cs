@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using Express;
-using Express.Db;
-using Express.Control;
-using Express.Drawing;
-using Express.O2S.Components.PDFView4NET;
 using ClosedXML.Excel;
 
 namespace OrderEntry

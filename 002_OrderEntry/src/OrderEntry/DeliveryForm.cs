@@ -84,7 +84,7 @@ namespace OrderEntry
                     vorderEdit._UseSearchBtn = true;
                     vorderEdit.EditDbBtn0.Click -= new System.EventHandler(vorderEdit.On_btn0_Click);
                     vorderEdit.EditDbBtn0.Click += new System.EventHandler(BtnAtAdd_Click);
-                    vorderEdit.EditDbBtn0.Image = global::OrderEntry.Properties.Resources.NewOrder;
+                    vorderEdit.EditDbBtn0.Image = global::BRABERIO.Properties.Resources.NewOrder;
                     vorderEdit._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
                     SetHint(vorderEdit.EditDbBtn0, MessageTranslator.TransMsg(38277));
                 }
@@ -954,7 +954,7 @@ namespace OrderEntry
                     AppStartup.Counter.Count();
                     if (AppStartup.Counter.Canceled)
                     {
-                        SqlHelper.RBTrans(MessageTranslator.TransMsg(38495), null); // 在庫調整
+                        SqlHelper.RBTrans(MessageTranslator.TransMsg(38495)); // 在庫調整
                         return;
                     }
                     if (HL.GetSQL("select * from " + AppStartup.LoadTbl + " where VORDER=" + SqlHelper.QuoteValue(MainData.VOrder)))
@@ -985,7 +985,7 @@ namespace OrderEntry
                     AppStartup.Counter.Count();
                     if (AppStartup.Counter.Canceled)
                     {
-                        SqlHelper.RBTrans(MessageTranslator.TransMsg(38495), null); // 在庫調整
+                        SqlHelper.RBTrans(MessageTranslator.TransMsg(38495)); // 在庫調整
                         return;
                     }
                     // Runs already printed are adjusted only when DoZaikChouseiPrinted allows it.

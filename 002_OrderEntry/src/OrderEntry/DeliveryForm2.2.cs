@@ -78,16 +78,16 @@ namespace OrderEntry
             // The customer's date is moved by the customer's lead on its calendar to give the
             // shipping date. The required date then adds the item's Lead plus Lead2 on the
             // department calendar.
-            int FKCaleN_ = CommonUtil.CaleFind(AllData.CDate, -1, out Normal);
-            int CPound_ = CommonUtil.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
-            AllData.CHDate = CommonUtil.GetDate(CPound_);
+            int FKCaleN_ = AppStartup.Ui.CaleFind(AllData.CDate, -1, out Normal);
+            int CPound_ = AppStartup.Ui.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
+            AllData.CHDate = AppStartup.Ui.GetDate(CPound_);
           }
           else
           {
             AllData.CHDate = AllData.CDate;
           }
           SqlHelper.GetItemRc(AllData.Code, AllData.Bumo, ref TIchiRc);
-          AllData.CNDate = CommonUtil.OiageDate(AllData.CHDate, TIchiRc.Lead + TIchiRc.Lead2, HasuID_k);
+          AllData.CNDate = AppStartup.Ui.OiageDate(AllData.CHDate, TIchiRc.Lead + TIchiRc.Lead2, HasuID_k);
         }
       }
 
@@ -170,16 +170,16 @@ namespace OrderEntry
           if (MainData.Nouba.isNotNull())
           {
             SqlHelper.GetCustRc(MainData.Nouba, ref CustRc);
-            int FKCaleN_ = CommonUtil.CaleFind(MainData.CDate, -1, out Normal);
-            int CPound_ = CommonUtil.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
-            MainData.CHDate = CommonUtil.GetDate(CPound_);
+            int FKCaleN_ = AppStartup.Ui.CaleFind(MainData.CDate, -1, out Normal);
+            int CPound_ = AppStartup.Ui.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
+            MainData.CHDate = AppStartup.Ui.GetDate(CPound_);
           }
           else
           {
             MainData.CHDate = MainData.CDate;
           }
           SqlHelper.GetItemRc(MainData.Code, MainData.Bumo, ref TIchiRc);
-          MainData.CNDate = CommonUtil.OiageDate(MainData.CHDate, TIchiRc.Lead + TIchiRc.Lead2, HasuID_k);
+          MainData.CNDate = AppStartup.Ui.OiageDate(MainData.CHDate, TIchiRc.Lead + TIchiRc.Lead2, HasuID_k);
         }
       }
 
@@ -231,13 +231,13 @@ namespace OrderEntry
       editDbMain.Focus();
       // Number series 10 shares numbering with received orders, and 26 is the series for delivery
       // instructions alone.
-      if (AppSettings.MakeReceSameSOrderInDelv)
+      if (AppStartup.Network.MakeReceSameSOrderInDelv)
       {
-        editDbMain._StrVal = CommonUtil.GetSetLastOrder(10, AppSettings.MultiSetSOrder);
+        editDbMain._StrVal = AppStartup.Ui.GetSetLastOrder(10, AppStartup.Network.MultiSetSOrder);
       }
       else
       {
-        editDbMain._StrVal = CommonUtil.GetSetLastOrder(26, AppSettings.MultiSetDelvOrder);
+        editDbMain._StrVal = AppStartup.Ui.GetSetLastOrder(26, AppStartup.Network.MultiSetDelvOrder);
       }
 
       // 製品Noにフォーカスを設定する。
@@ -390,12 +390,12 @@ namespace OrderEntry
         // The child quantity comes from the parent's delivery quantity through usage, then defect
         // allowance, then lot grouping, in that order.
         TRc_.HVol = SqlHelper.SiyouVolMemory(parent.KVol, parts, 0, item.HikiLotS);
-        TRc_.HVol = CommonUtil.FuryouKomiVol(TRc_.HVol, item.Furyou);
+        TRc_.HVol = AppStartup.Ui.FuryouKomiVol(TRc_.HVol, item.Furyou);
         TRc_.KVol = SqlHelper.LotMatomeMemory(TRc_.HVol, item, false);
         decimal CL_;
         // With this setting the slack lead (Lead2) is left out of the delivery date. The same
         // condition below also drops addKouki2 from the production lead.
-        if (AppSettings.UseYoyuuLead == 2 || (AppSettings.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
+        if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
         {
           CL_ = item.Lead;
         }
@@ -403,7 +403,7 @@ namespace OrderEntry
         {
           CL_ = item.Lead + item.Lead2;
         }
-        TRc_.NDate = CommonUtil.OiageDate(parent.PDate, CL_, section.CaleN);
+        TRc_.NDate = AppStartup.Ui.OiageDate(parent.PDate, CL_, section.CaleN);
         TRc_.Siyou = parts.Usage;
         TRc_.SiyouW = parts.UsageWeight;
         TRc_.SiyouF = parts.UsageFixed;
@@ -411,21 +411,21 @@ namespace OrderEntry
       else
       {
         // 最終階層の製品は工期に関わらず必要数を作る。
-        int volDigits = AppSettings.PeriodVol;
-        int siyouDigits = AppSettings.PeriodSiyou;
-        TRc_.HVol = CommonUtil.ConvD(CommonUtil.FormatDbl(CommonUtil.MakeFormat(volDigits), CommonUtil.OrgF45(parent.KVol, volDigits, AppSettings.V45)));
-        TRc_.Siyou = CommonUtil.ConvD(CommonUtil.FormatDbl(CommonUtil.MakeFormat(siyouDigits), CommonUtil.OrgF45(parts.Usage, siyouDigits, AppSettings.V45)));
-        TRc_.SiyouW = CommonUtil.ConvD(CommonUtil.FormatDbl(CommonUtil.MakeFormat(siyouDigits), CommonUtil.OrgF45(parts.UsageWeight, siyouDigits, AppSettings.V45)));
-        TRc_.SiyouF = CommonUtil.ConvD(CommonUtil.FormatDbl(CommonUtil.MakeFormat(siyouDigits), CommonUtil.OrgF45(parts.UsageFixed, siyouDigits, AppSettings.V45)));
+        int volDigits = AppStartup.Network.PeriodVol;
+        int siyouDigits = AppStartup.Network.PeriodSiyou;
+        TRc_.HVol = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDbl(AppStartup.Ui.MakeFormat(volDigits), AppStartup.Ui.OrgF45(parent.KVol, volDigits, AppStartup.Network.V45)));
+        TRc_.Siyou = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDbl(AppStartup.Ui.MakeFormat(siyouDigits), AppStartup.Ui.OrgF45(parts.Usage, siyouDigits, AppStartup.Network.V45)));
+        TRc_.SiyouW = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDbl(AppStartup.Ui.MakeFormat(siyouDigits), AppStartup.Ui.OrgF45(parts.UsageWeight, siyouDigits, AppStartup.Network.V45)));
+        TRc_.SiyouF = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDbl(AppStartup.Ui.MakeFormat(siyouDigits), AppStartup.Ui.OrgF45(parts.UsageFixed, siyouDigits, AppStartup.Network.V45)));
         TRc_.KVol = SqlHelper.LotMatomeMemory(TRc_.HVol, item, false);
         TRc_.NDate = parent.NDate;
       }
 
-      if (AppSettings.UseYoyuuLead == 2 || (AppSettings.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
+      if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
       {
         addKouki2 = 0;
       }
-      TRc_.PDate = CommonUtil.OiageDate(TRc_.NDate, CommonUtil.CalcKouki(item.ExpiryPeriod + addKouki, item.ExpiryPeriod2 + addKouki2, item.TaniKouki, TRc_.KVol), section.CaleN);
+      TRc_.PDate = AppStartup.Ui.OiageDate(TRc_.NDate, AppStartup.Ui.CalcKouki(item.ExpiryPeriod + addKouki, item.ExpiryPeriod2 + addKouki2, item.TaniKouki, TRc_.KVol), section.CaleN);
       TRc_.ANDate = TRc_.NDate;
       TRc_.APDate = TRc_.PDate;
 
@@ -507,14 +507,14 @@ namespace OrderEntry
       {
         // The default project department may lack a section record. Processing then continues with
         // whatever bumoSection holds.
-        if (state.PartCode != AppSettings.DefProjBumo)
+        if (state.PartCode != AppStartup.Network.DefProjBumo)
         {
           AppStartup.Err.Exit(AlneNix.MessageTranslator.TransMsg(35261) + "\r\n" + AlneNix.MessageTranslator.TransMsg(1359) + state.PartCode);          //納め場セクションが登録されていません。
         }
       }
       if (!SqlHelper.GetSectRc(ven_, ref sectorSecond))
       {
-        if (state.PartCode != AppSettings.DefProjBumo)
+        if (state.PartCode != AppStartup.Network.DefProjBumo)
         {
           AppStartup.Err.Exit(AlneNix.MessageTranslator.TransMsg(35262) + "\r\n" + AlneNix.MessageTranslator.TransMsg(1359) + ven_);// 取引先セクションが登録されていません。
         }
@@ -605,7 +605,7 @@ namespace OrderEntry
 
       delvMemory.ClearMemory();
 
-      AppGlobals.CalcNoukiFromOyaNDate = AppSettings.CalcNoukiFromOyaNDate;
+      AppGlobals.CalcNoukiFromOyaNDate = AppStartup.Network.CalcNoukiFromOyaNDate;
 
       WorkOrderItem TRc_ = new WorkOrderItem();
       TPrtsMemoryRc SiyRc_ = new TPrtsMemoryRc();
@@ -641,16 +641,16 @@ namespace OrderEntry
             if (MainData.Nouba.isNotNull())
             {
               SqlHelper.GetCustRc(MainData.Nouba, ref CustRc);
-              int FKCaleN_ = CommonUtil.CaleFind(MainData.CDate, -1, out Normal);
-              int CPound_ = CommonUtil.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
-              MainData.CHDate = CommonUtil.GetDate(CPound_);
+              int FKCaleN_ = AppStartup.Ui.CaleFind(MainData.CDate, -1, out Normal);
+              int CPound_ = AppStartup.Ui.CaleOiageYLead(FKCaleN_, CustRc.YLead, CustRc.CaleN, HasuID_k);
+              MainData.CHDate = AppStartup.Ui.GetDate(CPound_);
             }
             else
             {
               MainData.CHDate = MainData.CDate;
             }
             SqlHelper.GetItemRc(MainData.Code, MainData.Bumo, ref TIchiRc_);
-            MainData.CNDate = CommonUtil.OiageDate(MainData.CHDate, TIchiRc_.Lead + TIchiRc_.Lead2, HasuID_k);
+            MainData.CNDate = AppStartup.Ui.OiageDate(MainData.CHDate, TIchiRc_.Lead + TIchiRc_.Lead2, HasuID_k);
             TRc_.NDate = MainData.CNDate;
           }
           else
@@ -808,7 +808,7 @@ namespace OrderEntry
     /// <summary>確認後、完了状態(RSTATUS 2,3,4)の納入指示と明細をまとめて削除する。</summary>
     private void PurgeCompletedDelv(object sender, EventArgs e)
     {
-      if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(43370) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43256)))
+      if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(43370) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43256)))
       {
         return;
       }

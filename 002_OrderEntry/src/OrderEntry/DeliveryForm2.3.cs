@@ -177,9 +177,9 @@ namespace OrderEntry
 			bool	found;
       bool	shortageFound=false;
 			int		fromIndex=-1;
-			if( TextExtensions.isNotNull(fromDate) )	fromIndex=CommonUtil.CaleFind(fromDate,-1, out found);
-			int		toIndex=CommonUtil.CaleFind(toDate,-1, out found);
-			toIndex=CommonUtil.Small( toIndex, AppGlobals.MaxNoukiP );
+			if( TextExtensions.isNotNull(fromDate) )	fromIndex=AppStartup.Ui.CaleFind(fromDate,-1, out found);
+			int		toIndex=AppStartup.Ui.CaleFind(toDate,-1, out found);
+			toIndex=AppStartup.Ui.Small( toIndex, AppGlobals.MaxNoukiP );
 			int		startIndex, endIndex;
       string	shortageDate="";
 			// With no from date, the stock change runs from the target period to the end of the
@@ -234,7 +234,7 @@ namespace OrderEntry
 
 				    	// Only the first period that drops below minStock is kept. That date is
 				    	// the lower bound for pulling other deliveries later.
-				    	if( stockRec.PV[i]<minStock && !shortageFound ) { shortageDate=CommonUtil.GetDate(i); shortageFound=true; }
+				    	if( stockRec.PV[i]<minStock && !shortageFound ) { shortageDate=AppStartup.Ui.GetDate(i); shortageFound=true; }
             }
             else if( i<endIndex )		
             { 
@@ -290,14 +290,14 @@ namespace OrderEntry
 					// to the next child.
 					if( skipCompleted && TextExtensions.isNotNull(child.CDate) ) continue;
 					int calendar = SqlHelper.GetCaleNo(child.Bumo);
-          int dueShift=(int)CommonUtil.IdouNissuu( child.NDate,  parent.NDate, calendar);
-          int arrivalShift=(int)CommonUtil.IdouNissuu(	child.ANDate, parent.ANDate, calendar);
+          int dueShift=(int)AppStartup.Ui.IdouNissuu( child.NDate,  parent.NDate, calendar);
+          int arrivalShift=(int)AppStartup.Ui.IdouNissuu(	child.ANDate, parent.ANDate, calendar);
           // This return ends the whole walk, so the remaining children of this parent are not
           // shifted.
           if( arrivalShift>=dueShift )	return;
           // The child keeps the same working-day gap before the parent's new arrival as it had
           // before the parent's due date.
-          string	newDate = CommonUtil.OiageDate( parent.ANDate , -dueShift, calendar );	
+          string	newDate = AppStartup.Ui.OiageDate( parent.ANDate , -dueShift, calendar );	
 					
 					SqlHelper.GetItemRc(child.Code, child.Bumo, ref item );
 					AllocateDelivery(child, skipCompleted, child.ANDate , newDate, item.MinZaik);
@@ -320,7 +320,7 @@ namespace OrderEntry
 			if( !pendingList.GetSeikMemory0(line.Code, line.Bumo, line.NextBumo, 3, out shippedRec) )	{ shippedRec.Code=line.Code; shippedRec.Bumo=line.Bumo; shippedRec.NextBumo=line.NextBumo; shippedRec.SKubu=3; }
 
 			bool	found;
-			int		today = CommonUtil.CaleFindNr(AppGlobals.Today19S, -1, out found);
+			int		today = AppStartup.Ui.CaleFindNr(AppGlobals.Today19S, -1, out found);
 			int		leadEnd;
 			int		branchInc = 0;
 			int		completeIndex = -1;
@@ -332,10 +332,10 @@ namespace OrderEntry
 			{
 				// Lead time ends at the later of yesterday and the base record's value for the
 				// item's process. Production cannot start before that.
-				leadEnd=CommonUtil.Large(today-1, baseRec.SelectKaku(SqlHelper.GetKoteiM(line.Code,line.Bumo)));
-				int startIndex=CommonUtil.Large(today, CommonUtil.CaleFindNr(line.NDate, -1, out found));
-				leadEnd=CommonUtil.Large(startIndex-1, leadEnd);
-				int checkEnd=CommonUtil.Large(startIndex, leadEnd);
+				leadEnd=AppStartup.Ui.Large(today-1, baseRec.SelectKaku(SqlHelper.GetKoteiM(line.Code,line.Bumo)));
+				int startIndex=AppStartup.Ui.Large(today, AppStartup.Ui.CaleFindNr(line.NDate, -1, out found));
+				leadEnd=AppStartup.Ui.Large(startIndex-1, leadEnd);
+				int checkEnd=AppStartup.Ui.Large(startIndex, leadEnd);
 				int endIndex;
 				if( startToday )
 				{
@@ -345,12 +345,12 @@ namespace OrderEntry
 					leadEnd=today-1;
 				}
 				else
-					endIndex=CommonUtil.Large(startIndex, leadEnd);
+					endIndex=AppStartup.Ui.Large(startIndex, leadEnd);
 
 				// The indexes are clamped so PV is never indexed past the last period.
-				startIndex=CommonUtil.Small(startIndex,AppGlobals.MaxNoukiP);
-				checkEnd=CommonUtil.Small(checkEnd,AppGlobals.MaxNoukiP);
-				endIndex=CommonUtil.Small(endIndex,AppGlobals.MaxNoukiP);
+				startIndex=AppStartup.Ui.Small(startIndex,AppGlobals.MaxNoukiP);
+				checkEnd=AppStartup.Ui.Small(checkEnd,AppGlobals.MaxNoukiP);
+				endIndex=AppStartup.Ui.Small(endIndex,AppGlobals.MaxNoukiP);
 
 				decimal	allocQty = 0;
 				decimal	requiredQty;
@@ -362,15 +362,15 @@ namespace OrderEntry
 				DeliveryTable delivery = new DeliveryTable();
         if( delivery.GetSQL("select * from " + AppStartup.DelvTbl + " where " + "SORDER=" + SqlHelper.MojiIns(line.SOrder) + " and " + "IRAIEDA=" + line.IraiEda + " and " + "CODE=" + SqlHelper.MojiIns(line.Code), false, null) )
         {
-            completeIndex = CommonUtil.CaleFindNr(delivery.CDate, -1, out found);
-            confirmIndex = CommonUtil.CaleFindNr(delivery.CNDate, -1, out found);
+            completeIndex = AppStartup.Ui.CaleFindNr(delivery.CDate, -1, out found);
+            confirmIndex = AppStartup.Ui.CaleFindNr(delivery.CNDate, -1, out found);
         }
 
 				for( int period=startIndex; period<=endIndex; period++ )
 				{
           if( stockRec.PV[period] > 0 && stockRec.PV[period] >= item.MinZaik + requiredQty )
           {
-						if( seibanMode != InventoryClass.Zero )	allocQty= CommonUtil.Small( line.HVol, stockRec.PV[period]-item.MinZaik);
+						if( seibanMode != InventoryClass.Zero )	allocQty= AppStartup.Ui.Small( line.HVol, stockRec.PV[period]-item.MinZaik);
 
 						if( allocQty > 0m)
 						{
@@ -384,7 +384,7 @@ namespace OrderEntry
 								bool enough = true;
 								// With ZaikKakunin on, every period up to checkEnd must hold
 								// allocQty above the minimum, or this period is skipped.
-								if( period<=checkEnd && AppSettings.ZaikKakunin )
+								if( period<=checkEnd && AppStartup.Network.ZaikKakunin )
 								{ 
 									for( int check=period; check<=checkEnd; check++ )
 										if( stockRec.PV[check] < allocQty + item.MinZaik ) { enough=false; break; }
@@ -407,7 +407,7 @@ namespace OrderEntry
 									splitLine.HVol				=allocQty;
 									splitLine.AHVol				=allocQty;
 									splitLine.KVol				=allocQty;
-									splitLine.ANDate			= CommonUtil.GetDate(period);
+									splitLine.ANDate			= AppStartup.Ui.GetDate(period);
 									branchInc++;
 									splitLine.JEda+=branchInc;
 									// Reaching a multiple of edaStep means the branch numbers are
@@ -415,13 +415,13 @@ namespace OrderEntry
 									// program exits.
 									if( splitLine.JEda%edaStep==0 ) 
 									{
-										AppSettings.JEdaIncNum = AppSettings.JEdaIncNum+10;
-										AppStartup.Log.Write(1, string.Format(MessageTranslator.TransMsg(42116), AppSettings.JEdaIncNum, AppStartup.Pipeline.JEdaIncNum.Title), MessageTranslator.TransMsg(1612)+line.Code, true);
+										AppStartup.Network.JEdaIncNum = AppStartup.Network.JEdaIncNum+10;
+										AppStartup.Log.Write(1, string.Format(MessageTranslator.TransMsg(42116), AppStartup.Network.JEdaIncNum, AppStartup.Pipeline.JEdaIncNum.Title), MessageTranslator.TransMsg(1612)+line.Code, true);
 										Err.Exit( MessageTranslator.TransMsg(42117)+"\r\n"+MessageTranslator.TransMsg(42118) );
 									}
 									StoreDelvLine(splitLine);
 									UpdateDelvVolume(line, line.HVol - allocQty);
-								} else { coveredByStock=true; return CommonUtil.GetDate(period); }
+								} else { coveredByStock=true; return AppStartup.Ui.GetDate(period); }
 							}
 						}
 					}
@@ -431,23 +431,23 @@ namespace OrderEntry
 			{
 				// Without stock handling, lead end is today moved back by the item rate on the
 				// line's calendar.
-				leadEnd=CommonUtil.CaleOiage(today, -item.Rate, SqlHelper.GetCaleNo(line.Bumo), true, false, false);
+				leadEnd=AppStartup.Ui.CaleOiage(today, -item.Rate, SqlHelper.GetCaleNo(line.Bumo), true, false, false);
 			}
 
       int targetIndex;
-      int arrivalIndex=CommonUtil.CaleFindNr(line.ANDate, -1, out found );
+      int arrivalIndex=AppStartup.Ui.CaleFindNr(line.ANDate, -1, out found );
 			if( skipStock )	targetIndex=arrivalIndex;
 			else
 			{
 				// The target is the first period after the lead time, but not before the arrival
 				// date.
 				targetIndex=leadEnd+1;
-				targetIndex=CommonUtil.Large(targetIndex,arrivalIndex);
-				targetIndex=CommonUtil.Small(targetIndex,AppGlobals.MaxNoukiP);
+				targetIndex=AppStartup.Ui.Large(targetIndex,arrivalIndex);
+				targetIndex=AppStartup.Ui.Small(targetIndex,AppGlobals.MaxNoukiP);
 			}
 			// Moves forward to the first working day of the line's calendar, but never past
 			// MaxNoukiP.
-			for(	int calendar=SqlHelper.GetCaleNo(line.Bumo); CommonUtil.GetCDays(calendar,targetIndex)==0 && targetIndex<AppGlobals.MaxNoukiP; targetIndex++ );  
+			for(	int calendar=SqlHelper.GetCaleNo(line.Bumo); AppStartup.Ui.GetCDays(calendar,targetIndex)==0 && targetIndex<AppGlobals.MaxNoukiP; targetIndex++ );  
 
 			if(TextExtensions.In(item.DoSeiban,AppGlobals.f0_SeibanSet) && stockRec.PV[targetIndex] > 0)
 			{
@@ -479,7 +479,7 @@ namespace OrderEntry
 				}
 				pendingList.PutSeikMemory(stockRec);
 			}
-			coveredByStock=false; return CommonUtil.GetDate(targetIndex);
+			coveredByStock=false; return AppStartup.Ui.GetDate(targetIndex);
 		}
 		#endregion
 	}

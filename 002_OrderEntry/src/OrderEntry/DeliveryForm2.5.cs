@@ -65,17 +65,17 @@ slip=slipTable.All;
 // discarded too.
 if(TextExtensions.isNotNull(detail.POrder)){
 AppStartup.Err.Log(MessageTranslator.TransMsg(43409)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(3226)+"="+detail.POrder);
-((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586),null);break;}
+((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 // Only plans produced today are turned into slips; an older plan is logged as stale and the whole
 // order is rolled back.
 if(detail.ProcDate!=AppGlobals.Today19S){
 AppStartup.Err.Log(MessageTranslator.TransMsg(43378)+"\r\n"+MessageTranslator.TransMsg(43394)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code);
-((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586),null);break;}
+((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 // A line for the order's own item must keep the order's delivery date unless Judge is 3; a
 // different date is logged as a conflict and the order is rolled back.
 if(MainData.Code==detail.Code&&MainData.Judge!=3&&MainData.NDate!=detail.dANDate){
 AppStartup.Err.Log(MessageTranslator.TransMsg(43382)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(41339)+"] : "+MessageTranslator.TransMsg(42587)+"="+MainData.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+MainData.IraiEda.ToString()+", "+MessageTranslator.TransMsg(43163)+"="+MainData.NDate+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(42591)+"="+detail.dANDate);
-((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586),null);break;}
+((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 SqlHelper.GetItemRc(detail.Code,detail.Bumo,ref item,"",true);
 // Items whose DoMultiple is in SikyuuSet take their order number from the section's destination
 // name; all others take it from the vendor.
@@ -114,7 +114,7 @@ else{
 // No plan lines were found for the order; it is logged and rolled back, and continue skips
 // EndTrans.
 AppStartup.Err.Log(MessageTranslator.TransMsg(43395)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(41339)+"] : "+MessageTranslator.TransMsg(42587)+"="+MainData.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+MainData.IraiEda.ToString());
-((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586),null);
+((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));
 SharedState.Vocabulary.ShowLogVw_ShiboriErr();
 continue;}
 SqlHelper.EndTrans(MessageTranslator.TransMsg(29586));
@@ -127,7 +127,7 @@ if(!AppGlobals.SuccessLock||(dbError.DbErr!=null&&(SqlHelper.IsLockTimeoutErr(Sq
 SqlHelper.RBTransErr(MessageTranslator.TransMsg(29586),ex);
 Redisplay(0);
 return;}
-((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586),null);
+((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));
 AppStartup.Err.WriteToLog(MessageTranslator.TransMsg(43396)+"\r\n    "+MessageTranslator.TransMsg(42587)+"="+MainData.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+MainData.IraiEda.ToString(),true);
 SharedState.Vocabulary.ShowLogVw_ShiboriErr();}}
 Redisplay(0);}

@@ -48,7 +48,7 @@ namespace OrderEntry
                     // not shift rows still to check. The row is also deselected in the grid.
                     for (int a = (RowList.Count - 1); a >= 0; a--)
                     {
-                        if (CommonUtil.ConvI(MainDh.Db.Table.Rows[RowList[a]]["RSTATUS"]) != 0)
+                        if (AppStartup.Ui.ConvI(MainDh.Db.Table.Rows[RowList[a]]["RSTATUS"]) != 0)
                         {
                             for (int a1 = 0; a1 < MainDh.lrh.SelectedRows.Count; a1++)
                             {
@@ -64,14 +64,14 @@ namespace OrderEntry
                 }
                 if (RowList.Count == 0)
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(42562) /* 更新対象が選択されていません。 */);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(42562) /* 更新対象が選択されていません。 */);
                     return;
                 }
 
                 var AllSpec = false;
 
                 var Msg = MessageTranslator.TransMsg(42563) /*【Enter】送信処理を行います。*/ + "\r\n" + MessageTranslator.TransMsg(30633) /*送信処理対象＝*/ + RowList.Count.ToString();
-                var ret = CommonUtil.InputQuery(
+                var ret = AppStartup.Ui.InputQuery(
                     MessageTranslator.TransMsg(55445) /*送信処理選択*/ ,
                     "",
                     new DialogButton[] { DialogButton.Yes, DialogButton.NoNeed, DialogButton.Cancel },
@@ -124,7 +124,7 @@ namespace OrderEntry
                 MergePendingIfChecked();
 
                 // The detail file is written automatically only when HowWriteToXDlvM is 2 or 3.
-                if(TextExtensions.In(AppSettings.HowWriteToXDlvM , new int[]{ 2 , 3 }))
+                if(TextExtensions.In(AppStartup.Network.HowWriteToXDlvM , new int[]{ 2 , 3 }))
                 {
                     AppStartup.Counter.CMsg(MessageTranslator.TransMsg(43257) /*納品書明細ファイルを生成しています*/);
                     WriteDelivery(false);
@@ -132,7 +132,7 @@ namespace OrderEntry
 
 
                 AppStartup.Counter.StopAbs();
-                if (AppSettings.DevelopMode)
+                if (AppGlobals.DevelopMode)
                 {
                     TabCntMain.SelectedTab = delvTab;
                     On_TabCntMain_DoubleClick(null, null);
@@ -271,13 +271,13 @@ namespace OrderEntry
             DlvMCls.Code = mdT.Code;
             DlvMCls.Bumo = mdT.Bumo;
             DlvMCls.Vendor = mdT.Vendor;
-            DlvMCls.dAPDate = CommonUtil.SetDateFormat(mdT.dAPDate);
-            DlvMCls.dANDate = CommonUtil.SetDateFormat(mdT.dANDate);
-            DlvMCls.dCDate = CommonUtil.SetDateFormat(mdT.dCDate);
+            DlvMCls.dAPDate = AppStartup.Ui.SetDateFormat(mdT.dAPDate);
+            DlvMCls.dANDate = AppStartup.Ui.SetDateFormat(mdT.dANDate);
+            DlvMCls.dCDate = AppStartup.Ui.SetDateFormat(mdT.dCDate);
             DlvMCls.AKVol = mdT.AKVol;
             DlvMCls.AHVol = mdT.AHVol;
-            DlvMCls.dPDate = CommonUtil.SetDateFormat(mdT.dPDate);
-            DlvMCls.dNDate = CommonUtil.SetDateFormat(mdT.dNDate);
+            DlvMCls.dPDate = AppStartup.Ui.SetDateFormat(mdT.dPDate);
+            DlvMCls.dNDate = AppStartup.Ui.SetDateFormat(mdT.dNDate);
             DlvMCls.KVol = mdT.KVol;
             DlvMCls.HVol = mdT.HVol;
             DlvMCls.Siyou = mdT.Siyou;
@@ -296,10 +296,10 @@ namespace OrderEntry
                 // The message and confirmation are shown only when no counter is visible. When the
                 // counter is running, as it is from SaveDelivery, the confirmation result is taken
                 // without asking the user.
-                CommonUtil.MsgSW(!AppStartup.Counter.Visible, MessageTranslator.TransMsg(43259) /*保存対象がありません*/);
+                AppStartup.Ui.MsgSW(!AppStartup.Counter.Visible, MessageTranslator.TransMsg(43259) /*保存対象がありません*/);
                 return;
             }
-            if (!CommonUtil.MsgDlgSW(!AppStartup.Counter.Visible, MessageTranslator.TransMsg(43260)))
+            if (!AppStartup.Ui.MsgDlgSW(!AppStartup.Counter.Visible, MessageTranslator.TransMsg(43260)))
             {
                 return;
             }
@@ -359,7 +359,7 @@ namespace OrderEntry
                             Sordernew = mdT.SOrder;
                             irai = mdT.IraiEda;
                             //以前の内容を削除
-                            if (TextExtensions.In(AppSettings.HowWriteToXDlvM, new int[] { 1, 3 })
+                            if (TextExtensions.In(AppStartup.Network.HowWriteToXDlvM, new int[] { 1, 3 })
                                 && DlvMDb.GetSQL("select * from " + AppStartup.DlvMTbl + " where SORDER=" + SqlHelper.MojiIns(mdT.SOrder) + " and IRAIEDA=" + mdT.IraiEda.ToString()))
                             {
                                 SqlHelper.ExeSQL("delete from " + AppStartup.DlvMTbl + " where SORDER=" + SqlHelper.MojiIns(mdT.SOrder) + " and IRAIEDA=" + mdT.IraiEda.ToString());

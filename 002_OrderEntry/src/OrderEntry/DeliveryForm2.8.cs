@@ -98,7 +98,7 @@ namespace OrderEntry
 
                 // The search runs only when ParentFlag is below 255, unless the account setting
                 // allows searching at 255 as well.
-                if (ItemMemory.ParentFlag < 255 || AppStartup.AccountCodes.Search255NoFMRP)
+                if (ItemMemory.ParentFlag < 255 || AppStartup.Network.Search255NoFMRP)
                 {
                     string extra;
                     if (Owner.recordSearch.SearchPrtsLK(this.SearchKey, PartsMemory.KCode, PartCode, Variant, out Current, out firstValue, out secondValue, out extra, 1, 1, true))

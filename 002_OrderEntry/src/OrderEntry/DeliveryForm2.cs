@@ -378,9 +378,9 @@ namespace OrderEntry
             kekkaGrid.CellFormatting += new DataGridViewCellFormattingEventHandler(FormatPvCell);
 
             // 納品情報・結果情報
-            slctDelv.BtnV.Image = global::OrderEntry.Properties.Resources.Kensaku;
+            slctDelv.BtnV.Image = global::BRABERIO.Properties.Resources.Kensaku;
             nvDelv.Left = MainDh.nv.Left;
-            kekkaSelector.BtnV.Image = global::OrderEntry.Properties.Resources.Kensaku;
+            kekkaSelector.BtnV.Image = global::BRABERIO.Properties.Resources.Kensaku;
             kekkaNavigator.Left = MainDh.nv.Left;
             kekkaNavigator.BindingSource = kekkaBinding;
             nvDelv.BindingSource = delvBinding;
@@ -448,7 +448,7 @@ namespace OrderEntry
             // 新規受注ボタン
             editButton = new MacroButton2();
             editDbMain.Controls.Add(editButton);
-            editButton.Image = global::OrderEntry.Properties.Resources.NewOrder;
+            editButton.Image = global::BRABERIO.Properties.Resources.NewOrder;
             editButton.Click += new EventHandler(FillNewSOrder);
             editButton.Top = 0;
             editButton.Size = editDbMain.EditDbBtn0.Size;

@@ -168,11 +168,11 @@ namespace OrderEntry {
         // On ItemMasterForm2, changing the CODE of an item row whose original code starts with the
         // UDCode prefix is never treated as a new registration.
         if (TextExtensions.In(Dh.OwnerFrm, new Form[] { ItemMasterForm2.Instance })
-          && Dh.Database.tName == AppStartup.ItemTbl && TextExtensions.In(fld, new string[] { "CODE" }) && TextExtensions.isNotNull(Dh.Database.GetOrgVal("CODE")) && TextExtensions.Substr(Dh.Database.GetOrgVal("CODE").ToString(), 0, AppStartup.AccountCodes.UDCode.Length) == AppStartup.AccountCodes.UDCode) {
+          && Dh.Database.tName == AppStartup.ItemTbl && TextExtensions.In(fld, new string[] { "CODE" }) && TextExtensions.isNotNull(Dh.Database.GetOrgVal("CODE")) && TextExtensions.Substr(Dh.Database.GetOrgVal("CODE").ToString(), 0, AppStartup.Network.UDCode.Length) == AppStartup.Network.UDCode) {
           ret = false; //未確認も含め実働以外認めない
         } else {
           //ユーザー権限で新しい品番の登録を許可するか
-          ret = (AppStartup.AccountCodes.CanMakeMaster == false || TextExtensions.NotIn(Dh.OwnerFrm, new Form[] { ReceOrderForm.Frm }));
+          ret = (AppStartup.Network.CanMakeMaster == false || TextExtensions.NotIn(Dh.OwnerFrm, new Form[] { ReceOrderForm.Frm }));
         }
 
 

@@ -1,7 +1,7 @@
 using System.Management;
 using System.Windows.Forms;
 using AlneNix;
-using static OrderEntry.AlneNix.StringChecks;
+using static AlneNix.TextExtensions;
 
 namespace OrderEntry
 {
@@ -43,7 +43,7 @@ namespace OrderEntry
         public string DropDownStr
         {
             get {
-                if (isNull(Bumo) && isNull(BName)) { return ""; };
+                if (TextExtensions.isNull(Bumo) && TextExtensions.isNull(BName)) { return ""; };
                 // Only an exact, case-sensitive match on both values gives "ALL"; one "ALL" alone
                 // falls through to "name:code".
                 if (Bumo == "ALL" && BName == "ALL") { return "ALL"; };

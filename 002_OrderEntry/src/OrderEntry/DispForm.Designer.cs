@@ -164,8 +164,8 @@ namespace OrderEntry
             this.BtnHanei.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnHanei.Name = "BtnHanei";
             this.BtnHanei.Size = new System.Drawing.Size(35, 22);
-            this.BtnHanei.Text = AlneNix.UDE.TransMsg(7098);
-            this.BtnHanei.ToolTipText = AlneNix.UDE.TransMsg(33463);
+            this.BtnHanei.Text = AlneNix.MessageTranslator.TransMsg(7098);
+            this.BtnHanei.ToolTipText = AlneNix.MessageTranslator.TransMsg(33463);
             this.BtnHanei.Click += new System.EventHandler(this.On_BtnKanriHanei_Click);
             // 
             // BtnDouki
@@ -179,8 +179,8 @@ namespace OrderEntry
             this.BtnDouki.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnDouki.Name = "BtnDouki";
             this.BtnDouki.Size = new System.Drawing.Size(71, 22);
-            this.BtnDouki.Text = AlneNix.UDE.TransMsg(30743);
-            this.BtnDouki.ToolTipText = AlneNix.UDE.TransMsg(35994);
+            this.BtnDouki.Text = AlneNix.MessageTranslator.TransMsg(30743);
+            this.BtnDouki.ToolTipText = AlneNix.MessageTranslator.TransMsg(35994);
             // 
             // BtnChousei
             // 
@@ -195,8 +195,8 @@ namespace OrderEntry
             this.BtnChousei.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnChousei.Name = "BtnChousei";
             this.BtnChousei.Size = new System.Drawing.Size(59, 22);
-            this.BtnChousei.Text = AlneNix.UDE.TransMsg(35995);
-            this.BtnChousei.ToolTipText = AlneNix.UDE.TransMsg(36199);
+            this.BtnChousei.Text = AlneNix.MessageTranslator.TransMsg(35995);
+            this.BtnChousei.ToolTipText = AlneNix.MessageTranslator.TransMsg(36199);
             // 
             // BtnGyakuten
             // 
@@ -209,8 +209,8 @@ namespace OrderEntry
             this.BtnGyakuten.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnGyakuten.Name = "BtnGyakuten";
             this.BtnGyakuten.Size = new System.Drawing.Size(107, 22);
-            this.BtnGyakuten.Text = AlneNix.UDE.TransMsg(30744);
-            this.BtnGyakuten.ToolTipText = AlneNix.UDE.TransMsg(35997);
+            this.BtnGyakuten.Text = AlneNix.MessageTranslator.TransMsg(30744);
+            this.BtnGyakuten.ToolTipText = AlneNix.MessageTranslator.TransMsg(35997);
             // 
             // BtnToday
             // 
@@ -220,7 +220,7 @@ namespace OrderEntry
             this.BtnToday.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnToday.Name = "BtnToday";
             this.BtnToday.Size = new System.Drawing.Size(35, 22);
-            this.BtnToday.Text = AlneNix.UDE.TransMsg(4887);
+            this.BtnToday.Text = AlneNix.MessageTranslator.TransMsg(4887);
             this.BtnToday.Click += new System.EventHandler(this.ToolStripButton2_Click);
             // 
             // DragBar
@@ -233,11 +233,11 @@ namespace OrderEntry
             // 
             // dPnlPDate
             // 
-            this.dPnlPDate._BtnCancelText = AlneNix.UDE.TransMsg(3770);
-            this.dPnlPDate._BtnDoText = AlneNix.UDE.TransMsg(3852);
+            this.dPnlPDate._BtnCancelText = AlneNix.MessageTranslator.TransMsg(3770);
+            this.dPnlPDate._BtnDoText = AlneNix.MessageTranslator.TransMsg(3852);
             this.dPnlPDate._CanClose = true;
-            this.dPnlPDate._DPnlStyle = AlneNix.GFE.DPnlStyle.NoBtn;
-            this.dPnlPDate._HeaderText = AlneNix.UDE.TransMsg(36007);
+            this.dPnlPDate._DPnlStyle = AlneNix.AppGlobals.DPnlStyle.NoBtn;
+            this.dPnlPDate._HeaderText = AlneNix.MessageTranslator.TransMsg(36007);
             this.dPnlPDate.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.dPnlPDate.Controls.Add(this.BtnModosu);
             this.dPnlPDate.Controls.Add(this.BtnMigi);
@@ -258,13 +258,13 @@ namespace OrderEntry
             this.BtnModosu.Name = "BtnModosu";
             this.BtnModosu.Size = new System.Drawing.Size(75, 23);
             this.BtnModosu.TabIndex = 3;
-            this.BtnModosu.Text = AlneNix.UDE.TransMsg(3770);
+            this.BtnModosu.Text = AlneNix.MessageTranslator.TransMsg(3770);
             this.BtnModosu.UseVisualStyleBackColor = true;
             this.BtnModosu.Click += new System.EventHandler(this.BtnModosu_Click);
             // 
             // BtnMigi
             // 
-            this.BtnMigi.Image = global::OrderEntry.Properties.Resources.Migi;
+            this.BtnMigi.Image = global::BRABERIO.Properties.Resources.Migi;
             this.BtnMigi.Location = new System.Drawing.Point(148, 197);
             this.BtnMigi.Name = "BtnMigi";
             this.BtnMigi.Size = new System.Drawing.Size(60, 23);
@@ -280,7 +280,7 @@ namespace OrderEntry
             // 
             // BtnLeft
             // 
-            this.BtnLeft.Image = global::OrderEntry.Properties.Resources.Hidari;
+            this.BtnLeft.Image = global::BRABERIO.Properties.Resources.Hidari;
             this.BtnLeft.Location = new System.Drawing.Point(9, 197);
             this.BtnLeft.Name = "BtnLeft";
             this.BtnLeft.Size = new System.Drawing.Size(60, 23);
@@ -299,7 +299,7 @@ namespace OrderEntry
             // 
             this.MenuChangePDate.Name = "MenuChangePDate";
             this.MenuChangePDate.Size = new System.Drawing.Size(176, 22);
-            this.MenuChangePDate.Text = AlneNix.UDE.TransMsg(36007);
+            this.MenuChangePDate.Text = AlneNix.MessageTranslator.TransMsg(36007);
             this.MenuChangePDate.Click += new System.EventHandler(this.MenuChangePDate_Click);
             // 
             // DispForm

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using AlneNix;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 
 
 namespace OrderEntry

@@ -418,23 +418,23 @@ namespace OrderEntry {
                 if(EditDbBtn0.Image == null) {
                     switch(_SearchBtnType) {
                     case SearchBtnType.Calendar: {
-                            EditDbBtn0.Image = global::OrderEntry.Properties.Resources.Calendar;
+                            EditDbBtn0.Image = global::BRABERIO.Properties.Resources.Calendar;
                             break;
                         }
                     case SearchBtnType.NewOrder: {
-                            EditDbBtn0.Image = global::OrderEntry.Properties.Resources.NewOrder;
+                            EditDbBtn0.Image = global::BRABERIO.Properties.Resources.NewOrder;
                             break;
                         }
                     case SearchBtnType.TenKey: {
-                            EditDbBtn0.Image = global::OrderEntry.Properties.Resources.TenKey;
+                            EditDbBtn0.Image = global::BRABERIO.Properties.Resources.TenKey;
                             break;
                         }
                     case SearchBtnType.SearcFrm: {
-                            EditDbBtn0.Image = global::OrderEntry.Properties.Resources.Ten3;
+                            EditDbBtn0.Image = global::BRABERIO.Properties.Resources.Ten3;
                             break;
                         }
                     default: {
-                            EditDbBtn0.Image = global::OrderEntry.Properties.Resources.Ten3;
+                            EditDbBtn0.Image = global::BRABERIO.Properties.Resources.Ten3;
                             break;
                         }
                     }
@@ -1601,7 +1601,7 @@ namespace OrderEntry {
                             int dosb = AppStartup.LedgerDb.GetInt("select DOSEIBAN from " + AppStartup.ReceTbl + " where " + AppStartup.LedgerDb.MakeSOrderEStr(dataHost.Database.SOrder, dataHost.Database.SlipNumber, ""));
                             // A DOSEIBAN of 0 on the order adds no purchase-order filter.
                             if((TextExtensions.NotIn(dosb, 0))) {
-                                BUBeLJisu HikiG = new BUBeLJisu();
+                                RHikTable HikiG = new RHikTable();
                                 if(HikiG.GetSQL("select * from " + AppStartup.RHikTbl + " where " + AppStartup.LedgerDb.MakeSOrderEStr(dataHost.Database.SOrder, dataHost.Database.SlipNumber, ""))) {
                                     string neworder4 = AppStartup.LedgerDb.MakePOrderEKStr(HikiG.SOrder, HikiG.SlipNumber, 0, "s");
                                     string neworder7 = AppStartup.LedgerDb.MakePOrderEStr(HikiG.SOrder, HikiG.SlipNumber, "s");

@@ -306,7 +306,7 @@ namespace OrderEntry {
 			// reservations whose CODE is missing from the item master regardless of department.
 			if (Tbl == AppStartup.SActTbl) {
 				// 予約のみの場合、AKUBU='Q' がヒットしていても処理中とみなさず、削除対象とする
-				ReserveStr = AppStartup.SqlLiterals.NotEqOrNull(Tbl + ".AKUBU", listHelper.MojiIns("Q"));
+				ReserveStr = AppStartup.LedgerDb.NotEqOrNull(Tbl + ".AKUBU", listHelper.MojiIns("Q"));
 				ReserveOnlyStr = Tbl + ".AKUBU=" + listHelper.MojiIns("Q");
 			}
 
@@ -1838,7 +1838,7 @@ namespace OrderEntry {
 					sql = ""
 						 + "Select CODE,PORDER,PEDA,BUN,AKUBU,JITU0,TUVOL,KARIUVOL \r\n"
 						 + "from " + AppStartup.SActTbl + "\r\n"
-						 + " where DORIREKIKO=1 and " + listHelper.NotEqOrNull("JITU0", "(TUVOL+KARIUVOL)") + " and " + AppStartup.SqlLiterals.NotEqOrNull("AKUBU", listHelper.MojiIns("A")) + " and(JITU0<(TUVOL+KARIUVOL))";
+						 + " where DORIREKIKO=1 and " + listHelper.NotEqOrNull("JITU0", "(TUVOL+KARIUVOL)") + " and " + AppStartup.LedgerDb.NotEqOrNull("AKUBU", listHelper.MojiIns("A")) + " and(JITU0<(TUVOL+KARIUVOL))";
 
 					if (DB.GetSQL(sql, false)) {
 

@@ -194,7 +194,7 @@ namespace OrderEntry
                 List<int> rowNum = this.MainDh.SelectedList(0, false, "");
                 if (rowNum.Count == 0 && TargetSeiban.isNull())
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(36076));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36076));
                     return;
                 }
                 // The transaction is opened before the confirm dialog, so a cancelled dialog still
@@ -203,7 +203,7 @@ namespace OrderEntry
                 if (rowNum.Count > 0)
                 {
 
-                    if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(36077)))
+                    if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(36077)))
                     {
                         f_ApplyAccept = true;
                         for (int c = 0; c < rowNum.Count; c++)
@@ -215,7 +215,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(36078) + "\r\n"
+                    if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(36078) + "\r\n"
                         + MessageTranslator.TransMsg(2312) + TargetSeiban + MessageTranslator.TransMsg(36079) + TargetBEda))
                     {
                         f_ApplyAccept = true;
@@ -228,7 +228,7 @@ namespace OrderEntry
 
                 if (f_ApplyAccept)
                 {
-                    CommonUtil.MsgEnd(null);
+                    AppStartup.Ui.MsgEnd(null);
                 }
             }
             catch
@@ -298,7 +298,7 @@ namespace OrderEntry
             System.Collections.Generic.List<int> rowNum = this.MainDh.SelectedList(0, false, "");
             if (rowNum.Count == 0 && TargetSeiban.isNull())
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(36076));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36076));
                 return;
             }
 
@@ -309,7 +309,7 @@ namespace OrderEntry
                 dTankRitu = (dTank / 100M);
             else
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(36080));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36080));
                 return;
             }
 
@@ -318,7 +318,7 @@ namespace OrderEntry
                 this.SqlHelper.BeginTrans(MessageTranslator.TransMsg(36075), true);
                 if (rowNum.Count > 0)
                 {
-                    if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(36081)))
+                    if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(36081)))
                     {
                         f_ApplyAccept = true;
                         for (int c = 0; c < rowNum.Count; c++)
@@ -330,7 +330,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(36082)))
+                    if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(36082)))
                     {
                         f_ApplyAccept = true;
                         AdjustUnitCost(TargetSeiban, TargetBEda, "", dTankRitu, f_NotSetZero);
@@ -342,7 +342,7 @@ namespace OrderEntry
 
                 if (f_ApplyAccept)
                 {
-                    CommonUtil.MsgEnd(null);
+                    AppStartup.Ui.MsgEnd(null);
                 }
             }
             catch
@@ -551,7 +551,7 @@ namespace OrderEntry
             //固有エラー対応
             if (this.ActiveDh.Database.Err_Have)
             {
-                if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(40057) + "\r\n" + MessageTranslator.TransMsg(30018) + this.ActiveDh.Database.Err_Naiyou))
+                if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(40057) + "\r\n" + MessageTranslator.TransMsg(30018) + this.ActiveDh.Database.Err_Naiyou))
                 {
                     this.ActiveDh.On_nvCancel_Click(null, null);
                 }
@@ -562,13 +562,13 @@ namespace OrderEntry
             // is exported.
             if (this.CmbSeibanMitu.Text.Trim().isNull())
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(36076));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36076));
                 return;
             }
             this.FilterBySeiban(this.CmbSeibanMitu.Text, this.EdtEdaMitu.Text);
             if (!this.MainData.ExistRecord)
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(30850));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30850));
                 return;
             }
 
@@ -586,7 +586,7 @@ namespace OrderEntry
 
             TResultRc[] rca;
 
-            if (CommonUtil.InputQuery(
+            if (AppStartup.Ui.InputQuery(
                 MessageTranslator.TransMsg(36083), "", new DialogButton[]{DialogButton.Jikkou,
                 DialogButton.Cancel}, MessageTranslator.TransMsg(35195),
                 MessageTranslator.TransMsg(36084), "0", TIQType.RBtn, "",
@@ -612,7 +612,7 @@ namespace OrderEntry
             if (!PrintCSVDir.EndsWith(@"\")) PrintCSVDir += @"\";
             if (!DesignDir.EndsWith(@"\")) DesignDir += @"\";
 
-            Encoding Enc = CommonUtil.GetEncodingFromName(AppStartup.Network.PrintCSVFileEncode);
+            Encoding Enc = AppStartup.Ui.GetEncodingFromName(AppStartup.Network.PrintCSVFileEncode);
 
             string strPrintCSVPath = PrintCSVDir + "TxPrintControl.csv";
             FileStream PrintCtrlStrm = null;
@@ -623,14 +623,14 @@ namespace OrderEntry
                 // surfaces as IOException below.
                 this.SqlHelper.BeginTrans(MessageTranslator.TransMsg(32749), true);
 
-                CommonUtil.WritePrintCtrlCSV(strPrintCSVPath, 0, Enc, 0, PrintMitsumoriGogaiWithoutGenka);
+                AppStartup.Ui.WritePrintCtrlCSV(strPrintCSVPath, 0, Enc, 0, PrintMitsumoriGogaiWithoutGenka);
                 PrintCtrlStrm = new FileStream(strPrintCSVPath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 MakeUserSqlList(this.MainDh);
 
                 if (!WritePrintCsv(pDh, PrintCSVDir + TargetFile, Enc))
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(36086));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36086));
                 }
                 else
                     if (AppStartup.Network.ExcelPrintAuto.In(new int[] { 1, 2, 3 }))
@@ -640,7 +640,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(30856));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30856));
                 }
 
                 this.SqlHelper.EndTrans(MessageTranslator.TransMsg(32749));
@@ -649,7 +649,7 @@ namespace OrderEntry
             catch (IOException)
             {
                 this.SqlHelper.RBTrans(MessageTranslator.TransMsg(32749));
-                CommonUtil.MsgS(PrintCSVDir + AppGlobals.PrintControlLockedMsg
+                AppStartup.Ui.MsgS(PrintCSVDir + AppGlobals.PrintControlLockedMsg
                     + "\r\n" + MessageTranslator.TransMsg(35780));
                 return;
             }
@@ -723,7 +723,7 @@ namespace OrderEntry
             // entry, so sumNames is never empty.
             do
             {
-                string str = CommonUtil.CutStr(ref SumName);
+                string str = AppStartup.Ui.CutStr(ref SumName);
                 this.sumNames.Add(str);
             } while (SumName.isNotNull());
         }
@@ -859,7 +859,7 @@ namespace OrderEntry
             // amount period and rounding settings; with 12345 and Tax 10 this is 1234.5 before
             // rounding.
             ToriHikiDh.MiscAmount = totalMGaku * IC_Tax45per;
-            ToriHikiDh.MiscAmount = CommonUtil.f45(ToriHikiDh.MiscAmount, this.SystemSettings.PeriodGaku, this.SystemSettings.Tax45);
+            ToriHikiDh.MiscAmount = AppStartup.Ui.f45(ToriHikiDh.MiscAmount, this.SystemSettings.PeriodGaku, this.SystemSettings.Tax45);
             ToriHikiDh.BEda = ToriHikiSumEda;
             ToriHikiDh.JobBranch = ToriHikiSumEda;
             ToriHikiDh.NextEda = ToriHikiSumEda;

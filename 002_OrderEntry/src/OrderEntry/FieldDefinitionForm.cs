@@ -339,19 +339,19 @@ namespace OrderEntry{
             AlneNix.AppGlobals.MyGroupID = "ALL";
             tableInfo = new DataHouseControl(null, false, null, null, null, false, -1, null, null);
             ColorPicker = new ColorDialog();
-            NewButton.Image = Properties.Resources.Up;
-            EditButton.Image = Properties.Resources.Down;
-            ImportButton.Image = Properties.Resources.ChooseColor;
-            ListIcon.Image = Properties.Resources.Expand;
-            ColorIconA.Image = Properties.Resources.Expand;
-            FontIcon.Image = Properties.Resources.Expand;
-            ColorIconB.Image = Properties.Resources.Expand;
-            ExportIcon.Image = Properties.Resources.Expand;
-            TreeIcon.Image = Properties.Resources.Expand;
-            ImageIcon.Image = Properties.Resources.Expand;
-            HelpIcon.Image = Properties.Resources.Expand;
-            SearchIcon.Image = Properties.Resources.Expand;
-            ToggleIcon.Image = Properties.Resources.Expand;
+            NewButton.Image = BRABERIO.Properties.Resources.Up;
+            EditButton.Image = BRABERIO.Properties.Resources.Down;
+            ImportButton.Image = BRABERIO.Properties.Resources.ChooseColor;
+            ListIcon.Image = BRABERIO.Properties.Resources.Expand;
+            ColorIconA.Image = BRABERIO.Properties.Resources.Expand;
+            FontIcon.Image = BRABERIO.Properties.Resources.Expand;
+            ColorIconB.Image = BRABERIO.Properties.Resources.Expand;
+            ExportIcon.Image = BRABERIO.Properties.Resources.Expand;
+            TreeIcon.Image = BRABERIO.Properties.Resources.Expand;
+            ImageIcon.Image = BRABERIO.Properties.Resources.Expand;
+            HelpIcon.Image = BRABERIO.Properties.Resources.Expand;
+            SearchIcon.Image = BRABERIO.Properties.Resources.Expand;
+            ToggleIcon.Image = BRABERIO.Properties.Resources.Expand;
 
             GroupComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             DataTable groupTable = new DataTable();
@@ -402,7 +402,7 @@ namespace OrderEntry{
             formTree.ImageList = MainForm6.Instance.ImageForMenu;
             BuildFunctionTree();
             AppConfig.SetHint(MainButton, AppConfig.KeyMainBtn);
-            PrintButton.Image = Properties.Resources.Help;
+            PrintButton.Image = BRABERIO.Properties.Resources.Help;
             DialogHeaderPanel._HeaderText = DialogHeaderPanel._HeaderText + " (" + BtnTitle.Text + ")";
 
             helpText = "\r\n" + AlneNix.MessageTranslator.TransMsg(36127)

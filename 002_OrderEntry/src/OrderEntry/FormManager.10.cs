@@ -912,8 +912,7 @@ namespace OrderEntry
             string Result = ADbl;
             switch (sqlHelper.DBType)
             {
-                case TDBType.SQLiteClassicType:
-                case TDBType.SQLServerType:
+                case TDBType.MSSQLType:
                     Result = ADbl;
                     break;
                 case TDBType.PostgreSQLType:

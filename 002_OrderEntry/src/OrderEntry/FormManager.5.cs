@@ -259,7 +259,7 @@ MessageTranslator.TransMsg(11569) + appHelper.ConvS(torikomikanousuu, false));
                         // Only rows with free quantity (JITU0 > TUVOL+KARIUVOL) and history or
                         // seiban tracking qualify as targets.
                         nWhere = sqlHelper.MakePOrderEKBStr(niPOrder, niEda, 0, niBun) + " and  (DORIREKIKO<>0 or DOSEIBAN in(1,2,4) ) and (JITU0)>(TUVOL+KARIUVOL) " +
-                                   nMinus + " and CODE= " + sqlHelper.QuoteValue(Dh.Database.Code) + nHokanWhere + sqlHelper.AndPlus(sqlHelper.MakeKubu(AppStartup.AccountCodes.SikaJituKubu)) + sqlHelper.AndPlus(sqlHelper.MakeNotKubuHojyo(AppStartup.AccountCodes.SikaJituKubuHojyo));
+                                   nMinus + " and CODE= " + sqlHelper.QuoteValue(Dh.Database.Code) + nHokanWhere + sqlHelper.AndPlus(sqlHelper.MakeKubu(AppStartup.Network.SikaJituKubu)) + sqlHelper.AndPlus(sqlHelper.MakeNotKubuHojyo(AppStartup.Network.SikaJituKubuHojyo));
                     }
                     else if (nfromPS == "P")
                     {
@@ -313,7 +313,7 @@ MessageTranslator.TransMsg(11569) + appHelper.ConvS(torikomikanousuu, false));
                                 }
                                 // Gosa is the allowed overshoot; only an excess above it stops the
                                 // update.
-                                if (iusu - zankou > AppStartup.AccountCodes.Gosa)
+                                if (iusu - zankou > AppStartup.Network.Gosa)
                                 {
                                     AppStartup.Err.Exit(MessageTranslator.TransMsg(14702) + "\r\n" + MessageTranslator.TransMsg(1612) + Dh.Database.Code + " " + MessageTranslator.TransMsg(34927) + niPOrder + " " + MessageTranslator.TransMsg(34928) + appHelper.ConvS(niEda, false) + " " + MessageTranslator.TransMsg(34929) + appHelper.ConvS(niBun, false) + " " + MessageTranslator.TransMsg(16862) + nfromPS + " " + MessageTranslator.TransMsg(11569) + appHelper.ConvS(zankou, false));
                                 }

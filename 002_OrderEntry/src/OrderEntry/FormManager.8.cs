@@ -230,8 +230,8 @@ namespace OrderEntry {
                         rw = 0.7M;
                         rh = 0.8M;
                     } else if (cnt is PlanEditorForm) {
-                        rw = AlneNix.AppStartup.Network.DefaulFormSize;
-                        rh = AlneNix.AppStartup.Network.DefaulFormSize;
+                        rw = AlneNix.AppStartup.Network.DefaultFormSize;
+                        rh = AlneNix.AppStartup.Network.DefaultFormSize;
                     } else if (cnt is TreeNavigatorForm) {
                         rw = 0.35M;
                         rh = 0.65M;
@@ -241,8 +241,8 @@ namespace OrderEntry {
                         rw = 0M;
                         rh = 0M;
                     } else {
-                        rw = AlneNix.AppStartup.Network.DefaulFormSize;
-                        rh = AlneNix.AppStartup.Network.DefaulFormSize;
+                        rw = AlneNix.AppStartup.Network.DefaultFormSize;
+                        rh = AlneNix.AppStartup.Network.DefaultFormSize;
                     }
                 }
 

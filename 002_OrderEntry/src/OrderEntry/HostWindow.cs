@@ -117,7 +117,7 @@ namespace OrderEntry
 
       MainDh.DeleteNVBtns(new List<string>() { "Put", "Cancel" });
 
-      BarSonota.BtnV.Image = Properties.Resources.Sonota;
+      BarSonota.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
       #region 状態切替メニュー
       menuStateAll = new MacroMenuItem();
       menuStateNew = new MacroMenuItem();
@@ -658,7 +658,7 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
             if (!ok)
             {
               UiMessages.MsgS(MessageTranslator.TransMsg(41210));//発注情報の更新に失敗しました。
-              SqlHelper.RBTrans(MessageTranslator.TransMsg(41471), null);
+              SqlHelper.RBTrans(MessageTranslator.TransMsg(41471));
               return false;
             }
             cnt += 1;

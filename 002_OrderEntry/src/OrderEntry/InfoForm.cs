@@ -47,15 +47,15 @@ public partial class InfoForm   : DataEntryForm
 																						PnlLeftTv.Panel1.Controls.Add(PnlTvE		);	PnlTvE.Dock = DockStyle.Top;
 																						PnlLeftTv.Panel2.Controls.Add(PnlTvM		);	PnlTvM.Dock = DockStyle.Top;
 																						
-																						BtnTree			.Image	= OrderEntry.Properties.Resources.TreeView	;
-																						BtnFolderInfo	.Image	= OrderEntry.Properties.Resources.Ten3	;
-																						BtnFolderTaihi	.Image	= OrderEntry.Properties.Resources.Ten3	;
+																						BtnTree			.Image	= BRABERIO.Properties.Resources.TreeView	;
+																						BtnFolderInfo	.Image	= BRABERIO.Properties.Resources.Ten3	;
+																						BtnFolderTaihi	.Image	= BRABERIO.Properties.Resources.Ten3	;
 																						TvM.AllowDrop			 = true;	      /* ドロップ可能状態 */
 							TvM.ItemDrag      += new ItemDragEventHandler(this.TvMDrag_ItemDrag);	      /* ドラッグ操作開始 */
 							TvM.DragOver      += new DragEventHandler(this.TvMDrag_DragEnter);	      /* ドラッグ中 */
 							TvM.DragDrop      += new DragEventHandler(this.TvMDrag_DragDrop);	      /* ドロップ操作 */
 
-																						BarSentaku.BtnV.Image	= OrderEntry.Properties.Resources.DesName;
+																						BarSentaku.BtnV.Image	= BRABERIO.Properties.Resources.DesName;
 
 																						BtnKZuban			.Click		+= OnBtnSentakuClick						;
 																						BtnCode				.Click		+= OnBtnSentakuClick						;
@@ -359,19 +359,19 @@ public partial class InfoForm   : DataEntryForm
 				// Each checked selection button adds an OR condition for "current value differs
 				// from old value". The combined condition is then ANDed with the base filter.
 				if(BtnKZuban.Visible == true && BtnKZuban.Checked){
-					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.KZUBAN", "e.OLDKZUBAN") + " ");
+					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.KZUBAN", "e.OLDKZUBAN") + " ");
 				}
 				if(BtnCode.Visible == true && BtnCode.Checked){
-					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.CODE", "e.OLDCODE") + " ");
+					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.CODE", "e.OLDCODE") + " ");
 				}
 				if(BtnKCode.Visible == true && BtnKCode.Checked){
-					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " ");
+					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " ");
 				}
 				if(BtnSiyou.Visible == true && BtnSiyou.Checked){
-					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOU", "e.OLDSIYOU") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOUW", "e.OLDSIYOUW") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOUF", "e.OLDSIYOUF"));
+					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOU", "e.OLDSIYOU") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOUW", "e.OLDSIYOUW") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOUF", "e.OLDSIYOUF"));
 				}
 				if(BtnDate.Visible == true && BtnDate.Checked){
-					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SDATE", "e.OLDSDATE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.EDATE", "e.OLDEDATE") + " ");
+					ret = SqlHelper.BetweenOr(ret , " "  + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SDATE", "e.OLDSDATE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.EDATE", "e.OLDEDATE") + " ");
 				}
 				if(BtnDelete.Visible == true && BtnDelete.Checked){
 					ret = SqlHelper.BetweenOr(ret , " e.ESTATUS=9 ");
@@ -508,7 +508,7 @@ public partial class InfoForm   : DataEntryForm
 		/// </summary>
 		private string MkLbl(string code, string name, string siyou = "", string siyouW = "", string siyouF = "")
 		{//ツリーに表示するラベル　コード (名称) × 使用数 /分母 ＋端数
-			string fmt		= AlneNix.AppStartup.AccountCodes.FormatSiyou;
+			string fmt		= AlneNix.AppStartup.Network.FormatSiyou;
 			string strSiyou	= siyou;
 			string strSiyouW	= siyouW;
 			string strSiyouF	= siyouF;
@@ -881,7 +881,7 @@ public partial class InfoForm   : DataEntryForm
 				// Rows read in this run, with status 1111 or 2222, whose KZUBAN changed take over
 				// CODE and all the old values from the replaced row. They are set to status 2 so
 				// they are handled as modifications.
-				SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=2\r\n,CODE=" + newCode + ",OLDCODE=" + oldRow("RTRIM(OLDCODE)") + ",OLDKCODE=" + oldRow("RTRIM(OLDKCODE)") + ",OLDSIYOU=" + oldRow("OLDSIYOU") + ",OLDSIYOUW=" + oldRow("OLDSIYOUW") + ",OLDSIYOUF=" + oldRow("OLDSIYOUF") + ",OLDSDATE=" + oldRow("OLDSDATE") + ",OLDEDATE=" + oldRow("OLDEDATE") + SqlHelper.SetInputDate(false) + "\r\n where ESTATUS in(1111,2222) and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("KZUBAN", "OLDKZUBAN") + " and " + SqlHelper.IsNotNull("OLDKZUBAN", false) + " and exists" + newCode);
+				SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=2\r\n,CODE=" + newCode + ",OLDCODE=" + oldRow("RTRIM(OLDCODE)") + ",OLDKCODE=" + oldRow("RTRIM(OLDKCODE)") + ",OLDSIYOU=" + oldRow("OLDSIYOU") + ",OLDSIYOUW=" + oldRow("OLDSIYOUW") + ",OLDSIYOUF=" + oldRow("OLDSIYOUF") + ",OLDSDATE=" + oldRow("OLDSDATE") + ",OLDEDATE=" + oldRow("OLDEDATE") + SqlHelper.SetInputDate(false) + "\r\n where ESTATUS in(1111,2222) and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("KZUBAN", "OLDKZUBAN") + " and " + SqlHelper.IsNotNull("OLDKZUBAN", false) + " and exists" + newCode);
 				// This deletes the replaced row, which another row of the same ZUBAN now points to
 				// through OLDKZUBAN. It has to run after the copy above, or the values would be
 				// gone.
@@ -1090,7 +1090,7 @@ public partial class InfoForm   : DataEntryForm
 			}
 			// This is read before any update, so the old-value sync at the end touches only rows
 			// whose INPUTDATE was set during this run.
-			decimal startDate = AlneNix.AppStartup.SqlLiterals.TodayInputDate(false, false);
+			decimal startDate = AlneNix.AppStartup.LedgerDb.TodayInputDate(false, false);
 			// A filter containing "1=2" is treated as no filter, and the whole table is processed.
 			if(!MainDh.WhereActStr.Contains("1=2") && AlneNix.TextExtensions.isNotNull(MainDh.WhereActStr)){
 				filterE			= " and " + MainDh.WhereActStr;
@@ -1144,8 +1144,8 @@ public partial class InfoForm   : DataEntryForm
 				string zucd	= AlneNix.AppStartup.ZuCdTbl;
 				string item	= AlneNix.AppStartup.ItemTbl;
 				string sect	= AlneNix.AppStartup.SectTbl;
-				string notDummy		= AlneNix.AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "19");
-				string notDummyE	= AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.ITEMKUBU", "19");
+				string notDummy		= AlneNix.AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "19");
+				string notDummyE	= AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.ITEMKUBU", "19");
 
 				//品目区分の整理（ヘッダに無い親は18）
 				SqlHelper.ExeSQLNoInputDate("update " + epbm + " set ITEMKUBU=19 where (ITEMKUBU=10 or ITEMKUBU=18)" + filter);
@@ -1192,10 +1192,10 @@ public partial class InfoForm   : DataEntryForm
 				// These conditions count a row as changed when the parts table holds the same
 				// CODE, KCODE and KEDA with a different BUMO, REV or OPT. They are reassigned
 				// further down.
-				string bumoCond	= " or (exists(select p.BUMO from " + prts + " p where p.CODE=" + epbm + ".CODE and " + AlneNix.AppStartup.SqlLiterals.NotEqHikaku("p.BUMO", epbm + ".BUMO") + " and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA)) ";
-				string revCond	= " or (exists(select p.REV from " + prts + " p where p.CODE=" + epbm + ".CODE and p.BUMO=" + epbm + ".BUMO and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and " + AlneNix.AppStartup.SqlLiterals.NotEqHikaku("p.REV", epbm + ".REV") + ")) ";
-				string optCond	= " or (exists(select p.OPT from " + prts + " p where p.CODE=" + epbm + ".CODE and p.BUMO=" + epbm + ".BUMO and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and " + AlneNix.AppStartup.SqlLiterals.NotEqHikaku("p.OPT", epbm + ".OPT") + ")) ";
-				string changedCond = AlneNix.AppStartup.SqlLiterals.NotEqOrNull("CODE", "OLDCODE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNullW("KCODE", "OLDKCODE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOU", "OLDSIYOU") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOUW", "OLDSIYOUW") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOUF", "OLDSIYOUF") + bumoCond + revCond + optCond;
+				string bumoCond	= " or (exists(select p.BUMO from " + prts + " p where p.CODE=" + epbm + ".CODE and " + AlneNix.AppStartup.LedgerDb.NotEqHikaku("p.BUMO", epbm + ".BUMO") + " and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA)) ";
+				string revCond	= " or (exists(select p.REV from " + prts + " p where p.CODE=" + epbm + ".CODE and p.BUMO=" + epbm + ".BUMO and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and " + AlneNix.AppStartup.LedgerDb.NotEqHikaku("p.REV", epbm + ".REV") + ")) ";
+				string optCond	= " or (exists(select p.OPT from " + prts + " p where p.CODE=" + epbm + ".CODE and p.BUMO=" + epbm + ".BUMO and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and " + AlneNix.AppStartup.LedgerDb.NotEqHikaku("p.OPT", epbm + ".OPT") + ")) ";
+				string changedCond = AlneNix.AppStartup.LedgerDb.NotEqOrNull("CODE", "OLDCODE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNullW("KCODE", "OLDKCODE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOU", "OLDSIYOU") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOUW", "OLDSIYOUW") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOUF", "OLDSIYOUF") + bumoCond + revCond + optCond;
 				//変更があるのに開始日・終了日が未入力
 				count = SqlHelper.GetInt("select Count(ZUBAN) from " + epbm + " where " + notDummy + " and (" + changedCond + " )\r\nand ESTATUS=2 and " + SqlHelper.IsNull("SDATE", false) + " and " + SqlHelper.IsNotNull("OLDKZUBAN", false) + filter);
 				count += SqlHelper.GetInt("select Count(ZUBAN) from " + epbm + " where " + notDummy + " and (" + changedCond + " or ESTATUS=9 )\r\nand " + SqlHelper.IsNull("EDATE", false) + " and " + SqlHelper.IsNotNull("OLDKZUBAN", false) + " and ESTATUS in (2,9)" + filter);
@@ -1219,7 +1219,7 @@ public partial class InfoForm   : DataEntryForm
 					return;
 				}
 				//部門・ヘッダ・品目の追加
-				sectInsCount = SqlHelper.ExeSQL("Insert into " + sect + " (BUMO" + SqlHelper.DateUserStr(false) + ") select distinct MAINBUMO" + SqlHelper.DateUserVal(false) + " from " + zucd + " z," + epbm + " e where not Exists(select BUMO from " + sect + " where BUMO=z.MAINBUMO) and " + AlneNix.AppStartup.SqlLiterals.NotInOrNull("MAINBUMO", SqlHelper.QuoteValue(SystemSettings.DefaultAllBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefaultBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjVendor) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjHokan)) + " and (e.ESTATUS<>8)");
+				sectInsCount = SqlHelper.ExeSQL("Insert into " + sect + " (BUMO" + SqlHelper.DateUserStr(false) + ") select distinct MAINBUMO" + SqlHelper.DateUserVal(false) + " from " + zucd + " z," + epbm + " e where not Exists(select BUMO from " + sect + " where BUMO=z.MAINBUMO) and " + AlneNix.AppStartup.LedgerDb.NotInOrNull("MAINBUMO", SqlHelper.QuoteValue(SystemSettings.DefaultAllBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefaultBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjBumo) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjVendor) + "," + SqlHelper.QuoteValue(SystemSettings.DefProjHokan)) + " and (e.ESTATUS<>8)");
 				projOnly = SystemSettings.DefaultProjOnly.ToString();
 				// Header and item rows are never created for codes carrying the new-number head
 				// prefix, or for null codes.
@@ -1248,24 +1248,24 @@ public partial class InfoForm   : DataEntryForm
 				}
 				if(!CBxNoPrts.Checked){
 					//変更された構成の日付更新
-					string kcodeChangedEdate	= " (select EDATE from " + epbm + " e where " + notDummyE + " and e.CODE=e.OLDCODE and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)";
-					string codeChangedEdate		= " (select EDATE from " + epbm + " e where " + notDummyE + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.CODE", "e.OLDCODE") + "  and e.KCODE=e.OLDKCODE and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)";
+					string kcodeChangedEdate	= " (select EDATE from " + epbm + " e where " + notDummyE + " and e.CODE=e.OLDCODE and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)";
+					string codeChangedEdate		= " (select EDATE from " + epbm + " e where " + notDummyE + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.CODE", "e.OLDCODE") + "  and e.KCODE=e.OLDKCODE and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)";
 					string sameRowTail			= " and e.CODE=" + prts + ".CODE and e.KCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA and CODE=OLDCODE and KCODE=OLDKCODE and SIYOU=OLDSIYOU and SIYOUW=OLDSIYOUW and SIYOUF=OLDSIYOUF and e.BUMO=" + prts + ".BUMO and e.REV=" + prts + ".REV and e.OPT=" + prts + ".OPT and ESTATUS=222)";
-					string sdateWhere			= notDummyE + "  and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SDATE", "e.OLDSDATE") + sameRowTail;
-					string edateWhere			= notDummyE + "  and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.EDATE", "e.OLDEDATE") + sameRowTail;
+					string sdateWhere			= notDummyE + "  and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SDATE", "e.OLDSDATE") + sameRowTail;
+					string edateWhere			= notDummyE + "  and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.EDATE", "e.OLDEDATE") + sameRowTail;
 					string sdateChanged			= " (select SDATE from " + epbm + " e where " + sdateWhere;
 					string edateChanged			= " (select EDATE from " + epbm + " e where " + edateWhere;
 					// When only KCODE changed and an EDATE was entered, the part row keyed by the
 					// old CODE, KCODE and KEDA gets that EDATE. The Case gives the fallback value
 					// when the subquery returns no EDATE.
-					prtsDateCount = SqlHelper.ExeSQL("update " + prts + " set EDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.IsNotNull(kcodeChangedEdate, false), kcodeChangedEdate), SqlHelper.MojiIns_Cast("999999991")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select KCODE from " + epbm + " e where " + notDummyE + "  and e.CODE=e.OLDCODE and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)");
+					prtsDateCount = SqlHelper.ExeSQL("update " + prts + " set EDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.IsNotNull(kcodeChangedEdate, false), kcodeChangedEdate), SqlHelper.MojiIns_Cast("999999991")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select KCODE from " + epbm + " e where " + notDummyE + "  and e.CODE=e.OLDCODE and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.KCODE", "e.OLDKCODE") + " and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)");
 					// The same applies when only CODE changed, except that the fallback differs
 					// from the one used in the KCODE case.
-					prtsDateCount += SqlHelper.ExeSQL("update " + prts + " set EDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.IsNotNull(codeChangedEdate, false), codeChangedEdate), SqlHelper.MojiIns_Cast("000000011")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select CODE  from " + epbm + " e where " + notDummyE + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.CODE", "e.OLDCODE") + "  and e.KCODE=e.OLDKCODE and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)");
+					prtsDateCount += SqlHelper.ExeSQL("update " + prts + " set EDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.IsNotNull(codeChangedEdate, false), codeChangedEdate), SqlHelper.MojiIns_Cast("000000011")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select CODE  from " + epbm + " e where " + notDummyE + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.CODE", "e.OLDCODE") + "  and e.KCODE=e.OLDKCODE and " + SqlHelper.IsNotNull("e.EDATE", false) + " and e.OLDCODE=" + prts + ".CODE and e.OLDKCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA)");
 					// Rows whose only change is SDATE or EDATE, and whose part already matches on
 					// BUMO, REV and OPT, are marked 222. The two date updates below then select on
 					// that mark through sameRowTail.
-					SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=222" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and Exists(select CODE from " + prts + " p where p.CODE=" + epbm + ".CODE and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and p.BUMO=" + epbm + ".BUMO and p.REV=" + epbm + ".REV and p.OPT=" + epbm + ".OPT) and (" + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SDATE", "OLDSDATE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("EDATE", "OLDEDATE") + ") and CODE=OLDCODE and KCODE=OLDKCODE and SIYOU=OLDSIYOU and SIYOUW=OLDSIYOUW and SIYOUF=OLDSIYOUF and ESTATUS=2 " + filter);
+					SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=222" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and Exists(select CODE from " + prts + " p where p.CODE=" + epbm + ".CODE and p.KCODE=" + epbm + ".KCODE and p.KEDA=" + epbm + ".KEDA and p.BUMO=" + epbm + ".BUMO and p.REV=" + epbm + ".REV and p.OPT=" + epbm + ".OPT) and (" + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SDATE", "OLDSDATE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("EDATE", "OLDEDATE") + ") and CODE=OLDCODE and KCODE=OLDKCODE and SIYOU=OLDSIYOU and SIYOUW=OLDSIYOUW and SIYOUF=OLDSIYOUF and ESTATUS=2 " + filter);
 					prtsDateCount += SqlHelper.ExeSQL("update " + prts + " set SDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.SQL.IsNotNull(sdateChanged, false), sdateChanged), SqlHelper.MojiIns_Cast("000000011")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select SDATE from " + epbm + " e where " + sdateWhere);
 					prtsDateCount += SqlHelper.ExeSQL("update " + prts + " set EDATE=" + SqlHelper.SQL.Case("", new AlneNix.WhenThenPair(SqlHelper.SQL.IsNotNull(edateChanged, false), edateChanged), SqlHelper.MojiIns_Cast("999999991")) + SqlHelper.SetInputDate(false) + "\r\n where Exists(select EDATE from " + epbm + " e where " + edateWhere);
 					// Any 222 rows left from the date pass are reset to 22 before the renumbering
@@ -1273,20 +1273,20 @@ public partial class InfoForm   : DataEntryForm
 					SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=22" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and ESTATUS=222 " + filter);
 
 					//使用数等が変わった構成は枝番を上げて追加
-					string siyouChanged = AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOU", "OLDSIYOU") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOUW", "OLDSIYOUW") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SIYOUF", "OLDSIYOUF");
+					string siyouChanged = AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOU", "OLDSIYOU") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOUW", "OLDSIYOUW") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SIYOUF", "OLDSIYOUF");
 					// For changed rows that already exist in the parts table, KEDA becomes one
 					// more than the highest KEDA held there for the same CODE and KCODE, and the
 					// status goes to 222. For example, existing KEDA values 1 and 2 give a new
 					// KEDA of 3. The count is kept so it can be compared with the insert that
 					// follows.
-					count = SqlHelper.ExeSQL("update " + epbm + " set KEDA=(select max(KEDA)+1 from " + prts + " p where p.CODE=" + epbm + ".CODE and p.KCODE=" + epbm + ".KCODE),ESTATUS=222" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and (" + siyouChanged + bumoCond + revCond + optCond + ") and ESTATUS=2 and CODE=OLDCODE and KCODE=OLDKCODE and  Exists(select CODE from " + prts + " where CODE=" + epbm + ".CODE and KCODE=" + epbm + ".KCODE and KEDA=" + epbm + ".KEDA) and not CODE like " + SqlHelper.QuoteValue(zubanLike) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("KCODE", SqlHelper.QuoteValue(SystemSettings.ZubanHead)) + filter);
+					count = SqlHelper.ExeSQL("update " + epbm + " set KEDA=(select max(KEDA)+1 from " + prts + " p where p.CODE=" + epbm + ".CODE and p.KCODE=" + epbm + ".KCODE),ESTATUS=222" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and (" + siyouChanged + bumoCond + revCond + optCond + ") and ESTATUS=2 and CODE=OLDCODE and KCODE=OLDKCODE and  Exists(select CODE from " + prts + " where CODE=" + epbm + ".CODE and KCODE=" + epbm + ".KCODE and KEDA=" + epbm + ".KEDA) and not CODE like " + SqlHelper.QuoteValue(zubanLike) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("KCODE", SqlHelper.QuoteValue(SystemSettings.ZubanHead)) + filter);
 					bumoCond	= " or (not exists(select p.BUMO from " + prts + " p where p.CODE=e.CODE and p.BUMO=e.BUMO and p.KCODE=e.KCODE and p.KEDA=e.KEDA)) ";
 					revCond		= " or (not exists(select p.REV from " + prts + " p where p.CODE=e.CODE and p.BUMO=e.BUMO and p.KCODE=e.KCODE and p.KEDA=e.KEDA and p.REV=e.REV)) ";
 					optCond		= " or (not exists(select p.OPT from " + prts + " p where p.CODE=e.CODE and p.BUMO=e.BUMO and p.KCODE=e.KCODE and p.KEDA=e.KEDA and p.OPT=e.OPT)) ";
 					// The bumo, rev and opt conditions have been rebuilt as "not exists" on alias
 					// e, so here they pick rows whose new KEDA has no matching part yet. Only rows
 					// that still have no part with that CODE, KCODE and KEDA are inserted.
-					prtsNewEdaCount = SqlHelper.ExeSQL("insert into " + prts + " (CODE,REV,KCODE,KEDA,BUMO,OPT,SIYOU,SIYOUW,SIYOUF,SDATE,NOTE" + SqlHelper.DateUserStr(false) + ") \r\nselect CODE,REV,KCODE,KEDA," + SqlHelper.SQL.NullFuncDef("BUMO", SystemSettings.DefaultAllBumo) + ",OPT,SIYOU,SIYOUW,SIYOUF,SDATE,NOTE" + SqlHelper.DateUserVal(false) + " from " + epbm + " e  where " + notDummy + " and (" + siyouChanged + bumoCond + revCond + optCond + ") and ESTATUS=222 and  not Exists(select CODE from " + prts + " where CODE=e.CODE and KCODE=e.KCODE and KEDA=e.KEDA) and not CODE like " + SqlHelper.QuoteValue(zubanLike) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("KCODE", SqlHelper.QuoteValue(SystemSettings.ZubanHead)) + " and " + SqlHelper.IsNotNull("CODE", false) + " and " + SqlHelper.IsNotNull("KCODE", false));
+					prtsNewEdaCount = SqlHelper.ExeSQL("insert into " + prts + " (CODE,REV,KCODE,KEDA,BUMO,OPT,SIYOU,SIYOUW,SIYOUF,SDATE,NOTE" + SqlHelper.DateUserStr(false) + ") \r\nselect CODE,REV,KCODE,KEDA," + SqlHelper.SQL.NullFuncDef("BUMO", SystemSettings.DefaultAllBumo) + ",OPT,SIYOU,SIYOUW,SIYOUF,SDATE,NOTE" + SqlHelper.DateUserVal(false) + " from " + epbm + " e  where " + notDummy + " and (" + siyouChanged + bumoCond + revCond + optCond + ") and ESTATUS=222 and  not Exists(select CODE from " + prts + " where CODE=e.CODE and KCODE=e.KCODE and KEDA=e.KEDA) and not CODE like " + SqlHelper.QuoteValue(zubanLike) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("KCODE", SqlHelper.QuoteValue(SystemSettings.ZubanHead)) + " and " + SqlHelper.IsNotNull("CODE", false) + " and " + SqlHelper.IsNotNull("KCODE", false));
 					// When the number of renumbered rows differs from the number inserted, a
 					// notice is shown only in develop or debug mode, and the import carries on.
 					if(count != prtsNewEdaCount){
@@ -1301,7 +1301,7 @@ public partial class InfoForm   : DataEntryForm
 					revCond		= " or (exists(select p.REV from " + prts + " p where p.CODE=e.CODE and p.BUMO=e.BUMO and p.KCODE=e.KCODE and p.KEDA=e.KEDA and p.REV=e.REV)) ";
 					optCond		= " or (exists(select p.OPT from " + prts + " p where p.CODE=e.CODE and p.BUMO=e.BUMO and p.KCODE=e.KCODE and p.KEDA=e.KEDA and p.OPT=e.OPT)) ";
 					//旧枝番の終了日を新枝番の構成から設定
-					string prevEdaWhere = notDummyE + "  and e.CODE=" + prts + ".CODE and e.KCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA+1 and e.OLDSIYOU=" + prts + ".SIYOU and  e.OLDSIYOUW=" + prts + ".SIYOUW and  e.OLDSIYOUF=" + prts + ".SIYOUF and not e.CODE like " + SqlHelper.QuoteValue(zubanLike) + " and (" + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOU", "e.OLDSIYOU") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOUW", "e.OLDSIYOUW") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("e.SIYOUF", "e.OLDSIYOUF") + bumoCond + revCond + optCond + ") and e.ESTATUS=222)";
+					string prevEdaWhere = notDummyE + "  and e.CODE=" + prts + ".CODE and e.KCODE=" + prts + ".KCODE and e.KEDA=" + prts + ".KEDA+1 and e.OLDSIYOU=" + prts + ".SIYOU and  e.OLDSIYOUW=" + prts + ".SIYOUW and  e.OLDSIYOUF=" + prts + ".SIYOUF and not e.CODE like " + SqlHelper.QuoteValue(zubanLike) + " and (" + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOU", "e.OLDSIYOU") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOUW", "e.OLDSIYOUW") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("e.SIYOUF", "e.OLDSIYOUF") + bumoCond + revCond + optCond + ") and e.ESTATUS=222)";
 					// This gives the previous branch the EDATE of the row that replaced it.
 					count = SqlHelper.ExeSQL("update " + prts + " set EDATE=(select e.EDATE from " + epbm + " e where " + prevEdaWhere + SqlHelper.SetInputDate(false) + " where Exists(select e.EDATE from " + epbm + " e where " + prevEdaWhere);
 					// The 222 status only marks rows during the steps above. This resets them to
@@ -1315,7 +1315,7 @@ public partial class InfoForm   : DataEntryForm
 					SqlHelper.ExeSQL("update " + epbm + " set ESTATUS=99" + SqlHelper.SetInputDate(false) + " where " + notDummy + " and Exists(select CODE from " + prts + " where ESTATUS=9  and CODE=" + epbm + ".CODE and KCODE=" + epbm + ".KCODE and KEDA=" + epbm + ".KEDA and " + SqlHelper.IsNotNull("EDATE", false) + ")");
 				}
 				//旧値を現在値に揃える
-				oldUpdateCount = SqlHelper.ExeSQL("update " + epbm + " set OLDKZUBAN=KZUBAN,OLDCODE=CODE,OLDKCODE=KCODE,OLDSIYOU=SIYOU,OLDSIYOUW=SIYOUW,OLDSIYOUF=SIYOUF,OLDSDATE=SDATE,OLDEDATE=EDATE" + SqlHelper.SetInputDate(false) + "where ESTATUS in (11,22,99) and INPUTDATE>=" + startDate.ToString() + " and " + notDummy + " and (" + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDKZUBAN", "KZUBAN") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDCODE", "CODE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDKCODE", "KCODE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDSIYOU", "SIYOU") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDSIYOUW", "SIYOUW") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("OLDSIYOUF", "SIYOUF") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqHikaku("OLDSDATE", "SDATE") + " or " + AlneNix.AppStartup.SqlLiterals.NotEqHikaku("OLDEDATE", "EDATE") + " or" + SqlHelper.IsNull("OLDKZUBAN", false) + " or " + SqlHelper.IsNull("OLDCODE", false) + " or " + SqlHelper.IsNull("OLDKCODE", false) + ")" + filterStatus);
+				oldUpdateCount = SqlHelper.ExeSQL("update " + epbm + " set OLDKZUBAN=KZUBAN,OLDCODE=CODE,OLDKCODE=KCODE,OLDSIYOU=SIYOU,OLDSIYOUW=SIYOUW,OLDSIYOUF=SIYOUF,OLDSDATE=SDATE,OLDEDATE=EDATE" + SqlHelper.SetInputDate(false) + "where ESTATUS in (11,22,99) and INPUTDATE>=" + startDate.ToString() + " and " + notDummy + " and (" + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDKZUBAN", "KZUBAN") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDCODE", "CODE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDKCODE", "KCODE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDSIYOU", "SIYOU") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDSIYOUW", "SIYOUW") + " or " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("OLDSIYOUF", "SIYOUF") + " or " + AlneNix.AppStartup.LedgerDb.NotEqHikaku("OLDSDATE", "SDATE") + " or " + AlneNix.AppStartup.LedgerDb.NotEqHikaku("OLDEDATE", "EDATE") + " or" + SqlHelper.IsNull("OLDKZUBAN", false) + " or " + SqlHelper.IsNull("OLDCODE", false) + " or " + SqlHelper.IsNull("OLDKCODE", false) + ")" + filterStatus);
 				SqlHelper.EndTrans(transName);
 				Redisplay(1);
 				msg = AlneNix.AppGlobals.EndMsg + "\r\n\r\n" +
@@ -1347,8 +1347,8 @@ public partial class InfoForm   : DataEntryForm
 			string zucd	= AlneNix.AppStartup.ZuCdTbl;
 			// Because of how "and" and "or" group in the SQL, any row with a null CODE is updated
 			// here.
-			codeCount	= SqlHelper.ExeSQL("update " + epbm + " set  CODE=(select RTRIM(CODE) from " + zucd + " z where z.ZUBAN=" + epbm + ".ZUBAN)" + SqlHelper.SetInputDate(false) + " where ZUBAN=CODE and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("CODE", "(select CODE from " + zucd + " z where z.ZUBAN=" + epbm + ".ZUBAN)") + " or " + SqlHelper.IsNull("CODE", false));
-			kcodeCount	= SqlHelper.ExeSQL("update " + epbm + " set KCODE=(select RTRIM(CODE) from " + zucd + " z where z.ZUBAN=" + epbm + ".KZUBAN)" + SqlHelper.SetInputDate(false) + " where KZUBAN=KCODE or KCODE=OLDKZUBAN or exists(select KZUBAN from " + zucd + " where ZUBAN=" + epbm + ".OLDKZUBAN and CODE=" + epbm + ".OLDKCODE) and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("KZUBAN", "OLDKZUBAN") + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("KCODE", "(select CODE from " + zucd + " z where z.ZUBAN=" + epbm + ".KZUBAN)") + " or " + SqlHelper.IsNull("KCODE", false));
+			codeCount	= SqlHelper.ExeSQL("update " + epbm + " set  CODE=(select RTRIM(CODE) from " + zucd + " z where z.ZUBAN=" + epbm + ".ZUBAN)" + SqlHelper.SetInputDate(false) + " where ZUBAN=CODE and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("CODE", "(select CODE from " + zucd + " z where z.ZUBAN=" + epbm + ".ZUBAN)") + " or " + SqlHelper.IsNull("CODE", false));
+			kcodeCount	= SqlHelper.ExeSQL("update " + epbm + " set KCODE=(select RTRIM(CODE) from " + zucd + " z where z.ZUBAN=" + epbm + ".KZUBAN)" + SqlHelper.SetInputDate(false) + " where KZUBAN=KCODE or KCODE=OLDKZUBAN or exists(select KZUBAN from " + zucd + " where ZUBAN=" + epbm + ".OLDKZUBAN and CODE=" + epbm + ".OLDKCODE) and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("KZUBAN", "OLDKZUBAN") + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("KCODE", "(select CODE from " + zucd + " z where z.ZUBAN=" + epbm + ".KZUBAN)") + " or " + SqlHelper.IsNull("KCODE", false));
 		}
 
 		private void BtnZuCd2EPBM_Click(object sender, EventArgs e)

@@ -820,7 +820,7 @@ namespace OrderEntry
 									UiMessages.MsgS(MessageTranslator.TransMsg(10271) + "\r\n" + MessageTranslator.TransMsg(10272));
 									AppGlobals.ProtectMode = false;
 								}
-								((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+								((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
 							}
 
 							// Errors collected by NewActCheck are shown only after the transaction

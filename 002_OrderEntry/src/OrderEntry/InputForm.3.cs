@@ -361,7 +361,7 @@ namespace OrderEntry
             {
                 OKFlg = false;
                 ErrFlg = true;
-                ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+                ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
                 AppStartup.Err.Show(MessageTranslator.TransMsg(30446), ex, 0);
             }
             finally
@@ -403,7 +403,7 @@ namespace OrderEntry
                     // The rollback is skipped when the catch block has already done it. It still
                     // runs when OKFlg went false through a failed lock or a false DoHikiotosi
                     // result.
-                    if (!ErrFlg) ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+                    if (!ErrFlg) ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
 
                     // TourokuBtnClick is forced on before ShowHikiMoto is called with
                     // Shorigo=true, so the allocation panel reopens in registration state for
@@ -583,7 +583,7 @@ namespace OrderEntry
                                 AppGlobals.ProtectMode = false;
                             }
 
-                            ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+                            ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
                             FooterHikimoto.BackColor = SystemColors.ButtonFace;
                             UiMessages.MsgFClear(FooterHikimoto);
                             FooterKmoto.BackColor = SystemColors.ButtonFace;

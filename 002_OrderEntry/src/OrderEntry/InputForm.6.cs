@@ -22,8 +22,8 @@ namespace OrderEntry
 
             SetHint((ToolStripItem)aKubuGroupPrimary.BtnV, AlneNix.MessageTranslator.TransMsg(32641));
             SetHint((ToolStripItem)aKubuGroupSecondary.BtnV, AlneNix.MessageTranslator.TransMsg(32642));
-            aKubuGroupPrimary.BtnV.Image = Properties.Resources.OnPlan;
-            aKubuGroupSecondary.BtnV.Image = Properties.Resources.OffPlan;
+            aKubuGroupPrimary.BtnV.Image = BRABERIO.Properties.Resources.OnPlan;
+            aKubuGroupSecondary.BtnV.Image = BRABERIO.Properties.Resources.OffPlan;
 
             // These tables are created before SetAllDh so that the grids built next have data
             // objects to bind to.
@@ -853,7 +853,7 @@ namespace OrderEntry
                 PlaceField._SearchBtnType = AlneNix.AppGlobals.SearchBtnType.SearcFrm;
 
                 PlaceField.Controls.Add(PrintMenu);
-                PrintMenu.Image = Properties.Resources.NewOrder;
+                PrintMenu.Image = BRABERIO.Properties.Resources.NewOrder;
                 SetHint(PrintMenu, AlneNix.MessageTranslator.TransMsg(32644));
 
                 PrintMenu.Top = 0;
@@ -880,7 +880,7 @@ namespace OrderEntry
 
             BarDousa.Items.AddRange(new ToolStripItem[] { BitBtnKari });
 
-            checkModiMode.BtnV.Image = Properties.Resources.Sonota;
+            checkModiMode.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             #endregion
 

@@ -30,7 +30,7 @@ namespace OrderEntry {
                         // that button is checked, "all" or a filter is active, or no type button
                         // is checked while some search condition exists. So with no type button
                         // checked and no condition at all, no type restriction is added.
-                        WHERE_add = " (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("WORK%");
+                        WHERE_add = " (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("WORK%");
                     }
                 }
                 if (BtnHatu.Visible) {
@@ -42,7 +42,7 @@ namespace OrderEntry {
                             // selected types are ORed together rather than narrowing each other.
                             WHERE_add = SqlHelper.PlusOr(WHERE_add);
                         }
-                        WHERE_add = WHERE_add + " (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("SLIP%");
+                        WHERE_add = WHERE_add + " (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("SLIP%");
                     }
                 }
                 if (BtnShikyu.Visible) {
@@ -64,7 +64,7 @@ namespace OrderEntry {
                         if (WHERE_add.isNotNull()) {
                             WHERE_add = SqlHelper.PlusOr(WHERE_add);
                         }
-                        WHERE_add = WHERE_add + " (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("GAIC%");
+                        WHERE_add = WHERE_add + " (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " or s.KBAN>0)  and c2.DESNAME like " + SqlHelper.MojiIns("GAIC%");
                     }
                 }
                 if (WHERE_add.isNotNull()) {

@@ -196,7 +196,7 @@ namespace OrderEntry
                     {
                         string WhereJoken = " where PORDER=" + SqlHelper.QuoteValue(Context.NewRc.POrder) + " and PEDA=" + Context.NewRc.PEda.ToString();
                         if (!IsConfirmMode) WhereJoken += " and KBAN=" + Context.NewRc.KBan.ToString();
-                        if (SqlHelper.GetInt("select Count(PORDER) from " + AppStartup.AActTbl + WhereJoken + " and ASTATUS in (0,2,8) and (BUN=" + Context.NewRc.Bun.ToString() + " or BUN=" + (Context.NewRc.Bun-SystemSettings.AkaDefBun).ToString() + ") and DKUBU in (" + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuMod) + "," + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuDel) + "," + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuAka) + ")") > 0)
+                        if (SqlHelper.GetInt("select Count(PORDER) from " + AppStartup.AActTbl + WhereJoken + " and ASTATUS in (0,2,8) and (BUN=" + Context.NewRc.Bun.ToString() + " or BUN=" + (Context.NewRc.Bun-SystemSettings.AkaDefBun).ToString() + ") and DKUBU in (" + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuModi) + "," + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuDel) + "," + SqlHelper.QuoteValue("SA-" + SystemSettings.DKubuAka) + ")") > 0)
                         {
                             UiMessages.MsgS(MessageTranslator.TransMsg(32650) + "\r\n" + MessageTranslator.TransMsg(32651));
                             TourokuBtnClick = false;
@@ -281,7 +281,7 @@ namespace OrderEntry
                                 UiMessages.MsgS(MessageTranslator.TransMsg(10271) + "\r\n" + MessageTranslator.TransMsg(10272));
                                 AppGlobals.ProtectMode = false;
                             }
-                            ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+                            ((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
                         }
 
                         if (!Ret && SelectedDMode == TDMode.Modi) Redisplay(1); // エラーで変更前のDATAを再表示する
@@ -326,7 +326,7 @@ namespace OrderEntry
                    if (SystemSettings.RirekiHikiateAfterJituInpt == 1) { LeftActSqlJoken = "DORIREKIKO in(0,2)";   LeftActSqlJokenForExt = "DORIREKIKO=1" + " or "; }
               else if (SystemSettings.RirekiHikiateAfterJituInpt == 0) { LeftActSqlJoken = "DORIREKIKO=0";         LeftActSqlJokenForExt = "DORIREKIKO in(1,2)" + " or "; }
               else                                                     { LeftActSqlJoken = "DORIREKIKO=0"; }
-            cnt = SqlHelper.GetInt("Select count(AID) from " + AppStartup.HActTbl + " where " + SqlHelper.IsNull("IDATE") + " and " + AppStartup.SqlLiterals.NotEqOrNull("JITU0", "0") + " and (((" + LeftActSqlJoken + " and (not DOSEIBAN in(1,2,4) ))" + " and " + SqlHelper.IsNull("HOKAN") + " or HOKAN = " + SqlHelper.QuoteValue(AppGlobals.cDefBumo) + " ) or" +
+            cnt = SqlHelper.GetInt("Select count(AID) from " + AppStartup.HActTbl + " where " + SqlHelper.IsNull("IDATE") + " and " + AppStartup.LedgerDb.NotEqOrNull("JITU0", "0") + " and (((" + LeftActSqlJoken + " and (not DOSEIBAN in(1,2,4) ))" + " and " + SqlHelper.IsNull("HOKAN") + " or HOKAN = " + SqlHelper.QuoteValue(AppGlobals.cDefBumo) + " ) or" +
                       "((" + LeftActSqlJokenForExt + "DOSEIBAN in(1,2,4)" + ")" + "and(" + SqlHelper.IsNull("IPORDER") + "or" + SqlHelper.IsNull("HOKAN") + ")))" + WhereJouken);
             if (cnt > 0)
             {
@@ -457,7 +457,7 @@ namespace OrderEntry
 			catch (Exception ex)
 			{
 				Ret = false;
-				((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick", null);
+				((SqlBuilder)SqlHelper).RBTrans("AInpt_BitBtnTourokuClick");
 				AppStartup.Err.Show(MessageTranslator.TransMsg(30446), ex);
 			}
 			finally

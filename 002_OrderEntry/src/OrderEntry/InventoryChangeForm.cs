@@ -75,7 +75,7 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             base.Each_Load(sender, e);
-            this.BtnBName.Image = OrderEntry.Properties.Resources.Ten3;
+            this.BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
             this.ChartTitle1.Text = "";
             this.ChartTitle2.Text = "";
         }
@@ -85,7 +85,7 @@ namespace OrderEntry
             base.Each_AfterShown();
             // Both toolbar toggles start unchecked before any automatic run.
             this.SetChecked(this.BarFnc, false);
-            if (AppSettings.DownBtnAll)
+            if (AppStartup.Network.DownBtnAll)
             {
                 FormHelper.Click((ToolStripItem)this.BtnDate, true);
             }
@@ -150,7 +150,7 @@ namespace OrderEntry
             }
             else
             {
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(42720), null, null);
+                AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(42720), null, null);
             }
         }
 
@@ -240,7 +240,7 @@ namespace OrderEntry
                     string order = "";
                     // MakeTopStr yields the row limit for this database: a prefix to put after
                     // select, or a condition that becomes a where clause.
-                    SqlHelper.SQL.MakeTopStr(AppSettings.LineNumOnChart, out where, "", out order);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.LineNumOnChart, out where, "", out order);
                     if (AlneNix.TextExtensions.isNotNull(order))
                     {
                         order = " where " + order;
@@ -301,7 +301,7 @@ namespace OrderEntry
                 {
                     string str5 = "";
                     string str6 = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.ColumnNumOnChart, out str5, "", out str6);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.ColumnNumOnChart, out str5, "", out str6);
                     if (AlneNix.TextExtensions.isNotNull(str6))
                     {
                         str6 = " where " + str6;

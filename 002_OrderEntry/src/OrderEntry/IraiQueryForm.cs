@@ -98,7 +98,7 @@ namespace OrderEntry
 			BarMultiSelect.Items.Remove(BtnTuika00);
 			BarMultiSelect.Items.Insert(1, BtnCopy00);
 
-			BarMail.BtnV.Image = OrderEntry.Properties.Resources.Mail;
+			BarMail.BtnV.Image = BRABERIO.Properties.Resources.Mail;
 
 			SetAllDh(ref rx, null, 2, null, false, null, null, null, true, true, null);
 		}
@@ -860,13 +860,13 @@ namespace OrderEntry
 						AlneNix.AppStartup.Err.Exit(AlneNix.MessageTranslator.TransMsg(34187));
 					// 同一枝に安い受領があるか
 					var existJyuryou2 = " and (exists(select PORDER from " + AlneNix.AppStartup.IraiTbl + " i where " + AlneNix.AppStartup.IraiTbl + ".PORDER=i.PORDER and " + AlneNix.AppStartup.IraiTbl + ".PEDA=i.PEDA " +
-						" and " + AlneNix.AppStartup.IraiTbl + ".IBAN<>i.IBAN and i.APRICE<" + AlneNix.AppStartup.IraiTbl + ".APRICE and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("i.APRICE", "0") + "  and i.ISTATUS in (3,33)))";
+						" and " + AlneNix.AppStartup.IraiTbl + ".IBAN<>i.IBAN and i.APRICE<" + AlneNix.AppStartup.IraiTbl + ".APRICE and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("i.APRICE", "0") + "  and i.ISTATUS in (3,33)))";
 
 					// Rows with a zero or null APRICE are never set to 9. A host cancellation
 					// record is queued only when this row was actually changed and the request
 					// came through the host ("SS").
 					if (SqlHelper.ExeSQL("update " + AlneNix.AppStartup.IraiTbl + " set ISTATUS=9" + SqlHelper.SetInputDate(false) +
-								" where " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("APRICE", "0") + " and ISTATUS in (3,33) and " + SqlHelper.MakePOrderEStr(MainData.POrder, MainData.ProcessBranch) + " and IBAN=" + MainData.BankAccount.ToString() + existJyuryou2) > 0
+								" where " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("APRICE", "0") + " and ISTATUS in (3,33) and " + SqlHelper.MakePOrderEStr(MainData.POrder, MainData.ProcessBranch) + " and IBAN=" + MainData.BankAccount.ToString() + existJyuryou2) > 0
 						&& AlneNix.TextExtensions.In(MainData.fromPS, new string[] { "SS" }))
 					{
 						AlneNix.HostTable hostRs = new AlneNix.HostTable();
@@ -1059,7 +1059,7 @@ namespace OrderEntry
 								{
 									PSseibNDate = SqlHelper.GetStr("select NDATE from " + AlneNix.AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(projData.Seiban, projData.BEda));
 									PSseibKVol = SqlHelper.GetDcm("select KVOL from " + AlneNix.AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(projData.Seiban, projData.BEda));
-									PSseibSKVol = projData.KeyVolume + SqlHelper.GetDcm("select sum(KVOL) from " + AlneNix.AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(projData.Seiban, projData.BEda) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("JEDA", projData.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
+									PSseibSKVol = projData.KeyVolume + SqlHelper.GetDcm("select sum(KVOL) from " + AlneNix.AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(projData.Seiban, projData.BEda) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("JEDA", projData.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
 
 									PSSql = "";
 									if (PSseibKVol != PSseibSKVol) PSSql = UiMessages.AddStrAfter(PSSql, ",", true) + "KVOL=" + SqlHelper.KakkoF(PSseibSKVol);

@@ -3,9 +3,7 @@ using System;
 using System.Drawing;
 
 using Microsoft.Win32;
-using ZenLib;
 using AlneNix;
-using ZenPLib;
 
 namespace OrderEntry {
 	/// <summary>

@@ -112,7 +112,7 @@ namespace OrderEntry
 				if(SystemSettings.SIncTodayJ)SS="(HDATE>="+SqlHelper.MojiIns(BaseDateCc)+")";
 				else SS="(HDATE>"+SqlHelper.MojiIns(BaseDateCc)+")";
 				tmpFilter="("+SS+
-					" and ("+(AlneNix.AppStartup.SqlLiterals.NotEqOrNull("TJITU","0"))+" or "+(AlneNix.AppStartup.SqlLiterals.NotEqOrNull("TJITUM","0"))+"))";
+					" and ("+(AlneNix.AppStartup.LedgerDb.NotEqOrNull("TJITU","0"))+" or "+(AlneNix.AppStartup.LedgerDb.NotEqOrNull("TJITUM","0"))+"))";
 			}
 			if(BtnYotei.Checked||BtnNaiji.Checked)
 			{
@@ -123,7 +123,7 @@ namespace OrderEntry
 			}
 			if(BtnKyakuMachi.Checked)
 			{
-				tmpFilter=" ("+(AlneNix.AppStartup.SqlLiterals.NotEqOrNull("TJITUM","0"))+")"+
+				tmpFilter=" ("+(AlneNix.AppStartup.LedgerDb.NotEqOrNull("TJITUM","0"))+")"+
 					"and(TJITUM>TJITU)"+
 					"and(KVOL>TJITU)";
 			}

@@ -1431,7 +1431,7 @@ namespace OrderEntry
                                 retryCount = 1;
                                 AppStartup.Counter.Stop();
                             }
-                            SqlHelper.RBTrans(MessageTranslator.TransMsg(32749), null);
+                            SqlHelper.RBTrans(MessageTranslator.TransMsg(32749));
                             // Removes the error entries the failed lock left, so repeated retries
                             // do not pile up messages.
                             if (AppStartup.Err.ErrList.Count > 1)
@@ -1552,7 +1552,7 @@ namespace OrderEntry
             }
             catch (IOException)
             {
-                SqlHelper.RBTrans(MessageTranslator.TransMsg(42316), null);
+                SqlHelper.RBTrans(MessageTranslator.TransMsg(42316));
 
                 UiMessages.MsgS(ExcelPath + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780), null);
                 if (csfs != null) csfs.Close();
@@ -1817,8 +1817,8 @@ namespace OrderEntry
         /// <param name="pickDate"></param>
         public void SeibanHikiateRHik(string pickDate)
         {
-            BUBeLJisu lnksRc = new BUBeLJisu(),
-            rhikRc = new BUBeLJisu();
+            RHikTable lnksRc = new RHikTable(),
+            rhikRc = new RHikTable();
             SalesLinkLedger slipDa = new SalesLinkLedger();
             PurchaseLinkLedger pOrdDa = new PurchaseLinkLedger();
             SlipTable pOrdRc2 = new SlipTable();
@@ -1988,7 +1988,7 @@ namespace OrderEntry
         {
             TPickRc pickrc = new TPickRc(),
                 ordpickrc = new TPickRc();
-            BUBeLJisu data = new BUBeLJisu();
+            RHikTable data = new RHikTable();
             ItemTable HBt = new ItemTable();
             int dwid = 0;
             if (data.GetSQL(
@@ -2042,7 +2042,7 @@ namespace OrderEntry
                             " where REID=" + UiMessages.ConvS(data.REID, false));
                         data.PickVol = SqlHelper.GetDcm("Select PICKVOL from " + AppStartup.RHikTbl +
                             " where REID=" + UiMessages.ConvS(data.REID, false));
-                        BUBeLJisu work = new BUBeLJisu();
+                        RHikTable work = new RHikTable();
                         work.GetSQL("Select KVOL,PICKVOL from " + AppStartup.RHikTbl +
                             " where REID=" + UiMessages.ConvS(data.REID, false), false, null);
                         data.KeyVolume = work.KeyVolume;
@@ -2296,7 +2296,7 @@ namespace OrderEntry
                             // An instruction for this HID and order already exists, so the
                             // allocation is split. The existing row keeps one part and a new RHIK
                             // row with the rest gets this lot's instruction.
-                            BUBeLJisu work = new BUBeLJisu();
+                            RHikTable work = new RHikTable();
                             work.GetSQL("Select * from " + AppStartup.RHikTbl + " where REID=" + UiMessages.ConvS(PickRc.HID, false), false, null);
                             RHikRecord sr = work.All;
 
@@ -2367,7 +2367,7 @@ namespace OrderEntry
                         else
                         {
                             //引当可能数より必要数が大きい場合は引当明細を分割する
-                            BUBeLJisu work = new BUBeLJisu();
+                            RHikTable work = new RHikTable();
                             work.GetSQL("Select * from " + AppStartup.RHikTbl + " where REID=" + UiMessages.ConvS(PickRc.HID, false), false, null);
                             RHikRecord sr = work.All;
 
@@ -2429,7 +2429,7 @@ namespace OrderEntry
         /// <param name="lnkrData"></param>
         /// <param name="PLotS">製品出庫単位</param>
         /// <returns>処理を続けてよい場合はtrue</returns>
-        public bool PickHikiateGenr(ref TPickRc PickRc, BUBeLJisu lnkrData
+        public bool PickHikiateGenr(ref TPickRc PickRc, RHikTable lnkrData
             , decimal PLotS)
         {
             bool result = true;

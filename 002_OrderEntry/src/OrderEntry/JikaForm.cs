@@ -194,13 +194,13 @@ namespace OrderEntry
                         {
                             // On update, the row's original WCODE is excluded from the count so
                             // the record does not conflict with itself.
-                            addSQL = " and " + AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.MojiIns(AllData.GetOrgVal("WCODE", -1).ToString()));
+                            addSQL = " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.MojiIns(AllData.GetOrgVal("WCODE", -1).ToString()));
                         }
 
                         // 工程品以外のキーが存在したら
                         if (SqlHelper.GetInt("select count(*) from " + AppStartup.JikaTbl + " where CODE=" +
                             SqlHelper.MojiIns(AllData.Code) + " and VENDOR=" + SqlHelper.MojiIns(AllData.Vendor) + " and " +
-                             AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.MojiIns("NONE")) +
+                             AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.MojiIns("NONE")) +
                              addSQL) > 0)
                         {
                             ErrStr += "\r\n" + MessageTranslator.TransMsg(30611) +
@@ -235,7 +235,7 @@ namespace OrderEntry
                         // different WCODE; a duplicate with the same WCODE does not match.
                         string cs = " CODE=" + SqlHelper.MojiInsS(AllData.Code) +
                             " and VENDOR=" + SqlHelper.MojiInsS(AllData.Vendor) + " and " +
-                             AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.MojiInsS(AllData.WCode));
+                             AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.MojiInsS(AllData.WCode));
                         if (AllData.Table.Select(cs).Length > 0)
                         {
                             // 自家消費なのに、NONE以外の指定が存在
@@ -251,7 +251,7 @@ namespace OrderEntry
         }
         public override void EachCheckUpdateRecord(DataHouseControl Dh, Boolean NewRecord, ref AppGlobals.TKoushinMode koushinMode)
         {
-            if (!(AppStartup.AccountCodes.CanTourokuJikaNoCode))
+            if (!(AppStartup.Network.CanTourokuJikaNoCode))
             {
                 // The catch-all "ALL" vendor can only be saved when the account is allowed to
                 // register without a code.

@@ -116,7 +116,7 @@ namespace OrderEntry
                 // The MS1 and MSP1 font choices are shown only when the Japanese setting is on.
                 MS1.Visible = AppGlobals.isJapanese;
                 MSP1.Visible = AppGlobals.isJapanese;
-                ssEditorFontNum = AppSettings.EditorFontNum;
+                ssEditorFontNum = AppStartup.Network.EditorFontNum;
                 // A saved font index past the end of the menu falls back to 2. That is DataFont,
                 // the third of MS1, MSP1, DataFont and SystemFont.
                 if (ssEditorFontNum > EditorFont.DropDownItems.Count - 1)
@@ -131,13 +131,13 @@ namespace OrderEntry
                 // sender. This sets the check mark and the editor font the same way a user click
                 // would.
                 DataFont_Click(EditorFont.DropDownItems[ssEditorFontNum], null);
-                DataFont.Text = MessageTranslator.TransMsg(24476) + " (" + AppSettings.FontNameData + ")";
-                SystemFont.Text = MessageTranslator.TransMsg(24477) + " (" + AppSettings.FontNameSys + ")";
+                DataFont.Text = MessageTranslator.TransMsg(24476) + " (" + AppStartup.Network.FontNameData + ")";
+                SystemFont.Text = MessageTranslator.TransMsg(24477) + " (" + AppGlobals.FontNameSys + ")";
                 SetHint(EtHyoujiKaisuu.TEditBtnBtn0, MessageTranslator.TransMsg(30302));
 
                 FormUtil.SortToolBar(this, PnlHeader);
                 //フォーム権限を元に自動的に{ 読取専用 }設定
-                if (AppStartup.Sessions.MyKengenRW(FormCatalog.fcXJrnlVw))
+                if (AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcXJrnlVw))
                 {
                     MainDh.Grid.ReadOnly = true;
                     MainDh.Grid.BackColor = AppGlobals.NoFixReadOnlyColor;
@@ -211,7 +211,7 @@ namespace OrderEntry
             {
                 if (MsgOn)
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(36694));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36694));
                 }
                 return false;
             }
@@ -239,7 +239,7 @@ namespace OrderEntry
             // The editor text is cleared before closing. The note box width is then saved to
             // settings.
             rtBox.Clear();
-            AppSettings.JounaltBoxContWidth = EditNote.Width;
+            AppStartup.Network.JounaltBoxContWidth = EditNote.Width;
         }
 
         public override void On_TabCntMain_SelectedIndexChanged(object sender, EventArgs e)
@@ -320,7 +320,7 @@ namespace OrderEntry
                     // JID test.
                     if (Wk.Contains(" or "))
                     {
-                        Wk = UiHelper.Kakko(Wk);
+                        Wk = AppStartup.Ui.Kakko(Wk);
                     }
                     // The ERR/LOG condition is ORed onto the JRNL condition, so those rows only
                     // need to come after the run's first journal row; their PROCNUM is not
@@ -384,11 +384,11 @@ namespace OrderEntry
                 // a message and opens nothing.
                 if (ActiveDh.Grid.Code == "")
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30277));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                FormUtil.FormShow(ItemMasterForm2.formType, null, W, FormCatalog.fcMItem, MainForm2.Instance);
+                FormUtil.FormShow(ItemMasterForm2.formType, null, W, AppStartup.FileLib.fcMItem, MainForm2.Instance);
             }
             catch (Exception ex)
             {
@@ -406,7 +406,7 @@ namespace OrderEntry
                 }
                 if (ActiveDh.Grid.Code == "")
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30277));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 string W = "";
@@ -427,7 +427,7 @@ namespace OrderEntry
                     W = "(" + W + ")";
                 }
                 FormUtil.FormShow(
-                    SectionForm.FormType, null, W, FormCatalog.fcMSect, MainForm2.Instance);
+                    SectionForm.FormType, null, W, AppStartup.FileLib.fcMSect, MainForm2.Instance);
             }
             catch (Exception ex)
             {
@@ -459,14 +459,14 @@ namespace OrderEntry
                 }
                 if (ActiveDh.Grid.Code == "")
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30277));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 string WW = "[Betumei]" + W + "CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
                 FormUtil.FormShow(PartsStructureForm.FormType,
                     null,
                     WW,
-                    FormCatalog.fcMPrts,
+                    AppStartup.FileLib.fcMPrts,
                     MainForm2.Instance);
             }
             catch (Exception ex)
@@ -487,12 +487,12 @@ namespace OrderEntry
                 }
                 if (ActiveDh.Grid.Code == "")
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30277));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
                 if (FormUtil.FormShow(MrpForm.FormType,
-                        null, W, FormCatalog.fcPSeik, MainForm2.Instance)!= null)
+                        null, W, AppStartup.FileLib.fcPSeik, MainForm2.Instance)!= null)
                 {
                     // DispToday is called only when FormShow returns a form. A null return skips
                     // it, so a screen that did not open is never touched.
@@ -516,11 +516,11 @@ namespace OrderEntry
                 }
                 if (ActiveDh.Grid.Code == "")
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30277));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                FormUtil.FormShow(LJBar.FormType, null, W, FormCatalog.fcQZaik, MainForm2.Instance);
+                FormUtil.FormShow(LJBar.FormType, null, W, AppStartup.FileLib.fcQZaik, MainForm2.Instance);
             }
             catch (Exception ex)
             {
@@ -545,12 +545,12 @@ namespace OrderEntry
                 }
                 (EditorFont.DropDownItems[i] as MacroMenuItem).Checked = false;
             }
-            UiHelper.GetEditorFont((sender as MacroMenuItem).Name, out Name, out Size);
+            AppStartup.Ui.GetEditorFont((sender as MacroMenuItem).Name, out Name, out Size);
             (sender as MacroMenuItem).Checked = true;
             // The size is truncated to a whole number, e.g. 10.5 becomes 10. The current font
             // style is kept.
             rtBox.Font = new System.Drawing.Font(Name, (int)Size, rtBox.Font.Style);
-            AppSettings.EditorFontNum = ssEditorFontNum;
+            AppStartup.Network.EditorFontNum = ssEditorFontNum;
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -939,7 +939,7 @@ namespace OrderEntry
             this.EtHyoujiKaisuu.EditorWidth = 78;
             this.EtHyoujiKaisuu._Caption = MessageTranslator.TransMsg(30290);
             this.EtHyoujiKaisuu._FieldType = AppGlobals.TFieldType.ftUnknown;
-            this.EtHyoujiKaisuu._Image = global::OrderEntry.Properties.Resources.Hiraku;
+            this.EtHyoujiKaisuu._Image = global::BRABERIO.Properties.Resources.Hiraku;
             this.EtHyoujiKaisuu._ImeMode = System.Windows.Forms.ImeMode.Close;
             this.EtHyoujiKaisuu._LblPos = AppGlobals.EditLabelPos.Upper;
             this.EtHyoujiKaisuu.MaxValue = new decimal(new int[] { 0, 0, 0, 0 });

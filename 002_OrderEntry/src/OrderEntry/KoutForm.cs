@@ -8,7 +8,6 @@ using System.Data.OracleClient;
 
 using AlneNix;
 using static AlneNix.AppGlobals;
-using AlneNix.TRDE;
 
 namespace OrderEntry
 {
@@ -197,7 +196,7 @@ namespace OrderEntry
 			// EditJCode must already hold the target pallet code.
 			kban = SqlHelper.GetInt("select max(KBAN) from " + AppStartup.KoutTbl
 				+ " where JCODE=" + SqlHelper.MojiIns(EditJCode._StrVal));
-			return kban  + AppSettings.KBanSkipNum;
+			return kban  + AppStartup.Network.KBanSkipNum;
 		}
 		//---------------------------------------
 		//	規定数量の構成定義を新規作成
@@ -210,7 +209,7 @@ namespace OrderEntry
 			{
 				if (ActiveData.RecordCount_Old <= 0)		//	データ無し
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(32816));	//⇒　編集するデータがありません。
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32816));	//⇒　編集するデータがありません。
 					return;
 				}
 
@@ -229,7 +228,7 @@ namespace OrderEntry
 				EditJCode._StrVal = ActiveData.JCode;
 				if (TextExtensions.isNull(EditJCode._StrVal))
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(32822));			//パレットコードが入力されていません
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32822));			//パレットコードが入力されていません
 					return;
 				}
 
@@ -240,14 +239,14 @@ namespace OrderEntry
 					return;
 				}
 
-				if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(20358) + EditJCode._StrVal + MessageTranslator.TransMsg(30619) + AppSettings.UDCode + MessageTranslator.TransMsg(28235) + fukushax.ToString(), null) == false)
+				if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(20358) + EditJCode._StrVal + MessageTranslator.TransMsg(30619) + AppStartup.Network.UDCode + MessageTranslator.TransMsg(28235) + fukushax.ToString(), null) == false)
 				{
 					return;
 				}
 
 				if (tran == 0)
 				{
-					if (AppSettings.DoCommitIkkatu == true)
+					if (AppStartup.Network.DoCommitIkkatu == true)
 					{
 						SqlHelper.BeginTrans(AlneNix.AppGlobals.cSousa + Name, true);
 					}
@@ -255,7 +254,7 @@ namespace OrderEntry
 
 				OutputTable mu = new OutputTable();
 
-				int kbanSkip = AppSettings.KBanSkipNum;
+				int kbanSkip = AppStartup.Network.KBanSkipNum;
 				// Candidate numbers are 1×skip, 2×skip, and so on; any number already used for
 				// this pallet is skipped, and the loop runs until fukushax new lines have been
 				// written. With skip 10, existing 10 and 30, and three lines requested, the new
@@ -270,7 +269,7 @@ namespace OrderEntry
 						NoN++;
 						mu.JCode = EditJCode._StrVal;
 						mu.KBan = kaisuu * kbanSkip;
-						mu.WCode = AppSettings.UDCode;
+						mu.WCode = AppStartup.Network.UDCode;
 						mu.Post();
 					}
 					kaisuu++;
@@ -280,14 +279,14 @@ namespace OrderEntry
 				// Simulating Enter reloads the grid for the pallet that was just changed.
 				EditDb_KeyDown(EditJCode.EditDbEdt0, new KeyEventArgs(Keys.Return));
 
-				if (AppSettings.DoCommitIkkatu == true)
+				if (AppStartup.Network.DoCommitIkkatu == true)
 				{
 					DPnlTrans.ShowTrans(cSousa + Name);
 				}
 			}
 			catch (Exception ex)
 			{
-				if (AppSettings.DoCommitIkkatu == true)
+				if (AppStartup.Network.DoCommitIkkatu == true)
 				{
 					SqlHelper.RBTransErr(cSousa + Name, ex);
 				}
@@ -310,7 +309,7 @@ namespace OrderEntry
 
 				if (TextExtensions.isNull(EditJCode._StrVal) || TextExtensions.isNull(EditMoto._StrVal))	//	～からのパレットコードが未入力
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(30620));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30620));
 					return;
 				}
 
@@ -322,7 +321,7 @@ namespace OrderEntry
 				if (mu.GetSQL("select * from " + AppStartup.KoutTbl
 					+ " where JCODE=" + SqlHelper.MojiIns(EditJCode._StrVal)) == true)
 				{
-					answer = CommonUtil.MsgDlg3(MessageTranslator.TransMsg(47001) + "\r\n"
+					answer = AppStartup.Ui.MsgDlg3(MessageTranslator.TransMsg(47001) + "\r\n"
 						+ MessageTranslator.TransMsg(47002) + "\r\n"
 						+ MessageTranslator.TransMsg(47003) + "\r\n"
 						+ MessageTranslator.TransMsg(47004) + "\r\n"
@@ -335,7 +334,7 @@ namespace OrderEntry
 				}
 				else
 				{
-					if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(30623) + EditMoto._StrVal + " → " + EditJCode._StrVal) == false) //	構成定義データを　　　　　から　　　へ複写しますか
+					if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30623) + EditMoto._StrVal + " → " + EditJCode._StrVal) == false) //	構成定義データを　　　　　から　　　へ複写しますか
 					{
 						return;
 					}
@@ -358,7 +357,7 @@ namespace OrderEntry
 				// Read after the optional delete, so after a replace the copied lines start at the
 				// skip value and otherwise follow the last existing line.
 				int kban = GetNewUDCode(0);		// パレットの末番号取得
-				int kbanSkip = AppSettings.KBanSkipNum;
+				int kbanSkip = AppStartup.Network.KBanSkipNum;
 
 				if (mu.GetSQL("select * from " + AppStartup.KoutTbl
 					+ " where JCODE=" + SqlHelper.MojiIns(EditMoto._StrVal)) == true)
@@ -421,14 +420,14 @@ namespace OrderEntry
 				// When the selection moves to a row of another pallet, EditJCode is switched to
 				// it, because GetNewUDCode numbers by EditJCode. The pallet's code is also added
 				// once to the refresh filter, so every pallet touched is shown again afterwards.
-				if (EditJCode._StrVal != CommonUtil.ConvS(dr["JCODE"]))
+				if (EditJCode._StrVal != AppStartup.Ui.ConvS(dr["JCODE"]))
 				{
-					if (WhereJCodeList.Contains(CommonUtil.ConvS(dr["JCODE"])) == false)
+					if (WhereJCodeList.Contains(AppStartup.Ui.ConvS(dr["JCODE"])) == false)
 					{
-						WhereJCodeList.Add(CommonUtil.ConvS(dr["JCODE"]));
-						WhereJCodeStr += " or k.JCODE=" + SqlHelper.MojiIns(CommonUtil.ConvS(dr["JCODE"]));
+						WhereJCodeList.Add(AppStartup.Ui.ConvS(dr["JCODE"]));
+						WhereJCodeStr += " or k.JCODE=" + SqlHelper.MojiIns(AppStartup.Ui.ConvS(dr["JCODE"]));
 					}
-					EditJCode._StrVal = CommonUtil.ConvS(dr["JCODE"]);
+					EditJCode._StrVal = AppStartup.Ui.ConvS(dr["JCODE"]);
 					maxKBan = 1;
 				}
 
@@ -460,7 +459,7 @@ namespace OrderEntry
 			{
 				if (ActiveData.RecordCount_Old <= 0)		//	データ無し
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(698));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(698));
 					return;
 				}
 
@@ -473,7 +472,7 @@ namespace OrderEntry
 				EditJCode._StrVal = ActiveData.JCode;
 				if (TextExtensions.isNull(EditJCode._StrVal))
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(32822));			//パレットコードが入力されていません
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32822));			//パレットコードが入力されていません
 					return;
 				}
 
@@ -490,14 +489,14 @@ namespace OrderEntry
 				}
 				else
 				{
-					if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(28240) + selRows.Count.ToString(), null) == false)
+					if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(28240) + selRows.Count.ToString(), null) == false)
 					{
 						return;
 					}
 
 					if (tran == 0)
 					{
-						if (AppSettings.DoCommitIkkatu == true)
+						if (AppStartup.Network.DoCommitIkkatu == true)
 						{
 							SqlHelper.BeginTrans(cSousa + Name, true);
 						}
@@ -513,14 +512,14 @@ namespace OrderEntry
 					+ " " + MainDh.OrderByActStr;
 				MainDh.GetData(sqlstr, true);
 
-				if (AppSettings.DoCommitIkkatu == true)
+				if (AppStartup.Network.DoCommitIkkatu == true)
 				{
 					DPnlTrans.ShowTrans(cSousa + Name);
 				}
 			}
 			catch (Exception ex)
 			{
-				if (AppSettings.DoCommitIkkatu == true)
+				if (AppStartup.Network.DoCommitIkkatu == true)
 				{
 					SqlHelper.RBTransErr(cSousa + Name, ex);
 				}
@@ -537,7 +536,7 @@ namespace OrderEntry
 			{
 				if (ActiveData.RecordCount_Old <= 0)		//	データ無し
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(698));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(698));
 					return;
 				}
 
@@ -563,13 +562,13 @@ namespace OrderEntry
 					EditJCode._StrVal = ActiveData.JCode;
 					for (int row = 0; row < ActiveDh.Grid.Rows.Count; row++)
 					{
-						if (CommonUtil.ConvS(ActiveDh.Grid["JCODE", row].Value) == EditJCode._StrVal)
+						if (AppStartup.Ui.ConvS(ActiveDh.Grid["JCODE", row].Value) == EditJCode._StrVal)
 						{
 							ActiveDh.Grid.Rows[row].Selected = true;
 						}
 					}
 
-					if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(32817) + "\r\n" + MessageTranslator.TransMsg(20069) + " = " + EditJCode._StrVal, null) == false)
+					if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(32817) + "\r\n" + MessageTranslator.TransMsg(20069) + " = " + EditJCode._StrVal, null) == false)
 					{
 						// If the delete is declined, the rows marked above are unmarked again so
 						// the selection does not carry over to the next action.
@@ -612,7 +611,7 @@ namespace OrderEntry
 					if (AllData.OrgVal("JCode", null) == null
 						|| TextExtensions.isNull(AllData.OrgVal("JCode", null).ToString()))
 					{
-						AllData.BatchNumber = SqlHelper.GetMaxKBan(FVal.ToString()) + AppSettings.KBanSkipNum;
+						AllData.BatchNumber = SqlHelper.GetMaxKBan(FVal.ToString()) + AppStartup.Network.KBanSkipNum;
 					}
 				}
 				result = true;
@@ -631,9 +630,9 @@ namespace OrderEntry
 
 				// If the line number is not a multiple of the skip value, the user may save the
 				// row and renumber the whole pallet, which spaces its lines evenly again.
-				if (TextExtensions.isNotNull(ActiveDh) && CommonUtil.ConvI(FVal) % AppSettings.KBanSkipNum != 0)
+				if (TextExtensions.isNotNull(ActiveDh) && AppStartup.Ui.ConvI(FVal) % AppStartup.Network.KBanSkipNum != 0)
 				{
-					if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(32824) + "\r\n" + MessageTranslator.TransMsg(30626) + AppSettings.KBanSkipNum.ToString(), null) == false)
+					if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(32824) + "\r\n" + MessageTranslator.TransMsg(30626) + AppStartup.Network.KBanSkipNum.ToString(), null) == false)
 					{
 						return result;
 					}
@@ -720,7 +719,7 @@ namespace OrderEntry
 			int kbanSkip;
 			string where;
 
-			kbanSkip = AppSettings.KBanSkipNum;
+			kbanSkip = AppStartup.Network.KBanSkipNum;
 			where = " where JCODE=" + SqlHelper.MojiIns(jcode);
 
 			try
@@ -766,7 +765,7 @@ namespace OrderEntry
 					AppStartup.Counter.Count();
 					if (AppStartup.Counter.Canceled)
 					{
-						CommonUtil.MsgS(MessageTranslator.TransMsg(1872));	//中断します
+						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(1872));	//中断します
 						return false;
 					}
 					AppStartup.Counter.CMsg1(m.JCode);
@@ -788,7 +787,7 @@ namespace OrderEntry
 			if (RowList.Count == 0)
 			{
 				// With no row selected, every pallet is renumbered.
-				if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(30629), null) == false)	//全パレットの構成定義の番号整理をします。\n実行しますか？
+				if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30629), null) == false)	//全パレットの構成定義の番号整理をします。\n実行しますか？
 				{
 					return;
 				}
@@ -797,7 +796,7 @@ namespace OrderEntry
 				if (KBanSeiriAll() == true)
 				{
 					Redisplay(0);
-					CommonUtil.MsgEnd(EndMsg);
+					AppStartup.Ui.MsgEnd(EndMsg);
 				}
 				return;
 			}
@@ -805,7 +804,7 @@ namespace OrderEntry
 			else if (RowList.Count == 1)
 			{
 				RSeek = MainData.GetStr("JCODE", RowList[0]);
-				if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(30630) + "\r\n" + MessageTranslator.TransMsg(30631) + RSeek) == false)	//以下、パレットの構成定義の番号整理をします。\n実行しますか？	番号整理
+				if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30630) + "\r\n" + MessageTranslator.TransMsg(30631) + RSeek) == false)	//以下、パレットの構成定義の番号整理をします。\n実行しますか？	番号整理
 				{
 					return;
 				}
@@ -813,7 +812,7 @@ namespace OrderEntry
 				//	パレットの番号整理へ
 				KBanSeiri(RSeek);
 				Redisplay(0);
-				CommonUtil.MsgEnd(EndMsg);
+				AppStartup.Ui.MsgEnd(EndMsg);
 				return;
 			}
 
@@ -830,7 +829,7 @@ namespace OrderEntry
 				}
 			}
 
-			if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(30632) + "\r\n" + MessageTranslator.TransMsg(30633) + SelectList.Count.ToString()) == false)//以下のパレットの構成定義の番号整理をします。
+			if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30632) + "\r\n" + MessageTranslator.TransMsg(30633) + SelectList.Count.ToString()) == false)//以下のパレットの構成定義の番号整理をします。
 			{
 				return;
 			}
@@ -842,7 +841,7 @@ namespace OrderEntry
 				AppStartup.Counter.Count();
 				if (AppStartup.Counter.Canceled)
 				{
-					CommonUtil.MsgS(MessageTranslator.TransMsg(1872));	//中断します
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(1872));	//中断します
 					return;
 				}
 				AppStartup.Counter.CMsg1(RCode);
@@ -853,7 +852,7 @@ namespace OrderEntry
 			//	画面表示
 			Redisplay(0);
 
-			CommonUtil.MsgEnd(EndMsg);
+			AppStartup.Ui.MsgEnd(EndMsg);
 		}
 		//****************************************
 		//	選択ボタンが押された時の独自処理

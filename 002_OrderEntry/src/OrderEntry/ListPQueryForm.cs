@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using Microsoft.Win32;
 using AlneNix;
-using ZenLib;
 
 namespace OrderEntry {
 	/// <summary>
@@ -98,7 +97,7 @@ namespace OrderEntry {
 				string wwh ="";
 				// In-house rows have OYAK = 0 and DOFUKUSUU not equal to 5. This branch needs no
 				// extra join.
-				wwh = "h.OYAK=0 and "+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5");
+				wwh = "h.OYAK=0 and "+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5");
 				if(wwh != "")
 					ss = "("+wwh+")";
 				}
@@ -109,7 +108,7 @@ namespace OrderEntry {
 				string wwh = "";
 				// Contract rows also need OYAK between 1 and 254 and a vendor DESNAME starting
 				// with WORK.
-				wwh = "h.OYAK>0 and h.OYAK<255 and ("+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5")+" )";
+				wwh = "h.OYAK>0 and h.OYAK<255 and ("+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5")+" )";
 				wwh = SqlHelper.BetweenAnd(wwh,"(s2.DESNAME like "+SqlHelper.MojiIns("WORK%")+")");
 
 				if(wwh != "") {
@@ -120,7 +119,7 @@ namespace OrderEntry {
 			if(Dh.BtnDesGai.Checked) {
                 Dh.FromWorkStr = Dh.FromOrgStr + " left join "+AppStartup.ItemTbl+" i3 on p.CODE= i3.CODE and p.MOTO = i3.HOKAN left join "+AppStartup.SectTbl+" s2 on i3.VENDOR = s2.BUMO ";
 				string wwh = "";
-				wwh = AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5");
+				wwh = AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5");
 				wwh = SqlHelper.BetweenAnd(wwh,"(s2.DESNAME like "+SqlHelper.MojiIns("GAIC%")+")");
 				if(wwh != "") {
 					wwh = "("+wwh+")";
@@ -130,7 +129,7 @@ namespace OrderEntry {
 			if(Dh.BtnDesHatu.Checked) {
                 Dh.FromWorkStr = Dh.FromOrgStr + " left join "+AppStartup.ItemTbl+" i3 on p.CODE= i3.CODE and p.MOTO = i3.HOKAN left join "+AppStartup.SectTbl+" s2 on i3.VENDOR = s2.BUMO ";
 				string wwh = "";
-				wwh = AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5");
+				wwh = AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5");
 				wwh = SqlHelper.BetweenAnd(wwh,"(s2.DESNAME like "+SqlHelper.MojiIns("SLIP%")+")");
 				if(wwh != "") {
 					wwh = "("+wwh+")";

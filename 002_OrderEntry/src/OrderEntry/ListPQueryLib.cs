@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
 using AlneNix;
-using ZenLib;
 
 namespace OrderEntry {
 /// <summary>

@@ -108,7 +108,7 @@ namespace OrderEntry
             {
                 // Editing the key count recomputes packs as KeyVolume divided by LotS, passed
                 // through f45 with 0; loose items are reset so the three fields stay consistent.
-                AllData.PackedVolume = CommonUtil.f45(CommonUtil.Waru0(AllData.KeyVolume, AllData.LotS), 0);
+                AllData.PackedVolume = AppStartup.Ui.f45(AppStartup.Ui.Waru0(AllData.KeyVolume, AllData.LotS), 0);
                 AllData.Bara = 0;
             }
 
@@ -143,8 +143,8 @@ namespace OrderEntry
                     // volume and weight are (PVOL + 1) times the unit values; PVOL 3 with VOLUME
                     // 0.5 gives 2.0.
                     if (MainData.GetDcm("Bara", Ctr) > 0) Kont = 1; else Kont = 0;
-                    g["YOURYOU", Ctr].Value = (CommonUtil.ConvD(g["PVOL", Ctr].Value) + Kont) * CommonUtil.ConvD(g["VOLUME", Ctr].Value);
-                    g["JYUURYOU", Ctr].Value = (CommonUtil.ConvD(g["PVOL", Ctr].Value) + Kont) * CommonUtil.ConvD(g["WEIGHT", Ctr].Value);
+                    g["YOURYOU", Ctr].Value = (AppStartup.Ui.ConvD(g["PVOL", Ctr].Value) + Kont) * AppStartup.Ui.ConvD(g["VOLUME", Ctr].Value);
+                    g["JYUURYOU", Ctr].Value = (AppStartup.Ui.ConvD(g["PVOL", Ctr].Value) + Kont) * AppStartup.Ui.ConvD(g["WEIGHT", Ctr].Value);
                 }
                 // Writing the computed cells marks an untouched row as Modified; accepting changes
                 // here restores Unchanged so calculated fields alone never make a row look edited.

@@ -6,7 +6,6 @@ using AlneNix;
 using System.Drawing;
 using System.IO;
 using System.Diagnostics;
-using TX4000;
 
 
 namespace OrderEntry
@@ -170,10 +169,10 @@ namespace OrderEntry
                 this.Splitter2.SplitPosition = System.Convert.ToInt32(cRc.FloatVal); // 左右
                 this.Splitter3.SplitPosition = System.Convert.ToInt32(cRc.StrVal); // 左右
 
-                this.BtnMae.Image = OrderEntry.Properties.Resources.Mae;
-                this.BtnMoto.Image = OrderEntry.Properties.Resources.Moto;
-                this.BtnModoru.Image = OrderEntry.Properties.Resources.Modoru;
-                this.BarTextEditor.BtnV.Image = OrderEntry.Properties.Resources.Folder;
+                this.BtnMae.Image = BRABERIO.Properties.Resources.Mae;
+                this.BtnMoto.Image = BRABERIO.Properties.Resources.Moto;
+                this.BtnModoru.Image = BRABERIO.Properties.Resources.Modoru;
+                this.BarTextEditor.BtnV.Image = BRABERIO.Properties.Resources.Folder;
 
                 //---エディタ
                 this.rtBox.ContextMenuStrip = MenuMain;
@@ -244,7 +243,7 @@ namespace OrderEntry
 
                 MainDh.BtnAll.Visible = false;
                 MainDh.BtnAll.Checked = false;
-                this.BtnCale.Image = OrderEntry.Properties.Resources.Calendar;
+                this.BtnCale.Image = BRABERIO.Properties.Resources.Calendar;
             }
             catch (Exception aey) {
                 AppStartup.Err.Show(MessageTranslator.TransMsg(44116), aey);
@@ -319,7 +318,7 @@ namespace OrderEntry
                 if ((oldCount == MainDh.Database.RecordCount_Old) && TextExtensions.isNotNull(direction) && (AppStartup.Log.ProcessNum != 0)) {
                     int procNum = AppStartup.Log.ProcessNum;
                     int? maxProcNum = SqlHelper.GetIntEx("select max(PROCNUM) from " + AppStartup.JrnlTbl + " where " +
-                        AppStartup.SqlLiterals.NotEqOrNull("KUBU", SqlHelper.MojiIns("JRNL")) + userFilter);
+                        AppStartup.LedgerDb.NotEqOrNull("KUBU", SqlHelper.MojiIns("JRNL")) + userFilter);
                     if (maxProcNum != procNum) {
                         MoveToProcess(direction);
                     }

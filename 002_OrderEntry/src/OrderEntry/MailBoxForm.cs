@@ -7,8 +7,6 @@ using System.Drawing;
 using AlneNix;
 using System.Collections.Generic;
 using O2S.Components.PDFView4NET;
-using O2S.Components.PDFView4NET.Annotations;
-using O2S.Components.PDFView4NET.Navigation;
 using Exception = System.Exception;
 
 namespace OrderEntry {

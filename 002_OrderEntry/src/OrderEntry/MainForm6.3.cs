@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using AlneNix;
 using WeifenLuo.WinFormsUI.Docking;
+using LicenseManager = AlneNix.LicenseManager;
 
 namespace OrderEntry
 {
@@ -268,7 +269,7 @@ namespace OrderEntry
                 string connInfo;
                 switch (database.DBConnType)
                 {
-                    case TDBConnType.SQLServerType:
+                    case TDBConnType.MSSQLType:
                         connInfo = MessageTranslator.TransMsg(28969) + AppStartup.Config.DataConn.Database;
                         break;
                     case TDBConnType.OracleType:

@@ -11,12 +11,9 @@ using System.Linq;
 using System.Data;
 using System.Runtime.Remoting;
 
-using O2S.Components.PDFView4NET;
 
 using OrderEntry;
 
-using O2S.Components.PDFView4NET.Interactive;
-using O2S.Components.PDFView4NET.Annotations;
 
 
 
@@ -130,7 +127,7 @@ namespace OrderEntry
 
         private void LoadUserButtons()
         {
-            if (AppStartup.AccountCodes.IsReady == false)
+            if (AppStartup.Network.IsReady == false)
             {
                 return;
             }
@@ -232,7 +229,7 @@ namespace OrderEntry
 
                 // Without ready account codes the close goes ahead, but logout and head-count
                 // recording are skipped.
-                if (AppStartup.AccountCodes.IsReady == false)
+                if (AppStartup.Network.IsReady == false)
                 {
                     return;
                 }
@@ -332,7 +329,7 @@ namespace OrderEntry
                 EdtDate.TextAlign = HorizontalAlignment.Left;
 
                 string connectionText;
-                if (database.DBConnType == TDBConnType.MySqlType)
+                if (database.DBConnType == TDBConnType.MSSQLType)
                 {
                     connectionText = MessageTranslator.TransMsg(28969) + AppStartup.Config.DataConn.Database;
                 } else if (database.DBConnType == TDBConnType.OracleType)
@@ -514,7 +511,7 @@ namespace OrderEntry
             if (TextExtensions.isNull(abortText))
             {   //自動シャットダウン
                 AppStartup.Log.Write(1, Config.ShutDownTime.ToString() + MessageTranslator.TransMsg(37691), true);
-                if (AppStartup.AccountCodes.DordaVoClose)
+                if (AppStartup.Network.DordaVoClose)
                 {
                     BtnClose1_Click(sender, e);
                 }else
@@ -560,7 +557,7 @@ namespace OrderEntry
                     {
                         if (AppGlobals.IsDblLogIn)
                             TmDblLogInClose.Enabled = true;
-                        AppStartup.TextUtil.MsgS(AppGlobals.ApplicationExitFromLicense);
+                        AppStartup.Ui.MsgS(AppGlobals.ApplicationExitFromLicense);
                      }
                     AppGlobals.NowForceShutDown = true;
                     SharedState.MacroRecorder.SystemClose();
@@ -591,7 +588,7 @@ namespace OrderEntry
                         if (AppGlobals.ViewStyle == 0)
                             SetHeaderDate(messageService.ShowDateFormatSura(AppGlobals.Today19S));
                         else
-                        Instance.Text = "  " + AppStartup.TextUtil.ShowDateFormatSura(AppGlobals.Today19S);
+                        Instance.Text = "  " + AppStartup.Ui.ShowDateFormatSura(AppGlobals.Today19S);
                     }
                 }
 

@@ -13,8 +13,6 @@ namespace OrderEntry
 {
     public partial class MainForm6 : DockContent
     {
-        [DllImport("kernel32.dll", EntryPoint = "GlobalMemoryStatus")]
-        static extern private void GlobalMemoryStatus(ref tagMEMORYSTATUS ms);
 
         public void TempTNetRead()
         {

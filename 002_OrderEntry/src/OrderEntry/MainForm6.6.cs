@@ -4,8 +4,6 @@ namespace OrderEntry
 {
     public partial class MainForm6 : WeifenLuo.WinFormsUI.Docking.DockContent
     {
-        [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "GlobalMemoryStatus")]
-        private static extern void GlobalMemoryStatus(ref tagMEMORYSTATUS buffer);
 
         private void ExecuteCommand(System.Windows.Forms.Form form, object target, string command, string value)
         {

@@ -32,13 +32,13 @@ namespace OrderEntry
             this.LblKyousei = new System.Windows.Forms.Label();
             this.lblVer = new System.Windows.Forms.Label();
             this.lblTitle = new System.Windows.Forms.Label();
-            this.EdtDate = new AlneNix.TTextBox();
+            this.EdtDate = new TTextBox();
             this.tabC = new System.Windows.Forms.TabControl();
             this.tabMain = new System.Windows.Forms.TabPage();
             this.ReloadButton = new MenuButton();
             this.BtnSrvc = new MenuButton();
             this.BtnDashBoard = new MenuButton();
-            this.EditBoard = new AlneNix.TTextBox();
+            this.EditBoard = new TTextBox();
             this.HelpButton = new MenuButton();
             this.RefreshButton = new MenuButton();
             this.ToggleButton = new MenuButton();
@@ -272,7 +272,7 @@ namespace OrderEntry
             this.ReloadButton.Access = AlneNix.AppGlobals.AttribType.pub;
             this.ReloadButton._ForSet = false;
             this.ReloadButton._Func = null;
-            this.ReloadButton._Image = global::OrderEntry.Properties.Resources.UserForm;
+            this.ReloadButton._Image = global::BRABERIO.Properties.Resources.UserForm;
             this.ReloadButton._Text = AlneNix.MessageTranslator.TransMsg(46083);
             this.ReloadButton.BackColor = System.Drawing.SystemColors.Control;
             this.ReloadButton.Location = new System.Drawing.Point(21, 62);
@@ -285,7 +285,7 @@ namespace OrderEntry
             this.BtnSrvc.Access = AlneNix.AppGlobals.AttribType.pub;
             this.BtnSrvc._ForSet = false;
             this.BtnSrvc._Func = null;
-            this.BtnSrvc._Image = global::OrderEntry.Properties.Resources.Srvc;
+            this.BtnSrvc._Image = global::BRABERIO.Properties.Resources.Srvc;
             this.BtnSrvc._Text = AlneNix.MessageTranslator.TransMsg(40599);
             this.BtnSrvc.BackColor = System.Drawing.SystemColors.Control;
             this.BtnSrvc.Location = new System.Drawing.Point(21, 200);
@@ -298,7 +298,7 @@ namespace OrderEntry
             this.BtnDashBoard.Access = AlneNix.AppGlobals.AttribType.pub;
             this.BtnDashBoard._ForSet = false;
             this.BtnDashBoard._Func = null;
-            this.BtnDashBoard._Image = global::OrderEntry.Properties.Resources.Chart;
+            this.BtnDashBoard._Image = global::BRABERIO.Properties.Resources.Chart;
             this.BtnDashBoard._Text = AlneNix.MessageTranslator.TransMsg(33545);
             this.BtnDashBoard.BackColor = System.Drawing.SystemColors.Control;
             this.BtnDashBoard.Location = new System.Drawing.Point(21, 296);
@@ -1048,7 +1048,7 @@ namespace OrderEntry
             this.BtnMentLog.Access = AlneNix.AppGlobals.AttribType.pub;
             this.BtnMentLog._ForSet = false;
             this.BtnMentLog._Func = null;
-            this.BtnMentLog._Image = global::OrderEntry.Properties.Resources.MentLog;
+            this.BtnMentLog._Image = global::BRABERIO.Properties.Resources.MentLog;
             this.BtnMentLog._Text = AlneNix.MessageTranslator.TransMsg(36332);
             this.BtnMentLog.BackColor = System.Drawing.SystemColors.Control;
             this.BtnMentLog.Location = new System.Drawing.Point(16, 129);
@@ -1274,122 +1274,29 @@ namespace OrderEntry
 
         }
 
-        private Panel pnlHeader;
-        private Label lblReceived;
         /// <summary>
         /// Sits at the same position as lblVer and lblReceived and starts hidden; whichever red
         /// label is shown covers the version text.
         /// </summary>
         private Label LblKyousei;
-        private Label lblVer;
-        private Label lblTitle;
-        private TTextBox EdtDate;
-        private TabControl tabC;
-        private TabPage tabMain;
-        private MenuButton ReloadButton;
-        private MenuButton BtnSrvc;
-        private MenuButton BtnDashBoard;
-        private TTextBox EditBoard;
-        private MenuButton HelpButton;
-        private MenuButton RefreshButton;
-        private MenuButton ToggleButton;
-        private MenuButton BtnKanriD;
-        private MenuButton BtnMaster;
-        private MenuButton BtnCost;
-        private MenuButton BtnShukka;
-        private MenuButton BtnSales;
-        private MenuButton BtnAct;
-        private MenuButton BtnMate;
-        private MenuButton BtnPlan;
-        private MenuButton BtnTeikei;
-        private MenuButton ExitButton;
         /// <summary>
         /// Starts hidden. Each check box binds through its _PropertyName string, not its field
         /// name, so renaming a field leaves the binding unchanged.
         /// </summary>
         private Panel HostPanel;
-        private BindingCheckBox InfoPanel;
-        private BindingCheckBox LeftPanel;
-        private BindingCheckBox CenterPanel;
-        private BindingCheckBox RightPanel;
-        private BindingCheckBox BottomPanel;
-        private BindingCheckBox TopPanel;
-        private MacroButton2 FilterButton;
-        private MacroButton2 QuickButton;
-        private MacroButton2 PinButton;
-        private BindingCheckBox FooterPanel;
-        private BindingCheckBox SidePanel;
-        private BindingCheckBox StatusPanel;
-        private BindingCheckBox ToolPanel;
-        private TabPage tabMy;
-        private TabPage tabTrVw;
-        private TreeView NavTree;
         /// <summary>
         /// Also serves as the whole form's context menu, so its items appear both on the tree and
         /// on the form.
         /// </summary>
         private ContextMenuStrip TxMenuFrm;
-        private MacroMenuItem ProjectMenu;
-        private MacroMenuItem ReportMenu;
-        private MacroMenuItem ViewMenu;
-        private MacroMenuItem ToolsMenu;
-        private MacroMenuItem SortMenu;
-        private MacroMenuItem GroupMenu;
-        private MacroMenuItem PrintMenu;
-        private MacroMenuItem ThemeMenu;
-        private MacroMenuItem ZoomMenu;
-        private MacroMenuItem LayoutMenu;
-        private MacroMenuItem LanguageMenu;
-        private MacroMenuItem StatusMenu;
-        private MacroMenuItem PreviewMenu;
-        private MacroMenuItem SearchMenu;
-        private MacroMenuItem FilterMenu;
-        private MacroMenuItem ExportMenu;
-        private MacroMenuItem ImportMenu;
-        private MacroMenuItem SettingsMenu;
-        private MacroMenuItem UserMenu;
-        private MacroMenuItem AlertMenu;
-        private MacroMenuItem NoticeMenu;
-        private MacroMenuItem LogMenu;
-        private MacroMenuItem ReviewMenu;
-        private MacroMenuItem MailMenu;
-        private MacroMenuItem ChartMenu;
-        private MacroMenuItem GraphMenu;
-        private MacroMenuItem TableMenu;
-        private MacroMenuItem MapMenu;
-        private MacroMenuItem ArchiveMenu;
-        private MacroMenuItem HelpMenu;
-        private MacroMenuItem FileMenu;
-        private MacroMenuItem AuditMenu;
-        private MacroMenuItem RestoreMenu;
-        private MacroMenuItem EditMenu;
         /// <summary>
         /// NavTree uses index 0 for its default and selected images, so reordering these keys
         /// changes every node icon set by index.
         /// </summary>
         private ImageList ImageForMenu;
-        private TabPage tabEnv;
-        private MenuButton BtnAllLevel;
-        private MenuButton BtnMentLog;
-        private MenuButton BtnEUser;
-        private MenuButton BtnEDatabase;
-        private MenuButton BtnEPrv;
-        private MenuButton BtnEGym;
-        private MenuButton BtnESys;
-        private MenuButton BtnClose3;
-        private ContextMenuStrip TreeContextMenu;
-        private MacroMenuItem ItemContextMenu;
-        private MacroMenuItem ListMenu;
         /// <summary>
         /// Ticks only after Enabled is set and an interval is chosen; neither is set here.
         /// </summary>
         private System.Windows.Forms.Timer TimerMenu;
-        private ContextMenuStrip ItemContextStrip;
-        private MacroMenuItem SyncMenu;
-        private MacroMenuItem BackupMenu;
-        private MacroMenuItem TreeMenu;
-        private ImageList ImageForTreeView;
-        private System.Windows.Forms.Timer TimerAuto;
-        private ImageList ImageForHikaku;
     }
 }

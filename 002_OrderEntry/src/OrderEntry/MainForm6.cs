@@ -6,7 +6,6 @@ using System.Drawing.Printing;
 using System.ComponentModel;
 using System.Drawing;
 using AlneNix;
-using TxALLINone;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace OrderEntry
@@ -56,7 +55,6 @@ namespace OrderEntry
         private MacroMenuItem HelpMenu;
         private MacroMenuItem FileMenu;
         private MacroMenuItem EditMenu;
-        public Timer TimerMenu;
         private TreeView NavTree;
         private ContextMenuStrip TreeContextMenu;
         private MacroMenuItem ItemContextMenu;
@@ -89,7 +87,6 @@ namespace OrderEntry
         public TTextBox EdtDate;
         public MenuButton BtnEPrv;
         public MenuButton BtnEDatabase;
-        private Panel HostPanel;
         private BindingCheckBox StatusPanel;
         private BindingCheckBox ToolPanel;
         private BindingCheckBox SidePanel;
@@ -99,7 +96,6 @@ namespace OrderEntry
         public MenuButton BtnEUser;
         private MacroButton2 FilterButton;
         public ImageList ImageForTreeView;
-        public ImageList ImageForMenu;
         private BindingCheckBox TopPanel;
         private MacroMenuItem SearchMenu;
         private MacroMenuItem FilterMenu;
@@ -119,7 +115,6 @@ namespace OrderEntry
         private MacroMenuItem LanguageMenu;
         private MacroMenuItem StatusMenu;
         private BindingCheckBox RightPanel;
-        public ContextMenuStrip TxMenuFrm;
         public MenuButton BtnMentLog;
         private MacroMenuItem AlertMenu;
         private MacroMenuItem NoticeMenu;
@@ -129,7 +124,6 @@ namespace OrderEntry
         private MacroMenuItem GraphMenu;
         private MacroMenuItem TableMenu;
         private MacroMenuItem MapMenu;
-        public Label LblKyousei;
         public MenuButton BtnDashBoard;
         public MenuButton BtnSrvc;
         public TTextBox EditBoard;

@@ -463,7 +463,7 @@ namespace OrderEntry
                         return;
                     }
 
-                    AppStartup.RapTimeLib.Rap("DenpCheck");
+                    AppStartup.RapTimeLib.Lap("DenpCheck");
                 }
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(30820));
@@ -472,7 +472,7 @@ namespace OrderEntry
                 DeniedBln = UD.SwitchHikiOnGroupChange();
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(37739)); return; }
-                AppStartup.RapTimeLib.Rap("KirikaeByChgGrp");
+                AppStartup.RapTimeLib.Lap("KirikaeByChgGrp");
 
                 if (DisplaySettings.DoSeikDenpMake)
                 {
@@ -486,7 +486,7 @@ namespace OrderEntry
                     { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); DeniedBln = false; return; }
                 }
 
-                AppStartup.RapTimeLib.Rap("MakeDenpData");
+                AppStartup.RapTimeLib.Lap("MakeDenpData");
                 MessageLib.MsgFClear(footer);
 
                 // With nothing to make, the transaction is ended rather than rolled back, but only
@@ -505,45 +505,45 @@ namespace OrderEntry
                 DeniedBln = UD.MakeDenpNum("", true);
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("MakeDenpNum");
+                AppStartup.RapTimeLib.Lap("MakeDenpNum");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(2164));
                 DeniedBln = UD.DenpBunkatu("");
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("DenpBunkatu");
+                AppStartup.RapTimeLib.Lap("DenpBunkatu");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(2166));
                 DeniedBln = UD.DenpSetVendorTanka();
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("DenpSetVendorTanka");
+                AppStartup.RapTimeLib.Lap("DenpSetVendorTanka");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(2167));
                 DeniedBln = UD.MakeDenpNum("", false);
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("MakeDenpNum");
+                AppStartup.RapTimeLib.Lap("MakeDenpNum");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(2169));
                 DeniedBln = UD.LotBunkatu();
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("LotBunkatu");
+                AppStartup.RapTimeLib.Lap("LotBunkatu");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(2168));
                 // Only a progress message and a lap mark; no allocation stage runs here.
-                AppStartup.RapTimeLib.Rap("DenpSeibanHikiate");
+                AppStartup.RapTimeLib.Lap("DenpSeibanHikiate");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(9606));
                 DeniedBln = UD.MakeHtmp(1);
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("MakeHtmp");
+                AppStartup.RapTimeLib.Lap("MakeHtmp");
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(14879));
                 // Message and lap only; no stage runs.
-                AppStartup.RapTimeLib.Rap("SeibanReceHikiate");
+                AppStartup.RapTimeLib.Lap("SeibanReceHikiate");
 
                 if (AppStartup.Opt.Koutei)
                 {
@@ -551,12 +551,12 @@ namespace OrderEntry
                     DeniedBln = UD.MakeKoutei();
                     if (!DeniedBln)
                     { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                    AppStartup.RapTimeLib.Rap("MakeKoutei");
+                    AppStartup.RapTimeLib.Lap("MakeKoutei");
                 }
 
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(19037));
                 // Message and lap only; the quote-request stage is not called in this pipeline.
-                AppStartup.RapTimeLib.Rap("SetMitumoriIrai");
+                AppStartup.RapTimeLib.Lap("SetMitumoriIrai");
 
                 // Quote approval is skipped when earlier stages left no slip rows.
                 if (DbAccess.UsedRecs(AppStartup.DenpTbl) > 0)
@@ -570,7 +570,7 @@ namespace OrderEntry
                 DeniedBln = UD.DenpKakutei(AlneNix.AppGlobals.Today19S, "", false);
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                AppStartup.RapTimeLib.Rap("DenpKakutei");
+                AppStartup.RapTimeLib.Lap("DenpKakutei");
 
                 // Material allocation needs both the Rireki option and the per-display setting.
                 if (AppStartup.Opt.Rireki && DisplaySettings.JizenHikiateMakeSlip)
@@ -579,7 +579,7 @@ namespace OrderEntry
                     DeniedBln = UD.DenpGenryouHikiate();
                     if (!DeniedBln)
                     { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                    AppStartup.RapTimeLib.Rap("DenpGenryouHikiate");
+                    AppStartup.RapTimeLib.Lap("DenpGenryouHikiate");
                 }
 
                 // doFSeibanHikiate may have been overridden for this run by MakeDenp_BtnDo_Click.
@@ -589,14 +589,14 @@ namespace OrderEntry
                     DeniedBln = UD.F_SeibanHikiate();
                     if (!DeniedBln)
                     { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
-                    AppStartup.RapTimeLib.Rap("FSeibanHikiate");
+                    AppStartup.RapTimeLib.Lap("FSeibanHikiate");
                 }
                 MessageLib.MsgF(footer, AlneNix.MessageTranslator.TransMsg(37979));
                 DeniedBln = UD.KirikaeKoushinn();
                 if (!DeniedBln)
                 { DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(30819)); return; }
 
-                AppStartup.RapTimeLib.Rap("KirikaeKoushinn");
+                AppStartup.RapTimeLib.Lap("KirikaeKoushinn");
 
                 AppStartup.RapTimeLib.Stop();
                 if (DisplaySettings.SpeedTestMode)

@@ -84,7 +84,7 @@ namespace OrderEntry
 
 			// With the setting on, the button is clicked automatically, so the data loads as soon
 			// as the screen first opens; otherwise the button starts unchecked and nothing loads.
-			if (AppSettings.DownBtnAll)
+			if (AppStartup.Network.DownBtnAll)
 			{
                 OrderEntry.MacroButton s = BtnDate;
                 FormHelper.Click(s, true);
@@ -238,11 +238,11 @@ namespace OrderEntry
                     string s0 = MInfoMenuName;
                     // The header calls must stay in the column order of the select list, because
                     // each CutStr call consumes the next caption from s0.
-                    MainDh.lrh.Columns["Y4MM"].HeaderText = CommonUtil.CutStr(ref s0);
-                    MainDh.lrh.Columns["WORK"].HeaderText = CommonUtil.CutStr(ref s0);
-                    MainDh.lrh.Columns["SLIP0"].HeaderText = CommonUtil.CutStr(ref s0);
-                    MainDh.lrh.Columns["SLIP1"].HeaderText = CommonUtil.CutStr(ref s0);
-                    MainDh.lrh.Columns["RECE"].HeaderText = CommonUtil.CutStr(ref s0);
+                    MainDh.lrh.Columns["Y4MM"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.lrh.Columns["WORK"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.lrh.Columns["SLIP0"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.lrh.Columns["SLIP1"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.lrh.Columns["RECE"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
 
                     Chart1_Set();
                 }

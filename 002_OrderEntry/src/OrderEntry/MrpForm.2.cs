@@ -20,14 +20,14 @@ namespace OrderEntry
         {
             if (TabCntMain.SelectedTab != TabMain)
             {
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(47124));
+                AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(47124));
                 return;
             }
 
             //存在チェック
             if (MainDh.Database.Table.Select("SKUBU=0").Length == 0)
             {//０ってこと。ひとつも。
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(31179));
+                AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(31179));
                 return;
             }
 
@@ -43,11 +43,11 @@ namespace OrderEntry
             // A findResult of -1 means the date falls before the calendar, so the start snaps to
             // day 1. A findResult of 1 means it falls after, so the start snaps to the last day
             // (Maxb).
-            SinAll1 = CommonUtil.CaleFindNewNr(seikByDayStartDate._StrVal, -1, out findResult);
+            SinAll1 = AppStartup.Ui.CaleFindNewNr(seikByDayStartDate._StrVal, -1, out findResult);
             if (findResult == -1)
             {
                 //０．新規。
-                var dateText = CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV1"));
+                var dateText = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDateFromPV("PV1"));
                 Bikou = AlneNix.MessageTranslator.TransMsg(47125) + "\r\n" + AlneNix.MessageTranslator.TransMsg(22987) + dateText;
                 seikByDayStartDate.SetStrVal(dateText);
                 SinAll1 = 1;
@@ -55,20 +55,20 @@ namespace OrderEntry
             else if (findResult == 1)
             {
                 //１．末尾一括
-                var dateText = CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV" + AlneNix.AppGlobals.Maxb.ToString()));
-                Bikou = CommonUtil.BetweenAddStr("\r\n\r\n", Bikou, AlneNix.MessageTranslator.TransMsg(47126) + "\r\n" +
+                var dateText = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDateFromPV("PV" + AlneNix.AppGlobals.Maxb.ToString()));
+                Bikou = AppStartup.Ui.BetweenAddStr("\r\n\r\n", Bikou, AlneNix.MessageTranslator.TransMsg(47126) + "\r\n" +
                     AlneNix.MessageTranslator.TransMsg(33779) + dateText);
                 seikByDayStartDate.SetStrVal(dateText);
                 SinAll1 = AlneNix.AppGlobals.Maxb;
             }
 
             // The end date is clamped the same way as the start date.
-            SinAll2 = CommonUtil.CaleFindNewNr(endDateField._StrVal, -1, out findResult);
+            SinAll2 = AppStartup.Ui.CaleFindNewNr(endDateField._StrVal, -1, out findResult);
             if (findResult == 1)
             {
                 //１．末尾一括
-                var dateText = CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV" + AlneNix.AppGlobals.Maxb.ToString()));
-                Bikou = CommonUtil.BetweenAddStr("\r\n\r\n", Bikou, AlneNix.MessageTranslator.TransMsg(47127) + "\r\n" + 
+                var dateText = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDateFromPV("PV" + AlneNix.AppGlobals.Maxb.ToString()));
+                Bikou = AppStartup.Ui.BetweenAddStr("\r\n\r\n", Bikou, AlneNix.MessageTranslator.TransMsg(47127) + "\r\n" + 
                     AlneNix.MessageTranslator.TransMsg(33779) + dateText);
                 endDateField.SetStrVal(dateText);
                 SinAll2 = AlneNix.AppGlobals.Maxb;
@@ -76,7 +76,7 @@ namespace OrderEntry
             else if (findResult == -1)
             {
                 //０．新規。
-                var dateText = CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV1"));
+                var dateText = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDateFromPV("PV1"));
                 Bikou = AlneNix.MessageTranslator.TransMsg(47128) + "\r\n" + AlneNix.MessageTranslator.TransMsg(22987) + dateText;
                 endDateField.SetStrVal(dateText);
                 SinAll2 = 1;
@@ -86,21 +86,21 @@ namespace OrderEntry
             // still rejected.
             if (SinAll1 > SinAll2)
             {
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(47129));
+                AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(47129));
                 return;
             }
 
             if (Bikou.isNotNull())
             {
-                CommonUtil.MsgS(Bikou);
+                AppStartup.Ui.MsgS(Bikou);
             }
 
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(47130))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(47130))) { return; }
 			
 			// A missing default folder only triggers a warning. In auto-task mode there is no
 			// dialog and the export proceeds with that folder as is.
 			fileName = "TxSeikPlan"; ext = ".csv"; dir = SystemSettings.OutputFileDirectory;
-            if (!Directory.Exists(dir)) { CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(33560) + "\r\n\"" + dir + "\""); }
+            if (!Directory.Exists(dir)) { AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(33560) + "\r\n\"" + dir + "\""); }
 
             if (!AlneNix.AppGlobals.AutoTask.On)
             {
@@ -190,7 +190,7 @@ namespace OrderEntry
                                         drPt[s3] = t13.GetVal(s3);
                                     }
                                 }
-                                drPt["DATE"] = CommonUtil.GetDate(i);
+                                drPt["DATE"] = AppStartup.Ui.GetDate(i);
                                 drPt["VOL"] = pv1;
 
                                 int doneFlag;
@@ -198,11 +198,11 @@ namespace OrderEntry
                                 // number. Example: SalesDetailConfirm=5 gives 1 for days 1 to 5
                                 // and 0 from day 6.
                                 var denpDone = i <= t13.SalesDetailConfirm;
-                                doneFlag = CommonUtil.ConvI(denpDone);
+                                doneFlag = AppStartup.Ui.ConvI(denpDone);
                                 drPt["DENPSUMI"] = doneFlag;
 
                                 var fixedDone = i <= t13.SalesConfirm;
-                                doneFlag = CommonUtil.ConvI(fixedDone);
+                                doneFlag = AppStartup.Ui.ConvI(fixedDone);
                                 drPt["KOTEISUMI"] = doneFlag;
 
                                 t12.Table.Rows.Add(drPt);
@@ -229,7 +229,7 @@ namespace OrderEntry
                             t14 = AlneNix.MessageTranslator.TransMsg(31182);
                         }
 
-                        if (!CommonUtil.MsgDlg(t14 + "\r\n" + fileName)) { return; }
+                        if (!AppStartup.Ui.MsgDlg(t14 + "\r\n" + fileName)) { return; }
                         // The existing file is deleted only after the user confirms. In auto-task
                         // mode this step never runs.
                         File.Delete(fileName);
@@ -246,26 +246,26 @@ namespace OrderEntry
                         {
                             String n1, m1;
 
-                            m1 = CommonUtil.CutStr(ref u1);
-                            n1 = CommonUtil.CutStr(":", ref m1);
+                            m1 = AppStartup.Ui.CutStr(ref u1);
+                            n1 = AppStartup.Ui.CutStr(":", ref m1);
                             if (!wfli.ContainsKey(n1)) { wfli.Add(n1, m1); }
                         }
                     }
 
-                    FormHelper.WriteCSV(this, t12, fileName, wfli, false, false, CommonUtil.GetEncodingFromName(AlneNix.AppStartup.Network.PrintCSVFileEncode), false, false, false, null, false, true);
-                    CommonUtil.MsgEnd((string)null);
+                    FormHelper.WriteCSV(this, t12, fileName, wfli, false, false, AppStartup.Ui.GetEncodingFromName(AlneNix.AppStartup.Network.PrintCSVFileEncode), false, false, false, null, false, true);
+                    AppStartup.Ui.MsgEnd((string)null);
 
                     // A folder picked in the dialog becomes the new default only after a
                     // successful write and the user's consent.
                     if (dir != SystemSettings.OutputFileDirectory)
                     {
-                        if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(33561))) { return; }
+                        if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(33561))) { return; }
                         SystemSettings.OutputFileDirectory = dir;
                     }
                 }
                 else
                 {
-                    CommonUtil.MsgEnd(AlneNix.MessageTranslator.TransMsg(47132));
+                    AppStartup.Ui.MsgEnd(AlneNix.MessageTranslator.TransMsg(47132));
                 }
 
                 // Runs after a successful export or an empty result, but not after a database
@@ -324,7 +324,7 @@ namespace OrderEntry
             //エラーチェック
             if (editHeader.Database.Err_Have)
             {
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(30017) + "\r\n" + AlneNix.MessageTranslator.TransMsg(45777) + editHeader.Database.Err_Naiyou);
+                AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30017) + "\r\n" + AlneNix.MessageTranslator.TransMsg(45777) + editHeader.Database.Err_Naiyou);
                 editHeader.Database.Err_Clear();
                 // Reloads the data so the rejected edit is discarded, not left pending.
                 editHeader.GetData();
@@ -338,10 +338,10 @@ namespace OrderEntry
 
             // Offers to save only when KVOL or NDATE differ from their original values. Other
             // edits are just reloaded.
-            if (CommonUtil.ConvD(editHeader.Database.GetOrgVal("KVOL", e.RowIndex)) != editHeader.Database.GetDcm("KVOL", e.RowIndex) ||
+            if (AppStartup.Ui.ConvD(editHeader.Database.GetOrgVal("KVOL", e.RowIndex)) != editHeader.Database.GetDcm("KVOL", e.RowIndex) ||
                 editHeader.Database.GetOrgVal("NDATE", e.RowIndex).ToString() != editHeader.Database.GetStr("NDATE", e.RowIndex))
             {
-                if (CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(41990)))
+                if (AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(41990)))
                 {
                     // The current index is set again because the confirmation dialog can shift
                     // focus before the save.
@@ -384,7 +384,7 @@ namespace OrderEntry
                         BtnMrp.Enabled = false;
                         BtnMrp.ToolTipText = AlneNix.MessageTranslator.TransMsg(34523);
                     }
-                    if (!Permission.MyKengenRW(AlneNix.AppStartup.FileLib.fcFMRP))
+                    if (!AppStartup.Sessions.MyKengenRW(AlneNix.AppStartup.FileLib.fcFMRP))
                     {
                         BtnMrp.Enabled = false;
                         BtnMrp.ToolTipText = AlneNix.MessageTranslator.TransMsg(34508);
@@ -405,7 +405,7 @@ namespace OrderEntry
         #region 受注 受注付替え処理
         void CheckSkubu3Receipts(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(11955))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(11955))) { return; }
 
             var t1 = new AccountingFormatter(SystemSettings);
             if (t1.RebuildReceiptLoad(true))
@@ -420,7 +420,7 @@ namespace OrderEntry
 
         void DeleteSkubu12Records(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(32870))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32870))) { return; }
 
             try
             {
@@ -429,7 +429,7 @@ namespace OrderEntry
                 // clients cannot edit them mid-delete. The same lock-then-delete order is used by
                 // every clear below.
                 SqlHelper.LockWithSQLStr("CODE in(Select CODE From " + AlneNix.AppStartup.SeikTbl + " Where SKUBU=12)", true);
-                CommonUtil.MouseH();
+                AppStartup.Ui.MouseH();
                 SqlHelper.ExeSQL("delete from " + AlneNix.AppStartup.SeikTbl + " where SKUBU=12");
                 SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(43753));
             }
@@ -442,8 +442,8 @@ namespace OrderEntry
             finally
             {
                 Redisplay(0);
-                CommonUtil.MouseD();
-                CommonUtil.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
+                AppStartup.Ui.MouseD();
+                AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
             }
         }
 
@@ -457,7 +457,7 @@ namespace OrderEntry
         void RebuildSeikFromReceiptCode(object sender, EventArgs e)
         {
             var t1 = MainData.Code;
-            if (CommonUtil.InputQuery(AlneNix.MessageTranslator.TransMsg(32871), AlneNix.MessageTranslator.TransMsg(19704), ref t1, null, true))
+            if (AppStartup.Ui.InputQuery(AlneNix.MessageTranslator.TransMsg(32871), AlneNix.MessageTranslator.TransMsg(19704), ref t1, null, true))
             {
                 var t2 = new AccountingFormatter(SystemSettings);
                 t2.ReWriteSeikByRece(t1);
@@ -498,7 +498,7 @@ namespace OrderEntry
 
         void ReadAllMemory(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(30880))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(30880))) { return; }
             try
             {
                 Err.Begin(AlneNix.MessageTranslator.TransMsg(30881));
@@ -527,7 +527,7 @@ namespace OrderEntry
             if (sender == menuItem46) { mes1 = AlneNix.MessageTranslator.TransMsg(756); }
             if (sender == chngMemoryItem) { mes1 = AlneNix.MessageTranslator.TransMsg(9310); }
 
-            if (CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(15029) + mes1 + AlneNix.MessageTranslator.TransMsg(10525)))
+            if (AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(15029) + mes1 + AlneNix.MessageTranslator.TransMsg(10525)))
             {
                 if (sender == allMemoryItem) { AppStartup.MonitorLib.AllMemoryClose(); }
                 if (sender == menuItem44) { AppStartup.MonitorLib.SeikMemoryClearMemory(); }
@@ -535,7 +535,7 @@ namespace OrderEntry
                 if (sender == menuItem47) { AppStartup.MonitorLib.SectMemory.ClearMemory(); }
                 if (sender == menuItem46) { AppStartup.MonitorLib.PrtsMemory.ClearMemory(); }
                 if (sender == chngMemoryItem) { AppStartup.MonitorLib.ChngMemory.ClearMemory(); }
-                CommonUtil.MsgEnd(AppGlobals.EndMsg);
+                AppStartup.Ui.MsgEnd(AppGlobals.EndMsg);
             }
         }
 
@@ -561,10 +561,10 @@ namespace OrderEntry
         /// </summary>
         void RebuildActualQuantities(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(15027))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(15027))) { return; }
 
             // Optionally turns on the actual-result line so the rebuilt totals are visible.
-            if (!SystemSettings.ShowJituLine && CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(2215) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2216)))
+            if (!SystemSettings.ShowJituLine && AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(2215) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2216)))
             {
                 SystemSettings.ShowJituLine = true;
             }
@@ -572,17 +572,17 @@ namespace OrderEntry
             {
                 SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(4973), true);
                 SqlHelper.LockWithSQLStr("Exists(Select * From " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=" + AlneNix.AppStartup.HeadTbl + ".CODE and s.SKUBU=8)", true);
-                CommonUtil.MouseH();
+                AppStartup.Ui.MouseH();
                 AppStartup.Counter.Start("Doing...", AlneNix.AppGlobals.Maxb, "", true);
                 SqlHelper.ExeSQL("delete From " + AlneNix.AppStartup.SeikTbl + " where SKUBU=8");
                 // Only pairs that also exist in the item table get a row, and Distinct keeps one
                 // row per pair.
-                SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AlneNix.AppStartup.SeikTbl + " (CODE,SKUBU,BUMO" + SqlHelper.DateUserStr(false) + ") Select Distinct a.CODE,8,a.BUMO" + SqlHelper.DateUserVal(false) + " from " + AlneNix.AppStartup.SActTbl + " a," + AlneNix.AppStartup.ItemTbl + " i Where not Exists(Select s.CODE from " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=a.CODE and s.BUMO=a.BUMO and (a.FDATE>=" + SqlHelper.MojiIns(CommonUtil.GetDate(1)) + " and a.FDATE<=" + SqlHelper.MojiIns(CommonUtil.GetDate(AlneNix.AppGlobals.Maxb)) + ") and s.SKUBU=8) and a.CODE=i.CODE and a.BUMO=i.BUMO", true);
+                SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AlneNix.AppStartup.SeikTbl + " (CODE,SKUBU,BUMO" + SqlHelper.DateUserStr(false) + ") Select Distinct a.CODE,8,a.BUMO" + SqlHelper.DateUserVal(false) + " from " + AlneNix.AppStartup.SActTbl + " a," + AlneNix.AppStartup.ItemTbl + " i Where not Exists(Select s.CODE from " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=a.CODE and s.BUMO=a.BUMO and (a.FDATE>=" + SqlHelper.MojiIns(AppStartup.Ui.GetDate(1)) + " and a.FDATE<=" + SqlHelper.MojiIns(AppStartup.Ui.GetDate(AlneNix.AppGlobals.Maxb)) + ") and s.SKUBU=8) and a.CODE=i.CODE and a.BUMO=i.BUMO", true);
 
                 for (int i = 1; i <= AlneNix.AppGlobals.Maxb; i++)
                 {
                     AppStartup.Counter.Count();
-                    AppStartup.Counter.CMsg2(CommonUtil.GetDate(i));
+                    AppStartup.Counter.CMsg2(AppStartup.Ui.GetDate(i));
                     // Cancelling stops the day loop, but the transaction is still committed,
                     // leaving later days from the fresh insert unfilled.
                     if (AppStartup.Counter.Canceled)
@@ -595,7 +595,7 @@ namespace OrderEntry
                     SqlHelper.ExeSQL("update " + AlneNix.AppStartup.SeikTbl + " set PV" + i.ToString() + "=0" + SqlHelper.SetInputDate(false) + " where SKUBU=8");
                     // Sums JITU for that day with KBAN=0 over the listed kinds, plus kind A with
                     // the listed subkinds. NullFunc0 turns a missing sum into 0.
-                    SqlHelper.ExeSQL("update " + AlneNix.AppStartup.SeikTbl + " set PV" + i.ToString() + "=" + SqlHelper.NullFunc0("(Select v from (Select CODE,BUMO,Sum(JITU) as v From " + AlneNix.AppStartup.SActTbl + " where FDATE=" + SqlHelper.MojiIns(CommonUtil.GetDate(i)) + " and KBAN=0    and ((" + SqlHelper.MakeKubu("I,J,K,L,N", "") + ")or(" + SqlHelper.MakeKubu("A", "") + " and " + SqlHelper.MakeKubuHojyo("I,J,K,L,N", "") + ")) Group By CODE,BUMO) KVTbl Where " + AlneNix.AppStartup.SeikTbl + ".CODE=KVTbl.CODE and " + AlneNix.AppStartup.SeikTbl + ".BUMO=KVTbl.BUMO)") + SqlHelper.SetInputDate(false) + " Where SKUBU=8");
+                    SqlHelper.ExeSQL("update " + AlneNix.AppStartup.SeikTbl + " set PV" + i.ToString() + "=" + SqlHelper.NullFunc0("(Select v from (Select CODE,BUMO,Sum(JITU) as v From " + AlneNix.AppStartup.SActTbl + " where FDATE=" + SqlHelper.MojiIns(AppStartup.Ui.GetDate(i)) + " and KBAN=0    and ((" + SqlHelper.MakeKubu("I,J,K,L,N", "") + ")or(" + SqlHelper.MakeKubu("A", "") + " and " + SqlHelper.MakeKubuHojyo("I,J,K,L,N", "") + ")) Group By CODE,BUMO) KVTbl Where " + AlneNix.AppStartup.SeikTbl + ".CODE=KVTbl.CODE and " + AlneNix.AppStartup.SeikTbl + ".BUMO=KVTbl.BUMO)") + SqlHelper.SetInputDate(false) + " Where SKUBU=8");
                 }
 
                 SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(4973));
@@ -608,7 +608,7 @@ namespace OrderEntry
             {
                 Redisplay(0);
                 AppStartup.Counter.Stop();
-                CommonUtil.MouseD();
+                AppStartup.Ui.MouseD();
             }
         }
         #endregion
@@ -616,14 +616,14 @@ namespace OrderEntry
         #region Clear 集計
         void DeleteSkubu8Records(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(2217))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(2217))) { return; }
 
             try
             {
                 SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(30947), true);
                 // Clears the SKUBU=8 totals only. Nothing is rebuilt here.
                 SqlHelper.LockWithSQLStr("Exists(Select * From " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=" + AlneNix.AppStartup.HeadTbl + ".CODE and s.SKUBU=8)", true);
-                CommonUtil.MouseH();
+                AppStartup.Ui.MouseH();
                 SqlHelper.ExeSQL("delete From " + AlneNix.AppStartup.SeikTbl + " where SKUBU=8");
                 SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(30947));
             }
@@ -634,8 +634,8 @@ namespace OrderEntry
             finally
             {
                 Redisplay(0);
-                CommonUtil.MouseD();
-                CommonUtil.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
+                AppStartup.Ui.MouseD();
+                AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
             }
 
         }
@@ -645,7 +645,7 @@ namespace OrderEntry
 
         void CheckSkubu0Slips(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(30882))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(30882))) { return; }
 
             var t1 = new AccountingFormatter(SystemSettings);
             // The slip check line is shown and all rows are selected only when the check reports
@@ -663,12 +663,12 @@ namespace OrderEntry
 
         void DeleteSkubu11Records(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(30883))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(30883))) { return; }
             try
             {
                 SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(43754), true);
                 SqlHelper.LockWithSQLStr("Exists(Select * From " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=" + AlneNix.AppStartup.HeadTbl + ".CODE and s.SKUBU=11)", true);
-                CommonUtil.MouseH();
+                AppStartup.Ui.MouseH();
                 SqlHelper.ExeSQL("delete from " + AlneNix.AppStartup.SeikTbl + " where SKUBU=11");
                 SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(43754));
             }
@@ -679,8 +679,8 @@ namespace OrderEntry
             finally
             {
                 Redisplay(0);
-                CommonUtil.MouseD();
-                CommonUtil.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
+                AppStartup.Ui.MouseD();
+                AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
             }
         }
         #endregion
@@ -688,7 +688,7 @@ namespace OrderEntry
         #region Clear JuChu
         void CheckSkubu1Slips(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(30884))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(30884))) { return; }
             var t1 = new AccountingFormatter(SystemSettings);
             if (t1.CheckBillingType1(true))
             {
@@ -700,12 +700,12 @@ namespace OrderEntry
 
         void ClearSkubu11Records(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(30883))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(30883))) { return; }
             try
             {
                 SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(43754), true);
                 SqlHelper.LockWithSQLStr("Exists(Select * From " + AlneNix.AppStartup.SeikTbl + " s Where s.CODE=" + AlneNix.AppStartup.HeadTbl + ".CODE and s.SKUBU=11)", true);
-                CommonUtil.MouseH();
+                AppStartup.Ui.MouseH();
                 SqlHelper.ExeSQL("delete from " + AlneNix.AppStartup.SeikTbl + " where SKUBU=11");
                 SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(43754));
             }
@@ -716,8 +716,8 @@ namespace OrderEntry
             finally
             {
                 Redisplay(0);
-                CommonUtil.MouseD();
-                CommonUtil.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
+                AppStartup.Ui.MouseD();
+                AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(2218));
             }
         }
 
@@ -732,7 +732,7 @@ namespace OrderEntry
         void RebuildSeikFromSlipCode(object sender, EventArgs e)
         {
             var t1 = MainData.Code; 
-            if (CommonUtil.InputQuery(AlneNix.MessageTranslator.TransMsg(30885), AlneNix.MessageTranslator.TransMsg(19704), ref t1, null, true))
+            if (AppStartup.Ui.InputQuery(AlneNix.MessageTranslator.TransMsg(30885), AlneNix.MessageTranslator.TransMsg(19704), ref t1, null, true))
             {
                 var t2 = new AccountingFormatter(SystemSettings);
                 t2.ReWriteSeikBySlipCode(t1, ref isTabSynced, true);
@@ -748,12 +748,12 @@ namespace OrderEntry
         /// </summary>
         void RecalcSeikDenpNumbers(object sender, EventArgs e)
         {
-            if (!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(32872) + "\r\n" + AlneNix.MessageTranslator.TransMsg(30887))) { return; }
+            if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32872) + "\r\n" + AlneNix.MessageTranslator.TransMsg(30887))) { return; }
 
             var t1 = new ItemTable();
             bool found;
             // t2 is today's position in the calendar and serves as the base day for every item.
-            var t2 = CommonUtil.CaleFindStartNr(AlneNix.AppGlobals.Today19S, -1, out found);
+            var t2 = AppStartup.Ui.CaleFindStartNr(AlneNix.AppGlobals.Today19S, -1, out found);
             try
             {
                 SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(32878), true);
@@ -783,12 +783,12 @@ namespace OrderEntry
                     string ss1 = "";
                     // A Rounding of 1 gives an offset of 0, i.e. the day from t2 itself. Larger
                     // values step further from today.
-                    var cv1 = CommonUtil.CaleOiageDenpNr(t2, -(t1.Rounding - 1), t1.CaleN);
+                    var cv1 = AppStartup.Ui.CaleOiageDenpNr(t2, -(t1.Rounding - 1), t1.CaleN);
                     if (t1.SalesConfirm < cv1)
                     {
                         ss1 = " SKAKU=" + cv1.ToString();
                     }
-                    var cu1 = CommonUtil.CaleOiageDenpNr(t2, -(t1.DisplayRounding - 1), t1.CaleN);
+                    var cu1 = AppStartup.Ui.CaleOiageDenpNr(t2, -(t1.DisplayRounding - 1), t1.CaleN);
                     if (t1.SalesDetailConfirm < cu1)
                     {
                         if (AlneNix.TextExtensions.isNotNull(ss1))
@@ -845,17 +845,17 @@ namespace OrderEntry
                     break;
             }
 
-            if (!CommonUtil.MsgDlg(s1)) { return; }
+            if (!AppStartup.Ui.MsgDlg(s1)) { return; }
 
             if (_ClearSeikNotMainBumo(ClearSeikMode))
             {
                 Redisplay(0);
-                CommonUtil.MsgEnd(AppGlobals.EndMsg);
+                AppStartup.Ui.MsgEnd(AppGlobals.EndMsg);
                 return;
             }
 
             // Reached only when the clear reports that nothing was affected.
-            CommonUtil.MsgS(AppGlobals.NoTarget);
+            AppStartup.Ui.MsgS(AppGlobals.NoTarget);
         }
         #endregion
 

@@ -38,9 +38,9 @@ namespace OrderEntry
                 // The lock uses the same join and filter as the select below, so every CODE that
                 // may be updated is locked before it is read.
                 SqlHelper.LockWithSQLStr("CODE in(Select s.CODE from " + AppStartup.SeikTbl + " s," + AppStartup.HeadTbl + " h where s.CODE=h.CODE and "
-                    + AppStartup.SqlLiterals.NotEqOrNull("s.BUMO", "h.MAINBUMO") + " and s.SKUBU=0" + condition + ")", true);
+                    + AppStartup.LedgerDb.NotEqOrNull("s.BUMO", "h.MAINBUMO") + " and s.SKUBU=0" + condition + ")", true);
                 if (seiks.GetSQL("Select s.* from " + AppStartup.SeikTbl + " s," + AppStartup.HeadTbl + " h where s.CODE=h.CODE and "
-                               + AppStartup.SqlLiterals.NotEqOrNull("s.BUMO", "h.MAINBUMO") + " and s.SKUBU=0" + condition)) {
+                               + AppStartup.LedgerDb.NotEqOrNull("s.BUMO", "h.MAINBUMO") + " and s.SKUBU=0" + condition)) {
                     AppStartup.Counter.Start("Doing...", seiks.RecordCount, "", true);
                     do {
                         AppStartup.Counter.CMsg1(seiks.Code, false);
@@ -127,9 +127,9 @@ namespace OrderEntry
                     // Deletes every record of a code whose item has a non-zero NOKANRI and that
                     // has a SKUBU=1 row whose PV columns sum to zero. All SKUBU values of that
                     // code go, not only the SKUBU=1 row.
-                    SqlHelper.ExeSQL("delete from " + AppStartup.SeikTbl + " where CODE in(select i.CODE from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i where " + AppStartup.SqlLiterals.NotEqOrNull("i.NOKANRI", "0") + "  and s.CODE=i.CODE and SKUBU=1 and " + pvSum + "=0)");
+                    SqlHelper.ExeSQL("delete from " + AppStartup.SeikTbl + " where CODE in(select i.CODE from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i where " + AppStartup.LedgerDb.NotEqOrNull("i.NOKANRI", "0") + "  and s.CODE=i.CODE and SKUBU=1 and " + pvSum + "=0)");
                     // Deletes all records of NOKANRI codes that have no SKUBU=1 row at all.
-                    SqlHelper.ExeSQL("delete from " + AppStartup.SeikTbl + " where " + SqlHelper.NotInOrNull("CODE", "(select i.CODE from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i where s.CODE=i.CODE and SKUBU=1)") + " and CODE in(select CODE from " + AppStartup.ItemTbl + " where " + AppStartup.SqlLiterals.NotEqOrNull("NOKANRI", "0") + ")");
+                    SqlHelper.ExeSQL("delete from " + AppStartup.SeikTbl + " where " + SqlHelper.NotInOrNull("CODE", "(select i.CODE from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i where s.CODE=i.CODE and SKUBU=1)") + " and CODE in(select CODE from " + AppStartup.ItemTbl + " where " + AppStartup.LedgerDb.NotEqOrNull("NOKANRI", "0") + ")");
                     SqlHelper.EndTrans(MessageTranslator.TransMsg(43756));
                     // The grid is refreshed only after a successful commit.
                     Redisplay(0);
@@ -470,7 +470,7 @@ namespace OrderEntry
                             // same set group (SETGRP) under the same OYAK.
                             if (AppStartup.Opt.SetSeisan) {
                                 ItemTable items = new ItemTable();
-                                if (items.GetSQL("Select i2.CODE,i2.BUMO,i2.NEXTBUMO from " + AppStartup.ItemTbl + " i1," + AppStartup.HeadTbl + " h1," + AppStartup.ItemTbl + " i2," + AppStartup.HeadTbl + " h2 \r\n where i1.CODE=" + SqlHelper.MojiIns(Moto.Code) + " and i1.CODE=h1.CODE and (" + AppStartup.SqlLiterals.NotEqOrNull("i1.CODE", "i2.CODE") + " or " + AppStartup.SqlLiterals.NotEqOrNull("i1.BUMO", "i2.BUMO") + " or " + AppStartup.SqlLiterals.NotEqOrNull("i1.NEXTBUMO", "i2.NEXTBUMO") + ") and i2.CODE=h2.CODE and h1.OYAK=h2.OYAK and i1.SETGRP=i2.SETGRP and " + SqlHelper.IsNotNull("i1.SETGRP", false))) {
+                                if (items.GetSQL("Select i2.CODE,i2.BUMO,i2.NEXTBUMO from " + AppStartup.ItemTbl + " i1," + AppStartup.HeadTbl + " h1," + AppStartup.ItemTbl + " i2," + AppStartup.HeadTbl + " h2 \r\n where i1.CODE=" + SqlHelper.MojiIns(Moto.Code) + " and i1.CODE=h1.CODE and (" + AppStartup.LedgerDb.NotEqOrNull("i1.CODE", "i2.CODE") + " or " + AppStartup.LedgerDb.NotEqOrNull("i1.BUMO", "i2.BUMO") + " or " + AppStartup.LedgerDb.NotEqOrNull("i1.NEXTBUMO", "i2.NEXTBUMO") + ") and i2.CODE=h2.CODE and h1.OYAK=h2.OYAK and i1.SETGRP=i2.SETGRP and " + SqlHelper.IsNotNull("i1.SETGRP", false))) {
                                     TMove setMoto = default(TMove);
                                     TMove setSaki = default(TMove);
                                     do {

@@ -68,7 +68,7 @@ namespace OrderEntry
       if (obj is MacroButton) BtnSender = (MacroButton)obj;
 
       bool btnCond = false;
-      if (obj is String && CommonUtil.ConvS(obj, false).Contains("LinkSQL")) { btnCond = true; }
+      if (obj is String && AppStartup.Ui.ConvS(obj, false).Contains("LinkSQL")) { btnCond = true; }
 
       // The All or Do button, or a string argument containing "LinkSQL", clears every category
       // filter button.
@@ -101,7 +101,7 @@ namespace OrderEntry
       // Only slips for the source code, date, department and next department with KBAN=0 are
       // moved. If none match, found stays false and the grid rows are refreshed through
       // DataKoushin instead of the SKAKU update.
-      if (slips.GetSQL("select * from " + AppStartup.SlipTbl + " where CODE=" + SqlHelper.MojiIns((string)source.Code) + " and NDATE=" + SqlHelper.MojiIns(CommonUtil.GetDate(source.PvPos)) + " and BUMO=" + SqlHelper.MojiIns((string)source.Bumo) + " and NEXTBUMO=" + SqlHelper.MojiIns((string)source.NextBumo) + " and KBAN=0 "))
+      if (slips.GetSQL("select * from " + AppStartup.SlipTbl + " where CODE=" + SqlHelper.MojiIns((string)source.Code) + " and NDATE=" + SqlHelper.MojiIns(AppStartup.Ui.GetDate(source.PvPos)) + " and BUMO=" + SqlHelper.MojiIns((string)source.Bumo) + " and NEXTBUMO=" + SqlHelper.MojiIns((string)source.NextBumo) + " and KBAN=0 "))
       {
         // Items whose header has DOSEIBAN 2 or 4 stop the whole transfer through Err.Exit before
         // any slip is changed.
@@ -118,7 +118,7 @@ namespace OrderEntry
           sliderLeft = slips.All;
           sliderLeft.Bumo = target.Bumo;
           sliderLeft.NextBumo = target.NextBumo;
-          sliderLeft.NDate = CommonUtil.GetDate(target.PvPos);
+          sliderLeft.NDate = AppStartup.Ui.GetDate(target.PvPos);
           // Vendor, storage and price are looked up again only when the department or next
           // department changes. A date-only move keeps the slip's existing pricing.
           if (sliderRight.Bumo != sliderLeft.Bumo || sliderRight.NextBumo != sliderLeft.NextBumo)
@@ -205,14 +205,14 @@ namespace OrderEntry
       if (UpDownKeyPressed) return;
       if (g == MainDh.Grid)
       {
-        ttFixLevel = AppSettings.FixLevel;
+        ttFixLevel = AppStartup.Network.FixLevel;
         int dayCol;
         int sKaku;
         int sdKaku;
         int HikiSkakRow = 1;
         // Stock shading starts no earlier than today's column and no earlier than two columns past
         // the fixed columns. This leaves col - 1 at line 305 still inside the day area.
-        int TenkaHikiStartF = CommonUtil.Large(GetSeikFixGridCol() + 2, todayCol);
+        int TenkaHikiStartF = AppStartup.Ui.Large(GetSeikFixGridCol() + 2, todayCol);
         bool startFound;
         bool inFixLevel;
         Color back;
@@ -221,8 +221,8 @@ namespace OrderEntry
         int CaleNrInsSDate;
         TSeikRc Src = new TSeikRc(0);
         List<int> CaleNrList = new List<int>();
-        Color? TuizuiPaler = CommonUtil.GetColorFromStr(AppSettings.SKubu15Color);
-        Color? TenKanPaler = CommonUtil.GetColorFromStr(AppSettings.SKubu13Color);
+        Color? TuizuiPaler = AppStartup.Ui.GetColorFromStr(AppStartup.Network.SKubu15Color);
+        Color? TenKanPaler = AppStartup.Ui.GetColorFromStr(AppStartup.Network.SKubu13Color);
         for (int row = StartRow; row < LastRow; row++)
         {
           thisMonth = 0;
@@ -254,7 +254,7 @@ namespace OrderEntry
             HikiSkakRow = Db.GetInt("CALEN", lrds); //引計NO
             // A calendar number above CaleCnt that has already been handled falls back to calendar
             // 1.
-            if (HikiSkakRow > AppSettings.CaleCnt && CaleNrList.Contains(HikiSkakRow)) HikiSkakRow = 1;
+            if (HikiSkakRow > AppStartup.Network.CaleCnt && CaleNrList.Contains(HikiSkakRow)) HikiSkakRow = 1;
             sKaku = g.RowSKakuAt(row);
             sdKaku = g.RowSDKakuAt(row);
             for (int Col = 0; Col < g.Columns.Count; Col++)
@@ -284,20 +284,20 @@ namespace OrderEntry
                   else back = PaleColorO;
                   g[Col, row].Style.BackColor = back;
                 }
-                else if (dayCol >= todayIndex && CommonUtil.GetCDays(AppSettings.OffdayCaleNo, dayCol) != 0)
+                else if (dayCol >= todayIndex && AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, dayCol) != 0)
                 {
-                  if (AppSettings.MakeDenpByPDate)
+                  if (AppStartup.Network.MakeDenpByPDate)
                   {
                     Src.SDKaku = g.RowSDKakuAt(row);
                     for (int Point = 1; Point <= AppGlobals.Maxb; Point++) Src.PV[Point] = g.GetPV(Point, row);
-                    CaleNrInsSDate = SqlHelper.NewSDKaku(CommonUtil.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), Src, Db.GetDcm("dKaku", lrds), Db.GetDcm("Kouki", lrds), Db.GetDcm("Kouki2", lrds), Db.GetDcm("TaniKouki", lrds), HikiSkakRow);
+                    CaleNrInsSDate = SqlHelper.NewSDKaku(AppStartup.Ui.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), Src, Db.GetDcm("dKaku", lrds), Db.GetDcm("Kouki", lrds), Db.GetDcm("Kouki2", lrds), Db.GetDcm("TaniKouki", lrds), HikiSkakRow);
                   }
-                  else CaleNrInsSDate = CommonUtil.CaleOiageDenp(CommonUtil.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), -g.RowDKakuAt(row), HikiSkakRow);  //必要引計開始
+                  else CaleNrInsSDate = AppStartup.Ui.CaleOiageDenp(AppStartup.Ui.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), -g.RowDKakuAt(row), HikiSkakRow);  //必要引計開始
                   // The first time a calendar number above CaleCnt is seen, it is remembered and
                   // calendar 1 is used for the rest of this row.
-                  if (HikiSkakRow > AppSettings.CaleCnt && !CaleNrList.Contains(HikiSkakRow))  //引計NOの記憶と引計NOがCaleCnt超の例外処理
+                  if (HikiSkakRow > AppStartup.Network.CaleCnt && !CaleNrList.Contains(HikiSkakRow))  //引計NOの記憶と引計NOがCaleCnt超の例外処理
                   { CaleNrList.Add(HikiSkakRow); HikiSkakRow = 1; }
-                  int CaleNrTsani = CommonUtil.CaleOiageDenp(CommonUtil.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), -g.RowKakuAt(row), HikiSkakRow);  //短納期列Start
+                  int CaleNrTsani = AppStartup.Ui.CaleOiageDenp(AppStartup.Ui.CaleFindStartNr(AppGlobals.Today19S, -1, out startFound), -g.RowKakuAt(row), HikiSkakRow);  //短納期列Start
                   // The bands are checked from nearest to farthest: SDKaku, then the slip start,
                   // then SKaku, then the short-lead limit, then the rest. The order matters
                   // because each test uses <=.
@@ -373,7 +373,7 @@ namespace OrderEntry
           {//日付色付
             for (int pv = AppGlobals.TodayPoint; pv <= AppGlobals.Maxb; pv++)
             {
-              if (TenKanPaler.HasValue && CommonUtil.GetCDays(AppSettings.OffdayCaleNo, pv) != 0)
+              if (TenKanPaler.HasValue && AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, pv) != 0)
               {
                 g[g.Columns["PV" + pv.ToString()].Index, row].Style.BackColor = TenKanPaler.Value;
               }
@@ -397,7 +397,7 @@ namespace OrderEntry
               int pk = TSeRc.SelectKaku(SqlHelper.GetKoteiM(TSeRc.Code, TSeRc.Bumo));   //終わり日付点取得
               // The cutoff is the fixed end date moved back by LEAD working days. Earlier columns
               // are greyed.
-              int kzs = CommonUtil.CaleOiageDenp(CommonUtil.CaleFindStartNr(CommonUtil.GetDateFromPV("PV" + pk.ToString()), -1, out startFound), -Db.GetDcm("LEAD", row), HikiSkakRow);//リードタイム考慮した納期の日数
+              int kzs = AppStartup.Ui.CaleOiageDenp(AppStartup.Ui.CaleFindStartNr(AppStartup.Ui.GetDateFromPV("PV" + pk.ToString()), -1, out startFound), -Db.GetDcm("LEAD", row), HikiSkakRow);//リードタイム考慮した納期の日数
 
               for (int pv = 1; pv <= kzs; pv++)
               {
@@ -409,7 +409,7 @@ namespace OrderEntry
           {//日付色付
             for (int pv = AppGlobals.TodayPoint; pv <= AppGlobals.Maxb; pv++)
             {
-              if (CommonUtil.GetCDays(AppSettings.OffdayCaleNo, pv) != 0)
+              if (AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, pv) != 0)
               {
                 g[g.Columns["PV" + pv.ToString()].Index, row].Style.BackColor = TuizuiPaler.Value;
               }
@@ -468,7 +468,7 @@ namespace OrderEntry
         String S5 = "";
         bool BtnCheck = false;
         bool BtnCheck5 = false;
-        String TablePlRes = CommonUtil.AddPeriod(MainDh.Betumei);
+        String TablePlRes = AppStartup.Ui.AddPeriod(MainDh.Betumei);
         // With All checked, a row category button selects those SKUBU values plus any progress or
         // check lines that the settings show. With no category and no parent button, hidden line
         // types are excluded instead.
@@ -476,7 +476,7 @@ namespace OrderEntry
         {
           if (BtnParent.Checked)
           {
-            S = SqlHelper.PlusAnd(S) + "(i.FIXLEVEL<=" + NEFixLevel._StrVal + ")and(" + AppStartup.SqlLiterals.NotEqOrNull("i.FIXLEVEL", "0") + ")\r\n";
+            S = SqlHelper.PlusAnd(S) + "(i.FIXLEVEL<=" + NEFixLevel._StrVal + ")and(" + AppStartup.LedgerDb.NotEqOrNull("i.FIXLEVEL", "0") + ")\r\n";
           }
           if (BtnKu0.Checked || BtnKu1.Checked || BtnKu3.Checked || BtnKu5.Checked || BtnKu6.Checked || BtnKu9.Checked || BtnKu13.Checked || BtnKu14.Checked || BtnKu15.Checked)
           {
@@ -490,32 +490,32 @@ namespace OrderEntry
             if (BtnKu6.Checked) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=6";
             if (BtnKu9.Checked) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=9";
             BtnCheck5 = true;
-            if (AppSettings.ShowSeikeiSusumi || AppSettings.ShowSyukkeiSusumi || AppSettings.ShowJituLine || AppSettings.ShowSonotaLine  || AppSettings.ShowSlipChkLine || AppSettings.ShowReceChkLine)
+            if (AppStartup.Network.ShowSeikeiSusumi || AppStartup.Network.ShowSyukkeiSusumi || AppStartup.Network.ShowJituLine || AppStartup.Network.ShowSonotaLine  || AppStartup.Network.ShowSlipChkLine || AppStartup.Network.ShowReceChkLine)
             {
-              if (AppSettings.ShowSeikeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=2";
-              if (AppSettings.ShowSyukkeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=4";
-              if (AppSettings.ShowJituLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=8";
-              if (AppSettings.ShowSonotaLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=7";
-              if (AppSettings.ShowSlipChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=11";
-              if (AppSettings.ShowReceChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=12";
+              if (AppStartup.Network.ShowSeikeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=2";
+              if (AppStartup.Network.ShowSyukkeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=4";
+              if (AppStartup.Network.ShowJituLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=8";
+              if (AppStartup.Network.ShowSonotaLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=7";
+              if (AppStartup.Network.ShowSlipChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=11";
+              if (AppStartup.Network.ShowReceChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=12";
             }
             S5 = "(" + S5 + ")";
           }
           else if (!BtnParent.Checked)
           {
-            if (!AppSettings.ShowSeikeiSusumi) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "2");
-            if (!AppSettings.ShowSyukkeiSusumi) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "4");
-            if (!AppSettings.ShowJituLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "8");
-            if (!AppSettings.ShowSonotaLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "7");
-            if (!AppSettings.ShowSlipChkLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "11");
-            if (!AppSettings.ShowReceChkLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "12");
+            if (!AppStartup.Network.ShowSeikeiSusumi) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "2");
+            if (!AppStartup.Network.ShowSyukkeiSusumi) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "4");
+            if (!AppStartup.Network.ShowJituLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "8");
+            if (!AppStartup.Network.ShowSonotaLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "7");
+            if (!AppStartup.Network.ShowSlipChkLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "11");
+            if (!AppStartup.Network.ShowReceChkLine) S5 = SqlHelper.PlusAnd(S5) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "12");
           }
         }
         else
         {
           if (BtnParent.Checked)
           {
-            S = SqlHelper.PlusAnd(S) + "(i.FIXLEVEL<=" + NEFixLevel._StrVal + ")and(" + AppStartup.SqlLiterals.NotEqOrNull("i.FIXLEVEL", "0") + ")\r\n";
+            S = SqlHelper.PlusAnd(S) + "(i.FIXLEVEL<=" + NEFixLevel._StrVal + ")and(" + AppStartup.LedgerDb.NotEqOrNull("i.FIXLEVEL", "0") + ")\r\n";
           }
           if (BtnKu0.Checked || BtnKu1.Checked || BtnKu3.Checked || BtnKu5.Checked || BtnKu6.Checked || BtnKu9.Checked || BtnKu13.Checked || BtnKu14.Checked || BtnKu15.Checked)
           {
@@ -533,13 +533,13 @@ namespace OrderEntry
             // SKUBU 0 or 1, and 4 and 12 with SKUBU 3.
             if (BtnKu0.Checked || BtnKu1.Checked)
             {
-              if (AppSettings.ShowSeikeiSusumi && BtnKu0.Checked) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=2";
-              if (AppSettings.ShowSlipChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=11";
+              if (AppStartup.Network.ShowSeikeiSusumi && BtnKu0.Checked) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=2";
+              if (AppStartup.Network.ShowSlipChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=11";
             }
             if (BtnKu3.Checked)
             {
-              if (AppSettings.ShowSyukkeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=4";
-              if (AppSettings.ShowReceChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=12";
+              if (AppStartup.Network.ShowSyukkeiSusumi) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=4";
+              if (AppStartup.Network.ShowReceChkLine) S5 = SqlHelper.PlusOr(S5) + TablePlRes + "SKUBU=12";
             }
             BtnCheck5 = true;
             S5 = "(" + S5 + ")";
@@ -553,8 +553,8 @@ namespace OrderEntry
           // "PV3+PV4+PV5" not equal to 0. A period of 0 or one past Maxb runs to Maxb.
           if (ZeroStr == "")
           {
-            int KKnmn = AppStartup.AccountCodes.KeikakuKikan + AppGlobals.TodayPoint;                         //--------計画期間チェック。
-            if (KKnmn > AppGlobals.Maxb || AppStartup.AccountCodes.KeikakuKikan == 0) KKnmn = AppGlobals.Maxb;//[0]ボタンによる[全期間表示]の禁止。
+            int KKnmn = AppStartup.Network.KeikakuKikan + AppGlobals.TodayPoint;                         //--------計画期間チェック。
+            if (KKnmn > AppGlobals.Maxb || AppStartup.Network.KeikakuKikan == 0) KKnmn = AppGlobals.Maxb;//[0]ボタンによる[全期間表示]の禁止。
             for (int iii = AppGlobals.TodayPoint; iii <= KKnmn; iii++)
             {
               ZeroStr = ZeroStr + "+PV" + iii.ToString();
@@ -569,12 +569,12 @@ namespace OrderEntry
             MainDh.BtnDesGai.Checked || MainDh.BtnDesShikyu.Checked)
         {
           String S6 = "";
-          if (!AppSettings.ShowSeikeiSusumi) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "2");
-          if (!AppSettings.ShowSyukkeiSusumi) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "4");
-          if (!AppSettings.ShowJituLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "8");
-          if (!AppSettings.ShowSonotaLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "7");
-          if (!AppSettings.ShowSlipChkLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "11");
-          if (!AppSettings.ShowReceChkLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.SqlLiterals.NotEqOrNull(TablePlRes + "SKUBU", "12");
+          if (!AppStartup.Network.ShowSeikeiSusumi) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "2");
+          if (!AppStartup.Network.ShowSyukkeiSusumi) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "4");
+          if (!AppStartup.Network.ShowJituLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "8");
+          if (!AppStartup.Network.ShowSonotaLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "7");
+          if (!AppStartup.Network.ShowSlipChkLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "11");
+          if (!AppStartup.Network.ShowReceChkLine) S6 = SqlHelper.PlusAnd(S6) + AppStartup.LedgerDb.NotEqOrNull(TablePlRes + "SKUBU", "12");
           if (TextExtensions.isNotNull(S6))
           {
             S = SqlHelper.BetweenAnd(S, S6);
@@ -609,7 +609,7 @@ namespace OrderEntry
         base.Validate();
         if (ReadOnlyState)
         {
-          CommonUtil.MsgS(MessageTranslator.TransMsg(38133));
+          AppStartup.Ui.MsgS(MessageTranslator.TransMsg(38133));
           return;
         }
         PnlMrp.BtnDo.Enabled = true;
@@ -628,12 +628,12 @@ namespace OrderEntry
         // Any item whose BUMO starts with "Unknown" blocks the run.
         if (SqlHelper.GetInt("Select count(CODE) from " + AppStartup.ItemTbl + " where BUMO like " + SqlHelper.MojiIns("Unknown%")) > 0)
         {
-          CommonUtil.MsgS(MessageTranslator.TransMsg(14278) + "\r\n" + MessageTranslator.TransMsg(14279) + "\r\n" + MessageTranslator.TransMsg(14280) + "\r\n" + MessageTranslator.TransMsg(14281));
+          AppStartup.Ui.MsgS(MessageTranslator.TransMsg(14278) + "\r\n" + MessageTranslator.TransMsg(14279) + "\r\n" + MessageTranslator.TransMsg(14280) + "\r\n" + MessageTranslator.TransMsg(14281));
           return;
         }
-        if (AppSettings.PrtsDataChanged)
+        if (AppStartup.Network.PrtsDataChanged)
         {//起動時データセット済みに変更要求があったとき
-          DialogButton answer = CommonUtil.MsgDlg4(MessageTranslator.TransMsg(6717) + "\r\n" + MessageTranslator.TransMsg(6718) + "\r\n" + MessageTranslator.TransMsg(23441) + "\r\n" + MessageTranslator.TransMsg(10745));
+          DialogButton answer = AppStartup.Ui.MsgDlg4(MessageTranslator.TransMsg(6717) + "\r\n" + MessageTranslator.TransMsg(6718) + "\r\n" + MessageTranslator.TransMsg(23441) + "\r\n" + MessageTranslator.TransMsg(10745));
           // Yes or No reloads the parts data and clears the changed flag. Abort cancels. Other
           // answers continue without reloading.
           if (answer == DialogButton.Yes || answer == DialogButton.No)
@@ -642,19 +642,19 @@ namespace OrderEntry
             AppStartup.Counter.Start("Data Checking...", 0, "", true);
             AppStartup.Counter.CMsg2("Get Prts Data");
             if (!UAll.OyakSetAll()) return;
-            AppSettings.PrtsDataChanged = false;
-            AppSettings.PrtsDataChanged = false;
+            AppStartup.Network.PrtsDataChanged = false;
+            AppStartup.Network.PrtsDataChanged = false;
             AppStartup.Counter.Stop();
           }
           if (answer == DialogButton.Abort) return;
         }
         // The stop fields are refreshed from settings before the panel switches, so an opened
         // panel shows the current values.
-        NEStopCode._StrVal = AppSettings.StopCode;
-        NEStopBumo._StrVal = AppSettings.StopBumo;
-        NEfMRPGroup._StrVal = AppSettings.PlantID;
-        NEStopFixLevel._StrVal = AppSettings.StopFixLevel.ToString();
-        NEStopOyak._StrVal = AppSettings.StopOyak.ToString();
+        NEStopCode._StrVal = AppStartup.Network.StopCode;
+        NEStopBumo._StrVal = AppStartup.Network.StopBumo;
+        NEfMRPGroup._StrVal = AppStartup.Network.PlantID;
+        NEStopFixLevel._StrVal = AppStartup.Network.StopFixLevel.ToString();
+        NEStopOyak._StrVal = AppStartup.Network.StopOyak.ToString();
 
         PnlMrp.Switch();
         if (PnlMrp.Visible)

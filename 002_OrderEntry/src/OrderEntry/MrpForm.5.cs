@@ -5,7 +5,6 @@ using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Pdf.Annotations;
-using O2S.Components.PDFView4NET;
 using NonMailNet;
 using System;
 using System.Runtime.Serialization.Json;
@@ -132,7 +131,7 @@ public partial class MrpForm : DataEntryForm {
             }
             // Outside development and debug mode, every other form must close first. If any form
             // refuses to close, the run is aborted.
-            if (!(AlneNix.AppStartup.AccountCodes.DevelopMode == true || AlneNix.AppStartup.AccountCodes.DebugMode == true) && !ClickInvoker.CloseAllFormEx(this, true, true, true)) {
+            if (!(AlneNix.AppStartup.Network.DevelopMode == true || AlneNix.AppStartup.Network.DebugMode == true) && !ClickInvoker.CloseAllFormEx(this, true, true, true)) {
                 return;
             }
             // Key handling is suppressed while the calculation runs and is switched back on after
@@ -151,7 +150,7 @@ public partial class MrpForm : DataEntryForm {
             PnlMrp.Switch();
             CalcTimer.Stop();
             BtnParent.Checked = false;
-            if (AlneNix.AppStartup.AccountCodes.SpeedTestMode) {
+            if (AlneNix.AppStartup.Network.SpeedTestMode) {
                 AlneNix.AppStartup.Log.Write(1, AlneNix.MessageTranslator.TransMsg(30896) + "\t" + DebEdit.Text + "\r\n" + CalcTimer.Str);
             }
             Redisplay(0);
@@ -160,7 +159,7 @@ public partial class MrpForm : DataEntryForm {
             if (AlneNix.AppGlobals.OutPutJournal) {
                 planner.WriteToEditor_New();
             }
-            if (AlneNix.AppStartup.AccountCodes.SpeedTestMode) {
+            if (AlneNix.AppStartup.Network.SpeedTestMode) {
                 ClickInvoker.ShowLogVw();
             } else if (AlneNix.AppGlobals.OutPutJournal) {
                 ClickInvoker.FormShow(JournalView.ViewType, null, "", AlneNix.AppStartup.FileLib.fcXJrnlVw, MainForm2.Instance);
@@ -419,7 +418,7 @@ public partial class MrpForm : DataEntryForm {
             } else {
                 ClickInvoker.SetWidth(SubDh, SubDh.FixCol + 1, ref WdyWidth, ref HdyWidth, e, ref columnWidthSet);
             }
-            AlneNix.AppStartup.AccountCodes.PSeikColumnWidth = WdyWidth.ToString() + "," + HdyWidth.ToString();
+            AlneNix.AppStartup.Network.PSeikColumnWidth = WdyWidth.ToString() + "," + HdyWidth.ToString();
         }
     }
 
@@ -607,17 +606,17 @@ public partial class MrpForm : DataEntryForm {
             UiMessages.MouseHgls(Footer, AlneNix.MessageTranslator.TransMsg(2180));
             UiMessages.MouseHgls(Footer, AlneNix.MessageTranslator.TransMsg(2181));
             if (SystemSettings.FixNewData) {
-                UiMessages.MakeSeikRecord(AlneNix.AppStartup.SqlLiterals.NotEqOrNull("FIXLEVEL", "0") + " and NOKANRI in(0,2) and DOFUKUSUU in (0,1,2,3)"
-                              + SqlHelper.AndPlus(projCondition) + " and (" + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU", "0")
+                UiMessages.MakeSeikRecord(AlneNix.AppStartup.LedgerDb.NotEqOrNull("FIXLEVEL", "0") + " and NOKANRI in(0,2) and DOFUKUSUU in (0,1,2,3)"
+                              + SqlHelper.AndPlus(projCondition) + " and (" + AlneNix.AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU", "0")
                               + " or i.BUMO=h.MAINBUMO)", ref count);
             } else {
                 // Inserts one SKUBU 0 row, with the placeholder NEXTBUMO, for each eligible item
                 // that has no SKUBU 0 row yet. Running it again therefore adds no duplicates.
                 SqlHelper.ExeSQL("Insert into " + AlneNix.AppStartup.SeikTbl + "(CODE,BUMO,NEXTBUMO,SKUBU" + SqlHelper.DateUserStr() + ")"
                  + " select i.CODE,BUMO," + SqlHelper.MojiIns(AlneNix.AppGlobals.NotNextBumo) + ",0" + SqlHelper.DateUserVal() + " from " + AlneNix.AppStartup.ItemTbl + " i,"
-                 + AlneNix.AppStartup.HeadTbl + " h  where i.CODE=h.CODE and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("i.FIXLEVEL", "0")
+                 + AlneNix.AppStartup.HeadTbl + " h  where i.CODE=h.CODE and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("i.FIXLEVEL", "0")
                  + "  and NOKANRI in(0,2) and DOFUKUSUU in (0,1,2,3)"
-                 + SqlHelper.AndPlus(projCondition) + " and (" + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU", "0")
+                 + SqlHelper.AndPlus(projCondition) + " and (" + AlneNix.AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU", "0")
                  + " or i.BUMO=h.MAINBUMO)"
                  + " and(not Exists(select CODE from " + AlneNix.AppStartup.SeikTbl + " where (CODE=i.CODE)and(BUMO=i.BUMO)and(SKUBU=0)))");
             }

@@ -24,8 +24,8 @@ namespace OrderEntry {
 				SqlHelper.ExeSQL_for_InsertWithUserSql(
 					"Insert into "+AppStartup.SeikTbl+"(CODE,BUMO,NEXTBUMO,SKUBU"+SqlHelper.DateUserStr(false)+") Select i.CODE,BUMO,"+SqlHelper.MojiIns(AppGlobals.NotNextBumo)+",0"+SqlHelper.DateUserVal(false)+" from "+AppStartup.ItemTbl+" i,"+AppStartup.HeadTbl+" h "
 					+" where i.CODE=h.CODE and DOSEIBAN in(2,4) "
-					+" and "+AppStartup.SqlLiterals.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)
-					+" and ("+AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"
+					+" and "+AppStartup.LedgerDb.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)
+					+" and ("+AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"
 					+" and not Exists(select CODE from "+AppStartup.SeikTbl+" where (CODE=i.CODE)and(BUMO=i.BUMO)and(SKUBU=0))"
 					,true);
 
@@ -54,14 +54,14 @@ namespace OrderEntry {
 				SqlHelper.BeginTrans(MessageTranslator.TransMsg(30911),false);
 				UiMessages.MouseHgls(Footer,MessageTranslator.TransMsg(2181));
 				if(SystemSettings.FixNewData) {
-					UiMessages.MakeSeikRecord("HCTENKANRI=1 and "+AppStartup.SqlLiterals.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
-					" and ("+AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)",ref count);
+					UiMessages.MakeSeikRecord("HCTENKANRI=1 and "+AppStartup.LedgerDb.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
+					" and ("+AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)",ref count);
 				}
 				else {
 					SqlHelper.ExeSQL(
 						"Insert into "+AppStartup.SeikTbl+"(CODE,BUMO,NEXTBUMO,SKUBU"+SqlHelper.DateUserStr(false)+") Select i.CODE,BUMO,"+SqlHelper.MojiIns(AppGlobals.NotNextBumo)+",0"+SqlHelper.DateUserVal(false)+" from "+AppStartup.ItemTbl+" i,"+AppStartup.HeadTbl+" h "
-						+" where i.CODE=h.CODE and HCTENKANRI=1 and "+AppStartup.SqlLiterals.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
-						" and ("+AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"+
+						+" where i.CODE=h.CODE and HCTENKANRI=1 and "+AppStartup.LedgerDb.NotEqOrNull("NOKANRI","9")+" and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
+						" and ("+AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"+
 						"  and not Exists(select CODE from "+AppStartup.SeikTbl+" where (CODE=i.CODE)and(BUMO=i.BUMO)and(SKUBU=0))"
 					);
 				}
@@ -124,7 +124,7 @@ namespace OrderEntry {
 			// already has a SKUBU=0 row.
 			if(SystemSettings.FixNewData) {
 				UiMessages.MakeSeikRecord("NOKANRI in(0,2) and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
-				" and ("+AppStartup.SqlLiterals.NotEqOrNull("DOFUKUSUU","0")+
+				" and ("+AppStartup.LedgerDb.NotEqOrNull("DOFUKUSUU","0")+
 				" or i.BUMO=h.MAINBUMO)"+SqlHelper.AndPlus(setFilter),ref count);
 			}
 			else {
@@ -132,7 +132,7 @@ namespace OrderEntry {
 					"Insert into "+AppStartup.SeikTbl+"(CODE,BUMO,NEXTBUMO,SKUBU"+SqlHelper.DateUserStr(false)+") Select i.CODE,i.BUMO,"+SqlHelper.MojiIns(AppGlobals.NotNextBumo)+",0"+SqlHelper.DateUserVal(false)
 					+" from "+AppStartup.ItemTbl+" i,"+AppStartup.HeadTbl+" h "
 					+" where i.CODE=h.CODE and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
-					" and ("+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"+
+					" and ("+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","0")+" or i.BUMO=h.MAINBUMO)"+
 					" and i.NOKANRI in(0,2)"+SqlHelper.AndPlus(setFilter)+
 					" and not Exists(select CODE from "+AppStartup.SeikTbl+" where (CODE=i.CODE)and(BUMO=i.BUMO)and(SKUBU=0))"
 					,true);
@@ -144,10 +144,10 @@ namespace OrderEntry {
 
 				"Insert into "+AppStartup.SeikTbl+"(CODE,BUMO,NEXTBUMO,SKUBU"+SqlHelper.DateUserStr(false)+") Select i.CODE,BUMO,"+SqlHelper.MojiIns(AppGlobals.NotNextBumo)+",6"+SqlHelper.DateUserVal(false)+" from "+AppStartup.ItemTbl+" i,"+AppStartup.HeadTbl+" h "
 				+" where i.CODE=h.CODE and not DOSEIBAN in(2,4) "
-				+" and "+AppStartup.SqlLiterals.NotEqOrNull("i.FIXLEVEL","1")+" "
+				+" and "+AppStartup.LedgerDb.NotEqOrNull("i.FIXLEVEL","1")+" "
 				+" and NOKANRI in(0,2) and DOFUKUSUU in (0,1,2,3)"+SqlHelper.AndPlus(projFilter)+
 				" and (DOFUKUSUU in (3,4,5) or i.BUMO=h.MAINBUMO)"+
-				" and "+AppStartup.SqlLiterals.NotEqOrNull("h.OYAK","0")+SqlHelper.AndPlus(setFilter)
+				" and "+AppStartup.LedgerDb.NotEqOrNull("h.OYAK","0")+SqlHelper.AndPlus(setFilter)
 				+" and not Exists(select CODE from "+AppStartup.SeikTbl+" where (CODE=i.CODE)and(BUMO=i.BUMO)and(SKUBU=6))"
 				,true);
 		}

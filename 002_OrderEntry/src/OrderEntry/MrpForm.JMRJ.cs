@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System;
 using System.Drawing;
 using AlneNix;
-using static AlneNix.AppStartup.TextUtil;
+using static AlneNix.AppStartup.Ui;
 
 namespace OrderEntry
 {
@@ -30,7 +30,7 @@ namespace OrderEntry
 		private static Color TextColor = SystemColors.ControlText;
 		private static Color PinkHighlightColor = Color.LightPink;
 		private static Color CoralHighlightColor = Color.LightCoral;
-		public static bool FSeibanHikiateMakeSlip = AppStartup.AccountCodes.FSeibanHikiateMakeSlip;
+		public static bool FSeibanHikiateMakeSlip = AppStartup.Network.FSeibanHikiateMakeSlip;
 
 		/// <summary>
 		/// Cell position in the grid. Every getter reads the row of Cell and returns "" or 0 when
@@ -161,16 +161,16 @@ namespace OrderEntry
 			TFirst = 0; TLast = 0; NFirst = 0; NLast = 0;
 			// Start of the current month, built from the year and month of today.
 			string WYMD = TextExtensions.Substr(AppGlobals.Today19S, 0, 6) + "011";
-			string WYMD2 = CommonUtil.CalcYYMM(WYMD, 1) + "011";
+			string WYMD2 = AppStartup.Ui.CalcYYMM(WYMD, 1) + "011";
 			int WZ;
 			bool WB, WB2;
-			TFirst = CommonUtil.CaleFindStartNr(WYMD, -1, out WB); // 対象日付開始列
-			NFirst = CommonUtil.CaleFindStartNr(WYMD2, -1, out WB2) + CommonUtil.CaleFind_1; // 対象日付次の開始列
+			TFirst = AppStartup.Ui.CaleFindStartNr(WYMD, -1, out WB); // 対象日付開始列
+			NFirst = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB2) + AppStartup.Ui.CaleFind_1; // 対象日付次の開始列
 			// When the next month's start was found, the CaleFind_1 offset added above is taken
 			// back out.
-			if (CommonUtil.CaleFind_1 == 1 & WB2)
+			if (AppStartup.Ui.CaleFind_1 == 1 & WB2)
 			{
-				NFirst = NFirst - CommonUtil.CaleFind_1;
+				NFirst = NFirst - AppStartup.Ui.CaleFind_1;
 			}
 			// The current period ends on the last grid column only when no next month was found.
 			if (!WB2 && NFirst == AppGlobals.Maxb + SeikFixGridCol) // 対象日付開始列が最終列だったら
@@ -184,12 +184,12 @@ namespace OrderEntry
 			// Neither month was found in the calendar, so the current period has no end.
 			if (!WB && !WB2)
 			{ TLast = 0;}
-			WYMD2 = CommonUtil.CalcYYMM(WYMD2, 1) + "011";
+			WYMD2 = AppStartup.Ui.CalcYYMM(WYMD2, 1) + "011";
 			bool WB3;
-			WZ = CommonUtil.CaleFindStartNr(WYMD2, -1, out WB3) + CommonUtil.CaleFind_1;//対象日付次の開始列の次の開始列
-			if (CommonUtil.CaleFind_1 == 1 & WB2)
+			WZ = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB3) + AppStartup.Ui.CaleFind_1;//対象日付次の開始列の次の開始列
+			if (AppStartup.Ui.CaleFind_1 == 1 & WB2)
 			{
-				WZ -= CommonUtil.CaleFind_1;
+				WZ -= AppStartup.Ui.CaleFind_1;
 			}
 			// The next period ends one column before the start of the month after it.
 			if (WB3)

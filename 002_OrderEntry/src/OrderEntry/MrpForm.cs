@@ -58,7 +58,7 @@ namespace OrderEntry {
                 // The grid counts as read-only while another Gantt-type task (department or
                 // seiban) is running, or while the shared plan list has unsaved changes, even if
                 // the form itself is editable.
-                bool otherBusy = CommonUtil.isDoingOther(global::AlneNix.AppGlobals.DoingType.dtBumonGant) || CommonUtil.isDoingOther(global::AlneNix.AppGlobals.DoingType.dtSeibGant)
+                bool otherBusy = AlneNix.AppStartup.Ui.isDoingOther(global::AlneNix.AppGlobals.DoingType.dtBumonGant) || AlneNix.AppStartup.Ui.isDoingOther(global::AlneNix.AppGlobals.DoingType.dtSeibGant)
                     || global::AlneNix.PlanItem.Plans.Changed;
                 bool result = ThisReadOnly || otherBusy;
                 // MainDh is only reconfigured on a change of state, so repeated reads do not redo
@@ -248,7 +248,7 @@ namespace OrderEntry {
 		/// records whether today was found in the calendar.
 		/// </summary>
 		private void RefreshTodayColumn() {
-			todayIndex = CommonUtil.CaleFindNr(global::AlneNix.AppGlobals.Today19S, 0, out isTodayFound);
+			todayIndex = AlneNix.AppStartup.Ui.CaleFindNr(global::AlneNix.AppGlobals.Today19S, 0, out isTodayFound);
 			todayCol = todayIndex + GetSeikFixGridCol();
             // The sub grid exists only with the Heijyun option, and its day offset is its own
             // FixCol.
@@ -274,7 +274,7 @@ namespace OrderEntry {
 
         private bool isSaving;
         private void ApplyColorScheme() {
-            if (AppSettings.SetSeikColor) {
+            if (AppStartup.Network.SetSeikColor) {
                 PaleColorM = System.Drawing.Color.FromArgb(198, 250, 168);
                 PaleColorO = System.Drawing.Color.FromArgb(247, 243, 125);
                 PaleColorN = System.Drawing.Color.LightGray;
@@ -322,10 +322,10 @@ namespace OrderEntry {
 
         }
 
-			if (AppSettings.SpeedTestMode) {
+			if (AppStartup.Network.SpeedTestMode) {
 				DebEdit.Visible = true;
 				}
-            if (!AppSettings.DevelopMode) {
+            if (!AppGlobals.DevelopMode) {
                 BtnKu14.Visible = false;
             }
             if (!global::AlneNix.AppStartup.Sessions.Bought(global::AlneNix.AppStartup.FileLib.OptSeiban)) {
@@ -344,28 +344,28 @@ namespace OrderEntry {
             // Keeps the insertion point within the current column count. FixCol is rebuilt from
             // the clamped value, so the first day column goes straight after the fixed columns at
             // index mainFixCol + 1.
-            int mainFixCol = CommonUtil.Small(MainDh.FixCol - 1, MainDh.Grid.Columns.Count);
+            int mainFixCol = AlneNix.AppStartup.Ui.Small(MainDh.FixCol - 1, MainDh.Grid.Columns.Count);
             MainDh.FixCol = mainFixCol + 1;
 
             int subFixCol = 0;
             if (global::AlneNix.AppStartup.Opt.Heijyun) {
-                subFixCol = CommonUtil.Small(SubDh.FixCol - 1, SubDh.Grid.Columns.Count);
+                subFixCol = AlneNix.AppStartup.Ui.Small(SubDh.FixCol - 1, SubDh.Grid.Columns.Count);
                 SubDh.FixCol = subFixCol + 1;
                 SubDh.Grid.DataSource = null;
             }
 
 			// PSeikColumnWidth holds the weekday width followed by the holiday width. CutInt takes
 			// them off in that order.
-			string widthSetting = AppSettings.PSeikColumnWidth;
-    		WdyWidth = CommonUtil.CutInt(ref widthSetting);
-		    HdyWidth = CommonUtil.CutInt(ref widthSetting);
+			string widthSetting = AppStartup.Network.PSeikColumnWidth;
+    		WdyWidth = AlneNix.AppStartup.Ui.CutInt(ref widthSetting);
+		    HdyWidth = AlneNix.AppStartup.Ui.CutInt(ref widthSetting);
 
 			// Converts the fixed-plan deadline into a day position on the calendar. -1 means there
 			// is no fixed period, and then no header below gets the fixed-period colour.
-			if (global::AlneNix.TextExtensions.isNotNull(AppSettings.FixKigen)) {
-				AppSettings.FixKigen = CommonUtil.SetDateFormat(AppSettings.FixKigen);
+			if (global::AlneNix.TextExtensions.isNotNull(AppStartup.Network.FixKigen)) {
+				AppStartup.Network.FixKigen = AlneNix.AppStartup.Ui.SetDateFormat(AppStartup.Network.FixKigen);
                 bool found;
-                global::AlneNix.AppGlobals.FixKigenKikan = CommonUtil.CaleFindNr(AppSettings.FixKigen, 0, out found);
+                global::AlneNix.AppGlobals.FixKigenKikan = AlneNix.AppStartup.Ui.CaleFindNr(AppStartup.Network.FixKigen, 0, out found);
 				}
 			else {
 				global::AlneNix.AppGlobals.FixKigenKikan = -1;
@@ -380,24 +380,24 @@ namespace OrderEntry {
 			// column is also built for the sub grid.
 			for (int day=1; day<=global::AlneNix.AppGlobals.Maxb; day++) {
                 System.Windows.Forms.DataGridViewTextBoxColumn col = new System.Windows.Forms.DataGridViewTextBoxColumn();
-				colName = CommonUtil.CutStr(ref pvColumns).ToUpper();
+				colName = AlneNix.AppStartup.Ui.CutStr(ref pvColumns).ToUpper();
 				col.DataPropertyName = colName;
 				col.Name = colName;
-				headerText = CommonUtil.ShowDateFormatMDS(CommonUtil.GetDate(day));
+				headerText = AlneNix.AppStartup.Ui.ShowDateFormatMDS(AlneNix.AppStartup.Ui.GetDate(day));
 				// A calendar value of zero marks a day off. Its header is cut to two characters,
 				// taken from the front or the back depending on the date format, to fit the
 				// narrower holiday width.
-				if (CommonUtil.GetCDays(AppSettings.OffdayCaleNo, day) == 0.0m) {
-					if (AppSettings.YMDFormat == 1) {
-						headerText = CommonUtil.CutStr(2, ref headerText);
+				if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
+					if (AppStartup.Network.YMDFormat == 1) {
+						headerText = AlneNix.AppStartup.Ui.CutStr(2, ref headerText);
                         } else {
-						headerText = CommonUtil.LastStr(headerText, 2);
+						headerText = AlneNix.AppStartup.Ui.LastStr(headerText, 2);
                         }
                     }
 				col.HeaderText = headerText;
-				col.MaxInputLength = AppSettings.NumKeta;
+				col.MaxInputLength = AppStartup.Network.NumKeta;
 				col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-				if (AppSettings.HeaderWrapMode) {
+				if (AppGlobals.HeaderWrapMode) {
 					col.ToolTipText = col.DataPropertyName;
 					} else {
 					col.ToolTipText = col.HeaderText + "\r\n" + col.DataPropertyName;
@@ -409,7 +409,7 @@ namespace OrderEntry {
     			if (global::AlneNix.AppGlobals.FixKigenKikan >= day) {
 	   				col.HeaderCell.Style.BackColor = System.Drawing.Color.Aqua;
    					}
-				if (CommonUtil.GetCDays(AppSettings.OffdayCaleNo, day) == 0.0m) {
+				if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
 	   				col.HeaderCell.Style.BackColor = System.Drawing.Color.Red;
 					col.Width = HdyWidth;
                 } else {
@@ -422,19 +422,19 @@ namespace OrderEntry {
                     col = new System.Windows.Forms.DataGridViewTextBoxColumn();
                     // Sub grid column names come from the time-column list, one per day, in step
                     // with the PV names.
-                    colName = CommonUtil.CutStr(ref timeColumns).ToUpper();
+                    colName = AlneNix.AppStartup.Ui.CutStr(ref timeColumns).ToUpper();
                     col.DataPropertyName = colName;
                     col.Name = colName;
                     col.HeaderText = headerText;
-                    col.MaxInputLength = AppSettings.NumKeta;
+                    col.MaxInputLength = AppStartup.Network.NumKeta;
                     col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-                    if (AppSettings.HeaderWrapMode) {
+                    if (AppGlobals.HeaderWrapMode) {
                         col.ToolTipText = col.DataPropertyName;
                     } else {
                         col.ToolTipText = col.HeaderText + "\r\n" + col.DataPropertyName;
                     }
                     col.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.BottomRight;
-                    if (CommonUtil.GetCDays(AppSettings.OffdayCaleNo, day) == 0.0m) {
+                    if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
                         col.HeaderCell.Style.BackColor = System.Drawing.Color.Red;
                         col.Width = HdyWidth;
                     } else {
@@ -520,14 +520,14 @@ namespace OrderEntry {
 			grid.MouseUp += OnGridMouseClearCell;
 			grid.MouseDoubleClick += OnGridMouseClick;
 			MainDh.Grid.EditingControlShowing += OnEditingControlShowing;
-			isEasyMrp = AppSettings.EasyMRP;
+			isEasyMrp = AppStartup.Network.EasyMRP;
 
-            Permission.SetObjFunc(cBxDoFlat.Name, FormCodes.OptHeijyun);
-            Permission.SetObjFunc(cBxFlatMaedume.Name, FormCodes.OptHeijyun);
+            AppStartup.Sessions.SetObjFunc(cBxDoFlat.Name, AppStartup.FileLib.OptHeijyun);
+            AppStartup.Sessions.SetObjFunc(cBxFlatMaedume.Name, AppStartup.FileLib.OptHeijyun);
 
-            Permission.SetObjFunc(chkItem04.Name, FormCodes.OptSetSeisan);
-            Permission.SetObjFunc(BtnMrp.Name, new global::AlneNix.FuncItem[] { FormCodes.fcPSeik, FormCodes.OptFMRP });
-            Permission.SetObjFunc(BtnMakeMeisai.Name, FormCodes.fcPSeik);
+            AppStartup.Sessions.SetObjFunc(chkItem04.Name, AppStartup.FileLib.OptSetSeisan);
+            AppStartup.Sessions.SetObjFunc(BtnMrp.Name, new global::AlneNix.FuncItem[] { AppStartup.FileLib.fcPSeik, AppStartup.FileLib.OptFMRP });
+            AppStartup.Sessions.SetObjFunc(BtnMakeMeisai.Name, AppStartup.FileLib.fcPSeik);
 
             FormHelper.ZokuseiSet(PnlHeader);
             FormHelper.ZokuseiSet(PnlMrp);
@@ -547,14 +547,14 @@ namespace OrderEntry {
 
 			// The seiban editing panel is only set up when that option is bought. editHeader stays
 			// null without it.
-			if (Permission.Bought(FormCodes.OptSeiban)) {
+			if (AppStartup.Sessions.Bought(AppStartup.FileLib.OptSeiban)) {
 				SetAllDh(ref editHeader, null, 8, seibanPanel, false, null, seibanPanel, null, false, true, null);
 				editHeader.SetReadOnlyAndColor(true, false, false, false, "KVOL");
 				editHeader.SetReadOnlyAndColor(true, false, false, false, "NDATE");
 				editHeader.Grid.RowLeave += CommitGridCellEdit;
 				}
             // Without the order option, the orders tab is taken out and orderHandler is never set.
-            if (Permission.Bought(FormCodes.OptJyuchuu)) {
+            if (AppStartup.Sessions.Bought(AppStartup.FileLib.OptJyuchuu)) {
 				SetAllDh(ref orderHandler, null, 5, orderTab, false, null, orderTab, null, false, true, null);
 			    }
             else {
@@ -562,7 +562,7 @@ namespace OrderEntry {
                 }
             
             SetAllDh(ref stockHandler, null, 6, stockTab, false, null, stockTab, null, false, true, null);
-            if(AppSettings.EasyMRP){
+            if(AppStartup.Network.EasyMRP){
                 mrpButtonText = global::AlneNix.MessageTranslator.TransMsg(30877);}
              else{
                  mrpButtonText = global::AlneNix.MessageTranslator.TransMsg(2865);
@@ -582,7 +582,7 @@ namespace OrderEntry {
                 }
             }
             
-            toolStripHolder.BtnV.Image = global::OrderEntry.Properties.Resources.Mail;
+            toolStripHolder.BtnV.Image = global::BRABERIO.Properties.Resources.Mail;
             MainDh.Grid.Scroll += OnVerticalScrollRecalc;
             // The grid's own scroll bars are found among its child controls, so that scroll
             // tracking can be hooked to them directly.
@@ -597,7 +597,7 @@ namespace OrderEntry {
                 }
             }
             // With ReadOnly2 rights for this function, both grids are made read-only.
-            if(Permission.MyKengen(global::AlneNix.AppStartup.FileLib.fcPSeik)==global::AlneNix.TKengen.ReadOnly2) {
+            if(AppStartup.Sessions.MyKengen(global::AlneNix.AppStartup.FileLib.fcPSeik)==global::AlneNix.TKengen.ReadOnly2) {
                 MainDh.SetReadOnlyAndColor(global::AlneNix.AppStartup.FileLib.fcPSeik);
                 if (global::AlneNix.AppStartup.Opt.Heijyun) {
                     SubDh.SetReadOnlyAndColor(global::AlneNix.AppStartup.FileLib.fcPSeik);
@@ -616,20 +616,20 @@ namespace OrderEntry {
             // A period of 0 means the whole calendar, from 1 to Maxb. Otherwise the range starts
             // on today's position and covers that many days, capped at Maxb. For example, today at
             // 10 with a period of 7 gives days 10 to 16.
-            if (AppSettings.SeikByDayWriteKikan == 0) {
+            if (AppStartup.Network.SeikByDayWriteKikan == 0) {
                 startNr = 1;
                 endNr = global::AlneNix.AppGlobals.Maxb;
             } else {
-                todayNr = CommonUtil.CaleFindNewNr(global::AlneNix.AppGlobals.Today19S, -1, out found);
+                todayNr = AlneNix.AppStartup.Ui.CaleFindNewNr(global::AlneNix.AppGlobals.Today19S, -1, out found);
                 startNr = todayNr;
-                endNr = todayNr + AppSettings.SeikByDayWriteKikan - 1;
-                endNr = CommonUtil.Small(endNr, global::AlneNix.AppGlobals.Maxb);
+                endNr = todayNr + AppStartup.Network.SeikByDayWriteKikan - 1;
+                endNr = AlneNix.AppStartup.Ui.Small(endNr, global::AlneNix.AppGlobals.Maxb);
             }
             // Calendar positions become dates through the matching "PV" column name, so startNr
             // and endNr must fall within 1..Maxb.
-            seikByDayStartDate.SetStrVal(CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV" + startNr.ToString())));
-            endDateField.SetStrVal(CommonUtil.ShowDateFormat(CommonUtil.GetDateFromPV("PV" + endNr.ToString())));
-            chkWriteZero.Checked = AppSettings.WriteZeroSeikByDay;
+            seikByDayStartDate.SetStrVal(AlneNix.AppStartup.Ui.ShowDateFormat(AlneNix.AppStartup.Ui.GetDateFromPV("PV" + startNr.ToString())));
+            endDateField.SetStrVal(AlneNix.AppStartup.Ui.ShowDateFormat(AlneNix.AppStartup.Ui.GetDateFromPV("PV" + endNr.ToString())));
+            chkWriteZero.Checked = AppStartup.Network.WriteZeroSeikByDay;
             outputSwitch.Switch(true);
         }
     }

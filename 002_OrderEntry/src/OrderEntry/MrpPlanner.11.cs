@@ -182,10 +182,10 @@ namespace OrderEntry
 						// MSSQL and DB2 use truncate; every other database uses delete. Only the
 						// delete branch returns at once on failure, while a failed truncate just
 						// leaves flag false for the checks that follow.
-						switch (database.SQLType)
+						switch (database.DBType)
 						{
-						case TSQLType.MSSQLType:
-						case TSQLType.DB2Type:
+						case TDBType.MSSQLType:
+						case TDBType.DB2Type:
 							flag = 0 <= database.ExeSQL("truncate table " + table.SchemaTable);
 							break;
 						default:
@@ -317,7 +317,7 @@ namespace OrderEntry
 				}
 				else if (database.InTrans())
 				{
-					((SqlBuilder)database).RBTrans(MessageTranslator.TransMsg(34824), null);
+					((SqlBuilder)database).RBTrans(MessageTranslator.TransMsg(34824));
 				}
 				AppStartup.Log.End(AppGlobals.EndLog);
 				AppStartup.Counter.Stop();

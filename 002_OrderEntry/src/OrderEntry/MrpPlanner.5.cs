@@ -22,7 +22,7 @@ namespace OrderEntry
             state.Item = MainItemRc;
             if (EasyMRP || !OptMultiLocation) return false;
             // Items in BunkSet are only distributed when UkemiFMRP is set.
-            if (In(state.Item.DoMultiple, BunkSet) && !UkemiFMRP) return false;
+            if (TextExtensions.In(state.Item.DoMultiple, BunkSet) && !UkemiFMRP) return false;
 
             DiviEntity DiviQ;
             SeikTable SeikQ = null;
@@ -47,7 +47,7 @@ namespace OrderEntry
             bool UeUret = false;
 
             //流動計画時のみ実施
-            if (!In(state.Item.DoMultiple, BunkSeikSet) || !UkemiFMRP) return UeUret;
+            if (!TextExtensions.In(state.Item.DoMultiple, BunkSeikSet) || !UkemiFMRP) return UeUret;
 
             // Distribution starts in the period after the FixedPeriod range, so periods in that
             // range are never redistributed.
@@ -57,8 +57,8 @@ namespace OrderEntry
             SeikQ = new SeikTable();
             state.Source2 = new SeikTable();
 
-            bikaishi = lfm.GetDate(state.Index);
-            bimax = lfm.GetDate(Maxb);
+            bikaishi = AppStartup.Ui.GetDate(state.Index);
+            bimax = AppStartup.Ui.GetDate(Maxb);
 
             for (li = 1; li <= Maxb; li++)
             {
@@ -80,8 +80,8 @@ namespace OrderEntry
             }
 
             if (DiviQ.GetSQL("select * from " + DiviTbl +
-                            " where CODE=" + lfk.MojiIns(state.Source.Code) +
-                            " and (EDATE>=" + lfk.MojiIns(bikaishi) + " and SDATE<=" + lfk.MojiIns(bimax) + ")" +
+                            " where CODE=" + database.MojiIns(state.Source.Code) +
+                            " and (EDATE>=" + database.MojiIns(bikaishi) + " and SDATE<=" + database.MojiIns(bimax) + ")" +
                             " Order by CJYUN desc"))
             {
                 UeUret = true;
@@ -107,7 +107,7 @@ namespace OrderEntry
                     // Finds the slot already holding this location, or else the first empty slot.
                     // Slots are filled from 1 with no gaps, and the slot count below relies on
                     // that.
-                    while ((DiviBumo[lj] != divirc.Bumo) && isNotNull(DiviBumo[lj]))
+                    while ((DiviBumo[lj] != divirc.Bumo) && TextExtensions.isNotNull(DiviBumo[lj]))
                     {
                         lj++;
                         if (lj > MaxDivi)
@@ -128,11 +128,11 @@ namespace OrderEntry
                     }
                     else
                     {
-                        tKaishiKaku = lfm.CaleFindStartNr(divirc.SDate, -1, out hi);
+                        tKaishiKaku = AppStartup.Ui.CaleFindStartNr(divirc.SDate, -1, out hi);
                     }
 
                     // A row can never start before Index, even if its SDATE is earlier.
-                    tKaishiKaku = lfm.Large(tKaishiKaku, state.Index);
+                    tKaishiKaku = AppStartup.Ui.Large(tKaishiKaku, state.Index);
 
                     //最大生産量
                     LedgerDb.GetItemRc(divirc.Code, divirc.Bumo, ref itc, "", true);
@@ -143,14 +143,14 @@ namespace OrderEntry
                     if (divirc.EDate != "999999991")
                     {
                         //終了日が変更の可能性あり
-                        tShuryoKaku = lfm.CaleFindNr(divirc.EDate, -1, out hi);
+                        tShuryoKaku = AppStartup.Ui.CaleFindNr(divirc.EDate, -1, out hi);
                     }
 
                     //終了日の内切日が入っている場合は、内切日が優先する。
-                    if (isNotNull(itc.Uchikiri))
+                    if (TextExtensions.isNotNull(itc.Uchikiri))
                     {
                         // The earlier of the row end and the item's Uchikiri period wins.
-                        tShuryoKaku = Ui.Small(tShuryoKaku, lfm.CaleFindNr(itc.Uchikiri, -1, out hi));
+                        tShuryoKaku = Ui.Small(tShuryoKaku, AppStartup.Ui.CaleFindNr(itc.Uchikiri, -1, out hi));
                     }
 
                     for (int i2 = tKaishiKaku; i2 <= tShuryoKaku; i2++)
@@ -165,7 +165,7 @@ namespace OrderEntry
                             if (DiviArray1[i2] < 0)
                                 DiviArray1[i2] = divirc.Taishou;
                             else
-                                DiviArray1[i2] = lfm.Small(DiviArray1[i2], divirc.Taishou);
+                                DiviArray1[i2] = AppStartup.Ui.Small(DiviArray1[i2], divirc.Taishou);
                         }
                         else
                             DiviArray1[i2] = 0;
@@ -181,18 +181,18 @@ namespace OrderEntry
                     }
                     lk++;
                     DiviBumo[lj] = divirc.Bumo;
-                    aw = aw + "and(" + LedgerDb.NotEqOrNull("BUMO", lfk.MojiIns(divirc.Bumo)) + ")";
+                    aw = aw + "and(" + LedgerDb.NotEqOrNull("BUMO", database.MojiIns(divirc.Bumo)) + ")";
                 }
                 while (DiviQ.Next());
 
                 // The source location is excluded too, since its record is handled through
                 // state.Source.
-                aw = aw + "and(" + LedgerDb.NotEqOrNull("BUMO", lfk.MojiIns(state.Source.Bumo)) + ")";
+                aw = aw + "and(" + LedgerDb.NotEqOrNull("BUMO", database.MojiIns(state.Source.Bumo)) + ")";
 
                 // Locations of this item that have no division row and are not the source keep
                 // their earlier periods, but lose all PV from Index onward. Only the listed
                 // locations then carry planned quantity.
-                if (SeikQ.GetSQL("select * from " + SeikTbl + " where CODE=" + lfk.MojiIns(state.Source.Code) + " and SKUBU=0 " + aw))
+                if (SeikQ.GetSQL("select * from " + SeikTbl + " where CODE=" + database.MojiIns(state.Source.Code) + " and SKUBU=0 " + aw))
                 {
                     do
                     {
@@ -210,7 +210,7 @@ namespace OrderEntry
                 }
 
                 //部署数countの計算
-                for (lj = 0; (lj < MaxDivi) && isNotNull(DiviBumo[lj + 1]); lj++) ;
+                for (lj = 0; (lj < MaxDivi) && TextExtensions.isNotNull(DiviBumo[lj + 1]); lj++) ;
 
                 // The count stops at the first empty slot, so it is the number of distinct
                 // locations. This can be less than the row count used to size Allocation.
@@ -308,7 +308,7 @@ namespace OrderEntry
             Action HikiSaki = state.ApplyRows;
             int tKaishiKaku;
 
-            if (!In(state.ItemMemory.DoMultiple, BunkHikiSet)) return;
+            if (!TextExtensions.In(state.ItemMemory.DoMultiple, BunkHikiSet)) return;
 
             state.StartIndex = TodayPoint;
             BK = new DiviEntity();
@@ -317,7 +317,7 @@ namespace OrderEntry
             state.Source.Clear(0);
 
             BK2 = new ItemTable();
-            if (BK2.GetSQL("select CODE,BUMO from " + ItemTbl + " where CODE=" + lfk.MojiIns(state.ItemMemory.Code)))
+            if (BK2.GetSQL("select CODE,BUMO from " + ItemTbl + " where CODE=" + database.MojiIns(state.ItemMemory.Code)))
             {
                 do
                 {
@@ -325,7 +325,7 @@ namespace OrderEntry
                     // copied, so Code and the other fields come from it.
                     if (lfp.SeikMemory.GetSeikMemoryInLoop0(BK2.Code, BK2.Bumo, NotNextBumo, 6, out DiviSeikRc))
                     {
-                        if (isNull(state.Source.Code))
+                        if (TextExtensions.isNull(state.Source.Code))
                         {
                             DiviSeikRc.CopySeikTo(ref state.Source);
                         }
@@ -340,27 +340,27 @@ namespace OrderEntry
             }
             BK2.Free();
 
-            if (!isNull(state.Source.Code))
+            if (!TextExtensions.isNull(state.Source.Code))
             {
-                s2 = lfk.GetStr("select max(NDATE) from " + HikiTbl +
-                                " where CODE=" + lfk.MojiIns(state.ItemMemory.Code) +
-                                " and BUMO=" + lfk.MojiIns(state.ItemMemory.MainBumo) +
-                                " and NEXTBUMO=" + lfk.MojiIns(state.Source.NextBumo) +
+                s2 = database.GetStr("select max(NDATE) from " + HikiTbl +
+                                " where CODE=" + database.MojiIns(state.ItemMemory.Code) +
+                                " and BUMO=" + database.MojiIns(state.ItemMemory.MainBumo) +
+                                " and NEXTBUMO=" + database.MojiIns(state.Source.NextBumo) +
                                 " and KVOL>TJITU and HAND=0");
-                if (isNotNull(s2))
+                if (TextExtensions.isNotNull(s2))
                 {
                     // Drawing starts in the period after the latest open HikiTbl date (KVOL>TJITU,
                     // HAND=0), and never before today.
-                    state.StartIndex = lfm.CaleFindNr(s2, -1, out bool1) + 1;
-                    state.StartIndex = lfm.Large(TodayPoint, state.StartIndex);
+                    state.StartIndex = AppStartup.Ui.CaleFindNr(s2, -1, out bool1) + 1;
+                    state.StartIndex = AppStartup.Ui.Large(TodayPoint, state.StartIndex);
                 }
                 else
                 {
                     state.StartIndex = TodayPoint;
                 }
 
-                s = lfm.GetDate(TodayPoint);
-                s1 = lfm.GetDate(Maxb);
+                s = AppStartup.Ui.GetDate(TodayPoint);
+                s1 = AppStartup.Ui.GetDate(Maxb);
 
                 for (int ix = 1; ix <= Maxb; ix++)
                 {
@@ -389,8 +389,8 @@ namespace OrderEntry
                 }
 
                 if (BK.GetSQL("select * from " + DiviTbl +
-                                " where CODE=" + lfk.MojiIns(state.Source.Code) +
-                                " and (EDATE>=" + lfk.MojiIns(s) + " or SDATE<=" + lfk.MojiIns(s1) + ")" +
+                                " where CODE=" + database.MojiIns(state.Source.Code) +
+                                " and (EDATE>=" + database.MojiIns(s) + " or SDATE<=" + database.MojiIns(s1) + ")" +
                                 " Order by CJYUN desc"))
                 {
                     do
@@ -398,7 +398,7 @@ namespace OrderEntry
                         divirc = BK.All;
 
                         //部署セット
-                        for (int1 = 1; (DiviBumo[int1] != divirc.Bumo) && isNotNull(DiviBumo[int1]) && int1 < MaxDivi; int1++) ;
+                        for (int1 = 1; (DiviBumo[int1] != divirc.Bumo) && TextExtensions.isNotNull(DiviBumo[int1]) && int1 < MaxDivi; int1++) ;
 
                         if (int1 > MaxDivi)
                         {
@@ -410,19 +410,19 @@ namespace OrderEntry
                         if (divirc.SDate == "000000011")
                             tKaishiKaku = TodayPoint;
                         else
-                            tKaishiKaku = lfm.CaleFindStartNr(divirc.SDate, -1, out bool1);
+                            tKaishiKaku = AppStartup.Ui.CaleFindStartNr(divirc.SDate, -1, out bool1);
 
-                        tKaishiKaku = lfm.Large(tKaishiKaku, TodayPoint);
+                        tKaishiKaku = AppStartup.Ui.Large(tKaishiKaku, TodayPoint);
 
                         LedgerDb.GetItemRc(divirc.Code, divirc.Bumo, ref itc, "", true);
 
                         int2 = Maxb;
                         if (divirc.EDate != "999999991")
-                            int2 = lfm.CaleFindNr(divirc.EDate, -1, out bool1);
+                            int2 = AppStartup.Ui.CaleFindNr(divirc.EDate, -1, out bool1);
 
                         //終了日の内切日が入っている場合は、内切日が優先する。
-                        if (isNotNull(itc.Uchikiri))
-                            int2 = Ui.Small(int2, lfm.CaleFindNr(itc.Uchikiri, -1, out bool1));
+                        if (TextExtensions.isNotNull(itc.Uchikiri))
+                            int2 = Ui.Small(int2, AppStartup.Ui.CaleFindNr(itc.Uchikiri, -1, out bool1));
 
                         for (int i2 = tKaishiKaku; i2 <= int2; i2++)
                         {
@@ -434,7 +434,7 @@ namespace OrderEntry
                                 if (DiviArray1[i2] < 0)
                                     DiviArray1[i2] = divirc.Taishou;
                                 else
-                                    DiviArray1[i2] = lfm.Small(DiviArray1[i2], divirc.Taishou);
+                                    DiviArray1[i2] = AppStartup.Ui.Small(DiviArray1[i2], divirc.Taishou);
                             }
                             else
                                 DiviArray1[i2] = 0;
@@ -450,7 +450,7 @@ namespace OrderEntry
                     }
                     while (BK.Next());
 
-                    for (int1 = 0; int1 < MaxDivi && isNotNull(DiviBumo[int1 + 1]); int1++) ;
+                    for (int1 = 0; int1 < MaxDivi && TextExtensions.isNotNull(DiviBumo[int1 + 1]); int1++) ;
 
                     state.ItemCount2 = int1;
 
@@ -555,7 +555,7 @@ namespace OrderEntry
                         lfp.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 10, out SeikBefore);
 
                         bool1 = false;
-                        if (In(AH.MatomeH, 2))
+                        if (TextExtensions.In(AH.MatomeH, 2))
                         {
                             // MatomeH 2 starts from today; otherwise the start is after SDKaku and
                             // not before today.
@@ -563,7 +563,7 @@ namespace OrderEntry
                         }
                         else
                         {
-                            sakitori_s = lfm.Large(Seik.SDKaku + 1, TodayPoint);
+                            sakitori_s = AppStartup.Ui.Large(Seik.SDKaku + 1, TodayPoint);
                         }
 
                         // The last period is excluded because no later period exists to pull from.
@@ -575,18 +575,18 @@ namespace OrderEntry
 
                             // Only a working day collects. The scan stops at the next working day,
                             // so only the run of non-working days right after it is pulled.
-                            if (lfm.GetCDays(AH.CaleM, li) > 0)
+                            if (AppStartup.Ui.GetCDays(AH.CaleM, li) > 0)
                             {
                                 //先取り可能日をチェック
                                 for (int li1 = li + 1; li1 <= kaku_max; li1++)
                                 {
 
                                     //カレンダー数値がゼロでないなら終了
-                                    if (lfm.GetCDays(AH.CaleM, li1) > 0) break;
+                                    if (AppStartup.Ui.GetCDays(AH.CaleM, li1) > 0) break;
 
-                                    if (this.ag.ContainsKey(Seik.Code + Seik.Bumo + Seik.NextBumo + lfm.GetDate(li1)))
+                                    if (this.ag.ContainsKey(Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)))
                                     {
-                                        dcm2 = this.ag[Seik.Code + Seik.Bumo + Seik.NextBumo + lfm.GetDate(li1)];
+                                        dcm2 = this.ag[Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)];
                                     }
 
                                     //ゼロ以下なら不要
@@ -607,8 +607,8 @@ namespace OrderEntry
                                         SeikBefore2.PV[li1] = dcm2;
 
                                         //先取り試合根拠があるのか？
-                                        if ((In(AH.KoteiM, 1, 3) && li <= Seik.SKaku) ||
-                                                (In(AH.MatomeH, 2) && li <= Seik.SDKaku))
+                                        if ((TextExtensions.In(AH.KoteiM, 1, 3) && li <= Seik.SKaku) ||
+                                                (TextExtensions.In(AH.MatomeH, 2) && li <= Seik.SDKaku))
                                         {
                                             //根拠あり
                                             bool3 = true;
@@ -621,16 +621,16 @@ namespace OrderEntry
                             if (Seik.PV[li] > 0)
                             {
                                 dcm1 = Seik.PV[li];
-                                dcm1 = lfk.LotMatome(dcm1, AH.LotH, AH.LotS, AH.LotS2, (li <= Seik.SelectKaku(AH.KoteiM)), true);
+                                dcm1 = database.LotMatome(dcm1, AH.LotH, AH.LotS, AH.LotS2, (li <= Seik.SelectKaku(AH.KoteiM)), true);
                             }
 
                             //根拠があった場合には、メッセージを表示する。
                             if (bool3)
                             {
-                                AllOyaWrite(AH.Code, lfm.GetDate(li), AH.Oyak);
+                                AllOyaWrite(AH.Code, AppStartup.Ui.GetDate(li), AH.Oyak);
 
-                                s1 = lfm.FloatToStrP(decimalbf, AH.PKet);
-                                s2 = lfm.FloatToStrP(Seik.PV[li], AH.PKet);
+                                s1 = AppStartup.Ui.FloatToStrP(decimalbf, AH.PKet);
+                                s2 = AppStartup.Ui.FloatToStrP(Seik.PV[li], AH.PKet);
                                 string s;
                                 if (li <= Seik.SDKaku)
                                 {
@@ -655,9 +655,9 @@ namespace OrderEntry
                             lfp.SeikMemory.PutSeikMemory(Seik);
                         }
 
-                        if (!In(AH.DoFukusuu, MultiHikiSet))
+                        if (!TextExtensions.In(AH.DoFukusuu, MultiHikiSet))
                         {
-                            lfk.GetItemRc(Seik.Code, "", ref ItemRc, "", true);
+                            database.GetItemRc(Seik.Code, "", ref ItemRc, "", true);
                         }
 
                         // Only written when the mode 2 record was found.
@@ -682,7 +682,7 @@ namespace OrderEntry
             foreach (var syouhin in new List<object>((IEnumerable<object>)lfp.SeikMemory.AllRcList))
             {
 
-                if (!isNull(syouhin))
+                if (!TextExtensions.isNull(syouhin))
                 {
                     TSeikRc syouhinSeik = (TSeikRc)syouhin;
 
@@ -692,9 +692,9 @@ namespace OrderEntry
                         //代表・下位のレコードがあるか
                         if (seikLists.ContainsKey(key))
                         {
-                            lfk.GetItemRc(syouhinSeik.Code, syouhinSeik.Bumo, ref ItemRc, "", true);
+                            database.GetItemRc(syouhinSeik.Code, syouhinSeik.Bumo, ref ItemRc, "", true);
 
-                            if (In(ItemRc.DoMultiple, NotMultiHikiSet) && ItemRc.DoMultiple != 0)
+                            if (TextExtensions.In(ItemRc.DoMultiple, NotMultiHikiSet) && ItemRc.DoMultiple != 0)
                             {
                                 // Per-code totals are built once, on the first such item. Only the
                                 // main location row of these items goes on.
@@ -789,7 +789,7 @@ namespace OrderEntry
                     if (!SouKaisu_Check(ttWeekSaki + i3, state.RangeStart, state.RangeEnd))
                     {
                         WriteJrnl(true, 45, TransMsg(24960), new string[] {
-                            lfm.MakeSetteiMsg(TransMsg(29959), FileLib.envFMRP_Par, true) + TransMsg(29960),
+                            AppStartup.Ui.MakeSetteiMsg(TransMsg(29959), FileLib.envFMRP_Par, true) + TransMsg(29960),
                             TransMsg(24962) , ttWeekSaki.ToString() , TransMsg(24963) , WeekCount.ToString() , TransMsg(25146) , ttStartYoubi.ToString()}
                             , -1);
                         return;
@@ -820,8 +820,8 @@ namespace OrderEntry
                                 // Items come ordered by the number of lots needed in the week,
                                 // smallest first.
                                 if (KEIKENITEM.GetSQL("select s.CODE,s.BUMO,s.NEXTBUMO,i.LOTS" + s1 + ",cast((" +
-                                    s2 + ")/i.LOTS " + lfk.DcmTeigi(Options.PeriodVol) + " as RECOVER from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h" +
-                                    "\r\n where s.BUMO=" + lfk.MojiIns(KEIKEN.Bumo) + " and s.CODE=i.CODE and s.BUMO=i.BUMO and s.SKUBU=0 and " + LedgerDb.NotEqOrNull("i.LOTS", "0") + "  and i.FLATJYUN<" + Options.NoFlatJyun +
+                                    s2 + ")/i.LOTS " + database.DecimalTypeSuffix(Options.PeriodVol) + " as RECOVER from " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h" +
+                                    "\r\n where s.BUMO=" + database.MojiIns(KEIKEN.Bumo) + " and s.CODE=i.CODE and s.BUMO=i.BUMO and s.SKUBU=0 and " + LedgerDb.NotEqOrNull("i.LOTS", "0") + "  and i.FLATJYUN<" + Options.NoFlatJyun +
                                     "\r\n and h.CODE=s.CODE and h.OYAK=" + dOyak + AndUkemiStr("i.", FMRPFixLevel) + " and h.DOSEIBAN in(0,1) " + s3 +
                                     "\r\n order by (" + s2 + ")/i.LOTS"))
                                 {
@@ -834,15 +834,15 @@ namespace OrderEntry
                                         // section is rebuilt from the start.
                                         if (state.ItemTotal >= ttMaxitemSuu)
                                         {
-                                            if (!lfm.MsgDlg(TransMsg(24964) + "\r\n" + TransMsg(24965) + "\r\n" +
-                                                TransMsg(24966) + "\r\n" + lfm.MakeSetteiMsg_withRoot(TransMsg(36604), FileLib.envFMRP_Par, "", true)))
+                                            if (!AppStartup.Ui.MsgDlg(TransMsg(24964) + "\r\n" + TransMsg(24965) + "\r\n" +
+                                                TransMsg(24966) + "\r\n" + AppStartup.Ui.MakeSetteiMsg_withRoot(TransMsg(36604), FileLib.envFMRP_Par, "", true)))
                                             {
                                                 // Declining stops levelling; sections and weeks
                                                 // already written stay as they are.
                                                 return;
                                             }
 
-                                            ttMaxitemSuu = lfm.ConvI(Math.Round(ttMaxitemSuu * 1.1));
+                                            ttMaxitemSuu = AppStartup.Ui.ConvI(Math.Round(ttMaxitemSuu * 1.1));
                                             Options.Par_MaxItemSuu = (ttMaxitemSuu);
                                             retry = true;
                                             break;
@@ -874,12 +874,12 @@ namespace OrderEntry
                                                 // The quantity is in whole lots with banker's
                                                 // rounding. E.g. 250 at lot 100 gives 2, and 350
                                                 // gives 4.
-                                                state.ItemCounts[state.ItemTotal] = lfm.ConvI(Math.Round(dcmtotal / state.ItemAmounts[state.ItemTotal]));
+                                                state.ItemCounts[state.ItemTotal] = AppStartup.Ui.ConvI(Math.Round(dcmtotal / state.ItemAmounts[state.ItemTotal]));
                                             }
                                         }
                                         else
                                         {
-                                            lfm.MsgS("cannot Find on TMemoryLib.SeikMemory");
+                                            AppStartup.Ui.MsgS("cannot Find on TMemoryLib.SeikMemory");
 
                                         }
                                     }

@@ -323,7 +323,7 @@ namespace OrderEntry
                 // The delay sums must turn NULL into 0 when no overdue row matches. COALESCE is
                 // used for SQLType and DECODE for SQLType0. For any other type, both expressions
                 // keep their initial value.
-                if((sqlType = this.database.SQLType) != TSQLType.SQLType)
+                if((sqlType = this.database.SQLType) != TSQLType.SQLType1)
                 {
                     if(sqlType == TSQLType.SQLType0)
                     {

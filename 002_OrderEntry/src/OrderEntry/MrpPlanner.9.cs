@@ -78,7 +78,7 @@ namespace OrderEntry {
         OyakItemQ.GetSQL("Select z.CODE,z.HOKAN,z.ZAIK as ZAIK,z.MINASIZAIK as MINASIZAIK,JYOGAI From " + AppStartup.ZaikTbl + " z," + AppStartup.HeadTbl + " n where " + SiteiQuery + " z.CODE=n.CODE and " + WhereStrNoSeiban("n") + " Order By z.CODE,z.HOKAN");
         SumZaikQ.GetSQL("Select z.CODE,sum(z.ZAIK) as ZAIKSUM,sum(z.MINASIZAIK) as MINASIZAIKSUM From " + AppStartup.ZaikTbl + " z," + AppStartup.HeadTbl + " n where " + SiteiQuery + " z.CODE=n.CODE and n.DOFUKUSUU in (0,1,2) and z.JYOGAI=0 and " + WhereStrNoSeiban("n") + " Group By z.CODE Order By z.CODE");
 
-        ItemCount = database.GetInt("Select Count(n.CODE) From " + AppStartup.ItemTbl + " n Where " + SiteiQuery + AppStartup.SqlLiterals.NotEqOrNull("n.NOKANRI", "9"));
+        ItemCount = database.GetInt("Select Count(n.CODE) From " + AppStartup.ItemTbl + " n Where " + SiteiQuery + AppStartup.LedgerDb.NotEqOrNull("n.NOKANRI", "9"));
         AppStartup.Counter.Start("Now Calculating...", ItemCount, "", true);
 
         AppStartup.Log.Write(1, MessageTranslator.TransMsg(4951), "Count=" + ItemCount.ToString(), true);

@@ -1,10 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using AlneNix.Legacy;
 using AlneNix;
 using WeifenLuo.WinFormsUI.Docking;
-using AlneNix.EtcBase;
 
 namespace OrderEntry
 {
@@ -94,7 +92,7 @@ namespace OrderEntry
 		private void InitializeComponent()
 		{
             this.pnlSetBase = new System.Windows.Forms.Panel();
-            this.EdtTextVal = new AlneNix.TTextBox();
+            this.EdtTextVal = new TTextBox();
             this.splitter1 = new System.Windows.Forms.Splitter();
             ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).BeginInit();
             this.DPanelSQL.SuspendLayout();

@@ -1628,7 +1628,7 @@ namespace OrderEntry
                 StreamReader reader = null;
                 try
                 {
-                    Encoding encoding = AppStartup.Ui.GetEncodingFromName(DisplaySettings.TextReadEncoding);
+                    Encoding encoding = AppStartup.Ui.GetEncodingFromName(DisplaySettings.ReadTextEncoding);
                     reader = new StreamReader(fileName, encoding);
                     // The reader is only used for the header. The body is read again in full
                     // below, and its first line is skipped as the header.
@@ -1922,7 +1922,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    listHelper.RBTrans(MessageTranslator.TransMsg(39853), null);
+                    listHelper.RBTrans(MessageTranslator.TransMsg(39853));
                     ColorHelper.MsgS(MessageTranslator.TransMsg(39855));
                 }
                 return;
@@ -2525,7 +2525,7 @@ namespace OrderEntry
             // 
             this.btnFolderSeib._WriteSelectedRows = true;
             this.btnFolderSeib.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnFolderSeib.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.btnFolderSeib.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.btnFolderSeib.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnFolderSeib.Name = "BtnFolderSeib";
             this.btnFolderSeib.Size = new System.Drawing.Size(23, 22);
@@ -3061,7 +3061,7 @@ namespace OrderEntry
             // 
             this.btnFolderCode._WriteSelectedRows = true;
             this.btnFolderCode.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btnFolderCode.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.btnFolderCode.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.btnFolderCode.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btnFolderCode.Name = "BtnFolderCode";
             this.btnFolderCode.Size = new System.Drawing.Size(23, 22);

@@ -730,7 +730,7 @@ namespace OrderEntry
                     // The first branch excludes DOFUKUSUU 5 but keeps nulls. The second branch
                     // takes only 5. Together they cover every row exactly once.
                     SQLStr = Database.MakeUnionSQLStr("union",new[] {
-                            Database.MakeJoinSQLStr(SQLStr1, from1, new[] { leftJoinSQLStr }, where0 + WhereKikanKeiriStr + Database.AndPlus(where1) + " and " + AppStartup.SqlLiterals.NotEqOrNull("k.DOFUKUSUU","5") + "  " + groupby)
+                            Database.MakeJoinSQLStr(SQLStr1, from1, new[] { leftJoinSQLStr }, where0 + WhereKikanKeiriStr + Database.AndPlus(where1) + " and " + AppStartup.LedgerDb.NotEqOrNull("k.DOFUKUSUU","5") + "  " + groupby)
                             ,Database.MakeJoinSQLStr(SQLStr2, from1, new[] { leftJoinSQLStr }, where0 + WhereKikanKeiriStr + Database.AndPlus(where1) + " and k.DOFUKUSUU=5 " + groupby)
                             });
                 }

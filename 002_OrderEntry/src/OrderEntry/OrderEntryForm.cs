@@ -819,7 +819,7 @@ namespace OrderEntry
                     }
                     else if (BtnModi000.Checked)
                     {
-                        DKubuWk = SystemSettings.DKubuMod;
+                        DKubuWk = SystemSettings.DKubuModi;
                     }
                     else if (BtnDel000.Checked)
                     {

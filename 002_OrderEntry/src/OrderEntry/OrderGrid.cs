@@ -68,12 +68,12 @@ namespace OrderEntry
         /// Reads one of the numbered PV columns. The column name is built from i: i = 3 reads
         /// column "PV3". There is no try/catch here, unlike the accessors below. A missing column
         /// or an out-of-range row throws to the caller. The cell value is converted by
-        /// TextUtil.ConvD, so how empty or DBNull cells are handled depends on that helper.
+        /// AppStartup.Ui.ConvD, so how empty or DBNull cells are handled depends on that helper.
         /// </summary>
         public decimal GetPV(int i, int RowInd)
         {
             string PVFldName = "PV" + i.ToString();
-            return AppStartup.TextUtil.ConvD(this[PVFldName, RowInd].Value);
+            return AppStartup.Ui.ConvD(this[PVFldName, RowInd].Value);
         }
 
         #endregion //PV

@@ -60,7 +60,7 @@ namespace OrderEntry {
         }
         public override void Each_Load(object sender, EventArgs e) {
             base.Each_Load(sender, e);
-            BtnBName.Image = Properties.Resources.Ten3;
+            BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
             MainDh.BarDesName.Items.Add(Separator1);
             Separator1.Visible = false;
             MainDh.BarDesName.Items.Add(LblBName);
@@ -75,7 +75,7 @@ namespace OrderEntry {
             SetChecked(BarStyle, false);
             // With DownBtnAll on, the date view is opened at once. Otherwise BtnDate starts
             // unchecked.
-            if (AppSettings.DownBtnAll) {
+            if (AppStartup.Network.DownBtnAll) {
                 FormHelper.Click(BtnDate, true);
             } else {
                 BtnDate.Checked = false;
@@ -127,7 +127,7 @@ namespace OrderEntry {
                 // This relies on Vn still holding the supplier rows from On_BtnDesName_Click. If
                 // it is empty, a message is shown and no chart is drawn.
                 if (!Vn.ExistRecord) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(42740), null);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(42740), null);
                     return;
                 }
                 Vn.First();
@@ -284,7 +284,7 @@ namespace OrderEntry {
                     var forIn = "";
                     string fld = "";
                     string desC = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.LineNumOnChart, out fld, "", out desC);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.LineNumOnChart, out fld, "", out desC);
                     // BetweenAnd is used to join the top-row clause and the type clause, because
                     // either one can be empty.
                     if (TextExtensions.isNotNull(andWhere) || TextExtensions.isNotNull(desC)) {
@@ -396,7 +396,7 @@ namespace OrderEntry {
                             if (D_date == "AFDATE") {
                                 n = MainDh.Db.GetStr("AFDATE");
                             }
-                            MainDh.Db.SetStr(D_date, CommonUtil.ShowDateFormat(n));
+                            MainDh.Db.SetStr(D_date, AppStartup.Ui.ShowDateFormat(n));
                         } while (MainDh.Db.Next());
                         ShowChart(true, "", null);
                     } else {
@@ -422,7 +422,7 @@ namespace OrderEntry {
                     // therefore the column order.
                     foreach (string num in NumList) {
                         var n = num;
-                        var m = CommonUtil.CutStr(ref n);
+                        var m = AppStartup.Ui.CutStr(ref n);
                         if (m.StartsWith("-")) {
                             m = "m" + TextExtensions.RemoveStart(m, 1);
                         } else {
@@ -451,7 +451,7 @@ namespace OrderEntry {
                     }
                     var topStr = "";
                     var wheStr = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.ColumnNumOnChart, out topStr, "", out wheStr);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.ColumnNumOnChart, out topStr, "", out wheStr);
                     // This adds "and" only when there is a top-row clause to join to the prefix
                     // match.
                     if (TextExtensions.isNotNull(wheStr)) {

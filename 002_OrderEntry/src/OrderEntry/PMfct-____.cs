@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using AlneNix;
-using T;
-using AlneNix.Tsys;
 using WeifenLuo.WinFormsUI.Docking;
 
 
@@ -99,7 +97,7 @@ namespace OrderEntry
                     // order.
                     EditSeiban.EditDbBtn0.Click -= EditSeiban.On_btn0_Click;
                     EditSeiban.EditDbBtn0.Click += UF_EditSeiban_Btn0_Click;
-                    EditSeiban.EditDbBtn0.Image = Properties.Resources.NewOrder;
+                    EditSeiban.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
                     EditSeiban._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
                     SetHint(EditSeiban.EditDbBtn0, MessageTranslator.TransMsg(32854));
                 }

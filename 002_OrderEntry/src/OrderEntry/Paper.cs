@@ -299,7 +299,7 @@ namespace OrderEntry
             base.EachCheckAfterUpdate(Dh, NewRecord, ref Cancel);
 
             //異動日変更時の処理
-            if (CommonUtil.ConvS(Dh.Database.OrgVal("REVNUM"), false) != Dh.Database.GetStr("REVNUM")) {
+            if (AppStartup.Ui.ConvS(Dh.Database.OrgVal("REVNUM"), false) != Dh.Database.GetStr("REVNUM")) {
                 //サブデータベースにも反映する（FONT/欄外とは一致が取れないので）
                 SqlHelper.ExeSQL("update " + AppStartup.LTogTbl +
                     " set REVNUM=" + SqlHelper.MojiIns_Cast(Dh.Database.GetStr("REVNUM")) + SqlHelper.SetInputDate(false) +
@@ -336,9 +336,9 @@ namespace OrderEntry
 		{
             this.SPnlSyousai = new System.Windows.Forms.SplitContainer();
             this.BarSibori = new StatefulToolStrip();
-            this.CBxItem = new AlneNix.TToolStripComboBox();
+            this.CBxItem = new TToolStripComboBox();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.CBxOrgDate = new AlneNix.TToolStripComboBox();
+            this.CBxOrgDate = new TToolStripComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).BeginInit();
             this.DPanelSQL.SuspendLayout();
             this.PnlHeader.SuspendLayout();

@@ -395,7 +395,7 @@ namespace OrderEntry {
                 // btnOld
                 // 
                 this.btnOld.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-                this.btnOld.Image = global::OrderEntry.Properties.Resources.Torikomi;
+                this.btnOld.Image = global::BRABERIO.Properties.Resources.Torikomi;
                 this.btnOld.Location = new System.Drawing.Point(0, 0);
                 this.btnOld.Name = "BtnOld";
                 this.btnOld.Size = new System.Drawing.Size(31, 22);
@@ -494,7 +494,7 @@ namespace OrderEntry {
                 // btnNew
                 // 
                 this.btnNew.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-                this.btnNew.Image = ((System.Drawing.Image)(OrderEntry.Properties.Resources.Torikomi));
+                this.btnNew.Image = ((System.Drawing.Image)(BRABERIO.Properties.Resources.Torikomi));
                 this.btnNew.Location = new System.Drawing.Point(0, 0);
                 this.btnNew.Name = "BtnNew1";
                 this.btnNew.Size = new System.Drawing.Size(31, 22);

@@ -274,7 +274,7 @@ namespace OrderEntry {
             SetHint(edtOldOpt, AlneNix.MessageTranslator.TransMsg(38100));
             SetHint(edtNewOpt, AlneNix.MessageTranslator.TransMsg(38100));
             SetHint(dPnlHikaku.Header, AlneNix.MessageTranslator.TransMsg(38101));
-            btnMaster.Image = OrderEntry.Properties.Resources.MasterI;
+            btnMaster.Image = BRABERIO.Properties.Resources.MasterI;
 
             editTreeMPrts.Width = EditTree00.Width;
             editTreeMPrts.ReadOnly = true;
@@ -434,7 +434,7 @@ namespace OrderEntry {
                         }
                         else {
                             UiMessages.MsgS(AlneNix.MessageTranslator.TransMsg(38104));
-                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(38025), null);
+                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(38025));
                             return;
                         }
                         SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(38025));
@@ -1754,7 +1754,7 @@ namespace OrderEntry {
                         // The new link's usage is asked for with a default of 1. Cancelling rolls
                         // back the drop transaction.
                         if (AlneNix.AppStartup.Ui.InputQuery(AlneNix.MessageTranslator.TransMsg(40179), "", new AlneNix.DialogButton[]{AlneNix.DialogButton.OK, AlneNix.DialogButton.Cancel}, AlneNix.MessageTranslator.TransMsg(40180), record.Code + "  " + oyaName, "", AlneNix.TIQType.Lbl, AlneNix.MessageTranslator.TransMsg(40181), record.KCode + "  " + koName, "", AlneNix.TIQType.Lbl, "", AlneNix.MessageTranslator.TransMsg(40182), "1", AlneNix.TIQType.Txt, out results, null) != AlneNix.DialogButton.OK) {
-                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans("Drop", null);
+                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans("Drop");
                             return;
                         }
                         record.Siyou = UiMessages.ConvD(results[2].ResultStr);

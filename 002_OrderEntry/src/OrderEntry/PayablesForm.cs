@@ -107,7 +107,7 @@ namespace OrderEntry
 			}
 			GoukeiGrid.CellFormatting += GoukeiGrid_CellFormatting;
 
-			BtnSSect.Image = global::OrderEntry.Properties.Resources.Ten3;
+			BtnSSect.Image = global::BRABERIO.Properties.Resources.Ten3;
 			BtnSSect.Visible = false;
 			CmbVendor.AutoSize = false;
 
@@ -175,11 +175,11 @@ namespace OrderEntry
 			if (this == MainInstance)
 			{
 				// Sections are listed only where GKU is not 1 and SIME is not 0, ordered by code.
-				MakeBumoCmb(AppStartup.SqlLiterals.NotEqOrNull("GKU", "1") + " and " + AppStartup.SqlLiterals.NotEqOrNull("SIME", "0"), "BUMO");
+				MakeBumoCmb(AppStartup.LedgerDb.NotEqOrNull("GKU", "1") + " and " + AppStartup.LedgerDb.NotEqOrNull("SIME", "0"), "BUMO");
 			}
 			else if (this == JurikForm.Instance)
 			{
-				MakeCustCmb(AppStartup.SqlLiterals.NotEqOrNull("SIME", "0") ?? "", "CUST");
+				MakeCustCmb(AppStartup.LedgerDb.NotEqOrNull("SIME", "0") ?? "", "CUST");
 			}
 			else
 			{

@@ -118,7 +118,7 @@ namespace OrderEntry
                     {
                         TEGe._UseSearchBtn = true;
                         TEGe.EditDbBtn0.Click += new EventHandler(ECNNUM_BtnClick);
-                        TEGe.EditDbBtn0.Image = Properties.Resources.NewOrder;
+                        TEGe.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
                         TEGe._SearchBtnType = AlneNix.AppGlobals.SearchBtnType.NewOrder;
                         SetHint(TEGe.EditDbBtn0, MessageTranslator.TransMsg(32742));
                     }
@@ -776,9 +776,9 @@ namespace OrderEntry
                     {
                         // Names longer than the field's NameLen are cut to fit, and the cut is
                         // logged.
-                        if (AlneNix.AppStartup.AccountCodes.NameLen < AlneNix.AppGlobals.MyUserName.Length)
+                        if (AlneNix.AppStartup.Network.NameLen < AlneNix.AppGlobals.MyUserName.Length)
                         {
-                            subdh.Database.Hito = TextExtensions.Substr(AlneNix.AppGlobals.MyUserName, 0, AlneNix.AppStartup.AccountCodes.NameLen);
+                            subdh.Database.Hito = TextExtensions.Substr(AlneNix.AppGlobals.MyUserName, 0, AlneNix.AppStartup.Network.NameLen);
                             AlneNix.AppStartup.Log.Write(1, AlneNix.MessageTranslator.TransMsg(45851) + "\r\n" +
                                 AlneNix.MessageTranslator.TransMsg(45852) + "\r\n" + "｢" + AlneNix.MessageTranslator.TransMsg(3923) + "｣=" + AlneNix.AppGlobals.MyUserName
                                 + " (" + UiMessages.ConvS(AlneNix.AppGlobals.MyUserName.Length) + AlneNix.MessageTranslator.TransMsg(40245) + ")\r\n" +

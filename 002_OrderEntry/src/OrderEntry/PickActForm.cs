@@ -551,7 +551,7 @@ namespace OrderEntry
 
             if (Dh.BtnDesKansei.Checked)
             {
-                string got = "(h.OYAK=0 ) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " )";
+                string got = "(h.OYAK=0 ) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " )";
                 if (got != "")
                     vWh = "(" + got + ")";
             }
@@ -562,7 +562,7 @@ namespace OrderEntry
 
                 string got = "";
                 string ii = "";
-                got = "(h.OYAK>0 ) and (h.OYAK<255 ) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " ) ";
+                got = "(h.OYAK>0 ) and (h.OYAK<255 ) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " ) ";
                 got = SqlHelper.BetweenAnd(got, "(s3.DESNAME like " + SqlHelper.QuoteValue("WORK%") + ")");
 
                 ii = "(" + got + ")";
@@ -575,7 +575,7 @@ namespace OrderEntry
 
                 string got = "";
                 string ii = "";
-                got = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ") ";
+                got = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ") ";
                 got = SqlHelper.BetweenAnd(got, "(s3.DESNAME like " + SqlHelper.QuoteValue("GAIC%") + ")");
 
                 ii = "(" + got + ")";
@@ -589,7 +589,7 @@ namespace OrderEntry
 
                 string got = "";
                 string ii = "";
-                got = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                got = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 got = SqlHelper.BetweenAnd(got, "(s3.DESNAME like " + SqlHelper.QuoteValue("SLIP%") + ")");
 
                 ii = "(" + got + ")";
@@ -1291,7 +1291,7 @@ namespace OrderEntry
                                 }
                                 else
                                 {
-                                    Wk_Zaik = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + Ch.HID.ToString() + " and (" + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(Ch.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", Ch.ProcessBranch.ToString()) + ")");
+                                    Wk_Zaik = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + Ch.HID.ToString() + " and (" + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(Ch.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", Ch.ProcessBranch.ToString()) + ")");
                                     NPickZaik = SqlHelper.GetDcm("select sum(NEED) from " + AppStartup.PickTbl + " where HID=" + Ch.HID.ToString() + " and PORDER=" + SqlHelper.QuoteValue(Ch.POrder) + " and PEDA=" + Ch.ProcessBranch.ToString()) + Wk_Zaik;
                                 }
                             }
@@ -1348,7 +1348,7 @@ namespace OrderEntry
                                                 else
                                                 {
                                                     NPickOrderMtoS = SqlHelper.GetStr("select max(PORDER) from " + AppStartup.PickTbl + " where HID=" + ND.HID.ToString());
-                                                    Wk_Zaik = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + ND.HID.ToString() + " and " + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(NPickOrderMtoS)));
+                                                    Wk_Zaik = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.PActTbl + " where HID=" + ND.HID.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(NPickOrderMtoS)));
                                                     WK_Yoro = SqlHelper.GetDcm("select sum(NEED) from " + AppStartup.PickTbl + " where HID=" + ND.HID.ToString() + " and PORDER=" + SqlHelper.QuoteValue(NPickOrderMtoS)) + Wk_Zaik;
                                                 }
                                             }
@@ -1408,7 +1408,7 @@ namespace OrderEntry
                 }
                 else if (0 < SqlHelper.GetInt("select count(PORDER) from " + AppStartup.PickTbl + " where CODE=" + SqlHelper.QuoteValue(orgPActRc.Code)
                     + " and MOTO=" + SqlHelper.QuoteValue(orgPActRc.Moto) + " and HOKAN=" + SqlHelper.QuoteValue(orgPActRc.Hokan)
-                    + " and (" + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.QuoteValue(orgPActRc.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", orgPActRc.PEda.ToString()) + " or CODE=" + SqlHelper.QuoteValue(orgPActRc.Code) + ")"))
+                    + " and (" + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.QuoteValue(orgPActRc.POrder)) + " or " + SqlHelper.NotEqOrNull("PEDA", orgPActRc.PEda.ToString()) + " or CODE=" + SqlHelper.QuoteValue(orgPActRc.Code) + ")"))
                 {
                     AppStartup.Err.Pool(MessageTranslator.TransMsg(47241));
                 }
@@ -1688,7 +1688,7 @@ namespace OrderEntry
             if (TBtnSameMoto.Checked == true)
                 wWHe = " and HOKAN=" + SqlHelper.QuoteValue(dMoto);
             else
-                wWHe = " and " + AppStartup.SqlLiterals.NotEqOrNull("HOKAN", SqlHelper.QuoteValue(dHokan));
+                wWHe = " and " + AppStartup.LedgerDb.NotEqOrNull("HOKAN", SqlHelper.QuoteValue(dHokan));
 
             if (sActRec.GetSQLw("Select * from " + AppStartup.SActTbl + " where CODE=" + SqlHelper.QuoteValue(dCode)
                 + wWHe + " and JITU0>(TUVOL+KARIUVOL) and DORIREKIKO=1 "

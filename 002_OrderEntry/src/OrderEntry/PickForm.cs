@@ -84,7 +84,7 @@ namespace OrderEntry
 			DbPOrder.EditDbBtn0.Click -= new System.EventHandler(DbPOrder.On_btn0_Click);
 			DbPOrder.EditDbBtn0.Click -= new System.EventHandler(DbPOrder.On_btn0_Click);
 			DbPOrder.EditDbBtn0.Click += new System.EventHandler(this.DbPOrderBtn0_Click);
-			DbPOrder.EditDbBtn0.Image = OrderEntry.Properties.Resources.NewOrder;
+			DbPOrder.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
 			DbPOrder._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
 			SetHint(DbPOrder.EditDbBtn0, MessageTranslator.TransMsg(36943));//オーダー番号作成ボタン
 			SetEditableState(true);
@@ -102,7 +102,7 @@ namespace OrderEntry
 			PermissionChecker.SetObjFunc("MenuPrintClear", Fields.fcPPick);
 			PrintStatusClear.ToolTipText = MessageTranslator.TransMsg(41460);
 			PrintStatusClear.Name = "PrintStatusClear";
-			BarSonota.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+			BarSonota.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
 			if (ActiveDh.Grid.GridExist("KARIVOL") && ActiveDh.Grid.Columns["KARIVOL"].Visible)
 			{
@@ -436,7 +436,7 @@ namespace OrderEntry
 				SqlHelper.LockWithAllHead("where CODE in(select CODE from " + AppStartup.PickTbl + " where KVOL>PACTVOL and FROMHR=" + SqlHelper.QuoteValue("H") + ")", false, "", false);
 				if (!SystemSettings.NoDeletePick)
 				{
-					if (SqlHelper.ExistsSQL("select PORDER from " + AppStartup.PickTbl + " where ((PICKKU in (2,3) and PACTVOL=0) or (PICKKU in (12,13) and DOSEIBAN=0 and DORIREKIKO=0) or ((" + AppStartup.SqlLiterals.NotEqOrNull("DOSEIBAN", "0") + " or DORIREKIKO=1)and PACTVOL=0)) and FROMHR=" + SqlHelper.QuoteValue("H")))
+					if (SqlHelper.ExistsSQL("select PORDER from " + AppStartup.PickTbl + " where ((PICKKU in (2,3) and PACTVOL=0) or (PICKKU in (12,13) and DOSEIBAN=0 and DORIREKIKO=0) or ((" + AppStartup.LedgerDb.NotEqOrNull("DOSEIBAN", "0") + " or DORIREKIKO=1)and PACTVOL=0)) and FROMHR=" + SqlHelper.QuoteValue("H")))
 					{
 						if (Visible)
 						{
@@ -523,7 +523,7 @@ namespace OrderEntry
 
 			if (SystemSettings.CanSizaiInptWithoutPSumi)
 			{
-				sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.SqlLiterals.NotEqOrNull("b.GKU", "1") + "  ";
+				sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.LedgerDb.NotEqOrNull("b.GKU", "1") + "  ";
 			}
 			if (SystemSettings.CanSagyInptWithoutPSumi)
 			{
@@ -531,7 +531,7 @@ namespace OrderEntry
 			}
 			// Slips must be in PSUMI P, T, M, W or H unless the GKU settings admit them anyway.
 			// PSUMI "N" is always left out.
-			psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.SqlLiterals.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
+			psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.LedgerDb.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
 
 			// One row per HID for PICKKU 12/13 history children of a DORIREKIOYA 1 parent, tied to
 			// their exact lot. It is only used when the Seiban option is on.
@@ -558,7 +558,7 @@ namespace OrderEntry
 			"From " + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SlipTbl + " s," + AppStartup.SectTbl + " b\r\n" +
 			"Where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=i.CODE and h.BUMO=i.BUMO and s.PICKKU in (1,3,13) and h.PICKKU in (2,3) and h.DOSEIBAN=0 \r\n" +
 			" and s.VENDOR=b.BUMO " + psumiWhere + "\r\n" +
-			" and (" + AppStartup.SqlLiterals.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.SqlLiterals.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
+			" and (" + AppStartup.LedgerDb.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.LedgerDb.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
 			"\r\n and h.DOFUKUSUU in (4,5)\r\n group by h.CODE,h.BUMO,h.HOKAN,h.HAND,h.DOFUKUSUU,h.PICKKU,h.DORIREKIKO,s.BUMO,i.HOKAN,i.PICKLOTS,h.DOSEIBAN,h.SEIBHKU";
 
 				sqlUn = "Select " + SqlHelper.MojiIns_Cast("") + " as PORDER,0 as PEDA,h.CODE,h.BUMO,h.HOKAN,sum(h.KVOL) as KVOL,0 as KEDA,\r\n" +
@@ -568,7 +568,7 @@ namespace OrderEntry
 			"From " + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SlipTbl + " s," + AppStartup.SectTbl + " b\r\n" +
 			"Where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=i.CODE and h.BUMO=i.BUMO and s.PICKKU in (1,3,13) and h.PICKKU in (2,3) and h.DOSEIBAN=0 \r\n" +
 			" and s.VENDOR=b.BUMO " + psumiWhere + "\r\n" +
-			" and (" + AppStartup.SqlLiterals.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.SqlLiterals.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
+			" and (" + AppStartup.LedgerDb.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.LedgerDb.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
 			"\r\n and h.DOFUKUSUU in (0,1,2,3)\r\n group by h.CODE,h.BUMO,h.HOKAN,h.HAND,h.DOFUKUSUU,h.PICKKU,h.DORIREKIKO,i.HOKAN,i.PICKLOTS,h.DOSEIBAN,h.SEIBHKU";
 			}
 			else
@@ -582,7 +582,7 @@ namespace OrderEntry
 			"From " + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SlipTbl + " s," + AppStartup.SectTbl + " b\r\n" +
 			"Where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=i.CODE and h.BUMO=i.BUMO and s.PICKKU in (1,3,13) and h.PICKKU in (2,3) and h.DOSEIBAN=0 \r\n" +
 			" and s.VENDOR=b.BUMO " + psumiWhere + "\r\n" +
-			" and (" + AppStartup.SqlLiterals.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.SqlLiterals.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
+			" and (" + AppStartup.LedgerDb.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.LedgerDb.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
 			"\r\n and h.DOFUKUSUU in (4,5)\r\n group by h.CODE,h.BUMO,h.HOKAN,h.HAND,h.DOFUKUSUU,h.PICKKU,h.DORIREKIKO,s.BUMO,i.HOKAN,i.PICKLOTS,h.DOSEIBAN,h.SEIBHKU";
 
 				sqlUn = "Select " + SqlHelper.MojiIns_Cast("") + " as PORDER,0 as PEDA,h.CODE,h.BUMO,h.HOKAN,sum(h.KVOL) as KVOL,0 as KEDA,\r\n" +
@@ -592,7 +592,7 @@ namespace OrderEntry
 			"From " + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SlipTbl + " s," + AppStartup.SectTbl + " b\r\n" +
 			"Where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=i.CODE and h.BUMO=i.BUMO and s.PICKKU in (1,3,13) and h.PICKKU in (2,3) and h.DOSEIBAN=0 \r\n" +
 			" and s.VENDOR=b.BUMO " + psumiWhere + "\r\n" +
-			" and (" + AppStartup.SqlLiterals.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.SqlLiterals.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
+			" and (" + AppStartup.LedgerDb.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.LedgerDb.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.KVOL>h.TJITU" + noKanriWhere +
 			"\r\n and h.DOFUKUSUU in (0,1,2,3)\r\n group by h.CODE,h.BUMO,h.HOKAN,h.HAND,h.DOFUKUSUU,h.PICKKU,h.DORIREKIKO,i.HOKAN,i.PICKLOTS,h.DOSEIBAN,h.SEIBHKU";
 			}
 
@@ -604,14 +604,14 @@ namespace OrderEntry
 			"From " + AppStartup.HikiTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SlipTbl + " s," + AppStartup.SectTbl + " b\r\n" +
 			"Where s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=i.CODE and h.BUMO=i.BUMO and s.PICKKU in (1,3,13) and h.PICKKU in (12,13)\r\n" +
 			" and s.VENDOR=b.BUMO " + psumiWhere + "\r\n" +
-			" and (" + AppStartup.SqlLiterals.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.SqlLiterals.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.DOSEIBAN=0 and ((h.DORIREKIKO in(1,2) and h.KVOL>h.TJITU) or (h.DORIREKIKO=0 and h.KVOL>h.PICKVOL))" + noKanriWhere +
+			" and (" + AppStartup.LedgerDb.NotEqOrNull("s.DORIREKIOYA", "2") + " or " + AppStartup.LedgerDb.NotEqOrNull("h.DORIREKIKO", "1") + " ) and h.PDATE<=" + SqlHelper.QuoteValue(PickForm.PickSakuseiDate) + " and h.DOSEIBAN=0 and ((h.DORIREKIKO in(1,2) and h.KVOL>h.TJITU) or (h.DORIREKIKO=0 and h.KVOL>h.PICKVOL))" + noKanriWhere +
 			"\r\n group by h.PORDER,h.PEDA,h.HID,h.CODE,h.BUMO,h.HOKAN,h.HAND,h.DOFUKUSUU,h.PICKKU,h.DORIREKIKO,s.BUMO,i.HOKAN,i.PICKLOTS,h.DOSEIBAN,h.SEIBHKU,h.PDATE";
 
 			if (AppStartup.Opt.Seiban)
 			{
 				// Access needs the sort keys qualified with the first query's aliases. The other
 				// databases sort on the union's output column names.
-				if (SqlHelper.DBType == TDBType.AccessType)
+				if (SqlHelper.DBType == TDBType.MDBType)
 				{
 					if (SystemSettings.MakePickOrderByPDate)
 					{
@@ -637,7 +637,7 @@ namespace OrderEntry
 			}
 			else
 			{
-				if (SqlHelper.DBType == TDBType.AccessType)
+				if (SqlHelper.DBType == TDBType.MDBType)
 				{
 					if (SystemSettings.MakePickOrderByPDate)
 					{
@@ -699,19 +699,19 @@ namespace OrderEntry
 				// (HID 0) are dated by the earliest PICKKU 2/3 PDATE of their code and location.
 				if (SystemSettings.MakePickOrderByPDate)
 				{
-					if (tempDh.GetSQL("select p.HID,PORDER,PEDA,p.CODE,MOTO,p.KVOL,PACTVOL,KARIVOL,h.PDATE from " + AppStartup.PickTbl + " p,(select CODE,HOKAN,SUM(KVOL) as KVOL,MIN(PDATE) as PDATE,HID from " + AppStartup.HikiTbl + " group by CODE,HOKAN,HID) h where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("DORIREKIKO", "1") + " and p.HID = h.HID and " + Where + " order by CODE,MOTO,PICKDATE,PDATE,PORDER,PEDA"))
+					if (tempDh.GetSQL("select p.HID,PORDER,PEDA,p.CODE,MOTO,p.KVOL,PACTVOL,KARIVOL,h.PDATE from " + AppStartup.PickTbl + " p,(select CODE,HOKAN,SUM(KVOL) as KVOL,MIN(PDATE) as PDATE,HID from " + AppStartup.HikiTbl + " group by CODE,HOKAN,HID) h where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("DORIREKIKO", "1") + " and p.HID = h.HID and " + Where + " order by CODE,MOTO,PICKDATE,PDATE,PORDER,PEDA"))
 					{
 						updateKariVols(tempDh);
 					}
 
-					if (tempDh.GetSQL("select p.HID,PORDER,PEDA,p.CODE,MOTO,p.KVOL,PACTVOL,KARIVOL,h.PDATE from " + AppStartup.PickTbl + " p,(select CODE,HOKAN,SUM(KVOL) as KVOL,MIN(PDATE) as PDATE from " + AppStartup.HikiTbl + " where PICKKU in(2,3) group by CODE,HOKAN) h where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("DORIREKIKO", "1") + " and p.HID = 0 and p.CODE=h.CODE and p.HOKAN=h.HOKAN and " + Where + " order by CODE,MOTO,PICKDATE,PDATE,PORDER,PEDA"))
+					if (tempDh.GetSQL("select p.HID,PORDER,PEDA,p.CODE,MOTO,p.KVOL,PACTVOL,KARIVOL,h.PDATE from " + AppStartup.PickTbl + " p,(select CODE,HOKAN,SUM(KVOL) as KVOL,MIN(PDATE) as PDATE from " + AppStartup.HikiTbl + " where PICKKU in(2,3) group by CODE,HOKAN) h where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("DORIREKIKO", "1") + " and p.HID = 0 and p.CODE=h.CODE and p.HOKAN=h.HOKAN and " + Where + " order by CODE,MOTO,PICKDATE,PDATE,PORDER,PEDA"))
 					{
 						updateKariVols(tempDh);
 					}
 				}
 				else
 				{
-					if (tempDh.GetSQL("select HID,PORDER,PEDA,CODE,MOTO,KVOL,PACTVOL,KARIVOL from " + AppStartup.PickTbl + " where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("DORIREKIKO", "1") + " and " + Where + " order by CODE,MOTO,PICKDATE,PORDER,PEDA"))
+					if (tempDh.GetSQL("select HID,PORDER,PEDA,CODE,MOTO,KVOL,PACTVOL,KARIVOL from " + AppStartup.PickTbl + " where NEED>PACTVOL and DOSEIBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("DORIREKIKO", "1") + " and " + Where + " order by CODE,MOTO,PICKDATE,PORDER,PEDA"))
 					{
 						updateKariVols(tempDh);
 					}
@@ -1172,14 +1172,14 @@ namespace OrderEntry
 				string psumiWhere = "";
 				if (SystemSettings.CanSizaiInptWithoutPSumi)
 				{
-					sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.SqlLiterals.NotEqOrNull("b.GKU", "1") + "  ";
+					sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.LedgerDb.NotEqOrNull("b.GKU", "1") + "  ";
 				}
 				if (SystemSettings.CanSagyInptWithoutPSumi)
 				{
 					sqlAllWhere_P += " or b.GKU=1 ";
 				}
-				psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.SqlLiterals.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
-				return " from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s," + AppStartup.SActTbl + " a," + AppStartup.SectTbl + " b  where h.KVOL>h.TJITU and h.KVOL>h.PICKVOL and h.PICKKU in (12,13)and h.PORDER=s.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.IPORDER=a.PORDER and h.IEDA=a.PEDA and a.KBAN=0  and (" + SqlHelper.IsNull("a.GDATE", false) + " or (a.GDATE>=h.PDATE)) and s.VENDOR=b.BUMO " + psumiWhere + " and ((s.DORIREKIOYA=2 and h.DORIREKIKO=1 and h.IBUN=a.BUN and h.FROMPS=" + SqlHelper.QuoteValue("S") + ") or (" + AppStartup.SqlLiterals.NotEqOrNull("s.DOSEIBAN", "0") + " and " + AppStartup.SqlLiterals.NotEqOrNull("h.DOSEIBAN", "0") + " )) and h.PDATE<=" + AppStartup.SqlLiterals.MojiIns(PickSakuseiDate) + "\r\n and (a.JITU0-a.TUVOL-a.KARIUVOL>0 or h.DOSEIBAN=0) " + SqlHelper.AndPlus(CommonLib.MakeKubu(SystemSettings.SikaJituKubu, "a")) + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(SystemSettings.SikaJituKubuHojyo, "a"));
+				psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.LedgerDb.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
+				return " from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s," + AppStartup.SActTbl + " a," + AppStartup.SectTbl + " b  where h.KVOL>h.TJITU and h.KVOL>h.PICKVOL and h.PICKKU in (12,13)and h.PORDER=s.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.IPORDER=a.PORDER and h.IEDA=a.PEDA and a.KBAN=0  and (" + SqlHelper.IsNull("a.GDATE", false) + " or (a.GDATE>=h.PDATE)) and s.VENDOR=b.BUMO " + psumiWhere + " and ((s.DORIREKIOYA=2 and h.DORIREKIKO=1 and h.IBUN=a.BUN and h.FROMPS=" + SqlHelper.QuoteValue("S") + ") or (" + AppStartup.LedgerDb.NotEqOrNull("s.DOSEIBAN", "0") + " and " + AppStartup.LedgerDb.NotEqOrNull("h.DOSEIBAN", "0") + " )) and h.PDATE<=" + AppStartup.LedgerDb.MojiIns(PickSakuseiDate) + "\r\n and (a.JITU0-a.TUVOL-a.KARIUVOL>0 or h.DOSEIBAN=0) " + SqlHelper.AndPlus(CommonLib.MakeKubu(SystemSettings.SikaJituKubu, "a")) + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(SystemSettings.SikaJituKubuHojyo, "a"));
 			}
 		}
 
@@ -1195,14 +1195,14 @@ namespace OrderEntry
 				string psumiWhere = "";
 				if (SystemSettings.CanSizaiInptWithoutPSumi)
 				{
-					sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.SqlLiterals.NotEqOrNull("b.GKU", "1") + "  ";
+					sqlAllWhere_P = sqlAllWhere_P + " or " + AppStartup.LedgerDb.NotEqOrNull("b.GKU", "1") + "  ";
 				}
 				if (SystemSettings.CanSagyInptWithoutPSumi)
 				{
 					sqlAllWhere_P += " or b.GKU=1 ";
 				}
-				psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.SqlLiterals.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
-				return " from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s," + AppStartup.PActTbl + " a," + AppStartup.SectTbl + " b," + AppStartup.ItemTbl + " i   where h.KVOL>h.TJITU and h.KVOL>h.PICKVOL and h.PICKKU in (12,13) and h.PORDER=s.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=a.CODE and h.IPORDER=a.PORDER and h.IEDA=a.PEDA and (" + SqlHelper.IsNull("a.GDATE", false) + " or (a.GDATE>=h.PDATE)) and s.VENDOR=b.BUMO " + psumiWhere + " and h.CODE=i.CODE and h.BUMO=i.BUMO and ((s.DORIREKIOYA=2 and h.DORIREKIKO=1 and h.IBUN=a.BUN and h.DOSEIBAN=0 and h.FROMPS=" + SqlHelper.QuoteValue("P") + ")or(s.DORIREKIOYA<>2 and h.DOSEIBAN<>0 and a.HOKAN=i.HOKAN)) and h.PDATE<=" + AppStartup.SqlLiterals.MojiIns(PickSakuseiDate);
+				psumiWhere = " and (s.PSUMI in ('P','T','M','W','H')" + sqlAllWhere_P + ") and (" + AppStartup.LedgerDb.NotEqOrNull("s.PSUMI", SqlHelper.QuoteValue("N")) + ")";
+				return " from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s," + AppStartup.PActTbl + " a," + AppStartup.SectTbl + " b," + AppStartup.ItemTbl + " i   where h.KVOL>h.TJITU and h.KVOL>h.PICKVOL and h.PICKKU in (12,13) and h.PORDER=s.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and h.CODE=a.CODE and h.IPORDER=a.PORDER and h.IEDA=a.PEDA and (" + SqlHelper.IsNull("a.GDATE", false) + " or (a.GDATE>=h.PDATE)) and s.VENDOR=b.BUMO " + psumiWhere + " and h.CODE=i.CODE and h.BUMO=i.BUMO and ((s.DORIREKIOYA=2 and h.DORIREKIKO=1 and h.IBUN=a.BUN and h.DOSEIBAN=0 and h.FROMPS=" + SqlHelper.QuoteValue("P") + ")or(s.DORIREKIOYA<>2 and h.DOSEIBAN<>0 and a.HOKAN=i.HOKAN)) and h.PDATE<=" + AppStartup.LedgerDb.MojiIns(PickSakuseiDate);
 			}
 		}
 
@@ -1748,7 +1748,7 @@ namespace OrderEntry
 						// run.
 						if (PLotS == -1)
 						{
-							SqlHelper.ExeSQL("update " + AppStartup.HikiTbl + " set FROMPS=" + SqlHelper.QuoteValue("D") + SqlHelper.SetInputDate(false) + " where HID=" + PickRc.HID.ToString() + " and " + AppStartup.SqlLiterals.NotEqOrNull("HOKAN", SqlHelper.QuoteValue(PickRc.Moto)) + " and KVOL>TJITU");
+							SqlHelper.ExeSQL("update " + AppStartup.HikiTbl + " set FROMPS=" + SqlHelper.QuoteValue("D") + SqlHelper.SetInputDate(false) + " where HID=" + PickRc.HID.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("HOKAN", SqlHelper.QuoteValue(PickRc.Moto)) + " and KVOL>TJITU");
 						}
 					}
 				}
@@ -1978,7 +1978,7 @@ namespace OrderEntry
 								retryCount = 1;
 								AppStartup.Counter.Stop();
 							}
-							((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749), null);
+							((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749));
 							if (AppStartup.Err.ErrList.Count > 1)
 							{
 								AppStartup.Err.ErrList.RemoveRange(AppStartup.Err.ErrList.Count - 2, 2);
@@ -2080,7 +2080,7 @@ namespace OrderEntry
 			}
 			catch (IOException)
 			{
-				((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316), null);
+				((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316));
 				UiMessages.MsgS(printDir + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780), null, null);
 				Redisplay(0);
 				if (controlStream != null)
@@ -2314,7 +2314,7 @@ namespace OrderEntry
 			if (Dh.BtnDesKansei.Checked)
 			{
 				string kansei = "";
-				kansei = "(h.OYAK=0) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+				kansei = "(h.OYAK=0) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
 				if (kansei != "")
 				{
 					filter = "(" + kansei + ")";
@@ -2324,7 +2324,7 @@ namespace OrderEntry
 			{
 				Dh.FromWorkStr = Dh.FromOrgStr + " left join " + AppStartup.ItemTbl + " i3 on p.CODE= i3.CODE and p.MOTO = i3.HOKAN left join " + AppStartup.SectTbl + " s on i3.VENDOR = s.BUMO ";
 				string kout = "";
-				kout = "(h.OYAK>0) and (h.OYAK<255) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+				kout = "(h.OYAK>0) and (h.OYAK<255) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
 				kout = SqlHelper.BetweenAnd(kout, "(s.DESNAME like " + SqlHelper.QuoteValue("WORK%") + ")");
 				if (kout != "")
 				{
@@ -2336,7 +2336,7 @@ namespace OrderEntry
 			{
 				Dh.FromWorkStr = Dh.FromOrgStr + " left join " + AppStartup.ItemTbl + " i3 on p.CODE= i3.CODE and p.MOTO = i3.HOKAN left join " + AppStartup.SectTbl + " s on i3.VENDOR = s.BUMO ";
 				string gai = "";
-				gai = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+				gai = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
 				gai = SqlHelper.BetweenAnd(gai, "(s.DESNAME like " + SqlHelper.QuoteValue("GAIC%") + ")");
 				if (gai != "")
 				{
@@ -2348,7 +2348,7 @@ namespace OrderEntry
 			{
 				Dh.FromWorkStr = Dh.FromOrgStr + " left join " + AppStartup.ItemTbl + " i3 on p.CODE= i3.CODE and p.MOTO = i3.HOKAN left join " + AppStartup.SectTbl + " s on i3.VENDOR = s.BUMO ";
 				string hatu = "";
-				hatu = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+				hatu = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
 				hatu = SqlHelper.BetweenAnd(hatu, "(s.DESNAME like " + SqlHelper.QuoteValue("SLIP%") + ")");
 				if (hatu != "")
 				{

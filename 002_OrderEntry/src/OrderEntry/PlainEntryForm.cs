@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using AlneNix;
-using AlneNix.Tsys;
-using T;
 // ReSharper disable InconsistentNaming
 // ReSharper disable RedundantTypeArgumentsOfMethod
 

@@ -96,53 +96,53 @@ namespace OrderEntry
             // Each setting MySelect1 to MySelect20 drives two buttons, one on each bar. So both
             // grids always offer the same 20 saved filters, and both blocks below must keep the
             // same numbering.
-            Action<SingleButtonToolBar, string, ToolButton> applyVisibility = new Action<SingleButtonToolBar, string, ToolButton>(ApplyItemVisibility);
+            Action<SingleButtonToolBar, string, MacroButton> applyVisibility = new Action<SingleButtonToolBar, string, MacroButton>(ApplyItemVisibility);
 
             // The visible lists are cleared first, so binding again rebuilds them and does not add
             // entries a second time.
             summaryHeaderBar.BtnVisibleList.Clear();
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect1, BtnUserV1);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect2, BtnUserV2);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect3, BtnUserV3);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect4, BtnUserV4);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect5, BtnUserV5);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect6, BtnUserV6);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect7, BtnUserV7);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect8, BtnUserV8);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect9, BtnUserV9);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect10, BtnUserV10);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect11, BtnUserV11);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect12, BtnUserV12);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect13, BtnUserV13);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect14, BtnUserV14);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect15, BtnUserV15);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect16, BtnUserV16);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect17, BtnUserV17);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect18, BtnUserV18);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect19, BtnUserV19);
-            applyVisibility(summaryHeaderBar, AppSettings.MySelect20, BtnUserV20);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect1, BtnUserV1);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect2, BtnUserV2);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect3, BtnUserV3);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect4, BtnUserV4);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect5, BtnUserV5);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect6, BtnUserV6);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect7, BtnUserV7);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect8, BtnUserV8);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect9, BtnUserV9);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect10, BtnUserV10);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect11, BtnUserV11);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect12, BtnUserV12);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect13, BtnUserV13);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect14, BtnUserV14);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect15, BtnUserV15);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect16, BtnUserV16);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect17, BtnUserV17);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect18, BtnUserV18);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect19, BtnUserV19);
+            applyVisibility(summaryHeaderBar, AppStartup.Network.MySelect20, BtnUserV20);
 
             bGroup.BtnVisibleList.Clear();
-            applyVisibility(bGroup, AppSettings.MySelect1, BtnUserB1);
-            applyVisibility(bGroup, AppSettings.MySelect2, BtnUserB2);
-            applyVisibility(bGroup, AppSettings.MySelect3, BtnUserB3);
-            applyVisibility(bGroup, AppSettings.MySelect4, BtnUserB4);
-            applyVisibility(bGroup, AppSettings.MySelect5, BtnUserB5);
-            applyVisibility(bGroup, AppSettings.MySelect6, BtnUserB6);
-            applyVisibility(bGroup, AppSettings.MySelect7, BtnUserB7);
-            applyVisibility(bGroup, AppSettings.MySelect8, BtnUserB8);
-            applyVisibility(bGroup, AppSettings.MySelect9, BtnUserB9);
-            applyVisibility(bGroup, AppSettings.MySelect10, BtnUserB10);
-            applyVisibility(bGroup, AppSettings.MySelect11, BtnUserB11);
-            applyVisibility(bGroup, AppSettings.MySelect12, BtnUserB12);
-            applyVisibility(bGroup, AppSettings.MySelect13, BtnUserB13);
-            applyVisibility(bGroup, AppSettings.MySelect14, BtnUserB14);
-            applyVisibility(bGroup, AppSettings.MySelect15, BtnUserB15);
-            applyVisibility(bGroup, AppSettings.MySelect16, BtnUserB16);
-            applyVisibility(bGroup, AppSettings.MySelect17, BtnUserB17);
-            applyVisibility(bGroup, AppSettings.MySelect18, BtnUserB18);
-            applyVisibility(bGroup, AppSettings.MySelect19, BtnUserB19);
-            applyVisibility(bGroup, AppSettings.MySelect20, BtnUserB20);
+            applyVisibility(bGroup, AppStartup.Network.MySelect1, BtnUserB1);
+            applyVisibility(bGroup, AppStartup.Network.MySelect2, BtnUserB2);
+            applyVisibility(bGroup, AppStartup.Network.MySelect3, BtnUserB3);
+            applyVisibility(bGroup, AppStartup.Network.MySelect4, BtnUserB4);
+            applyVisibility(bGroup, AppStartup.Network.MySelect5, BtnUserB5);
+            applyVisibility(bGroup, AppStartup.Network.MySelect6, BtnUserB6);
+            applyVisibility(bGroup, AppStartup.Network.MySelect7, BtnUserB7);
+            applyVisibility(bGroup, AppStartup.Network.MySelect8, BtnUserB8);
+            applyVisibility(bGroup, AppStartup.Network.MySelect9, BtnUserB9);
+            applyVisibility(bGroup, AppStartup.Network.MySelect10, BtnUserB10);
+            applyVisibility(bGroup, AppStartup.Network.MySelect11, BtnUserB11);
+            applyVisibility(bGroup, AppStartup.Network.MySelect12, BtnUserB12);
+            applyVisibility(bGroup, AppStartup.Network.MySelect13, BtnUserB13);
+            applyVisibility(bGroup, AppStartup.Network.MySelect14, BtnUserB14);
+            applyVisibility(bGroup, AppStartup.Network.MySelect15, BtnUserB15);
+            applyVisibility(bGroup, AppStartup.Network.MySelect16, BtnUserB16);
+            applyVisibility(bGroup, AppStartup.Network.MySelect17, BtnUserB17);
+            applyVisibility(bGroup, AppStartup.Network.MySelect18, BtnUserB18);
+            applyVisibility(bGroup, AppStartup.Network.MySelect19, BtnUserB19);
+            applyVisibility(bGroup, AppStartup.Network.MySelect20, BtnUserB20);
 
             // ReadPos runs only after both lists are filled, so the positions it reads apply to
             // the complete set of buttons.
@@ -199,56 +199,56 @@ namespace OrderEntry
 
                 // A checked button that matches none of the 20 fields is skipped without parsing
                 // anything.
-                foreach (ToolButton UiBtnVs in summaryHeaderBar.BtnCheckedList)
+                foreach (MacroButton UiBtnVs in summaryHeaderBar.BtnCheckedList)
                 {
-                    if (UiBtnVs == this.BtnUserV1) { parseRow.Invoke(AppSettings.MySelect1); }
-                    if (UiBtnVs == this.BtnUserV2) { parseRow.Invoke(AppSettings.MySelect2); }
-                    if (UiBtnVs == this.BtnUserV3) { parseRow.Invoke(AppSettings.MySelect3); }
-                    if (UiBtnVs == this.BtnUserV4) { parseRow.Invoke(AppSettings.MySelect4); }
-                    if (UiBtnVs == this.BtnUserV5) { parseRow.Invoke(AppSettings.MySelect5); }
-                    if (UiBtnVs == this.BtnUserV6) { parseRow.Invoke(AppSettings.MySelect6); }
-                    if (UiBtnVs == this.BtnUserV7) { parseRow.Invoke(AppSettings.MySelect7); }
-                    if (UiBtnVs == this.BtnUserV8) { parseRow.Invoke(AppSettings.MySelect8); }
-                    if (UiBtnVs == this.BtnUserV9) { parseRow.Invoke(AppSettings.MySelect9); }
-                    if (UiBtnVs == this.BtnUserV10) { parseRow.Invoke(AppSettings.MySelect10); }
-                    if (UiBtnVs == this.BtnUserV11) { parseRow.Invoke(AppSettings.MySelect11); }
-                    if (UiBtnVs == this.BtnUserV12) { parseRow.Invoke(AppSettings.MySelect12); }
-                    if (UiBtnVs == this.BtnUserV13) { parseRow.Invoke(AppSettings.MySelect13); }
-                    if (UiBtnVs == this.BtnUserV14) { parseRow.Invoke(AppSettings.MySelect14); }
-                    if (UiBtnVs == this.BtnUserV15) { parseRow.Invoke(AppSettings.MySelect15); }
-                    if (UiBtnVs == this.BtnUserV16) { parseRow.Invoke(AppSettings.MySelect16); }
-                    if (UiBtnVs == this.BtnUserV17) { parseRow.Invoke(AppSettings.MySelect17); }
-                    if (UiBtnVs == this.BtnUserV18) { parseRow.Invoke(AppSettings.MySelect18); }
-                    if (UiBtnVs == this.BtnUserV19) { parseRow.Invoke(AppSettings.MySelect19); }
-                    if (UiBtnVs == this.BtnUserV20) { parseRow.Invoke(AppSettings.MySelect20); }
+                    if (UiBtnVs == this.BtnUserV1) { parseRow.Invoke(AppStartup.Network.MySelect1); }
+                    if (UiBtnVs == this.BtnUserV2) { parseRow.Invoke(AppStartup.Network.MySelect2); }
+                    if (UiBtnVs == this.BtnUserV3) { parseRow.Invoke(AppStartup.Network.MySelect3); }
+                    if (UiBtnVs == this.BtnUserV4) { parseRow.Invoke(AppStartup.Network.MySelect4); }
+                    if (UiBtnVs == this.BtnUserV5) { parseRow.Invoke(AppStartup.Network.MySelect5); }
+                    if (UiBtnVs == this.BtnUserV6) { parseRow.Invoke(AppStartup.Network.MySelect6); }
+                    if (UiBtnVs == this.BtnUserV7) { parseRow.Invoke(AppStartup.Network.MySelect7); }
+                    if (UiBtnVs == this.BtnUserV8) { parseRow.Invoke(AppStartup.Network.MySelect8); }
+                    if (UiBtnVs == this.BtnUserV9) { parseRow.Invoke(AppStartup.Network.MySelect9); }
+                    if (UiBtnVs == this.BtnUserV10) { parseRow.Invoke(AppStartup.Network.MySelect10); }
+                    if (UiBtnVs == this.BtnUserV11) { parseRow.Invoke(AppStartup.Network.MySelect11); }
+                    if (UiBtnVs == this.BtnUserV12) { parseRow.Invoke(AppStartup.Network.MySelect12); }
+                    if (UiBtnVs == this.BtnUserV13) { parseRow.Invoke(AppStartup.Network.MySelect13); }
+                    if (UiBtnVs == this.BtnUserV14) { parseRow.Invoke(AppStartup.Network.MySelect14); }
+                    if (UiBtnVs == this.BtnUserV15) { parseRow.Invoke(AppStartup.Network.MySelect15); }
+                    if (UiBtnVs == this.BtnUserV16) { parseRow.Invoke(AppStartup.Network.MySelect16); }
+                    if (UiBtnVs == this.BtnUserV17) { parseRow.Invoke(AppStartup.Network.MySelect17); }
+                    if (UiBtnVs == this.BtnUserV18) { parseRow.Invoke(AppStartup.Network.MySelect18); }
+                    if (UiBtnVs == this.BtnUserV19) { parseRow.Invoke(AppStartup.Network.MySelect19); }
+                    if (UiBtnVs == this.BtnUserV20) { parseRow.Invoke(AppStartup.Network.MySelect20); }
                 }
             }
             else
             {
                 bGroup.SetBtnCheckedList();
 
-                foreach (ToolButton UiBtnVs in bGroup.BtnCheckedList)
+                foreach (MacroButton UiBtnVs in bGroup.BtnCheckedList)
                 {
-                    if (UiBtnVs == this.BtnUserB1) { parseRow.Invoke(AppSettings.MySelect1); }
-                    if (UiBtnVs == this.BtnUserB2) { parseRow.Invoke(AppSettings.MySelect2); }
-                    if (UiBtnVs == this.BtnUserB3) { parseRow.Invoke(AppSettings.MySelect3); }
-                    if (UiBtnVs == this.BtnUserB4) { parseRow.Invoke(AppSettings.MySelect4); }
-                    if (UiBtnVs == this.BtnUserB5) { parseRow.Invoke(AppSettings.MySelect5); }
-                    if (UiBtnVs == this.BtnUserB6) { parseRow.Invoke(AppSettings.MySelect6); }
-                    if (UiBtnVs == this.BtnUserB7) { parseRow.Invoke(AppSettings.MySelect7); }
-                    if (UiBtnVs == this.BtnUserB8) { parseRow.Invoke(AppSettings.MySelect8); }
-                    if (UiBtnVs == this.BtnUserB9) { parseRow.Invoke(AppSettings.MySelect9); }
-                    if (UiBtnVs == this.BtnUserB10) { parseRow.Invoke(AppSettings.MySelect10); }
-                    if (UiBtnVs == this.BtnUserB11) { parseRow.Invoke(AppSettings.MySelect11); }
-                    if (UiBtnVs == this.BtnUserB12) { parseRow.Invoke(AppSettings.MySelect12); }
-                    if (UiBtnVs == this.BtnUserB13) { parseRow.Invoke(AppSettings.MySelect13); }
-                    if (UiBtnVs == this.BtnUserB14) { parseRow.Invoke(AppSettings.MySelect14); }
-                    if (UiBtnVs == this.BtnUserB15) { parseRow.Invoke(AppSettings.MySelect15); }
-                    if (UiBtnVs == this.BtnUserB16) { parseRow.Invoke(AppSettings.MySelect16); }
-                    if (UiBtnVs == this.BtnUserB17) { parseRow.Invoke(AppSettings.MySelect17); }
-                    if (UiBtnVs == this.BtnUserB18) { parseRow.Invoke(AppSettings.MySelect18); }
-                    if (UiBtnVs == this.BtnUserB19) { parseRow.Invoke(AppSettings.MySelect19); }
-                    if (UiBtnVs == this.BtnUserB20) { parseRow.Invoke(AppSettings.MySelect20); }
+                    if (UiBtnVs == this.BtnUserB1) { parseRow.Invoke(AppStartup.Network.MySelect1); }
+                    if (UiBtnVs == this.BtnUserB2) { parseRow.Invoke(AppStartup.Network.MySelect2); }
+                    if (UiBtnVs == this.BtnUserB3) { parseRow.Invoke(AppStartup.Network.MySelect3); }
+                    if (UiBtnVs == this.BtnUserB4) { parseRow.Invoke(AppStartup.Network.MySelect4); }
+                    if (UiBtnVs == this.BtnUserB5) { parseRow.Invoke(AppStartup.Network.MySelect5); }
+                    if (UiBtnVs == this.BtnUserB6) { parseRow.Invoke(AppStartup.Network.MySelect6); }
+                    if (UiBtnVs == this.BtnUserB7) { parseRow.Invoke(AppStartup.Network.MySelect7); }
+                    if (UiBtnVs == this.BtnUserB8) { parseRow.Invoke(AppStartup.Network.MySelect8); }
+                    if (UiBtnVs == this.BtnUserB9) { parseRow.Invoke(AppStartup.Network.MySelect9); }
+                    if (UiBtnVs == this.BtnUserB10) { parseRow.Invoke(AppStartup.Network.MySelect10); }
+                    if (UiBtnVs == this.BtnUserB11) { parseRow.Invoke(AppStartup.Network.MySelect11); }
+                    if (UiBtnVs == this.BtnUserB12) { parseRow.Invoke(AppStartup.Network.MySelect12); }
+                    if (UiBtnVs == this.BtnUserB13) { parseRow.Invoke(AppStartup.Network.MySelect13); }
+                    if (UiBtnVs == this.BtnUserB14) { parseRow.Invoke(AppStartup.Network.MySelect14); }
+                    if (UiBtnVs == this.BtnUserB15) { parseRow.Invoke(AppStartup.Network.MySelect15); }
+                    if (UiBtnVs == this.BtnUserB16) { parseRow.Invoke(AppStartup.Network.MySelect16); }
+                    if (UiBtnVs == this.BtnUserB17) { parseRow.Invoke(AppStartup.Network.MySelect17); }
+                    if (UiBtnVs == this.BtnUserB18) { parseRow.Invoke(AppStartup.Network.MySelect18); }
+                    if (UiBtnVs == this.BtnUserB19) { parseRow.Invoke(AppStartup.Network.MySelect19); }
+                    if (UiBtnVs == this.BtnUserB20) { parseRow.Invoke(AppStartup.Network.MySelect20); }
                 }
             }
 
@@ -296,7 +296,7 @@ namespace OrderEntry
                 if ((activeGrid == VendorGrid && summaryHeaderBar.BtnV.Checked && summaryHeaderBar.Items.Count <= 1) ||
                     (activeGrid == BumoGrid && bGroup.BtnV.Checked && bGroup.Items.Count <= 1))
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(30033)
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30033)
                         + "\r\n\r\n" + MessageTranslator.TransMsg(30035)
                         + "\r\n・" + MessageTranslator.TransMsg(45915)
                         + "\r\n・" + MessageTranslator.TransMsg(45916)
@@ -388,63 +388,63 @@ namespace OrderEntry
                 {
                     summaryHeaderBar.SetBtnCheckedList();
 
-                    foreach (ToolButton UiBtnVs in summaryHeaderBar.BtnCheckedList)
+                    foreach (MacroButton UiBtnVs in summaryHeaderBar.BtnCheckedList)
                     {
-                        if (UiBtnVs == this.BtnUserV1) { readFilterLine.Invoke(AppSettings.MySelect1); }
-                        if (UiBtnVs == this.BtnUserV2) { readFilterLine.Invoke(AppSettings.MySelect2); }
-                        if (UiBtnVs == this.BtnUserV3) { readFilterLine.Invoke(AppSettings.MySelect3); }
-                        if (UiBtnVs == this.BtnUserV4) { readFilterLine.Invoke(AppSettings.MySelect4); }
-                        if (UiBtnVs == this.BtnUserV5) { readFilterLine.Invoke(AppSettings.MySelect5); }
-                        if (UiBtnVs == this.BtnUserV6) { readFilterLine.Invoke(AppSettings.MySelect6); }
-                        if (UiBtnVs == this.BtnUserV7) { readFilterLine.Invoke(AppSettings.MySelect7); }
-                        if (UiBtnVs == this.BtnUserV8) { readFilterLine.Invoke(AppSettings.MySelect8); }
-                        if (UiBtnVs == this.BtnUserV9) { readFilterLine.Invoke(AppSettings.MySelect9); }
-                        if (UiBtnVs == this.BtnUserV10) { readFilterLine.Invoke(AppSettings.MySelect10); }
-                        if (UiBtnVs == this.BtnUserV11) { readFilterLine.Invoke(AppSettings.MySelect11); }
-                        if (UiBtnVs == this.BtnUserV12) { readFilterLine.Invoke(AppSettings.MySelect12); }
-                        if (UiBtnVs == this.BtnUserV13) { readFilterLine.Invoke(AppSettings.MySelect13); }
-                        if (UiBtnVs == this.BtnUserV14) { readFilterLine.Invoke(AppSettings.MySelect14); }
-                        if (UiBtnVs == this.BtnUserV15) { readFilterLine.Invoke(AppSettings.MySelect15); }
-                        if (UiBtnVs == this.BtnUserV16) { readFilterLine.Invoke(AppSettings.MySelect16); }
-                        if (UiBtnVs == this.BtnUserV17) { readFilterLine.Invoke(AppSettings.MySelect17); }
-                        if (UiBtnVs == this.BtnUserV18) { readFilterLine.Invoke(AppSettings.MySelect18); }
-                        if (UiBtnVs == this.BtnUserV19) { readFilterLine.Invoke(AppSettings.MySelect19); }
-                        if (UiBtnVs == this.BtnUserV20) { readFilterLine.Invoke(AppSettings.MySelect20); }
+                        if (UiBtnVs == this.BtnUserV1) { readFilterLine.Invoke(AppStartup.Network.MySelect1); }
+                        if (UiBtnVs == this.BtnUserV2) { readFilterLine.Invoke(AppStartup.Network.MySelect2); }
+                        if (UiBtnVs == this.BtnUserV3) { readFilterLine.Invoke(AppStartup.Network.MySelect3); }
+                        if (UiBtnVs == this.BtnUserV4) { readFilterLine.Invoke(AppStartup.Network.MySelect4); }
+                        if (UiBtnVs == this.BtnUserV5) { readFilterLine.Invoke(AppStartup.Network.MySelect5); }
+                        if (UiBtnVs == this.BtnUserV6) { readFilterLine.Invoke(AppStartup.Network.MySelect6); }
+                        if (UiBtnVs == this.BtnUserV7) { readFilterLine.Invoke(AppStartup.Network.MySelect7); }
+                        if (UiBtnVs == this.BtnUserV8) { readFilterLine.Invoke(AppStartup.Network.MySelect8); }
+                        if (UiBtnVs == this.BtnUserV9) { readFilterLine.Invoke(AppStartup.Network.MySelect9); }
+                        if (UiBtnVs == this.BtnUserV10) { readFilterLine.Invoke(AppStartup.Network.MySelect10); }
+                        if (UiBtnVs == this.BtnUserV11) { readFilterLine.Invoke(AppStartup.Network.MySelect11); }
+                        if (UiBtnVs == this.BtnUserV12) { readFilterLine.Invoke(AppStartup.Network.MySelect12); }
+                        if (UiBtnVs == this.BtnUserV13) { readFilterLine.Invoke(AppStartup.Network.MySelect13); }
+                        if (UiBtnVs == this.BtnUserV14) { readFilterLine.Invoke(AppStartup.Network.MySelect14); }
+                        if (UiBtnVs == this.BtnUserV15) { readFilterLine.Invoke(AppStartup.Network.MySelect15); }
+                        if (UiBtnVs == this.BtnUserV16) { readFilterLine.Invoke(AppStartup.Network.MySelect16); }
+                        if (UiBtnVs == this.BtnUserV17) { readFilterLine.Invoke(AppStartup.Network.MySelect17); }
+                        if (UiBtnVs == this.BtnUserV18) { readFilterLine.Invoke(AppStartup.Network.MySelect18); }
+                        if (UiBtnVs == this.BtnUserV19) { readFilterLine.Invoke(AppStartup.Network.MySelect19); }
+                        if (UiBtnVs == this.BtnUserV20) { readFilterLine.Invoke(AppStartup.Network.MySelect20); }
                     }
                 }
                 else
                 {
                     bGroup.SetBtnCheckedList();
 
-                    foreach (ToolButton UiBtnVs in bGroup.BtnCheckedList)
+                    foreach (MacroButton UiBtnVs in bGroup.BtnCheckedList)
                     {
-                        if (UiBtnVs == this.BtnUserB1) { readFilterLine.Invoke(AppSettings.MySelect1); }
-                        if (UiBtnVs == this.BtnUserB2) { readFilterLine.Invoke(AppSettings.MySelect2); }
-                        if (UiBtnVs == this.BtnUserB3) { readFilterLine.Invoke(AppSettings.MySelect3); }
-                        if (UiBtnVs == this.BtnUserB4) { readFilterLine.Invoke(AppSettings.MySelect4); }
-                        if (UiBtnVs == this.BtnUserB5) { readFilterLine.Invoke(AppSettings.MySelect5); }
-                        if (UiBtnVs == this.BtnUserB6) { readFilterLine.Invoke(AppSettings.MySelect6); }
-                        if (UiBtnVs == this.BtnUserB7) { readFilterLine.Invoke(AppSettings.MySelect7); }
-                        if (UiBtnVs == this.BtnUserB8) { readFilterLine.Invoke(AppSettings.MySelect8); }
-                        if (UiBtnVs == this.BtnUserB9) { readFilterLine.Invoke(AppSettings.MySelect9); }
-                        if (UiBtnVs == this.BtnUserB10) { readFilterLine.Invoke(AppSettings.MySelect10); }
-                        if (UiBtnVs == this.BtnUserB11) { readFilterLine.Invoke(AppSettings.MySelect11); }
-                        if (UiBtnVs == this.BtnUserB12) { readFilterLine.Invoke(AppSettings.MySelect12); }
-                        if (UiBtnVs == this.BtnUserB13) { readFilterLine.Invoke(AppSettings.MySelect13); }
-                        if (UiBtnVs == this.BtnUserB14) { readFilterLine.Invoke(AppSettings.MySelect14); }
-                        if (UiBtnVs == this.BtnUserB15) { readFilterLine.Invoke(AppSettings.MySelect15); }
-                        if (UiBtnVs == this.BtnUserB16) { readFilterLine.Invoke(AppSettings.MySelect16); }
-                        if (UiBtnVs == this.BtnUserB17) { readFilterLine.Invoke(AppSettings.MySelect17); }
-                        if (UiBtnVs == this.BtnUserB18) { readFilterLine.Invoke(AppSettings.MySelect18); }
-                        if (UiBtnVs == this.BtnUserB19) { readFilterLine.Invoke(AppSettings.MySelect19); }
-                        if (UiBtnVs == this.BtnUserB20) { readFilterLine.Invoke(AppSettings.MySelect20); }
+                        if (UiBtnVs == this.BtnUserB1) { readFilterLine.Invoke(AppStartup.Network.MySelect1); }
+                        if (UiBtnVs == this.BtnUserB2) { readFilterLine.Invoke(AppStartup.Network.MySelect2); }
+                        if (UiBtnVs == this.BtnUserB3) { readFilterLine.Invoke(AppStartup.Network.MySelect3); }
+                        if (UiBtnVs == this.BtnUserB4) { readFilterLine.Invoke(AppStartup.Network.MySelect4); }
+                        if (UiBtnVs == this.BtnUserB5) { readFilterLine.Invoke(AppStartup.Network.MySelect5); }
+                        if (UiBtnVs == this.BtnUserB6) { readFilterLine.Invoke(AppStartup.Network.MySelect6); }
+                        if (UiBtnVs == this.BtnUserB7) { readFilterLine.Invoke(AppStartup.Network.MySelect7); }
+                        if (UiBtnVs == this.BtnUserB8) { readFilterLine.Invoke(AppStartup.Network.MySelect8); }
+                        if (UiBtnVs == this.BtnUserB9) { readFilterLine.Invoke(AppStartup.Network.MySelect9); }
+                        if (UiBtnVs == this.BtnUserB10) { readFilterLine.Invoke(AppStartup.Network.MySelect10); }
+                        if (UiBtnVs == this.BtnUserB11) { readFilterLine.Invoke(AppStartup.Network.MySelect11); }
+                        if (UiBtnVs == this.BtnUserB12) { readFilterLine.Invoke(AppStartup.Network.MySelect12); }
+                        if (UiBtnVs == this.BtnUserB13) { readFilterLine.Invoke(AppStartup.Network.MySelect13); }
+                        if (UiBtnVs == this.BtnUserB14) { readFilterLine.Invoke(AppStartup.Network.MySelect14); }
+                        if (UiBtnVs == this.BtnUserB15) { readFilterLine.Invoke(AppStartup.Network.MySelect15); }
+                        if (UiBtnVs == this.BtnUserB16) { readFilterLine.Invoke(AppStartup.Network.MySelect16); }
+                        if (UiBtnVs == this.BtnUserB17) { readFilterLine.Invoke(AppStartup.Network.MySelect17); }
+                        if (UiBtnVs == this.BtnUserB18) { readFilterLine.Invoke(AppStartup.Network.MySelect18); }
+                        if (UiBtnVs == this.BtnUserB19) { readFilterLine.Invoke(AppStartup.Network.MySelect19); }
+                        if (UiBtnVs == this.BtnUserB20) { readFilterLine.Invoke(AppStartup.Network.MySelect20); }
                     }
                 }
 
                 // 合致条件が指定されたか
                 if ((builder.useVendorFilter && builder.vendorWhereClauses.Count <= 0) || (!builder.useVendorFilter && builder.whereClauses.Count <= 0))
                 {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(44632));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44632));
                     return res;
                 }
 
@@ -494,13 +494,13 @@ namespace OrderEntry
                 for (int i = 1; i < activeGrid.RowCount; i++)
                 {
                     // 表示する伝票(No.)
-                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(UiHelper.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
+                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(AppStartup.Ui.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
                     {
                         // 行数の伝票No.存在なし
-                        if (!this.vRowValues.ContainsValue(UiHelper.ConvS(activeGrid[0, i].Value)))
+                        if (!this.vRowValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[0, i].Value)))
                         {
                             // 伝票No.追加
-                            this.vRowValues.Add(i, UiHelper.ConvS(activeGrid[0, i].Value));
+                            this.vRowValues.Add(i, AppStartup.Ui.ConvS(activeGrid[0, i].Value));
                         }
                     }
                 }
@@ -511,13 +511,13 @@ namespace OrderEntry
                 for (int i = 1; i < activeGrid.RowCount; i++)
                 {
                     // 表示する伝票(No.)
-                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(UiHelper.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
+                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(AppStartup.Ui.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
                     {
                         // 行数の伝票No.存在なし
-                        if (!this.bRowValues.ContainsValue(UiHelper.ConvS(activeGrid[0, i].Value)))
+                        if (!this.bRowValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[0, i].Value)))
                         {
                             // 伝票No.追加
-                            this.bRowValues.Add(i, UiHelper.ConvS(activeGrid[0, i].Value));
+                            this.bRowValues.Add(i, AppStartup.Ui.ConvS(activeGrid[0, i].Value));
                         }
                     }
                 }
@@ -536,7 +536,7 @@ namespace OrderEntry
 
             // In AND mode each condition adds another Where, so a value must pass every condition.
             // In OR mode the conditions are joined into one predicate with OrElse.
-            if (AppSettings.CBMySelectAndChecked == true) // AND検索
+            if (AppStartup.Network.CBMySelectAndChecked == true) // AND検索
             {
                 // 検索条件のSortedList
                 foreach (var condition in conditions.Values)
@@ -564,7 +564,7 @@ namespace OrderEntry
             // 実データが存在するか確認
             if (values == null || values.Count() <= 0)
             {
-                UiHelper.MsgS(MessageTranslator.TransMsg(44632));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44632));
                 return;
             }
 
@@ -615,14 +615,14 @@ namespace OrderEntry
                 for (int i = 1; i < activeGrid.RowCount; i++)
                 {
                     // 表示する伝票(No.)
-                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(UiHelper.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
+                    if (activeGrid.Rows[i].Tag != null && TextExtensions.In(AppStartup.Ui.ConvS(activeGrid.Rows[i].Tag), new string[] { "P" }))
                     {
                         // 検索条件に存在しない伝票Noの行数
                         if (this.activeGrid == this.VendorGrid)
                         {
                             // The slip number is read from column NSVd here, while the lists above
                             // were built from column 0.
-                            if (!vendorValues.ContainsValue(UiHelper.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
+                            if (!vendorValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
                             {
                                 // 伝票(V)を非表示
                                 activeGrid.Rows[i].Visible = false;
@@ -632,7 +632,7 @@ namespace OrderEntry
                                 prevRow = i - 2;
 
                                 // 1つ前の行が前工程(B)の場合
-                                while (prevRow >= 0 && (activeGrid.Rows[prevRow].Tag == null || TextExtensions.NotIn(UiHelper.ConvS(activeGrid.Rows[prevRow].Tag), new string[] { "P" })))
+                                while (prevRow >= 0 && (activeGrid.Rows[prevRow].Tag == null || TextExtensions.NotIn(AppStartup.Ui.ConvS(activeGrid.Rows[prevRow].Tag), new string[] { "P" })))
                                 {
                                     activeGrid.Rows[prevRow].Visible = false;
                                     prevRow--;
@@ -643,7 +643,7 @@ namespace OrderEntry
                         {
                             // This is the same rule as for the vendor grid, checked against the
                             // values collected for BumoGrid.
-                            if (!bumoValues.ContainsValue(UiHelper.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
+                            if (!bumoValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
                             {
                                 // 伝票(V)を非表示
                                 activeGrid.Rows[i].Visible = false;
@@ -653,7 +653,7 @@ namespace OrderEntry
                                 prevRow = i - 2;
 
                                 // 1つ前の行が前工程(B)の場合
-                                while (prevRow >= 0 && (activeGrid.Rows[prevRow].Tag == null || TextExtensions.NotIn(UiHelper.ConvS(activeGrid.Rows[prevRow].Tag), new string[] { "P" })))
+                                while (prevRow >= 0 && (activeGrid.Rows[prevRow].Tag == null || TextExtensions.NotIn(AppStartup.Ui.ConvS(activeGrid.Rows[prevRow].Tag), new string[] { "P" })))
                                 {
                                     activeGrid.Rows[prevRow].Visible = false;
                                     prevRow--;

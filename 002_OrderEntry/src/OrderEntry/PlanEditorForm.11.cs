@@ -31,7 +31,7 @@ namespace OrderEntry
             IEnumerable<KeyValuePair<string, PlanItem>> WQ = null;
             // In this mode every condition narrows the list (AND). In the else branch a match on
             // any one condition is enough (OR).
-            if (AppSettings.CBMySelectAndChecked)
+            if (AppStartup.Network.CBMySelectAndChecked)
             {
                 WQ = PlanItem.Plans.CNList;
                 // LogicList is dereferenced with no null check, so calling this method with the
@@ -85,7 +85,7 @@ namespace OrderEntry
             // stays as it was.
             if (WQ == null || WQ.Count() <= 0)
             {
-                UiHelper.MsgS(MessageTranslator.TransMsg(44632));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44632));
                 return;
             }
 
@@ -193,7 +193,7 @@ namespace OrderEntry
             // Nothing is searched while no search field is chosen; a message is shown instead.
             if (TextExtensions.isNull(ComboField.Text))
             {
-                AppStartup.TextUtil.MsgS(MessageTranslator.TransMsg(44572));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44572));
                 return;
             }
 
@@ -283,7 +283,7 @@ namespace OrderEntry
                                         // example, with first 10 and last 30, the new first row is
                                         // 0; with first 40, it is 30.
                                         int midRo =
-                                          UiHelper.Large(0, activeGrid.FirstDisplayedScrollingRowIndex -
+                                          AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex -
                                             (sitahyo - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
                                         while (!activeGrid.Rows[midRo].Visible && activeGrid.RowCount - 1 > midRo) midRo++;
 
@@ -379,7 +379,7 @@ namespace OrderEntry
                                     {
 
                                         int midRo =
-                                          UiHelper.Large(0, activeGrid.FirstDisplayedScrollingRowIndex -
+                                          AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex -
                                             (sitahyo - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
                                         while (!activeGrid.Rows[midRo].Visible && activeGrid.RowCount - 1 > midRo) midRo++;
 
@@ -471,7 +471,7 @@ namespace OrderEntry
                             }
                             else if (conditionBar.Items[j].Name.Contains("BtnNot"))
                             {
-                                ((ToolButton)conditionBar.Items[j]).Checked = false;
+                                ((MacroButton)conditionBar.Items[j]).Checked = false;
                             }
                         }
                     }

@@ -27,7 +27,7 @@ namespace OrderEntry {
 
 				if (SimpleSearch) {
 					wost_field = ComboField.Text;
-					wost_text = UiHelper.ConvS(EditVal.Text);
+					wost_text = AppStartup.Ui.ConvS(EditVal.Text);
 					// Every field except 13375 needs a value in simple search; the missing value
 					// is reported and the previous hit list is dropped.
 					if (wost_field != MessageTranslator.TransMsg(13375) && TextExtensions.isNull(wost_text)) {
@@ -63,7 +63,7 @@ namespace OrderEntry {
 									wost_ope = conditionBar.Items[wj].Text;
 								}
 								else if (conditionBar.Items[wj].Name.Contains("BtnNot")) {
-									wot_NotWd = ((ToolButton)conditionBar.Items[wj]).Checked;
+									wot_NotWd = ((MacroButton)conditionBar.Items[wj]).Checked;
 								}
 							}
 							// A bar counts only with a field, an operator other than cNasiStr, and
@@ -81,7 +81,7 @@ namespace OrderEntry {
 					if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) {
 						CurrentGrid.CurrentCell.Selected = false;
 					}
-					UiHelper.MsgS(MessageTranslator.TransMsg(44630));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44630));
 					DispSearchlist.Clear();
 					return;
 				}
@@ -136,7 +136,7 @@ namespace OrderEntry {
 					if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) {
 						CurrentGrid.CurrentCell.Selected = false;
 					}
-					UiHelper.MsgS(MessageTranslator.TransMsg(44630));
+					AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44630));
 					DispSearchlist.Clear();
 					return;
 				}
@@ -205,7 +205,7 @@ namespace OrderEntry {
 								//向かってきた方向と同じなら「prev」
 								if (activeGrid.FirstDisplayedScrollingRowIndex == activeGrid.CurrentRow.Index || ws2 == activeGrid.CurrentRow.Index + 1) {
 									//「≒」だった方向を――――「prev」
-									int wfirst = UiHelper.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (ws2 - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
+									int wfirst = AppStartup.Ui.Large(0, activeGrid.FirstDisplayedScrollingRowIndex - (ws2 - activeGrid.FirstDisplayedScrollingRowIndex) / 2);
 									//非表示（もしくは存在しない）なら進んでいく
 									for (; !activeGrid.Rows[wfirst].Visible && activeGrid.RowCount - 1 > wfirst
 										; wfirst++) { ; }
@@ -237,7 +237,7 @@ namespace OrderEntry {
 						if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) {
 							CurrentGrid.CurrentCell.Selected = false;
 						}
-						UiHelper.MsgS(MessageTranslator.TransMsg(44630));
+						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44630));
 						DispSearchlist.Clear();
 					}
 				}

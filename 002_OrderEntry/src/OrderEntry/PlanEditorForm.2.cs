@@ -202,10 +202,10 @@ namespace OrderEntry {
 					this.MenuHelp
 				});
 				this.csvToolStripMenuItem.Click += this.ExportCsv;
-				this.desNameButton.BtnV.Image = Properties.Resources.DesName;
-				this.zoomInButton.Image = Properties.Resources.ZoomOut;
-				this.zoomOutButton.Image = Properties.Resources.ZoomIn;
-				this.DropAnchor.BtnV.Image = Properties.Resources.Kensaku;
+				this.desNameButton.BtnV.Image = BRABERIO.Properties.Resources.DesName;
+				this.zoomInButton.Image = BRABERIO.Properties.Resources.ZoomOut;
+				this.zoomOutButton.Image = BRABERIO.Properties.Resources.ZoomIn;
+				this.DropAnchor.BtnV.Image = BRABERIO.Properties.Resources.Kensaku;
 				this.PlanChanged = this.HasChangedPlan();
 				// Both saved entries are per-user (prv) and keyed by form name plus entry name.
 				// OnFormClosing writes the same keys back.
@@ -261,7 +261,7 @@ namespace OrderEntry {
 				this.donePen = new System.Drawing.Pen(AppGlobals.BGray8, 3f);
 				this.linkSlipDonePen = new System.Drawing.Pen(System.Drawing.Color.Red, 4f);
 				this.seibanDonePen = new System.Drawing.Pen(System.Drawing.Color.Orange, 3f);
-				this.otherButton.BtnV.Image = Properties.Resources.Sonota;
+				this.otherButton.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 				this.DPnlCale.BtnDo.Visible = false;
 				this.printMenuItem.Click += this.PrintGantt;
 				// When plans are loaded but may not be modified, the screen is made read-only.
@@ -277,8 +277,8 @@ namespace OrderEntry {
 				} else {
 					this.RefreshGrids(false, false);
 				}
-				this.seibanButton.BtnV.Image = Properties.Resources.Seiban;
-				this.BarRendou.BtnV.Image = Properties.Resources.Mode;
+				this.seibanButton.BtnV.Image = BRABERIO.Properties.Resources.Seiban;
+				this.BarRendou.BtnV.Image = BRABERIO.Properties.Resources.Mode;
 				this.rangePanel.BtnDo.Click += this.RangeChanged;
 				this.planPanel.BtnDo.Click += this.CostChanged;
 				this.SearchPanel.BtnDo.Click += this.SearchOnChange;
@@ -422,8 +422,8 @@ namespace OrderEntry {
 				this.middleHeader.Left = this.valueHeader.Left + this.filterValueCombo1.Width;
 				this.operatorHeader.Left = this.middleHeader.Left + this.filterMiddleBox.Width;
 				this.notHeader.Left = this.operatorHeader.Left + this.filterOpCombo1.Width;
-				this.summaryHeaderBar.BtnV.Image = Properties.Resources.User;
-				this.bGroup.BtnV.Image = Properties.Resources.User;
+				this.summaryHeaderBar.BtnV.Image = BRABERIO.Properties.Resources.User;
+				this.bGroup.BtnV.Image = BRABERIO.Properties.Resources.User;
 				this.BindSelectButtons();
 				this.calendar.DateSelected += this.OnCalendarDateChanged;
 				this.tooltipTimer.Enabled = false;

@@ -42,7 +42,7 @@ namespace OrderEntry
             }
 
             AlneNix.DialogButton ans = AlneNix.DialogButton.Yes;
-            ans = UiHelper.InputQuery(AlneNix.MessageTranslator.TransMsg(42888), "", new AlneNix.DialogButton[] { AlneNix.DialogButton.Yes, AlneNix.DialogButton.No }
+            ans = AppStartup.Ui.InputQuery(AlneNix.MessageTranslator.TransMsg(42888), "", new AlneNix.DialogButton[] { AlneNix.DialogButton.Yes, AlneNix.DialogButton.No }
                         , "", strMsg + strMsg2, "", AlneNix.TIQType.Lbl, out AlneNix.TResultRc[] ResultRc, null);
 
             if (ans == AlneNix.DialogButton.No) return;
@@ -72,7 +72,7 @@ namespace OrderEntry
 
                     // Everything from here to EndTrans runs in one transaction. An exception goes
                     // to the catch, which rolls back through RBTransShowErrOldStyle.
-                    SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(30691), false);
+                    Database.BeginTrans(AlneNix.MessageTranslator.TransMsg(30691), false);
                     CmbSeiban.Text = "";
                     this.ProgressReporter.Start();
                     AlneNix.AppStartup.Counter.Start(AlneNix.MessageTranslator.TransMsg(32841), 0, "", true);
@@ -106,7 +106,7 @@ namespace OrderEntry
 
                     // In speed-test mode the visible grid is repainted at once, so its drawing
                     // time falls inside the measured laps.
-                    if (AppSettings.SpeedTestMode)
+                    if (AppStartup.Network.SpeedTestMode)
                     {
                         if (this.viewTabs.SelectedTab == this.basicTab)
                         {
@@ -121,16 +121,16 @@ namespace OrderEntry
                     }
 
                     this.ProgressReporter.Stop();
-                    if (AppSettings.SpeedTestMode)
+                    if (AppStartup.Network.SpeedTestMode)
                     {
                         AlneNix.AppStartup.Log.Write(1, AlneNix.MessageTranslator.TransMsg(7126) + this.ProgressReporter.Str, true);
                         FormHelper.ShowLogVw();
                     }
-                    SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(30691));
+                    Database.EndTrans(AlneNix.MessageTranslator.TransMsg(30691));
                 }
                 catch (Exception ex)
                 {
-                    SqlHelper.RBTransShowErrOldStyle(AlneNix.MessageTranslator.TransMsg(30692), ex, AlneNix.MessageTranslator.TransMsg(30691));
+                    Database.RBTransShowErrOldStyle(AlneNix.MessageTranslator.TransMsg(30692), ex, AlneNix.MessageTranslator.TransMsg(30691));
                 }
                 finally
                 {
@@ -291,7 +291,7 @@ namespace OrderEntry
             {
                 // The toolbar, cursor and counter are restored even when UpdateAll throws. The
                 // exception still propagates to the caller.
-                UiHelper.MsgEnd(AlneNix.AppGlobals.EndMsg);
+                AppStartup.Ui.MsgEnd(AlneNix.AppGlobals.EndMsg);
                 ChangeBarEnabled(true);
                 FormHelper.MouseDef(this);
                 AlneNix.AppStartup.Counter.StopAbs();
@@ -308,7 +308,7 @@ namespace OrderEntry
             bool GOOO = false;
             if (PlanChanged)
             {
-                var ans = UiHelper.MsgBtns(MessageTranslator.TransMsg(46774) + "\r\n\r\n" + MessageTranslator.TransMsg(46775) + "\r\n    "
+                var ans = AppStartup.Ui.MsgBtns(MessageTranslator.TransMsg(46774) + "\r\n\r\n" + MessageTranslator.TransMsg(46775) + "\r\n    "
                     + MessageTranslator.TransMsg(46410) + " : " + MessageTranslator.TransMsg(46776) + "\r\n    "
                     + MessageTranslator.TransMsg(46412) + " : " + MessageTranslator.TransMsg(46777) + "\r\n\r\n" + MessageTranslator.TransMsg(46778) + "\r\n(" + MessageTranslator.TransMsg(42278) + ")",
                         new DialogButton[] { DialogButton.Yes, DialogButton.No, DialogButton.Cancel });
@@ -317,19 +317,19 @@ namespace OrderEntry
 
                 // Saving needs two confirmations. The save runs in its own transaction and is
                 // rolled back on error.
-                if (ans == DialogButton.Yes && UiHelper.MsgDlg(MessageTranslator.TransMsg(30699)))
+                if (ans == DialogButton.Yes && AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30699)))
                 {
                     try
                     {
-                        SqlHelper.BeginTrans(MessageTranslator.TransMsg(30721), true);
+                        Database.BeginTrans(MessageTranslator.TransMsg(30721), true);
                         this.UpdateAll();
                         // PlanChanged is cleared only after UpdateAll completes without throwing.
                         this.PlanChanged = false;
-                        SqlHelper.EndTrans(MessageTranslator.TransMsg(30721));
+                        Database.EndTrans(MessageTranslator.TransMsg(30721));
                     }
                     catch (Exception ex)
                     {
-                        SqlHelper.RBTransShowErrOldStyle(AlneNix.MessageTranslator.TransMsg(46779), ex, MessageTranslator.TransMsg(30721));
+                        Database.RBTransShowErrOldStyle(AlneNix.MessageTranslator.TransMsg(46779), ex, MessageTranslator.TransMsg(30721));
                     }
                 }
 
@@ -351,7 +351,7 @@ namespace OrderEntry
                 // left.
                 do
                 {
-                    teD = UiHelper.CutStr(ref teDL);
+                    teD = AppStartup.Ui.CutStr(ref teDL);
                     // User wildcards * and ? become the SQL LIKE wildcards % and _, and only then
                     // is like used instead of equality.
                     teD = teD.Replace("*", "%");
@@ -360,7 +360,7 @@ namespace OrderEntry
                         Between = " like ";
                     else
                         Between = " = ";
-                    ExtraWhere = ExtraWhere + " or s.BUMO" + Between + SqlHelper.MojiIns(teD);
+                    ExtraWhere = ExtraWhere + " or s.BUMO" + Between + Database.MojiIns(teD);
                 } while (teDL != "");
                 // The leading " or " (four characters) is stripped. For example, "A* B" gives
                 // "(s.BUMO like 'A%' or s.BUMO = 'B') and ", with values quoted by MojiIns, ready
@@ -455,11 +455,11 @@ namespace OrderEntry
             SeikTable ia = new SeikTable();
 
             int intDgvLastRow, intc;
-            int intBumonPlanFukaSize = AppSettings.PBumoFukaFontSize;
+            int intBumonPlanFukaSize = AppStartup.Network.PBumoFukaFontSize;
             decimal cDays = 0;
             BumoGrid.Rows.Clear();
 
-            int BumonPlanFukaRowHeight = AppSettings.PBumoFukaRowHeight;
+            int BumonPlanFukaRowHeight = AppStartup.Network.PBumoFukaRowHeight;
 
             // Each department produces three grid rows: a date row, an "S" row holding the plan
             // total, and a "P" row holding capacity. Painting relies on the S/P tags.
@@ -510,14 +510,14 @@ namespace OrderEntry
                         // it, which is what DrawCostBar divides by.
                         BumoGrid.SetGrid(intc, intDgvLastRow - 1, 0d);
 
-                        cDays = UiHelper.GetCDays(xVal.CaleN, KikanColumn);
+                        cDays = AppStartup.Ui.GetCDays(xVal.CaleN, KikanColumn);
                         // Values of 9000 or more are reduced by 9000 before use, so 9003 counts as
                         // 3.
                         if (cDays >= 9000) cDays -= 9000;
 
                         // Capacity is power times days, e.g. 8 × 5 = 40. With the power calendar,
                         // the per-period power from CalePowerN replaces the fixed power.
-                        if (AppSettings.UsePowerCalendar == false)
+                        if (AppStartup.Network.UsePowerCalendar == false)
                         {
                             // 作表日カレンダーを使用した場合
                             BumoGrid.SetGrid(intc, intDgvLastRow, xVal.Power * cDays);
@@ -525,7 +525,7 @@ namespace OrderEntry
                         else
                         {
                             // 能力日カレンダーを使用した場合
-                            BumoGrid.SetGrid(intc, intDgvLastRow, UiHelper.GetPowerDays(xVal.CalePowerN, KikanColumn)
+                            BumoGrid.SetGrid(intc, intDgvLastRow, AppStartup.Ui.GetPowerDays(xVal.CalePowerN, KikanColumn)
                                     * cDays);
                         }
                     }
@@ -553,11 +553,11 @@ namespace OrderEntry
             SlipTable ia = new SlipTable();
 
             int intDgvLastRow, intc;
-            int intBumonPlanFukaSize = AppSettings.PBumoFukaFontSize;
+            int intBumonPlanFukaSize = AppStartup.Network.PBumoFukaFontSize;
             decimal cDays = 0;
             VendorGrid.Rows.Clear();
 
-            int BumonPlanFukaRowHeight = AppSettings.PBumoFukaRowHeight;
+            int BumonPlanFukaRowHeight = AppStartup.Network.PBumoFukaRowHeight;
             foreach (var x in PlanItem.Plans.RowsListV)
             {
                 var xVal = x.Value;
@@ -598,17 +598,17 @@ namespace OrderEntry
                         int KikanColumn = intc - 3 + 1;
                         VendorGrid.SetGrid(intc, intDgvLastRow - 1, 0d);
 
-                        cDays = UiHelper.GetCDays(xVal.CaleN, KikanColumn);
+                        cDays = AppStartup.Ui.GetCDays(xVal.CaleN, KikanColumn);
                         if (cDays >= 9000) cDays -= 9000;
 
-                        if (AppSettings.UsePowerCalendar == false)
+                        if (AppStartup.Network.UsePowerCalendar == false)
                         {   // 作表日カレンダーを使用した場合
                             VendorGrid.SetGrid(intc, intDgvLastRow, xVal.Power * cDays);
                         }
                         else
                         {
                             // 能力日カレンダーを使用した場合
-                            VendorGrid.SetGrid(intc, intDgvLastRow, UiHelper.GetPowerDays(xVal.CalePowerN, KikanColumn) * cDays);
+                            VendorGrid.SetGrid(intc, intDgvLastRow, AppStartup.Ui.GetPowerDays(xVal.CalePowerN, KikanColumn) * cDays);
                         }
                     }
                     else
@@ -627,7 +627,7 @@ namespace OrderEntry
             VendorGrid.AllowUserToAddRows = false;
             // Develop mode appends two rows showing each data column's period number and raw
             // column index.
-            if (AppSettings.DevelopMode)
+            if (AppGlobals.DevelopMode)
             {
                 VendorGrid.Rows.Add();
                 VendorGrid.Rows.Add();
@@ -654,7 +654,7 @@ namespace OrderEntry
 
             // lineOffset places a reference line at a fixed fraction of the cell height above the
             // bottom.
-            lineOffset = UiHelper.ConvI(e.CellBounds.Height / cellHeightUnit);
+            lineOffset = AppStartup.Ui.ConvI(e.CellBounds.Height / cellHeightUnit);
             using (Brush backBrush = new SolidBrush(e.CellStyle.BackColor))
             using (Pen borderPen = new Pen(SystemColors.ControlDark, 1))
             using (Pen linePen = new Pen(AppGlobals.BGray5, 1))
@@ -691,11 +691,11 @@ namespace OrderEntry
                 object labelValue = e.Value;
 
                 decimal volume;
-                if (TextExtensions.isNotNull(labelValue) && decimal.TryParse(UiHelper.ConvS(labelValue), out volume) && volume != 0)
+                if (TextExtensions.isNotNull(labelValue) && decimal.TryParse(AppStartup.Ui.ConvS(labelValue), out volume) && volume != 0)
                 {
                     // For example, volume 50 against capacity 200 with PeriodLoad 2 gives "50
                     // (25.00 %)".
-                    labelValue = volume.ToString() + " (" + (volume / UiHelper.ConvD(capacity)).ToString("P" + UiHelper.ConvS(AppSettings.PeriodLoad)) + ")";
+                    labelValue = volume.ToString() + " (" + (volume / AppStartup.Ui.ConvD(capacity)).ToString("P" + AppStartup.Ui.ConvS(AppStartup.Network.PeriodLoad)) + ")";
                 }
 
                 // An overload clamps the bar to full height, turns the department name cell red
@@ -706,7 +706,7 @@ namespace OrderEntry
                     topMargin = 2;
                     barColor = System.Drawing.Color.Red;
                     this.CurrentGrid[0, e.RowIndex].Style.BackColor = System.Drawing.Color.Red;
-                    String overloadText = UiHelper.ShowDateFormatSuraMDS(UiHelper.SetDateFormat(this.CurrentGrid.Columns[e.ColumnIndex].HeaderText))
+                    String overloadText = AppStartup.Ui.ShowDateFormatSuraMDS(AppStartup.Ui.SetDateFormat(this.CurrentGrid.Columns[e.ColumnIndex].HeaderText))
                                     + "   " + labelValue.ToString();
                     // bumoLinks is keyed by the column-0 text. The containment checks stop each
                     // repaint from appending the same line again.
@@ -735,7 +735,7 @@ namespace OrderEntry
 
                 // A negative offset lifts the bar's top. With height 30 and ratio 0.5, the offset
                 // is -15, so the bar starts 15 px down and is 14 px high.
-                barOffset = UiHelper.ConvI(e.CellBounds.Height * ratio) - e.CellBounds.Height;               // 分割部門情報表示用の矩形(Rectangleクラスを使用)を作成
+                barOffset = AppStartup.Ui.ConvI(e.CellBounds.Height * ratio) - e.CellBounds.Height;               // 分割部門情報表示用の矩形(Rectangleクラスを使用)を作成
 
                 System.Drawing.Rectangle barArea = new Rectangle(e.CellBounds.Left + 2, e.CellBounds.Top - barOffset + topMargin,
                                              e.CellBounds.Width - 5, e.CellBounds.Height + barOffset - 1 - topMargin);

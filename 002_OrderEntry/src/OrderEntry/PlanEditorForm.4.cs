@@ -29,25 +29,25 @@ namespace OrderEntry {
         }
 
         text = plan.Code + "\r\n" + plan.Name + "\r\n" + text;
-        return text + "\r\n" + UiHelper.ShowDateFormatSuraMDS(plan.PDate) + " ～ " + UiHelper.ShowDateFormatSuraMDS(plan.NDate) + "\r\n";
+        return text + "\r\n" + AppStartup.Ui.ShowDateFormatSuraMDS(plan.PDate) + " ～ " + AppStartup.Ui.ShowDateFormatSuraMDS(plan.NDate) + "\r\n";
       }
 
       // The template is literal text mixed with bracketed field names, such as "[CODE] [NAME]".
       // Text before each "[" is copied as it stands, and the name up to the following "]" is
       // replaced by the field value. Unknown names produce nothing.
       string token = "";
-      string format = AppSettings.PBumoHintChange;
+      string format = AppStartup.Network.PBumoHintChange;
       if (AlneNix.TextExtensions.isNull(format)) {
-        format = UiHelper.ConvS(PanelHost.PBumoHintChange.DefVal, false);
+        format = AppStartup.Ui.ConvS(PanelHost.PBumoHintChange.DefVal, false);
       }
 
       while (AlneNix.TextExtensions.isNotNull(format)) {
-        token = UiHelper.CutStrNT("[", ref format);
+        token = AppStartup.Ui.CutStrNT("[", ref format);
         if (AlneNix.TextExtensions.isNotNull(token)) {
           text += token;
         }
 
-        token = UiHelper.CutStrNT("]", ref format);
+        token = AppStartup.Ui.CutStrNT("]", ref format);
         if (AlneNix.TextExtensions.isNotNull(token)) {
           switch (token) {
             case "CODE":
@@ -57,7 +57,7 @@ namespace OrderEntry {
               text += plan.Name;
               break;
             case "KVOL":
-              text += UiHelper.ConvS(plan.HyoujiKVol, true);
+              text += AppStartup.Ui.ConvS(plan.HyoujiKVol, true);
               break;
             case "PORDER":
               text += plan.POrder;
@@ -66,12 +66,12 @@ namespace OrderEntry {
             // This differs from the cell caption, which always shows them.
             case "PEDA":
               if (AlneNix.TextExtensions.isNotNull(plan.POrder)) {
-                text += UiHelper.ConvS(plan.PBranch, false);
+                text += AppStartup.Ui.ConvS(plan.PBranch, false);
               }
               break;
             case "KBAN":
               if (AlneNix.TextExtensions.isNotNull(plan.POrder)) {
-                text += UiHelper.ConvS(plan.KbanNo, false);
+                text += AppStartup.Ui.ConvS(plan.KbanNo, false);
               }
               break;
             case "SEIBAN":
@@ -79,23 +79,23 @@ namespace OrderEntry {
               break;
             case "BEDA":
               if (AlneNix.TextExtensions.isNotNull(plan.Seiban)) {
-                text += UiHelper.ConvS(plan.BranchStart, false);
+                text += AppStartup.Ui.ConvS(plan.BranchStart, false);
               }
               break;
             case "DTIME":
-              text += UiHelper.ConvS(plan.DTime, false);
+              text += AppStartup.Ui.ConvS(plan.DTime, false);
               break;
             case "STIME":
-              text += UiHelper.ConvS(plan.STime, false);
+              text += AppStartup.Ui.ConvS(plan.STime, false);
               break;
             case "NDATE":
-              text += UiHelper.ShowDateFormatSuraMDS(plan.NDate);
+              text += AppStartup.Ui.ShowDateFormatSuraMDS(plan.NDate);
               break;
             case "PDATE":
-              text += UiHelper.ShowDateFormatSuraMDS(plan.PDate);
+              text += AppStartup.Ui.ShowDateFormatSuraMDS(plan.PDate);
               break;
             case "DDATE":
-              text += UiHelper.ShowDateFormatSuraMDS(plan.DDate);
+              text += AppStartup.Ui.ShowDateFormatSuraMDS(plan.DDate);
               break;
             case "WCODE":
               text += plan.WCode;
@@ -134,7 +134,7 @@ namespace OrderEntry {
     /// the displayed totals. The bumoAmounts or vendorAmounts entry for the plan's key must already
     /// exist.
     /// </summary>
-    private void AddSpreadValues(PlanItem plan, int sign, GridViewBase grid, int column, int summaryRow) {
+    private void AddSpreadValues(PlanItem plan, int sign, EnhancedGrid grid, int column, int summaryRow) {
       int spreadDays = plan.VMKouki;
       if (!fukaKoukiChecked)
         spreadDays = 0;
@@ -153,7 +153,7 @@ namespace OrderEntry {
       while (workDay <= spreadDays) {
         // A zero from GetCDays is treated as a day off: no amount is written there and workDay
         // does not advance.
-        if (UiHelper.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
+        if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
           // Columns before the first date column are skipped but still count as spread days, so
           // the part of the load that would fall there is not added anywhere.
           if (grid == this.VendorGrid && column - offset >= this.VendorStartColumn || grid == this.BumoGrid && column - offset >= this.BumoStartColumn) {
@@ -163,12 +163,12 @@ namespace OrderEntry {
               // shown in the row just above the "P" summary row. The same call with sign -1
               // removes exactly what sign 1 added.
               this.bumoAmounts[plan.Bumo][column - offset] = this.bumoAmounts[plan.Bumo][column - offset] + added;
-              grid.SetGrid(column - offset, summaryRow - 1, UiHelper.Tf45(this.bumoAmounts[plan.Bumo][column - offset]));
+              grid.SetGrid(column - offset, summaryRow - 1, AppStartup.Ui.Tf45(this.bumoAmounts[plan.Bumo][column - offset]));
             }
             else {
               var added = (decimal)sign * (dailyTime / this.TimeUnit);
               this.vendorAmounts[plan.Vendor][column - offset] = this.vendorAmounts[plan.Vendor][column - offset] + added;
-              grid.SetGrid(column - offset, summaryRow - 1, UiHelper.Tf45(this.vendorAmounts[plan.Vendor][column - offset]));
+              grid.SetGrid(column - offset, summaryRow - 1, AppStartup.Ui.Tf45(this.vendorAmounts[plan.Vendor][column - offset]));
             }
             // Setup time is added once, on the last spread day, which is the column furthest back
             // from the placement column.
@@ -176,12 +176,12 @@ namespace OrderEntry {
               if (grid == this.BumoGrid) {
                 var setupAdded = (decimal)sign * (setupTime / this.TimeUnit);
                 this.bumoAmounts[plan.Bumo][column - offset] = this.bumoAmounts[plan.Bumo][column - offset] + setupAdded;
-                grid.SetGrid(column - offset, summaryRow - 1, UiHelper.Tf45(this.bumoAmounts[plan.Bumo][column - offset]));
+                grid.SetGrid(column - offset, summaryRow - 1, AppStartup.Ui.Tf45(this.bumoAmounts[plan.Bumo][column - offset]));
               }
               else {
                 var setupAdded = (decimal)sign * (setupTime / this.TimeUnit);
                 this.vendorAmounts[plan.Vendor][column - offset] = this.vendorAmounts[plan.Vendor][column - offset] + setupAdded;
-                grid.SetGrid(column - offset, summaryRow - 1, UiHelper.Tf45(this.vendorAmounts[plan.Vendor][column - offset]));
+                grid.SetGrid(column - offset, summaryRow - 1, AppStartup.Ui.Tf45(this.vendorAmounts[plan.Vendor][column - offset]));
               }
             }
           }
@@ -241,7 +241,7 @@ namespace OrderEntry {
     /// directions. It returns false without changing anything when the plan's column is before the
     /// date columns, beyond the grid, or has no row.
     /// </summary>
-    private bool FormatPlanCell(GridViewBase grid, PlanItem plan, bool addAmounts, bool assignPosition) {
+    private bool FormatPlanCell(EnhancedGrid grid, PlanItem plan, bool addAmounts, bool assignPosition) {
       isSettingWidth = true;
       int column = -1;
       int dayOffset = -1;
@@ -275,20 +275,20 @@ namespace OrderEntry {
       dataGridViewCell.Tag = plan;
       dataGridViewCell.DataGridView.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
       string token = "";
-      string format = AppSettings.PBumoMeisaiChange;
+      string format = AppStartup.Network.PBumoMeisaiChange;
       if (AlneNix.TextExtensions.isNull(format)) {
-        format = UiHelper.ConvS(PanelHost.PBumoMeisaiChange.DefVal, false);
+        format = AppStartup.Ui.ConvS(PanelHost.PBumoMeisaiChange.DefVal, false);
       }
 
       // The caption uses the same template syntax as the tooltip, but the setting is separate and
       // the set of fields is smaller. Text is appended to whatever value the cell already holds.
       while (AlneNix.TextExtensions.isNotNull(format)) {
-        token = UiHelper.CutStrNT("[", ref format);
+        token = AppStartup.Ui.CutStrNT("[", ref format);
         if (AlneNix.TextExtensions.isNotNull(token)) {
           dataGridViewCell.Value = dataGridViewCell.Value + token;
         }
 
-        token = UiHelper.CutStrNT("]", ref format);
+        token = AppStartup.Ui.CutStrNT("]", ref format);
         if (AlneNix.TextExtensions.isNotNull(token)) {
           switch (token) {
             case "CODE":
@@ -298,28 +298,28 @@ namespace OrderEntry {
               dataGridViewCell.Value = dataGridViewCell.Value + plan.Name;
               break;
             case "KVOL":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.HyoujiKVol, true);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.HyoujiKVol, true);
               break;
             case "PORDER":
               dataGridViewCell.Value = dataGridViewCell.Value + plan.POrder;
               break;
             case "PEDA":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.PBranch, false);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.PBranch, false);
               break;
             case "KBAN":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.KbanNo, false);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.KbanNo, false);
               break;
             case "SEIBAN":
               dataGridViewCell.Value = dataGridViewCell.Value + plan.Seiban;
               break;
             case "BEDA":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.BranchStart, false);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.BranchStart, false);
               break;
             case "DTIME":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.DTime, false);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.DTime, false);
               break;
             case "STIME":
-              dataGridViewCell.Value = dataGridViewCell.Value + UiHelper.ConvS(plan.STime, false);
+              dataGridViewCell.Value = dataGridViewCell.Value + AppStartup.Ui.ConvS(plan.STime, false);
               break;
             case "NDATE":
               dataGridViewCell.Value = dataGridViewCell.Value + plan.NDate;
@@ -370,7 +370,7 @@ namespace OrderEntry {
         int offset = 1;
         int baseColumn = column;
         while (workDay <= spreadDays) {
-          if (UiHelper.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
+          if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
             if (grid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || grid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
               grid.Columns[baseColumn - offset].Width = columnWidth;
               dataGridViewCell = grid[baseColumn - offset, plan.RowY];
@@ -395,7 +395,7 @@ namespace OrderEntry {
         // The first row tagged "P" at or below the plan's row is the group's summary row. If no
         // such row exists, summaryRow stays 0, and the later writes to row -1 would fail.
         for (int i = plan.RowY; i < grid.RowCount; i++) {
-          if (UiHelper.ConvS(grid.Rows[i].Tag, false) == "P") {
+          if (AppStartup.Ui.ConvS(grid.Rows[i].Tag, false) == "P") {
             summaryRow = i;
             break;
           }
@@ -409,12 +409,12 @@ namespace OrderEntry {
             if (grid == this.BumoGrid) {
               var delayTime = plan.VMTime / this.TimeUnit;
               this.bumoAmounts[plan.Bumo][summaryColumn] = this.bumoAmounts[plan.Bumo][summaryColumn] + delayTime;
-              grid.SetGrid(summaryColumn, summaryRow - 1, UiHelper.Tf45(this.bumoAmounts[plan.Bumo][summaryColumn]));
+              grid.SetGrid(summaryColumn, summaryRow - 1, AppStartup.Ui.Tf45(this.bumoAmounts[plan.Bumo][summaryColumn]));
             }
             else {
               var delayTime = plan.VMTime / this.TimeUnit;
               this.vendorAmounts[plan.Vendor][summaryColumn] = this.vendorAmounts[plan.Vendor][summaryColumn] + delayTime;
-              grid.SetGrid(summaryColumn, summaryRow - 1, UiHelper.Tf45(this.vendorAmounts[plan.Vendor][summaryColumn]));
+              grid.SetGrid(summaryColumn, summaryRow - 1, AppStartup.Ui.Tf45(this.vendorAmounts[plan.Vendor][summaryColumn]));
             }
           }
         }
@@ -430,7 +430,7 @@ namespace OrderEntry {
             plan.NextBumo = grid.GetGridStr(this.nextBumoColumn, summaryRow);
           }
 
-          plan.NDate = UiHelper.GetDate(column - dayOffset + 1);
+          plan.NDate = AppStartup.Ui.GetDate(column - dayOffset + 1);
         }
       }
 
@@ -499,13 +499,13 @@ namespace OrderEntry {
         int startRow = 0;
         int topRow = plan.RowY;
         while (workDay <= spreadDays) {
-          if (UiHelper.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
+          if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
             if (this.activeGrid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || this.activeGrid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
               startRow = plan.RowY;
               for (int j = 0; j < startRow + 1; j++) {
                 // This checks BumoGrid even when activeGrid is the vendor grid.
                 if (this.BumoGrid[baseColumn - offset, startRow - j].Value == null || this.BumoGrid[baseColumn - offset, startRow - j].Value.ToString() == "") {
-                  topRow = UiHelper.Small(topRow, startRow - j);
+                  topRow = AppStartup.Ui.Small(topRow, startRow - j);
                   break;
                 }
               }
@@ -514,7 +514,7 @@ namespace OrderEntry {
           }
           offset++;
         }
-        plan.RowY = UiHelper.Small(plan.RowY, topRow);
+        plan.RowY = AppStartup.Ui.Small(plan.RowY, topRow);
       }
 
       return bumoRow;
@@ -523,7 +523,7 @@ namespace OrderEntry {
     private int FindVendorRow(string vendor) {
       int result = -1;
       for (int i = 0; i < this.VendorGrid.RowCount; i++) {
-        if (this.VendorGrid[this.gridRowIndexSummary, i].Value != null && this.VendorGrid.GetGridStr(this.gridRowIndexSummary, i) == vendor && UiHelper.ConvS(this.VendorGrid.Rows[i].Tag, false) == "P") {
+        if (this.VendorGrid[this.gridRowIndexSummary, i].Value != null && this.VendorGrid.GetGridStr(this.gridRowIndexSummary, i) == vendor && AppStartup.Ui.ConvS(this.VendorGrid.Rows[i].Tag, false) == "P") {
           result = i;
           break;
         }
@@ -570,12 +570,12 @@ namespace OrderEntry {
         int startRow = 0;
         int topRow = plan.RowY;
         while (workDay <= spreadDays) {
-          if (UiHelper.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
+          if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
             if (this.activeGrid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || this.activeGrid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
               startRow = plan.RowY;
               for (int j = 0; j < startRow + 1; j++) {
                 if (this.VendorGrid[baseColumn - offset, startRow - j].Value == null || this.VendorGrid[baseColumn - offset, startRow - j].Value.ToString() == "") {
-                  topRow = UiHelper.Small(topRow, startRow - j);
+                  topRow = AppStartup.Ui.Small(topRow, startRow - j);
                   break;
                 }
               }
@@ -584,7 +584,7 @@ namespace OrderEntry {
           }
           offset++;
         }
-        plan.RowY = UiHelper.Small(plan.RowY, topRow);
+        plan.RowY = AppStartup.Ui.Small(plan.RowY, topRow);
       }
 
       return vendorRow;
@@ -617,7 +617,7 @@ namespace OrderEntry {
     /// runs upward to the nearest untagged cell; row 0 is never checked. The method returns that
     /// free row, where the shift starts.
     /// </summary>
-    private int ShiftCellsDown(GridViewBase grid, int column, int row) {
+    private int ShiftCellsDown(EnhancedGrid grid, int column, int row) {
       int freeRow = row;
       for (int i = row; i > 0; i--) {
         if (grid[column, i].Tag == null) {
@@ -651,7 +651,7 @@ namespace OrderEntry {
       return freeRow;
     }
 
-    private void InsertPlanRow(GridViewBase grid, PlanItem plan, bool addAmounts, bool assignPosition, int insertRow = -1) {
+    private void InsertPlanRow(EnhancedGrid grid, PlanItem plan, bool addAmounts, bool assignPosition, int insertRow = -1) {
       int row = -1;
       int column = -1;
       string key = "";
@@ -684,7 +684,7 @@ namespace OrderEntry {
         if (this.FormatPlanCell(grid, plan, addAmounts, assignPosition)) {
           // When the plan lands right under a summary row, or at the top, a new empty row is
           // inserted to keep a spare slot above the group. Its tag holds the group's key pair.
-          if (row == 0 || UiHelper.ConvS(grid.Rows[row - 1].Tag, false) == "P") {
+          if (row == 0 || AppStartup.Ui.ConvS(grid.Rows[row - 1].Tag, false) == "P") {
             grid.Rows.Insert(row, 1);
             grid.Rows[row].Tag = key + "," + nextKey;
           }
@@ -704,8 +704,8 @@ namespace OrderEntry {
           return;
         this.bumoAmounts.Clear();
         for (int i = 0; i < this.BumoGrid.RowCount; i++) {
-          if (!this.bumoAmounts.ContainsKey(UiHelper.ConvS(this.BumoGrid[this.bumoColumn, i].Value, false).ToString()))
-            this.bumoAmounts.Add(UiHelper.ConvS(this.BumoGrid[this.bumoColumn, i].Value, false).ToString(), new decimal[this.BumoGrid.Columns.Count]);
+          if (!this.bumoAmounts.ContainsKey(AppStartup.Ui.ConvS(this.BumoGrid[this.bumoColumn, i].Value, false).ToString()))
+            this.bumoAmounts.Add(AppStartup.Ui.ConvS(this.BumoGrid[this.bumoColumn, i].Value, false).ToString(), new decimal[this.BumoGrid.Columns.Count]);
         }
 
         this.DispToday();
@@ -759,8 +759,8 @@ namespace OrderEntry {
           return;
         this.vendorAmounts.Clear();
         for (int i = 0; i < this.VendorGrid.RowCount; i++) {
-          if (!this.vendorAmounts.ContainsKey(UiHelper.ConvS(this.VendorGrid[this.gridRowIndexSummary, i].Value, false).ToString()))
-            this.vendorAmounts.Add(UiHelper.ConvS(this.VendorGrid[this.gridRowIndexSummary, i].Value, false).ToString(), new decimal[this.VendorGrid.Columns.Count]);
+          if (!this.vendorAmounts.ContainsKey(AppStartup.Ui.ConvS(this.VendorGrid[this.gridRowIndexSummary, i].Value, false).ToString()))
+            this.vendorAmounts.Add(AppStartup.Ui.ConvS(this.VendorGrid[this.gridRowIndexSummary, i].Value, false).ToString(), new decimal[this.VendorGrid.Columns.Count]);
         }
 
         this.DispToday();
@@ -802,7 +802,7 @@ namespace OrderEntry {
         Err.Show(MessageTranslator.TransMsg(30712), ex, 0);
       }
 
-      if (AppSettings.DevelopMode) {
+      if (AppGlobals.DevelopMode) {
         for (int l = 0; l < this.VendorGrid.RowCount; l++) {
           this.VendorGrid[this.VendorColumnBase, l].Value = l;
         }
@@ -820,9 +820,9 @@ namespace OrderEntry {
       SlipTable slipTable = new SlipTable();
       string fromClause = "from " + AppStartup.SlipTbl + " s left join " + AppStartup.WorkTbl + " w on w.WCODE=s.WCODE," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SectTbl + " c";
       string remainFilter = "";
-      if (AppSettings.DispNoZan)
+      if (AppStartup.Network.DispNoZan)
         remainFilter = " and s.KVOL>s.TJITU";
-      string condition = " s.PORDER=" + SqlHelper.MojiIns(plan.POrder) + " and s.PEDA=" + plan.PBranch + " and KBAN>0 and h.CODE=s.CODE and i.CODE=s.CODE and i.BUMO=s.BUMO and c.BUMO=s.VENDOR" + remainFilter;
+      string condition = " s.PORDER=" + Database.MojiIns(plan.POrder) + " and s.PEDA=" + plan.PBranch + " and KBAN>0 and h.CODE=s.CODE and i.CODE=s.CODE and i.BUMO=s.BUMO and c.BUMO=s.VENDOR" + remainFilter;
       PlanRegistry.MakeRowInf makeRowInf = default(PlanRegistry.MakeRowInf);
       if (!slipTable.GetSQL("select s.PORDER,s.PEDA,s.KBAN,s.JCODE,s.WCODE,w.WNAME,s.CODE,s.BUMO,s.NEXTBUMO,s.VENDOR,s.KVOL,s.TJITU,s.TJITUM,s.DDATE,s.PDATE,s.NDATE,s.ODATE,s.DTIME,s.STIME,s.LINKSLIP,s.SEIBAN,s.BEDA,s.HVOL,h.NAME,h.DOSEIBAN,h.DOFUKUSUU,i.PKET,c.DESNAME,c.POWER,c.BNAME,c.CALEN,c.CALEPOWERN,c.SORTORDER,c.GKU,w.LEAD \r\n" + fromClause + " where " + this.ExtraWhere + condition + " order by s.KBAN desc"))
         return;
@@ -830,7 +830,7 @@ namespace OrderEntry {
       PlanItem previous = plan;
       // A row-count check that ignores the extra filter tells whether that filter hid any rows. If
       // so, the screen is marked as not showing everything.
-      if (TextExtensions.isNotNull(this.ExtraWhere) && slipTable.RecordCount != SqlHelper.GetInt("select count(*) " + fromClause + " where " + condition))
+      if (TextExtensions.isNotNull(this.ExtraWhere) && slipTable.RecordCount != Database.GetInt("select count(*) " + fromClause + " where " + condition))
         this.IsLoadingAll = false;
       // A do/while is used because GetSQL returning true is taken to mean that at least one record
       // is positioned.
@@ -849,7 +849,7 @@ namespace OrderEntry {
           PlanItem.Plans.RowsListV.Add(sortKey + slipTable.Vendor, makeRowInf);
         }
 
-        PlanItem child = new PlanItem(AlneNix.WhoType.KJob, plan.Code, plan.Name, slipTable.Bumo, SqlHelper.GetBumoName(slipTable.Bumo), slipTable.NextBumo, SqlHelper.GetBumoName(slipTable.NextBumo), slipTable.Vendor, SqlHelper.GetBumoName(slipTable.Vendor), slipTable.DDate, slipTable.PDate, slipTable.NDate, slipTable.KVol, slipTable.PKet);
+        PlanItem child = new PlanItem(AlneNix.WhoType.KJob, plan.Code, plan.Name, slipTable.Bumo, Database.GetBumoName(slipTable.Bumo), slipTable.NextBumo, Database.GetBumoName(slipTable.NextBumo), slipTable.Vendor, Database.GetBumoName(slipTable.Vendor), slipTable.DDate, slipTable.PDate, slipTable.NDate, slipTable.KVol, slipTable.PKet);
         child.SetKubu(slipTable.DoSeiban, slipTable.DoFukusuu);
         if (slipTable.DoSeiban != 0)
           child.SetSeiban(slipTable.Seiban, slipTable.BEda, slipTable.HVol);

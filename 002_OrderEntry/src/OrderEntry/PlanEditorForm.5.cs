@@ -36,12 +36,12 @@ public partial class PlanEditorForm
 								// With no unsaved plan change, another running task of this type
 								// can be cancelled here, and the drag is then given up.
 								if (!PlanChanged)
-									if (UiHelper.DoingCancel(AlneNix.AppGlobals.DoingAll, AlneNix.AppGlobals.DoingType.dtBumonGant, false, false))
+									if (AlneNix.AppStartup.Ui.DoingCancel(AlneNix.AppGlobals.DoingAll, AlneNix.AppGlobals.DoingType.dtBumonGant, false, false))
 									{
 										HideOverlay();
 										return;
 									}
-								UiHelper.DoingSet(AlneNix.AppGlobals.DoingType.dtBumonGant, false);
+								AlneNix.AppStartup.Ui.DoingSet(AlneNix.AppGlobals.DoingType.dtBumonGant, false);
 								if (CanEditSlip((AlneNix.PlanItem)activeGrid.Cell.Tag))
 								{
 									Moto.pln = (AlneNix.PlanItem)activeGrid.Cell.Tag;
@@ -151,11 +151,11 @@ public partial class PlanEditorForm
 						activeGrid.FirstDisplayedScrollingColumnIndex -= 1;
 			}
 
-			var setObj = UiHelper.ConvS(activeGrid.Rows[activeGrid.Cell.RowIndex].Tag);
+			var setObj = AlneNix.AppStartup.Ui.ConvS(activeGrid.Rows[activeGrid.Cell.RowIndex].Tag);
 			bool nEqualKotei;
 			if (sender == BumoGrid)
 			{
-				UiHelper.MsgFClear(Footer);
+				AlneNix.AppStartup.Ui.MsgFClear(Footer);
 				// A drop is allowed only on a "Data" column of a row the plan may move to. That is
 				// a department in RegiBumoNext or a vendor in RegiVendor, or a "P" or "S" row; any
 				// other row shows a footer message.
@@ -164,28 +164,28 @@ public partial class PlanEditorForm
 					if (Moto.pln.RegiBumoNext.Contains(setObj) || AlneNix.TextExtensions.In(setObj, "P", "S"))
 					{
 						nEqualKotei = true;
-						UiHelper.MsgFClear(Footer);
+						AlneNix.AppStartup.Ui.MsgFClear(Footer);
 					}
 					else
 					{
 						nEqualKotei = false;
-						UiHelper.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(36024));
+						AlneNix.AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(36024));
 					}
 			}
 			else
 			{
-				UiHelper.MsgFClear(Footer);
+				AlneNix.AppStartup.Ui.MsgFClear(Footer);
 				nEqualKotei = VendorGrid.Cell.RowIndex >= 0 && VendorGrid.Columns[VendorGrid.Cell.ColumnIndex].Name == "Data";
 				if (nEqualKotei)
 					if (Moto.pln.RegiVendor.Contains(setObj) || AlneNix.TextExtensions.In(setObj, "P", "S"))
 					{
 						nEqualKotei = true;
-						UiHelper.MsgFClear(Footer);
+						AlneNix.AppStartup.Ui.MsgFClear(Footer);
 					}
 					else
 					{
 						nEqualKotei = false;
-						UiHelper.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(36025));
+						AlneNix.AppStartup.Ui.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(36025));
 					}
 			}
 
@@ -210,7 +210,7 @@ public partial class PlanEditorForm
 		}
 	}
 
-	private void RemoveEmptyRow(GridViewBase d, AlneNix.PlanItem pln)
+	private void RemoveEmptyRow(EnhancedGrid d, AlneNix.PlanItem pln)
 	{
 		// 中身がおなじならすすまなくてよい
 		if ((object)d == BumoGrid && (object)pln == (AlneNix.PlanItem)pln.bCell.Tag)
@@ -281,7 +281,7 @@ public partial class PlanEditorForm
 
 	/// <summary>セルの計画を消去する</summary>
 	/// <param name="MaeListKeep">集計値も更新する</param>
-	private void ClearCell(GridViewBase d, AlneNix.PlanItem pln, bool MaeListKeep)
+	private void ClearCell(EnhancedGrid d, AlneNix.PlanItem pln, bool MaeListKeep)
 	{
 		var col_min = d == BumoGrid ? 4 : 3;
 		var minRetuFrom = d == BumoGrid ? BumoFixedColumnEnd : VendorFixedColumnEnd;
@@ -319,7 +319,7 @@ public partial class PlanEditorForm
 					for (; ii <= nad;)
 					{
 						// DESC: Kadou<>0
-						if (UiHelper.GetCDays(pln.CaleN, pln.PVPos - kouki) != 0)
+						if (AlneNix.AppStartup.Ui.GetCDays(pln.CaleN, pln.PVPos - kouki) != 0)
 						{
 							// Cells left of the first day column are never touched.
 							if (d == VendorGrid && (nColA - kouki >= this.VendorStartColumn) || d == BumoGrid && (nColA - kouki >= this.BumoStartColumn))
@@ -355,7 +355,7 @@ public partial class PlanEditorForm
 					if (Cell.RowIndex != -1)
 					{
 						for (var cnt = Cell.RowIndex; cnt < d.RowCount; cnt++)
-							if (UiHelper.ConvS(d.Rows[cnt].Tag) == "P")
+							if (AlneNix.AppStartup.Ui.ConvS(d.Rows[cnt].Tag) == "P")
 							{
 								y = cnt;
 								break;
@@ -370,12 +370,12 @@ public partial class PlanEditorForm
 							if (d == BumoGrid)
 							{
 								bumoAmounts[pln.Bumo][ret_prev] = bumoAmounts[pln.Bumo][ret_prev] - pln.VMTime / TimeUnit;
-								d.SetGrid(ret_prev, y - 1, UiHelper.Tf45(bumoAmounts[pln.Bumo][ret_prev]));
+								d.SetGrid(ret_prev, y - 1, AlneNix.AppStartup.Ui.Tf45(bumoAmounts[pln.Bumo][ret_prev]));
 							}
 							else
 							{
 								vendorAmounts[pln.Vendor][ret_prev] = vendorAmounts[pln.Vendor][ret_prev] - pln.VMTime / TimeUnit;
-								d.SetGrid(ret_prev, y - 1, UiHelper.Tf45(vendorAmounts[pln.Vendor][ret_prev]));
+								d.SetGrid(ret_prev, y - 1, AlneNix.AppStartup.Ui.Tf45(vendorAmounts[pln.Vendor][ret_prev]));
 							}
 						}
 					}
@@ -384,7 +384,7 @@ public partial class PlanEditorForm
 	}
 
 	/// <summary>同じ列の上にある計画を描き直す</summary>
-	private void ShiftItemsUp(GridViewBase d, AlneNix.PlanItem cEra)
+	private void ShiftItemsUp(EnhancedGrid d, AlneNix.PlanItem cEra)
 	{
 		// This runs only while the plan still occupies its cell.
 		if ((object)d == BumoGrid && (object)cEra != (AlneNix.PlanItem)cEra.bCell.Tag)
@@ -411,7 +411,7 @@ public partial class PlanEditorForm
 		// totals.
 		for (var y = jby; y >= 0; y--)
 		{
-			if (UiHelper.ConvS(d.Rows[y].Tag) == "P")
+			if (AlneNix.AppStartup.Ui.ConvS(d.Rows[y].Tag) == "P")
 				return;
 			if (d[jbx, y].Tag != null && d[jbx, y].Tag is AlneNix.PlanItem)
 			{
@@ -448,7 +448,7 @@ public partial class PlanEditorForm
 			for (; ii <= nad;)
 			{
 				// DESC: Kadou<>0
-				if (UiHelper.GetCDays(cEra.CaleN, cEra.PVPos - kouki) != 0)
+				if (AlneNix.AppStartup.Ui.GetCDays(cEra.CaleN, cEra.PVPos - kouki) != 0)
 				{
 					if (d == VendorGrid && (nColA - kouki >= this.VendorStartColumn) || d == BumoGrid && (nColA - kouki >= this.BumoStartColumn))
 					{
@@ -457,7 +457,7 @@ public partial class PlanEditorForm
 						jby = CellA.RowIndex;
 						for (var y = jby; y >= 0; y--)
 						{
-							if (UiHelper.ConvS(d.Rows[y].Tag) == "P")
+							if (AlneNix.AppStartup.Ui.ConvS(d.Rows[y].Tag) == "P")
 								return;
 							if (d[jbx, y].Tag != null && d[jbx, y].Tag is AlneNix.PlanItem)
 							{
@@ -482,7 +482,7 @@ public partial class PlanEditorForm
 	}
 
 	/// <summary>位置移動したセルから系列のセルをみつけ移動させる</summary>
-	private void ApplyPlanChange(GridViewBase d, AlneNix.PlanItem pln, int cnt, int? nPBAvailable)
+	private void ApplyPlanChange(EnhancedGrid d, AlneNix.PlanItem pln, int cnt, int? nPBAvailable)
 	{
 		int col_min;
 		string nDateKijitsu;
@@ -529,7 +529,7 @@ public partial class PlanEditorForm
 			col_min = 3;
 		// nDateKijitsu is the date of the plan's current day column, and nXDelta is the day number
 		// after shifting by cnt.
-		nDateKijitsu = UiHelper.GetDate(x + ColumnOffset - col_min + 1);
+		nDateKijitsu = AlneNix.AppStartup.Ui.GetDate(x + ColumnOffset - col_min + 1);
 		var nXDelta = x + cnt - col_min + 1;
 		if (BtnGyakutenn.Checked || BtnDouki.Checked || BtnChousei.Checked)
 		{
@@ -542,7 +542,7 @@ public partial class PlanEditorForm
 				if (cnt > 0)
 				{
 					// DESC: 逆転前工程前出
-					int jiss = UiHelper.CaleOiage(nXDelta, -pln.Lead, pln.CaleN, true, false, false);
+					int jiss = AlneNix.AppStartup.Ui.CaleOiage(nXDelta, -pln.Lead, pln.CaleN, true, false, false);
 					if (jiss < AlneNix.AppGlobals.WideCaleP1 || AlneNix.AppGlobals.WideCalePEnd < jiss)
 						AlneNix.AppStartup.Err.CancelProc(BuildItemMessage(OutOfRangeMsg, pln));
 					CheckHikiateDate(pln, nDateKijitsu);
@@ -550,7 +550,7 @@ public partial class PlanEditorForm
 					foreach (var bN in pln.AtoPlanList)
 						if (HasCell(d, bN))
 						{
-							var jiss2 = UiHelper.CaleFind(bN.PDate, 0, out hasPlanDate);
+							var jiss2 = AlneNix.AppStartup.Ui.CaleFind(bN.PDate, 0, out hasPlanDate);
 							if (jiss > jiss2)
 							{
 								var jisSep = this.CalcShiftAmount(pln, pln.PVPos, nDateKijitsu, bN, false, cnt);
@@ -565,14 +565,14 @@ public partial class PlanEditorForm
 				if (cnt < 0)
 				{
 					// DESC: 逆転後工程後出
-					int mky = UiHelper.CaleFind(pln.PDate, 0, out hasPlanDate);
+					int mky = AlneNix.AppStartup.Ui.CaleFind(pln.PDate, 0, out hasPlanDate);
 					if (hasPlanDate)
 						foreach (var cne in pln.MaePlanList)
 						{
 							nTanDeltaBoth = this.CalcShiftAmount(pln, pln.PVPos, nDateKijitsu, cne, true, cnt);
 							if (nTanDeltaBoth != 0)
 							{
-								var jiss2 = UiHelper.CaleOiage(mky, cne.Lead, cne.CaleN, true, false, false);
+								var jiss2 = AlneNix.AppStartup.Ui.CaleOiage(mky, cne.Lead, cne.CaleN, true, false, false);
 								if (jiss2 < AlneNix.AppGlobals.WideCaleP1 || AlneNix.AppGlobals.WideCalePEnd < jiss2)
 								{
 									AlneNix.AppStartup.Err.CancelProc(BuildItemMessage(OutOfRangeMsg, cne));
@@ -606,7 +606,7 @@ public partial class PlanEditorForm
 								nTanDeltaBoth = cnt;
 							if (nTanDeltaBoth != 0)
 							{
-								var iim = UiHelper.CaleOiage(bN.PVPos, -nTanDeltaBoth, bN.CaleN, true, false, false);
+								var iim = AlneNix.AppStartup.Ui.CaleOiage(bN.PVPos, -nTanDeltaBoth, bN.CaleN, true, false, false);
 								if (iim < AlneNix.AppGlobals.WideCaleP1 || AlneNix.AppGlobals.WideCalePEnd < iim)
 								{
 									AlneNix.AppStartup.Err.CancelProc(BuildItemMessage(OutOfRangeMsg, bN));
@@ -628,7 +628,7 @@ public partial class PlanEditorForm
 								nDeltaA = cnt;
 							if (nDeltaA != 0)
 							{
-								var iim = UiHelper.CaleOiage(cne.PVPos, -nDeltaA, cne.CaleN, true, false, false);
+								var iim = AlneNix.AppStartup.Ui.CaleOiage(cne.PVPos, -nDeltaA, cne.CaleN, true, false, false);
 								if (iim < AlneNix.AppGlobals.WideCaleP1 || AlneNix.AppGlobals.WideCalePEnd < iim)
 								{
 									AlneNix.AppStartup.Err.CancelProc(BuildItemMessage(OutOfRangeMsg, cne));
@@ -642,7 +642,7 @@ public partial class PlanEditorForm
 	}
 
 	/// <summary>計画と前後の工程をグリッドから消去する</summary>
-	private void EraseItem(GridViewBase d, AlneNix.PlanItem pln, int cnt)
+	private void EraseItem(EnhancedGrid d, AlneNix.PlanItem pln, int cnt)
 	{
 		// 移動元自身が更新対象か
 		if (!HasCell(d, pln))
@@ -664,25 +664,25 @@ public partial class PlanEditorForm
 				if (HasCell(d, cNa))
 					EraseItem(d, cNa, 1);
 				else if ((object)d == VendorGrid && cNa.ColV >= VendorStartColumn || (object)d == BumoGrid && cNa.ColB >= VendorStartColumn)
-					if ((object)d != VendorGrid || !(0 == SqlHelper.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + SqlHelper.MojiIns(cNa.VendorOrg))))
-						if ((object)d != BumoGrid || !(0 == SqlHelper.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + SqlHelper.MojiIns(cNa.BumoOrg))))
+					if ((object)d != VendorGrid || !(0 == Database.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + Database.MojiIns(cNa.VendorOrg))))
+						if ((object)d != BumoGrid || !(0 == Database.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + Database.MojiIns(cNa.BumoOrg))))
 							if ((object)d != BumoGrid || cNa.KbanNo == 0)
 								if (PassesDesFilter(cNa))
-									UiHelper.MsgS("in MotoErase Muki>=0 not CellExist");
+									AlneNix.AppStartup.Ui.MsgS("in MotoErase Muki>=0 not CellExist");
 		if (cnt <= 0)
 			foreach (var maeB in pln.MaePlanList)
 				if (HasCell(d, maeB))
 					EraseItem(d, maeB, -1);
 				else if ((object)d == VendorGrid && maeB.ColV >= VendorStartColumn || (object)d == BumoGrid && maeB.ColB >= VendorStartColumn)
-					if ((object)d != VendorGrid || !(0 == SqlHelper.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + SqlHelper.MojiIns(maeB.VendorOrg))))
-						if ((object)d != BumoGrid || !(0 == SqlHelper.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + SqlHelper.MojiIns(maeB.BumoOrg))))
+					if ((object)d != VendorGrid || !(0 == Database.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + Database.MojiIns(maeB.VendorOrg))))
+						if ((object)d != BumoGrid || !(0 == Database.GetDcm("select POWER from " + AlneNix.AppStartup.SectTbl + " where BUMO=" + Database.MojiIns(maeB.BumoOrg))))
 							if ((object)d != BumoGrid || maeB.KbanNo == 0)
 								if (PassesDesFilter(maeB))
-									UiHelper.MsgS("in MotoErase Muki<= 0 not CellExist");
+									AlneNix.AppStartup.Ui.MsgS("in MotoErase Muki<= 0 not CellExist");
 	}
 
 	/// <summary>計画を描き直し、前後の工程にも反映する</summary>
-	private void RefreshItem(GridViewBase d, AlneNix.PlanItem pln, int cnt, int iMode)
+	private void RefreshItem(EnhancedGrid d, AlneNix.PlanItem pln, int cnt, int iMode)
 	{
 		if (setGroupEnabled)
 			if (BtnDouki.Checked || BtnChousei.Checked || BtnGyakutenn.Checked)
@@ -747,7 +747,7 @@ public partial class PlanEditorForm
 			if (!isMB)
 				return true;
 
-			if (UiHelper.MsgDlg(AlneNix.MessageTranslator.TransMsg(39950) + "\r\n" + AlneNix.MessageTranslator.TransMsg(1739) + "=" + pln.Code + "," + AlneNix.MessageTranslator.TransMsg(13968) + "=" + pln.Vendor + "," + AlneNix.MessageTranslator.TransMsg(1916) + "=" + pln.Bumo + "," + AlneNix.MessageTranslator.TransMsg(1176) + "=" + pln.KVol.ToString() + "\r\n" + AlneNix.MessageTranslator.TransMsg(36427) + "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(39951)))
+			if (AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(39950) + "\r\n" + AlneNix.MessageTranslator.TransMsg(1739) + "=" + pln.Code + "," + AlneNix.MessageTranslator.TransMsg(13968) + "=" + pln.Vendor + "," + AlneNix.MessageTranslator.TransMsg(1916) + "=" + pln.Bumo + "," + AlneNix.MessageTranslator.TransMsg(1176) + "=" + pln.KVol.ToString() + "\r\n" + AlneNix.MessageTranslator.TransMsg(36427) + "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(39951)))
 				AlneNix.AppStartup.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(39952));
 			return true;
 		}
@@ -804,8 +804,8 @@ public partial class PlanEditorForm
 					return result;
 				}
 			}
-			fromDate = UiHelper.GetOiageDate(other.NDate, -other.Lead, other.CaleN, other.DoSeiban, true, out hasPlanDate, false);
-			toDate = UiHelper.GetOiageDate(planDate, kouki, plan.CaleN, plan.DoSeiban, true, out hasPlanDate, false);
+			fromDate = AlneNix.AppStartup.Ui.GetOiageDate(other.NDate, -other.Lead, other.CaleN, other.DoSeiban, true, out hasPlanDate, false);
+			toDate = AlneNix.AppStartup.Ui.GetOiageDate(planDate, kouki, plan.CaleN, plan.DoSeiban, true, out hasPlanDate, false);
 		}
 		else if (shift > 0)
 		{
@@ -822,19 +822,19 @@ public partial class PlanEditorForm
 				// calendars differ and the plan's day is not a working day, the plan's own
 				// calendar is used for this. Any slack is taken off the shift, so a shift of 5
 				// with a gap of 2 becomes 3.
-				var limit = UiHelper.CaleFind(other.NDate, 0, out hasPlanDate);
+				var limit = AlneNix.AppStartup.Ui.CaleFind(other.NDate, 0, out hasPlanDate);
 				var pos = planPos;
-				if (plan.CaleN != other.CaleN && UiHelper.GetCDays(other.CaleN, pos) == 0)
-					limit = UiHelper.CaleOiage(limit, -other.Lead, plan.CaleN, true, false, false);
+				if (plan.CaleN != other.CaleN && AlneNix.AppStartup.Ui.GetCDays(other.CaleN, pos) == 0)
+					limit = AlneNix.AppStartup.Ui.CaleOiage(limit, -other.Lead, plan.CaleN, true, false, false);
 				else
-					limit = UiHelper.CaleOiage(limit, -other.Lead, other.CaleN, true, false, false);
-				if (UiHelper.GetCDays(plan.CaleN, pos) == 0)
-					pos = UiHelper.CaleOiage(pos, -1, plan.CaleN, true, false, false);
-				pos = UiHelper.CaleOiage(pos, planKouki, plan.CaleN, true, false, false);
+					limit = AlneNix.AppStartup.Ui.CaleOiage(limit, -other.Lead, other.CaleN, true, false, false);
+				if (AlneNix.AppStartup.Ui.GetCDays(plan.CaleN, pos) == 0)
+					pos = AlneNix.AppStartup.Ui.CaleOiage(pos, -1, plan.CaleN, true, false, false);
+				pos = AlneNix.AppStartup.Ui.CaleOiage(pos, planKouki, plan.CaleN, true, false, false);
 				var gap = limit - pos;
 				if (gap > 0)
 				{
-					shift = UiHelper.Large(0, shift - gap);
+					shift = AlneNix.AppStartup.Ui.Large(0, shift - gap);
 					return NoChangeValue;
 				}
 			}
@@ -849,8 +849,8 @@ public partial class PlanEditorForm
 					return result;
 				}
 			}
-			fromDate = UiHelper.GetOiageDate(planDate, -plan.Lead, plan.CaleN, plan.DoSeiban, true, out hasPlanDate, false);
-			toDate = UiHelper.GetOiageDate(other.NDate, otherKouki, other.CaleN, other.DoSeiban, true, out hasPlanDate, false);
+			fromDate = AlneNix.AppStartup.Ui.GetOiageDate(planDate, -plan.Lead, plan.CaleN, plan.DoSeiban, true, out hasPlanDate, false);
+			toDate = AlneNix.AppStartup.Ui.GetOiageDate(other.NDate, otherKouki, other.CaleN, other.DoSeiban, true, out hasPlanDate, false);
 		}
 		// The dates are compared as strings, so both must have the same fixed-width format. If
 		// fromDate is not after toDate, no reverse method applies.
@@ -861,20 +861,20 @@ public partial class PlanEditorForm
 		if (other.DoSeiban == 2 && other.Seiban == plan.Seiban && other.BranchStart == plan.BranchStart)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppSettings.HowGyakutennBSeiban;
+				result = AppStartup.Network.HowGyakutennBSeiban;
 		}
 		else if (other.DoSeiban == 4 || other.DoSeiban == 2 && other.Seiban != plan.Seiban)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppSettings.HowGyakutennSSeiban;
+				result = AppStartup.Network.HowGyakutennSSeiban;
 		}
 		else if (other.DoSeiban == 1)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppSettings.HowGyakutennFSeiban;
+				result = AppStartup.Network.HowGyakutennFSeiban;
 		}
 		else if (other.DoSeiban == 0 && AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-			result = AppSettings.HowGyakutennFMRP;
+			result = AppStartup.Network.HowGyakutennFMRP;
 		return result;
 	}
 
@@ -887,8 +887,8 @@ public partial class PlanEditorForm
 			return;
 		if (pomPBD.AtoPlanList.Count > 0)
 			return;
-		var roe = "select min(HDATE) from " + AlneNix.AppStartup.ReceTbl + " r," + AlneNix.AppStartup.LnkPTbl + " p," + AlneNix.AppStartup.LnkSTbl + " s where " + SqlHelper.MakePOrderEStr(pomPBD.POrder, pomPBD.PBranch, "p") + " and p.SEIBAN=s.SEIBAN and p.PEDA=s.BEDA and s.SORDER=r.SORDER and s.SEDA=r.SEDA";
-		var nStr = SqlHelper.GetStr(roe);
+		var roe = "select min(HDATE) from " + AlneNix.AppStartup.ReceTbl + " r," + AlneNix.AppStartup.LnkPTbl + " p," + AlneNix.AppStartup.LnkSTbl + " s where " + Database.MakePOrderEStr(pomPBD.POrder, pomPBD.PBranch, "p") + " and p.SEIBAN=s.SEIBAN and p.PEDA=s.BEDA and s.SORDER=r.SORDER and s.SEDA=r.SEDA";
+		var nStr = Database.GetStr(roe);
 		if (AlneNix.TextExtensions.isNull(nStr))
 			return;
 		// A new date later than the earliest allocated order date is undone. NDate of the plan and
@@ -896,8 +896,8 @@ public partial class PlanEditorForm
 		if (cC4.CompareTo(nStr) > 0)
 		{
 			// With HikiateAfterNDateRece set, the user may confirm and keep the later date.
-			if (AppSettings.HikiateAfterNDateRece)
-				if (!UiHelper.MsgDlg(AlneNix.MessageTranslator.TransMsg(42167) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36427)))
+			if (AppStartup.Network.HikiateAfterNDateRece)
+				if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(42167) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36427)))
 					return;
 
 			pomPBD.NDate = pomPBD.NDateOrg;

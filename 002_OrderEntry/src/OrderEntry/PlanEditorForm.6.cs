@@ -42,10 +42,10 @@ namespace OrderEntry
 							nStart = find_to - startPos + 1;
 						}
 
-					int dd = UiHelper.Distance(nStart, nEnd, pln.CaleN);
+					int dd = AppStartup.Ui.Distance(nStart, nEnd, pln.CaleN);
 					// The check is on nStart, which is the plan's own position on a forward drag
 					// and the drop position on a backward drag.
-					if(UiHelper.GetCDays(pln.CaleN, nStart) == 0)
+					if(AppStartup.Ui.GetCDays(pln.CaleN, nStart) == 0)
 						{
 							//稼働日開始日の計画が稼動無し日にある時
 							//先頭の日付は含んでいないので
@@ -79,10 +79,10 @@ namespace OrderEntry
 						nEnd = startPos;
 						nStart = change.PVPos;
 					}
-				sa = UiHelper.Distance(nStart, nEnd, pln.CaleN);
+				sa = AppStartup.Ui.Distance(nStart, nEnd, pln.CaleN);
 
-				if((startPos < change.PVPos && UiHelper.GetCDays(pln.CaleN, startPos) == 0) ||
-					(startPos >= change.PVPos && UiHelper.GetCDays(change.CaleN, change.PVPos) == 0))
+				if((startPos < change.PVPos && AppStartup.Ui.GetCDays(pln.CaleN, startPos) == 0) ||
+					(startPos >= change.PVPos && AppStartup.Ui.GetCDays(change.CaleN, change.PVPos) == 0))
 					{
 						//稼働日開始日の計画が稼動無し日にある時
 						sa += 1;
@@ -100,8 +100,8 @@ namespace OrderEntry
 					int nStart;
 					int nEnd;
 					int sa;
-					int k1 = UiHelper.CaleFind(trgt.NDateOrg, 0, out hasPlanDate);
-					int k2 = UiHelper.CaleFind(last.NDateOrg, 0, out hasPlanDate);
+					int k1 = AppStartup.Ui.CaleFind(trgt.NDateOrg, 0, out hasPlanDate);
+					int k2 = AppStartup.Ui.CaleFind(last.NDateOrg, 0, out hasPlanDate);
 					if(k1 < k2)
 						{
 							nStart = k1;
@@ -114,14 +114,14 @@ namespace OrderEntry
 						}
 					if(calen == -1)
 						{
-							sa = UiHelper.Distance(nStart, nEnd, trgt.CaleN);
+							sa = AppStartup.Ui.Distance(nStart, nEnd, trgt.CaleN);
 						}
 					else
 						{
-							sa = UiHelper.Distance(nStart, nEnd, calen);
+							sa = AppStartup.Ui.Distance(nStart, nEnd, calen);
 						}
 
-					if((k1 < k2 && UiHelper.GetCDays(trgt.CaleN, k1) == 0) || (k1 >= k2 && UiHelper.GetCDays(last.CaleN, k2) == 0))
+					if((k1 < k2 && AppStartup.Ui.GetCDays(trgt.CaleN, k1) == 0) || (k1 >= k2 && AppStartup.Ui.GetCDays(last.CaleN, k2) == 0))
 						{
 							//稼働日開始日の計画が稼動無し日にある時
 							sa += 1;
@@ -137,7 +137,7 @@ namespace OrderEntry
 		/// onaidori is the plan that pushed it, and pos tells the direction (-1 earlier, 1 later, 0
 		/// both).
 		/// </summary>
-		private void ApplyPlanMove(GridViewBase dgv, PlanItem pln, bool fwdBwdOK, int diff, int pos, int startCol, PlanItem onaidori = null)
+		private void ApplyPlanMove(EnhancedGrid dgv, PlanItem pln, bool fwdBwdOK, int diff, int pos, int startCol, PlanItem onaidori = null)
 				{
 					//—---------------------------------------------
 					//計画動かし
@@ -176,18 +176,18 @@ namespace OrderEntry
 					// checks NDate), an earlier move is cut back so it does not go below
 					// pastLimitIndex. For example, a shortfall of 3 turns diff -5 into -2. If
 					// nothing is left (diff >= 0), the plan stays where it is.
-					if(AppSettings.CanNotPastPDate1_NDate2 > 0 && diff < 0)
+					if(AppStartup.Network.CanNotPastPDate1_NDate2 > 0 && diff < 0)
 						{
 							int limit;
-							if(AppSettings.CanNotPastPDate1_NDate2 == 1)
+							if(AppStartup.Network.CanNotPastPDate1_NDate2 == 1)
 								{
-									limit = UiHelper.CaleFind(pln.PDate, 0, out hasPlanDate);
+									limit = AppStartup.Ui.CaleFind(pln.PDate, 0, out hasPlanDate);
 								}
 							else
 								{
-									limit = UiHelper.CaleFind(pln.NDate, 0, out hasPlanDate);
+									limit = AppStartup.Ui.CaleFind(pln.NDate, 0, out hasPlanDate);
 								}
-							limit = UiHelper.CaleOiage(limit, -diff, pln.CaleN);
+							limit = AppStartup.Ui.CaleOiage(limit, -diff, pln.CaleN);
 							limit -= pastLimitIndex;
 							if(limit < 0)
 								{
@@ -221,7 +221,7 @@ namespace OrderEntry
 											// rest. CutStr returns the first part and leaves the
 											// remainder in vnd.
 											string vnd = dgv.Rows[r].Tag.ToString();
-											Bumo = UiHelper.CutStr(ref vnd);
+											Bumo = AppStartup.Ui.CutStr(ref vnd);
 
 											// If the department and next department are unchanged,
 											// Bumo is cleared so the time and lead reload below is
@@ -234,7 +234,7 @@ namespace OrderEntry
 												{
 													pln.Bumo = Bumo;
 													pln.NextBumo = vnd;
-													pln.Vendor = SqlHelper.GetStr("select VENDOR from " + AppStartup.ItemTbl + " where CODE=" + SqlHelper.MojiIns(pln.Code) + " and BUMO=" + SqlHelper.MojiIns(pln.Bumo));
+													pln.Vendor = Database.GetStr("select VENDOR from " + AppStartup.ItemTbl + " where CODE=" + Database.MojiIns(pln.Code) + " and BUMO=" + Database.MojiIns(pln.Bumo));
 													GetVendorRowIndex(pln);
 												}
 										}
@@ -245,7 +245,7 @@ namespace OrderEntry
 									if(r != -1)
 										{
 											string Vendor = VendorGrid.Rows[r].Tag.ToString();
-											Bumo = UiHelper.CutStr(ref Vendor);
+											Bumo = AppStartup.Ui.CutStr(ref Vendor);
 											pln.Vendor = Bumo;
 										}
 									IsLoaded = true;
@@ -259,14 +259,14 @@ namespace OrderEntry
 									ItemTable nw = new ItemTable();
 									if(pln.KbanNo == 0)
 										{
-											if(nb.GetSQL("select DTIME,STIME from " + AppStartup.JikaTbl + " where CODE=" + SqlHelper.MojiIns(pln.Code) + " and VENDOR=" + SqlHelper.MojiIns(Bumo), false, null))
+											if(nb.GetSQL("select DTIME,STIME from " + AppStartup.JikaTbl + " where CODE=" + Database.MojiIns(pln.Code) + " and VENDOR=" + Database.MojiIns(Bumo), false, null))
 												{
 													pln.DTime = nb.DTime;
 													pln.STime = nb.STime;
 												}
 											if(dgv == BumoGrid)
 												{
-													if(nw.GetSQL("select LEAD from " + AppStartup.ItemTbl + " where CODE=" + SqlHelper.MojiIns(pln.Code) + " and BUMO=" + SqlHelper.MojiIns(Bumo), false, null))
+													if(nw.GetSQL("select LEAD from " + AppStartup.ItemTbl + " where CODE=" + Database.MojiIns(pln.Code) + " and BUMO=" + Database.MojiIns(Bumo), false, null))
 														{
 															pln.Lead = nw.Lead;
 														}
@@ -274,7 +274,7 @@ namespace OrderEntry
 										}
 									else
 										{
-											if(nb.GetSQL("select DTIME,STIME from " + AppStartup.JikaTbl + " where CODE=" + SqlHelper.MojiIns(pln.Code) + " and VENDOR=" + SqlHelper.MojiIns(Bumo) + " and WCODE=" + SqlHelper.MojiIns(pln.WCode), false, null))
+											if(nb.GetSQL("select DTIME,STIME from " + AppStartup.JikaTbl + " where CODE=" + Database.MojiIns(pln.Code) + " and VENDOR=" + Database.MojiIns(Bumo) + " and WCODE=" + Database.MojiIns(pln.WCode), false, null))
 												{
 													pln.DTime = nb.DTime;
 													pln.STime = nb.STime;
@@ -283,7 +283,7 @@ namespace OrderEntry
 
 								}
 
-							fwdBwd = UiHelper.CaleOiage(pln.PVPos, -diff, pln.CaleN);
+							fwdBwd = AppStartup.Ui.CaleOiage(pln.PVPos, -diff, pln.CaleN);
 							// r may be -1 when the grid has no row selected.
 							pln.SetXY(fwdBwd, r);
 						}
@@ -292,7 +292,7 @@ namespace OrderEntry
 							// Linked plan: the default is the same calendar shift as the trigger.
 							// It is then recomputed from the trigger's position (onaidori) unless
 							// Gyakutenn is on.
-							fwdBwd = UiHelper.CaleOiage(pln.PVPos, -diff, pln.CaleN);
+							fwdBwd = AppStartup.Ui.CaleOiage(pln.PVPos, -diff, pln.CaleN);
 							if(TextExtensions.isNotNull(onaidori) && !BtnGyakutenn.Checked)
 								{
 									if(BtnDouki.Checked)
@@ -301,18 +301,18 @@ namespace OrderEntry
 												{
 													//戻り
 													rDy = CountSeparationDays(onaidori, pln, pln.CaleN);
-													fwdBwd = UiHelper.CaleOiage(onaidori.PVPos, rDy, pln.CaleN);
-													if(AppSettings.CanNotPastPDate1_NDate2 > 0 && fwdBwd < pastLimitIndex)
+													fwdBwd = AppStartup.Ui.CaleOiage(onaidori.PVPos, rDy, pln.CaleN);
+													if(AppStartup.Network.CanNotPastPDate1_NDate2 > 0 && fwdBwd < pastLimitIndex)
 														{
 															fwdBwd = pastLimitIndex;
-															while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
+															while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
 																{
 																	fwdBwd++;
 																}
 														}
 													else
 														{
-															while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd > 1)
+															while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd > 1)
 																{
 																	fwdBwd--;
 																}
@@ -328,8 +328,8 @@ namespace OrderEntry
 												{
 													//動き
 													rDy = CountSeparationDays(onaidori, pln, -1);
-													fwdBwd = UiHelper.CaleOiage(onaidori.PVPos, -rDy, onaidori.CaleN);
-													while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
+													fwdBwd = AppStartup.Ui.CaleOiage(onaidori.PVPos, -rDy, onaidori.CaleN);
+													while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
 														{
 															fwdBwd++;
 														}
@@ -343,7 +343,7 @@ namespace OrderEntry
 											// candidates can be compared.
 											if(pln.CaleN != onaidori.CaleN)
 												{
-													rDy2 = UiHelper.CaleOiage(pln.PVPos, -diff, onaidori.CaleN);
+													rDy2 = AppStartup.Ui.CaleOiage(pln.PVPos, -diff, onaidori.CaleN);
 												}
 											else
 												{
@@ -353,7 +353,7 @@ namespace OrderEntry
 												{
 													//戻り
 													//トリガの予定(fwdBwd)とドラッグ相手(rDy2)のうち後になる日(大きい日付)
-													fwdBwd = UiHelper.Large(fwdBwd, rDy2);
+													fwdBwd = AppStartup.Ui.Large(fwdBwd, rDy2);
 
 													// On a later move, a plan whose original date is not
 													// after the trigger's is placed at the trigger's
@@ -366,17 +366,17 @@ namespace OrderEntry
 																	fwdBwd = onaidori.PVPos;
 																	if(onaidori.VMKouki > 0)
 																		{
-																			fwdBwd = UiHelper.CaleOiage(fwdBwd, onaidori.VMKouki, onaidori.CaleN);
+																			fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, onaidori.VMKouki, onaidori.CaleN);
 																		}
-																	fwdBwd = UiHelper.CaleOiage(fwdBwd, pln.Lead, pln.CaleN);
+																	fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, pln.Lead, pln.CaleN);
 																}
 															else
 																{
 																	rDy = CountSeparationDays(onaidori, pln, pln.CaleN);
-																	fwdBwd = UiHelper.CaleOiage(onaidori.PVPos, rDy, pln.CaleN);
+																	fwdBwd = AppStartup.Ui.CaleOiage(onaidori.PVPos, rDy, pln.CaleN);
 																}
 														}
-													while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd > 1)
+													while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd > 1)
 														{
 															fwdBwd--;
 														}
@@ -388,17 +388,17 @@ namespace OrderEntry
 															fwdBwd = onaidori.PVPos;
 															if(onaidori.VMKouki > 0)
 																{
-																	fwdBwd = UiHelper.CaleOiage(fwdBwd, onaidori.VMKouki, onaidori.CaleN);
+																	fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, onaidori.VMKouki, onaidori.CaleN);
 																}
-															fwdBwd = UiHelper.CaleOiage(fwdBwd, pln.Lead, pln.CaleN);
+															fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, pln.Lead, pln.CaleN);
 														}
 
-													if(AppSettings.CanNotPastPDate1_NDate2 > 0)
+													if(AppStartup.Network.CanNotPastPDate1_NDate2 > 0)
 														{
 															if(fwdBwd < pastLimitIndex)
 																{
 																	fwdBwd = pastLimitIndex;
-																	while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
+																	while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
 																		{
 																			fwdBwd++;
 																		}
@@ -415,7 +415,7 @@ namespace OrderEntry
 											else if(pos > 0)
 												{
 													//動き
-													fwdBwd = UiHelper.Small(fwdBwd, rDy2);
+													fwdBwd = AppStartup.Ui.Small(fwdBwd, rDy2);
 													// Mirror of the branch above for later-side plans.
 													// The ceiling is trigger - onaidori.Lead - VMKouki,
 													// stepped forward to a working day.
@@ -426,17 +426,17 @@ namespace OrderEntry
 																	fwdBwd = onaidori.PVPos;
 																	if(onaidori.Lead > 0)
 																		{
-																			fwdBwd = UiHelper.CaleOiage(fwdBwd, -onaidori.Lead, onaidori.CaleN);
+																			fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, -onaidori.Lead, onaidori.CaleN);
 																		}
-																	fwdBwd = UiHelper.CaleOiage(fwdBwd, -pln.VMKouki, pln.CaleN, true, true, false);
+																	fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, -pln.VMKouki, pln.CaleN, true, true, false);
 																}
 															else
 																{
 																	rDy = CountSeparationDays(onaidori, pln, -1);
-																	fwdBwd = UiHelper.CaleOiage(onaidori.PVPos, -rDy, onaidori.CaleN);
+																	fwdBwd = AppStartup.Ui.CaleOiage(onaidori.PVPos, -rDy, onaidori.CaleN);
 																}
 														}
-													while(UiHelper.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
+													while(AppStartup.Ui.GetCDays(pln.CaleN, fwdBwd) == 0 && fwdBwd < AppGlobals.Maxb)
 														{
 															fwdBwd++;
 														}
@@ -447,9 +447,9 @@ namespace OrderEntry
 															fwdBwd = onaidori.PVPos;
 															if(onaidori.Lead > 0)
 																{
-																	fwdBwd = UiHelper.CaleOiage(fwdBwd, -onaidori.Lead, onaidori.CaleN);
+																	fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, -onaidori.Lead, onaidori.CaleN);
 																}
-															fwdBwd = UiHelper.CaleOiage(fwdBwd, -pln.VMKouki, pln.CaleN, true, true, false);
+															fwdBwd = AppStartup.Ui.CaleOiage(fwdBwd, -pln.VMKouki, pln.CaleN, true, true, false);
 														}
 
 												}
@@ -463,7 +463,7 @@ namespace OrderEntry
 					PlanChanged = true;
 					// This is the new date. CalcShiftCore receives it together with the old
 					// position nPVPos.
-					string st1 = UiHelper.GetDate(pln.PVPos);
+					string st1 = AppStartup.Ui.GetDate(pln.PVPos);
 
 					if(BtnGyakutenn.Checked || BtnDouki.Checked || BtnChousei.Checked)
 						{
@@ -479,7 +479,7 @@ namespace OrderEntry
 								{
 									if(diff > 0)
 										{
-											int jo = UiHelper.CaleOiage(fwdBwd, -pln.Lead, pln.CaleN);
+											int jo = AppStartup.Ui.CaleOiage(fwdBwd, -pln.Lead, pln.CaleN);
 											foreach(PlanItem oBMqu in pln.AtoPlanList)
 												{
 													int div = diff;
@@ -488,7 +488,7 @@ namespace OrderEntry
 													CalcShiftCore(pln, nPVPos, st1, oBMqu, false, ref div);
 													if(div != 0)
 														{
-															int off = UiHelper.CaleFind(oBMqu.PDate, 0, out hasPlanDate);
+															int off = AppStartup.Ui.CaleFind(oBMqu.PDate, 0, out hasPlanDate);
 															if(jo > off)
 																{
 																	ApplyPlanMove(dgv, oBMqu, true, div, 0, startCol, pln);
@@ -499,7 +499,7 @@ namespace OrderEntry
 
 									if(diff < 0)
 										{
-											int jo = UiHelper.CaleFind(pln.PDate, 0, out hasPlanDate);
+											int jo = AppStartup.Ui.CaleFind(pln.PDate, 0, out hasPlanDate);
 											if(hasPlanDate)
 												{
 													foreach(PlanItem oBMqu in pln.MaePlanList)
@@ -508,7 +508,7 @@ namespace OrderEntry
 															CalcShiftCore(pln, nPVPos, st1, oBMqu, true, ref div);
 															if(div != 0)
 																{
-																	if(UiHelper.CaleOiage(jo, oBMqu.Lead, oBMqu.CaleN) < oBMqu.PVPos)
+																	if(AppStartup.Ui.CaleOiage(jo, oBMqu.Lead, oBMqu.CaleN) < oBMqu.PVPos)
 																		{
 																			ApplyPlanMove(dgv, oBMqu, true, div, 0, startCol, pln);
 																		}
@@ -582,7 +582,7 @@ namespace OrderEntry
 						}
 				}
 
-		private bool HasCell(GridViewBase dgv, PlanItem pln)
+		private bool HasCell(EnhancedGrid dgv, PlanItem pln)
 			{
 				if(dgv == BumoGrid)
 					{
@@ -593,7 +593,7 @@ namespace OrderEntry
 						return pln.vCell != null;
 					}
 			}
-		private DataGridViewCell GetCell(GridViewBase dgv, PlanItem pln)
+		private DataGridViewCell GetCell(EnhancedGrid dgv, PlanItem pln)
 			{
 				if(dgv == BumoGrid)
 					{
@@ -689,7 +689,7 @@ namespace OrderEntry
 						{
 							return;
 						}
-					switch(UiHelper.MsgBtns(MessageTranslator.TransMsg(35810) + "\r\n" + msg + msg3 + "\r\n\r\n" + msg2 + "\r\n\r\n" + MessageTranslator.TransMsg(37852) + "\r\n" + MessageTranslator.TransMsg(360) + "\r\n\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(3770) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(22864) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(33116) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37853) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(31651) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37854) + "\r\n\r\n" + MessageTranslator.TransMsg(35813) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]", new DialogButton[] { DialogButton.Cancel, DialogButton.YesToAll, DialogButton.Yes }, null))
+					switch(AppStartup.Ui.MsgBtns(MessageTranslator.TransMsg(35810) + "\r\n" + msg + msg3 + "\r\n\r\n" + msg2 + "\r\n\r\n" + MessageTranslator.TransMsg(37852) + "\r\n" + MessageTranslator.TransMsg(360) + "\r\n\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(3770) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(22864) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(33116) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37853) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(31651) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37854) + "\r\n\r\n" + MessageTranslator.TransMsg(35813) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]", new DialogButton[] { DialogButton.Cancel, DialogButton.YesToAll, DialogButton.Yes }, null))
 						{
 							case DialogButton.Yes:
 								promptOnReverse = true;
@@ -719,12 +719,12 @@ namespace OrderEntry
 					{
 						if(TextExtensions.isNotNull(pln.DDate))
 							{
-								if((pln.DoSeiban == 2 && TextExtensions.In(AppSettings.HowPSumiBSeiban, 2)) ||
-									(pln.DoSeiban == 1 && TextExtensions.In(AppSettings.HowPSumiFSeiban, 2)) ||
-									(pln.DoSeiban == 4 && TextExtensions.In(AppSettings.HowPSumiSSeiban, 2)) ||
-									(pln.DoSeiban == 0 && TextExtensions.In(AppSettings.HowPSumiFMRP, 2)))
+								if((pln.DoSeiban == 2 && TextExtensions.In(AppStartup.Network.HowPSumiBSeiban, 2)) ||
+									(pln.DoSeiban == 1 && TextExtensions.In(AppStartup.Network.HowPSumiFSeiban, 2)) ||
+									(pln.DoSeiban == 4 && TextExtensions.In(AppStartup.Network.HowPSumiSSeiban, 2)) ||
+									(pln.DoSeiban == 0 && TextExtensions.In(AppStartup.Network.HowPSumiFMRP, 2)))
 									{
-										switch(UiHelper.MsgBtns(MessageTranslator.TransMsg(36002) + "\r\n" + MessageTranslator.TransMsg(1739) + "=" + pln.Code + "  " + MessageTranslator.TransMsg(1740) + "=" + pln.Name + "  " + MessageTranslator.TransMsg(1916) + "=" + pln.Bumo + "  " + MessageTranslator.TransMsg(13968) + "=" + pln.Vendor + "  " + MessageTranslator.TransMsg(3227) + "=" + pln.KVol.ToString() + "  " + MessageTranslator.TransMsg(3226) + "=" + pln.POrder + "  " + MessageTranslator.TransMsg(2278) + "=" + pln.PBranch.ToString() + "\r\n" + MessageTranslator.TransMsg(36003) + "\r\n\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(3770) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37855) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(33116) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37853) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(31651) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37854) + "\r\n\r\n" + MessageTranslator.TransMsg(36368) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]", new DialogButton[] { DialogButton.Cancel, DialogButton.YesToAll, DialogButton.Yes }, null))
+										switch(AppStartup.Ui.MsgBtns(MessageTranslator.TransMsg(36002) + "\r\n" + MessageTranslator.TransMsg(1739) + "=" + pln.Code + "  " + MessageTranslator.TransMsg(1740) + "=" + pln.Name + "  " + MessageTranslator.TransMsg(1916) + "=" + pln.Bumo + "  " + MessageTranslator.TransMsg(13968) + "=" + pln.Vendor + "  " + MessageTranslator.TransMsg(3227) + "=" + pln.KVol.ToString() + "  " + MessageTranslator.TransMsg(3226) + "=" + pln.POrder + "  " + MessageTranslator.TransMsg(2278) + "=" + pln.PBranch.ToString() + "\r\n" + MessageTranslator.TransMsg(36003) + "\r\n\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(3770) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37855) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(33116) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37853) + "\r\n" + MessageTranslator.TransMsg(28257) + "[" + MessageTranslator.TransMsg(31651) + "] " + MessageTranslator.TransMsg(2174) + " " + MessageTranslator.TransMsg(37854) + "\r\n\r\n" + MessageTranslator.TransMsg(36368) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]", new DialogButton[] { DialogButton.Cancel, DialogButton.YesToAll, DialogButton.Yes }, null))
 											{
 												case DialogButton.Yes:
 													warnPaidSeiban = true;
@@ -771,7 +771,7 @@ namespace OrderEntry
 				// Rows tagged S or P cannot take a drop.
 				if(TextExtensions.In(BumoGrid.Rows[BumoGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
 					{
-						UiHelper.MsgS(MessageTranslator.TransMsg(36209));
+						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36209));
 						HideOverlay();
 						return;
 					}
@@ -797,7 +797,7 @@ namespace OrderEntry
 
 										// Every early return below must roll this transaction back
 										// before leaving.
-										SqlHelper.BeginTrans(MessageTranslator.TransMsg(46781), false);
+										Database.BeginTrans(MessageTranslator.TransMsg(46781), false);
 
 										// 動かした分だけ返す
 										int diff = CountShiftDays(Moto.pln, 4, Moto.pln.bCell.ColumnIndex, BumoGrid.Cell.ColumnIndex);
@@ -807,7 +807,7 @@ namespace OrderEntry
 										if(!CheckHowPSumiSeiban(pln))
 											{
 												HideOverlay();
-												SqlHelper.RBTrans(MessageTranslator.TransMsg(46781), null);
+												Database.RBTrans(MessageTranslator.TransMsg(46781));
 												return;
 											}
 
@@ -818,7 +818,7 @@ namespace OrderEntry
 											{
 												ClearCell(BumoGrid, pln, true);
 												vnd = BumoGrid.Rows[BumoGrid.Cell.RowIndex].Tag.ToString();
-												WorkBumo = UiHelper.CutStr(ref vnd);
+												WorkBumo = AppStartup.Ui.CutStr(ref vnd);
 												work2 = FindBumoRow(WorkBumo, vnd) - 2;
 												pln.Bumo = WorkBumo;
 												if(TextExtensions.isNotNull(pln.JCode))
@@ -839,29 +839,29 @@ namespace OrderEntry
 														// Converts the day shift into a column shift on the
 														// top plan's calendar. The drop is refused if that
 														// column would fall outside the grid.
-														int rDytiry = UiHelper.CaleOiage(Trgt.bCell.ColumnIndex - 4 + 1, -diff, Trgt.CaleN) - (Trgt.bCell.ColumnIndex - 4 + 1);
+														int rDytiry = AppStartup.Ui.CaleOiage(Trgt.bCell.ColumnIndex - 4 + 1, -diff, Trgt.CaleN) - (Trgt.bCell.ColumnIndex - 4 + 1);
 
 														if(0 > Trgt.bCell.ColumnIndex + rDytiry || Trgt.bCell.ColumnIndex + rDytiry >= BumoGrid.ColumnCount)
 															{
-																UiHelper.MsgS(BuildItemMessage(OutOfRangeMsg, Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(OutOfRangeMsg, Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46781), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46781));
 																return;
 															}
 
 														if(!Trgt.bCell.Visible)
 															{
-																UiHelper.MsgS(BuildItemMessage(HiddenCellMsg, Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(HiddenCellMsg, Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46781), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46781));
 																return;
 															}
 
 														if(Trgt.bCell.Visible && PassesDesFilter(Trgt) && Trgt.bCell.RowIndex == -1)
 															{
-																UiHelper.MsgS(BuildItemMessage(MessageTranslator.TransMsg(47151), Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(MessageTranslator.TransMsg(47151), Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46781), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46781));
 																return;
 															}
 													}
@@ -874,7 +874,7 @@ namespace OrderEntry
 										processedPlans.Clear();
 										ApplyPlanChange(BumoGrid, Moto.pln, diff, 0);
 										vnd = BumoGrid.Rows[pln.bCell.RowIndex].Tag.ToString();
-										WorkBumo = UiHelper.CutStr(ref vnd);
+										WorkBumo = AppStartup.Ui.CutStr(ref vnd);
 										EraseItem(BumoGrid, pln, 0); //移動対象
 										// The row is looked up again after EraseItem, and the cell
 										// is set with ColumnOffset so ApplyPlanMove reads the drop
@@ -890,11 +890,11 @@ namespace OrderEntry
 										BumoGrid.Cell = BumoGrid[pln.bCell.ColumnIndex, pln.bCell.RowIndex];
 										BumoGrid.CurrentCell = BumoGrid.Cell;
 
-										SqlHelper.EndTrans(MessageTranslator.TransMsg(46781));
+										Database.EndTrans(MessageTranslator.TransMsg(46781));
 									}
 								catch(Exception ex)
 									{
-										SqlHelper.RBTransShowErrOldStyle(MessageTranslator.TransMsg(46782), ex, MessageTranslator.TransMsg(46781));
+										Database.RBTransShowErrOldStyle(MessageTranslator.TransMsg(46782), ex, MessageTranslator.TransMsg(46781));
 
 										// cancelRequested means a nested step asked for
 										// cancellation. In that case every in-memory plan change
@@ -918,7 +918,7 @@ namespace OrderEntry
 
 				if(TextExtensions.In(VendorGrid.Rows[VendorGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
 					{
-						UiHelper.MsgS(MessageTranslator.TransMsg(36209));
+						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36209));
 						HideOverlay();
 						return;
 					}
@@ -934,7 +934,7 @@ namespace OrderEntry
 									{
 										cancelRequested = false;
 
-										SqlHelper.BeginTrans(MessageTranslator.TransMsg(46783), false);
+										Database.BeginTrans(MessageTranslator.TransMsg(46783), false);
 
 										//動かした分だけ返す
 										int diff = CountShiftDays(Moto.pln, 3, Moto.pln.vCell.ColumnIndex, VendorGrid.Cell.ColumnIndex);
@@ -944,7 +944,7 @@ namespace OrderEntry
 										if(!CheckHowPSumiSeiban(pln))
 											{
 												HideOverlay();
-												SqlHelper.RBTrans(MessageTranslator.TransMsg(46783), null);
+												Database.RBTrans(MessageTranslator.TransMsg(46783));
 												return;
 											}
 
@@ -958,7 +958,7 @@ namespace OrderEntry
 											{
 												ClearCell(VendorGrid, pln, true);
 												WorkVendor = VendorGrid.Rows[VendorGrid.Cell.RowIndex].Tag.ToString();
-												Vendor = UiHelper.CutStr(ref WorkVendor);
+												Vendor = AppStartup.Ui.CutStr(ref WorkVendor);
 												work2 = FindVendorRow(Vendor) - 2;
 												pendingRefresh = true;
 												pln.Vendor = Vendor;
@@ -974,29 +974,29 @@ namespace OrderEntry
 													{
 														// Same range check as for the department grid, but
 														// the vendor grid's dates start at column 3.
-														int rDytiry = UiHelper.CaleOiage(Trgt.vCell.ColumnIndex - 3 + 1, -diff, Trgt.CaleN) - (Trgt.vCell.ColumnIndex - 3 + 1);
+														int rDytiry = AppStartup.Ui.CaleOiage(Trgt.vCell.ColumnIndex - 3 + 1, -diff, Trgt.CaleN) - (Trgt.vCell.ColumnIndex - 3 + 1);
 
 														if(0 > Trgt.vCell.ColumnIndex + rDytiry || Trgt.vCell.ColumnIndex + rDytiry >= VendorGrid.ColumnCount)
 															{
-																UiHelper.MsgS(BuildItemMessage(OutOfRangeMsg, Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(OutOfRangeMsg, Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46783), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46783));
 																return;
 															}
 
 														if(!Trgt.vCell.Visible)
 															{
-																UiHelper.MsgS(BuildItemMessage(HiddenCellMsg, Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(HiddenCellMsg, Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46783), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46783));
 																return;
 															}
 
 														if(Trgt.vCell.Visible && PassesDesFilter(Trgt) && Trgt.vCell.RowIndex == -1)
 															{
-																UiHelper.MsgS(BuildItemMessage(MessageTranslator.TransMsg(47151), Trgt));
+																AppStartup.Ui.MsgS(BuildItemMessage(MessageTranslator.TransMsg(47151), Trgt));
 																HideOverlay();
-																SqlHelper.RBTrans(MessageTranslator.TransMsg(46783), null);
+																Database.RBTrans(MessageTranslator.TransMsg(46783));
 																return;
 															}
 													}
@@ -1006,7 +1006,7 @@ namespace OrderEntry
 										processedPlans.Clear();
 										ApplyPlanChange(VendorGrid, pln, diff, 0);
 										string TrgtVendor = VendorGrid.Rows[pln.vCell.RowIndex].Tag.ToString();
-										Vendor = UiHelper.CutStr(ref TrgtVendor);
+										Vendor = AppStartup.Ui.CutStr(ref TrgtVendor);
 										EraseItem(VendorGrid, pln, 0); //移動対象
 										work2 = FindVendorRow(Vendor) - 2;
 										VendorGrid.Cell = VendorGrid[pln.vCell.ColumnIndex + ColumnOffset, work2];
@@ -1021,12 +1021,12 @@ namespace OrderEntry
 										VendorGrid.Cell = VendorGrid[pln.vCell.ColumnIndex, pln.vCell.RowIndex];
 										VendorGrid.CurrentCell = VendorGrid.Cell;
 
-										SqlHelper.EndTrans(MessageTranslator.TransMsg(46783));
+										Database.EndTrans(MessageTranslator.TransMsg(46783));
 									}
 
 								catch(Exception ex)
 									{
-										SqlHelper.RBTransShowErrOldStyle(MessageTranslator.TransMsg(46784), ex, MessageTranslator.TransMsg(46783));
+										Database.RBTransShowErrOldStyle(MessageTranslator.TransMsg(46784), ex, MessageTranslator.TransMsg(46783));
 
 										if(cancelRequested)
 											{

@@ -441,7 +441,7 @@ namespace OrderEntry {
                             if (plan.KVol - Dialogs.Large(plan.TJitu, plan.TJituM) - amount < 0) {
                                 Dialogs.MsgS(string.Format(AlneNix.MessageTranslator.TransMsg(47034) + "\r\n" +
                                 AlneNix.MessageTranslator.TransMsg(47035) + Dialogs.Large(plan.TJitu, plan.TJituM).ToString(), (object)(plan.KVol - Dialogs.Large(plan.TJitu, plan.TJituM))));
-                                ((AlneNix.SqlBuilder)Database).RBTrans(AlneNix.MessageTranslator.TransMsg(46515), null);
+                                ((AlneNix.SqlBuilder)Database).RBTrans(AlneNix.MessageTranslator.TransMsg(46515));
                                 return;
                             }
 

@@ -30,7 +30,7 @@ namespace OrderEntry {
             //  Returns    :
             // 
             //  Notes      :
-            PlanItem plan = new PlanItem(source.Who, source.Code, source.Name, source.Bumo, SqlHelper.GetBumoName(source.Bumo), source.NextBumo, SqlHelper.GetBumoName(source.NextBumo), source.Vendor, SqlHelper.GetBumoName(source.Vendor), source.DDate, source.PDate, source.NDate, quantity, source.PKet);
+            PlanItem plan = new PlanItem(source.Who, source.Code, source.Name, source.Bumo, Database.GetBumoName(source.Bumo), source.NextBumo, Database.GetBumoName(source.NextBumo), source.Vendor, Database.GetBumoName(source.Vendor), source.DDate, source.PDate, source.NDate, quantity, source.PKet);
             plan.SetKubu(source.DoSeiban, source.DoFukusuu);
             if (linkNext && TextExtensions.isNotNull(source.Seiban)) {
                 plan.SetSeiban(source.Seiban, source.BranchStart, 0);
@@ -40,11 +40,11 @@ namespace OrderEntry {
             // order. A batch plan stays on the source's branch and chains after the source's
             // preceding batch.
             if (source.KbanNo == 0) {
-                pBranch = SqlHelper.GetMaxPEda(source.POrder) + 1;
+                pBranch = Database.GetMaxPEda(source.POrder) + 1;
                 prevKban = 0;
             } else {
                 pBranch = source.PBranch;                      //元計画の枝番
-                prevKban = SqlHelper.PrevKBan(source.POrder, source.PBranch, source.KbanNo);   //元計画の直前の計画割
+                prevKban = Database.PrevKBan(source.POrder, source.PBranch, source.KbanNo);   //元計画の直前の計画割
             }
             plan.SetSlipInfo(source.POrder, pBranch, prevKban, source.JCode, source.WCode, source.WName, source.ODate, 0, 0, source.LinkSlip);
             plan.SetTime(source.Lead, source.DTime, source.STime, source.CaleN, ref this.TimeFlag, false);
@@ -52,11 +52,11 @@ namespace OrderEntry {
             plan.bCell = source.bCell;
             plan.vCell = source.vCell;
             try {
-                SqlHelper.BeginTrans(MessageTranslator.TransMsg(30729), true);
+                Database.BeginTrans(MessageTranslator.TransMsg(30729), true);
                 // When linkNext is not set, the item and its parts are locked up front. Linked
                 // creation relies on the allocation-ordering update further down instead.
                 if (!linkNext) {
-                    SqlHelper.LockWithPrts(plan.Code);
+                    Database.LockWithPrts(plan.Code);
                 }
                 SlipTable slips = new SlipTable();
                 TSlipRc oldSlip, newSlip;
@@ -151,22 +151,22 @@ namespace OrderEntry {
                 }
                 //次工程分割計画の場合は、先工程に対してスライドの作成を行う。
                 if (linkNext && source.BranchEnd > 0) {
-                    if (!UiHelper.MsgDlg(MessageTranslator.TransMsg(46460) + "\r\n" + MessageTranslator.TransMsg(2189) + "\r\n\r\n" + MessageTranslator.TransMsg(46461))) {
+                    if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(46460) + "\r\n" + MessageTranslator.TransMsg(2189) + "\r\n\r\n" + MessageTranslator.TransMsg(46461))) {
                         AppStartup.Err.CancelProc(MessageTranslator.TransMsg(46462));
                     }
                     // Only reached after the user confirms the slide; a declined dialog goes
                     // through CancelProc, whose effect on the open transaction is decided outside
                     // this method.
-                    string sql = "select * from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(source.Seiban) + " and BEDA=" + source.BranchStart + " and JEDA=" + source.BranchEnd + " and RBAN=0 ";
+                    string sql = "select * from " + AppStartup.ProjTbl + " where SEIBAN=" + Database.MojiIns(source.Seiban) + " and BEDA=" + source.BranchStart + " and JEDA=" + source.BranchEnd + " and RBAN=0 ";
 
                     var bub = new ProjectTable();
                     var sakisui = new ProjectTable();
                     if(bub.GetSQL(sql, false)) {
                         //先工程の行数を伸ばす
                         sakisui.AddRow(true);
-                        SqlHelper.CopyDt2Dt(bub, sakisui);
+                        Database.CopyDt2Dt(bub, sakisui);
 
-                        sakisui.JobBranch = SqlHelper.GetMaxJEda1(source.Seiban, source.BranchStart);
+                        sakisui.JobBranch = Database.GetMaxJEda1(source.Seiban, source.BranchStart);
                         sakisui.ProcessBranch = plan.PBranch;　　//先工程の後
                         sakisui.KeyVolume = plan.KVol;
                         sakisui.Post(true,false,true);
@@ -235,14 +235,14 @@ namespace OrderEntry {
                     decimal allotted, ratio, totalVol;
                     TItemMemoryRc itemRc = new TItemMemoryRc();
                     //デッドロックしないように先頭に（注文、計画枝番）で更新をかけておく！
-                    totalVol = SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.SlipTbl + " where (PORDER=" + SqlHelper.MojiIns(source.POrder) + " and PEDA=" + UiHelper.ConvS(source.PBranch) + " and KBAN=" + UiHelper.ConvS(source.KbanNo) + ") or (PORDER=" + SqlHelper.MojiIns(newSlip.POrder) + " and PEDA=" + UiHelper.ConvS(newSlip.PEda) + " and KBAN=" + UiHelper.ConvS(newSlip.KBan) + ")");
+                    totalVol = Database.GetDcm("select sum(KVOL) from " + AppStartup.SlipTbl + " where (PORDER=" + Database.MojiIns(source.POrder) + " and PEDA=" + AppStartup.Ui.ConvS(source.PBranch) + " and KBAN=" + AppStartup.Ui.ConvS(source.KbanNo) + ") or (PORDER=" + Database.MojiIns(newSlip.POrder) + " and PEDA=" + AppStartup.Ui.ConvS(newSlip.PEda) + " and KBAN=" + AppStartup.Ui.ConvS(newSlip.KBan) + ")");
                     bool isFirst = true;
                     foreach (PlanItem atoPlan in source.AtoPlanList) {
                         if (remaining == 0) {
                             break;
                         }
                         atoPlan.GetSlipRc(slips, out atoOldSlip, out atoNewSlip, null, true);
-                        if (hikiRows.GetSQL("select * from " + AppStartup.HikiTbl + " where " + SqlHelper.MakePOrderECodeStr(atoOldSlip.POrder, atoOldSlip.PEda, source.Code, "") + " and " +  SqlHelper.IsNull("IPORDER"))) {
+                        if (hikiRows.GetSQL("select * from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(atoOldSlip.POrder, atoOldSlip.PEda, source.Code, "") + " and " +  Database.IsNull("IPORDER"))) {
                             // Each successor takes the smaller of its allocation quantity and what
                             // is left. With remaining 30 and allocations of 20 and 25, the first
                             // gets 20 and the second gets 10.
@@ -263,26 +263,26 @@ namespace OrderEntry {
                             // loop, so a parent query with no rows leaves it set and the split is
                             // tried again on the next successor.
                             if (isFirst) {
-                                if (parentHiki.GetSQL("select * from " + AppStartup.HikiTbl + " where " + SqlHelper.MakePOrderEStr(source.POrder, source.PBranch))) {
+                                if (parentHiki.GetSQL("select * from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(source.POrder, source.PBranch))) {
                                     do {
                                         isFirst = false;
                                         hiki = parentHiki.All;
                                         //部品情報
-                                        SqlHelper.GetItemRc(hiki.Code, hiki.Bumo, ref itemRc);
+                                        Database.GetItemRc(hiki.Code, hiki.Bumo, ref itemRc);
                                         // The ratio is the new slip's share of totalVol. Each
                                         // parent allocation row gives that share to a new
                                         // allocation row for the new plan. The share is rounded by
                                         // f45, and the parent keeps the remainder, so the two sum
                                         // to the original quantity.
-                                        ratio = UiHelper.Waru1(newSlip.KVol, totalVol);
+                                        ratio = AppStartup.Ui.Waru1(newSlip.KVol, totalVol);
                                         hiki.KVol = parentHiki.KeyVolume * ratio;
-                                        hiki.KVol = UiHelper.f45(hiki.KVol, AppConfig.PeriodVol, AppConfig.V45);
+                                        hiki.KVol = AppStartup.Ui.f45(hiki.KVol, AppConfig.PeriodVol, AppConfig.V45);
                                         // KVol0 and KeyVolumeOriginal are recalculated from the
                                         // rounded volumes through the item's defect rate, so both
                                         // sides stay consistent with their own KVol.
-                                        hiki.KVol0 = UiHelper.FuryouNasiVol(hiki.KVol, itemRc.Furyou);
+                                        hiki.KVol0 = AppStartup.Ui.FuryouNasiVol(hiki.KVol, itemRc.Furyou);
                                         parentHiki.KeyVolume = parentHiki.KeyVolume - hiki.KVol;
-                                        parentHiki.KeyVolumeOriginal = UiHelper.FuryouNasiVol(parentHiki.KeyVolume, itemRc.Furyou);
+                                        parentHiki.KeyVolumeOriginal = AppStartup.Ui.FuryouNasiVol(parentHiki.KeyVolume, itemRc.Furyou);
                                         hiki.POrder = newSlip.POrder;
                                         hiki.PEda = newSlip.PEda;
                                         // When the parent allocation comes from one of the
@@ -311,12 +311,12 @@ namespace OrderEntry {
                             hikiRows.iEda = newSlip.PEda;
                             hikiRows.iBun = 0;
                             //予定の工程上流が注残でなく、まだ製番引当が行われていない場合、この時点で製番引当を行う
-                            if (slipRows.GetSQL("select SEIBAN,BEDA from " + AppStartup.SlipTbl + " where PORDER=" + SqlHelper.MojiIns(hikiRows.POrder) + " and PEDA=" + UiHelper.ConvS(hikiRows.ProcessBranch) + " and KBAN=0")) {
+                            if (slipRows.GetSQL("select SEIBAN,BEDA from " + AppStartup.SlipTbl + " where PORDER=" + Database.MojiIns(hikiRows.POrder) + " and PEDA=" + AppStartup.Ui.ConvS(hikiRows.ProcessBranch) + " and KBAN=0")) {
                                 hikiRows.Seiban = slipRows.Seiban;
                                 hikiRows.BEda = slipRows.BEda;
-                                if (SqlHelper.GetInt("select count(HID) from " + AppStartup.HikiTbl + " where " + SqlHelper.MakeIPOrderEBStr(hikiRows.iPOrder, hikiRows.iEda, 0, "")) <= 0) {
-                                    SqlHelper.ExeSQL("Update " + AppStartup.SlipTbl + " set SEIBAN=" + SqlHelper.MojiIns(hikiRows.Seiban) + ",BEDA=" + UiHelper.ConvS(hikiRows.BEda) + SqlHelper.SetInputDate() + " where PORDER=" + SqlHelper.MojiIns(hikiRows.iPOrder) + " and PEDA=" + UiHelper.ConvS(hikiRows.iEda) + " and KBAN=0");
-                                    SqlHelper.ExeSQL("Update " + AppStartup.HikiTbl + " set SEIBAN=" + SqlHelper.MojiIns(hikiRows.Seiban) + ",BEDA=" + UiHelper.ConvS(hikiRows.BEda) + SqlHelper.SetInputDate() + " where " + SqlHelper.MakePOrderEStr(hikiRows.iPOrder, hikiRows.iEda, ""));
+                                if (Database.GetInt("select count(HID) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEBStr(hikiRows.iPOrder, hikiRows.iEda, 0, "")) <= 0) {
+                                    Database.ExeSQL("Update " + AppStartup.SlipTbl + " set SEIBAN=" + Database.MojiIns(hikiRows.Seiban) + ",BEDA=" + AppStartup.Ui.ConvS(hikiRows.BEda) + Database.SetInputDate() + " where PORDER=" + Database.MojiIns(hikiRows.iPOrder) + " and PEDA=" + AppStartup.Ui.ConvS(hikiRows.iEda) + " and KBAN=0");
+                                    Database.ExeSQL("Update " + AppStartup.HikiTbl + " set SEIBAN=" + Database.MojiIns(hikiRows.Seiban) + ",BEDA=" + AppStartup.Ui.ConvS(hikiRows.BEda) + Database.SetInputDate() + " where " + Database.MakePOrderEStr(hikiRows.iPOrder, hikiRows.iEda, ""));
                                 }
                             }
                             hikiRows.Post(true, false, true);
@@ -328,16 +328,16 @@ namespace OrderEntry {
                 if (linkNext && TextExtensions.In(source.DoSeiban, AppGlobals.fb_SeibanSet) && TextExtensions.isNotNull(source.Seiban)) {
                     ClearCell(this.CurrentGrid, source, true);
                     //  テーブルを更新したので、元計画の所要数の表示を変更する
-                    source.hvol = SqlHelper.GetDcm("select HVOL from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(source.POrder, source.PBranch, source.KbanNo));
+                    source.hvol = Database.GetDcm("select HVOL from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(source.POrder, source.PBranch, source.KbanNo));
                     InsertPlanRow(this.CurrentGrid, source, true, true, -1);
                 }
                 //予定平準計算
                 plan.MakeMaePlnList();
-                SqlHelper.EndTrans(MessageTranslator.TransMsg(30729));
+                Database.EndTrans(MessageTranslator.TransMsg(30729));
             } catch (Exception ex) {
                 // Any exception rolls back the whole transaction, including the allocation and
                 // project table writes.
-                SqlHelper.RBTransErr(MessageTranslator.TransMsg(30729), ex);
+                Database.RBTransErr(MessageTranslator.TransMsg(30729), ex);
             }
         }
 
@@ -355,7 +355,7 @@ namespace OrderEntry {
             // 
             //  Notes      :
             string workName = "";
-            PlanItem plan = new PlanItem(who, code, name, bumo, SqlHelper.GetBumoName(bumo), nextBumo, SqlHelper.GetBumoName(nextBumo), slip.Vendor, SqlHelper.GetBumoName(slip.Vendor), slip.DDate, slip.PDate, nDate, slip.KeyVolume, pieceDigits);
+            PlanItem plan = new PlanItem(who, code, name, bumo, Database.GetBumoName(bumo), nextBumo, Database.GetBumoName(nextBumo), slip.Vendor, Database.GetBumoName(slip.Vendor), slip.DDate, slip.PDate, nDate, slip.KeyVolume, pieceDigits);
             total += slip.KeyVolume;
             plan.SetKubu(doSeiban, doMultiple);
             if (doSeiban != 0) {
@@ -363,7 +363,7 @@ namespace OrderEntry {
             }
             //工程名
             if (!TextExtensions.isNull(slip.WCode)) {
-                workName = SqlHelper.GetStr("select WNAME from " + AppStartup.WorkTbl + " where WCODE=" + SqlHelper.MojiIns(slip.WCode));
+                workName = Database.GetStr("select WNAME from " + AppStartup.WorkTbl + " where WCODE=" + Database.MojiIns(slip.WCode));
             } else {
                 workName = "";
             }
@@ -413,28 +413,28 @@ namespace OrderEntry {
             if (!this.CheckExistPBumoData()) {
                 return;
             }
-            if (!this.CurrentGrid) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(41984));
+            if (!this.IsEditable) {
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41984));
                 return;
             }
 
             // Process plans with a JCode can be registered only when everything is loaded, because
             // the linked plans must be in memory.
             if (!this.IsLoadingAll && TextExtensions.isNotNull(plan.JCode)) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(38560));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(38560));
                 return;
             }
             if (plan.LinkSlip != 0) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(35888));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35888));
                 return;
             }
             // Self-delivered plans with no successor and an allocated issue (HVOL>0) are refused.
             // The existing message explains the timing reason.
             if (TextExtensions.In(plan.DoSeiban, AppGlobals.fbs_SeibanSet) && plan.AtoPlanList.Count == 0) {
-                if (SqlHelper.ExistsSQL("select CODE from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(plan.POrder, plan.PBranch, plan.KbanNo) + " and HVOL>0 ")) {
+                if (Database.ExistsSQL("select CODE from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(plan.POrder, plan.PBranch, plan.KbanNo) + " and HVOL>0 ")) {
                     //次納入工程の親計画が存在しない場合(=自納品計画の枝番計画または枝番回計画の場合)に、引当ありの出庫計画について
                     //予定の登録を行うと、出庫の引当を連動させるタイミングの差異で、出庫の部品の数量を調整できないことがあるので。
-                    UiHelper.MsgS(MessageTranslator.TransMsg(47036) + "\r\n(" + MessageTranslator.TransMsg(47037) + ")");
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(47036) + "\r\n(" + MessageTranslator.TransMsg(47037) + ")");
                     return;
                 }
             }
@@ -464,13 +464,13 @@ namespace OrderEntry {
                 this.quantityLabel.Visible = true;
                 this.messageLabel.Visible = true;
                 this.messageLabel.Text = MessageTranslator.TransMsg(30754);
-                this.infoLabel.Text = UiHelper.ShowDateFormatSura(plan.NDate) + "\r\n" + this.FormatToolTip(plan, true);
+                this.infoLabel.Text = AppStartup.Ui.ShowDateFormatSura(plan.NDate) + "\r\n" + this.FormatToolTip(plan, true);
                 if (actionMode == 2) {
                     this.infoLabel.Text = this.infoLabel.Text + "\r\n" + MessageTranslator.TransMsg(47038);
                 }
                 // The larger of the two actual values is used. Mode 1 and a zero actual hide the
                 // labels.
-                decimal actual = UiHelper.Large(plan.TJitu, plan.TJituM);
+                decimal actual = AppStartup.Ui.Large(plan.TJitu, plan.TJituM);
                 //実績が0でも表示したいときはこの条件を外す
                 if (actual > 0 && actionMode != 1) {
                     if (actionMode == -1)
@@ -599,10 +599,10 @@ namespace OrderEntry {
         #endregion
 
         #region 予定実績内容確認
-        private void SetupGridColumns(GridViewBase grid) {
+        private void SetupGridColumns(EnhancedGrid grid) {
             //  Description:DGV 内容
             // 
-            //  Argument   :GridViewBase grid
+            //  Argument   :EnhancedGrid grid
             // 
             //  Returns    :
             // 
@@ -610,28 +610,28 @@ namespace OrderEntry {
             string widths = SettingStore.GetTxt(this.Name, "GridZengoColumnWidth", "80,20,20,100,150,80,20", AppGlobals.AttribType.prv);
             grid.ColumnCount = 7;
             grid.Columns[0].HeaderText = MessageTranslator.TransMsg(3226);
-            grid.Columns[0].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[0].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[0].Name = "PORDER";
             grid.Columns[0].DataPropertyName = "PORDER";
             grid.Columns[1].HeaderText = MessageTranslator.TransMsg(2278);
-            grid.Columns[1].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[1].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[1].Name = "PEDA";
             grid.Columns[1].DataPropertyName = "PEDA";
             grid.Columns[2].HeaderText = MessageTranslator.TransMsg(31799);
-            grid.Columns[2].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[2].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[2].Name = "KBAN";
             grid.Columns[2].DataPropertyName = "KBAN";
             grid.Columns[3].HeaderText = MessageTranslator.TransMsg(1739);
-            grid.Columns[3].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[3].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[3].DataPropertyName = "CODE";
             grid.Columns[4].HeaderText = MessageTranslator.TransMsg(1740);
-            grid.Columns[4].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[4].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[4].DataPropertyName = "NAME";
             grid.Columns[5].HeaderText = MessageTranslator.TransMsg(2277);
-            grid.Columns[5].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[5].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[5].DataPropertyName = "SEIBAN";
             grid.Columns[6].HeaderText = MessageTranslator.TransMsg(12880);
-            grid.Columns[6].Width = UiHelper.CutInt(ref widths);
+            grid.Columns[6].Width = AppStartup.Ui.CutInt(ref widths);
             grid.Columns[6].DataPropertyName = "BEDA";
             this.linkPanel.BtnDo.Click += this.OnLinkPanelButtonClick;
             this.linkPanel.BtnCancel.Click += this.OnLinkPanelButtonClick;
@@ -659,7 +659,7 @@ namespace OrderEntry {
             bool isMae = false;
             bool removed = false;
             List<int> selected;
-            GridViewBase grid;
+            EnhancedGrid grid;
             if (sender == (object)this.linkPanel.BtnDo) {
                 grid = this.maeGrid;
                 isMae = true;
@@ -669,7 +669,7 @@ namespace OrderEntry {
             }
             // Only the first selected row is unlinked. An empty selection makes selected[0] throw.
             selected = grid.SelectedList(9, false, null);
-            if (!UiHelper.MsgDlg(MessageTranslator.TransMsg(35892), null)) {
+            if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(35892), null)) {
                 this.linkPanel.Switch(false);
                 return;
             }
@@ -701,12 +701,12 @@ namespace OrderEntry {
                 }
                 this.linkPanel.Switch(false);
                 if (removed) {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(7379));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(7379));
                 } else {
-                    UiHelper.MsgS(MessageTranslator.TransMsg(35893));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35893));
                 }
             } else {
-                UiHelper.MsgS(MessageTranslator.TransMsg(35894));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35894));
             }
         }
 
@@ -760,8 +760,8 @@ namespace OrderEntry {
                     plan = (PlanItem)this.VendorGrid.CurrentCell.Tag;
                 }
             }
-            if (!this.CurrentGrid) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(41985));
+            if (!this.IsEditable) {
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41985));
                 return;
             }
             if (plan != null) {
@@ -815,8 +815,8 @@ namespace OrderEntry {
                     plan = (PlanItem)this.VendorGrid.CurrentCell.Tag;
                 }
             }
-            if (!this.CurrentGrid) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(41984));
+            if (!this.IsEditable) {
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41984));
                 return;
             }
             if (plan == null) {
@@ -824,7 +824,7 @@ namespace OrderEntry {
             }
 
             if (TextExtensions.isNull(plan.POrder)) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(46785));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46785));
                 return;
             }
             this.DPnlCale.Switch();

@@ -767,7 +767,7 @@ namespace OrderEntry
             // 
             // BtnMigi
             // 
-            this.BtnMigi.Image = global::OrderEntry.Properties.Resources.Migi;
+            this.BtnMigi.Image = global::BRABERIO.Properties.Resources.Migi;
             this.BtnMigi.Location = new System.Drawing.Point(148, 197);
             this.BtnMigi.Name = "BtnMigi";
             this.BtnMigi.Size = new System.Drawing.Size(60, 23);
@@ -783,7 +783,7 @@ namespace OrderEntry
             // 
             // previousButton
             // 
-            this.previousButton.Image = global::OrderEntry.Properties.Resources.Hidari;
+            this.previousButton.Image = global::BRABERIO.Properties.Resources.Hidari;
             this.previousButton.Location = new System.Drawing.Point(9, 197);
             this.previousButton.Name = "BtnLeft";
             this.previousButton.Size = new System.Drawing.Size(60, 23);
@@ -2300,7 +2300,7 @@ namespace OrderEntry
             // 
             this.BtnSibori._WriteSelectedRows = true;
             this.BtnSibori.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnSibori.Image = global::OrderEntry.Properties.Resources.Siborikomi;
+            this.BtnSibori.Image = global::BRABERIO.Properties.Resources.Siborikomi;
             this.BtnSibori.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnSibori.Name = "BtnSibori";
             this.BtnSibori.Size = new System.Drawing.Size(23, 22);
@@ -2371,7 +2371,7 @@ namespace OrderEntry
             // 
             this.BtnSearchGoToAto._WriteSelectedRows = true;
             this.BtnSearchGoToAto.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnSearchGoToAto.Image = global::OrderEntry.Properties.Resources.Sita;
+            this.BtnSearchGoToAto.Image = global::BRABERIO.Properties.Resources.Sita;
             this.BtnSearchGoToAto.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnSearchGoToAto.Name = "BtnSearchGoToAto";
             this.BtnSearchGoToAto.Size = new System.Drawing.Size(23, 22);
@@ -2384,7 +2384,7 @@ namespace OrderEntry
             // 
             this.BtnSearchGoToMae._WriteSelectedRows = true;
             this.BtnSearchGoToMae.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnSearchGoToMae.Image = global::OrderEntry.Properties.Resources.Ue;
+            this.BtnSearchGoToMae.Image = global::BRABERIO.Properties.Resources.Ue;
             this.BtnSearchGoToMae.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnSearchGoToMae.Name = "BtnSearchGoToMae";
             this.BtnSearchGoToMae.Size = new System.Drawing.Size(23, 22);
@@ -2546,7 +2546,7 @@ namespace OrderEntry
             // 
             this.BtnGoToKaFukaAto._WriteSelectedRows = true;
             this.BtnGoToKaFukaAto.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnGoToKaFukaAto.Image = global::OrderEntry.Properties.Resources.Sita;
+            this.BtnGoToKaFukaAto.Image = global::BRABERIO.Properties.Resources.Sita;
             this.BtnGoToKaFukaAto.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnGoToKaFukaAto.Name = "BtnGoToKaFukaAto";
             this.BtnGoToKaFukaAto.Size = new System.Drawing.Size(23, 22);
@@ -2558,7 +2558,7 @@ namespace OrderEntry
             // 
             this.BtnGoToKaFukaMae._WriteSelectedRows = true;
             this.BtnGoToKaFukaMae.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnGoToKaFukaMae.Image = global::OrderEntry.Properties.Resources.Ue;
+            this.BtnGoToKaFukaMae.Image = global::BRABERIO.Properties.Resources.Ue;
             this.BtnGoToKaFukaMae.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnGoToKaFukaMae.Name = "BtnGoToKaFukaMae";
             this.BtnGoToKaFukaMae.Size = new System.Drawing.Size(23, 22);

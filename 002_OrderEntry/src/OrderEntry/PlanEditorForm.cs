@@ -164,7 +164,6 @@ namespace OrderEntry
 
         private AlneNix.SlipTable pendingSlip = new AlneNix.SlipTable();
 
-        private EnhancedGrid CurrentGrid { get; }
         /// <summary>
         /// Scales every row of the current grid to 80% of its present height; repeated calls keep
         /// shrinking, e.g. 21 px becomes 16 px, then 12 px, then 9 px.

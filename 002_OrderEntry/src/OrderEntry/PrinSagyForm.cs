@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 
 using WeifenLuo.WinFormsUI.Docking;
 using AlneNix;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 
 // 発注書印刷、製番確認書印刷
 // FrmName：PrinSagy
@@ -149,7 +149,7 @@ namespace OrderEntry
             this.ClickInvoker.ZokuseiSet(this.ActiveDh.BarDesName);
             this.MenuDataKanri.DropDownItems.Insert(0, this.MenuKoushin);
             this.SystemSettings.SetHint(this.BtnPrint, this.SystemSettings.KeyMainBtn);
-            this.BarSonota.BtnV.Image = global::OrderEntry.Properties.Resources.Sonota;
+            this.BarSonota.BtnV.Image = global::BRABERIO.Properties.Resources.Sonota;
             this.SetHint(this.BarSonota.BtnV, MessageTranslator.TransMsg(32860));
             this.BarDousa.Enabled = false;
             this.BarDousa.Visible = false;

@@ -43,8 +43,8 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             base.Each_Load(sender, e);
-            BtnBName.Image = Properties.Resources.Ten3;
-            BtnMName.Image = Properties.Resources.Ten3;
+            BtnBName.Image = BRABERIO.Properties.Resources.Ten3;
+            BtnMName.Image = BRABERIO.Properties.Resources.Ten3;
             //
             ChartTitle1.Text = MessageTranslator.TransMsg(42826);
             ChartTitle2.Text = MessageTranslator.TransMsg(42827);
@@ -60,7 +60,7 @@ namespace OrderEntry
             // one is clicked.
             SetChecked(BarStyle, false);
             //
-            if (AppSettings.DownBtnAll)
+            if (AppStartup.Network.DownBtnAll)
             {
                 FormHelper.Click(BtnDate, true);
             }
@@ -160,7 +160,7 @@ namespace OrderEntry
             }
             else
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(42720)); //"データが１件も選択されていません。\r\n個別データ画面でチェックを入れて「実行」ボタンを\r\nクリックしてください。"
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(42720)); //"データが１件も選択されていません。\r\n個別データ画面でチェックを入れて「実行」ボタンを\r\nクリックしてください。"
             }
         }
 
@@ -250,7 +250,7 @@ namespace OrderEntry
                     string topStr = "";
                     string whereStr = "";
                     int index = 0;
-                    SqlHelper.SQL.MakeTopStr(AppSettings.LineNumOnChart, out topStr, "", out whereStr);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.LineNumOnChart, out topStr, "", out whereStr);
                     if (TextExtensions.isNotNull(whereStr))
                     {
                         whereStr = " where " + whereStr;
@@ -348,7 +348,7 @@ namespace OrderEntry
                         }
                         if (TextExtensions.isNotNull(dateText))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", CommonUtil.ShowDateFormat(dateText));
+                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(dateText));
                         }
                     } while (MainDh.Db.Next());
                     if (BtnDate.Checked)
@@ -370,7 +370,7 @@ namespace OrderEntry
                 {
                     string topStr = "";
                     string whereStr = "";
-                    SqlHelper.SQL.MakeTopStr(AppSettings.BarNumOnChart, out topStr, "", out whereStr);
+                    SqlHelper.SQL.MakeTopStr(AppStartup.Network.BarNumOnChart, out topStr, "", out whereStr);
                     string groupColumn;
                     if (BtnVendor.Checked)
                     {

@@ -120,7 +120,7 @@ namespace OrderEntry
 
                 LicenseManager.SetArgs(args);
 
-                new ConfigLoader(0, "");
+                new AppStartup(0, "");
 
                 new Bootstrapper();
 

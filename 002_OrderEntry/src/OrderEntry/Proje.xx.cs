@@ -3454,7 +3454,7 @@ namespace OrderEntry {
             // currentButton
             // 
             this.currentButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.currentButton.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.currentButton.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.currentButton.Location = new System.Drawing.Point(0, 0);
             this.currentButton.Name = "BtnOld";
             this.currentButton.Size = new System.Drawing.Size(31, 22);
@@ -3529,7 +3529,7 @@ namespace OrderEntry {
             // btnNew
             // 
             this.btnNew.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.btnNew.Image = global::OrderEntry.Properties.Resources.Torikomi;
+            this.btnNew.Image = global::BRABERIO.Properties.Resources.Torikomi;
             this.btnNew.Location = new System.Drawing.Point(0, 0);
             this.btnNew.Name = "BtnNew";
             this.btnNew.Size = new System.Drawing.Size(31, 22);
@@ -3998,13 +3998,11 @@ namespace OrderEntry {
 
         #region 宣言
 
-        private System.ComponentModel.IContainer components;
         /// <summary>
         /// Its context menu is MenuTree, so every status-change item in that menu acts on whatever
         /// node this tree has selected.
         /// </summary>
         private MacroTreeView projectTree;
-        private System.Windows.Forms.ContextMenuStrip MenuTree;
         /// <summary>
         /// This item, menuStatusToKaijo and menuStatusToHikitori all share the ApplyDeleteStatus
         /// handler. The handler has to tell them apart by sender, so renaming or swapping one of
@@ -4014,82 +4012,33 @@ namespace OrderEntry {
         private MacroMenuItem menuStatusToKaijo;
         private MacroMenuItem menuStatusToHikitori;
         private MacroMenuItem menuStatusRollback;
-        private SplitPanelControl proj2Panel;
-        private SplitPanelControl proj3Panel;
-        private SplitPanelControl proj4Panel;
-        private System.Windows.Forms.TabPage proj2Tab;
-        private System.Windows.Forms.TabPage proj3Tab;
-        private System.Windows.Forms.TabPage proj4Tab;
-        private System.Windows.Forms.Panel listPanel;
-        private SingleButtonToolBar subPanelBar;
         private MacroButton btnSeibTouroku;
         private MacroButton btnSeibCancel;
-        private StatefulToolStrip BarTreeHeader;
-        private MacroButton BtnTreeTenkai;
-        private TToolStripTextBox EditTreeSeib;
-        private TToolStripTextBox EditTreeJEda;
         private MacroDropDownButton btnMaster;
         private MacroMenuItem btnTank;
         private MacroMenuItem btnJika;
         private MacroMenuItem btnItem;
-        private TToolStripTextBox EditTreeBEda;
-        private MacroButton BtnTreeUe;
-        private MacroButton BtnTreeOpen;
-        private TransactionPanel EditPanel;
-        private EditDbControl EditNewJEda;
-        private TextBoxWithLabel EditOrgJEda;
-        private EditDbControl EditNewSeiban;
-        private EditDbControl EditNewBEda;
-        private EditDbControl EditNewKVol;
-        private TextBoxWithLabel EditOrgBEda;
         private System.Windows.Forms.Label labelNewHeader;
-        private EditDbControl EditNewNDate;
         private System.Windows.Forms.Label labelOrgHeader;
-        private TextBoxWithLabel EditOrgSeiban;
-        private TextBoxWithLabel EditOrgKVol;
-        private TextBoxWithLabel EditOrgNDate;
-        private TransactionPanel teikPanelSwitcher;
         private BindingCheckBox slipHikiateCheck;
-        private System.Windows.Forms.Label resetLabel;
         private MacroButton2 btnTenkai;
-        private EditDbControl EditBEda;
         private System.Windows.Forms.Label labelTorikomiNote;
         private System.Windows.Forms.Label labelAllTorikomi;
-        private EditDbControl EditSeiban;
         private MacroButton2 btnAllTorikomi;
         private System.Windows.Forms.Label labelDelProj;
-        private System.Windows.Forms.Label recalcLabel;
         private MacroButton2 btnDelProj;
         private System.Windows.Forms.Label labelKaijyo;
         private MacroButton2 btnKaijyo;
         private MacroButton2 btnTuika;
-        private StatefulToolStrip barSource;
-        private MacroButton funcSelector;
-        private TransactionPanel editPanelSwitch;
         private System.Windows.Forms.TabControl infoTabControl;
         private System.Windows.Forms.TabPage tabTuika;
-        private BindingCheckBox keepRowCheck;
-        private BindingCheckBox autoDeleteCheck;
         private System.Windows.Forms.Label labelTuikaNote;
-        private EditDbControl JedaEdit;
-        private EditDbControl BEdaFieldEdit;
-        private BindingCheckBox autoSpreadCheck;
         private MacroButton2 btnTuikaFromMInfo;
-        private EditDbControl EdName;
-        private EditDbControl EdCode;
-        private EditDbControl EdSeiban;
         private System.Windows.Forms.TabPage tabNew;
         private System.Windows.Forms.Label labelNewDate;
         private System.Windows.Forms.Label labelNewStatus;
         private System.Windows.Forms.Label labelNewNote;
-        private EditDbControl EdNewNextEda;
-        private EditDbControl EdNewBEda;
-        private EditDbControl EdNewKVol;
         private MacroButton2 btnNewFromMInfo;
-        private EditDbControl EdNewNDate;
-        private EditDbControl EdNewName;
-        private EditDbControl EdNewCode;
-        private EditDbControl EdNewSeiban;
         private System.Windows.Forms.TabPage tabSettei;
         private System.Windows.Forms.Label labelSetteiDate;
         private TextBoxWithLabel editKouki;
@@ -4107,10 +4056,6 @@ namespace OrderEntry {
         /// which setting to toggle.
         /// </summary>
         private MacroMenuItem sameDateCheck;
-        private MacroMenuItem sameKVolCheck;
-        private MacroMenuItem sameBumoCheck;
-        private MacroMenuItem sameVendorCheck;
-        private MacroMenuItem sameHokanCheck;
         /// <summary>
         /// VisibleChanged runs RefreshSiboriData when this panel is shown and again when it is
         /// hidden.
@@ -4118,14 +4063,11 @@ namespace OrderEntry {
         private TransactionPanel previewPanel;
         private System.Windows.Forms.SplitContainer compareSplit;
         private System.Windows.Forms.Panel oldHeaderPanel;
-        private TTextBox currentVolBox;
-        private TTextBox bedaText2;
         /// <summary>
         /// This button and btnNew share SetCompareSource, so the handler must decide by sender
         /// whether to load the left tree or the right tree.
         /// </summary>
         private MacroButton2 currentButton;
-        private TTextBox leftSeibanBox;
         private System.Windows.Forms.Label labelOld;
         /// <summary>
         /// On Enter, this tree calls SetModeAlternate and rightTree calls SetModeStandard. Focusing
@@ -4133,26 +4075,16 @@ namespace OrderEntry {
         /// </summary>
         private System.Windows.Forms.TreeView leftTree;
         private System.Windows.Forms.Panel newHeaderPanel;
-        private TTextBox nDateText1;
-        private TTextBox bedaText1;
         private MacroButton2 btnNew;
-        private TTextBox rightSeibanBox;
         private System.Windows.Forms.Label labelNew;
-        private System.Windows.Forms.TreeView rightTree;
         private MacroMenuItem menuPrintTree;
         private StatefulToolStrip barSyori;
-        private MacroButton mainButton;
         private MacroButton btnIrai;
         private MacroButton btnClearAll;
         private StatefulToolStrip barNewSeib;
-        private MacroButton subButton;
-        private TransactionPanel dialogPanel;
-        private TransactionPanel viewSwitcher2;
         private System.Windows.Forms.Label labelDispData;
         private MacroButton2 btnDispData;
-        private EditDbControl EditChkBEda;
         private System.Windows.Forms.Label labelChkNote;
-        private EditDbControl EditChkSeiban;
         private System.Windows.Forms.Label labelChkDelete;
         private System.Windows.Forms.Label labelChangeNewData;
         private MacroButton2 btnChkUnused1;

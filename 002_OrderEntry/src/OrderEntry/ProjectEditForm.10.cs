@@ -608,7 +608,7 @@ namespace OrderEntry
             }
             catch (Exception e)
             {
-                ((SqlBuilder)SqlHelper).RBTrans("CheckCancel", null);
+                ((SqlBuilder)SqlHelper).RBTrans("CheckCancel");
                 AppStartup.Err.InCatch(e, false, false);
             }
         }

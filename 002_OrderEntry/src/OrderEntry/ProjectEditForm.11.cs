@@ -70,7 +70,7 @@ namespace OrderEntry
 			}
 			TSeibRc oldSeib, newSeib;
 
-			if (ctx.ProjectRow.GetSQL("select p.SEIBAN,p.BEDA,p.JEDA,p.NEXTEDA,p.RBAN,h.NAME,h.SEIBHKU,p.PORDER,p.PEDA,p.PSTATUS,p.KVOL,p.TAX,p.DOSEIBAN,p.CODE,p.KAHI,PRICE,DTIME,STIME from " + AppStartup.ProjTbl + " p," + AppStartup.HeadTbl + " h where p.CODE=h.CODE and p.RBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("p.ITEMKUBU", "5") + condition, false))
+			if (ctx.ProjectRow.GetSQL("select p.SEIBAN,p.BEDA,p.JEDA,p.NEXTEDA,p.RBAN,h.NAME,h.SEIBHKU,p.PORDER,p.PEDA,p.PSTATUS,p.KVOL,p.TAX,p.DOSEIBAN,p.CODE,p.KAHI,PRICE,DTIME,STIME from " + AppStartup.ProjTbl + " p," + AppStartup.HeadTbl + " h where p.CODE=h.CODE and p.RBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("p.ITEMKUBU", "5") + condition, false))
 			{
 				do
 				{
@@ -572,7 +572,7 @@ namespace OrderEntry
 									// Reservations belonging to sibling rows that do have their
 									// own order are excluded here, so only reservations reached
 									// through the SEIBAN expansion (saiki) remain.
-									if (otherProj.GetSQL("select PORDER,PEDA from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(ctx.ProjectRow.Seiban) + " and BEDA=" + ctx.ProjectRow.BEda.ToString() + " and RBAN=0 and CODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92) and KVOL>0 and " + SqlHelper.IsNotNull("PORDER", false) + " and " + AppStartup.SqlLiterals.NotEqOrNull("PORDER", SqlHelper.MojiIns(AppGlobals.cFukuSuuPOrder)), false))
+									if (otherProj.GetSQL("select PORDER,PEDA from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(ctx.ProjectRow.Seiban) + " and BEDA=" + ctx.ProjectRow.BEda.ToString() + " and RBAN=0 and CODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92) and KVOL>0 and " + SqlHelper.IsNotNull("PORDER", false) + " and " + AppStartup.LedgerDb.NotEqOrNull("PORDER", SqlHelper.MojiIns(AppGlobals.cFukuSuuPOrder)), false))
 									{
 										ctx.ExtraCondition = "";
 										do

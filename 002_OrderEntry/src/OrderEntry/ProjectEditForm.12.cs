@@ -433,7 +433,7 @@ namespace OrderEntry
             }
             // Counts only head rows (RBAN=0). ITEMKUBU 5 rows and rows whose ITEMKUBU is null are
             // handled by NotEqOrNull.
-            count = SqlHelper.GetInt("select count(*) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and PSTATUS in(9,92) and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5"));
+            count = SqlHelper.GetInt("select count(*) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and PSTATUS in(9,92) and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5"));
             if (count == 0)
             {
                 return true;
@@ -484,8 +484,8 @@ namespace OrderEntry
             }
             // Rows with KAHI=0 are counted separately from the status-based count below. Both use
             // the same order/branch filter as the confirmation count.
-            int unavailableCount = SqlHelper.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5") + " and KAHI=0");
-            int statusCount = SqlHelper.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5") + " and PSTATUS in (5,52,50,502,59,592,55,552)");
+            int unavailableCount = SqlHelper.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5") + " and KAHI=0");
+            int statusCount = SqlHelper.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + value + " RBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5") + " and PSTATUS in (5,52,50,502,59,592,55,552)");
             string text = AppGlobals.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(42947) + " = " + AppGlobals.ProjTorikomiSlipAddCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42948) + " = " + AppGlobals.ProjTorikomiSlipModCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42949) + " = " + AppGlobals.ProjTorikomiSlipDelCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42950) + " = " + AppGlobals.ProjTorikomiHikiAddCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42951) + " = " + AppGlobals.ProjTorikomiHikiModCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42952) + " = " + AppGlobals.ProjTorikomiHikiDelCount.ToString() + "\r\n" + MessageTranslator.TransMsg(42983) + " = " + unavailableCount.ToString() + "\r\n" + MessageTranslator.TransMsg(43147) + " = " + statusCount.ToString();
             UiMessages.MsgS(text, null, null);
         }
@@ -553,7 +553,7 @@ namespace OrderEntry
             }
             // Children are the rows whose NEXTEDA points at the parent's JEDA. Each child is
             // linked to the parent and then walked depth-first before the next sibling.
-            if (projects.GetSQL("select * from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(seiban, new int?(beda), "") + " and RBAN=0 and PSTATUS in (1,12,55,552,11,112) and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5") + " and NEXTEDA=" + parent.JEda.ToString(), false, null))
+            if (projects.GetSQL("select * from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(seiban, new int?(beda), "") + " and RBAN=0 and PSTATUS in (1,12,55,552,11,112) and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5") + " and NEXTEDA=" + parent.JEda.ToString(), false, null))
             {
                 do
                 {

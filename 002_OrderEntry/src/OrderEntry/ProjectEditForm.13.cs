@@ -93,7 +93,7 @@ namespace OrderEntry
                     if (hiki.GetSQL(
                         "select SEIBAN,BEDA from " + AppStartup.HikiTbl + " where " + SqlHelper.MakeIPOrderEStr(pOrder, pEda)
                         + " and " + SqlHelper.IsNotNull("SEIBAN")
-                        + " and " + AppStartup.SqlLiterals.NotEqOrNull("SEIBAN", SqlHelper.MojiIns(seiban)) + " order by NDATE"))
+                        + " and " + AppStartup.LedgerDb.NotEqOrNull("SEIBAN", SqlHelper.MojiIns(seiban)) + " order by NDATE"))
                     {
                         hikiSlip.Seiban = hiki.Seiban;
                         hikiSlip.BEda = hiki.BEda;
@@ -512,7 +512,7 @@ namespace OrderEntry
             // Rows whose vendor department has GKU=1 go to status 4. The ITEMKUBU 5 rows are
             // excluded, and a vendor with no department row never matches.
             string whereText = " where (PSTATUS in(0,2)) and RBAN=0"
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5")
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5")
                 + " and (select GKU from " + AppStartup.SectTbl + " where BUMO=" + AppStartup.ProjTbl + ".VENDOR)=1";
             string condition = SqlHelper.BetweenAnd(whereText, seibanCond);
             // affectedCount accumulates across the Mark and Create methods. The caller zeroes it,
@@ -593,8 +593,8 @@ namespace OrderEntry
             }
 
             string whereText = " where (PSTATUS in(0,2)) and RBAN=0"
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5")
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("PRICE", "0");
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5")
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("PRICE", "0");
             string condition = SqlHelper.BetweenAnd(whereText, seibanCond);
             affectedCount = affectedCount + SqlHelper.ExeSQL(
                 "update " + AppStartup.ProjTbl + " set PSTATUS=4" + SqlHelper.SetInputDate(false) + condition);
@@ -668,7 +668,7 @@ namespace OrderEntry
             }
 
             string whereText = " where (PSTATUS in(0,2)) and RBAN=0"
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5")
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5")
                 + " and (select GKU from " + AppStartup.SectTbl + " where BUMO=" + AppStartup.ProjTbl + ".VENDOR)=0";
             string condition = SqlHelper.BetweenAnd(whereText, seibanCond);
             affectedCount = affectedCount + SqlHelper.ExeSQL(
@@ -677,7 +677,7 @@ namespace OrderEntry
             // A second pass also moves rows whose vendor has no department row at all, since the
             // GKU subquery above finds nothing for them.
             whereText = " where (PSTATUS in(0,2)) and RBAN=0"
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("ITEMKUBU", "5")
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("ITEMKUBU", "5")
                 + " and not exists(select BUMO from " + AppStartup.SectTbl + " where BUMO=" + AppStartup.ProjTbl + ".VENDOR)";
             condition = SqlHelper.BetweenAnd(whereText, seibanCond);
             affectedCount = affectedCount + SqlHelper.ExeSQL(
@@ -754,8 +754,8 @@ namespace OrderEntry
             }
 
             string whereText = " where p.PSTATUS in(5,52,50,502,59,592) and p.RBAN=0"
-                + " and " + AppStartup.SqlLiterals.NotEqOrNull("p.ITEMKUBU", "5")
-                + "  and not exists(select r.PORDER from " + AppStartup.IraiTbl + " r where p.PORDER=r.PORDER and p.PEDA=r.PEDA and " + AppStartup.SqlLiterals.NotEqOrNull("r.ISTATUS", "9") + " )";
+                + " and " + AppStartup.LedgerDb.NotEqOrNull("p.ITEMKUBU", "5")
+                + "  and not exists(select r.PORDER from " + AppStartup.IraiTbl + " r where p.PORDER=r.PORDER and p.PEDA=r.PEDA and " + AppStartup.LedgerDb.NotEqOrNull("r.ISTATUS", "9") + " )";
             string condition = SqlHelper.BetweenAnd(whereText, seibanCond);
 
             ProjectTable project = new ProjectTable();

@@ -177,7 +177,7 @@ public partial class ProjectEditForm : DataEntryForm
                     if ((djmPBM.KCode) != AI_OldNot)
                     {
                         migKesuCnt = djmPBM.Table.Select("ESTATUS not in(8,9,99) and " + SqlHelper.MojiInsS_Null(djmPBM.Code, "CODE") + " and " + SqlHelper.MojiInsS_Null(djmPBM.KCode, "KCODE") + " and " + SqlHelper.MojiInsS_Null(djmPBM.Revision, "REV")
-                            + " and " + AppStartup.SqlLiterals.NotEqOrNull("KEDA", SqlHelper.MojiInsS(UiMessages.ConvS(djmPBM.KBranchNumber)))).Length;
+                            + " and " + AppStartup.LedgerDb.NotEqOrNull("KEDA", SqlHelper.MojiInsS(UiMessages.ConvS(djmPBM.KBranchNumber)))).Length;
                         AI_OldNot = djmPBM.KCode;
                     }
                     // When siblings exist, the quantity from the previous parts list is rebuilt

@@ -3,39 +3,12 @@ using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AlneNix;
-using AlneNix.AControls;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace OrderEntry {
 	public partial class ProjectEditForm : OrderEntry.DataEntryForm {
-		private AllocationManager projCalculator;
-		private DataHouseControl mainProjectHandler;
-        private SeibanTable seibanRecord;
-        private bool keepKouteiFlag;
-		private bool copyOnUpdate;
-		private global::System.Windows.Forms.Panel listPanel;
-		private MacroButton StatusFilterCheck;
-		public EditDbControl EdNewName;
-		private BindingCheckBox autoSpreadCheck;
-		public EditDbControl EdName;
-		public EditDbControl EdCode;
-		public EditDbControl EdSeiban;
 		public EditDbControl BEdaFieldEdit;
-		public EditDbControl EdNewBEda;
-		public EditDbControl EdNewNextEda;
 		public EditDbControl JedaEdit;
-		public EditDbControl EdNewSeiban;
-		public EditDbControl EdNewKVol;
-		public EditDbControl EdNewNDate;
-		public EditDbControl EdNewCode;
-		private BindingCheckBox autoDeleteCheck;
-		private TransactionPanel dialogPanel;
-        private TToolStripComboBox modeComboBox;
-		private BindingCheckBox keepRowCheck;
-		public EditDbControl EditChkBEda;
-		public EditDbControl EditChkSeiban;
-		public EditDbControl EditSeibCode;
-		private MacroButton2 popupButton;
 
 		public void MakeProjDataFromInfo() {
 			bool succeeded = false;

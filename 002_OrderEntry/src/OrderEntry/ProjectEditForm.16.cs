@@ -313,7 +313,7 @@ namespace OrderEntry
                     hSeizRep = true;
 
                     AlneNix.HikiTable QKabHiki = hKabHiki;
-                    if (QKabHiki.GetSQL("select SEIBAN,BEDA from " + AlneNix.AppStartup.HikiTbl + " where " + SqlHelper.MakeIPOrderEStr(dPOrder, dPEda, "") + " and " + SqlHelper.IsNotNull("SEIBAN", false) + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("SEIBAN", SqlHelper.MojiIns(dSeiban)) + " order by NDATE", false))
+                    if (QKabHiki.GetSQL("select SEIBAN,BEDA from " + AlneNix.AppStartup.HikiTbl + " where " + SqlHelper.MakeIPOrderEStr(dPOrder, dPEda, "") + " and " + SqlHelper.IsNotNull("SEIBAN", false) + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("SEIBAN", SqlHelper.MojiIns(dSeiban)) + " order by NDATE", false))
                     {
                         hSaki.Seiban = hKabHiki.Seiban;
                         hSaki.BEda = hKabHiki.BEda;

@@ -13,132 +13,78 @@ namespace OrderEntry
     public partial class ProjectEditForm : DataEntryForm
     {
         // 工程管理
-        private AllocationManager projCalculator;
-        private SlipProcessor closer;
 
-        public DataHouseControl Proj2Dh;
-        public DataHouseControl Proj3Dh;
-        public DataHouseControl Proj4Dh;
 
-        private bool confirmShown;
 
-        private IContainer components;
 
-        private TextBoxWithLabel EditOrgNDate;
 
         // 従工程一括変更:変更前:製番
-        public TextBoxWithLabel EditOrgSeiban;
         // 従工程一括変更:変更前:枝番
-        public TextBoxWithLabel EditOrgBEda;
 
         // 従工程一括変更:変更後指定：枝番
-        public EditDbControl EditBEda;
         // 従工程一括変更:変更後指定：製番
-        public EditDbControl EditSeiban;
 
         // 枝番変更:変更後指定：枝番
-        private EditDbControl edaInput;
         // 枝番変更:変更後指定：製番
-        private EditDbControl seibanInput;
 
         //　工程複製・後その１:同じ納期
-        private MacroMenuItem sameDateCheck;
         //　工程複製・後その１:同じKV数
-        private MacroMenuItem sameKVolCheck;
         // 工程複製・後その１:同じ部門
-        private MacroMenuItem sameBumoCheck;
         // 工程複製・後その１:同じ外注先
-        private MacroMenuItem sameVendorCheck;
         // 工程複製・後その１:同じ保管場所
-        private MacroMenuItem sameHokanCheck;
 
         // 工程複製・後その２指定：枝番
-        public EditDbControl EdNewBEda;
 
-        private TransactionPanel previewPanel;
 
         // 工程複製・後その２指定：製番
-        public EditDbControl EdNewSeiban;
 
-        private TTextBox currentVolBox;
         // 工程複製・後その２指定：変更後製番
-        private TTextBox leftSeibanBox;
 
-        private TTextBox nDateText1;
 
         // 工程複製・後その１：変更対象製番
-        private TTextBox rightSeibanBox;
 
         // 工程複製・後その１：変更後枝番
-        private TTextBox bedaText2;
 
         // 工程複製・後その１：変更対象枝番
-        private TTextBox bedaText1;
 
         // 工程複製・後その２指定：工程次番
-        public EditDbControl EdNewNextEda;
         // 工程複製・後その２指定：工程次番
-        public EditDbControl EditNewJEda;
 
         // 工程複製・後その１指定：製番
-        public EditDbControl EditNewSeiban;
 
         // 工程複製・後その１指定：工程次番
-        public TextBoxWithLabel EditOrgJEda;
 
         // 工程複製・後その１指定：枝番
-        public EditDbControl EditNewBEda;
 
         // 工程複製・後その１指定：着手日
-        public EditDbControl EditNewNDate;
 
         // 工程複製・後その１指定：工程品番
-        public EditDbControl EdNewCode;
 
         // 工程複製・後その１指定：KV数
-        public EditDbControl EditNewKVol;
 
         // 工程複製・後その２指定：KV数
-        public EditDbControl EdNewKVol;
 
         // 工程複製・後その２指定：着手日
-        public EditDbControl EdNewNDate;
 
         // テンプレート工程登録指定編集ボックス
         // ・工程品番
-        public EditDbControl EditTeikPCode;
         // ・工程品番(変更後用)
-        public EditDbControl EditTeikPCodeNew;
         // ・製番
-        public EditDbControl EditTeikSeiban;
         // ・製番(変更後用)
-        public EditDbControl EditTeikSeibanNew;
         // ・枝番
-        public EditDbControl EditTeikBEda;
         // ・枝番(変更後用)
-        public EditDbControl EditTeikBEdaNew;
         // ・工程次番
-        public EditDbControl EditTeikJEda;
         // ・工程次番(変更後用)
-        public EditDbControl EditTeikJEdaNew;
         // ・工程KV数
-        public EditDbControl EditTeikKVol;
         // ・工程KV数(変更後用)
-        public EditDbControl EditTeikKVolNew;
         // ・工程着手日
-        public EditDbControl EditTeikNDate;
         // ・工程着手日(変更後用)
-        public EditDbControl EditTeikNDateNew;
         // ・工程指定：工程次番
-        public EditDbControl EditTeikProjJEda;
         // ・工程指定：工程次番(変更後用)
-        public EditDbControl EditTeikProjJEdaNew;
 
         // 詳細仕様の検討登録削除指定編集ボックス
         // ・製番
-        public EditDbControl EditChkSeiban;
         // ・枝番
-        public EditDbControl EditChkBEda;
 
         /// <summary>
         /// Runs as one transaction. Redisplay and EndTrans also run when the dialog is cancelled,

@@ -510,7 +510,7 @@ namespace OrderEntry
                     {
                         string headName = "";
                         headName = SqlHelper.GetStr("select NAME from " + AppStartup.HeadTbl + " where CODE=" + SqlHelper.MojiIns(AllData.Code) +
-                                        " and " + AppStartup.SqlLiterals.NotEqOrNull("NAME", SqlHelper.MojiIns(AllData.Name)));
+                                        " and " + AppStartup.LedgerDb.NotEqOrNull("NAME", SqlHelper.MojiIns(AllData.Name)));
                         if (TextExtensions.isNotNull(headName))
                         {
                             if (FName == "NAME")
@@ -694,7 +694,7 @@ namespace OrderEntry
                 else
                 {
                     if (TextExtensions.isNotNull(SqlHelper.GetStr("select NAME from " + AppStartup.HeadTbl + " where CODE=" + SqlHelper.MojiIns(Dh.Database.Code) + " and " +
-                                  AppStartup.SqlLiterals.NotEqOrNull("NAME", SqlHelper.MojiIns(Dh.Database.Name)))))
+                                  AppStartup.LedgerDb.NotEqOrNull("NAME", SqlHelper.MojiIns(Dh.Database.Name)))))
                     {
                         AppStartup.Err.Pool(TransMsg(35157) + keyInfo);
                     }

@@ -337,7 +337,7 @@ namespace OrderEntry
                         // same SEIBAN/BEDA with RBAN=0 and NEXTEDA=0, leaving out this JEDA. For
                         // example, this row at 30 plus two others at 20 and 50 gives 100. A seiban
                         // KVOL of 90 is then rewritten to 100.
-                        decimal pKVol = ProjRc.KVol + SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, "") + " and " + AppStartup.SqlLiterals.NotEqOrNull("JEDA", Dh.Db.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
+                        decimal pKVol = ProjRc.KVol + SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, "") + " and " + AppStartup.LedgerDb.NotEqOrNull("JEDA", Dh.Db.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
                         if (pKVol != sHVol)
                         {
                             AlneNix.SeibanTable SeibData = new SeibanTable();
@@ -399,7 +399,7 @@ namespace OrderEntry
                                         // The project row being edited is left out, so its own
                                         // save keeps control of its vendor. Only rows with RBAN=0
                                         // are changed.
-                                        sSql2 = " and (SEIBAN<>" + AppStartup.SqlLiterals.MojiIns(ProjData.Seiban) + " or BEDA<>" + ProjData.BEda + " or JEDA<>" + ProjData.JobBranch + ") and RBAN=0";
+                                        sSql2 = " and (SEIBAN<>" + AppStartup.LedgerDb.MojiIns(ProjData.Seiban) + " or BEDA<>" + ProjData.BEda + " or JEDA<>" + ProjData.JobBranch + ") and RBAN=0";
                                     }
                                     else
                                     {
@@ -428,12 +428,12 @@ namespace OrderEntry
                                             DelFlag = AppStartup.Teigi.GetTable(TW.TableName).PrimaryIndex.FieldsStr.Contains("VENDOR");
                                             if (DelFlag)
                                             {
-                                                sSql1 = " and not exists(select CODE from " + TW.SchemaTable + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + ")";
+                                                sSql1 = " and not exists(select CODE from " + TW.SchemaTable + " where CODE=" + AppStartup.LedgerDb.MojiIns(dCode) + " and VENDOR=" + AppStartup.LedgerDb.MojiIns(NewVendor) + ")";
                                             }
                                         }
                                         if (TW.GetFieldNameList.Contains("INPUTDATE"))
                                         {
-                                            sInputDate = AppStartup.SqlLiterals.SetInputDate(false);
+                                            sInputDate = AppStartup.LedgerDb.SetInputDate(false);
                                         }
                                         else
                                         {
@@ -445,10 +445,10 @@ namespace OrderEntry
                                         // those leftovers. If the order were reversed, every
                                         // old-vendor row would be deleted and nothing would be
                                         // moved.
-                                        AppStartup.SqlLiterals.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor) + sSql1 + sSql2);
+                                        AppStartup.LedgerDb.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.LedgerDb.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.LedgerDb.MojiIns(dCode) + " and VENDOR=" + AppStartup.LedgerDb.MojiIns(OldVendor) + sSql1 + sSql2);
                                         if (DelFlag)
                                         {
-                                            SqlHelper.ExeSQL("delete from " + TW.SchemaTable + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor));
+                                            SqlHelper.ExeSQL("delete from " + TW.SchemaTable + " where CODE=" + AppStartup.LedgerDb.MojiIns(dCode) + " and VENDOR=" + AppStartup.LedgerDb.MojiIns(OldVendor));
                                         }
                                     }
                                 }
@@ -458,13 +458,13 @@ namespace OrderEntry
                                     {
                                         if (TW.GetFieldNameList.Contains("INPUTDATE"))
                                         {
-                                            sInputDate = AppStartup.SqlLiterals.SetInputDate(false);
+                                            sInputDate = AppStartup.LedgerDb.SetInputDate(false);
                                         }
                                         else
                                         {
                                             sInputDate = "";
                                         }
-                                        AppStartup.SqlLiterals.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.SqlLiterals.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.SqlLiterals.MojiIns(dCode) + " and VENDOR=" + AppStartup.SqlLiterals.MojiIns(OldVendor) + " and PORDER=" + AppStartup.SqlLiterals.MojiIns(dPOrder) + " and PEDA=" + UiMessages.ConvS(dPEda, false) + sSql2);
+                                        AppStartup.LedgerDb.ExeSQL("update " + TW.SchemaTable + " set VENDOR=" + AppStartup.LedgerDb.MojiIns(NewVendor) + sInputDate + " where CODE=" + AppStartup.LedgerDb.MojiIns(dCode) + " and VENDOR=" + AppStartup.LedgerDb.MojiIns(OldVendor) + " and PORDER=" + AppStartup.LedgerDb.MojiIns(dPOrder) + " and PEDA=" + UiMessages.ConvS(dPEda, false) + sSql2);
                                     }
                                 }
                             }

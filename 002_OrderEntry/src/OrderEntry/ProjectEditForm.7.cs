@@ -52,7 +52,7 @@ namespace OrderEntry
                         // Due and delivery dates are rewritten only for rows in these statuses;
                         // rows in other statuses keep their dates and still pass sPDate to their
                         // children.
-                        if (In(Pd.PStatus, 0, 2, 4, 42, 5, 52, 50, 502, 59, 592))
+                        if (TextExtensions.In(Pd.PStatus, 0, 2, 4, 42, 5, 52, 50, 502, 59, 592))
                         {
                             // On the top level (dNextEda 0) the finished product's due date is the
                             // parent delivery date itself, not a computed one.
@@ -60,7 +60,7 @@ namespace OrderEntry
                             {   //完成品
                                 Pd.NDate = OyaPDate;
                             }
-                            else if (isNotNull(FukusyaAddUnitNDate))
+                            else if (TextExtensions.isNotNull(FukusyaAddUnitNDate))
                             {
                                 Pd.NDate = FukusyaAddUnitNDate;
                             }
@@ -79,12 +79,12 @@ namespace OrderEntry
                         {
                             dw = sPDate;
                         }
-                        if (In(Pd.PStatus, 0, 2, 4, 42, 5, 52, 50, 502, 59, 592))
+                        if (TextExtensions.In(Pd.PStatus, 0, 2, 4, 42, 5, 52, 50, 502, 59, 592))
                         {
                             // FukusyaAddUnitNDate is used only once. The dates are recomputed
                             // backward from it with a zero lead, and then it is cleared so later
                             // rows and deeper levels go back to the normal calculation.
-                            if (isNotNull(FukusyaAddUnitNDate))
+                            if (TextExtensions.isNotNull(FukusyaAddUnitNDate))
                             {
                                 projCalculator.SetYPNDate(Pd.Bumo, Pd.Vendor, Pd.KeyVolume, Pd.NDate, decimal.Zero, decimal.Zero, outKouki, decimal.Zero, outDKaku, out sYDate, out sPDate, out sNDate, dNextEda == 0);
                                 dw = sPDate;
@@ -104,7 +104,7 @@ namespace OrderEntry
                         // Only status 5 or 52 rows whose due date now differs from the parent
                         // delivery date get their material request replaced; every other status
                         // keeps its requests untouched.
-                        if (In(Pd.PStatus, 5, 52) && Pd.NDate != OyaPDate)
+                        if (TextExtensions.In(Pd.PStatus, 5, 52) && Pd.NDate != OyaPDate)
                         {    //付属・付属消耗のとき、NDDATEをOyaPDateに変更したら 部材依頼を削除
                             // The existing material requests for this order and process branch are
                             // set to ISTATUS 9 before a new one is inserted with ISTATUS 8, so
@@ -230,7 +230,7 @@ namespace OrderEntry
                     CurNode.ToolTipText = Pd.Name;
                     // Nodes in these statuses get the default icon; all other nodes take an icon
                     // chosen from the department name and whether DoSeiban is set.
-                    if (In(Pd.PStatus, 9, 92, 7, 72, 77, 772, 8, 82, 88, 882))
+                    if (TextExtensions.In(Pd.PStatus, 9, 92, 7, 72, 77, 772, 8, 82, 88, 882))
                     {
                         CurNode.ImageIndex = defaultImageIndex;
                     }
@@ -269,7 +269,7 @@ namespace OrderEntry
                     dkr = new ProjectKey();
                     FillNodeData(Pd, ref dkr);
                     CurNode = projectTree.Nodes.Add(FormatNodeText(dkr));
-                    if (In(Pd.PStatus, 9, 92, 7, 72, 77, 772, 8, 82, 88, 882))
+                    if (TextExtensions.In(Pd.PStatus, 9, 92, 7, 72, 77, 772, 8, 82, 88, 882))
                     {
                         CurNode.ImageIndex = defaultImageIndex;
                     }
@@ -300,7 +300,7 @@ namespace OrderEntry
 
         private void OnTreeSearchClick(object sender, EventArgs e)
         {
-            StartMakeTrVw(EditTreeSeib.Text, isNotNull(EditTreeBEda.Text) ? UiMessages.ConvI(EditTreeBEda.Text) : 0, UiMessages.ConvI(EditTreeJEda.Text));
+            StartMakeTrVw(EditTreeSeib.Text, TextExtensions.isNotNull(EditTreeBEda.Text) ? UiMessages.ConvI(EditTreeBEda.Text) : 0, UiMessages.ConvI(EditTreeJEda.Text));
         }
 
         public TreeNode FindProjeNodeSons(TreeNode nd)
@@ -329,7 +329,7 @@ namespace OrderEntry
         {
             TreeNode ret = null;
             // An empty or missing tree gives null, so callers must check for it before selecting.
-            if (isNull(TrVw) || isNull(TrVw.TopNode) || TrVw.Nodes.Count <= 0)
+            if (TextExtensions.isNull(TrVw) || TextExtensions.isNull(TrVw.TopNode) || TrVw.Nodes.Count <= 0)
             {
                 return ret;
             }
@@ -372,7 +372,7 @@ namespace OrderEntry
             if (BasePnlLeft.Width >= 0)
             {
                 TreeNode dw = FindProjeNode(projectTree);
-                if (isNotNull(dw))
+                if (TextExtensions.isNotNull(dw))
                 {
                     projectTree.SelectedNode = dw;
                     projectTree.SelectedNode.Expand();
@@ -395,17 +395,17 @@ namespace OrderEntry
         /// </summary>
         private void ReloadSelectedProject()
         {
-            if (isNull(EditTreeSeib.Text))
+            if (TextExtensions.isNull(EditTreeSeib.Text))
             {
                 return;
             }
-            if (isNull(EditTreeBEda.Text))
+            if (TextExtensions.isNull(EditTreeBEda.Text))
             {
                 // Empty department and branch are sent as 0, so a search with only a project
                 // number starts at the top level.
                 EditTreeBEda.Text = "0";
             }
-            if (isNull(EditTreeJEda.Text))
+            if (TextExtensions.isNull(EditTreeJEda.Text))
             {
                 EditTreeJEda.Text = "0";
             }
@@ -441,7 +441,7 @@ namespace OrderEntry
                  selectedData = (ProjectKey)e.Node.Tag;
                  // Only selections made by the user reload the data. A selection set from code
                  // only moves the grid to the matching row.
-                 if (In(e.Action, TreeViewAction.ByKeyboard, TreeViewAction.ByMouse))
+                 if (TextExtensions.In(e.Action, TreeViewAction.ByKeyboard, TreeViewAction.ByMouse))
                 {
                     EditTreeSeib.Text = selectedData.Code;
                     EditTreeBEda.Text = selectedData.Eda2+"";
@@ -468,8 +468,8 @@ namespace OrderEntry
                 // The remove menu item is taken out for rows in these statuses that have DoSeiban
                 // 2 and no production order, and it is put back first in the menu for all other
                 // rows.
-                if (isNotNull(MainDh.Database) && In(MainDh.Database.PStatus, 1, 12, 10, 102, 11, 112, 13, 132, 55, 552, 6, 62, 7, 72, 77, 772, -7, -72, 8, 82, 88, 882, -8, -82, 9, 92)
-                    && MainDh.Database.DoSeiban == 2 && isNull(MainDh.Database.POrder)) {
+                if (TextExtensions.isNotNull(MainDh.Database) && TextExtensions.In(MainDh.Database.PStatus, 1, 12, 10, 102, 11, 112, 13, 132, 55, 552, 6, 62, 7, 72, 77, 772, -7, -72, 8, 82, 88, 882, -8, -82, 9, 92)
+                    && MainDh.Database.DoSeiban == 2 && TextExtensions.isNull(MainDh.Database.POrder)) {
                     if (projectTree.ContextMenuStrip.Items.Contains(removeItemMenu))
                     {
                         projectTree.ContextMenuStrip.Items.Remove(removeItemMenu);
@@ -558,7 +558,7 @@ namespace OrderEntry
             {
                 // A project that already has an FDATE cannot be selected, and a row with zero key
                 // volume cannot either.
-                if (isNotNull(SqlHelper.GetStr("select FDATE from " + AppStartup.SeibTbl + " where  SEIBAN =" + SqlHelper.QuoteValue(ActiveData.Seiban) + " and BEDA =" + ActiveData.BEda + "" + " and " + SqlHelper.IsNotNull("FDATE", false))))
+                if (TextExtensions.isNotNull(SqlHelper.GetStr("select FDATE from " + AppStartup.SeibTbl + " where  SEIBAN =" + SqlHelper.QuoteValue(ActiveData.Seiban) + " and BEDA =" + ActiveData.BEda + "" + " and " + SqlHelper.IsNotNull("FDATE", false))))
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(35166));
                     return;
@@ -622,7 +622,7 @@ namespace OrderEntry
             // replaced by the storage location's department before the item is looked up.
             if (ad is AlneNix.TankTable || ad.tName == AppStartup.TankTbl)
             {
-                if (isNotNull(ad.Hokan))
+                if (TextExtensions.isNotNull(ad.Hokan))
                 {
                     SqlHelper.GetBumoFromHokan(ad.Code, ad.Hokan, out dBumo);   //依頼部課は保管部課に置き換え
                 }
@@ -663,7 +663,7 @@ namespace OrderEntry
             projdata.PDate = sPDate;
             projdata.NDate = sNDate;
             // ※製番品？
-            if (In(itemrc.ProjOnly, 1, 3))
+            if (TextExtensions.In(itemrc.ProjOnly, 1, 3))
             {
                 projdata.ItemKubu = 1;
             }
@@ -672,11 +672,11 @@ namespace OrderEntry
                 projdata.ItemKubu = 0;
             }
             projdata.DesName = sectrc.DesName;
-            if (isNull(projdata.Hokan))
+            if (TextExtensions.isNull(projdata.Hokan))
             {
                 projdata.Hokan = itemrc.Hokan;     //部品リストから登録したときは｜ ※項番６用
             }
-            if (ad is AlneNix.ItemTable || In(ad.tName, AppStartup.HeadTbl, AppStartup.ItemTbl))
+            if (ad is AlneNix.ItemTable || TextExtensions.In(ad.tName, AppStartup.HeadTbl, AppStartup.ItemTbl))
             {
                 projdata.DoSeiban = SqlHelper.GetDoSeiban(ad.Code);
             }
@@ -685,7 +685,7 @@ namespace OrderEntry
                 projdata.DoSeiban = itemrc.DoSeiban;
             }
 
-            if (ad is AlneNix.ItemTable || In(ad.tName, AppStartup.HeadTbl, AppStartup.ItemTbl))
+            if (ad is AlneNix.ItemTable || TextExtensions.In(ad.tName, AppStartup.HeadTbl, AppStartup.ItemTbl))
             {
                 if (closer == null)
                 {
@@ -788,16 +788,16 @@ namespace OrderEntry
             // Dates are filled only when the due date is empty. They are copied from the parent
             // when that setting is on, and otherwise computed back from the parent's delivery date
             // with the default lead and man-hours.
-            if (isNull(pd.NDate))
+            if (TextExtensions.isNull(pd.NDate))
             {   //NDATEが入力されているときは、バルクの同日を使う 
-                if (SystemSettings.SetSameDate && isNotNull(OyaProjRc.NDate))
+                if (SystemSettings.SetSameDate && TextExtensions.isNotNull(OyaProjRc.NDate))
                 {
                     pd.YDate = OyaProjRc.YDate;
                     pd.DisplayRounding = defaultDKaku;
                     pd.PDate = OyaProjRc.PDate;
                     pd.NDate = OyaProjRc.NDate;
                 }
-                else if (isNotNull(OyaProjRc.PDate))
+                else if (TextExtensions.isNotNull(OyaProjRc.PDate))
                 {
                     string dpdate;
                     string dndate;
@@ -807,7 +807,7 @@ namespace OrderEntry
                     pd.PDate = dpdate;
                     pd.NDate = dndate;
                 }
-                if (isNotNull(pd.NDate) && isNotNull(pd.YDate))
+                if (TextExtensions.isNotNull(pd.NDate) && TextExtensions.isNotNull(pd.YDate))
                     {
                         int nNoOffsetNankachi = SqlHelper.GetCaleNo(pd.Bumo);
                         // The rounding value becomes the calendar days from today to the due date,
@@ -824,7 +824,7 @@ namespace OrderEntry
         {
             // Rows added from sub-grids use the base behaviour, while the main grid or a call with
             // no sender goes to the main add button.
-            if (isNotNull(sender) && GetDh(sender) != MainDh)
+            if (TextExtensions.isNotNull(sender) && GetDh(sender) != MainDh)
             {
                 base.Dh_Add_Click(sender, e);
             }

@@ -194,7 +194,7 @@ namespace OrderEntry
                         MainDh.OrderByActStr = MainDh.Inslvl(MainDh.OrderByActStr);
                     }
                     FukushaMaxJEda = SqlHelper.GetMaxJEda1(newSeiban, UiMessages.ConvI(newBEda));
-                    if (AppStartup.LedgerDb.DBType == TDBType.MSSQLServerType)
+                    if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                     {
                         // Numbers the copied rows consecutively from FukushaMaxJEda upward. For
                         // example, a maximum of 7 and three source rows give JEDA 7, 8 and 9. The

@@ -55,7 +55,7 @@ namespace OrderEntry
                 }
             }
 
-            subPanelBar.BtnV.Image = OrderEntry.Properties.Resources.Seiban2;
+            subPanelBar.BtnV.Image = BRABERIO.Properties.Resources.Seiban2;
             subPanelBar.BtnV.CheckedChanged += new EventHandler(BarNewSeiban_BtnV_CheckedChanged);
             SetAllDh(ref mainProjectHandler, null, 6, null, true, listPanel, null, null, false, true, null);
             seibanRecord = (SeibanTable)mainProjectHandler.Database;
@@ -97,7 +97,7 @@ namespace OrderEntry
                     EditSeibCode.Dispose();
                     EditSeibCode = cls;
                     EditSeibCode.Controls.Add(popupButton);
-                    popupButton.Image = OrderEntry.Properties.Resources.NewOrder;
+                    popupButton.Image = BRABERIO.Properties.Resources.NewOrder;
                     popupButton.Top = 0;
                     popupButton.FlatStyle = FlatStyle.Flat;
                     popupButton.FlatAppearance.BorderSize = 0;
@@ -151,7 +151,7 @@ namespace OrderEntry
             }
 
             EditSeiban.Controls.Add(seibanPopup);
-            seibanPopup.Image = OrderEntry.Properties.Resources.Torikomi;
+            seibanPopup.Image = BRABERIO.Properties.Resources.Torikomi;
             seibanPopup.Size = EditSeiban.EditDbBtn0.Size;
             seibanPopup.FlatStyle = FlatStyle.Flat;
             seibanPopup.FlatAppearance.BorderSize = 0;
@@ -202,7 +202,7 @@ namespace OrderEntry
             MenuPrint.DropDownItems.Insert(3, MenuPrnShipNoTrokuChr);
             MenuPrnShipNoTrokuChr.Click += new EventHandler(PrintTreeView);
 
-            BarHyouji.BtnV.Image = OrderEntry.Properties.Resources.Mode;
+            BarHyouji.BtnV.Image = BRABERIO.Properties.Resources.Mode;
             BtnFukushaNavi.Text = MessageTranslator.TransMsg(33476);
             BtnFukushaNavi.Visible = false;
             // The button is moved from the navigation bar to the display bar. It is inserted again
@@ -223,7 +223,7 @@ namespace OrderEntry
             EditOrgKVol.EdtiEdCb0.BackColor = AppGlobals.ReadOnlyColor;
 
             EditOrgSeiban.Controls.Add(SeibanPopup);
-            SeibanPopup.Image = OrderEntry.Properties.Resources.Torikomi;
+            SeibanPopup.Image = BRABERIO.Properties.Resources.Torikomi;
             SeibanPopup.Top = 0;
             SeibanPopup.Size = new System.Drawing.Size(21, 21);
             SeibanPopup.FlatStyle = FlatStyle.Flat;
@@ -233,7 +233,7 @@ namespace OrderEntry
 
             EditNewSeiban.SetBx();
             EditNewSeiban.Controls.Add(ProjAddButton);
-            ProjAddButton.Image = OrderEntry.Properties.Resources.NewOrder;
+            ProjAddButton.Image = BRABERIO.Properties.Resources.NewOrder;
             ProjAddButton.Top = 0;
             ProjAddButton.Size = EditNewSeiban.EditDbBtn0.Size;
             // Places the add button just left of the built-in button, with a 1-pixel gap. It uses
@@ -257,7 +257,7 @@ namespace OrderEntry
 
             EditTeikPCode.SetBx();
             EditTeikPCode.Controls.Add(TeikButton);
-            TeikButton.Image = OrderEntry.Properties.Resources.Torikomi;
+            TeikButton.Image = BRABERIO.Properties.Resources.Torikomi;
             TeikButton.Top = 0;
             TeikButton.Size = new System.Drawing.Size(21, 21);
             TeikButton.FlatStyle = FlatStyle.Flat;
@@ -276,7 +276,7 @@ namespace OrderEntry
 
             EditTeikSeibanNew.SetBx();
             EditTeikSeibanNew.Controls.Add(TeikAddButton);
-            TeikAddButton.Image = OrderEntry.Properties.Resources.NewOrder;
+            TeikAddButton.Image = BRABERIO.Properties.Resources.NewOrder;
             TeikAddButton.Top = 0;
             TeikAddButton.Size = EditTeikSeibanNew.EditDbBtn0.Size;
             TeikAddButton.Left = EditTeikSeibanNew.EditDbBtn0.Left - EditTeikSeibanNew.EditDbBtn0.Width - 1;
@@ -297,7 +297,7 @@ namespace OrderEntry
 
             EditTeikPCodeNew.SetBx();
             EditTeikPCodeNew.Controls.Add(TeikNewButton);
-            TeikNewButton.Image = OrderEntry.Properties.Resources.Torikomi;
+            TeikNewButton.Image = BRABERIO.Properties.Resources.Torikomi;
             TeikNewButton.Top = 0;
             TeikNewButton.Size = new System.Drawing.Size(21, 21);
             TeikNewButton.FlatStyle = FlatStyle.Flat;
@@ -316,7 +316,7 @@ namespace OrderEntry
             EdNewSeiban.SetBx();
             EdNewSeiban.Controls.Add(EdaAddButton);
 
-            EdaAddButton.Image = OrderEntry.Properties.Resources.NewOrder;
+            EdaAddButton.Image = BRABERIO.Properties.Resources.NewOrder;
             EdaAddButton.Top = 0;
             EdaAddButton.Size = EditNewSeiban.EditDbBtn0.Size;
             // Size and position are taken from EditNewSeiban's button, not EdNewSeiban's. The
@@ -369,9 +369,9 @@ namespace OrderEntry
             MenuDataKanri.DropDownItems.Insert(0, BarDataArchive);
             MenuDataKanri.DropDownItems.Insert(0, BarDataBackup);
             MenuDataKanri.DropDownItems.Insert(0, BarDataUntenJouhou);
-            funcSelector.Image = OrderEntry.Properties.Resources.TreeView;
+            funcSelector.Image = BRABERIO.Properties.Resources.TreeView;
             BtnAdd00.ToolTipText = MessageTranslator.TransMsg(34502);
-            BarDataKanri.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+            BarDataKanri.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             SystemSettings.SetHint(mainButton, SystemSettings.KeyMainBtn);
             SystemSettings.SetHint(subButton, SystemSettings.KeySubBtn);
@@ -386,7 +386,7 @@ namespace OrderEntry
             rightTree.ImageList = MainForm6.Instance.ImageForHikaku;
             leftTree.ImageList = MainForm6.Instance.ImageForHikaku;
             dataManageButton.Enabled = !ThisReadOnly;
-            dataManageButton.Image = OrderEntry.Properties.Resources.MasterI;
+            dataManageButton.Image = BRABERIO.Properties.Resources.MasterI;
             addItemButton.Click += ShowSelectionForm;
             addTankButton.Click += ShowSelectionForm;
             addJikaButton.Click += ShowSelectionForm;
@@ -436,7 +436,7 @@ namespace OrderEntry
         {
             base.Each_AfterLoad();
             EditMainCode.Controls.Add(codeEditButton);
-            codeEditButton.Image = OrderEntry.Properties.Resources.NewOrder;
+            codeEditButton.Image = BRABERIO.Properties.Resources.NewOrder;
             codeEditButton.Top = 0;
             codeEditButton.Size = EditMainCode.EditDbBtn0.Size;
             codeEditButton.Left = EditMainCode.EditDbBtn0.Left - EditMainCode.EditDbBtn0.Width - 1;

@@ -6,8 +6,6 @@ using AlneNix;
 using ClosedXML.Excel;
 using System.Data.Common;
 using TTT = AlneNix.AppStartup;
-using ceMapsScale = Tx.Windows.ceMapsScale;
-using OBDbUse = AlneNix.TxIdb.OBDbUse;
 
 namespace OrderEntry
 {
@@ -71,7 +69,6 @@ namespace OrderEntry
         private StatefulToolStrip toolStrip1;
         public MacroButton BtnKahi;
         private MacroButton RbanFilterCheck;
-        MacroTreeView projectTree;
         private System.Windows.Forms.TabPage proj2Tab;
         private SplitPanelControl proj2Panel;
         private System.Windows.Forms.TabPage proj3Tab;
@@ -152,21 +149,17 @@ namespace OrderEntry
         private SingleButtonToolBar singleBar2;
         private MacroButton toolButton5;
         private MacroMenuItem menuItem3;
-        private MacroMenuItem sameDateCheck;
         private MacroMenuItem sameKVolCheck;
         private MacroMenuItem sameBumoCheck;
         private MacroMenuItem sameVendorCheck;
         private MacroMenuItem sameHokanCheck;
         public EditDbControl EdBEda;
         public EditDbControl EdNewBEda;
-        private TransactionPanel previewPanel;
         private System.Windows.Forms.SplitContainer splitContainer1;
         private System.Windows.Forms.Panel panel1;
-        private MacroButton2 currentButton;
         private TTextBox currentVolBox;
         private TTextBox leftSeibanBox;
         private System.Windows.Forms.Label label15;
-        private System.Windows.Forms.TreeView leftTree;
         private System.Windows.Forms.Panel panel2;
         private MacroButton2 button13;
         private TTextBox nDateText1;
@@ -254,7 +247,6 @@ namespace OrderEntry
         public EditDbControl EditChkBEda;
         public EditDbControl EditChkSeiban;
         public System.Windows.Forms.ContextMenuStrip MenuTree;
-        private MacroMenuItem removeItemMenu;
         private MacroMenuItem menuItem9;
         private MacroMenuItem menuItem10;
         private MacroMenuItem menuItem11;

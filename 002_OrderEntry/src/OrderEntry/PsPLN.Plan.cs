@@ -96,8 +96,8 @@ namespace OrderEntry
             // is the due day moved back by the lead time worked out for 40 on the item's calendar.
             if (planned > allocated) {
                 planned -= allocated;
-                string startDate = day.CaleOiage(UiHelper.CalcKouki(kouki, kouki2, taniKouki, planned), caleN, true).GetDate();
-                PlanItem item = new PlanItem(seik.Code, name, seik.Bumo, SqlHelper.GetBumoName(seik.Bumo), seik.NextBumo, SqlHelper.GetBumoName(seik.NextBumo), startDate, day, planned, pket);
+                string startDate = day.CaleOiage(AppStartup.Ui.CalcKouki(kouki, kouki2, taniKouki, planned), caleN, true).GetDate();
+                PlanItem item = new PlanItem(seik.Code, name, seik.Bumo, Database.GetBumoName(seik.Bumo), seik.NextBumo, Database.GetBumoName(seik.NextBumo), startDate, day, planned, pket);
                 item.SetKubu(doSeiban, doFukusuu);
                 item.SetTime(lead, dTime, sTime, caleN, ref TimeFlag, false);
                 // Overwriting the parameter here is harmless, because each call receives its own
@@ -134,13 +134,13 @@ namespace OrderEntry
             BuildSearchFilter();
             // Days are read only up to the grid's shift limit plus the configured department
             // period, and never past Maxb.
-            int dayLimit = UiHelper.Small(ShiftColumnLimit + AppConfig.PBumoKikan, AppGlobals.Maxb);
+            int dayLimit = AppStartup.Ui.Small(ShiftColumnLimit + AppConfig.PBumoKikan, AppGlobals.Maxb);
             SeikTable seiks = new SeikTable();
             TSeikRc seik = new TSeikRc(0);
             // SKUBU=0 selects plan rows. The item master row is matched on next department. For
             // DOFUKUSUU 0 to 3 it may instead have no next department. The ordering groups rows by
             // department and item.
-            if (seiks.GetSQL("select s.*,h.NAME,h.DOSEIBAN,h.DOFUKUSUU,h.OYAK,i.LEAD,i.KOUKI,i.KOUKI2,i.TANIKOUKI,j.DTIME,j.STIME,i.BUNR,i.SETGRP,i.PKET,cb.CALEN,cb.CALEPOWERN,cb.DESNAME,cb.SORTORDER,cb.BNAME,cb.GKU,cb.POWER \r\nfrom " + AppStartup.SeikTbl + " s left join " + AppStartup.JikaTbl + " j on j.CODE=s.CODE and (j.VENDOR=s.BUMO or " + SqlHelper.IsNull("j.VENDOR", false) + ") and j.WCODE=" + "NONE".MojiIns() + "," + AppStartup.SectTbl + " cb," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i where " + ExtraWhere + "s.BUMO=cb.BUMO and s.SKUBU=0 and h.CODE=s.CODE and i.CODE=s.CODE and i.BUMO=s.BUMO and (i.NEXTBUMO=s.NEXTBUMO or (h.DOFUKUSUU in (0,1,2,3) and (i.NEXTBUMO=" + AppGlobals.NotNextBumo.MojiIns() + " or " + SqlHelper.IsNull("i.NEXTBUMO", false) + "))) order by s.BUMO,s.NEXTBUMO,s.CODE")) {
+            if (seiks.GetSQL("select s.*,h.NAME,h.DOSEIBAN,h.DOFUKUSUU,h.OYAK,i.LEAD,i.KOUKI,i.KOUKI2,i.TANIKOUKI,j.DTIME,j.STIME,i.BUNR,i.SETGRP,i.PKET,cb.CALEN,cb.CALEPOWERN,cb.DESNAME,cb.SORTORDER,cb.BNAME,cb.GKU,cb.POWER \r\nfrom " + AppStartup.SeikTbl + " s left join " + AppStartup.JikaTbl + " j on j.CODE=s.CODE and (j.VENDOR=s.BUMO or " + Database.IsNull("j.VENDOR", false) + ") and j.WCODE=" + "NONE".MojiIns() + "," + AppStartup.SectTbl + " cb," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i where " + ExtraWhere + "s.BUMO=cb.BUMO and s.SKUBU=0 and h.CODE=s.CODE and i.CODE=s.CODE and i.BUMO=s.BUMO and (i.NEXTBUMO=s.NEXTBUMO or (h.DOFUKUSUU in (0,1,2,3) and (i.NEXTBUMO=" + AppGlobals.NotNextBumo.MojiIns() + " or " + Database.IsNull("i.NEXTBUMO", false) + "))) order by s.BUMO,s.NEXTBUMO,s.CODE")) {
                 AppStartup.Counter.ResetMax(seiks.RecordCount);
                 AppStartup.Counter.CMsg2(MessageTranslator.TransMsg(41298));
                 do {
@@ -152,7 +152,7 @@ namespace OrderEntry
                     // items without seiban control, or when seiban colouring is turned off.
                     // Otherwise the colour stays empty and AddRowsForSlip picks one per slip.
                     if (PlanItem.ColorByBunr) {
-                        rowColor = UiHelper.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, seiks.Bunr, Color.Empty, AppGlobals.BunrColorDict);
+                        rowColor = AppStartup.Ui.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, seiks.Bunr, Color.Empty, AppGlobals.BunrColorDict);
                     }
                     if (rowColor == Color.Empty) {
                         if (seiks.DoSeiban == 0 || !PlanItem.ColorBySeiban) {
@@ -240,7 +240,7 @@ namespace OrderEntry
                                     SortOrder = slips.GetInt("SORTORDERB")
                                 });
                             }
-                            PlanItem slipItem = new PlanItem(WhoType.SlipProjOnly, slips.Code, slips.Name, slips.Bumo, SqlHelper.GetBumoName(slips.Bumo), slips.NextBumo, SqlHelper.GetBumoName(slips.NextBumo), slips.Vendor, SqlHelper.GetBumoName(slips.Vendor), slips.DDate, slips.PDate, slips.NDate, slips.KeyVolume, slips.PieceDigits);
+                            PlanItem slipItem = new PlanItem(WhoType.SlipProjOnly, slips.Code, slips.Name, slips.Bumo, Database.GetBumoName(slips.Bumo), slips.NextBumo, Database.GetBumoName(slips.NextBumo), slips.Vendor, Database.GetBumoName(slips.Vendor), slips.DDate, slips.PDate, slips.NDate, slips.KeyVolume, slips.PieceDigits);
                             slipItem.SetKubu(slips.DoSeiban, slips.DoMultiplicity);
                             if (slips.DoSeiban != 0) {
                                 slipItem.SetSeiban(slips.Seiban, slips.BEda, slips.HVolume);
@@ -249,7 +249,7 @@ namespace OrderEntry
                             slipItem.SetTime(slips.Lead, slips.DTime, slips.STime, slips.CaleN, ref TimeFlag, false);
                             if (lastCode != slips.Code) {
                                 if (PlanItem.ColorByBunr) {
-                                    itemColor = UiHelper.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, slips.BunrM, Color.Empty, AppGlobals.BunrColorDict);
+                                    itemColor = AppStartup.Ui.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, slips.BunrM, Color.Empty, AppGlobals.BunrColorDict);
                                 }
                                 if (itemColor == Color.Empty) {
                                     itemColor = AppGlobals.GetColor(slipItem, false);
@@ -272,7 +272,7 @@ namespace OrderEntry
                 ProjectTable projects = new ProjectTable();
                 // Selects open projects with PSTATUS 0, 4 or 5 and DOSEIBAN 2 or 4, excluding
                 // ITEMKUBU 5 while still keeping rows where it is null.
-                if (projects.GetSQL("select s.CODE,h.NAME,s.BUMO,h.DOSEIBAN,s.PORDER,s.PEDA,s.VENDOR,s.JCODE,s.PDATE,s.NDATE,s.KVOL,s.DTIME,s.STIME,s.SEIBAN,s.BEDA,s.JEDA,s.NEXTEDA,s.BUNRM,cv.DESNAME,cv.POWER,cv.CALEN,cv.CALEPOWERN,cv.SORTORDER,cv.BNAME,cv.GKU,cb.DESNAME as DESNAMEB,cb.POWER as POWERB,cb.CALEN as CALENB,cb.CALEPOWERN as CALEPOWERNB,cb.SORTORDER as SORTORDERB,cb.BNAME as BNAMEB,cb.GKU as GKUB,i.LEAD,i.PKET \r\nfrom " + AppStartup.ProjTbl + " s left join " + AppStartup.HeadTbl + " h on s.CODE=h.CODE left join " + AppStartup.SectTbl + " cv on s.VENDOR=cv.BUMO left join " + AppStartup.SectTbl + " cb on s.BUMO=cb.BUMO  left join " + AppStartup.ItemTbl + " i on i.CODE=s.CODE and i.BUMO=s.BUMO \r\nwhere " + ExtraWhere + "s.PSTATUS in(0,4,5) and s.RBAN=0 and " + AppStartup.SqlLiterals.NotEqOrNull("s.ITEMKUBU", 5.ToString()) + " and s.DOSEIBAN in(2,4) ")) {
+                if (projects.GetSQL("select s.CODE,h.NAME,s.BUMO,h.DOSEIBAN,s.PORDER,s.PEDA,s.VENDOR,s.JCODE,s.PDATE,s.NDATE,s.KVOL,s.DTIME,s.STIME,s.SEIBAN,s.BEDA,s.JEDA,s.NEXTEDA,s.BUNRM,cv.DESNAME,cv.POWER,cv.CALEN,cv.CALEPOWERN,cv.SORTORDER,cv.BNAME,cv.GKU,cb.DESNAME as DESNAMEB,cb.POWER as POWERB,cb.CALEN as CALENB,cb.CALEPOWERN as CALEPOWERNB,cb.SORTORDER as SORTORDERB,cb.BNAME as BNAMEB,cb.GKU as GKUB,i.LEAD,i.PKET \r\nfrom " + AppStartup.ProjTbl + " s left join " + AppStartup.HeadTbl + " h on s.CODE=h.CODE left join " + AppStartup.SectTbl + " cv on s.VENDOR=cv.BUMO left join " + AppStartup.SectTbl + " cb on s.BUMO=cb.BUMO  left join " + AppStartup.ItemTbl + " i on i.CODE=s.CODE and i.BUMO=s.BUMO \r\nwhere " + ExtraWhere + "s.PSTATUS in(0,4,5) and s.RBAN=0 and " + AppStartup.LedgerDb.NotEqOrNull("s.ITEMKUBU", 5.ToString()) + " and s.DOSEIBAN in(2,4) ")) {
                     AppStartup.Counter.ResetMax(projects.RecordCount);
                     AppStartup.Counter.CMsg2(MessageTranslator.TransMsg(46780));
                     do {
@@ -307,7 +307,7 @@ namespace OrderEntry
                                 SortOrder = projects.GetInt("SORTORDERB")
                             });
                         }
-                        PlanItem projItem = new PlanItem(WhoType.Proj, projects.Code, projects.Name, projects.Bumo, SqlHelper.GetBumoName(projects.Bumo), AppGlobals.NotNextBumo, "", projects.Vendor, SqlHelper.GetBumoName(projects.Vendor), "", projects.PDate, projects.NDate, projects.KVol, projects.PKet);
+                        PlanItem projItem = new PlanItem(WhoType.Proj, projects.Code, projects.Name, projects.Bumo, Database.GetBumoName(projects.Bumo), AppGlobals.NotNextBumo, "", projects.Vendor, Database.GetBumoName(projects.Vendor), "", projects.PDate, projects.NDate, projects.KVol, projects.PKet);
                         projItem.SetKubu(projects.DoSeiban, 0);
                         if (projects.DoSeiban != 0) {
                             projItem.SetSeiban(projects.Seiban, projects.BEda, 0);
@@ -321,7 +321,7 @@ namespace OrderEntry
                         projItem.SetTime(projLead, projects.DTime, projects.STime, projects.CaleN, ref TimeFlag, false);
                         if (lastCode != projects.Code) {
                             if (PlanItem.ColorByBunr) {
-                                itemColor = UiHelper.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, projects.BunrM, Color.Empty, AppGlobals.BunrColorDict);
+                                itemColor = AppStartup.Ui.BunrColor(AppConfig.ColorStart, AppConfig.ColorChar, projects.BunrM, Color.Empty, AppGlobals.BunrColorDict);
                             }
                             if (itemColor == Color.Empty) {
                                 itemColor = AppGlobals.GetColor(projItem, false);
@@ -435,7 +435,7 @@ namespace OrderEntry
         }
 
         /// <summary>
-        /// The grid background colour doubles as the edit-mode flag. CurrentGrid treats anything
+        /// The grid background colour doubles as the edit-mode flag. IsEditable treats anything
         /// other than Gray1 as editable, so the two colours must stay in step.
         /// </summary>
         private void SetEditable(bool editable)
@@ -454,7 +454,7 @@ namespace OrderEntry
             PlanItem.dCanModify = false;
         }
 
-        private bool CurrentGrid
+        private bool IsEditable
         {
             get { return VendorGrid.DefaultCellStyle.BackColor != AppGlobals.Gray1; }
         }
@@ -542,22 +542,22 @@ namespace OrderEntry
         /// </summary>
         private bool CanEditSlip(PlanItem plan)
         {
-            if (!CurrentGrid) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(41984));
+            if (!IsEditable) {
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41984));
                 return false;
             }
             if (plan.Seiban.IsGntSeibanFinished(plan.BranchStart)) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(34904));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(34904));
                 return false;
             }
             if (plan.LinkSlip != 0) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(32842));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32842));
                 return false;
             }
             // During a load, slips with a JCode are allowed through, and the flag is never reset
             // in this file.
             if (!IsLoadingAll && plan.JCode.isNotNull()) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(38560));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(38560));
                 return false;
             }
             // A slip with a DDate is blocked when the completion setting for its seiban kind is 1.
@@ -575,7 +575,7 @@ namespace OrderEntry
             {
                 1
             })))))) {
-                UiHelper.MsgS(MessageTranslator.TransMsg(35795) + "\r\n" + MessageTranslator.TransMsg(36368) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]");
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35795) + "\r\n" + MessageTranslator.TransMsg(36368) + "\r\n[" + AppStartup.FileLib.fcDateChange.ParentFunc.Text + "]-[" + AppStartup.Pipeline.HowPSumiBSeiban.ParentFnc.Text + "]");
                 return false;
             }
             return true;

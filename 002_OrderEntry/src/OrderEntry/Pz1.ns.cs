@@ -45,25 +45,25 @@ void grdItemMaster_EditingControlShowing(object sender,System.Windows.Forms.Data
 // matches, the loop runs off the end and leaves the current cell unchanged.
 do{if(stockList.Hokan==stockData.Hokan){grid.CurrentCell=grid[1,stockList.CurrentIndex];return;}}while(stockList.Next());}void Grid_RowEnter(object sender,System.Windows.Forms.DataGridViewCellEventArgs e){stockList.CurrentIndex=e.RowIndex;}void Grid_RowLeave(object sender,
 System.Windows.Forms.DataGridViewCellEventArgs e){}void e_BtnCancel_Click(object sender,System.EventArgs e){Canceled=true;stockList.CancelEdit();editData.CancelEdit();base.Close();}void 
-e_BtnDo_Click(object sender,System.EventArgs e){if(stockData.Hokan!=stockList.Hokan){if(!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(32385)+"\r\n"+AlneNix.MessageTranslator.TransMsg(32386)+stockData.Hokan+AlneNix.MessageTranslator.TransMsg
-(32387)+stockList.Hokan))return;stockData.GetSQL("select * from "+stockData.tName+" where CODE="+SqlHelper.MojiIns(stockList.Code)+" and HOKAN="+SqlHelper.MojiIns(stockList.Hokan));}if(cbxHaneiItemMaster.Checked){if(SqlHelper.GetDoFukusuu
-(stockData.Code)!=0)CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(32388));AlneNix.AppStartup.SqlLiterals.ExeSQL("update "+AlneNix.AppStartup.ItemTbl+" set HOKAN="+SqlHelper.MojiIns(stockList.Hokan)+" where CODE="+
-SqlHelper.MojiIns(stockData.Code));}base.Close();}private void EnvRevCheck_FormClosing(object sender,System.Windows.Forms.FormClosingEventArgs e){}public void SetGrid(ref AlneNix.StockEntity zData,
+e_BtnDo_Click(object sender,System.EventArgs e){if(stockData.Hokan!=stockList.Hokan){if(!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32385)+"\r\n"+AlneNix.MessageTranslator.TransMsg(32386)+stockData.Hokan+AlneNix.MessageTranslator.TransMsg
+(32387)+stockList.Hokan))return;stockData.GetSQL("select * from "+stockData.tName+" where CODE="+listHelper.MojiIns(stockList.Code)+" and HOKAN="+listHelper.MojiIns(stockList.Hokan));}if(cbxHaneiItemMaster.Checked){if(listHelper.GetDoFukusuu
+(stockData.Code)!=0)AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32388));AlneNix.AppStartup.LedgerDb.ExeSQL("update "+AlneNix.AppStartup.ItemTbl+" set HOKAN="+listHelper.MojiIns(stockList.Hokan)+" where CODE="+
+listHelper.MojiIns(stockData.Code));}base.Close();}private void EnvRevCheck_FormClosing(object sender,System.Windows.Forms.FormClosingEventArgs e){}public void SetGrid(ref AlneNix.StockEntity zData,
 ref AlneNix.DataRowEditor aData){stockData=zData;editData=aData;Revision=zData.Revision;lblRev.Text=AlneNix.MessageTranslator.TransMsg(16095);if(AlneNix.TextExtensions.isNull(Revision)){lblRev.Text=lblRev.Text+AlneNix.MessageTranslator.TransMsg(16096);}else
-{lblRev.Text=lblRev.Text+Revision;}if(grid.ColumnCount==0){grid.ColumnCount=5;string headers=AlneNix.MessageTranslator.TransMsg(32389);string fields="CODE,HOKAN,REV,ZAIK,GENKA";string widths="200,100,80,90,100";for(int col=0;col<grid.ColumnCount;col++){grid.Columns[col].HeaderText=AlneNix.AppStartup.TextUtil.CutStr(ref headers);
-grid.Columns[col].DataPropertyName=AlneNix.AppStartup.TextUtil.CutStr(ref fields);grid.Columns[col].Width=AlneNix.AppStartup.TextUtil.CutInt(ref widths);grid.Columns[col].DefaultCellStyle.BackColor=AlneNix.AppGlobals.NoFixReadOnlyColor;}
+{lblRev.Text=lblRev.Text+Revision;}if(grid.ColumnCount==0){grid.ColumnCount=5;string headers=AlneNix.MessageTranslator.TransMsg(32389);string fields="CODE,HOKAN,REV,ZAIK,GENKA";string widths="200,100,80,90,100";for(int col=0;col<grid.ColumnCount;col++){grid.Columns[col].HeaderText=AlneNix.AppStartup.Ui.CutStr(ref headers);
+grid.Columns[col].DataPropertyName=AlneNix.AppStartup.Ui.CutStr(ref fields);grid.Columns[col].Width=AlneNix.AppStartup.Ui.CutInt(ref widths);grid.Columns[col].DefaultCellStyle.BackColor=AlneNix.AppGlobals.NoFixReadOnlyColor;}
 // The grid columns are built only on the first call, and every later call just rebinds the data.
 // The column strings are consumed left to right by CutStr and CutInt, so headers, fields and
 // widths must list five entries in the same order. For example, the third column gets field REV
 // and width 80.
-grid.DataSource=bindingSource;}stockList.GetSQL("select * from "+zData.tName+" where CODE="+SqlHelper.MojiIns(stockData.Code));bindingSource.DataSource=stockList.Table;}void ItemRevCnG_Click(object sender,System.EventArgs e){if(AlneNix.TextExtensions.isNull
-(txtHokan.Text)){CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(32390),null);return;}if(AlneNix.TextExtensions.isNull(SqlHelper.GetBumoName(txtHokan.Text))){CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(32391));return;}
+grid.DataSource=bindingSource;}stockList.GetSQL("select * from "+zData.tName+" where CODE="+listHelper.MojiIns(stockData.Code));bindingSource.DataSource=stockList.Table;}void ItemRevCnG_Click(object sender,System.EventArgs e){if(AlneNix.TextExtensions.isNull
+(txtHokan.Text)){AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32390),null);return;}if(AlneNix.TextExtensions.isNull(listHelper.GetBumoName(txtHokan.Text))){AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(32391));return;}
 // The selected row's cost is captured before AddRow moves the cursor to the new row, so the new
 // location record inherits it.
-if(!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(32392)))return;string genka=stockList.Genka;stockList.AddRow();stockList.Code=stockData.Code;stockList.Hokan=txtHokan.Text;stockList.Genka=genka;SqlHelper.SetTodayInputDate((AlneNix.DataRowEditor)stockList,false);stockList.Post();
+if(!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32392)))return;string genka=stockList.Genka;stockList.AddRow();stockList.Code=stockData.Code;stockList.Hokan=txtHokan.Text;stockList.Genka=genka;listHelper.SetTodayInputDate((AlneNix.DataRowEditor)stockList,false);stockList.Post();
 // After posting, the edited record is reloaded for the new location so that OK and the master
 // update act on it.
-stockData.GetSQL("select * from "+stockData.tName+" where CODE="+SqlHelper.MojiIns(stockData.Code)+" and HOKAN="+SqlHelper.MojiIns(txtHokan.Text));}void butCopyRev_Click(object sender,System.EventArgs e){if(!CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg
+stockData.GetSQL("select * from "+stockData.tName+" where CODE="+listHelper.MojiIns(stockData.Code)+" and HOKAN="+listHelper.MojiIns(txtHokan.Text));}void butCopyRev_Click(object sender,System.EventArgs e){if(!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg
 (32393)+"\r\n"+AlneNix.MessageTranslator.TransMsg(32394)+Revision)){return;}if(editData!=null)editData.Revision=Revision;}private void EnvRevCheck_FormClosed(object sender,System.Windows.Forms.FormClosedEventArgs e){base.Dispose();}
 /// <summary>
 /// Closing disposes the form, so the caller must read Canceled and Revision without relying on the

@@ -430,7 +430,7 @@ namespace OrderEntry
 
                     // On SQL Server these tables have identity columns. IDENTITY_INSERT must be ON
                     // for their explicit key values to be inserted.
-                    FiFlg = (LLT.DBType == TDBType.SQLServerType)
+                    FiFlg = (LLT.DBType == TDBType.MSSQLType)
                     && (
                         TextExtensions.In(TBCL.SchemaTable,
                         AppStartup.GnkLTbl,
@@ -640,7 +640,7 @@ namespace OrderEntry
             {
                 // The main database is rolled back silently; the secondary rollback is the one
                 // that reports the exception.
-                SqlHelper.RBTrans(msg, null);
+                SqlHelper.RBTrans(msg);
                 FukuDb.RBTransErr(msg, ex);
             }
             finally
@@ -766,7 +766,7 @@ namespace OrderEntry
 
                 // Finished products: OYAK is 0 and the item is not a supplied item, meaning
                 // DOFUKUSUU is not 5. This block uses h columns only, so no join is needed.
-                wSql = "(h.OYAK=0) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                wSql = "(h.OYAK=0) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 if (wSql != "")
                 {
                     dfStr = "(" + wSql + ")";
@@ -779,7 +779,7 @@ namespace OrderEntry
                 string wSql;
                 // The OYAK range 1–254 is combined with a DESNAME prefix taken from the joined
                 // table.
-                wSql = "(h.OYAK>0) and (h.OYAK<255) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                wSql = "(h.OYAK>0) and (h.OYAK<255) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 wSql = SqlHelper.BetweenAnd(wSql, "(s.DESNAME like " + SqlHelper.MojiIns("WORK%") + ")");
 
                 if (wSql != "")
@@ -794,7 +794,7 @@ namespace OrderEntry
                 Dh.FromWorkStr = Dh.FromOrgStr + mSection;
 
                 string wSql;
-                wSql = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                wSql = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 wSql = SqlHelper.BetweenAnd(wSql, "(s.DESNAME like " + SqlHelper.MojiIns("GAIC%") + ")");
 
                 if (wSql != "")
@@ -810,7 +810,7 @@ namespace OrderEntry
                 Dh.FromWorkStr = Dh.FromOrgStr + mSection;
 
                 string wSql;
-                wSql = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
+                wSql = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + ")";
                 wSql = SqlHelper.BetweenAnd(wSql, "(s.DESNAME like " + SqlHelper.MojiIns("SLIP%") + ")");
 
                 if (wSql != "")

@@ -67,7 +67,7 @@ namespace OrderEntry {
 
 		public void GoukeiGrid_CellFormatting(object sender,DataGridViewCellFormattingEventArgs e) {
 			if (((OrderGrid)sender).Columns[e.ColumnIndex].DataPropertyName=="Money") {
-				e.Value=CommonUtil.FormatDbl(CommonUtil.MakeFormat(AppSettings.PeriodHyoujiGaku),CommonUtil.Gf45(Convert.ToDecimal(e.Value)));
+				e.Value=AppStartup.Ui.FormatDbl(AppStartup.Ui.MakeFormat(AppStartup.Network.PeriodHyoujiGaku),AppStartup.Ui.Gf45(Convert.ToDecimal(e.Value)));
 				return;
 			}
 		}
@@ -108,7 +108,7 @@ namespace OrderEntry {
 			if (sender is EnhancedGrid) {
 				return;
 			}
-			CommonUtil.MsgS("in CellFormatting sender is not TxGrid");
+			AppStartup.Ui.MsgS("in CellFormatting sender is not TxGrid");
 		}
 
 		public override void On_CalcFields(OrderGrid g,int StartRow,int LastRow,DataRowEditor Db) {
@@ -150,7 +150,7 @@ namespace OrderEntry {
 				SqlHelper.GetItemRc(ActiveData.GetStr("CODE",k),ActiveData.GetStr("BUMO",k),ref hinRc,"",true);
 				if (hinRc.LevelJ==1) {renta=ActiveData.GetDcm("AJITU",k);}
 				if (hinRc.LevelJ==0) {renta=ActiveData.GetDcm("AJITU0",k);}
-				if (hinRc.LevelJ==2) {renta=CommonUtil.Small(ActiveData.GetDcm("AJITU",k),ActiveData.GetDcm("AJITU0",k));}
+				if (hinRc.LevelJ==2) {renta=AppStartup.Ui.Small(ActiveData.GetDcm("AJITU",k),ActiveData.GetDcm("AJITU0",k));}
 				decimal Dj=renta;
 				decimal okuri,seikyu,zaii;
 				okuri=ActiveData.GetDcm("AVMTIME",k);
@@ -164,7 +164,7 @@ namespace OrderEntry {
 				Dsa=(okuri-(seikyu+zaii*Dj));
 				decimal DsaKingaku;
 				DsaKingaku=(Kingaku-KingakuSei*Dj);
-				okuri=CommonUtil.ConvD(Db.GetDcm("AVMTIME",k));
+				okuri=AppStartup.Ui.ConvD(Db.GetDcm("AVMTIME",k));
 				string sTehai;
 				sTehai=ActiveData.GetStr("AFDATE",k);
 				if (TextExtensions.isNotNull(sTehai)) {
@@ -187,7 +187,7 @@ namespace OrderEntry {
 			string s="";
 			if (Dh.BtnDesKansei.Checked) {
 				string s2="";
-				s2="h.OYAK=0 and " +AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5");
+				s2="h.OYAK=0 and " +AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5");
 				s2=SqlHelper.BetweenAnd(s2,"s.KBAN=0");
 				if (s2!="") {
 					s="("+s2+")";
@@ -195,7 +195,7 @@ namespace OrderEntry {
 			}
 			if (Dh.BtnDesKout.Checked) {
 				string s2="";
-				s2="h.OYAK>0 and h.OYAK<255 and "+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5");
+				s2="h.OYAK>0 and h.OYAK<255 and "+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5");
 				s2=SqlHelper.BetweenAnd(s2,"("+"v.DESNAME like " + SqlHelper.MojiIns("WORK%") +" or "+ "sav.DESNAME like " + SqlHelper.MojiIns("WORK%")+")");
 				s2=SqlHelper.BetweenAnd(s2,"s.KBAN=0");
 				if (s2!="") {s2="("+s2+")";
@@ -207,7 +207,7 @@ namespace OrderEntry {
 			}
 			if (Dh.BtnDesGai.Checked) {
 				string s2="";
-				s2="("+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5")+" )";
+				s2="("+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5")+" )";
 				s2=SqlHelper.BetweenAnd(s2,"("+"v.DESNAME like " + SqlHelper.MojiIns("GAIC%")+" or "+"sav.DESNAME like " + SqlHelper.MojiIns("GAIC%")+")");
 				if (s2!="") {s2="("+s2+")";
 					s=SqlHelper.BetweenOr(s,s2);
@@ -215,7 +215,7 @@ namespace OrderEntry {
 			}
 			if (Dh.BtnDesHatu.Checked) {
 				string s2="";
-				s2="("+AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5")+" )";
+				s2="("+AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5")+" )";
 				s2=SqlHelper.BetweenAnd(s2,"("+"v.DESNAME like " + SqlHelper.MojiIns("SLIP%")+" or "+"sav.DESNAME like " + SqlHelper.MojiIns("SLIP%")+")");
 				if (s2!="") {s2="("+s2+")";
 					s=SqlHelper.BetweenOr(s,s2);
@@ -241,7 +241,7 @@ namespace OrderEntry {
 			}
 			//明細表示がなされてから処理を実効させる
 			if (TextExtensions.isNull(MainData) || MainData.RecordCount<1) {
-				CommonUtil.MsgS(MessageTranslator.TransMsg("明細データがありません。\r\n検索条件を指定し明細表示をして下さい。"));
+				AppStartup.Ui.MsgS(MessageTranslator.TransMsg("明細データがありません。\r\n検索条件を指定し明細表示をして下さい。"));
 			} else {
 				decimal PriceRes=0;
 				decimal TJituRes=0;
@@ -264,7 +264,7 @@ namespace OrderEntry {
 				string selGenerated="";
 				if (BtnSeiban00.Checked || BtnSOrder00.Checked || BtnPOrder00.Checked) {
 					selGenerated=MainDh.SelectActStr;
-					selectInGenerated=CommonUtil.CutStrEnd("select",ref selGenerated);
+					selectInGenerated=AppStartup.Ui.CutStrEnd("select",ref selGenerated);
 				}
 				if (rc2.GetSQL(selectInGenerated+"select distinct s.VENDOR "+MainDh.FromActStr+MainDh.WhereActStr+WherePlus+" order by s.VENDOR")) {
 					do {
@@ -290,7 +290,7 @@ namespace OrderEntry {
 					+",(select s.PORDER,s.PEDA,min(s.ABUN) as BUN "
 					+ MainDh.FromActStr
 					+" group by s.PORDER,s.PEDA) j "
-					+CommonUtil.AddWhere(CommonUtil.AddStrAfter(MainDh.WhereActStr," and ",true)+" s.PORDER=j.PORDER and s.PEDA=j.PEDA and (s.ABUN=j.BUN or "+SqlHelper.IsNull("s.ABUN",false)+")"));
+					+AppStartup.Ui.AddWhere(AppStartup.Ui.AddStrAfter(MainDh.WhereActStr," and ",true)+" s.PORDER=j.PORDER and s.PEDA=j.PEDA and (s.ABUN=j.BUN or "+SqlHelper.IsNull("s.ABUN",false)+")"));
 				PriceRes=rc2.Price;
 				TJituRes=rc2.ActualQuantity;
 				KouRes=SqlHelper.GetDcm(selectInGenerated+"select sum(s.AKOUNYUUGAKU)"+MainDh.FromActStr+MainDh.WhereActStr);

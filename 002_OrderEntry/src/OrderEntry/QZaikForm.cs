@@ -277,14 +277,14 @@ namespace OrderEntry
 					"Select i.CODE,i.HOKAN,h.MAINBUMO" + SqlHelper.DateUserVal(false) + " " +
 					"from " + AlneNix.AppStartup.HeadTbl + " h," + AlneNix.AppStartup.ItemTbl + " i left join " + AlneNix.AppStartup.ZaikTbl + " z on i.CODE=z.CODE and i.HOKAN=z.HOKAN " +
 					"where " + SqlHelper.IsNull("z.CODE", false) + "and i.CODE=h.CODE and h.DOFUKUSUU in(0,1,2) " +
-					"and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("NOKANRI", "9") + " " +//Note 複数規格も追加する
+					"and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("NOKANRI", "9") + " " +//Note 複数規格も追加する
 					"Group by i.CODE,i.HOKAN,h.MAINBUMO", true);
 
 					cnt = cnt + SqlHelper.ExeSQL_for_InsertWithUserSql("Insert Into " + AlneNix.AppStartup.ZaikTbl + "(CODE,HOKAN,GENKA" + SqlHelper.DateUserStr(false) + ") " +
 						"Select i.CODE,i.HOKAN,i.BUMO" + SqlHelper.DateUserVal(false) + " " +
 						"from " + AlneNix.AppStartup.HeadTbl + " h," + AlneNix.AppStartup.ItemTbl + " i left join " + AlneNix.AppStartup.ZaikTbl + " z on i.CODE=z.CODE and i.HOKAN=z.HOKAN " +
 						"where " + SqlHelper.IsNull("z.CODE", false) + "and i.CODE=h.CODE and h.DOFUKUSUU in(3,4,5) " +
-						"and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("NOKANRI", "9") + " " +
+						"and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("NOKANRI", "9") + " " +
 						"Group by i.CODE,i.HOKAN,i.BUMO", true);
 					// When both inserts add nothing, only a message is shown and the grid is not
 					// reread.
@@ -651,7 +651,7 @@ namespace OrderEntry
 				if(Dh.Database.Zaik > 0m || Dh.Database.ZaikK > 0m || Dh.Database.SikaZaik > 0m || Dh.Database.ZaikM > 0m || Dh.Database.ChakushuZaik > 0m)
 				{
 					Err.Exit(MessageTranslator.TransMsg(36753/*在庫ゼロでなければ削除できない設定です。在庫数がゼロ以外のため、実行を中止しました。400*/) + "\r\n" +
-						AlneNix.AppStartup.AccountCodes.PP.CanDelZaikoAri.Title + "=" + "OFF");						
+						AlneNix.AppStartup.Network.PP.CanDelZaikoAri.Title + "=" + "OFF");						
 				}
 			}
 		}

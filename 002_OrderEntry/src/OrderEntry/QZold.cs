@@ -87,8 +87,8 @@ namespace OrderEntry
             // SIKAZAIK 3 give ((120-100)+5)*3 = 75.
             SelectStr = SelectStr.Replace("[SIKAZAIKRATE]", SqlHelper.SQL.Case("", new WhenThenPair("z.SIKAZAIK=0", "0"),
                 SqlHelper.SQL.Case("", new WhenThenPair("z.ATUMIPRICE<>0",
-                              "((z.ATUMIPRICE - z.ASUMPRICE) + (i.SSUMPRICE * 0.01 * " + CommonUtil.ConvS(AppSettings.SikaZaikRate) + ")) * z.SIKAZAIK"),
-                              "((i.STUMIPRICE - i.SSUMPRICE) + (i.SSUMPRICE * 0.01 * " + CommonUtil.ConvS(AppSettings.SikaZaikRate) + ")) * z.SIKAZAIK")
+                              "((z.ATUMIPRICE - z.ASUMPRICE) + (i.SSUMPRICE * 0.01 * " + AppStartup.Ui.ConvS(AppStartup.Network.SikaZaikRate) + ")) * z.SIKAZAIK"),
+                              "((i.STUMIPRICE - i.SSUMPRICE) + (i.SSUMPRICE * 0.01 * " + AppStartup.Ui.ConvS(AppStartup.Network.SikaZaikRate) + ")) * z.SIKAZAIK")
             ));
         }
         #endregion
@@ -105,7 +105,7 @@ namespace OrderEntry
             CBoxY4MD.Items.Add("");
             CBoxY4MD.Text = "";
 
-            ZoldDataRowEditor user = new ZoldDataRowEditor();
+            ZoldTable user = new ZoldTable();
             // Fills the list with stored snapshot dates, newest first. If the table is empty, only
             // the blank entry remains.
             if (user.GetSQL("Select distinct Y4MMDD from " + AppStartup.ZOldTbl + " order by Y4MMDD desc"))
@@ -117,12 +117,12 @@ namespace OrderEntry
             }
 
             //入力年月を棚卸月日付にする
-            string dat = AppSettings.ZengetuStartDate;
+            string dat = AppStartup.Network.ZengetuStartDate;
             // When the setting holds this value, no default date is chosen and the box stays
             // blank.
             if (dat != "000000011")
             {
-                dat = CommonUtil.GetGetuStart(dat, "99");
+                dat = AppStartup.Ui.GetGetuStart(dat, "99");
                 if (CBoxY4MD.Items.Contains(dat) == false)
                 {
                     // Inserted at index 1 so the blank entry stays first and the default date sits
@@ -178,7 +178,7 @@ namespace OrderEntry
 
             if (Dh.Database.HaveOrgRow)
             {
-                OrgOldR = ((ZoldDataRowEditor)Dh.Database).AllOrg;
+                OrgOldR = ((ZoldTable)Dh.Database).AllOrg;
             }
             else
             {
@@ -187,11 +187,11 @@ namespace OrderEntry
 
             // OrgOldR holds the row as loaded and ZnOldR the row as edited. For a new row OrgOldR
             // is cleared, so its keys won't match.
-            ZnOldR = ((ZoldDataRowEditor)Dh.Database).All;
+            ZnOldR = ((ZoldTable)Dh.Database).All;
 
             // Carrying an edit forward applies only when TextReadWrite is off and DoZenzanHanei is
             // enabled.
-            if (AppGlobals.TextReadWrite == false && AppSettings.DoZenzanHanei)
+            if (AppGlobals.TextReadWrite == false && AppStartup.Network.DoZenzanHanei)
             {
                 if (dDoZenzanHanei != false)
                 {
@@ -202,7 +202,7 @@ namespace OrderEntry
                     {
                         if (dDoZenzanHanei == null)
                         {
-                            DialogButton ret = CommonUtil.MsgDlg3(MessageTranslator.TransMsg(34549) + "\r\n" + MessageTranslator.TransMsg(34550) +
+                            DialogButton ret = AppStartup.Ui.MsgDlg3(MessageTranslator.TransMsg(34549) + "\r\n" + MessageTranslator.TransMsg(34550) +
                                 "\r\n" + MessageTranslator.TransMsg(34551) + "\r\n\r\n" + MessageTranslator.TransMsg(34552));
                             if (ret == DialogButton.Yes)
                             {

@@ -171,7 +171,7 @@ namespace OrderEntry {
       BtnSlip.Click += new EventHandler(BtnSlip_Click);
       BtnKaijyo.Click += new EventHandler(BtnKaijyo_Click);
       BtnHiki.Click += new EventHandler(BtnHiki_Click);
-      BarPlan.BtnV.Image = Properties.Resources.Sonota;
+      BarPlan.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
       MainDh.On_SetRequiredColor += new DataHouseControl.SetRequiredColorEvent(this.MainDh_On_SetRequiredColor);
 
@@ -180,7 +180,7 @@ namespace OrderEntry {
       BarSeibanHyouji.Items.Clear();
       BarSeibanHyouji.Items.Add(BarSeibanHyouji.BtnV);
       BarMultiSelect.BtnV.ToolTipText = MessageTranslator.TransMsg(33411);
-      BarSeibanHyouji.BtnV.Image = Properties.Resources.Seiban2;
+      BarSeibanHyouji.BtnV.Image = BRABERIO.Properties.Resources.Seiban2;
       this.BtnMiHikiate.Text = MessageTranslator.TransMsg(34546);
       this.BtnMiHikiate.Name = "BtnMiHikiate";
       this.BtnMiHikiate.CheckOnClick = true;
@@ -258,7 +258,7 @@ namespace OrderEntry {
       MenuDataKanri.DropDownItems.Add(reCalcMenu);
       reCalcMenu.Click += new EventHandler(MenuReCalcFromCDate_Click);
 
-      BarMode.BtnV.Image = Properties.Resources.BaikaM;
+      BarMode.BtnV.Image = BRABERIO.Properties.Resources.BaikaM;
       SetHint(BarMode.BtnV, MessageTranslator.TransMsg(38754));
       if (SystemSettings.CanMakeMaster) {
         this.BtnItemMaster.Text = MessageTranslator.TransMsg(38755);
@@ -308,7 +308,7 @@ namespace OrderEntry {
       if (SystemSettings.MakeSOrderAut) {
         EditSOrder._UseSearchBtn = true;
         EditSOrder.EditDbBtn0.Click += new EventHandler(this.SOrder_btn0_Click);
-        EditSOrder.EditDbBtn0.Image = Properties.Resources.NewOrder;
+        EditSOrder.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
         EditSOrder._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
         SetHint(EditSOrder.EditDbBtn0, MessageTranslator.TransMsg(30534));
       }
@@ -343,7 +343,7 @@ namespace OrderEntry {
       EditCDate._DspOrder = 4;
       EditCDate._DataField = "CDATE";
       EditCDate._UseSearchBtn = true;
-      EditCDate.EditDbBtn0.Image = Properties.Resources.Calendar;
+      EditCDate.EditDbBtn0.Image = BRABERIO.Properties.Resources.Calendar;
       EditCDate._SearchBtnType = AppGlobals.SearchBtnType.Calendar;
       EditCDate.dataHost = SubDh;
       Panel1.Controls.Add(EditCDate);
@@ -355,7 +355,7 @@ namespace OrderEntry {
       EditHDate._DspOrder = 5;
       EditHDate._DataField = "HDATE";
       EditHDate._UseSearchBtn = true;
-      EditHDate.EditDbBtn0.Image = Properties.Resources.Calendar;
+      EditHDate.EditDbBtn0.Image = BRABERIO.Properties.Resources.Calendar;
       EditHDate._SearchBtnType = AppGlobals.SearchBtnType.Calendar;
       EditHDate.dataHost = SubDh;
       Panel1.Controls.Add(EditHDate);
@@ -421,7 +421,7 @@ namespace OrderEntry {
           // The default search handler is removed so that the button starts a new row instead.
           EditSOrderMain.EditDbBtn0.Click -= EditSOrderMain.On_btn0_Click;
           EditSOrderMain.EditDbBtn0.Click += new EventHandler(this.EditSOrderMain_Click);
-          EditSOrderMain.EditDbBtn0.Image = Properties.Resources.NewOrder;
+          EditSOrderMain.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
           EditSOrderMain._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
           SetHint(EditSOrderMain.EditDbBtn0, MessageTranslator.TransMsg(30534));
         } else if (Efww._DataField == "IPORDER" && !ThisReadOnly) {

@@ -61,10 +61,10 @@ namespace OrderEntry {
             BtnDispGenp.Visible = false;
             BtnDispAka.Visible = false;
 
-            BarAkubuOnPlan.BtnV.Image = OrderEntry.Properties.Resources.OnPlan;
-            BarAkubuOffPlan.BtnV.Image = OrderEntry.Properties.Resources.OffPlan;
+            BarAkubuOnPlan.BtnV.Image = BRABERIO.Properties.Resources.OnPlan;
+            BarAkubuOffPlan.BtnV.Image = BRABERIO.Properties.Resources.OffPlan;
 
-            BarOthers.BtnV.Image = OrderEntry.Properties.Resources.Sonota;
+            BarOthers.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             SetHint(BarAkubuOnPlan.BtnV, MessageTranslator.TransMsg(46858));
             SetHint(BarAkubuOffPlan.BtnV, MessageTranslator.TransMsg(46859));
@@ -83,13 +83,13 @@ namespace OrderEntry {
             BtnAkubuP.Name = BtnAkubuP.Name + "PRJ";
             BtnAkubuY.Name = BtnAkubuY.Name + "PRJ";
 
-            Permission.SetObjFunc(BtnAkubuS.Name, FormCodes.fcPrinRAct_AkubuS);
-            Permission.SetObjFunc(BtnAkubuV.Name, FormCodes.fcPrinRAct_AkubuV);
-            Permission.SetObjFunc(BtnAkubuX.Name, FormCodes.fcPrinRAct_AkubuX);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuS.Name, AppStartup.FileLib.fcPrinRAct_AkubuS);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuV.Name, AppStartup.FileLib.fcPrinRAct_AkubuV);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuX.Name, AppStartup.FileLib.fcPrinRAct_AkubuX);
 
-            Permission.SetObjFunc(BtnAkubuR.Name, FormCodes.fcPrinRAct_AkubuR);
-            Permission.SetObjFunc(BtnAkubuP.Name, FormCodes.fcPrinRAct_AkubuP);
-            Permission.SetObjFunc(BtnAkubuY.Name, FormCodes.fcPrinRAct_AkubuY);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuR.Name, AppStartup.FileLib.fcPrinRAct_AkubuR);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuP.Name, AppStartup.FileLib.fcPrinRAct_AkubuP);
+            AppStartup.Sessions.SetObjFunc(BtnAkubuY.Name, AppStartup.FileLib.fcPrinRAct_AkubuY);
 
             StatefulToolStrip.SetBtnsVisible(BarAkubuOnPlan.BtnV, false);
             StatefulToolStrip.SetBtnsVisible(BarAkubuOffPlan.BtnV, false);
@@ -97,7 +97,7 @@ namespace OrderEntry {
 
         public override void Each_Shown(Object sender, EventArgs e) {
             BtnPrinted.Checked = false;
-            EdtFDate.Text = CommonUtil.ShowDateFormat(AppGlobals.Today19S);
+            EdtFDate.Text = AppStartup.Ui.ShowDateFormat(AppGlobals.Today19S);
 
             MainDh.GetSiboriData();
         }
@@ -213,7 +213,7 @@ namespace OrderEntry {
             base.PrepareSQL(Dh, ref SelectStr, ref FromStr, ref WhereStr, ref UnionStr, ref OrderByStr);
             if (SelectStr.Contains("[TANIKANZAN]")) {
                 String tannikanzan = " h.TANI1 ";
-                if (AppSettings.DispByKanzanJ) {
+                if (AppStartup.Network.DispByKanzanJ) {
                     tannikanzan = " (case when i.KANZANJ=0 then h.TANI1 else i.TANI2 end) ";
                 }
                 SelectStr = SelectStr.Replace("[TANIKANZAN]", tannikanzan);
@@ -250,8 +250,8 @@ namespace OrderEntry {
         public String _MakeFilterMain(String bm = "") {
             String s = "";
             if (EdtFDate.Text.isNotNull()) {
-                String tDt = CommonUtil.SetDateFormat(EdtFDate.Text);
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
+                String tDt = AppStartup.Ui.SetDateFormat(EdtFDate.Text);
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
                 // Any date or kind filter clears the All and Do toggles and LinkSQL, so those do
                 // not combine with the new filter.
                 if (ActiveDh.BtnAll.Checked) {
@@ -265,7 +265,7 @@ namespace OrderEntry {
             }
             String tAkubu = GetSelectedAkubu();
             if (tAkubu.isNotNull()) {
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -279,8 +279,8 @@ namespace OrderEntry {
         public String _MakeFilterNouh(String bm = "") {
             String s = "";
             if (EdtFDate.Text.isNotNull()) {
-                String tDt = CommonUtil.SetDateFormat(EdtFDate.Text);
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
+                String tDt = AppStartup.Ui.SetDateFormat(EdtFDate.Text);
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -290,7 +290,7 @@ namespace OrderEntry {
             }
             String tAkubu = GetSelectedAkubu();
             if (tAkubu.isNotNull()) {
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -301,7 +301,7 @@ namespace OrderEntry {
             return s;
         }
         private String MakeNouhAkubuList() {
-            String jitSel = AppSettings.NouhJituKubu;
+            String jitSel = AppStartup.Network.NouhJituKubu;
             if (jitSel.isNull()) {
                 return "";
             }
@@ -309,7 +309,7 @@ namespace OrderEntry {
             String work = jitSel;
             string s = "";
             do {
-                buf = CommonUtil.CutStr(ref work);
+                buf = AppStartup.Ui.CutStr(ref work);
                 // Only entries that appear in jKubuSet are kept, compared trimmed and upper-cased.
                 // The value is quoted as written, untrimmed, so stray spaces in the setting end up
                 // in the IN list.
@@ -327,8 +327,8 @@ namespace OrderEntry {
         public String _MakeFilterGenpAka(String bm = "") {
             String s = "";
             if (EdtFDate.Text.isNotNull()) {
-                String tDt = CommonUtil.SetDateFormat(EdtFDate.Text);
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
+                String tDt = AppStartup.Ui.SetDateFormat(EdtFDate.Text);
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -338,7 +338,7 @@ namespace OrderEntry {
             }
             String tAkubu = GetSelectedAkubu();
             if (tAkubu.isNotNull()) {
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -352,8 +352,8 @@ namespace OrderEntry {
         public String _MakeFilterLnkA(String bm = "") {
             String s = "";
             if (EdtFDate.Text.isNotNull()) {
-                String tDt = CommonUtil.SetDateFormat(EdtFDate.Text);
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
+                String tDt = AppStartup.Ui.SetDateFormat(EdtFDate.Text);
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.FDATE=" + SqlHelper.QuoteValue(tDt) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -363,7 +363,7 @@ namespace OrderEntry {
             }
             String tAkubu = GetSelectedAkubu();
             if (tAkubu.isNotNull()) {
-                s = SqlHelper.PlusAnd(CommonUtil.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
+                s = SqlHelper.PlusAnd(AppStartup.Ui.KakkoChk(s)) + " (r.AKUBU=" + SqlHelper.QuoteValue(tAkubu) + ")";
                 if (ActiveDh.BtnAll.Checked) {
                     ClearAllSelection();
                 }
@@ -422,7 +422,7 @@ namespace OrderEntry {
             Boolean linkSql = false;
             // A string sender containing "LinkSQL" resets the filters the same way as the All
             // button.
-            if (obj is string && CommonUtil.ConvS(obj).Contains("LinkSQL")) {
+            if (obj is string && AppStartup.Ui.ConvS(obj).Contains("LinkSQL")) {
                 linkSql = true;
             }
             if (tSend == myDh.BtnAll || linkSql) {
@@ -452,21 +452,21 @@ namespace OrderEntry {
                 TabCntMain.SelectedTab = TabGenp;
             }
 
-            String desDir = AppStartup.AccountCodes.ExcelPrintDesignDirectory;
+            String desDir = AppStartup.Network.ExcelPrintDesignDirectory;
             // The design folder gets a trailing backslash before the file name is appended.
             if (!desDir.EndsWith("\\")) {
                 desDir = desDir + "\\";
             }
             // The Excel design file is only checked when Excel opens automatically (modes 1, 2 and
             // 3).
-            if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.AccountCodes.ExcelDesignNameRact)) {
+            if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
+                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
             List<int> ri = GenpDh.SelectedList();
             if (!GenpDh.Database.ExistRecord) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(40012));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
             DataRowEditor db = FormHelper.DbFilter(GenpDh);
@@ -480,7 +480,7 @@ namespace OrderEntry {
             if (ri.Count == 0) {
                 msg = MessageTranslator.TransMsg(46862) + "\r\n" + AppGlobals.cTargetSelectMsg;
             }
-            if (CommonUtil.MsgDlg(msg)) {
+            if (AppStartup.Ui.MsgDlg(msg)) {
                 PrintJitu(db, true, desDir, TOutPutMode.Genp);
             } else {
                 Redisplay(0);
@@ -493,18 +493,18 @@ namespace OrderEntry {
                 TabCntMain.SelectedTab = TabNouh;
             }
 
-            String desDir = AppStartup.AccountCodes.ExcelPrintDesignDirectory;
+            String desDir = AppStartup.Network.ExcelPrintDesignDirectory;
             if (!desDir.EndsWith("\\")) {
                 desDir = desDir + "\\";
             }
-            if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.AccountCodes.ExcelDesignNameRact)) {
+            if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
+                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
             List<int> ri = NouhDh.SelectedList();
             if (!NouhDh.Database.ExistRecord) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(40012));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
             DataRowEditor db = FormHelper.DbFilter(NouhDh);
@@ -516,7 +516,7 @@ namespace OrderEntry {
             if (ri.Count == 0) {
                 msg = MessageTranslator.TransMsg(46940) + "\r\n" + AppGlobals.cTargetSelectMsg;
             }
-            if (CommonUtil.MsgDlg(msg)) {
+            if (AppStartup.Ui.MsgDlg(msg)) {
                 PrintJitu(db, true, desDir, TOutPutMode.Nouh);
             } else {
                 Redisplay(0);
@@ -524,16 +524,16 @@ namespace OrderEntry {
         }
 
         private SortedList<Int32, KeyValuePair<String, String>> GetPrintDesignList(String key1) {
-            String s1 = AppSettings.DDListRActPrintName;
+            String s1 = AppStartup.Network.DDListRActPrintName;
             // Drops everything up to "=", then reads "key:label" pairs separated by ";". Only keys
             // containing key1 are kept, numbered from 0 in setting order. That number is the radio
             // index the chooser returns.
-            CommonUtil.CutStr("=", ref s1, false);
+            AppStartup.Ui.CutStr("=", ref s1, false);
             SortedList<Int32, KeyValuePair<String, String>> rs = new SortedList<Int32, KeyValuePair<String, String>>();
             Int32 c = 0;
             do {
-                String s = CommonUtil.CutStr(";", ref s1, false);
-                String k = CommonUtil.CutStr(":", ref s, false);
+                String s = AppStartup.Ui.CutStr(";", ref s1, false);
+                String k = AppStartup.Ui.CutStr(":", ref s, false);
                 if (k.Contains(key1)) {
                     rs.Add(c, new KeyValuePair<String, String>(k, s));
                     c++;
@@ -560,18 +560,18 @@ namespace OrderEntry {
                 TabCntMain.SelectedTab = TabAka;
             }
 
-            String desDir = AppStartup.AccountCodes.ExcelPrintDesignDirectory;
+            String desDir = AppStartup.Network.ExcelPrintDesignDirectory;
             if (!desDir.EndsWith("\\")) {
                 desDir = desDir + "\\";
             }
-            if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.AccountCodes.ExcelDesignNameRact)) {
+            if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
+                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
             List<int> ri = AkaDh.SelectedList();
             if (!AkaDh.Database.ExistRecord) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(46863));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46863));
                 return;
             }
             DataRowEditor db = FormHelper.DbFilter(AkaDh);
@@ -586,7 +586,7 @@ namespace OrderEntry {
             SortedList<Int32, KeyValuePair<String, String>> rs = GetPrintDesignList("AKAD");
             String rStr = MakeDesignChoices(rs);
             TResultRc[] rc;
-            DialogButton btn = CommonUtil.InputQuery(MessageTranslator.TransMsg(46866), MessageTranslator.TransMsg(46867),
+            DialogButton btn = AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(46866), MessageTranslator.TransMsg(46867),
                   new DialogButton[] { DialogButton.OK, DialogButton.Cancel },
                   "", MessageTranslator.TransMsg(13059) + rStr, "0", TIQType.RBtn, out rc );
             if (btn != DialogButton.OK) {
@@ -596,7 +596,7 @@ namespace OrderEntry {
             // no design matched, rs is empty and this lookup throws.
             String desNam = rs[rc[0].SelectedIndex].Key;
             SetDesNameTemp(db, desNam);
-            if (CommonUtil.MsgDlg(msg)) {
+            if (AppStartup.Ui.MsgDlg(msg)) {
                 PrintJitu(db, true, desDir, TOutPutMode.Aka);
             } else {
                 Redisplay(0);
@@ -608,12 +608,12 @@ namespace OrderEntry {
                 TabCntMain.SelectedTab = TabMain;
             }
 
-            String desDir = AppStartup.AccountCodes.ExcelPrintDesignDirectory;
+            String desDir = AppStartup.Network.ExcelPrintDesignDirectory;
             if (!desDir.EndsWith("\\")) {
                 desDir = desDir + "\\";
             }
-            if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.AccountCodes.ExcelDesignNameSact)) {
+            if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
+                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameSact)) {
                     return;
                 }
             }
@@ -621,7 +621,7 @@ namespace OrderEntry {
             // MainData is checked here, while the other print buttons check their own tab's
             // Database.
             if (!MainData.ExistRecord) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(40012));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
             DataRowEditor db = FormHelper.DbFilter(MainDh);
@@ -636,7 +636,7 @@ namespace OrderEntry {
             SortedList<Int32, KeyValuePair<String, String>> rs = GetPrintDesignList("NIPPO");
             String rStr = MakeDesignChoices(rs);
             TResultRc[] rc;
-            DialogButton btn = CommonUtil.InputQuery(MessageTranslator.TransMsg(46870), MessageTranslator.TransMsg(46867),
+            DialogButton btn = AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(46870), MessageTranslator.TransMsg(46867),
                   new DialogButton[] { DialogButton.OK, DialogButton.Cancel },
                   "", MessageTranslator.TransMsg(13059) + rStr, "0", TIQType.RBtn, out rc );
             if (btn != DialogButton.OK) {
@@ -644,7 +644,7 @@ namespace OrderEntry {
             }
             String desNam = rs[rc[0].SelectedIndex].Key;
             SetDesNameTemp(db, desNam);
-            if (CommonUtil.MsgDlg(msg)) {
+            if (AppStartup.Ui.MsgDlg(msg)) {
                 PrintJitu(db, true, desDir, TOutPutMode.Nippo);
             } else {
                 Redisplay(0);
@@ -668,8 +668,8 @@ namespace OrderEntry {
 
         // 印刷を行う。
         public void PrintJitu(DataRowEditor ad, Boolean DoMsg, String DesignDir, TOutPutMode outPutMode) {
-            String FNameTemp = AppStartup.AccountCodes.ExcelPrintFileNameJituR;
-            String PrintDir = AppStartup.AccountCodes.ExcelPrintDirectory;
+            String FNameTemp = AppStartup.Network.ExcelPrintFileNameJituR;
+            String PrintDir = AppStartup.Network.ExcelPrintDirectory;
 
             if (!FNameTemp.ToLower().EndsWith(".csv")) {
                 FNameTemp = FNameTemp + ".csv";
@@ -677,7 +677,7 @@ namespace OrderEntry {
             if (!PrintDir.EndsWith("\\")) {
                 PrintDir = PrintDir + "\\";
             }
-            Encoding enc = CommonUtil.GetEncodingFromName(AppStartup.AccountCodes.PrintCSVFileEncode);  //CSVﾌｧｲﾙ用
+            Encoding enc = AppStartup.Ui.GetEncodingFromName(AppStartup.Network.PrintCSVFileEncode);  //CSVﾌｧｲﾙ用
             String PrintConFileName = PrintDir + "TxPrintControl.csv";
 
             FileStream finfo = null;
@@ -696,7 +696,7 @@ namespace OrderEntry {
                 // The print-control CSV is written first and then held open for reading. While it
                 // is held, another run or Excel cannot replace it, and a file already held
                 // elsewhere ends in the IOException branch.
-                CommonUtil.WritePrintCtrlCSV(PrintConFileName, 0, enc, 0, false, false);
+                AppStartup.Ui.WritePrintCtrlCSV(PrintConFileName, 0, enc, 0, false, false);
                 finfo = new FileStream(PrintConFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 // Item tags are exported one row per box from SplitGenpRows. Other modes export
@@ -708,7 +708,7 @@ namespace OrderEntry {
                     tad.WriteCSV(PrintDir + FNameTemp, null, false, true, enc, false, false, false, ActiveDh.UserSQLList,
                         false, false, true);
                     if (exportDat3 != null) {
-                        exportDat3.WriteCSV(PrintDir + AppSettings.ExcelPrintFileNameLnkA, null, false, true, enc, false, false, false, LnkADh.UserSQLList,
+                        exportDat3.WriteCSV(PrintDir + AppStartup.Network.ExcelPrintFileNameLnkA, null, false, true, enc, false, false, false, LnkADh.UserSQLList,
                                 false, false, true);
                     }
                 } else {
@@ -716,7 +716,7 @@ namespace OrderEntry {
                     ad.WriteCSV(PrintDir + FNameTemp, null, false, true, enc, false, false, false, ActiveDh.UserSQLList,
                         false, false, true);
                     if (exportDat3 != null) {
-                        exportDat3.WriteCSV(PrintDir + AppSettings.ExcelPrintFileNameLnkA, null, false, true, enc, false, false, false, LnkADh.UserSQLList,
+                        exportDat3.WriteCSV(PrintDir + AppStartup.Network.ExcelPrintFileNameLnkA, null, false, true, enc, false, false, false, LnkADh.UserSQLList,
                                 false, false, true);
                     }
                 }
@@ -725,7 +725,7 @@ namespace OrderEntry {
 
             } catch (IOException) {        // 開かれている場合
                 SqlHelper.RBTrans(MessageTranslator.TransMsg(42316));
-                CommonUtil.MsgS(PrintDir + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780));
+                AppStartup.Ui.MsgS(PrintDir + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780));
                 Redisplay(0);
 
                 if (finfo != null) {
@@ -746,35 +746,35 @@ namespace OrderEntry {
             // here leaves the files written but nothing marked.
             try {
                 SqlHelper.BeginTrans(MessageTranslator.TransMsg(32749));
-                if (AppStartup.AccountCodes.ExcelPrintAuto == 1 || AppStartup.AccountCodes.ExcelPrintAuto == 2 || AppStartup.AccountCodes.ExcelPrintAuto == 3) {
-                    FormHelper.OpenExcel(DesignDir + AppSettings.ExcelDesignNameRact, "", TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 2, 3));
+                if (AppStartup.Network.ExcelPrintAuto == 1 || AppStartup.Network.ExcelPrintAuto == 2 || AppStartup.Network.ExcelPrintAuto == 3) {
+                    FormHelper.OpenExcel(DesignDir + AppStartup.Network.ExcelDesignNameRact, "", TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 2, 3));
                     // Daily reports are never marked as printed. For the other modes the user
                     // confirms first, unless DoMsg is false.
-                    if (outPutMode != TOutPutMode.Nippo && (!DoMsg || CommonUtil.MsgDlg(MessageTranslator.TransMsg(30856) + "\r\n" + MessageTranslator.TransMsg(30857), null))) {    // 印刷済みにするか確認
+                    if (outPutMode != TOutPutMode.Nippo && (!DoMsg || AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30856) + "\r\n" + MessageTranslator.TransMsg(30857), null))) {    // 印刷済みにするか確認
 
                         // Locks the selected keys before GDDATE or DDATE is updated, so a
                         // concurrent change cannot interleave.
                         SqlHelper.LockWithCodesFromDt(ad);     // 更新前にﾛｯｸを掛ける
                         if (outPutMode == TOutPutMode.Nouh) {
                             if (SetDDate(ad) && DoMsg) {
-                                CommonUtil.MsgEnd(AppGlobals.EndMsg);
+                                AppStartup.Ui.MsgEnd(AppGlobals.EndMsg);
                             }
                         } else {
                             if (SetGDDate(ad) && DoMsg) {
-                                CommonUtil.MsgEnd(AppGlobals.EndMsg);
+                                AppStartup.Ui.MsgEnd(AppGlobals.EndMsg);
                             }
                         }
                     }
 
                 } else {
                     if (SetGDDate(ad) && DoMsg) {
-                        CommonUtil.MsgS(MessageTranslator.TransMsg(30856));
+                        AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30856));
                     }
                 }
                 SqlHelper.EndTrans(MessageTranslator.TransMsg(32749));
             } catch (Exception ex) {
                 SqlHelper.RBTransErr(MessageTranslator.TransMsg(32749), ex);
-                CommonUtil.MsgS(AppGlobals.cDoPSumiSet);
+                AppStartup.Ui.MsgS(AppGlobals.cDoPSumiSet);
             } finally {
                 // AcceptChanges and Redisplay run whether or not the update succeeded, so the grid
                 // reloads the printed state from the database.
@@ -849,7 +849,7 @@ namespace OrderEntry {
                 // Rows with no box capacity (PCAPA 0) or with no tag design name are dropped from
                 // the export, so they produce no item tags. The zero check also keeps the division
                 // below from dividing by zero.
-                if (CommonUtil.ConvD(ad.Table.Rows[i]["PCAPA"]) == 0 || ad.Table.Rows[i]["DESNAMEGENP"].ToString().isNull()) {
+                if (AppStartup.Ui.ConvD(ad.Table.Rows[i]["PCAPA"]) == 0 || ad.Table.Rows[i]["DESNAMEGENP"].ToString().isNull()) {
                     continue;
                 }
                 DataRow dr = rad.Table.NewRow();
@@ -861,9 +861,9 @@ namespace OrderEntry {
                 // DIVIDE_COUNT is the number of tags the row splits into, rounded up. For example,
                 // JITU0 25 with PCAPA 10 gives 3. A PCAPA of zero never reaches this line, because
                 // the row is skipped above.
-                dr["DIVIDE_COUNT"] = (Decimal)System.Math.Ceiling(CommonUtil.ConvD(dr["JITU0"]) / CommonUtil.ConvD(dr["PCAPA"]));
+                dr["DIVIDE_COUNT"] = (Decimal)System.Math.Ceiling(AppStartup.Ui.ConvD(dr["JITU0"]) / AppStartup.Ui.ConvD(dr["PCAPA"]));
                 // 個数が箱立当数以下ならそのまま行を追加
-                if (CommonUtil.ConvD(dr["INNER_VOL"]) <= CommonUtil.ConvD(dr["PCAPA"])) {
+                if (AppStartup.Ui.ConvD(dr["INNER_VOL"]) <= AppStartup.Ui.ConvD(dr["PCAPA"])) {
                     dr["SEQ_NUM"] = 1;
                     rad.Table.Rows.Add(dr);
                 } else {
@@ -873,12 +873,12 @@ namespace OrderEntry {
                     do {
                         DataRow dr2 = rad.Table.NewRow();
                         dr2.ItemArray = dr.ItemArray;
-                        dr2["INNER_VOL"] = CommonUtil.ConvD(dr2["PCAPA"]);
+                        dr2["INNER_VOL"] = AppStartup.Ui.ConvD(dr2["PCAPA"]);
 
                         dr2["SEQ_NUM"] = (Int32)c++;
                         rad.Table.Rows.Add(dr2);
-                        dr["INNER_VOL"] = CommonUtil.ConvD(dr["INNER_VOL"]) - CommonUtil.ConvD(dr["PCAPA"]);
-                    } while (CommonUtil.ConvD(dr["INNER_VOL"]) > CommonUtil.ConvD(dr["PCAPA"]));
+                        dr["INNER_VOL"] = AppStartup.Ui.ConvD(dr["INNER_VOL"]) - AppStartup.Ui.ConvD(dr["PCAPA"]);
+                    } while (AppStartup.Ui.ConvD(dr["INNER_VOL"]) > AppStartup.Ui.ConvD(dr["PCAPA"]));
                     // 余り分を行に追加
                     dr["SEQ_NUM"] = (Int32)c;
                     rad.Table.Rows.Add(dr);
@@ -1001,7 +1001,7 @@ namespace OrderEntry {
 
         private void BtnReissue_Click(Object sender, EventArgs e) {
             if (ActiveData.RecordCount_Old <= 0) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(698));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(698));
                 return;
             }
             try {
@@ -1022,7 +1022,7 @@ namespace OrderEntry {
             // Switches to unprinted lines so the reissued rows show at once.
             BtnPrinted.Checked = false;
             DataSelect_Click(sender, e);
-            CommonUtil.MsgEnd(AppGlobals.EndMsg);
+            AppStartup.Ui.MsgEnd(AppGlobals.EndMsg);
         }
 
         private void BtnNippoOne_Click(Object sender, EventArgs gea) {
@@ -1034,10 +1034,10 @@ namespace OrderEntry {
             if (s.isNull()) {
                 s = AppGlobals.Today19S;
             }
-            s = CommonUtil.SetDateFormat(s);
+            s = AppStartup.Ui.SetDateFormat(s);
             // SetDateFormat gives yyyyMMdd. The first 4, 2 and 2 characters are the year, month
             // and day.
-            DateTime dTe = new DateTime(CommonUtil.ConvI(s.Substr(0, 4)), CommonUtil.ConvI(s.Substr(4, 2)), CommonUtil.ConvI(s.Substr(6, 2)));
+            DateTime dTe = new DateTime(AppStartup.Ui.ConvI(s.Substr(0, 4)), AppStartup.Ui.ConvI(s.Substr(4, 2)), AppStartup.Ui.ConvI(s.Substr(6, 2)));
             DPnlCale.Switch(true);
             Calendar.SetDate(dTe);
             DPnlCale.Tag = EdtFDate;
@@ -1050,7 +1050,7 @@ namespace OrderEntry {
             }
             ToolStripTextBox te = (ToolStripTextBox)DPnlCale.Tag;
             String tDt = Calendar.SelectionStart.ToString("yyyyMMdd");
-            te.Text = CommonUtil.ShowDateFormat(tDt);
+            te.Text = AppStartup.Ui.ShowDateFormat(tDt);
             Redisplay(0);
         }
 
@@ -1126,7 +1126,7 @@ namespace OrderEntry {
         private void EdtFDate_Validating(Object sender, System.ComponentModel.CancelEventArgs e) {
             // Normalizes whatever is typed into the display date format, so the filters can read
             // it back with SetDateFormat.
-            EdtFDate.Text = CommonUtil.ShowDateFormat(CommonUtil.SetDateFormat(EdtFDate.Text));
+            EdtFDate.Text = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.SetDateFormat(EdtFDate.Text));
         }
 
         #endregion 個別関数編集域
@@ -1553,7 +1553,7 @@ BtnNippoOne});
             //
             BtnCalendar._WriteSelectedRows = true;
             BtnCalendar.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            BtnCalendar.Image = OrderEntry.Properties.Resources.Calendar;
+            BtnCalendar.Image = BRABERIO.Properties.Resources.Calendar;
             BtnCalendar.ImageTransparentColor = Color.Magenta;
             BtnCalendar.Name = "BtnCale";
             BtnCalendar.Size = new System.Drawing.Size(23, 22);

@@ -341,7 +341,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
             }
             catch (Exception ex)
             {
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318));
                 AppStartup.Err.Show(MessageTranslator.TransMsg(40318), ex);
             }
 
@@ -657,7 +657,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                     ClickInvoker.Tourokucheck(SubDh, SelectedDMode, SubRActData, ref TOK);
                     if (!TOK)
                     {
-                        ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318), null);
+                        ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318));
                         return;
                     }
                 }
@@ -667,7 +667,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
             }
             catch (Exception ex)
             {
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(40318));
                 AppStartup.Err.Show(MessageTranslator.TransMsg(40318), ex);
             }
 

@@ -71,8 +71,8 @@ namespace OrderEntry
                     + SqlHelper.IsNotNull("se.SEIBAN", false) + " and "
                     + SqlHelper.SQL.Case("", new WhenThenPair("(s.JITU0)-(s.TUVOL+s.KARIUVOL)>= (se.KVOL-se.HVOL)", SqlHelper.SQL.Case("", new WhenThenPair("(se.KVOL-se.HVOL)>=lp.HVOL", "lp.HVOL"), "(se.KVOL-se.HVOL)")), "(s.JITU0)-(s.TUVOL+s.KARIUVOL)")
                     + " >0 and s.KBAN=0 "
-                    + SqlHelper.AndPlus(SqlHelper.MakeKubu(AppStartup.AccountCodes.SikaJituKubu, "s"))
-                    + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(AppStartup.AccountCodes.SikaJituKubuHojyo, "s"))
+                    + SqlHelper.AndPlus(SqlHelper.MakeKubu(AppStartup.Network.SikaJituKubu, "s"))
+                    + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(AppStartup.Network.SikaJituKubuHojyo, "s"))
                     + SqlHelper.AndPlus("s.CODE=" + SqlHelper.QuoteValue(actRow.Code)
                         + "\r\nunion \r\nselect NULL as SEIBAN,NULL as BEDA,'S' as FROMPS,s.PORDER,s.PEDA,s.BUN,s.CODE,s.VCODE,s.VENDOR,s.BUMO,NULL as KUBU,0 as HID, \r\n"
                         + SqlHelper.SQL.Cast(SqlHelper.SQL.Case("", new WhenThenPair(SqlHelper.IsNull("lp.PORDER", false), "((s.JITU0)-(s.TUVOL+s.KARIUVOL))"), SqlHelper.SQL.Case("", new WhenThenPair("((s.JITU0)-(s.TUVOL+s.KARIUVOL))>=tes.SumZan - tes2.LpHVol", "tes.SumZan - tes2.LpHVol"), "((s.JITU0)-(s.TUVOL+s.KARIUVOL))")), false)
@@ -353,14 +353,14 @@ namespace OrderEntry
 
         private void OnButtonChecked(object sender, EventArgs e)
         {
-            ToggleToolButton button = null;
+            MacroButton button = null;
             bool isChecked = false;
             // clicked is true only when a toggle button raised the event. Other senders pass a
             // null button.
             bool clicked = false;
-            if (sender is ToggleToolButton)
+            if (sender is MacroButton)
             {
-                button = (ToggleToolButton)sender;
+                button = (MacroButton)sender;
                 isChecked = button.Checked;
                 clicked = true;
             }
@@ -375,16 +375,16 @@ namespace OrderEntry
             // The clicked toggle is flipped only long enough to record the state it will have
             // after the click. For example, an unchecked button is recorded as checked, then
             // flipped back to unchecked.
-            if (OnClick && ((btn is ToggleToolButton)))
+            if (OnClick && ((btn is MacroButton)))
             {
-                ((ToggleToolButton)btn).Checked = !(((ToggleToolButton)btn).Checked);
+                ((MacroButton)btn).Checked = !(((MacroButton)btn).Checked);
             }
             OrgTBtnShukkaChecked = ShukkaModeButton.Checked;
 
             OrgTBtnKariAriChecked = SubModeButton.Checked;
-            if (OnClick && ((btn is ToggleToolButton)))
+            if (OnClick && ((btn is MacroButton)))
             {
-                ((ToggleToolButton)btn).Checked = !(((ToggleToolButton)btn).Checked);
+                ((MacroButton)btn).Checked = !(((MacroButton)btn).Checked);
             }
         }
 
@@ -410,10 +410,10 @@ namespace OrderEntry
             }
 
             base.MentBtnsChecked(obj, SelectChecked, OnClick, house);
-            ToggleToolButton button = null;
-            if (obj is ToggleToolButton)
+            MacroButton button = null;
+            if (obj is MacroButton)
             {
-                button = (ToggleToolButton)obj;
+                button = (MacroButton)obj;
             }
 
             bool isLinkSql = false;

@@ -77,7 +77,7 @@ namespace OrderEntry
                             "(se.KVOL-se.HVOL)>=lp.HVOL",
                             "lp.HVOL"), "(se.KVOL-se.HVOL)")),
                         "(s.JITU0)-(s.TUVOL+s.KARIUVOL)") + " >0 " +
-                    " and s.KBAN=0 " + SqlHelper.AndPlus(SqlHelper.MakeKubu(AppStartup.AccountCodes.SikaJituKubu, "s")) + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(AppStartup.AccountCodes.SikaJituKubuHojyo, "s")) + SqlHelper.AndPlus("s.CODE=" + SqlHelper.QuoteValue(SubDb.Code)) + SqlHelper.AndPlus(SqlHelper.MakePOrderEKBStr(SubDb.iPOrder, SubDb.iEda, 0, SubDb.iBun, "s")) +
+                    " and s.KBAN=0 " + SqlHelper.AndPlus(SqlHelper.MakeKubu(AppStartup.Network.SikaJituKubu, "s")) + SqlHelper.AndPlus(SqlHelper.MakeNotKubuHojyo(AppStartup.Network.SikaJituKubuHojyo, "s")) + SqlHelper.AndPlus("s.CODE=" + SqlHelper.QuoteValue(SubDb.Code)) + SqlHelper.AndPlus(SqlHelper.MakePOrderEKBStr(SubDb.iPOrder, SubDb.iEda, 0, SubDb.iBun, "s")) +
 
                     "\r\n" + "union " + "\r\n" + // 製造オーダー
 

@@ -211,7 +211,7 @@ namespace OrderEntry
 							// registered.
 							if (!SqlHelper.LockWithCode(All.Code, true))
 							{
-								((SqlBuilder)SqlHelper).RBTrans("Ikkatu", null);
+								((SqlBuilder)SqlHelper).RBTrans("Ikkatu");
 								return;
 							}
 							SubDh.On_nvAdd_Click(null, null);

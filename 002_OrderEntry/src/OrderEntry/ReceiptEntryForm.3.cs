@@ -36,7 +36,7 @@ namespace OrderEntry
             if (dMode.In(TDMode.New, TDMode.Modi, TDMode.MinusJitu))
             {
                 la.First();
-                AllocationListTable dk = new AllocationListTable();
+                RHikTable dk = new RHikTable();
                 PActBusiness Tba = new PActBusiness();
                 do
                 {
@@ -119,7 +119,7 @@ namespace OrderEntry
             else if (dMode == TDMode.Del)
             {
                 la.First();
-                AllocationListTable dk = new AllocationListTable();
+                RHikTable dk = new RHikTable();
                 PActBusiness Tba = new PActBusiness();
                 do
                 {

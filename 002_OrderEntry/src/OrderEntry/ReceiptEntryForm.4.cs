@@ -89,7 +89,7 @@ namespace OrderEntry
    decimal lnkA0_max0=RActData.Jitu;
    decimal lnkA0_max=RActData.Jitu0;
    LnkATable jLnkA=new LnkATable();
-   BUBeLJisu jRHik=new BUBeLJisu();
+   RHikTable jRHik=new RHikTable();
    if(TextExtensions.In(RActData.AKubu,"S","V","R")){
     string mainmmbusql="";
     string wtable="";

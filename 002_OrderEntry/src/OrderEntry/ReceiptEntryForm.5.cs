@@ -26,7 +26,7 @@ namespace OrderEntry
                 String OrderByStr = " Order by GDATE asc,FDATE asc,FTIME asc";
 
                 //引当対象を特定する条件句の作成
-                if (MainData.DoSeiban.In(AppGlobals.fbs_SeibanSet) || (Records.ItemRc.DoRirekiKo != (int)AppGlobals.eDoRirekiKo.Mukou && AppSettings.AllTourokMode != 2))
+                if (MainData.DoSeiban.In(AppGlobals.fbs_SeibanSet) || (Records.ItemRc.DoRirekiKo != (int)AppGlobals.eDoRirekiKo.Mukou && AppStartup.Network.AllTourokMode != 2))
                 {
                     // When this condition is false, every clause string stays empty, so the
                     // queries below start with no prefix and no extra FROM or WHERE text.
@@ -46,7 +46,7 @@ namespace OrderEntry
                     decimal PP = 0;
                     String OldSeiban = "";
 
-                    BUBeLJisu RHik_dtLJ = new BUBeLJisu();
+                    RHikTable RHik_dtLJ = new RHikTable();
                     PActBusiness dte = new PActBusiness();
 
                     String SQL = "select * from " + AppStartup.RHikTbl + " where " + SqlHelper.MakeSOrderEStr(RActData.SOrder, RActData.SlipNumber) + " and PICKVOL>0";
@@ -102,7 +102,7 @@ namespace OrderEntry
                                     // Each row adds the smaller of its own HVOL and the SHVOL. For
                                     // example, rows (HVOL 10, SHVOL 6) and (HVOL 4, SHVOL 8) give
                                     // 6 + 4 = 10.
-                                    SeibanHVol += CommonUtil.Small(dtLnkS.HVolume, dtLnkS.GetDcm("SHVOL"));
+                                    SeibanHVol += AppStartup.Ui.Small(dtLnkS.HVolume, dtLnkS.GetDcm("SHVOL"));
                                 }
                             } while (dtLnkS.Next());
                             dtLnkS.CurrentIndex = BkCrnt;
@@ -132,7 +132,7 @@ namespace OrderEntry
                                     // Adds the smaller of the stock found and the need still
                                     // unallocated. For example, SS 30, need 10 and already
                                     // allocated 4 give 6.
-                                    LnkPHVolList[dtLnkS.POrder + dtLnkS.ProcessBranch.ToString()] += CommonUtil.Small(SS, SeibanHVol - SeibanHVol0);
+                                    LnkPHVolList[dtLnkS.POrder + dtLnkS.ProcessBranch.ToString()] += AppStartup.Ui.Small(SS, SeibanHVol - SeibanHVol0);
                                 }
                             }
                         } while (dtLnkS.Next());
@@ -144,14 +144,14 @@ namespace OrderEntry
                         // The result is capped three ways: total stock found, total linked need,
                         // and the remaining order quantity. For example, SS 30, PP 12 and
                         // remaining 100 minus 95 give 5.
-                        RActData.OriginalUnitPrice = CommonUtil.Small(CommonUtil.Small(SS, PP), MainDh.Db.KeyVolume - MainDh.Db.ActualQuantity);
+                        RActData.OriginalUnitPrice = AppStartup.Ui.Small(AppStartup.Ui.Small(SS, PP), MainDh.Db.KeyVolume - MainDh.Db.ActualQuantity);
                         RActData.UnitPrice = RActData.OriginalUnitPrice;
                         // If no link rows exist, this branch sets nothing and the values from
                         // ComputeAllocation stay.
                         return;
                     }
                 }
-                else if (Records.ItemRc.DoRirekiKo != (int)AppGlobals.eDoRirekiKo.Mukou && AppSettings.AllTourokMode != 2) //生かさレコードがない場合　在庫再計算
+                else if (Records.ItemRc.DoRirekiKo != (int)AppGlobals.eDoRirekiKo.Mukou && AppStartup.Network.AllTourokMode != 2) //生かさレコードがない場合　在庫再計算
                 {
                     //---- 通常出荷品目の場合
 
@@ -164,7 +164,7 @@ namespace OrderEntry
                     + " where (a.JITU0)>(a.TUVOL+a.KARIUVOL) and " + " a.CODE=" + SqlHelper.MojiIns(RActData.Code) + " and " + " (a.DORIREKIKO<>0 or a.DOSEIBAN in(1,2,4) )\r\n and a." + " HOKAN=" + SqlHelper.MojiIns(RActData.Hokan) + LHSrcWhereStr + ")"
                     }, OrderByStr);
 
-                    BUBeLJisu RHik_dtLJ = new BUBeLJisu();
+                    RHikTable RHik_dtLJ = new RHikTable();
                     new PActBusiness();
                     decimal PP = decimal.Zero;
 
@@ -251,7 +251,7 @@ namespace OrderEntry
             {
                 // Nothing is prepared when the main record is inactive. A message is shown and the
                 // method stops.
-                CommonUtil.MsgS(MessageTranslator.TransMsg(32705)); return;
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32705)); return;
             }
             itemResolver.SetItem(ReceData.Code, ReceData.Hokan, ref Records.ItemRc);
             SharedState.ErrF.Return();
@@ -374,14 +374,14 @@ namespace OrderEntry
             }
 
             // Only hours and minutes are stored. Seconds are dropped.
-            RActData.FTime = (CommonUtil.FormatDateTime("HH:mm", DateTime.Now)); //担当のシステムの現在時間
+            RActData.FTime = (AppStartup.Ui.FormatDateTime("HH:mm", DateTime.Now)); //担当のシステムの現在時間
 
             RActData.DoRirekiKo = (Records.ItemRc.DoRirekiKo);//登録時の指示レベルを記録する
             itemResolver.CheckRAct(RActData, ReceData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
 
             if (AppGlobals.TextReadWrite == false && RActData.AccountClass.In(AppGlobals.jSeikiKubuSet))
             {
-                if (SelectedDMode == DispMode.Normal && AppSettings.GetCRateForRAct) //通常レートの場合
+                if (SelectedDMode == DispMode.Normal && AppStartup.Network.GetCRateForRAct) //通常レートの場合
                 {
                     decimal SurcCRate = 1;
 
@@ -405,11 +405,11 @@ namespace OrderEntry
             }
 
             String JDateStr = "";
-            if (AppSettings.SearchByJDate == 1 && ReceData.FieldExist("JDATE")) //受注基準日付設定が【受注納入日】で且つ 受注に納入日フィールドが存在する
+            if (AppStartup.Network.SearchByJDate == 1 && ReceData.FieldExist("JDATE")) //受注基準日付設定が【受注納入日】で且つ 受注に納入日フィールドが存在する
             {
                 JDateStr = ReceData.JDate; //受注の納入日
             }
-            else if (AppSettings.SearchByJDate.In(0, 2) && ReceData.FieldExist("CDATE")) //受注基準日付設定が【出荷確認日】で且つ 受注に出荷確認日フィールドが存在する
+            else if (AppStartup.Network.SearchByJDate.In(0, 2) && ReceData.FieldExist("CDATE")) //受注基準日付設定が【出荷確認日】で且つ 受注に出荷確認日フィールドが存在する
             {
                 JDateStr = ReceData.CDate; //受注の出荷確認日
             }
@@ -417,7 +417,7 @@ namespace OrderEntry
             // The order's tax is kept only when the full order quantity ships and the computed
             // sales amount equals the order amount for the same base date. Otherwise the value
             // from CheckRAct stays.
-            if (ReceData.KeyVolume == RActData.UnitPrice && ReceData.KeyVolume == RActData.OriginalUnitPrice && CommonUtil.CurrCustGF45(ReceData.KeyVolume * ReceData.Price, ReceData.Cust, JDateStr) == RActData.UriageGaku)
+            if (ReceData.KeyVolume == RActData.UnitPrice && ReceData.KeyVolume == RActData.OriginalUnitPrice && AppStartup.Ui.CurrCustGF45(ReceData.KeyVolume * ReceData.Price, ReceData.Cust, JDateStr) == RActData.UriageGaku)
             {
                 RActData.Tax = ReceData.Tax;
             }
@@ -449,23 +449,23 @@ namespace OrderEntry
                 // note.
                 epe = SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.RActTbl + " where SORDER=" + SqlHelper.MojiIns(epb.SOrder) + " and SEDA=" + epb.SlipNumber.ToString() + " and ((AKUBU=" + SqlHelper.MojiIns("V") + ")or(AKUBU=" + SqlHelper.MojiIns("A") + " and AKUBU2=" + SqlHelper.MojiIns("V") + "))") - SqlHelper.GetDcm("select sum(JITU0) from " + AppStartup.RActTbl + " where SORDER=" + SqlHelper.MojiIns(epb.SOrder) + " and SEDA=" + epb.SlipNumber.ToString() + " and ((AKUBU=" + SqlHelper.MojiIns("X") + ")or(AKUBU=" + SqlHelper.MojiIns("A") + " and AKUBU2=" + SqlHelper.MojiIns("X") + "))");
 
-                if (AppSettings.SetZaikJitu)
+                if (AppStartup.Network.SetZaikJitu)
                 {
                     decimal SurcZai = SqlHelper.GetDcm("select sum(ZAIKM) from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(epb.Code));
                     // This cap uses ZAIKM, while the other branches cap with ZAIK.
-                    epe = CommonUtil.Small(epe, SurcZai); //数量でおかしくなるので在庫数で制限を掛ける
+                    epe = AppStartup.Ui.Small(epe, SurcZai); //数量でおかしくなるので在庫数で制限を掛ける
                 }
             }
-            else if (epb.LinkSlip.In(0) || !AppSettings.CheckLinkSlipJitu)
+            else if (epb.LinkSlip.In(0) || !AppStartup.Network.CheckLinkSlipJitu)
             {
                 if (epc.AccountClass.In("V"))
                 {
                     if (epb.DoSeiban == (int)AppGlobals.eDoSeiban.Und) //受注登録の生かさ対象ではない（指示レベル：無し）
                     {
                         epd = epb.KeyVolume - epb.ActualQuantityM; //受注の移動推定数余りを取得する
-                        if (AppSettings.SetZaikJitu)
+                        if (AppStartup.Network.SetZaikJitu)
                         {
-                            epd = CommonUtil.Small(epd, SqlHelper.GetDcm("select sum(ZAIK) from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(epb.Code))); //数量でおかしくなるので在庫数で制限を掛ける
+                            epd = AppStartup.Ui.Small(epd, SqlHelper.GetDcm("select sum(ZAIK) from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(epb.Code))); //数量でおかしくなるので在庫数で制限を掛ける
                         }
                         epe = epd;
                     }
@@ -477,12 +477,12 @@ namespace OrderEntry
                         epd = epe;
                     }
                 }
-                else if (epb.DoSeiban == (int)AppGlobals.eDoSeiban.Und || AppSettings.AllTourokMode == 1)
+                else if (epb.DoSeiban == (int)AppGlobals.eDoSeiban.Und || AppStartup.Network.AllTourokMode == 1)
                 {
                     epd = epb.KeyVolume - epb.ActualQuantity; //受注の実績数余りを取得する
-                    if (AppSettings.SetZaikJitu)
+                    if (AppStartup.Network.SetZaikJitu)
                     {
-                        epd = CommonUtil.Small(epd, SqlHelper.GetDcm("select sum(ZAIK) from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(epb.Code))); //数量でおかしくなるので在庫数で制限を掛ける
+                        epd = AppStartup.Ui.Small(epd, SqlHelper.GetDcm("select sum(ZAIK) from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(epb.Code))); //数量でおかしくなるので在庫数で制限を掛ける
                     }
                     epe = epd;
                 }
@@ -509,7 +509,7 @@ namespace OrderEntry
                     epd = epb.KeyVolume - epb.ActualQuantity; //受注の実績数余りを取得する
                     epg = epb.ActualQuantity;
                 }
-                epd = CommonUtil.Small(epd, CommonUtil.Large(0, (epf - epg))); //スリップ指示分の余り数
+                epd = AppStartup.Ui.Small(epd, AppStartup.Ui.Large(0, (epf - epg))); //スリップ指示分の余り数
                 epe = epd;
             }
 
@@ -517,13 +517,13 @@ namespace OrderEntry
             // figure is taken, with no zero clamp.
             if (epb.KariVol == 0)
             { //受注の仮出荷数があるか
-                epc.UnitPrice = CommonUtil.Large(epd, decimal.Zero);
-                epc.OriginalUnitPrice = CommonUtil.Large(epe, decimal.Zero);
+                epc.UnitPrice = AppStartup.Ui.Large(epd, decimal.Zero);
+                epc.OriginalUnitPrice = AppStartup.Ui.Large(epe, decimal.Zero);
             }
             else
             { //仮出荷数と計算報を比較して小さい方
-                epc.UnitPrice = CommonUtil.Small(epb.KariVol, epd);
-                epc.OriginalUnitPrice = CommonUtil.Small(epb.KariVol, epe);
+                epc.UnitPrice = AppStartup.Ui.Small(epb.KariVol, epd);
+                epc.OriginalUnitPrice = AppStartup.Ui.Small(epb.KariVol, epe);
             }
         }
         private void ResolveStorageLocation(ref RActTable epd)
@@ -575,7 +575,7 @@ namespace OrderEntry
 
             // For example, SActZan 20, sales link 15, purchase link 12 and 5 already shipped give
             // min(20, 12 minus 5) = 7.
-            Rd.OriginalUnitPrice = CommonUtil.Small(SActZan, CommonUtil.Small(LnkSShvol, LnkPShvol) - dt3);
+            Rd.OriginalUnitPrice = AppStartup.Ui.Small(SActZan, AppStartup.Ui.Small(LnkSShvol, LnkPShvol) - dt3);
             Rd.UnitPrice = Rd.OriginalUnitPrice;
             if (Rd.OriginalUnitPrice <= 0) { Rd.OriginalUnitPrice = 0; Rd.UnitPrice = 0; }
         }
@@ -597,17 +597,17 @@ namespace OrderEntry
                 }
                 else if (Kubu.In(AppGlobals.jSeikiKubuSet) && akubuValue.In(AppGlobals.jSeikiKubuSet))
                 {
-                    if (Kubu.In("S") && Permission.MyKengenRW(FormCodes.fcJInpt_S))
+                    if (Kubu.In("S") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_S))
                     {
                         RActData.AccountClass = Kubu;
                         FormHelper.Click(BtnList_S, true);
                     }
-                    else if (Kubu.In("V") && Permission.MyKengenRW(FormCodes.fcJInpt_V))
+                    else if (Kubu.In("V") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_V))
                     {
                         RActData.AccountClass = Kubu;
                         FormHelper.Click(BtnList_V, true);
                     }
-                    else if (Kubu.In("X") && Permission.MyKengenRW(FormCodes.fcJInpt_X))
+                    else if (Kubu.In("X") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_X))
                     {
                         RActData.AccountClass = Kubu;
                         FormHelper.Click(BtnList_X, true);

@@ -277,27 +277,27 @@ namespace OrderEntry {
          PermissionChecker.SetObjFunc(BtnAKubu_Y.Name, Fields.fcJInpt_Y);
       }
 
-      private bool IsAKubuButton(ToggleToolButton button){
+      private bool IsAKubuButton(MacroButton button){
          // Buttons are told apart by name, so every kind button must be named BtnAKubu_ followed
          // by its letter.
          return 0 <= TextExtensions.Pos(button.Name.ToUpper(), "BTNAKUBU_",false);
       }
 
-      private string GetAKubuKey(ToggleToolButton button){
+      private string GetAKubuKey(MacroButton button){
          string s = button.Name;
          // The kind key is taken from the last character of the button name.
          return TextExtensions.Substr(s, s.Length - 1, 1);
       }
 
       public void SetCanInptAKubu() {
-         Action<ToggleToolButton> a = AddCheckedCode;
+         Action<MacroButton> a = AddCheckedCode;
          SelectedCodes = new string[] { };
          foreach (var item in PlanOnBar.Items) {
-            if (item is ToggleToolButton) a((ToggleToolButton)item);
+            if (item is MacroButton) a((MacroButton)item);
          }
 
          foreach (var item in LeftToolBar.Items) {
-            if (item is ToggleToolButton) a((ToggleToolButton)item);
+            if (item is MacroButton) a((MacroButton)item);
          }
       }
 
@@ -324,7 +324,7 @@ namespace OrderEntry {
          Action<PlanToolBar> act = bar => {
             foreach (var item in bar.Items) {
                // The first checked button wins, and PlanOnBar is searched before LeftToolBar.
-               if (item is ToggleToolButton && TextExtensions.isNull(akubu) && ((ToggleToolButton)item).Checked) akubu = GetAKubuKey((ToggleToolButton)item);
+               if (item is MacroButton && TextExtensions.isNull(akubu) && ((MacroButton)item).Checked) akubu = GetAKubuKey((MacroButton)item);
             }
          };
          act(PlanOnBar);

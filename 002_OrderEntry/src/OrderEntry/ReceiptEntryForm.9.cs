@@ -54,8 +54,8 @@ namespace OrderEntry
                     {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(46377) + "\r\n"
                        + MessageTranslator.TransMsg(1612) + Dh.Database.Code + " " + MessageTranslator.TransMsg(34927) + Dh.Database.iPOrder +
-                       " " + MessageTranslator.TransMsg(34928) + CommonUtil.ConvS(Dh.Database.iEda) +
-                       " " + MessageTranslator.TransMsg(34929) + CommonUtil.ConvS(Dh.Database.iBun) +
+                       " " + MessageTranslator.TransMsg(34928) + AppStartup.Ui.ConvS(Dh.Database.iEda) +
+                       " " + MessageTranslator.TransMsg(34929) + AppStartup.Ui.ConvS(Dh.Database.iBun) +
                        " " + MessageTranslator.TransMsg(16862) + Dh.Database.fromPS);
                     }
                     else if (TextExtensions.In(Dh.Database.DoRirekiKo, new[] { 1, 2 }) && Dh.Database.Changed("JITU0") && Dh.Database.OriginalUnitPrice < 0)
@@ -74,10 +74,10 @@ namespace OrderEntry
                         {
                             AppStartup.Err.Exit(MessageTranslator.TransMsg(46378) + "\r\n"
                            + MessageTranslator.TransMsg(1612) + Dh.Database.Code + " " + MessageTranslator.TransMsg(34927) + Dh.Database.iPOrder +
-                           " " + MessageTranslator.TransMsg(34928) + CommonUtil.ConvS(Dh.Database.iEda) +
-                           " " + MessageTranslator.TransMsg(34929) + CommonUtil.ConvS(Dh.Database.iBun) +
+                           " " + MessageTranslator.TransMsg(34928) + AppStartup.Ui.ConvS(Dh.Database.iEda) +
+                           " " + MessageTranslator.TransMsg(34929) + AppStartup.Ui.ConvS(Dh.Database.iBun) +
                             " " + MessageTranslator.TransMsg(16862) + Dh.Database.fromPS +
-                           " " + MessageTranslator.TransMsg(46379) + CommonUtil.ConvS(-volsum));
+                           " " + MessageTranslator.TransMsg(46379) + AppStartup.Ui.ConvS(-volsum));
                         }
                     }
                 }
@@ -87,11 +87,11 @@ namespace OrderEntry
                 Dh.Database.Changed("JITU0") ||
                  Dh.Database.Changed("FROMPS") || Dh.Database.Changed("IPORDER") || Dh.Database.Changed("IEDA") || Dh.Database.Changed("IBUN")))
                 {
-                    decimal oldJitu0 = CommonUtil.ConvD(Dh.Database.OrgVal("JITU0", null));
+                    decimal oldJitu0 = AppStartup.Ui.ConvD(Dh.Database.OrgVal("JITU0", null));
                     // Only a decrease in JITU0 is handled, and only while the receipt's JITU0 is
                     // still above the JITU0 total of the link grid. That gap is the quantity no
                     // longer allocated.
-                    if (oldJitu0 > Dh.Database.OriginalUnitPrice && SubDh.Database.OriginalUnitPrice > CommonUtil.ConvD(LinkAHandle.Database.Table.Compute("sum(JITU0)", null)))
+                    if (oldJitu0 > Dh.Database.OriginalUnitPrice && SubDh.Database.OriginalUnitPrice > AppStartup.Ui.ConvD(LinkAHandle.Database.Table.Compute("sum(JITU0)", null)))
                     {
                         // This is the quantity freed by the decrease. With an old JITU0 of 10 and
                         // a new one of 6, zan is 4.
@@ -115,7 +115,7 @@ namespace OrderEntry
                             // seeded from the RHik row with the same REID, when one exists, before
                             // the order keys are blanked.
                             LnkATable DB = new LnkATable();
-                            BUBeLJisu SEDB = new BUBeLJisu();
+                            RHikTable SEDB = new RHikTable();
                             DB.GetNoData();
                             DB.AddRow();
                             if (SEDB.GetSQL("select * from " + AppStartup.RHikTbl + " where REID=" + Dh.Database.REID))
@@ -129,7 +129,7 @@ namespace OrderEntry
                             // JITU is what the receipt still has beyond the grid's JITU total,
                             // floored at zero. With a receipt JITU of 10 and a grid total of 7,
                             // the new row gets 3.
-                            Lnk.Jitu = CommonUtil.Large(0, SubDh.Database.UnitPrice - CommonUtil.ConvD(LinkAHandle.Database.Table.Compute("sum(JITU)", null)));
+                            Lnk.Jitu = AppStartup.Ui.Large(0, SubDh.Database.UnitPrice - AppStartup.Ui.ConvD(LinkAHandle.Database.Table.Compute("sum(JITU)", null)));
                             Lnk.Jitu0 = zan;
                             Lnk.RAID = ChangeLog.GetMaxID(AppStartup.LnkATbl);
                             DB.Put(Lnk);
@@ -369,7 +369,7 @@ namespace OrderEntry
                                 // a remainder of 5, an HVOL of 3 and a lot open quantity of 4, it
                                 // draws 3 and leaves 2. If the draw would empty the remainder, the
                                 // whole remainder is taken and set to zero.
-                                if ((keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch] - CommonUtil.Small(dtSplitDt.HVolume, vkHikiateMax)) <= 0)
+                                if ((keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch] - AppStartup.Ui.Small(dtSplitDt.HVolume, vkHikiateMax)) <= 0)
                                 {
                                     keishiroVolKeisiro = keishiroVolKeisiro + keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch];
                                     keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch] = 0;
@@ -377,7 +377,7 @@ namespace OrderEntry
                                 else
                                 {
                                     keishiroVolKeisiro = keishiroVolKeisiro + dtSplitDt.HVolume;
-                                    keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch] -= CommonUtil.Small(dtSplitDt.HVolume, vkHikiateMax);
+                                    keishiroVol[dtSplitDt.POrder + "," + dtSplitDt.ProcessBranch] -= AppStartup.Ui.Small(dtSplitDt.HVolume, vkHikiateMax);
                                 }
                             }
                         } while (dtSplitDt.Next());
@@ -385,7 +385,7 @@ namespace OrderEntry
 
                     // A lot contributes no more than its own open quantity, even when its orders
                     // can supply more.
-                    vkHikiateKanouSUm = vkHikiateKanouSUm + CommonUtil.Small(vkHikiateMax, keishiroVolKeisiro);
+                    vkHikiateKanouSUm = vkHikiateKanouSUm + AppStartup.Ui.Small(vkHikiateMax, keishiroVolKeisiro);
 
                 } while (SubRActData.OriginalUnitPrice > vkHikiateKanouSUm && dtZan.Next());
             }
@@ -404,11 +404,11 @@ namespace OrderEntry
                     PEd = POrdPEd.Substr(POrdPEd.IndexOf(",") + 1);
                     if (keishiroVol[POrdPEd] > 0)
                     {
-                        vkHikio = SqlHelper.GetDcm("select TJITU - HVOL from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(POrd, CommonUtil.ConvI(PEd), 0));
+                        vkHikio = SqlHelper.GetDcm("select TJITU - HVOL from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(POrd, AppStartup.Ui.ConvI(PEd), 0));
 
                         if (vkHikio > 0)
                         {
-                            vkHikiateKanouSUm = vkHikiateKanouSUm + CommonUtil.Small(keishiroVol[POrdPEd], vkHikio);
+                            vkHikiateKanouSUm = vkHikiateKanouSUm + AppStartup.Ui.Small(keishiroVol[POrdPEd], vkHikio);
 
                             if (SubRActData.OriginalUnitPrice <= vkHikiateKanouSUm)
                                 break;
@@ -423,7 +423,7 @@ namespace OrderEntry
             // When less can be allocated than was received, the user is asked whether to cut the
             // receipt down to the allocatable total.
             if (SubRActData.OriginalUnitPrice > vkHikiateKanouSUm
-                && CommonUtil.MsgDlg(MessageTranslator.TransMsg(41303)+ vkHikiateKanouSUm.ToString()+ MessageTranslator.TransMsg(41304)))
+                && AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(41303)+ vkHikiateKanouSUm.ToString()+ MessageTranslator.TransMsg(41304)))
             {
                 // JITU and JITU0 are each lowered only if they exceed the total, so neither is
                 // ever raised.
@@ -490,7 +490,7 @@ namespace OrderEntry
                         rc.POrder = ListHandler.Database.POrder;
                         rc.PEda = ListHandler.Database.ProcessBranch;
 
-                        decimal remaining = CommonUtil.Large(SqlHelper.GetDcm(" select TJITU-HVOL from " + AppStartup.SlipTbl +
+                        decimal remaining = AppStartup.Ui.Large(SqlHelper.GetDcm(" select TJITU-HVOL from " + AppStartup.SlipTbl +
                                      " where " + SqlHelper.MakePOrderEKStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, 0)), 0);
 
                         if (remaining == 0)

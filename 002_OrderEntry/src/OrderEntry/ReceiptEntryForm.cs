@@ -296,7 +296,7 @@ namespace OrderEntry
                         SorderEditor = editor;
                         SorderEditor._UseSearchBtn = true;
                         SorderEditor.EditDbBtn0.Click += AddNewRecord;
-                        SorderEditor.EditDbBtn0.Image = Properties.Resources.NewOrder;
+                        SorderEditor.EditDbBtn0.Image = BRABERIO.Properties.Resources.NewOrder;
                         SorderEditor._SearchBtnType = AppGlobals.SearchBtnType.NewOrder;
                         SetHint(SorderEditor.EditDbBtn0, MessageTranslator.TransMsg(30534));
                         break;
@@ -317,8 +317,8 @@ namespace OrderEntry
 
             SetHint(PlanOnBar.BtnV, MessageTranslator.TransMsg(32641));
             SetHint(LeftToolBar.BtnV, MessageTranslator.TransMsg(32642));
-            PlanOnBar.BtnV.Image = Properties.Resources.OnPlan;
-            LeftToolBar.BtnV.Image = Properties.Resources.OffPlan;
+            PlanOnBar.BtnV.Image = BRABERIO.Properties.Resources.OnPlan;
+            LeftToolBar.BtnV.Image = BRABERIO.Properties.Resources.OffPlan;
 
             SubDh.Grid.Click += ForwardMainClick;
             SubDh.On_SetRequiredColor += On_SetRequiredColor;

@@ -16,13 +16,13 @@ namespace OrderEntry
             {
                 foreach (ToolStripItem item1 in bar.Items)
                 {
-                    if (item1 is ToggleToolButton && ((ToggleToolButton)item1).Checked)
+                    if (item1 is MacroButton && ((MacroButton)item1).Checked)
                     {
                         // A checked "BtnV" is passed over so that a later checked toggle can still
                         // supply the key.
                         if (item1.Name != "BtnV")
                         {
-                            ContextTag = Owner.GetAKubuKey((ToggleToolButton)item1);
+                            ContextTag = Owner.GetAKubuKey((MacroButton)item1);
                             return;
                         }
                     }

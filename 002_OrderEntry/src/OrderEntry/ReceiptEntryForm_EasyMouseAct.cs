@@ -82,7 +82,7 @@ namespace OrderEntry
                     // The last saved key is kept as a private user setting in the form
                     // "SOrder,SEda,Bun". For example, order X, slip 1, portion 3 gives "X,1,3".
                     CommonLib.SetTxt(AlneNix.AppGlobals.MyUserID, Name, "LastInputData",
-                        Records.NewRc.SOrder + "," + Records.NewRc.SEda.ToString() + "," + Records.NewRc.Bun.ToString(), AlneNix.AppGlobals.AttribType.Private);
+                        Records.NewRc.SOrder + "," + Records.NewRc.SEda.ToString() + "," + Records.NewRc.Bun.ToString(), AlneNix.AppGlobals.AttribType.prv);
                 }
             }
             else {

@@ -88,7 +88,7 @@ namespace OrderEntry
             // cannot create or delete lines.
             this.BarDousa.Items.Remove(this.BtnAdd00);
             this.BarDousa.Items.Remove(this.BtnCancel00);
-            this.SblPrintSelect.BtnV.Image = Properties.Resources.Sonota;
+            this.SblPrintSelect.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
             SetHint(this.SblPrintSelect.BtnV, MessageTranslator.TransMsg(32747));
             this.MenuDataKanri.DropDownItems.Insert(0, this.MenuKoushin);
             this.EditShukkaDate.KeyDown += new KeyEventHandler(SblSelBtnActivClick_KeyDown);
@@ -315,7 +315,7 @@ namespace OrderEntry
                 cdate = SqlHelper.IsNull("r.PSUMI", false) + SqlHelper.OrPlus("r.PSUMI" + "=" + SqlHelper.QuoteValue("Z")) + SqlHelper.OrPlus("r.PSUMI" + "=" + SqlHelper.QuoteValue("A"));
             }
             // Without CanInputNaiji, only RSTATUS=0 lines are listed.
-            if (AppStartup.AccountCodes.CanInputNaiji)
+            if (AppStartup.Network.CanInputNaiji)
                 cdate = "(" + SqlHelper.BetweenOr(cdate, "r.PSUMI" + "=" + SqlHelper.QuoteValue("V")) + ")";
             else
                 cdate = "(" + SqlHelper.BetweenOr(cdate, "r.PSUMI" + "=" + SqlHelper.QuoteValue("V")) + ")"+"and r.RSTATUS = 0";
@@ -512,11 +512,11 @@ namespace OrderEntry
             if (!Validate()) return;
 
             //excel印刷確認
-            String designDir = AppStartup.AccountCodes.ExcelPrintDesignDirectory;
+            String designDir = AppStartup.Network.ExcelPrintDesignDirectory;
             if (!designDir.EndsWith("\\")) designDir += "\\";
-            if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3))
+            if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3))
             {
-                if (!ClickInvoker.ExcelFileChk(designDir + AppStartup.AccountCodes.ExcelDesignNamePick)) return;
+                if (!ClickInvoker.ExcelFileChk(designDir + AppStartup.Network.ExcelDesignNamePick)) return;
             }
 
             //** 各行選択式になっている場合、選択行を取得
@@ -557,14 +557,14 @@ namespace OrderEntry
         public void PrintRece(DataRowEditor ad, Boolean DoMsg, String DesignDir)
         {
             Func<AlneNix.DataRowEditor, bool, bool> cPrint;
-            String fileName = AppStartup.AccountCodes.ExcelPrintFileNameRece;
-            String directry = AppStartup.AccountCodes.ExcelPrintDirectory;
-            String fileNGenp = AppStartup.AccountCodes.ExcelPrintFileNameGenpJ;
+            String fileName = AppStartup.Network.ExcelPrintFileNameRece;
+            String directry = AppStartup.Network.ExcelPrintDirectory;
+            String fileNGenp = AppStartup.Network.ExcelPrintFileNameGenpJ;
             // ".csv" is appended when missing, and the directory is given a trailing backslash.
             if (!fileName.ToLower().EndsWith(".csv")) fileName += ".csv";
             if (!directry.EndsWith("\\")) directry += "\\";
 
-            Encoding enc = UiMessages.GetEncodingFromName(AppStartup.AccountCodes.PrintCSVFileEncode);
+            Encoding enc = UiMessages.GetEncodingFromName(AppStartup.Network.PrintCSVFileEncode);
             String ctrlFname = directry + "TxPrintControl.csv";
             System.IO.FileStream filestream = null;
             //空の伝票行テーブルを作製　
@@ -642,7 +642,7 @@ namespace OrderEntry
                                 ryrCounter = 1;
                                 AppStartup.Counter.Stop();
                             }
-                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749), null);
+                            ((AlneNix.SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749));
                             // The rollback of a failed lock leaves error entries. Up to two are
                             // removed here so that retried lock failures do not pile up in the
                             // error list.
@@ -791,7 +791,7 @@ namespace OrderEntry
             }
             catch (System.IO.IOException)//もしもCSVファイルがロックされていたら
             {
-                ((AlneNix.SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316), null);
+                ((AlneNix.SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(42316));
                 UiMessages.MsgS(directry + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780));
                 Redisplay(0);
                 if (filestream != null) filestream.Close();
@@ -811,9 +811,9 @@ namespace OrderEntry
                 // ExcelPrintAuto 1, 2 and 3 open the design workbook automatically, and only 2 and
                 // 3 pass true as the third argument. Any other value leaves printing to the user
                 // and reverts the 'Z' marks straight away.
-                if (TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 1, 2, 3))
+                if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3))
                 {
-                    ClickInvoker.OpenExcel(DesignDir + SystemSettings.ExcelDesignNameRece, "", TextExtensions.In(AppStartup.AccountCodes.ExcelPrintAuto, 2, 3));
+                    ClickInvoker.OpenExcel(DesignDir + SystemSettings.ExcelDesignNameRece, "", TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 2, 3));
                     string cs = "";
                     if (FromHais) cs = "\r\n" + MessageTranslator.TransMsg(38469);
 

@@ -141,7 +141,7 @@ namespace OrderEntry
                         co._UseAddBtn1 = true;
                         co.EditDbBtn1_Text = "";
                         co.EditDbBtn1.Checked = true;
-                        co.EditDbBtn1.Image = Properties.Resources.UserForm;
+                        co.EditDbBtn1.Image = BRABERIO.Properties.Resources.UserForm;
                         MainDh.Hint.SetToolTip(co.EditDbBtn1, AlneNix.MessageTranslator.TransMsg(46721) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46722));                       //引当しているデータを検索
                         co.EditDbBtn1.CheckedChanged += new System.EventHandler(this.SearchOption_CheckedChanged);
 

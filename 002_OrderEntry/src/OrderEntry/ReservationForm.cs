@@ -438,7 +438,7 @@ namespace OrderEntry
             }
             catch (IOException)
             {
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749));
                 UiMessages.MsgS(PrintDirectory + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780));
                 return;
             }

@@ -268,7 +268,7 @@ namespace OrderEntry {
             this.EdtSearch.EditorWidth = 182;
             this.EdtSearch._Caption = MessageTranslator.TransMsg(11585);
             this.EdtSearch._FieldType = AppGlobals.TFieldType.ftUnknown;
-            this.EdtSearch._Image = global::OrderEntry.Properties.Resources.Siborikomi;
+            this.EdtSearch._Image = global::BRABERIO.Properties.Resources.Siborikomi;
             this.EdtSearch._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.EdtSearch._LblPos = AppGlobals.EditLabelPos.Upper;
             this.EdtSearch.MaxValue = new decimal(new int[] { 0, 0, 0, 0 });

@@ -157,7 +157,7 @@ namespace OrderEntry {
                 SetHint(EdtSearch.TEditBtnBtn0, MessageTranslator.TransMsg(29300));
                 AppSettings.SetHint(Hint, (Button)EdtSearch.TEditBtnBtn0, "Enter");
 
-                if (AppSettings.MyLanguage == "English") {
+                if (AppStartup.Network.MyLanguage == "English") {
                     StringBuilder sb = new StringBuilder();
                     foreach (DataGridViewColumn dgvc in Grid.Columns) {
                         dgvc.ToolTipText = dgvc.HeaderText;
@@ -195,15 +195,15 @@ namespace OrderEntry {
         /// </summary>
         private void OutputCSV() {
             //一応確認メッセージを出しておく
-            if (!CommonUtil.MsgDlg(MessageTranslator.TransMsg(43659), null)) {
+            if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(43659), null)) {
                 return;
             }
             //出力フォルダを決める
-            string dir = AppSettings.OutputFileDirectory;
+            string dir = AppStartup.Network.OutputFileDirectory;
             // In automatic-task mode a missing folder ends the export; otherwise the user still
             // picks a folder.
             if (!Directory.Exists(dir)) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(43660) + "\r\n"+"\""+ dir +"\"", null);
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(43660) + "\r\n"+"\""+ dir +"\"", null);
                 if (AppGlobals.AutoTask.On) {
                     return;
                 }
@@ -223,21 +223,21 @@ namespace OrderEntry {
 
             }
             string outCsv = MessageTranslator.TransMsg(43663);
-            foreach (Role MLS in FormCodes.AllRoleList) {
+            foreach (Role MLS in AppStartup.FileLib.AllRoleList) {
                 string roleName = MLS.Name;
                 if (AppGlobals.RoleNC.ContainsKey(MLS.Name)) {
                     roleName = AppGlobals.RoleNC[MLS.Name];
                 }
-                outCsv += "," + CommonUtil.AddQuotation(roleName, true);
+                outCsv += "," + AppStartup.Ui.AddQuotation(roleName, true);
             }
             outCsv += "\r\n";
-            outCsv += AddOutStr(FormCodes.fcRoot);
-            outCsv += AddOutStr(FormCodes.fcOptRoot);
+            outCsv += AddOutStr(AppStartup.FileLib.fcRoot);
+            outCsv += AddOutStr(AppStartup.FileLib.fcOptRoot);
             // The file is always AllRoles.csv and replaces any file of that name already there.
-            using (StreamWriter outFile = new StreamWriter(dir+ "\\AllRoles.csv", false, CommonUtil.GetEncodingFromName(AppSettings.PrintCSVFileEncode))) {
+            using (StreamWriter outFile = new StreamWriter(dir+ "\\AllRoles.csv", false, AppStartup.Ui.GetEncodingFromName(AppStartup.Network.PrintCSVFileEncode))) {
                 outFile.Write(outCsv);
             }
-            CommonUtil.MsgEnd();
+            AppStartup.Ui.MsgEnd();
         }
         /// <summary>
         /// CSVに追加する文字列を作る
@@ -248,14 +248,14 @@ namespace OrderEntry {
             // Each row shows the function name and text, then one letter per role: N, R or W when
             // set directly, or the letter taken from a parent shown in brackets, such as "(R)". An
             // empty bracket "()" means no parent up to the root has a setting.
-            string outCsv = CommonUtil.AddQuotation(Df.Name, true) + "," + CommonUtil.AddQuotation(Df.Text, true);
-            if (Df == FormCodes.fcRoot) {
-                outCsv = CommonUtil.AddQuotation(Df.Name, true) + "," + CommonUtil.AddQuotation(FunctionCatalog.cAllFunc, true);
+            string outCsv = AppStartup.Ui.AddQuotation(Df.Name, true) + "," + AppStartup.Ui.AddQuotation(Df.Text, true);
+            if (Df == AppStartup.FileLib.fcRoot) {
+                outCsv = AppStartup.Ui.AddQuotation(Df.Name, true) + "," + AppStartup.Ui.AddQuotation(FunctionCatalog.cAllFunc, true);
             }
-            if (Df == FormCodes.fcOptRoot) { 
-                outCsv = CommonUtil.AddQuotation(Df.Name, true) + "," + CommonUtil.AddQuotation(FunctionCatalog.cAllOpt, true);
+            if (Df == AppStartup.FileLib.fcOptRoot) { 
+                outCsv = AppStartup.Ui.AddQuotation(Df.Name, true) + "," + AppStartup.Ui.AddQuotation(FunctionCatalog.cAllOpt, true);
             }
-            foreach (Role MLS in FormCodes.AllRoleList) {
+            foreach (Role MLS in AppStartup.FileLib.AllRoleList) {
                 string Str = "";
                 if (MLS.NOFuncList.Contains(Df)) {
                     Str = "N";
@@ -272,7 +272,7 @@ namespace OrderEntry {
             // Goes through the children depth-first so each child comes right after its parent;
             // fcNoSet is left out, as it is in the tree.
             foreach (FuncItem Df1 in Df.ChildFuncs) {
-                if (Df1 == FormCodes.fcNoSet) {
+                if (Df1 == AppStartup.FileLib.fcNoSet) {
                     continue;
                 }
                 outCsv += AddOutStr(Df1);
@@ -452,10 +452,10 @@ namespace OrderEntry {
                 // When there are unsaved changes, the user can save them; if not, the function
                 // list and permissions are reloaded so the unsaved changes are dropped.
                 if (ClickedRedioButton || Chk_FuncEdit || Chk_OrderChanged) {
-                    if (CommonUtil.MsgDlgNL(MessageTranslator.TransMsg(29260), null)) {
+                    if (AppStartup.Ui.MsgDlgNL(MessageTranslator.TransMsg(29260), null)) {
                         Kakutei();
                     } else {
-                        FormCodes.MakeFunctionList(AppStartup.ReportDb, true);
+                        AppStartup.FileLib.MakeFunctionList(AppStartup.ReportDb, true);
                         AppStartup.Sessions = new FuncPermissionManager(AppStartup.ReportDb, true);
                     }
 
@@ -468,8 +468,8 @@ namespace OrderEntry {
             } catch (Exception emsg) {
 
                 AppStartup.Err.Show(MessageTranslator.TransMsg(29261), emsg, 0);
-                FormCodes.MakeFunctionList(AppStartup.ReportDb, true);
-                if (CommonUtil.MsgDlg(MessageTranslator.TransMsg(28251)+"\r\n"+MessageTranslator.TransMsg(29262), System.Drawing.SystemIcons.Exclamation)) {
+                AppStartup.FileLib.MakeFunctionList(AppStartup.ReportDb, true);
+                if (AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(28251)+"\r\n"+MessageTranslator.TransMsg(29262), System.Drawing.SystemIcons.Exclamation)) {
                     e.Cancel = false;
                 } else {
                     e.Cancel = true;
@@ -496,10 +496,10 @@ namespace OrderEntry {
             Grid.ColumnHeadersDefaultCellStyle.BackColor = System.Drawing.SystemColors.Control;
 
             //列・行数の設定を行う
-            Grid.RowCount = FormCodes.AllFuncList.Count;
+            Grid.RowCount = AppStartup.FileLib.AllFuncList.Count;
             // One column for the function names, one per role, and one last option column that is
             // not a role.
-            Grid.ColumnCount = FormCodes.AllRoleList.Count + 2;
+            Grid.ColumnCount = AppStartup.FileLib.AllRoleList.Count + 2;
 
             //先頭カラム設定
             Grid.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader;
@@ -509,9 +509,9 @@ namespace OrderEntry {
 
                 if (i < Grid.ColumnCount - 1) {
 
-                    Grid.Columns[i].HeaderText = AppGlobals.GetRoleCaption(FormCodes.AllRoleList[i - 1].Name);
+                    Grid.Columns[i].HeaderText = AppGlobals.GetRoleCaption(AppStartup.FileLib.AllRoleList[i - 1].Name);
 
-                    Grid.Columns[i].Name = FormCodes.AllRoleList[i - 1].Name;
+                    Grid.Columns[i].Name = AppStartup.FileLib.AllRoleList[i - 1].Name;
                 } else {
                     Grid.Columns[i].HeaderText = AppGlobals.GetRoleCaption("KounyuuOpt");
                     Grid.Columns[i].Name = "KounyuuOpt";
@@ -538,14 +538,14 @@ namespace OrderEntry {
 
             //第一階層をツリーの最上位に格納する
             TreeNode TN = TVFuncs.Nodes.Add(FunctionCatalog.cAllFunc);
-            TN.Tag = FormCodes.fcRoot;
+            TN.Tag = AppStartup.FileLib.fcRoot;
             TN.ImageIndex = 21;
-            MakeTV(TN, FormCodes.fcRoot);
+            MakeTV(TN, AppStartup.FileLib.fcRoot);
 
             TN = TVFuncs.Nodes.Add(FunctionCatalog.cAllOpt);
             TN.ImageIndex = 21;
-            TN.Tag = FormCodes.fcOptRoot;
-            MakeTV(TN, FormCodes.fcOptRoot);
+            TN.Tag = AppStartup.FileLib.fcOptRoot;
+            MakeTV(TN, AppStartup.FileLib.fcOptRoot);
             
         }
 
@@ -555,11 +555,11 @@ namespace OrderEntry {
         public void MakeTV(TreeNode TN,FuncItem pf) {
 
             foreach (FuncItem pg in pf.ChildFuncs) {
-                if (pg == FormCodes.fcNoSet) {
+                if (pg == AppStartup.FileLib.fcNoSet) {
                     continue;
                 }
                 if (TextExtensions.isNull(pg.Text)) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(29263) + pg.Name);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29263) + pg.Name);
                 }
                 TreeNode TNDIC = TN.Nodes.Add(pg.Text);
                 TNDIC.ImageIndex = FormHelper.GetImegeIndex(pg);
@@ -633,7 +633,7 @@ namespace OrderEntry {
         /// <returns></returns>
         private int? GetOpt() {
             for (int i = 0; i < Grid.RowCount; i++) {
-                if ((FuncItem)Grid.Rows[i].Tag == FormCodes.fcOptRoot) {
+                if ((FuncItem)Grid.Rows[i].Tag == AppStartup.FileLib.fcOptRoot) {
                     return i;
                 }
             }
@@ -647,7 +647,7 @@ namespace OrderEntry {
         /// <param name="e"></param>
         private void btnHyouji_Click(object sender, EventArgs e) {
             try {
-                ManageDbHelper.BeginTrans(MessageTranslator.TransMsg(3802), false);
+                Records.BeginTrans(MessageTranslator.TransMsg(3802), false);
                 
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 SearchFieldClear();    // 検索欄の初期化
@@ -656,10 +656,10 @@ namespace OrderEntry {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 RoleNameBAList.Clear();
                 AllBAList.Clear();
-                ManageDbHelper.EndTrans(MessageTranslator.TransMsg(3802));
+                Records.EndTrans(MessageTranslator.TransMsg(3802));
             } catch (Exception ex) {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                ManageDbHelper.RBTransErr(MessageTranslator.TransMsg(3802), ex);
+                Records.RBTransErr(MessageTranslator.TransMsg(3802), ex);
                 Stp = false;
             }
         }
@@ -676,7 +676,7 @@ namespace OrderEntry {
 
 
             Grid.EndEdit();
-            CommonUtil.MsgFClear(Footer);
+            AppStartup.Ui.MsgFClear(Footer);
             
             Chk_FuncEdit = false;
             ClickedRedioButton = false;
@@ -713,7 +713,7 @@ namespace OrderEntry {
             // root whose licence is valid.
             for (int ii = 1; ii < Grid.ColumnCount-1; ii++) {
             
-                Role mlc = FormCodes.AllRoleList[ii-1];
+                Role mlc = AppStartup.FileLib.AllRoleList[ii-1];
                 ds(mlc.ROFuncList, ii, "R");
                 ds(mlc.RWFuncList, ii, "W");
                 ds(mlc.NOFuncList, ii, "N");
@@ -744,7 +744,7 @@ namespace OrderEntry {
                 AllBAList.Clear();
             } catch (Exception) {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
-                FormCodes.MakeFunctionList(AppStartup.ReportDb, true);
+                AppStartup.FileLib.MakeFunctionList(AppStartup.ReportDb, true);
             }
         }
 
@@ -756,25 +756,25 @@ namespace OrderEntry {
 
             // ReadFuncList makes each role's R, W and N lists match the letters now in that role's
             // column. It uses the grid column index, so the grid columns must be in the same order
-            // as FormCodes.AllRoleList.
+            // as AppStartup.FileLib.AllRoleList.
             Action<List<FuncItem>, int, string> ds =  this.ReadFuncList;
 
             try {
                 // One transaction covers the role, permission and order writes. It is opened only
                 // when a flag is set, so a call with nothing changed does not touch the database.
                 if (Chk_FuncEdit || ClickedRedioButton || Chk_OrderChanged) {
-                    ManageDbHelper.BeginTrans(MessageTranslator.TransMsg(29264), false);
+                    Records.BeginTrans(MessageTranslator.TransMsg(29264), false);
                 }
                 if (Chk_FuncEdit || ClickedRedioButton) {
                     Grid.EndEdit();
-                    CommonUtil.MsgFClear(Footer);
+                    AppStartup.Ui.MsgFClear(Footer);
                     // Role add, delete and rename steps must be applied to AllRoleList before the
                     // grid columns are read, because the column index is matched against that
                     // list.
                     this.MakeRoleList();
                     Role fgt;
                     for (int cc = 1; cc < Grid.ColumnCount - 1; cc++) {
-                        fgt = FormCodes.AllRoleList[cc-1];
+                        fgt = AppStartup.FileLib.AllRoleList[cc-1];
                         ds(fgt.ROFuncList, cc, "R");
                         ds(fgt.RWFuncList, cc, "W");
                         ds(fgt.NOFuncList, cc, "N");
@@ -782,17 +782,17 @@ namespace OrderEntry {
                     // Users who have a renamed role in their MYROLENAME list are updated before
                     // the roles are written.
                     MakeBAChangeRoleList();
-                    FormCodes.WriteAllModifyRoles();
+                    AppStartup.FileLib.WriteAllModifyRoles();
                     UpdateOption();
                 }
                 if (Chk_OrderChanged) {
-                    FormCodes.WriteAllFuncs();
+                    AppStartup.FileLib.WriteAllFuncs();
 
                 }
                 if (Chk_FuncEdit || ClickedRedioButton || Chk_OrderChanged) {
-                    CommonUtil.MsgF(Footer, MessageTranslator.TransMsg(29265));
+                    AppStartup.Ui.MsgF(Footer, MessageTranslator.TransMsg(29265));
                     SetGrid();
-                    ManageDbHelper.EndTrans(MessageTranslator.TransMsg(29264));
+                    Records.EndTrans(MessageTranslator.TransMsg(29264));
 
                 }
                 // The change lists are cleared only after a successful write, so a failed save
@@ -808,11 +808,11 @@ namespace OrderEntry {
                 // rollback so it can ask whether to close anyway; otherwise the lists are reloaded
                 // from the database and all pending flags are cleared.
                 if (FormClosing_File) {
-                    ManageDbHelper.RBTrans(MessageTranslator.TransMsg(29264), emsg);
+                    Records.RBTrans(MessageTranslator.TransMsg(29264), emsg);
                     throw;
                 }
-                ManageDbHelper.RBTransErr(MessageTranslator.TransMsg(29264), emsg);
-                FormCodes.MakeFunctionList(AppStartup.ReportDb, true);
+                Records.RBTransErr(MessageTranslator.TransMsg(29264), emsg);
+                AppStartup.FileLib.MakeFunctionList(AppStartup.ReportDb, true);
                 Chk_FuncEdit = false;
                 ClickedRedioButton = false;
                 Chk_OrderChanged = false;
@@ -836,18 +836,18 @@ namespace OrderEntry {
                     Role rw = new Role();
 
                     // A new role is given the position one before the end of the list.
-                    rw.SetRole(AfterValue, FormCodes.AllRoleList.Count - 1);
+                    rw.SetRole(AfterValue, AppStartup.FileLib.AllRoleList.Count - 1);
                 } else if (AfterValue == "") {
-                    for (int j = 0; j < FormCodes.AllRoleList.Count; j++) {
-                        if (FormCodes.AllRoleList[j].Name == BeforeValue) {
-                            FormCodes.AllRoleList.Remove(FormCodes.AllRoleList[j]);
+                    for (int j = 0; j < AppStartup.FileLib.AllRoleList.Count; j++) {
+                        if (AppStartup.FileLib.AllRoleList[j].Name == BeforeValue) {
+                            AppStartup.FileLib.AllRoleList.Remove(AppStartup.FileLib.AllRoleList[j]);
                             break;
                         }
                     }
                 } else {
-                    for (int j = 0; j < FormCodes.AllRoleList.Count; j++) {
-                        if (FormCodes.AllRoleList[j].Name == BeforeValue) {
-                            FormCodes.AllRoleList[j].Name = AfterValue;
+                    for (int j = 0; j < AppStartup.FileLib.AllRoleList.Count; j++) {
+                        if (AppStartup.FileLib.AllRoleList[j].Name == BeforeValue) {
+                            AppStartup.FileLib.AllRoleList[j].Name = AfterValue;
                             break;
                         }
                     }
@@ -865,14 +865,14 @@ namespace OrderEntry {
             tnc = GetTreeSourceData(TVFuncs.Nodes);
             UpDateSub(tnc);
 
-            FormCodes.SetAllChildren();
+            AppStartup.FileLib.SetAllChildren();
         }
 
         private void UpDateSub(List<TreeNode> tns) {
 
             foreach (TreeNode TN in tns) {
 
-                foreach (FuncItem Df in FormCodes.AllFuncList) {
+                foreach (FuncItem Df in AppStartup.FileLib.AllFuncList) {
                     if (Df == (FuncItem)TN.Tag) {
         
                         // The links are cleared and then set again from the tree; SetAllChildren
@@ -881,7 +881,7 @@ namespace OrderEntry {
                         Df.ParentFunc = null;
                         Df.FamilyFuncs.Clear();
 
-                        if ((FuncItem)TN.Tag != FormCodes.fcRoot && (FuncItem)TN.Tag != FormCodes.fcOptRoot) {
+                        if ((FuncItem)TN.Tag != AppStartup.FileLib.fcRoot && (FuncItem)TN.Tag != AppStartup.FileLib.fcOptRoot) {
                             FuncItem Dp = (FuncItem)TN.Parent.Tag;
                             if (Dp != null) {
                                 Df.ParentFunc = Dp;       
@@ -889,7 +889,7 @@ namespace OrderEntry {
                                     // For user forms the new parent is also written to the form
                                     // table's CONTAINER column, with the parent name in upper
                                     // case.
-                                    SqlHelper.ExeSQL("update " + AppStartup.EFrmTbl + " set CONTAINER=" + SqlHelper.MojiIns(Dp.Name.ToUpper()) + " where FORMNAME=" + SqlHelper.MojiIns(Df.Name));
+                                    Database.ExeSQL("update " + AppStartup.EFrmTbl + " set CONTAINER=" + Database.MojiIns(Dp.Name.ToUpper()) + " where FORMNAME=" + Database.MojiIns(Df.Name));
                                 }
                             }
                         }
@@ -922,8 +922,8 @@ namespace OrderEntry {
         private void MakeBAChangeRoleList() {
             foreach (KeyValuePair<string, string> De in RoleNameBAList) {
                 string SQLStr = @"select * from " + AppStartup.MngeTbl +
-                                                        " where SECTION = " + ManageDbHelper.MojiIns("ROLES") +
-                                                        " and TEXTVAL like " + ManageDbHelper.MojiIns("%" + De.Key.ToString() + "%") + " and ENTRY = 'MYROLENAME'";
+                                                        " where SECTION = " + Records.MojiIns("ROLES") +
+                                                        " and TEXTVAL like " + Records.MojiIns("%" + De.Key.ToString() + "%") + " and ENTRY = 'MYROLENAME'";
                 MngeData2 DS = new MngeData2(AppStartup.ReportDb);
                 DS.GetSQL(SQLStr, false);
                 do {
@@ -932,18 +932,18 @@ namespace OrderEntry {
                     // Rebuilds the comma list with the old name swapped for the new one and empty
                     // entries dropped. The result starts with a comma, for example ",ADMIN,SALES".
                     while (getRole != null && getRole != "") {
-                        string getRole2 = CommonUtil.CutStr(",", ref getRole, false);
+                        string getRole2 = AppStartup.Ui.CutStr(",", ref getRole, false);
                         if (getRole2 == De.Key) {
                             doRole += "," + De.Value;
                         } else if (getRole2 != null && getRole2 != "") {
                             doRole += "," + getRole2;
                         }
                     }
-                    ManageDbHelper.ExeSQL("update " + AppStartup.MngeTbl + " set TEXTVAL = " + ManageDbHelper.MojiIns(doRole) + ManageDbHelper.SetInputDate(false) +
-                                            " where USERID = " + ManageDbHelper.MojiIns(DS.UserID) +
-                                            " and SECTION = " + ManageDbHelper.MojiIns("ROLES") +
-                                            " and ENTRY = " + ManageDbHelper.MojiIns("MYROLENAME") +
-                                            " and CKEY = " + ManageDbHelper.MojiIns("NONE"));
+                    Records.ExeSQL("update " + AppStartup.MngeTbl + " set TEXTVAL = " + Records.MojiIns(doRole) + Records.SetInputDate(false) +
+                                            " where USERID = " + Records.MojiIns(DS.UserID) +
+                                            " and SECTION = " + Records.MojiIns("ROLES") +
+                                            " and ENTRY = " + Records.MojiIns("MYROLENAME") +
+                                            " and CKEY = " + Records.MojiIns("NONE"));
                 } while (DS.Next());
             }
         }
@@ -970,7 +970,7 @@ namespace OrderEntry {
                 if (e.Node != null) {
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                    CommonUtil.MsgFClear(Footer);
+                    AppStartup.Ui.MsgFClear(Footer);
                     FuncItem Df = (FuncItem)e.Node.Tag;
                     TreeNode GyoumuNode = e.Node;
                     // Selecting any option item shows the whole option root, so the option rows
@@ -1007,16 +1007,16 @@ namespace OrderEntry {
         /// <param name="e"></param>
         private void btnJyogai_Click(object sender, EventArgs e) {
             try {
-                CommonUtil.MsgFClear(Footer);
+                AppStartup.Ui.MsgFClear(Footer);
                 string NewRole = "";
                 while (true) {
-                    if (!CommonUtil.InputQuery(MessageTranslator.TransMsg(29267), MessageTranslator.TransMsg(29268), ref NewRole)) {
+                    if (!AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(29267), MessageTranslator.TransMsg(29268), ref NewRole)) {
                         return;
                     }
                     ClickedRedioButton = true;
                     NewRole = NewRole.Trim();
                     if (TextExtensions.isNull(NewRole)) {
-                        CommonUtil.MsgS(MessageTranslator.TransMsg(29269), System.Drawing.SystemIcons.Asterisk);
+                        AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29269), System.Drawing.SystemIcons.Asterisk);
                         continue;
                     }
                     bool chk = false;
@@ -1024,7 +1024,7 @@ namespace OrderEntry {
                     // including the last column.
                     for (int i = 1; i < Grid.Columns.Count; i++) {
                         if (Grid.Columns[i].HeaderText == NewRole) {
-                            CommonUtil.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
+                            AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
                             chk = true;
                             break;
                         }
@@ -1068,27 +1068,27 @@ namespace OrderEntry {
         /// <param name="e"></param>
         private void btnJyogai2_Click(object sender, EventArgs e) {
             try {
-                CommonUtil.MsgFClear(Footer);
+                AppStartup.Ui.MsgFClear(Footer);
                 int ColumnIndex = Grid.CurrentCell.ColumnIndex;
                 // Columns 0 and 1 and the last two columns cannot be deleted.
                 if (ColumnIndex == 0) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(29272), System.Drawing.SystemIcons.Exclamation);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29272), System.Drawing.SystemIcons.Exclamation);
                     return;
                 }
                 if (ColumnIndex == 1) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(29273), System.Drawing.SystemIcons.Exclamation);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29273), System.Drawing.SystemIcons.Exclamation);
                     return;
                 }
                 if (ColumnIndex == Grid.ColumnCount - 2) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(46369), System.Drawing.SystemIcons.Exclamation);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46369), System.Drawing.SystemIcons.Exclamation);
                     return;
                 }
                 if (ColumnIndex == Grid.ColumnCount - 1) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(46370), System.Drawing.SystemIcons.Exclamation);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46370), System.Drawing.SystemIcons.Exclamation);
                     return;
                 }
                 Grid.Columns[ColumnIndex].Selected = true;
-                if (!CommonUtil.MsgDlg(MessageTranslator.TransMsg(29275) + Grid.Columns[ColumnIndex].HeaderText + MessageTranslator.TransMsg(29276), null)) {
+                if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(29275) + Grid.Columns[ColumnIndex].HeaderText + MessageTranslator.TransMsg(29276), null)) {
                     return;
                 }
                 string RemoveName = Grid.Columns[ColumnIndex].Name;
@@ -1124,13 +1124,13 @@ namespace OrderEntry {
             int ColumnIndex = Grid.CurrentCell.ColumnIndex;
 
             if (ColumnIndex == 0) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(43976), System.Drawing.SystemIcons.Exclamation);
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(43976), System.Drawing.SystemIcons.Exclamation);
                 return;
             }
             headerText = Grid.Columns[ColumnIndex].HeaderText;
             // Built-in role captions, the values in RoleNC, cannot be renamed.
             if (AppGlobals.RoleNC.ContainsValue(headerText)) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(43977), System.Drawing.SystemIcons.Exclamation);
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(43977), System.Drawing.SystemIcons.Exclamation);
                 return;
             }
             ChangeRoleName(headerText);
@@ -1139,19 +1139,19 @@ namespace OrderEntry {
         private void ChangeRoleName(string RoleName) {
             string NewRole = "";
             while (true) {
-                if (!CommonUtil.InputQuery(MessageTranslator.TransMsg(43978), MessageTranslator.TransMsg(29275) + RoleName + MessageTranslator.TransMsg(43979), ref NewRole)) {
+                if (!AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(43978), MessageTranslator.TransMsg(29275) + RoleName + MessageTranslator.TransMsg(43979), ref NewRole)) {
                     return;
                 }
                 ClickedRedioButton = true;
                 NewRole = NewRole.Trim();
                 if (TextExtensions.isNull(NewRole)) {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(29269), System.Drawing.SystemIcons.Asterisk);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29269), System.Drawing.SystemIcons.Asterisk);
                     continue;
                 }
                 bool chk = false;
                 for (int i = 1; i < Grid.Columns.Count; i++) {
                     if (Grid.Columns[i].HeaderText == NewRole) {
-                        CommonUtil.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
+                        AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
                         chk = true;
                         break;
                     }
@@ -1175,8 +1175,8 @@ namespace OrderEntry {
                 }
             } else if (!RoleNameBAList.ContainsKey(BeforeRoleName)) {
                 bool chk = false;
-                for (int i = 0; i < FormCodes.AllRoleList.Count; i++) {
-                    if (FormCodes.AllRoleList[i].Name == BeforeRoleName) {
+                for (int i = 0; i < AppStartup.FileLib.AllRoleList.Count; i++) {
+                    if (AppStartup.FileLib.AllRoleList[i].Name == BeforeRoleName) {
                         chk = true;
                         break;
                     }
@@ -1221,11 +1221,11 @@ namespace OrderEntry {
                 tvDir.SelectedNode = (TreeNode)e.Item;
                 // The two roots and the direct children of the option root cannot be dragged.
                 if ((tvDir.SelectedNode != null &&
-                    (FuncItem)tvDir.SelectedNode.Tag == FormCodes.fcRoot) ||
+                    (FuncItem)tvDir.SelectedNode.Tag == AppStartup.FileLib.fcRoot) ||
                     (tvDir.SelectedNode != null &&     
-                    (FuncItem)tvDir.SelectedNode.Tag == FormCodes.fcOptRoot) ||
+                    (FuncItem)tvDir.SelectedNode.Tag == AppStartup.FileLib.fcOptRoot) ||
                     (tvDir.SelectedNode.Parent != null &&
-                    (FuncItem)tvDir.SelectedNode.Parent.Tag == FormCodes.fcOptRoot)) {
+                    (FuncItem)tvDir.SelectedNode.Parent.Tag == AppStartup.FileLib.fcOptRoot)) {
                     
                     return;
                 }
@@ -1286,7 +1286,7 @@ namespace OrderEntry {
                                     Dt != null &&
                                     Ds != null &&
                                     Ds.IsMenuItem &&
-                                    Ds.ParentFunc != Dt && FormCodes.GyoumuFuncList.Contains(Dt)) {
+                                    Ds.ParentFunc != Dt && AppStartup.FileLib.GyoumuFuncList.Contains(Dt)) {
                             if (tnTarget.IsSelected == false) {
                                 tvDir.SelectedNode = tnTarget;
 
@@ -1316,7 +1316,7 @@ namespace OrderEntry {
                     if ((tnTarget != null) &&
                         (tnTarget != tnSource) &&
                         (!TreeViewDirectory_IsChildNode(tnSource, tnTarget))) {
-                        if (tnTarget!=null && (FuncItem)tnTarget.Tag == FormCodes.fcOptRoot || (tnTarget.Parent != null && (FuncItem)tnTarget.Parent.Tag == FormCodes.fcOptRoot)) {
+                        if (tnTarget!=null && (FuncItem)tnTarget.Tag == AppStartup.FileLib.fcOptRoot || (tnTarget.Parent != null && (FuncItem)tnTarget.Parent.Tag == AppStartup.FileLib.fcOptRoot)) {
                             e.Effect = DragDropEffects.None;
                             return;
                         }
@@ -1400,7 +1400,7 @@ namespace OrderEntry {
             // Remembers the value the cell held when it was entered; the key filter uses it to
             // allow a W that was already there even without an option licence, and the
             // text-changed handler uses it to strip the old letter when a new one is typed.
-            enteredValue = CommonUtil.ConvS(Grid[e.ColumnIndex, e.RowIndex].Value, false);
+            enteredValue = AppStartup.Ui.ConvS(Grid[e.ColumnIndex, e.RowIndex].Value, false);
         }
 
         private void EdtiControl_KeyPress(object sender, KeyPressEventArgs e) {
@@ -1419,7 +1419,7 @@ namespace OrderEntry {
                     // whose function has an option licence; a W the cell already held is left as
                     // it is.
                     if (currentColumn == Grid.ColumnCount - 2 && e.KeyChar.In('W', 'w') && enteredValue.NotIn('W', 'w') && ((FuncItem)Grid.Rows[currentRow].Tag).IsOptLicenseOK == false) {
-                        CommonUtil.MsgS(MessageTranslator.TransMsg(46371));
+                        AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46371));
                         e.Handled = true;
                         return;
                     }
@@ -1609,7 +1609,7 @@ namespace OrderEntry {
             TVFuncs.BeginUpdate();
             Grid.SuspendLayout();
 
-            CommonUtil.MsgFClear(Footer);
+            AppStartup.Ui.MsgFClear(Footer);
 
             Grid.EndEdit();
             // Pending edits are saved before the tree is expanded or collapsed because the grid is
@@ -1632,11 +1632,11 @@ namespace OrderEntry {
         }
 
         private void TreeViewService_AfterCollapse(object sender, TreeViewEventArgs e) {
-            CommonUtil.MsgFClear(Footer);
+            AppStartup.Ui.MsgFClear(Footer);
         }
 
         private void Grid_RowEnter(object sender, DataGridViewCellEventArgs e) {
-            CommonUtil.MsgFClear(Footer);
+            AppStartup.Ui.MsgFClear(Footer);
         }
 
         /// <summary>
@@ -1691,7 +1691,7 @@ namespace OrderEntry {
             Str = Str.Replace("　", ",");
             while (TextExtensions.isNotNull(Str)) {
 
-                this.searchWords.Add(CommonUtil.CutStr(ref Str));
+                this.searchWords.Add(AppStartup.Ui.CutStr(ref Str));
             }
         }
         /// <summary>
@@ -1716,7 +1716,7 @@ namespace OrderEntry {
         /// </summary>
         private void SearchFunc(string Str) {
             if (TextExtensions.isNull(Str)) {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(29307));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29307));
                 return;
             }
             // Expands the whole tree first so the collector reaches every node, then collapses it
@@ -1747,7 +1747,7 @@ namespace OrderEntry {
 
             if (myjt == false) {
                 TVFuncs.Nodes[0].Expand();
-                CommonUtil.MsgS(MessageTranslator.TransMsg(32397));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(32397));
             }
         }
 

@@ -612,7 +612,7 @@ namespace OrderEntry
 					MentBtnsChecked(ownerDh.BtnAll,false,false,null);
 					// The owner is reloaded with the child rows of this parent, leaving out the
 					// row whose JEDA is the same as NEXTEDA.
-					String PSetKey=" t.PCODE="+SqlHelper.MojiIns(OyaTeikRc.PCode)+" and t.NEXTEDA="+OyaTeikRc.JEda+" and "+AppStartup.SqlLiterals.NotEqOrNull("t.JEDA","t.NEXTEDA");
+					String PSetKey=" t.PCODE="+SqlHelper.MojiIns(OyaTeikRc.PCode)+" and t.NEXTEDA="+OyaTeikRc.JEda+" and "+AppStartup.LedgerDb.NotEqOrNull("t.JEDA","t.NEXTEDA");
 					ownerDh.OwnerFrm.MainDh.GetSiboriData(PSetKey);
 				}
 				else
@@ -737,7 +737,7 @@ namespace OrderEntry
 			// used.
 			if(OyaSlipRc.KoutHiki==1 && TextExtensions.isNotNull(OyaSlipRc.JCode))
 			{
-				HikiRc.WCode=SqlHelper.GetStr("Select WCODE from "+AppStartup.SlipTbl+" where "+SqlHelper.MakePOrderEStr(OyaSlipRc.POrder,OyaSlipRc.PEda,"")+" and KBAN=(Select Min(KBAN) from "+AppStartup.SlipTbl+" where "+SqlHelper.MakePOrderEStr(OyaSlipRc.POrder,OyaSlipRc.PEda,"")+" and "+AppStartup.SqlLiterals.NotEqOrNull("KBAN","0")+" )");
+				HikiRc.WCode=SqlHelper.GetStr("Select WCODE from "+AppStartup.SlipTbl+" where "+SqlHelper.MakePOrderEStr(OyaSlipRc.POrder,OyaSlipRc.PEda,"")+" and KBAN=(Select Min(KBAN) from "+AppStartup.SlipTbl+" where "+SqlHelper.MakePOrderEStr(OyaSlipRc.POrder,OyaSlipRc.PEda,"")+" and "+AppStartup.LedgerDb.NotEqOrNull("KBAN","0")+" )");
 			}
 			else
 			{

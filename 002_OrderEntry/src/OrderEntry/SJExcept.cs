@@ -406,7 +406,7 @@ namespace OrderEntry
 			catch (Exception Ex)
 
 			{	
-				SqlHelper.RBTrans(MessageTranslator.TransMsg(40318), null);
+				SqlHelper.RBTrans(MessageTranslator.TransMsg(40318));
 				AppStartup.Err.Show( MessageTranslator.TransMsg(40318), Ex );
 			}
 			finally

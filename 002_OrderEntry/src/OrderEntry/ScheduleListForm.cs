@@ -155,8 +155,8 @@ namespace OrderEntry
                 ActiveDh.GetSiboriData(true);
             }
 
-            BarMail.BtnV.Image = Properties.Resources.Mail;
-            BarProc.BtnV.Image = Properties.Resources.Sonota;
+            BarMail.BtnV.Image = BRABERIO.Properties.Resources.Mail;
+            BarProc.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             // AllDh supplies the column layout and UserSQL definitions that MakeSendMailCSV copies
             // onto MailGrid.
@@ -247,7 +247,7 @@ namespace OrderEntry
                     StrD = "(NDATE>=" + SqlHelper.QuoteValue(Today) + ")";
                 else
                     StrD = "(NDATE>" + SqlHelper.QuoteValue(Today) + ")";
-                MyFilter = "(" + StrD + " and (" + AppStartup.SqlLiterals.NotEqOrNull("TJITU", "0") + " or " + AppStartup.SqlLiterals.NotEqOrNull("TJITUM", "0") + "))";
+                MyFilter = "(" + StrD + " and (" + AppStartup.LedgerDb.NotEqOrNull("TJITU", "0") + " or " + AppStartup.LedgerDb.NotEqOrNull("TJITUM", "0") + "))";
             }
 
             //納期分チェック
@@ -272,7 +272,7 @@ namespace OrderEntry
             //検査待ちチェック
             if (BtnKensaMachi.Checked)
             {
-                MyFilter = " (" + AppStartup.SqlLiterals.NotEqOrNull("TJITUM", "0") + ")and(TJITUM>TJITU)and (KVOL>TJITU)";
+                MyFilter = " (" + AppStartup.LedgerDb.NotEqOrNull("TJITUM", "0") + ")and(TJITUM>TJITU)and (KVOL>TJITU)";
             }
 
             Filter = base.MakeFilter(Dh);
@@ -692,7 +692,7 @@ namespace OrderEntry
                                     "    " + MessageTranslator.TransMsg(28257) + MessageTranslator.TransMsg(46936) + " : " + MessageTranslator.TransMsg(46937),
                                     "", TIQType.Lbl, out ResultRc, null, true, DialogButton.Abort) != DialogButton.Jikkou)
                                 {
-                                    ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765), null);
+                                    ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765));
                                     return;
                                 }
 
@@ -708,7 +708,7 @@ namespace OrderEntry
                                         new DialogButton[] { DialogButton.Jikkou, DialogButton.Abort });
                                     if (doSeiban != DialogButton.Jikkou)
                                     {
-                                        ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765), null);
+                                        ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765));
                                         return;
                                     }
                                 }
@@ -718,7 +718,7 @@ namespace OrderEntry
                             {
                                 if (UiMessages.MsgDlg(MessageTranslator.TransMsg(47047) + "\r\n" + MessageTranslator.TransMsg(36760) + SqlHelper.MakeCodePOrderEKMsg(OrgSlipRc.Code, OrgSlipRc.POrder, OrgSlipRc.PEda, OrgSlipRc.KBan) + "\r\n" + SqlHelper.MakeSeibEMsg(OrgSlipRc.Seiban, OrgSlipRc.BEda)) == false)
                                 {
-                                    ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765), null);
+                                    ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(30765));
                                     return;
                                 }
                             }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using AlneNix;
-using MDA;
 
 namespace OrderEntry
 {
@@ -32,18 +31,18 @@ namespace OrderEntry
                 bool chk = false;
                 // The period start is one step back from today's calendar index, then moved again
                 // by CaleOiage below; a failed lookup is pooled and raised at ErrF.Return.
-                int KstM = CommonUtil.CaleFind(AppGlobals.Today19S, -1, out chk);
+                int KstM = AppStartup.Ui.CaleFind(AppGlobals.Today19S, -1, out chk);
                 if (!chk)
                 {
                     Err.Pool(MessageTranslator.TransMsg(14108) + AppGlobals.Today19S);
                 }
 
-                KstM = CommonUtil.CaleOiage(KstM, -1, 1, true, false, false);
+                KstM = AppStartup.Ui.CaleOiage(KstM, -1, 1, true, false, false);
 
-                string KstS = CommonUtil.SetDateFormat(rsMsg);
+                string KstS = AppStartup.Ui.SetDateFormat(rsMsg);
                 // The period end comes from the caller's date text. If KstM ends up after EndM,
                 // Day stays 0.
-                int EndM = CommonUtil.CaleFind(KstS, -1, out chk);
+                int EndM = AppStartup.Ui.CaleFind(KstS, -1, out chk);
 
                 if (!chk)
                 {
@@ -98,7 +97,7 @@ namespace OrderEntry
                         // department's own calendar CaleN.
                         for (j = KstM; j <= EndM; j++)
                         {
-                            Day += CommonUtil.GetCDays(rcd.CaleN, j);
+                            Day += AppStartup.Ui.GetCDays(rcd.CaleN, j);
                         }
 
                         SlipTable SlpMk = new SlipTable();
@@ -107,8 +106,8 @@ namespace OrderEntry
                         if (SlpMk.GetSQL("Select PORDER,PEDA,KBAN,CODE,(KVOL-TJITU)as KVOL,STIME,DTIME" +
                             " from " + AppStartup.SlipTbl +
                             " where VENDOR=" + Logger.QuoteValue(rcd.Bumo) +
-                            " and NDATE>=" + Logger.QuoteValue(CommonUtil.GetDate(KstM)) +
-                            " and NDATE<=" + Logger.QuoteValue(CommonUtil.GetDate(EndM)) +
+                            " and NDATE>=" + Logger.QuoteValue(AppStartup.Ui.GetDate(KstM)) +
+                            " and NDATE<=" + Logger.QuoteValue(AppStartup.Ui.GetDate(EndM)) +
                             " and KVOL-TJITU>0" +
                             " order by NDATE,CODE"
                             ))
@@ -127,7 +126,7 @@ namespace OrderEntry
                         if (Jitu > 0)
                         {
                             // Example: Jitu 400 over Day 20 gives NORMA 20, rounded by Vf45.
-                            rcd.Norma = CommonUtil.Vf45(CommonUtil.Waru(Jitu, Day));
+                            rcd.Norma = AppStartup.Ui.Vf45(AppStartup.Ui.Waru(Jitu, Day));
                             IQBDB.Put(rcd);
                             IQBDB.Post(true, false, true);
                         }
@@ -175,7 +174,7 @@ namespace OrderEntry
                 if (TextExtensions.isNotNull(NEStartCountText))
                 {
                     //計算対象年月以降
-                    StrD = " and NDATE>=" + Logger.QuoteValue(CommonUtil.SetDateFormat(NEStartCountText));
+                    StrD = " and NDATE>=" + Logger.QuoteValue(AppStartup.Ui.SetDateFormat(NEStartCountText));
                 }
 
                 //受注残

@@ -499,7 +499,7 @@ namespace OrderEntry
         // volume is 0, which keeps the division from running on zero.
         SelectStr=SelectStr + ",\r\ncast((" + SqlHelper.SQL.Case("", new List<string>() { "when g.STANK=0 or saiki.vol=0 then 0" }
           , "else (saiki.vol/g.KVOL*"+SqlHelper.SQL.Case("",new WhenThenPair("h.DOFUKUSUU =5","-"+kingaku_SLIPS),kingaku_SLIPS)+"  ) end"
-          ) + "+g.SHPRICE*saiki.vol)" + SqlHelper.DcmTeigi(SystemSettings.PeriodGaku) +  " as SGAKU,"  + "\r\n cast(" +
+          ) + "+g.SHPRICE*saiki.vol)" + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodGaku) +  " as SGAKU,"  + "\r\n cast(" +
           SqlHelper.SQL.Case("case ", "when saiki.vol<g.JITU then ("+SqlHelper.SQL.Case("",new List<string>() { "when g.ATANK=0 or saiki.vol=0 then 0" }
             ,"else (saiki.vol/g.JITU0*"+SqlHelper.SQL.Case("",new WhenThenPair("h.DOFUKUSUU =5","-"+kingaku_ACTA),kingaku_ACTA)  +") end"
             )+"+g.AHPRICE*saiki.vol)"
@@ -510,7 +510,7 @@ namespace OrderEntry
             ,"else ("+SqlHelper.SQL.Case("",new WhenThenPair("h.DOFUKUSUU =5","-"+kingaku_ACTA),kingaku_ACTA)  +") end"
             )+"+g.AHPRICE*g.JITU0) end"
             )
-          + SqlHelper.DcmTeigi(SystemSettings.PeriodGaku) +  " as MGAKU," + "\r\n cast(" +
+          + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodGaku) +  " as MGAKU," + "\r\n cast(" +
           SqlHelper.SQL.Case("case ", "when saiki.vol<g.JITU then ("+SqlHelper.SQL.Case("",new List<string>() { "when g.ATANK=0 or (saiki.vol+g.FURYOUVOL)=0 then 0" }
             ,"else ((saiki.vol+g.FURYOUVOL)/g.JITU0*"+SqlHelper.SQL.Case("",new WhenThenPair("h.DOFUKUSUU =5","-"+kingaku_ACTA),kingaku_ACTA)  +") end"
             )+"+g.AHPRICE*(saiki.vol+g.FURYOUVOL))"
@@ -518,7 +518,7 @@ namespace OrderEntry
             ,"else ((g.JITU0+g.FURYOUVOL)/g.JITU0*"+SqlHelper.SQL.Case("",new WhenThenPair("h.DOFUKUSUU =5","-"+kingaku_ACTA),kingaku_ACTA)  +") end"
             )+"+g.AHPRICE*(g.JITU0+g.FURYOUVOL)) end"
             )
-          + SqlHelper.DcmTeigi(SystemSettings.PeriodGaku) +  " as AGAKU,saiki.vol,saiki.lvl,saiki.kokeda as KEDA";
+          + SqlHelper.DecimalTypeSuffix(SystemSettings.PeriodGaku) +  " as AGAKU,saiki.vol,saiki.lvl,saiki.kokeda as KEDA";
 
         // Entries with a higher g.MK value are put first within the existing order, or become the
         // only order when none exists.

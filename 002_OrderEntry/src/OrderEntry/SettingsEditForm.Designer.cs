@@ -147,7 +147,7 @@ namespace OrderEntry
             this.EdtSearch.EditorWidth = 189;
             this.EdtSearch._Caption = AlneNix.MessageTranslator.TransMsg(11585);
             this.EdtSearch._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
-            this.EdtSearch._Image = global::OrderEntry.Properties.Resources.Siborikomi;
+            this.EdtSearch._Image = global::BRABERIO.Properties.Resources.Siborikomi;
             this.EdtSearch._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.EdtSearch._LblPos = AlneNix.AppGlobals.EditLabelPos.Upper;
             this.EdtSearch.MaxValue = new decimal(new int[] {

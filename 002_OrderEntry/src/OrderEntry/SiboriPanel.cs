@@ -251,15 +251,15 @@ namespace OrderEntry
       Tag = CmbBxNm.Text;
       // Rows saved earlier under the same name, with suffix "_1" or "_0", are deleted first, so
       // saving again replaces the set instead of duplicating it.
-      contRecords.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID = " + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
-        AppStartup.SqlLiterals.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.SqlLiterals.MojiIns(formName.ToUpper()) +
-        " and CKEY like 'SELECT%' and (STRVAL = " + AppStartup.SqlLiterals.MojiIns(CmbBxNm.Text + "_1") + " or STRVAL = " +
-        AppStartup.SqlLiterals.MojiIns(CmbBxNm.Text + "_0") + ")");
+      contRecords.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID = " + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
+        AppStartup.LedgerDb.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.LedgerDb.MojiIns(formName.ToUpper()) +
+        " and CKEY like 'SELECT%' and (STRVAL = " + AppStartup.LedgerDb.MojiIns(CmbBxNm.Text + "_1") + " or STRVAL = " +
+        AppStartup.LedgerDb.MojiIns(CmbBxNm.Text + "_0") + ")");
       // The next set number is one more than the highest numeric suffix among this user's
       // "SELECT0_n" keys. For example, SELECT0_3 gives 4.
       int nextNo = contRecords.GetInt("select MAX(t.TEST1) from (select(CAST(REPLACE(CKEY,'SELECT0_','') as int)) as TEST1 from " +
-        AppStartup.ContTbl + " where USERID = " + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
-        AppStartup.SqlLiterals.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.SqlLiterals.MojiIns(formName.ToUpper()) + " and CKEY like 'SELECT0_%') t");
+        AppStartup.ContTbl + " where USERID = " + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
+        AppStartup.LedgerDb.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.LedgerDb.MojiIns(formName.ToUpper()) + " and CKEY like 'SELECT0_%') t");
       nextNo++;
       foreach (Control ctl in this.Controls)
       {
@@ -269,8 +269,8 @@ namespace OrderEntry
 
       //コンボボックスをリフレッシュ
       CmbBxNm.Items.Clear();
-      data.GetSQL("Select * from " + AppStartup.ContTbl + " where USERID = " + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
-        AppStartup.SqlLiterals.MojiIns(this.Name.ToUpper()) + " and SECTION =" + AppStartup.SqlLiterals.MojiIns(formName.ToUpper()) +
+      data.GetSQL("Select * from " + AppStartup.ContTbl + " where USERID = " + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID) + " and ENTRY = " +
+        AppStartup.LedgerDb.MojiIns(this.Name.ToUpper()) + " and SECTION =" + AppStartup.LedgerDb.MojiIns(formName.ToUpper()) +
         " and CKEY like 'SELECT0%'  order by STRVAL ASC");
       do
       {
@@ -294,9 +294,9 @@ namespace OrderEntry
 
       string name = CmbBxNm.Text;
       //レコードを削除
-      contRecords.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID = " + AppStartup.SqlLiterals.MojiIns(rc.UserID) + " and ENTRY = " +
-        AppStartup.SqlLiterals.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.SqlLiterals.MojiIns(formName.ToUpper()) +
-        " and (STRVAL = " + AppStartup.SqlLiterals.MojiIns(name + "_1") + " or STRVAL = " + AppStartup.SqlLiterals.MojiIns(name + "_0") + ")");
+      contRecords.ExeSQL("delete from " + AppStartup.ContTbl + " where USERID = " + AppStartup.LedgerDb.MojiIns(rc.UserID) + " and ENTRY = " +
+        AppStartup.LedgerDb.MojiIns(this.Name.ToUpper()) + " and SECTION = " + AppStartup.LedgerDb.MojiIns(formName.ToUpper()) +
+        " and (STRVAL = " + AppStartup.LedgerDb.MojiIns(name + "_1") + " or STRVAL = " + AppStartup.LedgerDb.MojiIns(name + "_0") + ")");
 
       //選択中の値を空にする
       CmbBxNm.Text = "";
@@ -304,8 +304,8 @@ namespace OrderEntry
       //コンボボックスをリフレッシュ
       CmbBxNm.Items.Clear();
       ContData data = new ContData();
-      data.GetSQL("select * from " + AppStartup.ContTbl + " where USERID = " + AppStartup.SqlLiterals.MojiIns(rc.UserID) + " and ENTRY = " +
-        AppStartup.SqlLiterals.MojiIns(this.Name.ToUpper()) + " and SECTION =" + AppStartup.SqlLiterals.MojiIns(formName.ToUpper()) +
+      data.GetSQL("select * from " + AppStartup.ContTbl + " where USERID = " + AppStartup.LedgerDb.MojiIns(rc.UserID) + " and ENTRY = " +
+        AppStartup.LedgerDb.MojiIns(this.Name.ToUpper()) + " and SECTION =" + AppStartup.LedgerDb.MojiIns(formName.ToUpper()) +
         " and CKEY like 'SELECT0_%'  order by STRVAL ASC");
       do
       {

@@ -390,7 +390,7 @@ namespace OrderEntry
                 }
                 // Every narrowing mode also requires an expiry date, a status other than "A" (or
                 // none), and a positive balance, so only stock that can be disposed is listed.
-                w = w + " and " + SqlHelper.IsNotNull("GDATE") + " and(" + AppStartup.SqlLiterals.NotEqOrNull("AKUBU", SqlHelper.QuoteValue("A")) + " or " + SqlHelper.IsNull("AKUBU") + ") and ZAN>0";
+                w = w + " and " + SqlHelper.IsNotNull("GDATE") + " and(" + AppStartup.LedgerDb.NotEqOrNull("AKUBU", SqlHelper.QuoteValue("A")) + " or " + SqlHelper.IsNull("AKUBU") + ") and ZAN>0";
             }
             // An empty string is stored when the button is unchecked, and MakeFilter then adds no
             // narrowing clause.
@@ -666,7 +666,7 @@ namespace OrderEntry
             }
             catch
             {
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(34926), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(34926));
                 return;
 
             }

@@ -840,7 +840,7 @@ namespace OrderEntry
             catch (Exception dum)
             {
                 AppStartup.Err.Show(MessageTranslator.TransMsg(38227), dum);
-                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38226), null);
+                ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(38226));
             }
             // The sub tab is reloaded for the billing month even after a rollback.
             SubDh.GetSiboriData(" SMONTH=" + SqlHelper.QuoteValue(cashMonth), "", true, null);
@@ -1636,7 +1636,7 @@ namespace OrderEntry
 			}
 			catch (IOException)
 			{
-				((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749), null);
+				((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32749));
 				UiMessages.MsgS(DirectStr1 + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780), null);
 			}
 			catch (Exception dmk)

@@ -59,7 +59,7 @@ namespace OrderEntry
           if (TokkyuuCancelMode && !settings.MakeTokkyuuCancelDenp)
           {
             string sql2;
-            sql2 = "Select * from " + AppStartup.DenpTbl + " where " + AppStartup.SqlLiterals.NotEqOrNull("KVOL", "CVOL") + " and CVOL>0";
+            sql2 = "Select * from " + AppStartup.DenpTbl + " where " + AppStartup.LedgerDb.NotEqOrNull("KVOL", "CVOL") + " and CVOL>0";
             sql2 += " and " + WhereSQL + " Order by NDATE,CODE,BUMO,NEXTBUMO,VENDOR";
 
             if (ctx.Slip.GetSQL(sql2, false, null))

@@ -172,7 +172,7 @@ namespace OrderEntry
                 {
                   // This is the largest actual-to-plan share already allocated for this order
                   // line, scaled to the slip volume.
-                  decimal maxDone = this.Database.GetDcm("Select Max(" + this.Database.Waru("h.TJITU/h.KVOL*s.KVOL", AppStartup.AccountCodes.PeriodVol, this.settings.V45) + ") from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s where h.PORDER=s.PORDER and h.PEDA=s.PEDA and " + AppStartup.SqlLiterals.NotEqOrNull("h.KVOL", "0") + "  and h.TJITU>0 and h.PORDER=" + this.Database.MojiIns(validator.Source.POrder) + " and h.PEDA=" + validator.Source.PEda.ToString());
+                  decimal maxDone = this.Database.GetDcm("Select Max(" + this.Database.Waru("h.TJITU/h.KVOL*s.KVOL", AppStartup.Network.PeriodVol, this.settings.V45) + ") from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s where h.PORDER=s.PORDER and h.PEDA=s.PEDA and " + AppStartup.LedgerDb.NotEqOrNull("h.KVOL", "0") + "  and h.TJITU>0 and h.PORDER=" + this.Database.MojiIns(validator.Source.POrder) + " and h.PEDA=" + validator.Source.PEda.ToString());
                   // Shortage is never negative. For example, maxDone 120 with CVol 100 gives 20,
                   // while maxDone 90 gives 0.
                   shortage = this.Ui.Large(0M, maxDone - validator.Source.CVol);

@@ -61,7 +61,7 @@ namespace OrderEntry
                     QueryStr = "Select d.*,i.DOLOTBUNKATU,i.LOTS,i.PCAPA \r\n"
                         + "from " + AlneNix.AppStartup.DenpTbl + " d," + AlneNix.AppStartup.ItemTbl + " i \r\n"
                         + "where d.CODE=i.CODE and d.BUMO=i.BUMO and ((i.DOLOTBUNKATU=1 and i.LOTS<d.KVOL)or(i.DOLOTBUNKATU=2 and i.PCAPA<d.KVOL)) \r\n"
-                        + $" and {AppStartup.SqlLiterals.NotEqOrNull("d.EMA", "3")}"
+                        + $" and {AppStartup.LedgerDb.NotEqOrNull("d.EMA", "3")}"
                         + " and not Exists(" + sWhereSub + sWhereMain + sWhereParent + ")";
                     
                 }
@@ -70,7 +70,7 @@ namespace OrderEntry
                     QueryStr = "Select d.*,i.DOLOTBUNKATU,i.LOTS,i.PCAPA " 
                         + $"from {AppStartup.DenpTbl} d, {AppStartup.ItemTbl} i "
                         + "where d.CODE=i.CODE and d.BUMO=i.BUMO and ((i.DOLOTBUNKATU=1 and i.LOTS<d.KVOL)or(i.DOLOTBUNKATU=2 and i.PCAPA<d.KVOL)) "
-                        + $" and {AppStartup.SqlLiterals.NotEqOrNull("d.EMA", "3")}";
+                        + $" and {AppStartup.LedgerDb.NotEqOrNull("d.EMA", "3")}";
                 }
 
                 if (wDataSet.GetSQL(QueryStr))

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Resolvers;
 
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 
 using AlneNix;
 

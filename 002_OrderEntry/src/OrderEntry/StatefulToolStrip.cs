@@ -182,12 +182,12 @@ namespace OrderEntry
       {
         //条件名が指定されたとき(テーブルメンテ)
         string sql = "select * from " + AppStartup.ContTbl
-                      + " where USERID = " + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID)
-                      + " and ENTRY = " + AppStartup.SqlLiterals.MojiIns(P.ToUpper())
-                      + " and SECTION = " + AppStartup.SqlLiterals.MojiIns(SecNm.ToUpper())
+                      + " where USERID = " + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID)
+                      + " and ENTRY = " + AppStartup.LedgerDb.MojiIns(P.ToUpper())
+                      + " and SECTION = " + AppStartup.LedgerDb.MojiIns(SecNm.ToUpper())
                       + " and CKEY like '" + Name.ToUpper() + "_%' "
-                      + " and (STRVAL = " + AppStartup.SqlLiterals.MojiIns(SelectedJyokenName + "_1")
-                      + " or STRVAL = " + AppStartup.SqlLiterals.MojiIns(SelectedJyokenName + "_0") + ")";
+                      + " and (STRVAL = " + AppStartup.LedgerDb.MojiIns(SelectedJyokenName + "_1")
+                      + " or STRVAL = " + AppStartup.LedgerDb.MojiIns(SelectedJyokenName + "_0") + ")";
 
         ContData Nydu = new ContData();
         Nydu.GetSQL(sql);
@@ -366,9 +366,9 @@ namespace OrderEntry
             ContData Nydu = new ContData();
 
             Nydu.GetSQL("Select * from " + AppStartup.ContTbl
-                        + " where USERID = " + AppStartup.SqlLiterals.MojiIns(AppGlobals.MyUserID)
-                        + " and ENTRY = " + AppStartup.SqlLiterals.MojiIns(P.ToUpper())
-                        + " and SECTION =" + AppStartup.SqlLiterals.MojiIns(SecNm.ToUpper())
+                        + " where USERID = " + AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID)
+                        + " and ENTRY = " + AppStartup.LedgerDb.MojiIns(P.ToUpper())
+                        + " and SECTION =" + AppStartup.LedgerDb.MojiIns(SecNm.ToUpper())
                         + " and CKEY like 'SELECT0_%' " + "order by STRVAL ASC"
             );
             // do/while reads the first row before calling Next, so an empty result still runs the

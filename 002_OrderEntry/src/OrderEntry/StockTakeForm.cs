@@ -361,7 +361,7 @@ namespace OrderEntry
                         WhereStrSet += " and ZAN<>0";
                     }
 
-                    AlneNix.BUBeUPmau jitsukiSb = new AlneNix.BUBeUPmau();
+                    AlneNix.ZLotRecordTable jitsukiSb = new AlneNix.ZLotRecordTable();
 
                     // The lot table is emptied first. The insert runs only if the table is empty
                     // after that, so old rows are never mixed with new ones.
@@ -373,7 +373,7 @@ namespace OrderEntry
                     {
                         // The two branches differ only in whitespace. Both run the same
                         // insert-select.
-                        if (AlneNix.AppStartup.LedgerDb.DBType == DBType.SQLServer)
+                        if (AlneNix.AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
                         {
                             SqlHelper.ExeSQL(" insert into " + AlneNix.AppStartup.ZLotTbl + "\r\n" + UiMessages.Kakko(SelectStrWhere) + " \r\n " + SelectStrSet + "\r\n " + FromStrSet + "\r\n " + WhereStrSet);
                         }
@@ -1007,7 +1007,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(17519), null);
+                    ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(17519));
                 }
 
                 SharedState.ErrF.Return();
@@ -1462,7 +1462,7 @@ namespace OrderEntry
                 // saved by stage 3. The temporary start date is emptied afterwards so that a later
                 // rollback cannot reuse it.
                 case 5:
-                    ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(17519), null);
+                    ((AlneNix.SqlBuilder)SqlHelper).RBTrans(AlneNix.MessageTranslator.TransMsg(17519));
 
                     SystemSettings.TanaStartDate = FrmLib.ssTempTanaStartDate;           //棚卸開始日 戻し
                     FrmLib.ssTempTanaStartDate = "";
@@ -2763,7 +2763,7 @@ namespace OrderEntry
             //
             this.BtnFolderTana._WriteSelectedRows = true;
             this.BtnFolderTana.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnFolderTana.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.BtnFolderTana.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.BtnFolderTana.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnFolderTana.Name = "BtnFolderTana";
             this.BtnFolderTana.Size = new System.Drawing.Size(23, 22);
@@ -2812,7 +2812,7 @@ namespace OrderEntry
             //
             this.BtnFolderTanaLot._WriteSelectedRows = true;
             this.BtnFolderTanaLot.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnFolderTanaLot.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.BtnFolderTanaLot.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.BtnFolderTanaLot.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnFolderTanaLot.Name = "BtnFolderTanaLot";
             this.BtnFolderTanaLot.Size = new System.Drawing.Size(23, 22);
@@ -2861,7 +2861,7 @@ namespace OrderEntry
             //
             this.BtnFolderTanaKaki._WriteSelectedRows = true;
             this.BtnFolderTanaKaki.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnFolderTanaKaki.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.BtnFolderTanaKaki.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.BtnFolderTanaKaki.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnFolderTanaKaki.Name = "BtnFolderTanaKaki";
             this.BtnFolderTanaKaki.Size = new System.Drawing.Size(23, 22);
@@ -2910,7 +2910,7 @@ namespace OrderEntry
             //
             this.BtnFolderTanaKakiLot._WriteSelectedRows = true;
             this.BtnFolderTanaKakiLot.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.BtnFolderTanaKakiLot.Image = global::OrderEntry.Properties.Resources.Ten3;
+            this.BtnFolderTanaKakiLot.Image = global::BRABERIO.Properties.Resources.Ten3;
             this.BtnFolderTanaKakiLot.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnFolderTanaKakiLot.Name = "BtnFolderTanaKakiLot";
             this.BtnFolderTanaKakiLot.Size = new System.Drawing.Size(23, 22);

@@ -101,7 +101,7 @@ public bool StartTanaorosiLot(int dSetZaikoTanaMode, int dSetTanaZenMode)
         case cSetZaikoLot:
             // On SQL Server the value comes from the alias s in the update-from join built below;
             // other databases use a correlated subquery per row.
-            if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDbType.SqlServer) {
+            if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDBType.MSSQLType) {
                 w6 = "ZAIKTANA=s.ZAN";
             }
             else {
@@ -117,7 +117,7 @@ public bool StartTanaorosiLot(int dSetZaikoTanaMode, int dSetTanaZenMode)
     } // End of Switch
     switch ( dSetTanaZenMode ) {
         case cSetZaikoLot:
-            if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDbType.SqlServer) {
+            if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDBType.MSSQLType) {
                 w7 = "TANAZEN=s.ZAN";
             }
             else {
@@ -128,7 +128,7 @@ public bool StartTanaorosiLot(int dSetZaikoTanaMode, int dSetTanaZenMode)
             w7 = "";
             break;
     } // End of Switch
-    if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDbType.SqlServer) {
+    if ((int)AlneNix.AppStartup.LedgerDb.DBType == (int)TDBType.MSSQLType) {
         // This left join updates every lot row, so a lot with no matching stock record gets its
         // quantities from an unmatched join row.
         Logger.ExeSQL("Update " + AlneNix.AppStartup.ZLotTbl + " Set " + Utilities.BetweenAddStr(",", w6, w7) +  Logger.SetInputDate() + "from " + AlneNix.AppStartup.ZLotTbl + " z left join (select * from " + AlneNix.AppStartup.SikaTbl + ")s on  z.PORDER=s.PORDER and z.PEDA= s.PEDA and z.BUN=s.BUN and z.FROMPS=s.FROMPS and z.CODE=s.CODE" );
@@ -257,7 +257,7 @@ public string SikaStr()
     }
     AKubuJyoken = Utilities.KakkoChk(AKubuJyoken + AKubu2Jyoken);
     
-    SQLText = "Select s.CODE,n.NAME,s.LOTNAME,s.HOKAN,sh.BNAME as HOKANNAME,s.PORDER,s.PEDA,s.KBAN,s.BUN,s.VCODE,cast(s.JITU0-s.TUVOL" + Logger.DcmTeigi(SqlHelper.PeriodVol) + " as ZAN,cast(s.JITU" + Logger.DcmTeigi(SqlHelper.PeriodVol) + " as JITU,cast(s.JITU0"+Logger.DcmTeigi(SqlHelper.PeriodVol)+" as JITU0,s.FDATE,s.GDATE,s.HAIKI,cast(s.TUVOL" + Logger.DcmTeigi(SqlHelper.PeriodVol) + " as TUVOL,cast(s.KARIUVOL" + Logger.DcmTeigi(SqlHelper.PeriodVol) + " as KARIUVOL,cast(s.ADTIME" + Logger.DcmTeigi(SqlHelper.PeriodTime) + " as ADTIME,cast(s.ATIME" + Logger.DcmTeigi(SqlHelper.PeriodTime) + " as ATIME,cast(s.APRICE" + Logger.DcmTeigi(SqlHelper.PeriodTanka) + " as APRICE,s.BUMO,sb.BNAME as BUMONAME,s.VENDOR,sv.BNAME as VENDORNAME,s.AKUBU,s.AKUBU2,s.IDATE,s.FROMPS,s.NOTE,s.DORIREKIKO,s.DOSEIBAN,s.WMAN,s.SETTACT,s.RATE,s.CRATE,s.KEIRI,s.WCODE,s.REV,s.HIMOKU,n.DORIREKIOYA";
+    SQLText = "Select s.CODE,n.NAME,s.LOTNAME,s.HOKAN,sh.BNAME as HOKANNAME,s.PORDER,s.PEDA,s.KBAN,s.BUN,s.VCODE,cast(s.JITU0-s.TUVOL" + Logger.DecimalTypeSuffix(SqlHelper.PeriodVol) + " as ZAN,cast(s.JITU" + Logger.DecimalTypeSuffix(SqlHelper.PeriodVol) + " as JITU,cast(s.JITU0"+Logger.DecimalTypeSuffix(SqlHelper.PeriodVol)+" as JITU0,s.FDATE,s.GDATE,s.HAIKI,cast(s.TUVOL" + Logger.DecimalTypeSuffix(SqlHelper.PeriodVol) + " as TUVOL,cast(s.KARIUVOL" + Logger.DecimalTypeSuffix(SqlHelper.PeriodVol) + " as KARIUVOL,cast(s.ADTIME" + Logger.DecimalTypeSuffix(SqlHelper.PeriodTime) + " as ADTIME,cast(s.ATIME" + Logger.DecimalTypeSuffix(SqlHelper.PeriodTime) + " as ATIME,cast(s.APRICE" + Logger.DecimalTypeSuffix(SqlHelper.PeriodTanka) + " as APRICE,s.BUMO,sb.BNAME as BUMONAME,s.VENDOR,sv.BNAME as VENDORNAME,s.AKUBU,s.AKUBU2,s.IDATE,s.FROMPS,s.NOTE,s.DORIREKIKO,s.DOSEIBAN,s.WMAN,s.SETTACT,s.RATE,s.CRATE,s.KEIRI,s.WCODE,s.REV,s.HIMOKU,n.DORIREKIOYA";
 
     // Union of S and P records, each tagged with FROMPS. The P branch fills the columns it lacks
     // with empty strings or zeros so column positions line up with the S branch. Both branches

@@ -18,8 +18,8 @@ namespace OrderEntry
         void OnLeft(object sender, EventArgs e)
         {
             string str;
-            str = AppStartup.TextUtil.SetYMD19S( this.Text);
-            this.Text = AppStartup.TextUtil.ShowDateFormat(str);
+            str = AppStartup.Ui.SetYMD19S( this.Text);
+            this.Text = AppStartup.Ui.ShowDateFormat(str);
         }
 
         void OnLeft(object sender, KeyPressEventArgs e)
@@ -27,8 +27,8 @@ namespace OrderEntry
             if(e.KeyChar == '\r')
             {
                 string str;
-                str = AppStartup.TextUtil.SetYMD19S( this.Text);
-                this.Text = AppStartup.TextUtil.ShowDateFormat(str);
+                str = AppStartup.Ui.SetYMD19S( this.Text);
+                this.Text = AppStartup.Ui.ShowDateFormat(str);
             }
         }
     }

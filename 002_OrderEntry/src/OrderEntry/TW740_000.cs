@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using AlneNix;
-using CmnBase;
 
-using TgFllAndEtc;
 
 namespace OrderEntry
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using AlneNix;
-using CmnBase;
 
 namespace OrderEntry
 {
@@ -87,7 +86,7 @@ namespace OrderEntry
 
 					// The SQL Server and Oracle branches build the same statements and differ only
 					// in string functions and nchar casts.
-					if (AppStartup.LedgerDb.DBType == DBKind.SQLServer)
+					if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType)
 					{
 
 						// Copy every row whose SAIKILVL starts with the selected row's SAIKILVL,

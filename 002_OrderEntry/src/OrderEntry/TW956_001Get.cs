@@ -1,5 +1,4 @@
 using System;
-using CmnBase;
 using AlneNix;
 
 namespace OrderEntry

@@ -157,7 +157,7 @@ namespace OrderEntry
                 MsFontItem.Visible = AlneNix.AppGlobals.isJapanese;    //MS明朝（表示 true false）　true⇒表示
                 MsPFontItem.Visible = AlneNix.AppGlobals.isJapanese;   //MSP明朝（表示 true false）　true⇒表示
                 //
-                ssEditorFontNum = AppSettings.EditorFontNum;
+                ssEditorFontNum = AppStartup.Network.EditorFontNum;
                 // A stored font index past the end of the font menu falls back to 2, the DataFont
                 // entry (menu order: MsFontItem, MsPFontItem, DataFont, SystemFont).
                 if (ssEditorFontNum > EditorFont.DropDownItems.Count - 1)
@@ -173,10 +173,10 @@ namespace OrderEntry
                 // item is checked.
                 DataFont_Click(EditorFont.DropDownItems[ssEditorFontNum], null);
                 //
-                DataFont.Text = AlneNix.MessageTranslator.TransMsg(24476) + " (" + AppSettings.FontNameData + ")";
-                SystemFont.Text = AlneNix.MessageTranslator.TransMsg(24477) + " (" + AppSettings.FontNameSys + ")";
+                DataFont.Text = AlneNix.MessageTranslator.TransMsg(24476) + " (" + AppStartup.Network.FontNameData + ")";
+                SystemFont.Text = AlneNix.MessageTranslator.TransMsg(24477) + " (" + AppGlobals.FontNameSys + ")";
 
-                BarTextEditor.BtnV.Image = OrderEntry.Properties.Resources.Folder;
+                BarTextEditor.BtnV.Image = BRABERIO.Properties.Resources.Folder;
                 //
                 FormHelper.SortToolBar(this, PnlHeader);
                 //
@@ -339,7 +339,7 @@ namespace OrderEntry
         {
             // Saves only when a file name is set, the text was modified and the user confirms. The
             // file is always written as plain text.
-            if (AlneNix.TextExtensions.isNotNull(CBoxFileName.Text) && rtBox.Modified && CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(1157) + CBoxFileName.Text))
+            if (AlneNix.TextExtensions.isNotNull(CBoxFileName.Text) && rtBox.Modified && AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(1157) + CBoxFileName.Text))
             {
                 nRTBoxEncoding = RichTextBoxStreamType.PlainText;
                 rtBox.SaveFile(CBoxFileName.Text, nRTBoxEncoding);
@@ -380,7 +380,7 @@ namespace OrderEntry
         {
             if (AlneNix.TextExtensions.isNull(CBoxTestTbl.Text))
             {
-                CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(1330));
+                AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(1330));
                 return;
             }
             try
@@ -396,10 +396,10 @@ namespace OrderEntry
                 mCboChanging = true;
                 CBoxTestTbl.Text = MainDh.Database.tName;
                 mCboChanging = false;
-                string sTempName = CommonUtil.DropOwnerName(MainDh.Database.tName);
+                string sTempName = AlneNix.AppStartup.Ui.DropOwnerName(MainDh.Database.tName);
                 // When a typed row class exists for the table, new editor instances replace the
                 // generic one and the old one is freed first.
-                Type dkt = CommonUtil.GetAllDataType(sTempName);
+                Type dkt = AlneNix.AppStartup.Ui.GetAllDataType(sTempName);
                 if (dkt != null)
                 {
                     MainDh.Database.Free();
@@ -458,7 +458,7 @@ namespace OrderEntry
                 {
                     MainDh.nvAdd.Enabled = !MainDh.Grid.ReadOnly;
                     MainDh.nvDel.Enabled = !MainDh.Grid.ReadOnly;
-                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(FormCodes.fcHenkan) && !MainDh.Grid.ReadOnly;
+                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
                 }
                 else
                 {
@@ -497,7 +497,7 @@ namespace OrderEntry
         {
             // Writes to the path in ActiveDh.EditVal, while the confirmation message shows
             // CBoxFileName.
-            if (CommonUtil.MsgDlg(AlneNix.MessageTranslator.TransMsg(1157) + CBoxFileName.Text))	//'上書きしませんか？
+            if (AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(1157) + CBoxFileName.Text))	//'上書きしませんか？
             {
                 rtBox.SaveFile(ActiveDh.EditVal.Text);
                 rtBox.Modified = false;
@@ -533,7 +533,7 @@ namespace OrderEntry
             ChangeLog.SetTxt(AlneNix.AppGlobals.MyUserID, "SQLBUN", CBoxSQLBun.Text, "", sql1, AlneNix.AppGlobals.AttribType.prv);
             // Adds the name to the pick list so it can be chosen again.
             FormHelper.MentPickList(CBoxSQLBun, true, 0);
-            CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(30338) + "\r\n" + sql1);
+            AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30338) + "\r\n" + sql1);
         }
 
         void CBoxSQLBun_KeyDown(object sender, KeyEventArgs e)
@@ -573,7 +573,7 @@ namespace OrderEntry
                 {
                     if (SqlHelper.InTrans())
                     {
-                        CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(31152) + "\r\n" + AlneNix.MessageTranslator.TransMsg(31153), System.Drawing.SystemIcons.Exclamation);
+                        AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(31152) + "\r\n" + AlneNix.MessageTranslator.TransMsg(31153), System.Drawing.SystemIcons.Exclamation);
                         return;
                     }
                     BatchPanel.Switch();
@@ -603,7 +603,7 @@ namespace OrderEntry
                 sql1 = sql1.TrimStart();
                 // Only the first word, lower-cased, is checked. For example, "  UPDATE t set ..."
                 // gives "update".
-                sql1 = CommonUtil.CutStr(" ", ref sql1).ToLower();
+                sql1 = AlneNix.AppStartup.Ui.CutStr(" ", ref sql1).ToLower();
                 if (sql1 == "insert" || sql1 == "delete" || sql1 == "update")
                 {
                     // Insert, delete and update statements are executed as typed, and the grid
@@ -630,7 +630,7 @@ namespace OrderEntry
                 {
                     MainDh.nvAdd.Enabled = !MainDh.Grid.ReadOnly;
                     MainDh.nvDel.Enabled = !MainDh.Grid.ReadOnly;
-                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(FormCodes.fcHenkan) && !MainDh.Grid.ReadOnly;
+                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
                 }
                 else
                 {
@@ -678,7 +678,7 @@ namespace OrderEntry
                     }
                     else
                     {
-                        CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(1160) + CBoxFileName.Text);
+                        AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(1160) + CBoxFileName.Text);
                     }
                 }
             }
@@ -764,7 +764,7 @@ namespace OrderEntry
             if( ksKekkaLst.Count > 0 ) {
               break;
             } else {
-              CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(36364) + TableViewForm.rtBoxKensakuStr); //"次の文字列はありません : "
+              AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(36364) + TableViewForm.rtBoxKensakuStr); //"次の文字列はありません : "
               // -1 marks that nothing was found.
               this.ksKekkaCnt = -1;
               return;
@@ -830,7 +830,7 @@ namespace OrderEntry
         }
         // Reached only when no further hit was found in this direction. The counter is set so the
         // next press wraps to the other end.
-        CommonUtil.MsgS(AlneNix.MessageTranslator.TransMsg(36364) + TableViewForm.rtBoxKensakuStr); //"次の文字列はありません : "
+        AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(36364) + TableViewForm.rtBoxKensakuStr); //"次の文字列はありません : "
         if( !this.mKensaku戻る ) {
           this.ksKekkaCnt = -1;
         } else {
@@ -933,7 +933,7 @@ namespace OrderEntry
         AlneNix.TResultRc rs;
         // Cancelling the dialog writes nothing. The default file is TeigiList.txt in the current
         // directory.
-        if( CommonUtil.InputQuery(AlneNix.MessageTranslator.TransMsg(36365), "", new AlneNix.DialogButton[]{AlneNix.DialogButton.OK, AlneNix.DialogButton.Cancel}, "",
+        if( AlneNix.AppStartup.Ui.InputQuery(AlneNix.MessageTranslator.TransMsg(36365), "", new AlneNix.DialogButton[]{AlneNix.DialogButton.OK, AlneNix.DialogButton.Cancel}, "",
               AlneNix.MessageTranslator.TransMsg(30341), wkStr, AlneNix.TIQType.Txt, out rs) != AlneNix.DialogButton.OK )
           return;
         wkStr = rs.ResultStr;
@@ -962,14 +962,14 @@ namespace OrderEntry
               xw.TableKind == AlneNix.TTableKind.MikanLog || xw.TableKind == AlneNix.TTableKind.MikanView) continue;
           wkList.Add("");
           wkList.Add("---- " + xw._tableCaption + "(" + xw.TableName + ") -----------");
-          items = CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(4456), sep) + //"テーブル"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(7847), sep) + //"フィールド"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(6468), sep) + //"項目名"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(45718), sep) + //"タイプ"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(5358), sep) + //"必須"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(6278), sep) + //"初期値"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(30348), sep) + //"制約"
-                CommonUtil.CSVTyp(AlneNix.MessageTranslator.TransMsg(5500), sep); //"説明"
+          items = AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(4456), sep) + //"テーブル"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(7847), sep) + //"フィールド"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(6468), sep) + //"項目名"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(45718), sep) + //"タイプ"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(5358), sep) + //"必須"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(6278), sep) + //"初期値"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(30348), sep) + //"制約"
+                AlneNix.AppStartup.Ui.CSVTyp(AlneNix.MessageTranslator.TransMsg(5500), sep); //"説明"
           wkList.Add(items);
 
           foreach (AlneNix.FieldDef xf in xw.Fields)
@@ -978,33 +978,33 @@ namespace OrderEntry
             // show Type(length).
             if (xf.Type == AlneNix.TFieldType.Decimal)
             {
-              items = CommonUtil.CSVTyp(xw.TableName, sep) +
-                      CommonUtil.CSVTyp(xf.Name, sep) +
-                      CommonUtil.CSVTyp(xf.Caption, sep) +
-                      CommonUtil.CSVTyp(xf.Type + "(" + xf.Length.ToString() + "," + xf.DecimalPoint.ToString() + ")", sep) +
-                      CommonUtil.CSVTyp(CommonUtil.ConvS(xf.DefaultVal, false), sep) +
-                      CommonUtil.CSVTyp(xf.Required.ToString(), sep) +
-                      CommonUtil.CSVTyp(CommonUtil.ConvS(xf.CheckConstraint, false), sep) +
-                      CommonUtil.CSVTyp(xf.Description.ToString().Replace("\r\n", ";"), sep);
+              items = AlneNix.AppStartup.Ui.CSVTyp(xw.TableName, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Name, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Caption, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Type + "(" + xf.Length.ToString() + "," + xf.DecimalPoint.ToString() + ")", sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(AlneNix.AppStartup.Ui.ConvS(xf.DefaultVal, false), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Required.ToString(), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(AlneNix.AppStartup.Ui.ConvS(xf.CheckConstraint, false), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Description.ToString().Replace("\r\n", ";"), sep);
             }
             else if (xf.Type == AlneNix.TFieldType.Other)
             {
               // Other fields get only table, name, caption and type.
-              items = CommonUtil.CSVTyp(xw.TableName, sep) +
-                      CommonUtil.CSVTyp(xf.Name, sep) +
-                      CommonUtil.CSVTyp(xf.Caption, sep) +
-                      CommonUtil.CSVTyp(xf.Type.ToString(), sep);
+              items = AlneNix.AppStartup.Ui.CSVTyp(xw.TableName, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Name, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Caption, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Type.ToString(), sep);
             }
             else
             {
-              items = CommonUtil.CSVTyp(xw.TableName, sep) +
-                      CommonUtil.CSVTyp(xf.Name, sep) +
-                      CommonUtil.CSVTyp(xf.Caption, sep) +
-                      CommonUtil.CSVTyp(xf.Type + "(" + xf.Length.ToString() + ")", sep) +
-                      CommonUtil.CSVTyp(CommonUtil.ConvS(xf.DefaultVal, false), sep) +
-                      CommonUtil.CSVTyp(xf.Required.ToString(), sep) +
-                      CommonUtil.CSVTyp(CommonUtil.ConvS(xf.CheckConstraint, false), sep) +
-                      CommonUtil.CSVTyp(xf.Description.ToString().Replace("\r\n", ";"), sep);
+              items = AlneNix.AppStartup.Ui.CSVTyp(xw.TableName, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Name, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Caption, sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Type + "(" + xf.Length.ToString() + ")", sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(AlneNix.AppStartup.Ui.ConvS(xf.DefaultVal, false), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Required.ToString(), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(AlneNix.AppStartup.Ui.ConvS(xf.CheckConstraint, false), sep) +
+                      AlneNix.AppStartup.Ui.CSVTyp(xf.Description.ToString().Replace("\r\n", ";"), sep);
             }
             wkList.Add(items);
           }
@@ -1015,7 +1015,7 @@ namespace OrderEntry
             if (xi.Name == xw.PrimaryIndex.Name) pIndex = " (PrimaryKey)";
             else pIndex = "";
           
-            wkList.Add(CommonUtil.CSVTyp(xw.TableName, sep) + "Index" + sep + xi.Name + sep + xi.FieldsStr + pIndex);
+            wkList.Add(AlneNix.AppStartup.Ui.CSVTyp(xw.TableName, sep) + "Index" + sep + xi.Name + sep + xi.FieldsStr + pIndex);
           }
         }
         // Overwrites the file as UTF-8, then shows it in the editor through the open routine.
@@ -1046,11 +1046,11 @@ namespace OrderEntry
         }
         (EditorFont.DropDownItems[i] as MacroMenuItem).Checked = false;
       }
-      CommonUtil.GetEditorFont(((MacroMenuItem)sender).Name, out fName, out fSize);
+      AlneNix.AppStartup.Ui.GetEditorFont(((MacroMenuItem)sender).Name, out fName, out fSize);
       (sender as MacroMenuItem).Checked = true;
       //
       rtBox.Font = new Font(fName, (int)fSize, rtBox.Font.Style);
-      AppSettings.EditorFontNum = ssEditorFontNum;
+      AppStartup.Network.EditorFontNum = ssEditorFontNum;
     }
 
     #endregion

@@ -145,12 +145,12 @@ namespace OrderEntry
                         // does not count itself.
                         if (u.isNotNull(AllData.GetOrgVal("WCODE")))
                         {
-                            WCodeChk = " and " + AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.QuoteValue(AllData.GetOrgVal("WCODE").ToString()));
+                            WCodeChk = " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteValue(AllData.GetOrgVal("WCODE").ToString()));
                         }
                         if (SqlHelper.GetInt("select count(*) from " + AppStartup.TankTbl +
                                 " where CODE=" + SqlHelper.QuoteValue(AllData.Code) +
                                 " and VENDOR=" + SqlHelper.QuoteValue(AllData.Vendor) +
-                                " and " + AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.QuoteValue("NONE")) + WCodeChk
+                                " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteValue("NONE")) + WCodeChk
                                 ) > 0
                                 )
                         {
@@ -185,7 +185,7 @@ namespace OrderEntry
                         {
                             string where = " CODE=" + SqlHelper.QuoteStringValueStatic(AllData.Code) +
                                 " and VENDOR=" + SqlHelper.QuoteStringValueStatic(AllData.Vendor) +
-                                " and " + AppStartup.SqlLiterals.NotEqOrNull("WCODE", SqlHelper.QuoteStringValueStatic(AllData.WCode));
+                                " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteStringValueStatic(AllData.WCode));
                             if (AllData.Table.Select(where).Length != 0)
                             {
                                 ErrStr = MessageTranslator.TransMsg(30611) + "NONE" + MessageTranslator.TransMsg(30612) + "\r\n" + MessageTranslator.TransMsg(30677);

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using AlneNix;
-using O2S.Components.PDFView4NET;
 
 namespace OrderEntry
 {
@@ -148,7 +147,7 @@ namespace OrderEntry
       BarSeibanHyouji.Items.Remove(BtnTreeSeib00);
       BtnSeiban00.Text = MessageTranslator.TransMsg(5216);
 
-      BtnTreeProj.Image = (System.Drawing.Image)OrderEntry.Properties.Resources.TreeView;
+      BtnTreeProj.Image = (System.Drawing.Image)BRABERIO.Properties.Resources.TreeView;
 
       TrVw.ImageList = MainForm6.Instance.ImageForTreeView;
 

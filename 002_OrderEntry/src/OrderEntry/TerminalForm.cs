@@ -146,7 +146,7 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             MainDh.DeleteNVBtns(new List<string>() { "Put", "Cancel" });
-            BarSonota.BtnV.Image = Properties.Resources.Sonota;
+            BarSonota.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 
             #region <回答状態>
             BtnBoth = new MacroMenuItem();

@@ -12,7 +12,7 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using OrderEntry.TxWebService;
+using BRABERIO.TxWebService;
 namespace OrderEntry
 {
   public class TestFrm: DataEntryForm

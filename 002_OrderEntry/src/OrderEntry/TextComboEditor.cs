@@ -24,7 +24,7 @@ namespace OrderEntry
       {
         // In combo mode this returns the bound value column, not the displayed text; use _TextVal
         // for what the user sees.
-        if (_isCombo) { return AlneNix.AppStartup.TextUtil.ConvS(EdCbCmb0.SelectedValue, false); }
+        if (_isCombo) { return AlneNix.AppStartup.Ui.ConvS(EdCbCmb0.SelectedValue, false); }
         else { return EdCbEdt0.Text; }
       }
     }

@@ -42,7 +42,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
 
             if (File.Exists(filePath)) {
                 errorData.Table.Clear();
-                Encoding org_enc = AlneNix.AppStartup.Ui.GetEncodingFromName(AppConfig.TextReadEncoding);
+                Encoding org_enc = AlneNix.AppStartup.Ui.GetEncodingFromName(AppConfig.ReadTextEncoding);
                 // data is the main reader. It is positioned on the header line and then used only
                 // to check that the file is not empty. The data rows themselves are read again
                 // from the full file text further down.
@@ -702,7 +702,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                                                     }
                                                     if (TextExtensions.NotIn(tableName, new[] { AlneNix.AppStartup.AActTbl, AlneNix.AppStartup.ATrnTbl }) &&
                                                         (room != AppConfig.DKubuNew.ToUpper()) &&
-                                                        (room != AppConfig.DKubuMod.ToUpper()) &&
+                                                        (room != AppConfig.DKubuModi.ToUpper()) &&
                                                         (room != AppConfig.DKubuDel.ToUpper()) &&
                                                         (room != AppConfig.DKubuAka.ToUpper())) {
                                                         int errLine = line + 1;

@@ -12,7 +12,7 @@ namespace OrderEntry {
   /// Form that imports text-file rows into a target table; state such as insertData, dbErrors and
   /// the mode flags is set up before the import method runs.
   /// </summary>
-  public class TextReadForm : BaseDockForm2 {
+  public partial class TextReadForm : BaseDockForm2 {
     /// <summary>
     /// 新規登録前/変更前/削除前ロジック/一括４
     /// </summary>
@@ -110,11 +110,11 @@ namespace OrderEntry {
         insertData.First();
         do {
           TDMode uDMode = Dialogs.GetDMode(insertData.DivisionClass, TDMode.NorM);
-          if (isNull(insertData.DivisionClass)) uDMode = TDMode.New;
+          if (TextExtensions.isNull(insertData.DivisionClass)) uDMode = TDMode.New;
           AppStartup.Counter.Count();
           // Outside transaction mode, delete and modify rows are skipped entirely: no counter
           // bump, no validation and no error entry.
-          if (!isTranMode && In(insertData.DivisionClass.ToUpper(), AppConfig.DKubuDel.ToUpper(), AppConfig.DKubuMod.ToUpper())) {//[表記：12]
+          if (!isTranMode && TextExtensions.In(insertData.DivisionClass.ToUpper(), AppConfig.DKubuDel.ToUpper(), AppConfig.DKubuModi.ToUpper())) {//[表記：12]
             continue;
           }
 
@@ -128,13 +128,13 @@ namespace OrderEntry {
           if (fc_SDATE) {
             // Empty start or transfer dates become the lowest sentinel value, and empty end dates
             // the highest, so date-range checks treat blank values as open-ended.
-            if (isNull(insertData.SDate)) insertData.SDate = "000000011";
+            if (TextExtensions.isNull(insertData.SDate)) insertData.SDate = "000000011";
           }//[表記：15]
           if (fc_EDATE) {
-            if (isNull(insertData.EDate)) insertData.EDate = "999999991";
+            if (TextExtensions.isNull(insertData.EDate)) insertData.EDate = "999999991";
           }//[表記：16]
           if (fc_TDATE) {
-            if (isNull(insertData.TDate)) insertData.TDate = "000000011";
+            if (TextExtensions.isNull(insertData.TDate)) insertData.TDate = "000000011";
           }
 
           //未登録時登録日付を補正
@@ -154,7 +154,7 @@ namespace OrderEntry {
 
               // An error message already in the file's EResult column aborts the row unless
               // forced. The column is cleared first so the message is not reported twice.
-              if (!forceWrite && insertData.FieldExist("EResult") && isNotNull(insertData.EResult)) {
+              if (!forceWrite && insertData.FieldExist("EResult") && TextExtensions.isNotNull(insertData.EResult)) {
                 string sEResult = insertData.EResult; insertData.EResult = "";
                 AppStartup.Err.Exit(sEResult);//[表記：23]
               }
@@ -195,7 +195,7 @@ namespace OrderEntry {
               if (isNullBumo(insertData.Bumo) && isNotNullBumo(insertData.Vendor))
                 insertData.Bumo = insertData.Vendor;
 
-              if (In(uDMode, TDMode.Del, TDMode.Modi)) {
+              if (TextExtensions.In(uDMode, TDMode.Del, TDMode.Modi)) {
                 if (!Database.ExistsSQL("select * from " + AppStartup.SlipTbl + " where PORDER=" + Database.QuoteValue(insertData.POrder) + " and PEDA=" + insertData.ProcessBranch + " and KBAN=" + insertData.BatchNumber)) {
                   AppStartup.Err.Exit(TransMsg(34987)
                     , TransMsg(6) + insertData.POrder + TransMsg(2) + insertData.ProcessBranch + TransMsg(29915) + insertData.BatchNumber
@@ -212,7 +212,7 @@ namespace OrderEntry {
             // the import as failed, but the row is still processed.
             OwnerFrm.ValidatingChkAll(currentDataHolder, insertData, ref sMsg);//[表記：26]
 
-            if (isNotNull(sMsg)) {
+            if (TextExtensions.isNotNull(sMsg)) {
               AppStartup.Err.Pool(sMsg);
               bKENNG = false;
             } else {
@@ -234,7 +234,7 @@ namespace OrderEntry {
               // For the listed account classes, unless both settings allow it, a work or material
               // entry is rejected while the linked slip's PSUMI is outside the allowed set. A GKU
               // value of 1 selects the work setting; any other value selects the material setting.
-              if (In(insertData.AccountClass, AppGlobals.SeikiKubuSet)) {
+              if (TextExtensions.In(insertData.AccountClass, AppGlobals.SeikiKubuSet)) {
                 if (!(AppConfig.CanSagyInptFromTranWithoutPSumi && AppConfig.CanSizaiInptFromTranWithoutPSumi)) {
                   var tm = new DataRowEditor();
                   tm.GetSQL("select s.PSUMI,c.GKU from " + AppStartup.SlipTbl + " s"
@@ -244,7 +244,7 @@ namespace OrderEntry {
                   // When no matching slip is found, no PSUMI check is made.
                   if (tm.RecordCount > 0) {
                     if (!AppConfig.CanSagyInptFromTranWithoutPSumi) {
-                      if (tm.GakuCode == 1 && NotIn(tm.PSumi, AppGlobals.cPSumiSet)) {
+                      if (tm.GakuCode == 1 && TextExtensions.NotIn(tm.PSumi, AppGlobals.cPSumiSet)) {
                         AppStartup.Err.Exit(Dialogs.MakeSetteiMsg(TransMsg(42181)
                                                      , AppStartup.Pipeline.CanSagyInptFromTranWithoutPSumi, true
                                                      , true/*一括訂正のため*/
@@ -252,7 +252,7 @@ namespace OrderEntry {
                       }
                     }
                     if (!AppConfig.CanSizaiInptFromTranWithoutPSumi) {
-                      if (tm.GakuCode != 1 && NotIn(tm.PSumi, AppGlobals.cPSumiSet)) {
+                      if (tm.GakuCode != 1 && TextExtensions.NotIn(tm.PSumi, AppGlobals.cPSumiSet)) {
                         AppStartup.Err.Exit(Dialogs.MakeSetteiMsg(TransMsg(42181)
                                                      , AppStartup.Pipeline.CanSizaiInptFromTranWithoutPSumi, true
                                                      , true/*一括訂正のため*/
@@ -297,15 +297,15 @@ namespace OrderEntry {
               Kham7.MentPAct_ASoko((PActBusiness)(object)insertData, null, uDMode, subSet, "", "", "");
             } else if (isTranMode && UseEditPayableForm) {//注意タイプおよび伝票番号等の関係で全ファイル処理時のみ実行
                                   //---------------------------------------------------- 入出庫処理
-              if (isNull(insertData.FDate)) insertData.FDate = AppGlobals.Today19S;
+              if (TextExtensions.isNull(insertData.FDate)) insertData.FDate = AppGlobals.Today19S;
               // Missing kind defaults to "H", and missing date to today. The row is always marked
               // as coming from import ("R").
-              if (isNull(insertData.Kubu)) insertData.Kubu = "H";
+              if (TextExtensions.isNull(insertData.Kubu)) insertData.Kubu = "H";
               insertData.fromHR = "R";
               ((ActEntryForm)OwnerFrm).TranTouroku(insertData, uDMode, false);
             } else if (tbl == AppStartup.PActTbl) {//[表記：30]
-              if (isNull(insertData.FDate)) insertData.FDate = AppGlobals.Today19S;
-              if (isNull(insertData.Kubu)) insertData.Kubu = "H";
+              if (TextExtensions.isNull(insertData.FDate)) insertData.FDate = AppGlobals.Today19S;
+              if (TextExtensions.isNull(insertData.Kubu)) insertData.Kubu = "H";
               //-------------------------------------------------- 出庫依頼書
               if (isTranMode) {
                 ((PickActForm)OwnerFrm).TranTouroku(insertData, uDMode, false);
@@ -320,12 +320,12 @@ namespace OrderEntry {
               columnFilter.TranMaeShoriRAct(insertData, uDMode, ref ORE_SlipItemMemoryAll, ref ORE_SlipSectAll, ref ORE_SlipCustAll, ref ORE_CopyCustAll, ref ORE_SlipCurrAll, ref sMsg);
 
               // Puts back the imported customer that TranMaeShoriRAct may have replaced.
-              if (In(uDMode, TDMode.New, TDMode.Modi) && isNotNull(slashCode) && AppConfig.SearchByNouba) {
+              if (TextExtensions.In(uDMode, TDMode.New, TDMode.Modi) && TextExtensions.isNotNull(slashCode) && AppConfig.SearchByNouba) {
                 insertData.Cust = slashCode;
               }
 
               // 訂正で変更できない項目の変更・入力を再考しようとした場合、エラー
-              if (In(uDMode, TDMode.New, TDMode.Modi) && In(insertData.AccountClass, AppGlobals.jSeikiKubuSet) && !AppConfig.CanInputCustRAct && isNotNull(insertData.Cust) && insertData.Cust != AppConfig.AActNullVal
+              if (TextExtensions.In(uDMode, TDMode.New, TDMode.Modi) && TextExtensions.In(insertData.AccountClass, AppGlobals.jSeikiKubuSet) && !AppConfig.CanInputCustRAct && TextExtensions.isNotNull(insertData.Cust) && insertData.Cust != AppConfig.AActNullVal
                   && insertData.Cust != Database.GetStr("select CUST from " + AppStartup.ReceTbl + " where " + Database.MakeSOrderEStr(insertData.SOrder, insertData.SlipNumber))
               ) {
                 AppStartup.Err.Exit("[" + AppStartup.Pipeline.CanInputCustRAct.Title + TransMsg(45506), sMsg);
@@ -355,7 +355,7 @@ namespace OrderEntry {
               JmcLotLisOBMqu.MaeShoriSlip(insertData, uDMode, ref ORE_SlipItemMemoryAll, out ORE_SlipOrgAll, out ORE_SlipAll, JmcLotLis_Slip, ref sMsg, indexKeyMap);
               // Allocation is handled only when the item's DoSeiban is in the set; otherwise the
               // slip is written straight away.
-              if (In(ORE_SlipItemMemoryAll.DoSeiban, AppGlobals.fbs_SeibanSet)) {
+              if (TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, AppGlobals.fbs_SeibanSet)) {
                 if (JmcSInSei == null) JmcSInSei = new AllocationManager(AppConfig);
                 TSlipRc parentRc = new TSlipRc();
                 SlipTable parentSlip = new SlipTable();
@@ -365,16 +365,16 @@ namespace OrderEntry {
                 if (uDMode == TDMode.New) {
                   if (parentSlip.GetSQL("select * from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(insertData.iPOrder, insertData.iEda, 0, ""), false)) {
                     parentRc = parentSlip.All;
-                  } else if (isNotNull(insertData.iPOrder)) {
+                  } else if (TextExtensions.isNotNull(insertData.iPOrder)) {
                     insertData.EResult = TransMsg(35949);
-                    ((SqlBuilder)Database).RBTrans(TransMsg(30522), null);
+                    ((SqlBuilder)Database).RBTrans(TransMsg(30522));
                     continue;
                   }
                   string seibMsg = "";
                   // With no parent order, the slip becomes its own root: code and seiban are
                   // cleared, the tree is expanded, any child links are released, and HVol is reset
                   // to 0.
-                  if (isNull(insertData.iPOrder)) {
+                  if (TextExtensions.isNull(insertData.iPOrder)) {
                     parentRc = ORE_SlipAll;
                     parentRc.Code = "";
                     parentRc.Seiban = "";
@@ -391,7 +391,7 @@ namespace OrderEntry {
                     ORE_SlipAll.HVol = ORE_SlipOrgAll.HVol;
                     string seibMsg = "";
                     JmcSInSei.MentSeibAllPOrder(ORE_SlipOrgAll, ORE_SlipAll, JmcLotLis_Slip, ref seibMsg, false, true, false, false, AppConfig.MentMaeKouteiSeib, false);
-                  } else if (isNotNull(ORE_SlipOrgAll.POrder) && ORE_SlipOrgAll.NDate != ORE_SlipAll.NDate && ORE_SlipOrgAll.PSumi != "Q") {
+                  } else if (TextExtensions.isNotNull(ORE_SlipOrgAll.POrder) && ORE_SlipOrgAll.NDate != ORE_SlipAll.NDate && ORE_SlipOrgAll.PSumi != "Q") {
                     HikiTable hiki = new HikiTable();
                     // Ordering puts matching seiban ('11') before others ('22') and before missing
                     // slips ('55'), so rows are updated in that order.
@@ -414,12 +414,12 @@ namespace OrderEntry {
                 } else if (uDMode == TDMode.Del) {
                   // A delete that finds no parent allocation to remove shows a message, rolls back
                   // and skips the row.
-                  if (isNotNull(insertData.iPOrder)
+                  if (TextExtensions.isNotNull(insertData.iPOrder)
                       && Database.ExeSQL("delete from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(insertData.iPOrder, insertData.iEda, insertData.Code, "")
                                         + " and " + Database.MakeIPOrderEStr(insertData.POrder, insertData.ProcessBranch, "")) == 0) {
                     Dialogs.MsgS(TransMsg(36777) + "\r\n" + TransMsg(39735) + "\r\n" + TransMsg(36760)
                       + Database.MakeCodePOrderEKMsg(insertData.Code, insertData.POrder, insertData.ProcessBranch, insertData.BatchNumber), null);
-                    ((SqlBuilder)Database).RBTrans(TransMsg(30522), null);
+                    ((SqlBuilder)Database).RBTrans(TransMsg(30522));
                     continue;
                   }
                   // The delete is carried out by saving the original slip with KVol 0, which
@@ -428,7 +428,7 @@ namespace OrderEntry {
                   ORE_SlipAll.KVol = 0;
                   string seibMsg = "";
                   JmcSInSei.MentSeibAllPOrder(ORE_SlipOrgAll, ORE_SlipAll, null, ref seibMsg, false, true, false, false, true, false);
-                  if (In(ORE_SlipOrgAll.DoSeiban, AppGlobals.bs_SeibanSet)) {
+                  if (TextExtensions.In(ORE_SlipOrgAll.DoSeiban, AppGlobals.bs_SeibanSet)) {
                     JmcLotLisOBMqu.CloseShori(ORE_SlipOrgAll, true, true, true, false, new TSlipRc(), false, false, false, true, false);
                   }
                 }
@@ -436,17 +436,17 @@ namespace OrderEntry {
               // Imported fields are copied into the slip buffer before MentSlip saves it.
               Database.CopyDt2Dt(insertData, JmcLotLis_Slip, null, false, null, true, true);
               if (uDMode != TDMode.Del) {
-                sinVol0Mt = In(ORE_SlipItemMemoryAll.DoSeiban, 1);
+                sinVol0Mt = TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, 1);
                 // For DoSeiban 1, new rows never take the zero-volume path.
-                if (In(ORE_SlipItemMemoryAll.DoSeiban, 1) && uDMode == TDMode.New) sinVol0Mt = false;
+                if (TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, 1) && uDMode == TDMode.New) sinVol0Mt = false;
                 JmcLotLisOBMqu.MentSlip(JmcLotLis_Slip, JmcLotLis_Slip, ORE_SlipOrgAll, ref ORE_SlipAll, ref ORE_SlipItemMemoryAll, TMentHost.Yes
-                  , uDMode != TDMode.New || In(ORE_SlipItemMemoryAll.DoSeiban, 0) || sinVol0Mt && isNull(ORE_SlipAll.Seiban)
+                  , uDMode != TDMode.New || TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, 0) || sinVol0Mt && TextExtensions.isNull(ORE_SlipAll.Seiban)
                   , false, false, false, true, false, false, false, false, true, null, false, false);
-                if (isNotNull(insertData.BDate)) {
-                  if (uDMode == TDMode.New || isNull(ORE_SlipOrgAll.BDate)) Database.MentChakushuZaik(JmcLotLis_Slip, ORE_SlipOrgAll, true);
+                if (TextExtensions.isNotNull(insertData.BDate)) {
+                  if (uDMode == TDMode.New || TextExtensions.isNull(ORE_SlipOrgAll.BDate)) Database.MentChakushuZaik(JmcLotLis_Slip, ORE_SlipOrgAll, true);
                 }
                 // A slip with a due date but no PSUMI is updated to status "P".
-                if (JmcLotLis_Slip.PSumi == "" && isNotNull(JmcLotLis_Slip.DDate)) {
+                if (JmcLotLis_Slip.PSumi == "" && TextExtensions.isNotNull(JmcLotLis_Slip.DDate)) {
                   SlipProcessor slipProc = new SlipProcessor(AppConfig);
                   slipProc.Kousin(JmcLotLis_Slip, "P", new List<int>() { JmcLotLis_Slip.Crnt }, true, false);
                 }
@@ -460,7 +460,7 @@ namespace OrderEntry {
                 , ref ORE_SlipSectAll, ref ORE_SlipCustAll, ref ORE_CopyCustAll, ref ORE_SlipCurrAll, ref sMsg, indexKeyMap);
               // When a linked receipt goes from zero to positive quantity, the slips and
               // allocations previously created for it are deleted so they can be rebuilt.
-              if (isNotNull(ORE_SlipReceOrgAll.Code) && ORE_SlipReceOrgAll.KVol == 0 && ORE_SlipReceAll.KVol > 0 && ORE_SlipReceAll.LinkSlip == 1) {
+              if (TextExtensions.isNotNull(ORE_SlipReceOrgAll.Code) && ORE_SlipReceOrgAll.KVol == 0 && ORE_SlipReceAll.KVol > 0 && ORE_SlipReceAll.LinkSlip == 1) {
                 Database.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(ORE_SlipReceAll.SOrder, ORE_SlipReceAll.SEda, ""));
                 Database.ExeSQL("delete from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(ORE_SlipReceAll.SOrder, ORE_SlipReceAll.SEda, ""));
               }
@@ -468,7 +468,7 @@ namespace OrderEntry {
                 // HVol is re-read from the stored receipt so the imported value cannot overwrite
                 // the allocated volume.
                 ORE_SlipReceAll.HVol = Database.GetDcm(" select HVOL from " + AppStartup.ReceTbl + " where " + Database.MakeSOrderEStr(insertData.SOrder, insertData.SlipNumber, ""));
-                if (insertData.FieldExist("IPORDER") && isNotNull(insertData.iPOrder) && ORE_SlipReceAll.RStatus == AppConfig.NaijiKesikomi) {
+                if (insertData.FieldExist("IPORDER") && TextExtensions.isNotNull(insertData.iPOrder) && ORE_SlipReceAll.RStatus == AppConfig.NaijiKesikomi) {
                   ORE_SlipReceAll.RStatus = 0;
                 }
                 string receMsg;
@@ -506,7 +506,7 @@ namespace OrderEntry {
                 }
                 JmcSInSei._KaijyoFromRece(linkLedger, seibTbl, JmcSInKPSq.HVol, 0, JmcSInKPSq.SOrder, JmcSInKPSq.SEda, JmcSInKPSq, true, TDMode.Modi);
               }
-              if (In(ORE_SlipItemMemoryAll.DoSeiban, AppGlobals.fbs_SeibanSet) && !seibanMade) {
+              if (TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, AppGlobals.fbs_SeibanSet) && !seibanMade) {
                 if (JmcSInSei == null) JmcSInSei = new AllocationManager(AppConfig);
                 TMakeSeibanMode makeMode = JmcSInSei.GetMakeSeibanMode(true);
                 if (uDMode == TDMode.New) {
@@ -521,7 +521,7 @@ namespace OrderEntry {
               // A receipt that names a source order takes its quantity from that order: the source
               // must exist, must have remaining volume (KVol − TJitu), and must meet the settings
               // for a different item, a larger volume and linked slips.
-              if (In(uDMode, TDMode.New, TDMode.Modi) && insertData.FieldExist("IPORDER") && isNotNull(insertData.iPOrder)) {
+              if (TextExtensions.In(uDMode, TDMode.New, TDMode.Modi) && insertData.FieldExist("IPORDER") && TextExtensions.isNotNull(insertData.iPOrder)) {
                 TMakeSeibanMode moveMode = JmcSInSei.GetMakeSeibanMode(true);
                 string moveMsg;
                 ReceiptTableAccess motoRece = new ReceiptTableAccess();
@@ -552,12 +552,12 @@ namespace OrderEntry {
                   }
                   TReceRc motoOrgRc = motoRece.All;
                   TReceRc motoRc = motoOrgRc;
-                  if (NotIn(motoOrgRc.LinkSlip, 0)) {
+                  if (TextExtensions.NotIn(motoOrgRc.LinkSlip, 0)) {
                     if (!AppConfig.CanHikiateLinkSlip) {
                       AppStartup.Err.Exit(Dialogs.MakeSetteiMsg(TransMsg(34894) + "\r\n" + TransMsg(34895) + "\r\n" + TransMsg(1872) + "\r\n" + TransMsg(34896)
                         , AppStartup.Pipeline.CanHikiateLinkSlip, true, true));
                     }
-                    if (In(JmcSInKPSq.LinkSlip, 0)) {
+                    if (TextExtensions.In(JmcSInKPSq.LinkSlip, 0)) {
                       AppStartup.Err.Exit(TransMsg(34897) + "\r\n" + TransMsg(34898));
                     }
                   }
@@ -597,12 +597,12 @@ namespace OrderEntry {
               // A change in the internal-order flag at levels 1 or 3 resets the PSUMI of linked
               // slips and allocations. This is only pooled as an error when the setting forbids
               // it.
-              if (seibOrgRc.Naiji != seibRc.Naiji && In(seibRc.HLevel, 1, 3)) {
+              if (seibOrgRc.Naiji != seibRc.Naiji && TextExtensions.In(seibRc.HLevel, 1, 3)) {
                 if (!AppConfig.ChngSeibNaijiTrn) {
                   AppStartup.Err.Pool(TransMsg(39158));
                 }
-                if (In(seibRc.DoSeiban, AppGlobals.bs_SeibanSet)) {
-                  if (In(seibRc.Naiji, 0)) {
+                if (TextExtensions.In(seibRc.DoSeiban, AppGlobals.bs_SeibanSet)) {
+                  if (TextExtensions.In(seibRc.Naiji, 0)) {
                     JmcSInSei.ResetPsumiToSlipHiki(seibRc.Seiban, seibRc.BEda.ToString(), "N", "");
                   } else {
                     JmcSInSei.ResetPsumiToSlipHiki(seibRc.Seiban, seibRc.BEda.ToString(), "", "N");
@@ -643,7 +643,7 @@ namespace OrderEntry {
                 if (Database.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjStr(insertData.Seiban, insertData.BEda, insertData.JobBranch, 0, "")) > 0) {
                   AppStartup.Err.Exit(TransMsg(43707) + " → " + projKey);
                 }
-              } else if (In(uDMode, TDMode.Modi, TDMode.Del)) {
+              } else if (TextExtensions.In(uDMode, TDMode.Modi, TDMode.Del)) {
                 ProjectEditForm.Instance.MainDh.GetSiboriData(" " + Database.MakeProjStr(insertData.Seiban, insertData.BEda, insertData.JobBranch, 0, ""), "", true, null);
                 if (!ProjectEditForm.Instance.MainDh.Database.ExistRecord) {
                   if (uDMode == TDMode.Modi) {
@@ -665,7 +665,7 @@ namespace OrderEntry {
                     ProjectEditForm.Instance.MainDh.Database.DoSeiban = insertData.DoSeiban;
                   }
                   // An invalid DoSeiban on a new project falls back to 2.
-                  if (NotIn(ProjectEditForm.Instance.MainDh.Database.DoSeiban, 0, 1, 2, 4)) {
+                  if (TextExtensions.NotIn(ProjectEditForm.Instance.MainDh.Database.DoSeiban, 0, 1, 2, 4)) {
                     ProjectEditForm.Instance.MainDh.Database.DoSeiban = 2;
                   }
                 }
@@ -699,7 +699,7 @@ namespace OrderEntry {
             // work stays in the open transaction.
             bKENNG = false;
             if (isTranMode && AppConfig.SetTransactionOneRecord) {
-              ((SqlBuilder)Database).RBTrans(TransName, null);// [表記：283]
+              ((SqlBuilder)Database).RBTrans(TransName);// [表記：283]
             }
             
             string sEMsg;

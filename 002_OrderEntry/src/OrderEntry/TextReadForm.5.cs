@@ -467,7 +467,7 @@ namespace OrderEntry
                         {
                             // A modify request may update stored rows of master-type and listed
                             // tables even when UpRecordFlg is false.
-                            DelRecordFlg = insertData.DKubu.ToUpper() == AppConfig.DKubuMod.ToUpper()
+                            DelRecordFlg = insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper()
                                 && (isTranMode || TextExtensions.In(AppStartup.Teigi.GetTable(_tableOnlyName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei)
                                               || TextExtensions.In(_tableOnlyName, new string[] { AppStartup.SeikTbl, AppStartup.ContTbl, AppStartup.UserTbl }));
 
@@ -544,7 +544,7 @@ namespace OrderEntry
                                 // A stored row that may not be updated is removed from errorData,
                                 // so it can never be written back.
                                 errorData.Table.Rows.Remove(drs[0]);
-                                if ((insertData.DKubu.ToUpper() == AppConfig.DKubuMod.ToUpper()) && !isTranMode
+                                if ((insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper()) && !isTranMode
                                     && (TextExtensions.In(AppStartup.Teigi.GetTable(_tableOnlyName).TableKind, TTableKind.Transaction)
                                         )
                                     )
@@ -570,7 +570,7 @@ namespace OrderEntry
                             checkFlg = false;
                             continue;
                         }
-                        if (insertData.DKubu.ToUpper() == AppConfig.DKubuMod.ToUpper() && !UseAlternateStockForm)
+                        if (insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper() && !UseAlternateStockForm)
                         {
                             insertData.EResult = MessageTranslator.TransMsg(32436) + " → " + s;
                             dbErrors.Pool(MessageTranslator.TransMsg(32437) + MessageTranslator.TransMsg(32435) + " → " + s);
@@ -585,7 +585,7 @@ namespace OrderEntry
                                 // In stock taking a missing row is turned into a modify request
                                 // while insertData still has rows. This applies only without the
                                 // one-record setting.
-                                insertData.DKubu = AppConfig.DKubuMod;
+                                insertData.DKubu = AppConfig.DKubuModi;
                             }
                         }
                     }
@@ -818,15 +818,15 @@ namespace OrderEntry
             {
                 if (_mst == AppStartup.MngeTbl)
                 {
-                    ((SqlBuilder)Records).RBTrans(_rt, null);
+                    ((SqlBuilder)Records).RBTrans(_rt);
                 }
                 else if (_mst == AppStartup.ContTbl)
                 {
-                    ((SqlBuilder)SettingStore).RBTrans(_rt, null);
+                    ((SqlBuilder)SettingStore).RBTrans(_rt);
                 }
                 else
                 {
-                    ((SqlBuilder)Database).RBTrans(_rt, null);
+                    ((SqlBuilder)Database).RBTrans(_rt);
                 }
                 AlneNix.AppGlobals.DoLock = true;
             }

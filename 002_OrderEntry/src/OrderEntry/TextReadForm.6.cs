@@ -557,7 +557,7 @@ namespace OrderEntry
                 // reported as successful without an error message.
                 if (AppGlobals.NeedMCaleOpen)
                 {
-                    ((SqlBuilder)Database).RBTrans(PlName, null);
+                    ((SqlBuilder)Database).RBTrans(PlName);
                     return true;
                 }
                 string tblName = AppStartup.Teigi.GetTable(tbl).TableCaption;

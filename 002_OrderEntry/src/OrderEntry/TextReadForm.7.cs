@@ -942,7 +942,7 @@ namespace OrderEntry
 
         #region Shift-JIS
         public void Shift_JIS_Click(Object sender, EventArgs e) {
-            AppConfig.TextReadEncoding = "Shift_JIS";
+            AppConfig.ReadTextEncoding = "Shift_JIS";
 
             // Only one encoding menu item stays checked; every other handler below does the same.
             for (int i = 0; i < encodingMenu.DropDownItems.Count; i++) {
@@ -954,7 +954,7 @@ namespace OrderEntry
 
         #region UTF-8
         public void UTF8_Click(Object sender, EventArgs e) {
-            AppConfig.TextReadEncoding = "UTF-8";
+            AppConfig.ReadTextEncoding = "UTF-8";
 
             for (int i = 0; i < encodingMenu.DropDownItems.Count; i++) {
                 ((ToolStripMenuItem)encodingMenu.DropDownItems[i]).Checked = false;
@@ -965,7 +965,7 @@ namespace OrderEntry
 
         #region Unicode
         public void Unicode_Click(Object sender, EventArgs e) {
-            AppConfig.TextReadEncoding = "Unicode";
+            AppConfig.ReadTextEncoding = "Unicode";
 
             for (int i = 0; i < encodingMenu.DropDownItems.Count; i++) {
                 ((ToolStripMenuItem)encodingMenu.DropDownItems[i]).Checked = false;
@@ -976,7 +976,7 @@ namespace OrderEntry
 
         #region GB2312
         public void GB2312_Click(Object sender, EventArgs e) {
-            AppConfig.TextReadEncoding = "GB2312";
+            AppConfig.ReadTextEncoding = "GB2312";
 
             for (int i = 0; i < encodingMenu.DropDownItems.Count; i++) {
                 ((ToolStripMenuItem)encodingMenu.DropDownItems[i]).Checked = false;
@@ -987,7 +987,7 @@ namespace OrderEntry
 
         #region Big5
         public void Big5_Click(Object sender, EventArgs e) {
-            AppConfig.TextReadEncoding = "Big5";
+            AppConfig.ReadTextEncoding = "Big5";
 
             for (int i = 0; i < encodingMenu.DropDownItems.Count; i++) {
                 ((ToolStripMenuItem)encodingMenu.DropDownItems[i]).Checked = false;

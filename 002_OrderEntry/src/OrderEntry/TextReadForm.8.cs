@@ -336,7 +336,7 @@ namespace OrderEntry
             this.EdtFolder._DefNum = new decimal(new int[] { 0, 0, 0, 0 });
             this.EdtFolder._FieldType = AppGlobals.TFieldType.ftUnknown;
             this.EdtFolder._HintMsg = null;
-            this.EdtFolder._Image = Properties.Resources.Ten3;
+            this.EdtFolder._Image = BRABERIO.Properties.Resources.Ten3;
             this.EdtFolder._ImeMode = ImeMode.NoControl;
             this.EdtFolder._LblPos = AppGlobals.EditLabelPos.Upper;
             this.EdtFolder.MaxValue = new decimal(new int[] { 0, 0, 0, 0 });

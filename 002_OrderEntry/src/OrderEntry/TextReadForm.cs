@@ -340,23 +340,23 @@ namespace OrderEntry
             gb2312Item.Click += new EventHandler(GB2312_Click);
             big5Item.Click += new EventHandler(Big5_Click);
 
-            if (AppConfig.TextReadEncoding == "Shift_JIS")
+            if (AppConfig.ReadTextEncoding == "Shift_JIS")
             {
                 itemShiftJis.Checked = true;
             }
-            if (AppConfig.TextReadEncoding == "UTF-8")
+            if (AppConfig.ReadTextEncoding == "UTF-8")
             {
                 itemUtf8.Checked = true;
             }
-            if (AppConfig.TextReadEncoding == "Unicode")
+            if (AppConfig.ReadTextEncoding == "Unicode")
             {
                 itemUnicode.Checked = true;
             }
-            if (AppConfig.TextReadEncoding == "GB2312")
+            if (AppConfig.ReadTextEncoding == "GB2312")
             {
                 gb2312Item.Checked = true;
             }
-            if (AppConfig.TextReadEncoding == "Big5")
+            if (AppConfig.ReadTextEncoding == "Big5")
             {
                 big5Item.Checked = true;
             }

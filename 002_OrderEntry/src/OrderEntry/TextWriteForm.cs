@@ -1945,7 +1945,7 @@ namespace OrderEntry
 			0});
 			this.EdtFolder._FieldType = AppGlobals.TFieldType.ftUnknown;
 			this.EdtFolder._HintMsg = null;
-			this.EdtFolder._Image = global::OrderEntry.Properties.Resources.Ten3;
+			this.EdtFolder._Image = global::BRABERIO.Properties.Resources.Ten3;
 			this.EdtFolder._ImeMode = System.Windows.Forms.ImeMode.NoControl;
 			this.EdtFolder._LblPos = AppGlobals.EditLabelPos.Upper;
 			this.EdtFolder.MaxValue = new decimal(new int[] {

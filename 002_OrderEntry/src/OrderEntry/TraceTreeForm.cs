@@ -1089,7 +1089,7 @@ namespace OrderEntry
 						  + " from "	+ AppStartup.HActTbl
 						  + " where"	+ " FDATE>=" + SqlHelper.MojiIns(wDATE)
 						  + " and DORIREKIKO in(1,2) "
-						  + " and " + AlneNix.AppStartup.SqlLiterals.NotEqOrNull("AKUBU", SqlHelper.MojiIns("A"))
+						  + " and " + AlneNix.AppStartup.LedgerDb.NotEqOrNull("AKUBU", SqlHelper.MojiIns("A"))
 		    			  + " and " + SqlHelper.IsNull("IPORDER", false)
 		    			  + " and JITU0>0");
 			if (DelCNT > 0)

@@ -811,7 +811,7 @@ namespace OrderEntry
                 string cAKubu;
                 string opkDoingTaisyou = "";
                 string opkDoingTaisyouErr = MessageTranslator.TransMsg(34865) + "\r\n" + MessageTranslator.TransMsg(34866) + "SA\r\n" + MessageTranslator.TransMsg(35127) + "HA\r\n" + MessageTranslator.TransMsg(35128) + "PA\r\n" + MessageTranslator.TransMsg(35129) + "MV\r\n" + MessageTranslator.TransMsg(34869) + "RA\r\n" + MessageTranslator.TransMsg(34870) + "SL\r\n" + MessageTranslator.TransMsg(46962) + "HI\r\n" + MessageTranslator.TransMsg(34873) + "RE\r\n" + MessageTranslator.TransMsg(39103) + "SE\r\n" + MessageTranslator.TransMsg(34874);
-                string opkUserErr = MessageTranslator.TransMsg(34875) + "\r\n" + MessageTranslator.TransMsg(34876) + SystemSettings.DKubuNew + "\r\n" + MessageTranslator.TransMsg(34877) + SystemSettings.DKubuMod + "\r\n" + MessageTranslator.TransMsg(34878) + SystemSettings.DKubuDel + "\r\n" + MessageTranslator.TransMsg(34879);
+                string opkUserErr = MessageTranslator.TransMsg(34875) + "\r\n" + MessageTranslator.TransMsg(34876) + SystemSettings.DKubuNew + "\r\n" + MessageTranslator.TransMsg(34877) + SystemSettings.DKubuModi + "\r\n" + MessageTranslator.TransMsg(34878) + SystemSettings.DKubuDel + "\r\n" + MessageTranslator.TransMsg(34879);
                 List<string> HaraiSourceTbls = new List<string> { "DOFUKUSUU", "DOSEIBAN", "DORIREKIOYA", "DORIREKIKO", "PICKKU", "HVOL" };
 
                 // Master data is linked before any record is read, so that records referring to

@@ -211,12 +211,12 @@ namespace OrderEntry {
 
                     BtnSearchSita.Text = "Sita";
                     BtnSearchSita.DisplayStyle = ToolStripItemDisplayStyle.Image;
-                    BtnSearchSita.Image = Properties.Resources.Sita;
+                    BtnSearchSita.Image = BRABERIO.Properties.Resources.Sita;
                     Header.Items.Insert(6, BtnSearchSita);
 
                     BtnSearchUe.Text = "Ue";
                     BtnSearchUe.DisplayStyle = ToolStripItemDisplayStyle.Image;
-                    BtnSearchUe.Image = Properties.Resources.Ue;
+                    BtnSearchUe.Image = BRABERIO.Properties.Resources.Ue;
                     Header.Items.Insert(7, BtnSearchUe);
 
                     BtnClear_Jyoku.Text = MessageTranslator.TransMsg(3944);

@@ -90,7 +90,7 @@ namespace OrderEntry
                     ((MacroButton)sender).Checked = false;
                     // With no code entered, the pressed button is unchecked before the message is
                     // shown.
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(30650), null);
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30650), null);
                 }
 
                 //ツリーの先頭行を選択
@@ -158,7 +158,7 @@ namespace OrderEntry
 
             if (NodeTree.SelectedNode == null || NodeTree.SelectedNode.Text.isNull())
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(29312));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29312));
                 return;
             }
 
@@ -189,7 +189,7 @@ namespace OrderEntry
         {
             if (NodeTree.SelectedNode == null || NodeTree.SelectedNode.Text.isNull())
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(29312));
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29312));
                 return;
             }
             // Setting the direction here also changes whether a later alive-parts toggle rebuilds

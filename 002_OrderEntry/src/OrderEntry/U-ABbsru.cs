@@ -43,7 +43,7 @@ namespace OrderEntry
 		{ //複合検索のテーブル追加
 			// The list is rebuilt on each call and is also what SetActiveDh searches.
 			addDhTabPnlList=new Dictionary<DataHouseControl,KeyValuePair<TabPage,SplitPanelControl>>();
-			AlneNix.FormTabTable dh=new AlneNix.FormTabTable();
+			AlneNix.TabDataAccess dh=new AlneNix.TabDataAccess();
 			if (dh.GetSQL("select * from "+AlneNix.AppStartup.ETabTbl+" where FORMNAME="+SqlHelper.MojiIns(FormName)+" order by TABNUM")) {
 				do {
 					// Tab number 1 is the main tab that already exists, so only higher numbers get

@@ -60,7 +60,7 @@ namespace OrderEntry
                 CommonLib.WriteValChangededTime("XCUST", ((CustomerTable)Dh.Database).All);
 
             // CaleN may not exceed the configured CaleCnt.
-            if (Dh.Database.CaleN > AppStartup.AccountCodes.CaleCnt)
+            if (Dh.Database.CaleN > AppStartup.Network.CaleCnt)
                 Err.Pool(MessageTranslator.TransMsg(40247));
 
             //通貨の変更チェック

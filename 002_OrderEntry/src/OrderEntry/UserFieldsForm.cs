@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using AlneNix;
-using OrderEntry.Properties;
+using BRABERIO.Properties;
 
 namespace OrderEntry
 {
@@ -60,7 +60,7 @@ namespace OrderEntry
             TVSet();
 
             AppSettings.SetHint(BtnTouroku,AppSettings.KeyMainBtn);
-            BtnHelp.Image = Properties.Resources.Help;
+            BtnHelp.Image = BRABERIO.Properties.Resources.Help;
 
             // The form title is appended to the help panel header, so it is added once per load.
             DPanelHelp._HeaderText += " (" + BtnTitle.Text + ")";
@@ -141,15 +141,15 @@ namespace OrderEntry
             // The groups are added in a fixed order so that Nodes[0], [1] and [2] below are
             // masters, transactions and management data.
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44766));
-            TrVw.Nodes[0].ImageIndex = FormHelper.GetImegeIndex(FormCodes.fcN_Master);
+            TrVw.Nodes[0].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_Master);
             TrVw.Nodes[0].SelectedImageIndex = TrVw.Nodes[0].ImageIndex;
 
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44767));
-            TrVw.Nodes[1].ImageIndex = FormHelper.GetImegeIndex(FormCodes.fcN_Act);
+            TrVw.Nodes[1].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_Act);
             TrVw.Nodes[1].SelectedImageIndex = TrVw.Nodes[1].ImageIndex;
 
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44768));
-            TrVw.Nodes[2].ImageIndex = FormHelper.GetImegeIndex(FormCodes.fcN_KanriD);
+            TrVw.Nodes[2].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_KanriD);
             TrVw.Nodes[2].SelectedImageIndex = TrVw.Nodes[2].ImageIndex;
 
 
@@ -214,7 +214,7 @@ namespace OrderEntry
                 ufldData.Field    = fld.Name.ToUpper();
                 // Only fields flagged as user fields get a row, so a table with none leaves the
                 // grid empty and Toroku returns at once without touching the stored rows.
-                ufldData.UserSql  = SqlHelper.GetStr("select USERSQL from " + AppStartup.UfldTbl + " where TNAME=" + SqlHelper.MojiIns(ss) + " and FIELD=" + SqlHelper.MojiIns(fld.Name.ToUpper()));
+                ufldData.UserSql  = Database.GetStr("select USERSQL from " + AppStartup.UfldTbl + " where TNAME=" + Database.MojiIns(ss) + " and FIELD=" + Database.MojiIns(fld.Name.ToUpper()));
 
 
             }
@@ -261,7 +261,7 @@ namespace OrderEntry
 
             try
             {
-                SqlHelper.BeginTrans(MessageTranslator.TransMsg(44769),false);
+                Database.BeginTrans(MessageTranslator.TransMsg(44769),false);
 
                 ufldData.First();
                 List<TUfldRc> ulist = new List<TUfldRc>();
@@ -282,7 +282,7 @@ namespace OrderEntry
                 // All stored rows for the table are deleted and then only the kept rows are
                 // written back, inside one transaction, so a failure in any insert rolls back the
                 // delete too.
-                SqlHelper.ExeSQL("delete from " + AppStartup.UfldTbl + " where TNAME=" + SqlHelper.MojiIns(ufldData.TName));
+                Database.ExeSQL("delete from " + AppStartup.UfldTbl + " where TNAME=" + Database.MojiIns(ufldData.TName));
 
                 if (ulist.Count > 0)
                 {
@@ -293,11 +293,11 @@ namespace OrderEntry
                     }
                 }
 
-                SqlHelper.EndTrans(MessageTranslator.TransMsg(44769));
+                Database.EndTrans(MessageTranslator.TransMsg(44769));
             }
             catch (Exception Err)
             {
-                SqlHelper.RBTransErr(MessageTranslator.TransMsg(44769), Err);
+                Database.RBTransErr(MessageTranslator.TransMsg(44769), Err);
             }
         }
 
@@ -319,12 +319,12 @@ namespace OrderEntry
             if (TrVw.SelectedNode.Tag == null || FldGrid.Tag == null) return;
             string caption = TrVw.SelectedNode.Text;
             string msg = string.Format(MessageTranslator.TransMsg(44770), caption);   //"{0}のユーザ項目を削除しますか？"
-            if (CommonUtil.MsgDbl(msg))
+            if (AppStartup.Ui.MsgDbl(msg))
             {
                 string ss = FldGrid.Tag.ToString();
                 // Reset deletes every stored expression for the table outside any transaction and
                 // then reloads, so all rows come back blank.
-                SqlHelper.ExeSQL("delete from " + AppStartup.UfldTbl + " where TNAME=" + SqlHelper.MojiIns(ss));
+                Database.ExeSQL("delete from " + AppStartup.UfldTbl + " where TNAME=" + Database.MojiIns(ss));
                 FldSet(ss);
 
             }

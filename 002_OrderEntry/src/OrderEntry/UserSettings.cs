@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using AlneNix;
-using O2S.Components.PDFView4NET;
-using O2S.Components.PDFView4NET.Annotations;
 
 using System.Linq.Expressions;
 

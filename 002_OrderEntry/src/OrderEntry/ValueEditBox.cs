@@ -171,7 +171,7 @@ namespace OrderEntry
                     _GetDataList.Add(dr["VV"]);
                 }
                 // Items[0] throws when the source table has no rows.
-                valueCombo.Text = AppStartup.TextUtil.ConvS(valueCombo.Items[0]);
+                valueCombo.Text = AppStartup.Ui.ConvS(valueCombo.Items[0]);
             }
         }
 

@@ -1,10 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Express;
-using Express.Local;
-using Express.Control;
-using Express.Db;
 using AlneNix;
 
 namespace OrderEntry

@@ -167,7 +167,7 @@ namespace OrderEntry
                 }
 
                 //存在していないときはキーにコードを使用いる
-                if (ActiveData.GetFieldType(ActiveDh.KeyField) == AppGlobals.TFieldType.String)
+                if (ActiveData.GetFieldType(ActiveDh.KeyField) == AppGlobals.TFieldType.ftString)
                 {
                     dr[ActiveDh.KeyField] = SystemSettings.UDCode + TmpBanNo.ToString();
                 } else

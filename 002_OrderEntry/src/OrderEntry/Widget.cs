@@ -4,11 +4,6 @@ using System.Data.OracleClient;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Oracle.ManagedDataAccess.Client;
-using Localizer;
-using ReasoningCollection;
-using DsResource;
-using Log;
-using CodeSnippets;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using AlneNix;
 using WeifenLuo.WinFormsUI.Docking;
 
-using DC = AlneNix.CJmIIYss.DeleteChk;
 using System;
 
 namespace OrderEntry

@@ -51,11 +51,11 @@ namespace OrderEntry
                 // A parent code is required, because every new row is keyed by it.
                 if (KoutForm.Instance.EditJCode._StrVal.isNull())
                 {
-                    CommonUtil.MsgS(MessageTranslator.TransMsg(31027));
+                    AppStartup.Ui.MsgS(MessageTranslator.TransMsg(31027));
                     return;
                 }
                 S_JCode = KoutForm.Instance.EditJCode._StrVal;
-                if (!CommonUtil.MsgDlg(MessageTranslator.TransMsg(31028) + "\r\n" + MessageTranslator.TransMsg(20358) + S_JCode + MessageTranslator.TransMsg(31012) + chg_recs.Count.ToString()))
+                if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(31028) + "\r\n" + MessageTranslator.TransMsg(20358) + S_JCode + MessageTranslator.TransMsg(31012) + chg_recs.Count.ToString()))
                     return;
                 // Each selected work code becomes its own row, saved in its own transaction, so
                 // rows saved before a failure stay saved.
@@ -71,7 +71,7 @@ namespace OrderEntry
                     xUFBPTg.Database.WCode = S_WCode;
                     // The line number is the current maximum for the parent plus the skip setting;
                     // for example, a maximum of 30 with a skip of 10 gives 40.
-                    xUFBPTg.Database.KBan = SqlHelper.GetMaxKBan(S_JCode) + AppSettings.KBanSkipNum;
+                    xUFBPTg.Database.KBan = SqlHelper.GetMaxKBan(S_JCode) + AppStartup.Network.KBanSkipNum;
                     try
                     {
                         SqlHelper.BeginTrans(MessageTranslator.TransMsg(4784), true);
@@ -95,7 +95,7 @@ namespace OrderEntry
             // KoutFormから呼び出された参照ではない場合
             else SetValue();
             // The form closes only when the search-form action setting is 0.
-            if (AppSettings.SearchFrmDousa == 0) Close();
+            if (AppStartup.Network.SearchFrmDousa == 0) Close();
             if (OwnerFrm.DPnlCale.Visible) OwnerFrm.DPnlCale.Switch();
             if (OwnerFrm.DPnl10Key.Visible) OwnerFrm.DPnl10Key.Switch();
         }

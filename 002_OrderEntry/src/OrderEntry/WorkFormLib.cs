@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using AlneNix;
-using MDA;
 
 namespace OrderEntry
 {

@@ -130,7 +130,7 @@ namespace OrderEntry
             }
             else
             {
-                CommonUtil.MsgS("in CellFormatting sender is not TxGrid");
+                AppStartup.Ui.MsgS("in CellFormatting sender is not TxGrid");
                 return;
             }
 
@@ -203,7 +203,7 @@ namespace OrderEntry
                 // unless the ha side qualifies. DOFUKUSUU=5 is reserved for the BtnDesShikyu
                 // branch, which the other branches exclude.
                 part = "(h.OYAK>0 or ha.OYAK>0) and (h.OYAK<255 or ha.OYAK<255) and ("
-                      + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
+                      + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
 
                 part = SqlHelper.BetweenAnd(part,"(sb.DESNAME like " + SqlHelper.MojiIns("WORK%") + " or sba.DESNAME like " + SqlHelper.MojiIns("WORK%") + ")");
 
@@ -231,7 +231,7 @@ namespace OrderEntry
                 // 外製の判定
                 string part = "";
 
-                part = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
+                part = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
 
                 part = SqlHelper.BetweenAnd(part,"(sb.DESNAME like " + SqlHelper.MojiIns("GAIC%") + " or sba.DESNAME like " + SqlHelper.MojiIns("GAIC%") + ")");
 
@@ -247,7 +247,7 @@ namespace OrderEntry
                 // 発注の判定
                 string part = "";
 
-                part = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
+                part = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") +" or "+ AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
 
                 // This branch pairs sb with sev, not sba as the sibling branches do, so the
                 // query's FROM clause must define sev.
@@ -682,7 +682,7 @@ namespace OrderEntry
             }
             else
             {
-                CommonUtil.MsgS("in CellFormatting sender is not TxGrid");
+                AppStartup.Ui.MsgS("in CellFormatting sender is not TxGrid");
                 return;
             }
 
@@ -717,8 +717,8 @@ namespace OrderEntry
             {
                 // 完成の判定
                 string part = "";
-                part = "(h.OYAK=0 or ha.OYAK=0) and (" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5")
-                     +" or "+ AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
+                part = "(h.OYAK=0 or ha.OYAK=0) and (" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5")
+                     +" or "+ AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") +" )";
 
                 // The unparenthesised "s.KBAN=0 or a.KBAN=0" relies on BetweenAnd's own bracketing
                 // to bind as one term.
@@ -736,7 +736,7 @@ namespace OrderEntry
                 string part = "";
 
                 part = "(h.OYAK>0 or ha.OYAK>0) and (h.OYAK<255 or ha.OYAK<255) and ("
-                     + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU","5") + " or " + AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU","5" )+" )";
+                     + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU","5") + " or " + AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU","5" )+" )";
 
                 part = SqlHelper.BetweenAnd(part, "(v.DESNAME like " + SqlHelper.MojiIns("WORK%") + " or sav.DESNAME like " + SqlHelper.MojiIns("WORK%") + ")");
 
@@ -760,7 +760,7 @@ namespace OrderEntry
                 // 外製の判定
                 string part = "";
 
-                part = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " or " + AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") + " )";
+                part = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " or " + AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") + " )";
 
                 part = SqlHelper.BetweenAnd(part, "(v.DESNAME like " + SqlHelper.MojiIns("GAIC%") + " or sav.DESNAME like " + SqlHelper.MojiIns("GAIC%") + ")");
 
@@ -776,7 +776,7 @@ namespace OrderEntry
                 // 発注の判定
                 string part = "";
 
-                part = "(" + AppStartup.SqlLiterals.NotEqOrNull("h.DOFUKUSUU", "5") + " or " + AppStartup.SqlLiterals.NotEqOrNull("ha.DOFUKUSUU", "5") + " )";
+                part = "(" + AppStartup.LedgerDb.NotEqOrNull("h.DOFUKUSUU", "5") + " or " + AppStartup.LedgerDb.NotEqOrNull("ha.DOFUKUSUU", "5") + " )";
 
                 part = SqlHelper.BetweenAnd(part,"(v.DESNAME like " + SqlHelper.MojiIns("SLIP%") + " or sav.DESNAME like " + SqlHelper.MojiIns("SLIP%") + ")");
 

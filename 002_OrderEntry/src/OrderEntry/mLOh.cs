@@ -57,24 +57,24 @@ namespace OrderEntry
                 ((ToolStripItem)obj).Visible = true;
             }
 
-            BtnTreeSeib00.Image = Properties.Resources.TreeView2;
+            BtnTreeSeib00.Image = BRABERIO.Properties.Resources.TreeView2;
             SetHint(BtnTreeSeib00, MessageTranslator.TransMsg(33526));
             BtnTreeSeib00.Click += new EventHandler(On_BtnTreeSeib_Click);
 
             this.MainDh.Grid.Click += new EventHandler(this.MainDh_Click);
             SetHint(BtnPOrder00, MessageTranslator.TransMsg(33839));
             SetHint(BtnMeisai, MessageTranslator.TransMsg(39549));
-            BtnMeisai.Visible = !AppSettings.MakeSummaryGnkL;
+            BtnMeisai.Visible = !AppStartup.Network.MakeSummaryGnkL;
 
             // rmt and rmw are replaced here by labels taken from the GnkLTitle setting. Cell
             // formatting, MakeFilter and the summary build all compare PORDER against these two
             // values, so they must match the labels that SummarySet writes.
-            rmw = AppSettings.GnkLTitle;
-            rmt = CommonUtil.CutStr(ref rmw);
+            rmw = AppStartup.Network.GnkLTitle;
+            rmt = AppStartup.Ui.CutStr(ref rmw);
 
             // ATシステムの実績導入時は原価管理登録経由ではないので原価管理項目ATIME,ADTIMEに値を入れない。
             // 画面見直しのためこのフォームでは項目を利用しない。
-            if (AppSettings.UseATAct && MainDh.Grid.GridExist("ADTIME"))
+            if (AppStartup.Network.UseATAct && MainDh.Grid.GridExist("ADTIME"))
             {
                 MainDh.Grid.Columns.Remove("ADTIME");
                 MainDh.Grid.Columns.Remove("ATIME");
@@ -96,7 +96,7 @@ namespace OrderEntry
             // 仕番を入力してない状態なら実施しない
             if (CmbSeiban00.Text.isNull())
             {
-                CommonUtil.MsgS(MessageTranslator.TransMsg(33527));				// 仕番が選択されていません。
+                AppStartup.Ui.MsgS(MessageTranslator.TransMsg(33527));				// 仕番が選択されていません。
                 return;
             }
 
@@ -121,13 +121,13 @@ namespace OrderEntry
                 // ATANK stays the stored column unless the process-type settings below ask for a
                 // derived unit price.
                 string cXP00 = "g.ATANK";
-                if (!AppSettings.CostViewKoutei && AppSettings.KouteiType == 1)
+                if (!AppStartup.Network.CostViewKoutei && AppStartup.Network.KouteiType == 1)
                 {
                     // The amount is KOUNYUUGAKU for rows with KBAN 0 and a JCODE, otherwise AGAKU.
                     // That amount is divided by JITU0 and cast to the precision set by
                     // PeriodTanka.
                     string cXP01 = "(case when g.KBAN=0 and " + SqlHelper.IsNotNull("g.JCODE") + " then g.KOUNYUUGAKU else g.AGAKU end)";
-                    cXP00 = "(cast(" + cXP01 + " / g.JITU0" + SqlHelper.DcmTeigi(AppSettings.PeriodTanka) + ")";
+                    cXP00 = "(cast(" + cXP01 + " / g.JITU0" + SqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodTanka) + ")";
                     SelectStr = SelectStr.ReplaceUpLw(",g.ATANK", "," + cXP00 + " as ATANK");
                 }
                 // The placeholder columns are removed and rebuilt against saiki.vol, so amounts
@@ -189,12 +189,12 @@ namespace OrderEntry
             }
 
             // Zero times and rates show as blank rather than 0.
-            if (pName.In("ADTIME", "ATIME", "VMTIME", "ARATE") && CommonUtil.ConvD(e.Value) == 0)
+            if (pName.In("ADTIME", "ATIME", "VMTIME", "ARATE") && AppStartup.Ui.ConvD(e.Value) == 0)
             {
                 e.Value = "";
             }
 
-            if (pName.In("DTIME", "STIME", "RATE") && CommonUtil.ConvD(e.Value) == 0)
+            if (pName.In("DTIME", "STIME", "RATE") && AppStartup.Ui.ConvD(e.Value) == 0)
             {
                 e.Value = "";
             }
@@ -331,7 +331,7 @@ namespace OrderEntry
 
             // This matches kouteiCond in BtnShuukeiAll, so the list and the rebuilt summary select
             // the same rows.
-            if (AppSettings.CostViewKoutei)
+            if (AppStartup.Network.CostViewKoutei)
             {
                 Filter = "(" + SqlHelper.IsNull("g.JCODE", false) + " or (KBAN<>0))";
             }
@@ -389,7 +389,7 @@ namespace OrderEntry
             // The answers come back in input order: date from, date to, vendor, part name, code
             // and parent flag as text, plus a check box at res[6] that defaults to "1". Any choice
             // other than Jikkou cancels the rebuild.
-            if (CommonUtil.InputQuery(MessageTranslator.TransMsg(21388), MessageTranslator.TransMsg(33529),
+            if (AppStartup.Ui.InputQuery(MessageTranslator.TransMsg(21388), MessageTranslator.TransMsg(33529),
                     new DialogButton[] { DialogButton.Jikkou, DialogButton.Cancel },
                     "", MessageTranslator.TransMsg(33530), "", TIQType.Txt,
                     "", MessageTranslator.TransMsg(33531), "", TIQType.Txt,
@@ -489,7 +489,7 @@ namespace OrderEntry
                     dest.GetSQL("select * from " + AppStartup.GnkLTbl + " where 1=2", false, null);
 
                     string kouteiCond;
-                    if (AppSettings.CostViewKoutei)
+                    if (AppStartup.Network.CostViewKoutei)
                     {
                         kouteiCond = "(" + SqlHelper.IsNull("g.JCODE", false) + " or (g.KBAN<>0))";
                     }
@@ -502,7 +502,7 @@ namespace OrderEntry
                     // Under the same settings as PrepareSQL, AGAKU and ATANK are taken out of the
                     // column list and recomputed with the same formula. The saiki columns are
                     // added to the list as well.
-                    if (!AppSettings.CostViewKoutei && AppSettings.KouteiType == 1)
+                    if (!AppStartup.Network.CostViewKoutei && AppStartup.Network.KouteiType == 1)
                     {
                         LotRecordTable layout = new LotRecordTable();
                         layout.GetSQL("select * from " + AppStartup.VGnkLTbl + " where 1=2", false, null);
@@ -515,7 +515,7 @@ namespace OrderEntry
                             }
                         }
                         string amount = "(case when g.KBAN=0 and " + SqlHelper.IsNotNull("g.JCODE") + " then g.KOUNYUUGAKU else g.AGAKU end)";
-                        string unitPrice = "(cast(" + amount + " / g.JITU0" + SqlHelper.DcmTeigi(AppSettings.PeriodTanka) + ")";
+                        string unitPrice = "(cast(" + amount + " / g.JITU0" + SqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodTanka) + ")";
                         selectCols += amount + " as AGAKU," + unitPrice + " as ATANK,saiki.*";
                     }
 
@@ -553,7 +553,7 @@ namespace OrderEntry
                                 // With MakeSummaryGnkL set, only the target and plan rows are
                                 // stored. Otherwise every row is stored. Each stored row is tagged
                                 // with its parent order, branch and code.
-                                if (!AppSettings.MakeSummaryGnkL || src.POrder.In(rmt, rmw))
+                                if (!AppStartup.Network.MakeSummaryGnkL || src.POrder.In(rmt, rmw))
                                 {
                                     dest.AddRow(true);
                                     SqlHelper.CopyDt2Dt(src, dest, null, false, null, true, true);

@@ -388,19 +388,19 @@ namespace TxServiceTool40
             this.MenuSettei});
             this.contextMenuStrip.Name = "contextMenuStrip";
             this.contextMenuStrip.Size = new System.Drawing.Size(101, 48);
-            this.contextMenuStrip.Text = AlneNix.MessageTable.TransMsg(32311);
+            this.contextMenuStrip.Text = AlneNix.MessageTranslator.TransMsg(32311);
             //
             // menuItemClose
             //
             this.menuItemClose.Name = "menuItemClose";
             this.menuItemClose.Size = new System.Drawing.Size(100, 22);
-            this.menuItemClose.Text = AlneNix.MessageTable.TransMsg(3415);
+            this.menuItemClose.Text = AlneNix.MessageTranslator.TransMsg(3415);
             //
             // MenuSettei
             //
             this.MenuSettei.Name = "MenuSettei";
             this.MenuSettei.Size = new System.Drawing.Size(100, 22);
-            this.MenuSettei.Text = AlneNix.MessageTable.TransMsg(3402);
+            this.MenuSettei.Text = AlneNix.MessageTranslator.TransMsg(3402);
             //
             // TabMain
             //
@@ -429,7 +429,7 @@ namespace TxServiceTool40
             this.TabService.Padding = new System.Windows.Forms.Padding(3);
             this.TabService.Size = new System.Drawing.Size(703, 528);
             this.TabService.TabIndex = 0;
-            this.TabService.Text = AlneNix.MessageTable.TransMsg(32312);
+            this.TabService.Text = AlneNix.MessageTranslator.TransMsg(32312);
             this.TabService.UseVisualStyleBackColor = true;
             // 
             // splitContainer2
@@ -475,7 +475,7 @@ namespace TxServiceTool40
             this.BtnClose.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose.Name = "BtnClose";
             this.BtnClose.Size = new System.Drawing.Size(96, 22);
-            this.BtnClose.Text = AlneNix.MessageTable.TransMsg(32312);
+            this.BtnClose.Text = AlneNix.MessageTranslator.TransMsg(32312);
             this.BtnClose.Click += new System.EventHandler(this.BtnClose_Click);
             //
             // toolStripSeparator1
@@ -501,35 +501,35 @@ namespace TxServiceTool40
             this.DBtnKadou.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DBtnKadou.Name = "DBtnKadou";
             this.DBtnKadou.Size = new System.Drawing.Size(105, 22);
-            this.DBtnKadou.Text = AlneNix.MessageTable.TransMsg(32313);
-            this.DBtnKadou.ToolTipText = AlneNix.MessageTable.TransMsg(32314);
+            this.DBtnKadou.Text = AlneNix.MessageTranslator.TransMsg(32313);
+            this.DBtnKadou.ToolTipText = AlneNix.MessageTranslator.TransMsg(32314);
             // 
             // MenuStart
             // 
             this.MenuStart.Name = "MenuStart";
             this.MenuStart.Size = new System.Drawing.Size(172, 22);
-            this.MenuStart.Text = AlneNix.MessageTable.TransMsg(32315);
+            this.MenuStart.Text = AlneNix.MessageTranslator.TransMsg(32315);
             this.MenuStart.Click += new System.EventHandler(this.MenuService_Click);
             // 
             // MenuStop
             // 
             this.MenuStop.Name = "MenuStop";
             this.MenuStop.Size = new System.Drawing.Size(172, 22);
-            this.MenuStop.Text = AlneNix.MessageTable.TransMsg(32316);
+            this.MenuStop.Text = AlneNix.MessageTranslator.TransMsg(32316);
             this.MenuStop.Click += new System.EventHandler(this.MenuService_Click);
             // 
             // MenuReStart
             //
             this.MenuReStart.Name = "MenuReStart";
             this.MenuReStart.Size = new System.Drawing.Size(172, 22);
-            this.MenuReStart.Text = AlneNix.MessageTable.TransMsg(39488);
+            this.MenuReStart.Text = AlneNix.MessageTranslator.TransMsg(39488);
             this.MenuReStart.Click += new System.EventHandler(this.MenuService_Click);
             //
             // MenuStatus
             // 
             this.MenuStatus.Name = "MenuStatus";
             this.MenuStatus.Size = new System.Drawing.Size(172, 22);
-            this.MenuStatus.Text = AlneNix.MessageTable.TransMsg(32317);
+            this.MenuStatus.Text = AlneNix.MessageTranslator.TransMsg(32317);
             this.MenuStatus.Click += new System.EventHandler(this.MenuStatus_Click);
             // 
             // DBtnStartMode
@@ -542,28 +542,28 @@ namespace TxServiceTool40
             this.DBtnStartMode.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DBtnStartMode.Name = "DBtnStartMode";
             this.DBtnStartMode.Size = new System.Drawing.Size(141, 22);
-            this.DBtnStartMode.Text = AlneNix.MessageTable.TransMsg(32318);
-            this.DBtnStartMode.ToolTipText = AlneNix.MessageTable.TransMsg(35460);
+            this.DBtnStartMode.Text = AlneNix.MessageTranslator.TransMsg(32318);
+            this.DBtnStartMode.ToolTipText = AlneNix.MessageTranslator.TransMsg(35460);
             //
             // MenuToDelayedAuto
             // 
             this.MenuToDelayedAuto.Name = "MenuToDelayedAuto";
             this.MenuToDelayedAuto.Size = new System.Drawing.Size(232, 22);
-            this.MenuToDelayedAuto.Text = AlneNix.MessageTable.TransMsg(35461);
+            this.MenuToDelayedAuto.Text = AlneNix.MessageTranslator.TransMsg(35461);
             this.MenuToDelayedAuto.Click += new System.EventHandler(this.MenuStartMode_Click);
             //
             // MenuToAuto
             // 
             this.MenuToAuto.Name = "MenuToAuto";
             this.MenuToAuto.Size = new System.Drawing.Size(232, 22);
-            this.MenuToAuto.Text = AlneNix.MessageTable.TransMsg(32319);
+            this.MenuToAuto.Text = AlneNix.MessageTranslator.TransMsg(32319);
             this.MenuToAuto.Click += new System.EventHandler(this.MenuStartMode_Click);
             // 
             // MenuToManual
             // 
             this.MenuToManual.Name = "MenuToManual";
             this.MenuToManual.Size = new System.Drawing.Size(232, 22);
-            this.MenuToManual.Text = AlneNix.MessageTable.TransMsg(32320);
+            this.MenuToManual.Text = AlneNix.MessageTranslator.TransMsg(32320);
             this.MenuToManual.Click += new System.EventHandler(this.MenuStartMode_Click);
             // 
             // DBtnService
@@ -577,28 +577,28 @@ namespace TxServiceTool40
             this.DBtnService.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DBtnService.Name = "DBtnService";
             this.DBtnService.Size = new System.Drawing.Size(93, 22);
-            this.DBtnService.Text = AlneNix.MessageTable.TransMsg(45968);
-            this.DBtnService.ToolTipText = AlneNix.MessageTable.TransMsg(39587);
+            this.DBtnService.Text = AlneNix.MessageTranslator.TransMsg(45968);
+            this.DBtnService.ToolTipText = AlneNix.MessageTranslator.TransMsg(39587);
             // 
             // MenuInstall
             // 
             this.MenuInstall.Name = "MenuInstall";
             this.MenuInstall.Size = new System.Drawing.Size(230, 22);
-            this.MenuInstall.Text = AlneNix.MessageTable.TransMsg(45968);
+            this.MenuInstall.Text = AlneNix.MessageTranslator.TransMsg(45968);
             this.MenuInstall.Click += new System.EventHandler(this.MenuInstall_Click);
             // 
             // MenuUninstall
             // 
             this.MenuUninstall.Name = "MenuUninstall";
             this.MenuUninstall.Size = new System.Drawing.Size(230, 22);
-            this.MenuUninstall.Text = AlneNix.MessageTable.TransMsg(45969);
+            this.MenuUninstall.Text = AlneNix.MessageTranslator.TransMsg(45969);
             this.MenuUninstall.Click += new System.EventHandler(this.MenuUninstall_Click);
             //
             // MenuInstInfo
             //
             this.MenuInstInfo.Name = "MenuInstInfo";
             this.MenuInstInfo.Size = new System.Drawing.Size(230, 22);
-            this.MenuInstInfo.Text = AlneNix.MessageTable.TransMsg(45970);
+            this.MenuInstInfo.Text = AlneNix.MessageTranslator.TransMsg(45970);
             this.MenuInstInfo.Click += new System.EventHandler(this.MenuInstInfo_Click);
             // 
             // toolStripLabel6
@@ -647,7 +647,7 @@ namespace TxServiceTool40
             this.TabCfg.Padding = new System.Windows.Forms.Padding(3);
             this.TabCfg.Size = new System.Drawing.Size(703, 528);
             this.TabCfg.TabIndex = 1;
-            this.TabCfg.Text = AlneNix.MessageTable.TransMsg(8883);
+            this.TabCfg.Text = AlneNix.MessageTranslator.TransMsg(8883);
             this.TabCfg.UseVisualStyleBackColor = true;
             //
             // label15
@@ -657,7 +657,7 @@ namespace TxServiceTool40
             this.label15.Name = "label15";
             this.label15.Size = new System.Drawing.Size(96, 12);
             this.label15.TabIndex = 75;
-            this.label15.Text = AlneNix.MessageTable.TransMsg(35354);
+            this.label15.Text = AlneNix.MessageTranslator.TransMsg(35354);
             // 
             // BarCfg
             // 
@@ -692,7 +692,7 @@ namespace TxServiceTool40
             this.BtnClose2.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose2.Name = "BtnClose2";
             this.BtnClose2.Size = new System.Drawing.Size(132, 22);
-            this.BtnClose2.Text = AlneNix.MessageTable.TransMsg(29133);
+            this.BtnClose2.Text = AlneNix.MessageTranslator.TransMsg(29133);
             this.BtnClose2.Click += new System.EventHandler(this.BtnClose_Click);
             // 
             // toolStripSeparator2
@@ -713,7 +713,7 @@ namespace TxServiceTool40
             this.BtnConn.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnConn.Name = "BtnConn";
             this.BtnConn.Size = new System.Drawing.Size(36, 22);
-            this.BtnConn.Text = AlneNix.MessageTable.TransMsg(4116);
+            this.BtnConn.Text = AlneNix.MessageTranslator.TransMsg(4116);
             this.BtnConn.Click += new System.EventHandler(this.BtnConn_Click);
             //
             // toolStripLabel25
@@ -729,7 +729,7 @@ namespace TxServiceTool40
             this.BtnStatus.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnStatus.Name = "BtnStatus";
             this.BtnStatus.Size = new System.Drawing.Size(60, 22);
-            this.BtnStatus.Text = AlneNix.MessageTable.TransMsg(5153);
+            this.BtnStatus.Text = AlneNix.MessageTranslator.TransMsg(5153);
             this.BtnStatus.Click += new System.EventHandler(this.BtnStatus_Click);
             //
             // toolStripLabel1
@@ -744,7 +744,7 @@ namespace TxServiceTool40
             this.BtnCreateTable.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnCreateTable.Name = "BtnCreateTable";
             this.BtnCreateTable.Size = new System.Drawing.Size(108, 22);
-            this.BtnCreateTable.Text = AlneNix.MessageTable.TransMsg(32326);
+            this.BtnCreateTable.Text = AlneNix.MessageTranslator.TransMsg(32326);
             this.BtnCreateTable.Click += new System.EventHandler(this.BtnCreateTable_Click);
             // 
             // btnBrowsDialog
@@ -765,7 +765,7 @@ namespace TxServiceTool40
             this.label11.Name = "label11";
             this.label11.Size = new System.Drawing.Size(118, 12);
             this.label11.TabIndex = 68;
-            this.label11.Text = AlneNix.MessageTable.TransMsg(32212);
+            this.label11.Text = AlneNix.MessageTranslator.TransMsg(32212);
             //
             // label7
             //
@@ -774,7 +774,7 @@ namespace TxServiceTool40
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(52, 12);
             this.label7.TabIndex = 67;
-            this.label7.Text = AlneNix.MessageTable.TransMsg(4107);
+            this.label7.Text = AlneNix.MessageTranslator.TransMsg(4107);
             // 
             // label6
             // 
@@ -783,7 +783,7 @@ namespace TxServiceTool40
             this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(57, 12);
             this.label6.TabIndex = 66;
-            this.label6.Text = AlneNix.MessageTable.TransMsg(3923);
+            this.label6.Text = AlneNix.MessageTranslator.TransMsg(3923);
             // 
             // label5
             // 
@@ -792,7 +792,7 @@ namespace TxServiceTool40
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(55, 12);
             this.label5.TabIndex = 65;
-            this.label5.Text = AlneNix.MessageTable.TransMsg(35356);
+            this.label5.Text = AlneNix.MessageTranslator.TransMsg(35356);
             // 
             // lblDatabase
             // 
@@ -801,7 +801,7 @@ namespace TxServiceTool40
             this.lblDatabase.Name = "label4";
             this.lblDatabase.Size = new System.Drawing.Size(74, 12);
             this.lblDatabase.TabIndex = 64;
-            this.lblDatabase.Text = AlneNix.MessageTable.TransMsg(4128);
+            this.lblDatabase.Text = AlneNix.MessageTranslator.TransMsg(4128);
             // 
             // lblServer
             // 
@@ -810,7 +810,7 @@ namespace TxServiceTool40
             this.lblServer.Name = "label3";
             this.lblServer.Size = new System.Drawing.Size(57, 12);
             this.lblServer.TabIndex = 63;
-            this.lblServer.Text = AlneNix.MessageTable.TransMsg(6453);
+            this.lblServer.Text = AlneNix.MessageTranslator.TransMsg(6453);
             // 
             // label2
             //
@@ -819,7 +819,7 @@ namespace TxServiceTool40
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(53, 12);
             this.label2.TabIndex = 62;
-            this.label2.Text = AlneNix.MessageTable.TransMsg(29164);
+            this.label2.Text = AlneNix.MessageTranslator.TransMsg(29164);
             // 
             // label1
             // 
@@ -828,7 +828,7 @@ namespace TxServiceTool40
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(88, 12);
             this.label1.TabIndex = 61;
-            this.label1.Text = AlneNix.MessageTable.TransMsg(25979);
+            this.label1.Text = AlneNix.MessageTranslator.TransMsg(25979);
             // 
             // txtPassword
             // 
@@ -839,7 +839,7 @@ namespace TxServiceTool40
             this.txtPassword.PasswordChar = '●';
             this.txtPassword.Size = new System.Drawing.Size(482, 19);
             this.txtPassword.TabIndex = 7;
-            this.txtPassword.Text = AlneNix.MessageTable.TransMsg(35357);
+            this.txtPassword.Text = AlneNix.MessageTranslator.TransMsg(35357);
             // 
             // CmbLangforSVTool
             // 
@@ -904,8 +904,8 @@ namespace TxServiceTool40
             this.CmbDBAuth.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right)));
             this.CmbDBAuth.FormattingEnabled = true;
             this.CmbDBAuth.Items.AddRange(new object[] {
-            AlneNix.MessageTable.TransMsg(32327),
-            AlneNix.MessageTable.TransMsg(31392)});
+            AlneNix.MessageTranslator.TransMsg(32327),
+            AlneNix.MessageTranslator.TransMsg(31392)});
             this.CmbDBAuth.Location = new System.Drawing.Point(178, 93);
             this.CmbDBAuth.Name = "CmbDBAuth";
             this.CmbDBAuth.Size = new System.Drawing.Size(482, 20);
@@ -935,7 +935,7 @@ namespace TxServiceTool40
             this.TabHKeySet.Padding = new System.Windows.Forms.Padding(3);
             this.TabHKeySet.Size = new System.Drawing.Size(703, 528);
             this.TabHKeySet.TabIndex = 5;
-            this.TabHKeySet.Text = AlneNix.MessageTable.TransMsg(39260);
+            this.TabHKeySet.Text = AlneNix.MessageTranslator.TransMsg(39260);
             this.TabHKeySet.UseVisualStyleBackColor = true;
             //
             // panel1
@@ -984,7 +984,7 @@ namespace TxServiceTool40
             this.CBxOraKillSession.Name = "CBxOraKillSession";
             this.CBxOraKillSession.Size = new System.Drawing.Size(468, 16);
             this.CBxOraKillSession.TabIndex = 38;
-            this.CBxOraKillSession.Text = AlneNix.MessageTable.TransMsg(40467);
+            this.CBxOraKillSession.Text = AlneNix.MessageTranslator.TransMsg(40467);
             this.CBxOraKillSession.UseVisualStyleBackColor = true;
             this.CBxOraKillSession.CheckedChanged += new System.EventHandler(this.CBxOraKillSession_CheckedChanged);
             //
@@ -995,7 +995,7 @@ namespace TxServiceTool40
             this.label20.Name = "label20";
             this.label20.Size = new System.Drawing.Size(369, 24);
             this.label20.TabIndex = 37;
-            this.label20.Text = AlneNix.MessageTable.TransMsg(39884);
+            this.label20.Text = AlneNix.MessageTranslator.TransMsg(39884);
             //
             // EditMemoryRelease
             //
@@ -1014,7 +1014,7 @@ namespace TxServiceTool40
             this.label13.Name = "label13";
             this.label13.Size = new System.Drawing.Size(217, 12);
             this.label13.TabIndex = 35;
-            this.label13.Text = AlneNix.MessageTable.TransMsg(39883);
+            this.label13.Text = AlneNix.MessageTranslator.TransMsg(39883);
             //
             // label14
             //
@@ -1023,7 +1023,7 @@ namespace TxServiceTool40
             this.label14.Name = "label14";
             this.label14.Size = new System.Drawing.Size(303, 12);
             this.label14.TabIndex = 4;
-            this.label14.Text = AlneNix.MessageTable.TransMsg(39265);
+            this.label14.Text = AlneNix.MessageTranslator.TransMsg(39265);
             // 
             // label16
             //
@@ -1032,7 +1032,7 @@ namespace TxServiceTool40
             this.label16.Name = "label16";
             this.label16.Size = new System.Drawing.Size(353, 36);
             this.label16.TabIndex = 5;
-            this.label16.Text = AlneNix.MessageTable.TransMsg(33189) + AlneNix.MessageTable.TransMsg(32352);
+            this.label16.Text = AlneNix.MessageTranslator.TransMsg(33189) + AlneNix.MessageTranslator.TransMsg(32352);
             //
             // EditRetryCount
             //
@@ -1052,7 +1052,7 @@ namespace TxServiceTool40
             this.LblLID.Name = "LblLID";
             this.LblLID.Size = new System.Drawing.Size(61, 12);
             this.LblLID.TabIndex = 34;
-            this.LblLID.Text = AlneNix.MessageTable.TransMsg(39259);
+            this.LblLID.Text = AlneNix.MessageTranslator.TransMsg(39259);
             //
             // label10
             //
@@ -1061,7 +1061,7 @@ namespace TxServiceTool40
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(100, 12);
             this.label10.TabIndex = 9;
-            this.label10.Text = AlneNix.MessageTable.TransMsg(32349);
+            this.label10.Text = AlneNix.MessageTranslator.TransMsg(32349);
             //
             // EditLID
             //
@@ -1080,7 +1080,7 @@ namespace TxServiceTool40
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(101, 12);
             this.label9.TabIndex = 7;
-            this.label9.Text = AlneNix.MessageTable.TransMsg(32350);
+            this.label9.Text = AlneNix.MessageTranslator.TransMsg(32350);
             //
             // label24
             //
@@ -1089,7 +1089,7 @@ namespace TxServiceTool40
             this.label24.Name = "label24";
             this.label24.Size = new System.Drawing.Size(290, 12);
             this.label24.TabIndex = 32;
-            this.label24.Text = AlneNix.MessageTable.TransMsg(39263);
+            this.label24.Text = AlneNix.MessageTranslator.TransMsg(39263);
             //
             // EditSiyouKigen
             //
@@ -1108,7 +1108,7 @@ namespace TxServiceTool40
             this.label22.Name = "label22";
             this.label22.Size = new System.Drawing.Size(267, 12);
             this.label22.TabIndex = 29;
-            this.label22.Text = AlneNix.MessageTable.TransMsg(39091);
+            this.label22.Text = AlneNix.MessageTranslator.TransMsg(39091);
             //
             // EditHoshuKigen
             //
@@ -1128,7 +1128,7 @@ namespace TxServiceTool40
             this.label21.Name = "label21";
             this.label21.Size = new System.Drawing.Size(223, 12);
             this.label21.TabIndex = 28;
-            this.label21.Text = AlneNix.MessageTable.TransMsg(39092);
+            this.label21.Text = AlneNix.MessageTranslator.TransMsg(39092);
             //
             // label12
             //
@@ -1137,7 +1137,7 @@ namespace TxServiceTool40
             this.label12.Name = "label12";
             this.label12.Size = new System.Drawing.Size(135, 12);
             this.label12.TabIndex = 11;
-            this.label12.Text = AlneNix.MessageTable.TransMsg(39264);
+            this.label12.Text = AlneNix.MessageTranslator.TransMsg(39264);
             //
             // BtnMailTest
             //
@@ -1146,7 +1146,7 @@ namespace TxServiceTool40
             this.BtnMailTest.Name = "BtnMailTest";
             this.BtnMailTest.Size = new System.Drawing.Size(112, 23);
             this.BtnMailTest.TabIndex = 27;
-            this.BtnMailTest.Text = AlneNix.MessageTable.TransMsg(39093);
+            this.BtnMailTest.Text = AlneNix.MessageTranslator.TransMsg(39093);
             this.BtnMailTest.UseVisualStyleBackColor = true;
             this.BtnMailTest.Click += new System.EventHandler(this.BtnMailTest_Click);
             //
@@ -1168,7 +1168,7 @@ namespace TxServiceTool40
             this.LblNKey.Name = "LblNKey";
             this.LblNKey.Size = new System.Drawing.Size(49, 12);
             this.LblNKey.TabIndex = 26;
-            this.LblNKey.Text = AlneNix.MessageTable.TransMsg(39094);
+            this.LblNKey.Text = AlneNix.MessageTranslator.TransMsg(39094);
             //
             // BtnHosyuKoushin
             //
@@ -1177,7 +1177,7 @@ namespace TxServiceTool40
             this.BtnHosyuKoushin.Name = "BtnHosyuKoushin";
             this.BtnHosyuKoushin.Size = new System.Drawing.Size(113, 23);
             this.BtnHosyuKoushin.TabIndex = 17;
-            this.BtnHosyuKoushin.Text = AlneNix.MessageTable.TransMsg(39657);
+            this.BtnHosyuKoushin.Text = AlneNix.MessageTranslator.TransMsg(39657);
             this.BtnHosyuKoushin.UseVisualStyleBackColor = true;
             this.BtnHosyuKoushin.Click += new System.EventHandler(this.BtnHosyuKoushin_Click);
             //
@@ -1198,7 +1198,7 @@ namespace TxServiceTool40
             this.label18.Name = "label18";
             this.label18.Size = new System.Drawing.Size(253, 12);
             this.label18.TabIndex = 22;
-            this.label18.Text = AlneNix.MessageTable.TransMsg(39211);
+            this.label18.Text = AlneNix.MessageTranslator.TransMsg(39211);
             //
             // label19
             //
@@ -1208,7 +1208,7 @@ namespace TxServiceTool40
             this.label19.Name = "label19";
             this.label19.Size = new System.Drawing.Size(86, 12);
             this.label19.TabIndex = 23;
-            this.label19.Text = AlneNix.MessageTable.TransMsg(39210);
+            this.label19.Text = AlneNix.MessageTranslator.TransMsg(39210);
             //
             // label8
             //
@@ -1216,7 +1216,7 @@ namespace TxServiceTool40
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(239, 18);
             this.label8.TabIndex = 14;
-            this.label8.Text = AlneNix.MessageTable.TransMsg(39277);
+            this.label8.Text = AlneNix.MessageTranslator.TransMsg(39277);
             //
             // EditSMTP
             //
@@ -1238,7 +1238,7 @@ namespace TxServiceTool40
             this.label17.Name = "label17";
             this.label17.Size = new System.Drawing.Size(89, 12);
             this.label17.TabIndex = 21;
-            this.label17.Text = AlneNix.MessageTable.TransMsg(39097);
+            this.label17.Text = AlneNix.MessageTranslator.TransMsg(39097);
             //
             // EditIMAP
             //
@@ -1259,7 +1259,7 @@ namespace TxServiceTool40
             this.RdoHKey.Name = "RdoHKey";
             this.RdoHKey.Size = new System.Drawing.Size(281, 16);
             this.RdoHKey.TabIndex = 36;
-            this.RdoHKey.Text = AlneNix.MessageTable.TransMsg(39335);
+            this.RdoHKey.Text = AlneNix.MessageTranslator.TransMsg(39335);
             this.RdoHKey.UseVisualStyleBackColor = true;
             this.RdoHKey.Click += new System.EventHandler(this.RdoKeyType_Click);
             // 
@@ -1272,7 +1272,7 @@ namespace TxServiceTool40
             this.RdoRemote.Size = new System.Drawing.Size(326, 16);
             this.RdoRemote.TabIndex = 35;
             this.RdoRemote.TabStop = true;
-            this.RdoRemote.Text = AlneNix.MessageTable.TransMsg(39336);
+            this.RdoRemote.Text = AlneNix.MessageTranslator.TransMsg(39336);
             this.RdoRemote.UseVisualStyleBackColor = true;
             this.RdoRemote.Click += new System.EventHandler(this.RdoKeyType_Click);
             //
@@ -1304,7 +1304,7 @@ namespace TxServiceTool40
             this.BtnClose5.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose5.Name = "BtnClose5";
             this.BtnClose5.Size = new System.Drawing.Size(120, 22);
-            this.BtnClose5.Text = AlneNix.MessageTable.TransMsg(39260);
+            this.BtnClose5.Text = AlneNix.MessageTranslator.TransMsg(39260);
             this.BtnClose5.Click += new System.EventHandler(this.BtnClose_Click);
             //
             // toolStripSeparator6
@@ -1326,8 +1326,8 @@ namespace TxServiceTool40
             this.BtnHkySet.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnHkySet.Name = "BtnHkySet";
             this.BtnHkySet.Size = new System.Drawing.Size(36, 22);
-            this.BtnHkySet.Text = AlneNix.MessageTable.TransMsg(27);
-            this.BtnHkySet.ToolTipText = AlneNix.MessageTable.TransMsg(32347);
+            this.BtnHkySet.Text = AlneNix.MessageTranslator.TransMsg(27);
+            this.BtnHkySet.ToolTipText = AlneNix.MessageTranslator.TransMsg(32347);
             this.BtnHkySet.Click += new System.EventHandler(this.BtnHkySet_Click);
             //
             // TabHkey
@@ -1338,7 +1338,7 @@ namespace TxServiceTool40
             this.TabHkey.Name = "TabHkey";
             this.TabHkey.Size = new System.Drawing.Size(703, 528);
             this.TabHkey.TabIndex = 3;
-            this.TabHkey.Text = AlneNix.MessageTable.TransMsg(33961);
+            this.TabHkey.Text = AlneNix.MessageTranslator.TransMsg(33961);
             this.TabHkey.UseVisualStyleBackColor = true;
             // 
             // EditHKey
@@ -1382,7 +1382,7 @@ namespace TxServiceTool40
             this.BtnClose3.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose3.Name = "BtnClose3";
             this.BtnClose3.Size = new System.Drawing.Size(96, 22);
-            this.BtnClose3.Text = AlneNix.MessageTable.TransMsg(33962);
+            this.BtnClose3.Text = AlneNix.MessageTranslator.TransMsg(33962);
             this.BtnClose3.Click += new System.EventHandler(this.BtnClose_Click);
             // 
             // toolStripSeparator3
@@ -1403,8 +1403,8 @@ namespace TxServiceTool40
             this.BtnHKeyDisp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnHKeyDisp.Name = "btnHKeyDisp";
             this.BtnHKeyDisp.Size = new System.Drawing.Size(60, 22);
-            this.BtnHKeyDisp.Text = AlneNix.MessageTable.TransMsg(32330);
-            this.BtnHKeyDisp.ToolTipText = AlneNix.MessageTable.TransMsg(39533);
+            this.BtnHKeyDisp.Text = AlneNix.MessageTranslator.TransMsg(32330);
+            this.BtnHKeyDisp.ToolTipText = AlneNix.MessageTranslator.TransMsg(39533);
             this.BtnHKeyDisp.Click += new System.EventHandler(this.BtnHKeyDisp_Click);
             //
             // toolStripLabel23
@@ -1417,7 +1417,7 @@ namespace TxServiceTool40
             //
             this.LblHKeyType.Name = "LblHKeyType";
             this.LblHKeyType.Size = new System.Drawing.Size(104, 22);
-            this.LblHKeyType.Text = AlneNix.MessageTable.TransMsg(39266);
+            this.LblHKeyType.Text = AlneNix.MessageTranslator.TransMsg(39266);
             //
             // TabUser
             //
@@ -1428,7 +1428,7 @@ namespace TxServiceTool40
             this.TabUser.Padding = new System.Windows.Forms.Padding(3);
             this.TabUser.Size = new System.Drawing.Size(703, 528);
             this.TabUser.TabIndex = 7;
-            this.TabUser.Text = AlneNix.MessageTable.TransMsg(3928);
+            this.TabUser.Text = AlneNix.MessageTranslator.TransMsg(3928);
             this.TabUser.UseVisualStyleBackColor = true;
             //
             // GridUser
@@ -1473,7 +1473,7 @@ namespace TxServiceTool40
             this.BtnClose7.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose7.Name = "BtnClose7";
             this.BtnClose7.Size = new System.Drawing.Size(60, 22);
-            this.BtnClose7.Text = AlneNix.MessageTable.TransMsg(3928);
+            this.BtnClose7.Text = AlneNix.MessageTranslator.TransMsg(3928);
             this.BtnClose7.Click += new System.EventHandler(this.BtnClose_Click);
             //
             // toolStripSeparator4
@@ -1493,7 +1493,7 @@ namespace TxServiceTool40
             this.BtnUser.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnUser.Name = "BtnUser";
             this.BtnUser.Size = new System.Drawing.Size(60, 22);
-            this.BtnUser.Text = AlneNix.MessageTable.TransMsg(32334);
+            this.BtnUser.Text = AlneNix.MessageTranslator.TransMsg(32334);
             this.BtnUser.ToolTipText = "\r\n";
             this.BtnUser.Click += new System.EventHandler(this.BtnUser_Click);
             //
@@ -1510,8 +1510,8 @@ namespace TxServiceTool40
             this.BtnClear.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClear.Name = "BtnClear";
             this.BtnClear.Size = new System.Drawing.Size(60, 22);
-            this.BtnClear.Text = AlneNix.MessageTable.TransMsg(13715);
-            this.BtnClear.ToolTipText = AlneNix.MessageTable.TransMsg(32335);
+            this.BtnClear.Text = AlneNix.MessageTranslator.TransMsg(13715);
+            this.BtnClear.ToolTipText = AlneNix.MessageTranslator.TransMsg(32335);
             this.BtnClear.Click += new System.EventHandler(this.BtnClear_Click);
             //
             // toolStripLabel20
@@ -1527,8 +1527,8 @@ namespace TxServiceTool40
             this.BtnDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnDelete.Name = "BtnDelete";
             this.BtnDelete.Size = new System.Drawing.Size(144, 22);
-            this.BtnDelete.Text = AlneNix.MessageTable.TransMsg(32336);
-            this.BtnDelete.ToolTipText = AlneNix.MessageTable.TransMsg(32337);
+            this.BtnDelete.Text = AlneNix.MessageTranslator.TransMsg(32336);
+            this.BtnDelete.ToolTipText = AlneNix.MessageTranslator.TransMsg(32337);
             this.BtnDelete.Visible = false;
             this.BtnDelete.Click += new System.EventHandler(this.BtnDelete_Click);
             // 
@@ -1541,7 +1541,7 @@ namespace TxServiceTool40
             this.TabLog.Padding = new System.Windows.Forms.Padding(3);
             this.TabLog.Size = new System.Drawing.Size(703, 528);
             this.TabLog.TabIndex = 4;
-            this.TabLog.Text = AlneNix.MessageTable.TransMsg(32338);
+            this.TabLog.Text = AlneNix.MessageTranslator.TransMsg(32338);
             this.TabLog.UseVisualStyleBackColor = true;
             // 
             // GridLog
@@ -1590,7 +1590,7 @@ namespace TxServiceTool40
             this.BtnClose4.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose4.Name = "BtnClose4";
             this.BtnClose4.Size = new System.Drawing.Size(144, 22);
-            this.BtnClose4.Text = AlneNix.MessageTable.TransMsg(32339);
+            this.BtnClose4.Text = AlneNix.MessageTranslator.TransMsg(32339);
             this.BtnClose4.Click += new System.EventHandler(this.BtnClose_Click);
             //
             // toolStripSeparator5
@@ -1611,8 +1611,8 @@ namespace TxServiceTool40
             this.BtnLogHyouji.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnLogHyouji.Name = "BtnLogHyouji";
             this.BtnLogHyouji.Size = new System.Drawing.Size(36, 22);
-            this.BtnLogHyouji.Text = AlneNix.MessageTable.TransMsg(3927);
-            this.BtnLogHyouji.ToolTipText = AlneNix.MessageTable.TransMsg(32340);
+            this.BtnLogHyouji.Text = AlneNix.MessageTranslator.TransMsg(3927);
+            this.BtnLogHyouji.ToolTipText = AlneNix.MessageTranslator.TransMsg(32340);
             this.BtnLogHyouji.Click += new System.EventHandler(this.BtnLogHyouji_Click);
             //
             // toolStripLabel9
@@ -1628,8 +1628,8 @@ namespace TxServiceTool40
             this.BtnLogKikan.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnLogKikan.Name = "BtnLogKikan";
             this.BtnLogKikan.Size = new System.Drawing.Size(81, 22);
-            this.BtnLogKikan.Text = AlneNix.MessageTable.TransMsg(32341);
-            this.BtnLogKikan.ToolTipText = AlneNix.MessageTable.TransMsg(32342);
+            this.BtnLogKikan.Text = AlneNix.MessageTranslator.TransMsg(32341);
+            this.BtnLogKikan.ToolTipText = AlneNix.MessageTranslator.TransMsg(32342);
             this.BtnLogKikan.Click += new System.EventHandler(this.BtnLogKikan_Click);
             //
             // toolStripLabel8
@@ -1645,8 +1645,8 @@ namespace TxServiceTool40
             this.BtnLogLevel.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnLogLevel.Name = "BtnLogLevel";
             this.BtnLogLevel.Size = new System.Drawing.Size(96, 22);
-            this.BtnLogLevel.Text = AlneNix.MessageTable.TransMsg(32343);
-            this.BtnLogLevel.ToolTipText = AlneNix.MessageTable.TransMsg(32344);
+            this.BtnLogLevel.Text = AlneNix.MessageTranslator.TransMsg(32343);
+            this.BtnLogLevel.ToolTipText = AlneNix.MessageTranslator.TransMsg(32344);
             this.BtnLogLevel.Click += new System.EventHandler(this.BtnLogLevel_Click);
             //
             // EditLogLevel
@@ -1655,7 +1655,7 @@ namespace TxServiceTool40
             this.EditLogLevel.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.EditLogLevel.Size = new System.Drawing.Size(20, 25);
             this.EditLogLevel.Text = "0";
-            this.EditLogLevel.ToolTipText = AlneNix.MessageTable.TransMsg(32344);
+            this.EditLogLevel.ToolTipText = AlneNix.MessageTranslator.TransMsg(32344);
             //
             // toolStripLabel10
             //
@@ -1672,20 +1672,20 @@ namespace TxServiceTool40
             this.DDBtnDel.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.DDBtnDel.Name = "DDBtnDel";
             this.DDBtnDel.Size = new System.Drawing.Size(45, 22);
-            this.DDBtnDel.Text = AlneNix.MessageTable.TransMsg(3772);
+            this.DDBtnDel.Text = AlneNix.MessageTranslator.TransMsg(3772);
             //
             // DDBtnDelAll
             //
             this.DDBtnDelAll.Name = "DDBtnDelAll";
             this.DDBtnDelAll.Size = new System.Drawing.Size(232, 22);
-            this.DDBtnDelAll.Text = AlneNix.MessageTable.TransMsg(32345);
+            this.DDBtnDelAll.Text = AlneNix.MessageTranslator.TransMsg(32345);
             this.DDBtnDelAll.Click += new System.EventHandler(this.DDBtnDelAll_Click);
             //
             // DDBtnDelSelected
             //
             this.DDBtnDelSelected.Name = "DDBtnDelSelected";
             this.DDBtnDelSelected.Size = new System.Drawing.Size(232, 22);
-            this.DDBtnDelSelected.Text = AlneNix.MessageTable.TransMsg(32346);
+            this.DDBtnDelSelected.Text = AlneNix.MessageTranslator.TransMsg(32346);
             this.DDBtnDelSelected.Click += new System.EventHandler(this.DDBtnDelSelected_Click);
             //
             // toolStripLabel12
@@ -1708,7 +1708,7 @@ namespace TxServiceTool40
             this.TabYobi.Padding = new System.Windows.Forms.Padding(3);
             this.TabYobi.Size = new System.Drawing.Size(703, 528);
             this.TabYobi.TabIndex = 6;
-            this.TabYobi.Text = AlneNix.MessageTable.TransMsg(32354);
+            this.TabYobi.Text = AlneNix.MessageTranslator.TransMsg(32354);
             this.TabYobi.UseVisualStyleBackColor = true;
             //
             // GrpHowToYobiKaijo
@@ -1720,7 +1720,7 @@ namespace TxServiceTool40
             this.GrpHowToYobiKaijo.Size = new System.Drawing.Size(264, 64);
             this.GrpHowToYobiKaijo.TabIndex = 54;
             this.GrpHowToYobiKaijo.TabStop = false;
-            this.GrpHowToYobiKaijo.Text = AlneNix.MessageTable.TransMsg(21765);
+            this.GrpHowToYobiKaijo.Text = AlneNix.MessageTranslator.TransMsg(21765);
             // 
             // RbYobiKaijoOnNet
             // 
@@ -1731,7 +1731,7 @@ namespace TxServiceTool40
             this.RbYobiKaijoOnNet.Size = new System.Drawing.Size(211, 16);
             this.RbYobiKaijoOnNet.TabIndex = 52;
             this.RbYobiKaijoOnNet.TabStop = true;
-            this.RbYobiKaijoOnNet.Text = AlneNix.MessageTable.TransMsg(21767);
+            this.RbYobiKaijoOnNet.Text = AlneNix.MessageTranslator.TransMsg(21767);
             this.RbYobiKaijoOnNet.UseVisualStyleBackColor = true;
             // 
             // RbYobiKaijoOnPW
@@ -1741,7 +1741,7 @@ namespace TxServiceTool40
             this.RbYobiKaijoOnPW.Name = "RbYobiKaijoOnPW";
             this.RbYobiKaijoOnPW.Size = new System.Drawing.Size(213, 16);
             this.RbYobiKaijoOnPW.TabIndex = 53;
-            this.RbYobiKaijoOnPW.Text = AlneNix.MessageTable.TransMsg(21766);
+            this.RbYobiKaijoOnPW.Text = AlneNix.MessageTranslator.TransMsg(21766);
             this.RbYobiKaijoOnPW.UseVisualStyleBackColor = true;
             // 
             // LblYobi3
@@ -1751,7 +1751,7 @@ namespace TxServiceTool40
             this.LblYobi3.Name = "LblYobi3";
             this.LblYobi3.Size = new System.Drawing.Size(145, 58);
             this.LblYobi3.TabIndex = 51;
-            this.LblYobi3.Text = AlneNix.MessageTable.TransMsg(35523);
+            this.LblYobi3.Text = AlneNix.MessageTranslator.TransMsg(35523);
             // 
             // LblYobi2
             // 
@@ -1759,7 +1759,7 @@ namespace TxServiceTool40
             this.LblYobi2.Name = "LblYobi2";
             this.LblYobi2.Size = new System.Drawing.Size(327, 45);
             this.LblYobi2.TabIndex = 50;
-            this.LblYobi2.Text = AlneNix.MessageTable.TransMsg(32356);
+            this.LblYobi2.Text = AlneNix.MessageTranslator.TransMsg(32356);
             // 
             // BtnYobi
             // 
@@ -1767,7 +1767,7 @@ namespace TxServiceTool40
             this.BtnYobi.Name = "BtnYobi";
             this.BtnYobi.Size = new System.Drawing.Size(125, 21);
             this.BtnYobi.TabIndex = 49;
-            this.BtnYobi.Text = AlneNix.MessageTable.TransMsg(33969);
+            this.BtnYobi.Text = AlneNix.MessageTranslator.TransMsg(33969);
             this.BtnYobi.UseVisualStyleBackColor = true;
             this.BtnYobi.Click += new System.EventHandler(this.BtnYobi_Click);
             // 
@@ -1777,7 +1777,7 @@ namespace TxServiceTool40
             this.LblYobi1.Name = "LblYobi1";
             this.LblYobi1.Size = new System.Drawing.Size(313, 115);
             this.LblYobi1.TabIndex = 45;
-            this.LblYobi1.Text = AlneNix.MessageTable.TransMsg(33970) + AlneNix.MessageTable.TransMsg(33971) + AlneNix.MessageTable.TransMsg(32359);
+            this.LblYobi1.Text = AlneNix.MessageTranslator.TransMsg(33970) + AlneNix.MessageTranslator.TransMsg(33971) + AlneNix.MessageTranslator.TransMsg(32359);
             // 
             // BarYobi
             //
@@ -1805,7 +1805,7 @@ namespace TxServiceTool40
             this.BtnClose6.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnClose6.Name = "BtnClose6";
             this.BtnClose6.Size = new System.Drawing.Size(108, 22);
-            this.BtnClose6.Text = AlneNix.MessageTable.TransMsg(32360);
+            this.BtnClose6.Text = AlneNix.MessageTranslator.TransMsg(32360);
             this.BtnClose6.Click += new System.EventHandler(this.BtnClose_Click);
             //
             // toolStripSeparator7
@@ -1883,7 +1883,7 @@ namespace TxServiceTool40
             this.BtnHyoujiMnge.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.BtnHyoujiMnge.Name = "BtnHyoujiMnge";
             this.BtnHyoujiMnge.Size = new System.Drawing.Size(36, 22);
-            this.BtnHyoujiMnge.Text = AlneNix.MessageTable.TransMsg(3927);
+            this.BtnHyoujiMnge.Text = AlneNix.MessageTranslator.TransMsg(3927);
             this.BtnHyoujiMnge.ToolTipText = "\r\n";
             this.BtnHyoujiMnge.Click += new System.EventHandler(this.BtnHyoujiMnge_Click);
             //
@@ -1909,7 +1909,7 @@ namespace TxServiceTool40
             this.LblOracle.Name = "LblOracle";
             this.LblOracle.Size = new System.Drawing.Size(413, 22);
             this.LblOracle.TabIndex = 77;
-            this.LblOracle.Text = AlneNix.MessageTable.TransMsg(35358);
+            this.LblOracle.Text = AlneNix.MessageTranslator.TransMsg(35358);
             // 
             // ServiceSettingForm
             //
@@ -1921,7 +1921,7 @@ namespace TxServiceTool40
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.KeyPreview = true;
             this.Name = "ServiceSettingForm";
-            this.Text = AlneNix.MessageTable.TransMsg(32361);
+            this.Text = AlneNix.MessageTranslator.TransMsg(32361);
             this.Load += new System.EventHandler(this.Form_Load);
             this.Shown += new System.EventHandler(this.Form_Shown);
             this.SizeChanged += new System.EventHandler(this.Form_SizeChanged);
@@ -1982,7 +1982,7 @@ namespace TxServiceTool40
         private void ShowConfigTabOnError()
         {
             this.TabMain.SelectedTab = this.TabCfg;//プロセスが無応答になるから最初は設定を開く
-            this.SetFooter(AlneNix.MessageTable.TransMsg(32281));
+            this.SetFooter(AlneNix.MessageTranslator.TransMsg(32281));
         }
     }
 }

@@ -25,36 +25,36 @@ namespace TxServiceTool40
         [DllImport("shell32.dll", EntryPoint = "IsUserAnAdmin")]
         private static extern bool IsUserAnAdmin();
         private string serviceExePath = Path.GetDirectoryName(Application.ExecutablePath) + @"\TxService41.exe";
-        private AlneNix.ManagementLibrary manageLib = new AlneNix.ManagementLibrary("RLM");
-        public AlneNix.ManagementLibrary RoleConnection = AlneNix.AppGlobals.RLX;
-        private AlneNix.LicenseManager.ILicenseMedia licenseMedia = null;
+        private AlneNix.SettingStore manageLib = new AlneNix.SettingStore("RLM");
+        public AlneNix.SettingStore RoleConnection = AlneNix.AppGlobals.RLX;
+        private AlneNix.LicenseCore.ILicenseMedia licenseMedia = null;
         private bool uninstalling = false;
         public bool AutoMode = false;
         private int lastTabIndex = -1;
         private bool serviceOperationDone = false;
         private bool serviceRunning = false;
-        private AlneNix.ManagementTable logTable = null;
-        private AlneNix.ManagementTable clientTable = null;
+        private AlneNix.MngeData2 logTable = null;
+        private AlneNix.MngeData2 clientTable = null;
         private static int logFillColumn = 3;
         private int kindColumn = -1;
         private int textColumn = -1;
         private int userNameColumn = -1;
         private int strValColumn = -1;
         private int checkColumn = -1;
-        private AlneNix.ManagementTable mngeTable = null;
+        private AlneNix.MngeData2 mngeTable = null;
         private bool updatingKeyType;
-        private string hosyuConfirmText = AlneNix.MessageTable.TransMsg(39657),
-            hosyuUpdateText = AlneNix.MessageTable.TransMsg(33965);
+        private string hosyuConfirmText = AlneNix.MessageTranslator.TransMsg(39657),
+            hosyuUpdateText = AlneNix.MessageTranslator.TransMsg(33965);
         public ServiceSettingForm()
         {
             InitializeComponent();
-            LblYobi3.Text = AlneNix.MessageTable.TransMsg(32355);
-            AlneNix.GlobalConfig.Iam = AlneNix.GlobalConfig.cServiceTool;
+            LblYobi3.Text = AlneNix.MessageTranslator.TransMsg(32355);
+            AlneNix.AppGlobals.Iam = AlneNix.AppGlobals.cServiceTool;
         }
 
         public void MsgS(string msg)
         {
-            MessageBox.Show(msg, AlneNix.GlobalConfig.MySystemName);
+            MessageBox.Show(msg, AlneNix.AppGlobals.MySystemName);
         }
 
         /// <summary>
@@ -77,43 +77,43 @@ namespace TxServiceTool40
                 // runs until it meets a field named DumFldForNandokuka.
                 foreach (var field in this.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
                 {
-                    if (AlneNix.GlobalConfig.Nandokuka_Lib == false || field.Name == "DumFldForNandokuka")
+                    if (AlneNix.AppGlobals.Nandokuka_Lib == false || field.Name == "DumFldForNandokuka")
                     {
-                        AlneNix.GlobalConfig.NotNandokukaStr = AlneNix.GlobalConfig.cNotNandokuka;
+                        AlneNix.AppGlobals.NotNandokukaStr = AlneNix.AppGlobals.cNotNandokuka;
                         break;
                     }
                 }
                 // Falls back to cPreRelease when the loop set nothing. The result is put in front
                 // of the title below.
-                if (AlneNix.StringHelper.isNull(AlneNix.GlobalConfig.NotNandokukaStr) == true)
+                if (AlneNix.TextExtensions.isNull(AlneNix.AppGlobals.NotNandokukaStr) == true)
                 {
-                    AlneNix.GlobalConfig.NotNandokukaStr = AlneNix.GlobalConfig.cPreRelease;
+                    AlneNix.AppGlobals.NotNandokukaStr = AlneNix.AppGlobals.cPreRelease;
                 }
 
                 // Only adds a warning; nothing is blocked for a non-admin user.
                 if (ServiceSettingForm.IsUserAnAdmin() == false)
                 {
-                    EditStatus.Text += AlneNix.MessageTable.TransMsg(35574) + "\r\n" + AlneNix.MessageTable.TransMsg(35575) + "\r\n";
+                    EditStatus.Text += AlneNix.MessageTranslator.TransMsg(35574) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35575) + "\r\n";
                 }
 
                 // Any test flag, or a cBairituForDevelopMode other than 1, turns the status text
                 // red and calls SetTestKankyou.
-                if (AlneNix.FTOFDJmu.TestModeLicense || AlneNix.FTOFDJmu.TestModeWriteCKey || AlneNix.FTOFDJmu.cBairituForDevelopMode != 1)
+                if (AlneNix.LicenseManager.TestModeLicense || AlneNix.LicenseManager.TestModeWriteCKey || AlneNix.LicenseManager.cBairituForDevelopMode != 1)
                 {
-                    EditStatus.Text += "\r\n" + AlneNix.MessageTable.TransMsg(28955);
+                    EditStatus.Text += "\r\n" + AlneNix.MessageTranslator.TransMsg(28955);
                     EditStatus.ForeColor = System.Drawing.Color.Red;
-                    AlneNix.FTOFDJmu.SetTestKankyou();
+                    AlneNix.LicenseManager.SetTestKankyou();
                 }
-                this.Text = AlneNix.GlobalConfig.NotNandokukaStr + this.Text + "  " + AlneNix.AppGlobals.UL.GetExeCompileDateStr();
+                this.Text = AlneNix.AppGlobals.NotNandokukaStr + this.Text + "  " + AlneNix.AppGlobals.UL.GetExeCompileDateStr();
 
                 if (getService(2) == false)
                 {
-                    EditStatus.Text += AlneNix.MessageTable.TransMsg(44468);
+                    EditStatus.Text += AlneNix.MessageTranslator.TransMsg(44468);
                 }
                 else
                 {
                     string footerText = "";
-                    footerText += AlneNix.MessageTable.TransMsg(32236);
+                    footerText += AlneNix.MessageTranslator.TransMsg(32236);
                     ServiceController service;
                     if (getService(1, out service))
                     {
@@ -155,16 +155,16 @@ namespace TxServiceTool40
                 // same lower-casing as name=value arguments.
                 for (int index = 0; index < commandArgs.Length; index++)
                 {
-                    if (AlneNix.StringHelper.In(commandArgs[index].ToLower(), "/a", "/auto") == true)
+                    if (AlneNix.TextExtensions.In(commandArgs[index].ToLower(), "/a", "/auto") == true)
                     {
                         AutoMode = true;
                     }
                     else if (commandArgs[index].StartsWith("/") == false)
                     {
                         string argName, argValue = commandArgs[index];
-                        argName = AlneNix.CalendarUi.CutStr_static("=", ref argValue, false);
+                        argName = AlneNix.AppUtilities.CutStr_static("=", ref argValue, false);
                         argName = argName.ToLower();
-                        if (AlneNix.StringHelper.isNotNull(argValue))
+                        if (AlneNix.TextExtensions.isNotNull(argValue))
                         {
                             // "=" is put back only when a value is left, so a bare argument stays
                             // a bare name.
@@ -173,7 +173,7 @@ namespace TxServiceTool40
                         commandArgs[index] = argName + argValue;
                     }
                 }
-                AlneNix.FTOFDJmu.SetArgs(commandArgs);
+                AlneNix.LicenseManager.SetArgs(commandArgs);
 
                 // Bringing the filled grids to the front makes them dock after the toolbars, so
                 // they take the space left over instead of sitting under them.
@@ -188,9 +188,9 @@ namespace TxServiceTool40
                 TabMain.TabPages.Remove(TabMnge);
 
                 // 言語切替
-                CmbLangforSVTool.Items.AddRange(AlneNix.GlobalConfig.LangStrList);
+                CmbLangforSVTool.Items.AddRange(AlneNix.AppGlobals.LangStrList);
                 // ReadLanguage is applied as the current text before the handler exists.
-                CmbLangforSVTool.Text = AlneNix.MessageTable.ReadLanguage;
+                CmbLangforSVTool.Text = AlneNix.MessageTranslator.ReadLanguage;
                 // Attached after Text is set, so the initial language does not trigger a save and
                 // a message box. DropDownList is set last and limits the choice to the listed
                 // languages.
@@ -200,7 +200,7 @@ namespace TxServiceTool40
             catch (Exception ex)
             {
                 EditStatus.Text = AlneNix.AppGlobals.Err.GetErrMsg(ex);
-                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.AppGlobals.Err.GetErrMsg(ex), AlneNix.GlobalConfig.MyTrayName, System.Drawing.SystemIcons.Error);
+                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.AppGlobals.Err.GetErrMsg(ex), AlneNix.AppGlobals.MyTrayName, System.Drawing.SystemIcons.Error);
             }
         }
 
@@ -215,24 +215,24 @@ namespace TxServiceTool40
             string currentPath = AlneNix.AppGlobals.FF.ConfigFilePath;
             // Prompts only when a registered path exists and differs from the current one. If the
             // user declines, the registry keeps its path.
-            if (AlneNix.StringHelper.isNotNull(registeredPath) && registeredPath != currentPath && AlneNix.AppGlobals.UL.MsgDlgBox(AlneNix.MessageTable.TransMsg(36535) + "\r\n"
-                + AlneNix.MessageTable.TransMsg(36536) + "\r\n" + AlneNix.MessageTable.TransMsg(36537) + "\r\n\r\n"
-                + AlneNix.MessageTable.TransMsg(36538) + "\r\n" + registeredPath + "\r\n\r\n"
-                + AlneNix.MessageTable.TransMsg(36539) + "\r\n" + currentPath) == true)
+            if (AlneNix.TextExtensions.isNotNull(registeredPath) && registeredPath != currentPath && AlneNix.AppGlobals.UL.MsgDlgBox(AlneNix.MessageTranslator.TransMsg(36535) + "\r\n"
+                + AlneNix.MessageTranslator.TransMsg(36536) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36537) + "\r\n\r\n"
+                + AlneNix.MessageTranslator.TransMsg(36538) + "\r\n" + registeredPath + "\r\n\r\n"
+                + AlneNix.MessageTranslator.TransMsg(36539) + "\r\n" + currentPath) == true)
             {
                 if (AlneNix.AppGlobals.FF.SetServiceCfgFilePathToReg(currentPath) == true)
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(36540));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(36540));
                     // The path is written even while the service runs. The extra message is shown
                     // only in that case.
-                    if (AlneNix.FTOFDJmu.GetService("TxService41").Status == ServiceControllerStatus.Running)
+                    if (AlneNix.LicenseManager.GetService("TxService41").Status == ServiceControllerStatus.Running)
                     {
-                        MsgS(AlneNix.MessageTable.TransMsg(36541) + "\r\n" + AlneNix.MessageTable.TransMsg(36542));
+                        MsgS(AlneNix.MessageTranslator.TransMsg(36541) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36542));
                     }
                 }
                 else
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(36543));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(36543));
                 }
             }
         }
@@ -249,7 +249,7 @@ namespace TxServiceTool40
         {
             AlneNix.UserSettings.MyLanguage = CmbLangforSVTool.Text;
             AlneNix.AppGlobals.FF.Save();
-            MsgS(AlneNix.MessageTable.TransMsg(35290));
+            MsgS(AlneNix.MessageTranslator.TransMsg(35290));
         }
 
         private void BtnClose_Click(object sender, EventArgs e)
@@ -263,11 +263,11 @@ namespace TxServiceTool40
         /// </summary>
         public bool getService(int MsgTo, out ServiceController sc)
         {
-            sc = AlneNix.FTOFDJmu.GetService("TxService41");
+            sc = AlneNix.LicenseManager.GetService("TxService41");
             bool hasService = (sc != null);
             if (hasService == false)
             {
-                string message = AlneNix.MessageTable.TransMsg(44468);
+                string message = AlneNix.MessageTranslator.TransMsg(44468);
                 if (MsgTo == 1)
                 {
                     EditStatus.Text = message;
@@ -293,26 +293,26 @@ namespace TxServiceTool40
                 return;
             }
             this.Validate();
-            if (AlneNix.StringHelper.isNull(EditCfgFolder.Text))
+            if (AlneNix.TextExtensions.isNull(EditCfgFolder.Text))
             {
-                SetFooter(AlneNix.MessageTable.TransMsg(32237));
+                SetFooter(AlneNix.MessageTranslator.TransMsg(32237));
                 return;
             }
             if (Directory.Exists(EditCfgFolder.Text) == false)
             {
-                SetFooter(AlneNix.MessageTable.TransMsg(32238));
+                SetFooter(AlneNix.MessageTranslator.TransMsg(32238));
                 return;
             }
             try
             {
                 if (manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn) == true)
                 {
-                    SetFooter(AlneNix.MessageTable.TransMsg(32239));
+                    SetFooter(AlneNix.MessageTranslator.TransMsg(32239));
                     return;
                 }
                 else
                 {
-                    SetFooter(AlneNix.MessageTable.TransMsg(32240));
+                    SetFooter(AlneNix.MessageTranslator.TransMsg(32240));
                     return;
                 }
             }
@@ -330,15 +330,15 @@ namespace TxServiceTool40
 
             this.Validate();
             this.Focus();
-            if (AlneNix.StringHelper.isNull(EditCfgFolder.Text))
+            if (AlneNix.TextExtensions.isNull(EditCfgFolder.Text))
             {
-                SetFooter(AlneNix.MessageTable.TransMsg(32237));
+                SetFooter(AlneNix.MessageTranslator.TransMsg(32237));
                 EditCfgFolder.Focus();
                 return;
             }
             if (Directory.Exists(EditCfgFolder.Text) == false)
             {
-                SetFooter(AlneNix.MessageTable.TransMsg(32238));
+                SetFooter(AlneNix.MessageTranslator.TransMsg(32238));
                 EditCfgFolder.Focus();
                 return;
             }
@@ -356,15 +356,15 @@ namespace TxServiceTool40
                     {
                         try
                         {
-                            new AlneNix.EBPmFSq(3, "");
+                            new AlneNix.AppStartup(3, "");
                             // Returns with no message when HowConnect is set or either system
                             // table is not created.
-                            if (AlneNix.StringHelper.isNotNull(AlneNix.GlobalConfig.HowConnect) ||
+                            if (AlneNix.TextExtensions.isNotNull(AlneNix.AppGlobals.HowConnect) ||
                             !(AlneNix.AppGlobals.Teigi.Mnge.IsCreated) || !(AlneNix.AppGlobals.Teigi.Cont.IsCreated))
                             {
                                 return;
                             }
-                            SetFooter(AlneNix.MessageTable.TransMsg(32241));
+                            SetFooter(AlneNix.MessageTranslator.TransMsg(32241));
                             if (manageLib.DBType == AlneNix.TDBType.OracleType)
                             {
                                 CmbDBType_SelectedIndexChanged(null, null);
@@ -377,26 +377,26 @@ namespace TxServiceTool40
                         }
                         catch
                         {
-                            SetFooter(AlneNix.MessageTable.TransMsg(32242) + "\r\n" + AlneNix.MessageTable.TransMsg(32243) + "\r\n" + AlneNix.MessageTable.TransMsg(32244));
+                            SetFooter(AlneNix.MessageTranslator.TransMsg(32242) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32243) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32244));
                             return;
                         }
                     }
                     else
                     {
-                        SetFooter(AlneNix.MessageTable.TransMsg(32245));
+                        SetFooter(AlneNix.MessageTranslator.TransMsg(32245));
                         return;
                     }
 
                     // Only the previous connection type decides the compare. Oracle types compare
                     // Schema and User without regard to case, MSSQL compares them exactly, and any
                     // other type never adds the note.
-                    if (AlneNix.StringHelper.In(previousConn.DBConnType, AlneNix.TDBConnType.OracleType, AlneNix.TDBConnType.OracleODPType) == true)
+                    if (AlneNix.TextExtensions.In(previousConn.DBConnType, AlneNix.TDBConnType.OracleType, AlneNix.TDBConnType.OracleODPType) == true)
                     {
                         if (previousConn.DBConnType != AlneNix.AppGlobals.FF.DataConn.DBConnType || previousConn.Server != AlneNix.AppGlobals.FF.DataConn.Server ||
                             previousConn.Database != AlneNix.AppGlobals.FF.DataConn.Database || previousConn.Schema.ToUpper() != AlneNix.AppGlobals.FF.DataConn.Schema.ToUpper() ||
                             previousConn.User.ToUpper() != AlneNix.AppGlobals.FF.DataConn.User.ToUpper() || previousConn.Password != AlneNix.AppGlobals.FF.DataConn.Password)
                         {
-                            changedNote = "\r\n\r\n" + AlneNix.MessageTable.TransMsg(45856);
+                            changedNote = "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(45856);
                         }
                     }
                     else if (previousConn.DBConnType == AlneNix.TDBConnType.MSSQLType)
@@ -405,21 +405,21 @@ namespace TxServiceTool40
                            previousConn.Database != AlneNix.AppGlobals.FF.DataConn.Database || previousConn.Schema != AlneNix.AppGlobals.FF.DataConn.Schema ||
                            previousConn.User != AlneNix.AppGlobals.FF.DataConn.User || previousConn.Password != AlneNix.AppGlobals.FF.DataConn.Password)
                         {
-                            changedNote = "\r\n\r\n" + AlneNix.MessageTable.TransMsg(45856);
+                            changedNote = "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(45856);
                         }
                     }
                 }
                 catch
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(29144));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(29144));
                     return;
                 }
-                MsgS(AlneNix.MessageTable.TransMsg(32246) + changedNote);
+                MsgS(AlneNix.MessageTranslator.TransMsg(32246) + changedNote);
                 return;
             }
             catch (Exception ex)
             {
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(32247) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(ex);
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32247) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(ex);
                 this.TabMain.SelectedTab = this.TabService;
                 return;
             }
@@ -428,9 +428,9 @@ namespace TxServiceTool40
         private void BtnBrowsDialog_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog dialog = new FolderBrowserDialog();
-            dialog.Description = AlneNix.MessageTable.TransMsg(32202);
+            dialog.Description = AlneNix.MessageTranslator.TransMsg(32202);
             dialog.RootFolder = Environment.SpecialFolder.MyComputer;
-            if (AlneNix.StringHelper.isNotNull(EditCfgFolder.Text))
+            if (AlneNix.TextExtensions.isNotNull(EditCfgFolder.Text))
             {
                 dialog.SelectedPath = EditCfgFolder.Text;
             }
@@ -452,7 +452,7 @@ namespace TxServiceTool40
                 ClearFooter();
                 EditStatus.Text = "";
 
-                ServiceController WinServ = AlneNix.FTOFDJmu.GetService("TxService41");
+                ServiceController WinServ = AlneNix.LicenseManager.GetService("TxService41");
                 if (WinServ != null)
                 {
                     ToolStripItem menuItem = (ToolStripItem)sender;
@@ -468,10 +468,10 @@ namespace TxServiceTool40
                                 CheckServiceConfigPath();
                                 // A stored retry count of 0 is offered a change to 1 before start.
                                 // The prompt writes only the RetryCount entry.
-                                if (manageLib.GetInt("HKey", "RetryCount", 10, AlneNix.GlobalConfig.AttribType.sys) == 0)
+                                if (manageLib.GetInt("HKey", "RetryCount", 10, AlneNix.AppGlobals.AttribType.sys) == 0)
                                 {
-                                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(32248) + "\r\n" + AlneNix.MessageTable.TransMsg(32249) + "\r\n\r\n"
-                                        + AlneNix.MessageTable.TransMsg(32250) + "\r\n" + AlneNix.MessageTable.TransMsg(32251)) == true)
+                                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(32248) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32249) + "\r\n\r\n"
+                                        + AlneNix.MessageTranslator.TransMsg(32250) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32251)) == true)
                                     {
                                         EditRetryCount.Text = "1";
                                         this.SaveHKeySettings(SaveScope.RetryCount);
@@ -485,13 +485,13 @@ namespace TxServiceTool40
                                 // Waits up to 60 seconds. On timeout the status is read again,
                                 // because the service may still be moving between states.
                                 WinServ.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(60));
-                                EditStatus.Text = AlneNix.MessageTable.TransMsg(32252);
-                                SetFooter(AlneNix.MessageTable.TransMsg(32252));
+                                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32252);
+                                SetFooter(AlneNix.MessageTranslator.TransMsg(32252));
                                 serviceOperationDone = true;
                             }
                             catch (System.ServiceProcess.TimeoutException)
                             {
-                                EditStatus.Text = AlneNix.MessageTable.TransMsg(32253) + "\r\n" + AlneNix.MessageTable.TransMsg(32254);
+                                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32253) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32254);
                                 if (getService(1, out WinServ))
                                 {
                                     ShowServiceStatus(WinServ);
@@ -499,12 +499,12 @@ namespace TxServiceTool40
                             }
                             catch (Exception Excp)
                             {
-                                EditStatus.Text = AlneNix.MessageTable.TransMsg(32255) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(Excp);
+                                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32255) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(Excp);
                             }
                         }
                         else
                         {
-                            EditStatus.Text = AlneNix.MessageTable.TransMsg(32256);
+                            EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32256);
                         }
                     }
                     else if (menuItem == MenuStop)
@@ -515,13 +515,13 @@ namespace TxServiceTool40
                             {
                                 WinServ.Stop();
                                 WinServ.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
-                                EditStatus.Text = AlneNix.MessageTable.TransMsg(32257);
-                                SetFooter(AlneNix.MessageTable.TransMsg(32257));
+                                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32257);
+                                SetFooter(AlneNix.MessageTranslator.TransMsg(32257));
                                 serviceOperationDone = true;
                             }
                             catch (System.ServiceProcess.TimeoutException)
                             {
-                                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.MessageTable.TransMsg(32258) + "\r\n" + AlneNix.MessageTable.TransMsg(32254), AlneNix.GlobalConfig.MyTrayName, System.Drawing.SystemIcons.Warning);
+                                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.MessageTranslator.TransMsg(32258) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32254), AlneNix.AppGlobals.MyTrayName, System.Drawing.SystemIcons.Warning);
                                 if (getService(1, out WinServ))
                                 {
                                     ShowServiceStatus(WinServ);
@@ -529,12 +529,12 @@ namespace TxServiceTool40
                             }
                             catch (Exception Excp)
                             {
-                                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.MessageTable.TransMsg(32259) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(Excp), AlneNix.GlobalConfig.MyTrayName, System.Drawing.SystemIcons.Error);
+                                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.MessageTranslator.TransMsg(32259) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(Excp), AlneNix.AppGlobals.MyTrayName, System.Drawing.SystemIcons.Error);
                             }
                         }
                         else
                         {
-                            SetFooter(AlneNix.MessageTable.TransMsg(32260));
+                            SetFooter(AlneNix.MessageTranslator.TransMsg(32260));
                         }
                     }
                     else if (menuItem == MenuReStart)
@@ -553,22 +553,22 @@ namespace TxServiceTool40
                         }
                         if (serviceOperationDone == true)
                         {
-                            EditStatus.Text = AlneNix.MessageTable.TransMsg(39489);
-                            SetFooter(AlneNix.MessageTable.TransMsg(39489));
+                            EditStatus.Text = AlneNix.MessageTranslator.TransMsg(39489);
+                            SetFooter(AlneNix.MessageTranslator.TransMsg(39489));
                         }
                     }
                     ShowServiceStatusInFooter(WinServ);
                 }
                 else
                 {
-                    EditStatus.Text = AlneNix.MessageTable.TransMsg(32261);
+                    EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32261);
                 }
                 Cursor.Current = Cursors.Default;
             }
             catch (Exception EX)
             {
                 Cursor.Current = Cursors.Default;
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(32262) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(EX);
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32262) + "\r\n" + AlneNix.AppGlobals.Err.GetErrMsg(EX);
             }
         }
 
@@ -593,26 +593,26 @@ namespace TxServiceTool40
             switch (service.Status)
             {
                 case ServiceControllerStatus.ContinuePending:
-                    statusText = AlneNix.MessageTable.TransMsg(32263);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32263);
                     break;
                 case ServiceControllerStatus.PausePending:
-                    statusText = AlneNix.MessageTable.TransMsg(32264);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32264);
                     break;
                 case ServiceControllerStatus.Paused:
-                    statusText = AlneNix.MessageTable.TransMsg(32265);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32265);
                     break;
                 case ServiceControllerStatus.Running:
-                    statusText = AlneNix.MessageTable.TransMsg(32266);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32266);
                     serviceRunning = true;
                     break;
                 case ServiceControllerStatus.StartPending:
-                    statusText = AlneNix.MessageTable.TransMsg(32267);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32267);
                     break;
                 case ServiceControllerStatus.StopPending:
-                    statusText = AlneNix.MessageTable.TransMsg(42354);
+                    statusText = AlneNix.MessageTranslator.TransMsg(42354);
                     break;
                 case ServiceControllerStatus.Stopped:
-                    statusText = AlneNix.MessageTable.TransMsg(32269);
+                    statusText = AlneNix.MessageTranslator.TransMsg(32269);
                     break;
                 default:
                     statusText = "";
@@ -654,7 +654,7 @@ namespace TxServiceTool40
                 Cursor.Current = Cursors.WaitCursor;
                 if (RdoRemote.Checked == true)
                 {
-                    EditHKey.Text = AlneNix.MessageTable.TransMsg(39081);
+                    EditHKey.Text = AlneNix.MessageTranslator.TransMsg(39081);
                 }
                 else
                 {
@@ -662,27 +662,27 @@ namespace TxServiceTool40
                 }
                 ClearFooter();
 
-                AlneNix.LicenseManager.HkeyErrStatus = "";
+                AlneNix.LicenseCore.HkeyErrStatus = "";
 
                 #region 1
                 this.licenseMedia = null;
                 bool found = false;
                 bool otherVersionFound = false;
-                if (AlneNix.FTOFDJmu.Lsv == null)
+                if (AlneNix.LicenseManager.ServerManager == null)
                 {
-                    AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                    AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
                 }
 
                 if (RdoRemote.Checked == false)
                 {
-                    this.licenseMedia = new AlneNix.LicenseManager.SentinelKeyMedia();
-                    if (((AlneNix.LicenseManager.SentinelKeyMedia)licenseMedia).KeyConnect(AlneNix.GlobalConfig.MailMarkOfTest) == true)
+                    this.licenseMedia = new AlneNix.LicenseCore.SentinelKeyMedia();
+                    if (((AlneNix.LicenseCore.SentinelKeyMedia)licenseMedia).KeyConnect(AlneNix.AppGlobals.MailMarkOfTest) == true)
                     {
                         // Steps through the connected keys until one matches cVerSV.
                         // otherVersionFound records that some key did not match.
                         do
                         {
-                            if (this.licenseMedia.GetTxVer() == AlneNix.GlobalConfig.cVerSV)
+                            if (this.licenseMedia.GetTxVer() == AlneNix.AppGlobals.cVerSV)
                             {
                                 found = true;
                                 break;
@@ -691,44 +691,44 @@ namespace TxServiceTool40
                             {
                                 otherVersionFound = true;
                             }
-                        } while (((AlneNix.LicenseManager.SentinelKeyMedia)licenseMedia).NextKey() == true);
+                        } while (((AlneNix.LicenseCore.SentinelKeyMedia)licenseMedia).NextKey() == true);
                     }
                 }
                 else if (RdoRemote.Checked == true)
                 {
                     LoadHKeySettings();
-                    this.licenseMedia = new AlneNix.LicenseManager.MailLicenseMedia();
+                    this.licenseMedia = new AlneNix.LicenseCore.MailLicenseMedia();
                     try
                     {
                         // Iam is blanked only for the mail connect and restored in finally.
-                        AlneNix.GlobalConfig.Iam = "";
-                        found = ((AlneNix.LicenseManager.MailLicenseMedia)licenseMedia).KeyConnect(AlneNix.GlobalConfig.MailMarkOfTest);
-                        if (AlneNix.StringHelper.isNotNull(AlneNix.FTOFDJmu.KadouchuuMsg))
+                        AlneNix.AppGlobals.Iam = "";
+                        found = ((AlneNix.LicenseCore.MailLicenseMedia)licenseMedia).KeyConnect(AlneNix.AppGlobals.MailMarkOfTest);
+                        if (AlneNix.TextExtensions.isNotNull(AlneNix.LicenseManager.KadouchuuMsg))
                         {
-                            AlneNix.AppGlobals.UL.MsgS(AlneNix.FTOFDJmu.KadouchuuMsg, (System.Drawing.Icon)null, null);
+                            AlneNix.AppGlobals.UL.MsgS(AlneNix.LicenseManager.KadouchuuMsg, (System.Drawing.Icon)null, null);
                         }
                     }
                     finally
                     {
-                        AlneNix.GlobalConfig.Iam = AlneNix.GlobalConfig.cServiceTool;
+                        AlneNix.AppGlobals.Iam = AlneNix.AppGlobals.cServiceTool;
                     }
                 }
                 // Key details are shown for the other version only when no key matched.
                 if (otherVersionFound == true && found == false)
                 {
-                    EditHKey.Text = AlneNix.StringHelper.Text(AlneNix.LicenseManager.GetHkeyInfo(licenseMedia, ""));
+                    EditHKey.Text = AlneNix.TextExtensions.Text(AlneNix.LicenseCore.GetHkeyInfo(licenseMedia, ""));
                     return;
                 }
-                if (AlneNix.StringHelper.isNotNull(AlneNix.LicenseManager.HkeyErrStatus))
+                if (AlneNix.TextExtensions.isNotNull(AlneNix.LicenseCore.HkeyErrStatus))
                 {
                     // Status "70" has its own message; any other status is shown with its code.
-                    if (AlneNix.StringHelper.In(AlneNix.LicenseManager.HkeyErrStatus, "70"))
+                    if (AlneNix.TextExtensions.In(AlneNix.LicenseCore.HkeyErrStatus, "70"))
                     {
-                        EditHKey.Text = AlneNix.MessageTable.TransMsg(35462) + "\r\n" + AlneNix.MessageTable.TransMsg(35463);
+                        EditHKey.Text = AlneNix.MessageTranslator.TransMsg(35462) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35463);
                     }
                     else
                     {
-                        EditHKey.Text = AlneNix.MessageTable.TransMsg(35464) + "\r\nerror status : " + AlneNix.LicenseManager.HkeyErrStatus;
+                        EditHKey.Text = AlneNix.MessageTranslator.TransMsg(35464) + "\r\nerror status : " + AlneNix.LicenseCore.HkeyErrStatus;
                     }
                     return;
                 }
@@ -736,35 +736,35 @@ namespace TxServiceTool40
                 {
                     if (RdoRemote.Checked)
                     {
-                        EditHKey.Text = AlneNix.MessageTable.TransMsg(42314) + "\r\n" +
-                     AlneNix.MessageTable.TransMsg(39532) + "\r\n" +
-                     AlneNix.MessageTable.TransMsg(39479) + "\r\n" +
-                     AlneNix.MessageTable.TransMsg(39480) + "\r\n" +
-                     AlneNix.MessageTable.TransMsg(39481);
+                        EditHKey.Text = AlneNix.MessageTranslator.TransMsg(42314) + "\r\n" +
+                     AlneNix.MessageTranslator.TransMsg(39532) + "\r\n" +
+                     AlneNix.MessageTranslator.TransMsg(39479) + "\r\n" +
+                     AlneNix.MessageTranslator.TransMsg(39480) + "\r\n" +
+                     AlneNix.MessageTranslator.TransMsg(39481);
                     }
                     else
                     {
-                        EditHKey.Text = AlneNix.MessageTable.TransMsg(32270) + "\r\n" + AlneNix.MessageTable.TransMsg(35465);
+                        EditHKey.Text = AlneNix.MessageTranslator.TransMsg(32270) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35465);
                     }
                     return;
                 }
                 #endregion
 
-                EditHKey.Text = AlneNix.StringHelper.Text(AlneNix.LicenseManager.GetHkeyInfo(licenseMedia, ""));
-                string message = AlneNix.MessageTable.TransMsg(39083);
+                EditHKey.Text = AlneNix.TextExtensions.Text(AlneNix.LicenseCore.GetHkeyInfo(licenseMedia, ""));
+                string message = AlneNix.MessageTranslator.TransMsg(39083);
                 if (this.EnsureConnection(false) == true && OpenConnection() == true)
                 {
                     // AngouKey is made before the section name is encrypted for the query.
-                    AlneNix.FTOFDJmu.Lsv.MakeAngouKey(out AlneNix.FTOFDJmu.AngouKey, false);
-                    string clientSection = AlneNix.FTOFDJmu.ToEncrypt("CLIENT".ToUpper(), true, true);
+                    AlneNix.LicenseManager.ServerManager.MakeAngouKey(out AlneNix.LicenseManager.AngouKey, false);
+                    string clientSection = AlneNix.LicenseManager.ToEncrypt("CLIENT".ToUpper(), true, true);
                     if (this.clientTable == null)
                     {
-                        this.clientTable = new AlneNix.ManagementTable(this.manageLib);
+                        this.clientTable = new AlneNix.MngeData2(this.manageLib);
                     }
                     if (this.clientTable.GetSQL("select ENTRY,'Client' as KUBU," + this.manageLib.SQL.Cast("TEXTVAL", true) + " as TEXTVAL,STRVAL from "
                         + AlneNix.AppGlobals.MngeTbl + " where SECTION=" + this.manageLib.MojiIns(clientSection) + " and " + this.manageLib.IsNotNull("STRVAL", false), false, null) == true)
                     {
-                        message += "\r\n\r\n" + AlneNix.MessageTable.TransMsg(39134) + "\r\n" + AlneNix.MessageTable.TransMsg(39135) + "\r\n" + AlneNix.MessageTable.TransMsg(39136);
+                        message += "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(39134) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39135) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39136);
                     }
                 }
                 // The message box is shown only for a hardware key.
@@ -775,7 +775,7 @@ namespace TxServiceTool40
             }
             catch (BadImageFormatException Excp)
             {
-                EditHKey.Text = Excp.Message + "\r\n\r\n" + AlneNix.MessageTable.TransMsg(38119) + "\r\n" + AlneNix.MessageTable.TransMsg(38120) + "\r\n" + AlneNix.MessageTable.TransMsg(38121);
+                EditHKey.Text = Excp.Message + "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(38119) + "\r\n" + AlneNix.MessageTranslator.TransMsg(38120) + "\r\n" + AlneNix.MessageTranslator.TransMsg(38121);
             }
             catch (Exception Excp)
             {
@@ -809,12 +809,12 @@ namespace TxServiceTool40
                 {
                     if (ServiceExeExists() == false)
                     {
-                        SetFooter(AlneNix.MessageTable.TransMsg(32272));
+                        SetFooter(AlneNix.MessageTranslator.TransMsg(32272));
                     }
                     if (AlneNix.AppGlobals.FF.Load(null, null) == false)
                     {
-                        EditStatus.Text = AlneNix.MessageTable.TransMsg(32273);
-                        SetFooter(AlneNix.MessageTable.TransMsg(32273));
+                        EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32273);
+                        SetFooter(AlneNix.MessageTranslator.TransMsg(32273));
                     }
                     // A property can carry only one binding, and a second Add for it throws.
                     // Bindings are cleared before they are added again, because this branch runs
@@ -826,14 +826,14 @@ namespace TxServiceTool40
                     txtSchema.DataBindings.Clear();
                     txtUser.DataBindings.Clear();
                     txtPassword.DataBindings.Clear();
-                    CmbDBType.DataSource = AlneNix.GlobalConfig.DBConnTypeStrsAry;
+                    CmbDBType.DataSource = AlneNix.AppGlobals.DBConnTypeStrsAry;
                     CmbDBType.ValueMember = "Value";
                     CmbDBType.DisplayMember = "Key";
                     // SelectedIndex is set before the binding is added. The binding then replaces
                     // it with the value from DataConn.
                     CmbDBType.SelectedIndex = 0;
                     CmbDBType.DataBindings.Add("SelectedValue", AlneNix.AppGlobals.FF.DataConn, "DBConnType");
-                    CmbDBAuth.DataSource = AlneNix.GlobalConfig.DBAuthStrsAry;
+                    CmbDBAuth.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
                     CmbDBAuth.ValueMember = "Value";
                     CmbDBAuth.DisplayMember = "Key";
                     CmbDBAuth.SelectedIndex = 0;
@@ -861,7 +861,7 @@ namespace TxServiceTool40
             }
             catch (Exception Excp)
             {
-                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.AppGlobals.Err.GetErrMsg(Excp), AlneNix.GlobalConfig.MyTrayName, System.Drawing.SystemIcons.Error);
+                AlneNix.AppGlobals.UL.MsgNoLog(AlneNix.AppGlobals.Err.GetErrMsg(Excp), AlneNix.AppGlobals.MyTrayName, System.Drawing.SystemIcons.Error);
             }
         }
 
@@ -873,24 +873,24 @@ namespace TxServiceTool40
             {
                 return;
             }
-            string oracleServerText = AlneNix.MessageTable.TransMsg(35291),
-                       mssqlServerText = AlneNix.MessageTable.TransMsg(6453),
-                       otherServerText = AlneNix.MessageTable.TransMsg(42290);
+            string oracleServerText = AlneNix.MessageTranslator.TransMsg(35291),
+                       mssqlServerText = AlneNix.MessageTranslator.TransMsg(6453),
+                       otherServerText = AlneNix.MessageTranslator.TransMsg(42290);
             // Validate pushes the current combo selection into the bound DataConn before it is
             // read.
             this.Validate();
 
             // Only MSSQL and OracleODP use the database field.
-            txtDatabase.Enabled = AlneNix.StringHelper.In((AlneNix.TDBConnType)CmbDBType.SelectedValue, AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType);
+            txtDatabase.Enabled = AlneNix.TextExtensions.In((AlneNix.TDBConnType)CmbDBType.SelectedValue, AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType);
             lblDatabase.Enabled = txtDatabase.Enabled;
 
             if ((AlneNix.TDBConnType)CmbDBType.SelectedValue == AlneNix.TDBConnType.MSSQLType)
             {
-                lblDatabase.Text = AlneNix.MessageTable.TransMsg(4128);
+                lblDatabase.Text = AlneNix.MessageTranslator.TransMsg(4128);
             }
             else
             {
-                lblDatabase.Text = AlneNix.MessageTable.TransMsg(35359);
+                lblDatabase.Text = AlneNix.MessageTranslator.TransMsg(35359);
             }
 
             lblServer.Text =
@@ -911,7 +911,7 @@ namespace TxServiceTool40
         {
             bool installed;
             string installInfo = this.GetInstallInfo(out installed);
-            if ((installed == true && AlneNix.StringHelper.isNull(installArgs)) || (installed == false && installArgs == "/u"))
+            if ((installed == true && AlneNix.TextExtensions.isNull(installArgs)) || (installed == false && installArgs == "/u"))
             {
                 EditStatus.Text = installInfo;
                 return false;
@@ -921,13 +921,13 @@ namespace TxServiceTool40
             string installUtilPath = System.IO.Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "installutil.exe");
             if (System.IO.File.Exists(installUtilPath) == false)
             {
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(32274);
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32274);
                 return false;
             }
 
             if (ServiceExeExists() == false)
             {
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(32275) + "\r\n" + serviceExePath;
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32275) + "\r\n" + serviceExePath;
                 return false;
             }
 
@@ -946,7 +946,7 @@ namespace TxServiceTool40
             }
             catch
             {
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(46955);
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(46955);
                 return false;
             }
 
@@ -957,13 +957,13 @@ namespace TxServiceTool40
                 // An exit code of -1 is reported without its number.
                 if (process.ExitCode != -1)
                 {
-                    exitCodeText = "\r\n" + AlneNix.MessageTable.TransMsg(32277) + process.ExitCode.ToString();
+                    exitCodeText = "\r\n" + AlneNix.MessageTranslator.TransMsg(32277) + process.ExitCode.ToString();
                 }
                 if (this.uninstalling == true)
                 {
-                    uninstallNote = "\r\n" + AlneNix.MessageTable.TransMsg(32278) + "\r\n" + AlneNix.MessageTable.TransMsg(32279);
+                    uninstallNote = "\r\n" + AlneNix.MessageTranslator.TransMsg(32278) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32279);
                 }
-                EditStatus.Text = AlneNix.MessageTable.TransMsg(32280) + "\r\n" + AlneNix.MessageTable.TransMsg(32243) + exitCodeText + uninstallNote;
+                EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32280) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32243) + exitCodeText + uninstallNote;
                 return false;
             }
             // Only the success path sets the process exit code to 0.
@@ -980,7 +980,7 @@ namespace TxServiceTool40
         {
             string folder = AlneNix.AppGlobals.FF.ConfigFilePath;
             configFilePath = folder;
-            if (AlneNix.StringHelper.isNotNull(folder))
+            if (AlneNix.TextExtensions.isNotNull(folder))
             {
                 folder = System.IO.Path.GetDirectoryName(folder);
                 if (System.IO.Directory.Exists(folder))
@@ -1008,15 +1008,15 @@ namespace TxServiceTool40
                 try
                 {
                     AlneNix.AppGlobals.Err.ErrList.Clear();
-                    if (AlneNix.StringHelper.isNull(this.GetConfigFolder(out string configFilePath)))
+                    if (AlneNix.TextExtensions.isNull(this.GetConfigFolder(out string configFilePath)))
                     {
                         // No stored config path: the folder typed on the config tab is used, and
                         // the connection is made with argument 0 instead of 3 or 4.
                         if (Directory.Exists(EditCfgFolder.Text))
                         {
                             AlneNix.AppGlobals.FF.ConfigFilePath = EditCfgFolder.Text + @"\TxService41.cfg";
-                            new AlneNix.EBPmFSq(0, "");
-                            manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn, AlneNix.GlobalConfig.HowConnect);
+                            new AlneNix.AppStartup(0, "");
+                            manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn, AlneNix.AppGlobals.HowConnect);
                             manageLib.teigi = AlneNix.AppGlobals.Teigi;
                             AlneNix.AppGlobals.Err.Return();
                             if (manageLib.IsOpened == false)
@@ -1033,13 +1033,13 @@ namespace TxServiceTool40
                     }
                     if (forCreate == true)
                     {
-                        new AlneNix.EBPmFSq(4, "");
+                        new AlneNix.AppStartup(4, "");
                     }
                     else
                     {
-                        new AlneNix.EBPmFSq(3, "");
+                        new AlneNix.AppStartup(3, "");
                     }
-                    manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn, AlneNix.GlobalConfig.HowConnect);
+                    manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn, AlneNix.AppGlobals.HowConnect);
                     manageLib.teigi = AlneNix.AppGlobals.Teigi;
                     AlneNix.AppGlobals.Err.Return();
                     if (manageLib.IsOpened == false)
@@ -1093,11 +1093,11 @@ namespace TxServiceTool40
             string message;
             if (getService(1) == true)
             {
-                message = AlneNix.MessageTable.TransMsg(32282);
+                message = AlneNix.MessageTranslator.TransMsg(32282);
             }
             else
             {
-                message = AlneNix.MessageTable.TransMsg(32283);
+                message = AlneNix.MessageTranslator.TransMsg(32283);
             }
             EditStatus.Text = message;
             ClearFooter();
@@ -1116,11 +1116,11 @@ namespace TxServiceTool40
             string message;
             if (getService(1) == true)
             {
-                message = AlneNix.MessageTable.TransMsg(32284);
+                message = AlneNix.MessageTranslator.TransMsg(32284);
             }
             else
             {
-                message = AlneNix.MessageTable.TransMsg(32285);
+                message = AlneNix.MessageTranslator.TransMsg(32285);
             }
             EditStatus.Text = message;
             ClearFooter();
@@ -1129,14 +1129,14 @@ namespace TxServiceTool40
         private string GetInstallInfo(out bool installed)
         {
             installed = getService(0);
-            string info = AlneNix.MessageTable.TransMsg(32286) + "\r\n";
+            string info = AlneNix.MessageTranslator.TransMsg(32286) + "\r\n";
             if (installed == true)
             {
-                info += AlneNix.MessageTable.TransMsg(32287);
+                info += AlneNix.MessageTranslator.TransMsg(32287);
             }
             else
             {
-                info += AlneNix.MessageTable.TransMsg(32288);
+                info += AlneNix.MessageTranslator.TransMsg(32288);
             }
             return info;
         }
@@ -1165,13 +1165,13 @@ namespace TxServiceTool40
                 TabMain.SelectedTab = this.TabCfg;
                 return;
             }
-            if (AlneNix.FTOFDJmu.Lsv == null)
+            if (AlneNix.LicenseManager.ServerManager == null)
             {
-                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
             }
-            AlneNix.FTOFDJmu.Lsv.LogLevelMent(AlneNix.AppGlobals.UL.ConvI(EditLogLevel.Text));
-            AlneNix.FTOFDJmu.LogLevel = AlneNix.AppGlobals.UL.ConvI(EditLogLevel.Text);
-            AlneNix.FTOFDJmu.LogWrite_Static(AlneNix.FTOFDJmu.Lsv.MngeData, this.Name, 0, AlneNix.MessageTable.TransMsg(32289) + EditLogLevel.Text, true);
+            AlneNix.LicenseManager.ServerManager.LogLevelMent(AlneNix.AppGlobals.UL.ConvI(EditLogLevel.Text));
+            AlneNix.LicenseManager.LogLevel = AlneNix.AppGlobals.UL.ConvI(EditLogLevel.Text);
+            AlneNix.LicenseManager.LogWrite_Static(AlneNix.LicenseManager.ServerManager.MngeData, this.Name, 0, AlneNix.MessageTranslator.TransMsg(32289) + EditLogLevel.Text, true);
             BtnLogHyouji.PerformClick();
         }
 
@@ -1181,10 +1181,10 @@ namespace TxServiceTool40
             if (GridLog.ColumnCount == 0)
             {
                 this.GridLog.ColumnCount = 4;
-                this.GridLog.Columns[0].HeaderText = AlneNix.MessageTable.TransMsg(32290);
-                this.GridLog.Columns[1].HeaderText = AlneNix.MessageTable.TransMsg(4150);
+                this.GridLog.Columns[0].HeaderText = AlneNix.MessageTranslator.TransMsg(32290);
+                this.GridLog.Columns[1].HeaderText = AlneNix.MessageTranslator.TransMsg(4150);
                 this.GridLog.Columns[2].HeaderText = "ID";
-                this.GridLog.Columns[3].HeaderText = AlneNix.MessageTable.TransMsg(2332);
+                this.GridLog.Columns[3].HeaderText = AlneNix.MessageTranslator.TransMsg(2332);
                 this.GridLog.Columns[0].DataPropertyName = "INPUTDATE";
                 this.GridLog.Columns[1].DataPropertyName = "USERID";
                 this.GridLog.Columns[2].DataPropertyName = "ENTRY";
@@ -1211,13 +1211,13 @@ namespace TxServiceTool40
                     return;
                 }
 
-                if (AlneNix.FTOFDJmu.Lsv == null)
+                if (AlneNix.LicenseManager.ServerManager == null)
                 {
-                    AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                    AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
                 }
                 // Called with -999 before the level is read back into EditLogLevel.
-                AlneNix.FTOFDJmu.Lsv.LogLevelMent(-999);
-                EditLogLevel.Text = AlneNix.FTOFDJmu.LogLevel.ToString();
+                AlneNix.LicenseManager.ServerManager.LogLevelMent(-999);
+                EditLogLevel.Text = AlneNix.LicenseManager.LogLevel.ToString();
             }
         }
 
@@ -1241,7 +1241,7 @@ namespace TxServiceTool40
         {
             if (this.logTable == null)
             {
-                this.logTable = new AlneNix.ManagementTable(this.manageLib);
+                this.logTable = new AlneNix.MngeData2(this.manageLib);
             }
             string fromClause = " from " + AlneNix.AppGlobals.MngeTbl
                 + " where SECTION=" + manageLib.MojiIns("LOG")
@@ -1264,8 +1264,8 @@ namespace TxServiceTool40
                 string value = e.Value.ToString();
                 // INPUTDATE is split into 2-character groups, e.g. "12345678901234" shows as
                 // "12/34/56 78:90:12:34". Only column 0 is changed.
-                e.Value = AlneNix.StringHelper.Substr(value, 0, 2) + "/" + AlneNix.StringHelper.Substr(value, 2, 2) + "/" + AlneNix.StringHelper.Substr(value, 4, 2) + " "
-                    + AlneNix.StringHelper.Substr(value, 6, 2) + ":" + AlneNix.StringHelper.Substr(value, 8, 2) + ":" + AlneNix.StringHelper.Substr(value, 10, 2) + ":" + AlneNix.StringHelper.Substr(value, 12, 2);
+                e.Value = AlneNix.TextExtensions.Substr(value, 0, 2) + "/" + AlneNix.TextExtensions.Substr(value, 2, 2) + "/" + AlneNix.TextExtensions.Substr(value, 4, 2) + " "
+                    + AlneNix.TextExtensions.Substr(value, 6, 2) + ":" + AlneNix.TextExtensions.Substr(value, 8, 2) + ":" + AlneNix.TextExtensions.Substr(value, 10, 2) + ":" + AlneNix.TextExtensions.Substr(value, 12, 2);
             }
         }
 
@@ -1275,14 +1275,14 @@ namespace TxServiceTool40
             {
                 if (this.manageLib.SetOpenConnection(AlneNix.AppGlobals.FF.DataConn) == false)
                 {
-                    SetFooter(AlneNix.MessageTable.TransMsg(29144));
+                    SetFooter(AlneNix.MessageTranslator.TransMsg(29144));
                     return false;
                 }
                 return true;
             }
             catch
             {
-                SetFooter(AlneNix.MessageTable.TransMsg(29144));
+                SetFooter(AlneNix.MessageTranslator.TransMsg(29144));
                 return false;
             }
         }
@@ -1314,7 +1314,7 @@ namespace TxServiceTool40
                 return;
             }
 
-            if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(32291)) == false)
+            if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(32291)) == false)
             {
                 return;
             }
@@ -1340,7 +1340,7 @@ namespace TxServiceTool40
 
             if (GridLog.SelectedRows.Count == 0)
             {
-                MsgS(AlneNix.MessageTable.TransMsg(32292) + "\r\n" + AlneNix.MessageTable.TransMsg(32293));
+                MsgS(AlneNix.MessageTranslator.TransMsg(32292) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32293));
                 return;
             }
             if ((this.logTable == null) || !(this.logTable.ExistRecord))
@@ -1355,7 +1355,7 @@ namespace TxServiceTool40
                 // are never removed. An empty ENTRY also keeps the row.
                 if ((
                     this.GridLog.Rows[row].Selected == true)
-                    && AlneNix.StringHelper.isNotNull(GridLog[2, row].Value.ToString())
+                    && AlneNix.TextExtensions.isNotNull(GridLog[2, row].Value.ToString())
                     && GridLog[2, row].Value.ToString() != "LOGKEY"
                     && this.GridLog.Rows[row].Selected == true
                     && GridLog[2, row].Value.ToString() != "SERVERERRMSG"
@@ -1374,31 +1374,31 @@ namespace TxServiceTool40
         /// Remote mode is on exactly when the stored NKey (StrVal) is non-empty. Default ports
         /// replace 0 only in that case.
         /// </summary>
-        private void LoadMailSettings(AlneNix.ManagementLibrary library)
+        private void LoadMailSettings(AlneNix.SettingStore library)
         {
             AlneNix.TMngeRc record = new AlneNix.TMngeRc();
             record.UserID = "ALL";
             record.GroupLevel = 333;
             record.Section = "HKey";
             record.Entry = "Mail";
-            record = library.GetRc(record, AlneNix.GlobalConfig.AttribType.sys);
-            if (AlneNix.StringHelper.isNotNull(record.StrVal))
+            record = library.GetRc(record, AlneNix.AppGlobals.AttribType.sys);
+            if (AlneNix.TextExtensions.isNotNull(record.StrVal))
             {
                 if (record.IntVal == 0)
                 {
-                    record.IntVal = AlneNix.AppGlobals.UL.ConvI(AlneNix.GlobalConfig.csmtp);
+                    record.IntVal = AlneNix.AppGlobals.UL.ConvI(AlneNix.AppGlobals.csmtp);
                 }
                 if (record.FloatVal == 0)
                 {
-                    record.FloatVal = AlneNix.AppGlobals.UL.ConvI(AlneNix.GlobalConfig.cimap);
+                    record.FloatVal = AlneNix.AppGlobals.UL.ConvI(AlneNix.AppGlobals.cimap);
                 }
             }
-            AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = record.IntVal;
-            AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(record.FloatVal);
-            AlneNix.LicenseManager.MailLicenseMedia.LID = record.TextVal;
-            AlneNix.LicenseManager.MailLicenseMedia.NKey = record.StrVal;
-            AlneNix.FTOFDJmu.UseRemoteLK = AlneNix.StringHelper.isNotNull(record.StrVal);
-            RdoRemote.Checked = AlneNix.StringHelper.isNotNull(record.StrVal);
+            AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = record.IntVal;
+            AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(record.FloatVal);
+            AlneNix.LicenseCore.MailLicenseMedia.LID = record.TextVal;
+            AlneNix.LicenseCore.MailLicenseMedia.NKey = record.StrVal;
+            AlneNix.LicenseManager.UseRemoteLK = AlneNix.TextExtensions.isNotNull(record.StrVal);
+            RdoRemote.Checked = AlneNix.TextExtensions.isNotNull(record.StrVal);
         }
 
         private void LoadHKeySettings()
@@ -1418,64 +1418,64 @@ namespace TxServiceTool40
             // stored ports must be written after it, as the next lines do.
             this.LoadMailSettings(this.manageLib);
             UpdateKeyTypeControls();
-            EditSMTP.Text = AlneNix.LicenseManager.MailLicenseMedia.SendPortNum.ToString();
-            EditIMAP.Text = AlneNix.LicenseManager.MailLicenseMedia.RecePortNum.ToString();
-            EditLID.Text = AlneNix.LicenseManager.MailLicenseMedia.LID;
-            EditNKey.Text = AlneNix.LicenseManager.MailLicenseMedia.NKey;
+            EditSMTP.Text = AlneNix.LicenseCore.MailLicenseMedia.SendPortNum.ToString();
+            EditIMAP.Text = AlneNix.LicenseCore.MailLicenseMedia.RecePortNum.ToString();
+            EditLID.Text = AlneNix.LicenseCore.MailLicenseMedia.LID;
+            EditNKey.Text = AlneNix.LicenseCore.MailLicenseMedia.NKey;
 
             // 10 and 61 are the values used when no entry is stored.
-            int retryCount = this.manageLib.GetInt("HKey", "RetryCount", 10, AlneNix.GlobalConfig.AttribType.sys);
+            int retryCount = this.manageLib.GetInt("HKey", "RetryCount", 10, AlneNix.AppGlobals.AttribType.sys);
             EditRetryCount.Text = retryCount.ToString();
-            int hoshuTuuchi = this.manageLib.GetInt("HKey", "HoshuTuuchi", 61, AlneNix.GlobalConfig.AttribType.sys);
+            int hoshuTuuchi = this.manageLib.GetInt("HKey", "HoshuTuuchi", 61, AlneNix.AppGlobals.AttribType.sys);
             EditHoshuTuuchi.Text = hoshuTuuchi.ToString();
-            int releaseTime = this.manageLib.GetInt("ServiceMemory", "ReleaseTime", 0, AlneNix.GlobalConfig.AttribType.sys);
+            int releaseTime = this.manageLib.GetInt("ServiceMemory", "ReleaseTime", 0, AlneNix.AppGlobals.AttribType.sys);
             EditMemoryRelease.Text = releaseTime.ToString();
 
             // Read with a default of true. Setting Checked to a different value raises
             // CheckedChanged, which writes the value straight back.
-            CBxOraKillSession.Checked = this.manageLib.GetBool("ServiceMemory", "OraKillSesson", true, AlneNix.GlobalConfig.AttribType.sys);
+            CBxOraKillSession.Checked = this.manageLib.GetBool("ServiceMemory", "OraKillSesson", true, AlneNix.AppGlobals.AttribType.sys);
 
             // A retry count of 0 shows a fixed text in both limit fields and skips reading the
             // key.
             if (retryCount == 0)
             {
-                EditSiyouKigen.Text = AlneNix.MessageTable.TransMsg(32294);
-                EditHoshuKigen.Text = AlneNix.MessageTable.TransMsg(32294);
+                EditSiyouKigen.Text = AlneNix.MessageTranslator.TransMsg(32294);
+                EditHoshuKigen.Text = AlneNix.MessageTranslator.TransMsg(32294);
                 return;
             }
 
             // Limits are read only while EditSiyouKigen is empty. ReloadHKeySettings blanks it to
             // force a fresh read.
-            if (AlneNix.StringHelper.isNull(EditSiyouKigen.Text) == true)
+            if (AlneNix.TextExtensions.isNull(EditSiyouKigen.Text) == true)
             {
-                AlneNix.LicenseManager license = new AlneNix.LicenseManager();
+                AlneNix.LicenseCore license = new AlneNix.LicenseCore();
                 // The mail path is taken only when remote mode is set and the last status query
                 // found the service running (serviceRunning is set by GetServiceStatusText).
                 if (RdoRemote.Checked == true && serviceRunning == true)
                 {
                     try
                     {
-                        AlneNix.GlobalConfig.Iam = "";
-                        license.ConnectKey(-1, AlneNix.LicenseManager.TConnectionType.Mail);
+                        AlneNix.AppGlobals.Iam = "";
+                        license.ConnectKey(-1, AlneNix.LicenseCore.TConnectionType.Mail);
                     }
                     finally
                     {
-                        AlneNix.GlobalConfig.Iam = AlneNix.GlobalConfig.cServiceTool;
+                        AlneNix.AppGlobals.Iam = AlneNix.AppGlobals.cServiceTool;
                     }
                     // Mail results are cut to their first 10 characters; hardware key results are
                     // shown in full.
-                    EditSiyouKigen.Text = AlneNix.StringHelper.Substr(license.GetKigen().ToString(), 0, 10);
-                    EditHoshuKigen.Text = AlneNix.StringHelper.Substr(license.GetHosyu().ToString(), 0, 10);
+                    EditSiyouKigen.Text = AlneNix.TextExtensions.Substr(license.GetKigen().ToString(), 0, 10);
+                    EditHoshuKigen.Text = AlneNix.TextExtensions.Substr(license.GetHosyu().ToString(), 0, 10);
                     return;
                 }
-                if (license.ConnectKey(1343000, AlneNix.LicenseManager.TConnectionType.Sentinel))
+                if (license.ConnectKey(1343000, AlneNix.LicenseCore.TConnectionType.Sentinel))
                 {
                     EditSiyouKigen.Text = license.GetKigen().ToString();
                     EditHoshuKigen.Text = license.GetHosyu().ToString();
                     return;
                 }
-                EditSiyouKigen.Text = AlneNix.MessageTable.TransMsg(32295);
-                EditHoshuKigen.Text = AlneNix.MessageTable.TransMsg(32295);
+                EditSiyouKigen.Text = AlneNix.MessageTranslator.TransMsg(32295);
+                EditHoshuKigen.Text = AlneNix.MessageTranslator.TransMsg(32295);
                 return;
             }
         }
@@ -1487,8 +1487,8 @@ namespace TxServiceTool40
         {
             EditSiyouKigen.Text = "";
             EditHoshuKigen.Text = "";
-            EditSMTP.Text = AlneNix.GlobalConfig.csmtp;
-            EditIMAP.Text = AlneNix.GlobalConfig.cimap;
+            EditSMTP.Text = AlneNix.AppGlobals.csmtp;
+            EditIMAP.Text = AlneNix.AppGlobals.cimap;
             EditLID.Text = "";
             EditNKey.Text = "";
             LoadHKeySettings();
@@ -1510,27 +1510,27 @@ namespace TxServiceTool40
             {
                 record.Entry = "HoshuTuuchi";
                 record.IntVal = AlneNix.AppGlobals.UL.ConvI(EditHoshuTuuchi.Text);
-                this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
+                this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
             }
-            if (AlneNix.StringHelper.In(scope, SaveScope.All, SaveScope.Mail))
+            if (AlneNix.TextExtensions.In(scope, SaveScope.All, SaveScope.Mail))
             {
                 // -1 marks "not read yet". Empty text becomes 0; other text must parse as an int.
                 // Example: "" gives 0, "587" gives 587, "abc" shows a message and skips the Mail
                 // write.
                 int smtpPort = -1;
                 int imapPort = -1;
-                if (AlneNix.StringHelper.isNull(EditSMTP.Text))
+                if (AlneNix.TextExtensions.isNull(EditSMTP.Text))
                 {
                     smtpPort = 0;
                 }
-                if (AlneNix.StringHelper.isNull(EditIMAP.Text))
+                if (AlneNix.TextExtensions.isNull(EditIMAP.Text))
                 {
                     imapPort = 0;
                 }
 
                 if (((smtpPort < 0 && int.TryParse(EditSMTP.Text, out smtpPort) == false)) || ((imapPort < 0 && int.TryParse(EditIMAP.Text, out imapPort) == false)))
                 {
-                    AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(38853), (System.Drawing.Icon)null, null);
+                    AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(38853), (System.Drawing.Icon)null, null);
                 }
                 else
                 {
@@ -1541,18 +1541,18 @@ namespace TxServiceTool40
                     record.FloatVal = imapPort;
                     record.StrVal = EditNKey.Text;
                     record.TextVal = EditLID.Text;
-                    this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
-                    AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = record.IntVal;
-                    AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(record.FloatVal);
-                    AlneNix.LicenseManager.MailLicenseMedia.LID = EditLID.Text;
-                    AlneNix.LicenseManager.MailLicenseMedia.NKey = EditNKey.Text;
+                    this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
+                    AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = record.IntVal;
+                    AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(record.FloatVal);
+                    AlneNix.LicenseCore.MailLicenseMedia.LID = EditLID.Text;
+                    AlneNix.LicenseCore.MailLicenseMedia.NKey = EditNKey.Text;
                 }
             }
-            if (AlneNix.StringHelper.In(scope, SaveScope.All, SaveScope.RetryCount))
+            if (AlneNix.TextExtensions.In(scope, SaveScope.All, SaveScope.RetryCount))
             {
                 record.Entry = "RetryCount";
                 record.IntVal = AlneNix.AppGlobals.UL.ConvI(EditRetryCount.Text);
-                this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
+                this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
                 if (scope == SaveScope.All)
                 {
                     // Section changes only after all HKey entries are written, so this must stay
@@ -1560,7 +1560,7 @@ namespace TxServiceTool40
                     record.Section = "ServiceMemory";
                     record.Entry = "ReleaseTime";
                     record.IntVal = AlneNix.AppGlobals.UL.ConvI(EditMemoryRelease.Text);
-                    this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
+                    this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
                 }
             }
         }
@@ -1577,7 +1577,7 @@ namespace TxServiceTool40
                 return;
             }
             SaveHKeySettings(ServiceSettingForm.SaveScope.All);
-            SetFooter(AlneNix.MessageTable.TransMsg(1789));
+            SetFooter(AlneNix.MessageTranslator.TransMsg(1789));
         }
 
         private void BtnMailTest_Click(object sender, EventArgs e)
@@ -1587,67 +1587,67 @@ namespace TxServiceTool40
                 // Disabled for the whole exchange and turned back on in finally, so a second click
                 // cannot start another send while this one is waiting.
                 BtnMailTest.Enabled = false;
-                AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = AlneNix.AppGlobals.UL.ConvI(EditSMTP.Text);
-                if (AlneNix.LicenseManager.MailLicenseMedia.SendPortNum == 0)
+                AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = AlneNix.AppGlobals.UL.ConvI(EditSMTP.Text);
+                if (AlneNix.LicenseCore.MailLicenseMedia.SendPortNum == 0)
                 {
-                    AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = 587;
-                    EditSMTP.Text = AlneNix.GlobalConfig.csmtp;
+                    AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = 587;
+                    EditSMTP.Text = AlneNix.AppGlobals.csmtp;
                 }
-                AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(EditIMAP.Text);
-                if (AlneNix.LicenseManager.MailLicenseMedia.RecePortNum == 0)
+                AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(EditIMAP.Text);
+                if (AlneNix.LicenseCore.MailLicenseMedia.RecePortNum == 0)
                 {
-                    AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = 143;
-                    EditIMAP.Text = AlneNix.GlobalConfig.cimap;
+                    AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = 143;
+                    EditIMAP.Text = AlneNix.AppGlobals.cimap;
                 }
-                AlneNix.LicenseManager.MailLicenseMedia.LID = EditLID.Text;
-                AlneNix.LicenseManager.MailLicenseMedia.NKey = EditNKey.Text;
+                AlneNix.LicenseCore.MailLicenseMedia.LID = EditLID.Text;
+                AlneNix.LicenseCore.MailLicenseMedia.NKey = EditNKey.Text;
                 // Both NKey and LID are required before any mail is sent. The ports fall back to
                 // 587 and 143 when the fields parse to 0.
-                if (AlneNix.StringHelper.isNull(AlneNix.LicenseManager.MailLicenseMedia.NKey) || AlneNix.StringHelper.isNull(AlneNix.LicenseManager.MailLicenseMedia.LID))
+                if (AlneNix.TextExtensions.isNull(AlneNix.LicenseCore.MailLicenseMedia.NKey) || AlneNix.TextExtensions.isNull(AlneNix.LicenseCore.MailLicenseMedia.LID))
                 {
-                    AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(39337) + "\r\n" + AlneNix.MessageTable.TransMsg(39338), (System.Drawing.Icon)null, null);
+                    AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(39337) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39338), (System.Drawing.Icon)null, null);
                     return;
                 }
-                AlneNix.LicenseManager.ILicenseMedia media = new AlneNix.LicenseManager.MailLicenseMedia();
-                if (AlneNix.FTOFDJmu.Lsv == null)
+                AlneNix.LicenseCore.ILicenseMedia media = new AlneNix.LicenseCore.MailLicenseMedia();
+                if (AlneNix.LicenseManager.ServerManager == null)
                 {
-                    AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                    AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
                 }
-                media.SendMail(AlneNix.GlobalConfig.MailMarkOfTest);
-                AlneNix.FTOFDJmSPgMJBn.Wait(true);
+                media.SendMail(AlneNix.AppGlobals.MailMarkOfTest);
+                AlneNix.LicenseMailClient.Wait(true);
                 do
                 {
                     // Cleared on each pass so values left from an earlier ReceiveMail are not read
                     // as the new reply.
-                    AlneNix.LicenseManager.MailLicenseMedia.BoughtList.Clear();
+                    AlneNix.LicenseCore.MailLicenseMedia.BoughtList.Clear();
                     media.ReceiveMail();
                     if (media.isNotFound())
                     {
-                        AlneNix.AppGlobals.UL.MsgS(AlneNix.GlobalConfig.cNotFoundStr + "\r\n" + AlneNix.MessageTable.TransMsg(39490)
-                            + AlneNix.LicenseManager.MailLicenseMedia.LID + "\r\n" + AlneNix.MessageTable.TransMsg(39322) + AlneNix.LicenseManager.MailLicenseMedia.NKey, (System.Drawing.Icon)null, null);
+                        AlneNix.AppGlobals.UL.MsgS(AlneNix.AppGlobals.cNotFoundStr + "\r\n" + AlneNix.MessageTranslator.TransMsg(39490)
+                            + AlneNix.LicenseCore.MailLicenseMedia.LID + "\r\n" + AlneNix.MessageTranslator.TransMsg(39322) + AlneNix.LicenseCore.MailLicenseMedia.NKey, (System.Drawing.Icon)null, null);
                         break;
                     }
                     // A "return" of 0 or less means no answer yet. RefreshRemoteLimits accepts 0
                     // as an answer, so the two loops differ on that value.
                     if (media.GetIntFromBoughtList("return") <= 0)
                     {
-                        if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(42314) + "\r\n" + AlneNix.MessageTable.TransMsg(39492)) == false)
+                        if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(42314) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39492)) == false)
                         {
                             break;
                         }
                         System.Threading.Thread.Sleep(3000);
                         continue;
                     }
-                    EditSiyouKigen.Text = AlneNix.StringHelper.Substr(media.GetKigen().ToString(), 0, 10);
-                    EditHoshuKigen.Text = AlneNix.StringHelper.Substr(media.GetHosyu().ToString(), 0, 10);
+                    EditSiyouKigen.Text = AlneNix.TextExtensions.Substr(media.GetKigen().ToString(), 0, 10);
+                    EditHoshuKigen.Text = AlneNix.TextExtensions.Substr(media.GetHosyu().ToString(), 0, 10);
                     string runningNote = "";
-                    if (AlneNix.StringHelper.isNotNull(AlneNix.FTOFDJmu.KadouchuuMsg))
+                    if (AlneNix.TextExtensions.isNotNull(AlneNix.LicenseManager.KadouchuuMsg))
                     {
-                        runningNote = "\r\n" + AlneNix.FTOFDJmu.KadouchuuMsg + "\r\n";
+                        runningNote = "\r\n" + AlneNix.LicenseManager.KadouchuuMsg + "\r\n";
                     }
-                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(39084) + "\r\n" + AlneNix.MessageTable.TransMsg(39085)
+                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(39084) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39085)
                         + "\r\n" + runningNote
-                        + "\r\n" + AlneNix.MessageTable.TransMsg(39086)) == false)
+                        + "\r\n" + AlneNix.MessageTranslator.TransMsg(39086)) == false)
                     {
                         break;
                     }
@@ -1664,7 +1664,7 @@ namespace TxServiceTool40
             }
             catch (Exception Excp)
             {
-                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(39269) + "\r\n" + Excp.Message, (System.Drawing.Icon)null, null);
+                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(39269) + "\r\n" + Excp.Message, (System.Drawing.Icon)null, null);
                 return;
             }
             finally
@@ -1692,19 +1692,19 @@ namespace TxServiceTool40
                 keepPeriod = 3;
             }
             string keepPeriodText = keepPeriod.ToString();
-            if (AlneNix.AppGlobals.UL.InputQuery(this.Name, AlneNix.MessageTable.TransMsg(32296), ref keepPeriodText, null, false) == true)
+            if (AlneNix.AppGlobals.UL.InputQuery(this.Name, AlneNix.MessageTranslator.TransMsg(32296), ref keepPeriodText, null, false) == true)
             {
                 AlneNix.TMngeRc record = new AlneNix.TMngeRc();
-                record.UserID = AlneNix.FTOFDJmu.cService;
+                record.UserID = AlneNix.LicenseManager.cService;
                 record.GroupLevel = 333;
                 record.Section = "LOGINFO";
                 record.Entry = "LOGKEY";
                 record.CKey = "NONE";
                 // Saves the current highest log id together with the period.
-                record.IntVal = AlneNix.FTOFDJmu.GetMaxLogID(manageLib);
+                record.IntVal = AlneNix.LicenseManager.GetMaxLogID(manageLib);
                 record.FloatVal = AlneNix.AppGlobals.UL.ConvD(keepPeriodText);
-                this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
-                AlneNix.FTOFDJmu.LogWrite_Static(AlneNix.FTOFDJmu.Lsv.MngeData, this.Name, 0, AlneNix.MessageTable.TransMsg(32297) + keepPeriodText, true);
+                this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
+                AlneNix.LicenseManager.LogWrite_Static(AlneNix.LicenseManager.ServerManager.MngeData, this.Name, 0, AlneNix.MessageTranslator.TransMsg(32297) + keepPeriodText, true);
                 BtnLogHyouji.PerformClick();
             }
         }
@@ -1715,15 +1715,15 @@ namespace TxServiceTool40
             {
                 this.GridUser.ColumnCount = 5;
                 this.GridUser.Columns[0].HeaderText = "No.";
-                this.GridUser.Columns[1].HeaderText = AlneNix.MessageTable.TransMsg(3024);
+                this.GridUser.Columns[1].HeaderText = AlneNix.MessageTranslator.TransMsg(3024);
                 // Column indexes are stored so that the formatting and clear handlers do not
                 // depend on literals.
                 kindColumn = 1;
-                this.GridUser.Columns[2].HeaderText = AlneNix.MessageTable.TransMsg(24780);
+                this.GridUser.Columns[2].HeaderText = AlneNix.MessageTranslator.TransMsg(24780);
                 textColumn = 2;
-                this.GridUser.Columns[3].HeaderText = AlneNix.MessageTable.TransMsg(3923);
+                this.GridUser.Columns[3].HeaderText = AlneNix.MessageTranslator.TransMsg(3923);
                 userNameColumn = 3;
-                this.GridUser.Columns[4].HeaderText = AlneNix.MessageTable.TransMsg(32298);
+                this.GridUser.Columns[4].HeaderText = AlneNix.MessageTranslator.TransMsg(32298);
                 strValColumn = 4;
                 this.GridUser.Columns[0].DataPropertyName = "ENTRY";
                 this.GridUser.Columns[1].DataPropertyName = "KUBU";
@@ -1739,7 +1739,7 @@ namespace TxServiceTool40
 
                 DataGridViewCheckBoxColumn checkBoxColumn = new DataGridViewCheckBoxColumn();
                 this.GridUser.Columns.Add(checkBoxColumn);
-                this.GridUser.Columns[5].HeaderText = AlneNix.MessageTable.TransMsg(13715);
+                this.GridUser.Columns[5].HeaderText = AlneNix.MessageTranslator.TransMsg(13715);
                 checkColumn = 5;
                 GridUser.Columns[5].Width = 50;
 
@@ -1760,13 +1760,13 @@ namespace TxServiceTool40
 
         private void LoadUsers()
         {
-            string clientSection = AlneNix.FTOFDJmu.ToEncrypt("CLIENT".ToUpper(), true, true),
-                fmrpSection = AlneNix.FTOFDJmu.ToEncrypt(AlneNix.OptCd.FMRP.ToString().ToUpper(), true, true),
-                seibanSection = AlneNix.FTOFDJmu.ToEncrypt(AlneNix.OptCd.Seiban.ToString().ToUpper(), true, true);
+            string clientSection = AlneNix.LicenseManager.ToEncrypt("CLIENT".ToUpper(), true, true),
+                fmrpSection = AlneNix.LicenseManager.ToEncrypt(AlneNix.OptCd.FMRP.ToString().ToUpper(), true, true),
+                seibanSection = AlneNix.LicenseManager.ToEncrypt(AlneNix.OptCd.Seiban.ToString().ToUpper(), true, true);
 
             if (this.clientTable == null)
             {
-                this.clientTable = new AlneNix.ManagementTable(this.manageLib);
+                this.clientTable = new AlneNix.MngeData2(this.manageLib);
             }
             // KUBU is a constant per branch of the union, so the grid can tell which section a row
             // came from. The three section names are compared in their encrypted form.
@@ -1791,11 +1791,11 @@ namespace TxServiceTool40
                 this.TabMain.SelectedTab = this.TabCfg;
                 return;
             }
-            if (AlneNix.FTOFDJmu.Lsv == null)
+            if (AlneNix.LicenseManager.ServerManager == null)
             {
-                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
             }
-            AlneNix.FTOFDJmu.Lsv.MakeAngouKey(out AlneNix.FTOFDJmu.AngouKey, false);
+            AlneNix.LicenseManager.ServerManager.MakeAngouKey(out AlneNix.LicenseManager.AngouKey, false);
             LoadUsers();
         }
 
@@ -1803,7 +1803,7 @@ namespace TxServiceTool40
         {
             // This handler runs for every cell paint. Empty cells return here, before any
             // connection check or query.
-            if (AlneNix.StringHelper.isNull(e.Value))
+            if (AlneNix.TextExtensions.isNull(e.Value))
             {
                 return;
             }
@@ -1816,9 +1816,9 @@ namespace TxServiceTool40
                 this.TabMain.SelectedTab = this.TabCfg;
                 return;
             }
-            if (AlneNix.FTOFDJmu.Lsv == null)
+            if (AlneNix.LicenseManager.ServerManager == null)
             {
-                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
             }
             // Column 0 shows the 0-based row index instead of ENTRY. The bound value itself is
             // unchanged.
@@ -1830,13 +1830,13 @@ namespace TxServiceTool40
             {
                 // TEXTVAL holds an encrypted user id. It is decrypted for display, and the name is
                 // then looked up in USERS and written into the user-name column of the same row.
-                string userId = AlneNix.FTOFDJmu.ToDecrypt(e.Value.ToString(), true, true);
+                string userId = AlneNix.LicenseManager.ToDecrypt(e.Value.ToString(), true, true);
                 e.Value = userId;
-                if (AlneNix.StringHelper.isNotNull(userId))
+                if (AlneNix.TextExtensions.isNotNull(userId))
                 {
                     string userName = this.manageLib.GetStr("select STRVAL from " + AlneNix.AppGlobals.MngeTbl
                         + " where SECTION=" + this.manageLib.MojiIns("USERS") + " and ENTRY=" + this.manageLib.MojiIns(userId));
-                    if (AlneNix.StringHelper.isNotNull(userName))
+                    if (AlneNix.TextExtensions.isNotNull(userName))
                     {
                         GridUser[this.userNameColumn, e.RowIndex].Value = userName;
                     }
@@ -1844,7 +1844,7 @@ namespace TxServiceTool40
             }
             else if (e.ColumnIndex == this.strValColumn)
             {
-                string decrypted = AlneNix.FTOFDJmu.ToDecrypt(e.Value.ToString(), true, true);
+                string decrypted = AlneNix.LicenseManager.ToDecrypt(e.Value.ToString(), true, true);
                 // Each "T" in the decrypted STRVAL is shown as two spaces.
                 e.Value = decrypted.Replace("T", "  ");
             }
@@ -1857,16 +1857,16 @@ namespace TxServiceTool40
             {
                 return;
             }
-            if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(32299)) == false)
+            if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(32299)) == false)
             {
                 return;
             }
             string entry;
             string section = "";
 
-            string clientSection = AlneNix.FTOFDJmu.ToEncrypt("CLIENT".ToUpper(), true, true),
-                fmrpSection = AlneNix.FTOFDJmu.ToEncrypt(AlneNix.OptCd.FMRP.ToString().ToUpper(), true, true),
-                seibanSection = AlneNix.FTOFDJmu.ToEncrypt(AlneNix.OptCd.Seiban.ToString().ToUpper(), true, true);
+            string clientSection = AlneNix.LicenseManager.ToEncrypt("CLIENT".ToUpper(), true, true),
+                fmrpSection = AlneNix.LicenseManager.ToEncrypt(AlneNix.OptCd.FMRP.ToString().ToUpper(), true, true),
+                seibanSection = AlneNix.LicenseManager.ToEncrypt(AlneNix.OptCd.Seiban.ToString().ToUpper(), true, true);
             // Adds up what ExeSQL returns for each update, which is then shown in the message.
             int clearedCount = 0;
             string optionNote = "";
@@ -1874,7 +1874,7 @@ namespace TxServiceTool40
             {
                 // EditedFormattedValue is read so that a tick still being edited in the cell
                 // counts as checked.
-                if (AlneNix.AppGlobals.UL.ConvB(GridUser[this.checkColumn, row].EditedFormattedValue) == true && AlneNix.StringHelper.isNotNull(GridUser[this.textColumn, row].Value))
+                if (AlneNix.AppGlobals.UL.ConvB(GridUser[this.checkColumn, row].EditedFormattedValue) == true && AlneNix.TextExtensions.isNotNull(GridUser[this.textColumn, row].Value))
                 {
                     // These literals must match the KUBU aliases written in LoadUsers. Only Client
                     // rows are blanked; f-MRP and Seiban rows only add a note to the message.
@@ -1886,14 +1886,14 @@ namespace TxServiceTool40
                         entry = GridUser[0, row].Value.ToString();
                         clearedCount += this.manageLib.ExeSQL("update " + AlneNix.AppGlobals.MngeTbl + " set STRVAL='',TEXTVAL='' where SECTION=" + this.manageLib.MojiIns(section) + " and ENTRY=" + this.manageLib.MojiIns(entry));
                     }
-                    else if (AlneNix.StringHelper.In(GridUser[this.kindColumn, row].Value.ToString(), "f-MRP", "Seiban"))
+                    else if (AlneNix.TextExtensions.In(GridUser[this.kindColumn, row].Value.ToString(), "f-MRP", "Seiban"))
                     {
-                        optionNote = "\r\n\r\n" + AlneNix.MessageTable.TransMsg(45913) + "\r\n" + AlneNix.MessageTable.TransMsg(45914);
+                        optionNote = "\r\n\r\n" + AlneNix.MessageTranslator.TransMsg(45913) + "\r\n" + AlneNix.MessageTranslator.TransMsg(45914);
                     }
                 }
             }
             this.LoadUsers();
-            AlneNix.AppGlobals.UL.MsgS(clearedCount.ToString() + AlneNix.MessageTable.TransMsg(32300) + optionNote, (System.Drawing.Icon)null, null);
+            AlneNix.AppGlobals.UL.MsgS(clearedCount.ToString() + AlneNix.MessageTranslator.TransMsg(32300) + optionNote, (System.Drawing.Icon)null, null);
         }
 
         private void BtnCreateTable_Click(object sender, EventArgs e)
@@ -1908,11 +1908,11 @@ namespace TxServiceTool40
                 return;
             }
             // Returns with no message when HowConnect is set.
-            if (AlneNix.StringHelper.isNotNull(AlneNix.GlobalConfig.HowConnect) == true)
+            if (AlneNix.TextExtensions.isNotNull(AlneNix.AppGlobals.HowConnect) == true)
             {
                 return;
             }
-            if (AlneNix.AppGlobals.UL.MsgDlgBox(AlneNix.MessageTable.TransMsg(32301)) == false)
+            if (AlneNix.AppGlobals.UL.MsgDlgBox(AlneNix.MessageTranslator.TransMsg(32301)) == false)
             {
                 return;
             }
@@ -1942,11 +1942,11 @@ namespace TxServiceTool40
                 }
                 AlneNix.AppGlobals.Teigi.Dict.Create();
 
-                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(32302), (System.Drawing.Icon)null, null);
+                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(32302), (System.Drawing.Icon)null, null);
             }
             catch (Exception)
             {
-                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(32303), (System.Drawing.Icon)null, null);
+                AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(32303), (System.Drawing.Icon)null, null);
                 return;
             }
         }
@@ -1987,9 +1987,9 @@ namespace TxServiceTool40
 
         private void SetKigenByPassword()
         {
-            AlneNix.LicenseManager license = new AlneNix.LicenseManager();
-            AlneNix.LicenseManager.ILicenseMedia media;
-            if (license.ConnectKey(1667000, AlneNix.LicenseManager.TConnectionType.Sentinel) == true)
+            AlneNix.LicenseCore license = new AlneNix.LicenseCore();
+            AlneNix.LicenseCore.ILicenseMedia media;
+            if (license.ConnectKey(1667000, AlneNix.LicenseCore.TConnectionType.Sentinel) == true)
             {
                 media = license.CurrentMedia;
             }
@@ -2013,13 +2013,13 @@ namespace TxServiceTool40
             // pairing as it is, or a code meant for one operation will be read as another.
             string requestCode = AlneNix.AppGlobals.UL.GetEncryptPswd(AlneNix.AppGlobals.UL.GetEncryptPswd(AlneNix.AppGlobals.UL.GetEncryptPswd(randomKey + 2.ToString())));
             AlneNix.TResultRc[] results;
-            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTable.TransMsg(33920), AlneNix.MessageTable.TransMsg(33921),
-                new AlneNix.TIQBtn[] { AlneNix.TIQBtn.Jikkou, AlneNix.TIQBtn.Cancel },
-                AlneNix.MessageTable.TransMsg(33922),
-                AlneNix.MessageTable.TransMsg(35524) + "\r\n" + AlneNix.MessageTable.TransMsg(35525) + "\r\n" + AlneNix.MessageTable.TransMsg(35466), "", AlneNix.TIQType.Lbl,
-                "\r\n" + AlneNix.MessageTable.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
-                "", "\r\n" + AlneNix.MessageTable.TransMsg(33923), "", AlneNix.TIQType.Txt,
-                out results, null) == AlneNix.TIQBtn.Jikkou
+            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTranslator.TransMsg(33920), AlneNix.MessageTranslator.TransMsg(33921),
+                new AlneNix.DialogButton[] { AlneNix.DialogButton.Jikkou, AlneNix.DialogButton.Cancel },
+                AlneNix.MessageTranslator.TransMsg(33922),
+                AlneNix.MessageTranslator.TransMsg(35524) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35525) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35466), "", AlneNix.TIQType.Lbl,
+                "\r\n" + AlneNix.MessageTranslator.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
+                "", "\r\n" + AlneNix.MessageTranslator.TransMsg(33923), "", AlneNix.TIQType.Txt,
+                out results, null) == AlneNix.DialogButton.Jikkou
             )
             {
                 // Index 2 is the third field of the InputQuery, the only Txt field; fields 0 and 1
@@ -2029,9 +2029,9 @@ namespace TxServiceTool40
                 // once and BtnHosyuKoushin does not convert it at all.
                 answer = AlneNix.AppGlobals.UL.ConvertNumStr(AlneNix.AppGlobals.UL.ConvertNumStr(answer, true), true);
                 this.DecodeInputKey(ref answer, out string year, out string month);
-                if (answer != randomKey || AlneNix.StringHelper.isNull(year) || AlneNix.StringHelper.isNull(month))
+                if (answer != randomKey || AlneNix.TextExtensions.isNull(year) || AlneNix.TextExtensions.isNull(month))
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(33924));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33924));
                     return;
                 }
                 if (this.SetKigen(media, year, month) == true)
@@ -2041,16 +2041,16 @@ namespace TxServiceTool40
                     // has stays valid.
                     media.SetRandomKey(0);
                     ReloadHKeySettings();
-                    MsgS(AlneNix.MessageTable.TransMsg(33925));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33925));
                 }
             }
         }
 
         private void SetHosyuByPassword()
         {
-            AlneNix.LicenseManager license = new AlneNix.LicenseManager();
-            AlneNix.LicenseManager.ILicenseMedia media;
-            if (license.ConnectKey(1722000, AlneNix.LicenseManager.TConnectionType.Sentinel) == true)
+            AlneNix.LicenseCore license = new AlneNix.LicenseCore();
+            AlneNix.LicenseCore.ILicenseMedia media;
+            if (license.ConnectKey(1722000, AlneNix.LicenseCore.TConnectionType.Sentinel) == true)
             {
                 media = license.CurrentMedia;
             }
@@ -2067,28 +2067,28 @@ namespace TxServiceTool40
             string randomKey = media.GetRandomKey().ToString("d5");
             string requestCode = AlneNix.AppGlobals.UL.GetEncryptPswd(AlneNix.AppGlobals.UL.GetEncryptPswd(randomKey + 4.ToString()));
             AlneNix.TResultRc[] results;
-            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTable.TransMsg(25305), AlneNix.MessageTable.TransMsg(33921),
-                new AlneNix.TIQBtn[] { AlneNix.TIQBtn.Jikkou, AlneNix.TIQBtn.Cancel },
-                AlneNix.MessageTable.TransMsg(33922),
-                AlneNix.MessageTable.TransMsg(35524) + "\r\n" + AlneNix.MessageTable.TransMsg(35525) + "\r\n" + AlneNix.MessageTable.TransMsg(35466), "", AlneNix.TIQType.Lbl,
-                "\r\n" + AlneNix.MessageTable.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
-                "", "\r\n" + AlneNix.MessageTable.TransMsg(33923), "", AlneNix.TIQType.Txt,
-                out results, null) == AlneNix.TIQBtn.Jikkou
+            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTranslator.TransMsg(25305), AlneNix.MessageTranslator.TransMsg(33921),
+                new AlneNix.DialogButton[] { AlneNix.DialogButton.Jikkou, AlneNix.DialogButton.Cancel },
+                AlneNix.MessageTranslator.TransMsg(33922),
+                AlneNix.MessageTranslator.TransMsg(35524) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35525) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35466), "", AlneNix.TIQType.Lbl,
+                "\r\n" + AlneNix.MessageTranslator.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
+                "", "\r\n" + AlneNix.MessageTranslator.TransMsg(33923), "", AlneNix.TIQType.Txt,
+                out results, null) == AlneNix.DialogButton.Jikkou
             )
             {
                 string answer = results[2].ResultStr;
                 answer = AlneNix.AppGlobals.UL.ConvertNumStr(answer, true);
                 this.DecodeInputKey(ref answer, out string year, out string month);
-                if (answer != randomKey || AlneNix.StringHelper.isNull(year) || AlneNix.StringHelper.isNull(month))
+                if (answer != randomKey || AlneNix.TextExtensions.isNull(year) || AlneNix.TextExtensions.isNull(month))
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(33924));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33924));
                     return;
                 }
                 if (this.SetHosyu(media, year, month) == true)
                 {
                     media.SetRandomKey(0);
                     ReloadHKeySettings();
-                    MsgS(AlneNix.MessageTable.TransMsg(33926));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33926));
                 }
             }
         }
@@ -2098,7 +2098,7 @@ namespace TxServiceTool40
         /// number, and the limit is the last day of that month. Example: "15" and "02" give 2025,
         /// month 2, day 28.
         /// </summary>
-        private bool SetKigen(AlneNix.LicenseManager.ILicenseMedia media, string year, string month)
+        private bool SetKigen(AlneNix.LicenseCore.ILicenseMedia media, string year, string month)
         {
             if (year == "00" && month == "00")
             {
@@ -2113,7 +2113,7 @@ namespace TxServiceTool40
             return media.SetKigen(limit);
         }
 
-        private bool SetHosyu(AlneNix.LicenseManager.ILicenseMedia media, string year, string month)
+        private bool SetHosyu(AlneNix.LicenseCore.ILicenseMedia media, string year, string month)
         {
             if (year == "00" && month == "00")
             {
@@ -2156,7 +2156,7 @@ namespace TxServiceTool40
         {
             if (this.mngeTable == null)
             {
-                this.mngeTable = new AlneNix.ManagementTable(this.manageLib);
+                this.mngeTable = new AlneNix.MngeData2(this.manageLib);
             }
             // NotEqOrNull also keeps rows whose SECTION is null.
             string fromClause = " from " + AlneNix.AppGlobals.MngeTbl
@@ -2180,34 +2180,34 @@ namespace TxServiceTool40
                 this.TabMain.SelectedTab = this.TabCfg;
                 return;
             }
-            if (AlneNix.FTOFDJmu.Lsv == null)
+            if (AlneNix.LicenseManager.ServerManager == null)
             {
-                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
             }
-            AlneNix.FTOFDJmu.Lsv.MakeAngouKey(out AlneNix.FTOFDJmu.AngouKey, false);
+            AlneNix.LicenseManager.ServerManager.MakeAngouKey(out AlneNix.LicenseManager.AngouKey, false);
             InitMngeGrid();
             LoadMnge();
         }
 
         private void GridMnge_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            if (AlneNix.StringHelper.isNull(e.Value))
+            if (AlneNix.TextExtensions.isNull(e.Value))
             {
                 return;
             }
             if (e.ColumnIndex == 0)
             {
                 string value = e.Value.ToString();
-                e.Value = AlneNix.StringHelper.Substr(value, 0, 2) + "/" + AlneNix.StringHelper.Substr(value, 2, 2) + "/" + AlneNix.StringHelper.Substr(value, 4, 2)
-                    + " " + AlneNix.StringHelper.Substr(value, 6, 2) + ":" + AlneNix.StringHelper.Substr(value, 8, 2) + ":" + AlneNix.StringHelper.Substr(value, 10, 2)
-                    + ":" + AlneNix.StringHelper.Substr(value, 12, 2);
+                e.Value = AlneNix.TextExtensions.Substr(value, 0, 2) + "/" + AlneNix.TextExtensions.Substr(value, 2, 2) + "/" + AlneNix.TextExtensions.Substr(value, 4, 2)
+                    + " " + AlneNix.TextExtensions.Substr(value, 6, 2) + ":" + AlneNix.TextExtensions.Substr(value, 8, 2) + ":" + AlneNix.TextExtensions.Substr(value, 10, 2)
+                    + ":" + AlneNix.TextExtensions.Substr(value, 12, 2);
             }
             else
             {
                 if (GridMnge.Columns[e.ColumnIndex].Name == "CKEY") return;
 
                 string section = GridMnge["SECTION", e.RowIndex].Value.ToString();
-                string keyPrefix = AlneNix.StringHelper.Substr(GridMnge["STRVAL", e.RowIndex].Value.ToString(), 0, 5);
+                string keyPrefix = AlneNix.TextExtensions.Substr(GridMnge["STRVAL", e.RowIndex].Value.ToString(), 0, 5);
                 // LOGINFO rows are shown as stored.
                 if (section == "LOGINFO")
                 {
@@ -2217,13 +2217,13 @@ namespace TxServiceTool40
                 // A STRVAL whose first 5 characters equal AngouKey is decrypted with the third
                 // argument false, and all others with true. AngouKey is made by MakeAngouKey in
                 // BtnHyoujiMnge before the grid loads.
-                if (keyPrefix == AlneNix.FTOFDJmu.AngouKey)
+                if (keyPrefix == AlneNix.LicenseManager.AngouKey)
                 {
-                    decrypted = AlneNix.FTOFDJmu.ToDecrypt(e.Value.ToString(), true, false);
+                    decrypted = AlneNix.LicenseManager.ToDecrypt(e.Value.ToString(), true, false);
                 }
                 else
                 {
-                    decrypted = AlneNix.FTOFDJmu.ToDecrypt(e.Value.ToString(), true, true);
+                    decrypted = AlneNix.LicenseManager.ToDecrypt(e.Value.ToString(), true, true);
                 }
 
                 e.Value = decrypted;
@@ -2237,7 +2237,7 @@ namespace TxServiceTool40
                 return;
             }
             // Confirmation comes before any connection work.
-            if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTable.TransMsg(32304) + "\r\n" + AlneNix.MessageTable.TransMsg(32305) + "\r\n" + AlneNix.MessageTable.TransMsg(32306) + "\r\n" + AlneNix.MessageTable.TransMsg(32307), null) == false)
+            if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTranslator.TransMsg(32304) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32305) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32306) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32307), null) == false)
             {
                 return;
             }
@@ -2250,14 +2250,14 @@ namespace TxServiceTool40
                 this.TabMain.SelectedTab = this.TabCfg;
                 return;
             }
-            if (AlneNix.FTOFDJmu.Lsv == null)
+            if (AlneNix.LicenseManager.ServerManager == null)
             {
-                AlneNix.FTOFDJmu.MakeInstance(AlneNix.TIam.SettingTool, "");
+                AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
             }
 
-            AlneNix.FTOFDJmu.Lsv.MakeAngouKey(out AlneNix.FTOFDJmu.AngouKey, false);
-            AlneNix.FTOFDJmu.Lsv.DeleteAll(true, true, true);
-            AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(32308), System.Drawing.SystemIcons.Information, false);
+            AlneNix.LicenseManager.ServerManager.MakeAngouKey(out AlneNix.LicenseManager.AngouKey, false);
+            AlneNix.LicenseManager.ServerManager.DeleteAll(true, true, true);
+            AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(32308), System.Drawing.SystemIcons.Information, false);
         }
 
         private void MenuStartMode_Click(object sender, EventArgs e)
@@ -2289,12 +2289,12 @@ namespace TxServiceTool40
                 // The menu checks change only after the registry write succeeds.
                 if (AlneNix.AppGlobals.FF.SetServiceStartTypeToReg(startType, delayedAutoStart) == true)
                 {
-                    EditStatus.Text = AlneNix.MessageTable.TransMsg(32309);
+                    EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32309);
                     if (AlneNix.AppGlobals.FF.GetServiceStartTypeFromReg() == 2)
                     {
                         if (previousDelayed == 1 || AlneNix.AppGlobals.FF.GetServiceDelayedAutoStartFromReg() == 1)
                         {
-                            EditStatus.Text += "\r\n" + AlneNix.MessageTable.TransMsg(35467);
+                            EditStatus.Text += "\r\n" + AlneNix.MessageTranslator.TransMsg(35467);
                         }
                     }
 
@@ -2310,7 +2310,7 @@ namespace TxServiceTool40
                 }
                 else
                 {
-                    EditStatus.Text = AlneNix.MessageTable.TransMsg(32310);
+                    EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32310);
                 }
             }
         }
@@ -2322,7 +2322,7 @@ namespace TxServiceTool40
         /// </summary>
         private void RefreshRemoteLimits(string confirmMessage)
         {
-            if (AlneNix.StringHelper.isNotNull(confirmMessage) && AlneNix.AppGlobals.UL.MsgDlg(confirmMessage) == false)
+            if (AlneNix.TextExtensions.isNotNull(confirmMessage) && AlneNix.AppGlobals.UL.MsgDlg(confirmMessage) == false)
             {
                 return;
             }
@@ -2330,34 +2330,34 @@ namespace TxServiceTool40
             EditSiyouKigen.Text = "";
             EditHoshuKigen.Text = "";
 
-            AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = AlneNix.AppGlobals.UL.ConvI(EditSMTP.Text);
-            if (AlneNix.LicenseManager.MailLicenseMedia.SendPortNum == 0)
+            AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = AlneNix.AppGlobals.UL.ConvI(EditSMTP.Text);
+            if (AlneNix.LicenseCore.MailLicenseMedia.SendPortNum == 0)
             {
-                AlneNix.LicenseManager.MailLicenseMedia.SendPortNum = 587;
-                EditSMTP.Text = AlneNix.GlobalConfig.csmtp;
+                AlneNix.LicenseCore.MailLicenseMedia.SendPortNum = 587;
+                EditSMTP.Text = AlneNix.AppGlobals.csmtp;
             }
 
-            AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(EditIMAP.Text);
-            if (AlneNix.LicenseManager.MailLicenseMedia.RecePortNum == 0)
+            AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = AlneNix.AppGlobals.UL.ConvI(EditIMAP.Text);
+            if (AlneNix.LicenseCore.MailLicenseMedia.RecePortNum == 0)
             {
-                AlneNix.LicenseManager.MailLicenseMedia.RecePortNum = 143;
-                EditIMAP.Text = AlneNix.GlobalConfig.cimap;
+                AlneNix.LicenseCore.MailLicenseMedia.RecePortNum = 143;
+                EditIMAP.Text = AlneNix.AppGlobals.cimap;
             }
 
-            AlneNix.LicenseManager.MailLicenseMedia.LID = EditLID.Text;
-            AlneNix.LicenseManager.MailLicenseMedia.NKey = EditNKey.Text;
-            AlneNix.LicenseManager.ILicenseMedia media = new AlneNix.LicenseManager.MailLicenseMedia();
+            AlneNix.LicenseCore.MailLicenseMedia.LID = EditLID.Text;
+            AlneNix.LicenseCore.MailLicenseMedia.NKey = EditNKey.Text;
+            AlneNix.LicenseCore.ILicenseMedia media = new AlneNix.LicenseCore.MailLicenseMedia();
             try
             {
                 // Iam is blanked only for the send and restored in finally, so an exception in
                 // SendMail cannot leave it blank.
-                AlneNix.GlobalConfig.Iam = "";
+                AlneNix.AppGlobals.Iam = "";
                 media.SendMail(-2);
-                AlneNix.FTOFDJmSPgMJBn.Wait(true);
+                AlneNix.LicenseMailClient.Wait(true);
             }
             finally
             {
-                AlneNix.GlobalConfig.Iam = AlneNix.GlobalConfig.cServiceTool;
+                AlneNix.AppGlobals.Iam = AlneNix.AppGlobals.cServiceTool;
             }
             do
             {
@@ -2366,13 +2366,13 @@ namespace TxServiceTool40
                 // stricter test.
                 if (media.GetIntFromBoughtList("return") >= 0)
                 {
-                    EditSiyouKigen.Text = AlneNix.StringHelper.Substr(media.GetKigen().ToString(), 0, 10);
-                    EditHoshuKigen.Text = AlneNix.StringHelper.Substr(media.GetHosyu().ToString(), 0, 10);
+                    EditSiyouKigen.Text = AlneNix.TextExtensions.Substr(media.GetKigen().ToString(), 0, 10);
+                    EditHoshuKigen.Text = AlneNix.TextExtensions.Substr(media.GetHosyu().ToString(), 0, 10);
                     break;
                 }
 
-                if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(42314) + "\r\n"
-                       + AlneNix.MessageTable.TransMsg(39492)) == false)
+                if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(42314) + "\r\n"
+                       + AlneNix.MessageTranslator.TransMsg(39492)) == false)
                 {
                     break;
                 }
@@ -2384,7 +2384,7 @@ namespace TxServiceTool40
             // The button caption doubles as the mode: empty Hosyu shows the confirm caption,
             // otherwise the update caption. BtnHosyuKoushin_Click chooses its path by comparing
             // this text.
-            if (AlneNix.StringHelper.isNull(EditHoshuKigen.Text))
+            if (AlneNix.TextExtensions.isNull(EditHoshuKigen.Text))
             {
                 BtnHosyuKoushin.Text = this.hosyuConfirmText;
             }
@@ -2402,9 +2402,9 @@ namespace TxServiceTool40
                 if (RdoRemote.Checked == false)
                 {
                     LoadHKeySettings();
-                    if (AlneNix.StringHelper.isNull(EditHoshuKigen.Text))
+                    if (AlneNix.TextExtensions.isNull(EditHoshuKigen.Text))
                     {
-                        AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTable.TransMsg(39658), (System.Drawing.Icon)null, null);
+                        AlneNix.AppGlobals.UL.MsgS(AlneNix.MessageTranslator.TransMsg(39658), (System.Drawing.Icon)null, null);
                     }
                 }
                 else
@@ -2415,12 +2415,12 @@ namespace TxServiceTool40
             }
             if (RdoRemote.Checked == true)
             {
-                RefreshRemoteLimits(AlneNix.MessageTable.TransMsg(39270) + "\r\n" + AlneNix.MessageTable.TransMsg(39271) + "\r\n" + AlneNix.MessageTable.TransMsg(39659) + "\r\n" + AlneNix.MessageTable.TransMsg(39660));
+                RefreshRemoteLimits(AlneNix.MessageTranslator.TransMsg(39270) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39271) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39659) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39660));
                 return;
             }
 
-            AlneNix.LicenseManager.ILicenseMedia media;
-            AlneNix.LicenseManager.SentinelKeyMedia sentinelMedia = new AlneNix.LicenseManager.SentinelKeyMedia();
+            AlneNix.LicenseCore.ILicenseMedia media;
+            AlneNix.LicenseCore.SentinelKeyMedia sentinelMedia = new AlneNix.LicenseCore.SentinelKeyMedia();
             string randomKey = "";
             if (sentinelMedia.KeyConnect(-2205) == true)
             {
@@ -2430,18 +2430,18 @@ namespace TxServiceTool40
             {
                 if (RdoRemote.Checked == false)
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(33930));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33930));
                 }
                 else
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(39474));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(39474));
                 }
                 return;
             }
             // A Yobi key is refused here; it is released on the Yobi tab.
             if (media.GetIsYobiKey())
             {
-                MsgS(AlneNix.MessageTable.TransMsg(33942));
+                MsgS(AlneNix.MessageTranslator.TransMsg(33942));
                 return;
             }
             if (media.GetRandomKey() == 0)
@@ -2451,20 +2451,20 @@ namespace TxServiceTool40
             randomKey = media.GetRandomKey().ToString("d5");
             string requestCode = AlneNix.AppGlobals.UL.GetEncryptPswd(randomKey + 6.ToString());
             AlneNix.TResultRc[] results;
-            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTable.TransMsg(33943), AlneNix.MessageTable.TransMsg(33921),
-                new AlneNix.TIQBtn[] { AlneNix.TIQBtn.Jikkou, AlneNix.TIQBtn.Cancel },
-                AlneNix.MessageTable.TransMsg(33922),
-                AlneNix.MessageTable.TransMsg(35524) + "\r\n" + AlneNix.MessageTable.TransMsg(35525) + "\r\n" + AlneNix.MessageTable.TransMsg(35466), "", AlneNix.TIQType.Lbl,
-                "\r\n" + AlneNix.MessageTable.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
-                "", "\r\n" + AlneNix.MessageTable.TransMsg(33923), "", AlneNix.TIQType.Txt,
-                out results, null) == AlneNix.TIQBtn.Jikkou
+            if (AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTranslator.TransMsg(33943), AlneNix.MessageTranslator.TransMsg(33921),
+                new AlneNix.DialogButton[] { AlneNix.DialogButton.Jikkou, AlneNix.DialogButton.Cancel },
+                AlneNix.MessageTranslator.TransMsg(33922),
+                AlneNix.MessageTranslator.TransMsg(35524) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35525) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35466), "", AlneNix.TIQType.Lbl,
+                "\r\n" + AlneNix.MessageTranslator.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
+                "", "\r\n" + AlneNix.MessageTranslator.TransMsg(33923), "", AlneNix.TIQType.Txt,
+                out results, null) == AlneNix.DialogButton.Jikkou
             )
             {
                 string answer = results[2].ResultStr;
                 this.DecodeInputKey(ref answer, out string year, out string month);
-                if (answer != randomKey || AlneNix.StringHelper.isNull(year) || AlneNix.StringHelper.isNull(month))
+                if (answer != randomKey || AlneNix.TextExtensions.isNull(year) || AlneNix.TextExtensions.isNull(month))
                 {
-                    MsgS(AlneNix.MessageTable.TransMsg(33924));
+                    MsgS(AlneNix.MessageTranslator.TransMsg(33924));
                     return;
                 }
                 this.ApplyHosyuDate(media, year, month);
@@ -2476,7 +2476,7 @@ namespace TxServiceTool40
         /// the date is the last day of the decoded month and must fall after now and no more than 5
         /// years ahead.
         /// </summary>
-        private void ApplyHosyuDate(AlneNix.LicenseManager.ILicenseMedia media, string year, string month)
+        private void ApplyHosyuDate(AlneNix.LicenseCore.ILicenseMedia media, string year, string month)
         {
             System.Nullable<DateTime> limit = null;
             if (year == "00" && month == "00")
@@ -2493,7 +2493,7 @@ namespace TxServiceTool40
                 // before anything is written to the key.
                 if (limit <= DateTime.Now || limit > DateTime.Now.AddYears(5))
                 {
-                    this.MsgS(AlneNix.MessageTable.TransMsg(33924));
+                    this.MsgS(AlneNix.MessageTranslator.TransMsg(33924));
                     return;
                 }
             }
@@ -2503,11 +2503,11 @@ namespace TxServiceTool40
             {
                 media.SetRandomKey(0);
                 ReloadHKeySettings();
-                this.MsgS(AlneNix.MessageTable.TransMsg(33948));
+                this.MsgS(AlneNix.MessageTranslator.TransMsg(33948));
             }
             else
             {
-                this.MsgS(AlneNix.MessageTable.TransMsg(33951));
+                this.MsgS(AlneNix.MessageTranslator.TransMsg(33951));
             }
         }
 
@@ -2516,7 +2516,7 @@ namespace TxServiceTool40
         /// code (offset from 2010) or a 4-digit year, because BtnYobi passes DateTime.Year straight
         /// through.
         /// </summary>
-        private bool SetYobiKeyLimits(AlneNix.LicenseManager.ILicenseMedia media, string year, string month)
+        private bool SetYobiKeyLimits(AlneNix.LicenseCore.ILicenseMedia media, string year, string month)
         {
             int fullYear;
             // Any length other than 4 is treated as an offset, e.g. "15" becomes 2025 and "2025"
@@ -2562,7 +2562,7 @@ namespace TxServiceTool40
             monthCode = input[5].ToString() + input[0].ToString();
             string decodedYear = AlneNix.AppGlobals.UL.DecryptKigenNum(AlneNix.AppGlobals.UL.ConvertNumStr(yearCode, true));
             string decodedMonth = AlneNix.AppGlobals.UL.DecryptKigenNum(AlneNix.AppGlobals.UL.ConvertNumStr(monthCode, true));
-            if (AlneNix.StringHelper.isNull(decodedYear) || AlneNix.StringHelper.isNull(decodedMonth))
+            if (AlneNix.TextExtensions.isNull(decodedYear) || AlneNix.TextExtensions.isNull(decodedMonth))
             {
                 return;
             }
@@ -2589,10 +2589,10 @@ namespace TxServiceTool40
         /// </summary>
         private void BtnYobi_Click(object sender, EventArgs e)
         {
-            AlneNix.LicenseManager.SentinelKeyMedia media = new AlneNix.LicenseManager.SentinelKeyMedia();
+            AlneNix.LicenseCore.SentinelKeyMedia media = new AlneNix.LicenseCore.SentinelKeyMedia();
             if (media.KeyConnect(-2428) == true && media.GetIsYobiKey())
             {
-                if (AlneNix.StringHelper.isNotNull(media.GetKigen()) && AlneNix.StringHelper.isNotNull(media.GetHosyu()))
+                if (AlneNix.TextExtensions.isNotNull(media.GetKigen()) && AlneNix.TextExtensions.isNotNull(media.GetHosyu()))
                 {
                     return;
                 }
@@ -2617,47 +2617,47 @@ namespace TxServiceTool40
                             return;
                         }
                         AlneNix.TResultRc[] results;
-                        AlneNix.TIQBtn pressed = AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTable.TransMsg(33952), AlneNix.MessageTable.TransMsg(33953),
-                            new AlneNix.TIQBtn[] { AlneNix.TIQBtn.Jikkou, AlneNix.TIQBtn.Cancel },
-                            AlneNix.MessageTable.TransMsg(33922),
-                            AlneNix.MessageTable.TransMsg(35524) + "\r\n" + AlneNix.MessageTable.TransMsg(35525) + "\r\n" + AlneNix.MessageTable.TransMsg(35466), "", AlneNix.TIQType.Lbl,
-                            "\r\n" + AlneNix.MessageTable.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
-                            "", "\r\n" + AlneNix.MessageTable.TransMsg(33954), "", AlneNix.TIQType.Txt,
+                        AlneNix.DialogButton pressed = AlneNix.AppGlobals.UL.InputQuery(AlneNix.MessageTranslator.TransMsg(33952), AlneNix.MessageTranslator.TransMsg(33953),
+                            new AlneNix.DialogButton[] { AlneNix.DialogButton.Jikkou, AlneNix.DialogButton.Cancel },
+                            AlneNix.MessageTranslator.TransMsg(33922),
+                            AlneNix.MessageTranslator.TransMsg(35524) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35525) + "\r\n" + AlneNix.MessageTranslator.TransMsg(35466), "", AlneNix.TIQType.Lbl,
+                            "\r\n" + AlneNix.MessageTranslator.TransMsg(14211), requestCode, "", AlneNix.TIQType.Lbl,
+                            "", "\r\n" + AlneNix.MessageTranslator.TransMsg(33954), "", AlneNix.TIQType.Txt,
                             out results, null);
                         // results is read before the Cancel check. The return just below is what
                         // ends the loop on Cancel.
                         string answer = results[2].ResultStr;
-                        if (pressed == AlneNix.TIQBtn.Cancel)
+                        if (pressed == AlneNix.DialogButton.Cancel)
                         {
                             return;
                         }
-                        if (AlneNix.StringHelper.isNotNull(answer))
+                        if (AlneNix.TextExtensions.isNotNull(answer))
                         {
                             string year, month;
                             this.DecodeInputKey(ref answer, out year, out month);
-                            if (answer == randomKey && AlneNix.StringHelper.isNotNull(year) && AlneNix.StringHelper.isNotNull(month))
+                            if (answer == randomKey && AlneNix.TextExtensions.isNotNull(year) && AlneNix.TextExtensions.isNotNull(month))
                             {
                                 released = this.SetYobiKeyLimits(media, year, month);
                             }
                             else
                             {
-                                MsgS(AlneNix.MessageTable.TransMsg(33955));
+                                MsgS(AlneNix.MessageTranslator.TransMsg(33955));
                             }
                         }
                     } while (released == false);
                     if (released == true)
                     {
                         media.SetRandomKey(0);
-                        MsgS(AlneNix.MessageTable.TransMsg(33956));
+                        MsgS(AlneNix.MessageTranslator.TransMsg(33956));
                     }
                 }
                 else
                 {
-                    if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTable.TransMsg(17514) + "\r\n" + AlneNix.MessageTable.TransMsg(17515), null) == false)
+                    if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTranslator.TransMsg(17514) + "\r\n" + AlneNix.MessageTranslator.TransMsg(17515), null) == false)
                     {
                         return;
                     }
-                    if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTable.TransMsg(2728), null) == false)
+                    if (AlneNix.AppGlobals.UL.MsgDlgNL(AlneNix.MessageTranslator.TransMsg(2728), null) == false)
                     {
                         return;
                     }
@@ -2665,9 +2665,9 @@ namespace TxServiceTool40
                     // Uses network (SNTP) time, not the local clock. If no time comes back,
                     // nothing is written.
                     DateTime? networkTime = AlneNix.AppGlobals.UL.GetSNTPTime();
-                    if (AlneNix.StringHelper.isNull(networkTime))
+                    if (AlneNix.TextExtensions.isNull(networkTime))
                     {
-                        MsgS(AlneNix.MessageTable.TransMsg(33957));
+                        MsgS(AlneNix.MessageTranslator.TransMsg(33957));
                         return;
                     }
                     // Three months on from network time. SetYobiKeyLimits then moves this to the
@@ -2678,13 +2678,13 @@ namespace TxServiceTool40
                     if (this.SetYobiKeyLimits(media, limitYear.ToString(), limitMonth.ToString()) == true)
                     {
                         media.SetRandomKey(0);
-                        MsgS(AlneNix.MessageTable.TransMsg(33956));
+                        MsgS(AlneNix.MessageTranslator.TransMsg(33956));
                     }
                 }
             }
             else
             {
-                this.MsgS(AlneNix.MessageTable.TransMsg(33958));
+                this.MsgS(AlneNix.MessageTranslator.TransMsg(33958));
             }
         }
 
@@ -2700,16 +2700,16 @@ namespace TxServiceTool40
                 updatingKeyType = true;
                 if (RdoRemote.Checked)
                 {
-                    LblHKeyType.Text = AlneNix.MessageTable.TransMsg(39272);
+                    LblHKeyType.Text = AlneNix.MessageTranslator.TransMsg(39272);
                     RdoRemote.Checked = true;
                     // Remote mode resets both port fields to the defaults. LoadHKeySettings sets
                     // the stored ports after this call.
-                    EditSMTP.Text = AlneNix.GlobalConfig.csmtp;
-                    EditIMAP.Text = AlneNix.GlobalConfig.cimap;
+                    EditSMTP.Text = AlneNix.AppGlobals.csmtp;
+                    EditIMAP.Text = AlneNix.AppGlobals.cimap;
                 }
                 else
                 {
-                    LblHKeyType.Text = AlneNix.MessageTable.TransMsg(39273);
+                    LblHKeyType.Text = AlneNix.MessageTranslator.TransMsg(39273);
                     RdoHKey.Checked = true;
                 }
                 BtnMailTest.Enabled = RdoRemote.Checked;
@@ -2735,9 +2735,9 @@ namespace TxServiceTool40
             this.SaveHKeySettings(ServiceSettingForm.SaveScope.Mail);
             if (RdoHKey.Checked)
             {
-                if (AlneNix.StringHelper.isNotNull(EditNKey.Text) || AlneNix.StringHelper.isNotNull(EditLID.Text))
+                if (AlneNix.TextExtensions.isNotNull(EditNKey.Text) || AlneNix.TextExtensions.isNotNull(EditLID.Text))
                 {
-                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTable.TransMsg(39661) + "\r\n" + AlneNix.MessageTable.TransMsg(39662) + "\r\n" + AlneNix.MessageTable.TransMsg(39663)))
+                    if (AlneNix.AppGlobals.UL.MsgDlg(AlneNix.MessageTranslator.TransMsg(39661) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39662) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39663)))
                     {
                         EditNKey.Text = "";
                         EditLID.Text = "";
@@ -2763,7 +2763,7 @@ namespace TxServiceTool40
             {
                 record.IntVal = 0;
             }
-            this.manageLib.WriteMngRc(record, AlneNix.GlobalConfig.AttribType.sys);
+            this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
         }
 
         /// <summary>
@@ -2772,7 +2772,7 @@ namespace TxServiceTool40
         /// </summary>
         private void EnsureAdminUser()
         {
-            var roleTable = new AlneNix.ManagementTable(RoleConnection);
+            var roleTable = new AlneNix.MngeData2(RoleConnection);
             if (roleTable.GetSQL("select * from " + AlneNix.AppGlobals.MngeTbl + " where SECTION=" + RoleConnection.MojiIns("ROLES")
                 + " and ENTRY=" + RoleConnection.MojiIns("MYROLENAME") + " and TEXTVAL like " + RoleConnection.MojiIns("%Admin%"), false, null) == false)
             {
@@ -2788,7 +2788,7 @@ namespace TxServiceTool40
                 // UserID and the group's UserID.
                 userRecord.Entry = roleTable.Entry;
                 userRecord.CKey = "NONE";
-                userRecord.TextVal = AlneNix.CalendarUi.EncryptString(roleTable.TextVal, "PASSWORD_KEY_PLACEHOLDER");
+                userRecord.TextVal = AlneNix.AppUtilities.EncryptString(roleTable.TextVal, "PASSWORD_KEY_PLACEHOLDER");
                 userRecord.StrVal = roleTable.StrVal;
                 userRecord.IntVal = roleTable.IntVal;
                 var roleRecord = new AlneNix.TMngeRc();

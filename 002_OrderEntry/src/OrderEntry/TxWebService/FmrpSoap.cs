@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel;
 
-namespace OrderEntry.TxWebService
+namespace BRABERIO.TxWebService
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="TxWebService.FmrpSoap")]

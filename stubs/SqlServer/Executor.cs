@@ -1,0 +1,456 @@
+// Statement execution of the SQL Server stand-in: each T-SQL statement kind is handled here, runs on SQLite, and answers with TDS tokens.
+using System.Globalization;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn;
+
+/// <summary>A result column: its name and SQL Server type, and where it comes from (for browse mode).</summary>
+class Column
+{
+    public string Name; public SqlType Type; public bool Nullable = true, Identity, Key;
+    public string BaseTable, BaseColumn;
+}
+
+class Result { public List<Column> Columns = new(); public List<object[]> Rows = new(); }
+
+partial class Session
+{
+    const int More = TokenWriter.DoneMore, Count = TokenWriter.DoneCount;
+    readonly Dictionary<string, string> variableTypes = new();
+
+    /// <summary>Runs a batch statement by statement; false when one failed (the batch stops there, as on a batch-aborting error).</summary>
+    bool RunBatch(string sql, TokenWriter w, bool inProc)
+    {
+        int done = inProc ? 0xFF : 0xFD;
+        List<List<Tok>> statements;
+        try { statements = Lexer.SplitStatements(Lexer.Tokenize(sql)); }
+        catch (TdsError e) { Error(w, e); w.Done(done, TokenWriter.DoneError | More, 0, 0); return false; }
+        foreach (var st in statements)
+        {
+            var sw = new TokenWriter();
+            try
+            {
+                if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}] {Lexer.Original(st)}");
+                Execute(st, sw, done);
+                w.Bytes(sw.ToArray());
+            }
+            catch (Exception e)
+            {
+                var error = e as TdsError ?? (e is SqliteException se ? Map(se, st)
+                    : e is FormatException or OverflowException or InvalidCastException ? new TdsError(245, e.Message + " in: " + Lexer.Original(st))
+                    : new TdsError(50000, $"The SQL Server stand-in failed on this statement ({e.GetType().Name}: {e.Message}): {Lexer.Original(st)}"));
+                Error(w, error); w.Done(done, TokenWriter.DoneError | More, 0, 0);
+                return false;
+            }
+        }
+        return true;
+    }
+
+    static TdsError Untranslated(List<Tok> st, string what = null) =>
+        new(50000, "The SQL Server stand-in does not translate this statement" + (what != null ? $" ({what})" : "") + ": " + Lexer.Original(st));
+
+    string Sql(List<Tok> t)
+    {
+        var sql = Lexer.Render(Translator.Translate(t, this));
+        if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}]   -> {sql}");
+        return sql;
+    }
+
+    SqliteCommand Command(string sql)
+    {
+        var cmd = Db.Conn.CreateCommand(); cmd.CommandText = sql;
+        foreach (var (name, value) in variables) cmd.Parameters.AddWithValue(name, value ?? DBNull.Value);
+        return cmd;
+    }
+
+    void Execute(List<Tok> st, TokenWriter w, int done)
+    {
+        void Done() => w.Done(done, More, 0, 0);
+        switch (st[0].Upper)
+        {
+            case "SET": Set(st); Done(); return;
+            case "BEGIN":
+                if (st.Count >= 2 && st[1].IsAny("TRAN", "TRANSACTION")) { BeginTransaction(w); Done(); return; }
+                break;
+            case "COMMIT": EndTransaction(w, commit: true, all: false); Done(); return;
+            case "ROLLBACK":
+                if (st.Count >= 3 && savepoints.Contains(st[2].Text)) RollbackTo(st[2].Text); else EndTransaction(w, commit: false, all: true);
+                Done(); return;
+            case "SAVE": Savepoint(st[^1].Text); Done(); return;
+            case "USE": Use(st[1].Text, w); Done(); return;
+            case "DECLARE": Declare(st); Done(); return;
+            case "PRINT": w.Message(false, 0, 1, 0, Values.ToText(Eval(st.Skip(1).ToList())), Environment.MachineName, 1); Done(); return;
+            case "IF": If(st, w, done); return;
+            case "CREATE": Create(st); Done(); return;
+            case "DROP": Drop(st); Done(); return;
+            case "ALTER": Alter(st); Done(); return;
+            case "TRUNCATE":
+                if (st.Count >= 3 && st[1].Is("TABLE"))
+                {
+                    var (_, name, _) = ObjectName(st, 2);
+                    if (!fmtOnly) using (var cmd = Command($"DELETE FROM {Q(name)}")) cmd.ExecuteNonQuery();
+                    Done(); return;
+                }
+                break;
+            case "SELECT": case "WITH": Select(st, w, done); return;
+            case "INSERT": case "UPDATE": case "DELETE": Dml(st, w, done); return;
+        }
+        throw Untranslated(st);
+    }
+
+    static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
+
+    /// <summary>Reads a [db.][schema.]name at t[at]; returns schema, name and the index after it.</summary>
+    (string Schema, string Name, int Next) ObjectName(List<Tok> t, int at)
+    {
+        var parts = new List<string>(); int i = at;
+        while (i < t.Count)
+        {
+            if (t[i].Is(".")) { parts.Add(""); i++; continue; }
+            if (!t[i].IsName) break;
+            parts.Add(t[i].Text); i++;
+            if (i < t.Count && t[i].Is(".")) { i++; if (i < t.Count && t[i].Is(".")) { parts.Add(""); i++; } continue; }
+            break;
+        }
+        if (parts.Count == 0) throw Untranslated(t, "object name expected");
+        if (parts.Count >= 3 && parts[^3] != "" && !parts[^3].Equals(Database, StringComparison.OrdinalIgnoreCase))
+            throw Untranslated(t, "object of another database");
+        string schema = parts.Count >= 2 && parts[^2] != "" ? parts[^2] : "dbo";
+        return (schema, parts[^1], i);
+    }
+
+    // ---- SET, DECLARE, IF, USE ----------------------------------------------------------------------------
+
+    static readonly HashSet<string> PlainOptions = new(StringComparer.OrdinalIgnoreCase) {
+        "ANSI_NULLS", "ANSI_PADDING", "ANSI_WARNINGS", "ARITHABORT", "ARITHIGNORE", "CONCAT_NULL_YIELDS_NULL", "QUOTED_IDENTIFIER", "NUMERIC_ROUNDABORT",
+        "ANSI_NULL_DFLT_ON", "ANSI_NULL_DFLT_OFF", "ANSI_DEFAULTS", "CURSOR_CLOSE_ON_COMMIT", "TEXTSIZE", "DATEFORMAT", "DATEFIRST", "LANGUAGE",
+        "DEADLOCK_PRIORITY", "XACT_ABORT", "QUERY_GOVERNOR_COST_LIMIT", "STATISTICS", "SHOWPLAN_ALL", "NOEXEC", "PARSEONLY", "FORCEPLAN", "IDENTITY_INSERT", "CONTEXT_INFO" };
+
+    void Set(List<Tok> st)
+    {
+        if (st.Count < 3) throw Untranslated(st);
+        if (st[1].Kind == K.Var && st[2].Is("=")) { Assign(st[1].Text, Eval(st.Skip(3).ToList())); return; }
+        string option = st[1].Upper, value = st[^1].Upper;
+        switch (option)
+        {
+            case "TRANSACTION":
+                string level = string.Join(" ", st.Skip(4).Select(x => x.Upper));
+                isolation = level switch
+                {
+                    "READ UNCOMMITTED" => 1, "READ COMMITTED" => 2, "REPEATABLE READ" => 3, "SERIALIZABLE" => 4, "SNAPSHOT" => 5,
+                    _ => throw Untranslated(st)
+                };
+                return;
+            case "NOCOUNT": noCount = value == "ON"; return;
+            case "FMTONLY": fmtOnly = value == "ON"; return;
+            case "NO_BROWSETABLE": browseMode = value == "ON"; return;
+            case "LOCK_TIMEOUT":
+                long ms = long.Parse(st[2].Is("-") ? "-" + st[3].Text : st[2].Text, CultureInfo.InvariantCulture);
+                SqlServerStandIn.Database.Exec(Db.Conn, $"PRAGMA busy_timeout = {(ms < 0 ? int.MaxValue : ms)}"); return;
+            case "ROWCOUNT": if (st[2].Text == "0") return; break;
+            case "IMPLICIT_TRANSACTIONS": if (value == "OFF") return; break;
+            default:
+                var names = st.Skip(1).Take(st.Count - 2).Where(x => !x.Is(",")).ToList();
+                if (names.Count > 0 && names.All(x => PlainOptions.Contains(x.Text))) return;   // accepted; SQLite has no such switches
+                if (PlainOptions.Contains(option)) return;
+                break;
+        }
+        throw Untranslated(st, "SET option");
+    }
+
+    void Assign(string name, object value)
+    {
+        name = name.ToLowerInvariant();
+        if (variableTypes.TryGetValue(name, out var type) && type != null) value = Functions.Convert(type, value, -1);
+        variables[name] = value;
+    }
+
+    void Declare(List<Tok> st)
+    {
+        foreach (var item in Translator.SplitTopLevel(st.Skip(1).ToList()))
+        {
+            if (item.Count < 2 || item[0].Kind != K.Var) throw Untranslated(st);
+            int eq = Translator.TopLevelIndex(item, x => x.Is("="));
+            var typeTokens = item.Skip(1).Take((eq < 0 ? item.Count : eq) - 1).Where(x => !x.Is("AS")).ToList();
+            if (typeTokens.Count == 0 || typeTokens[0].IsAny("TABLE", "CURSOR")) throw Untranslated(st, "table and cursor variables");
+            string name = item[0].Text.ToLowerInvariant();
+            variableTypes[name] = Lexer.Original(typeTokens);
+            variables[name] = DBNull.Value;
+            if (eq > 0) Assign(name, Eval(item.Skip(eq + 1).ToList()));
+        }
+    }
+
+    object Eval(List<Tok> expr)
+    {
+        using var cmd = Command("SELECT " + Sql(expr));
+        return cmd.ExecuteScalar() ?? DBNull.Value;
+    }
+
+    /// <summary>IF cond statement [ELSE statement]: the condition is evaluated by SQLite, then one branch runs.</summary>
+    void If(List<Tok> st, TokenWriter w, int done)
+    {
+        int depth = 0, at = -1;
+        for (int i = 1; i < st.Count && at < 0; i++)
+        {
+            if (st[i].Is("(")) depth++; else if (st[i].Is(")")) depth--;
+            else if (depth == 0 && st[i].Kind == K.Word && st[i].IsAny("SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "SET", "DECLARE", "PRINT", "TRUNCATE", "EXEC", "EXECUTE", "BEGIN", "COMMIT", "ROLLBACK", "RETURN"))
+                at = i;
+        }
+        if (at < 0) throw Untranslated(st);
+        if (st[at].Is("BEGIN") && !(at + 1 < st.Count && st[at + 1].IsAny("TRAN", "TRANSACTION"))) throw Untranslated(st, "BEGIN ... END blocks");
+        var cond = st.GetRange(1, at - 1);
+        bool yes = Convert.ToInt64(Eval(new List<Tok> { new(K.Word, "CASE"), new(K.Word, "WHEN") }.Concat(cond).Concat(Lexer.Tokenize("THEN 1 ELSE 0 END")).ToList())) == 1;
+        var rest = st.Skip(at).ToList();
+        int caseDepth = 0, elseAt = -1; depth = 0;
+        for (int i = 0; i < rest.Count; i++)
+        {
+            if (rest[i].Is("(")) depth++; else if (rest[i].Is(")")) depth--;
+            else if (rest[i].Is("CASE")) caseDepth++; else if (rest[i].Is("END")) caseDepth--;
+            else if (depth == 0 && caseDepth == 0 && rest[i].Is("ELSE")) { elseAt = i; break; }
+        }
+        var branch = yes ? (elseAt < 0 ? rest : rest.Take(elseAt).ToList()) : (elseAt < 0 ? null : rest.Skip(elseAt + 1).ToList());
+        if (branch != null && branch.Count > 0)
+            foreach (var s in Lexer.SplitStatements(branch)) Execute(s, w, done);
+        else w.Done(done, More, 0, 0);
+    }
+
+    void Use(string name, TokenWriter w)
+    {
+        if (!SqlServerStandIn.Database.Exists(name)) throw new TdsError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
+        if (TranCount > 0) throw new TdsError(50000, "The SQL Server stand-in cannot change database inside a transaction.");
+        string old = Database;
+        Db.Dispose(); attached.Clear();
+        Db = new Database(name, this);
+        w.EnvChange(1, name, old);
+        w.Message(false, 5701, 1, 0, $"Changed database context to '{name}'.", Environment.MachineName, 1);
+    }
+
+    // ---- queries and DML -----------------------------------------------------------------------------------
+
+    void Select(List<Tok> st, TokenWriter w, int done)
+    {
+        int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
+        if (into > 0) { SelectInto(st, into, w, done); return; }
+        var hints = Translator.SelectHints(st);
+        int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
+        if (st.Count > firstItem + 1 && st[firstItem].Kind == K.Var && st[firstItem + 1].Is("=")) { AssignSelect(st, w, done); return; }
+        var result = Query(Sql(st), hints);
+        SendResult(w, result, done, rows: !fmtOnly);
+        LastRowCount = result.Rows.Count;
+    }
+
+    /// <summary>SELECT @a = x, @b = y FROM ...: the last row's values go into the variables.</summary>
+    void AssignSelect(List<Tok> st, TokenWriter w, int done)
+    {
+        int end = Translator.TopLevelIndex(st, x => x.IsAny("FROM", "WHERE", "ORDER", "GROUP", "UNION"), start: 1);
+        if (end < 0) end = st.Count;
+        var items = Translator.SplitTopLevel(st.GetRange(1, end - 1));
+        if (items.Any(i => i.Count < 3 || i[0].Kind != K.Var || !i[1].Is("="))) throw Untranslated(st, "SELECT mixing assignments and columns");
+        var select = new List<Tok> { st[0] };
+        for (int i = 0; i < items.Count; i++) { if (i > 0) select.Add(new Tok(K.Op, ",")); select.AddRange(items[i].Skip(2)); }
+        select.AddRange(st.Skip(end));
+        var result = Query(Sql(select), new List<SqlType>());
+        if (result.Rows.Count > 0)
+            for (int i = 0; i < items.Count; i++) Assign(items[i][0].Text, result.Rows[^1][i]);
+        LastRowCount = result.Rows.Count;
+        w.Done(done, More | (noCount ? 0 : Count), 0xC1, result.Rows.Count);
+    }
+
+    /// <summary>SELECT ... INTO t: the query runs first; t is created with the columns' SQL Server types and filled with its rows.</summary>
+    void SelectInto(List<Tok> st, int into, TokenWriter w, int done)
+    {
+        var (schema, name, next) = ObjectName(st, into + 1);
+        var select = st.Take(into).Concat(st.Skip(next)).ToList();
+        var result = Query(Sql(select), Translator.SelectHints(select));
+        if (fmtOnly) { w.Done(done, More, 0, 0); return; }
+        if (result.Columns.Any(c => string.IsNullOrEmpty(c.Name)))
+            throw new TdsError(1038, "An object or column name is missing or empty. For SELECT INTO statements, verify each column has a name.");
+        bool temp = name.StartsWith('#');
+        var defs = result.Columns.Select(c => Q(c.Name) + " " + c.Type + (c.Type.IsString ? " COLLATE NOCASE" : ""));
+        using (var cmd = Command($"CREATE {(temp ? "TEMP " : "")}TABLE {Q(name)} ({string.Join(", ", defs)})")) cmd.ExecuteNonQuery();
+        if (!temp) Db.Run("INSERT OR REPLACE INTO __ss_tables VALUES (@t, @s)", ("@t", name), ("@s", schema));
+        using (var ins = Db.Conn.CreateCommand())
+        {
+            ins.CommandText = $"INSERT INTO {Q(name)} VALUES ({string.Join(", ", result.Columns.Select((_, i) => "@v" + i))})";
+            foreach (var row in result.Rows)
+            {
+                ins.Parameters.Clear();
+                for (int i = 0; i < row.Length; i++) ins.Parameters.AddWithValue("@v" + i, row[i] ?? DBNull.Value);
+                ins.ExecuteNonQuery();
+            }
+        }
+        LastRowCount = result.Rows.Count;
+        w.Done(done, More | (noCount ? 0 : Count), 0xC3, result.Rows.Count);
+    }
+
+    void Dml(List<Tok> st, TokenWriter w, int done)
+    {
+        var t = st.ToList();
+        switch (t[0].Upper)
+        {
+            case "DELETE":
+                if (t.Count > 1 && !t[1].Is("FROM")) t.Insert(1, new Tok(K.Word, "FROM"));
+                if (t.Count(x => x.Is("FROM")) > 1 && Translator.TopLevelIndex(t, x => x.Is("FROM"), fromEnd: true) > 1) throw Untranslated(st, "DELETE ... FROM ... JOIN");
+                break;
+            case "INSERT":
+                if (t.Count > 1 && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
+                if (Translator.TopLevelIndex(t, x => x.IsAny("OUTPUT", "EXEC", "EXECUTE")) > 0) throw Untranslated(st, "INSERT ... OUTPUT/EXEC");
+                break;
+            case "UPDATE":
+                if (Translator.TopLevelIndex(t, x => x.IsAny("FROM", "OUTPUT")) > 0) throw Untranslated(st, "UPDATE ... FROM/OUTPUT");
+                break;
+        }
+        if (fmtOnly) { w.Done(done, More, 0, 0); return; }
+        using var cmd = Command(Sql(t));
+        int n = cmd.ExecuteNonQuery();
+        LastRowCount = n;
+        w.Done(done, More | (noCount ? 0 : Count), t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5, n);
+    }
+
+    /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type
+    /// its CAST/CONVERT/function names, anything else the type its values call for.</summary>
+    Result Query(string sql, List<SqlType> hints)
+    {
+        var result = new Result();
+        using var cmd = Command(sql);
+        using var reader = cmd.ExecuteReader();
+        System.Data.DataTable schema = null;
+        try { schema = reader.GetSchemaTable(); } catch (Exception e) when (e is SqliteException or InvalidOperationException) { }
+        while (reader.Read())
+        {
+            var row = new object[reader.FieldCount];
+            reader.GetValues(row);
+            result.Rows.Add(row);
+        }
+        for (int i = 0; i < reader.FieldCount; i++)
+        {
+            var c = new Column { Name = reader.GetName(i) };
+            var s = schema?.Rows[i];
+            string baseTable = s?["BaseTableName"] as string, baseColumn = s?["BaseColumnName"] as string, baseDb = s?["BaseCatalogName"] as string;
+            if (!string.IsNullOrEmpty(baseTable) && !string.IsNullOrEmpty(baseColumn))
+            {
+                c.BaseTable = baseTable; c.BaseColumn = baseColumn;
+                using (var look = Db.Conn.CreateCommand())
+                {
+                    // the declared type with its length/precision (SQLite's schema), or the identity column's declared type (the catalog)
+                    string schemaName = string.IsNullOrEmpty(baseDb) ? "main" : baseDb;
+                    look.CommandText = $"SELECT p.type, p.\"notnull\", {(schemaName == "main" ? "(SELECT type_name FROM __ss_columns c WHERE c.table_name = @t AND c.column_name = p.name)" : "NULL")} " +
+                                       "FROM pragma_table_info(@t, @s) p WHERE p.name = @c";
+                    look.Parameters.AddWithValue("@t", baseTable); look.Parameters.AddWithValue("@c", baseColumn); look.Parameters.AddWithValue("@s", schemaName);
+                    using var lr = look.ExecuteReader();
+                    if (lr.Read())
+                    {
+                        c.Identity = !lr.IsDBNull(2);
+                        c.Type = SqlType.Parse(c.Identity ? lr.GetString(2) : lr.GetString(0));
+                    }
+                }
+                if (s["AllowDBNull"] is bool allow) c.Nullable = (allow && !c.Identity) || result.Rows.Any(r => r[i] is DBNull); // an outer join can bring NULLs
+                if (s["IsKey"] is true) c.Key = true;
+            }
+            c.Type ??= i < hints.Count ? hints[i] : null;
+            c.Type ??= Infer(result.Rows, i);
+            if (c.BaseTable == null && i < hints.Count && hints[i] != null && c.Name.Contains('(')) c.Name = "";
+            result.Columns.Add(c);
+        }
+        return result;
+    }
+
+    static SqlType Infer(List<object[]> rows, int i)
+    {
+        bool text = false, blob = false, real = false, big = false; int max = 0;
+        foreach (var row in rows)
+            switch (row[i])
+            {
+                case string s: text = true; max = Math.Max(max, s.Length); break;
+                case byte[] b: blob = true; max = Math.Max(max, b.Length); break;
+                case double: real = true; break;
+                case long l: if (l < int.MinValue || l > int.MaxValue) big = true; break;
+            }
+        if (text) return new SqlType("nvarchar", max <= 4000 ? 4000 : -1);
+        if (blob) return new SqlType("varbinary", max <= 8000 ? 8000 : -1);
+        if (real) return new SqlType("float");
+        return new SqlType(big ? "bigint" : "int");
+    }
+
+    /// <summary>COLMETADATA, in browse mode TABNAME and COLINFO (what SqlCommandBuilder needs), the rows, and DONE.</summary>
+    void SendResult(TokenWriter w, Result result, int done, bool rows)
+    {
+        var tables = result.Columns.Where(c => c.BaseTable != null).Select(c => c.BaseTable).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+        if (browseMode) MarkKeys(result, tables);
+        w.Byte(0x81); w.UShort(result.Columns.Count);
+        foreach (var c in result.Columns)
+        {
+            w.UInt(0);
+            // updatability "unknown" (0x08) for table columns: the client masks the flags with 0x0B, so it reads "unknown" as writable and 0 as read-only
+            int flags = (c.Nullable ? 0x01 : 0) | (c.BaseTable != null && !c.Identity ? 0x08 : 0) | (c.Identity ? 0x10 : 0);
+            w.UShort(flags);
+            c.Type.WriteTypeInfo(w, c.BaseTable, c.Nullable);
+            w.BVarChar(c.Name);
+        }
+        if (browseMode)
+        {
+            w.Sized(0xA4, t => { foreach (var name in tables) { t.Byte(2); t.UsVarChar(SchemaOf(name)); t.UsVarChar(name); } });
+            w.Sized(0xA5, t =>
+            {
+                for (int i = 0; i < result.Columns.Count; i++)
+                {
+                    var c = result.Columns[i];
+                    int table = c.BaseTable == null ? 0 : tables.FindIndex(x => x.Equals(c.BaseTable, StringComparison.OrdinalIgnoreCase)) + 1;
+                    bool renamed = c.BaseColumn != null && c.BaseColumn != c.Name;
+                    t.Byte(i + 1); t.Byte(table); t.Byte((table == 0 ? 0x04 : 0) | (c.Key ? 0x08 : 0) | (renamed ? 0x20 : 0));
+                    if (renamed) t.BVarChar(c.BaseColumn);
+                }
+            });
+        }
+        if (rows)
+            foreach (var row in result.Rows)
+            {
+                w.Byte(0xD1);
+                for (int i = 0; i < row.Length; i++) result.Columns[i].Type.WriteValue(w, row[i], result.Columns[i].Nullable);
+            }
+        w.Done(done, More | (noCount ? 0 : Count), 0xC1, rows ? result.Rows.Count : 0);
+    }
+
+    string SchemaOf(string table) => Db.Scalar("SELECT schema_name FROM __ss_tables WHERE table_name = @t", ("@t", table)) as string ?? "dbo";
+
+    /// <summary>Key columns for browse mode: the table's PRIMARY KEY constraint, else its first UNIQUE one, else SQLite's own key.</summary>
+    void MarkKeys(Result result, List<string> tables)
+    {
+        foreach (var table in tables)
+        {
+            var cols = Db.Scalar("SELECT columns FROM __ss_constraints WHERE table_name = @t AND kind IN ('PK', 'UQ') ORDER BY kind = 'UQ', rowid LIMIT 1", ("@t", table)) as string;
+            if (cols == null) continue;
+            var keys = cols.Split(',').Select(x => x.Trim()).ToHashSet(StringComparer.OrdinalIgnoreCase);
+            foreach (var c in result.Columns.Where(c => table.Equals(c.BaseTable, StringComparison.OrdinalIgnoreCase)))
+                c.Key = keys.Contains(c.BaseColumn);
+        }
+    }
+
+    /// <summary>SQLite's errors as the SQL Server errors the client code knows (numbers and wording).</summary>
+    TdsError Map(SqliteException e, List<Tok> st)
+    {
+        string m = e.Message.Replace("SQLite Error " + e.SqliteErrorCode + ": ", "").Trim('\'', ' ', '.');
+        string Tail(string prefix) => m[(m.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length)..].Trim();
+        string statement = Lexer.Original(st);
+        var numbered = System.Text.RegularExpressions.Regex.Match(m, @"#(\d+)# (.*)$");
+        if (numbered.Success) return new TdsError(int.Parse(numbered.Groups[1].Value), numbered.Groups[2].Value.TrimEnd('\'', '.') + ". Statement: " + statement);
+        if (e.SqliteErrorCode is 5 or 6) return new TdsError(1222, "Lock request time out period exceeded.");
+        if (m.Contains("UNIQUE constraint failed"))
+            return new TdsError(2627, $"Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key ({Tail("failed:")}). The statement has been terminated.", 14);
+        if (m.Contains("NOT NULL constraint failed"))
+        {
+            var col = Tail("failed:").Split('.');
+            return new TdsError(515, $"Cannot insert the value NULL into column '{col[^1]}', table '{Database}.dbo.{col[0]}'; column does not allow nulls. The statement has been terminated.");
+        }
+        if (m.Contains("CHECK constraint failed: __len_")) return new TdsError(8152, "String or binary data would be truncated. The statement has been terminated.");
+        if (m.Contains("CHECK constraint failed"))
+            return new TdsError(547, $"The {st[0].Upper} statement conflicted with the CHECK constraint \"{Tail("failed:")}\". The statement has been terminated.");
+        if (m.Contains("no such table:")) return new TdsError(208, $"Invalid object name '{Tail("no such table:").Replace("main.", "")}'.");
+        if (m.Contains("no such column:")) return new TdsError(207, $"Invalid column name '{Tail("no such column:")}'.");
+        if (m.Contains("no such function:")) return new TdsError(195, $"'{Tail("no such function:")}' is not a recognized built-in function name. Statement: {statement}");
+        if (m.Contains("already exists")) return new TdsError(2714, $"There is already an object named '{m.Split(' ')[1]}' in the database.");
+        if (m.Contains("Must add values for the following parameters")) return new TdsError(137, $"Must declare the scalar variable \"{Tail("parameters:").Split(',')[0]}\".");
+        if (m.Contains("syntax error")) return new TdsError(102, $"Incorrect syntax ({m}) in the stand-in's translation of: {statement}");
+        return new TdsError(50000, $"{m} (SQLite) in: {statement}");
+    }
+}

@@ -1,0 +1,382 @@
+// T-SQL to SQLite rewriting of the SQL Server stand-in: names, lock hints, functions, TOP, string '+'. Each pass is one method, so more forms can be added.
+namespace SqlServerStandIn;
+
+/// <summary>What the translator needs to know about the session it translates for.</summary>
+interface ITranslationContext
+{
+    string Database { get; }
+    string Login { get; }
+    int Spid { get; }
+    int TranCount { get; }
+    long LastRowCount { get; }
+    bool IsSchema(string name);
+    /// <summary>Makes another database reachable (ATTACH) and returns the SQLite schema name for it.</summary>
+    string Attach(string database);
+}
+
+static class Translator
+{
+    /// <summary>All expression-level passes, in order, over one statement (or a part of one).</summary>
+    public static List<Tok> Translate(List<Tok> t, ITranslationContext ctx)
+    {
+        t = Names(t, ctx);
+        t = LockHints(t);
+        t = Functions(t, ctx);
+        t = Top(t);
+        t = StringPlus(t);
+        return t;
+    }
+
+    public static int MatchParen(List<Tok> t, int open)
+    {
+        int depth = 0;
+        for (int i = open; i < t.Count; i++)
+        {
+            if (t[i].Is("(")) depth++;
+            else if (t[i].Is(")") && --depth == 0) return i;
+        }
+        throw new TdsError(102, "Incorrect syntax: missing ')' in " + Lexer.Original(t));
+    }
+
+    static Tok W(string s) => new(K.Word, s);
+    static Tok Op(string s) => new(K.Op, s);
+    static Tok Str(string s) => new(K.String, s);
+    static Tok Q(string s) => new(K.Quoted, s);
+
+    /// <summary>Multi-part names: drops the dbo (or other schema) and current-database parts, attaches other databases,
+    /// and points INFORMATION_SCHEMA.x and sys.x at the stand-in's views of the same names.</summary>
+    static List<Tok> Names(List<Tok> t, ITranslationContext ctx)
+    {
+        var r = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (!t[i].IsName || (i > 0 && t[i - 1].Is("."))) { r.Add(t[i]); continue; }
+            // collect name ( '.' name? )*   (db..table has an empty part)
+            var parts = new List<Tok> { t[i] }; int j = i;
+            while (j + 1 < t.Count && t[j + 1].Is("."))
+            {
+                if (j + 2 < t.Count && (t[j + 2].IsName || t[j + 2].Is("*"))) { parts.Add(t[j + 2]); j += 2; }
+                else if (j + 2 < t.Count && t[j + 2].Is(".")) { parts.Add(null); j += 1; }
+                else break;
+            }
+            if (parts.Count == 1) { r.Add(t[i]); continue; }
+            i = j;
+            string P(int k) => parts[k]?.Text ?? "";
+            static bool IsSys(string s) => s.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase) || s.Equals("sys", StringComparison.OrdinalIgnoreCase);
+            if (IsSys(P(0))) { r.Add(Q(P(0) + "." + P(1))); AddRest(r, parts, 2); continue; }
+            if (parts.Count >= 3 && !ctx.IsSchema(P(0)) && (P(1) == "" || ctx.IsSchema(P(1)) || IsSys(P(1))))
+            {
+                bool current = P(0).Equals(ctx.Database, StringComparison.OrdinalIgnoreCase);
+                if (IsSys(P(1)))
+                {
+                    if (!current && !(P(1) + "." + P(2)).Equals("sys.databases", StringComparison.OrdinalIgnoreCase))
+                        throw new TdsError(50000, "The SQL Server stand-in does not translate catalog views of another database: " + Lexer.Original(t));
+                    r.Add(Q(P(1) + "." + P(2))); AddRest(r, parts, 3); continue;
+                }
+                if (!current) { r.Add(W(ctx.Attach(P(0)))); r.Add(Op(".")); }
+                r.Add(parts[2]); AddRest(r, parts, 3); continue;
+            }
+            if (ctx.IsSchema(P(0))) { r.Add(parts[1]); AddRest(r, parts, 2); continue; }
+            r.Add(parts[0]); AddRest(r, parts, 1);
+        }
+        return r;
+    }
+
+    static void AddRest(List<Tok> r, List<Tok> parts, int from)
+    {
+        for (int k = from; k < parts.Count; k++) { r.Add(Op(".")); r.Add(parts[k]); }
+    }
+
+    static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase) {
+        "NOLOCK", "READUNCOMMITTED", "UPDLOCK", "XLOCK", "ROWLOCK", "PAGLOCK", "TABLOCK", "TABLOCKX", "HOLDLOCK", "SERIALIZABLE",
+        "READPAST", "READCOMMITTED", "READCOMMITTEDLOCK", "REPEATABLEREAD", "NOWAIT", "NOEXPAND", "FASTFIRSTROW", "SNAPSHOT" };
+
+    /// <summary>Table hints (WITH(XLOCK), (NOLOCK), ...) and OPTION(...) query hints: SQLite locks whole databases, so they are dropped.</summary>
+    static List<Tok> LockHints(List<Tok> t)
+    {
+        var r = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            int open = t[i].Is("WITH") && i + 1 < t.Count && t[i + 1].Is("(") ? i + 1 : t[i].Is("(") && i > 0 && t[i - 1].IsName ? i : -1;
+            if (open >= 0)
+            {
+                int close = MatchParen(t, open);
+                var inner = t.GetRange(open + 1, close - open - 1);
+                if (inner.Count > 0 && inner.All(x => x.Is(",") || (x.Kind == K.Word && Hints.Contains(x.Text))))
+                { i = close; continue; }
+            }
+            if (t[i].Is("OPTION") && i + 1 < t.Count && t[i + 1].Is("(")) { i = MatchParen(t, i + 1); continue; }
+            r.Add(t[i]);
+        }
+        return r;
+    }
+
+    static readonly Dictionary<string, string> Renames = new(StringComparer.OrdinalIgnoreCase) {
+        ["ISNULL"] = "ifnull", ["SUBSTRING"] = "substr", ["LEFT"] = "tsql_left", ["RIGHT"] = "tsql_right", ["COUNT_BIG"] = "count",
+        ["SCOPE_IDENTITY"] = "last_insert_rowid", ["SYSDATETIME"] = "getdate", ["CEILING"] = "tsql_ceiling", ["FLOOR"] = "tsql_floor",
+        ["ROUND"] = "tsql_round", ["POWER"] = "tsql_power", ["SQUARE"] = "tsql_square", ["SQRT"] = "tsql_sqrt", ["LOG"] = "tsql_log" };
+
+    /// <summary>Built-in functions and @@ globals: renamed to SQLite's or to the stand-in's functions (see Functions.cs), or replaced by their value.</summary>
+    static List<Tok> Functions(List<Tok> t, ITranslationContext ctx)
+    {
+        var r = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            bool call = x.Kind == K.Word && i + 1 < t.Count && t[i + 1].Is("(") && !(i > 0 && t[i - 1].Is("."));
+            if (call)
+            {
+                int close = MatchParen(t, i + 1);
+                var args = t.GetRange(i + 2, close - i - 2);
+                switch (x.Upper)
+                {
+                    case "CAST":
+                        {
+                            int asAt = TopLevelIndex(args, a => a.Is("AS"), fromEnd: true);
+                            if (asAt < 0) break;
+                            r.Add(W("tsql_convert")); r.Add(Op("(")); r.Add(Str(Lexer.Original(args.Skip(asAt + 1)))); r.Add(Op(","));
+                            r.AddRange(Functions(args.GetRange(0, asAt), ctx)); r.Add(Op(")")); i = close; continue;
+                        }
+                    case "CONVERT":
+                        {
+                            int comma = TopLevelIndex(args, a => a.Is(","));
+                            if (comma < 0) break;
+                            r.Add(W("tsql_convert")); r.Add(Op("(")); r.Add(Str(Lexer.Original(args.Take(comma)))); r.Add(Op(","));
+                            r.AddRange(Functions(args.GetRange(comma + 1, args.Count - comma - 1), ctx)); r.Add(Op(")")); i = close; continue;
+                        }
+                    case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                        if (args.Count > 0 && args[0].Kind == K.Word)
+                        {
+                            r.Add(W("tsql_" + x.Text.ToLowerInvariant())); r.Add(Op("(")); r.Add(Str(args[0].Text));
+                            r.AddRange(Functions(args.GetRange(1, args.Count - 1), ctx)); r.Add(Op(")")); i = close; continue;
+                        }
+                        break;
+                    case "OBJECT_ID":
+                        if (args.Count >= 1 && args[0].Kind == K.String)
+                        {
+                            string name = args[0].Text.Split('.').Last().Trim('[', ']');
+                            var sub = $"(SELECT object_id FROM \"sys.objects\" WHERE name = '{name.Replace("'", "''")}'" + (name.StartsWith('#') ? " OR name = '" + name.Replace("'", "''") + "'" : "") + ")";
+                            r.AddRange(Lexer.Tokenize(sub)); i = close; continue;
+                        }
+                        break;
+                    case "DB_NAME": if (args.Count == 0) { r.Add(Str(ctx.Database)); i = close; continue; } break;
+                    case "DB_ID":
+                        r.AddRange(Lexer.Tokenize("(SELECT database_id FROM \"sys.databases\" WHERE name = "));
+                        if (args.Count == 0) r.Add(Str(ctx.Database)); else r.AddRange(Functions(args, ctx));
+                        r.Add(Op(")")); i = close; continue;
+                    case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": if (args.Count == 0) { r.Add(Str(ctx.Login)); i = close; continue; } break;
+                    case "GETDATE": case "GETUTCDATE": case "SYSDATETIME": case "NEWID": case "SCOPE_IDENTITY": break;
+                }
+                if (Renames.TryGetValue(x.Text, out var to)) { r.Add(W(to)); continue; }
+                if (x.Is("LEN")) { r.Add(W("tsql_len")); continue; }
+                r.Add(x); continue;
+            }
+            if (x.Kind == K.Word)
+            {
+                switch (x.Upper)
+                {
+                    case "CURRENT_TIMESTAMP": r.Add(W("getdate")); r.Add(Op("(")); r.Add(Op(")")); continue;
+                    case "CURRENT_USER": case "SYSTEM_USER": case "SESSION_USER": r.Add(Str(ctx.Login)); continue;
+                    case "@@VERSION": r.Add(Str(Server.VersionText)); continue;
+                    case "@@SPID": r.Add(new Tok(K.Number, ctx.Spid.ToString())); continue;
+                    case "@@TRANCOUNT": r.Add(new Tok(K.Number, ctx.TranCount.ToString())); continue;
+                    case "@@ROWCOUNT": r.Add(new Tok(K.Number, ctx.LastRowCount.ToString())); continue;
+                    case "@@IDENTITY": r.AddRange(Lexer.Tokenize("last_insert_rowid()")); continue;
+                    case "@@ERROR": r.Add(new Tok(K.Number, "0")); continue;
+                    case "@@SERVERNAME": r.Add(Str(Environment.MachineName)); continue;
+                    case "@@SERVICENAME": r.Add(Str("MSSQLSERVER")); continue;
+                    case "@@LANGUAGE": r.Add(Str("us_english")); continue;
+                    case "@@MAX_PRECISION": r.Add(new Tok(K.Number, "38")); continue;
+                }
+                if (x.Text.StartsWith("@@")) throw new TdsError(50000, $"The SQL Server stand-in does not translate {x.Text}: " + Lexer.Original(t));
+            }
+            r.Add(x);
+        }
+        return r;
+    }
+
+    /// <summary>Index of the first (or last) token at parenthesis depth 0 that matches.</summary>
+    public static int TopLevelIndex(List<Tok> t, Func<Tok, bool> match, bool fromEnd = false, int start = 0)
+    {
+        int depth = 0, found = -1;
+        for (int i = start; i < t.Count; i++)
+        {
+            if (t[i].Is("(")) depth++; else if (t[i].Is(")")) depth--;
+            else if (depth == 0 && match(t[i])) { found = i; if (!fromEnd) return i; }
+        }
+        return found;
+    }
+
+    /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT ... LIMIT n, the LIMIT going at the end of that SELECT's own parenthesis level.</summary>
+    static List<Tok> Top(List<Tok> t)
+    {
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (!t[i].Is("TOP") || i == 0) continue;
+            int sel = t[i - 1].IsAny("DISTINCT", "ALL") ? i - 2 : i - 1;
+            if (sel < 0 || !t[sel].Is("SELECT"))
+                throw new TdsError(50000, "The SQL Server stand-in does not translate TOP here: " + Lexer.Original(t));
+            List<Tok> count; int end;
+            if (t[i + 1].Is("(")) { end = MatchParen(t, i + 1); count = t.GetRange(i + 2, end - i - 2); }
+            else { end = i + 1; count = new List<Tok> { t[i + 1] }; }
+            if (end + 1 < t.Count && t[end + 1].IsAny("PERCENT", "WITH"))
+                throw new TdsError(50000, "The SQL Server stand-in does not translate TOP ... PERCENT / WITH TIES: " + Lexer.Original(t));
+            // end of this SELECT: the ')' closing the group it stands in, or the end of the statement
+            int depth = 0, stop = t.Count;
+            for (int k = end + 1; k < t.Count; k++)
+            {
+                if (t[k].Is("(")) depth++;
+                else if (t[k].Is(")")) { if (depth == 0) { stop = k; break; } depth--; }
+            }
+            var limit = new List<Tok> { W("LIMIT"), Op("(") }; limit.AddRange(count); limit.Add(Op(")"));
+            t = t.Take(i).Concat(t.Skip(end + 1).Take(stop - end - 1)).Concat(limit).Concat(t.Skip(stop)).ToList();
+        }
+        return t;
+    }
+
+    static readonly HashSet<string> Boundaries = new(StringComparer.OrdinalIgnoreCase) {
+        ",", "=", "<", ">", "<=", ">=", "<>", "!=", "!<", "!>", ";", "AND", "OR", "NOT", "SELECT", "FROM", "WHERE", "GROUP", "ORDER", "BY", "HAVING", "ON", "AS",
+        "WHEN", "THEN", "ELSE", "CASE", "END", "LIKE", "IN", "IS", "BETWEEN", "UNION", "ALL", "DISTINCT", "SET", "VALUES", "INTO", "JOIN", "INNER", "LEFT", "RIGHT",
+        "OUTER", "CROSS", "FULL", "ASC", "DESC", "ESCAPE", "EXISTS", "LIMIT", "UPDATE", "DELETE", "INSERT", "OVER", "PARTITION", "EXCEPT", "INTERSECT", "COLLATE" };
+
+    /// <summary>'+' in T-SQL adds numbers and joins strings; each chain a + b - c becomes tsql_add(...) calls that decide by the values.</summary>
+    static List<Tok> StringPlus(List<Tok> t)
+    {
+        if (!t.Any(x => x.Is("+"))) return t;
+        var r = new List<Tok>(); int i = 0;
+        while (i < t.Count)
+        {
+            // a segment runs to the next boundary at this level; groups ( ... ) and CASE ... END are handled inside
+            int start = i; var items = new List<List<Tok>>(); var cur = new List<Tok>();
+            bool lastWasOperand = false;
+            while (i < t.Count)
+            {
+                var x = t[i];
+                if (x.Is(")")) break;
+                if (x.Is("(") || x.Is("CASE"))
+                {
+                    int close = x.Is("(") ? MatchParen(t, i) : MatchEnd(t, i);
+                    var inner = t.GetRange(i + 1, close - i - 1);
+                    cur.Add(x); cur.AddRange(x.Is("CASE") ? CaseInner(inner) : StringPlus(inner)); cur.Add(t[close]);
+                    i = close + 1; lastWasOperand = true; continue;
+                }
+                if (Boundaries.Contains(x.Text) && x.Kind is K.Word or K.Op) break;
+                if (lastWasOperand && x.IsName && !(cur.Count > 0 && cur[^1].Is("."))) break; // an alias
+                if ((x.Is("+") || x.Is("-")) && lastWasOperand) { items.Add(cur); items.Add(new List<Tok> { x }); cur = new List<Tok>(); lastWasOperand = false; i++; continue; }
+                cur.Add(x); i++;
+                lastWasOperand = x.Kind != K.Op;
+            }
+            items.Add(cur);
+            if (items.Count > 1 && items.Any(it => it.Count == 1 && it[0].Is("+") && it[0].Kind == K.Op))
+            {
+                var acc = items[0];
+                for (int k = 1; k + 1 < items.Count; k += 2)
+                {
+                    var rhs = items[k + 1];
+                    var next = new List<Tok>();
+                    if (items[k][0].Is("+")) { next.Add(W("tsql_add")); next.Add(Op("(")); next.AddRange(acc); next.Add(Op(",")); next.AddRange(rhs); next.Add(Op(")")); }
+                    else { next.Add(Op("(")); next.AddRange(acc); next.Add(Op(")")); next.Add(Op("-")); next.AddRange(rhs); }
+                    acc = next;
+                }
+                r.AddRange(acc);
+            }
+            else foreach (var it in items) r.AddRange(it);
+            if (i < t.Count) { r.Add(t[i]); i++; }
+            if (i == start) i++;
+        }
+        return r;
+    }
+
+    static int MatchEnd(List<Tok> t, int caseAt)
+    {
+        int depth = 0;
+        for (int i = caseAt; i < t.Count; i++)
+        {
+            if (t[i].Is("CASE")) depth++;
+            else if (t[i].Is("END") && --depth == 0) return i;
+        }
+        throw new TdsError(102, "Incorrect syntax: CASE without END in " + Lexer.Original(t));
+    }
+
+    /// <summary>The parts of CASE ... END between its keywords are expressions of their own.</summary>
+    static List<Tok> CaseInner(List<Tok> t)
+    {
+        var r = new List<Tok>(); var part = new List<Tok>(); int depth = 0;
+        for (int i = 0; i < t.Count; i++)
+        {
+            var x = t[i];
+            if (x.Is("(")) depth++; else if (x.Is(")")) depth--;
+            if (x.Is("CASE")) { int e = MatchEnd(t, i); part.AddRange(t.GetRange(i, e - i + 1)); i = e; continue; }
+            if (depth == 0 && x.IsAny("WHEN", "THEN", "ELSE")) { r.AddRange(StringPlus(part)); part.Clear(); r.Add(x); continue; }
+            part.Add(x);
+        }
+        r.AddRange(StringPlus(part));
+        return r;
+    }
+
+    /// <summary>Types of the outer SELECT's columns where the expression alone tells them (CAST, CONVERT, GETDATE(), COUNT(), ...); null where it doesn't.</summary>
+    public static List<SqlType> SelectHints(List<Tok> t)
+    {
+        var hints = new List<SqlType>();
+        int sel = TopLevelIndex(t, x => x.Is("SELECT"));
+        if (sel < 0) return hints;
+        int i = sel + 1;
+        if (i < t.Count && t[i].IsAny("DISTINCT", "ALL")) i++;
+        if (i < t.Count && t[i].Is("TOP")) i += t[i + 1].Is("(") ? MatchParen(t, i + 1) - i + 1 : 2;
+        int end = TopLevelIndex(t, x => x.IsAny("FROM", "INTO", "WHERE", "UNION", "ORDER", "GROUP", "HAVING", "EXCEPT", "INTERSECT"), start: i);
+        if (end < 0) end = t.Count;
+        var list = t.GetRange(i, end - i);
+        foreach (var item in SplitTopLevel(list))
+        {
+            if (item.Count == 0 || item.Any(x => x.Is("*"))) { if (item.Count == 1 || item.Count >= 2 && item[^2].Is(".")) break; }
+            // an alias (AS name, or trailing name) is not part of the expression
+            var e = item;
+            int asAt = TopLevelIndex(e, x => x.Is("AS"), fromEnd: true);
+            if (asAt > 0) e = e.Take(asAt).ToList();
+            else if (e.Count >= 2 && e[^1].IsName && !e[^2].Is(".") && !e[^2].Kind.Equals(K.Op)) e = e.Take(e.Count - 1).ToList();
+            if (e.Count >= 2 && e[0].Kind == K.Var && e[1].Is("=")) e = e.Skip(2).ToList();
+            hints.Add(HintOf(e));
+        }
+        return hints;
+    }
+
+    static SqlType HintOf(List<Tok> e)
+    {
+        if (e.Count == 0) return null;
+        var f = e[0];
+        bool whole = e.Count >= 3 && e[1].Is("(") && MatchParen(e, 1) == e.Count - 1;
+        if (f.Is("CURRENT_TIMESTAMP") && e.Count == 1) return new SqlType("datetime");
+        if (f.Is("@@VERSION") && e.Count == 1) return new SqlType("nvarchar", 300);
+        if (f.Is("@@IDENTITY") && e.Count == 1) return new SqlType("numeric", 0, 38, 0);
+        if (f.IsAny("@@SPID", "@@TRANCOUNT", "@@ROWCOUNT", "@@ERROR") && e.Count == 1) return new SqlType(f.Is("@@SPID") ? "smallint" : "int");
+        if (!whole) return null;
+        var args = e.GetRange(2, e.Count - 3);
+        switch (f.Upper)
+        {
+            case "CAST": { int a = TopLevelIndex(args, x => x.Is("AS"), fromEnd: true); return a < 0 ? null : SqlType.Parse(Lexer.Original(args.Skip(a + 1))); }
+            case "CONVERT": { int c = TopLevelIndex(args, x => x.Is(",")); return c < 0 ? null : SqlType.Parse(Lexer.Original(args.Take(c))); }
+            case "GETDATE": case "GETUTCDATE": case "DATEADD": return new SqlType("datetime");
+            case "SYSDATETIME": return new SqlType("datetime2");
+            case "COUNT": case "LEN": case "CHARINDEX": case "DATALENGTH": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "ISNUMERIC": case "OBJECT_ID": case "DB_ID":
+                return new SqlType("int");
+            case "COUNT_BIG": return new SqlType("bigint");
+            case "SCOPE_IDENTITY": return new SqlType("numeric", 0, 38, 0);
+            case "NEWID": return new SqlType("uniqueidentifier");
+            case "SERVERPROPERTY": case "DB_NAME": case "SUSER_SNAME": case "USER_NAME": case "DATENAME": return new SqlType("nvarchar", 128);
+        }
+        return null;
+    }
+
+    public static List<List<Tok>> SplitTopLevel(List<Tok> t, string sep = ",")
+    {
+        var r = new List<List<Tok>>(); var cur = new List<Tok>(); int depth = 0;
+        foreach (var x in t)
+        {
+            if (x.Is("(")) depth++; else if (x.Is(")")) depth--;
+            if (depth == 0 && x.Is(sep)) { r.Add(cur); cur = new List<Tok>(); continue; }
+            cur.Add(x);
+        }
+        r.Add(cur);
+        return r;
+    }
+}
