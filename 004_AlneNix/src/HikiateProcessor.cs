@@ -45,7 +45,7 @@ namespace AlneNix
                    if (cfg.POrder.isNotNull() && cfg.POrder != AppGlobals.cFukuSuuPOrder)
                    {
                        if (projPOrderSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " +
-                                                 Database.MakePOrderEKStr(cfg.POrder, cfg.PEda)) == false)
+                                                 Database.MakePOrderEKStr(cfg.POrder, cfg.ProcessBranch)) == false)
                        {
                            localResult = false;
                            return localResult;
@@ -66,7 +66,7 @@ namespace AlneNix
                        }
                        else
                        {
-                           orderStr = " order by (case when KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 END)";
+                           orderStr = " order by (case when KVOL=" + Database.KakkoF(pd.KeyVolume) + " then 0 else 1 END)";
                        }
 
                        if (pd.DoSeiban.In(new int[] { 1 }))
@@ -105,7 +105,7 @@ namespace AlneNix
                 if (pd.POrder.isNotNull())
                 {
                     orderByStr = " order by (case when (PORDER=" + Database.MojiIns(pd.POrder) +
-                                 " and PEDA=" + pd.PEda + ") then 0 else 1 end)";
+                                 " and PEDA=" + pd.ProcessBranch + ") then 0 else 1 end)";
                 }
 
                 if (Data.GetSQL("select 0 as HID,PORDER,PEDA,HVOL as KVOL from " +
@@ -134,7 +134,7 @@ namespace AlneNix
                     orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) +
                                  " and h.BEDA=" + pd.BEda.ToString() +
                                  ") then 0 else 1 end)" +
-                                 ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                 ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.ProcessBranch +
                                  ") then 0 else 1 end)";
                 }
                 else if (pd.DoSeiban.In(new int[] { 1 }))
@@ -142,13 +142,13 @@ namespace AlneNix
                     orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
                                  " then 0 else 1 end)" +
                                  ",(case when " + Database.IsNull("h.IPORDER") + " then 0 else 1 end)" +
-                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KeyVolume) + " then 0 else 1 end)";
                 }
                 else
                 {
                     orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) + " and h.BEDA=" + pd.BEda + ")" +
                                  " then 0 else 1 end)" +
-                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KVol) + " then 0 else 1 end)";
+                                 ",(case when h.KVOL=" + Database.KakkoF(pd.KeyVolume) + " then 0 else 1 end)";
                 }
 
                 if (projPOrderCfg.GetSQL("select PORDER,PEDA from " + AppGlobals.ProjTbl + " where SEIBAN=" +
@@ -156,7 +156,7 @@ namespace AlneNix
                                          " and RBAN=0 and CODE=" + Database.MojiIns(pd.Code) +
                                          " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92)" +
                                          " and KVOL>0 and (" + AppGlobals.LL.NotEqOrNull("PORDER", Database.MojiIns(pd.POrder)) +
-                                         " or " + AppGlobals.LL.NotEqOrNull("PEDA", pd.PEda.ToString()) + ")" +
+                                         " or " + AppGlobals.LL.NotEqOrNull("PEDA", pd.ProcessBranch.ToString()) + ")" +
                                          " and " + Database.IsNotNull("PORDER")))
                 {
                     // do/while because GetSQL already placed the first row; each row adds one
@@ -164,7 +164,7 @@ namespace AlneNix
                     do
                     {
                         whereStr = Database.PlusOr(whereStr) + "(h.IPORDER=" + Database.MojiIns(projPOrderCfg.POrder) + " and h.IEDA=" +
-                                   projPOrderCfg.PEda + ")";
+                                   projPOrderCfg.ProcessBranch + ")";
                     } while (projPOrderCfg.Next());
 
                     if (whereStr.isNotNull())
@@ -174,7 +174,7 @@ namespace AlneNix
                             orderByStr = " order by (case when (h.SEIBAN=" + Database.MojiIns(pd.Seiban) +
                                          " and h.BEDA=" + pd.BEda.ToString() + ")" +
                                          " then 0 else 1 end)" +
-                                         ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.PEda +
+                                         ",(case when (h.IPORDER=" + Database.MojiIns(pd.POrder) + " and h.IEDA=" + pd.ProcessBranch +
                                          ") then 0 else (case when (" + whereStr + ") then 2 else 1 end) end)";
                         }
                         else
@@ -246,9 +246,9 @@ namespace AlneNix
                     {
                         if (tehaiSeiban.GetSQL("select * from " + AppGlobals.SeibTbl + " where SEIBAN=" + Database.MojiIns(tehaiDetail.Seiban) + " and BEDA=" + tehaiDetail.BEda) != false)
                         {
-                            decimal tehaiNoHikiate = tehaiSeiban.KVol - tehaiSeiban.HVol;
+                            decimal tehaiNoHikiate = tehaiSeiban.KeyVolume - tehaiSeiban.HVolume;
 
-                            tehaiSeiban.HVol = tehaiSeiban.HVol + Util.Small(tehaiNoHikiate, overKVol);
+                            tehaiSeiban.HVolume = tehaiSeiban.HVolume + Util.Small(tehaiNoHikiate, overKVol);
                             overKVol = overKVol - Util.Small(tehaiNoHikiate, overKVol);
 
                             tehaiSeiban.Post();
@@ -404,7 +404,7 @@ namespace AlneNix
           SeibanTable hikiateSSeib)
         {
             // A seiban with nothing left open is skipped, and hd is left untouched.
-            if (hikiateSSeib.KVol - hikiateSSeib.HVol <= 0)
+            if (hikiateSSeib.KeyVolume - hikiateSSeib.HVolume <= 0)
             {
                 return;
             }
@@ -420,7 +420,7 @@ namespace AlneNix
                 do
                 {
                     if (currentSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where PORDER=" + Database.MojiIns(tehaiCfg.POrder)
-                                           + " and PEDA=" + tehaiCfg.PEda + " and KBAN=0") != false)
+                                           + " and PEDA=" + tehaiCfg.ProcessBranch + " and KBAN=0") != false)
                     {
                         decimal tehaiHikiZumiKVol =
                             Database.GetDcm("select sum(KVOL) from " + AppGlobals.HikiTbl + " where IPORDER=" +
@@ -428,7 +428,7 @@ namespace AlneNix
                         // What is still free on a link is the linked HVol minus everything already
                         // placed on that slip; zero or less skips it, so a slip is never given
                         // more than was ordered.
-                        decimal hikiNKVol = tehaiCfg.HVol - tehaiHikiZumiKVol;
+                        decimal hikiNKVol = tehaiCfg.HVolume - tehaiHikiZumiKVol;
 
                         //なぜか手配しているより多く引き当てて、登録件数が多くなって出庫指示されヤバい
 
@@ -473,7 +473,7 @@ namespace AlneNix
             }
 
             // The seiban's HVol rises only by what was actually placed, not by the request.
-            hikiateSSeib.HVol = hikiateSSeib.HVol + hikiKVol;
+            hikiateSSeib.HVolume = hikiateSSeib.HVolume + hikiKVol;
             hikiateSSeib.Update(false, "");
 
             hd.Post();

@@ -82,7 +82,7 @@ namespace AlneNix {
                 // Text after "//" in the prompt becomes the tooltip, and only the part before it
                 // is shown.
                 string d9 = str;
-                str = AppUtilities.CutStr_static(false, "//", ref d9, false);
+                str = StringUtility.CutStr_static(false, "//", ref d9, false);
                 if (TextExtensions.isNotNull(d9)) {
                     tp.SetToolTip(this.MainTextBox, d9);
                 }

@@ -438,7 +438,7 @@ namespace AlneNix
       {
         return false;
       }
-      string enc = AppUtilities.EncryptString(kigen, cCryptKey);
+      string enc = StringUtility.EncryptString(kigen, cCryptKey);
       try
       {
         RegistryKey key = Registry.LocalMachine.CreateSubKey(regKeyName);
@@ -482,7 +482,7 @@ namespace AlneNix
         RegistryKey key = Registry.LocalMachine.OpenSubKey(RegKeyName);
         string s = (string)key.GetValue(GetValueName);
         key.Close();
-        s = AppUtilities.DecryptString(s, cCryptKey);
+        s = StringUtility.DecryptString(s, cCryptKey);
         DateTime dt;
         if (TextExtensions.isNotNull(s) && DateTime.TryParse(s, out dt))
         {
@@ -1563,7 +1563,7 @@ namespace AlneNix
               mr.Entry = cEntryOk;
               mr.CKey = "NONE";
               mr.FloatVal = DateTime.Today.ToBinary();
-              mr.TextVal = AppUtilities.EncryptString(tm, cCryptKey);
+              mr.TextVal = StringUtility.EncryptString(tm, cCryptKey);
               if (LicenseManager.ServerManager != null && LicenseManager.ServerManager.MngeDataMail != null)
               {
                 string wh = " where USERID=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.UserID) + " and SECTION=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.Section) + " and ENTRY=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.Entry) + " and CKEY=" + LicenseManager.ServerManager.RLMail.MojiIns(mr.CKey);
@@ -1594,7 +1594,7 @@ namespace AlneNix
               }
               else
               {
-                ob = AppUtilities.DecryptString(ob, cCryptKey);
+                ob = StringUtility.DecryptString(ob, cCryptKey);
                 ob = ob.Replace("SkipCount", "No SkipCount");
                 LicenseManager.DebLog(1856, MessageTranslator.TransMsg(39305) + TextExtensions.Substr(ob, ob.Length - 30, 30), false);
                 if (ConnCount >= 3)

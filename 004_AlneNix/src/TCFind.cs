@@ -120,7 +120,7 @@ namespace AlneNix
         private string o;
         private string p;
         private bool q;
-        private List<PullDownItem> r;
+        private List<ChoiceItem> r;
         private int s;
         private TFieldTp t;
         private ImeMode u;
@@ -229,7 +229,7 @@ namespace AlneNix
                     string hint = "";
                     if (r != null && 0 < r.Count)
                     {
-                        foreach (PullDownItem pd in r)
+                        foreach (ChoiceItem pd in r)
                         {
                             if (!TextExtensions.isNull(pd.Description))
                             {
@@ -250,7 +250,7 @@ namespace AlneNix
             set { p = value; }
         }
         public bool SystemAutoSet { get { InitField(); return q; } set { q = value; } }
-        public List<PullDownItem> PullDowmList { get { InitField(); return (r == null ? (z == null ? null : z.PullDowmList) : r); } set { r = value; } }
+        public List<ChoiceItem> PullDowmList { get { InitField(); return (r == null ? (z == null ? null : z.PullDowmList) : r); } set { r = value; } }
         /// <summary>
         /// The default width is 10 when neither this field nor its master sets one.
         /// </summary>
@@ -278,7 +278,7 @@ namespace AlneNix
                     string desc = "";
                     if (r != null && 0 < r.Count)
                     {
-                        foreach (PullDownItem pd in r)
+                        foreach (ChoiceItem pd in r)
                         {
                             if (!TextExtensions.isNull(pd.Description))
                             {
@@ -338,7 +338,7 @@ namespace AlneNix
             , string foreignKey = ""
             , TFieldTp tp = TFieldTp.tpNon
             , int defWidth = 0
-            , List<PullDownItem> pullDowmList = null
+            , List<ChoiceItem> pullDowmList = null
             , ImeMode imeMode = ImeMode.NoControl
             , string hint = null
             , string lang = null
@@ -382,7 +382,7 @@ namespace AlneNix
             , string foreignKey = ""
             , TFieldTp tp = TFieldTp.tpNon
             , int defWidth = 0
-            , List<PullDownItem> pullDowmList = null
+            , List<ChoiceItem> pullDowmList = null
             , ImeMode imeMode = ImeMode.NoControl
             , string hint = ""
             , string lang = ""
@@ -433,13 +433,13 @@ namespace AlneNix
             , string checkConstraint
             , string foreignKey
             , TFieldTp tp
-            , int defWidth
-            , List<PullDownItem> pullDowmList
-            , ImeMode imeMode
-            , string hint
-            , string lang
-            , string roll
-            , string description)
+            , int defWidth = 0
+            , List<ChoiceItem> pullDowmList = null
+            , ImeMode imeMode = ImeMode.NoControl
+            , string hint = null
+            , string lang = null
+            , string roll = null
+            , string description = null)
         {
             SetField(Caption, kind, type
                 , length
@@ -474,7 +474,7 @@ namespace AlneNix
             , string foreignKey = ""
             , TFieldTp tp = TFieldTp.tpNon
             , int defWidth = 0
-            , List<PullDownItem> pullDowmList = null
+            , List<ChoiceItem> pullDowmList = null
             , ImeMode imeMode = ImeMode.NoControl
             , string hint = null
             , string lang = null
@@ -735,19 +735,6 @@ namespace AlneNix
         /// are not seen through this property.
         /// </summary>
         public bool IsCreated { get { InitField(); if (!ae.HasValue) { ae = IsExist; } return (bool)ae; } }
-    }
-    public class PullDownItem
-    {
-        public object InpuVal;
-        public string ShowVal;
-        public string Description;
-        public PullDownItem() { }
-        public PullDownItem(object inputVal, string showVal, string description)
-        {
-            InpuVal = inputVal;
-            ShowVal = showVal;
-            Description = description;
-        }
     }
     public class DbOperationException : Exception
     {

@@ -99,7 +99,7 @@ namespace AlneNix
             // INPUTDATE and INPUTUSER always come from today's date and the current user, never
             // from rc.
             FStr += ",INPUTDATE"; VStr += "," + ContLibrary.TodayInputDate(false, false).ToString();
-            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppSettings.MyUserID);
+            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppGlobals.MyUserID);
             //--削れ
             FStr = FStr.Remove(0, 1);
             VStr = VStr.Remove(0, 1);
@@ -164,7 +164,7 @@ namespace AlneNix
             TextVal = rc.TextVal;
             // As in Insert, rc.InputDate and rc.InputUser are ignored.
             InputDate = ContLibrary.TodayInputDate(false, false);
-            InputUser = AppSettings.MyUserID;
+            InputUser = AppGlobals.MyUserID;
             // bu end //
 
             if (AutoCommit || addMode)

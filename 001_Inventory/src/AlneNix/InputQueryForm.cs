@@ -164,7 +164,7 @@ namespace AlneNix
 			string Stxt = "";
 			if (WriteLog)
 			{
-				Stxt = dbConn.GetTxt(this.Name, "FormPos", "", AppSettings.AttribType.prv);
+				Stxt = dbConn.GetTxt(this.Name, "FormPos", "", AppGlobals.AttribType.prv);
 			}
 
 			// Only the first two comma-separated fields of the stored position are used, joined
@@ -291,7 +291,7 @@ namespace AlneNix
 			if (WriteLog)
 			{
 				Gtxt = msgHelper.GetxywhU(this);
-				dbConn.WriteCnt(AppSettings.MyUserID, this.Name, "FormPos", "NONE", "", 0, 0, Gtxt, AppSettings.AttribType.prv);
+				dbConn.WriteCnt(AppGlobals.MyUserID, this.Name, "FormPos", "NONE", "", 0, 0, Gtxt, AppGlobals.AttribType.prv);
 			}
 
 			msgHelper.CallCloseInputQuery(this);
@@ -980,7 +980,7 @@ namespace AlneNix
 			{
 				// When the caption is not the system name, the log holds the caption and the
 				// button text. Otherwise it holds the message of the first item that has one.
-				if (this.Text != AppSettings.MySystemName)
+				if (this.Text != AppGlobals.MySystemName)
 				{
 					AppGlobals.Log.Write(1, this.Text, MessageTranslator.TransMsg(31649) + "=" + ((System.Windows.Forms.Button)sender).Text, "", true);
 				}

@@ -73,7 +73,7 @@ namespace AlneNix
             // Unlike SetRecord and the parent's Insert, the second TodayInputDate argument here is
             // true.
             FStr += ",INPUTDATE"; VStr += "," + MngeLibrary.TodayInputDate(false, true).ToString();
-            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppSettings.MyUserID);
+            FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppGlobals.MyUserID);
             //--削れ
             FStr = FStr.Remove(0, 1);
             // Strips the leading comma so the lists start with USERID.
@@ -138,7 +138,7 @@ namespace AlneNix
             // rc.InputDate and rc.InputUser are replaced by today's date and the current user.
             InputDate = MngeLibrary.TodayInputDate(false, false);
 
-            InputUser = AppSettings.MyUserID;
+            InputUser = AppGlobals.MyUserID;
             // bu end //
 
             if (AutoCommit || addMode)

@@ -39,7 +39,7 @@ namespace AlneNix
                             // The project row must have a real POrder, not the shared multi-order
                             // marker. Otherwise there is no single slip to read and the fetch
                             // reports false.
-                            if (TextExtensions.isNotNull(ProjectSlip.POrder) && ProjectSlip.POrder != AppSettings.cFukuSuuPOrder)
+                            if (TextExtensions.isNotNull(ProjectSlip.POrder) && ProjectSlip.POrder != AppGlobals.cFukuSuuPOrder)
                             {
                                 if (!SlipData.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Sql.MakePOrderEKStr(ProjectSlip.POrder, ProjectSlip.PEda, 0)))
                                 {

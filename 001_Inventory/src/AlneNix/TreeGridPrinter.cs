@@ -71,7 +71,7 @@ namespace AlneNix
         private int planWidth = 80;
         private decimal maxLoadRate = new decimal(150);
         private decimal checkLoadRate = new decimal(120);
-        private System.Drawing.Pen gridLinePen = new System.Drawing.Pen(AppSettings.BGray3, 1f);
+        private System.Drawing.Pen gridLinePen = new System.Drawing.Pen(AppGlobals.BGray3, 1f);
 
         /// <summary>
         /// A negative FontSize uses the configured print font size.
@@ -105,7 +105,7 @@ namespace AlneNix
         /// </summary>
         private void PreviewDialog_Load(object sender, System.EventArgs e)
         {
-            string bounds = AppGlobals.CL.GetTxt("PrintPreviewDialog", "Form", "NONE", "", AppSettings.AttribType.prv);
+            string bounds = AppGlobals.CL.GetTxt("PrintPreviewDialog", "Form", "NONE", "", AppGlobals.AttribType.prv);
             if (TextExtensions.isNotNull(bounds))
             {
                 int left = AppGlobals.UL.CutInt(ref bounds);
@@ -127,7 +127,7 @@ namespace AlneNix
                 ",",
                 this.previewDialog.Height.ToString()
             });
-            AppGlobals.CL.WriteCnt(AppSettings.MyUserID, "PrintPreviewDialog", "Form", "NONE", "", 0, decimal.Zero, bounds, AppSettings.AttribType.prv);
+            AppGlobals.CL.WriteCnt(AppGlobals.MyUserID, "PrintPreviewDialog", "Form", "NONE", "", 0, decimal.Zero, bounds, AppGlobals.AttribType.prv);
         }
         /// <summary>
         /// Page-relative drawing area before the user margins are applied; 35 pixels are kept at
@@ -816,8 +816,8 @@ namespace AlneNix
             int headerY = this.CursorY;
             int lineY = headerY;
             this.CursorY = 0;
-            this.DrawLine(e, new System.Drawing.Pen(AppSettings.Gray7, 1f), this.leftEdge + 2, lineY, this.rightLimit, lineY);
-            this.DrawLine(e, new System.Drawing.Pen(AppSettings.Gray5, 1f), this.leftEdge + 2, lineY + this.lineHeight, this.rightLimit, lineY + this.lineHeight);
+            this.DrawLine(e, new System.Drawing.Pen(AppGlobals.Gray7, 1f), this.leftEdge + 2, lineY, this.rightLimit, lineY);
+            this.DrawLine(e, new System.Drawing.Pen(AppGlobals.Gray5, 1f), this.leftEdge + 2, lineY + this.lineHeight, this.rightLimit, lineY + this.lineHeight);
             this.DrawColumnLines(e, lineY, lineY + this.lineHeight * 3, true);
             for (int col = 0; col < this.fixedColumns; col++)
             {
@@ -868,11 +868,11 @@ namespace AlneNix
                 this.summaryTop = rowY - 1;
                 this.summaryHeight = this.lineHeight * 2;
                 this.summaryBottom = this.summaryTop + this.summaryHeight;
-                System.Drawing.Pen pen = new System.Drawing.Pen(AppSettings.BGray2, 1f);
+                System.Drawing.Pen pen = new System.Drawing.Pen(AppGlobals.BGray2, 1f);
                 this.DrawBox(e, pen, this.leftEdge, this.summaryTop, this.rightLimit, this.summaryHeight, true);
-                pen = new System.Drawing.Pen(AppSettings.BGray3, 1f);
+                pen = new System.Drawing.Pen(AppGlobals.BGray3, 1f);
                 this.DrawBox(e, pen, this.leftEdge, this.summaryBottom, this.rightLimit, this.lineHeight + 2, true);
-                pen = new System.Drawing.Pen(AppSettings.BGray5, 1f);
+                pen = new System.Drawing.Pen(AppGlobals.BGray5, 1f);
                 this.DrawLine(e, pen, this.columnLefts[this.fixedColumns], this.summaryBottom - this.loadBarHeight, this.rightLimit - 3, this.summaryBottom - this.loadBarHeight);
                 rowY += this.lineHeight;
                 offset = 4;
@@ -930,7 +930,7 @@ namespace AlneNix
                         // Worked case: 18 against a base of 12 gives 150%, shown as "18(150%)".
                         decimal rate = AppGlobals.UL.f45(value / baseValue * new decimal(100), 0, 0);
                         text = "   " + text + "(" + rate.ToString() + "%)";
-                        System.Drawing.Color barColor = AppSettings.BGray1;
+                        System.Drawing.Color barColor = AppGlobals.BGray1;
                         // Above maxLoadRate the bar is red and its height is capped at the 150%
                         // level. Above checkLoadRate it is pink.
                         if (rate > this.maxLoadRate)

@@ -23,7 +23,7 @@ namespace Inventory {
             try {
                 // Keyed by the filter row's control index so conditions apply in on-screen order;
                 // index 0 is used only by the simple search.
-                SortedList<int, Expression<Func<KeyValuePair<string, VendorRecord>, bool>>> cU = new SortedList<int, Expression<Func<KeyValuePair<string, VendorRecord>, bool>>>();
+                SortedList<int, Expression<Func<KeyValuePair<string, PlanItem>, bool>>> cU = new SortedList<int, Expression<Func<KeyValuePair<string, PlanItem>, bool>>>();
                 string ez = "";     //フィールド
                 string fa = "";     //値
                 string fb = "";     //比較
@@ -37,7 +37,7 @@ namespace Inventory {
                     if (ez != AlneNix.MessageTranslator.TransMsg(13375) && TextExtensions.isNull(fa)) { Err.Exit("\r\n" + AlneNix.MessageTranslator.TransMsg(44652) + "\r\n\r\n" + "    " + AlneNix.MessageTranslator.TransMsg(4822) + " = " + ez + ", " + AlneNix.MessageTranslator.TransMsg(5064) + " = " + AlneNix.MessageTranslator.TransMsg(16096)); DispSearchlist.Clear(); return; }
                     fb = operatorCombo.Text;                            //比較
                     fc = BtnNot.Checked;                     //not
-                    if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
+                    if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppGlobals.cNasiStr) {
                         cU.Add(0, MakeWhereForLinQ(ez, fa, fb, fc));
                     }
                 } else {
@@ -59,7 +59,7 @@ namespace Inventory {
                                     fc = ((MacroButton)filterToolStrip.Items[j]).Checked;        //Not
                                 }
                             }
-                            if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppSettings.cNasiStr) {
+                            if (TextExtensions.isNotNull(ez) && fb != AlneNix.AppGlobals.cNasiStr) {
                                 // In the multi-row search a row with an empty value is skipped
                                 // silently instead of raising an error, except for the field named
                                 // by message 13375.
@@ -74,10 +74,10 @@ namespace Inventory {
                     if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell)) { CurrentGrid.CurrentCell.Selected = false; }
                     AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(44630)); DispSearchlist.Clear(); return;
                 }
-                IEnumerable<KeyValuePair<string, VendorRecord>> GFo = null;
+                IEnumerable<KeyValuePair<string, PlanItem>> GFo = null;
                 // The simple search always uses AND, even though it adds at most one condition.
                 if (SimpleSearch || searchForm.BtnAnd_Jyoku.Checked) {
-                    GFo = VendorRecord.PL.CNList;
+                    GFo = PlanItem.PL.CNList;
                     foreach (var v in cU.Values) {
                         GFo = GFo.AsQueryable().Where(v);
                     }
@@ -92,14 +92,14 @@ namespace Inventory {
                     // The OR path holds at most ten conditions in this array; an eleventh filter
                     // row would overflow it. Unused slots stay null, so the combined predicate is
                     // built only from however many conditions were collected.
-                    Expression<Func<KeyValuePair<string, VendorRecord>, bool>>[] Sn = new Expression<Func<KeyValuePair<string, VendorRecord>, bool>>[10];
+                    Expression<Func<KeyValuePair<string, PlanItem>, bool>>[] Sn = new Expression<Func<KeyValuePair<string, PlanItem>, bool>>[10];
                     int A = 0;
                     foreach (var v in cU.Values) { Sn[A] = v; A++; }
-                    Expression<Func<KeyValuePair<string, VendorRecord>, bool>> Xk = PredicateExtensions.OrElse(Sn);
+                    Expression<Func<KeyValuePair<string, PlanItem>, bool>> Xk = PredicateExtensions.OrElse(Sn);
                     if (activeGrid == MainGrid) {
-                        GFo = VendorRecord.PL.CNList.AsQueryable().Where(Xk).OrderBy(q => q.Value.Vendor).ThenBy(q => q.Value.NDate).ThenBy(q => q.Key);
+                        GFo = PlanItem.PL.CNList.AsQueryable().Where(Xk).OrderBy(q => q.Value.Vendor).ThenBy(q => q.Value.NDate).ThenBy(q => q.Key);
                     } else {
-                        GFo = VendorRecord.PL.CNList.AsQueryable().Where(Xk).OrderBy(q => q.Value.Bumo).ThenBy(q => q.Value.NDate).ThenBy(q => q.Key);
+                        GFo = PlanItem.PL.CNList.AsQueryable().Where(Xk).OrderBy(q => q.Value.Bumo).ThenBy(q => q.Value.NDate).ThenBy(q => q.Key);
                     }
                 }
                 if (GFo == null || GFo.Count() <= 0) {
@@ -120,7 +120,7 @@ namespace Inventory {
                 }
                 // The previously current record, captured before any new selection, so
                 // InvalidateChain can redraw both the old and the new record.
-                VendorRecord v2 = (VendorRecord)CurrentGrid.CurrentCell.Tag;
+                PlanItem v2 = (PlanItem)CurrentGrid.CurrentCell.Tag;
                 int Jk = GFo.Count();
                 if (Jk > 0) {
                     DispSearchlist.Clear();
@@ -131,7 +131,7 @@ namespace Inventory {
                     }
                     bool SearchSeted = false;
                     for (int i = 0; i < DispSearchlist.Count; i++) {
-                        VendorRecord v1 = DispSearchlist.Values[i];
+                        PlanItem v1 = DispSearchlist.Values[i];
                         // Records with a negative RowY have no row placement and are passed over,
                         // as are records whose cell is unset, has a negative row index or is
                         // hidden.

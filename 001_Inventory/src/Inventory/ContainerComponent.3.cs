@@ -37,7 +37,7 @@ namespace Inventory
             //---------------------- Menu Only
             if (cmd1 == "" ||
                 cmd2 == "" ||
-                title == AlneNix.AppSettings.cNasi ||         //UI미정의 또는 false는 탈락
+                title == AlneNix.AppGlobals.cNasi ||         //UI미정의 또는 false는 탈락
                 !allowedVendors.Contains(cmd2))
             {
                 // The item is dropped from the menu when cmd1 or cmd2 is empty, when the title
@@ -85,7 +85,7 @@ namespace Inventory
                 ThirdField = Owner.UL.CutStr(ref line);
                 ValueField = Owner.UL.CutStr(ref line);
 
-                if (AlneNix.TextExtensions.isNotNull(KeyField) && ValueField != AlneNix.AppSettings.cNasi)
+                if (AlneNix.TextExtensions.isNotNull(KeyField) && ValueField != AlneNix.AppGlobals.cNasi)
                 {
                     Total++;
 
@@ -109,7 +109,7 @@ namespace Inventory
             public Int32 Index;
             public Boolean UseVendorFilter;
             public SortedList<Int32, Expression<Func<String, Boolean>>> VendorFilters;
-            public SortedList<Int32, Expression<Func<KeyValuePair<String, VendorRecord>, Boolean>>> Filters;
+            public SortedList<Int32, Expression<Func<KeyValuePair<String, PlanItem>, Boolean>>> Filters;
             public FilterBuilder()
             {
             }
@@ -136,7 +136,7 @@ namespace Inventory
                     Owner.Err.Exit("\r\n" + AlneNix.MessageTranslator.TransMsg(44651) + "\r\n\r\n    " + AlneNix.MessageTranslator.TransMsg(4822) + " = " + Column + ", " + AlneNix.MessageTranslator.TransMsg(5064) + " = " + AlneNix.MessageTranslator.TransMsg(16096));
                 }
 
-                if (AlneNix.TextExtensions.isNotNull(Column) && Operator != AlneNix.AppSettings.cNasiStr)
+                if (AlneNix.TextExtensions.isNotNull(Column) && Operator != AlneNix.AppGlobals.cNasiStr)
                 {
                     // Index rises before each Add, so keys begin at 1 when Index starts at 0. A
                     // repeated key makes SortedList.Add throw, so Index must not be reset between
@@ -162,7 +162,7 @@ namespace Inventory
 
         public struct TMove
         {
-            public VendorRecord Entry;
+            public PlanItem Entry;
             public Int32 X, Y;
         }
 

@@ -19,7 +19,7 @@ namespace Inventory
             // The date key is compared to NDate by plain string order, so both must keep the same
             // fixed-width format for the comparison to follow date order.
             string ymd = calendar.SelectionStart.ToString("yyyyMMdd") + "1";
-            VendorRecord plan = (VendorRecord)calendar.Tag;
+            PlanItem plan = (PlanItem)calendar.Tag;
             DataGridViewCell cell = br(CurrentGrid, plan);
             int planRow = 0;
             // A date past the plan's NDate is refused and nothing is saved. The calendar is then
@@ -172,7 +172,7 @@ namespace Inventory
 
         private void OnCountClick(object sender, EventArgs e)
         {
-            AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30736) + "\r\n" + VendorRecord.PL.CNList.Count.ToString() + MessageTranslator.TransMsg(385), null);
+            AppStartup.Ui.MsgS(MessageTranslator.TransMsg(30736) + "\r\n" + PlanItem.PL.CNList.Count.ToString() + MessageTranslator.TransMsg(385), null);
         }
         #endregion
         #region  ColumnWidth
@@ -313,7 +313,7 @@ namespace Inventory
         /// the left of it. The same is done for every plan in MaePlanList, recursively, so the
         /// whole predecessor chain shares one look. chg false restores the default colors.
         /// </summary>
-        private void ApplyCellColor(VendorRecord plan, ExtendedDataGrid dgv, bool chg)
+        private void ApplyCellColor(PlanItem plan, ExtendedDataGrid dgv, bool chg)
         {
             DataGridViewCell dg;
             if (dgv == MainGrid) dg = plan.vCell;
@@ -372,7 +372,7 @@ namespace Inventory
                     }
                 }
             }
-            foreach (VendorRecord u in plan.MaePlanList) { ApplyCellColor(u, dgv, chg); }
+            foreach (PlanItem u in plan.MaePlanList) { ApplyCellColor(u, dgv, chg); }
         }
 
         private void OnSeibanChanged(object sender, EventArgs e)
@@ -402,7 +402,7 @@ namespace Inventory
                     if (TextExtensions.isNull(CmbSeiban.Text)) m(false, false);
                 }
                 if (TextExtensions.isNull(CmbSeiban.Text)) return;
-                VendorRecord plan = VendorRecord.PL.FindSeiban(CmbSeiban.Text, AppStartup.Ui.ConvI(EditEda.Text));
+                PlanItem plan = PlanItem.PL.FindSeiban(CmbSeiban.Text, AppStartup.Ui.ConvI(EditEda.Text));
                 if (plan != null)
                 {
                     selectedPlan = plan;
@@ -528,7 +528,7 @@ namespace Inventory
         /// Only repaints the cells of both plans' working-day spans, using the same day-walking
         /// rule as ApplyCellColor. A return in the first block also skips nextPlan.
         /// </summary>
-        private void InvalidateChain(VendorRecord plan, VendorRecord nextPlan, ExtendedDataGrid dgv)
+        private void InvalidateChain(PlanItem plan, PlanItem nextPlan, ExtendedDataGrid dgv)
         {
             DataGridViewCell cell;
             if (showKouki && TextExtensions.isNotNull(plan) && plan.VMKouki > 0)
@@ -589,24 +589,24 @@ namespace Inventory
         {
             // Only the first predecessor is followed. chainPlan and chainNextPlan are recorded
             // before the visibility checks, so they change even when nothing gets selected.
-            if (((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList.Count > 0)
+            if (((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList.Count > 0)
             {
-                chainPlan = (VendorRecord)CurrentGrid.CurrentCell.Tag;
-                chainNextPlan = ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0];
-                if (((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].RowY < 0) return;
+                chainPlan = (PlanItem)CurrentGrid.CurrentCell.Tag;
+                chainNextPlan = ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0];
+                if (((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].RowY < 0) return;
                 if (CurrentGrid == MainGrid)
                 {
-                    if (((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex < 0
-                        || ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex < 0) return;
-                    if (!CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex].Visible) return;
-                    CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex].Selected = true;
+                    if (((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex < 0
+                        || ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex < 0) return;
+                    if (!CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex].Visible) return;
+                    CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].vCell.RowIndex].Selected = true;
                 }
                 else
                 {
-                    if (((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex < 0
-                        || ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex < 0) return;
-                    if (!CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex].Visible) return;
-                    CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex].Selected = true;
+                    if (((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex < 0
+                        || ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex < 0) return;
+                    if (!CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex].Visible) return;
+                    CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).MaePlanList[0].bCell.RowIndex].Selected = true;
                 }
                 InvalidateChain(chainPlan, chainNextPlan, CurrentGrid);
             }
@@ -617,23 +617,23 @@ namespace Inventory
         {
             // Same as SelectPrevPlan, but follows the first entry of AtoPlanList. There is no RowY
             // check on this side.
-            if (((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList.Count > 0)
+            if (((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList.Count > 0)
             {
-                chainPlan = (VendorRecord)CurrentGrid.CurrentCell.Tag;
-                chainNextPlan = ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0];
+                chainPlan = (PlanItem)CurrentGrid.CurrentCell.Tag;
+                chainNextPlan = ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0];
                 if (CurrentGrid == MainGrid)
                 {
-                    if (((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex < 0
-                        || ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex < 0) return;
-                    if (!CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex].Visible) return;
-                    CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex].Selected = true;
+                    if (((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex < 0
+                        || ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex < 0) return;
+                    if (!CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex].Visible) return;
+                    CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].vCell.RowIndex].Selected = true;
                 }
                 else
                 {
-                    if (((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex < 0
-                        || ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex < 0) return;
-                    if (!CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex].Visible) return;
-                    CurrentGrid[((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex, ((VendorRecord)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex].Selected = true;
+                    if (((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex < 0
+                        || ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex < 0) return;
+                    if (!CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex].Visible) return;
+                    CurrentGrid[((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.ColumnIndex, ((PlanItem)CurrentGrid.CurrentCell.Tag).AtoPlanList[0].bCell.RowIndex].Selected = true;
                 }
                 InvalidateChain(chainPlan, chainNextPlan, CurrentGrid);
             }
@@ -909,11 +909,11 @@ namespace Inventory
         private void OnKoukiToggled(object sender, EventArgs e)
         {
             if (DPnlCale.Visible) DPnlCale.Switch(-1);
-            VendorRecord plan = null;
+            PlanItem plan = null;
             // The plan is captured before the redraw because the redraw rebuilds the grid. The
             // current cell is then set back from the plan's stored cell.
             if (TextExtensions.isNotNull(CurrentGrid) && TextExtensions.isNotNull(CurrentGrid.CurrentCell) && TextExtensions.isNotNull(CurrentGrid.CurrentCell.Tag))
-                plan = (VendorRecord)CurrentGrid.CurrentCell.Tag;
+                plan = (PlanItem)CurrentGrid.CurrentCell.Tag;
             showKouki = BtnDispKouki.Checked;
             m(false, false);
             if (TextExtensions.isNotNull(plan))

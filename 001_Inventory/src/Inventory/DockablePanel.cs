@@ -23,7 +23,7 @@ namespace Inventory
     private bool isDragging;
 
     /// <summary>PanelのStyle</summary>
-    private AlneNix.AppSettings.DPnlStyle panelStyle;
+    private AlneNix.AppGlobals.DPnlStyle panelStyle;
     /// <summary>
     /// Tai atta Form no height.Kaifuku-yo.
     /// </summary>
@@ -87,7 +87,7 @@ namespace Inventory
     /// <summary>
     /// PanelのStyle
     /// </summary>
-    public AlneNix.AppSettings.DPnlStyle _DPnlStyle
+    public AlneNix.AppGlobals.DPnlStyle _DPnlStyle
     {
       get { return panelStyle; }
       set { panelStyle = value; }
@@ -180,14 +180,14 @@ namespace Inventory
       // In the designer the header items are left as laid out so the design view is not altered.
       if (this.DesignMode) return;
 
-      if (panelStyle == AlneNix.AppSettings.DPnlStyle.NoBtn)
+      if (panelStyle == AlneNix.AppGlobals.DPnlStyle.NoBtn)
       {
         Header.Items.Remove(BtnDo);
         Header.Items.Remove(Spacer1);
         Header.Items.Remove(BtnCancel);
         Header.Items.Remove(Spacer2);
       }
-      else if (panelStyle == AlneNix.AppSettings.DPnlStyle.UseDoBtn)
+      else if (panelStyle == AlneNix.AppGlobals.DPnlStyle.UseDoBtn)
       {
         Header.Items.Remove(Spacer1);
         Header.Items.Remove(BtnCancel);
@@ -251,7 +251,7 @@ namespace Inventory
           }
         }
       }
-      else if (panelStyle == AlneNix.AppSettings.DPnlStyle.InTrans)
+      else if (panelStyle == AlneNix.AppGlobals.DPnlStyle.InTrans)
       {
         Spacer1.Visible = true;
         BtnDo.Text = MessageTranslator.TransMsg(10252);//moji
@@ -276,7 +276,7 @@ namespace Inventory
         Spacer2.Visible = true;
       }
 
-      if (Config.SetPanelHeaderColor) btnForeColor = AlneNix.AppSettings.BarFontColor;
+      if (Config.SetPanelHeaderColor) btnForeColor = AlneNix.AppGlobals.BarFontColor;
     }
 
     public void On_BtnMini_Click(object sender, System.EventArgs e)
@@ -341,7 +341,7 @@ namespace Inventory
     {
       // Outside normal system mode on FormHolder.Frm, a commit is refused with a message once the
       // head table holds more than 50 rows; the transaction stays open.
-      if (AlneNix.AppSettings.SystemMode != AlneNix.TSystemMode.Normal
+      if (AlneNix.AppGlobals.SystemMode != AlneNix.TSystemMode.Normal
         && this.FindForm() != null && this.FindForm() == FormHolder.Frm
         && 50 < AlneNix.AppGlobals.LL.GetInt("select count(*) from " + AlneNix.AppGlobals.HeadTbl))
       {
@@ -363,14 +363,14 @@ namespace Inventory
     public void On_DBRoleBack(object sender, System.EventArgs e)
     {
       if (this.FindForm() != null && this.FindForm() == TransForm.Frm)
-      { AlneNix.AppGlobals.RLX.RBTrans(transName, AlneNix.SSfu.CancelException); }
+      { AlneNix.AppGlobals.RLX.RBTrans(transName, AlneNix.ErrorHandler.CancelException); }
       if (this.FindForm() != null && this.FindForm() is TemplatePage &&
           (this.FindForm() as TemplatePage).ActiveDh.Db.tName == AlneNix.AppGlobals.ContTbl)
-      { AlneNix.AppGlobals.CL.RBTrans(transName, AlneNix.SSfu.CancelException); }
+      { AlneNix.AppGlobals.CL.RBTrans(transName, AlneNix.ErrorHandler.CancelException); }
 
       // As with the commit, the specific connections roll back before LL, and the panel closes
       // before the data is reloaded.
-      AlneNix.AppGlobals.LL.RBTrans(transName, AlneNix.SSfu.CancelException);
+      AlneNix.AppGlobals.LL.RBTrans(transName, AlneNix.ErrorHandler.CancelException);
 
       On_BtnClose_Click(sender, e);
 
@@ -654,7 +654,7 @@ namespace Inventory
       // no border, no close button and cannot be dragged.
       isEnv = isEnv || this.FindForm() is BaseForm;
 
-      if ((panelStyle == AlneNix.AppSettings.DPnlStyle.UseCancelBtn || panelStyle == AlneNix.AppSettings.DPnlStyle.InTrans) &&
+      if ((panelStyle == AlneNix.AppGlobals.DPnlStyle.UseCancelBtn || panelStyle == AlneNix.AppGlobals.DPnlStyle.InTrans) &&
           BtnCancel.Placement == ToolStripItemPlacement.Overflow) SetWidth(BtnCancel);
 
       try
@@ -758,7 +758,7 @@ namespace Inventory
       isDragging = false;
       this.Cursor = Cursors.Default;
 
-      if (this.Tag != null && this.Tag.Equals(AlneNix.AppSettings.NoClose))
+      if (this.Tag != null && this.Tag.Equals(AlneNix.AppGlobals.NoClose))
       {
         this.Tag = null;
       }
@@ -785,7 +785,7 @@ namespace Inventory
 
     private void DPnl_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-      if (!AlneNix.AppSettings.FCanMove || isEnv) return;
+      if (!AlneNix.AppGlobals.FCanMove || isEnv) return;
 
       if (isDragging == false)
       {
@@ -940,8 +940,8 @@ namespace Inventory
         string strPos = this.Left.ToString() + "," + this.Top.ToString() + "," +
                         this.Width.ToString() + "," + this.Height.ToString();
 
-        AppGlobals.CL.WriteCnt(AlneNix.AppSettings.MyUserID, key, this.Name, "NONE", _HeaderText, 0, 0, strPos,
-                       AlneNix.AppSettings.AttribType.prv);
+        AppGlobals.CL.WriteCnt(AlneNix.AppGlobals.MyUserID, key, this.Name, "NONE", _HeaderText, 0, 0, strPos,
+                       AlneNix.AppGlobals.AttribType.prv);
       }
       catch (Exception ex)
       {
@@ -972,7 +972,7 @@ namespace Inventory
 
       Form fm = this.FindForm();
       string key = fm.Name;
-      TContRc CtRc = AppGlobals.CL.GetRc(key, this.Name, "NONE", AlneNix.AppSettings.AttribType.prv);
+      TContRc CtRc = AppGlobals.CL.GetRc(key, this.Name, "NONE", AlneNix.AppGlobals.AttribType.prv);
       int w = this.Parent.Width;
       int h = this.Parent.Height;
 

@@ -82,7 +82,7 @@ namespace Inventory {
             AllowUserToResizeRows = false;
             AutoGenerateColumns = false;
             AllowUserToAddRows = false;
-            AlternatingRowsDefaultCellStyle.BackColor = AppSettings.BGray1;
+            AlternatingRowsDefaultCellStyle.BackColor = AppGlobals.BGray1;
             if (AppGlobals.HeaderWrapMode || OnlyWrapMode) {
                 ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;
                 ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -456,7 +456,7 @@ namespace Inventory {
             // as many rows as the reader reports.
             for (int i = 0; i < Data.RecordCount; i++)
             {
-                if (Data.Crnt == GetDtRowIndex(i)) return i;
+                if (Data.CurrentIndex == GetDtRowIndex(i)) return i;
             }
             return -1;
         }
@@ -500,7 +500,7 @@ namespace Inventory {
         /// <param name="keystr"></param>
         public void CallKeyDown(string keystr)
         {
-            StaticLoader.MacroGridWriter.CallKeyDown(typeof(ExtendedDataGrid), this, keystr);
+            StaticLoader.MainLibrary.CallKeyDown(typeof(ExtendedDataGrid), this, keystr);
         }        
         #region DataGridViewのCellの値の取得・設定する
         /// <summary>
@@ -511,17 +511,17 @@ namespace Inventory {
         public void SetGrid(string fld, object val)
         {
             if (!GridExist(fld)) return;
-            AppSettings.TFieldType Tp = AppGlobals.LL.GetFieldType(OwnerDh.Db.dt.Columns[fld]);
+            AppGlobals.TFieldType Tp = AppGlobals.LL.GetFieldType(OwnerDh.Db.dt.Columns[fld]);
             string STp = AppGlobals.Teigi.GetField(OwnerDh.Db.tName, fld).Tp;
             // A null numeric value becomes the field's defined default, or "0" when there is none,
             // and a null string becomes "". This keeps DBNull out of typed DataTable columns.
-            if (TextExtensions.In(Tp, AppSettings.TFieldType.ftInteger, AppSettings.TFieldType.ftDecimal) && TextExtensions.isNull(val))
+            if (TextExtensions.In(Tp, AppGlobals.TFieldType.ftInteger, AppGlobals.TFieldType.ftDecimal) && TextExtensions.isNull(val))
             {
                 Object DefaultVal = AppGlobals.Teigi.GetTable(OwnerDh.MainTblStr).GetField(fld).DefaultVal;
                 if (TextExtensions.isNotNull(DefaultVal)) val = DefaultVal.ToString();
                 else val = "0";
             }
-            if (TextExtensions.In(Tp, AppSettings.TFieldType.ftString) && TextExtensions.isNull(val)) val = "";
+            if (TextExtensions.In(Tp, AppGlobals.TFieldType.ftString) && TextExtensions.isNull(val)) val = "";
             if (CurrentRow == null) { lb.MsgS(MessageTranslator.TransMsg(29110)); return; }
             CurrentRow.Cells[fld].Value = val;
         }
@@ -939,7 +939,7 @@ namespace Inventory {
         private int GetFixColEndIndex()
         {
             return TextExtensions.isNotNull(OwnerDh) && TextExtensions.isNotNull(OwnerDh.grid.Columns["PV1"]) ?
-                OwnerDh.grid.Columns["PV1"].Index - 1 : AppSettings.SeikFixGridCol;
+                OwnerDh.grid.Columns["PV1"].Index - 1 : AppGlobals.SeikFixGridCol;
         }
 
         /// <summary>
@@ -1164,7 +1164,7 @@ namespace Inventory {
                 }
                 else
                 {
-                    if (AppGlobals.ViewStyle == AppSettings.TViewStyle.DockStyle
+                    if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle
                         && FindForm() == MainFormHolder.Frm)
                     {
                         if (FormSizeHolder.Frm.Width <= 1000)
@@ -1211,7 +1211,7 @@ namespace Inventory {
         void EJGrid_MouseClick(object sender, MouseEventArgs e)
         {
             _GridClick(e, 1);
-            StaticLoader.MacroGridWriter.WriteMacroGrid(this, true, true);
+            StaticLoader.MainLibrary.WriteMacroGrid(this, true, true);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -1219,7 +1219,7 @@ namespace Inventory {
             // Enter is sent to the macro writer before normal key processing, so it is recorded
             // even when the key is consumed later.
             if (keyData == Keys.Return)
-                StaticLoader.MacroGridWriter.WriteMacroGrid(this, false, true);
+                StaticLoader.MainLibrary.WriteMacroGrid(this, false, true);
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
@@ -1505,10 +1505,10 @@ namespace Inventory {
             // The NowPrinting and TextReadWrite globals change formatting inside the ConvS/Format
             // helpers during the export. The finally block puts them back, including
             // TextReadWrite's saved value, so other screens do not keep print formatting.
-            AppSettings.NowPrinting = FileName.EndsWith("ForPrint.csv")|ForMail;
+            AppGlobals.NowPrinting = FileName.EndsWith("ForPrint.csv")|ForMail;
             AppGlobals.TextNoKanzan = !DoKanzan && !AppGlobals.NN.PrnDoComma;
-            bool TextReadWritePSv = AppSettings.TextReadWrite;
-            AppSettings.TextReadWrite = true;
+            bool TextReadWritePSv = AppGlobals.TextReadWrite;
+            AppGlobals.TextReadWrite = true;
             string msg = "";
             bool tsv = AppGlobals.NN.WriteTSV && !ForPrint;
             // dlmt carries the delimiter plus an opening quote. Every header piece appended with
@@ -1743,7 +1743,7 @@ namespace Inventory {
                           PrintType + "," +
                           lb.AddQuotation(OwnerDh.OwnerFrm.BtnTitle00.Text + "(" + OwnerDh.TabTitleStr + ")",true) + "," +
                           lb.AddQuotation(SubTitle,true) + "," +
-                          lb.ShowDateFormatSura(AppSettings.Today19S) + "," +
+                          lb.ShowDateFormatSura(AppGlobals.Today19S) + "," +
                           AppGlobals.NN.ExcelPrintAuto.ToString() + "," +
                           AppGlobals.NN.MyLanguage + "," +
                           AppGlobals.NN.ReadCSVDataAsStr.ToString();
@@ -1813,7 +1813,7 @@ namespace Inventory {
                                         break;
                                     case "System.Decimal":
                                     case "System.Double":
-                                        FieldDefinition tMY =
+                                        FieldDef tMY =
                                         AppGlobals.Teigi.GetField(OwnerDh.Db.tName,Columns[i].Name);
                                         workstr3 = "Dcm(" + tMY.DecimalPoint.ToString() + ")";
                                         break;
@@ -2001,7 +2001,7 @@ namespace Inventory {
                                     // containing commas are quoted, and only in CSV. Values
                                     // already starting or ending with a quote are left as they
                                     // are.
-                                    if (AppSettings.NowPrinting || (TextExtensions.isNotNull(workstr3)
+                                    if (AppGlobals.NowPrinting || (TextExtensions.isNotNull(workstr3)
                                         && workstr3.Contains(",") && !tsv))
                                     {
                                         if (!workstr3.StartsWith("\"") &&
@@ -2047,8 +2047,8 @@ namespace Inventory {
             finally
             {
                 AppGlobals.TextNoKanzan = AppGlobals.NN.TextNoKanzan;
-                AppSettings.NowPrinting = false;
-                AppSettings.TextReadWrite = TextReadWritePSv;
+                AppGlobals.NowPrinting = false;
+                AppGlobals.TextReadWrite = TextReadWritePSv;
                 fObj.Close();
                 if (TextExtensions.isNotNull(msg))
                 AppGlobals.Counter.Stop();
@@ -2067,7 +2067,7 @@ namespace Inventory {
             int 計画最初BG = 0;
             int 計画最後BG = 0;
             System.IO.StreamWriter fObj = new System.IO.StreamWriter(FileName, false, EncodeType);
-            AppSettings.NowPrinting = FileName.EndsWith("ForPrint.csv");
+            AppGlobals.NowPrinting = FileName.EndsWith("ForPrint.csv");
             string msg = "";
             string dlmt;
             if (AppGlobals.NN.WriteTSV)
@@ -2322,7 +2322,7 @@ namespace Inventory {
             }
             finally
             {
-                AppSettings.NowPrinting = false;
+                AppGlobals.NowPrinting = false;
                 fObj.Close();
                 if (TextExtensions.isNotNull(msg))
                     AppGlobals.Counter.Stop();

@@ -4,9 +4,9 @@ namespace Inventory
     {
         private System.ComponentModel.IContainer components = null;
         public MacroButton BtnSelectTorikomi;
-        public TToolStripTextBox EditField;
+        public TToolStripTextBoxLib EditField;
         public ValueEditBox EditVal;
-        public TToolStripComboBox ComboOpe;
+        public TToolStripComboBoxLib ComboOpe;
         public MacroButton BtnNot;
 
         protected override void Dispose(bool disposing)
@@ -21,9 +21,9 @@ namespace Inventory
         private void InitializeComponent()
         {
             this.BtnSelectTorikomi = new MacroButton();
-            this.EditField = new TToolStripTextBox();
+            this.EditField = new TToolStripTextBoxLib();
             this.EditVal = new ValueEditBox();
-            this.ComboOpe = new TToolStripComboBox();
+            this.ComboOpe = new TToolStripComboBoxLib();
             this.BtnNot = new MacroButton();
             this.SuspendLayout();
             // 

@@ -38,10 +38,10 @@ namespace Inventory
             InitializeComponent();
             BtnSelectTorikomi.Image = global::Inventory.Properties.Resources.ar;
 
-            ComboOpe.Items.AddRange(new object[] { AppSettings.cEQStr, AppSettings.cPEQStr, AppSettings.cIncStr, AppSettings.cLGStr, AppSettings.cSMLStr, AppSettings.cNasiStr });
-            ComboOpe.Text = AppSettings.cNasiStr;
+            ComboOpe.Items.AddRange(new object[] { AppGlobals.cEQStr, AppGlobals.cPEQStr, AppGlobals.cIncStr, AppGlobals.cLGStr, AppGlobals.cSMLStr, AppGlobals.cNasiStr });
+            ComboOpe.Text = AppGlobals.cNasiStr;
 
-            BtnNot.Text = AppSettings.cNotStr;
+            BtnNot.Text = AppGlobals.cNotStr;
 
             // Tags give each item its position within the row; the value box and the operator
             // combo share index order with the items added in the designer.

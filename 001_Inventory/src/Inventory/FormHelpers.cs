@@ -108,13 +108,13 @@ namespace Inventory {
         }
         // A printing block applies only when DOSEIBAN holds a value from fbs_SeibanSet; every
         // other record prints.
-        if (reader.FieldExist("DOSEIBAN") && AlneNix.TextExtensions.In(reader.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+        if (reader.FieldExist("DOSEIBAN") && AlneNix.TextExtensions.In(reader.DoSeiban, AlneNix.AppGlobals.fbs_SeibanSet))
         {
           // Without both SEIBAN and HVOL fields the record is allowed to print.
           if (reader.FieldExist("SEIBAN") && reader.FieldExist("HVOL"))
           {
             // Blocked when the production number is empty or HVOL is zero or negative.
-            if (AlneNix.TextExtensions.isNull(reader.Seiban) || reader.HVol <= Decimal.Zero)
+            if (AlneNix.TextExtensions.isNull(reader.Seiban) || reader.HVolume <= Decimal.Zero)
             {
               return false;
             }
@@ -181,7 +181,7 @@ namespace Inventory {
         {
           if (AlneNix.AppGlobals.Counter == null)
           {
-            AlneNix.AppGlobals.Counter = new AlneNix.ProgressCounter();
+            AlneNix.AppGlobals.Counter = new AlneNix.ProgressCounterForm();
           }
           // The progress total is EndIndex * 2, set without regard to how many tables or fields
           // are actually counted.
@@ -194,7 +194,7 @@ namespace Inventory {
             if (CurrentTable.IsCreated)
             {
               int index;
-              AlneNix.FieldDefinition field;
+              AlneNix.FieldDef field;
               for (index = StartIndex + 1; index <= EndIndex; index++)
               {
                 AlneNix.AppGlobals.Counter.Count();
@@ -280,7 +280,7 @@ namespace Inventory {
             // The operator combo is reset to cNasiStr rather than emptied, whichever mode is set.
             if (filterRow.Items[i].Name == "ComboOpe")
             {
-              ((ToolStripComboBox)filterRow.Items[i]).Text = AlneNix.AppSettings.cNasiStr;
+              ((ToolStripComboBox)filterRow.Items[i]).Text = AlneNix.AppGlobals.cNasiStr;
             }
             else if (FieldMode && filterRow.Items[i].Name.Contains("Field") || !FieldMode && filterRow.Items[i].Name.Contains("Val"))
             {

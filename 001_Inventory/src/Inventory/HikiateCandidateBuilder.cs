@@ -42,7 +42,7 @@ namespace Inventory
 		    /// </summary>
 		    internal void Collect(TreeNode node, decimal kouki)
 		    {
-			    if(TextExtensions.In(Owner.MTV.GetDoSeibanFromNode(node), AppSettings.fbs_SeibanSet)){
+			    if(TextExtensions.In(Owner.MTV.GetDoSeibanFromNode(node), AppGlobals.fbs_SeibanSet)){
 				    ItemCount++;
 				    CaleNo=Owner.LL.GetCaleNo(Owner.LL.GetMainBumo(Owner.MTV.GetCodeFromNode(node)));
 				    // The cutoff date is moved from BaseDate by kouki on the calendar of the
@@ -90,7 +90,7 @@ namespace Inventory
 
 		    internal void HighlightRow(int rowIndex)
 		    {
-			    Grid.Rows[rowIndex].DefaultCellStyle.BackColor=AppSettings.BGray1;
+			    Grid.Rows[rowIndex].DefaultCellStyle.BackColor=AppGlobals.BGray1;
 		    }
 	    }
 
@@ -120,7 +120,7 @@ namespace Inventory
 			    Record.Hand=0;
 			    Record.NDate=Slip.NDate;
 			    Record.Code=TargetSlip.Code;
-			    if(item.DoSeiban==0 && TextExtensions.In(Slip.DoSeiban, AppSettings.fbs_SeibanSet)){
+			    if(item.DoSeiban==0 && TextExtensions.In(Slip.DoSeiban, AppGlobals.fbs_SeibanSet)){
 				    Record.Seiban=Slip.Seiban;
 				    Record.BEda=Slip.BEda;
 			    }

@@ -254,7 +254,7 @@ namespace Inventory
                                 // DOFUKUSUU value is in the multi-hiki set. The value comes from
                                 // the item cache, or from the head table when the cache lookup
                                 // fails.
-                                if (TextExtensions.In(doFukusuu, AlneNix.AppSettings.MultiHikiSet))
+                                if (TextExtensions.In(doFukusuu, AlneNix.AppGlobals.MultiHikiSet))
                                 {
                                     CheckDuplicateKeys(new List<string>() { "CODE", "HOKAN" },
                                           MessageTranslator.TransMsg(33230) + "\r\n" + MessageTranslator.TransMsg(13396));
@@ -482,7 +482,7 @@ namespace Inventory
                                             row = mainData.dt.Columns[i].ColumnName;
                                             if ((forceKeyCheck && row == "CODE") ||
                                                 TextExtensions.In(tableName, new string[] { AppGlobals.EPBMTbl, AppGlobals.ZuCdTbl }) &&
-                                                (TextExtensions.In(row, AlneNix.AppSettings.MojiChkFldList) || row == "CURRE"))
+                                                (TextExtensions.In(row, AlneNix.AppGlobals.MojiChkFldList) || row == "CURRE"))
                                             {
                                                 // Trailing spaces are trimmed from the key and the
                                                 // checked character fields before comparison.
@@ -575,7 +575,7 @@ namespace Inventory
                 {
                     if (AppStartup.Network.DoUpdateCheck && ((TextExtensions.In(AppGlobals.Teigi.GetTable(tableName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isSingleRecord)))
                     {
-                        AlneNix.AppSettings.TKoushinMode mode = AlneNix.AppSettings.TKoushinMode.Normal;
+                        AlneNix.AppGlobals.TKoushinMode mode = AlneNix.AppGlobals.TKoushinMode.Normal;
                         recordEditor.Db.First();
                         do
                         {
@@ -763,7 +763,7 @@ namespace Inventory
                 {
                     DefaultDb.BeginTrans(transName);
                 }
-                AlneNix.AppSettings.DoLock = false;
+                AlneNix.AppGlobals.DoLock = false;
             }
         }
 
@@ -789,7 +789,7 @@ namespace Inventory
                 }
                 // Locking is switched back on when the transaction ends, undoing the change made
                 // in BeginTableTransaction.
-                AlneNix.AppSettings.DoLock = true;
+                AlneNix.AppGlobals.DoLock = true;
             }
         }
 
@@ -810,7 +810,7 @@ namespace Inventory
                     DefaultDb.RBTrans(transName);
                 }
                 // Locking is also switched back on after a rollback.
-                AlneNix.AppSettings.DoLock = true;
+                AlneNix.AppGlobals.DoLock = true;
             }
         }
 
@@ -849,9 +849,9 @@ namespace Inventory
             {
                 DefaultDb.RBTransShowErrOldStyle(transName, error, detail);
             }
-            else if (TextExtensions.isNotNull(AlneNix.SSfu.ErrForDB))
+            else if (TextExtensions.isNotNull(AlneNix.ErrorHandler.ErrForDB))
             {
-                AlneNix.SSfu.ErrForDB.Show(transName, error);
+                AlneNix.ErrorHandler.ErrForDB.Show(transName, error);
             }
             else
             {

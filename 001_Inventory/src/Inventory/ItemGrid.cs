@@ -17,7 +17,7 @@ namespace Inventory
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private SSfu frmErr = AppGlobals.Err;
+        private ErrorHandler frmErr = AppGlobals.Err;
 
         public ItemGrid()
         {

@@ -28,8 +28,8 @@ namespace Inventory
             InitializeComponent();
         }
 
-        AppSettings.TBaseTbl _BsTbl;
-        public AppSettings.TBaseTbl _BaseTbl
+        AppGlobals.TBaseTbl _BsTbl;
+        public AppGlobals.TBaseTbl _BaseTbl
         {
             get { return _BsTbl; }
             set { _BsTbl = value; }
@@ -49,15 +49,15 @@ namespace Inventory
         {
             get
             {
-                if (_BaseTbl == AppSettings.TBaseTbl.Head) return LL.GetStr("select CODE from " + HeadTbl + " where NAME=" + LL.MojiIns(Text) + " ");
-                if (_BaseTbl == AppSettings.TBaseTbl.Sect) return LL.GetStr("select BUMO from " + SectTbl + " where BNAME=" + LL.MojiIns(Text) + " ");
-                if (_BaseTbl == AppSettings.TBaseTbl.Cust) return LL.GetStr("select CUST from " + CustTbl + " where CNAME=" + LL.MojiIns(Text) + " ");
-                if (_BaseTbl == AppSettings.TBaseTbl.Work) return LL.GetStr("select WCODE from " + WorkTbl + " where WNAME=" + LL.MojiIns(Text) + " ");
-                if (_BaseTbl == AppSettings.TBaseTbl.WMan) return LL.GetStr("select WMAN from " + WManTbl + " where MNAME=" + LL.MojiIns(Text) + " ");
+                if (_BaseTbl == AppGlobals.TBaseTbl.Head) return LL.GetStr("select CODE from " + HeadTbl + " where NAME=" + LL.MojiIns(Text) + " ");
+                if (_BaseTbl == AppGlobals.TBaseTbl.Sect) return LL.GetStr("select BUMO from " + SectTbl + " where BNAME=" + LL.MojiIns(Text) + " ");
+                if (_BaseTbl == AppGlobals.TBaseTbl.Cust) return LL.GetStr("select CUST from " + CustTbl + " where CNAME=" + LL.MojiIns(Text) + " ");
+                if (_BaseTbl == AppGlobals.TBaseTbl.Work) return LL.GetStr("select WCODE from " + WorkTbl + " where WNAME=" + LL.MojiIns(Text) + " ");
+                if (_BaseTbl == AppGlobals.TBaseTbl.WMan) return LL.GetStr("select WMAN from " + WManTbl + " where MNAME=" + LL.MojiIns(Text) + " ");
                 // Only the payee and billing lookups also require the name column to be non-null.
-                if (_BaseTbl == AppSettings.TBaseTbl.PayM) return LL.GetStr("select PAYEECODE from " + PayMTbl + " where PNAME=" + LL.MojiIns(Text) + " and " + LL.IsNotNull("PNAME", false));
+                if (_BaseTbl == AppGlobals.TBaseTbl.PayM) return LL.GetStr("select PAYEECODE from " + PayMTbl + " where PNAME=" + LL.MojiIns(Text) + " and " + LL.IsNotNull("PNAME", false));
                 // Skyu reads the customer table, the same as Cust.
-                if (_BaseTbl == AppSettings.TBaseTbl.Skyu) return LL.GetStr("select CUST from " + CustTbl + " where CNAME=" + LL.MojiIns(Text) + " and " + LL.IsNotNull("CNAME", false));
+                if (_BaseTbl == AppGlobals.TBaseTbl.Skyu) return LL.GetStr("select CUST from " + CustTbl + " where CNAME=" + LL.MojiIns(Text) + " and " + LL.IsNotNull("CNAME", false));
 
                 return "";
             }
@@ -93,7 +93,7 @@ namespace Inventory
 
             if (AddNul) Items.Add("");
 
-            if (_BaseTbl == AppSettings.TBaseTbl.Head)
+            if (_BaseTbl == AppGlobals.TBaseTbl.Head)
             {
                 // GetSQL returns false when there are no rows, so the do-while reads the first row
                 // before advancing.
@@ -105,7 +105,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.Sect)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.Sect)
             {
                 if (rd.GetSQL("select BNAME from " + SectTbl + wstr + " order by " + ostr, false))
                 {
@@ -121,7 +121,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.Cust)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.Cust)
             {
                 if (rd.GetSQL("select CNAME from " + CustTbl + wstr + " order by " + ostr, false))
                 {
@@ -135,7 +135,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.Work)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.Work)
             {
                 if (rd.GetSQL("select WNAME from " + WorkTbl + wstr + " order by " + ostr, false))
                 {
@@ -145,7 +145,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.WMan)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.WMan)
             {
                 if (rd.GetSQL("select MNAME from " + WManTbl + wstr + " order by " + ostr, false))
                 {
@@ -155,7 +155,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.PayM)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.PayM)
             {
                 if (rd.GetSQL("select PNAME from " + PayMTbl + wstr + " order by " + ostr, false))
                 {
@@ -165,7 +165,7 @@ namespace Inventory
                     } while (rd.Next());
                 }
             }
-            else if (_BaseTbl == AppSettings.TBaseTbl.Skyu)
+            else if (_BaseTbl == AppGlobals.TBaseTbl.Skyu)
             {
                 if (rd.GetSQL("select CNAME from " + CustTbl + wstr + " order by " + ostr, false))
                 {

@@ -37,7 +37,7 @@ namespace Inventory
             if (Name == "BtnSelectTorikomi") return;
             // While recording on a template page, the selected rows are written before the click
             // itself.
-            if (AppSettings.WriteingMacro && _WriteSelectedRows)
+            if (AppGlobals.WriteingMacro && _WriteSelectedRows)
             {
                 Form fm = TextExtensions.FindForm(this);
                 if (fm != null && fm is TemplatePage)

@@ -25,7 +25,7 @@ namespace Inventory
 
         void MacroTreeView_Click(object sender, EventArgs e)
         {
-            if (AppSettings.WriteingMacro)
+            if (AppGlobals.WriteingMacro)
             {
                 // Click is raised by the mouse here, so the event args are mouse args that carry
                 // the click position.
@@ -37,7 +37,7 @@ namespace Inventory
 
         void MacroTreeView_DragDrop(object sender, DragEventArgs e)
         {
-            if (AppSettings.WriteingMacro)
+            if (AppGlobals.WriteingMacro)
             {
                 TreeNode NodeFrom = GetNodeAt(this.PointToClient(new Point(e.X, e.Y)));
                 if (NodeFrom != null) StaticLoader.MainLibrary.WriteMacroTreeView(this, NodeCaption(NodeFrom.Text), "DropToNode");
@@ -46,7 +46,7 @@ namespace Inventory
 
         void MacroTreeView_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            if (AppSettings.WriteingMacro)
+            if (AppGlobals.WriteingMacro)
             {
                 TreeNode nd = (TreeNode)e.Item;
                 if (nd != null) StaticLoader.MainLibrary.WriteMacroTreeView(this, NodeCaption(nd.Text), "DragNode");
@@ -146,7 +146,7 @@ namespace Inventory
         {
             // During an automated task the coordinates are already client coordinates, so no
             // conversion is applied.
-            if (AppSettings.AutoTask.On) return GetNodeAt(new Point(x, y));
+            if (AppGlobals.AutoTask.On) return GetNodeAt(new Point(x, y));
             return GetNodeAt(this.PointToClient(new Point(x, y)));
         }
 

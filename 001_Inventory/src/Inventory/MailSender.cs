@@ -8,7 +8,7 @@ namespace Inventory
 {
     public class MailSender
     {
-        public MailClient Mailer;
+        public AlneNix.MailSender Mailer;
         private AppSettings tNN;
         private InventoryCalculator tLL;
         private AppUtilities tUL;
@@ -18,11 +18,11 @@ namespace Inventory
         private List<string> mMergeMadePdfList = new List<string>();
         public string MailSumiKousinWhereStr = "";
 
-        public MailSender(MailClient _ML = null)
+        public MailSender(AlneNix.MailSender _ML = null)
         {
             if (_ML == null)
             {
-                Mailer = new MailClient(TMailServerInfo.Other);
+                Mailer = new AlneNix.MailSender(TMailServerInfo.Other);
             }
             else
             {
@@ -430,7 +430,7 @@ namespace Inventory
             {
                 return false;
             }
-            if (ftype.ToUpper().NotIn(AppSettings.MailHeaderList))
+            if (ftype.ToUpper().NotIn(AppGlobals.MailHeaderList))
             {
                 return false;
             }

@@ -68,9 +68,9 @@ namespace Inventory
         /// </summary>
         private void UpdateMei()
         {
-            if (Record.Crnt != DbCurrent)
+            if (Record.CurrentIndex != DbCurrent)
             {
-                Record.Crnt = DbCurrent;
+                Record.CurrentIndex = DbCurrent;
             }
         }
         public string Summary
@@ -79,7 +79,7 @@ namespace Inventory
             {
                 this.UpdateMei();
                 // The code, name, order number and branch are shown on two lines, split by CRLF.
-                return Record.Code + " " + Record.Name + "\r\n" + MessageTranslator.TransMsg(352) + Record.POrder + MessageTranslator.TransMsg(2) + Record.PEda.ToString();
+                return Record.Code + " " + Record.Name + "\r\n" + MessageTranslator.TransMsg(352) + Record.POrder + MessageTranslator.TransMsg(2) + Record.ProcessBranch.ToString();
             }
         }
 
@@ -114,7 +114,7 @@ namespace Inventory
         }
         public int ItemNumber
         {
-            get { this.UpdateMei(); return Record.KBan; }
+            get { this.UpdateMei(); return Record.BatchNumber; }
         }
         public int DoSeiban
         {
@@ -130,11 +130,11 @@ namespace Inventory
         }
         public decimal PlannedVolume
         {
-            get { this.UpdateMei(); return Record.KVol; }
+            get { this.UpdateMei(); return Record.KeyVolume; }
         }
         public decimal ActualTotal
         {
-            get { this.UpdateMei(); return Record.TJitu; }
+            get { this.UpdateMei(); return Record.ActualQuantity; }
         }
         public decimal Lead
         {

@@ -73,7 +73,7 @@ namespace Inventory
 
 			// Koumoku holds one 0/1 flag per chart menu, comma-terminated, read in the fixed order
 			// Kansei, Kout, Gai, Hatu, VO; the default shows the first four series.
-			string Koumoku = ContractDb.GetTxt(this.Name,"Koumoku","1,1,1,1,0,0,",AlneNix.AppSettings.AttribType.prv);
+			string Koumoku = ContractDb.GetTxt(this.Name,"Koumoku","1,1,1,1,0,0,",AlneNix.AppGlobals.AttribType.prv);
 			MenuDes.Text = AlneNix.MessageTranslator.TransMsg(42754);
 
 			MenuKansei.Text = AlneNix.MessageTranslator.TransMsg(42755);
@@ -198,11 +198,11 @@ namespace Inventory
 				Koumoku += "0,";
 			}
 
-			ContractDb.SetTxt(AlneNix.AppSettings.MyUserID
+			ContractDb.SetTxt(AlneNix.AppGlobals.MyUserID
 				,Name
 				,"Koumoku"
 				,Koumoku
-				,AlneNix.AppSettings.AttribType.prv);
+				,AlneNix.AppGlobals.AttribType.prv);
 		}
 
 		/// <summary>

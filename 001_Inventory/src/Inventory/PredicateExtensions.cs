@@ -32,9 +32,9 @@ namespace Inventory
     }
     public static class PredicateExtensions
     {
-        public static Expression<Func<KeyValuePair<string, AlneNix.VendorRecord>, bool>> OrElse<T>(params Expression<Func<KeyValuePair<string, AlneNix.VendorRecord>, bool>>[] expressions)
+        public static Expression<Func<KeyValuePair<string, AlneNix.PlanItem>, bool>> OrElse<T>(params Expression<Func<KeyValuePair<string, AlneNix.PlanItem>, bool>>[] expressions)
         {
-            return (expressions.AsEnumerable()).OrElse<KeyValuePair<string, AlneNix.VendorRecord>>();
+            return (expressions.AsEnumerable()).OrElse<KeyValuePair<string, AlneNix.PlanItem>>();
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace Inventory
 
 			private string BuildSlipMessage(int messageId)
 			{
-				return AlneNix.MessageTranslator.TransMsg(messageId) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + AlneNix.MessageTranslator.TransMsg(6) + this.CurrentPOrder + AlneNix.MessageTranslator.TransMsg(2) + this.CurrentPEda.ToString() + " ";
+				return AlneNix.MessageTranslator.TransMsg(messageId) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JobBranch.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + AlneNix.MessageTranslator.TransMsg(6) + this.CurrentPOrder + AlneNix.MessageTranslator.TransMsg(2) + this.CurrentPEda.ToString() + " ";
 			}
 
 			private string BuildSeibanMessage()
@@ -60,12 +60,12 @@ namespace Inventory
 
 			private string BuildHikiMessage()
 			{
-				return AlneNix.MessageTranslator.TransMsg(43632) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43633) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JEda.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + " HID=" + this.HikiRecord.HID.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3227) + "=" + this.ProjectRow.KVol.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3248) + "=" + this.HikiRecord.TJitu.ToString();
+				return AlneNix.MessageTranslator.TransMsg(43632) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43633) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2312) + this.ProjectRow.Seiban + AlneNix.MessageTranslator.TransMsg(2) + this.ProjectRow.JobBranch.ToString() + AlneNix.MessageTranslator.TransMsg(149) + this.ProjectRow.Name + " HID=" + this.HikiRecord.HID.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3227) + "=" + this.ProjectRow.KeyVolume.ToString() + " " + AlneNix.MessageTranslator.TransMsg(3248) + "=" + this.HikiRecord.ActualQuantity.ToString();
 			}
 
 			private string HikiWhere()
 			{
-				return this.Owner.ConfigLookup.MakePOrderEWStr(this.NextSlip.POrder, this.NextSlip.PEda, this.TargetSlip.WCode, "") + " and " + this.Owner.ConfigLookup.MakeIPOrderECodeStr(this.TargetSlip.POrder, this.TargetSlip.PEda, this.TargetSlip.Code, "");
+				return this.Owner.ConfigLookup.MakePOrderEWStr(this.NextSlip.POrder, this.NextSlip.PEda, this.TargetSlip.WCode, "") + " and " + this.Owner.ConfigLookup.MakeIPOrderECodeStr(this.TargetSlip.POrder, this.TargetSlip.ProcessBranch, this.TargetSlip.Code, "");
 			}
 
 			private string HikiSelectSql()
@@ -94,7 +94,7 @@ namespace Inventory
 
 			private void UpdateSeibKVol()
 			{
-				this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.SeibTbl + " set KVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KVol) + this.Owner.ConfigLookup.SetInputDate(false) + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and BEDA=" + this.ProjectRow.BEda.ToString());
+				this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.SeibTbl + " set KVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KeyVolume) + this.Owner.ConfigLookup.SetInputDate(false) + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and BEDA=" + this.ProjectRow.BEda.ToString());
 			}
 
 			internal bool TryAllocate(AlneNix.AllocationManager.TMentRc mentRc)
@@ -110,12 +110,12 @@ namespace Inventory
 				{
 					this.CurrentPOrder = this.SourceSlip.iPOrder;
 					this.CurrentPEda = this.SourceSlip.iEda;
-					this.OldKVol = this.SourceSlip.KVol;
+					this.OldKVol = this.SourceSlip.KeyVolume;
 				}
 				else
 				{
 					this.CurrentPOrder = this.ProjectRow.POrder;
-					this.CurrentPEda = this.ProjectRow.PEda;
+					this.CurrentPEda = this.ProjectRow.ProcessBranch;
 					this.OldKVol = this.ProjectRow.GetOldDcm("KVOL");
 				}
 				if (!this.TargetSlip.GetSQL("select s.* from " + AlneNix.AppGlobals.SlipTbl + " s where " + this.Owner.ConfigLookup.MakePOrderEKStr(this.CurrentPOrder, this.CurrentPEda, 0, "s"), false, default(Nullable<bool>)))
@@ -125,7 +125,7 @@ namespace Inventory
 					// case stops the run.
 					if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
 					{
-						if (this.Owner.ConfigLookup.GetInt("select count(SEIBAN) from " + AlneNix.AppGlobals.ProjTbl + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and NEXTEDA=" + this.ProjectRow.JEda.ToString() + " and RBAN=0") == 0)
+						if (this.Owner.ConfigLookup.GetInt("select count(SEIBAN) from " + AlneNix.AppGlobals.ProjTbl + " where SEIBAN=" + this.Owner.ConfigLookup.MojiIns(this.ProjectRow.Seiban) + " and NEXTEDA=" + this.ProjectRow.JobBranch.ToString() + " and RBAN=0") == 0)
 						{
 							return false;
 						}
@@ -136,7 +136,7 @@ namespace Inventory
 				// Price, tax and times are left as they are when the line keeps its order,
 				// including when the slip quantity still equals the old one. Otherwise they are
 				// taken from the project row along with the quantity.
-				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 10, 102 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) || AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) && this.TargetSlip.KVol == this.OldKVol)
+				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 10, 102 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) || AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }) && AlneNix.TextExtensions.isNotNull(this.ProjectRow.POrder) && this.TargetSlip.KeyVolume == this.OldKVol)
 				{
 					this.Owner.ConfigLookup.CopyDt2Dt(this.ProjectRow, this.TargetSlip, new List<string>
 					{
@@ -166,7 +166,7 @@ namespace Inventory
 				}
 				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 8, 82 }))
 				{
-					if (this.TargetSlip.KVol != this.OldKVol)
+					if (this.TargetSlip.KeyVolume != this.OldKVol)
 					{
 						this.KVolChanged = true;
 					}
@@ -175,9 +175,9 @@ namespace Inventory
 						// Large of Remaining and minus HVol gives the reduction taken from this
 						// slip, capped by its reserved quantity. With Remaining -5 and HVol 3 it
 						// takes -3, leaving Remaining -2 for the next slip.
-						this.Allocated = this.Owner.Utility.Large(this.Remaining, -this.TargetSlip.HVol);
+						this.Allocated = this.Owner.Utility.Large(this.Remaining, -this.TargetSlip.HVolume);
 						this.Remaining -= this.Allocated;
-						this.TargetSlip.KVol = this.TargetSlip.KVol + this.Allocated;
+						this.TargetSlip.KeyVolume = this.TargetSlip.KeyVolume + this.Allocated;
 					}
 				}
 				if (AlneNix.TextExtensions.In(this.ProjectRow.PStatus, new int[] { 10, 102 }))
@@ -189,9 +189,9 @@ namespace Inventory
 					{
 						// Small keeps the addition within the free room KVol minus HVol. With
 						// Remaining 8 and room 5 this slip takes 5 and 3 stays for the next one.
-						this.Allocated = this.Owner.Utility.Small(this.Remaining, this.TargetSlip.KVol - this.TargetSlip.HVol);
+						this.Allocated = this.Owner.Utility.Small(this.Remaining, this.TargetSlip.KeyVolume - this.TargetSlip.HVolume);
 						this.Remaining -= this.Allocated;
-						this.TargetSlip.HVol = this.TargetSlip.HVol + this.Allocated;
+						this.TargetSlip.HVolume = this.TargetSlip.HVolume + this.Allocated;
 						if (this.Remaining <= decimal.Zero)
 						{
 							this.ExcludeMentRc(mentRc);
@@ -201,13 +201,13 @@ namespace Inventory
 					{
 						// A slip with no free room under KVol0 is skipped; returning false leaves
 						// Remaining untouched for the next slip.
-						if (this.TargetSlip.KVol0 - this.TargetSlip.HVol <= decimal.Zero)
+						if (this.TargetSlip.KeyVolumeOriginal - this.TargetSlip.HVolume <= decimal.Zero)
 						{
 							return false;
 						}
-						this.Allocated = this.Owner.Utility.Small(this.Remaining, this.TargetSlip.KVol0 - this.TargetSlip.HVol);
+						this.Allocated = this.Owner.Utility.Small(this.Remaining, this.TargetSlip.KeyVolumeOriginal - this.TargetSlip.HVolume);
 						this.Remaining -= this.Allocated;
-						this.TargetSlip.HVol = this.TargetSlip.HVol + this.Allocated;
+						this.TargetSlip.HVolume = this.TargetSlip.HVolume + this.Allocated;
 						this.ExcludeMentRc(mentRc);
 					}
 					else
@@ -216,17 +216,17 @@ namespace Inventory
 						// instead of HVol. The KVol before the increase is stored once per
 						// MentKey, so a later call does not overwrite the first value. With KVol0
 						// 10, HVol 7 and Remaining 5, KVol grows by 2.
-						if (this.TargetSlip.KVol0 < this.TargetSlip.HVol + this.Remaining)
+						if (this.TargetSlip.KeyVolumeOriginal < this.TargetSlip.HVolume + this.Remaining)
 						{
 							if (!this.Owner.ec.MentRcListMaxHVol.ContainsKey(this.MentKey))
 							{
-								this.Owner.ec.MentRcListMaxHVol.Add(this.MentKey, this.TargetSlip.KVol);
+								this.Owner.ec.MentRcListMaxHVol.Add(this.MentKey, this.TargetSlip.KeyVolume);
 							}
-							this.TargetSlip.KVol = this.TargetSlip.KVol + (this.TargetSlip.HVol + this.Remaining - this.TargetSlip.KVol0);
+							this.TargetSlip.KeyVolume = this.TargetSlip.KeyVolume + (this.TargetSlip.HVolume + this.Remaining - this.TargetSlip.KeyVolumeOriginal);
 						}
 						else
 						{
-							this.TargetSlip.HVol = this.TargetSlip.HVol + this.Remaining;
+							this.TargetSlip.HVolume = this.TargetSlip.HVolume + this.Remaining;
 							this.ExcludeMentRc(mentRc);
 						}
 						// This branch always consumes the whole remainder, either as reserved
@@ -236,21 +236,21 @@ namespace Inventory
 				}
 				// KVol0 moves by the same amount KVol moved in this call, so a slip with KVol 10
 				// and KVol0 9 that grows to KVol 12 ends with KVol0 11.
-				this.TargetSlip.KVol0 = this.TargetSlip.KVol0 + (this.TargetSlip.KVol - this.OriginalSlip.KVol);
+				this.TargetSlip.KeyVolumeOriginal = this.TargetSlip.KeyVolumeOriginal + (this.TargetSlip.KeyVolume - this.OriginalSlip.KVol);
 				// The new planned quantity may not fall below what was already recorded as actual
 				// on the slip as it was loaded; such a change stops the run with a message.
-				if (this.OriginalSlip.TJitu > this.TargetSlip.KVol)
+				if (this.OriginalSlip.TJitu > this.TargetSlip.KeyVolume)
 				{
 					AlneNix.AppGlobals.Err.Exit(this.BuildSlipMessage(34120));
 				}
 				if (this.ProjectRow.NextEda != 0)
 				{
 					this.NextProject.GetSQL("select CODE,PORDER,PEDA from " + AlneNix.AppGlobals.ProjTbl + " where " + this.Owner.ConfigLookup.MakeProjStr(this.ProjectRow.Seiban, this.ProjectRow.BEda, this.ProjectRow.NextEda, 0, ""), false, default(Nullable<bool>));
-					if (AlneNix.TextExtensions.isNotNull(this.NextProject.POrder) && this.NextProject.POrder != AlneNix.AppSettings.cFukuSuuPOrder)
+					if (AlneNix.TextExtensions.isNotNull(this.NextProject.POrder) && this.NextProject.POrder != AlneNix.AppGlobals.cFukuSuuPOrder)
 					{
-						if (!this.NextSlips.GetSQL("select * from " + AlneNix.AppGlobals.SlipTbl + " where " + this.Owner.ConfigLookup.MakePOrderEKStr(this.NextProject.POrder, this.NextProject.PEda, 0, ""), false, default(Nullable<bool>)))
+						if (!this.NextSlips.GetSQL("select * from " + AlneNix.AppGlobals.SlipTbl + " where " + this.Owner.ConfigLookup.MakePOrderEKStr(this.NextProject.POrder, this.NextProject.ProcessBranch, 0, ""), false, default(Nullable<bool>)))
 						{
-							AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(34121) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + this.ProjectRow.JEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + this.ProjectRow.Code + ", " + AlneNix.MessageTranslator.TransMsg(3390) + "=" + this.NextSlips.Code + ", " + AlneNix.MessageTranslator.TransMsg(44480) + "=" + this.NextSlips.POrder + ", " + AlneNix.MessageTranslator.TransMsg(44481) + "=" + this.NextSlips.PEda.ToString());
+							AlneNix.AppGlobals.Err.Exit(AlneNix.MessageTranslator.TransMsg(34121) + "\r\n" + AlneNix.MessageTranslator.TransMsg(2277) + "=" + this.ProjectRow.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + this.ProjectRow.JobBranch.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + this.ProjectRow.Code + ", " + AlneNix.MessageTranslator.TransMsg(3390) + "=" + this.NextSlips.Code + ", " + AlneNix.MessageTranslator.TransMsg(44480) + "=" + this.NextSlips.POrder + ", " + AlneNix.MessageTranslator.TransMsg(44481) + "=" + this.NextSlips.ProcessBranch.ToString());
 						}
 					}
 					else
@@ -275,11 +275,11 @@ namespace Inventory
 						// The quantity may drop below what is already reserved on the SEIB row
 						// only when it drops to zero, and then only after the user confirms. Any
 						// other reduction below the reserved quantity stops the run.
-						if (seibHVol.HasValue && this.ProjectRow.KVol < seibHVol.Value)
+						if (seibHVol.HasValue && this.ProjectRow.KeyVolume < seibHVol.Value)
 						{
-							if (this.ProjectRow.KVol == decimal.Zero)
+							if (this.ProjectRow.KeyVolume == decimal.Zero)
 							{
-								if (!this.Owner.Utility.MsgDlgSW(!AlneNix.AppSettings.TextReadWrite, AlneNix.MessageTranslator.TransMsg(46440) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46441) + "\r\n" + this.Owner.ConfigLookup.MakeSeibEMsg(this.ProjectRow.Seiban, this.ProjectRow.BEda), null))
+								if (!this.Owner.Utility.MsgDlgSW(!AlneNix.AppGlobals.TextReadWrite, AlneNix.MessageTranslator.TransMsg(46440) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46441) + "\r\n" + this.Owner.ConfigLookup.MakeSeibEMsg(this.ProjectRow.Seiban, this.ProjectRow.BEda), null))
 								{
 									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(29786));
 								}
@@ -301,11 +301,11 @@ namespace Inventory
 					// following line the slip is detached from the seiban and the SEIB row is
 					// released. With a following line only the child reservations under this order
 					// are released.
-					if (this.ProjectRow.KVol == this.PreviousKVol || this.ProjectRow.KVol == decimal.Zero)
+					if (this.ProjectRow.KeyVolume == this.PreviousKVol || this.ProjectRow.KeyVolume == decimal.Zero)
 					{
 						if (this.ProjectRow.NextEda == 0)
 						{
-							this.TargetSlip.HVol = decimal.Zero;
+							this.TargetSlip.HVolume = decimal.Zero;
 							this.TargetSlip.Seiban = "";
 							this.TargetSlip.BEda = 0;
 							AlneNix.SeibanTable seibRow = new AlneNix.SeibanTable();
@@ -320,7 +320,7 @@ namespace Inventory
 						}
 						else
 						{
-							this.Owner.ec.KaijyoSons(this.TargetSlip.POrder, this.TargetSlip.PEda, this.NextSlip.DoSeiban, this.ProjectRow.Seiban, this.ProjectRow.BEda, true, true);
+							this.Owner.ec.KaijyoSons(this.TargetSlip.POrder, this.TargetSlip.ProcessBranch, this.NextSlip.DoSeiban, this.ProjectRow.Seiban, this.ProjectRow.BEda, true, true);
 						}
 						if (AlneNix.TextExtensions.isNotNull(this.NextSlip.POrder))
 						{
@@ -333,20 +333,20 @@ namespace Inventory
 									// Each withdrawal row is reduced by at most its own KVol. The
 									// change is refused once the actual quantity would exceed the
 									// remaining KVol by more than the Gosa tolerance.
-									step = this.Owner.Utility.Large(this.Remaining, -this.HikiRecord.KVol);
-									if (Math.Abs(this.HikiRecord.TJitu) - Math.Abs(this.HikiRecord.KVol + step) > this.Owner.Query.Gosa)
+									step = this.Owner.Utility.Large(this.Remaining, -this.HikiRecord.KeyVolume);
+									if (Math.Abs(this.HikiRecord.ActualQuantity) - Math.Abs(this.HikiRecord.KeyVolume + step) > this.Owner.Query.Gosa)
 									{
 										AlneNix.AppGlobals.Err.Exit(this.BuildHikiMessage());
 									}
-									this.HikiRecord.KVol = this.HikiRecord.KVol + step;
+									this.HikiRecord.KeyVolume = this.HikiRecord.KeyVolume + step;
 									// KVol0 is recomputed from the new KVol and the item's Furyou
 									// value, so the two stay consistent after every step.
-									this.HikiRecord.KVol0 = this.Owner.Utility.FuryouNasiVol(this.HikiRecord.KVol, this.ItemMemory.Furyou);
+									this.HikiRecord.KeyVolumeOriginal = this.Owner.Utility.FuryouNasiVol(this.HikiRecord.KeyVolume, this.ItemMemory.Furyou);
 									this.Remaining -= step;
-									this.TargetSlip.HVol = this.TargetSlip.HVol + step;
-									if (this.HikiRecord.KVol != decimal.Zero)
+									this.TargetSlip.HVolume = this.TargetSlip.HVolume + step;
+									if (this.HikiRecord.KeyVolume != decimal.Zero)
 									{
-										AlneNix.AppSettings.ProjTorikomiHikiModCount++;
+										AlneNix.AppGlobals.ProjTorikomiHikiModCount++;
 									}
 								}
 								while (this.HikiRecord.Next() && this.Allocated < decimal.Zero);
@@ -357,11 +357,11 @@ namespace Inventory
 								this.DeletedCount = this.Owner.ConfigLookup.ExeSQL(this.HikiDeleteSql());
 								if (this.DeletedCount > 0)
 								{
-									AlneNix.AppSettings.ProjTorikomiHikiDelCount += this.DeletedCount;
+									AlneNix.AppGlobals.ProjTorikomiHikiDelCount += this.DeletedCount;
 								}
 								// A slip whose reservation has dropped to zero keeps no seiban
 								// link.
-								if (this.TargetSlip.HVol == decimal.Zero)
+								if (this.TargetSlip.HVolume == decimal.Zero)
 								{
 									this.TargetSlip.Seiban = "";
 									this.TargetSlip.BEda = 0;
@@ -371,10 +371,10 @@ namespace Inventory
 					}
 					else
 					{
-						this.Allocated = this.Owner.Utility.Large(this.Remaining, -this.TargetSlip.HVol);
+						this.Allocated = this.Owner.Utility.Large(this.Remaining, -this.TargetSlip.HVolume);
 						this.Remaining -= this.Allocated;
-						this.TargetSlip.HVol = this.TargetSlip.HVol + this.Allocated;
-						if (this.TargetSlip.HVol == decimal.Zero)
+						this.TargetSlip.HVolume = this.TargetSlip.HVolume + this.Allocated;
+						if (this.TargetSlip.HVolume == decimal.Zero)
 						{
 							this.TargetSlip.Seiban = "";
 							this.TargetSlip.BEda = 0;
@@ -388,17 +388,17 @@ namespace Inventory
 							this.Owner.ConfigLookup.GetItemRc(this.HikiRecord.Code, this.HikiRecord.Bumo, ref this.ItemMemory, "", true);
 							do
 							{
-								step = this.Owner.Utility.Large(this.Allocated, -this.HikiRecord.KVol);
-								if (Math.Abs(this.HikiRecord.TJitu) - Math.Abs(this.HikiRecord.KVol + step) > this.Owner.Query.Gosa)
+								step = this.Owner.Utility.Large(this.Allocated, -this.HikiRecord.KeyVolume);
+								if (Math.Abs(this.HikiRecord.ActualQuantity) - Math.Abs(this.HikiRecord.KeyVolume + step) > this.Owner.Query.Gosa)
 								{
 									AlneNix.AppGlobals.Err.Exit(this.BuildHikiMessage());
 								}
-								this.HikiRecord.KVol = this.HikiRecord.KVol + step;
-								this.HikiRecord.KVol0 = this.Owner.Utility.FuryouNasiVol(this.HikiRecord.KVol, this.ItemMemory.Furyou);
+								this.HikiRecord.KeyVolume = this.HikiRecord.KeyVolume + step;
+								this.HikiRecord.KeyVolumeOriginal = this.Owner.Utility.FuryouNasiVol(this.HikiRecord.KeyVolume, this.ItemMemory.Furyou);
 								this.Allocated -= step;
-								if (this.HikiRecord.KVol != decimal.Zero)
+								if (this.HikiRecord.KeyVolume != decimal.Zero)
 								{
-									AlneNix.AppSettings.ProjTorikomiHikiModCount++;
+									AlneNix.AppGlobals.ProjTorikomiHikiModCount++;
 								}
 							}
 							while (this.HikiRecord.Next() && this.Allocated < decimal.Zero);
@@ -406,7 +406,7 @@ namespace Inventory
 							this.DeletedCount = this.Owner.ConfigLookup.ExeSQL(this.HikiDeleteSql());
 							if (this.DeletedCount > 0)
 							{
-								AlneNix.AppSettings.ProjTorikomiHikiDelCount += this.DeletedCount;
+								AlneNix.AppGlobals.ProjTorikomiHikiDelCount += this.DeletedCount;
 							}
 						}
 						// For a quantity changed elsewhere, the slip is only excluded once the
@@ -416,12 +416,12 @@ namespace Inventory
 							this.ExcludeMentRc(mentRc);
 						}
 					}
-					if (this.ProjectRow.NextEda == 0 && AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+					if (this.ProjectRow.NextEda == 0 && AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppGlobals.fbs_SeibanSet))
 					{
 						this.UpdateSeibKVol();
 						// The link rows of both the current order and the "Mihikiate" placeholder
 						// order receive the new project quantity as HVOL.
-						this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.LnkPTbl + " set HVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KVol) + this.Owner.ConfigLookup.SetInputDate(false) + " where ((" + this.Owner.ConfigLookup.MakePOrderEStr(this.CurrentPOrder, this.CurrentPEda, "") + ") or (" + this.Owner.ConfigLookup.MakePOrderEStr("Mihikiate", 0, "") + ")) and " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""));
+						this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.LnkPTbl + " set HVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KeyVolume) + this.Owner.ConfigLookup.SetInputDate(false) + " where ((" + this.Owner.ConfigLookup.MakePOrderEStr(this.CurrentPOrder, this.CurrentPEda, "") + ") or (" + this.Owner.ConfigLookup.MakePOrderEStr("Mihikiate", 0, "") + ")) and " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""));
 					}
 					// Changes are counted against the slip as it was loaded, before Update writes
 					// the new values.
@@ -439,7 +439,7 @@ namespace Inventory
 					// with existing HAct rows, is restored after user confirmation. In the
 					// restored case the old quantities, order, price and times are copied back,
 					// the reservation is cleared, and the withdrawal rows lose their seiban.
-					if (this.TargetSlip.KVol == decimal.Zero)
+					if (this.TargetSlip.KeyVolume == decimal.Zero)
 					{
 						if (AlneNix.TextExtensions.isNotNull(this.OriginalSlip.POrder))
 						{
@@ -449,20 +449,20 @@ namespace Inventory
 								{
 									AlneNix.AppGlobals.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(29786) + "\r\n\r\n" + this.Owner.ConfigLookup.MakeCodePOrderEMsg(this.OriginalSlip.Code, this.OriginalSlip.POrder, this.OriginalSlip.PEda));
 								}
-								this.TargetSlip.KVol = this.OriginalSlip.KVol;
-								this.TargetSlip.KVol0 = this.OriginalSlip.KVol0;
+								this.TargetSlip.KeyVolume = this.OriginalSlip.KVol;
+								this.TargetSlip.KeyVolumeOriginal = this.OriginalSlip.KVol0;
 								this.TargetSlip.POrder = this.OriginalSlip.POrder;
-								this.TargetSlip.PEda = this.OriginalSlip.PEda;
+								this.TargetSlip.ProcessBranch = this.OriginalSlip.PEda;
 								this.TargetSlip.Price = this.OriginalSlip.Price;
 								this.TargetSlip.Tax = this.OriginalSlip.Tax;
 								this.TargetSlip.DTime = this.OriginalSlip.DTime;
 								this.TargetSlip.STime = this.OriginalSlip.STime;
-								this.TargetSlip.HVol = decimal.Zero;
+								this.TargetSlip.HVolume = decimal.Zero;
 								this.TargetSlip.ClearSeib();
 								this.NewSlip = this.TargetSlip.All;
 								this.Owner.ec.CountHenkouSlipForProjTorikomi(this.OriginalSlip, this.TargetSlip.All, false);
 								this.TargetSlip.Update(false, "", false, true);
-								this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.HikiTbl + " Set SEIBAN=" + this.Owner.ConfigLookup.MojiIns("") + ",BEDA=0" + this.Owner.ConfigLookup.SetInputDate(false) + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.TargetSlip.POrder, this.TargetSlip.PEda, ""));
+								this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.HikiTbl + " Set SEIBAN=" + this.Owner.ConfigLookup.MojiIns("") + ",BEDA=0" + this.Owner.ConfigLookup.SetInputDate(false) + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.TargetSlip.POrder, this.TargetSlip.ProcessBranch, ""));
 							}
 							else
 							{
@@ -478,7 +478,7 @@ namespace Inventory
 						this.Owner.ec.CountHenkouSlipForProjTorikomi(this.OriginalSlip, this.TargetSlip.All, false);
 						this.TargetSlip.Update(false, "", false, true);
 					}
-					if (AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppSettings.fbs_SeibanSet))
+					if (AlneNix.TextExtensions.In(this.TargetSlip.DoSeiban, AlneNix.AppGlobals.fbs_SeibanSet))
 					{
 						this.SeibAllPOrder = "";
 						this.Owner.ec.MentSeibAllPOrder(this.OriginalSlip, this.NewSlip, null, ref this.SeibAllPOrder, true, true, false, false, true, false);
@@ -487,9 +487,9 @@ namespace Inventory
 						// slip before the final update.
 						if (this.ProjectRow.NextEda == 0)
 						{
-							this.NewSlip.HVol = this.ProjectRow.KVol;
+							this.NewSlip.HVol = this.ProjectRow.KeyVolume;
 							this.UpdateSeibKVol();
-							this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.LnkPTbl + " set HVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KVol) + this.Owner.ConfigLookup.SetInputDate(false) + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.CurrentPOrder, this.CurrentPEda, "") + " and " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""));
+							this.Owner.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.LnkPTbl + " set HVOL=" + this.Owner.ConfigLookup.KakkoF(this.ProjectRow.KeyVolume) + this.Owner.ConfigLookup.SetInputDate(false) + " where " + this.Owner.ConfigLookup.MakePOrderEStr(this.CurrentPOrder, this.CurrentPEda, "") + " and " + this.Owner.ConfigLookup.MakeSeibEStr(this.ProjectRow.Seiban, new Nullable<int>(this.ProjectRow.BEda), ""));
 						}
 						this.TargetSlip.Put(this.NewSlip);
 						this.Owner.ec.CountHenkouSlipForProjTorikomi(this.OriginalSlip, this.TargetSlip.All, false);
@@ -524,12 +524,12 @@ namespace Inventory
 						// is overwritten.
 						if (AlneNix.TextExtensions.In(project.PStatus, new int[] { 5, 52, 50, 502, 59, 592 }))
 						{
-							this.Parent.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.IraiTbl + " set ISTATUS=9" + this.Parent.ConfigLookup.SetInputDate(false) + " where " + this.Parent.ConfigLookup.MakePOrderEStr(project.POrder, project.PEda, ""));
+							this.Parent.ConfigLookup.ExeSQL("update " + AlneNix.AppGlobals.IraiTbl + " set ISTATUS=9" + this.Parent.ConfigLookup.SetInputDate(false) + " where " + this.Parent.ConfigLookup.MakePOrderEStr(project.POrder, project.ProcessBranch, ""));
 						}
 						if (AlneNix.TextExtensions.In(project.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
 						{
 							project.PStatus = 88;
-							project.KVol = decimal.Zero;
+							project.KeyVolume = decimal.Zero;
 						}
 						else
 						{
@@ -539,10 +539,10 @@ namespace Inventory
 								this.Parent.ec = new AlneNix.AllocationManager(this.Parent.Query);
 							}
 							project.PStatus = this.Parent.ec.NewDelePStatus(project.PStatus);
-							project.KVol = decimal.Zero;
+							project.KeyVolume = decimal.Zero;
 						}
-						this.Report = this.Report + AlneNix.MessageTranslator.TransMsg(2277) + "=" + project.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(12880) + "=" + project.BEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + project.JEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + project.Code + "\r\n";
-						this.OnRecordProcessed(seiban, bEda, project.JEda);
+						this.Report = this.Report + AlneNix.MessageTranslator.TransMsg(2277) + "=" + project.Seiban + ", " + AlneNix.MessageTranslator.TransMsg(12880) + "=" + project.BEda.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + project.JobBranch.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + project.Code + "\r\n";
+						this.OnRecordProcessed(seiban, bEda, project.JobBranch);
 					}
 					while (project.Next());
 					project.Post(true, false, true);

@@ -103,7 +103,7 @@ namespace Inventory
                 if (zitm.Hokan == zData.Hokan)
                 {
                     // Column 1 is HOKAN, following the column order built in SetGrid.
-                    this.Grid.CurrentCell = this.Grid[1, zitm.Crnt];
+                    this.Grid.CurrentCell = this.Grid[1, zitm.CurrentIndex];
                     break;
                 }
             } while (zitm.Next());
@@ -121,7 +121,7 @@ namespace Inventory
         {
             // Keeps zitm's current row in step with the grid, so Genka, Hokan and Code read from
             // the row the user is on.
-            this.zitm.Crnt = e.RowIndex;
+            this.zitm.CurrentIndex = e.RowIndex;
         }
 
         /// <summary> キャンセルボタンを押下した時のイベント
@@ -180,7 +180,7 @@ namespace Inventory
             this.aData = aData;
             // The revision is read here and shown in the label; an empty revision gets the
             // alternative text.
-            this.Revision = zData.Rev;
+            this.Revision = zData.Revision;
             this.LblRev.Text = AlneNix.MessageTranslator.TransMsg(16095);
             if (AlneNix.TextExtensions.isNull(this.Revision))
             { this.LblRev.Text += AlneNix.MessageTranslator.TransMsg(16096); }
@@ -203,7 +203,7 @@ namespace Inventory
                     Grid.Columns[i].HeaderText = AlneNix.AppGlobals.UL.CutStr(ref captions);
                     Grid.Columns[i].DataPropertyName = AlneNix.AppGlobals.UL.CutStr(ref datanames);
                     Grid.Columns[i].Width = AlneNix.AppGlobals.UL.CutInt(ref widths);
-                    Grid.Columns[i].DefaultCellStyle.BackColor = AlneNix.AppSettings.NoFixReadOnlyColor;
+                    Grid.Columns[i].DefaultCellStyle.BackColor = AlneNix.AppGlobals.NoFixReadOnlyColor;
                 }
 
                 // 表示列の内容をバインド
@@ -212,7 +212,7 @@ namespace Inventory
 
             // 取得
             zitm.GetSQL("select * from " + zData.tName + " where CODE=" + DefaultDb.MojiIns(this.zData.Code), false);
-            binding.DataSource = zitm.dt;
+            binding.DataSource = zitm.Table;
         }
 
         /// <summary> 履歴追加
@@ -253,7 +253,7 @@ namespace Inventory
             if (!AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(32393) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32394) + this.Revision, (Icon)null))
             { return; }
             if (this.aData != null)
-            { this.aData.Rev = this.Revision; }
+            { this.aData.Revision = this.Revision; }
         }
 
         /// <summary>
@@ -292,7 +292,7 @@ namespace Inventory
             this.dPnlRevCheck._BtnCancelText = AlneNix.MessageTranslator.TransMsg(3770);
             this.dPnlRevCheck._BtnDoText = AlneNix.MessageTranslator.TransMsg(3852);
             this.dPnlRevCheck._CanClose = true;
-            this.dPnlRevCheck._DPnlStyle = AlneNix.AppSettings.DPnlStyle.UseCancelBtn;
+            this.dPnlRevCheck._DPnlStyle = AlneNix.AppGlobals.DPnlStyle.UseCancelBtn;
             this.dPnlRevCheck._HeaderText = AlneNix.MessageTranslator.TransMsg(32395);
             this.dPnlRevCheck.BorderStyle = BorderStyle.FixedSingle;
             this.dPnlRevCheck.Controls.Add(this.Grid);

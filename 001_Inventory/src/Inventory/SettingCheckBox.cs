@@ -67,7 +67,7 @@ namespace Inventory
         {
             // Every click is recorded through the macro writer; ReadPos turns SkipWriteingMacro on
             // around binding.
-            StaticLoader.MacroGridWriter.WriteMacro(this, true);
+            StaticLoader.MainLibrary.WriteMacro(this, true);
         }
 
         
@@ -212,9 +212,9 @@ namespace Inventory
                 {
                     // Macro writing is off while binding; if Do_UseBinding throws, the flag is not
                     // reset here before the catch.
-                    AppSettings.SkipWriteingMacro = true;
+                    AppGlobals.SkipWriteingMacro = true;
                     Do_UseBinding();
-                    AppSettings.SkipWriteingMacro = false;
+                    AppGlobals.SkipWriteingMacro = false;
                 }
             }
             catch (Exception Err)

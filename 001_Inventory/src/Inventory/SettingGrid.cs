@@ -9,7 +9,7 @@ using AlneNix;
 
 public class SettingGrid:ExtendedDataGrid {
 
-	public AlneNix.DOVg_FMPsu Permissions;
+	public AlneNix.FuncPermissionManager Permissions;
 	public AlneNix.ConfigManager PublicSettings;
 	public AlneNix.AppSettings CommonSettings;
 	public AlneNix.ContStore ConfigStore = AppGlobals.CL;
@@ -51,7 +51,7 @@ public class SettingGrid:ExtendedDataGrid {
 	#endregion
 	#endregion
 
-	public void GridInitialize(AppSettings.AttribType TaishouAtr) {
+	public void GridInitialize(AppGlobals.AttribType TaishouAtr) {
 
 		// Columns are built only once; later calls return at once, so the column indexes set below
 		// stay fixed for the life of the grid.
@@ -69,7 +69,7 @@ public class SettingGrid:ExtendedDataGrid {
 		// this form, grid and key takes precedence; each CutInt call below takes the next number
 		// from the front of the list.
 		string gamen_hukasikoti_kensaku = "200,100,100,50,300,40,60,120";
-		string hukasikoti = this.ConfigStore.GetTxt(formName, gridName, settingKey, gamen_hukasikoti_kensaku, AppSettings.AttribType.prv);
+		string hukasikoti = this.ConfigStore.GetTxt(formName, gridName, settingKey, gamen_hukasikoti_kensaku, AppGlobals.AttribType.prv);
 		if (TextExtensions.isNull(hukasikoti)) {
 			hukasikoti = gamen_hukasikoti_kensaku;
 		}
@@ -99,22 +99,22 @@ public class SettingGrid:ExtendedDataGrid {
 		Padding padding = new Padding(left: 1, top: 2, right: 1, bottom: 2);
 		this.DefaultCellStyle.Padding = padding;
 		this.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
-		if (TaishouAtr == AppSettings.AttribType.prv) {
+		if (TaishouAtr == AppGlobals.AttribType.prv) {
 			//;プライベートなら
 			this.AlternatingRowsDefaultCellStyle.BackColor = System.Drawing.Color.LightYellow;
 		} else {
-			this.AlternatingRowsDefaultCellStyle.BackColor = AppSettings.BGray1;
+			this.AlternatingRowsDefaultCellStyle.BackColor = AppGlobals.BGray1;
 		}
 		// Freezing the first column keeps the setting title visible while the grid is scrolled
 		// sideways.
 		this.Columns[0].Frozen = true;
 		this.Columns[ValCol].ToolTipText = MessageTranslator.TransMsg(29091);
 		this.Columns[NowCol].ToolTipText = MessageTranslator.TransMsg(29092);
-		this.Columns[DefCol].ToolTipText = $"「{AppSettings.cMiteigi}" + MessageTranslator.TransMsg(32369);
+		this.Columns[DefCol].ToolTipText = $"「{AppGlobals.cMiteigi}" + MessageTranslator.TransMsg(32369);
 
 	}
 
-	string cb_MapOnOff(object o) => o == null ? AppSettings.cMiteigi : (bool)o ? "ON" : "OFF";
+	string cb_MapOnOff(object o) => o == null ? AppGlobals.cMiteigi : (bool)o ? "ON" : "OFF";
 
 	public void WriteLine(ConfigItem set) {
 		string PubName = ConfigManager.PubUserName;
@@ -155,7 +155,7 @@ public class SettingGrid:ExtendedDataGrid {
 				// string settings list entries without an index (except the two font settings,
 				// which add none), and other types prefix each entry with its running index, e.g.
 				// "0: A", "1: B".
-				if (!(set.DefVal is bool) && s != AppSettings.cMiteigi) {
+				if (!(set.DefVal is bool) && s != AppGlobals.cMiteigi) {
 					if (set.DefVal is string) {
 						if (TextExtensions.NotIn(set, PublicSettings.FontNameSys, PublicSettings.FontNameData)) {
 							ToolTip = ToolTip + cutLength + s;
@@ -173,7 +173,7 @@ public class SettingGrid:ExtendedDataGrid {
 		} else if (set.ddDict != null) {
 			foreach (KeyValuePair<object, string> a in set.ddDict) {
 				ddc.Items.Add(a.Value);
-				if (!(set.DefVal is bool) && a.Value != AppSettings.cMiteigi) {
+				if (!(set.DefVal is bool) && a.Value != AppGlobals.cMiteigi) {
 					ToolTip = ToolTip + "\r\n" + a.Key.ToString() + " : " + a.Value;
 					cnt++;
 				}
@@ -181,7 +181,7 @@ public class SettingGrid:ExtendedDataGrid {
 			ddc.FlatStyle = FlatStyle.Standard;
 		} else {
 			if (set.GetVal(PubName) == null) {
-				ddc.Items.Add(AppSettings.cMiteigi);
+				ddc.Items.Add(AppGlobals.cMiteigi);
 			} else {
 				//;リストの文字列
 				ddc.Items.Add(set.GetVal(PubName));
@@ -206,16 +206,16 @@ public class SettingGrid:ExtendedDataGrid {
 					SetGrid(ValCol, rowIndex, set.ddDict[(int)set.GetVal(PubName)]);
 				} else {
 					//;文字列リスト追加
-					ddc.Items.Add(AppSettings.cMiteigi);
+					ddc.Items.Add(AppGlobals.cMiteigi);
 					SetGrid(ValCol, rowIndex, set.GetVal(PubName));
 				}
 			} else {
-				SetGrid(ValCol, rowIndex, AppSettings.cMiteigi);//"値"
+				SetGrid(ValCol, rowIndex, AppGlobals.cMiteigi);//"値"
 			}
 			if (set.NowVal != null) {
 				SetGrid(NowCol, rowIndex, set.NowVal);//"現在値"
 			} else {
-				SetGrid(NowCol, rowIndex, AppSettings.cMiteigi);
+				SetGrid(NowCol, rowIndex, AppGlobals.cMiteigi);
 			}
 			SetGrid(DefCol, rowIndex, set.DefVal);//"初期値"
 			if (set.DefVal is int) {
@@ -236,7 +236,7 @@ public class SettingGrid:ExtendedDataGrid {
 		}
 		string nyuuryokuhani = Utility.NyuuryokuHaniStr(set);
 		SetGrid(SetumeiCol, rowIndex, set.Comment + ToolTip + nyuuryokuhani);//"説明"
-		SetGrid(AtrCol, rowIndex, set.atr);//"属性"
+		SetGrid(AtrCol, rowIndex, set.Attribute);//"属性"
 		SetGrid(KataCol, rowIndex, typeText);//"型"
 		SetGrid(NameCol, rowIndex, set.Name + "\r\n" + set.ParentFnc?.Name);//"項目名"
 		modifiedFlags[rowIndex] = false;//"未修正を設定
@@ -249,10 +249,10 @@ public class SettingGrid:ExtendedDataGrid {
 			// function, when the function is one of the listed envDB functions and the running
 			// program is "Tx", when it is one of the listed display-name or user-button functions,
 			// or when the setting name is in ROSetteiList.
-			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.RW || ((TextExtensions.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppSettings.Iam == "Tx") || (TextExtensions.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
+			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.RW || ((TextExtensions.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppGlobals.Iam == "Tx") || (TextExtensions.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
 			ddc.ReadOnly = ReadOnly;
 			if (ReadOnly) {
-				ddc.Style.BackColor = AppSettings.ReadOnlyColor;
+				ddc.Style.BackColor = AppGlobals.ReadOnlyColor;
 			} else {
 				ddc.Style.BackColor = System.Drawing.SystemColors.Window; // Color.White;
 			}
@@ -286,10 +286,10 @@ public class SettingGrid:ExtendedDataGrid {
 		string s = "OPROprm";
 		string interval;
 		string defaultIntervalair = new PSQpu { ServerPrint = { TP = $"{nm}_0" } }.ServerPrint.ParamsStr;
-		string val = ConfigStore.GetVal(TContDataType.TEXT, "", s, nm, "NONE", defaultIntervalair, AppSettings.AttribType.pub).ToString();
-		interval = ConfigStore._GetTxtPP(PubName, s, nm, "NONE", null, AppSettings.AttribType.pub);
+		string val = ConfigStore.GetVal(TContDataType.TEXT, "", s, nm, "NONE", defaultIntervalair, AppGlobals.AttribType.pub).ToString();
+		interval = ConfigStore._GetTxtPP(PubName, s, nm, "NONE", null, AppGlobals.AttribType.pub);
 		if (TextExtensions.isNull(interval)) {
-			interval = AppSettings.cMiteigi;
+			interval = AppGlobals.cMiteigi;
 		}
 		ddc.Items.Add(interval);
 		//;リストの文字列
@@ -420,7 +420,7 @@ public class SettingGrid:ExtendedDataGrid {
 		Boolean ErrType = false;
 		var dVal_tmp = dVal;
 		// dVal must not be null, since ToString is called on it before any other check.
-		if ((dVal_tmp.ToString() != AppSettings.cMiteigi && Rows[dRowIndex].Tag is ConfigItem)) {
+		if ((dVal_tmp.ToString() != AppGlobals.cMiteigi && Rows[dRowIndex].Tag is ConfigItem)) {
 			ConfigItem set = (ConfigItem)Rows[dRowIndex].Tag;
 			if (set == null) {
 				return true;
@@ -519,7 +519,7 @@ public class SettingGrid:ExtendedDataGrid {
 			ret = false;
 		} else {
 			if (Rows[dRowIndex].Cells[ValCol].Style.BackColor == Color.Yellow) {
-				Rows[dRowIndex].Cells[ValCol].Style.BackColor = AppSettings.NoFixReadWriteColor;
+				Rows[dRowIndex].Cells[ValCol].Style.BackColor = AppGlobals.NoFixReadWriteColor;
 			}
 		}
 		if (ErrMin || ErrMax) {
@@ -530,7 +530,7 @@ public class SettingGrid:ExtendedDataGrid {
 			ret = false;
 		} else {
 			if (Rows[dRowIndex].Cells[ValCol].Style.BackColor == Color.Red) {
-				Rows[dRowIndex].Cells[ValCol].Style.BackColor = AppSettings.NoFixReadWriteColor;
+				Rows[dRowIndex].Cells[ValCol].Style.BackColor = AppGlobals.NoFixReadWriteColor;
 			}
 		}
 		return ret;
@@ -557,18 +557,18 @@ public class SettingGrid:ExtendedDataGrid {
 				if (modifiedFlags[i] && Rows[i].Tag != null) {
 					if (Rows[i].Tag is string) {
 						string nm = Rows[i].Tag.ToString();
-						ConfigStore.SetTxt(PubName, "OPROprm", nm, "NONE", GetGridStr(ValCol, i, true), AppSettings.AttribType.pub);
+						ConfigStore.SetTxt(PubName, "OPROprm", nm, "NONE", GetGridStr(ValCol, i, true), AppGlobals.AttribType.pub);
 					} else {
 						ConfigItem set = (ConfigItem)Rows[i].Tag;
 						DialogButton OKCancel = DialogButton.Yes;
-						if (set.atr != AlneNix.AppSettings.AttribType.sys) {
+						if (set.Attribute != AlneNix.AppGlobals.AttribType.sys) {
 							// When saving for the user's group, or for another user when the
 							// current user has no group, an existing personal setting would hide
 							// the new value. "Jikkou" writes or deletes the personal value as
 							// well, "No" skips this row, and "Cancel" stops the whole save,
 							// leaving later rows flagged.
-							if (PubName == AppSettings.MyGroupID || (TextExtensions.isNull(AppSettings.MyGroupID) && PubName != AppSettings.MyUserID)) {
-								if (SetteiLogic.ExistsSQL($"select * from {AppGlobals.ContTbl} where  " + ConfigStore.MakeGetWhere(AppSettings.MyUserID, set.Section, set.Entry, set.CKey, set.atr, false))) {
+							if (PubName == AppGlobals.MyGroupID || (TextExtensions.isNull(AppGlobals.MyGroupID) && PubName != AppGlobals.MyUserID)) {
+								if (SetteiLogic.ExistsSQL($"select * from {AppGlobals.ContTbl} where  " + ConfigStore.MakeGetWhere(AppGlobals.MyUserID, set.Section, set.Entry, set.CKey, set.Attribute, false))) {
 									OKCancel = Utility.MsgBtns(MessageTranslator.TransMsg(35657/*既に個人設定が登録されています。*/) + "\r\n" + MessageTranslator.TransMsg(35658/*個人設定は適用されません。*/) + "\r\n" + MessageTranslator.TransMsg(35659/*個人設定された値を設定するには、個人設定を解除して下さい。*/), new DialogButton[] { DialogButton.Jikkou, DialogButton.Yes, DialogButton.No, DialogButton.Cancel }, null);
 									if (OKCancel == DialogButton.Cancel) {
 										break;
@@ -585,7 +585,7 @@ public class SettingGrid:ExtendedDataGrid {
 							s = "";
 						}
 
-						if (s == null || s.ToString() == AppSettings.cMiteigi) {
+						if (s == null || s.ToString() == AppGlobals.cMiteigi) {
 							//;未設定なら
 							if (set.Name == PublicSettings.OracleFecthSize.Name) {
 								AppGlobals.OracleFecthSize = 0;
@@ -595,7 +595,7 @@ public class SettingGrid:ExtendedDataGrid {
 
 							set.Delete(PubName);
 							if (OKCancel == DialogButton.Jikkou) {
-								set.Delete(AppSettings.MyUserID);//;個人設定値を削除して会社設定を有効にする
+								set.Delete(AppGlobals.MyUserID);//;個人設定値を削除して会社設定を有効にする
 							}
 							object DefVal2 = "";
 							if (set.DefVal is string) {
@@ -609,7 +609,7 @@ public class SettingGrid:ExtendedDataGrid {
 									continue;
 								}
 								if (OKCancel == DialogButton.Jikkou) {
-									set.SetVal(AppSettings.MyUserID, GetGridStr(ValCol, i, true));
+									set.SetVal(AppGlobals.MyUserID, GetGridStr(ValCol, i, true));
 								}
 								set.SetVal(PubName, GetGridStr(ValCol, i, true));
 								SetteiLogic.TriggerSettei(set.Title, false, set.TxtVal);
@@ -631,7 +631,7 @@ public class SettingGrid:ExtendedDataGrid {
 									} else {
 										//;検索編集カレンダー連動日付範囲
 										AppGlobals.CalendarRange = CommonSettings.CalendarRange;
-										AppSettings.Cale2SeikRead = false;
+										AppGlobals.Cale2SeikRead = false;
 									}
 								}
 								if ((set.Name == PublicSettings.PGntCrtRange.Name)) {
@@ -644,7 +644,7 @@ public class SettingGrid:ExtendedDataGrid {
 									} else {
 										//;プログラム編集カレンダー連動日付範囲
 										AppGlobals.PGntCrtRange = CommonSettings.PGntCrtRange;
-										AppSettings.Cale2SeikRead = false;
+										AppGlobals.Cale2SeikRead = false;
 									}
 								}
 								if ((set.Name == PublicSettings.MyLanguage.Name) && ServiceConfig.MyLanguage != set._TxtVal(PubName)) {
@@ -657,10 +657,10 @@ public class SettingGrid:ExtendedDataGrid {
 									Utility.MsgS(MessageTranslator.TransMsg(41968), null, null);
 								}
 								if ((set.Name == PublicSettings.DefaultBumo.Name)) {
-									AppSettings.cDefBumo = CommonSettings.DefaultBumo;
+									AppGlobals.cDefBumo = CommonSettings.DefaultBumo;
 								}
 								if ((set.Name == PublicSettings.DefProjBumo.Name)) {
-									AppSettings.cProjBumo = CommonSettings.DefProjBumo;
+									AppGlobals.cProjBumo = CommonSettings.DefProjBumo;
 								}
 
 							} else if (set.DefVal is int) {
@@ -670,7 +670,7 @@ public class SettingGrid:ExtendedDataGrid {
 									for (int j = 0; j < set.ddList.Count; j++) {
 										if (set.ddList[j] == GetGridStr(ValCol, i, true)) {
 											if (OKCancel == DialogButton.Jikkou) {
-												set.SetVal(AppSettings.MyUserID, j);
+												set.SetVal(AppGlobals.MyUserID, j);
 											}
 											set.SetVal(PubName, j);
 											break;
@@ -680,7 +680,7 @@ public class SettingGrid:ExtendedDataGrid {
 									foreach (KeyValuePair<object, string> kv in set.ddDict) {
 										if (kv.Value == GetGridStr(ValCol, i, true)) {
 											if (OKCancel == DialogButton.Jikkou) {
-												set.SetVal(AppSettings.MyUserID, kv.Key);
+												set.SetVal(AppGlobals.MyUserID, kv.Key);
 											}
 											set.SetVal(PubName, kv.Key);
 											break;
@@ -696,12 +696,12 @@ public class SettingGrid:ExtendedDataGrid {
 										continue;
 									}
 									if (OKCancel == DialogButton.Jikkou) {
-										set.SetVal(AppSettings.MyUserID, GetGridInt(ValCol, i));
+										set.SetVal(AppGlobals.MyUserID, GetGridInt(ValCol, i));
 									}
 									set.SetVal(PubName, GetGridInt(ValCol, i));
 									if (set.Name == PublicSettings.Maxb.Name) {
 										//;最大管理番号を処理
-										AppSettings.Cale2SeikRead = false;
+										AppGlobals.Cale2SeikRead = false;
 										// The future side of the calendar range moves by the
 										// change in Maxb. Example: past 62, future 400, old Maxb
 										// 300, new 350 gives "62, 450". MaxB_Changed returns -1 to
@@ -723,10 +723,10 @@ public class SettingGrid:ExtendedDataGrid {
 										}
 									} else if (set.Name == PublicSettings.CommandTimeout.Name) {
 										//;コマンドタイムアウトを処理
-										AppGlobals.CommandTimeout = Utility.ConvI(set._Val);
+										AppGlobals.CommandTimeout = Utility.ConvI(set.Value);
 									} else if (set.Name == PublicSettings.ConnectionTimeout.Name) {
 										//;接続タイムアウトを処理
-										AppGlobals.ConnectionTimeout = Utility.ConvI(set._Val);
+										AppGlobals.ConnectionTimeout = Utility.ConvI(set.Value);
 										// The connection timeout is also written to both
 										// connections in the local connection file, but only when
 										// it actually changed, to avoid a needless save.
@@ -737,7 +737,7 @@ public class SettingGrid:ExtendedDataGrid {
 										}
 									} else if (set.Name == PublicSettings.OracleFecthSize.Name) {
 										//;データ取得サイズを処理
-										AppGlobals.OracleFecthSize = Utility.ConvI(set._Val);
+										AppGlobals.OracleFecthSize = Utility.ConvI(set.Value);
 										if (AppGlobals.FF.OracleFecthSize != AppGlobals.OracleFecthSize) {
 											AppGlobals.FF.OracleFecthSize = AppGlobals.OracleFecthSize;
 											AppGlobals.FF.Save();
@@ -751,7 +751,7 @@ public class SettingGrid:ExtendedDataGrid {
 									continue;
 								}
 								if (OKCancel == DialogButton.Jikkou) {
-									set.SetVal(AppSettings.MyUserID, GetGridDcm(ValCol, i));
+									set.SetVal(AppGlobals.MyUserID, GetGridDcm(ValCol, i));
 								}
 								set.SetVal(PubName, GetGridDcm(ValCol, i));
 
@@ -763,7 +763,7 @@ public class SettingGrid:ExtendedDataGrid {
 									//;ON をTrueにしないでONにすると"ON"と入る
 									set.SetVal(PubName, true);
 									if (OKCancel == DialogButton.Jikkou) {
-										set.SetVal(AppSettings.MyUserID, true);
+										set.SetVal(AppGlobals.MyUserID, true);
 									}
 									if (set.Name == PublicSettings.SetSameItemSamePriceOnReCalc.Name) {
 										// Turning this on while JituTankaH is 2 or 3 switches
@@ -777,7 +777,7 @@ public class SettingGrid:ExtendedDataGrid {
 								} else {
 									set.SetVal(PubName, false);
 									if (OKCancel == DialogButton.Jikkou) {
-										set.SetVal(AppSettings.MyUserID, false);
+										set.SetVal(AppGlobals.MyUserID, false);
 									}
 								}
 							} else {
@@ -793,13 +793,13 @@ public class SettingGrid:ExtendedDataGrid {
 									}
 									if (Teigi) {
 										DataGridViewComboBoxCell defdate = (DataGridViewComboBoxCell)base[ValCol, i];
-										defdate.Items.Insert(0, AppSettings.DefDate_Org);
-										defdate.Value = AppSettings.DefDate_Org;
-										CommonSettings.DefDate = AppSettings.DefDate_Org;
+										defdate.Items.Insert(0, AppGlobals.DefDate_Org);
+										defdate.Value = AppGlobals.DefDate_Org;
+										CommonSettings.DefDate = AppGlobals.DefDate_Org;
 									} else {
 										AppGlobals.LL.TodaySet("");//;取り直し
-										AppSettings.DefDate_Org = CommonSettings.DefDate;
-										AppSettings.Cale2SeikRead = false;
+										AppGlobals.DefDate_Org = CommonSettings.DefDate;
+										AppGlobals.Cale2SeikRead = false;
 									}
 								}
 							}
@@ -843,13 +843,13 @@ public class SettingGrid:ExtendedDataGrid {
 		}
 		ClearRows();
 	}
-	public void WriteGrid(FuncItem pf, string PubUser, AppSettings.AttribType atr) {
+	public void WriteGrid(FuncItem pf, string PubUser, AppGlobals.AttribType atr) {
 		this.AllowUserToAddRows = true;
 		if (pf.ChildFuncs.Count > 0) {
 			FuncGroup set = PublicSettings.GetFunc_Sets(pf);
 			if (set != null) {
 				foreach (ConfigItem set_sub in set.Items) {
-					if ((atr == AppSettings.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
+					if ((atr == AppGlobals.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
 						if (FuncVisibility.HyoujiSetByAtr(set_sub, PubUser, atr)) {
 							WriteLine(set: set_sub);
 						}
@@ -865,7 +865,7 @@ public class SettingGrid:ExtendedDataGrid {
 			FuncGroup set = PublicSettings.GetFunc_Sets(pf);
 			if (set != null) {
 				foreach (ConfigItem set_sub in set.Items) {
-					if ((atr == AppSettings.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
+					if ((atr == AppGlobals.AttribType.prv || set_sub != PublicSettings.TranIntfSenyou)) {
 						if (FuncVisibility.HyoujiSetByAtr(set_sub, PubUser, atr)) {
 							WriteLine(set: set_sub);
 						}
@@ -879,7 +879,7 @@ public class SettingGrid:ExtendedDataGrid {
 	/// <summary>
 	/// グリッドを更新・クリアしてから、指定機能の設定を書き込む
 	/// </summary>
-	public void WriteGridAll(FuncItem fc, string PubUser, AppSettings.AttribType atr, bool DoUpdate) {
+	public void WriteGridAll(FuncItem fc, string PubUser, AppGlobals.AttribType atr, bool DoUpdate) {
 		try {
 			if ((this.PublicSettings == null)) {
 				this.PublicSettings = AppGlobals.PP;
@@ -891,7 +891,7 @@ public class SettingGrid:ExtendedDataGrid {
 			AppGlobals.Err.Show("●", ex, 0);
 		}
 	}
-	public void WriteGridAll(FuncItem fc, string PubUser, AppSettings.AttribType atr) {
+	public void WriteGridAll(FuncItem fc, string PubUser, AppGlobals.AttribType atr) {
 		this.WriteGridAll(fc, PubUser, atr, true);
 	}
 	/// <summary>
@@ -952,8 +952,8 @@ public class SettingGrid:ExtendedDataGrid {
 				while (c.Items.Count >= 2) {
 					c.Items.RemoveAt(1);
 				}
-				if (!c.Items.Contains(AppSettings.cMiteigi)) {
-					c.Items.Add(AppSettings.cMiteigi);
+				if (!c.Items.Contains(AppGlobals.cMiteigi)) {
+					c.Items.Add(AppGlobals.cMiteigi);
 				}
 			}
 		}
@@ -1019,8 +1019,8 @@ public class SettingGrid:ExtendedDataGrid {
 				buf = buf + "," + Columns[i].Width.ToString();
 			}
 			buf = buf.Remove(0, 1);
-			if (AppSettings.Iam != AppSettings.cDbTool || AppGlobals.Teigi.Cont.IsCreated) {
-				ConfigStore.SetTxt(AppSettings.MyUserID, formName, gridName, settingKey, buf, AppSettings.AttribType.prv);
+			if (AppGlobals.Iam != AppGlobals.cDbTool || AppGlobals.Teigi.Cont.IsCreated) {
+				ConfigStore.SetTxt(AppGlobals.MyUserID, formName, gridName, settingKey, buf, AppGlobals.AttribType.prv);
 			}
 		}
 		ConfigStore.EndTrans("TPPGrid");

@@ -14,7 +14,7 @@ namespace Inventory
         public AppSettings Query;
         public FormUserSettings Screens;
         public UDbv UserAccess;
-        public AlneNix.SSfu Err = AlneNix.AppGlobals.Err;
+        public AlneNix.ErrorHandler Err = AlneNix.AppGlobals.Err;
         public AlneNix.AppUtilities Utility = AlneNix.AppGlobals.UL;
         public static AlneNix.InventoryCalculator ConfigLookup = AlneNix.AppGlobals.LL;
         public static ContStore ConfigList = AlneNix.AppGlobals.CL;

@@ -25,16 +25,16 @@ namespace Inventory {
 	    // The loop stops at the first field unless Nandokuka_Lib is set, and then only at the
 	    // field named DumFldForNandokuka.
 	    foreach (FieldInfo cFI in this.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)) {
-		if (AppSettings.Nandokuka_Lib && cFI.Name != "DumFldForNandokuka") {
+		if (AppGlobals.Nandokuka_Lib && cFI.Name != "DumFldForNandokuka") {
 		    continue;
 		} else {
-		    AppSettings.NotNandokukaStr = AppSettings.cNotNandokuka;
+		    AppGlobals.NotNandokukaStr = AppGlobals.cNotNandokuka;
 		    break;
 		}
 	    }
 	    // If no field matched, the prefix falls back to the pre-release text.
-	    if (TextExtensions.isNull(AppSettings.NotNandokukaStr)) {
-		    AppSettings.NotNandokukaStr = AppSettings.cPreRelease;
+	    if (TextExtensions.isNull(AppGlobals.NotNandokukaStr)) {
+		    AppGlobals.NotNandokukaStr = AppGlobals.cPreRelease;
         }
 
 	    // The form is centred on the primary screen, e.g. a 1920 wide screen and a 323 wide form
@@ -56,10 +56,10 @@ namespace Inventory {
 	    }
 	    // The prefix is prepended after the greeting has been chosen, so it appears in every time
 	    // band.
-	    LblWelcome.Text = AppSettings.NotNandokukaStr + LblWelcome.Text;
+	    LblWelcome.Text = AppGlobals.NotNandokukaStr + LblWelcome.Text;
 	    LblWelcome.ForeColor = Color.Navy;
 	    LblVer.ForeColor = Color.Navy;
-	    this.BackColor = AppSettings.OpeningFrmColor;
+	    this.BackColor = AppGlobals.OpeningFrmColor;
 
 
         if (MessageTranslator.TALVERIOMode) {

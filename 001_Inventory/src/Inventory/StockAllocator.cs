@@ -132,44 +132,44 @@ namespace Inventory {
 				// SkippedIndexes. Slots 0, 2, 3, 4, 6 and 7 can be skipped; Result and Remainder
 				// are always cleared.
 				if (!SkippedIndexes.Contains(0)) {
-					Slot0.Clear(AppSettings.MaxNoukiP);
+					Slot0.Clear(AppGlobals.MaxNoukiP);
 				}
 				if (!SkippedIndexes.Contains(2)) {
-					Slot2.Clear(AppSettings.MaxNoukiP);
+					Slot2.Clear(AppGlobals.MaxNoukiP);
 				}
 				if (!SkippedIndexes.Contains(4)) {
-					Slot4.Clear(AppSettings.MaxNoukiP);
+					Slot4.Clear(AppGlobals.MaxNoukiP);
 				}
 				if (!SkippedIndexes.Contains(3)) {
-					Slot3.Clear(AppSettings.MaxNoukiP);
+					Slot3.Clear(AppGlobals.MaxNoukiP);
 				}
 				if (!SkippedIndexes.Contains(6)) {
-					Slot6.Clear(AppSettings.MaxNoukiP);
+					Slot6.Clear(AppGlobals.MaxNoukiP);
 				}
 				if (!SkippedIndexes.Contains(7)) {
-					Slot7.Clear(AppSettings.MaxNoukiP);
+					Slot7.Clear(AppGlobals.MaxNoukiP);
 				}
-				Result.Clear(AppSettings.MaxNoukiP);
-				Remainder.Clear(AppSettings.MaxNoukiP);
+				Result.Clear(AppGlobals.MaxNoukiP);
+				Remainder.Clear(AppGlobals.MaxNoukiP);
 				// Stock is allocated when UseZaikInDelv is 2, or when it is 1 and the fix level is
 				// not 1. In every other case the quantities of periods 0 through MaxNoukiP (both
 				// ends included) are zeroed and stored instead.
 				if (TextExtensions.In(Owner.NN.UseZaikInDelv, new int[] { 2 }) || (TextExtensions.In(Owner.NN.UseZaikInDelv, new int[] { 1 }) && Owner.LL.GetFixLevel(Slot0.Code, Slot0.Bumo) != 1)) {
 					int Fuku = Owner.LL.GetDoFukusuu(Slot0.Code);
 					string MHBumo = Owner.LL.GetMainBumo(Slot0.Code);
-					if ((Fuku == 0) || TextExtensions.In(Fuku, AppSettings.MultiHikiSet) || Slot0.Bumo == MHBumo) {
+					if ((Fuku == 0) || TextExtensions.In(Fuku, AppGlobals.MultiHikiSet) || Slot0.Bumo == MHBumo) {
 						if (TextExtensions.In(Fuku, new int[] { 1, 2 })) {
 							// When Fuku is 1 or 2, Result is replaced by the record from
 							// GetSeikRc. The Result cleared above is then dropped for this call.
 							Result = Owner.GetSeikRc(Slot0.Code);
 						}
-						Owner.StockCalculator.CalcZaikFromSeik0(true, Slot0, Result, Slot6, Remainder, Slot7, Slot3, Slot2, Slot4, out Allocated, AppSettings.MaxNoukiP, false);
+						Owner.StockCalculator.CalcZaikFromSeik0(true, Slot0, Result, Slot6, Remainder, Slot7, Slot3, Slot2, Slot4, out Allocated, AppGlobals.MaxNoukiP, false);
 						Allocated.SKubu = MKubun.Cancel;
 						Owner.SeikStore.PutSeikMemory(Allocated);
 
 					}
 				} else {
-					for (int Nendo = 0; Nendo <= AppSettings.MaxNoukiP; Nendo++) {
+					for (int Nendo = 0; Nendo <= AppGlobals.MaxNoukiP; Nendo++) {
 						Slot0.PV[Nendo] = 0;
 					}
 					Slot0.SKubu = MKubun.Cancel;

@@ -86,7 +86,7 @@ namespace Inventory
             // ButtonEditControl
             // 
             this.BoxWidth = 238;
-            this._LblPos = AlneNix.AppSettings.EditLabelPos.Upper;
+            this._LblPos = AlneNix.AppGlobals.EditLabelPos.Upper;
 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;            

@@ -19,14 +19,14 @@ namespace Inventory
 
         private bool markedUnset;
 
-        private AppSettings.EditLabelPos labelPos;
+        private AppGlobals.EditLabelPos labelPos;
         private decimal minValue;
 
         private decimal maxValue;
 
         private decimal defNum;
 
-        private AppSettings.TFieldType fieldType;
+        private AppGlobals.TFieldType fieldType;
 
         private int rowCount;
 
@@ -158,7 +158,7 @@ namespace Inventory
         private void TEdit_OnSizeChanged(object sender, EventArgs e)
         {
             // Width tracking applies only when the caption is on the left.
-            if (this._LblPos != AlneNix.AppSettings.EditLabelPos.Left)
+            if (this._LblPos != AlneNix.AppGlobals.EditLabelPos.Left)
             {
                 return;
             }
@@ -315,7 +315,7 @@ namespace Inventory
             }
         }
 
-        public AppSettings.TFieldType _FieldType
+        public AppGlobals.TFieldType _FieldType
         {
             get
             {
@@ -343,32 +343,32 @@ namespace Inventory
         /// Date, memo and blob types are tagged as strings. Any type not listed returns an empty
         /// string.
         /// </summary>
-        public string GetFieldTypeTag(AppSettings.TFieldType ft)
+        public string GetFieldTypeTag(AppGlobals.TFieldType ft)
         {
             string result = "";
 
             if (TextExtensions.In(ft,
-                AppSettings.TFieldType.ftString,
-                AppSettings.TFieldType.ftDate,
-                AppSettings.TFieldType.ftDate99,
-                AppSettings.TFieldType.ftMemo,
-                AppSettings.TFieldType.ftBlob
+                AppGlobals.TFieldType.ftString,
+                AppGlobals.TFieldType.ftDate,
+                AppGlobals.TFieldType.ftDate99,
+                AppGlobals.TFieldType.ftMemo,
+                AppGlobals.TFieldType.ftBlob
             ))
             {
                 result = "(Str)";
             }
             else if (TextExtensions.In(ft,
-                AppSettings.TFieldType.ftInteger,
-                AppSettings.TFieldType.ftAutoInc
+                AppGlobals.TFieldType.ftInteger,
+                AppGlobals.TFieldType.ftAutoInc
             ))
             {
                 result = "(Int)";
             }
             else if (TextExtensions.In(ft,
-                AppSettings.TFieldType.ftDouble,
-                AppSettings.TFieldType.ftDecimal,
-                AppSettings.TFieldType.ftFloat,
-                AppSettings.TFieldType.ftCurrency
+                AppGlobals.TFieldType.ftDouble,
+                AppGlobals.TFieldType.ftDecimal,
+                AppGlobals.TFieldType.ftFloat,
+                AppGlobals.TFieldType.ftCurrency
             ))
             {
                 result = "(Dcm)";
@@ -376,25 +376,25 @@ namespace Inventory
 
             return result;
         }
-        public static void SetBx(System.Windows.Forms.Control Lbl, System.Windows.Forms.Control Bx, AppSettings.EditLabelPos lPs, int gap)
+        public static void SetBx(System.Windows.Forms.Control Lbl, System.Windows.Forms.Control Bx, AppGlobals.EditLabelPos lPs, int gap)
         {
-            if (lPs == AppSettings.EditLabelPos.Left)
+            if (lPs == AppGlobals.EditLabelPos.Left)
             {
                 Lbl.Location = new System.Drawing.Point(gap, 3);
                 Bx.Dock = System.Windows.Forms.DockStyle.Right;
             }
-            else if (lPs == AppSettings.EditLabelPos.Right)
+            else if (lPs == AppGlobals.EditLabelPos.Right)
             {
                 // With the caption on the right, it sits 6 px past the box's right edge.
                 Lbl.Location = new System.Drawing.Point(Bx.Width + 6, 3); //3 + 3
                 Bx.Dock = System.Windows.Forms.DockStyle.Left;
             }
-            else if (lPs == AppSettings.EditLabelPos.Upper)
+            else if (lPs == AppGlobals.EditLabelPos.Upper)
             {
                 Lbl.Location = new System.Drawing.Point(gap, 3);
                 Bx.Dock = System.Windows.Forms.DockStyle.Bottom;
             }
-            else if (lPs == AppSettings.EditLabelPos.Lower)
+            else if (lPs == AppGlobals.EditLabelPos.Lower)
             {
                 // With the caption below, it sits 2 px under the box.
                 Lbl.Location = new System.Drawing.Point(gap, Bx.Height + 2);
@@ -470,7 +470,7 @@ namespace Inventory
             }
         }
 
-        public AppSettings.EditLabelPos _LblPos
+        public AppGlobals.EditLabelPos _LblPos
         {
             get
             {
@@ -677,7 +677,7 @@ namespace Inventory
             bool rc = true;
 
             // ftWideString skips every check, so the result is always true for it.
-            if (this._FieldType != AppSettings.TFieldType.ftWideString)
+            if (this._FieldType != AppGlobals.TFieldType.ftWideString)
             {
                 string s = "";
                 decimal i;
@@ -689,14 +689,14 @@ namespace Inventory
 
                 // FYI, ftString, ftMemo, ftBlob 不檢查
 
-                if (_FieldType == AppSettings.TFieldType.ftDate)
+                if (_FieldType == AppGlobals.TFieldType.ftDate)
                 {
                     if (!messages.IsDate(_StrVal, false, true))
                     {
                         s = MessageTranslator.TransMsg(29071);
                     }
                 }
-                else if (_FieldType == AppSettings.TFieldType.ftDate99)
+                else if (_FieldType == AppGlobals.TFieldType.ftDate99)
                 {
                     string ys = _StrVal;
 
@@ -712,7 +712,7 @@ namespace Inventory
                         s = MessageTranslator.TransMsg(29071);
                     }
                 }
-                else if (_FieldType == AppSettings.TFieldType.ftDecimal)
+                else if (_FieldType == AppGlobals.TFieldType.ftDecimal)
                 {
                     if (TextExtensions.isNull(_StrVal))
                     {
@@ -726,7 +726,7 @@ namespace Inventory
                         s = MessageTranslator.TransMsg(29056);
                     }
                 }
-                else if (_FieldType == AppSettings.TFieldType.ftInteger)
+                else if (_FieldType == AppGlobals.TFieldType.ftInteger)
                 {
                     if (TextExtensions.isNull(_StrVal))
                     {
@@ -789,7 +789,7 @@ namespace Inventory
             if (e.KeyChar == (char)13)
             {
                 On_Key(this, null);
-                StaticLoader.MacroGridWriter.WriteMacro((Control)this, true);
+                StaticLoader.MainLibrary.WriteMacro((Control)this, true);
             }
         }
 

@@ -6,7 +6,7 @@ using static AlneNix.AppGlobals;
 namespace Inventory
 {
 	/// CUSTOMIZE CODE
-	public class TTextBoxDate :TTextBox
+	public class TTextBoxDate :TTextBoxLib
 	{
         public TTextBoxDate()
         {

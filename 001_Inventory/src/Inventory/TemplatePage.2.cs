@@ -11,6 +11,7 @@ namespace Inventory
     public partial class TemplatePage : DockContent
     {
         public InventoryCalculator LL = AppStartup.LedgerDb;
+        public AppUtilities Utility = AppGlobals.UL;
         /// <summary>
         /// Swaps the TabIndex of btw with the visible ToolStrip just after it (direction &gt; 0) or
         /// just before it. If btw is already first or last, or is not in the panel, nothing
@@ -187,7 +188,7 @@ namespace Inventory
                         this.isValid = true;
                     }
                 }
-                if (caption == "" || field == "" || operation == AlneNix.AppSettings.cNasi || resolved == "" || resolved == "<ERR>" || !this.isValid)
+                if (caption == "" || field == "" || operation == AlneNix.AppGlobals.cNasi || resolved == "" || resolved == "<ERR>" || !this.isValid)
                 {
                     this.source.BarUser.Items.Remove(button);
                     return;
@@ -235,7 +236,7 @@ namespace Inventory
                 string condition = this.page.Utility.CutStr(ref definition);
                 string operation = this.page.Utility.CutStr(ref definition);
                 string resolved = this.page.af(this.source, ref field);
-                if (caption != "" && field != "" && operation != AlneNix.AppSettings.cNasi && resolved != field && resolved != "" && resolved != "<ERR>")
+                if (caption != "" && field != "" && operation != AlneNix.AppGlobals.cNasi && resolved != field && resolved != "" && resolved != "<ERR>")
                 {
                     bool flag = true;
                     string operationText = this.source.MakeOpeStr(operation);

@@ -4,7 +4,8 @@ using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using AlneNix;
-using static AlneNix.AppSettings;
+using static AlneNix.AppGlobals;
+using TFieldType = AlneNix.AppGlobals.TFieldType;
 namespace Inventory
 {
     public partial class GridEditor : UserControl

@@ -122,7 +122,7 @@ namespace Inventory
         BarMultiSelect.BtnV.Checked = true;
       }
       SetAllDh(ref SrchDh, null, 2, BasePnlRight, false, null, BasePnlRight, null, false, true, null);
-      LL.ExeSQL("delete from " + AlneNix.AppGlobals.SrchTbl + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID));
+      LL.ExeSQL("delete from " + AlneNix.AppGlobals.SrchTbl + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID));
       SrchDh.grid.Click += onSrchGridClick;
       SrchDh.GetAllData();
       //
@@ -261,7 +261,7 @@ namespace Inventory
       {
         // The right-hand panel is switched to its Yose state before the search, so the search grid
         // is in view.
-        if (BtnLRRight.Text != AlneNix.AppSettings.YoseMigiHe)
+        if (BtnLRRight.Text != AlneNix.AppGlobals.YoseMigiHe)
           ULF.Click(BtnLRRight);
         if (!SrchRelatedItem(Dh.grid, Dh == this.MainDh, lstSel))
           return false;
@@ -313,7 +313,7 @@ namespace Inventory
       // The "1=2" condition returns no rows and only reads the column list, so the insert names
       // every column of the table explicitly.
       DstData.GetSQL("select * from " + TblIndex.SchmTbl + " where 1=2");
-      foreach (System.Data.DataColumn col in DstData.dt.Columns)
+      foreach (System.Data.DataColumn col in DstData.Table.Columns)
       {
         fld += "," + col.ColumnName;
       }
@@ -323,10 +323,10 @@ namespace Inventory
         // the insert does not duplicate them.
         if(Main2FukuMode)
           LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " where " + SrchColName +
-                        " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID) + wh + ")");
+                        " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")");
         fld = AlneNix.TextExtensions.RemoveStart(fld, 1);
         seLect = " select " + fld + "\r\n from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode)
-          + "\r\n where " + SrchColName + " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID) + wh + ")";
+          + "\r\n where " + SrchColName + " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")";
         fld = "(" + fld + ")";
         strSQL = "insert into " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + fld + "\r\n" + seLect;
 
@@ -347,7 +347,7 @@ namespace Inventory
         // rolls back both sides together.
         if (MoveModeTrueCopyFalse) // 移動の場合は複写が終わったら元を削除
           LL.ExeSQL("delete from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode) + " where " + SrchColName +
-                    " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppSettings.MyUserID) + wh + ")");
+                    " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")");
       }
     }
 
@@ -365,7 +365,7 @@ namespace Inventory
       strSQL = "";
 
       DstData.GetSQL("select * from " + TblIndex.SchmTbl + " where 1=2");
-      foreach (System.Data.DataColumn col in DstData.dt.Columns)
+      foreach (System.Data.DataColumn col in DstData.Table.Columns)
       {
         fld += "," + col.ColumnName;
       }

@@ -14,9 +14,9 @@ namespace Inventory
     /// Text box that can swap itself for a combo box at the same position in its parent tool strip,
     /// depending on the column being filtered.
     /// </summary>
-    public class ValueEditBox : TToolStripTextBox
+    public class ValueEditBox : TToolStripTextBoxLib
     {
-        public TToolStripComboBox comboBox = new TToolStripComboBox();
+        public TToolStripComboBoxLib comboBox = new TToolStripComboBoxLib();
         public ToolStrip ParentStrip;
         private object vl;
         private List<object> lsVal = new List<object>();

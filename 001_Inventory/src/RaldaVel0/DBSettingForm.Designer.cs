@@ -24,7 +24,7 @@ namespace RaldaVel0
             this.FieldTypeCombo = new Inventory.DbTypeComboBox();
             this.ConfigPathLabel = new System.Windows.Forms.Label();
             this.DbConnHintLabel = new System.Windows.Forms.Label();
-            this.ConfigPathBox = new Inventory.TTextBox();
+            this.ConfigPathBox = new AlneNix.TTextBoxLib();
             this.BrowseConfigButton = new System.Windows.Forms.Button();
             this.HeaderDbConn = new Inventory.PanelHeader();
             this.DbConnSaveButton = new System.Windows.Forms.ToolStripButton();
@@ -91,8 +91,8 @@ namespace RaldaVel0
             this.ReCreateSwapButton = new System.Windows.Forms.ToolStripButton();
             this.MngConnTab = new System.Windows.Forms.TabPage();
             this.MngSplitter = new System.Windows.Forms.SplitContainer();
-            this.MngScriptBox = new Inventory.TTextBox();
-            this.MngOutputBox = new Inventory.TTextBox();
+            this.MngScriptBox = new AlneNix.TTextBoxLib();
+            this.MngOutputBox = new AlneNix.TTextBoxLib();
             this.HeaderVer = new Inventory.PanelHeader();
             this.CreateTablesButton = new System.Windows.Forms.ToolStripButton();
             this.StatusLabel = new System.Windows.Forms.ToolStripLabel();
@@ -172,7 +172,7 @@ namespace RaldaVel0
             this.FieldAddRunButton = new System.Windows.Forms.ToolStripButton();
             this.FieldAddStatusLabel = new System.Windows.Forms.ToolStripLabel();
             this.FieldAddSizeBox = new Inventory.LabeledEditControl();
-            this.FieldAddTypeRadio = new Inventory.FieldModeBox();
+            this.FieldAddTypeRadio = new AlneNix.RadioButtonGroup();
             this.FieldAddCheckList = new System.Windows.Forms.CheckedListBox();
             this.FieldAddNameBox = new Inventory.LabeledEditControl();
             this.FieldDelTab = new System.Windows.Forms.TabPage();
@@ -324,9 +324,9 @@ namespace RaldaVel0
             // 
             this.FieldTypeCombo._BxWidth = 230;
             this.FieldTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(35354);
-            this.FieldTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.FieldTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.FieldTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FieldTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FieldTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FieldTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -436,10 +436,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.ServerNameBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.ServerNameBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.ServerNameBox._HintMsg = null;
             this.ServerNameBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.ServerNameBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.ServerNameBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.ServerNameBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -477,10 +477,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.ServerUserBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.ServerUserBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.ServerUserBox._HintMsg = null;
             this.ServerUserBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.ServerUserBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.ServerUserBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.ServerUserBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -518,10 +518,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.ServerPasswordBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.ServerPasswordBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.ServerPasswordBox._HintMsg = null;
             this.ServerPasswordBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.ServerPasswordBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.ServerPasswordBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.ServerPasswordBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -559,10 +559,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.EdtPassword._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.EdtPassword._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.EdtPassword._HintMsg = null;
             this.EdtPassword._ImeMode = System.Windows.Forms.ImeMode.Disable;
-            this.EdtPassword._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.EdtPassword._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.EdtPassword.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -602,10 +602,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.DatabaseNameBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.DatabaseNameBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.DatabaseNameBox._HintMsg = null;
             this.DatabaseNameBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.DatabaseNameBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.DatabaseNameBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.DatabaseNameBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -638,9 +638,9 @@ namespace RaldaVel0
             // 
             this.DbTypeCombo._BxWidth = 230;
             this.DbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
-            this.DbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.DbTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.DbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.DbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.DbTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.DbTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -674,9 +674,9 @@ namespace RaldaVel0
             // 
             this.ConnTypeCombo._BxWidth = 230;
             this.ConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
-            this.ConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.ConnTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.ConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.ConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.ConnTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.ConnTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -798,9 +798,9 @@ namespace RaldaVel0
             // 
             this.SnapshotCombo._BxWidth = 65;
             this.SnapshotCombo._Caption = "Is Read Committed Snapshot On";
-            this.SnapshotCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.SnapshotCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.SnapshotCombo._ImeMode = System.Windows.Forms.ImeMode.On;
-            this.SnapshotCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.SnapshotCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.SnapshotCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -878,9 +878,9 @@ namespace RaldaVel0
             // 
             this.AutoStatsCombo._BxWidth = 90;
             this.AutoStatsCombo._Caption = AlneNix.MessageTranslator.TransMsg(43017);
-            this.AutoStatsCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.AutoStatsCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.AutoStatsCombo._ImeMode = System.Windows.Forms.ImeMode.On;
-            this.AutoStatsCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.AutoStatsCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.AutoStatsCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -1029,10 +1029,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.MngServerNameBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.MngServerNameBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.MngServerNameBox._HintMsg = null;
             this.MngServerNameBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngServerNameBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngServerNameBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngServerNameBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1070,10 +1070,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.MngUserBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.MngUserBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.MngUserBox._HintMsg = null;
             this.MngUserBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngUserBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngUserBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngUserBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1111,10 +1111,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.MngPasswordBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.MngPasswordBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.MngPasswordBox._HintMsg = null;
             this.MngPasswordBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngPasswordBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngPasswordBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngPasswordBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1152,10 +1152,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.MngDatabaseBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.MngDatabaseBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.MngDatabaseBox._HintMsg = null;
             this.MngDatabaseBox._ImeMode = System.Windows.Forms.ImeMode.Disable;
-            this.MngDatabaseBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngDatabaseBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngDatabaseBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1194,10 +1194,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.MngSchemaBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.MngSchemaBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.MngSchemaBox._HintMsg = null;
             this.MngSchemaBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngSchemaBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngSchemaBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngSchemaBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1230,9 +1230,9 @@ namespace RaldaVel0
             // 
             this.MngDbTypeCombo._BxWidth = 230;
             this.MngDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
-            this.MngDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.MngDbTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.MngDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngDbTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngDbTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -1267,9 +1267,9 @@ namespace RaldaVel0
             // 
             this.MngConnTypeCombo._BxWidth = 230;
             this.MngConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
-            this.MngConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.MngConnTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.MngConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.MngConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.MngConnTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.MngConnTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -1769,10 +1769,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.DbNameBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.DbNameBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.DbNameBox._HintMsg = null;
             this.DbNameBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.DbNameBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.DbNameBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.DbNameBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1809,10 +1809,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FukuUserBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FukuUserBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FukuUserBox._HintMsg = null;
             this.FukuUserBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FukuUserBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuUserBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuUserBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1849,10 +1849,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FukuPasswordBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FukuPasswordBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FukuPasswordBox._HintMsg = null;
             this.FukuPasswordBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FukuPasswordBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuPasswordBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuPasswordBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1889,10 +1889,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FukuDatabaseBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FukuDatabaseBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FukuDatabaseBox._HintMsg = null;
             this.FukuDatabaseBox._ImeMode = System.Windows.Forms.ImeMode.Disable;
-            this.FukuDatabaseBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuDatabaseBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuDatabaseBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1930,10 +1930,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FukuSchemaBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FukuSchemaBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FukuSchemaBox._HintMsg = null;
             this.FukuSchemaBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FukuSchemaBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuSchemaBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuSchemaBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -1965,9 +1965,9 @@ namespace RaldaVel0
             // 
             this.FukuDbTypeCombo._BxWidth = 230;
             this.FukuDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
-            this.FukuDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.FukuDbTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.FukuDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FukuDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuDbTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuDbTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -2002,9 +2002,9 @@ namespace RaldaVel0
             // 
             this.FukuConnTypeCombo._BxWidth = 230;
             this.FukuConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
-            this.FukuConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.FukuConnTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.FukuConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FukuConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FukuConnTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FukuConnTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -2097,10 +2097,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.ColumnBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.ColumnBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.ColumnBox._HintMsg = null;
             this.ColumnBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.ColumnBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.ColumnBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.ColumnBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2137,10 +2137,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FmrpUserBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FmrpUserBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FmrpUserBox._HintMsg = null;
             this.FmrpUserBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FmrpUserBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpUserBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpUserBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2177,10 +2177,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FmrpPasswordBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FmrpPasswordBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FmrpPasswordBox._HintMsg = null;
             this.FmrpPasswordBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FmrpPasswordBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpPasswordBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpPasswordBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2217,10 +2217,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FmrpDatabaseBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FmrpDatabaseBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FmrpDatabaseBox._HintMsg = null;
             this.FmrpDatabaseBox._ImeMode = System.Windows.Forms.ImeMode.Disable;
-            this.FmrpDatabaseBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpDatabaseBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpDatabaseBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2258,10 +2258,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FmrpSchemaBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FmrpSchemaBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FmrpSchemaBox._HintMsg = null;
             this.FmrpSchemaBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FmrpSchemaBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpSchemaBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpSchemaBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2293,9 +2293,9 @@ namespace RaldaVel0
             // 
             this.FmrpDbTypeCombo._BxWidth = 230;
             this.FmrpDbTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(29164);
-            this.FmrpDbTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.FmrpDbTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.FmrpDbTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FmrpDbTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpDbTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpDbTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -2330,9 +2330,9 @@ namespace RaldaVel0
             // 
             this.FmrpConnTypeCombo._BxWidth = 230;
             this.FmrpConnTypeCombo._Caption = AlneNix.MessageTranslator.TransMsg(25979);
-            this.FmrpConnTypeCombo._FieldType = AlneNix.AppSettings.TFieldType.ftUnknown;
+            this.FmrpConnTypeCombo._FieldType = AlneNix.AppGlobals.TFieldType.ftUnknown;
             this.FmrpConnTypeCombo._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FmrpConnTypeCombo._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FmrpConnTypeCombo._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FmrpConnTypeCombo._Max = (new decimal(new int[] {
             0,
             0,
@@ -2845,10 +2845,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.SnapshotServerBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.SnapshotServerBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.SnapshotServerBox._HintMsg = null;
             this.SnapshotServerBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.SnapshotServerBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.SnapshotServerBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.SnapshotServerBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -2968,10 +2968,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FieldAddSizeBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FieldAddSizeBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FieldAddSizeBox._HintMsg = null;
             this.FieldAddSizeBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FieldAddSizeBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FieldAddSizeBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FieldAddSizeBox.MaxValue = (new decimal(new int[] {
             0,
             0,
@@ -3014,7 +3014,7 @@ namespace RaldaVel0
             this.FieldAddTypeRadio.TabStop = false;
             this.FieldAddTypeRadio.Text = AlneNix.MessageTranslator.TransMsg(38978);
             this.FieldAddTypeRadio.YokoNarabi = false;
-            this.FieldAddTypeRadio.On_Click += new Inventory.FieldModeBox.Click(this.OnFieldTypeChanged);
+            this.FieldAddTypeRadio.On_Click += new AlneNix.RadioButtonGroup.Click(this.OnFieldTypeChanged);
             // 
             // AddTableList
             // 
@@ -3036,10 +3036,10 @@ namespace RaldaVel0
             0,
             0,
             0}));
-            this.FieldAddNameBox._FieldType = AlneNix.AppSettings.TFieldType.ftString;
+            this.FieldAddNameBox._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.FieldAddNameBox._HintMsg = null;
             this.FieldAddNameBox._ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.FieldAddNameBox._LblPos = AlneNix.AppSettings.EditLabelPos.Left;
+            this.FieldAddNameBox._LblPos = AlneNix.AppGlobals.EditLabelPos.Left;
             this.FieldAddNameBox.MaxValue = (new decimal(new int[] {
             0,
             0,

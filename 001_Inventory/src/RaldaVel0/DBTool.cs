@@ -302,7 +302,7 @@ namespace RaldaVel0
                 // Otherwise the grid is emptied.
                 if (AppGlobals.Teigi.Cont.IsCreated == true)
                 {
-                    Grid.GridInitialize(AlneNix.AppSettings.AttribType.sys);
+                    Grid.GridInitialize(AlneNix.AppGlobals.AttribType.sys);
                 }
                 else
                 {
@@ -481,7 +481,7 @@ namespace RaldaVel0
                         {
                             // When HowConnect is set, only the connection and the schema are
                             // checked. Nothing is saved.
-                            if (TextExtensions.isNotNull(AlneNix.AppSettings.HowConnect))
+                            if (TextExtensions.isNotNull(AlneNix.AppGlobals.HowConnect))
                             {
                                 return;
                             }
@@ -552,7 +552,7 @@ namespace RaldaVel0
                         Dialogs.MsgBox(MessageTranslator.TransMsg(32203) + ShortMsg, null);
 
                         BuildConnectionDescription();
-                        this.Text = AlneNix.AppSettings.NotNandokukaStr + MessageTranslator.TransMsg(32228) + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
+                        this.Text = AlneNix.AppGlobals.NotNandokukaStr + MessageTranslator.TransMsg(32228) + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
 
                         try
                         {
@@ -568,7 +568,7 @@ namespace RaldaVel0
                             {
                                 AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.DBSetting, "");
                                 AppGlobals.FL.MakeFunctionList(LicenseManager.ClientManager.LicenseDb, AppGlobals.Teigi.Mnge.IsCreated);
-                                AppGlobals.RR = new DOVg_FMPsu(LicenseManager.ClientManager.LicenseDb, false);
+                                AppGlobals.RR = new FuncPermissionManager(LicenseManager.ClientManager.LicenseDb, false);
                             }
 
                             CheckCaseInsensitiveCollation();
@@ -579,7 +579,7 @@ namespace RaldaVel0
                             if (AppGlobals.Teigi.Cont.IsCreated == false)
                             {
                                 // ［データベース設定］タブ以外の呼び元からなら
-                                if (TextExtensions.isNull(AlneNix.AppSettings.HowConnect) && !CollationFixButton.Visible)
+                                if (TextExtensions.isNull(AlneNix.AppGlobals.HowConnect) && !CollationFixButton.Visible)
                                 {
                                     TabContDB.SelectedTab = CreateTab;
                                 }
@@ -686,7 +686,7 @@ namespace RaldaVel0
                     {
                         // When HowConnect is set, the connection is only checked. The config is
                         // not saved.
-                        if (TextExtensions.isNotNull(AlneNix.AppSettings.HowConnect)) { return; }
+                        if (TextExtensions.isNotNull(AlneNix.AppGlobals.HowConnect)) { return; }
 
                         // 上書き保存
                         ConfigFile.ConfigFilePath = ConfigPathBox.Text;
@@ -905,7 +905,7 @@ namespace RaldaVel0
         }
 
         /// <summary> 指定の接続情報でデータベースへ接続する。</summary>
-        public bool Connect(AlneNix.ServiceConfig.DBConnSetting OOPdce, out CJmFTBcceu TempL)
+        public bool Connect(AlneNix.ServiceConfig.DBConnSetting OOPdce, out SqlBuilder TempL)
         {
             // A new connection object is created on every call. The caller gets the object even
             // when opening fails.
@@ -920,7 +920,7 @@ namespace RaldaVel0
             if (ConnTypeCombo.DataBindings.Count == 0)
             {
                 // データベース設定
-                ConnTypeCombo.DataSource = AlneNix.AppSettings.DBConnTypeStrsAry;
+                ConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeStrsAry;
                 ConnTypeCombo.ValueMember = "Value";
                 ConnTypeCombo.DisplayMember = "Key";
                 // Index 0 is selected before binding, so the combo has a valid value when the
@@ -928,7 +928,7 @@ namespace RaldaVel0
                 ConnTypeCombo.SelectedIndex = 0;
                 ConnTypeCombo.DataBindings.Add("SelectedValue", ConfigFile.DataConn, "DBConnType");
 
-                DbTypeCombo.DataSource = AlneNix.AppSettings.DBAuthStrsAry;
+                DbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
                 DbTypeCombo.ValueMember = "Value";
                 DbTypeCombo.DisplayMember = "Key";
                 DbTypeCombo.SelectedIndex = 0;
@@ -945,13 +945,13 @@ namespace RaldaVel0
                 // マネージメント設定
                 ManageConnCheck.DataBindings.Add("Checked", ConfigFile, "UseManageConn");
 
-                MngConnTypeCombo.DataSource = AlneNix.AppSettings.DBConnTypeMngeStrsAry;
+                MngConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeMngeStrsAry;
                 MngConnTypeCombo.ValueMember = "Value";
                 MngConnTypeCombo.DisplayMember = "Key";
                 MngConnTypeCombo.SelectedIndex = 0;
                 MngConnTypeCombo.DataBindings.Add("SelectedValue", ConfigFile.MngeConn, "DBConnType");
 
-                MngDbTypeCombo.DataSource = AlneNix.AppSettings.DBAuthStrsAry;
+                MngDbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
                 MngDbTypeCombo.ValueMember = "Value";
                 MngDbTypeCombo.DisplayMember = "Key";
                 MngDbTypeCombo.SelectedIndex = 0;
@@ -968,26 +968,26 @@ namespace RaldaVel0
                 ServerUserBox.TextHidden = !ServerUserBox.Enabled;
 
                 // 接続テスト
-                FukuConnTypeCombo.DataSource = AlneNix.AppSettings.DBConnTypeStrsAry;
+                FukuConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeStrsAry;
                 FukuConnTypeCombo.ValueMember = "Value";
                 FukuConnTypeCombo.DisplayMember = "Key";
                 // The test connection types start at the main connection's type.
                 FukuConnTypeCombo.SelectedIndex = ConnTypeCombo.SelectedIndex;
                 FukuConnTypeCombo.DataBindings.Add("SelectedValue", AppState, "DBTypeFuku");
 
-                FukuDbTypeCombo.DataSource = AlneNix.AppSettings.DBAuthStrsAry;
+                FukuDbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
                 FukuDbTypeCombo.ValueMember = "Value";
                 FukuDbTypeCombo.DisplayMember = "Key";
                 FukuDbTypeCombo.SelectedIndex = 0;
                 FukuDbTypeCombo.DataBindings.Add("SelectedValue", AppState, "DBAuthFuku");
 
-                FmrpConnTypeCombo.DataSource = AlneNix.AppSettings.DBConnTypeStrsAry;
+                FmrpConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeStrsAry;
                 FmrpConnTypeCombo.ValueMember = "Value";
                 FmrpConnTypeCombo.DisplayMember = "Key";
                 FmrpConnTypeCombo.SelectedIndex = ConnTypeCombo.SelectedIndex;
                 FmrpConnTypeCombo.DataBindings.Add("SelectedValue", AppState, "DBTypeFMRP");
 
-                FmrpDbTypeCombo.DataSource = AlneNix.AppSettings.DBAuthStrsAry;
+                FmrpDbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
                 FmrpDbTypeCombo.ValueMember = "Value";
                 FmrpDbTypeCombo.DisplayMember = "Key";
                 FmrpDbTypeCombo.SelectedIndex = 0;

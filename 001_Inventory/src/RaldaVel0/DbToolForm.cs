@@ -253,7 +253,7 @@ namespace RaldaVel0 {
                     // The counter is created lazily, because the finally block calls Stop on it
                     // unconditionally.
                     if (AppGlobals.Counter == null) {
-                        AppGlobals.Counter = new ProgressCounter();
+                        AppGlobals.Counter = new ProgressCounterForm();
                     }
                     AppGlobals.Counter.Start(repairModeMsg, targetCount, "", true);
                     if (!isInitialized) {
@@ -302,9 +302,9 @@ namespace RaldaVel0 {
                     // tables that were just created.
                     new AppStartup(0, ConfigPathBox.Text);
 
-                    LicenseManager.MakeInstance(ApplicationRole.DBSetting, AlneNix.AppSettings.HowConnect);
+                    LicenseManager.MakeInstance(ApplicationRole.DBSetting, AlneNix.AppGlobals.HowConnect);
                     AlneNix.AppGlobals.FL.MakeFunctionList(LicenseManager.ClientManager.LicenseDb, AppGlobals.Teigi.Mnge.IsCreated);
-                    AlneNix.AppGlobals.RR = new AccessRights(LicenseManager.ClientManager.LicenseDb, false);
+                    AlneNix.AppGlobals.RR = new FuncPermissionManager(LicenseManager.ClientManager.LicenseDb, false);
                     foreach (TabPage tabPage in TabContDB.TabPages) {
                         // The other tabs are enabled only after a successful build. The connection
                         // tab is left as it is.
@@ -418,7 +418,7 @@ namespace RaldaVel0 {
             }
         }
 
-        private void ShowSettingsGrid(FuncItem spec, AlneNix.AppSettings.AttribType attrib) {
+        private void ShowSettingsGrid(FuncItem spec, AlneNix.AppGlobals.AttribType attrib) {
             // HenkouMada is set while the grid is rebuilt, presumably so the rewrite is not
             // treated as user edits. It is reset afterwards. An exception skips the reset.
             Grid.HenkouMada = true;
@@ -434,19 +434,19 @@ namespace RaldaVel0 {
                 MojiKetaButton.Checked = false;
                 DecimalPointButton.Checked = false;
                 MngeRefreshButton.Checked = false;
-                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_KetaCale, AlneNix.AppSettings.AttribType.sys);
+                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_KetaCale, AlneNix.AppGlobals.AttribType.sys);
             } else if (sender == MojiKetaButton) {
                 KetaCalcButton.Checked = false;
                 DecimalPointButton.Checked = false;
                 MngeRefreshButton.Checked = false;
-                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_MojiKeta, AlneNix.AppSettings.AttribType.sys);
+                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_MojiKeta, AlneNix.AppGlobals.AttribType.sys);
                 // The digit-count view also appends the envDB_Hais settings to the same grid.
-                Grid.WriteGrid(AlneNix.AppGlobals.FL.envDB_Hais, "ALL", AlneNix.AppSettings.AttribType.sys);
+                Grid.WriteGrid(AlneNix.AppGlobals.FL.envDB_Hais, "ALL", AlneNix.AppGlobals.AttribType.sys);
             } else if (sender == DecimalPointButton) {
                 MojiKetaButton.Checked = false;
                 KetaCalcButton.Checked = false;
                 MngeRefreshButton.Checked = false;
-                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_DecimalPoint, AlneNix.AppSettings.AttribType.sys);
+                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_DecimalPoint, AlneNix.AppGlobals.AttribType.sys);
             } else if (sender == MngeRefreshButton) {
                 MojiKetaButton.Checked = false;
                 KetaCalcButton.Checked = false;
@@ -454,7 +454,7 @@ namespace RaldaVel0 {
                 // Function ownership is refreshed before the view settings are shown with pub
                 // attributes. The others use sys.
                 AppGlobals.PP.SetFuncHave();
-                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_View, AlneNix.AppSettings.AttribType.pub);
+                ShowSettingsGrid(AlneNix.AppGlobals.FL.envDB_View, AlneNix.AppGlobals.AttribType.pub);
             }
             // Each check button is enabled only for its matching mode. CheckOther is enabled for
             // the remaining two modes.
@@ -616,10 +616,10 @@ namespace RaldaVel0 {
                         SetTableKindChecked(AlneNix.TTableKind.LicenseKanri, false);
                         LicenseButton.Checked = false;
                         SetTableKindChecked(AlneNix.TTableKind.DBoard, false);
-                        StaticLoader.MacroGridWriter.Click(CreateSaveButton, true);
+                        StaticLoader.MainLibrary.Click(CreateSaveButton, true);
                     }
                     
-                    Dialogs.MsgEnd(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + DbDescriptionText);
+                    Dialogs.MsgEnd(AlneNix.AppGlobals.EndMsg + "\r\n\r\n" + DbDescriptionText);
                 }
             } catch (Exception e) {
                 AppGlobals.Err.Show(MessageTranslator.TransMsg(40595), e);
@@ -707,10 +707,10 @@ namespace RaldaVel0 {
                         SetTableKindChecked(AlneNix.TTableKind.LicenseKanri, false);
                         LicenseButton.Checked = false;
                         SetTableKindChecked(AlneNix.TTableKind.DBoard, false);
-                        StaticLoader.MacroGridWriter.Click(CreateSaveButton, true);
+                        StaticLoader.MainLibrary.Click(CreateSaveButton, true);
                     }
 
-                    Dialogs.MsgEnd(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + DbDescriptionText);
+                    Dialogs.MsgEnd(AlneNix.AppGlobals.EndMsg + "\r\n\r\n" + DbDescriptionText);
                 }
             } catch (Exception ex) {
                 AppGlobals.Err.Show(MessageTranslator.TransMsg(29334), ex);
@@ -741,7 +741,7 @@ namespace RaldaVel0 {
                 if (!MdbDatabase.SetOpenConnection(MdbConnection, "", false)) {
                     Dialogs.MsgS(MessageTranslator.TransMsg(35300));
                 }
-                DataAccess.GetData("select * from " + TableNames.TransTbl);
+                DataAccess.GetData("select * from " + TransConfig.TransTbl);
                 DatabaseGrid.RowHeadersWidth = 21;
                 AppGlobals.Err.End(MessageTranslator.TransMsg(35296));
             } catch (Exception ex) {
@@ -779,10 +779,10 @@ namespace RaldaVel0 {
             // break and "B" becomes the four characters A, \, r, \, n, B.
             csGet = csGet.Replace("\r\n", "\\r\\n");
 
-            csGet = Dialogs.ChngZengoMojiToNew(csGet, "_", " ");
+            csGet = StringUtility.ChngZengoMojiToNew(csGet, "_", " ");
             if (lang != "JPN") {
                 // Outside Japanese, the "untranslated" marker is stored as an empty string.
-                if (csGet == TableNames.cMihonyaku) {
+                if (csGet == TransConfig.UntranslatedMark) {
                     csGet = "";
                 }
             }

@@ -21,7 +21,7 @@ namespace RaldaVel0
 	{
 		private string statusText;
 		public FormUserSettings ServerSettings;
-		public AlneNix.DOVg_FMPsu Session;
+		public AlneNix.FuncPermissionManager Session;
 
 		public Control MenuControl;
 
@@ -37,14 +37,14 @@ namespace RaldaVel0
 		public AlneNix.AppSettings AppState = AppGlobals.NN;
 		public BindingSource BSS = new BindingSource();
 
-		TranslationQuery DataAccess;
+		TransTable DataAccess;
 		DbConnectionSettings MdbConnection;
 		DictionaryTable ConnectionSettings;
 		private InventoryCalculator MdbDatabase = new InventoryCalculator("MDB");
 		private List<Table2> ConnectionHistory = new List<Table2>();
 		private List<Table2> ConnectionHistoryCopy = new List<Table2>();
-		private List<FieldDefinition> ColumnList = new List<FieldDefinition>();
-		private FieldDefinition ColumnInfo = new FieldDefinition();
+		private List<FieldDef> ColumnList = new List<FieldDef>();
+		private FieldDef ColumnInfo = new FieldDef();
 		private Table2 currentTable = new Table2();
 		private AlneNix.TDictRc dictRecord;
 		#endregion
@@ -97,8 +97,8 @@ namespace RaldaVel0
 		private DbTypeComboBox MngConnTypeCombo;
 		private TabPage MngConnTab;
 		private SplitContainer MngSplitter;
-		private TTextBox MngScriptBox;
-		private TTextBox MngOutputBox;
+		private TTextBoxLib MngScriptBox;
+		private TTextBoxLib MngOutputBox;
 		public PanelHeader HeaderVer;
 		private ToolStripButton CreateTablesButton;
 		private ToolStripLabel StatusLabel;
@@ -140,7 +140,7 @@ namespace RaldaVel0
 		private ToolStripButton CheckOtherButton;
 		private Button BrowseConfigButton;
 		private Label ConfigPathLabel;
-		private TTextBox ConfigPathBox;
+		private TTextBoxLib ConfigPathBox;
 		public PanelHeader HeaderMnge;
 		private ToolStripButton MngeSaveButton;
 		private ToolStripLabel MngeInfoLabel;
@@ -199,7 +199,7 @@ namespace RaldaVel0
 		private TabPage FieldAddTab;
 		private CheckedListBox FieldAddCheckList;
 		private LabeledEditControl FieldAddNameBox;
-		private FieldModeBox FieldAddTypeRadio;
+		private RadioButtonGroup FieldAddTypeRadio;
 		public PanelHeader HeaderFieldAdd;
 		private ToolStripButton FieldAddSaveButton;
 		private ToolStripLabel FieldAddInfoLabel;
@@ -311,15 +311,15 @@ namespace RaldaVel0
 		    for(int i = 0; i < GetType().GetFields(BindingFlags.Instance | BindingFlags.Public
 		                                  | BindingFlags.NonPublic).Length; i++){
 		        var o = GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)[i];
-		        if(!AlneNix.AppSettings.Nandokuka_Lib || o.Name == "DumFldForNandokuka"){
-		            AlneNix.AppSettings.NotNandokukaStr = AlneNix.AppSettings.cNotNandokuka;
+		        if(!AlneNix.AppGlobals.Nandokuka_Lib || o.Name == "DumFldForNandokuka"){
+		            AlneNix.AppGlobals.NotNandokukaStr = AlneNix.AppGlobals.cNotNandokuka;
 		            break;
 		        }
 		    }
 		    // If the loop found no match, the title prefix falls back to cPreRelease. This check
 		    // must run before the title is built at the assignment to this.Text.
-		    if(TextExtensions.isNull(AlneNix.AppSettings.NotNandokukaStr)){
-		        AlneNix.AppSettings.NotNandokukaStr = AlneNix.AppSettings.cPreRelease;
+		    if(TextExtensions.isNull(AlneNix.AppGlobals.NotNandokukaStr)){
+		        AlneNix.AppGlobals.NotNandokukaStr = AlneNix.AppGlobals.cPreRelease;
 		    }
 		    string _resPath;
 		    // GetConfigDirectory returns the folder without a trailing backslash, so one separator
@@ -339,7 +339,7 @@ namespace RaldaVel0
 		    BuildConnectionDescription();
 		    // connectionDescription is only filled for MSSQL, Oracle and ODP connections. For any
 		    // other type it is still null here, and string concatenation treats null as empty.
-		    this.Text = AlneNix.AppSettings.NotNandokukaStr + this.Text + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
+		    this.Text = AlneNix.AppGlobals.NotNandokukaStr + this.Text + "  " + connectionDescription + "  " + Dialogs.GetExeCompileDateStr();
 
 		    // Full setup runs only when both the data settings and the management settings are
 		    // ready. The instance and function list are built first, then RR is created from the
@@ -347,12 +347,12 @@ namespace RaldaVel0
 		    if(AppGlobals.NN.IsReady && AppState.IsReadyMnge){
 		        // Config.cfg情報からセッションパラメータを取得し、
 		        // 対象データベースに対してSetを行い、DBアクセスを可能とする
-		        AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.DBSetting, AlneNix.AppSettings.HowConnect);
+		        AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.DBSetting, AlneNix.AppGlobals.HowConnect);
 		        AppGlobals.FL.MakeFunctionList(
 		            AlneNix.LicenseManager.ClientManager.LicenseDb,
 		            AppGlobals.Teigi.Mnge.IsCreated
 		        );
-		        AppGlobals.RR = new AlneNix.DOVg_FMPsu(AlneNix.LicenseManager.ClientManager.LicenseDb, false);
+		        AppGlobals.RR = new AlneNix.FuncPermissionManager(AlneNix.LicenseManager.ClientManager.LicenseDb, false);
 		        AppGlobals.PP.ResetSetAll();
 		        Database.InitializeFldDefVal();
 		    } else{
@@ -410,23 +410,23 @@ namespace RaldaVel0
 		    // Toolbar colours come from the bar palette only when settings are ready and
 		    // SetPanelHeaderColor is on. Otherwise the menu palette is used.
 		    if(AppState.IsReady && AppState.SetPanelHeaderColor){
-		        CreateSaveButton.BackColor = AlneNix.AppSettings.BarBtnColor;
-		        CreateSaveButton.ForeColor = AlneNix.AppSettings.BarFontColor;
-		        CheckOtherButton.BackColor = AlneNix.AppSettings.BarBtnColor;
-		        CheckOtherButton.ForeColor = AlneNix.AppSettings.BarFontColor;
-		        ReCreateRunButton.BackColor = AlneNix.AppSettings.BarBtnColor;
-		        ReCreateRunButton.ForeColor = AlneNix.AppSettings.BarFontColor;
-		        ReCreateStopButton.BackColor = AlneNix.AppSettings.BarBtnColor;
-		        ReCreateStopButton.ForeColor = AlneNix.AppSettings.BarFontColor;
+		        CreateSaveButton.BackColor = AlneNix.AppGlobals.BarBtnColor;
+		        CreateSaveButton.ForeColor = AlneNix.AppGlobals.BarFontColor;
+		        CheckOtherButton.BackColor = AlneNix.AppGlobals.BarBtnColor;
+		        CheckOtherButton.ForeColor = AlneNix.AppGlobals.BarFontColor;
+		        ReCreateRunButton.BackColor = AlneNix.AppGlobals.BarBtnColor;
+		        ReCreateRunButton.ForeColor = AlneNix.AppGlobals.BarFontColor;
+		        ReCreateStopButton.BackColor = AlneNix.AppGlobals.BarBtnColor;
+		        ReCreateStopButton.ForeColor = AlneNix.AppGlobals.BarFontColor;
 		    } else{
-		        CreateSaveButton.BackColor = AlneNix.AppSettings.MenuBtnColor;
-		        CreateSaveButton.ForeColor = AlneNix.AppSettings.MenuBtnFontColor;
-		        CheckOtherButton.BackColor = AlneNix.AppSettings.MenuBtnColor;
-		        CheckOtherButton.ForeColor = AlneNix.AppSettings.MenuBtnFontColor;
-		        ReCreateRunButton.BackColor = AlneNix.AppSettings.MenuBtnColor;
-		        ReCreateRunButton.ForeColor = AlneNix.AppSettings.MenuBtnFontColor;
-		        ReCreateStopButton.BackColor = AlneNix.AppSettings.MenuBtnColor;
-		        ReCreateStopButton.ForeColor = AlneNix.AppSettings.MenuBtnFontColor;
+		        CreateSaveButton.BackColor = AlneNix.AppGlobals.MenuBtnColor;
+		        CreateSaveButton.ForeColor = AlneNix.AppGlobals.MenuBtnFontColor;
+		        CheckOtherButton.BackColor = AlneNix.AppGlobals.MenuBtnColor;
+		        CheckOtherButton.ForeColor = AlneNix.AppGlobals.MenuBtnFontColor;
+		        ReCreateRunButton.BackColor = AlneNix.AppGlobals.MenuBtnColor;
+		        ReCreateRunButton.ForeColor = AlneNix.AppGlobals.MenuBtnFontColor;
+		        ReCreateStopButton.BackColor = AlneNix.AppGlobals.MenuBtnColor;
+		        ReCreateStopButton.ForeColor = AlneNix.AppGlobals.MenuBtnFontColor;
 		    }
 
 		    // The Fuku and FMRP server names start as copies of the data server name.
@@ -451,14 +451,14 @@ namespace RaldaVel0
 		    CheckAllButton.Enabled = false;
 		    AlneNix.AppGlobals.Maxb = AppState.Maxb;
 		    AlneNix.AppGlobals.CalendarRange = AppState.CalendarRange;
-		    DictAddButton.Image = Properties.Resources.Culture;
+		    DictAddButton.Image = Properties.Resources.Ten3;
 
 		    // The translation grid and its navigator share one static BindingSource. Any other
-		    // user of TranslationQuery.BSrc sees the same current row.
-		    DataAccess = new TranslationQuery(MdbDatabase);
-		    TranslationQuery.BSrc = new BindingSource();
-		    DictNavigator.BindingSource = TranslationQuery.BSrc;
-		    DatabaseGrid.DataSource = TranslationQuery.BSrc;
+		    // user of TransTable.BSrc sees the same current row.
+		    DataAccess = new TransTable(MdbDatabase);
+		    TransTable.BSrc = new BindingSource();
+		    DictNavigator.BindingSource = TransTable.BSrc;
+		    DatabaseGrid.DataSource = TransTable.BSrc;
 		    MdbConnection = new DbConnectionSettings();
 		    MdbConnection.DBConnType = AlneNix.TDBConnType.MDBType;
 		    DictBottomNavigator.BindingSource = DictBindingSource;
@@ -504,7 +504,7 @@ namespace RaldaVel0
 		    }
 
 		    // <--No.340
-		    FieldTypeCombo.ComboCbx0.Items.AddRange(AlneNix.AppSettings.LangStrList);
+		    FieldTypeCombo.ComboCbx0.Items.AddRange(AlneNix.AppGlobals.LangStrList);
 		    // The current language is set before the TextChanged handler is attached. Otherwise
 		    // this assignment would already save the config and show a message.
 		    FieldTypeCombo._StrVal = MessageTranslator.ReadLanguage;

@@ -57,9 +57,9 @@ namespace RaldaVel0
                         tables.Add(table);
                         // The log tables tied to the chosen table get the same column dropped, but
                         // only those that exist in the database.
-                        if (AlneNix.AppSettings.LogTblDict.ContainsKey(table.SchmTbl))
+                        if (AlneNix.AppGlobals.LogTblDict.ContainsKey(table.SchmTbl))
                         {
-                            foreach (string logTableName in AlneNix.AppSettings.LogTblDict[table.SchmTbl])
+                            foreach (string logTableName in AlneNix.AppGlobals.LogTblDict[table.SchmTbl])
                             {
                                 currentTable = AppGlobals.Teigi.GetTable(logTableName);
                                 if (currentTable.IsCreated)
@@ -152,7 +152,7 @@ namespace RaldaVel0
                 // rebuilds the field list without the dropped columns.
                 FieldDelKeyList.SetItemChecked(index, false);
                 FieldDelKeyList.SetItemChecked(index, true);
-                Dialogs.MsgEnd(AlneNix.AppSettings.EndMsg);
+                Dialogs.MsgEnd(AlneNix.AppGlobals.EndMsg);
             }
             catch (Exception err)
             {
@@ -200,7 +200,7 @@ namespace RaldaVel0
             {
                 if ((table.TableCaption == selected.ToString()))
                 {
-                    foreach (FieldDefinition field in AppGlobals.Teigi.GetTable(table.TableName).Fields)
+                    foreach (FieldDef field in AppGlobals.Teigi.GetTable(table.TableName).Fields)
                     {
                         // Only user-added columns are offered, so built-in columns cannot be
                         // chosen for dropping.
@@ -369,7 +369,7 @@ namespace RaldaVel0
                     {
                         if ((table.TableCaption == item.ToString()))
                         {
-                            foreach (FieldDefinition field in table.Fields)
+                            foreach (FieldDef field in table.Fields)
                             {
                                 // Only fields that define a check constraint are touched; an
                                 // existing constraint is dropped first so Add does not meet a name
@@ -395,7 +395,7 @@ namespace RaldaVel0
                 }
                 // Stop runs here and again in finally; the second call also covers the error path.
                 AppGlobals.Counter.Stop();
-                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
+                Dialogs.MsgS(AlneNix.AppGlobals.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
             }
             catch (Exception err)
             {
@@ -450,7 +450,7 @@ namespace RaldaVel0
                             }
                             // All indexes are dropped before any is created, so a new index never
                             // clashes with an old one of the same name.
-                            foreach (YFEOju dropIndex in table.Indexs)
+                            foreach (SchemaIndex dropIndex in table.Indexs)
                             {
                                 // インデックス削除
                                 if ((table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, dropIndex.Name))))
@@ -458,7 +458,7 @@ namespace RaldaVel0
                                     table.DBL.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchmTbl, dropIndex.Name);
                                 }
                             }
-                            foreach (YFEOju createIndex in table.Indexs)
+                            foreach (SchemaIndex createIndex in table.Indexs)
                             {
                                 // インデックス作成
                                 table.DBL.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchmTbl, createIndex.Name, createIndex.FieldStrs);
@@ -472,7 +472,7 @@ namespace RaldaVel0
                     }
                 }
                 AppGlobals.Counter.Stop();
-                Dialogs.MsgS(AlneNix.AppSettings.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
+                Dialogs.MsgS(AlneNix.AppGlobals.EndMsg + "\r\n\r\n" + MessageTranslator.TransMsg(40178), ReCreateLogButton.Text);
             }
             catch (Exception err)
             {
@@ -512,7 +512,7 @@ namespace RaldaVel0
                         {
                             table.Init();
                         }
-                        foreach (YFEOju index in table.Indexs)
+                        foreach (SchemaIndex index in table.Indexs)
                         {
                             // Indexes defined on the table but absent from the database are listed
                             // as not yet created.
@@ -522,7 +522,7 @@ namespace RaldaVel0
                             }
                         }
                         //チェック制約が定義されているのに、DBに存在しない制約を未作成として表示
-                        foreach (FieldDefinition field in table.Fields)
+                        foreach (FieldDef field in table.Fields)
                         {
                             if (!TextExtensions.isNull(field.CheckConstraint) && !table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
                             {
@@ -557,7 +557,7 @@ namespace RaldaVel0
                 userRec.Entry = record.Entry;
                 userRec.CKey = "NONE";
                 // The user's TEXTVAL is stored encrypted.
-                userRec.TextVal = AppUtilities.EncryptString(record.TextVal, "ENCRYPTION_KEY_PLACEHOLDER");
+                userRec.TextVal = StringUtility.EncryptString(record.TextVal, "ENCRYPTION_KEY_PLACEHOLDER");
                 userRec.StrVal = record.StrVal;
                 userRec.IntVal = record.IntVal;
                 // ロール
@@ -591,8 +591,8 @@ namespace RaldaVel0
                 // The counter is set to 3 steps, one for each column that is altered below.
                 AppGlobals.Counter.StartAbs(MessageTranslator.TransMsg(45747), 3, "", true);
                 Table2 fldtble = AppGlobals.Teigi.GetTable((AppGlobals.EfldTbl));
-                FieldDefinition fld_Field = fldtble.GetField(("FIELD")), fld_Caption = fldtble.GetField(("CAPTION"));
-                FieldDefinition fld_Defval = fldtble.GetField(("DEFVAL"));
+                FieldDef fld_Field = fldtble.GetField(("FIELD")), fld_Caption = fldtble.GetField(("CAPTION"));
+                FieldDef fld_Defval = fldtble.GetField(("DEFVAL"));
                 fld_Field.AlterTableOnly_ByAlterColumn(fldtble, fld_Field); AppGlobals.Counter.Count();
                 fld_Caption.AlterTableOnly_ByAlterColumn(fldtble, fld_Caption); AppGlobals.Counter.Count();
                 fld_Defval.AlterTableOnly_ByAlterColumn(fldtble, fld_Defval); AppGlobals.Counter.Count();
@@ -709,14 +709,14 @@ namespace RaldaVel0
             bool flg = false;
             // For every base table that exists, the first of its log tables that is in LogTblSet
             // is taken and its columns are aligned with the base table.
-            foreach (string m in AlneNix.AppSettings.LogTblDict.Keys)
+            foreach (string m in AlneNix.AppGlobals.LogTblDict.Keys)
             {
                 tble1 = AppGlobals.Teigi.GetTable(m);
                 if (tble1.IsCreated)
                 {
-                    foreach (string n in AlneNix.AppSettings.LogTblDict[m])
+                    foreach (string n in AlneNix.AppGlobals.LogTblDict[m])
                     {
-                        if (AlneNix.AppSettings.LogTblSet.Contains(n))
+                        if (AlneNix.AppGlobals.LogTblSet.Contains(n))
                         {
                             tble2 = AppGlobals.Teigi.GetTable(n);
                             // A log table that is missing is reported and skipped; flg blocks

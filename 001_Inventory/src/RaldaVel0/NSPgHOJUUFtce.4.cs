@@ -283,7 +283,7 @@ namespace RaldaVel0
                     {
                         return;
                     }
-                    foreach (AlneNix.FieldDefinition field in table.Fields)
+                    foreach (AlneNix.FieldDef field in table.Fields)
                     {
                         // Without usePrecision, only String and UniString fields are checked. With
                         // usePrecision, only the field named INPUTDATE, compared
@@ -338,11 +338,11 @@ namespace RaldaVel0
                                         // precision has all of the table's indexes dropped first,
                                         // and only once per table. Later fields reuse that state
                                         // through indexesDropped.
-                                        if (indexesDropped == false && this.mainForm.Database.DBType == FDfEdS.DBKind.SQLServer && (columnSize > field.Length || table.PrimaryIndex.FieldStrs.Contains(this.fieldName) | this.usePrecision))
+                                        if (indexesDropped == false && this.mainForm.Database.DBType == TDBType.MSSQLType && (columnSize > field.Length || table.PrimaryIndex.FieldStrs.Contains(this.fieldName) | this.usePrecision))
                                         {
                                             for (int i = 0; i < table.Indexs.Length; i++)
                                             {
-                                                AlneNix.YFEOju index = table.Indexs[i];
+                                                AlneNix.SchemaIndex index = table.Indexs[i];
                                                 if (table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, index.Name)))
                                                 {
                                                     table.DBL.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchmTbl, index.Name);
@@ -369,7 +369,7 @@ namespace RaldaVel0
                     {
                         for (int i2 = 0; i2 < table.Indexs.Length; i2++)
                         {
-                            AlneNix.YFEOju index = table.Indexs[i2];
+                            AlneNix.SchemaIndex index = table.Indexs[i2];
                             table.DBL.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchmTbl, index.Name, index.FieldStrs);
                         }
                     }

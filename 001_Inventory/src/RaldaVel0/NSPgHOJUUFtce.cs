@@ -119,7 +119,7 @@ namespace RaldaVel0
 
                 //翻訳マスタ取得
                 if (!DataAccess.ExistRecord)
-                    DataAccess.GetData("select ID,JPN" + languageColumns + " from " + TableNames.TransTbl);
+                    DataAccess.GetData("select ID,JPN" + languageColumns + " from " + TransConfig.TransTbl);
 
 
                 // A rebuild keeps the existing rows and only clears their change marks. A plain
@@ -298,7 +298,7 @@ namespace RaldaVel0
                                      "Select " + Database.MojiIns(languageCode) +
                                      ",ID,(case when cast(" + column + " as varchar)=" + Database.MojiIns(MessageTranslator.SampleTranslation) + " then '' when " + column + " is null then '' else " + column +
                                      " end),''," + Database.TodayInputDate() +
-                                     "," + Database.MojiIns(AppSettings.MyUserID) + " from " + serverName +
+                                     "," + Database.MojiIns(AppGlobals.MyUserID) + " from " + serverName +
                                      "...XTRAN");
 
                     AppGlobals.Counter.Count();
@@ -413,7 +413,7 @@ namespace RaldaVel0
 
                     // The edited text goes into the translation database file under the mapped
                     // column, for the same ID.
-                    MdbDatabase.ExeSQLNoInputDate("update " + TableNames.TransTbl + " set " + column + "=" + MdbDatabase.MojiIns(text) + " where ID=" + dictTable.DID);
+                    MdbDatabase.ExeSQLNoInputDate("update " + TransConfig.TransTbl + " set " + column + "=" + MdbDatabase.MojiIns(text) + " where ID=" + dictTable.DID);
                     // The base-language row gets the edited text, and then the edited row is
                     // deleted, so each edit is applied once.
                     Database.ExeSQL("update " + AppGlobals.DictTbl + " set TXTVAL=" + Database.MojiIns(text) + Database.SetInputDate(false) + " where LNG=" + Database.MojiIns(languageCode)
@@ -604,7 +604,7 @@ namespace RaldaVel0
                     //Drop数
                     int dropCount = this.FieldItemList.Where(m => m.Check).Count() * 2;
                     if (AppGlobals.Counter == null)
-                        AppGlobals.Counter = new ProgressCounter();
+                        AppGlobals.Counter = new ProgressCounterForm();
                     AppGlobals.Counter.Start(MessageTranslator.TransMsg(5075), dropCount);
 
                     //Viewを先に消す
@@ -710,7 +710,7 @@ namespace RaldaVel0
                     TabContDB.SelectedTab = CreateTab;
                 }
 
-                Dialogs.MsgS(AppSettings.EndMsg + message);
+                Dialogs.MsgS(AppGlobals.EndMsg + message);
             }
             catch (Exception ex)
             {
@@ -760,7 +760,7 @@ namespace RaldaVel0
 
                 List<Table2> targetTables = new List<Table2>();
 
-                FieldDefinition field = new FieldDefinition();
+                FieldDef field = new FieldDef();
                 field.Name = FieldAddNameBox._StrVal.ToUpper();
 
 
@@ -799,9 +799,9 @@ namespace RaldaVel0
 
                             // Every created log table that is registered for the selected table
                             // receives the field as well.
-                            if (AppSettings.LogTblDict.ContainsKey(table.SchmTbl))
+                            if (AppGlobals.LogTblDict.ContainsKey(table.SchmTbl))
                             {
-                                foreach (string logTableName in AppSettings.LogTblDict[table.SchmTbl])
+                                foreach (string logTableName in AppGlobals.LogTblDict[table.SchmTbl])
                                 {
                                     this.currentTable = AppGlobals.Teigi.GetTable(logTableName);
                                     if (this.currentTable.IsCreated)
@@ -869,7 +869,7 @@ namespace RaldaVel0
                     }
                 }
 
-                Dialogs.MsgEnd(AppSettings.EndMsg);
+                Dialogs.MsgEnd(AppGlobals.EndMsg);
             }
             catch (Exception
                 ex)

@@ -13,9 +13,9 @@ namespace RaldaVel0
         {
             // The value "$$$" skips the check. Any other value must equal the library's release
             // date exactly, or startup stops after showing both dates.
-            if (BuildDate != "$$$" && BuildDate != AppSettings.cReleaseDate)
+            if (BuildDate != "$$$" && BuildDate != AppGlobals.cReleaseDate)
             {
-                AppGlobals.UL.MsgBox(MessageTranslator.TransMsg(44464) + "\r\n" + MessageTranslator.TransMsg(44465) + " = " + BuildDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppSettings.cReleaseDate, null);
+                AppGlobals.UL.MsgBox(MessageTranslator.TransMsg(44464) + "\r\n" + MessageTranslator.TransMsg(44465) + " = " + BuildDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppGlobals.cReleaseDate, null);
                 return;
             }
             // Reading this property loads the language data before any further messages are
@@ -30,8 +30,8 @@ namespace RaldaVel0
                     NSPgHOJUUFtce.IamTranslator = true;
                 }
             }
-            AppSettings.IamTx = false;
-            AppSettings.Iam = AppSettings.cDbTool;
+            AppGlobals.IamTx = false;
+            AppGlobals.Iam = AppGlobals.cDbTool;
             Application.Run(new NSPgHOJUUFtce());
         }
     }

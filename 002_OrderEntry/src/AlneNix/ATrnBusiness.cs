@@ -152,7 +152,7 @@ namespace AlneNix
             this.AccountId = record.AID;
             this.KBranchNumber = record.KEda;
             this.KeyVolumeOriginal = record.KVol0;
-            this.BID = record.BID;
+            this.BuyerId = record.BID;
             // The input stamp always comes from today's date and the logged-in user. Any InputDate
             // or InputUser already in the record is ignored.
             this.InputDate = LL_DBLib.TodayInputDate(false, false);

@@ -445,7 +445,7 @@ namespace AlneNix
                                     // JITU/KVOL, then by KVOL_h/JITU_h. Example: HPRICE 1000, JITU
                                     // 5, KVOL 10, KVOL_h 4, JITU_h 2 gives 1000*5/10*4/2 = 1000,
                                     // rounded to PeriodTanka.
-                                    HPrice += Calendar.CF45(p.HPrice * p.Jitu / p.KVol * HKVol / HJitu, settings.PeriodTanka);
+                                    HPrice += Calendar.CF45(p.HPrice * p.UnitPrice / p.KeyVolume * HKVol / HJitu, settings.PeriodTanka);
                                 } while (p.Next());
                             }
 
@@ -473,7 +473,7 @@ namespace AlneNix
                                 // to current data only.
                                 if (pp.GetSQL("Select Sum(ZAIK) as ZAIK,Sum(ZAIK*ASUMPRICE) as ASUMPRICE,Sum(ZAIK*ATUMIPRICE) as ATUMIPRICE from " + AppStartup.ZOldTbl + " where CODE=" + Database.QuoteValue(SeikKey.Code) + hokanW + " and " + wZaik +" having Sum(ZAIK)<>0"))
                                 {
-                                    QZaikZ = pp.Zaik;
+                                    QZaikZ = pp.StockQuantity2;
                                     QASumPrice = pp.ASumPrice;
                                     QATumiPrice = pp.ATumiPrice;
                                 }

@@ -452,7 +452,7 @@ namespace AlneNix
                                 // advances. Otherwise SDKAKU becomes the lower of the computed
                                 // point and the slip bucket. For example, zSDKaku=5 and slip
                                 // bucket 8 give SDKAKU 5 and pSDKaku 8.
-                                if (Forecast.SDKaku < TmpSlipCaleNo)
+                                if (Forecast.SalesDetailConfirm < TmpSlipCaleNo)
                                 {
                                     if (TextExtensions.In(Slip.DoSeiban, AppGlobals.bjs_SeibanSet) && (Database.GetInt("Select Count( * ) from " + AppStartup.SlipTbl + " where (" + Database.IsNull("PSUMI", false) + " or " + AppStartup.LedgerDb.NotEqOrNull("PSUMI", Database.QuoteValue("B")) + ") and KBAN=0 and HAND=0 and CODE=" + Database.QuoteValue(Slip.Code) + " and BUMO=" + Database.QuoteValue(Slip.Bumo) + " and NEXTBUMO=" + Database.QuoteValue(Slip.NextBumo) + " and NDATE=" + Database.QuoteValue(Slip.NDate)) == 0))
                                     {
@@ -462,18 +462,18 @@ namespace AlneNix
                                     {
                                         if (zSDKaku < TmpSlipCaleNo)
                                         {
-                                            Forecast.SDKaku = zSDKaku;
+                                            Forecast.SalesDetailConfirm = zSDKaku;
                                         }
                                         else
                                         {
-                                            Forecast.SDKaku = TmpSlipCaleNo;
+                                            Forecast.SalesDetailConfirm = TmpSlipCaleNo;
                                         }
                                         pSDKaku = TmpSlipCaleNo;
                                     }
                                 }
                                 else
                                 {
-                                    pSDKaku = Forecast.SDKaku;
+                                    pSDKaku = Forecast.SalesDetailConfirm;
                                 }
                                 if (TextExtensions.In(Slip.DoSeiban, AppGlobals.bjs_SeibanSet))
                                 {
@@ -488,23 +488,23 @@ namespace AlneNix
                                 }
                                 else
                                 {
-                                    for (int B = Forecast.SKaku + 1; B < TmpSlipCaleNo; B++)
+                                    for (int B = Forecast.SalesConfirm + 1; B < TmpSlipCaleNo; B++)
                                     {
                                         Forecast.SetPV(B, 0);
                                     }
                                 }
-                                if (Forecast.SKaku < TmpSlipCaleNo)
+                                if (Forecast.SalesConfirm < TmpSlipCaleNo)
                                 {
                                     if (TextExtensions.In(Slip.DoSeiban, AppGlobals.bjs_SeibanSet))
                                     {
                                         // For bjs_SeibanSet slips, SKAKU jumps straight to Maxb.
                                         // Later slips of the same key then clear nothing through
                                         // the SKAKU branch.
-                                        Forecast.SKaku = AppGlobals.Maxb;
+                                        Forecast.SalesConfirm = AppGlobals.Maxb;
                                     }
                                     else
                                     {
-                                        Forecast.SKaku = TmpSlipCaleNo;
+                                        Forecast.SalesConfirm = TmpSlipCaleNo;
                                     }
                                 }
                                 // If the slip date is the bucket's own date, the bucket gets this

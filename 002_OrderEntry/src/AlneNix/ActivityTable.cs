@@ -661,7 +661,7 @@ namespace AlneNix {
             AccountId = record.AID;
             KBranchNumber = record.KEda;
             KeyVolumeOriginal = record.KVol0;
-            BID = record.BID;
+            BuyerId = record.BID;
             InputDate = LL_DBLib.TodayInputDate();
             InputUser = AppGlobals.MyUserID;
 

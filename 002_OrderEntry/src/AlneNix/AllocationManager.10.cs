@@ -23,8 +23,8 @@ namespace AlneNix
 			decimal origKVol;
 			if (TextExtensions.isNotNull(hikiTable.Code))
 			{
-				origKVol0 = hikiTable.KVol0;
-				origKVol = hikiTable.KVol;
+				origKVol0 = hikiTable.KeyVolumeOriginal;
+				origKVol = hikiTable.KeyVolume;
 				// KVOL0 is rescaled to the share of KVOL that is still unallocated, so the split
 				// records keep the same KVOL-to-KVOL0 ratio as the source record.
 				remainKVol0 = Database.CalcNewKVol0_forHiki(origKVol, origKVol0, remain);
@@ -89,8 +89,8 @@ namespace AlneNix
 					{
 						do
 						{
-							string orderKey = linkLedger.POrder + " " + linkLedger.PEda.ToString();
-							decimal allocated = Database.GetDcm("select sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(linkLedger.POrder, linkLedger.PEda));
+							string orderKey = linkLedger.POrder + " " + linkLedger.ProcessBranch.ToString();
+							decimal allocated = Database.GetDcm("select sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(linkLedger.POrder, linkLedger.ProcessBranch));
 							// When the order was already counted in this call, or the order has
 							// only one link row, the existing allocation total is ignored and the
 							// full HVOL counts as free.
@@ -102,14 +102,14 @@ namespace AlneNix
 							{
 								seenOrders.Add(orderKey);
 							}
-							if (linkLedger.HVol <= allocated)
+							if (linkLedger.HVolume <= allocated)
 							{
 								continue;
 							}
 							// The share is capped both by what the order still has free and by
 							// what the lot still needs (KVOL - HVOL). For example, HVOL 10 with 4
 							// allocated, and a lot of KVOL 8 with HVOL 5, gives 3.
-							decimal available = Util.Small(linkLedger.HVol - allocated, seibanTable.KVol - seibanTable.HVol);
+							decimal available = Util.Small(linkLedger.HVolume - allocated, seibanTable.KeyVolume - seibanTable.HVolume);
 							// The last share uses exactly remain and the precomputed remainKVol0,
 							// so the KVOL0 pieces add up to the original with no rounding loss.
 							if (available > remain)
@@ -119,13 +119,13 @@ namespace AlneNix
 									hiki.KVol = remain;
 									hiki.KVol0 = remainKVol0;
 								}
-								else if (hikiTable.KVol != remain)
+								else if (hikiTable.KeyVolume != remain)
 								{
-									hikiTable.KVol = remain;
-									hikiTable.KVol0 = remainKVol0;
+									hikiTable.KeyVolume = remain;
+									hikiTable.KeyVolumeOriginal = remainKVol0;
 								}
 
-								seibanTable.HVol += remain;
+								seibanTable.HVolume += remain;
 								remain = new decimal(0);
 							}
 							else
@@ -139,14 +139,14 @@ namespace AlneNix
 									// allocated.
 									remainKVol0 -= hiki.KVol0;
 								}
-								else if (hikiTable.KVol != available)
+								else if (hikiTable.KeyVolume != available)
 								{
-									hikiTable.KVol = available;
-									hikiTable.KVol0 = Database.CalcNewKVol0_forHiki(origKVol, origKVol0, hikiTable.KVol);
-									remainKVol0 -= hikiTable.KVol0;
+									hikiTable.KeyVolume = available;
+									hikiTable.KeyVolumeOriginal = Database.CalcNewKVol0_forHiki(origKVol, origKVol0, hikiTable.KeyVolume);
+									remainKVol0 -= hikiTable.KeyVolumeOriginal;
 								}
 
-								seibanTable.HVol += available;
+								seibanTable.HVolume += available;
 								remain -= available;
 							}
 							if (TextExtensions.isNotNull(hiki.Code))
@@ -158,7 +158,7 @@ namespace AlneNix
 								{
 									hiki.HID = IdCounter.GetMaxID(AppStartup.HikiTbl);
 									hiki.iPOrder = linkLedger.POrder;
-									hiki.iEda = linkLedger.PEda;
+									hiki.iEda = linkLedger.ProcessBranch;
 									hiki.Seiban = seiban;
 									hiki.BEda = bEda;
 									hikiTable.Insert(hiki);
@@ -176,7 +176,7 @@ namespace AlneNix
 							else
 							{
 								hikiTable.iPOrder = linkLedger.POrder;
-								hikiTable.iEda = linkLedger.PEda;
+								hikiTable.iEda = linkLedger.ProcessBranch;
 								hikiTable.Seiban = seiban;
 								hikiTable.BEda = bEda;
 								// When a table row is updated in place, hiki takes a copy of it.
@@ -283,7 +283,7 @@ namespace AlneNix
 				{
 					originalHiki = hikis.All;
 					AppStartup.Counter.Count_CancelExit();
-					if (((FromTenkai && TenkaiMode != TSeibanTenkaiMode.NoHikiateSeibanTenkai) && ((((AppGlobals.TempSeibTenkaiManualMode == 1 && ExistsTaishou(ListTaishou, hikis.OyaCode, hikis.POrder, hikis.PEda, FromTenkai, TenkaiMode)) && hikis.TJitu > new decimal(0)) && TextExtensions.isNotNull(hikis.iPOrder)))))
+					if (((FromTenkai && TenkaiMode != TSeibanTenkaiMode.NoHikiateSeibanTenkai) && ((((AppGlobals.TempSeibTenkaiManualMode == 1 && ExistsTaishou(ListTaishou, hikis.OyaCode, hikis.POrder, hikis.ProcessBranch, FromTenkai, TenkaiMode)) && hikis.ActualQuantity > new decimal(0)) && TextExtensions.isNotNull(hikis.iPOrder)))))
 					{
 						taishou.Code = hikis.Code;
 						taishou.POrder = hikis.iPOrder;
@@ -311,7 +311,7 @@ namespace AlneNix
 							List<THikiRc> addedHikis = new List<THikiRc>();
 							// Any shortfall here aborts the whole run instead of leaving a partial
 							// allocation.
-							if (AllocateHikiate(hikis.Code, hikis.PDate, hikis.KVol, Seiban, BEda, hikis, newHiki, ref addedHikis, ListTaishou, isProject) > new decimal(0))
+							if (AllocateHikiate(hikis.Code, hikis.PDate, hikis.KeyVolume, Seiban, BEda, hikis, newHiki, ref addedHikis, ListTaishou, isProject) > new decimal(0))
 							{
 								AppStartup.Err.Exit(MessageTranslator.TransMsg(35000));
 							}
@@ -331,14 +331,14 @@ namespace AlneNix
 					remain = new decimal(0);
 					string nextBumoCond = "";
 					string excludeCond = "";
-					remain = hikis.KVol;
+					remain = hikis.KeyVolume;
 					bool tenkaiDone = false;
 					// The first pass restricts the search to the target orders in taishouCond. If
 					// that pass leaves something uncovered, a second pass searches the remaining
 					// slips and excludes those targets.
 					while (true)
 					{
-						if (TextExtensions.In(hikis.DoFukusuu, AppGlobals.NextBumoSet) && TextExtensions.isNotNull(OyaBumo))
+						if (TextExtensions.In(hikis.DoMultiplicity, AppGlobals.NextBumoSet) && TextExtensions.isNotNull(OyaBumo))
 						{
 							nextBumoCond = " NEXTBUMO = " + Database.MojiIns(OyaBumo) + " and ";
 						}
@@ -369,11 +369,11 @@ namespace AlneNix
 								// A requirement with actual receipts but no link gets its link
 								// from the HACT table. If no row is found there, the run aborts
 								// with the key in the message.
-								if ((hikis.TJitu > new decimal(0) && TextExtensions.isNull(hikis.iPOrder)))
+								if ((hikis.ActualQuantity > new decimal(0) && TextExtensions.isNull(hikis.iPOrder)))
 								{
 									DataRowEditor hAct = new DataRowEditor();
 									DataRowEditor hActQuery = hAct;
-									string hActSql = "select IPORDER,IEDA from " + AppStartup.HActTbl + " where " + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.PEda, hikis.Code);
+									string hActSql = "select IPORDER,IEDA from " + AppStartup.HActTbl + " where " + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.ProcessBranch, hikis.Code);
 									isChk = false;
 									chkbof = null;
 									if (hActQuery.GetSQL(hActSql, isChk, chkbof))
@@ -383,14 +383,14 @@ namespace AlneNix
 									}
 									else
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(39833) + "\r\n" + MessageTranslator.TransMsg(39834) + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.PEda, hikis.Code));
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(39833) + "\r\n" + MessageTranslator.TransMsg(39834) + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.ProcessBranch, hikis.Code));
 									}
 									hAct.Free();
 								}
 								// The slip is the one already linked, so the requirement counts as
 								// fully covered and only missing lot and link fields are filled
 								// in.
-								if ((slips.POrder == iPOrder && slips.PEda == iEda))
+								if ((slips.POrder == iPOrder && slips.ProcessBranch == iEda))
 								{
 									remain = new decimal(0);
 									if (TextExtensions.isNull(slips.Seiban))
@@ -423,7 +423,7 @@ namespace AlneNix
 								}
 								else if (TextExtensions.isNull(hikis.iPOrder))
 								{
-									if (slips.KVol0 > slips.HVol)
+									if (slips.KeyVolumeOriginal > slips.HVolume)
 									{
 										if (!HikiateOnlyFSeiban || hikis.DoSeiban == 1)
 										{
@@ -432,31 +432,31 @@ namespace AlneNix
 											// part becomes a new record and the original keeps the
 											// rest. For example, remain 10 and free 6 insert 6 and
 											// leave 4 on the original row.
-											if (slips.KVol0 - slips.HVol >= remain)
+											if (slips.KeyVolumeOriginal - slips.HVolume >= remain)
 											{
-												slips.HVol += remain;
-												hikis.KVol = remain;
+												slips.HVolume += remain;
+												hikis.KeyVolume = remain;
 												if (TextExtensions.isNull(hikis.Seiban))
 												{
 													hikis.Seiban = Seiban;
 													hikis.BEda = BEda;
 													hikis.iPOrder = slips.POrder;
-													hikis.iEda = slips.PEda;
+													hikis.iEda = slips.ProcessBranch;
 													hikis.fromPS = "";
 												}
 												remain = new decimal(0);
 											}
 											else
 											{
-												decimal available = slips.KVol0 - slips.HVol;
-												slips.HVol = slips.KVol0;
+												decimal available = slips.KeyVolumeOriginal - slips.HVolume;
+												slips.HVolume = slips.KeyVolumeOriginal;
 												splitHiki = hikis.All;
 												splitHiki.KVol0 = Database.CalcNewKVol0_forHiki(splitHiki.KVol, splitHiki.KVol0, available);
 												splitHiki.KVol = available;
 												splitHiki.Seiban = Seiban;
 												splitHiki.BEda = BEda;
 												splitHiki.iPOrder = slips.POrder;
-												splitHiki.iEda = slips.PEda;
+												splitHiki.iEda = slips.ProcessBranch;
 												splitHiki.fromPS = "";
 												splitHiki.HID = IdCounter.GetMaxID(AppStartup.HikiTbl);
 												// A zero-quantity split is never inserted, but
@@ -470,8 +470,8 @@ namespace AlneNix
 													}
 												}
 												remain -= available;
-												hikis.KVol = remain;
-												hikis.KVol0 -= splitHiki.KVol0;
+												hikis.KeyVolume = remain;
+												hikis.KeyVolumeOriginal -= splitHiki.KVol0;
 											}
 											if (isProject)
 											{
@@ -488,7 +488,7 @@ namespace AlneNix
 												// Slip rows with a nonzero KBAN for the same order
 												// take the lot too, so the order stays consistent
 												// across them.
-												Database.ExeSQL("update " + AppStartup.SlipTbl + " set SEIBAN=" + Database.MojiIns(Seiban) + " ,BEDA=" + BEda.ToString() + Database.SetInputDate(false) + " where PORDER=" + Database.MojiIns(slips.POrder) + " and PEDA=" + slips.PEda.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0"));
+												Database.ExeSQL("update " + AppStartup.SlipTbl + " set SEIBAN=" + Database.MojiIns(Seiban) + " ,BEDA=" + BEda.ToString() + Database.SetInputDate(false) + " where PORDER=" + Database.MojiIns(slips.POrder) + " and PEDA=" + slips.ProcessBranch.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0"));
 											}
 											if (isProject)
 											{
@@ -503,7 +503,7 @@ namespace AlneNix
 								// The recursion runs for every slip visited, not only those given
 								// a new share, so deeper levels are also checked on slips that
 								// were already linked.
-								HikiateSons(slips.POrder, slips.PEda, slips.Bumo, slips.DoSeiban, slips.Seiban, slips.BEda, DoBSeiban, Hand, PSumiStr, ListTaishou, FromTenkai, TenkaiMode, HikiateOnlyFSeiban, slips.Opt);
+								HikiateSons(slips.POrder, slips.ProcessBranch, slips.Bumo, slips.DoSeiban, slips.Seiban, slips.BEda, DoBSeiban, Hand, PSumiStr, ListTaishou, FromTenkai, TenkaiMode, HikiateOnlyFSeiban, slips.Opt);
 							}
 							while (remain > new decimal(0) && slips.Next());
 						}
@@ -543,9 +543,9 @@ namespace AlneNix
 					// Zero-quantity records are left out when the setting allows zero records.
 					if (!tenkaiDone && TextExtensions.isNull(hikis.iPOrder))
 					{
-						if (hikis.KVol > new decimal(0) || !ConfigSettings.SeibTenkaiMakeHikiZero)
+						if (hikis.KeyVolume > new decimal(0) || !ConfigSettings.SeibTenkaiMakeHikiZero)
 						{
-							fusokuMsgList.Add(MessageTranslator.TransMsg(6) + hikis.POrder + MessageTranslator.TransMsg(2) + hikis.PEda.ToString() + MessageTranslator.TransMsg(1612) + hikis.Code + MessageTranslator.TransMsg(243) + remain.ToString());
+							fusokuMsgList.Add(MessageTranslator.TransMsg(6) + hikis.POrder + MessageTranslator.TransMsg(2) + hikis.ProcessBranch.ToString() + MessageTranslator.TransMsg(1612) + hikis.Code + MessageTranslator.TransMsg(243) + remain.ToString());
 						}
 					}
 				}
@@ -647,7 +647,7 @@ namespace AlneNix
 					if (links.POrder == "Mihikiate")
 					{
 						taishouCond = this.a(ListTaishou, seibdata.Code, FromTenkai, TenkaiMode);
-						remain = links.HVol;
+						remain = links.HVolume;
 						string doSeibanCond = "DOSEIBAN in(1,2,4) ";
 						if (HikiateOnlyFSeiban)
 						{
@@ -660,7 +660,7 @@ namespace AlneNix
 						// For existing links remain is zero, so no quantity moves here and only
 						// the recursion below runs.
 						remain = new decimal(0);
-						slipWhere = " where DOSEIBAN in (1,2,4) and " + Database.MakePOrderEKStr(links.POrder, links.PEda) + handCond + extraCond + pSumiCond + optCond;
+						slipWhere = " where DOSEIBAN in (1,2,4) and " + Database.MakePOrderEKStr(links.POrder, links.ProcessBranch) + handCond + extraCond + pSumiCond + optCond;
 					}
 					while (true)
 					{
@@ -674,42 +674,42 @@ namespace AlneNix
 							{
 								TSlipRc currentSlip = toSlipRc(slips);
 								AppStartup.Counter.Count_CancelExit();
-								if (remain > new decimal(0) && slips.KVol0 > slips.HVol)
+								if (remain > new decimal(0) && slips.KeyVolumeOriginal > slips.HVolume)
 								{
-									if (slips.KVol0 - slips.HVol >= remain)
+									if (slips.KeyVolumeOriginal - slips.HVolume >= remain)
 									{
-										slips.HVol += remain;
+										slips.HVolume += remain;
 										// If the lot already has a link to this slip, the quantity
 										// is added to that link and the "Mihikiate" row is
 										// deleted, so there are never two links to the same order.
-										DataRow[] rows = links.dt.Select("PORDER=" + Database.MojiInsS(slips.POrder) + " and PEDA=" + slips.PEda.ToString());
+										DataRow[] rows = links.Table.Select("PORDER=" + Database.MojiInsS(slips.POrder) + " and PEDA=" + slips.ProcessBranch.ToString());
 										if (rows.Length != 0)
 										{
 											int savedIndex;
-											int rowIndex = links.dt.Rows.IndexOf(rows[0]);
-											savedIndex = links.Crnt;
-											links.Crnt = rowIndex;
-											links.HVol += remain;
+											int rowIndex = links.Table.Rows.IndexOf(rows[0]);
+											savedIndex = links.CurrentIndex;
+											links.CurrentIndex = rowIndex;
+											links.HVolume += remain;
 											links.Post(true);
 											// The cursor is put back before Delete, so the
 											// unallocated row is removed and not the merged one.
-											links.Crnt = savedIndex;
+											links.CurrentIndex = savedIndex;
 											links.Delete(true);
 											remain = new decimal(0);
 										}
 										else
 										{
-											links.HVol = remain;
+											links.HVolume = remain;
 											remain = new decimal(0);
 											links.POrder = slips.POrder;
-											links.PEda = slips.PEda;
+											links.ProcessBranch = slips.ProcessBranch;
 											links.Post(true);
 										}
 									}
 									else
 									{
-										decimal available = slips.KVol0 - slips.HVol;
-										slips.HVol += available;
+										decimal available = slips.KeyVolumeOriginal - slips.HVolume;
+										slips.HVolume += available;
 										remain -= available;
 										// Partial coverage inserts a link for the covered amount.
 										// The "Mihikiate" row keeps only the amount that is still
@@ -719,14 +719,14 @@ namespace AlneNix
 											LinkPRecord newLink = links.All;
 											newLink.HVol = available;
 											newLink.POrder = slips.POrder;
-											newLink.PEda = slips.PEda;
+											newLink.PEda = slips.ProcessBranch;
 											links.Insert(newLink);
-											links.HVol = remain;
+											links.HVolume = remain;
 											links.Post(true);
 										}
 										else
 										{
-											links.HVol = available;
+											links.HVolume = available;
 											links.Post(true);
 										}
 									}
@@ -735,7 +735,7 @@ namespace AlneNix
 										slips.Seiban = seibdata.Seiban;
 										slips.BEda = seibdata.BEda;
 										SlipTable subQuery = subSlips;
-										string subSql = "select * from " + AppStartup.SlipTbl + " where PORDER=" + Database.MojiIns(slips.POrder) + " and PEDA=" + slips.PEda.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0");
+										string subSql = "select * from " + AppStartup.SlipTbl + " where PORDER=" + Database.MojiIns(slips.POrder) + " and PEDA=" + slips.ProcessBranch.ToString() + " and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0");
 										isChk = false;
 										chkbof = null;
 										if (subQuery.GetSQL(subSql, isChk, chkbof))
@@ -755,12 +755,12 @@ namespace AlneNix
 									}
 									slips.Post(true);
 								}
-								HikiateSons(slips.POrder, slips.PEda, slips.Bumo, slips.DoSeiban, seibdata.Seiban, seibdata.BEda, true, seibdata.Hand, pSumiCond, ListTaishou, FromTenkai, TenkaiMode, HikiateOnlyFSeiban, seibdata.Opt);
+								HikiateSons(slips.POrder, slips.ProcessBranch, slips.Bumo, slips.DoSeiban, seibdata.Seiban, seibdata.BEda, true, seibdata.Hand, pSumiCond, ListTaishou, FromTenkai, TenkaiMode, HikiateOnlyFSeiban, seibdata.Opt);
 							}
 							while (remain > new decimal(0) && slips.Next());
 							if (remain > new decimal(0))
 							{
-								shortageMsg = shortageMsg + MessageTranslator.TransMsg(6) + links.POrder + MessageTranslator.TransMsg(2) + links.PEda.ToString() + MessageTranslator.TransMsg(1612) + slips.Code + MessageTranslator.TransMsg(243) + remain.ToString() + "\r\n";
+								shortageMsg = shortageMsg + MessageTranslator.TransMsg(6) + links.POrder + MessageTranslator.TransMsg(2) + links.ProcessBranch.ToString() + MessageTranslator.TransMsg(1612) + slips.Code + MessageTranslator.TransMsg(243) + remain.ToString() + "\r\n";
 							}
 						}
 						else if ((doHikiate && (links.POrder == lastPurchaseOrder)))

@@ -388,7 +388,7 @@ namespace AlneNix
                             sZan = (ds.KeyVolumeOriginal - ds.HVolume);
                             // The free quantity is capped at the combined process remainders. For
                             // example, 8 free with ZAN 3 and HZAN 2 gives 5.
-                            if (CheckAct) sZan = Util.Small(sZan, ds.Zan + ds.HzanBalance);
+                            if (CheckAct) sZan = Util.Small(sZan, ds.Balance + ds.HzanBalance);
                             // When the slip cannot cover the demand, only sZan is split off. For
                             // example, remain 10 with sZan 4 moves 4 to a linked row and leaves 6
                             // on the demand row for the next slip.

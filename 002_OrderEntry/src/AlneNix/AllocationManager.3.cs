@@ -158,16 +158,16 @@ namespace AlneNix
                     // the shortfall it is deleted and the remainder is carried on.
                     if (link.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda) + " and PORDER=" + Database.MojiIns(lastPurchaseOrder)) && (Database.GetDcm("select sum(HVOL) from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda)) > NewSeibRc.KVol))
                     {
-                        if (link.HVol > Math.Abs(ctx.RestVolume))
+                        if (link.HVolume > Math.Abs(ctx.RestVolume))
                         {
-                            link.HVol += ctx.RestVolume;
+                            link.HVolume += ctx.RestVolume;
                             ctx.RestVolume = 0;
                             link.Post(true);
                         }
 
                         else
                         {
-                            ctx.RestVolume += link.HVol;
+                            ctx.RestVolume += link.HVolume;
                             link.Delete(true);
                         }
                     }
@@ -186,7 +186,7 @@ namespace AlneNix
                     {
                         if (link.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda) + " and PORDER=" + Database.MojiIns(lastPurchaseOrder)))
                         {
-                            link.HVol += NewSeibRc.KVol - totalHVol;
+                            link.HVolume += NewSeibRc.KVol - totalHVol;
                             link.Post(true);
                         }
 
@@ -352,7 +352,7 @@ namespace AlneNix
                         {
                             // The link row is deleted when the move would leave it at zero or
                             // less, instead of being posted with a non-positive volume.
-                            if (link.HVol + ctx.MoveVolume <= 0)
+                            if (link.HVolume + ctx.MoveVolume <= 0)
                                 link.Delete(true);
                             else
                             {
@@ -362,16 +362,16 @@ namespace AlneNix
                                 {
                                     if (unallocatedLink.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda) + " and PORDER=" + Database.MojiIns(lastPurchaseOrder)))
                                     {
-                                        unallocatedLink.HVol -= ctx.MoveVolume;
+                                        unallocatedLink.HVolume -= ctx.MoveVolume;
 
-                                        if (unallocatedLink.HVol > 0)
+                                        if (unallocatedLink.HVolume > 0)
                                             unallocatedLink.Post(true);
                                         else
                                             unallocatedLink.Delete(true);
                                     }
                                 }
 
-                                link.HVol += ctx.MoveVolume;
+                                link.HVolume += ctx.MoveVolume;
 
                                 link.Post(true);
                             }

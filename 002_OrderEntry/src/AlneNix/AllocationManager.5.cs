@@ -153,7 +153,7 @@ namespace AlneNix
 			hiki.ClearSeib(false);
 			if (!isIssued || !isConfirmed)
 			{
-				if (hiki.TJitu == 0m)
+				if (hiki.ActualQuantity == 0m)
 				{
 					hiki.ClearIP();
 					Database.ExeSQL("update " + AppStartup.HActTbl + " set IPORDER='',IEDA=0,IBUN=0" + Database.SetInputDate(false) + " where HID=" + hiki.HID.ToString());
@@ -199,8 +199,8 @@ namespace AlneNix
 			// the caller can drop it.
 			if (hiki.GetSQL("select HID,KVOL,KVOL0 from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(hrc.POrder, hrc.PEda, hrc.Code, "") + " and WCODE=" + Database.QuoteValue(hrc.WCode) + kedaCond + " and " + Database.MakeSeibEStr(hrc.Seiban, new int?(hrc.BEda), "") + " and " + Database.MakeIPOrderEBStr(hrc.iPOrder, hrc.iEda, hrc.iBun, "") + " and HOKAN=" + Database.QuoteValue(hrc.Hokan) + " and " + Database.IsNull("FROMPS", false) + " and " + AppStartup.LedgerDb.NotEqOrNull("HID", hrc.HID.ToString()), false, null))
 			{
-				hiki.KVol += hrc.KVol;
-				hiki.KVol0 += hrc.KVol0;
+				hiki.KeyVolume += hrc.KVol;
+				hiki.KeyVolumeOriginal += hrc.KVol0;
 				hiki.Post(true, false, true);
 				hrc.KVol = 0m;
 				hrc.KVol0 = 0m;
@@ -217,15 +217,15 @@ namespace AlneNix
 			string kedaCond = "";
 			if (ConfigSettings.MakeHikiByEachPrtsData)
 			{
-				kedaCond = " and KEDA=" + Util.ConvS(kohd.KEda, false);
+				kedaCond = " and KEDA=" + Util.ConvS(kohd.KBranchNumber, false);
 			}
-			if (hiki.GetSQL("select HID,KVOL,KVOL0,INPUTDATE,INPUTUSER from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(kohd.POrder, kohd.PEda, kohd.Code, "") + " and WCODE=" + Database.QuoteValue(kohd.WCode) + kedaCond + " and " + Database.MakeSeibEStr(kohd.Seiban, new int?(kohd.BEda), "") + " and " + Database.MakeIPOrderEBStr(kohd.iPOrder, kohd.iEda, kohd.iBun, "") + " and HOKAN=" + Database.QuoteValue(kohd.Hokan) + " and " + Database.IsNull("FROMPS", false) + " and " + AppStartup.LedgerDb.NotEqOrNull("HID", kohd.HID.ToString()), false, null))
+			if (hiki.GetSQL("select HID,KVOL,KVOL0,INPUTDATE,INPUTUSER from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(kohd.POrder, kohd.ProcessBranch, kohd.Code, "") + " and WCODE=" + Database.QuoteValue(kohd.WCode) + kedaCond + " and " + Database.MakeSeibEStr(kohd.Seiban, new int?(kohd.BEda), "") + " and " + Database.MakeIPOrderEBStr(kohd.iPOrder, kohd.iEda, kohd.iBun, "") + " and HOKAN=" + Database.QuoteValue(kohd.Hokan) + " and " + Database.IsNull("FROMPS", false) + " and " + AppStartup.LedgerDb.NotEqOrNull("HID", kohd.HID.ToString()), false, null))
 			{
-				hiki.KVol += kohd.KVol;
-				hiki.KVol0 += kohd.KVol0;
+				hiki.KeyVolume += kohd.KeyVolume;
+				hiki.KeyVolumeOriginal += kohd.KeyVolumeOriginal;
 				hiki.Post(true, false, true);
-				kohd.KVol = 0m;
-				kohd.KVol0 = 0m;
+				kohd.KeyVolume = 0m;
+				kohd.KeyVolumeOriginal = 0m;
 			}
 		}
 
@@ -265,8 +265,8 @@ namespace AlneNix
 			{
 				do
 				{
-					hrc.KVol += hiki.KVol;
-					hrc.KVol0 += hiki.KVol0;
+					hrc.KVol += hiki.KeyVolume;
+					hrc.KVol0 += hiki.KeyVolumeOriginal;
 					Database.ExeSQL("delete from " + AppStartup.HikiTbl + " where HID=" + hiki.HID.ToString());
 				}
 				while (hiki.Next());

@@ -127,7 +127,7 @@ namespace AlneNix {
                 if (TextExtensions.In(NewRc.DoSeiban, new int[] {4}) && Nissuu < 0) {
                     HikiTable oldHiki = new HikiTable();
                     if (oldHiki.GetSQL("select h.CODE,h.SEIBAN,h.BEDA,h.PORDER,h.PEDA,h.PDATE from " + AppStartup.HikiTbl + " h," + AppStartup.LnkPTbl + " p where " + Database.MakeSeibEStr(NewRc.Seiban, NewRc.BEda, "p") + " and CODE=" + Database.MojiIns(NewRc.Code) + " and h.IPORDER=p.PORDER and h.IEDA=p.PEDA") && oldHiki.PDate.CompareTo(NewRc.NDate) < 0) {
-                        AppStartup.Err.CancelProc(MessageTranslator.TransMsg(39766) + "\r\n" + MessageTranslator.TransMsg(35851) + "\r\n\r\n" + MessageTranslator.TransMsg(35852) + "\r\n" + MessageTranslator.TransMsg(1612) + oldHiki.Code + "\r\n" + MessageTranslator.TransMsg(6) + oldHiki.POrder + MessageTranslator.TransMsg(2) + oldHiki.PEda.ToString() + MessageTranslator.TransMsg(35853) + oldHiki.PDate + MessageTranslator.TransMsg(12910) + oldHiki.Seiban + MessageTranslator.TransMsg(2) + oldHiki.BEda.ToString());
+                        AppStartup.Err.CancelProc(MessageTranslator.TransMsg(39766) + "\r\n" + MessageTranslator.TransMsg(35851) + "\r\n\r\n" + MessageTranslator.TransMsg(35852) + "\r\n" + MessageTranslator.TransMsg(1612) + oldHiki.Code + "\r\n" + MessageTranslator.TransMsg(6) + oldHiki.POrder + MessageTranslator.TransMsg(2) + oldHiki.ProcessBranch.ToString() + MessageTranslator.TransMsg(35853) + oldHiki.PDate + MessageTranslator.TransMsg(12910) + oldHiki.Seiban + MessageTranslator.TransMsg(2) + oldHiki.BEda.ToString());
                     }
                 }
 
@@ -292,7 +292,7 @@ namespace AlneNix {
 
                     // The quantity is kept from before any change. The DoSeiban 4 release path
                     // uses it to work out how much to release from the production-number table.
-                    lastKVol = qHiki.KVol;
+                    lastKVol = qHiki.KeyVolume;
                     if (FromProj && DelMode && NewRc.KVol == 0 && temRetsuHikiDel) {
                         qHiki.ClearSeib(false);
                         qHiki.Update(false, "", true, true);
@@ -317,7 +317,7 @@ namespace AlneNix {
                             int? ProjPSTATUS = null;
                             string ProSql = "";
                             if (TextExtensions.In(qHiki.DoSeiban, AppGlobals.fs0_SeibanSet)) {
-                                JEdaTemp = Database.GetIntEx("select JEDA from " + AppStartup.ProjTbl + " where " + Database.MakePOrderSeibanStr(qHiki.POrder, qHiki.PEda, OrgRc.Seiban, OrgRc.BEda, "") + " and RBAN=0");
+                                JEdaTemp = Database.GetIntEx("select JEDA from " + AppStartup.ProjTbl + " where " + Database.MakePOrderSeibanStr(qHiki.POrder, qHiki.ProcessBranch, OrgRc.Seiban, OrgRc.BEda, "") + " and RBAN=0");
                                 if (!TextExtensions.isNull(JEdaTemp)) {
                                     ProSql = "select PSTATUS from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(OrgRc.Seiban, OrgRc.BEda, Util.ConvI(JEdaTemp), 0, "") + " and CODE=" + Database.MojiIns(qHiki.Code) + " and " + Database.IsNull("PORDER", false);
                                     ProjPSTATUS = Database.GetIntEx(ProSql);
@@ -348,8 +348,8 @@ namespace AlneNix {
 
                             // A supplier under full-quantity allocation (SeibHku 1) that has
                             // already shipped is skipped and reported, not changed.
-                            if (qHiki.SeibHku == 1 && qSlip.TJitu > 0 && NewRc.HVol != 0 && NewRc.KVol != 0) {
-                                SeibZensuuHikiateSActAriList.Add(Database.MakeCodePOrderEMsg(qSlip.Code, qSlip.POrder, qSlip.PEda) + "  " + MessageTranslator.TransMsg(12363) + qSlip.KVol.ToString() + "  " + MessageTranslator.TransMsg(46979) + qSlip.HVol.ToString() + MessageTranslator.TransMsg(11270) + qSlip.TJitu.ToString());
+                            if (qHiki.ProductionClass == 1 && qSlip.ActualQuantity > 0 && NewRc.HVol != 0 && NewRc.KVol != 0) {
+                                SeibZensuuHikiateSActAriList.Add(Database.MakeCodePOrderEMsg(qSlip.Code, qSlip.POrder, qSlip.ProcessBranch) + "  " + MessageTranslator.TransMsg(12363) + qSlip.KeyVolume.ToString() + "  " + MessageTranslator.TransMsg(46979) + qSlip.HVolume.ToString() + MessageTranslator.TransMsg(11270) + qSlip.ActualQuantity.ToString());
                                 continue;
                             }
                         }
@@ -368,11 +368,11 @@ namespace AlneNix {
                         // reset it to 0 or change it.
                         decimal shiftDays = Nissuu.Value;
 
-                        decimal hikiKVol = qHiki.KVol;
+                        decimal hikiKVol = qHiki.KeyVolume;
                         // When delivered quantity exceeded the plan, the allocation scales by the
                         // same ratio. For example, a KVol of 10 with a ratio of 1.5 gives 15.
                         if (curOverRatio > 0) {
-                            hikiKVol = qHiki.KVol * curOverRatio;
+                            hikiKVol = qHiki.KeyVolume * curOverRatio;
                         }
 
                         decimal DeliveredVol;
@@ -386,7 +386,7 @@ namespace AlneNix {
                         }
 
                         decimal pickedVol = 0;
-                        if (IsManualPlusMent && TextExtensions.isNotNull(qHiki.Code) && NewRc.TJituM == 0 && NewRc.TJitu == 0 && qHiki.TJitu == 0 && TextExtensions.In(qHiki.PickKu, AppGlobals.PickKoSet)) {
+                        if (IsManualPlusMent && TextExtensions.isNotNull(qHiki.Code) && NewRc.TJituM == 0 && NewRc.TJitu == 0 && qHiki.ActualQuantity == 0 && TextExtensions.In(qHiki.PickKu, AppGlobals.PickKoSet)) {
                             DataRowEditor actRow = new DataRowEditor();
                             // If picking results exist, the allocation is left alone, and the
                             // picked quantity is later kept out of any reduction.
@@ -418,15 +418,15 @@ namespace AlneNix {
                             // no issue date, the Seiban is removed from both the allocation and
                             // its supplier.
                             if (NewRc.HVol == 0 && NewRc.KBan == 0 && !IsKaijyoTarget(curKaijyoMode, qHiki.DoSeiban) && !curDelMode && TextExtensions.isNull(qHiki.IDate)) {
-                                qHiki.ClearSeib(qHiki.TJitu == 0);
+                                qHiki.ClearSeib(qHiki.ActualQuantity == 0);
                                 // The allocation's KVol is taken out of the supplier's HVol, which
                                 // never falls below the shipped quantity.
-                                qSlip.HVol = Util.Large(qSlip.HVol - qSlip.KVol, qHiki.TJitu);
+                                qSlip.HVolume = Util.Large(qSlip.HVolume - qSlip.KeyVolume, qHiki.ActualQuantity);
                                 if (FromProj && !DelMode) {
                                     CountHenkouHikiForProjTorikomi(HikiRcSave, qHiki.All);
                                 }
                                 qHiki.Update(false, "", false, true);
-                                if (qSlip.HVol == 0) {
+                                if (qSlip.HVolume == 0) {
                                     qSlip.ClearSeib();
                                 }
                                 if (FromProj) {
@@ -440,7 +440,7 @@ namespace AlneNix {
                             // once per group.
                             PinpoMentKey = qHiki.Code + "----###----" + qHiki.WCode;
                             if (ConfigSettings.MakeHikiByEachPrtsData) {
-                                PinpoMentKey = PinpoMentKey + "----###----" + Util.Kakko(Util.ConvS(qHiki.KEda, false));
+                                PinpoMentKey = PinpoMentKey + "----###----" + Util.Kakko(Util.ConvS(qHiki.KBranchNumber, false));
                             }
 
                             // The first row of each group sets the group's remaining volume. Later
@@ -450,11 +450,11 @@ namespace AlneNix {
 
                                 string qStr = "";
                                 if (ConfigSettings.MakeHikiByEachPrtsData) {
-                                    qStr = " and h.KEDA=" + qHiki.KEda.ToString();
+                                    qStr = " and h.KEDA=" + qHiki.KBranchNumber.ToString();
                                 }
 
-                                if (sumHiki.GetSQL("select sum(h.KVOL) as KVOL from " + AppStartup.HikiTbl + " h where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.PEda, qHiki.Code, "h") + " and h.WCODE=" + Database.MojiIns(qHiki.WCode) + qStr)) {
-                                    hatiMVol = sumHiki.KVol;
+                                if (sumHiki.GetSQL("select sum(h.KVOL) as KVOL from " + AppStartup.HikiTbl + " h where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.ProcessBranch, qHiki.Code, "h") + " and h.WCODE=" + Database.MojiIns(qHiki.WCode) + qStr)) {
+                                    hatiMVol = sumHiki.KeyVolume;
                                 }
                                 else {
                                     hatiMVol = 0;
@@ -467,10 +467,10 @@ namespace AlneNix {
                                 }
 
                                 if (curDelMode || IsKaijyoTarget(curKaijyoMode, qHiki.DoSeiban)) {
-                                    if (sumHiki.GetSQL("select sum(h.KVOL) as KVOL from " + AppStartup.HikiTbl + " h  where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.PEda, qHiki.Code, "h") + " and h.WCODE=" + Database.MojiIns(qHiki.WCode) + " ")) {
+                                    if (sumHiki.GetSQL("select sum(h.KVOL) as KVOL from " + AppStartup.HikiTbl + " h  where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.ProcessBranch, qHiki.Code, "h") + " and h.WCODE=" + Database.MojiIns(qHiki.WCode) + " ")) {
                                         // The amount to release is the group's allocated quantity
                                         // minus what was already shipped, never below 0.
-                                        HikiPlusMent = sumHiki.KVol - Database.GetDcm("select sum(a.JITU) from " + AppStartup.HActTbl + " a  where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.PEda, qHiki.Code, "a") + " and a.WCODE=" + Database.MojiIns(qHiki.WCode) + " ");
+                                        HikiPlusMent = sumHiki.KeyVolume - Database.GetDcm("select sum(a.JITU) from " + AppStartup.HActTbl + " a  where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.ProcessBranch, qHiki.Code, "a") + " and a.WCODE=" + Database.MojiIns(qHiki.WCode) + " ");
 
                                         if (HikiPlusMent < 0) {
                                             HikiPlusMent = 0;
@@ -496,7 +496,7 @@ namespace AlneNix {
                                     // For full-quantity allocations or project import, the
                                     // remainder is instead recalculated from the bill of materials
                                     // usage that is valid on the allocation date.
-                                    if (TextExtensions.In(qHiki.SeibHku, new int[] {1}) || FromProj) {
+                                    if (TextExtensions.In(qHiki.ProductionClass, new int[] {1}) || FromProj) {
                                         decimal GetKVolA = 0;
 
                                         decimal XFuryou = qSlip.Furyou;
@@ -511,9 +511,9 @@ namespace AlneNix {
 
                                                 prtsRc.SDate = prtsTable.SDate;
                                                 prtsRc.EDate = prtsTable.EDate;
-                                                prtsRc.Usage = prtsTable.Siyou;
-                                                prtsRc.UsageWeight = prtsTable.SiyouW;
-                                                prtsRc.UsageFixed = prtsTable.SiyouF;
+                                                prtsRc.Usage = prtsTable.UsageAmount;
+                                                prtsRc.UsageWeight = prtsTable.UsageAmountW;
+                                                prtsRc.UsageFixed = prtsTable.UsageAmountF;
 
                                                 if (Database.OyakYuukMemory(qHiki.PDate, prtsRc)) {
                                                     // The requirement is the new parent quantity times
@@ -531,7 +531,7 @@ namespace AlneNix {
 
                                         // When no valid usage is found for a full-quantity
                                         // allocation, the child is later recorded in SeibHKuList.
-                                        if (GetKVolA == 0 && TextExtensions.In(qHiki.SeibHku, new int[] {1})) {
+                                        if (GetKVolA == 0 && TextExtensions.In(qHiki.ProductionClass, new int[] {1})) {
                                             NokoruKaikonNashiPart = true;
                                         }
                                     }
@@ -555,9 +555,9 @@ namespace AlneNix {
                         // A positive remainder, or a negative non-production-number allocation,
                         // grows the allocation. For PSumi "Q" suppliers, it grows only up to their
                         // free stock (TJitu minus HVol).
-                        if (state.RemainVol > 0 || qHiki.DoSeiban == 0 && qHiki.KVol < 0 && !IsKaijyoTarget(curKaijyoMode, qHiki.DoSeiban) && !curDelMode) {
+                        if (state.RemainVol > 0 || qHiki.DoSeiban == 0 && qHiki.KeyVolume < 0 && !IsKaijyoTarget(curKaijyoMode, qHiki.DoSeiban) && !curDelMode) {
                             if (qSlip.PSumi == "Q") {
-                                decimal temRsv = qSlip.TJitu - qSlip.HVol;
+                                decimal temRsv = qSlip.ActualQuantity - qSlip.HVolume;
                                 if (state.RemainVol > temRsv) {
                                     // What is left over the free stock is saved with BackSlip, so
                                     // a new allocation can be made for it after the loop.
@@ -579,12 +579,12 @@ namespace AlneNix {
                             // A negative remainder is reduced against this allocation. Once the
                             // allocation reaches zero, the rest moves on to the next rows. The
                             // picked quantity is kept.
-                            if (qHiki.KVol > Math.Abs(state.RemainVol)) {
+                            if (qHiki.KeyVolume > Math.Abs(state.RemainVol)) {
                                 state.SetHikiVol(state.RemainVol);
                                 state.SetRemainVol(0);
                             }
                             else {
-                                state.SetHikiVol(-qHiki.KVol + pickedVol);
+                                state.SetHikiVol(-qHiki.KeyVolume + pickedVol);
                                 state.SetRemainVol(state.RemainVol - state.HikiVol);
                             }
                         }
@@ -604,30 +604,30 @@ namespace AlneNix {
                                         AddKariuVolume(state.HikiVol, qHiki.Code, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS);
                                     }
                                     else {
-                                        AppStartup.Err.Exit(MessageTranslator.TransMsg(47313) + "\r\n" + Database.MakeCodePOrderEiPOrderiEdaiBunFromPSMsg(qHiki.Code, qHiki.POrder, qHiki.PEda, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS));
+                                        AppStartup.Err.Exit(MessageTranslator.TransMsg(47313) + "\r\n" + Database.MakeCodePOrderEiPOrderiEdaiBunFromPSMsg(qHiki.Code, qHiki.POrder, qHiki.ProcessBranch, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS));
                                     }
                                 }
-                                qHiki.KVol0 = Database.CalcNewKVol0_forHiki(qHiki.KVol, qHiki.KVol0, qHiki.KVol + state.HikiVol);
-                                qHiki.KVol = qHiki.KVol + state.HikiVol;
+                                qHiki.KeyVolumeOriginal = Database.CalcNewKVol0_forHiki(qHiki.KeyVolume, qHiki.KeyVolumeOriginal, qHiki.KeyVolume + state.HikiVol);
+                                qHiki.KeyVolume = qHiki.KeyVolume + state.HikiVol;
                             }
                             else {
                                 if (!AppGlobals.TextReadWrite || ConfigSettings.DelSeibTrn) {
                                     // A reduction larger than the allocation's undelivered part,
                                     // beyond the tolerance, asks how to handle the lot.
-                                    if (JituTotal > 0 && Math.Abs(qHiki.KVol - JituTotal) + ConfigSettings.Gosa < Math.Abs(state.HikiVol) && TextExtensions.isNotNull(qHiki.iPOrder)) {
+                                    if (JituTotal > 0 && Math.Abs(qHiki.KeyVolume - JituTotal) + ConfigSettings.Gosa < Math.Abs(state.HikiVol) && TextExtensions.isNotNull(qHiki.iPOrder)) {
                                         ConfirmLotProcessing(qSlip.All, ShoriMode);
                                     }
                                 }
 
                                 // マイナスの引当は出庫数を越えて増えないようにする
-                                if (qHiki.DoSeiban == 0 && qHiki.KVol < 0) {
+                                if (qHiki.DoSeiban == 0 && qHiki.KeyVolume < 0) {
                                     // A negative allocation can grow no further than its shipped
                                     // quantity. A positive one cannot be cut below its shipped
                                     // quantity.
-                                    state.SetHikiVolAdjusted(Util.Small(qHiki.KVol + state.HikiVol, qHiki.TJitu) - qHiki.KVol);
+                                    state.SetHikiVolAdjusted(Util.Small(qHiki.KeyVolume + state.HikiVol, qHiki.ActualQuantity) - qHiki.KeyVolume);
                                 }
                                 else {
-                                    state.SetHikiVolAdjusted(Util.Large(qHiki.KVol + state.HikiVol, qHiki.TJitu) - qHiki.KVol);
+                                    state.SetHikiVolAdjusted(Util.Large(qHiki.KeyVolume + state.HikiVol, qHiki.ActualQuantity) - qHiki.KeyVolume);
                                 }
 
                                 if (qHiki.DoRirekiKo == 1 && TextExtensions.isNotNull(qHiki.iPOrder) && qHiki.iBun > 0 && TextExtensions.isNotNull(qHiki.fromPS)) {
@@ -635,14 +635,14 @@ namespace AlneNix {
                                         AddKariuVolume(state.HikiVolAdjusted, qHiki.Code, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS);
                                     }
                                     else {
-                                        AppStartup.Err.Exit(MessageTranslator.TransMsg(47313) + "\r\n" + Database.MakeCodePOrderEiPOrderiEdaiBunFromPSMsg(qHiki.Code, qHiki.POrder, qHiki.PEda, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS));
+                                        AppStartup.Err.Exit(MessageTranslator.TransMsg(47313) + "\r\n" + Database.MakeCodePOrderEiPOrderiEdaiBunFromPSMsg(qHiki.Code, qHiki.POrder, qHiki.ProcessBranch, qHiki.iPOrder, qHiki.iEda, qHiki.iBun, qHiki.fromPS));
                                     }
                                 }
-                                qHiki.KVol0 = Database.CalcNewKVol0_forHiki(qHiki.KVol, qHiki.KVol0, qHiki.KVol + state.HikiVolAdjusted);
-                                qHiki.KVol = qHiki.KVol + state.HikiVolAdjusted;
+                                qHiki.KeyVolumeOriginal = Database.CalcNewKVol0_forHiki(qHiki.KeyVolume, qHiki.KeyVolumeOriginal, qHiki.KeyVolume + state.HikiVolAdjusted);
+                                qHiki.KeyVolume = qHiki.KeyVolume + state.HikiVolAdjusted;
                                 // What goes on to the supplier is capped at the supplier's
                                 // undelivered quantity, and the sign stays negative.
-                                state.SetHikiVol(-Util.Small(Math.Abs(state.HikiVol), qSlip.KVol - DeliveredVol));
+                                state.SetHikiVol(-Util.Small(Math.Abs(state.HikiVol), qSlip.KeyVolume - DeliveredVol));
                             }
                             hikiChanged = true;
                         }
@@ -680,14 +680,14 @@ namespace AlneNix {
                                     // production-number rows first.
                                     decimal restVol = lastKVol - Database.GetDcm(" select sum(a.JITU0) from " + AppStartup.HActTbl + " a where a.HID =" + qHiki.HID.ToString() + " group by a.HID ");
                                     do {
-                                        if (seibTable.HVol >= restVol) {
-                                            seibTable.HVol = seibTable.HVol - restVol;
+                                        if (seibTable.HVolume >= restVol) {
+                                            seibTable.HVolume = seibTable.HVolume - restVol;
                                             seibTable.Update(false, "", false, true);
                                             restVol = 0;
                                         }
                                         else {
-                                            restVol -= seibTable.HVol;
-                                            seibTable.HVol = 0;
+                                            restVol -= seibTable.HVolume;
+                                            seibTable.HVolume = 0;
                                             seibTable.Update(false, "", false, true);
                                         }
                                     } while (seibTable.Next());
@@ -724,15 +724,15 @@ namespace AlneNix {
                                         // linked HVol, not counting the "Mihikiate" placeholder.
                                         // Whatever does not fit is allocated again below.
                                         decimal lnkHVol = Database.GetDcm("Select Sum(HVOL) from " + AppStartup.LnkPTbl + " where SEIBAN=" + Database.MojiIns(seibTable.Seiban) + " and BEDA=" + seibTable.BEda.ToString() + " and PORDER<>" + Database.MojiIns("Mihikiate"));
-                                        if (lnkHVol >= seibTable.HVol + state.HikiVol) {
-                                            seibTable.HVol = seibTable.HVol + state.HikiVol;
+                                        if (lnkHVol >= seibTable.HVolume + state.HikiVol) {
+                                            seibTable.HVolume = seibTable.HVolume + state.HikiVol;
                                             seibTable.Update(false, "", false, true);
                                             state.SetHikiVol(0);
                                             break;
                                         }
-                                        state.SetHikiVol(state.HikiVol - (lnkHVol - seibTable.HVol));
-                                        qHiki.KVol = qHiki.KVol - state.HikiVol;
-                                        seibTable.HVol = lnkHVol;
+                                        state.SetHikiVol(state.HikiVol - (lnkHVol - seibTable.HVolume));
+                                        qHiki.KeyVolume = qHiki.KeyVolume - state.HikiVol;
+                                        seibTable.HVolume = lnkHVol;
                                         seibTable.Update(false, "", false, true);
                                     } while (seibTable.Next());
 
@@ -756,23 +756,23 @@ namespace AlneNix {
                                         // A decrease comes out of the latest-due rows first. A row
                                         // that drops to 0 removes the supplier from the
                                         // allocation.
-                                        if (seibTable.HVol >= Math.Abs(state.HikiVol)) {
-                                            seibTable.HVol = seibTable.HVol + state.HikiVol;
+                                        if (seibTable.HVolume >= Math.Abs(state.HikiVol)) {
+                                            seibTable.HVolume = seibTable.HVolume + state.HikiVol;
                                             state.SetHikiVol(0);
-                                            if (seibTable.HVol == 0) {
+                                            if (seibTable.HVolume == 0) {
                                                 ClearIPOrder(ref qHiki, true, IgnoreHikiAffected);
                                             }
                                         }
                                         else {
-                                            state.SetHikiVol(state.HikiVol + seibTable.HVol);
-                                            seibTable.HVol = 0;
+                                            state.SetHikiVol(state.HikiVol + seibTable.HVolume);
+                                            seibTable.HVolume = 0;
                                         }
                                         seibTable.Update(false, "", false, true);
                                     } while (seibTable.Next());
 
                                     // An allocation that ends up with zero quantity is deleted,
                                     // not saved.
-                                    if (qHiki.KVol == 0) {
+                                    if (qHiki.KeyVolume == 0) {
                                         qHiki.Delete(true, false, true);
                                         if (FromProj) {
                                             AppGlobals.ProjTorikomiHikiDelCount++;
@@ -849,8 +849,8 @@ namespace AlneNix {
                                             SlipTable prevSlip = new SlipTable();
                                             if (prevSlip.GetSQL("select s.* from " + AppStartup.SlipTbl + " s," + AppStartup.HikiTbl + " h where " + Database.MakeIPOrderEStr(ChildNewRc.POrder, ChildNewRc.PEda, "h") + " and ( s.SEIBAN<>" + Database.MojiIns(dSeiban) + " or s.BEDA<>" + dBEda.ToString() + ") and s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0 and s.PDATE=(select min(s.PDATE) from " + AppStartup.SlipTbl + " s," + AppStartup.HikiTbl + " h where " + Database.MakeIPOrderEStr(ChildNewRc.POrder, ChildNewRc.PEda, "h") + " and ( s.SEIBAN<>" + Database.MojiIns(dSeiban) + " or s.BEDA<>" + dBEda.ToString() + ") and s.PORDER=h.PORDER and s.PEDA=h.PEDA and s.KBAN=0)")) {
                                                 string prevPDate = prevSlip.PDate;
-                                                if (ChildNewRc.NDate.CompareTo(prevPDate) > 0 && prevSlip.TJitu < prevSlip.KVol && !ConfigSettings.HikiateAfterNDate) {
-                                                    Util.MsgS(MessageTranslator.TransMsg(36992) + "\r\n" + MessageTranslator.TransMsg(39770) + "\r\n" + MessageTranslator.TransMsg(36994) + "\r\n\r\n" + MessageTranslator.TransMsg(39771) + Database.MakeCodePOrderEMsg(ChildNewRc.Code, ChildNewRc.POrder, ChildNewRc.PEda) + MessageTranslator.TransMsg(291) + ChildNewRc.NDate + MessageTranslator.TransMsg(34609) + dSeiban + MessageTranslator.TransMsg(2) + dBEda.ToString() + "\r\n" + MessageTranslator.TransMsg(36996) + Database.MakeCodePOrderEMsg(prevSlip.Code, prevSlip.POrder, prevSlip.PEda) + MessageTranslator.TransMsg(21558) + prevSlip.PDate + MessageTranslator.TransMsg(34609) + prevSlip.Seiban + MessageTranslator.TransMsg(2) + prevSlip.BEda.ToString(), (System.Drawing.Icon)null, null);
+                                                if (ChildNewRc.NDate.CompareTo(prevPDate) > 0 && prevSlip.ActualQuantity < prevSlip.KeyVolume && !ConfigSettings.HikiateAfterNDate) {
+                                                    Util.MsgS(MessageTranslator.TransMsg(36992) + "\r\n" + MessageTranslator.TransMsg(39770) + "\r\n" + MessageTranslator.TransMsg(36994) + "\r\n\r\n" + MessageTranslator.TransMsg(39771) + Database.MakeCodePOrderEMsg(ChildNewRc.Code, ChildNewRc.POrder, ChildNewRc.PEda) + MessageTranslator.TransMsg(291) + ChildNewRc.NDate + MessageTranslator.TransMsg(34609) + dSeiban + MessageTranslator.TransMsg(2) + dBEda.ToString() + "\r\n" + MessageTranslator.TransMsg(36996) + Database.MakeCodePOrderEMsg(prevSlip.Code, prevSlip.POrder, prevSlip.ProcessBranch) + MessageTranslator.TransMsg(21558) + prevSlip.PDate + MessageTranslator.TransMsg(34609) + prevSlip.Seiban + MessageTranslator.TransMsg(2) + prevSlip.BEda.ToString(), (System.Drawing.Icon)null, null);
                                                     AppStartup.Err.CancelProc(MessageTranslator.TransMsg(39772));
                                                 }
                                             }
@@ -904,7 +904,7 @@ namespace AlneNix {
                                         ClearIPOrder(ref qHiki, true, IgnoreHikiAffected);
                                         ChildNewRc.HVol = ChildNewRc.HVol - hikiKVol;
                                         state.SetChanged(true);
-                                        qSlip.HVol = ChildNewRc.HVol;
+                                        qSlip.HVolume = ChildNewRc.HVol;
                                         if (FromProj) {
                                             CountHenkouSlipForProjTorikomi(SlipSave, qSlip.All, false);
                                         }
@@ -942,7 +942,7 @@ namespace AlneNix {
                                                 // change fits straight into free supplier capacity
                                                 // (KVol0 minus HVol). Any overflow becomes a new
                                                 // project slip passed to the recursive call.
-                                                if (Database.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and RBAN=0 and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JEda.ToString())) == 0) {
+                                                if (Database.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and RBAN=0 and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JobBranch.ToString())) == 0) {
                                                     if (state.HikiVol > 0) {
                                                         if (ChildNewRc.KVol0 - ChildNewRc.HVol >= state.HikiVol) {
                                                             ChildNewRc.HVol = ChildNewRc.HVol + state.HikiVol;
@@ -950,7 +950,7 @@ namespace AlneNix {
                                                         else {
                                                             ProjPrtsRc.Code = NewRc.Code;
                                                             ProjPrtsRc.KCode = ChildNewRc.Code;
-                                                            ProjPrtsRc.Usage = Util.Waru1(ProjRc.KVol, OrgRc.KVol);
+                                                            ProjPrtsRc.Usage = Util.Waru1(ProjRc.KeyVolume, OrgRc.KVol);
                                                             state.HikiVol = state.HikiVol - (ChildNewRc.KVol0 - ChildNewRc.HVol);
                                                             ChildNewRc.HVol = ChildNewRc.HVol + (ChildNewRc.KVol0 - ChildNewRc.HVol);
                                                             ProjSlipRc = ChildNewRc;
@@ -997,7 +997,7 @@ namespace AlneNix {
                                                             }
                                                         }
                                                         else {
-                                                            projKVolTotal = Database.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and RBAN=0 and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JEda.ToString()));
+                                                            projKVolTotal = Database.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and RBAN=0 and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JobBranch.ToString()));
                                                             // A decrease is skipped while other project rows can
                                                             // still absorb it. Only the excess comes out of this
                                                             // supplier.
@@ -1086,7 +1086,7 @@ namespace AlneNix {
                                             // Another unordered project row under a different JEDA
                                             // marks this as a project Seiban change, so the rows
                                             // that follow also need to move their Seiban.
-                                            if (0 < Database.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JEda.ToString()) + " and " + Database.IsNull("PORDER", false))) {
+                                            if (0 < Database.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(ProjRc.Seiban, ProjRc.BEda, ProjRc.NextEda, 0, "") + " and CODE=" + Database.MojiIns(ProjRc.Code) + " and " + Database.NotEqOrNull("JEDA", ProjRc.JobBranch.ToString()) + " and " + Database.IsNull("PORDER", false))) {
                                                 projSeibChanged = true;
                                                 jogaiVol = 0;
                                                 if (!MentRcSyorizumiList.ContainsKey(MentKey)) {
@@ -1157,10 +1157,10 @@ namespace AlneNix {
                                                             // allocation, but not below its shipped quantity.
                                                             // Otherwise it keeps enough for the adjusted
                                                             // allocation.
-                                                            ChildNewRc.KVol = Util.Small(ChildOrgRc.HVol + state.HikiVolAdjusted, ChildOrgRc.KVol + Util.Small(state.HikiVol, -(qHiki.KVol - qHiki.TJitu)));
+                                                            ChildNewRc.KVol = Util.Small(ChildOrgRc.HVol + state.HikiVolAdjusted, ChildOrgRc.KVol + Util.Small(state.HikiVol, -(qHiki.KeyVolume - qHiki.ActualQuantity)));
                                                         }
                                                         else {
-                                                            ChildNewRc.KVol = Util.Large(ChildOrgRc.HVol + state.HikiVolAdjusted, ChildOrgRc.HVol + Util.Small(state.HikiVol, -(qHiki.KVol - qHiki.TJitu)));
+                                                            ChildNewRc.KVol = Util.Large(ChildOrgRc.HVol + state.HikiVolAdjusted, ChildOrgRc.HVol + Util.Small(state.HikiVol, -(qHiki.KeyVolume - qHiki.ActualQuantity)));
                                                         }
                                                     }
                                                     // The supplier's KVol never falls below its shipped,
@@ -1171,7 +1171,7 @@ namespace AlneNix {
                                                 else {
                                                     // An increase is capped at the allocation's
                                                     // unshipped part.
-                                                    ChildNewRc.KVol = ChildOrgRc.KVol + Util.Small(state.HikiVol, qHiki.KVol - qHiki.TJitu);
+                                                    ChildNewRc.KVol = ChildOrgRc.KVol + Util.Small(state.HikiVol, qHiki.KeyVolume - qHiki.ActualQuantity);
                                                 }
                                                 ChildNewRc.KVol = Util.RoundVolume(ChildNewRc.KVol);
                                             }
@@ -1220,7 +1220,7 @@ namespace AlneNix {
                                         if (!ConfigSettings.ChangeOtherSeiban) {
                                             if (qSlip.Seiban != qHiki.Seiban || qSlip.BEda != qHiki.BEda) {
                                                 if (state.HikiVol > 0) {
-                                                    Util.MsgS(BuildConflictMessage(qSlip.Code, qSlip.POrder, qSlip.PEda, qSlip.Seiban, qSlip.BEda, qHiki.Seiban, qHiki.BEda), (System.Drawing.Icon)null, null);
+                                                    Util.MsgS(BuildConflictMessage(qSlip.Code, qSlip.POrder, qSlip.ProcessBranch, qSlip.Seiban, qSlip.BEda, qHiki.Seiban, qHiki.BEda), (System.Drawing.Icon)null, null);
                                                     AppStartup.Err.CancelProc(MessageTranslator.TransMsg(33674));
                                                 }
                                             }
@@ -1231,15 +1231,15 @@ namespace AlneNix {
                                         // 被引当に入りきらない分は引当を分割する
                                         decimal splitVol = ChildOrgRc.HVol + state.HikiVol - ChildNewRc.KVol;
                                         if (splitVol > 0) {
-                                            splitVol = Util.Small(splitVol, qHiki.KVol - qHiki.TJitu);
+                                            splitVol = Util.Small(splitVol, qHiki.KeyVolume - qHiki.ActualQuantity);
                                         }
                                         SplitHiki(qHiki, ref DelHiki, splitVol);
                                         if (FromProj) {
                                             AppGlobals.ProjTorikomiHikiAddCount++;
                                         }
                                         if (qHiki.ExistRecord) {
-                                            qHiki.KVol0 = Database.CalcNewKVol0_forHiki(qHiki.KVol, qHiki.KVol0, qHiki.KVol - splitVol);
-                                            qHiki.KVol = qHiki.KVol - splitVol;
+                                            qHiki.KeyVolumeOriginal = Database.CalcNewKVol0_forHiki(qHiki.KeyVolume, qHiki.KeyVolumeOriginal, qHiki.KeyVolume - splitVol);
+                                            qHiki.KeyVolume = qHiki.KeyVolume - splitVol;
                                         }
                                         hikiChanged = true;
                                         state.SetHikiVol(Util.Large(0, state.HikiVol - splitVol));
@@ -1306,7 +1306,7 @@ namespace AlneNix {
                                     // A supplier that still serves other allocations keeps a
                                     // Seiban. It keeps its own if it has other allocations under
                                     // it, otherwise it takes the earliest other allocation's.
-                                    if (ChildNewRc.HVol != 0 && qSlip.HVol > hikiKVol && ChildOrgRc.Seiban == OrgRc.Seiban) {
+                                    if (ChildNewRc.HVol != 0 && qSlip.HVolume > hikiKVol && ChildOrgRc.Seiban == OrgRc.Seiban) {
                                         HikiTable otherHiki = new HikiTable();
                                         if (Database.GetInt("select Count (*) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(ChildNewRc.POrder, ChildNewRc.PEda, "") + " and " + Database.IsNotNull("SEIBAN", false) + " and (SEIBAN=" + Database.MojiIns(ChildOrgRc.Seiban) + " and BEDA=" + ChildOrgRc.BEda.ToString() + ")") > 1) {
                                             ChildNewRc.Seiban = ChildOrgRc.Seiban;
@@ -1322,7 +1322,7 @@ namespace AlneNix {
                                             curDelMode = false;
                                             curKaijyoMode = TKaijyoMode.None2;
                                         }
-                                        else if (Database.GetInt("select count(*) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(qSlip.POrder, qSlip.PEda, "") + " and " + Database.MakeSeibEStr(qSlip.Seiban, qSlip.BEda, "")) <= 1) {
+                                        else if (Database.GetInt("select count(*) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(qSlip.POrder, qSlip.ProcessBranch, "") + " and " + Database.MakeSeibEStr(qSlip.Seiban, qSlip.BEda, "")) <= 1) {
                                             // With no other allocation left, the supplier gets a
                                             // marker Seiban and BEda -9999.
                                             qSlip.Seiban = MessageTranslator.TransMsg(39777);
@@ -1349,12 +1349,12 @@ namespace AlneNix {
                                         if (curOverRatio > 0) {
                                             ChildNewRc.HVol = hikiKVol;
                                             if (qHiki.ExistRecord) {
-                                                qHiki.KVol = hikiKVol;
+                                                qHiki.KeyVolume = hikiKVol;
                                             }
                                         }
                                         // The recursive call is told the delivered share, so the
                                         // supplier's own allocations scale by it.
-                                        curOverRatio = Util.Waru1(DeliveredVol, qSlip.KVol);
+                                        curOverRatio = Util.Waru1(DeliveredVol, qSlip.KeyVolume);
                                         if (qHiki.ExistRecord) {
                                             qHiki.ClearSeib(false);
                                         }
@@ -1376,7 +1376,7 @@ namespace AlneNix {
                                         }
                                         // Only the last allocation between this pair removes the
                                         // Seiban from the supplier.
-                                        if (qHiki.HID == Database.GetInt(" select max(HID) from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.PEda, qHiki.Code, "") + " and " + Database.MakeIPOrderEBStr(qHiki.iPOrder, qHiki.iEda, qHiki.iBun, "") + " group by PORDER,PEDA,CODE,IPORDER,IEDA,IBUN ")) {
+                                        if (qHiki.HID == Database.GetInt(" select max(HID) from " + AppStartup.HikiTbl + " where " + Database.MakePOrderECodeStr(qHiki.POrder, qHiki.ProcessBranch, qHiki.Code, "") + " and " + Database.MakeIPOrderEBStr(qHiki.iPOrder, qHiki.iEda, qHiki.iBun, "") + " group by PORDER,PEDA,CODE,IPORDER,IEDA,IBUN ")) {
                                             ChildNewRc.ClearSeib();
                                         }
                                         hikiChanged = true;
@@ -1395,7 +1395,7 @@ namespace AlneNix {
                                     curDelMode = true;
                                 }
 
-                                if (IsManualPlusMent && NewRc.TJituM == 0 && NewRc.TJitu == 0 && qHiki.TJitu == 0 && TextExtensions.isNotNull(qHiki.Code)) {
+                                if (IsManualPlusMent && NewRc.TJituM == 0 && NewRc.TJitu == 0 && qHiki.ActualQuantity == 0 && TextExtensions.isNotNull(qHiki.Code)) {
                                     if (TextExtensions.In(qHiki.PickKu, AppGlobals.PickKoSet)) {
                                         // Picking is cancelled only when the user chose Jikkou and
                                         // there are no picking results.
@@ -1404,7 +1404,7 @@ namespace AlneNix {
                                             if (state.HikiVol == 0 && NewRc.KVol > 0) {
                                                 ChildNewRc.HVol = Util.Large(ChildNewRc.HVol - qHiki.PickVol, 0);
                                             }
-                                            SlipService.DeletePick(" and " + Database.MakePOrderEStr(qHiki.POrder, qHiki.PEda, "") + " and CODE = " + Database.MojiIns(qHiki.Code) + " and HID = " + qHiki.HID.ToString() + " ", true, null);
+                                            SlipService.DeletePick(" and " + Database.MakePOrderEStr(qHiki.POrder, qHiki.ProcessBranch, "") + " and CODE = " + Database.MojiIns(qHiki.Code) + " and HID = " + qHiki.HID.ToString() + " ", true, null);
                                             if (FromProj && !DelMode) {
                                                 CountHenkouHikiForProjTorikomi(HikiRcSave, qHiki.All);
                                             }
@@ -1413,7 +1413,7 @@ namespace AlneNix {
                                     }
                                     else if (!IgnoreHikiAffected && !childDone) {
                                         ChildNewRc.ClearSeib();
-                                        ChildNewRc.HVol = Util.Large(ChildNewRc.HVol - qHiki.KVol, 0);
+                                        ChildNewRc.HVol = Util.Large(ChildNewRc.HVol - qHiki.KeyVolume, 0);
                                         ClearIPOrder(ref qHiki, curDelMode || IsKaijyoTarget(curKaijyoMode, qHiki.DoSeiban), true);
                                         if (FromProj && !DelMode) {
                                             CountHenkouHikiForProjTorikomi(HikiRcSave, qHiki.All);
@@ -1436,7 +1436,7 @@ namespace AlneNix {
                             if (qHiki.ExistRecord) {
                                 // Allocations rounded to zero quantity are deleted, along with
                                 // their picking, unless SeibTenkaiMakeHikiZero keeps zero rows.
-                                if (qHiki.KVol == 0 || Math.Round(qHiki.KVol, ConfigSettings.PeriodVol) == 0) {
+                                if (qHiki.KeyVolume == 0 || Math.Round(qHiki.KeyVolume, ConfigSettings.PeriodVol) == 0) {
                                     DelHikiRc = qHiki.All;
                                     SlipService.CheckDelPickByDelHiki(DelHikiRc, null, false);
                                     if (!ConfigSettings.SeibTenkaiMakeHikiZero) {
@@ -1448,7 +1448,7 @@ namespace AlneNix {
                                 }
                                 else {
                                     // 被引当側が解除となった場合は引当も解除する
-                                    if (qSlip.HVol == 0) {
+                                    if (qSlip.HVolume == 0) {
                                         if (qHiki.DoSeiban != 0 || KaijyoMode != TKaijyoMode.None2) {
                                             qHiki.ClearSeib(!IgnoreHikiAffected);
                                             hikiChanged = true;
@@ -1460,8 +1460,8 @@ namespace AlneNix {
 
                                             // An allocation cannot hold more than the project slip
                                             // made for its overflow.
-                                            if (TextExtensions.isNotNull(ProjSlipRc.POrder) && TextExtensions.isNotNull(LastChildRc.POrder) && LastChildRc.POrder == ProjSlipRc.POrder && LastChildRc.PEda == ProjSlipRc.PEda && qHiki.KVol > ProjSlipRc.HVol) {
-                                                qHiki.KVol = ProjSlipRc.HVol;
+                                            if (TextExtensions.isNotNull(ProjSlipRc.POrder) && TextExtensions.isNotNull(LastChildRc.POrder) && LastChildRc.POrder == ProjSlipRc.POrder && LastChildRc.PEda == ProjSlipRc.PEda && qHiki.KeyVolume > ProjSlipRc.HVol) {
+                                                qHiki.KeyVolume = ProjSlipRc.HVol;
                                             }
                                         }
                                         qHiki.Update(false, "", false, true);
@@ -1524,9 +1524,9 @@ namespace AlneNix {
                 sd.NDate = NewRc.NDate;
                 sd.PDate = NewRc.PDate;
                 sd.YDate = NewRc.YDate;
-                sd.KVol = NewRc.KVol;
-                sd.KVol0 = NewRc.KVol0;
-                sd.HVol = NewRc.HVol;
+                sd.KeyVolume = NewRc.KVol;
+                sd.KeyVolumeOriginal = NewRc.KVol0;
+                sd.HVolume = NewRc.HVol;
                 sd.STime = NewRc.STime;
                 sd.PSumi = NewRc.PSumi;
                 sd.DDate = NewRc.DDate;
@@ -1535,12 +1535,12 @@ namespace AlneNix {
                 sd.Price = NewRc.Price;
                 sd.WCode = NewRc.WCode;
                 sd.VCode = NewRc.VCode;
-                sd.TID = NewRc.TID;
+                sd.TradeId = NewRc.TID;
                 sd.DTime = NewRc.DTime;
                 sd.CRate = NewRc.CRate;
                 sd.SysNote = NewRc.SysNote;
                 if (Database.IsNoPrintVendor(NewRc.Vendor, NewRc.Bumo, NewRc.DoFukusuu)) {
-                    sd.WVol = NewRc.WVol;
+                    sd.WeightVolume = NewRc.WVol;
                 }
 
                 // For lines with a JCode, the process data is updated to match the new slip.
@@ -1560,7 +1560,7 @@ namespace AlneNix {
 
                 // A slip reduced to zero is closed. For a project delete that has shipments on it
                 // or its suppliers, the original is restored and only the Seiban is removed.
-                if (sd.KVol == 0) {
+                if (sd.KeyVolume == 0) {
                     bool restored = false;
                     if (FromProj && DelMode) {
                         // 実績がある場合はSlipを元に戻して制番だけ外す
@@ -1568,8 +1568,8 @@ namespace AlneNix {
                             sd.NDate = OrgRc.NDate;
                             sd.PDate = OrgRc.PDate;
                             sd.YDate = OrgRc.YDate;
-                            sd.KVol = OrgRc.KVol;
-                            sd.KVol0 = OrgRc.KVol0;
+                            sd.KeyVolume = OrgRc.KVol;
+                            sd.KeyVolumeOriginal = OrgRc.KVol0;
                             sd.STime = OrgRc.STime;
                             sd.PSumi = OrgRc.PSumi;
                             sd.DDate = OrgRc.DDate;
@@ -1577,16 +1577,16 @@ namespace AlneNix {
                             sd.Price = OrgRc.Price;
                             sd.WCode = OrgRc.WCode;
                             sd.VCode = OrgRc.VCode;
-                            sd.TID = OrgRc.TID;
+                            sd.TradeId = OrgRc.TID;
                             sd.DTime = OrgRc.DTime;
                             sd.CRate = OrgRc.CRate;
                             sd.SysNote = OrgRc.SysNote;
-                            sd.WVol = OrgRc.WVol;
+                            sd.WeightVolume = OrgRc.WVol;
                             sd.ApproveKey = OrgRc.ApproveKey;
                             sd.ApproveDate = OrgRc.ApproveDate;
                             sd.Approver = OrgRc.Approver;
 
-                            sd.HVol = 0;
+                            sd.HVolume = 0;
                             sd.ClearSeib();
                             CountHenkouSlipForProjTorikomi(NewRcSave, sd.All, false);
                             sd.Update(false, "", false, true);
@@ -1599,12 +1599,12 @@ namespace AlneNix {
                     }
                 }
                 else {
-                    if (sd.HVol == 0) {
+                    if (sd.HVolume == 0) {
                         sd.ClearSeib();
                         // Sub-lines (KBAN greater than 0) lose their Seiban together with the main
                         // line.
-                        if (sd.KBan == 0 && TextExtensions.isNotNull(sd.JCode)) {
-                            Database.ExeSQL("update " + AppStartup.SlipTbl + " set SEIBAN='',BEDA=0" + Database.SetInputDate(false) + " where " + Database.MakePOrderEStr(sd.POrder, sd.PEda, "") + " and KBAN>0");
+                        if (sd.BatchNumber == 0 && TextExtensions.isNotNull(sd.JCode)) {
+                            Database.ExeSQL("update " + AppStartup.SlipTbl + " set SEIBAN='',BEDA=0" + Database.SetInputDate(false) + " where " + Database.MakePOrderEStr(sd.POrder, sd.ProcessBranch, "") + " and KBAN>0");
                         }
                     }
 

@@ -21,9 +21,9 @@ namespace AlneNix
                 {
                     // A link whose receipt row is missing is still deleted; only the receipt
                     // adjustment is skipped.
-                    if (Rece.GetSQL("select SORDER,SEDA,HVOL from " + AppStartup.ReceTbl + " where " + Database.MakeSOrderEStr(Link.SOrder, Link.SEda)))
+                    if (Rece.GetSQL("select SORDER,SEDA,HVOL from " + AppStartup.ReceTbl + " where " + Database.MakeSOrderEStr(Link.SOrder, Link.SlipNumber)))
                     {
-                        Rece.HVol -= Link.HVol;
+                        Rece.HVolume -= Link.HVolume;
                         Rece.Post();
                     }
                     Link.Delete();
@@ -46,7 +46,7 @@ namespace AlneNix
                 for (; ; )
                 {
                     string e = "(" + Database.MakeSeibEStr(Slip.Seiban, Slip.BEda) + " or " + Database.IsNull("SEIBAN", false) + ")";
-                    if (hiki.GetSQL("select HID,PORDER,PEDA,CODE,TJITU,KVOL,IPORDER,IEDA,IBUN,FROMPS,SEIBAN,BEDA,DOSEIBAN,DORIREKIKO from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.PEda) + " and (DOSEIBAN=0 or " + e + ")"))
+                    if (hiki.GetSQL("select HID,PORDER,PEDA,CODE,TJITU,KVOL,IPORDER,IEDA,IBUN,FROMPS,SEIBAN,BEDA,DOSEIBAN,DORIREKIKO from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.ProcessBranch) + " and (DOSEIBAN=0 or " + e + ")"))
                     {
                         for (; ; )
                         {
@@ -57,12 +57,12 @@ namespace AlneNix
                                 // recursion passes the hiki quantity and a filter on this row's
                                 // production number or an empty SEIBAN. Rows with DoSeiban 4 are
                                 // skipped here and handled further down.
-                                ProcessPurchaseOrder(hiki.iPOrder, hiki.iEda, hiki.KVol, e, true, code, bumo, note);
+                                ProcessPurchaseOrder(hiki.iPOrder, hiki.iEda, hiki.KeyVolume, e, true, code, bumo, note);
                             }
                             if (TextExtensions.In(hiki.DoSeiban, AppGlobals.fb_SeibanSet))
                             {
-                                Database.ExeSQL("delete " + AppStartup.HActTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.PEda));
-                                decimal num = hiki.KVol - hiki.TJitu;
+                                Database.ExeSQL("delete " + AppStartup.HActTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.ProcessBranch));
+                                decimal num = hiki.KeyVolume - hiki.ActualQuantity;
                                 if (num > 0)
                                 {
                                     // Only the shortfall KVOL minus TJITU is taken off the child
@@ -81,7 +81,7 @@ namespace AlneNix
                                     // For DoSeiban 4 the released quantity comes off the
                                     // production number that owns the child slip, not off the
                                     // child slip itself.
-                                    Database.ExeSQL("update " + AppStartup.SeibTbl + " set HVOL=HVOL-" + hiki.KVol.ToString() + Database.SetInputDate(false) + " where " + Database.MakeSeibEStr(s.Seiban, s.BEda));
+                                    Database.ExeSQL("update " + AppStartup.SeibTbl + " set HVOL=HVOL-" + hiki.KeyVolume.ToString() + Database.SetInputDate(false) + " where " + Database.MakeSeibEStr(s.Seiban, s.BEda));
                                 }
                             }
                             if (TextExtensions.In(hiki.DoSeiban, AppGlobals.f0_SeibanSet) && TextExtensions.In(hiki.DoSeiban, 1))
@@ -110,14 +110,14 @@ namespace AlneNix
                         // Stock volume is reduced by the slip's KVOL before the slip rows can be
                         // deleted, so the on-order figure does not keep a quantity for a slip that
                         // no longer exists.
-                        stockVolume.MentSeikVol(Slip.Code, Slip.Bumo, Slip.NextBumo, 0, -Slip.KVol, Slip.NDate);
+                        stockVolume.MentSeikVol(Slip.Code, Slip.Bumo, Slip.NextBumo, 0, -Slip.KeyVolume, Slip.NDate);
                         // The slip the caller passed in is kept unless deleteSelf is set. Slips
                         // reached through the recursion, which have a different order or branch
                         // number, are always deleted together with their SActTbl rows.
-                        if (deleteSelf || Slip.POrder != pOrder || Slip.PEda != pEda)
+                        if (deleteSelf || Slip.POrder != pOrder || Slip.ProcessBranch != pEda)
                         {
-                            Database.ExeSQL("delete " + AppStartup.SActTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.PEda));
-                            Database.ExeSQL("delete " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.PEda));
+                            Database.ExeSQL("delete " + AppStartup.SActTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.ProcessBranch));
+                            Database.ExeSQL("delete " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(Slip.POrder, Slip.ProcessBranch));
                         }
                     }
                     else if (TextExtensions.In(Slip.DoSeiban, 1))
@@ -156,12 +156,12 @@ namespace AlneNix
             // A production number that still has allocated quantity cannot delete itself. When it
             // is not deleting itself, a DoSeiban 4 number with HVOL may still not be released, and
             // HLevel 3 is always refused.
-            if (DelSelf && bd.HVol > 0m)
+            if (DelSelf && bd.HVolume > 0m)
             {
                 AppStartup.Err.Exit(MessageTranslator.TransMsg(37404) + "\r\n" + MessageTranslator.TransMsg(37405));
                 return;
             }
-            if (!DelSelf && bd.DoSeiban == 4 && bd.HVol > 0m)
+            if (!DelSelf && bd.DoSeiban == 4 && bd.HVolume > 0m)
             {
                 AppStartup.Err.Exit(MessageTranslator.TransMsg(46472) + "\r\n" + MessageTranslator.TransMsg(46473));
                 return;
@@ -194,9 +194,9 @@ namespace AlneNix
                     // or elsewhere in the class.
                     if (purchaseLink.POrder != lastPurchaseOrder)
                     {
-                        if (!pd.GetSQL("select s.*,i.LOTS,i.LOTS2,i.LOTH,i.DKAKU,i.FURYOU from " + AppStartup.SlipTbl + " s," + AppStartup.ItemTbl + " i where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.PEda, 0, "s") + " and i.CODE=s.CODE and i.BUMO=s.BUMO"))
+                        if (!pd.GetSQL("select s.*,i.LOTS,i.LOTS2,i.LOTH,i.DKAKU,i.FURYOU from " + AppStartup.SlipTbl + " s," + AppStartup.ItemTbl + " i where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.ProcessBranch, 0, "s") + " and i.CODE=s.CODE and i.BUMO=s.BUMO"))
                         {
-                            AppStartup.Err.Exit(MessageTranslator.TransMsg(34119) + "\r\n" + MessageTranslator.TransMsg(2312) + purchaseLink.Seiban + MessageTranslator.TransMsg(2) + purchaseLink.BEda.ToString() + MessageTranslator.TransMsg(6) + purchaseLink.POrder + MessageTranslator.TransMsg(2) + purchaseLink.PEda.ToString() + " ");
+                            AppStartup.Err.Exit(MessageTranslator.TransMsg(34119) + "\r\n" + MessageTranslator.TransMsg(2312) + purchaseLink.Seiban + MessageTranslator.TransMsg(2) + purchaseLink.BEda.ToString() + MessageTranslator.TransMsg(6) + purchaseLink.POrder + MessageTranslator.TransMsg(2) + purchaseLink.ProcessBranch.ToString() + " ");
                         }
                         isProcessing = true;
                         //●対象スリップ情報の抜出
@@ -207,7 +207,7 @@ namespace AlneNix
                         // pdp starts as a copy of the slip record with this link's allocation
                         // removed. pdall keeps the original values, and the comparison pdall.KVol
                         // > pdp.KVol below depends on that.
-                        pdp.HVol = pdp.HVol - purchaseLink.HVol;
+                        pdp.HVol = pdp.HVol - purchaseLink.HVolume;
                         DialogButton answer = DialogButton.OK;
                         // Once the slip is left with no allocation, its quantity drops to what has
                         // already been delivered. If the slip is a picking parent with no result
@@ -223,9 +223,9 @@ namespace AlneNix
                             if (TextExtensions.In(pdp.PickKu, AppGlobals.PickOyaSet))
                             {
                                 DataRowEditor pick = new DataRowEditor();
-                                if (pick.GetSQL("select KVOL from " + AppStartup.PickTbl + " a where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.PEda) + " "))
+                                if (pick.GetSQL("select KVOL from " + AppStartup.PickTbl + " a where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.ProcessBranch) + " "))
                                 {
-                                    bool str = Database.ExistsSQL("select JITU0 from " + AppStartup.PActTbl + " a where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.PEda) + " ");
+                                    bool str = Database.ExistsSQL("select JITU0 from " + AppStartup.PActTbl + " a where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.ProcessBranch) + " ");
                                     if (!str && answer == DialogButton.OK)
                                     {
                                         answer = Util.MsgDlgManual(MessageTranslator.TransMsg(42704), new DialogButton[]
@@ -338,14 +338,14 @@ namespace AlneNix
             {
                 for (; ; )
                 {
-                    ProcessPurchaseOrder(purchaseLink.POrder, purchaseLink.PEda, purchaseLink.HVol, str, true, defaultCode, defaultBumo, text);
+                    ProcessPurchaseOrder(purchaseLink.POrder, purchaseLink.ProcessBranch, purchaseLink.HVolume, str, true, defaultCode, defaultBumo, text);
                     if (flag)
                     {
                         SeibanTable slip = new SeibanTable();
-                        if (slip.GetSQL("select CODE,BUMO,NEXTBUMO,HOKAN,KVOL,NDATE from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.PEda, 0)))
+                        if (slip.GetSQL("select CODE,BUMO,NEXTBUMO,HOKAN,KVOL,NDATE from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.ProcessBranch, 0)))
                         {
-                            stockVolume.MentSeikVol(slip.Code, slip.Bumo, slip.NextBumo, 0, -slip.KVol, slip.NDate);
-                            Database.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.PEda));
+                            stockVolume.MentSeikVol(slip.Code, slip.Bumo, slip.NextBumo, 0, -slip.KeyVolume, slip.NDate);
+                            Database.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.ProcessBranch));
                         }
                     }
                     purchaseLink.Delete();
@@ -473,7 +473,7 @@ namespace AlneNix
                 {
                     linkRow.Seiban = bd.Seiban;
                     linkRow.BEda = bd.BEda;
-                    free = bd.KVol - bd.HVol;
+                    free = bd.KeyVolume - bd.HVolume;
                     // minFree stays zero, so POrder and PEda end up from the last production
                     // number that had free quantity and a purchase link.
                     if (minFree < free)
@@ -481,21 +481,21 @@ namespace AlneNix
                         if (LnkPData.GetSQL("select PORDER,PEDA from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(bd.Seiban, bd.BEda)))
                         {
                             POrder = LnkPData.POrder;
-                            PEda = LnkPData.PEda;
+                            PEda = LnkPData.ProcessBranch;
                         }
                     }
                     if (tmp > free)
                     {
                         linkRow.HVol = free;
                         LnkSData.Insert(linkRow);
-                        bd.HVol = bd.KVol;
+                        bd.HVolume = bd.KeyVolume;
                         tmp -= free;
                     }
                     else
                     {
                         linkRow.HVol = tmp;
                         LnkSData.Insert(linkRow);
-                        bd.HVol += tmp;
+                        bd.HVolume += tmp;
                         tmp = default(decimal);
                     }
                     // The first receipt to fill a production number with no sales order becomes
@@ -503,7 +503,7 @@ namespace AlneNix
                     if (TextExtensions.isNull(bd.SOrder))
                     {
                         bd.SOrder = RActRc.SOrder;
-                        bd.SEda = RActRc.SEda;
+                        bd.SlipNumber = RActRc.SEda;
                     }
                     bd.Post();
                 }
@@ -551,21 +551,21 @@ namespace AlneNix
                             // The reduction is capped at the purchase link's HVOL. Level 3
                             // production numbers keep their purchase link and KVOL, and only HVOL
                             // and the receipt totals change.
-                            amount = Util.Small(sa, pln.HVol);
+                            amount = Util.Small(sa, pln.HVolume);
                             if (sbd.HLevel != 3)
                             {
-                                pln.HVol -= amount;
-                                sbd.KVol -= amount;
+                                pln.HVolume -= amount;
+                                sbd.KeyVolume -= amount;
                             }
-                            sbd.HVol -= amount;
-                            rec.KVol -= amount;
-                            rec.CVol -= amount;
-                            rec.HVol -= amount;
-                            rec.TJitu -= amount;
+                            sbd.HVolume -= amount;
+                            rec.KeyVolume -= amount;
+                            rec.CaseVolume -= amount;
+                            rec.HVolume -= amount;
+                            rec.ActualQuantity -= amount;
                             if (lnk.GetSQL(" select * from " + AppStartup.LnkSTbl + " where " + Database.MakeSeibEStr(RActRc.SOrder, RActRc.SEda) + " and " + Database.MakeSOrderEStr(RActRc.SOrder, RActRc.SEda)))
                             {
-                                lnk.HVol -= amount;
-                                if (lnk.HVol > 0m)
+                                lnk.HVolume -= amount;
+                                if (lnk.HVolume > 0m)
                                 {
                                     lnk.Update(false, "", false, true);
                                 }
@@ -575,7 +575,7 @@ namespace AlneNix
                                 }
                             }
                             HikiTable hiki = new HikiTable();
-                            if (pln.HVol == 0m)
+                            if (pln.HVolume == 0m)
                             {
                                 if (hiki.GetSQL(" select * from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(ln.iPOrder, ln.iEda) + " and OYACODE= " + Database.MojiIns(RActRc.Code) + " and SEIBAN = " + Database.MojiIns(RActRc.SOrder) + " and BEDA = " + RActRc.SEda.ToString()))
                                 {
@@ -589,8 +589,8 @@ namespace AlneNix
                             {
                                 if (slip.GetSQL(" select * from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(ln.iPOrder, ln.iEda, 0)))
                                 {
-                                    slip.HVol -= amount;
-                                    if (pln.HVol == 0m)
+                                    slip.HVolume -= amount;
+                                    if (pln.HVolume == 0m)
                                     {
                                         slip.Seiban = "";
                                         slip.BEda = 0;
@@ -600,7 +600,7 @@ namespace AlneNix
                             }
                         }
                         sa -= amount;
-                        if (pln.HVol > 0m)
+                        if (pln.HVolume > 0m)
                         {
                             pln.Update(false, "", false, true);
                         }
@@ -610,7 +610,7 @@ namespace AlneNix
                         }
                         if (sbd.ExistRecord)
                         {
-                            if (sbd.KVol > 0m)
+                            if (sbd.KeyVolume > 0m)
                             {
                                 sbd.Update(false, "", false, true);
                             }
@@ -630,39 +630,39 @@ namespace AlneNix
                                 // is applied here, in either sign. Otherwise a positive sa uses up
                                 // this allocation, and a negative one fills the free quantity up
                                 // to KVOL.
-                                if (sbd.HVol > Math.Abs(sa))
+                                if (sbd.HVolume > Math.Abs(sa))
                                 {
-                                    sbd.HVol -= sa;
-                                    lnk.HVol -= sa;
-                                    rec.CVol -= sa;
-                                    rec.KVol -= sa;
-                                    rec.HVol -= sa;
-                                    rec.TJitu -= sa;
+                                    sbd.HVolume -= sa;
+                                    lnk.HVolume -= sa;
+                                    rec.CaseVolume -= sa;
+                                    rec.KeyVolume -= sa;
+                                    rec.HVolume -= sa;
+                                    rec.ActualQuantity -= sa;
                                     sa = default(decimal);
                                 }
                                 else if (sa > 0m)
                                 {
-                                    lnk.HVol -= sbd.HVol;
-                                    rec.CVol -= sbd.HVol;
-                                    rec.KVol -= sbd.HVol;
-                                    rec.HVol -= sbd.HVol;
-                                    rec.TJitu -= sbd.HVol;
-                                    sa -= sbd.HVol;
-                                    sbd.HVol = 0m;
+                                    lnk.HVolume -= sbd.HVolume;
+                                    rec.CaseVolume -= sbd.HVolume;
+                                    rec.KeyVolume -= sbd.HVolume;
+                                    rec.HVolume -= sbd.HVolume;
+                                    rec.ActualQuantity -= sbd.HVolume;
+                                    sa -= sbd.HVolume;
+                                    sbd.HVolume = 0m;
                                 }
                                 else
                                 {
-                                    lnk.HVol += sbd.KVol - sbd.HVol;
-                                    rec.CVol += sbd.KVol - sbd.HVol;
-                                    rec.KVol += sbd.KVol - sbd.HVol;
-                                    rec.HVol += sbd.KVol - sbd.HVol;
-                                    rec.TJitu += sbd.KVol - sbd.HVol;
-                                    sa += sbd.KVol - sbd.HVol;
-                                    sbd.HVol = sbd.KVol;
+                                    lnk.HVolume += sbd.KeyVolume - sbd.HVolume;
+                                    rec.CaseVolume += sbd.KeyVolume - sbd.HVolume;
+                                    rec.KeyVolume += sbd.KeyVolume - sbd.HVolume;
+                                    rec.HVolume += sbd.KeyVolume - sbd.HVolume;
+                                    rec.ActualQuantity += sbd.KeyVolume - sbd.HVolume;
+                                    sa += sbd.KeyVolume - sbd.HVolume;
+                                    sbd.HVolume = sbd.KeyVolume;
                                 }
                                 sbd.Post();
                             }
-                            if (lnk.HVol <= 0m)
+                            if (lnk.HVolume <= 0m)
                             {
                                 lnk.Delete();
                             }
@@ -672,7 +672,7 @@ namespace AlneNix
                             }
                             // Only the production number belonging to the sales order itself is
                             // deleted once it is empty, and never one at level 3.
-                            if (sbd.HVol <= 0m && sbd.Seiban == RActRc.SOrder && sbd.BEda == RActRc.SEda && sbd.HLevel != 3)
+                            if (sbd.HVolume <= 0m && sbd.Seiban == RActRc.SOrder && sbd.BEda == RActRc.SEda && sbd.HLevel != 3)
                             {
                                 sbd.Delete();
                             }
@@ -683,7 +683,7 @@ namespace AlneNix
                 while (ln.Next());
                 // A receipt with no quantity left is deleted instead of being saved with zero or a
                 // negative amount.
-                if (rec.KVol <= 0m)
+                if (rec.KeyVolume <= 0m)
                 {
                     rec.Delete();
                     return;

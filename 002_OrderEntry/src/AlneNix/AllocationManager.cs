@@ -9,6 +9,15 @@ namespace AlneNix
 	{
 		public InventoryCalculator Database = AppStartup.LedgerDb;
 		public AppUtilities Util = AppStartup.Ui;
+		/// <summary>
+		/// The settings object that the caller hands in.
+		/// </summary>
+		public AppSettings ConfigSettings;
+
+		public AllocationManager(AppSettings _NN)
+		{
+			ConfigSettings = _NN;
+		}
 
 		#region クラス特有のサブルーチン
 		/// <summary>
@@ -271,11 +280,11 @@ namespace AlneNix
                         {
                             //製番展開先の工程
                             //指示数を積み増し
-                            if (OrgVol != 0 && ProjData8.KVol != 0)
+                            if (OrgVol != 0 && ProjData8.KeyVolume != 0)
                             {
                                 // Target side: with KVol 50, OrgVol 30 and TuikaVol 10 the ratio
                                 // is (50+20)/50 = 1.4.
-                                kitih = (ProjData8.KVol + (OrgVol - TuikaVol)) / ProjData8.KVol;
+                                kitih = (ProjData8.KeyVolume + (OrgVol - TuikaVol)) / ProjData8.KeyVolume;
                             }
                             if (ProjData1.GetSQL(
                                 AppStartup.LedgerDb.ProjSaikiStr(ProjData8)))
@@ -316,12 +325,12 @@ namespace AlneNix
                         {
                             //製番展開元の工程
                             //指示数を積み減らす
-                            if (TorikeshiKoutei && TuikaVol != 0 && ProjData8.KVol != 0)
+                            if (TorikeshiKoutei && TuikaVol != 0 && ProjData8.KeyVolume != 0)
                             {
                                 // Source side: with KVol 50 and TuikaVol -10 the ratio is 40/50 =
                                 // 0.8. Only the first source process found gets this scaling,
                                 // because TorikeshiKoutei is cleared after it.
-                                kitih = (ProjData8.KVol + TuikaVol) / ProjData8.KVol;
+                                kitih = (ProjData8.KeyVolume + TuikaVol) / ProjData8.KeyVolume;
                             }
 
                             if (ProjData1.GetSQL(
@@ -383,7 +392,7 @@ namespace AlneNix
             if (ModMode && SlipRc.KVol > 0)
             {
                 //改正モードでは、現在手配数から必要数を計算し直す
-                OrgTehaiVol = ProjData.KVol * OyaModHiritu;
+                OrgTehaiVol = ProjData.KeyVolume * OyaModHiritu;
                 if (TextExtensions.isNull(Database.GetIntEx(
                         "select PSTATUS from " + AppStartup.ProjTbl + " where " + Database.MakePOrderSeibanStr(
                             SlipRc.POrder, SlipRc.PEda,
@@ -394,7 +403,7 @@ namespace AlneNix
                         "select count(SEIBAN) from " + AppStartup.ProjTbl + " where " + Database.MakeProjNextStr(
                             ProjData.Seiban, ProjData.BEda, ProjData.NextEda) +
                         " and RBAN=0 and CODE=" + Database.MojiIns(ProjData.Code) + " and " + Database.NotEqOrNull("JEDA",
-                            ProjData.JEda.ToString())) == 0)
+                            ProjData.JobBranch.ToString())) == 0)
                     {
                         //引当削除展開先の工程の指示数を率(OyaModHiritu)で修正する
                         if (ProjData1.GetSQL(
@@ -426,7 +435,7 @@ namespace AlneNix
                     //残りは製番展開する。
                     string SirSeiban = ProjData.Seiban;
                     string SirBEda = ProjData.BEda.ToString();
-                    string SirJEda = ProjData.JEda.ToString();
+                    string SirJEda = ProjData.JobBranch.ToString();
                     string SirTSeiban = ProjData.Seiban;
                     string SirTBEda = ProjData.BEda.ToString();
                     string SirTNextEda = ProjData.NextEda.ToString();
@@ -577,13 +586,13 @@ namespace AlneNix
                     // The root process gets the remainder as an absolute value and status 13. Its
                     // descendants are rescaled: with 100 allocated and 40 moved, a KVOL of 10
                     // becomes 10/100*60 = 6, with status 132.
-                    if (ProjData1.JobBranch == ProjData.JEda)
+                    if (ProjData1.JobBranch == ProjData.JobBranch)
                     {
                         Database.ExeSQL(
                             " update " + AppStartup.ProjTbl +
                             " set PSTATUS=13,KVOL=" + Database.KakkoF(OrgTehaiVol - SlipRc.KVol) +
-                            " where SEIBAN = " + Database.MojiIns(ProjData.Seiban) + " and BEDA = " + ProjData.BEda.ToString() + " and JEDA= " + ProjData.JEda.ToString() +
-                            " and RBAN = " + ProjData.RBan.ToString());
+                            " where SEIBAN = " + Database.MojiIns(ProjData.Seiban) + " and BEDA = " + ProjData.BEda.ToString() + " and JEDA= " + ProjData.JobBranch.ToString() +
+                            " and RBAN = " + ProjData.ReceiptNumber.ToString());
                         // The in-memory record only shows status 13, and is only counted, when it
                         // has a next branch.
                         if (ProjData.NextEda > 0)

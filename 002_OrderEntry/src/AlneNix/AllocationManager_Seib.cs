@@ -106,15 +106,15 @@ namespace AlneNix
                         {
                             // 実数＜０ 引当を外す  //不足があれば不足も減る
                             decimal a;
-                            a = Util.Small(se.HVol, Math.Abs(ncgv));
-                            se.HVol -= a;
+                            a = Util.Small(se.HVolume, Math.Abs(ncgv));
+                            se.HVolume -= a;
                             ncgv += a;
                         }
-                        else if (se.KVol - se.HVol > decimal.Zero)//余裕がある場合
+                        else if (se.KeyVolume - se.HVolume > decimal.Zero)//余裕がある場合
                         {
                             decimal a;
-                            a = Util.Small(se.KVol - se.HVol, ncgv);
-                            se.HVol += a;
+                            a = Util.Small(se.KeyVolume - se.HVolume, ncgv);
+                            se.HVolume += a;
                             ncgv -= a;
                         }
 
@@ -146,16 +146,16 @@ namespace AlneNix
                 {
                     // The slip's reserved quantity moves by the same difference as the allocation:
                     // HVol 6 with usage going from 4 to 2 gives 4.
-                    sl.HVol = sl.HVol + xl.b.KVol - OrgRc.KVol;
+                    sl.HVolume = sl.HVolume + xl.b.KVol - OrgRc.KVol;
                     // Reserved quantity may never exceed the slip's KVol0, so an increase past
                     // that limit ends processing.
-                    if (sl.HVol > sl.KVol0)
+                    if (sl.HVolume > sl.KeyVolumeOriginal)
                     {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(43548) + "\r\n" + MessageTranslator.TransMsg(36275));
                     }
 
                     //同時にスリップの施工番号もいじる
-                    if (sl.HVol == decimal.Zero)
+                    if (sl.HVolume == decimal.Zero)
                     {
                         hd.ClearSeib(true);
                                         //ただし、slip根と孫のスリップが別物で施工番号の連動しなくなっている場合は、スリップの施工番号もクリアするが、引当はこっち
@@ -166,7 +166,7 @@ namespace AlneNix
 
                         HikiTable hi;
                         hi = th;
-                        if (hi.GetSQL("select * from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(sl.POrder, sl.PEda, "")))
+                        if (hi.GetSQL("select * from " + AppStartup.HikiTbl + " where " + Database.MakePOrderEStr(sl.POrder, sl.ProcessBranch, "")))
                         {
                             List<THikiRc> LS;
                             LS = new List<THikiRc>();
@@ -175,10 +175,10 @@ namespace AlneNix
                             {
                                 // Each allocation on this slip is released in full, using its own
                                 // quantity, work number, actual quantity and picked quantity.
-                                KaijyoHikiateByPOrder(th.iPOrder, th.iEda, TKaijyoMode.All, th.KVol, th.Seiban, th.BEda, th.TJitu, th.PickVol);
+                                KaijyoHikiateByPOrder(th.iPOrder, th.iEda, TKaijyoMode.All, th.KeyVolume, th.Seiban, th.BEda, th.ActualQuantity, th.PickVol);
                                 // The argument passed to ClearSeib is true only when nothing has
                                 // been consumed or picked yet.
-                                th.ClearSeib(th.TJitu == decimal.Zero && th.PickVol == decimal.Zero);
+                                th.ClearSeib(th.ActualQuantity == decimal.Zero && th.PickVol == decimal.Zero);
                                 th.Update(false, "", false, true);
 
                                 // Allocations with no iPOrder are collected so that they can be
@@ -201,7 +201,7 @@ namespace AlneNix
                         // been released.
                         sl.ClearSeib();
                     }
-                    else if (sl.HVol > decimal.Zero && sl.Seiban == hd.Seiban && sl.BEda == hd.BEda) //0以上で施工番号が同じ場合
+                    else if (sl.HVolume > decimal.Zero && sl.Seiban == hd.Seiban && sl.BEda == hd.BEda) //0以上で施工番号が同じ場合
                     {
                         //引当が複数の指示書で使われている場合、指示書ごとの施工番号に紐づくスリップの施工番号も無理やり変更する
                         HikiTable th;
@@ -211,16 +211,16 @@ namespace AlneNix
                         hi = th;
                         // Ordering by NDATE means the first row read, the one with the earliest
                         // NDATE, supplies the new work number.
-                        if (hi.GetSQL("select SEIBAN,BEDA from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(sl.POrder, sl.PEda, "") + " and " + Database.IsNotNull("SEIBAN", false) + " and (SEIBAN<>" + Database.MojiIns(sl.Seiban) + " or BEDA<>" + sl.BEda.ToString() + ") order by NDATE"))
+                        if (hi.GetSQL("select SEIBAN,BEDA from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEStr(sl.POrder, sl.ProcessBranch, "") + " and " + Database.IsNotNull("SEIBAN", false) + " and (SEIBAN<>" + Database.MojiIns(sl.Seiban) + " or BEDA<>" + sl.BEda.ToString() + ") order by NDATE"))
                         {
                             // Child allocations and slips are moved first, then this slip, so the
                             // whole chain ends up on one work number.
-                            PropagateSeiban(sl.POrder, sl.PEda, sl.Seiban, sl.BEda, th.Seiban, th.BEda);
+                            PropagateSeiban(sl.POrder, sl.ProcessBranch, sl.Seiban, sl.BEda, th.Seiban, th.BEda);
                             sl.Seiban = th.Seiban;
                             sl.BEda = th.BEda;
                         }
                     }
-                    else if (sl.HVol < decimal.Zero)
+                    else if (sl.HVolume < decimal.Zero)
                     {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(39791) + "\r\n" + MessageTranslator.TransMsg(36231)); //Any physical stock consumption cannot be made
                     }
@@ -270,7 +270,7 @@ namespace AlneNix
 
             SalesLinkLedger lnk;
             lnk = ln;
-            if (lnk.GetSQL("select * from " + AppStartup.LnkSTbl + " where " + Database.MakeSOrderEStr(ReceData.SOrder, ReceData.SEda, "")))
+            if (lnk.GetSQL("select * from " + AppStartup.LnkSTbl + " where " + Database.MakeSOrderEStr(ReceData.SOrder, ReceData.SlipNumber, "")))
             {
                 do
                 {
@@ -287,7 +287,7 @@ namespace AlneNix
                             {
                                 SalesLinkLedger h1;
                                 h1 = new SalesLinkLedger();
-                                KaijyoFromRece(h1, n3, ReceData.HVol, 0, ReceData, true, TDMode.Modi);
+                                KaijyoFromRece(h1, n3, ReceData.HVolume, 0, ReceData, true, TDMode.Modi);
                             }
                             else
                             {
@@ -302,7 +302,7 @@ namespace AlneNix
                         {
                             if (TextExtensions.In(n3.DoSeiban, AppGlobals.bs_SeibanSet))
                             {
-                                if (n3.Naiji != ReceData.RStatus)
+                                if (n3.InternalNote != ReceData.RStatus)
                                 {
                                     string MyStr;
                                     if (ReceData.RStatus == 0)
@@ -311,12 +311,12 @@ namespace AlneNix
                                         MyStr = MessageTranslator.TransMsg(35682); //'取消
 
                                     string bkStr;
-                                    if (n3.Naiji == 0)
+                                    if (n3.InternalNote == 0)
                                         bkStr = MessageTranslator.TransMsg(35682); //'取消
                                     else
                                         bkStr = MessageTranslator.TransMsg(7740);//'特注
 
-                                    if (!Util.MsgDlg(MessageTranslator.TransMsg(39711) + "\r\n" + MessageTranslator.TransMsg(39793) + "\r\n\r\n" + MessageTranslator.TransMsg(39713) + "\r\n" + MessageTranslator.TransMsg(39709) + "\r\n\r\n" + MessageTranslator.TransMsg(39714) + Database.MakeCodeSOrderEMsg(ReceData.Code, ReceData.SOrder, ReceData.SEda) + MessageTranslator.TransMsg(39715) + MyStr + "\r\n" + MessageTranslator.TransMsg(39716) + Database.MakeSeibEMsg(n3.Seiban, n3.BEda) + MessageTranslator.TransMsg(39717) + bkStr))
+                                    if (!Util.MsgDlg(MessageTranslator.TransMsg(39711) + "\r\n" + MessageTranslator.TransMsg(39793) + "\r\n\r\n" + MessageTranslator.TransMsg(39713) + "\r\n" + MessageTranslator.TransMsg(39709) + "\r\n\r\n" + MessageTranslator.TransMsg(39714) + Database.MakeCodeSOrderEMsg(ReceData.Code, ReceData.SOrder, ReceData.SlipNumber) + MessageTranslator.TransMsg(39715) + MyStr + "\r\n" + MessageTranslator.TransMsg(39716) + Database.MakeSeibEMsg(n3.Seiban, n3.BEda) + MessageTranslator.TransMsg(39717) + bkStr))
                                     {
                                         AppStartup.Err.CancelProc(MessageTranslator.TransMsg(39718));  //'Modification is dismissed. 
                                     }
@@ -340,14 +340,14 @@ namespace AlneNix
 
                             }
 
-                            n3.Naiji = ReceData.RStatus;
+                            n3.InternalNote = ReceData.RStatus;
                             n3.Post(true, false, true);
 
                             // For levels 1 and 3 without DoSeiban 1, PSUMI moves between empty and
                             // "N" in step with the new Naiji.
                             if (TextExtensions.In(n3.HLevel, new int[] { 1, 3 }) && TextExtensions.NotIn(n3.DoSeiban, new int[] { 1 }))
                             {
-                                if (TextExtensions.In(n3.Naiji, new int[] { 0 }))
+                                if (TextExtensions.In(n3.InternalNote, new int[] { 0 }))
                                 {
                                     ResetPsumiToSlipHiki(n3.Seiban, n3.BEda.ToString(), "N", "");
                                 }
@@ -506,7 +506,7 @@ namespace AlneNix
                 sd.MiscAmount = ad.MiscAmount;
                 sd.AdjustedAmount = ad.AdjustedAmount;
                 // Zan is the MGAKU total minus the AGAKU total.
-                sd.Zan = sd.MiscAmount - sd.AdjustedAmount;
+                sd.Balance = sd.MiscAmount - sd.AdjustedAmount;
 
                 decimal htax;
                 htax = 0;
@@ -565,10 +565,10 @@ namespace AlneNix
                     mn = md;
                     if (mn.GetSQL("select * from " + AppStartup.MfctTbl + " where SEIBAN=" + Database.MojiIns(wd.Seiban)))
                     {
-                        md.SGaku = wd.SGaku;
-                        md.MGaku = wd.MGaku;
-                        md.AGaku = wd.AGaku;
-                        md.Zan = md.SGaku - md.AGaku;
+                        md.SubtotalAmount = wd.SubtotalAmount;
+                        md.MiscAmount = wd.MiscAmount;
+                        md.AdjustedAmount = wd.AdjustedAmount;
+                        md.Balance = md.SubtotalAmount - md.AdjustedAmount;
 
                         decimal htax;
                         htax = 0;
@@ -588,7 +588,7 @@ namespace AlneNix
                             l9 = AppGlobals.Today19S;
                         }
 
-                        Database.GetTax("", 1, md.SGaku, 1, 0, ConfigSettings.Tax, l9, out htax);    //課税率はとりあえず1にしたけど。。。
+                        Database.GetTax("", 1, md.SubtotalAmount, 1, 0, ConfigSettings.Tax, l9, out htax);    //課税率はとりあえず1にしたけど。。。
                         md.Tax = htax;
                     }
                 }

@@ -153,6 +153,11 @@ namespace AlneNix
             return Dark ? ControlPaint.Dark(c) : c;
         }
 
+        public static Color GetColor(PlanItem plan, bool Dark)
+        {
+            return GetColor(plan.Code, Dark);
+        }
+
         public static Dictionary<string, Color> BunrColorDict = new Dictionary<string, Color>();
         #endregion
 

@@ -9,7 +9,7 @@ namespace AlneNix
         public const int KouteiSuu = 10;
         /// <remarks>最終工程の工程番号（KBAN=0 が親の行）</remarks>
         public const int LastProc = 0;
-        /// <remarks>ツリーの絵の番号：他製番の借り物、開いた節</remarks>
+        /// <remarks>ツリーの絵の番号：他製番の借り物</remarks>
         public const int Karimono = 15;
         public static int tabi = 0;
         #endregion
@@ -80,7 +80,7 @@ namespace AlneNix
         public static bool SyousaiKouteiNote = false;
         public static bool FCanMove = false;
         public static bool DevelopingDelv = false;
-        public static bool KeySearch = false;
+        public static System.Windows.Forms.Keys KeySearch = System.Windows.Forms.Keys.None;
         public static bool UseNoKanri = true;
         public static bool UseSingleQuoteOnFieldVal = true;
         public static bool ssCanCostDisp = true;

@@ -67,7 +67,7 @@ namespace AlneNix
         public static string ZaisTbl => AppStartup.ZaisTbl;
         public static string ZuCdTbl => AppStartup.ZuCdTbl;
         /// <remarks>ビュー名の頭文字</remarks>
-        public const string CharV = "V";
+        public static string CharV = "V";
         /// <remarks>DB のユーザ（Oracle ではスキーマ）</remarks>
         public static string SQLUserName => AppStartup.Config.DataConn.User;
         #endregion
@@ -125,7 +125,7 @@ namespace AlneNix
         public const string cNoMsg = "NOMSG";
         /// <remarks>閉じないパネルの Tag</remarks>
         public static readonly object NoClose = "NOCLOSE";
-        public const string cPreRelease = "PreRelease ";
+        public static string cPreRelease = "PreRelease ";
         public const string cNotNandokuka = "";
         /// <remarks>オプション文字の任意の一文字（SQL の like と同じ）</remarks>
         public const char WildCard = '_';
@@ -137,6 +137,7 @@ namespace AlneNix
         public static string JrnlLeftMargin = " ";
         public const int cMenuBtnLength = 120;
         public const int TButtonPadLeft = 4;
+        /// <remarks>ツリーの絵の番号：開いた節</remarks>
         public const int OpenNode = 1;
         /// <remarks>待ち時間（秒、ミリ秒）</remarks>
         public const int LoopDelay = 1;

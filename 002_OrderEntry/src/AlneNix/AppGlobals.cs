@@ -113,7 +113,7 @@ namespace AlneNix
         public static int MaxLevel = 0;
         public static string CalendarRange = "";
         public static string PGntCrtRange = "";
-        public static int DefDate_Org = 0;
+        public static double DefDate_Org = 0;
         public static int CommandTimeout = 30;
         public static int ConnectionTimeout = 15;
         public static int OracleFecthSize = 0;
@@ -123,10 +123,12 @@ namespace AlneNix
         public static int LockQueryLockTimeoutWaitMSec = 0;
         public static float FontSizeSys = 9;
         public static float FontSizeData = 9;
-        public static float FontSizeRatioSys = 1;
-        public static float FontSizeRatioData = 1;
+        public static double FontSizeRatioSys = 1;
+        public static double FontSizeRatioData = 1;
         public static string FontNameSys = "";
         public static int EditHeight = 0;
+        /// <remarks>ラベルが上にある入力欄の高さ（入力欄とラベルの二段）</remarks>
+        public static int EditUpperHeight => EditHeight * 2;
         public static int EditWidth = 0;
         public static int EditBxLeft = 0;
         public static bool HeaderWrapMode = false;

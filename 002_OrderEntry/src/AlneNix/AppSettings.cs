@@ -216,6 +216,22 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// The same through a tool tip of the form.
+        /// </summary>
+        public void SetHint(System.Windows.Forms.ToolTip tip, object target, object text)
+        {
+            string s = text == null ? "" : text.ToString();
+            if (target is System.Windows.Forms.ToolStripItem)
+            {
+                ((System.Windows.Forms.ToolStripItem)target).ToolTipText = s;
+            }
+            else if (target is System.Windows.Forms.Control)
+            {
+                tip.SetToolTip((System.Windows.Forms.Control)target, s);
+            }
+        }
+
+        /// <summary>
         /// Stores the AND switch of the selection list for the given user or group.
         /// </summary>
         public void SetCBMySelectAndChecked(string userId, bool value)
@@ -257,6 +273,15 @@ namespace AlneNix
                     item.Value = item.DefVal;
                 }
             }
+        }
+
+        /// <summary>
+        /// The paper size of Excel printing, stored as the number of the ClosedXML size.
+        /// </summary>
+        public ClosedXML.Excel.XLPaperSize ExcelPrintPeperSize
+        {
+            get { return (ClosedXML.Excel.XLPaperSize)PP.ExcelPrintPeperSize.IntVal; }
+            set { PP.ExcelPrintPeperSize.IntVal = (int)value; }
         }
 
         #region Values of the ConfigManager items
@@ -384,6 +409,7 @@ namespace AlneNix
         public bool CanNotMail2SendSCM { get { return PP.CanNotMail2SendSCM.BoolVal; } set { PP.CanNotMail2SendSCM.BoolVal = value; } }
         public int CanNotPastPDate1_NDate2 { get { return PP.CanNotPastPDate1_NDate2.IntVal; } set { PP.CanNotPastPDate1_NDate2.IntVal = value; } }
         public int CanNotPastPDate1_NDate2Kout { get { return PP.CanNotPastPDate1_NDate2Kout.IntVal; } set { PP.CanNotPastPDate1_NDate2Kout.IntVal = value; } }
+        public int CanNotPastPDate1_NDate2Seib { get { return PP.CanNotPastPDate1_NDate2Seib.IntVal; } set { PP.CanNotPastPDate1_NDate2Seib.IntVal = value; } }
         public bool CanNotTehaiPStatus0 { get { return PP.CanNotTehaiPStatus0.BoolVal; } set { PP.CanNotTehaiPStatus0.BoolVal = value; } }
         public bool CanOmitLotNameOnAKubuM { get { return PP.CanOmitLotNameOnAKubuM.BoolVal; } set { PP.CanOmitLotNameOnAKubuM.BoolVal = value; } }
         public bool CanOmitLotNameOnKoutei { get { return PP.CanOmitLotNameOnKoutei.BoolVal; } set { PP.CanOmitLotNameOnKoutei.BoolVal = value; } }
@@ -402,6 +428,7 @@ namespace AlneNix
         public bool CanSizaiInptWithoutPSumi { get { return PP.CanSizaiInptWithoutPSumi.BoolVal; } set { PP.CanSizaiInptWithoutPSumi.BoolVal = value; } }
         public bool CanTorikomiNaijiData { get { return PP.CanTorikomiNaijiData.BoolVal; } set { PP.CanTorikomiNaijiData.BoolVal = value; } }
         public bool CanTourokuJikaNoCode { get { return PP.CanTourokuJikaNoCode.BoolVal; } set { PP.CanTourokuJikaNoCode.BoolVal = value; } }
+        public bool CanTranSeibanKaijo { get { return PP.CanTranSeibanKaijo.BoolVal; } set { PP.CanTranSeibanKaijo.BoolVal = value; } }
         public bool CancelNDateHoliday { get { return PP.CancelNDateHoliday.BoolVal; } set { PP.CancelNDateHoliday.BoolVal = value; } }
         public bool CannotInptNewDenpIfNoubaNG { get { return PP.CannotInptNewDenpIfNoubaNG.BoolVal; } set { PP.CannotInptNewDenpIfNoubaNG.BoolVal = value; } }
         public bool CannotKakuteiIfCancelDenpFound { get { return PP.CannotKakuteiIfCancelDenpFound.BoolVal; } set { PP.CannotKakuteiIfCancelDenpFound.BoolVal = value; } }
@@ -415,6 +442,7 @@ namespace AlneNix
         public string ChangeColon { get { return PP.ChangeColon.TxtVal; } set { PP.ChangeColon.TxtVal = value; } }
         public string ChangeComma { get { return PP.ChangeComma.TxtVal; } set { PP.ChangeComma.TxtVal = value; } }
         public string ChangeExtensionName { get { return PP.ChangeExtensionName.TxtVal; } set { PP.ChangeExtensionName.TxtVal = value; } }
+        public bool ChangeOtherSeiban { get { return PP.ChangeOtherSeiban.BoolVal; } set { PP.ChangeOtherSeiban.BoolVal = value; } }
         public bool ChangeScriptFileExt { get { return PP.ChangeScriptFileExt.BoolVal; } set { PP.ChangeScriptFileExt.BoolVal = value; } }
         public string ChangeSemicolon { get { return PP.ChangeSemicolon.TxtVal; } set { PP.ChangeSemicolon.TxtVal = value; } }
         public int CheckANDateHolidayTrml { get { return PP.CheckANDateHolidayTrml.IntVal; } set { PP.CheckANDateHolidayTrml.IntVal = value; } }
@@ -435,7 +463,7 @@ namespace AlneNix
         public bool ClearNaviPnl { get { return PP.ClearNaviPnl.BoolVal; } set { PP.ClearNaviPnl.BoolVal = value; } }
         public bool ClearedFMRPData { get { return PP.ClearedFMRPData.BoolVal; } set { PP.ClearedFMRPData.BoolVal = value; } }
         public bool ClickThroughMode { get { return PP.ClickThroughMode.BoolVal; } set { PP.ClickThroughMode.BoolVal = value; } }
-        public bool CodeHeadKugiri { get { return PP.CodeHeadKugiri.BoolVal; } set { PP.CodeHeadKugiri.BoolVal = value; } }
+        public string CodeHeadKugiri { get { return PP.CodeHeadKugiri.TxtVal; } set { PP.CodeHeadKugiri.TxtVal = value; } }
         public int CodeLen { get { return PP.CodeLen.IntVal; } set { PP.CodeLen.IntVal = value; } }
         public bool CodeStrLChgMode { get { return PP.CodeStrLChgMode.BoolVal; } set { PP.CodeStrLChgMode.BoolVal = value; } }
         public bool ColorByBunr { get { return PP.ColorByBunr.BoolVal; } set { PP.ColorByBunr.BoolVal = value; } }
@@ -503,7 +531,7 @@ namespace AlneNix
         public string DefaultBumo { get { return PP.DefaultBumo.TxtVal; } set { PP.DefaultBumo.TxtVal = value; } }
         public string DefaultCurre { get { return PP.DefaultCurre.TxtVal; } set { PP.DefaultCurre.TxtVal = value; } }
         public int DefaultFormSize { get { return PP.DefaultFormSize.IntVal; } set { PP.DefaultFormSize.IntVal = value; } }
-        public string DefaultItemKubu { get { return PP.DefaultItemKubu.TxtVal; } set { PP.DefaultItemKubu.TxtVal = value; } }
+        public int DefaultItemKubu { get { return PP.DefaultItemKubu.IntVal; } set { PP.DefaultItemKubu.IntVal = value; } }
         public string DefaultNKubu { get { return PP.DefaultNKubu.TxtVal; } set { PP.DefaultNKubu.TxtVal = value; } }
         public bool DefaultProjOnly { get { return PP.DefaultProjOnly.BoolVal; } set { PP.DefaultProjOnly.BoolVal = value; } }
         public string DefaultZRev { get { return PP.DefaultZRev.TxtVal; } set { PP.DefaultZRev.TxtVal = value; } }
@@ -599,6 +627,7 @@ namespace AlneNix
         public bool DoReflectToTankMMitu { get { return PP.DoReflectToTankMMitu.BoolVal; } set { PP.DoReflectToTankMMitu.BoolVal = value; } }
         public bool DoReflectToTankMSCM { get { return PP.DoReflectToTankMSCM.BoolVal; } set { PP.DoReflectToTankMSCM.BoolVal = value; } }
         public bool DoRemakeHikiKoSeiban1 { get { return PP.DoRemakeHikiKoSeiban1.BoolVal; } set { PP.DoRemakeHikiKoSeiban1.BoolVal = value; } }
+        public bool DoRendouRStatus { get { return PP.DoRendouRStatus.BoolVal; } set { PP.DoRendouRStatus.BoolVal = value; } }
         public bool DoSaiLotMatome { get { return PP.DoSaiLotMatome.BoolVal; } set { PP.DoSaiLotMatome.BoolVal = value; } }
         public bool DoSearchOya { get { return PP.DoSearchOya.BoolVal; } set { PP.DoSearchOya.BoolVal = value; } }
         public bool DoSeibHikiateOrderbyNDateAsc { get { return PP.DoSeibHikiateOrderbyNDateAsc.BoolVal; } set { PP.DoSeibHikiateOrderbyNDateAsc.BoolVal = value; } }
@@ -639,7 +668,7 @@ namespace AlneNix
         public string ExcelPathForPrint { get { return PP.ExcelPathForPrint.TxtVal; } set { PP.ExcelPathForPrint.TxtVal = value; } }
         public int ExcelPrintAuto { get { return PP.ExcelPrintAuto.IntVal; } set { PP.ExcelPrintAuto.IntVal = value; } }
         public string ExcelPrintDesignDirectory { get { return PP.ExcelPrintDesignDirectory.TxtVal; } set { PP.ExcelPrintDesignDirectory.TxtVal = value; } }
-        public bool ExcelPrintDirection { get { return PP.ExcelPrintDirection.BoolVal; } set { PP.ExcelPrintDirection.BoolVal = value; } }
+        public int ExcelPrintDirection { get { return PP.ExcelPrintDirection.IntVal; } set { PP.ExcelPrintDirection.IntVal = value; } }
         public string ExcelPrintDirectory { get { return PP.ExcelPrintDirectory.TxtVal; } set { PP.ExcelPrintDirectory.TxtVal = value; } }
         public string ExcelPrintFileNameDenp { get { return PP.ExcelPrintFileNameDenp.TxtVal; } set { PP.ExcelPrintFileNameDenp.TxtVal = value; } }
         public string ExcelPrintFileNameGenpJ { get { return PP.ExcelPrintFileNameGenpJ.TxtVal; } set { PP.ExcelPrintFileNameGenpJ.TxtVal = value; } }
@@ -662,8 +691,7 @@ namespace AlneNix
         public string ExcelPrintFileNameSkyu { get { return PP.ExcelPrintFileNameSkyu.TxtVal; } set { PP.ExcelPrintFileNameSkyu.TxtVal = value; } }
         public string ExcelPrintFileNameSrvc { get { return PP.ExcelPrintFileNameSrvc.TxtVal; } set { PP.ExcelPrintFileNameSrvc.TxtVal = value; } }
         public string ExcelPrintMargin { get { return PP.ExcelPrintMargin.TxtVal; } set { PP.ExcelPrintMargin.TxtVal = value; } }
-        public int ExcelPrintPeperSize { get { return PP.ExcelPrintPeperSize.IntVal; } set { PP.ExcelPrintPeperSize.IntVal = value; } }
-        public bool ExcelPrintScaling { get { return PP.ExcelPrintScaling.BoolVal; } set { PP.ExcelPrintScaling.BoolVal = value; } }
+        public int ExcelPrintScaling { get { return PP.ExcelPrintScaling.IntVal; } set { PP.ExcelPrintScaling.IntVal = value; } }
         public string ExceptionalChar { get { return PP.ExceptionalChar.TxtVal; } set { PP.ExceptionalChar.TxtVal = value; } }
         public bool ExpandHikiateTrVwOnPnlShow { get { return PP.ExpandHikiateTrVwOnPnlShow.BoolVal; } set { PP.ExpandHikiateTrVwOnPnlShow.BoolVal = value; } }
         public decimal FMRPDate { get { return PP.FMRPDate.DcmVal; } set { PP.FMRPDate.DcmVal = value; } }
@@ -691,7 +719,7 @@ namespace AlneNix
         public bool GetCRateForSAct { get { return PP.GetCRateForSAct.BoolVal; } set { PP.GetCRateForSAct.BoolVal = value; } }
         public bool GetOptByChar { get { return PP.GetOptByChar.BoolVal; } set { PP.GetOptByChar.BoolVal = value; } }
         public string GnkLTitle { get { return PP.GnkLTitle.TxtVal; } set { PP.GnkLTitle.TxtVal = value; } }
-        public int Gosa { get { return PP.Gosa.IntVal; } set { PP.Gosa.IntVal = value; } }
+        public decimal Gosa { get { return PP.Gosa.DcmVal; } set { PP.Gosa.DcmVal = value; } }
         public string HActTriggerExceptFld { get { return PP.HActTriggerExceptFld.TxtVal; } set { PP.HActTriggerExceptFld.TxtVal = value; } }
         public string HaisAKubu2 { get { return PP.HaisAKubu2.TxtVal; } set { PP.HaisAKubu2.TxtVal = value; } }
         public int HaisoSakuseiKikan { get { return PP.HaisoSakuseiKikan.IntVal; } set { PP.HaisoSakuseiKikan.IntVal = value; } }
@@ -755,14 +783,15 @@ namespace AlneNix
         public int IncludeKoutei { get { return PP.IncludeKoutei.IntVal; } set { PP.IncludeKoutei.IntVal = value; } }
         public bool IncrementEda { get { return PP.IncrementEda.BoolVal; } set { PP.IncrementEda.BoolVal = value; } }
         public bool InputCheck { get { return PP.InputCheck.BoolVal; } set { PP.InputCheck.BoolVal = value; } }
-        public string InputDate { get { return PP.InputDate.TxtVal; } set { PP.InputDate.TxtVal = value; } }
+        public bool InputDate { get { return PP.InputDate.BoolVal; } set { PP.InputDate.BoolVal = value; } }
+        public bool InputSameSeibanSOrder { get { return PP.InputSameSeibanSOrder.BoolVal; } set { PP.InputSameSeibanSOrder.BoolVal = value; } }
         public int InputUserLen { get { return PP.InputUserLen.IntVal; } set { PP.InputUserLen.IntVal = value; } }
         public string ItemTriggerExceptFld { get { return PP.ItemTriggerExceptFld.TxtVal; } set { PP.ItemTriggerExceptFld.TxtVal = value; } }
         public bool ItemVendor { get { return PP.ItemVendor.BoolVal; } set { PP.ItemVendor.BoolVal = value; } }
         public int JEdaIncNum { get { return PP.JEdaIncNum.IntVal; } set { PP.JEdaIncNum.IntVal = value; } }
         public bool JikaCheckForTourokuSlip { get { return PP.JikaCheckForTourokuSlip.BoolVal; } set { PP.JikaCheckForTourokuSlip.BoolVal = value; } }
         public string JikaTriggerExceptFld { get { return PP.JikaTriggerExceptFld.TxtVal; } set { PP.JikaTriggerExceptFld.TxtVal = value; } }
-        public int JikanGosa { get { return PP.JikanGosa.IntVal; } set { PP.JikanGosa.IntVal = value; } }
+        public double JikanGosa { get { return PP.JikanGosa.DblVal; } set { PP.JikanGosa.DblVal = value; } }
         public int JituTankaH { get { return PP.JituTankaH.IntVal; } set { PP.JituTankaH.IntVal = value; } }
         public bool JizenHikiateMakeSlip { get { return PP.JizenHikiateMakeSlip.BoolVal; } set { PP.JizenHikiateMakeSlip.BoolVal = value; } }
         public int JounaltBoxContWidth { get { return PP.JounaltBoxContWidth.IntVal; } set { PP.JounaltBoxContWidth.IntVal = value; } }
@@ -929,6 +958,7 @@ namespace AlneNix
         public int MaxDiviCount { get { return PP.MaxDiviCount.IntVal; } set { PP.MaxDiviCount.IntVal = value; } }
         public int MaxErr { get { return PP.MaxErr.IntVal; } set { PP.MaxErr.IntVal = value; } }
         public int MaxFukaritu { get { return PP.MaxFukaritu.IntVal; } set { PP.MaxFukaritu.IntVal = value; } }
+        public int MaxHikiateKouhoItem { get { return PP.MaxHikiateKouhoItem.IntVal; } set { PP.MaxHikiateKouhoItem.IntVal = value; } }
         public int MaxJrnlCount { get { return PP.MaxJrnlCount.IntVal; } set { PP.MaxJrnlCount.IntVal = value; } }
         public string MaxLID { get { return PP.MaxLID.TxtVal; } set { PP.MaxLID.TxtVal = value; } }
         public int MaxLevel { get { return PP.MaxLevel.IntVal; } set { PP.MaxLevel.IntVal = value; } }
@@ -946,6 +976,8 @@ namespace AlneNix
         public bool MentSlipResetTank { get { return PP.MentSlipResetTank.BoolVal; } set { PP.MentSlipResetTank.BoolVal = value; } }
         public bool MinusShowHikimoto { get { return PP.MinusShowHikimoto.BoolVal; } set { PP.MinusShowHikimoto.BoolVal = value; } }
         public bool ModKoSlipSeiban { get { return PP.ModKoSlipSeiban.BoolVal; } set { PP.ModKoSlipSeiban.BoolVal = value; } }
+        public bool ModSeibanNDate { get { return PP.ModSeibanNDate.BoolVal; } set { PP.ModSeibanNDate.BoolVal = value; } }
+        public bool ModiReceSeiban { get { return PP.ModiReceSeiban.BoolVal; } set { PP.ModiReceSeiban.BoolVal = value; } }
         public int MonthNumOnView { get { return PP.MonthNumOnView.IntVal; } set { PP.MonthNumOnView.IntVal = value; } }
         public bool MsgSLog { get { return PP.MsgSLog.BoolVal; } set { PP.MsgSLog.BoolVal = value; } }
         public string MsgSendBCCListAdr { get { return PP.MsgSendBCCListAdr.TxtVal; } set { PP.MsgSendBCCListAdr.TxtVal = value; } }
@@ -1007,7 +1039,7 @@ namespace AlneNix
         public int NaijiSakujo { get { return PP.NaijiSakujo.IntVal; } set { PP.NaijiSakujo.IntVal = value; } }
         public int NaijiStatus { get { return PP.NaijiStatus.IntVal; } set { PP.NaijiStatus.IntVal = value; } }
         public int NameLen { get { return PP.NameLen.IntVal; } set { PP.NameLen.IntVal = value; } }
-        public bool NeedColorChange { get { return PP.NeedColorChange.BoolVal; } set { PP.NeedColorChange.BoolVal = value; } }
+        public string NeedColorChange { get { return PP.NeedColorChange.TxtVal; } set { PP.NeedColorChange.TxtVal = value; } }
         public string NetMsg { get { return PP.NetMsg.TxtVal; } set { PP.NetMsg.TxtVal = value; } }
         public bool NoAddMasterInReading { get { return PP.NoAddMasterInReading.BoolVal; } set { PP.NoAddMasterInReading.BoolVal = value; } }
         public bool NoChakushuIfNotSufficient { get { return PP.NoChakushuIfNotSufficient.BoolVal; } set { PP.NoChakushuIfNotSufficient.BoolVal = value; } }
@@ -1143,6 +1175,7 @@ namespace AlneNix
         public int Priority_Trml { get { return PP.Priority_Trml.IntVal; } set { PP.Priority_Trml.IntVal = value; } }
         public bool PrnDateSL { get { return PP.PrnDateSL.BoolVal; } set { PP.PrnDateSL.BoolVal = value; } }
         public bool PrnDoComma { get { return PP.PrnDoComma.BoolVal; } set { PP.PrnDoComma.BoolVal = value; } }
+        public bool ProjSlipHikiateOfNoSeihin { get { return PP.ProjSlipHikiateOfNoSeihin.BoolVal; } set { PP.ProjSlipHikiateOfNoSeihin.BoolVal = value; } }
         public bool ProtectUnderZaikVal { get { return PP.ProtectUnderZaikVal.BoolVal; } set { PP.ProtectUnderZaikVal.BoolVal = value; } }
         public bool PrtsDataChanged { get { return PP.PrtsDataChanged.BoolVal; } set { PP.PrtsDataChanged.BoolVal = value; } }
         public bool PrtsFuryouShowHikimoto { get { return PP.PrtsFuryouShowHikimoto.BoolVal; } set { PP.PrtsFuryouShowHikimoto.BoolVal = value; } }
@@ -1173,7 +1206,7 @@ namespace AlneNix
         public string ReceiveDataFolder_Trml { get { return PP.ReceiveDataFolder_Trml.TxtVal; } set { PP.ReceiveDataFolder_Trml.TxtVal = value; } }
         public string RecessTime { get { return PP.RecessTime.TxtVal; } set { PP.RecessTime.TxtVal = value; } }
         public bool RemakeLotPOrder { get { return PP.RemakeLotPOrder.BoolVal; } set { PP.RemakeLotPOrder.BoolVal = value; } }
-        public bool RequiredColorChange { get { return PP.RequiredColorChange.BoolVal; } set { PP.RequiredColorChange.BoolVal = value; } }
+        public string RequiredColorChange { get { return PP.RequiredColorChange.TxtVal; } set { PP.RequiredColorChange.TxtVal = value; } }
         public bool RequiresExpDateKoutei { get { return PP.RequiresExpDateKoutei.BoolVal; } set { PP.RequiresExpDateKoutei.BoolVal = value; } }
         public int RirekiHikiateAfterJituInpt { get { return PP.RirekiHikiateAfterJituInpt.IntVal; } set { PP.RirekiHikiateAfterJituInpt.IntVal = value; } }
         public bool RirekiHikiateByKeshikomi { get { return PP.RirekiHikiateByKeshikomi.BoolVal; } set { PP.RirekiHikiateByKeshikomi.BoolVal = value; } }
@@ -1226,9 +1259,12 @@ namespace AlneNix
         public int SeibDDMode { get { return PP.SeibDDMode.IntVal; } set { PP.SeibDDMode.IntVal = value; } }
         public bool SeibDelChk { get { return PP.SeibDelChk.BoolVal; } set { PP.SeibDelChk.BoolVal = value; } }
         public bool SeibHikiateOnlySameOpt { get { return PP.SeibHikiateOnlySameOpt.BoolVal; } set { PP.SeibHikiateOnlySameOpt.BoolVal = value; } }
+        public bool SeibTenkaiMakeHikiZero { get { return PP.SeibTenkaiMakeHikiZero.BoolVal; } set { PP.SeibTenkaiMakeHikiZero.BoolVal = value; } }
         public int SeibTenkaiManualMode { get { return PP.SeibTenkaiManualMode.IntVal; } set { PP.SeibTenkaiManualMode.IntVal = value; } }
         public int SeibTenkaiMode { get { return PP.SeibTenkaiMode.IntVal; } set { PP.SeibTenkaiMode.IntVal = value; } }
         public bool SeibTuikaMode { get { return PP.SeibTuikaMode.BoolVal; } set { PP.SeibTuikaMode.BoolVal = value; } }
+        public int SeibanHikiKVolDecreaseTypeOnFrm { get { return PP.SeibanHikiKVolDecreaseTypeOnFrm.IntVal; } set { PP.SeibanHikiKVolDecreaseTypeOnFrm.IntVal = value; } }
+        public int SeibanHikiKVolDecreaseTypeOnTextRead { get { return PP.SeibanHikiKVolDecreaseTypeOnTextRead.IntVal; } set { PP.SeibanHikiKVolDecreaseTypeOnTextRead.IntVal = value; } }
         public int SeibanLen { get { return PP.SeibanLen.IntVal; } set { PP.SeibanLen.IntVal = value; } }
         public int SeibanRedRitu { get { return PP.SeibanRedRitu.IntVal; } set { PP.SeibanRedRitu.IntVal = value; } }
         public int SeikByDayWriteKikan { get { return PP.SeikByDayWriteKikan.IntVal; } set { PP.SeikByDayWriteKikan.IntVal = value; } }
@@ -1258,6 +1294,7 @@ namespace AlneNix
         public bool SetSameItemSamePriceOnReCalc { get { return PP.SetSameItemSamePriceOnReCalc.BoolVal; } set { PP.SetSameItemSamePriceOnReCalc.BoolVal = value; } }
         public bool SetSameKVol { get { return PP.SetSameKVol.BoolVal; } set { PP.SetSameKVol.BoolVal = value; } }
         public bool SetSameVendor { get { return PP.SetSameVendor.BoolVal; } set { PP.SetSameVendor.BoolVal = value; } }
+        public bool SetSeibNDate { get { return PP.SetSeibNDate.BoolVal; } set { PP.SetSeibNDate.BoolVal = value; } }
         public int SetSeisanKikan { get { return PP.SetSeisanKikan.IntVal; } set { PP.SetSeisanKikan.IntVal = value; } }
         public int SetSeisanMaxCount { get { return PP.SetSeisanMaxCount.IntVal; } set { PP.SetSeisanMaxCount.IntVal = value; } }
         public int SetTanaZen { get { return PP.SetTanaZen.IntVal; } set { PP.SetTanaZen.IntVal = value; } }
@@ -1299,7 +1336,7 @@ namespace AlneNix
         public string SikaJituKubu { get { return PP.SikaJituKubu.TxtVal; } set { PP.SikaJituKubu.TxtVal = value; } }
         public string SikaJituKubuHojyo { get { return PP.SikaJituKubuHojyo.TxtVal; } set { PP.SikaJituKubuHojyo.TxtVal = value; } }
         public int SikaZaikMentType { get { return PP.SikaZaikMentType.IntVal; } set { PP.SikaZaikMentType.IntVal = value; } }
-        public int SikaZaikRate { get { return PP.SikaZaikRate.IntVal; } set { PP.SikaZaikRate.IntVal = value; } }
+        public decimal SikaZaikRate { get { return PP.SikaZaikRate.DcmVal; } set { PP.SikaZaikRate.DcmVal = value; } }
         public int SizaiJituBtnHyouji { get { return PP.SizaiJituBtnHyouji.IntVal; } set { PP.SizaiJituBtnHyouji.IntVal = value; } }
         public int SizeKaiuriHeader { get { return PP.SizeKaiuriHeader.IntVal; } set { PP.SizeKaiuriHeader.IntVal = value; } }
         public bool SkipFieldCaption { get { return PP.SkipFieldCaption.BoolVal; } set { PP.SkipFieldCaption.BoolVal = value; } }
@@ -1345,7 +1382,7 @@ namespace AlneNix
         public int TankaCheckForTourokuSlip { get { return PP.TankaCheckForTourokuSlip.IntVal; } set { PP.TankaCheckForTourokuSlip.IntVal = value; } }
         public int TankaH { get { return PP.TankaH.IntVal; } set { PP.TankaH.IntVal = value; } }
         public bool TankaHJika { get { return PP.TankaHJika.BoolVal; } set { PP.TankaHJika.BoolVal = value; } }
-        public int Tax { get { return PP.Tax.IntVal; } set { PP.Tax.IntVal = value; } }
+        public decimal Tax { get { return PP.Tax.DcmVal; } set { PP.Tax.DcmVal = value; } }
         public int Tax45 { get { return PP.Tax45.IntVal; } set { PP.Tax45.IntVal = value; } }
         public string TeikTriggerExceptFld { get { return PP.TeikTriggerExceptFld.TxtVal; } set { PP.TeikTriggerExceptFld.TxtVal = value; } }
         public int TeitaiMonth { get { return PP.TeitaiMonth.IntVal; } set { PP.TeitaiMonth.IntVal = value; } }
@@ -1359,7 +1396,7 @@ namespace AlneNix
         public bool TranIntfSenyou { get { return PP.TranIntfSenyou.BoolVal; } set { PP.TranIntfSenyou.BoolVal = value; } }
         public string TranTextReadFolder { get { return PP.TranTextReadFolder.TxtVal; } set { PP.TranTextReadFolder.TxtVal = value; } }
         public string TranTextWriteFolder { get { return PP.TranTextWriteFolder.TxtVal; } set { PP.TranTextWriteFolder.TxtVal = value; } }
-        public int TumiageHanei { get { return PP.TumiageHanei.IntVal; } set { PP.TumiageHanei.IntVal = value; } }
+        public bool TumiageHanei { get { return PP.TumiageHanei.BoolVal; } set { PP.TumiageHanei.BoolVal = value; } }
         public bool TumiageKout2ByShosai { get { return PP.TumiageKout2ByShosai.BoolVal; } set { PP.TumiageKout2ByShosai.BoolVal = value; } }
         public string UDCode { get { return PP.UDCode.TxtVal; } set { PP.UDCode.TxtVal = value; } }
         public int UnitOfTime { get { return PP.UnitOfTime.IntVal; } set { PP.UnitOfTime.IntVal = value; } }
@@ -1368,7 +1405,7 @@ namespace AlneNix
         public bool UseATAct { get { return PP.UseATAct.BoolVal; } set { PP.UseATAct.BoolVal = value; } }
         public bool UseAllAvg { get { return PP.UseAllAvg.BoolVal; } set { PP.UseAllAvg.BoolVal = value; } }
         public bool UseCRateF { get { return PP.UseCRateF.BoolVal; } set { PP.UseCRateF.BoolVal = value; } }
-        public string UseDbDate { get { return PP.UseDbDate.TxtVal; } set { PP.UseDbDate.TxtVal = value; } }
+        public bool UseDbDate { get { return PP.UseDbDate.BoolVal; } set { PP.UseDbDate.BoolVal = value; } }
         public bool UseDefaultExt { get { return PP.UseDefaultExt.BoolVal; } set { PP.UseDefaultExt.BoolVal = value; } }
         public bool UseDropDownList { get { return PP.UseDropDownList.BoolVal; } set { PP.UseDropDownList.BoolVal = value; } }
         public bool UseFukusuuCurre { get { return PP.UseFukusuuCurre.BoolVal; } set { PP.UseFukusuuCurre.BoolVal = value; } }

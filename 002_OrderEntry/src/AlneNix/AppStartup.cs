@@ -593,7 +593,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Stock.SchmTbl;
+                return Teigi.StockFieldDefinitions.SchmTbl;
             }
         }
 
@@ -688,7 +688,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Judgment.SchmTbl;
+                return Teigi.TempFieldDefs.SchmTbl;
             }
         }
 
@@ -1891,10 +1891,10 @@ namespace AlneNix
             {
                 // The stores get their shared settings before the configuration is loaded, so that
                 // they are in place when the connection types are set afterwards.
-                ClientDb.NN = Network;
-                LedgerDb.NN = Network;
+                ClientDb.Options = Network;
+                LedgerDb.Options = Network;
                 LedgerDb.Memory = MonitorLib;
-                ReportDb.NN = Network;
+                ReportDb.Options = Network;
                 GeneralDb.Options = Network;
 
                 string lang = null;

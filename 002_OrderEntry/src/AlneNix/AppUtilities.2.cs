@@ -1040,7 +1040,7 @@ namespace AlneNix
       string strOrg = AppGlobals.DateSeparator;
       string sdfOrg = AppGlobals.ShortDateFormat;
 
-      Func<string, string> tmpf = YYYYMMDDSToYMD;
+      Func<string, string> tmpf = YMD19Sura;
 
       // The global separator and short-date format are swapped in for the parse and always
       // restored in finally, even if the parse throws.

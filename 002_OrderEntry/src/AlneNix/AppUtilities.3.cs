@@ -163,7 +163,7 @@ namespace AlneNix
 
 		//oldDateはcale anc
 		//oiageは正の値(繰り戻して返す)
-		public string OiageDate(string OldDate, decimal oi, int cn)
+		public string OiageDate(string OldDate, decimal oi, int cn = 0)
 		{
 			string res;
 			int jp;
@@ -1036,7 +1036,7 @@ namespace AlneNix
 				// applying defaults.
 				if(TextExtensions.isNotNull(ButTxt)) {
 					Result = wInputQuery.ResultAry[0];
-					return e(ButTxt);
+					return ParseDialogButton(ButTxt);
 				}
 
 				wInputQuery.UInputQuery_Load(null, null);
@@ -1044,7 +1044,7 @@ namespace AlneNix
 				// Otherwise a pending AutoTask.Btn wins; then Yes, OK and Jikkou are tried in that
 				// order. The pending button is cleared once used.
 				if(TextExtensions.isNotNull(AppGlobals.AutoTask.Btn)) {
-					btnType = e(AppGlobals.AutoTask.Btn);
+					btnType = ParseDialogButton(AppGlobals.AutoTask.Btn);
 				} else if(Btns.Contains(DialogButton.Yes)) {
 					btnType = DialogButton.Yes;
 				} else if(Btns.Contains(DialogButton.OK)) {

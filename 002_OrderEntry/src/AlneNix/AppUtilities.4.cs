@@ -1024,7 +1024,7 @@ namespace AlneNix
             // CheckChengeFileType may replace fileType through ref, so every test below uses the
             // adjusted value. When it fails, a message chosen by Is64Bit is shown and nothing is
             // written.
-            if (!CheckChengeFileType(ref fileType))
+            if (!StringUtility.CheckChengeFileType(ref fileType))
             {
                 if (Is64Bit())
                 {

@@ -17,7 +17,7 @@ namespace AlneNix
 
             // fileType is passed by ref and may be replaced before the extension and connection
             // string are derived from it.
-            CheckChengeFileType(ref fileType);
+            StringUtility.CheckChengeFileType(ref fileType);
 
             System.Data.DataTable dt = null;
             System.Windows.Forms.DataGridView dg = null;
@@ -63,7 +63,7 @@ namespace AlneNix
             var filePath = System.IO.Path.Combine(folder, fileName);
             if (TextExtensions.isNull(System.IO.Path.GetExtension(filePath)))
             {
-                var extension = f(fileType);
+                var extension = FileTypeToExt(fileType);
                 filePath = System.IO.Path.ChangeExtension(filePath, extension);
             }
 
@@ -89,7 +89,7 @@ namespace AlneNix
 
             System.Data.OleDb.OleDbConnection connection;
             connection = new System.Data.OleDb.OleDbConnection();
-            connection.ConnectionString = j(fileType, filePath, header, csvFormat, delimiter, encodingName);
+            connection.ConnectionString = getConnectionString(fileType, filePath, header, csvFormat, delimiter, encodingName);
 
             //--------
             try
@@ -157,7 +157,7 @@ namespace AlneNix
                 System.Data.OleDb.OleDbDataAdapter JbAda = new System.Data.OleDb.OleDbDataAdapter();
 
 
-                BuildAdapterCommands(data, ref JbAda, connection, fileType, tableName, filePath, columns);
+                PrepareCommand_OleDb(data, ref JbAda, connection, fileType, tableName, filePath, columns);
 
                 // Filling okAct from the file gives it the file's column set. Rows built below are
                 // mapped onto these columns by name.
@@ -213,16 +213,16 @@ namespace AlneNix
                                         && int.TryParse(TextExtensions.Substr(cs.DataPropertyName, 2), out pv)
                                         )
                                     {
-                                        okdr[GetColumnName(cs)] = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(pv));
+                                        okdr[getFieldName(cs)] = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(pv));
                                     }
                                     else
                                     {
-                                        okdr[GetColumnName(cs)] = cs.HeaderText.Replace("\r\n", "/");
+                                        okdr[getFieldName(cs)] = cs.HeaderText.Replace("\r\n", "/");
                                     }
                                 }
                                 else
                                 {
-                                    okdr[GetColumnName(cs)] = cs.HeaderText.Replace("\r\n", "/");
+                                    okdr[getFieldName(cs)] = cs.HeaderText.Replace("\r\n", "/");
                                 }
                             }
                         }
@@ -240,7 +240,7 @@ namespace AlneNix
                             // skipped, not rejected.
                             if ((okAct.Columns.Contains(cs.DataPropertyName)))
                             {
-                                okdr[GetColumnName(cs)] = gdr.Cells[i].Value;
+                                okdr[getFieldName(cs)] = gdr.Cells[i].Value;
                             }
                         }
                         okAct.Rows.Add(okdr);
@@ -325,7 +325,7 @@ namespace AlneNix
             // default.
             if (TextExtensions.isNull(System.IO.Path.GetExtension(fileName)))
             {
-                var extension = f(fileType);
+                var extension = FileTypeToExt(fileType);
                 filePath = System.IO.Path.ChangeExtension(filePath, extension);
             }
 

@@ -30,7 +30,7 @@ namespace AlneNix
         /// Kinds 30, 17 and 21 write into shared fields (GottenOrderSeiban, GottenOrderIdou). An
         /// unknown kind goes to Err.Exit and returns an empty string.
         /// </summary>
-        public string GetSetLastOrder(int OrdKind, bool GetDBContValMode)
+        public string GetSetLastOrder(int OrdKind, bool GetDBContValMode = true)
         {
             string temp = "";
             switch (OrdKind)
@@ -311,8 +311,8 @@ namespace AlneNix
                     }
                     // Kaku and DKaku count days including the start day, so one is taken off
                     // before moving forward.
-                    wSeikRec.SKaku = AdjustCalePoint(caleN, wBUQr.Kaku - decimal.One, wBUQr.CaleN);
-                    wSeikRec.SDKaku = AdjustCalePoint(caleN, wBUQr.DKaku - decimal.One, wBUQr.CaleN);
+                    wSeikRec.SKaku = AdjustCalePoint(caleN, wBUQr.Rounding - decimal.One, wBUQr.CaleN);
+                    wSeikRec.SDKaku = AdjustCalePoint(caleN, wBUQr.DisplayRounding - decimal.One, wBUQr.CaleN);
                     wSeikTable.Insert(wSeikRec);
                     count = count + 1;
                 } while (wBUQr.Next());
@@ -980,7 +980,7 @@ namespace AlneNix
             } while (!(StartPos >= Str.Length));// 文字数分繰り返す
             return ro;
         }
-        public int SQLSearchPos(string SearchStr, string Str, int StartPos, TSQLSearchPosOptions[] SQLSearchPosOptions)
+        public int SQLSearchPos(string SearchStr, string Str, int StartPos, params TSQLSearchPosOptions[] SQLSearchPosOptions)
         { //,R:数値処理保存変数
             int ro = -1;
             Func<TSQLSearchPosOptions, TSQLSearchPosOptions[], bool> hasOption = (opt, opts) => Array.IndexOf(opts, opt) >= 0;
@@ -1148,7 +1148,7 @@ namespace AlneNix
 
 
         // //前置記号無し、後置記号無し
-        public void ReplaseSearchStr(ref string Str, string SearchStr, string ReplaseStr, bool ReplaseAll, TSQLSearchPosOptions[] SQLSearchPosOptions)
+        public void ReplaseSearchStr(ref string Str, string SearchStr, string ReplaseStr, bool ReplaseAll = true, params TSQLSearchPosOptions[] SQLSearchPosOptions)
         {
             int ch;
             string Info;

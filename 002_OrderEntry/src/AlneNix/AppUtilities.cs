@@ -174,7 +174,7 @@ namespace AlneNix
 		{
 			{
 				{
-					System.Func<string, bool, string> WriteElem = WriteStrElems;
+					System.Func<string, bool, string> WriteElem = AddQuotation;
 
 					string result = "";
 					if (dTgtArray.Length == 0)
@@ -759,7 +759,7 @@ namespace AlneNix
 				if (ExceptInpuDateUser)
 				{
 					AField = DL.Table.Columns[i].ColumnName.ToString().ToUpper();
-					if (AField == AppStartup.Teigi.FieldMaster.InputDate.n.ToUpper()  ||  AField == AppStartup.Teigi.FieldMaster.InputUser.n.ToUpper())
+					if (AField == AppStartup.Teigi.FieldMaster.InputDate.Name.ToUpper()  ||  AField == AppStartup.Teigi.FieldMaster.InputUser.Name.ToUpper())
 					{
 						continue;
 					}

@@ -20,12 +20,12 @@ namespace AlneNix
                  , "", null, null, "", null);
             // The default of 31 lies inside the check range of 1 to 31, so a new row passes the
             // check without further input. A value of 0 is rejected here, unlike Sime.
-            this.SkyTermsD.SetField(MessageTranslator.TransMsg(44438), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, this.SkyTermsD.n + " Between 1 and 31", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            this.SkyTermsD.SetField(MessageTranslator.TransMsg(44438), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, this.SkyTermsD.Name + " Between 1 and 31", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The check expression and the choice list must hold the same values. Adding a value
             // to one without the other lets the screen offer a value the database rejects, or the
             // reverse.
             this.TaxHeader.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44415), TFieldKind.UnKind, TFieldType.Unknown
-                 , 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.TaxHeader.n + " in (0,1,2)", "", TFieldTp.tpNon
+                 , 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.TaxHeader.Name + " in (0,1,2)", "", TFieldTp.tpNon
                  , 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(0, MessageTranslator.TransMsg(44416), "")
         , new ChoiceItem(1, MessageTranslator.TransMsg(44417), "")
@@ -71,13 +71,13 @@ namespace AlneNix
                  , "", "", TFieldTp.tpJBGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(10150), null);
             // The three rounding choices are -1, 0 and 1, and the check allows exactly these.
             // FractionTax uses the same values, with its own caption for 0.
-            this.FractionAmount.SetField(MessageTranslator.TransMsg(24356), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionAmount.n + " in (-1,0,1)"
+            this.FractionAmount.SetField(MessageTranslator.TransMsg(24356), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionAmount.Name + " in (-1,0,1)"
                 , "", TFieldTp.tpNon, 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
         , new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
         , new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")}
                  , System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            this.FractionTax.SetField(MessageTranslator.TransMsg(24357), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionTax.n + " in (-1,0,1)", "", TFieldTp.tpNon
+            this.FractionTax.SetField(MessageTranslator.TransMsg(24357), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon
                 , 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
         , new ChoiceItem(0, MessageTranslator.TransMsg(32134), "")
@@ -95,7 +95,7 @@ namespace AlneNix
                 , System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             // The range starts at 0 here, unlike SkyTermsD, which starts at 1. The default of 31
             // is the upper bound.
-            this.Sime.SetFieldFromField(Teigi.Sect.Sime, MessageTranslator.TransMsg(3197), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, this.Sime.n + " Between 0 and 31"
+            this.Sime.SetFieldFromField(Teigi.Sect.Sime, MessageTranslator.TransMsg(3197), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, this.Sime.Name + " Between 0 and 31"
                 , "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             this.Kamoku.SetFieldFromField(Teigi.Sect.Kamoku, MessageTranslator.TransMsg(3198), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0
                  , null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(954), null);
@@ -117,7 +117,7 @@ namespace AlneNix
                 , 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
             // The choice list and the check expression must stay in step, as with TaxHeader.
             this.CustKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK
-                 , this.CustKu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new System.Collections.Generic.List<ChoiceItem>() {
+                 , this.CustKu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(0, MessageTranslator.TransMsg(45422), "")
         , new ChoiceItem(1, MessageTranslator.TransMsg(45423), "")
         , new ChoiceItem(2, MessageTranslator.TransMsg(45424), "")}

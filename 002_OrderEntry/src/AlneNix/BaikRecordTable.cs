@@ -174,7 +174,7 @@ namespace AlneNix {
 
     private bool SetRecord(SalesPriceRecord record, bool addMode) {
       AddMode = addMode;
-      BID = record.BID;
+      BuyerId = record.BID;
       Code = record.Code;
       CCode = record.CCode;
       Cust = record.Cust;

@@ -275,7 +275,7 @@ Index0,CODE,BUMO,NEXTBUMO
 						break;
 					}
                     // Each row's own multiple flag decides how its key is normalized.
-                    PutChngMemory(HB.AllMemory(), HB.DoFukusuu);
+                    PutChngMemory(HB.AllMemory(), HB.DoMultiplicity);
 
 					if (!HB.Next())
 				    {

@@ -634,7 +634,7 @@ namespace AlneNix {
    cRc2Upper (ref Rc);
    return DeleteCnt (Rc);
   }
-  public bool WriteCnt (string UserID, string Section, string Entry, string CKey, string StrVal, int IntVal, decimal DcmVal, string TextVal, AppGlobals.AttribType atr) {
+  public bool WriteCnt (string UserID, string Section, string Entry, string CKey, string StrVal, int IntVal, decimal DcmVal = 0, string TextVal = "", AppGlobals.AttribType atr = AppGlobals.AttribType.prv) {
    TContRc CR;
    CR = new TContRc ();
    SetContRc (ref CR, UserID, Section, Entry, CKey, StrVal, IntVal, DcmVal, TextVal, atr);

@@ -23,7 +23,7 @@ namespace AlneNix
 			// The check string is built from Revision.n, so it follows the field's column name.
 			// Because it is built before the field is set in this call, it assumes n already holds
 			// that name at this point. Revision must be 0 or greater.
-			this.Revision.SetField(   MessageTranslator.TransMsg( 31799 ) ,TFieldKind.UnKind,  TFieldType.Int,       0,   0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.Revision.n+">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.Revision.SetField(   MessageTranslator.TransMsg( 31799 ) ,TFieldKind.UnKind,  TFieldType.Int,       0,   0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.Revision.Name+">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			// WCode is the only field here that passes true in that position and has "NONE" as its
 			// default value.
 			this.WCode.SetFieldFromField( Teigi.Work.WCode,MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "" );

@@ -104,7 +104,7 @@ namespace AlneNix {
 
         public DailyAttendance TAct;
 
-        public StockTable Stock;
+        public StockTable StockFieldDefinitions;
         public StockLogTable StockList;
         public StockLogView StockView;
         public StockSummaryView2 StockSub;
@@ -116,7 +116,7 @@ namespace AlneNix {
 
         public VoucherTable Denp;
         public SlipDetailView VoucherView;
-        public PickingOrderTable Judgment;
+        public PickingOrderTable TempFieldDefs;
         public PurchaseOrderView JudgmentView;
         public SlipTable3 Slip;
         public SlipLogTable SlipList;
@@ -365,7 +365,7 @@ namespace AlneNix {
 
             Time = new TimeSummary(mhs);
             Denp = new VoucherTable(mhs);
-            Judgment = new PickingOrderTable(mhs);
+            TempFieldDefs = new PickingOrderTable(mhs);
             Slip = new SlipTable3(mhs);
             SAct = new TransactionTable4(mhs);
             Hiki = new HikiTable2(mhs);
@@ -374,7 +374,7 @@ namespace AlneNix {
             Pick = new PickTable(mhs);
             PAct = new OrderTransactionTable(mhs);
             TAct = new DailyAttendance(mhs);
-            Stock = new StockTable(mhs);
+            StockFieldDefinitions = new StockTable(mhs);
             StockSub = new StockSummaryView2(mhs);
 
             SlipHistory = new SlipHistoryView(mhs);

@@ -884,7 +884,7 @@ namespace AlneNix
         /// <param name="SubQuery">付属SQLステートメント</param>
         /// <param name="OrderByStr">Order By</param>
         /// <returns>連結させたSQLステートメントの文字列</returns>
-        public string MakeUnionSQLStr(String UnionStr, string[] SubQuery, string OrderByStr)
+        public string MakeUnionSQLStr(String UnionStr, string[] SubQuery, string OrderByStr = "")
         {
             string ret = "";
 

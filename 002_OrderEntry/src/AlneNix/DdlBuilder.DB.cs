@@ -386,6 +386,10 @@ namespace AlneNix
         /// </summary>
         public class SqlLibrary
         {
+            // The leading keywords of each statement class, as listed in GetSQLStatementSQLLangType.
+            private static readonly string[] DMLStrList = { cSelect, cWith, cInsert, cUpdate, cDelete };
+            private static readonly string[] DDLStrList = { "Create", "Alter", "Drop" };
+            private static readonly string[] DCLStrList = { "Revoke", "Grant", "Commit", "Rollback" };
 
             public SqlLibrary()
             {

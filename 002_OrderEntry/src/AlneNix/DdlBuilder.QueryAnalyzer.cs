@@ -96,14 +96,14 @@ namespace AlneNix
             /// that WhereStr selects, from the matching values of SubQuery: either plain values
             /// ("-1") or a SELECT whose list gives one value per column. JoinStr is added to the
             /// SELECT's own condition to tie its rows to the updated row. Each column gets a
-            /// correlated scalar subquery, so a row with no match is set to null, as Oracle's
-            /// "set (A,B)=(select ...)" does. Example on SQL Server: ("update D d", "Set(NAME)",
+            /// correlated scalar subquery, and with a JoinStr only rows that have a matching row
+            /// are updated. Example on SQL Server: ("update D d", "Set(NAME)",
             /// "(select s.BNAME from S s)", "s.BUMO=d.VENDOR", "where d.VENDOR is not null")
             /// gives "update d set NAME=(select s.BNAME from S s where s.BUMO=d.VENDOR) from D d
-            /// where d.VENDOR is not null". The last argument is taken in the callers' form only;
+            /// where (d.VENDOR is not null) and exists(select * from S s where s.BUMO=d.VENDOR)". The last argument is taken in the callers' form only;
             /// every caller passes false and runs the statement without INPUTDATE.
             /// </summary>
-            public string UpdateBySubQuery(string UpdateStr, string SetStr, string SubQuery, string JoinStr, string WhereStr, bool SetInputDate = false)
+            public string UpdateBySubQuery(string UpdateStr, string SetStr, string SubQuery, string JoinStr, string WhereStr = "", bool SetInputDate = false)
             {
                 string table, alias, rest;
                 if (!SplitTarget(UpdateStr + " set", cUpdate, "set", out table, out alias, out rest))
@@ -114,6 +114,7 @@ namespace AlneNix
                 List<string> columns = SplitTopLevel(Unparenthesize(StripLeadingWord(SetStr.Trim(), "set")), ',');
                 string sub = Unparenthesize(SubQuery.Trim());
                 List<string> setList = new List<string>();
+                string matchTail = "";
                 int s = FindTopLevelWord(sub, cSelect, 0);
                 if (s != 0)
                 {
@@ -141,6 +142,10 @@ namespace AlneNix
                             tail = tail + " where " + JoinStr;
                         }
                     }
+                    if (TextExtensions.isNotNull(JoinStr))
+                    {
+                        matchTail = tail;
+                    }
                     for (int i = 0; i < columns.Count && i < items.Count; i++)
                     {
                         setList.Add(columns[i] + "=(select " + DropAlias(items[i]) + " " + tail + ")");
@@ -151,6 +156,12 @@ namespace AlneNix
                 if (where.Length > 0 && FindTopLevelWord(where, cWhere, 0) != 0)
                 {
                     where = "where " + where;
+                }
+                if (matchTail.Length > 0)
+                {
+                    // Only rows that have a matching row are updated; the others keep their values.
+                    string exists = "exists(select * " + matchTail + ")";
+                    where = where.Length > 0 ? "where (" + where.Substring(cWhere.Length).Trim() + ") and " + exists : "where " + exists;
                 }
                 string setText = "set " + string.Join(",", setList.ToArray());
                 if (DBType == TDBType.MSSQLType && alias.Length > 0)

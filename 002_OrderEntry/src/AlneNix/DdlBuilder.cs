@@ -1378,7 +1378,7 @@ namespace AlneNix
             return str;
         }
 
-        public string GetWhereStr(string QuerySQLStr, bool IncludeWhere)
+        public string GetWhereStr(string QuerySQLStr, bool IncludeWhere = false)
         {
             string text = "";
             string result = this.GetWhereStr(QuerySQLStr, IncludeWhere, out text);

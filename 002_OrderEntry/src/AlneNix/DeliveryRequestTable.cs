@@ -46,17 +46,17 @@ namespace AlneNix {
             // The check expression allows only 0, 1 or 2. Null is still allowed because the column
             // is NullOK. Default is 0.
             PrintStatus.SetField(MessageTranslator.TransMsg(42103), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
-                        TRequired.NullOK, TNotNull.NullOK, PrintStatus.n + " in (0,1,2)");
+                        TRequired.NullOK, TNotNull.NullOK, PrintStatus.Name + " in (0,1,2)");
             // The check expression allows only 0 or 1. Default is 1, so a new row starts with the
             // flag set.
             PrintFlag.SetField(MessageTranslator.TransMsg(42104), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1,
-                        TRequired.NullOK, TNotNull.NullOK, PrintFlag.n + " in (0,1)");
+                        TRequired.NullOK, TNotNull.NullOK, PrintFlag.Name + " in (0,1)");
             // Check allows 0 to 3 and the default is 1. Null is allowed.
             BunkatuH.SetField(MessageTranslator.TransMsg(42105), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1,
-                        TRequired.NullOK, TNotNull.NullOK, BunkatuH.n + " in (0,1,2,3)");
+                        TRequired.NullOK, TNotNull.NullOK, BunkatuH.Name + " in (0,1,2,3)");
             // Check allows 0 to 3 and the default is 0. Null is allowed.
             Judge.SetField(MessageTranslator.TransMsg(43162), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
-                        TRequired.NullOK, TNotNull.NullOK, Judge.n + " in (0,1,2,3)");
+                        TRequired.NullOK, TNotNull.NullOK, Judge.Name + " in (0,1,2,3)");
 
             // Uses the tpNoKanzanVol tag, unlike Volume, which is tagged tpVol. Together with
             // BeforeAdjustedVolume this keeps the values before and after adjustment side by side

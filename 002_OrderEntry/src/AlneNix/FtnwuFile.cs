@@ -190,7 +190,7 @@ namespace AlneNix {
       // Value 0 shows an empty label.
       LINKSLIP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167) /* "手配和当帳連検索" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,
-                              TRequired.NullOK, TNotNull.NullOK, LINKSLIP.n +" in (0,1)", "",
+                              TRequired.NullOK, TNotNull.NullOK, LINKSLIP.Name +" in (0,1)", "",
                               TFieldTp.tpNon, 0, new List<ChoiceItem>(){
                                 new ChoiceItem(0,"",""),
                                 new ChoiceItem(1,MessageTranslator.TransMsg(7829) /* "ラベル印刷" */, MessageTranslator.TransMsg(33168) /* "連票での印刷を一回に抑える" */)}, ImeMode.NoControl, "", null,
@@ -359,7 +359,7 @@ namespace AlneNix {
                             MessageTranslator.TransMsg(3024), TFieldKind.UnKind,
                             TFieldType.Unknown, 0, 0, false, 0,
                             TRequired.NullNG, TNotNull.NullOK,
-                            SlipKubun.n + "<=15", "",
+                            SlipKubun.Name + "<=15", "",
                             TFieldTp.tpSeikKubu, 36, sek, ImeMode.NoControl,
                             "", null, null, "", null, "");
 
@@ -394,12 +394,12 @@ namespace AlneNix {
       // the default, is allowed.
       SdKakuNo.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(13491) /* "支給月確定月数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, true, 0,
-                              TRequired.NullOK, TNotNull.NullOK, SdKakuNo.n + ">=0", "",
+                              TRequired.NullOK, TNotNull.NullOK, SdKakuNo.Name + ">=0", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null, null, MessageTranslator.TransMsg(33160), null, "");
       KakuNo.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(33161) /* "製造着手引当数凍結日数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, true, 0,
-                              TRequired.NullOK, TNotNull.NullOK, KakuNo.n + ">=0", "",
+                              TRequired.NullOK, TNotNull.NullOK, KakuNo.Name + ">=0", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null, null, MessageTranslator.TransMsg(33162), null, "");
 
@@ -483,7 +483,7 @@ namespace AlneNix {
       CaleType.SetFieldFromField(Teigi.FieldMaster.IntKubun,
                                   MessageTranslator.TransMsg(44407) /* "四半区分" */, TFieldKind.UnKind,
                                   TFieldType.Unknown, 0,0, false, 0,
-                                  TRequired.NullOK, TNotNull.NullOK, CaleType.n + " in (0,1,2,3)", "",
+                                  TRequired.NullOK, TNotNull.NullOK, CaleType.Name + " in (0,1,2,3)", "",
                                   TFieldTp.tpNon, 0, new List<ChoiceItem>(){
                                     new ChoiceItem(0,"","" ),
                                     new ChoiceItem(1,MessageTranslator.TransMsg(3025) /* "月初め" */, ""),
@@ -508,7 +508,7 @@ namespace AlneNix {
       DayN.SetFieldFromField(Teigi.FieldMaster.IntParam,
                             MessageTranslator.TransMsg(3213) /* "日数" */, TFieldKind.UnKind,
                             TFieldType.Unknown, 0, 0, false, 0,
-                            TRequired.NullOK, TNotNull.NullOK,DayN.n + " <=31", "",
+                            TRequired.NullOK, TNotNull.NullOK,DayN.Name + " <=31", "",
                             TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null,
                             null, MessageTranslator.TransMsg(31985) /* "=0はユーザー独自のカレンダー"*/, null, "");
 

@@ -446,12 +446,12 @@ namespace AlneNix
         public static string ToEncrypt(string str)
         {
             if (LicenseManager.TestModeLicense) return str;
-            return AppUtilities.EncryptString(str, "ENCRYPTION_KEY_PLACEHOLDER");
+            return StringUtility.EncryptString(str, "ENCRYPTION_KEY_PLACEHOLDER");
         }
         public static string ToDecrypt(string str)
         {
             if (LicenseManager.TestModeLicense) return str;
-            return AppUtilities.DecryptString(str, "ENCRYPTION_KEY_PLACEHOLDER");
+            return StringUtility.DecryptString(str, "ENCRYPTION_KEY_PLACEHOLDER");
         }
 
         public void WriteRole(int roleNum)

@@ -39,10 +39,10 @@ namespace AlneNix
                 , TFieldTp.tpJBTank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32135), null);
             // The check allows zero and positive rates only. A negative rate fails at the database
             // level.
-            TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.n + ">=0", ""
+            TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", ""
                  , TFieldTp.tpTaxRate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null);
             // The default of 1 must stay within the check list of (0,1).
-            TaxCategory.SetField(MessageTranslator.TransMsg(24114), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxCategory.n + " in (0,1)", "", TFieldTp.tpNon, 0
+            TaxCategory.SetField(MessageTranslator.TransMsg(24114), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxCategory.Name + " in (0,1)", "", TFieldTp.tpNon, 0
                 , new System.Collections.Generic.List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31951), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31952), "") }, System.Windows.Forms.ImeMode.Off, "", "", "", "", null);
             // This field is declared IntCount, but its storage type is Decimal.
             SousuuOut.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3348), TFieldKind.IntCount, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", ""

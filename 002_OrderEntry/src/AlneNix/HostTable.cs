@@ -293,7 +293,7 @@ namespace AlneNix
                 ProcessBranch = rc.PEda;
                 BatchNumber = rc.KBan;
                 BankAccount = rc.IBan;
-                WID = rc.WID;
+                WorkId = rc.WID;
                 OrgNum = rc.OrgNum;
                 Hokan = rc.Hokan;
                 Bumo = rc.Bumo;

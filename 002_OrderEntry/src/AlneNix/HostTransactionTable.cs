@@ -136,7 +136,7 @@ namespace AlneNix {
             // 5. 返信データ(Answer)の状態
             this.RStatus.SetField(MessageTranslator.TransMsg(9341), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>{new ChoiceItem(0, MessageTranslator.TransMsg(31962),  MessageTranslator.TransMsg(32136)), new ChoiceItem(1, MessageTranslator.TransMsg(7740), MessageTranslator.TransMsg(32137)), new ChoiceItem(2, MessageTranslator.TransMsg(32138), MessageTranslator.TransMsg(32139))}, ImeMode.Off, "", "", "", "", null, null);
             // 6. 品目コード
-            this.Code.SetFieldFromField(FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null,  "", null, "");
+            this.Code.SetFieldFromField(Teigi.FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null,  "", null, "");
             // 7. 参照用品目コード
             this.VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 8. 情報区分コード
@@ -144,21 +144,21 @@ namespace AlneNix {
             // 9. 作業区コード
             this.WCode.SetFieldFromField(Teigi.Denp.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE",  TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             // 10. 作業区名
-            this.WName.SetFieldFromField(FieldMaster.Name, MessageTranslator.TransMsg(31970), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,  "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+            this.WName.SetFieldFromField(Teigi.FieldMaster.Name, MessageTranslator.TransMsg(31970), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,  "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             // 11. 着工数
-            this.ReceivedVolume.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(15537), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
+            this.ReceivedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15537), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
             // 12. 完成数
-            this.AcceptedVolume.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
+            this.AcceptedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
             // 13. 着工指示日
             this.RNDate.SetField(MessageTranslator.TransMsg(15539), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 14. 完成指示日
             this.ANDate.SetField(MessageTranslator.TransMsg(15540), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 15. 購買金額
-            this.APrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            this.APrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // 16. 着工日工程着手日時
-            this.RDateTime.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(15631), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, null,  TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDateTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16539), null, "");
+            this.RDateTime.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15631), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, null,  TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDateTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16539), null, "");
             // 17. 完成日工程完了日時
-            this.ADateTime.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(15632), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, null,  TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDateTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16540), null, "");
+            this.ADateTime.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15632), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, null,  TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDateTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16540), null, "");
             // 18. 前工程業者コード
             this.Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 19. 前工程業者名
@@ -180,7 +180,7 @@ namespace AlneNix {
             // 27. 保管業者コード
             this.Hokan.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 28. 部署コード（払出倉庫）
-            this.Bumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+            this.Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             // 29. 部署名
             this.BumoName.SetField(MessageTranslator.TransMsg(3066), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 30. 後工程（着工日）
@@ -192,9 +192,9 @@ namespace AlneNix {
             // 33. 依頼納期
             this.IDate.SetField(MessageTranslator.TransMsg(3250), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32081), null, null);
             // 34. 備考（実数量）
-            this.ActualQuantity.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1037), null, "");
+            this.ActualQuantity.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1037), null, "");
             // 35. 情報区分管理用備考数量
-            this.ActualQuantityAdjusted.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32083), null, "");
+            this.ActualQuantityAdjusted.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32083), null, "");
             // 36. 版
             this.Revision.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 37. 項目区分
@@ -204,9 +204,9 @@ namespace AlneNix {
             // 39. Backlog枝番
             this.DetailBranch.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 40. 単価
-            this.Price.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            this.Price.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // 41. 発注金額
-            this.HachuuGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            this.HachuuGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // 42. 通貨
             this.Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.UnKind, TFieldType.String, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 43. ノート
@@ -224,9 +224,9 @@ namespace AlneNix {
             // 49. 追加の要求/再送の要求
             this.RequestAgain.SetField(MessageTranslator.TransMsg(41471), TFieldKind.UnKind, TFieldType.String, 8, 0, false, "Frst", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(41564), null, null);
             // (残業払出所要量)
-            this.MeasuredVolume.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(16825), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32114), null, "");
+            this.MeasuredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16825), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32114), null, "");
             // (購買消化払出所要量)
-            this.RevisedMeasuredVolume.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(20932), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32115), null, "");
+            this.RevisedMeasuredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(20932), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32115), null, "");
         }
 
         //初期化

@@ -78,7 +78,7 @@ namespace AlneNix {
 
       if (TextExtensions.In(typ, TIQType.Txt, TIQType.Lbl, TIQType.Memo)) {
         string tS2 = str;
-        str = AppUtilities.CutStr_static(false, "//", ref tS2); if (TextExtensions.isNotNull( tS2)) { tCT.SetToolTip(this.HintTextBox, tS2); }
+        str = StringUtility.CutStr_static(false, "//", ref tS2); if (TextExtensions.isNotNull( tS2)) { tCT.SetToolTip(this.HintTextBox, tS2); }
         CheckPanel.Visible = false;
         RadioPanel.Visible = false;
         TextPanel.Location = new Point(0, iCrLfHH);

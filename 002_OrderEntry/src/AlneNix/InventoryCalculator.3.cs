@@ -906,7 +906,7 @@ namespace AlneNix
 	    //通常表示日付をセットする
 		//GloVarOra/todaysetからの移動
 		//先にShiftを実行しないとGotの答えが得られない。
-		public void TodaySet(string DStr)
+		public void TodaySet(string DStr = "")
 		{
 			System.DateTime Date;
 			string s, S2;

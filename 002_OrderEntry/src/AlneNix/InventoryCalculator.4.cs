@@ -31,10 +31,10 @@ namespace AlneNix
 			do {
 					// The purchase amount is added to the machine time here, so KounyuuGaku on the
 					// record holds time and purchase cost together.
-					KounyuuVMTime += Util.Waru((TUAct.VMTime+TUAct.KounyuuGaku) * Newrc.Jitu, TUAct.Jitu0);
-					KounyuuGaku += Util.Waru(TUAct.KounyuuGaku, TUAct.Jitu0);
-					VmTime += Util.Waru(TUAct.VMTime * Newrc.Jitu, TUAct.Jitu0);
-					ATime += Util.Waru(TUAct.ATime * Newrc.Jitu, TUAct.Jitu0);
+					KounyuuVMTime += Util.Waru((TUAct.VMTime+TUAct.KounyuuGaku) * Newrc.Jitu, TUAct.OriginalUnitPrice);
+					KounyuuGaku += Util.Waru(TUAct.KounyuuGaku, TUAct.OriginalUnitPrice);
+					VmTime += Util.Waru(TUAct.VMTime * Newrc.Jitu, TUAct.OriginalUnitPrice);
+					ATime += Util.Waru(TUAct.ATime * Newrc.Jitu, TUAct.OriginalUnitPrice);
 			}while (TUAct.Next());
 		
 			// VMTime gets the plain time total. The rate-weighted total only reaches the record as

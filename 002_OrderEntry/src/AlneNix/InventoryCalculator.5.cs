@@ -234,21 +234,21 @@ public partial class InventoryCalculator : SqlBuilder
 								// transfers after stock records on the same date, and the newest
 								// row comes first.
 								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + AppStartup.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
-									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AKubu, ctx.ActRecords.AKubu2);
-									ctx.LineQuantity = ctx.ActRecords.Jitu0;
+									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AccountClass, ctx.ActRecords.AKubu2);
+									ctx.LineQuantity = ctx.ActRecords.OriginalUnitPrice;
 									// Only the first qualifying row, meaning the latest, is used;
 									// the break after the update stops the scan.
-									if (TextExtensions.In(ctx.Kubu, AppGlobals.SeikiHaneiSet) || (Options.SonotaHanei && TextExtensions.In(ctx.Kubu, new string[]{"T","Z","G"})) || ((Options.SokoHanei && TextExtensions.isNull(ctx.ActRecords.AKubu)) || (Options.SonotaHaneiSeiban && TextExtensions.In(ctx.ActRecords.AKubu, new string[]{"Q"}) && (TextExtensions.In(ctx.ActRecords.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(ctx.ActRecords.DoRirekiKo, new int[]{1}))))) {
+									if (TextExtensions.In(ctx.Kubu, AppGlobals.SeikiHaneiSet) || (Options.SonotaHanei && TextExtensions.In(ctx.Kubu, new string[]{"T","Z","G"})) || ((Options.SokoHanei && TextExtensions.isNull(ctx.ActRecords.AccountClass)) || (Options.SonotaHaneiSeiban && TextExtensions.In(ctx.ActRecords.AccountClass, new string[]{"Q"}) && (TextExtensions.In(ctx.ActRecords.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(ctx.ActRecords.DoRirekiKo, new int[]{1}))))) {
 										decimal AsumPrice;
 										// Transfer rows have an empty AKUBU and already carry a
 										// unit price, so it is used as is.
-										if (TextExtensions.isNull(ctx.ActRecords.AKubu)) {
+										if (TextExtensions.isNull(ctx.ActRecords.AccountClass)) {
 											AsumPrice = ctx.ActRecords.KounyuuGaku;
 										} else {
 											// When the processing type is 1 and the record is a
 											// regular slip, the amount is the purchase amount
 											// only; otherwise processing time cost is added.
-											if (TextExtensions.isNotNull(ctx.ActRecords.AKubu) && Options.KouteiType == 1 && ctx.IsSeikiPredicate(ctx.ActRecords.POrder, ctx.ActRecords.PEda, 0, ctx.ActRecords.AKubu)) {
+											if (TextExtensions.isNotNull(ctx.ActRecords.AccountClass) && Options.KouteiType == 1 && ctx.IsSeikiPredicate(ctx.ActRecords.POrder, ctx.ActRecords.ProcessBranch, 0, ctx.ActRecords.AccountClass)) {
 												ctx.AmountM = Util.CalcGaku(ctx.ActRecords.KounyuuGaku, ctx.ActRecords.CRate);
 											} else {
 												ctx.AmountM = Util.CalcGaku(ctx.ActRecords.KounyuuGaku, ctx.ActRecords.CRate) + Util.CalcKakouGaku_New(ctx.ActRecords.VMTime, decimal.Zero, ctx.ActRecords.Rate, ctx.ActRecords.CRate);
@@ -279,14 +279,14 @@ public partial class InventoryCalculator : SqlBuilder
 								AppStartup.Counter.CMsg1(ctx.LinkRecord.Code, false);
 								AppStartup.Counter.CMsg2(ctx.LinkRecord.Hokan, false);
 								if (ctx.ActRecords.GetSQL(MakeUnionSQLStr("Union", new[]{"(Select PORDER,PEDA,AKUBU,AKUBU2,DOSEIBAN,DORIREKIKO,APRICE,KOUNYUUGAKU,JITU,JITU0,VMTIME,                              FDATE,                      FTIME,RATE,CRATE,INPUTDATE from " + AppStartup.SActTbl + " where CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and KBAN=0 and FDATE>=" + QuoteValue(ctx.FromDate) + " and FDATE<=" + QuoteValue(ctx.ToDate) + ")", "(Select PORDER,PEDA," + MojiIns_Cast("") + " ," + MojiIns_Cast("") + " ,DOSEIBAN,DORIREKIKO,z.ASUMPRICE,z.ASUMPRICE,p.JITU0,p.JITU0 ,0      ,p.FDATE as FDATE," + MojiIns_Cast("999") + " as FTIME,0   ,0    ,p.INPUTDATE from " + AppStartup.PActTbl + " p," + ctx.KeyJ + " z " + " where p.CODE=" + QuoteValue(ctx.LinkRecord.Code) + " and p.HOKAN=" + QuoteValue(ctx.LinkRecord.Hokan) + " and p.FDATE>=" + QuoteValue(ctx.FromDate) + " and p.FDATE<=" + QuoteValue(ctx.ToDate) + " and p.CODE=z.CODE and p.MOTO=z.HOKAN" + AndPlus(AddBetumei("z.", ctx.ExtraWhere)) + ")"}, "Order by FDATE desc,FTIME desc"), false, null)) { do {
-									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AKubu, ctx.ActRecords.AKubu2);
-									ctx.LineQuantity = ctx.ActRecords.Jitu0;
-									if (TextExtensions.In(ctx.Kubu, AppGlobals.SeikiHaneiSet) || (Options.SonotaHanei && TextExtensions.In(ctx.Kubu, new string[]{"T","Z","G"})) || ((Options.SokoHanei && TextExtensions.isNull(ctx.ActRecords.AKubu)) || (Options.SonotaHaneiSeiban && TextExtensions.In(ctx.ActRecords.AKubu, new string[]{"Q"}) && (TextExtensions.In(ctx.ActRecords.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(ctx.ActRecords.DoRirekiKo, new int[]{1}))))) {
-										if (TextExtensions.isNull(ctx.ActRecords.AKubu)) {
+									ctx.Kubu = Util.GetAKubu(ctx.ActRecords.AccountClass, ctx.ActRecords.AKubu2);
+									ctx.LineQuantity = ctx.ActRecords.OriginalUnitPrice;
+									if (TextExtensions.In(ctx.Kubu, AppGlobals.SeikiHaneiSet) || (Options.SonotaHanei && TextExtensions.In(ctx.Kubu, new string[]{"T","Z","G"})) || ((Options.SokoHanei && TextExtensions.isNull(ctx.ActRecords.AccountClass)) || (Options.SonotaHaneiSeiban && TextExtensions.In(ctx.ActRecords.AccountClass, new string[]{"Q"}) && (TextExtensions.In(ctx.ActRecords.DoSeiban, AppGlobals.fbs_SeibanSet) || TextExtensions.In(ctx.ActRecords.DoRirekiKo, new int[]{1}))))) {
+										if (TextExtensions.isNull(ctx.ActRecords.AccountClass)) {
 											ctx.LinkRecord.ASumPrice = ctx.ActRecords.KounyuuGaku;
 											break;
 										} else {
-											if (TextExtensions.isNotNull(ctx.ActRecords.AKubu) && Options.KouteiType == 1 && ctx.IsSeikiPredicate(ctx.ActRecords.POrder, ctx.ActRecords.PEda, 0, ctx.ActRecords.AKubu)) {
+											if (TextExtensions.isNotNull(ctx.ActRecords.AccountClass) && Options.KouteiType == 1 && ctx.IsSeikiPredicate(ctx.ActRecords.POrder, ctx.ActRecords.ProcessBranch, 0, ctx.ActRecords.AccountClass)) {
 												ctx.AmountM = Util.CalcGaku(ctx.ActRecords.KounyuuGaku, ctx.ActRecords.CRate);
 											} else {
 												ctx.AmountM = Util.CalcGaku(ctx.ActRecords.KounyuuGaku, ctx.ActRecords.CRate) + Util.CalcKakouGaku_New(ctx.ActRecords.VMTime, decimal.Zero, ctx.ActRecords.Rate, ctx.ActRecords.CRate);

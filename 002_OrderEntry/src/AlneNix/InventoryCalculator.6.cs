@@ -110,7 +110,7 @@ namespace AlneNix
                             }
                             else
                             {
-                                doFukusuu = itemData.DoFukusuu;
+                                doFukusuu = itemData.DoMultiplicity;
                             }
                             gku = this.GetGku(actData.Vendor, true);
                             // Only the classes in SeikiHaneiSet always feed the price table. T, Z,

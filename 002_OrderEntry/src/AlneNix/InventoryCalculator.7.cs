@@ -31,13 +31,13 @@ namespace AlneNix
             // UseItemPeriodVol makes no difference here.
             if (Options.UseItemPeriodVol)
             {
-                S1 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.Vf45(v));
-                S2 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.Vf45(dVol));
+                S1 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.RoundVolume(v));
+                S2 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.RoundVolume(dVol));
             }
             else
             {
-                S1 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.Vf45(v));
-                S2 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.Vf45(dVol));
+                S1 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.RoundVolume(v));
+                S2 = Util.FormatDcm(Util.MakeFormat(Options.PeriodVol), Util.RoundVolume(dVol));
             }
             // 在庫テーブル
             S3 = AppStartup.ZaikTbl;
@@ -335,7 +335,7 @@ namespace AlneNix
         /// example, a base of 1000 at rate 10 gives 100 before rounding.
         /// </summary>
         public void GetTax(string dVendor, int dTaxKubu, decimal dPrice, decimal dKVol, decimal dGaku,
-                            decimal dTaxRate, string dTDate, out decimal Tax, bool GetTaxByGakuMode)
+                            decimal dTaxRate, string dTDate, out decimal Tax, bool GetTaxByGakuMode = false)
         {
             if (dTaxKubu == 0)
             {

@@ -421,7 +421,7 @@ namespace AlneNix
         /// <summary>
         /// 品番引数(コストテーブルの引数)取得。
         /// </summary>
-        public decimal GetHikiLotS(string Code, string Bumo)
+        public decimal GetHikiLotS(string Code, string Bumo = "")
         {
             this.GetItemRc(Code, Bumo, ref this.itemMemory, "", true);
             return this.itemMemory.HikiLotS;

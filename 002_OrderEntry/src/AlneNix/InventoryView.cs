@@ -124,8 +124,8 @@ namespace AlneNix
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
             // KEDA is required and limited to 0 through 9999. Its default condition text is built
             // from KedaLine.n, so the field must already have its name when this string is built.
-            KedaLine.SetFieldFromField(FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG,
-                TNotNull.NullNG, "KEDA>=0 and " + KedaLine.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+            KedaLine.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG,
+                TNotNull.NullNG, "KEDA>=0 and " + KedaLine.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                 null, null, null, MessageTranslator.TransMsg(44760), null, "");
         }
 

@@ -31,7 +31,7 @@ namespace AlneNix
             Vendor.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(905), null, "");
 
             // 固定レベル
-            FixLevel.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052), null, "");
+            FixLevel.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052), null, "");
 
             // 荷姿入数
             DecimalRounding.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(13373), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(894), null, "");
@@ -40,7 +40,7 @@ namespace AlneNix
             Rounding.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(31843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13750), null, "");
 
             // 固定名称区分
-            FixedMaster.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(36179), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, FixedMaster.n + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            FixedMaster.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(36179), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, FixedMaster.Name + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(37810), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(37938), ""),
@@ -49,16 +49,16 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 在庫集計対象
-            StockLevel.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StockLevel.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
+            StockLevel.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StockLevel.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
 
             // Ｌｅａｄ
-            Lead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648), null, "");
+            Lead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648), null, "");
 
             // 後工程Ｌｅａｄ
-            ExpiryPeriod.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
+            ExpiryPeriod.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
 
             // 補充区分
-            Supplement.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3063), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Supplement.n + " in (0,1)", null, TFieldTp.tpNon, 0
+            Supplement.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3063), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Supplement.Name + " in (0,1)", null, TFieldTp.tpNon, 0
                 , new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31844), MessageTranslator.TransMsg(33126)),
@@ -66,7 +66,7 @@ namespace AlneNix
                 }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(33128), null, "");
 
             // 繰上げ
-            Kuriage.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3064), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kuriage.n + " in (0,1)", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            Kuriage.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3064), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kuriage.Name + " in (0,1)", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31849), MessageTranslator.TransMsg(33129)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31851), MessageTranslator.TransMsg(33130))
@@ -76,7 +76,7 @@ namespace AlneNix
             JCode.SetFieldFromField(Teigi.Kout.JCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 工程Ｍ　後工程別出庫指示
-            KoutHiki.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31853), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoutHiki.n + " in (0,1)", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KoutHiki.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31853), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoutHiki.Name + " in (0,1)", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31854), MessageTranslator.TransMsg(31855)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31856), MessageTranslator.TransMsg(31857))
@@ -89,7 +89,7 @@ namespace AlneNix
             NextBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13374), null, "");
 
             // Ｌｏｔ寸法設定区分
-            LotHeader.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3074), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotHeader.n + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
+            LotHeader.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3074), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotHeader.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
@@ -102,35 +102,35 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 最小単位数量
-            LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotSize.n + ">0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
+            LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotSize.Name + ">0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
 
             // 最小単位数量（見做値）
-            LotSize2.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3076), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotSize2.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(907), null, "");
+            LotSize2.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3076), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotSize2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(907), null, "");
 
             // 費目
             Himoku.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
 
             // 不良率
-            Furyou.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(3102), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Furyou.n + ">=0 and " + Furyou.n + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(925), null, "");
+            Furyou.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(3102), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Furyou.Name + ">=0 and " + Furyou.Name + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(925), null, "");
 
             // 倒産Ｌｅａｄ
-            Lead2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11112), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
+            Lead2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11112), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
 
             // 単位後工程Ｌｅａｄ
-            TaniKouki.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaniKouki.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(897), null, "");
+            TaniKouki.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaniKouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(897), null, "");
 
             // 後工程Ｌｅａｄ2
-            ExpiryPeriod2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11114), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod2.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
+            ExpiryPeriod2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11114), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
 
             // 伝発行区分
-            LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34622), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34622), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, "", ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33125))
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 荷姿管理区分
-            NoKanri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9522), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, NoKanri.n + " in (0,1,2,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            NoKanri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9522), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, NoKanri.Name + " in (0,1,2,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31864), MessageTranslator.TransMsg(31865)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31866), MessageTranslator.TransMsg(31867)),
@@ -139,7 +139,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 掛払単位区分
-            PickKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13369), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PickKu.n + " in (0,1,2,3,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            PickKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13369), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PickKu.Name + " in (0,1,2,3,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31870), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31871), ""),
@@ -150,14 +150,14 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 掛払最小単位数量
-            PickLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(13370), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, PickLotS.n + ">=-1", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            PickLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(13370), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, PickLotS.Name + ">=-1", null, TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31876), ""),
                     new ChoiceItem(-1, MessageTranslator.TransMsg(31877), "")
                 }, ImeMode.NoControl, null, null, null, null, null, "");
 
             // 標準掛払単位区分
-            SPickKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44552), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SPickKu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            SPickKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44552), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SPickKu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(44553), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(44554), ""),
@@ -165,14 +165,14 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 補充ＯＲＥ単位区分
-            HcTenKanri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3085), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HcTenKanri.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            HcTenKanri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3085), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HcTenKanri.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, "", ""),
                     new ChoiceItem(1, "", "")
                 }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(3086), null, "");
 
             // 棚移動時参照レート区分
-            ChangeKaku.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9523), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ChangeKaku.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            ChangeKaku.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9523), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ChangeKaku.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31878), MessageTranslator.TransMsg(31879)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31880), MessageTranslator.TransMsg(31881))
@@ -200,7 +200,7 @@ namespace AlneNix
             TempZaikMin.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(11401), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 999999999999m, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11524), null, "");
 
             // 上限Ｌｏｔ寸法区分
-            MaxLotH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3078), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotH.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            MaxLotH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3078), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotH.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(4938)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31883), MessageTranslator.TransMsg(31883)),
@@ -208,10 +208,10 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 最大表示単位数量
-            MaxLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3079), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotS.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(908), null, "");
+            MaxLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3079), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotS.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(908), null, "");
 
             // 搬送用Ｌｏｔ寸法設定区分
-            LotHeaderTotal.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3080), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHeaderTotal.n + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            LotHeaderTotal.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3080), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHeaderTotal.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31884), ""),
@@ -223,7 +223,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // Ｌｏｔ着間隔
-            LotKikan.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(3081), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotKikan.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3082), null, "");
+            LotKikan.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(3081), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotKikan.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3082), null, "");
 
             // 直行型仮定数処理順
             FlatJyun.SetField(MessageTranslator.TransMsg(21940), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33138), null, null);
@@ -235,7 +235,7 @@ namespace AlneNix
             Uchikiri.SetField(MessageTranslator.TransMsg(24317), TFieldKind.StrDateShift, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate19, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(24353), null, null);
 
             // まとめ集計区分
-            MatomeH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(43508), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MatomeH.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            MatomeH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(43508), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MatomeH.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(37654), "")
@@ -245,7 +245,7 @@ namespace AlneNix
             CaleM.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(43509), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(37656), null, "");
 
             // 引き当て区分
-            HikiKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiKu.n + " in (0,1,7,8,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            HikiKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiKu.Name + " in (0,1,7,8,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31891), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31892), ""),
@@ -255,7 +255,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 引き当て最小単位数量
-            HikiLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(24956), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiLotS.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(24970), null, "");
+            HikiLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(24956), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiLotS.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(24970), null, "");
 
             // 見做し区分
             MinasiKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(20468), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
@@ -269,13 +269,13 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31900), null, "");
 
             // 見做し限度
-            MinasiGendo.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(20471), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MinasiGendo.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20472), null, "");
+            MinasiGendo.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(20471), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MinasiGendo.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20472), null, "");
 
             // 補
             Compo.SetFieldFromField(Teigi.FieldMaster.StrBunr, MessageTranslator.TransMsg(13371), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
 
             // Ｌｏｔ分割区分
-            DoLotBunkatu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3083), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLotBunkatu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            DoLotBunkatu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3083), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLotBunkatu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31901), MessageTranslator.TransMsg(31902)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31903), MessageTranslator.TransMsg(31904)),
@@ -283,10 +283,10 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 品目別在庫上限（時間）
-            PCapa.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3084), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 999999999999m, TRequired.NullOK, TNotNull.NullOK, PCapa.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(912), null, "");
+            PCapa.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3084), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 999999999999m, TRequired.NullOK, TNotNull.NullOK, PCapa.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(912), null, "");
 
             // 品目単価行
-            TankaH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3095), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 2, TRequired.NullOK, TNotNull.NullOK, TankaH.n + " in(0,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            TankaH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3095), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 2, TRequired.NullOK, TNotNull.NullOK, TankaH.Name + " in(0,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31907), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31908), ""),
@@ -304,7 +304,7 @@ namespace AlneNix
             DecimalPlaces.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3120), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31911), null, "");
 
             // 額Ｊ
-            AmountClass.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31912), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, AmountClass.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            AmountClass.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31912), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, AmountClass.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31913), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31914), ""),
@@ -312,14 +312,14 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31912), null, "");
 
             // 工順換算区分
-            KanzanZ.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3096), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
+            KanzanZ.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3096), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
                 new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                 new ChoiceItem(1, "×", ""),
                 new ChoiceItem(2, "÷", "")
             }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 単位計算区分Ｐ
-            KanzanP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3097), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanP.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KanzanP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3097), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanP.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, "×", ""),
@@ -327,14 +327,14 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 材料単位区分
-            KanzanZA.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31917), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZA.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
+            KanzanZA.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31917), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZA.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
                 new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                 new ChoiceItem(1, "×", ""),
                 new ChoiceItem(2, "÷", "")
             }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 積み上げ単位区
-            KanzanJ.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3099), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanJ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KanzanJ.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3099), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanJ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, "×", ""),
@@ -342,7 +342,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 計算区分
-            KanzanV.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24319), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanV.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KanzanV.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24319), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanV.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, "×", ""),
@@ -350,7 +350,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 計算係数
-            Kanzank.SetFieldFromField(Teigi.FieldMaster.FloatKanzan, MessageTranslator.TransMsg(1180), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kanzank.n + ">0", "", TFieldTp.tpKanzan, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3101), null, "");
+            Kanzank.SetFieldFromField(Teigi.FieldMaster.FloatKanzan, MessageTranslator.TransMsg(1180), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kanzank.Name + ">0", "", TFieldTp.tpKanzan, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3101), null, "");
 
             // 請求単位
             Tani2.SetField(MessageTranslator.TransMsg(9524), TFieldKind.StrTani, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(924), null, null);
@@ -374,7 +374,7 @@ namespace AlneNix
             DefaultJClass2.SetField(MessageTranslator.TransMsg(3109), TFieldKind.CharKubun, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3110), null, null);
 
             // 検査区分
-            Kensa.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3115), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kensa.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            Kensa.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3115), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kensa.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(18949), MessageTranslator.TransMsg(31918)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31919), MessageTranslator.TransMsg(31920)),
@@ -391,10 +391,10 @@ namespace AlneNix
             SetGrp.SetField(MessageTranslator.TransMsg(23212), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(31923), null, null);
 
             // 関連品目レート
-            SetGrpRatio.SetField(MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.n + ">0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244), null, null);
+            SetGrpRatio.SetField(MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.Name + ">0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244), null, null);
 
             // 期限管理区分
-            KigenKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(23267), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KigenKubu.n + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KigenKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(23267), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KigenKubu.Name + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31924)),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31925), MessageTranslator.TransMsg(31926)),
@@ -403,7 +403,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(23272), null, "");
 
             // 有効期限日数
-            Kigen.SetField(MessageTranslator.TransMsg(23266), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kigen.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23276), null, null);
+            Kigen.SetField(MessageTranslator.TransMsg(23266), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kigen.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23276), null, null);
 
             // アクション率下限
             ActLimit.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(25068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 999.ToString(), TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31931), null, "");

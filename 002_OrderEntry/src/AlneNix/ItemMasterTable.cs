@@ -116,7 +116,7 @@ namespace AlneNix {
             // UsageQuantity defaults to 1 and the check forbids 0, so a usage of zero cannot be
             // stored.
             UsageQuantity.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
-                1, TRequired.NullOK, TNotNull.NullOK, UsageQuantity.n + "<>0", "", TFieldTp.tpSiyou, 0,
+                1, TRequired.NullOK, TNotNull.NullOK, UsageQuantity.Name + "<>0", "", TFieldTp.tpSiyou, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759), null, "");
             Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4, 0, false,
@@ -141,11 +141,11 @@ namespace AlneNix {
   System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32164), null, "");
             // LatePeriod and Lead must be zero or more; Lead defaults to 1 and LatePeriod to 0.
             LatePeriod.SetFieldFromField(Teigi.Item.Kouki, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
-                0, TRequired.NullOK, TNotNull.NullOK, LatePeriod.n + ">=0", "", TFieldTp.tpNon, 0,
+                0, TRequired.NullOK, TNotNull.NullOK, LatePeriod.Name + ">=0", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
             Lead.SetFieldFromField(Teigi.Item.Lead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
-                1, TRequired.NullOK, TNotNull.NullOK, Lead.n + ">=0", "", TFieldTp.tpNon, 0,
+                1, TRequired.NullOK, TNotNull.NullOK, Lead.Name + ">=0", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(33910), null, "");
             Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
@@ -155,7 +155,7 @@ namespace AlneNix {
             // DoSeiban is a plain int here, held to 0, 1, 2 or 4 by a check expression instead of
             // the choice list used in the process table.
             DoSeiban.SetField(MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
-                2, TRequired.NullNG, TNotNull.NullNG, DoSeiban.n + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
+                2, TRequired.NullNG, TNotNull.NullNG, DoSeiban.Name + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,

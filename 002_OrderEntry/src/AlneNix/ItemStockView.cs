@@ -81,14 +81,14 @@ namespace AlneNix {
                 string sh = " SEIBAN, BEDA, JEDA, NEXTEDA, h.NAME" +
                     ", cast(KVOL" +
                     Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " +
-                    Volume.n +
+                    Volume.Name +
                     ", h.TANI1 as TANI"+
                     ", cast(MTIME" +
-                    Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + MTime.n +
+                    Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + MTime.Name +
                     ", cast(MPRICE" +
-                    Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + MPrice.n +
+                    Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + MPrice.Name +
                     ", cast(MGAKU" +
-                    Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + Amount.n +
+                    Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + Amount.Name +
                     ", VENDOR";
                 // Second branch of the union: stock-priced rows, costed from the item table as
                 // STUMIPRICE times KVOL, with MTIME fixed at zero. For KVOL 3 and STUMIPRICE 200,

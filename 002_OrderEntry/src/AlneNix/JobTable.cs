@@ -88,7 +88,7 @@ namespace AlneNix
       // above.
       RequiredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227) /*"個数"*/ ,
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK,
-                  RequiredVolume.n + ">=0", "", TFieldTp.tpVol);
+                  RequiredVolume.Name + ">=0", "", TFieldTp.tpVol);
 
       Opt.SetFieldFromField(Teigi.Prts.Opt, MessageTranslator.TransMsg(3234) /*"付加情報"*/ ,
                     TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei,
@@ -98,7 +98,7 @@ namespace AlneNix
       // be stored but not picked.
       HLevel.SetField(MessageTranslator.TransMsg(9638) /*"払出レベル"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-        HLevel.n + " in (0,1,3,5,6)", "", TFieldTp.tpNon, 0,
+        HLevel.Name + " in (0,1,3,5,6)", "", TFieldTp.tpNon, 0,
                  new List<ChoiceItem>()
                  {
             new ChoiceItem( 0, "", ""),
@@ -123,7 +123,7 @@ namespace AlneNix
       // picked from the list.
       Hand.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(17456) /*"編集区分"*/ ,
                   TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-                  Hand.n + " in (0,1,2)", "", TFieldTp.tpNon, 6,
+                  Hand.Name + " in (0,1,2)", "", TFieldTp.tpNon, 6,
                   new List<ChoiceItem>()
                   {
             new ChoiceItem( 0, MessageTranslator.TransMsg(4937) /*"通常"*/ , MessageTranslator.TransMsg(32005) /*"手配"*/ ),
@@ -135,7 +135,7 @@ namespace AlneNix
       // stage text.
       DoSeiban.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15695) /*"製番表示区分"*/ ,
                    TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-                   DoSeiban.n + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
+                   DoSeiban.Name + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
                    new List<ChoiceItem>()
                    {
             new ChoiceItem( 0, MessageTranslator.TransMsg(4938) /*"表示"*/ , MessageTranslator.TransMsg(31813) /*"見積段階"*/ ),
@@ -169,7 +169,7 @@ namespace AlneNix
       // Holds milliseconds; the rule keeps it at zero or above.
       InternalNo.SetField(MessageTranslator.TransMsg(7740) /*"ミリ秒"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-        InternalNo.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32104) /*"ミリ秒を設定"*/);
+        InternalNo.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32104) /*"ミリ秒を設定"*/);
 
       HoldVolume.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(39837) /*"払出数量"*/ ,
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,

@@ -19,7 +19,7 @@ namespace AlneNix{
 			Note.SetField(MessageTranslator.TransMsg(5500),TFieldKind.UnKind,TFieldType.String,2000,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,200,null,ImeMode.On,"","","","",null,null);
 			// Code copies the FieldMaster.HeadCode definition, so it matches item codes in the
 			// head table. It may be left null for events not tied to an item.
-			Code.SetFieldFromField(FieldMaster.HeadCode,MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
+			Code.SetFieldFromField(Teigi.FieldMaster.HeadCode,MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
 			Remarks.SetField(MessageTranslator.TransMsg(3209),TFieldKind.UnKind,TFieldType.String,2000,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,100,null,ImeMode.On,"","","","",null,null);
 			InputDate.SetField(MessageTranslator.TransMsg(24500),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpTeis,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(24501),null,null);
 			InputUser.SetField(MessageTranslator.TransMsg(24502),TFieldKind.UnKind,TFieldType.String,IdSource.InputUserLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);

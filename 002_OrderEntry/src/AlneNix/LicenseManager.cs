@@ -322,8 +322,8 @@ namespace AlneNix
 		/// </summary>
 		public void MakeAngouKey(out string agk, bool ResetAngouKey)
 		{
-			encSection = AppUtilities.EncryptString(cSe_AngouKey, cCryptKey);
-            encEntry = AppUtilities.EncryptString(EntryLicense, cCryptKey); 
+			encSection = StringUtility.EncryptString(cSe_AngouKey, cCryptKey);
+            encEntry = StringUtility.EncryptString(EntryLicense, cCryptKey); 
 
 			angouWhere = " where USERID=" + LicenseDb.QuoteValue("ALL") +
 				" and SECTION=" + LicenseDb.QuoteValue(encSection) +
@@ -335,7 +335,7 @@ namespace AlneNix
 			{
 				// On reset the existing row is updated in place. If no key row exists yet, this
 				// update matches nothing, and agk is still taken from kakonnT.
-				string kakonnDate = AppUtilities.EncryptString(DateTimeToStr(DateTime.Now), cCryptKey);
+				string kakonnDate = StringUtility.EncryptString(DateTimeToStr(DateTime.Now), cCryptKey);
 				kakonnT = TextExtensions.Substr(kakonnDate, 12, kakonnDate.Length);
 				LicenseDb.ExeSQL("update " + AppStartup.MngeTbl +
 					" set STRVAL=" + LicenseDb.QuoteValue(kakonnT) +
@@ -350,7 +350,7 @@ namespace AlneNix
 				// time, both may insert a row.
 				if (TextExtensions.isNull(kakonnT))
 				{
-					string kakonnDate = AppUtilities.EncryptString(DateTimeToStr(DateTime.Now), cCryptKey);
+					string kakonnDate = StringUtility.EncryptString(DateTimeToStr(DateTime.Now), cCryptKey);
 					TMngeRc MngeRc;
 					MngeRc = new TMngeRc();
 					MngeRc.UserID = "ALL";
@@ -625,7 +625,7 @@ namespace AlneNix
             {
                 key = cCryptKey;
             }
-            return AppUtilities.EncryptString(str, key);
+            return StringUtility.EncryptString(str, key);
         }
 
         public static string ToDecrypt(string str, bool DoAngou = true, bool Dynamic = true)
@@ -654,7 +654,7 @@ namespace AlneNix
             {
                 key = cCryptKey;
             }
-            return AppUtilities.DecryptString(str, key);
+            return StringUtility.DecryptString(str, key);
         }
 
         protected static string DateTimeToStr(DateTime? dt)

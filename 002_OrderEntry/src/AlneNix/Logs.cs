@@ -35,7 +35,7 @@ namespace AlneNix
                      "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             // The creation time is required, because it leads the primary key.
-            OrgDate.SetFieldFromField(FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                               TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                               "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
@@ -147,156 +147,156 @@ namespace AlneNix
         {
             base.setFieldAll();
 
-            Code.SetFieldFromField(FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                        TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        null, null, null, "", null, "");
 
-            RevisionKubun.SetFieldFromField(FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            RevisionKubun.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                       null, null, "", null, "");
 
             // The only values allowed are 0 and 1, and each has one choice entry. It defaults to
             // 0, so rows that don't say otherwise are not excluded.
-            ExcludeFlag.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-                       TRequired.NullOK, TNotNull.NullOK, ExcludeFlag.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)), new ChoiceItem(1, MessageTranslator.TransMsg(31974), MessageTranslator.TransMsg(31975)) }, ImeMode.NoControl, "",
+            ExcludeFlag.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+                       TRequired.NullOK, TNotNull.NullOK, ExcludeFlag.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)), new ChoiceItem(1, MessageTranslator.TransMsg(31974), MessageTranslator.TransMsg(31975)) }, ImeMode.NoControl, "",
                        null, null, "", null, "");
 
             // The department is required and defaults to IdSource.DefaultBumo. Since it is half
             // of the primary key, rows without an explicit department all fall under that default.
-            Hokan.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
+            Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
                        TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        null, null, null, MessageTranslator.TransMsg(3216), null, "");
 
-            StockVolume.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            StockVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(31976), null, "");
 
             // The quantity columns from here down share the Zaik field definition and default to
             // 0. Changing that shared definition changes all of them together.
-            StockAmount.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            StockAmount.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(968), null, "");
 
-            StockMoney.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            StockMoney.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, "", null, "");
 
-            MinasiZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            MinasiZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(20474), null, "");
 
-            TmInQty.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TmInQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(13763), null, "");
 
-            TMOut.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3138), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+            TMOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3138), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(964), null, "");
 
-            TmOtherInQty.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+            TmOtherInQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(970), null, "");
-            TMOOut.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TMOOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(18661), null, "");
-            TmDeductQty.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TmDeductQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(971), null, "");
-            TMOHiki.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3146), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TMOHiki.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3146), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(974), null, "");
-            TMKigenOut.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(23703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TMKigenOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(23703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(23704), null, "");
-            ChakushuZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(21515), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            ChakushuZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(21515), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(21516), null, "");
-            SikaZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(4670), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SikaZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(4670), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(31977), null, "");
-            TanaZen.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(17545), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TanaZen.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(17545), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(17546), null, "");
-            ZaikTana.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(11440), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+            ZaikTana.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(11440), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                      TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                      "", null, null, MessageTranslator.TransMsg(31978), null, "");
-            SousuuIn.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3155), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SousuuIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3155), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(982), null, "");
-            SousuuOut.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3156), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SousuuOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3156), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(977), null, "");
 
             // The price columns below derive from StockFieldDefinitions.ASumPrice and default to
             // 0. Only this first one is based on Tank.SPrice.
-            ASumPrice.SetFieldFromField(Tank.SPrice, MessageTranslator.TransMsg(3157), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            ASumPrice.SetFieldFromField(Teigi.Tank.SPrice, MessageTranslator.TransMsg(3157), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZTank, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(978), null, "");
-            ATumiPrice.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(3159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            ATumiPrice.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(3159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                          TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                          "", null, null, MessageTranslator.TransMsg(31979), null, "");
-            TeikaSAct.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23986), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaSAct.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23986), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23987), null, "");
-            TeikaTank.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23988), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaTank.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23988), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23989), null, "");
-            StandardPriceCurrent.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23992), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            StandardPriceCurrent.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23992), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23993), null, "");
-            TeikaBaik.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23990), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaBaik.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23990), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23991), null, "");
-            TeikaRAct.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(24111), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaRAct.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(24111), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(24112), null, "");
-            Teika.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(24274), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            Teika.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(24274), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                      TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                      "", null, null, MessageTranslator.TransMsg(23994), null, "");
             // This one is a string classification rather than an amount, and it has no default.
-            TeikaFrom.SetFieldFromField(FieldMaster.StrKubun, MessageTranslator.TransMsg(23995), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null,
+            TeikaFrom.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(23995), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23996), null, "");
-            TeikaTumi.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23997), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaTumi.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23997), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(24358), null, "");
             // Total amount is based on Tank.SouKingaku. The two totals that follow share
             // StockFieldDefinitions.SouKinGaku.
-            TotalAmount.SetFieldFromField(Tank.SouKingaku, MessageTranslator.TransMsg(3160), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TotalAmount.SetFieldFromField(Teigi.Tank.SouKingaku, MessageTranslator.TransMsg(3160), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                          TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.NoControl,
                          "", null, null, MessageTranslator.TransMsg(3161), null, "");
-            SouTumiKinGaku.SetFieldFromField(StockFieldDefinitions.SouKinGaku, MessageTranslator.TransMsg(14391), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SouTumiKinGaku.SetFieldFromField(Teigi.StockFieldDefinitions.SouKinGaku, MessageTranslator.TransMsg(14391), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                              TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                              "", null, null, MessageTranslator.TransMsg(3161), null, "");
-            SouOutKinGaku.SetFieldFromField(StockFieldDefinitions.SouKinGaku, MessageTranslator.TransMsg(3162), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SouOutKinGaku.SetFieldFromField(Teigi.StockFieldDefinitions.SouKinGaku, MessageTranslator.TransMsg(3162), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                             TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                             "", null, null, MessageTranslator.TransMsg(25629), null, "");
-            Saigo.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(3170), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            Saigo.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(3170), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                          TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                          "", null, null, MessageTranslator.TransMsg(45410), null, "");
             // Like Hokan, this department is required and falls back to IdSource.DefaultBumo when
             // no value is given.
-            Genka.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
+            Genka.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo,
                         TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(15629), null, "");
-            FinalInDate.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(45411), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            FinalInDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(45411), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                               TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                               "", null, null, MessageTranslator.TransMsg(45412), null, "");
-            FinalOutDate.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(45413), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            FinalOutDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(45413), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                                TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                                "", null, null, MessageTranslator.TransMsg(45414), null, "");
-            TanaSDate.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(45415), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            TanaSDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(45415), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                             TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                             "", null, null, MessageTranslator.TransMsg(45416), null, "");
-            ZenTanaDate.SetFieldFromField(FieldMaster.Date, MessageTranslator.TransMsg(45417), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            ZenTanaDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(45417), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                               TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                               "", null, null, MessageTranslator.TransMsg(45418), null, "");
             // For both note columns, required and not-null are left unset (Misettei), unlike every
             // other column here.
-            Note.SetFieldFromField(FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                      TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                      "", "", "", MessageTranslator.TransMsg(3209), null, "");
-            SysNote.SetFieldFromField(FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            SysNote.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                           TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                           "", "", "", MessageTranslator.TransMsg(45037), null, "");
         }
@@ -353,7 +353,7 @@ namespace AlneNix
                      "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             // The creation time is required, because it leads the primary key.
-            OrgDate.SetFieldFromField(FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                               TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                               "", null, null, MessageTranslator.TransMsg(33186), null, "");
 

@@ -123,7 +123,7 @@ namespace AlneNix
         public bool SetAll(ManufactureOrderRow rc, bool _AddMode)
         {
             AddMode = _AddMode;
-            Seiban = rc.Seiban; CDate = rc.CDate; HDate = rc.HDate; NDate = rc.NDate; FDate = rc.FDate; JDate = rc.JDate; Cust = rc.Cust; Nouba = rc.Nouba; SOrder = rc.SOrder;SlipNumber = rc.SEda; SalesOffice = rc.Eigyou; Tantou = rc.Tantou; CRate = rc.CRate; UriageGaku = rc.UriageGaku; SubtotalAmount = rc.SGaku; MiscAmount = rc.MGaku; AdjustedAmount = rc.AGaku; Zan = rc.Zan; Tax = rc.Tax; Note = rc.Note; SysNote = rc.SysNote;
+            Seiban = rc.Seiban; CDate = rc.CDate; HDate = rc.HDate; NDate = rc.NDate; FDate = rc.FDate; JDate = rc.JDate; Cust = rc.Cust; Nouba = rc.Nouba; SOrder = rc.SOrder;SlipNumber = rc.SEda; SalesOffice = rc.Eigyou; Tantou = rc.Tantou; CRate = rc.CRate; UriageGaku = rc.UriageGaku; SubtotalAmount = rc.SGaku; MiscAmount = rc.MGaku; AdjustedAmount = rc.AGaku; Balance = rc.Zan; Tax = rc.Tax; Note = rc.Note; SysNote = rc.SysNote;
             // Stamps the current date and user over whatever rc carried.
             InputDate = LL_DBLib.TodayInputDate();
             InputUser = AppGlobals.MyUserID;

@@ -30,7 +30,7 @@ namespace AlneNix
 			//
 			//入力フィールド
 			//
-			POrder.SetFieldFromField(SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1040), null, "");
+			POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1040), null, "");
 			// PEda, KBan and Bun are key fields with an Int default of 0, so unfilled rows hold 0
 			// rather than null.
 			PEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32085), null, null);
@@ -41,13 +41,13 @@ namespace AlneNix
 			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "",TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// The Misettei rule is passed for required on AKubu, and for both rules on AKubu2,
 			// DoSeiban, Opt, CRate, SeibHku and HikiKu.
-			AKubu.SetFieldFromField(SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			AKubu2.SetFieldFromField(SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			Jitu.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Jitu.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			// FuryouVol takes its base definition from SAct.Jitu, the same source as Jitu, so a
 			// change to SAct.Jitu alters both fields.
-			FuryouVol.SetFieldFromField(SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			Jitu0.SetFieldFromField(SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			FuryouVol.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Jitu0.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// These location and party codes all share IdSource.BumoLen and the checked-code
 			// input mode.
@@ -62,20 +62,20 @@ namespace AlneNix
 			PDate.SetField(MessageTranslator.TransMsg(3231), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			// DTime and STime derive from FieldMaster.FloatTime, so they share its definition as
 			// decimal times.
-			DTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			STime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			JCode.SetFieldFromField(Item.JCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
+			DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			STime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			JCode.SetFieldFromField(Teigi.Item.JCode, MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
 			// WCode is the only field here with a string default, "NONE". It is also not-null, so
 			// a row written without a work code still gets this value rather than null. Its length
 			// comes from IdSource.WCodeLen.
-			WCode.SetFieldFromField(Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
-			WMan.SetFieldFromField(SAct.WMan, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-			Hand.SetFieldFromField(Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
+			WMan.SetFieldFromField(Teigi.SAct.WMan, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+			Hand.SetFieldFromField(Teigi.Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			ODate.SetField(MessageTranslator.TransMsg(21996), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			PickKu.SetFieldFromField(Item.PickKu, MessageTranslator.TransMsg(13369), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			PickKu.SetFieldFromField(Teigi.Item.PickKu, MessageTranslator.TransMsg(13369), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			// SPickKu is derived from Item.PickKu, just like PickKu, so the two share one source
 			// definition and differ only in the caption and other arguments given here.
-			SPickKu.SetFieldFromField(Item.PickKu, MessageTranslator.TransMsg(44563), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			SPickKu.SetFieldFromField(Teigi.Item.PickKu, MessageTranslator.TransMsg(44563), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			// ApproveKey holds at most 5 characters. Approver's length follows
 			// IdSource.InputUserLen.
 			ApproveKey.SetField(MessageTranslator.TransMsg(22478), TFieldKind.UnKind, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
@@ -85,17 +85,17 @@ namespace AlneNix
 			//
 			//条件フィールド
 			//
-			DoFukusuu.SetFieldFromField(Head.DoFukusuu , MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			DoSeiban.SetFieldFromField(Head.DoSeiban , MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			DoFukusuu.SetFieldFromField(Teigi.Head.DoFukusuu , MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			DoSeiban.SetFieldFromField(Teigi.Head.DoSeiban , MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			// LinkSlip offers 0 with an empty label and 1, and defaults to 0. The NotCons argument
 			// is passed here as it is for Hand, PickKu, Rate and SLevel.
-			LinkSlip.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(33167), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0,
+			LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpNon, 0,
 				new List<ChoiceItem>{
 					new ChoiceItem(0, "", ""),
 					new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33168))
 				}, ImeMode.NoControl, "", null, null, "", null, "");
-			DoRirekiOya.SetFieldFromField(Head.DoRirekiOya, MessageTranslator.TransMsg(3118), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			DoRirekiKo.SetFieldFromField(Head.DoRirekiKo, MessageTranslator.TransMsg(3119), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			DoRirekiOya.SetFieldFromField(Teigi.Head.DoRirekiOya, MessageTranslator.TransMsg(3118), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			DoRirekiKo.SetFieldFromField(Teigi.Head.DoRirekiKo, MessageTranslator.TransMsg(3119), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 			YDate.SetField(MessageTranslator.TransMsg(32026), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			DDate.SetField(MessageTranslator.TransMsg(3241), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			GDDate.SetField(MessageTranslator.TransMsg(45420), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(45421), null, null);
@@ -108,32 +108,32 @@ namespace AlneNix
 			FTime.SetField(MessageTranslator.TransMsg(8759), TFieldKind.UnKind, TFieldType.String, 5, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJikoku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32090), null, null);
 			// MinasiZaik, CVol and KVol are the only fields passing true for the seventh argument.
 			// The other fields pass false.
-			MinasiZaik.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475), null, "");
-			Haiki.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060), null, "");
-			ADTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			ATime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			MinasiZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20475), null, "");
+			Haiki.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1060), null, "");
+			ADTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3270), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			ATime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// VMTime is based on SAct.ATime rather than FieldMaster.FloatTime, which the
 			// neighbouring ADTime and ATime use.
-			VMTime.SetFieldFromField(SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115), null, "");
+			VMTime.SetFieldFromField(Teigi.SAct.ATime, MessageTranslator.TransMsg(10858), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14115), null, "");
 			// LotName holds at most 25 characters.
 			LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1052), null, null);
-			Opt.SetFieldFromField(Slip.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Opt.SetFieldFromField(Teigi.Slip.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			// Rev and Tani hold at most 4 characters each.
 			Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			APrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			HPrice.SetFieldFromField(StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641), null, "");
-			KounyuuGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			Tax.SetFieldFromField(FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			APrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3271), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			HPrice.SetFieldFromField(Teigi.StockFieldDefinitions.ATumiPrice, MessageTranslator.TransMsg(3305), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17641), null, "");
+			KounyuuGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// Rate is copied from Sect.Rate and shown in rate input mode. CRate is copied from
 			// SAct.CRate.
-			Rate.SetFieldFromField(Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
-			CRate.SetFieldFromField(SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, FieldDef.NotCons, "",TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
+			CRate.SetFieldFromField(Teigi.SAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.AActFloatDefVal, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 			OyaCode.SetField(MessageTranslator.TransMsg(3390), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
 			//
 			//出力フィールド
 			//
-			iPOrder.SetFieldFromField(SAct.POrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1079), null, "");
+			iPOrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1079), null, "");
 			iEda.SetField(MessageTranslator.TransMsg(33703), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1079), null, null);
 			iBun.SetField(MessageTranslator.TransMsg(33704), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1079), null, null);
 			// Kubu holds at most 2 characters.
@@ -170,20 +170,20 @@ namespace AlneNix
 				}, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32166), null, null);
 			// DKaku is copied from Item.DKaku but overridden to default 0 and be both required and
 			// not-null.
-			DKaku.SetFieldFromField(Item.DKaku, MessageTranslator.TransMsg(18788), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32164), null, "");
-			Himoku.SetFieldFromField(Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
+			DKaku.SetFieldFromField(Teigi.Item.DKaku, MessageTranslator.TransMsg(18788), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32164), null, "");
+			Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
 			Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(24359), null, null);
 			// MTime, MPrice and MGaku default to 0. Most other decimal fields in this table use
 			// IdSource.AActFloatDefVal instead.
-			MTime.SetFieldFromField(FieldMaster.FloatTime, MessageTranslator.TransMsg(18666), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13779), null, "");
-			MPrice.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
-			MGaku.SetFieldFromField(FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
+			MTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(18666), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpTime, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13779), null, "");
+			MPrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
+			MGaku.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
 			// HVol, like MinasiZaik, takes its base definition from StockFieldDefinitions.Zaik.
-			HVol.SetFieldFromField(StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
-			SeibHku.SetFieldFromField(Head.SeibHku, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			HikiKu.SetFieldFromField(Item.HikiKu, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-			PickVol.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(24519), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
-			Need.SetFieldFromField(FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			HVol.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
+			SeibHku.SetFieldFromField(Teigi.Head.SeibHku, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			HikiKu.SetFieldFromField(Teigi.Item.HikiKu, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+			PickVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(24519), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			Need.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null, null);
 			Cust.SetField(MessageTranslator.TransMsg(3340), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			RStatus.SetField(MessageTranslator.TransMsg(18579), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32186), null, null);
@@ -191,14 +191,14 @@ namespace AlneNix
 			CDate.SetField(MessageTranslator.TransMsg(3353), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			NDate.SetField(MessageTranslator.TransMsg(3249), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32145), null, null);
 			HDate.SetField(MessageTranslator.TransMsg(3317), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32146), null, null);
-			CVol.SetFieldFromField(Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			KVol.SetFieldFromField(Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-			Price.SetFieldFromField(StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJCTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, "");
-			UriageGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188), null, "");
+			CVol.SetFieldFromField(Teigi.Rece.CVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			KVol.SetFieldFromField(Teigi.Rece.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+			Price.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(1177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJCTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, "");
+			UriageGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32188), null, "");
 			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			JDate.SetField(MessageTranslator.TransMsg(3357), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			Eigyou.SetField(MessageTranslator.TransMsg(3358), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Discount.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+			Discount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, IdSource.AActFloatDefVal, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
 			// Note and SysNote allow up to 1000 characters and EResult up to 2000. These are the
 			// only fields here that turn the IME on.
 			Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
@@ -215,10 +215,10 @@ namespace AlneNix
 			//
 			//仕様上減らす項目
 			//
-			KEda.SetFieldFromField(FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.n + "<=9999", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
+			KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "",TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
 			// KVol0 is required on input (NullNG) but its column allows null (NullOK). These two
 			// rules are separate settings and may differ.
-			KVol0.SetFieldFromField(TempFieldDefs.KVol0  , MessageTranslator.TransMsg(44421), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
+			KVol0.SetFieldFromField(Teigi.TempFieldDefs.KVol0  , MessageTranslator.TransMsg(44421), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "",TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
 			//
 			//独自の内部管理フィールド
 			//

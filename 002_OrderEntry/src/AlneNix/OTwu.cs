@@ -73,9 +73,9 @@ namespace AlneNix
       AFDate.SetField(MessageTranslator.TransMsg(47217),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0);  //出荷日
       JDate.SetField(MessageTranslator.TransMsg(3357),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpDate,0);  //実荷日
       OrderedVolume.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0);  //請求数
-      ClosedVolume.SetFieldFromField(FieldMaster.FloatIVol,MessageTranslator.TransMsg(37239),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpIVol,0,null,ImeMode.NoControl,null);  //本日在庫数
-      ShippedVolume.SetFieldFromField(FieldMaster.FloatVol,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.NoControl,"");  //前出数計
-      ActualVolume.SetFieldFromField(FieldMaster.FloatVol,MessageTranslator.TransMsg(47218),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実積数
+      ClosedVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol,MessageTranslator.TransMsg(37239),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpIVol,0,null,ImeMode.NoControl,null);  //本日在庫数
+      ShippedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.NoControl,"");  //前出数計
+      ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(47218),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実積数
       Amount.SetField(MessageTranslator.TransMsg(47219),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //ﾘｰﾄ仕掛
       Defn_F.SetField(MessageTranslator.TransMsg(47220),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //出荷遅延日数
     }
@@ -355,11 +355,11 @@ namespace AlneNix
       // <フィールド設定>
       Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //製造所ｺｰﾄﾞ
       BName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //製造所名
-      WorkerCode.SetFieldFromField(FieldMaster.Bumo,MessageTranslator.TransMsg(33060),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,"",TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null);  //作業者
-      MName.SetFieldFromField(FieldMaster.Bumo,MessageTranslator.TransMsg(42831),TFieldKind.UnKind,TFieldType.Unknown,IdSource.NameLen,0,false,"",TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,null);  //作業者名
+      WorkerCode.SetFieldFromField(Teigi.FieldMaster.Bumo,MessageTranslator.TransMsg(33060),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,"",TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null);  //作業者
+      MName.SetFieldFromField(Teigi.FieldMaster.Bumo,MessageTranslator.TransMsg(42831),TFieldKind.UnKind,TFieldType.Unknown,IdSource.NameLen,0,false,"",TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,null);  //作業者名
       FDate.SetField(MessageTranslator.TransMsg(8758),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0); //実績日
-      VMTime.SetFieldFromField(SAct.ATime,MessageTranslator.TransMsg(3168),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //機械稼働
-      STTime.SetFieldFromField(FieldMaster.FloatTime,MessageTranslator.TransMsg(3185),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実作稼働
+      VMTime.SetFieldFromField(Teigi.SAct.ATime,MessageTranslator.TransMsg(3168),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //機械稼働
+      STTime.SetFieldFromField(Teigi.FieldMaster.FloatTime,MessageTranslator.TransMsg(3185),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実作稼働
       Ritu.SetField(MessageTranslator.TransMsg(42811),TFieldKind.FloatRitu,TFieldType.Decimal,IdSource.NumKeta,0,false,1,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,new List<ChoiceItem>(){new ChoiceItem(0,MessageTranslator.TransMsg(31959),"")},ImeMode.Off,"",null,null,MessageTranslator.TransMsg(961));  //稼働率
     }
  

@@ -284,7 +284,7 @@ namespace AlneNix
             hostData.BatchNumber = slipRc.KBan;
             if (iBan.HasValue)
                 hostData.BankAccount = iBan.Value;
-            hostData.WID = wid;
+            hostData.WorkId = wid;
             hostData.Code = slipRc.Code;
             hostData.JCode = slipRc.JCode;
             hostData.WCode = slipRc.WCode;
@@ -395,7 +395,7 @@ namespace AlneNix
                             // RDATETIME=0 and ADATETIME=0, sends the row again.
                             hostData.RDateTime = 0;
                             hostData.ADateTime = 0;
-                            SetHostFromSlip(SlipRc, hostData, hostData.WID, DState, IBan, FromDenpKakutei_TokyuuCancelExist, PInptDt);
+                            SetHostFromSlip(SlipRc, hostData, hostData.WorkId, DState, IBan, FromDenpKakutei_TokyuuCancelExist, PInptDt);
                             hostData.Update(false, "", false, true);
                             return;
                         }
@@ -974,7 +974,7 @@ namespace AlneNix
                                 case TByHostOrTrmnl.Trmnl:
                                     // The update key includes the request-again number, so
                                     // superseded versions of the same order are not stamped.
-                                    updateWhere = SortFieldName + "=" + db.QuoteValue(SortName) + " and PORDER=" + db.QuoteValue(data.POrder) + " and CODE=" + db.QuoteValue(data.Code) + " and PEDA=" + data.ProcessBranch.ToString() + " and KBAN=" + data.BatchNumber.ToString() + " and IBAN=" + data.BankAccount.ToString() + " and WID=" + data.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(data.RequestAgain);
+                                    updateWhere = SortFieldName + "=" + db.QuoteValue(SortName) + " and PORDER=" + db.QuoteValue(data.POrder) + " and CODE=" + db.QuoteValue(data.Code) + " and PEDA=" + data.ProcessBranch.ToString() + " and KBAN=" + data.BatchNumber.ToString() + " and IBAN=" + data.BankAccount.ToString() + " and WID=" + data.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(data.RequestAgain);
                                     break;
                                 case TByHostOrTrmnl.HostYotei:
                                     updateWhere = SortFieldName + "=" + db.QuoteValue(SortName) + " and PORDER=" + db.QuoteValue(data.POrder) + " and CODE=" + db.QuoteValue(data.Code);
@@ -1369,7 +1369,7 @@ namespace AlneNix
                                     // Unlike WriteCSVWrite, this update key has no REQUESTAGAIN,
                                     // so every version of the key held by this partner is set to
                                     // StTranWt.
-                                    updateWhere = SortFieldName + "=" + db.QuoteValue(SortName) + " and PORDER=" + db.QuoteValue(data.POrder) + " and CODE=" + db.QuoteValue(data.Code) + " and PEDA=" + data.ProcessBranch.ToString() + " and KBAN=" + data.BatchNumber.ToString() + " and IBAN=" + data.BankAccount.ToString() + " and WID=" + data.WID.ToString();
+                                    updateWhere = SortFieldName + "=" + db.QuoteValue(SortName) + " and PORDER=" + db.QuoteValue(data.POrder) + " and CODE=" + db.QuoteValue(data.Code) + " and PEDA=" + data.ProcessBranch.ToString() + " and KBAN=" + data.BatchNumber.ToString() + " and IBAN=" + data.BankAccount.ToString() + " and WID=" + data.WorkId.ToString();
                                     break;
                                 case TByHostOrTrmnl.HostYotei:
                                 case TByHostOrTrmnl.TrmnlYotei:
@@ -1554,30 +1554,30 @@ namespace AlneNix
             string keyWhere;
             if (kind == TByHostOrTrmnl.Host)
             {
-                keyWhere = " and PEDA=" + readData.ProcessBranch.ToString() + " and KBAN=" + readData.BatchNumber.ToString() + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
+                keyWhere = " and PEDA=" + readData.ProcessBranch.ToString() + " and KBAN=" + readData.BatchNumber.ToString() + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
             }
             else if (kind == TByHostOrTrmnl.Trmnl)
             {
                 // OrgNum differing from WID means the line is for a divided row. Its PEDA or KBAN
                 // is then taken from the row with the original number, because the partner may not
                 // know the new one.
-                bool divided = TextExtensions.isNotNull(readData.OrgNum) && readData.WID.ToString() != readData.OrgNum;
+                bool divided = TextExtensions.isNotNull(readData.OrgNum) && readData.WorkId.ToString() != readData.OrgNum;
                 string orgWhere;
                 if (readData.BatchNumber == 0)
                 {
                     if (divided)
-                        orgWhere = " and PEDA=(select PEDA from " + tableData.tName + " where " + db.MakePOrderEKStr(readData.POrder, util.ConvI(readData.OrgNum), readData.BatchNumber, "") + " and WID=" + readData.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain) + ")";
+                        orgWhere = " and PEDA=(select PEDA from " + tableData.tName + " where " + db.MakePOrderEKStr(readData.POrder, util.ConvI(readData.OrgNum), readData.BatchNumber, "") + " and WID=" + readData.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain) + ")";
                     else
                         orgWhere = " and PEDA=" + readData.ProcessBranch.ToString();
-                    keyWhere = orgWhere + " and KBAN=" + readData.BatchNumber.ToString() + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
+                    keyWhere = orgWhere + " and KBAN=" + readData.BatchNumber.ToString() + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
                 }
                 else
                 {
                     if (divided)
-                        orgWhere = " and KBAN=(select KBAN from " + tableData.tName + " where " + db.MakePOrderEKStr(readData.POrder, readData.ProcessBranch, util.ConvI(readData.OrgNum), "") + " and WID=" + readData.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain) + ")";
+                        orgWhere = " and KBAN=(select KBAN from " + tableData.tName + " where " + db.MakePOrderEKStr(readData.POrder, readData.ProcessBranch, util.ConvI(readData.OrgNum), "") + " and WID=" + readData.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain) + ")";
                     else
                         orgWhere = " and KBAN=" + readData.BatchNumber.ToString();
-                    keyWhere = " and PEDA=" + readData.ProcessBranch.ToString() + orgWhere + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WID.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
+                    keyWhere = " and PEDA=" + readData.ProcessBranch.ToString() + orgWhere + " and IBAN=" + readData.BankAccount.ToString() + " and WID=" + readData.WorkId.ToString() + " and REQUESTAGAIN=" + db.QuoteValue(readData.RequestAgain);
                 }
             }
             else
@@ -1605,19 +1605,19 @@ namespace AlneNix
                 switch (kind)
                 {
                     case TByHostOrTrmnl.Host:
-                        AppStartup.Log.Write(settings.WebSupplyLogLevel + 1, TransMsg(41263) + updatedCount.ToString() + ":" + TransMsg(40923) + ownerLabel + TransMsg(6) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WID.ToString() + " " + keyLabel + "=" + keyValue, true);
+                        AppStartup.Log.Write(settings.WebSupplyLogLevel + 1, TransMsg(41263) + updatedCount.ToString() + ":" + TransMsg(40923) + ownerLabel + TransMsg(6) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WorkId.ToString() + " " + keyLabel + "=" + keyValue, true);
                         break;
                     case TByHostOrTrmnl.HostYotei:
                         AppStartup.Log.Write(settings.WebSupplyLogLevel + 1, TransMsg(41263) + updatedCount.ToString() + ":" + TransMsg(40923) + ownerLabel + TransMsg(6) + readData.POrder + " " + keyLabel + "=" + keyValue, true);
                         break;
                     case TByHostOrTrmnl.Trmnl:
-                        AppStartup.Log.Write(settings.WebSupplyLogLevel + 1, TransMsg(41263) + updatedCount.ToString() + ":" + TransMsg(299) + ownerLabel + TransMsg(6) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WID.ToString() + " " + keyLabel + "=" + keyValue, true);
+                        AppStartup.Log.Write(settings.WebSupplyLogLevel + 1, TransMsg(41263) + updatedCount.ToString() + ":" + TransMsg(299) + ownerLabel + TransMsg(6) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WorkId.ToString() + " " + keyLabel + "=" + keyValue, true);
                         break;
                 }
             }
             else
             {
-                AppStartup.Log.Write(settings.WebSupplyLogLevel, TransMsg(41264) + lineNo.ToString() + TransMsg(41265) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WID.ToString() + " " + keyLabel + "=" + keyValue, true);
+                AppStartup.Log.Write(settings.WebSupplyLogLevel, TransMsg(41264) + lineNo.ToString() + TransMsg(41265) + readData.POrder + TransMsg(2) + readData.ProcessBranch.ToString() + TransMsg(29915) + readData.BatchNumber.ToString() + TransMsg(40816) + readData.WorkId.ToString() + " " + keyLabel + "=" + keyValue, true);
             }
             return result;
         }
@@ -1831,10 +1831,10 @@ namespace AlneNix
             Action<DataRowEditor> buildWhereInfo = row =>
             {
                 whereInfo.Where = db.MakePOrderEKIStr(row.POrder, row.ProcessBranch, row.BatchNumber, row.BankAccount, "") ?? "";
-                whereInfo.WhereWID = " and WID=" + row.WID.ToString();
+                whereInfo.WhereWID = " and WID=" + row.WorkId.ToString();
                 whereInfo.WhereRAgain = " and REQUESTAGAIN=" + db.QuoteValue(row.RequestAgain);
                 whereInfo.Log = db.MakeCodePOrderEKIMsg(row.Code, row.POrder, row.ProcessBranch, row.BatchNumber, row.BankAccount) ?? "";
-                whereInfo.LogWID = TransMsg(40816) + row.WID.ToString();
+                whereInfo.LogWID = TransMsg(40816) + row.WorkId.ToString();
                 whereInfo.LogRAgain = TransMsg(41553) + row.RequestAgain;
                 if (kind == TByHostOrTrmnl.Host)
                 {
@@ -2427,7 +2427,7 @@ namespace AlneNix
                         if (TextExtensions.isNotNull(errors))
                         {
                             errorCount++;
-                            AppStartup.Log.Write(1, TransMsg(40904) + errorCount.ToString() + TransMsg(17) + hostData.POrder + TransMsg(16) + hostData.ProcessBranch.ToString() + TransMsg(41276) + hostData.BatchNumber.ToString() + TransMsg(41277) + hostData.WID.ToString() + " " + errors, true);
+                            AppStartup.Log.Write(1, TransMsg(40904) + errorCount.ToString() + TransMsg(17) + hostData.POrder + TransMsg(16) + hostData.ProcessBranch.ToString() + TransMsg(41276) + hostData.BatchNumber.ToString() + TransMsg(41277) + hostData.WorkId.ToString() + " " + errors, true);
                         }
                     } while (hostData.Next());
                     if (errorCount != 0)
@@ -2450,12 +2450,12 @@ namespace AlneNix
                     {
                         if (hostData.BatchNumber == 0)
                         {
-                            sql = "update " + AppStartup.HostTbl + " Set PEDA=(Select 1+Max(PEDA) From " + AppStartup.HostTbl + " where PORDER=" + db.QuoteValue(hostData.POrder) + " and KBAN=" + hostData.BatchNumber.ToString() + " and IBAN=" + hostData.BankAccount.ToString() + " and (REFSTATE<>" + db.QuoteValue(RfAgain) + " or " + db.IsNull("REFSTATE", false) + ")) Where " + db.MakePOrderEKIStr(hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "") + " and WID=" + hostData.WID.ToString();
+                            sql = "update " + AppStartup.HostTbl + " Set PEDA=(Select 1+Max(PEDA) From " + AppStartup.HostTbl + " where PORDER=" + db.QuoteValue(hostData.POrder) + " and KBAN=" + hostData.BatchNumber.ToString() + " and IBAN=" + hostData.BankAccount.ToString() + " and (REFSTATE<>" + db.QuoteValue(RfAgain) + " or " + db.IsNull("REFSTATE", false) + ")) Where " + db.MakePOrderEKIStr(hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "") + " and WID=" + hostData.WorkId.ToString();
                         }
                         else
                         {
                             int batchNumber = NextFreeBatchNumber(hostData);
-                            sql = "update " + AppStartup.HostTbl + " set KBAN=" + batchNumber.ToString() + " where " + db.MakePOrderEKIStr(hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "") + " and WID=" + hostData.WID.ToString();
+                            sql = "update " + AppStartup.HostTbl + " set KBAN=" + batchNumber.ToString() + " where " + db.MakePOrderEKIStr(hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "") + " and WID=" + hostData.WorkId.ToString();
                         }
                         db.ExeSQLNoInputDate(sql);
                     } while (hostData.Next());

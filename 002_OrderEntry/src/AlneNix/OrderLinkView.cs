@@ -12,7 +12,7 @@ namespace AlneNix{
 			base.setFieldAll();
 			// POrder and OyaOrder both copy the Slip.POrder definition, so a child order number
 			// and a parent order number always share one type and length.
-			POrder.SetFieldFromField(Slip.POrder,MessageTranslator.TransMsg(3226),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
+			POrder.SetFieldFromField(Teigi.Slip.POrder,MessageTranslator.TransMsg(3226),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
 			ProductBranch.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			ControlNumber.SetField(MessageTranslator.TransMsg(31799),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
@@ -20,7 +20,7 @@ namespace AlneNix{
 			Quantity.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
 			// The "(TJITU<=KVOL)" expression ties the actual quantity to the planned quantity. The
 			// message passed after it goes with that check.
-			ActualQuantity.SetFieldFromField(SAct.Jitu,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,true,0,TRequired.NullOK,TNotNull.NullOK,"(TJITU<=KVOL)","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"",null,null,MessageTranslator.TransMsg(1037),null,"");
+			ActualQuantity.SetFieldFromField(Teigi.SAct.Jitu,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,true,0,TRequired.NullOK,TNotNull.NullOK,"(TJITU<=KVOL)","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"",null,null,MessageTranslator.TransMsg(1037),null,"");
 			Bumo.SetField(MessageTranslator.TransMsg(1916),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			BumoName.SetField(MessageTranslator.TransMsg(3066),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
@@ -34,7 +34,7 @@ namespace AlneNix{
 			OyaVendorName.SetField(MessageTranslator.TransMsg(39332),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			Seiban.SetField(MessageTranslator.TransMsg(2277),TFieldKind.UnKind,TFieldType.String,IdSource.SeibanLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			ProductionBranch.SetField(MessageTranslator.TransMsg(18206),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			OyaOrder.SetFieldFromField(Slip.POrder,MessageTranslator.TransMsg(18207),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
+			OyaOrder.SetFieldFromField(Teigi.Slip.POrder,MessageTranslator.TransMsg(18207),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
 			ParentBranch.SetField(MessageTranslator.TransMsg(18208),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaCode.SetField(MessageTranslator.TransMsg(18209),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			OyaName.SetField(MessageTranslator.TransMsg(39333),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
@@ -42,7 +42,7 @@ namespace AlneNix{
 			NDate.SetField(MessageTranslator.TransMsg(3249),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0,null,ImeMode.Off,"","","","",null,null);
 			// This field takes its type from TempFieldDefs.KVol. In ViewSelect it lines up with
 			// NHVOL, which is 0 when a line has no parent allocation.
-			NewAllocatedQuantity.SetFieldFromField(TempFieldDefs.KVol,MessageTranslator.TransMsg(39334),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpZaik,0,null,ImeMode.NoControl,"",null,null,"",null,"");
+			NewAllocatedQuantity.SetFieldFromField(Teigi.TempFieldDefs.KVol,MessageTranslator.TransMsg(39334),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpZaik,0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		}
 		/// <summary>
 		/// A view gets no primary index here, unlike JournalTable.Init.
@@ -92,7 +92,7 @@ namespace AlneNix{
 		/// </summary>
 		public override string ViewSelect{
 			get{
-				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as "+Quantity.n+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+"as TJITU,sp1.NDATE" +
+				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as "+Quantity.Name+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+"as TJITU,sp1.NDATE" +
 				"\r\n,h.SEIBAN as NSEIBAN,h.BEDA as NBEDA" +
 				"\r\n,sp1.SEIBAN,sp1.BEDA" +
 				"\r\n,h.PORDER as OYAORDER,h.PEDA as OYAEDA,sp2.CODE as OYACODE,hd2.NAME as OYANAME,sp2.BUMO as OYABUMO,ob.BNAME as OYABUMONAME,sp2.VENDOR as OYAVENDOR ,ov.BNAME as OYAVENDORNAME " +

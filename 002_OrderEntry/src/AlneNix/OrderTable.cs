@@ -119,7 +119,7 @@ namespace AlneNix
             // The condition string is built from UsageWorkCode.n as it reads before this SetField
             // call runs, giving "<name><>0".
             UsageWorkCode.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-                TRequired.NullOK, TNotNull.NullOK, UsageWorkCode.n + "<>0" , "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", "", "",
+                TRequired.NullOK, TNotNull.NullOK, UsageWorkCode.Name + "<>0" , "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", "", "",
                 MessageTranslator.TransMsg(31946));
             // Unlike UsageCode and UsageWorkCode, which default to 1, this field defaults to 0.
             UsageFinalCode.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,

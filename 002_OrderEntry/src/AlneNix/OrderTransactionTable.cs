@@ -129,7 +129,7 @@ namespace AlneNix
       // provisional consumption may be zero but never negative.
       KariUVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35024) /*"仮消費"*/ ,
           TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG,
-          KariUVol.n + ">=0", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32093));
+          KariUVol.Name + ">=0", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32093));
 
       Haiki.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3276) /*"配棄"*/ ,
                     TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
@@ -195,7 +195,7 @@ namespace AlneNix
       // while the column is named KEDA; the allowed range is 0 to 9999 inclusive.
       KeyBranchNo.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761) /*"即枝番"*/,
               TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
-              "KEDA>=0 and " + KeyBranchNo.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+              "KEDA>=0 and " + KeyBranchNo.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
               null, null, null, MessageTranslator.TransMsg(44760) /*"0 から9999"*/);
     }
 

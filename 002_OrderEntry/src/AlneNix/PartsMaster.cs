@@ -32,7 +32,7 @@ namespace AlneNix
 			// The check caps the branch number at 9999, giving the range 0..9999. It also carries
 			// its own message.
 			ParentBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
-				TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + ParentBranch.n + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
+				TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + ParentBranch.Name + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				null, null, null, MessageTranslator.TransMsg(932), null, "");
 
 			// Bumo defaults to IdSource.DefaultAllBumo and is part of the primary key, so the
@@ -55,7 +55,7 @@ namespace AlneNix
 			// The warning amount defaults to 1 and may be null, but when it is present the check
 			// rejects 0.
 			UsageWarningAmount.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-				TRequired.NullOK, TNotNull.NullOK, UsageWarningAmount.n + "<>0", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
+				TRequired.NullOK, TNotNull.NullOK, UsageWarningAmount.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", "", "", MessageTranslator.TransMsg(31946), null, "");
 
 			// The fixed usage amount defaults to 0, unlike the other two usage amounts.
@@ -66,7 +66,7 @@ namespace AlneNix
 			// The defect rate must satisfy 0 <= value < 100. For example, 99.9 passes and 100
 			// fails the check.
 			Furyou.SetFieldFromField(Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(3102), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-				TRequired.NullOK, TNotNull.NullOK, Furyou.n + ">=0 and " + Furyou.n + "<100", "",
+				TRequired.NullOK, TNotNull.NullOK, Furyou.Name + ">=0 and " + Furyou.Name + "<100", "",
 				TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, MessageTranslator.TransMsg(925), null, "");
 
@@ -83,7 +83,7 @@ namespace AlneNix
 			// NoKanri allows only 0 or 9. The check and the two-item choice list must be kept in
 			// step if a value is added.
 			NoKanri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34631), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-				TRequired.NullOK, TNotNull.NullOK, NoKanri.n + " in (0,9)", "",
+				TRequired.NullOK, TNotNull.NullOK, NoKanri.Name + " in (0,9)", "",
 				TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31864), MessageTranslator.TransMsg(31865)), new ChoiceItem(9, MessageTranslator.TransMsg(31868), MessageTranslator.TransMsg(31869)) }, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, "", null, "");
 

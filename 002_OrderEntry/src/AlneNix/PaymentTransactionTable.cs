@@ -44,18 +44,18 @@ namespace AlneNix
             PDate.SetField(MessageTranslator.TransMsg(44447), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "");
             // The scheduled amount, paid amount and charge share the FloatGaku money definition.
             // The tax uses FloatTax and is shown with the tpNGaku format.
-            YoteiGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44258), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            Tax.SetFieldFromField(FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
-            PayGaku.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44448), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            YoteiGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44258), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
+            PayGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44448), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             Curre.SetField(MessageTranslator.TransMsg(3328), TFieldKind.StrCode, TFieldType.String, IdSource.CurreLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             Bank.SetField(MessageTranslator.TransMsg(9367), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The bill number has a fixed length of 26 characters.
             Bill.SetField(MessageTranslator.TransMsg(9368), TFieldKind.UnKind, TFieldType.String, 26, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
-            Charge.SetFieldFromField(FieldMaster.FloatGaku, MessageTranslator.TransMsg(44427), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            Charge.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44427), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // The accounting status is checked against 0, 1, 2 and 9, while the choice list offers
             // only 0 to 2. The first flag is true here and false for every other column in these
             // tables.
-            Keiri.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(15922), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.n + " in(0,1,2,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem(0, MessageTranslator.TransMsg(17880)), new ChoiceItem(1, MessageTranslator.TransMsg(32091)), new ChoiceItem(2, MessageTranslator.TransMsg(32092)) }, ImeMode.NoControl, "", null, null, "", null, "");
+            Keiri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15922), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.Name + " in(0,1,2,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem(0, MessageTranslator.TransMsg(17880)), new ChoiceItem(1, MessageTranslator.TransMsg(32091)), new ChoiceItem(2, MessageTranslator.TransMsg(32092)) }, ImeMode.NoControl, "", null, null, "", null, "");
             Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
             SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
         }
@@ -98,7 +98,7 @@ namespace AlneNix
             // The change kind is a two-character code and is stored non-null.
             ModifyKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // The original date is required. Together with the log ID it identifies a log row.
-            OrgDate.SetFieldFromField(FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
+            OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
             base.setFieldAll();
         }

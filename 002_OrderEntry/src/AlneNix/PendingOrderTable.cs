@@ -41,7 +41,7 @@ namespace AlneNix {
             PurchaseLine.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // The check expression makes the database reject a negative revision number, so 0 is
             // the lowest value allowed.
-            RevisionNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, RevisionNo.n + ">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            RevisionNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, RevisionNo.Name + ">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
             Division.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
             VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen);
 

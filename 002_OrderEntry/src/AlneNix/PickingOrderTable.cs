@@ -122,7 +122,7 @@ namespace AlneNix
             // The check constraint accepts only 0, 1 and 2, and the choice list shown to the user
             // offers 0 and 1. The default is 0.
             Hand.SetFieldFromField(Teigi.Denp.Hand, MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-                                  Hand.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4937), MessageTranslator.TransMsg(32005)), new ChoiceItem(1, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(32006)) }, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");    // 手配区分
+                                  Hand.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4937), MessageTranslator.TransMsg(32005)), new ChoiceItem(1, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(32006)) }, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");    // 手配区分
             iPOrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3299), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                                    "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(14051), null, "");   // 部品製造番号(工番)
             // iEda and iBun are required and default to 0, so part-order rows without a branch or
@@ -163,9 +163,9 @@ namespace AlneNix
             WAtrn.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(35025), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullNG,
                                   "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(45419), null, "");    // 作業移動区分
             KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
-                            "KEDA>=0 and " + KEda.n + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");   // KEda
+                            "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");   // KEda
             KBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
-                   KBan.n + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");   // KBan
+                   KBan.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");   // KBan
 
         }
         #endregion

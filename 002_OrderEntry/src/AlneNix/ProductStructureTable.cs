@@ -966,11 +966,11 @@ namespace AlneNix
 			// The check text is built from the field's own n, so the expression follows the column
 			// name. The same applies to every ".n +" check below.
 			TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.UnKind, TFieldType.Unknown,
-						0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl);
+						0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl);
 
 			// Only 0 and 1 are accepted, with 1 as the default, and both have captions.
 			TaxKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24114), TFieldKind.UnKind, TFieldType.Unknown,
-						0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxKubu.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+						0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxKubu.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 						new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31951), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31952), "") }, ImeMode.NoControl);
 
 			TankHokan.SetFieldFromField(Teigi.StockFieldDefinitions.Hokan, MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.Unknown,
@@ -997,7 +997,7 @@ namespace AlneNix
 
 			DoFukusuu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFukusuu.n + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFukusuu.Name + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31808), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31809), ""),
@@ -1009,7 +1009,7 @@ namespace AlneNix
 
 			DoSeiban.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoSeiban.n + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoSeiban.Name + " in (0,1,2,4)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31813)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31814), MessageTranslator.TransMsg(31815)),
@@ -1019,7 +1019,7 @@ namespace AlneNix
 
 			SeibHku.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SeibHku.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SeibHku.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, " ", MessageTranslator.TransMsg(31822)),
 						new ChoiceItem(1, "", MessageTranslator.TransMsg(31823))
@@ -1027,7 +1027,7 @@ namespace AlneNix
 
 			DoRirekiOya.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34623), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiOya.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiOya.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31828), MessageTranslator.TransMsg(31829)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31830), MessageTranslator.TransMsg(31831)),
@@ -1035,7 +1035,7 @@ namespace AlneNix
 				}, ImeMode.NoControl);
 			DoRirekiKo.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34624), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiKo.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiKo.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31834)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(4937), MessageTranslator.TransMsg(31835))
@@ -1043,7 +1043,7 @@ namespace AlneNix
 
 			DoLot.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3116), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLot.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLot.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(18949), MessageTranslator.TransMsg(31836)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(6278), MessageTranslator.TransMsg(31837))
@@ -1087,7 +1087,7 @@ namespace AlneNix
 
 			FixLevel.SetFieldFromField(
 				Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052));
 
 			// Both license fields reuse the FloatLead definition and default to 1. Kaku is defined
 			// the same way.
@@ -1102,7 +1102,7 @@ namespace AlneNix
 			// The default is 1 within the range 0 to 3.
 			KoteiM.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(36179), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoteiM.n +" in (0,1,2,3)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoteiM.Name +" in (0,1,2,3)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(37810), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(37938), ""),
@@ -1112,26 +1112,26 @@ namespace AlneNix
 
 			StZaik.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StZaik.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StZaik.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892));
 
 			Lead.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648));
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648));
 
 			Kouki.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216));
 
 			// The IME is Off here, although most choice fields use NoControl. Kuriage and KoutHiki
 			// do the same.
 			Hojyuu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3063), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Hojyuu.n + " in (0,1)", null, TFieldTp.tpNon, 0,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Hojyuu.Name + " in (0,1)", null, TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31844), MessageTranslator.TransMsg(33126)), new ChoiceItem(1, MessageTranslator.TransMsg(31846), MessageTranslator.TransMsg(33127)) }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(33128));
 
 			Kuriage.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3064), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kuriage.n + " in (0,1)", null, TFieldTp.tpNon, 0,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kuriage.Name + " in (0,1)", null, TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31849), MessageTranslator.TransMsg(33129)), new ChoiceItem(1, MessageTranslator.TransMsg(31851), MessageTranslator.TransMsg(33130)) }, ImeMode.Off);
 
 			// The definition is derived from the process JCode field and checked with tpChkCode.
@@ -1142,7 +1142,7 @@ namespace AlneNix
 
 			KoutHiki.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31853), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoutHiki.n + " in (0,1)", null, TFieldTp.tpNon, 0,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoutHiki.Name + " in (0,1)", null, TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31854), MessageTranslator.TransMsg(31855)), new ChoiceItem(1, MessageTranslator.TransMsg(31856), MessageTranslator.TransMsg(31857)) }, ImeMode.Off, "", null, null, MessageTranslator.TransMsg(31858));
 
 			Hokan.SetFieldFromField(
@@ -1159,7 +1159,7 @@ namespace AlneNix
 			// values, and the default is 1.
 			LotH.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3074), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotH.n + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotH.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
 				{
 					new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
 					new ChoiceItem(1, MessageTranslator.TransMsg(4066), ""),
@@ -1174,12 +1174,12 @@ namespace AlneNix
 			// has a null default.
 			LotS.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotS.n + ">0", null, TFieldTp.tpNon, 0, null,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotS.Name + ">0", null, TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909));
 
 			LotS2.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3076), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotS2.n + ">=0", null, TFieldTp.tpNon, 0, null,
+				0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotS2.Name + ">=0", null, TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(907));
 
 			Himoku.SetFieldFromField(
@@ -1190,30 +1190,30 @@ namespace AlneNix
 			// range.
 			Furyou.SetFieldFromField(
 				Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(3102), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Furyou.n + ">=0 and " + Furyou.n + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(925));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Furyou.Name + ">=0 and " + Furyou.Name + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(925));
 
 			Lead2.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11112), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896));
 
 			TaniKouki.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaniKouki.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(897));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaniKouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(897));
 
 			Kouki2.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11114), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki2.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896));
 
 			LinkSlip.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34622), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, "", ""),new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33125)) }, ImeMode.NoControl);
 
 			// Only 0, 1, 2 and 9 pass the check. PrtsNoKanri allows only 0 and 9, with the same
 			// captions for them.
 			NoKanri.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9522), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, NoKanri.n + " in (0,1,2,9)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, NoKanri.Name + " in (0,1,2,9)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31864), MessageTranslator.TransMsg(31865)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31866), MessageTranslator.TransMsg(31867)),
@@ -1223,7 +1223,7 @@ namespace AlneNix
 			// The codes are 0 to 3 plus 12 and 13, with no 11, unlike LotH.
 			PickKu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13369), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PickKu.n + " in (0,1,2,3,12,13)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PickKu.Name + " in (0,1,2,3,12,13)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31870), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31871), ""),
@@ -1236,22 +1236,22 @@ namespace AlneNix
 			// quantities, and the default is null rather than 0.
 			PickLotS.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(13370), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, PickLotS.n + ">=-1", null, TFieldTp.tpNon, 0,
+				0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, PickLotS.Name + ">=-1", null, TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31876), ""), new ChoiceItem(-1, MessageTranslator.TransMsg(31877), "") }, ImeMode.NoControl, null, null, null, null);
 
 			SPickKu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44552), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SPickKu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SPickKu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(44553), ""), new ChoiceItem(1, MessageTranslator.TransMsg(44554), ""), new ChoiceItem(2, MessageTranslator.TransMsg(44555), "") }, ImeMode.NoControl);
 
 			HcTenKanri.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3085), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HcTenKanri.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HcTenKanri.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, "", "") }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(3086));
 			
 			ChangeKaku.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(9523), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ChangeKaku.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ChangeKaku.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31878), MessageTranslator.TransMsg(31879)), new ChoiceItem(1, MessageTranslator.TransMsg(31880), MessageTranslator.TransMsg(31881)) }, ImeMode.NoControl);
 
 			MaxZaik.SetFieldFromField(
@@ -1265,7 +1265,7 @@ namespace AlneNix
 
 			MaxLotH.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3078), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotH.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotH.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 					new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(4938)),
 					new ChoiceItem(1, MessageTranslator.TransMsg(31883), MessageTranslator.TransMsg(31883)),
@@ -1274,12 +1274,12 @@ namespace AlneNix
 
 			MaxLotS.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3079), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotS.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(908));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotS.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(908));
 
 			// This uses the same code set as LotH (0 to 3 and 11 to 13) but defaults to 0.
 			LotHT.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3080), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHT.n + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHT.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31884), ""),
@@ -1292,7 +1292,7 @@ namespace AlneNix
 
 			LotKikan.SetFieldFromField(
 				Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(3081), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotKikan.n + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3082));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotKikan.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3082));
 
 			FlatJyun.SetField(
 				MessageTranslator.TransMsg(21940), TFieldKind.IntParam, TFieldType.Int,
@@ -1313,7 +1313,7 @@ namespace AlneNix
 
 			MatomeH.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(37653), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MatomeH.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MatomeH.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(37654), "")
@@ -1326,7 +1326,7 @@ namespace AlneNix
 			// The allowed codes are 0, 1 and 7 to 9, matching the choice list.
 			HikiKu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3088), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiKu.n + " in (0,1,7,8,9)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiKu.Name + " in (0,1,7,8,9)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>()
 				{
 					new ChoiceItem(0, MessageTranslator.TransMsg(31891), ""),
@@ -1338,7 +1338,7 @@ namespace AlneNix
 
 			HikiLotS.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(24956), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiLotS.n + ">=0", null, TFieldTp.tpNon, 0, null,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HikiLotS.Name + ">=0", null, TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(24970));
 
 			MinasiKubu.SetFieldFromField(
@@ -1355,11 +1355,11 @@ namespace AlneNix
 
 			MinasiGendo.SetFieldFromField(
 				Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(20471), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MinasiGendo.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20472));
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MinasiGendo.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20472));
 
 			DoLotBunkatu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3083), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLotBunkatu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLotBunkatu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31901), MessageTranslator.TransMsg(31902)),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31903), MessageTranslator.TransMsg(31904)),
@@ -1370,12 +1370,12 @@ namespace AlneNix
 			// be 0 or more.
 			PCapa.SetFieldFromField(
 				Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3084), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 999999999999m, TRequired.NullOK, TNotNull.NullOK, PCapa.n + ">=0", null, TFieldTp.tpNon, 0, null,
+				0, 0, false, 999999999999m, TRequired.NullOK, TNotNull.NullOK, PCapa.Name + ">=0", null, TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(912));
 
 			TankaH.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3095), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 2, TRequired.NullOK, TNotNull.NullOK, TankaH.n + " in(0,2,3)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 2, TRequired.NullOK, TNotNull.NullOK, TankaH.Name + " in(0,2,3)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31907), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(31908), ""),
@@ -1393,7 +1393,7 @@ namespace AlneNix
 
 			GakuJ.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31912), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, GakuJ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, GakuJ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31913), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31914), ""), new ChoiceItem(2, MessageTranslator.TransMsg(31915), "") },
 				ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31912));
 
@@ -1401,31 +1401,31 @@ namespace AlneNix
 			// KanzanZA, KanzanJ and KanzanV share this list.
 			KanzanZ.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3096), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""), new ChoiceItem(1, "×", ""),new ChoiceItem(2, "÷", "") },
 				ImeMode.NoControl);
 
 			KanzanP.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3097), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanP.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanP.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""), new ChoiceItem(1, "×", ""), new ChoiceItem(2, "÷", "") },
 				ImeMode.NoControl);
 			
 			KanzanZA.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31917), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZA.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanZA.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""), new ChoiceItem(1, "×", ""), new ChoiceItem(2, "÷", "") },
 				ImeMode.NoControl);
 
 			KanzanJ.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3099), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanJ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanJ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""), new ChoiceItem(1, "×", ""), new ChoiceItem(2, "÷", "") },
 				ImeMode.NoControl);
 
 			KanzanV.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24319), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanV.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KanzanV.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""), new ChoiceItem(1, "×", ""), new ChoiceItem(2, "÷", "") },
 				ImeMode.NoControl);
 
@@ -1433,7 +1433,7 @@ namespace AlneNix
 			// Kanzan choice of 2 (÷) is set. The default is 1.
 			Kanzank.SetFieldFromField(
 				Teigi.FieldMaster.FloatKanzan, MessageTranslator.TransMsg(1180), TFieldKind.FloatKeisu, TFieldType.Decimal,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kanzank.n + ">0", "", TFieldTp.tpKanzan, 0, null,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Kanzank.Name + ">0", "", TFieldTp.tpKanzan, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3101));
 
 			Tani2.SetField(
@@ -1474,12 +1474,12 @@ namespace AlneNix
 			// The ratio must be greater than 0 and defaults to 1.
 			SetGrpRatio.SetField(
 				MessageTranslator.TransMsg(23243), TFieldKind.FloatRitu, TFieldType.Decimal, IdSource.NumKeta,
-				0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.n + ">0", "", TFieldTp.tpNon, 0, null,
+				0, false, 1, TRequired.NullOK, TNotNull.NullOK, SetGrpRatio.Name + ">0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23244));
 
 			KigenKubu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(23267), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KigenKubu.n + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, KigenKubu.Name + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
 					new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31924)),
 					new ChoiceItem(1, MessageTranslator.TransMsg(31925), MessageTranslator.TransMsg(31926)),
 					new ChoiceItem(2, MessageTranslator.TransMsg(31927), MessageTranslator.TransMsg(31928)),
@@ -1488,7 +1488,7 @@ namespace AlneNix
 
 			Kigen.SetField(
 				MessageTranslator.TransMsg(23266), TFieldKind.IntParam, TFieldType.Int,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kigen.n + ">=0", "", TFieldTp.tpNon, 0, null,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kigen.Name + ">=0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23276));
 
 			// The default is passed as the string "999", not as a number; HikiLimit does the same.
@@ -1538,7 +1538,7 @@ namespace AlneNix
 
 			Gku.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13994), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Gku.n + " in(0,1,2,3)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Gku.Name + " in(0,1,2,3)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(19227), ""),
 						new ChoiceItem(1, MessageTranslator.TransMsg(19231), ""),
@@ -1549,12 +1549,12 @@ namespace AlneNix
 			// The day count must be 0 or more and defaults to 1. CalePowerN keeps the same rule.
 			CaleN.SetField(
 				MessageTranslator.TransMsg(3190), TFieldKind.IntParam, TFieldType.Int,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CaleN.n + ">=0", "", TFieldTp.tpNon, 0, null,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CaleN.Name + ">=0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(943));
 
 			CalePowerN.SetField(
 				MessageTranslator.TransMsg(44124), TFieldKind.IntParam, TFieldType.Int,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CalePowerN.n + ">=0", "", TFieldTp.tpNon, 0, null,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CalePowerN.Name + ">=0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(44414));
 
 			SortOrder.SetField(
@@ -1576,13 +1576,13 @@ namespace AlneNix
 
 			Rate.SetFieldFromField(
 				Teigi.FieldMaster.FloatRate, MessageTranslator.TransMsg(1182), TFieldKind.FloatKeisu, TFieldType.Decimal,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Rate.n + ">=0", "", TFieldTp.tpRate, 0, null,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Rate.Name + ">=0", "", TFieldTp.tpRate, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950));
 
 			// The definition is typed Int but has FloatRitu kind. The value must be 0 or more.
 			DoFlat.SetField(
 				MessageTranslator.TransMsg(3192), TFieldKind.FloatRitu, TFieldType.Int,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFlat.n + ">=0", "", TFieldTp.tpNon, 0, null,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFlat.Name + ">=0", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(945));
 
 			DenpPattern.SetField(
@@ -1592,7 +1592,7 @@ namespace AlneNix
 
 			TankSearchKu.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24397), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TankSearchKu.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TankSearchKu.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 					new ChoiceItem(0, MessageTranslator.TransMsg(31943), ""),
 					new ChoiceItem(1, MessageTranslator.TransMsg(31944), "") }, ImeMode.NoControl);
@@ -1600,7 +1600,7 @@ namespace AlneNix
 			// Between is inclusive, so both 0 and 31 pass. The default is 31.
 			Sime.SetField(
 				MessageTranslator.TransMsg(3197), TFieldKind.IntParam, TFieldType.Int,
-				0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, Sime.n + " Between 0 and 31", "", TFieldTp.tpNon, 0, null,
+				0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, Sime.Name + " Between 0 and 31", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", "");
 
 			Curre.SetField(
@@ -1631,7 +1631,7 @@ namespace AlneNix
 			// The branch number is required and bounded from 0 to 9999 inclusive.
 			KEda.SetFieldFromField(
 				Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+				0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
 				null, null, null, MessageTranslator.TransMsg(932));
 
 			Opt.SetFieldFromField(
@@ -1647,7 +1647,7 @@ namespace AlneNix
 			// to 0 instead of 1.
 			SiyouW.SetFieldFromField(
 				Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SiyouW.n + "<>0", "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl,
+				0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SiyouW.Name + "<>0", "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl,
 				"", "", "", MessageTranslator.TransMsg(31946));
 
 			SiyouF.SetFieldFromField(
@@ -1657,7 +1657,7 @@ namespace AlneNix
 
 			PrtsFuryou.SetFieldFromField(
 				Teigi.FieldMaster.FloatRitu, MessageTranslator.TransMsg(44762), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PrtsFuryou.n + ">=0 and " + PrtsFuryou.n + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PrtsFuryou.Name + ">=0 and " + PrtsFuryou.Name + "<100", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
 				"", null, null, MessageTranslator.TransMsg(925));
 
 			SDate.SetFieldFromField(
@@ -1670,7 +1670,7 @@ namespace AlneNix
 
 			PrtsNoKanri.SetFieldFromField(
 				Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34631), TFieldKind.UnKind, TFieldType.Unknown,
-				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PrtsNoKanri.n + " in (0,9)", "", TFieldTp.tpNon, 0,
+				0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, PrtsNoKanri.Name + " in (0,9)", "", TFieldTp.tpNon, 0,
 				new List<ChoiceItem>() {
 						new ChoiceItem(0, MessageTranslator.TransMsg(31864), MessageTranslator.TransMsg(31865)),
 						new ChoiceItem(9, MessageTranslator.TransMsg(31868), MessageTranslator.TransMsg(31869))

@@ -147,7 +147,7 @@ namespace AlneNix {
             // The check expression keeps ItemBranchNo from ever being 0 even though its default is
             // 0, so a new row must get a real value before it is saved.
             ItemBranchNo.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
-                0, TRequired.NullNG, TNotNull.NullNG, ItemBranchNo.n + "<>0", "", TFieldTp.tpKeyField, 0,
+                0, TRequired.NullNG, TNotNull.NullNG, ItemBranchNo.Name + "<>0", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             NextEda.SetField(MessageTranslator.TransMsg(18208), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,

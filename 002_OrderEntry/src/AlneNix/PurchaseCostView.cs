@@ -165,7 +165,7 @@ namespace AlneNix
         return
           "Select d1.CODE,d1.NAME,d1.JCODE,d1.HIMOKU,d1.KCODE,d1.KONAME,d1.WCODE,d1.HOKAN,d1.KANSEI,\r\n" +
           "cast(d1.KAKOUHI " + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI,\r\n" +
-          "cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.n + ",\r\n" +
+          "cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.Name + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.Name + ",\r\n" +
           "cast(d1.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as APRICE,\r\n" +
           "cast(d1.STPRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as STPRICE,\r\n" +
           "cast(d1.STPRICE-d1.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as SAPRICE\r\n" +
@@ -265,7 +265,7 @@ namespace AlneNix
               },
             "else d1.KAKOUHI end") +
             Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI\r\n" +
-          ",cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.n + "\r\n" +
+          ",cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.Name + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.Name + "\r\n" +
           ",cast(" +
             SQL.Case("d3.COPE",
               new List<string>() {

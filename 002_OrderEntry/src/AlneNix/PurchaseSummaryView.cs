@@ -44,16 +44,16 @@ namespace AlneNix
       LotName.SetField(MessageTranslator.TransMsg(3261), "s", TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
       Hokan.SetField(MessageTranslator.TransMsg(3273), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "");
       // Allowed values are 0, 1, 2 and 9, but only 0, 1 and 2 have choice entries.
-      Keiri.SetField(MessageTranslator.TransMsg(15922), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.n + " in(0,1,2,9)", "", TFieldTp.tpNon, 0,
+      Keiri.SetField(MessageTranslator.TransMsg(15922), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.Name + " in(0,1,2,9)", "", TFieldTp.tpNon, 0,
                      new List<ChoiceItem> { new ChoiceItem(0, "", ""), new ChoiceItem(1, "", ""), new ChoiceItem(2, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32120));
       // The closing day must be between 0 and 31, with 31 as the default. Vendors whose section
       // SIME is 0 are left out by the query.
-      Sime.SetField(MessageTranslator.TransMsg(3197), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, Sime.n + " Between 0 and 31", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      Sime.SetField(MessageTranslator.TransMsg(3197), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, Sime.Name + " Between 0 and 31", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       DoFukusuu.SetFieldFromField(Teigi.Head.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "n");
       Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "i");
       // 0, 1 and 2 choose the quantity that time cost is spread over in the unit price. See the
       // APRICE expression in ViewSelect.
-      GakuJ.SetField(MessageTranslator.TransMsg(32121), "i", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, GakuJ.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+      GakuJ.SetField(MessageTranslator.TransMsg(32121), "i", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, GakuJ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
                      new List<ChoiceItem> { new ChoiceItem(0, "", ""), new ChoiceItem(1, "", ""), new ChoiceItem(2, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32122));
       Note.SetField(MessageTranslator.TransMsg(3209), "s", TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
       Seiban.SetField(MessageTranslator.TransMsg(2277), "s", TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
@@ -62,7 +62,7 @@ namespace AlneNix
       PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       // The rate is derived as TAX/KOUNYUUGAKU*100, rounded to the configured number of places,
       // and is 0 when the amount is 0, so it is never negative.
-      TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.n + ">=0", "", TFieldTp.tpTaxRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
+      TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpTaxRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
     }
 
     public override void Init()
@@ -204,12 +204,12 @@ namespace AlneNix
                   new List<WhenThenPair> {
                 new WhenThenPair(" (" + this.Database.NotEqOrNull("s.JITU0", "0") + " and (i.GAKUJ=0 or (i.GAKUJ=2 and s.JITU0<=s.JITU)))", "cast(s.APRICE+(s.VMTIME*s.RATE/s.JITU0)" + this.Database.DecimalTypeSuffix(IdSource.PeriodTanka)),
                 new WhenThenPair("(" + this.Database.NotEqOrNull("s.JITU", "0") + " and (i.GAKUJ=1 or (i.GAKUJ=2 and s.JITU0>s.JITU)))", "cast(s.APRICE+(s.VMTIME*s.RATE/s.JITU)" + this.Database.DecimalTypeSuffix(IdSource.PeriodTanka))}) + " as APRICE,\r\n"
-             + "cast(s.CRATE" + this.Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + " as " + CRate.n + ", cast(" + prefix + "s.JITU" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Jitu.n + ", "
+             + "cast(s.CRATE" + this.Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + " as " + CRate.Name + ", cast(" + prefix + "s.JITU" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Jitu.Name + ", "
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol)), "cast(" + prefix + "s.JITU0" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol)) + " as BUY,"
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)), "cast(" + prefix + "(s.KOUNYUUGAKU + (s.VMTIME * s.RATE))" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)) + " as BUYGAKU,"
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)), "cast(" + prefix + "s.TAX" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)) + " as BUYTAX,"
                                        + "cast(" + prefix + "s.VMTIME * s.RATE" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as TIMEGAKU, "
-                                       + "cast(" + prefix + "s.VMTIME" + this.Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + VMTime.n + ", "
+                                       + "cast(" + prefix + "s.VMTIME" + this.Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + VMTime.Name + ", "
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(" + prefix + "s.JITU0" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol)), "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodVol)) + " as CONS,"
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(" + prefix + "(s.KOUNYUUGAKU + (s.VMTIME * s.RATE))" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)), "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)) + " as CONSGAKU,"
              + this.Database.SQL.Case("", new WhenThenPair("n.DOFUKUSUU=5", "cast(" + prefix + "s.TAX" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)), "cast(0" + this.Database.DecimalTypeSuffix(IdSource.PeriodGaku)) + " as CONSTAX, s.LOTNAME, s.HOKAN, s.KEIRI, e.SIME, n.DOFUKUSUU, s.HIMOKU, i.GAKUJ, s.NOTE, s.SEIBAN, s.BEDA,s.PAYORDER, e.PAYEECODE,"

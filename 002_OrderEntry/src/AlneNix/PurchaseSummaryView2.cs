@@ -56,7 +56,7 @@ namespace AlneNix
             // KVOL 10, DTIME 2, STIME 0.5, RATE 30 gives (1000 + 7 × 30) / 10 = 121.
             STank.SetField(MessageTranslator.TransMsg(3091), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
             // Validation keeps Rate at zero or above.
-            Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Rate.n + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950));
+            Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Rate.Name + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950));
             // Rate and CRate show the average across actuals, falling back to the slip's own value
             // when there are no actuals; on withdrawal rows both are 0.
             CRate.SetFieldFromField(Teigi.Slip.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "");
@@ -79,7 +79,7 @@ namespace AlneNix
             // Allowed values are 0, 1, 2 and 4 only; the choice list must stay in step with the
             // check expression. Slip rows with DOSEIBAN 0 are excluded in ViewSelect and only
             // withdrawals with DOSEIBAN 0 are included, so value 0 appears on withdrawal rows.
-            DoSeiban.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoSeiban.n + " in (0,1,2,4)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31813)), new ChoiceItem(1, MessageTranslator.TransMsg(31814), MessageTranslator.TransMsg(31815)), new ChoiceItem(2, MessageTranslator.TransMsg(31816), MessageTranslator.TransMsg(31817)), new ChoiceItem(4, MessageTranslator.TransMsg(31820), MessageTranslator.TransMsg(31821)) }, ImeMode.NoControl);
+            DoSeiban.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoSeiban.Name + " in (0,1,2,4)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31813)), new ChoiceItem(1, MessageTranslator.TransMsg(31814), MessageTranslator.TransMsg(31815)), new ChoiceItem(2, MessageTranslator.TransMsg(31816), MessageTranslator.TransMsg(31817)), new ChoiceItem(4, MessageTranslator.TransMsg(31820), MessageTranslator.TransMsg(31821)) }, ImeMode.NoControl);
         }
 
         public override void Init()

@@ -600,7 +600,7 @@ namespace AlneNix
                                 AllData.CCode = baikTS;
                                 if (ReceMode)
                                 {
-                                    AllData.BID = _BID;
+                                    AllData.BuyerId = _BID;
                                 }
                             }
                             RecheckBID(dItemRc, dCustRc, _BID);
@@ -628,7 +628,7 @@ namespace AlneNix
                                 int foundBID = database.GetInt(bidSql);
                                 if (foundBID > 0)
                                 {
-                                    AllData.BID = foundBID;
+                                    AllData.BuyerId = foundBID;
                                 }
                             }
                             if (!ReceMode || !settings.CanInputNoBaik)
@@ -2671,7 +2671,7 @@ namespace AlneNix
             GetDateJyokenBln(baikCode, baikCCode, wCustRc.Cust, baikNouba, baikHDate, baikJDate, "", "", baikVol, out SQLStr);
             if (ws.GetSQL(SQLStr))
             {
-                BID = ws.BID;
+                BID = ws.BuyerId;
             }
             return BID;
         }
@@ -2696,7 +2696,7 @@ namespace AlneNix
             }
             if (ws.GetSQL(SQLStr))
             {
-                dBID = ws.BID;
+                dBID = ws.BuyerId;
                 // A price row for a different customer replaces CustRc with that customer. If the
                 // customer is missing, processing stops.
                 if (ws.Cust != CustRc.Cust && TextExtensions.isNotNull(ws.Cust))

@@ -71,7 +71,7 @@ namespace AlneNix {
             SMonth.SetField(   MessageTranslator.TransMsg(3378), TFieldKind.UnKind, TFieldType.String,      6, 0,  false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,  "", "", "", "", null, null);
             // The constraint also accepts 9, but the choice list offers only 0, 1 and 2, so a 9
             // can be stored but never chosen on screen.
-            Keiri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15922), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.n + " in(0,1,2,9)", "", TFieldTp.tpNon, 0,
+            Keiri.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15922), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.Name + " in(0,1,2,9)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem> { new ChoiceItem(0, MessageTranslator.TransMsg(17880), ""), new ChoiceItem(1, MessageTranslator.TransMsg(32091), ""), new ChoiceItem(2, MessageTranslator.TransMsg(32092), "") },
                 System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
             Note.SetField(  MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String,  1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "",TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.On,   "", "", "", "", null, null);

@@ -252,7 +252,7 @@ namespace AlneNix{
             SPickKu		= rc.SPickKu	;
             HVolume		= rc.HVol		;
             PSumi		= rc.PSumi		;
-            BID			= rc.BID		;
+            BuyerId			= rc.BID		;
             Note		= rc.Note		;
             SysNote		= rc.SysNote	;
             WAtrn		= rc.WAtrn		;

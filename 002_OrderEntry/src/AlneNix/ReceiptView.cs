@@ -104,7 +104,7 @@ namespace AlneNix {
 
 			// Besides the choice list, the check text limits SLevel to 0 through 3 at the database
 			// level. Adding a choice also needs this list widened.
-			SLevel.SetField(MessageTranslator.TransMsg(3352), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, SLevel.n + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
+			SLevel.SetField(MessageTranslator.TransMsg(3352), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, SLevel.Name + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
 					 new ChoiceItem( 0 , MessageTranslator.TransMsg(32140) , MessageTranslator.TransMsg(32141))
 					,new ChoiceItem( 1 , MessageTranslator.TransMsg(3232) , MessageTranslator.TransMsg(32142))
 					,new ChoiceItem( 2 , MessageTranslator.TransMsg(14598) , MessageTranslator.TransMsg(32143))
@@ -160,7 +160,7 @@ namespace AlneNix {
 			Eigyou.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "");
 
 			// Mihanei is limited to 0 or 1 by the check text.
-			Mihanei.SetField(MessageTranslator.TransMsg(3360), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, Mihanei.n + " in(0,1)", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32148));
+			Mihanei.SetField(MessageTranslator.TransMsg(3360), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, Mihanei.Name + " in(0,1)", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32148));
 
 			DoFukusuu.SetFieldFromField(Teigi.Head.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 
@@ -170,7 +170,7 @@ namespace AlneNix {
 
 			// Choice 0 has an empty caption, so an unlinked row shows blank and only value 1 shows
 			// text.
-			LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33124), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
+			LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33124), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() {
 									 new ChoiceItem( 0 , "","")
 									,new ChoiceItem( 1 , MessageTranslator.TransMsg(7829) , MessageTranslator.TransMsg(33171))
 									 }, ImeMode.NoControl, "", null, null, "", null, "");

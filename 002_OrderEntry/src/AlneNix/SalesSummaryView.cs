@@ -64,16 +64,16 @@ namespace AlneNix {
             UriageGaku.SetField(MessageTranslator.TransMsg(17275),"r",TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,    0,false,    0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
             Tax.SetField(       MessageTranslator.TransMsg(3286),     "r",TFieldKind.UnKind, TFieldType.Decimal,     IdSource.NumKeta,  0,false,  0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFTax,000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
             Nouba.SetField(     MessageTranslator.TransMsg(3238),   "r",TFieldKind.UnKind, TFieldType.String,       IdSource.BumoLen, 0,  false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
-            Keiri.SetField(     MessageTranslator.TransMsg(15922),   "r",TFieldKind.UnKind, TFieldType.Int,          0, 0,  false,  0, TRequired.NullOK, TNotNull.NullOK, Keiri.n + " in(0,1,2,9)", "", TFieldTp.tpNon, 000, 
+            Keiri.SetField(     MessageTranslator.TransMsg(15922),   "r",TFieldKind.UnKind, TFieldType.Int,          0, 0,  false,  0, TRequired.NullOK, TNotNull.NullOK, Keiri.Name + " in(0,1,2,9)", "", TFieldTp.tpNon, 000, 
                                             new List<ChoiceItem>{new ChoiceItem(0,MessageTranslator.TransMsg(17880),""),new ChoiceItem(1,MessageTranslator.TransMsg(32091),""), new ChoiceItem(2,MessageTranslator.TransMsg(32092),"")},
                                             System.Windows.Forms.ImeMode.Off, "", "", "", "");
             // Integer parameter defaulting to 31, constrained to 0 through 31.
-            Sime.SetField(      MessageTranslator.TransMsg(3197),    TFieldKind.IntParam, TFieldType.Int,          0, 0,  false,31, TRequired.NullOK, TNotNull.NullOK,   Sime.n+" Between 0 and 31", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            Sime.SetField(      MessageTranslator.TransMsg(3197),    TFieldKind.IntParam, TFieldType.Int,          0, 0,  false,31, TRequired.NullOK, TNotNull.NullOK,   Sime.Name+" Between 0 and 31", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             Himoku.SetFieldFromField( Teigi.Item.Himoku,MessageTranslator.TransMsg(2248),TFieldKind.UnKind, TFieldType.Unknown,0,   0,false, null, TRequired.NullOK, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"i");
             LocalAmount.SetFieldFromField( Teigi.Item.GakuJ, MessageTranslator.TransMsg(32121),TFieldKind.UnKind, TFieldType.Unknown,0,    0,false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"i");
             // Filled in the select as tax divided by sales amount times 100, so it is a
             // percentage; the constraint allows no negatives.
-            TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate,MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu,TFieldType.Decimal,0,0,false,0,TRequired.NullOK, TNotNull.NullOK, TaxRate.n + ">=0", "", TFieldTp.tpTaxRate, 000, null, System.Windows.Forms.ImeMode.Off,      "", "", "","",null,"");
+            TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate,MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu,TFieldType.Decimal,0,0,false,0,TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpTaxRate, 000, null, System.Windows.Forms.ImeMode.Off,      "", "", "","",null,"");
             Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown,  0, 0, false,   null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
         }
         public override string ViewSelect {
@@ -102,15 +102,15 @@ namespace AlneNix {
                 //ビューの定義
                 string BuildSelectSql(string amountPrefix, string akubuColumns, string actTable) {
                     return "Select  r.SKYORDER,r.SORDER,r.SEDA,r.BUN,r.CODE,h.NAME,r.HOKAN,r.CCODE,r.CUST," + akubuColumns + "r.FDATE," +
-                           $"cast(r.APRICE{Database.DecimalTypeSuffix(IdSource.PeriodTanka)} as {APrice.n},"      +
-                                 $"cast(r.CRATE{Database.DecimalTypeSuffix(IdSource.PeriodCurrRate)} as {CRate.n},\r\n" +
-                           $"cast(r.DISCOUNT{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Discount.n},"   +
-                                 $"cast({amountPrefix}r.URIAGEGAKU{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {UriageGaku.n}," +
-                                 $"cast({amountPrefix}r.TAX{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Tax.n},"               +
-                                 $"cast({amountPrefix}r.JITU{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantity.n},"              +
-                                 $"cast({amountPrefix}r.JITU0{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantityRaw.n},"            +
+                           $"cast(r.APRICE{Database.DecimalTypeSuffix(IdSource.PeriodTanka)} as {APrice.Name},"      +
+                                 $"cast(r.CRATE{Database.DecimalTypeSuffix(IdSource.PeriodCurrRate)} as {CRate.Name},\r\n" +
+                           $"cast(r.DISCOUNT{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Discount.Name},"   +
+                                 $"cast({amountPrefix}r.URIAGEGAKU{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {UriageGaku.Name}," +
+                                 $"cast({amountPrefix}r.TAX{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Tax.Name},"               +
+                                 $"cast({amountPrefix}r.JITU{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantity.Name},"              +
+                                 $"cast({amountPrefix}r.JITU0{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantityRaw.Name},"            +
                            $"cast(case when r.URIAGEGAKU<>0 then ROUND(r.TAX / r.URIAGEGAKU * 100," + IdSource.PeriodTaxRate + ") else 0 end" + Database.DecimalTypeSuffix(IdSource.PeriodTaxRate) +
-                                 $" as {TaxRate.n}," +
+                                 $" as {TaxRate.Name}," +
                            $"r.NOUBA,r.KEIRI,c.SIME,i.HIMOKU,i.GAKUJ,r.NOTE"
                          + "\r\n"
                          + $" From {actTable} r,{AppStartup.HeadTbl} h,{AppStartup.CustTbl} c,("

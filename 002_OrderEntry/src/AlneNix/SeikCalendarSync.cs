@@ -352,7 +352,7 @@ namespace AlneNix
                 {
                   AppStartup.Counter.Count_CancelExit();
 
-                  if (seikTable.SKubu >= 0)
+                  if (seikTable.SegmentCode2 >= 0)
                   {
                     oldRc = seikTable.All;
                     newRc = oldRc;
@@ -1251,7 +1251,7 @@ namespace AlneNix
         // is shown. Otherwise the load time is recorded.
         if (Result == false && db.InTrans())
         {
-          ((SqlBuilder)db).RBTrans(AppGlobals.cCaleTenkai, null);
+          ((SqlBuilder)db).RBTrans(AppGlobals.cCaleTenkai);
           util.MsgS(MessageTranslator.TransMsg(34290), null);
         }
         else
@@ -2014,7 +2014,7 @@ namespace AlneNix
       {
         if (Result == false && db.InTrans())
         {
-          ((SqlBuilder)db).RBTrans(AppGlobals.cCaleTenkai, null);
+          ((SqlBuilder)db).RBTrans(AppGlobals.cCaleTenkai);
           util.MsgS(MessageTranslator.TransMsg(34290), null);
         }
         else

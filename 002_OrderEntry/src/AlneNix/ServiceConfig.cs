@@ -359,8 +359,8 @@ namespace AlneNix
             {
                 // Encrypted rows are looked up by their encrypted names, so the same key must be
                 // used both to store and to read.
-                cfgName = AppUtilities.EncryptString(cfgName, cConfigCryptKey);
-                paramName = AppUtilities.EncryptString(paramName, cConfigCryptKey);
+                cfgName = StringUtility.EncryptString(cfgName, cConfigCryptKey);
+                paramName = StringUtility.EncryptString(paramName, cConfigCryptKey);
             }
 
             DataRow dr = this.FindConfigRow(dt, cfgName, paramName, false);
@@ -373,7 +373,7 @@ namespace AlneNix
             {
                 ret = Utility.ConvS(dr[cVal]);
                 // Only a value found in the table is decrypted. The default is returned as given.
-                if (decrypt) { ret = AppUtilities.DecryptString(ret, cConfigCryptKey); }
+                if (decrypt) { ret = StringUtility.DecryptString(ret, cConfigCryptKey); }
             }
             return ret;
         }
@@ -447,11 +447,11 @@ namespace AlneNix
         {
             if (encrypt)
             {
-                cfgName = AppUtilities.EncryptString(cfgName, cConfigCryptKey);
-                paramName = AppUtilities.EncryptString(paramName, cConfigCryptKey);
+                cfgName = StringUtility.EncryptString(cfgName, cConfigCryptKey);
+                paramName = StringUtility.EncryptString(paramName, cConfigCryptKey);
 
                 // A null value is stored as null instead of being encrypted.
-                if (val.isNotNull()) { val = AppUtilities.EncryptString(val, cConfigCryptKey); }
+                if (val.isNotNull()) { val = StringUtility.EncryptString(val, cConfigCryptKey); }
             }
 
             DataRow dr = this.FindConfigRow(dt, cfgName, paramName, false);
@@ -624,9 +624,9 @@ namespace AlneNix
             {
                 try
                 {
-                    element.Element(cConfigName).Value = AppUtilities.EncryptString(element.Element(cConfigName).Value, key);
-                    element.Element(cParamName).Value = AppUtilities.EncryptString(element.Element(cParamName).Value, key);
-                    element.Element(cVal).Value = AppUtilities.EncryptString(element.Element(cVal).Value, key);
+                    element.Element(cConfigName).Value = StringUtility.EncryptString(element.Element(cConfigName).Value, key);
+                    element.Element(cParamName).Value = StringUtility.EncryptString(element.Element(cParamName).Value, key);
+                    element.Element(cVal).Value = StringUtility.EncryptString(element.Element(cVal).Value, key);
                 }
                 catch (Exception)
                 {
@@ -645,9 +645,9 @@ namespace AlneNix
             {
                 try
                 {
-                    element.Element(cConfigName).Value = AppUtilities.DecryptString(element.Element(cConfigName).Value, key);
-                    element.Element(cParamName).Value = AppUtilities.DecryptString(element.Element(cParamName).Value, key);
-                    element.Element(cVal).Value = AppUtilities.DecryptString(element.Element(cVal).Value, key);
+                    element.Element(cConfigName).Value = StringUtility.DecryptString(element.Element(cConfigName).Value, key);
+                    element.Element(cParamName).Value = StringUtility.DecryptString(element.Element(cParamName).Value, key);
+                    element.Element(cVal).Value = StringUtility.DecryptString(element.Element(cVal).Value, key);
                 }
                 catch (Exception)
                 {
@@ -1344,7 +1344,7 @@ namespace AlneNix
                     }
                     try
                     {
-                        ret = AppUtilities.DecryptString(_Password, cPasswordCryptKey);
+                        ret = StringUtility.DecryptString(_Password, cPasswordCryptKey);
                     }
                     catch (Exception)
                     {
@@ -1357,7 +1357,7 @@ namespace AlneNix
                 set
                 {
                     // Only the ciphertext is kept, and the config file stores it as is.
-                    _Password = AppUtilities.EncryptString(value, cPasswordCryptKey);
+                    _Password = StringUtility.EncryptString(value, cPasswordCryptKey);
                 }
             }
 

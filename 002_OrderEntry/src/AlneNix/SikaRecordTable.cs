@@ -147,7 +147,7 @@ namespace AlneNix {
       BatchNumber = record.KBan;
       Portion = record.Bun;
       VCode = record.VCode;
-      Zan = record.RemainingQuantity;
+      Balance = record.RemainingQuantity;
       UnitPrice = record.Jitu;
       OriginalUnitPrice = record.Jitu0;
       FDate = record.FDate;

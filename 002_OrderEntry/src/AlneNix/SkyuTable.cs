@@ -224,7 +224,7 @@ namespace AlneNix
             YoteiDate = rc.YoteiDate;
             UriageGaku = rc.UriageGaku;
             Tax = rc.Tax;
-            NyuKin = rc.NyuKin;
+            PaymentAmount = rc.NyuKin;
             ChouseiGaku = rc.ChouseiGaku;
             Kensuu = rc.Kensuu;
             SimeDate = rc.SimeDate;

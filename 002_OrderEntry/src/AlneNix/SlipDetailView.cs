@@ -296,7 +296,7 @@ namespace AlneNix
 
             //納入指示
             LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167),
-                TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.n + " in (0,1)", "", TFieldTp.tpNon, 0,
+                TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>()
                 {
                        new ChoiceItem(0,"",""),
@@ -334,7 +334,7 @@ namespace AlneNix
             //工程引落
             KoutHiki.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31853),
                 TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK,
-                KoutHiki.n + " in (0,1)", null, TFieldTp.tpNon, 0,
+                KoutHiki.Name + " in (0,1)", null, TFieldTp.tpNon, 0,
                 new List<ChoiceItem>()
                 {
                  new ChoiceItem(0,MessageTranslator.TransMsg(31854),MessageTranslator.TransMsg(31855)),
@@ -346,7 +346,7 @@ namespace AlneNix
             //割り込み
             Hand.SetFieldFromField(Teigi.Seib.Hand,
                 MessageTranslator.TransMsg(17456), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-                TRequired.NullOK, TNotNull.NullOK, Hand.n + " in (0,1,2)", "", TFieldTp.tpNon, 0,
+                TRequired.NullOK, TNotNull.NullOK, Hand.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>()
                 {
                  new ChoiceItem(0,MessageTranslator.TransMsg(31989),MessageTranslator.TransMsg(31990)),
@@ -512,33 +512,33 @@ namespace AlneNix
                 // columns are wrapped in CASE expressions that turn a null into an empty string.
                 string sel =
          //0バン分
-         "Select sl." + Bumo.n + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sb.BNAME", false), SQL.QuoteValue("")), "sb.BNAME") + " as " + BumoName.n +
-         "\r\n" + ", sl." + Vendor.n + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.BNAME", false), SQL.QuoteValue("")), "sv.BNAME") + " as " + VendorName.n +
-         "\r\n," + SQL.Case("", new WhenThenPair("sl.DOFUKUSUU=5 and sl.KBAN=0", "sb.DESNAME"), "sv.DESNAME") + " as " + DesName.n +
-         "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.n +
-         "\r\n,sl." + Code.n + "  ,hd." + Name.n +
-         "\r\n,sl." + POrder.n + ",sl." + PEda.n + ",sl." + KBan.n +
-         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.n +
-         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.n +
-         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.n +
-         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.n +
-         "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.n +
-         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.n +
-         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.n +
-         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.n +
-         "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.n +
-         "\r\n,sl." + Hokan.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.n +
-         "\r\n,sl." + JCode.n + ",sl." + WCode.n + ",w." + WName.n +
-         "\r\n,sl." + NextBumo.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.n +
-         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
+         "Select sl." + Bumo.Name + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sb.BNAME", false), SQL.QuoteValue("")), "sb.BNAME") + " as " + BumoName.Name +
+         "\r\n" + ", sl." + Vendor.Name + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.BNAME", false), SQL.QuoteValue("")), "sv.BNAME") + " as " + VendorName.Name +
+         "\r\n," + SQL.Case("", new WhenThenPair("sl.DOFUKUSUU=5 and sl.KBAN=0", "sb.DESNAME"), "sv.DESNAME") + " as " + DesName.Name +
+         "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.Name +
+         "\r\n,sl." + Code.Name + "  ,hd." + Name.Name +
+         "\r\n,sl." + POrder.Name + ",sl." + PEda.Name + ",sl." + KBan.Name +
+         "\r\n,cast(sl." + KVol.Name + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.Name +
+         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.Name +
+         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.Name + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.Name +
+         "\r\n,sl." + NDate.Name + "\r\n,sl." + ODate.Name + "\r\n,sl." + Ema.Name + "\r\n,sl." + Opt.Name + "\r\n,sl." + Seiban.Name + ",sl." + BEda.Name + "\r\n,cast(sl." + HVol.Name + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.Name +
+         "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.Name +
+         "\r\n,cast(sl." + DTime.Name + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.Name + " ,cast(sl." + STime.Name + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.Name + ",cast((sl." + STime.Name + " * sl." + KVol.Name + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.Name + ",cast(sl." + Rate.Name + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.Name +
+         "\r\n,cast(sl." + CRate.Name + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.Name +
+         "\r\n,sl." + VCode.Name + "\r\n,sl." + TID.Name + "\r\n,cast(sl." + Price.Name + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.Name + ",cast((sl." + KVol.Name + " * sl." + Price.Name + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.Name + ",cast(sl." + Tax.Name + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.Name + ",cast((sl." + KVol.Name + " * sl." + Price.Name + ") + sl." + Tax.Name + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.Name +
+         "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.Name +
+         "\r\n,sl." + Hokan.Name + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.Name +
+         "\r\n,sl." + JCode.Name + ",sl." + WCode.Name + ",w." + WName.Name +
+         "\r\n,sl." + NextBumo.Name + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.Name +
+         "\r\n,sl.REV,sl." + LinkSlip.Name + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
          "sl.DOFUKUSUU,sl.DOSEIBAN,sl.DORIREKIOYA,sl.DORIREKIKO,sl.PICKKU,sl.KOUTHIKI" +
-         "\r\n,sl." + Hand.n +
-         "\r\n,sl." + Note.n + 
-         "\r\n,sl." + SysNote.n +
-         "\r\n,sl." + PDate.n +
-         "\r\n,sl." + YDate.n + "\r\n,sl.FSTDDATE" +
-         "\r\n,sl." + PSumi.n + "\r\n,sl." + DDate.n +
-         "\r\n,sv." + Busho.n + ",sv." + Hito.n + ",sv." + Tel.n + ",sv." + Fax.n + ",sv." + Zip.n + ",sv." + Adr1.n + ",sv." + Adr2.n + ",sv." + Mail.n +
+         "\r\n,sl." + Hand.Name +
+         "\r\n,sl." + Note.Name + 
+         "\r\n,sl." + SysNote.Name +
+         "\r\n,sl." + PDate.Name +
+         "\r\n,sl." + YDate.Name + "\r\n,sl.FSTDDATE" +
+         "\r\n,sl." + PSumi.Name + "\r\n,sl." + DDate.Name +
+         "\r\n,sv." + Busho.Name + ",sv." + Hito.Name + ",sv." + Tel.Name + ",sv." + Fax.Name + ",sv." + Zip.Name + ",sv." + Adr1.Name + ",sv." + Adr2.Name + ",sv." + Mail.Name +
          "\r\n,sl.APPROVEKEY,sl.APPROVER,sl.APPROVEDATE" +
          "\r\n,(" + SQL.Joint(new List<string>() { "sl.PORDER", Database.QuoteValue("-"), slipStr, Database.QuoteValue("-"), dbanStr }) + ") as SLIPID" +
          "\r\n,sl.INPUTDATE,sl.INPUTUSER";
@@ -569,35 +569,35 @@ namespace AlneNix
                 //混合手配Vの場合
                 string sel1 =
          //0バン・5バン分
-         "Select sl." + Bumo.n + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sb.BNAME", false), SQL.QuoteValue("")), "sb.BNAME") + " as " + BumoName.n +
-         "\r\n" + ", sl." + Vendor.n + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.BNAME", false), SQL.QuoteValue("")), "sv.BNAME") + " as " + VendorName.n +
+         "Select sl." + Bumo.Name + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sb.BNAME", false), SQL.QuoteValue("")), "sb.BNAME") + " as " + BumoName.Name +
+         "\r\n" + ", sl." + Vendor.Name + " ," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.BNAME", false), SQL.QuoteValue("")), "sv.BNAME") + " as " + VendorName.Name +
          //ここが違う
-         "\r\n, " + Database.MojiIns_Cast("KOUTEI") + " as " + DesName.n +
+         "\r\n, " + Database.MojiIns_Cast("KOUTEI") + " as " + DesName.Name +
           //ここまで
-         "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.n +
-         "\r\n,sl." + Code.n + "  ,hd." + Name.n +
-         "\r\n,sl." + POrder.n + ",sl." + PEda.n + ",sl." + KBan.n +
-         "\r\n,cast(sl." + KVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.n +
-         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.n +
-         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.n + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.n +
-         "\r\n,sl." + NDate.n + "\r\n,sl." + ODate.n + "\r\n,sl." + Ema.n + "\r\n,sl." + Opt.n + "\r\n,sl." + Seiban.n + ",sl." + BEda.n + "\r\n,cast(sl." + HVol.n + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.n +
-         "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.n +
-         "\r\n,cast(sl." + DTime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.n + " ,cast(sl." + STime.n + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.n + ",cast((sl." + STime.n + " * sl." + KVol.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.n + ",cast(sl." + Rate.n + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.n +
-         "\r\n,cast(sl." + CRate.n + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.n +
-         "\r\n,sl." + VCode.n + "\r\n,sl." + TID.n + "\r\n,cast(sl." + Price.n + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.n + ",cast(sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.n + ",cast((sl." + KVol.n + " * sl." + Price.n + ") + sl." + Tax.n + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.n +
-         "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.n +
-         "\r\n,sl." + Hokan.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.n +
-         "\r\n,sl." + JCode.n + ",sl." + WCode.n + ",w." + WName.n +
-         "\r\n,sl." + NextBumo.n + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.n +
-         "\r\n,sl.REV,sl." + LinkSlip.n + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
+         "\r\n," + SQL.Case("sl.DOFUKUSUU ", new WhenThenPair("5", "sb.DESNAMEGENP"), "sv.DESNAMEGENP") + " as " + DesNameGenp.Name +
+         "\r\n,sl." + Code.Name + "  ,hd." + Name.Name +
+         "\r\n,sl." + POrder.Name + ",sl." + PEda.Name + ",sl." + KBan.Name +
+         "\r\n,cast(sl." + KVol.Name + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVol.Name +
+         ",cast((case when sl.PSUMI=" + Database.QuoteValue("P") + " and " + Database.IsNull("sl.DDATE", false) + " then 0 else sl.WVOL end)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + WVol.Name +
+         ",cast(sl.TJITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as TJITU,cast((sl." + KVol.Name + " - sl.TJITU)" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + KVolZan.Name +
+         "\r\n,sl." + NDate.Name + "\r\n,sl." + ODate.Name + "\r\n,sl." + Ema.Name + "\r\n,sl." + Opt.Name + "\r\n,sl." + Seiban.Name + ",sl." + BEda.Name + "\r\n,cast(sl." + HVol.Name + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as " + HVol.Name +
+         "\r\n," + SQL.Case("i.KANZANV", new WhenThenPair("0", "hd.TANI1"), "i.TANI2") + " as " + Tani.Name +
+         "\r\n,cast(sl." + DTime.Name + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + DTime.Name + " ,cast(sl." + STime.Name + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STime.Name + ",cast((sl." + STime.Name + " * sl." + KVol.Name + ")" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + "as " + STimeVol.Name + ",cast(sl." + Rate.Name + Database.DecimalTypeSuffix(IdSource.PeriodRate) + "as " + Rate.Name +
+         "\r\n,cast(sl." + CRate.Name + Database.DecimalTypeSuffix(IdSource.PeriodCurrRate) + "as " + CRate.Name +
+         "\r\n,sl." + VCode.Name + "\r\n,sl." + TID.Name + "\r\n,cast(sl." + Price.Name + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + "as " + Price.Name + ",cast((sl." + KVol.Name + " * sl." + Price.Name + ")" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + HachuuGaku.Name + ",cast(sl." + Tax.Name + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + "as " + Tax.Name + ",cast((sl." + KVol.Name + " * sl." + Price.Name + ") + sl." + Tax.Name + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + TaxGaku.Name +
+         "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sv.CURRE", false), SQL.QuoteValue("")), "sv.CURRE") + " as " + Curre.Name +
+         "\r\n,sl." + Hokan.Name + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sn.BNAME", false), SQL.QuoteValue("")), "sn.BNAME") + "  as " + HokanName.Name +
+         "\r\n,sl." + JCode.Name + ",sl." + WCode.Name + ",w." + WName.Name +
+         "\r\n,sl." + NextBumo.Name + "," + SQL.Case("", new WhenThenPair(SQL.IsNull("sx.BNAME", false), SQL.QuoteValue("")), "sx.BNAME") + " as " + NextBumoName.Name +
+         "\r\n,sl.REV,sl." + LinkSlip.Name + ",cast(i.PCAPA" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + "as PCAPA,i.KENSA\r\n," +
          "sl.DOFUKUSUU,sl.DOSEIBAN,sl.DORIREKIOYA,sl.DORIREKIKO,sl.PICKKU,sl.KOUTHIKI" +
-         "\r\n,sl." + Hand.n +
-         "\r\n,sl." + Note.n + 
-         "\r\n,sl." + SysNote.n +
-         "\r\n,sl." + PDate.n +
-         "\r\n,sl." + YDate.n + "\r\n,sl.FSTDDATE" +
-         "\r\n,sl." + PSumi.n + "\r\n,sl." + DDate.n +
-         "\r\n,sv." + Busho.n + ",sv." + Hito.n + ",sv." + Tel.n + ",sv." + Fax.n + ",sv." + Zip.n + ",sv." + Adr1.n + ",sv." + Adr2.n + ",sv." + Mail.n +
+         "\r\n,sl." + Hand.Name +
+         "\r\n,sl." + Note.Name + 
+         "\r\n,sl." + SysNote.Name +
+         "\r\n,sl." + PDate.Name +
+         "\r\n,sl." + YDate.Name + "\r\n,sl.FSTDDATE" +
+         "\r\n,sl." + PSumi.Name + "\r\n,sl." + DDate.Name +
+         "\r\n,sv." + Busho.Name + ",sv." + Hito.Name + ",sv." + Tel.Name + ",sv." + Fax.Name + ",sv." + Zip.Name + ",sv." + Adr1.Name + ",sv." + Adr2.Name + ",sv." + Mail.Name +
          "\r\n,sl.APPROVEKEY,sl.APPROVER,sl.APPROVEDATE" +
          "\r\n,(" + SQL.Joint(new List<string>() { "sl.PORDER", Database.QuoteValue("-"), slipStr, Database.QuoteValue("-"), dbanStr }) + ") as SLIPID" +
          "\r\n,sl.INPUTDATE,sl.INPUTUSER";

@@ -15,7 +15,7 @@ namespace AlneNix
             ParentBranch.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1033), null, "");
             // SubNumber reads the KBAN column. Its check rejects negative values, and the default
             // is 0.
-            SubNumber.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, SubNumber.n + ">=0", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, MessageTranslator.TransMsg(32079), null, "");
+            SubNumber.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, SubNumber.Name + ">=0", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, MessageTranslator.TransMsg(32079), null, "");
             Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Bumo.SetFieldFromField(Teigi.Item.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             // WCode defaults to "NONE" and may be left out on entry (NullOK), but it may not be
@@ -66,7 +66,7 @@ namespace AlneNix
             DoRirekiOya.SetFieldFromField(Teigi.Denp.DoRirekiOya, MessageTranslator.TransMsg(3118), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             // LINKSLIP only allows 0 or 1. Choice 0 has an empty caption, so only linked rows show
             // text. Component rows always give 0.
-            LINKSLIP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LINKSLIP.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33168)) }, ImeMode.NoControl, "", null, null, "", null, "");
+            LINKSLIP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LINKSLIP.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33168)) }, ImeMode.NoControl, "", null, null, "", null, "");
             DoMultiple.SetFieldFromField(Teigi.Denp.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             Price.SetFieldFromField(Teigi.Denp.Price, MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             DTime.SetFieldFromField(Teigi.Denp.DTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
@@ -90,7 +90,7 @@ namespace AlneNix
             HeadId.SetFieldFromField(Teigi.FieldMaster.ID, "HID", TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20551), null, "");
             // KeyBranch must lie between 0 and 9999. On component rows it comes from k and then b.
             // Slip rows give null, and the field is NullNG.
-            KeyBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KeyBranch.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
+            KeyBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KeyBranch.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
         }
         public FieldDef KbFlag = new FieldDef();
         public FieldDef POrder = new FieldDef();

@@ -58,7 +58,7 @@ namespace AlneNix
 								Db.ExeSQL("update " + AppStartup.HikiTbl + " set PICKVOL=0,FROMPS=''" + Db.SetInputDate(false) + " where HID=" + PickRc.HID);
 							}
 						}
-						Db.ExeSQL("update " + AppStartup.PActTbl + " set KUBU=" + Db.MojiIns(AppGlobals.PickDeletedKubu) + Db.SetInputDate(false) + " where " + Db.MakePOrderECodeHIDStr(PickRc.POrder, PickRc.PEda, PickRc.Code, PickRc.HID, "") + " and KUBU=" + Db.MojiIns("H"));
+						Db.ExeSQL("update " + AppStartup.PActTbl + " set KUBU=" + Db.MojiIns(AppGlobals.PickDeletedKubu) + Db.SetInputDate(false) + " where " + Db.MakePOrderECodeHIDStr(PickRc.POrder, PickRc.ProcessBranch, PickRc.Code, PickRc.HID, "") + " and KUBU=" + Db.MojiIns("H"));
 					}
 				} while (PickRc.Next());
 			}
@@ -231,7 +231,7 @@ namespace AlneNix
 				if (SxxActRc.GetSQL("select PORDER,PEDA,CODE,HID from " + AppStartup.PActTbl + " where " + Db.MakePOrderEStr(dPOrder, dPEda, "") + " and DORIREKIKO=1 order by PORDER,PEDA,CODE", false, null)) {
 					DelStr = "  " + MessageTranslator.TransMsg(42526) + "\r\n" + "  " + MessageTranslator.TransMsg(42527) + "\r\n";
 					do {
-						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + SxxActRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + SxxActRc.PEda + " " + MessageTranslator.TransMsg(1739) + "=" + SxxActRc.Code + " HID=" + SxxActRc.HID + "\r\n";
+						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + SxxActRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + SxxActRc.ProcessBranch + " " + MessageTranslator.TransMsg(1739) + "=" + SxxActRc.Code + " HID=" + SxxActRc.HID + "\r\n";
 					} while (SxxActRc.Next());
 				}
 
@@ -240,7 +240,7 @@ namespace AlneNix
 					DelStr = Calendar.AddStrAfter(DelStr,"\r\n",false) + "  " + MessageTranslator.TransMsg(42528) + "\r\n" + "  " + MessageTranslator.TransMsg(42529) + "\r\n";
 
 					do {
-						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + PickRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + PickRc.PEda + " " + MessageTranslator.TransMsg(1739) + "=" + PickRc.Code + " HID=" + PickRc.HID + "\r\n";
+						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + PickRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + PickRc.ProcessBranch + " " + MessageTranslator.TransMsg(1739) + "=" + PickRc.Code + " HID=" + PickRc.HID + "\r\n";
 					} while (PickRc.Next());
 				}
 
@@ -260,7 +260,7 @@ namespace AlneNix
 
 					tTTL0 = "  " + MessageTranslator.TransMsg(40470) + " = ｢" + AppStartup.Pipeline.DelPickByHikiKVolMinus.Title + "｣";
 					do {
-						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + PickRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + PickRc.PEda + " " + MessageTranslator.TransMsg(1739) + "=" + PickRc.Code + " HID=" + PickRc.HID + "\r\n";
+						DelStr = DelStr + "      " + MessageTranslator.TransMsg(12988) + "=" + PickRc.POrder + " " + MessageTranslator.TransMsg(2278) + "=" + PickRc.ProcessBranch + " " + MessageTranslator.TransMsg(1739) + "=" + PickRc.Code + " HID=" + PickRc.HID + "\r\n";
 					} while (PickRc.Next());
 
 					if (config.DelPickByHikiKVolMinus) {
@@ -553,7 +553,7 @@ namespace AlneNix
 						}
 						// Each slip's KVol is replaced by the given volume before it is sent. The
 						// stored rows are not updated here.
-						xclRc.KVol = volume;
+						xclRc.KeyVolume = volume;
 						hostMail.SlipToHost(xclRc.All, null, true, "", null, false, null);
 					} while (xclRc.Next());
 				}

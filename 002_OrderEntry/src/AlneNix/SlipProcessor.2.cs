@@ -79,7 +79,7 @@ public void MentHikiBySlip(string dPOrder, int dPEda, int dKBan, string OldWCode
             // and remaining difference are loaded once for the first row of each group.
             if (fViewCode != fSeib.Code + "+" + fSeib.WCode) {
               HikiTable fSeibS = new HikiTable();
-              if (fSeibS.GetSQL("select sum(KVOL) as SUMKVOL,count(KVOL) as KENSUU from " + AppStartup.HikiTbl + " where " + Db.MakePOrderECodeStr(fSeib.POrder, fSeib.PEda, fSeib.Code) + " and WCODE=" + Db.MojiIns(fSeib.WCode))) {
+              if (fSeibS.GetSQL("select sum(KVOL) as SUMKVOL,count(KVOL) as KENSUU from " + AppStartup.HikiTbl + " where " + Db.MakePOrderECodeStr(fSeib.POrder, fSeib.ProcessBranch, fSeib.Code) + " and WCODE=" + Db.MojiIns(fSeib.WCode))) {
                 wSumKVol = fSeibS.GetDcm("SUMKVOL");
                 fZairoCount = fSeibS.GetInt("KENSUU");
                 wSaiKVol = (wSumKVol * wNewKeio) - wSumKVol;
@@ -102,11 +102,11 @@ public void MentHikiBySlip(string dPOrder, int dPEda, int dKBan, string OldWCode
             if (TextExtensions.In(fSeib.DoSeiban, new int[] { 1 }) && wSaiKVol < decimal.Zero && fZairoCount > 0) {
               // For example, with a difference of -20 and KVOL 15, the row drops to 0 and is
               // deleted, and -5 carries on. With KVOL 30, the row takes the whole -20.
-              if (fSeib.KVol > System.Math.Abs(wSaiKVol)) {
+              if (fSeib.KeyVolume > System.Math.Abs(wSaiKVol)) {
                 fKVol = wSaiKVol;
                 wSaiKVol = decimal.Zero;
               } else {
-                fKVol = - fSeib.KVol;
+                fKVol = - fSeib.KeyVolume;
                 wSaiKVol = wSaiKVol - fKVol;
               }
             } else {
@@ -115,9 +115,9 @@ public void MentHikiBySlip(string dPOrder, int dPEda, int dKBan, string OldWCode
             }
             if (!TextExtensions.In(fSeib.DoSeiban, AppGlobals.fbs_SeibanSet)) {
               if (MentHikiOyaSeibanKoFMRP) {
-                fSeib.KVol0 = Db.CalcNewKVol0_forHiki(fSeib.KVol, fSeib.KVol0, fSeib.KVol + fKVol);
-                fSeib.KVol = fSeib.KVol + fKVol;
-                if (fSeib.KVol == 0) {
+                fSeib.KeyVolumeOriginal = Db.CalcNewKVol0_forHiki(fSeib.KeyVolume, fSeib.KeyVolumeOriginal, fSeib.KeyVolume + fKVol);
+                fSeib.KeyVolume = fSeib.KeyVolume + fKVol;
+                if (fSeib.KeyVolume == 0) {
                   fSeib.Delete();
                   if (FromProjForProccesCount) {
                     AppGlobals.ProjTorikomiHikiDelCount++;
@@ -170,7 +170,7 @@ public void MentHikiBySlip(string dPOrder, int dPEda, int dKBan, string OldWCode
       do {
         fRc = fHiki.All;
         if (OldWCode != NewWCode) {
-          if (fHiki.TJitu > 0) {
+          if (fHiki.ActualQuantity > 0) {
             AppStartup.Err.Pool(MessageTranslator.TransMsg(31488));
           }
           fModiSqlW = "WCODE=" + Db.MojiIns(NewWCode);
@@ -217,7 +217,7 @@ public void MentHikiBySlip(string dPOrder, int dPEda, int dKBan, string OldWCode
             fModiSqlN = "";
           }
           if (OldHand != NewHand) {
-            if (fHiki.TJitu > 0) {
+            if (fHiki.ActualQuantity > 0) {
               AppStartup.Err.Pool(MessageTranslator.TransMsg(31489));
 
             }
@@ -392,7 +392,7 @@ public void MentHikiByPrtsCls(List<AllocationLine> MentList) {
 /// </summary>
 public bool MentHikiOyaCheck(SlipTable SlipData /*IN*/, ref TItemMemoryRc OyaItemRc, TMentHikiFromType From) {
   string wReason = "";
-  string fLog = MessageTranslator.TransMsg(7594)+SlipData.POrder+" "+MessageTranslator.TransMsg(56)+SlipData.PEda+MessageTranslator.TransMsg(118)+SlipData.Code;
+  string fLog = MessageTranslator.TransMsg(7594)+SlipData.POrder+" "+MessageTranslator.TransMsg(56)+SlipData.ProcessBranch+MessageTranslator.TransMsg(118)+SlipData.Code;
   if (TextExtensions.In(SlipData.DoSeiban, AppGlobals.bs_SeibanSet) && !config.CanRemakeHikiOnSeiban24) {
     wReason = AppStartup.Ui.MakeSetteiMsg("",AppStartup.Pipeline.CanRemakeHikiOnSeiban24,false,true) + MessageTranslator.TransMsg(38185);
     if (TextExtensions.In(From, TMentHikiFromType.FromEnvReCalc, TMentHikiFromType.FromMPrts)) {
@@ -429,12 +429,12 @@ public bool MentHikiOyaCheck(SlipTable SlipData /*IN*/, ref TItemMemoryRc OyaIte
 public bool MentHikiKoCheck(SlipTable SlipData /*IN*/, TMentHikiFromType From) {
 
   string wReason = "";
-  string fLog = MessageTranslator.TransMsg(7594)+SlipData.POrder+" "+MessageTranslator.TransMsg(56)+SlipData.PEda+MessageTranslator.TransMsg(118)+SlipData.Code;
+  string fLog = MessageTranslator.TransMsg(7594)+SlipData.POrder+" "+MessageTranslator.TransMsg(56)+SlipData.ProcessBranch+MessageTranslator.TransMsg(118)+SlipData.Code;
 
 
 
   // Rows marked PSUMI 'Q' are ignored. Any other row with a result blocks the rebuild.
-  if (0 < AppStartup.LedgerDb.GetInt("Select count(HID) from " + AppStartup.HikiTbl + " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.PEda) +
+  if (0 < AppStartup.LedgerDb.GetInt("Select count(HID) from " + AppStartup.HikiTbl + " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) +
        " and TJITU>0 and "+Db.NotEqOrNull("PSUMI",Db.MojiIns("Q")))
     ) {
     wReason = MessageTranslator.TransMsg(37514);
@@ -446,7 +446,7 @@ public bool MentHikiKoCheck(SlipTable SlipData /*IN*/, TMentHikiFromType From) {
     }
   }
   string fPickSql = "Select count(HID) from " + AppStartup.HikiTbl +
-       " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.PEda) +
+       " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) +
        " and PICKVOL>0 and (DOSEIBAN in(1,2,4)  or DORIREKIKO=1) and "+Db.NotEqOrNull("PSUMI",Db.MojiIns("Q"));
 
 
@@ -462,7 +462,7 @@ public bool MentHikiKoCheck(SlipTable SlipData /*IN*/, TMentHikiFromType From) {
   // With the setting off, any picked row blocks the rebuild. DoSeiban 1,2,4 or DORIREKIKO 1 rows
   // above block it whatever the setting.
   if (!AppStartup.Network.CanRemakeHiki_ifPickSumi && 0 < AppStartup.LedgerDb.GetInt("Select count(HID) from " + AppStartup.HikiTbl +
-                 " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.PEda) + 
+                 " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) + 
                  " and PICKVOL>0  and " + Db.NotEqOrNull("PSUMI", Db.MojiIns("Q")))) {
     wReason = MessageTranslator.TransMsg(25702)+"\r\n"+ AppStartup.Ui.MakeSetteiMsg(MessageTranslator.TransMsg(37942),AppStartup.Pipeline.CanRemakeHiki_ifPickSumi,true,true);
     if (TextExtensions.In(From, TMentHikiFromType.FromEnvReCalc, TMentHikiFromType.FromMPrts)) {
@@ -503,7 +503,7 @@ public bool MentHikiSai(SlipTable SlipData, TMentHikiFromType From) {
   List<TSeibRc> listSeib = new List<TSeibRc>();
 
   // Locks the item and order before allocations are deleted and rebuilt.
-  AppStartup.LedgerDb.LockWithHiki(SlipData.Code, SlipData.POrder, SlipData.PEda);
+  AppStartup.LedgerDb.LockWithHiki(SlipData.Code, SlipData.POrder, SlipData.ProcessBranch);
 
 
 
@@ -517,7 +517,7 @@ public bool MentHikiSai(SlipTable SlipData, TMentHikiFromType From) {
     }
     HikiTable fWPCur = new HikiTable();
     if (fWPCur.GetSQL("select * from " + AppStartup.HikiTbl +
-        " where " + Db.MakePOrderEStr(SlipData.POrder, SlipData.PEda) + 
+        " where " + Db.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) + 
         " and DOSEIBAN=1 " + " and " + AppStartup.LedgerDb.IsNotNull("IPORDER",false) + "" +
         " and " + Db.NotEqOrNull("PSUMI", Db.MojiIns("Q")))) {
       while (true) {
@@ -530,7 +530,7 @@ public bool MentHikiSai(SlipTable SlipData, TMentHikiFromType From) {
         if (!listSeib.Contains(fListRc)) {
           listSeib.Add(fListRc);
         }
-        calcHelper.KaijyoHikiateByPOrder(fWPCur.iPOrder, fWPCur.iEda, AllocationManager.TKaijyoMode.Full2, fWPCur.KVol, "", 0, fWPCur.TJitu, 0);
+        calcHelper.KaijyoHikiateByPOrder(fWPCur.iPOrder, fWPCur.iEda, AllocationManager.TKaijyoMode.Full2, fWPCur.KeyVolume, "", 0, fWPCur.ActualQuantity, 0);
         if (!fWPCur.Next()) {
           break;
         }
@@ -549,8 +549,8 @@ public bool MentHikiSai(SlipTable SlipData, TMentHikiFromType From) {
 
   // With no result yet, the rows are deleted and rebuilt. Once a result exists, only TJITU is
   // rescaled, for example 30 of 100 done gives TJITU=KVOL*0.3.
-  if (SlipData.TJitu == 0) {
-    string fSql = Db.MakePOrderEStr(SlipData.POrder, SlipData.PEda) +
+  if (SlipData.ActualQuantity == 0) {
+    string fSql = Db.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) +
      " and DOSEIBAN<>2 " + fOpt + fRireki + fPSumi +
      " and " + Db.NotEqOrNull("PSUMI", Db.MojiIns("Q"));
     if (AppStartup.Opt.Singouki && TextExtensions.isNotNull(SlipData.BDate)) {
@@ -560,18 +560,18 @@ public bool MentHikiSai(SlipTable SlipData, TMentHikiFromType From) {
        " where " + fSql);
   } else {
     AppStartup.LedgerDb.ExeSQL("update " + AppStartup.HikiTbl +
-    " set TJITU=KVOL*" + AppStartup.LedgerDb.KakkoF( SlipData.TJitu / SlipData.KVol) + AppStartup.LedgerDb.SetInputDate(false) + 
-    " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.PEda) + " and " + Db.NotEqOrNull("PSUMI", Db.MojiIns("Q"))
+    " set TJITU=KVOL*" + AppStartup.LedgerDb.KakkoF( SlipData.ActualQuantity / SlipData.KeyVolume) + AppStartup.LedgerDb.SetInputDate(false) + 
+    " where " + AppStartup.LedgerDb.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch) + " and " + Db.NotEqOrNull("PSUMI", Db.MojiIns("Q"))
     );
   }
   fHiki = new SlipProcessor(AppStartup.Network);
   aSRc = SlipData.All;
   // A sub-number slip rebuilds from its parent KBAN 0 row.
-  if (SlipData.KBan != 0) {
+  if (SlipData.BatchNumber != 0) {
     SlipTable fSlipR = new SlipTable();
     fSlipR.GetSQL(
       " select * from " + AppStartup.SlipTbl +
-      " where " + Db.MakePOrderEKStr(SlipData.POrder, SlipData.PEda, 0));
+      " where " + Db.MakePOrderEKStr(SlipData.POrder, SlipData.ProcessBranch, 0));
     aSRc = fSlipR.All;
   }
   fHiki.MakeNewHiki(aSRc, OyaItemRc, aSRc.Note, MessageTranslator.TransMsg(29243), ref aSRc.Rev, 0, false, true, 0, true, true, null, 0);

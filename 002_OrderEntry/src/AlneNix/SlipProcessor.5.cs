@@ -43,7 +43,7 @@ namespace AlneNix
 						if (TextExtensions.isNullBumo(AllData.Hokan) || !AppGlobals.TextReadWrite)
 						{
 							// 保管場所を引き当てて配置
-							AllData.Hokan = Db.GetHikiHokan(AllData.Code, AllData.Bumo, ItemData.Hokan, AllData.OyaCode, Qd.Bumo, Qd.DoFukusuu, Qd.Hand, Qd.Vendor, Qd.PickKu);
+							AllData.Hokan = Db.GetHikiHokan(AllData.Code, AllData.Bumo, ItemData.Hokan, AllData.OyaCode, Qd.Bumo, Qd.DoMultiplicity, Qd.Hand, Qd.Vendor, Qd.PickKu);
 						}
 						if (TextExtensions.isNullBumo(AllData.NextBumo) || !AppGlobals.TextReadWrite)
 						{
@@ -655,7 +655,7 @@ namespace AlneNix
 					// still built.
 					if (TextExtensions.isNull(DAKc.WCode))
 					{
-						AppStartup.Err.Pool(MessageTranslator.TransMsg(31511), MessageTranslator.TransMsg(575) + DAKc.Code + MessageTranslator.TransMsg(17) + DAKc.POrder + MessageTranslator.TransMsg(16) + DAKc.PEda + MessageTranslator.TransMsg(31512) + DAKc.JCode);
+						AppStartup.Err.Pool(MessageTranslator.TransMsg(31511), MessageTranslator.TransMsg(575) + DAKc.Code + MessageTranslator.TransMsg(17) + DAKc.POrder + MessageTranslator.TransMsg(16) + DAKc.ProcessBranch + MessageTranslator.TransMsg(31512) + DAKc.JCode);
 					}
 					else if (!AddKoutFromXKOUT(ref KVol, ref StrDate, SumTimePrice, DAKc.All, Src, ADD, ref ErrMsg, ref DoApprove, IsPInpt))
 					{

@@ -106,7 +106,7 @@ namespace AlneNix {
 								// HSS2 is overwritten on every pass, so only the last order found
 								// reaches the message.
 								do {
-									HSS2 = MessageTranslator.TransMsg(42231) + Seib2.SOrder + ":" + Seib2.SEda.ToString() + "\r\n";
+									HSS2 = MessageTranslator.TransMsg(42231) + Seib2.SOrder + ":" + Seib2.SlipNumber.ToString() + "\r\n";
 								} while (Seib2.Next());
 								// When allocation after the due date is not allowed, the change is
 								// cancelled outright. Otherwise an interactive user is asked to
@@ -379,11 +379,11 @@ namespace AlneNix {
                             do {
                                 // The portal is told with a zero quantity for every host row that
                                 // no longer matches a current slip.
-                                if ((Host.KBan == 0 && NewRc.JCode.isNotNull()) ||
-                                        this.Db.GetInt("select count(*) from " + AppStartup.SlipTbl + " s where " + this.Db.MakePOrderEKStr(Host.POrder, Host.PEda, Host.KBan, "s.") +
-                                                " and s.VENDOR=" + this.Db.MojiIns(Host.Vendor) + " and s.WCODE=" + this.Db.MojiIns(Host.WCode) + " and s.KVOL=" + Host.RCVol.ToString()) == 0) {
-                                    RcHost.PEda = Host.PEda;
-                                    RcHost.KBan = Host.KBan;
+                                if ((Host.BatchNumber == 0 && NewRc.JCode.isNotNull()) ||
+                                        this.Db.GetInt("select count(*) from " + AppStartup.SlipTbl + " s where " + this.Db.MakePOrderEKStr(Host.POrder, Host.ProcessBranch, Host.BatchNumber, "s.") +
+                                                " and s.VENDOR=" + this.Db.MojiIns(Host.Vendor) + " and s.WCODE=" + this.Db.MojiIns(Host.WCode) + " and s.KVOL=" + Host.ReceivedVolume.ToString()) == 0) {
+                                    RcHost.PEda = Host.ProcessBranch;
+                                    RcHost.KBan = Host.BatchNumber;
                                     RcHost.Vendor = Host.Vendor;
                                     RcHost.KVol = 0;
                                     if (hostSender.isNull())
@@ -473,9 +473,9 @@ namespace AlneNix {
 					HikiTable Hiki = new HikiTable();
                     if (Hiki.GetSQL("select * from " + AppStartup.HikiTbl + " where " + this.Db.MakePOrderEStr(NewRc.POrder, NewRc.PEda, ""))) {
 						do {
-                            if (OrgRc.Bumo != NewRc.Bumo && Hiki.DoFukusuu.In(AppGlobals.NextBumoSet)) {
+                            if (OrgRc.Bumo != NewRc.Bumo && Hiki.DoMultiplicity.In(AppGlobals.NextBumoSet)) {
 								string Bumo1, Hokan1;
-								this.Db.GetHikiBumoHokan(Hiki.Code, Hiki.DoFukusuu, NewRc.Bumo, out Bumo1, out Hokan1);
+								this.Db.GetHikiBumoHokan(Hiki.Code, Hiki.DoMultiplicity, NewRc.Bumo, out Bumo1, out Hokan1);
 								int Hikia = this.Db.ExeSQL("update " + AppStartup.HikiTbl + " set BUMO=" + this.Db.MojiIns(Bumo1) + ",HOKAN=" + this.Db.MojiIns(Hokan1) + ",NEXTBUMO=" + this.Db.MojiIns(NewRc.Bumo) + this.Db.SetInputDate(false) + " where HID=" + Hiki.HID.ToString());
 								HikiTable h4 = new HikiTable();
 								if (h4.GetSQL("select * from " + AppStartup.HikiTbl +

@@ -138,7 +138,7 @@ namespace AlneNix
                     }
                     // Tax is computed from the vendor, tax class, price and rate in the price
                     // table row, using the current KVol and the date chosen above.
-                    Db.GetTax(OrgDs.Vendor, OrgDs.TaxKubu, OrgDs.Price, NewRc.KVol, 0, OrgDs.TaxRate, YDate, out NewRc.Tax, false);
+                    Db.GetTax(OrgDs.Vendor, OrgDs.TaxClass, OrgDs.Price, NewRc.KVol, 0, OrgDs.TaxRate, YDate, out NewRc.Tax, false);
                 }
             }
 
@@ -324,7 +324,7 @@ namespace AlneNix
                         {
                             if (OyaSlip.GetSQL("select WCODE,KVOL,TJITU from " + AppStartup.SlipTbl + " where " + Db.MakePOrderEKStr(context.Slip.POrder, context.Slip.PEda, nextkban)))
                             {
-                                if (OyaSlip.TJitu == 0)
+                                if (OyaSlip.ActualQuantity == 0)
                                 {
                                     Db.ExeSQL(
                                         "update " + AppStartup.HikiTbl + " set WCODE=" + Db.MojiIns(OyaSlip.WCode) + Db.SetInputDate(false) +
@@ -610,7 +610,7 @@ namespace AlneNix
                         AppGlobals.ProjTorikomiHikiModCount += count;
                 }
             }
-            else if (TextExtensions.isNotNull(context.Slip.JCode) && context.Slip.KBan == 0 && dNewKVol > DsLoop.TJitu)
+            else if (TextExtensions.isNotNull(context.Slip.JCode) && context.Slip.KBan == 0 && dNewKVol > DsLoop.ActualQuantity)
             {
                 context.Saved = true;
                 MentHikiBySlip(context.Slip.POrder, context.Slip.PEda, context.Slip.KBan,

@@ -261,7 +261,7 @@ namespace AlneNix
                     {
 						_HMo = memQry.Lead + memQry.Lead2;
 						_KmDt = Db.GetCaleNo(memQry.Bumo);
-						_JoM = Calendar.CalcKouki(memQry.Kouki, memQry.Kouki2, memQry.TaniKouki, inb);
+						_JoM = Calendar.CalcKouki(memQry.PeriodCode, memQry.Kouki2, memQry.TaniKouki, inb);
 						_MPdt = Calendar.OiageDate(imz.PDate, _HMo, _KmDt);
 						_FSas = Calendar.OiageDate(_MPdt, _JoM, _KmDt);
 					}
@@ -580,7 +580,7 @@ namespace AlneNix
 							{
 								// Composition changes are applied to all codes when cd is null.
 								// Otherwise they are applied only to codes listed in cd.
-								if (TextExtensions.isNull(cd) || (0 < cd.RecordCount && 0 < cd.dt.Select("CODE=" + Db.MojiInsS(ChngPrtsRc.KCode)).Length))
+								if (TextExtensions.isNull(cd) || (0 < cd.RecordCount && 0 < cd.Table.Select("CODE=" + Db.MojiInsS(ChngPrtsRc.KCode)).Length))
 								{
 									if (BRsHCm.GetSQLw("select * from " + TblName + " where PORDER=" + Db.MojiIns(OyaSlipRc.POrder) +
 										" and PEDA=" + OyaSlipRc.PEda.ToString() +
@@ -590,7 +590,7 @@ namespace AlneNix
 										string idelCmn = "";
 										do
 										{
-											if (GetChngRc(BRsHCm.Code, BRsHCm.Bumo, OyaSlipRc.Bumo, BRsHCm.DoFukusuu, out ChngRc) == 1
+											if (GetChngRc(BRsHCm.Code, BRsHCm.Bumo, OyaSlipRc.Bumo, BRsHCm.DoMultiplicity, out ChngRc) == 1
 												&& TextExtensions.isNotNull(ChngRc.CDate))
 											{
 												int iCalNo = Calendar.CaleFind(ChngRc.CDate, -1, out _);
@@ -618,7 +618,7 @@ namespace AlneNix
 															" / " + MessageTranslator.TransMsg(14517) + ChngRc.NextBumo);
 														if (UseMemory == 1 && AppGlobals.GottenMemoryChng)
 														{
-															chngMemoryHub.ChngMemory.PutChngMemory(ChngRc, BRsHCm.DoFukusuu);
+															chngMemoryHub.ChngMemory.PutChngMemory(ChngRc, BRsHCm.DoMultiplicity);
 														}
 													}
 													int doFukusuuChngCode = Db.GetDoFukusuu(ChngRc.NewCode);

@@ -51,7 +51,7 @@ namespace AlneNix
           return TmpTblName;
         }
 
-        public bool CreateTempTableFromSubQuery(ref string TempTbl, string SubQueryStr, List<string> commaFieldsList, bool CreateAsPermanentTbl)
+        public bool CreateTempTableFromSubQuery(ref string TempTbl, string SubQueryStr, List<string> commaFieldsList, bool CreateAsPermanentTbl = false)
         {
           return _CreateTempTable(SQL.Info.User, ref TempTbl, TCreateTempTblMode.FromSubQuery, SubQueryStr, commaFieldsList, CreateAsPermanentTbl);
 
@@ -593,7 +593,7 @@ namespace AlneNix
         /// <param name="Tbl"></param>
         /// <param name="Field"></param>
         /// <param name="DBName">指定すると別DBもチェックできる</param>
-        public bool IsExist(string Tbl, string Field, string DBName)
+        public bool IsExist(string Tbl, string Field, string DBName = "")
         {
           try
           {

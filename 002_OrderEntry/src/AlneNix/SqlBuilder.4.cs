@@ -920,7 +920,7 @@ namespace AlneNix
         /// <summary>
         /// Stops at KBAN, so this predicate matches every BUN under that KBAN.
         /// </summary>
-        public string MakePOrderEKStr(string po, int pe, int k, string betu = "")
+        public string MakePOrderEKStr(string po, int pe, int k = 0, string betu = "")
         {
             if (TextExtensions.isNotNull(betu) && !betu.EndsWith("."))
             {

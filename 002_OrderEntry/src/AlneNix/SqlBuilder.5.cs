@@ -741,7 +741,7 @@ namespace AlneNix
 		/// <summary>
 		/// 部署列 kubun 表に部署番号に対応するAKUBU = 部署一覧のAKUBU を作る
 		/// </summary>
-		public string MakeKubu(string kubun, string betumei) {
+		public string MakeKubu(string kubun, string betumei = "") {
 			string voRes = "";
 			string voAnd;
 			if ( TextExtensions.isNotNull(betumei)) {
@@ -795,7 +795,7 @@ namespace AlneNix
 			voRes = "(" + voRes + IsNull( voAnd + "AKUBU2",false) + ")";
 			return voRes;
 		}
-		public string MakeNotKubuHojyo(string kubun, string betumei) {
+		public string MakeNotKubuHojyo(string kubun, string betumei = "") {
 			string voRes = "";
 			string voAnd;
 			if ( TextExtensions.isNotNull(betumei)) {

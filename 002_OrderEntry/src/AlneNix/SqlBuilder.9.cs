@@ -361,7 +361,7 @@ identify1 + "="+ KZUBAN+" and "+ identify35  +")\r\n"+
 		//<param name="UnionStr">Unionをするsql命令の区切り　Ex)"Union" "Union All"</param>
 		//<param name="SubQuery">Unionをするsql命令の配列</param>
 		/// <returns>Unionさせたsql命令を生成</returns>
-		public string MakeUnionSQLStr(string UnionStr,string[] SubQuery,string OrderByStr){
+		public string MakeUnionSQLStr(string UnionStr,string[] SubQuery,string OrderByStr = ""){
 			return  SQL.MakeUnionSQLStr(UnionStr,SubQuery,OrderByStr);
 		}
 		#endregion

@@ -312,7 +312,7 @@ namespace AlneNix
         /// and deleted rows keep their values. Tables without INPUTDATE are left alone, and
         /// INPUTUSER is then assumed present.
         /// </summary>
-        public void SetTodayInputDate(DataRow DRow, bool isLocal, bool MilliSec = false)
+        public void SetTodayInputDate(DataRow DRow, bool isLocal = false, bool MilliSec = false)
         {
             if (DRow.RowState.In(new DataRowState[] { DataRowState.Added, DataRowState.Modified, DataRowState.Detached }))
             {
@@ -332,7 +332,7 @@ namespace AlneNix
         /// <summary>
         /// Dbが最新か、入力日がない場合は処理なし
         /// </summary>
-        public void SetTodayInputDate(DataRowEditor Db, bool isLocal, bool MilliSec = false)
+        public void SetTodayInputDate(DataRowEditor Db, bool isLocal = false, bool MilliSec = false)
         {
             // Stamps the row at Db.CurrentIndex only.
             SetTodayInputDate(Db.Table.Rows[Db.CurrentIndex], isLocal, MilliSec);

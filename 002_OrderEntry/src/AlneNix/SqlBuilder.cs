@@ -569,7 +569,7 @@ namespace AlneNix
                         // CheckChengeFileType picks between the Jet and ACE providers. If it
                         // returns false, the application exits through Err.Exit and no connection
                         // string is set.
-                        if (Util.CheckChengeFileType(ref mdbType))
+                        if (StringUtility.CheckChengeFileType(ref mdbType))
                         {
                             String mdbExtStr = "";
                             switch (mdbType)
@@ -1073,7 +1073,7 @@ namespace AlneNix
                     Db.Schema = AppStartup.ClientDb.GetTxtPP("Database", "Schema" + DbName, "NONE", "", AppGlobals.AttribType.pub);
                     Db.User = AppStartup.ClientDb.GetTxtPP("Database", "User" + DbName, "NONE", "", AppGlobals.AttribType.pub);
                     // The password is stored encrypted and is decrypted before use.
-                    Db.Password = AppUtilities.DecryptString(AppStartup.ClientDb.GetTxtPP("Database", "Password" + DbName, "NONE", "", AppGlobals.AttribType.pub), "<decryption-key>");
+                    Db.Password = StringUtility.DecryptString(AppStartup.ClientDb.GetTxtPP("Database", "Password" + DbName, "NONE", "", AppGlobals.AttribType.pub), "<decryption-key>");
 
                     Db.UseUnicode = true;
 

@@ -766,12 +766,12 @@ namespace AlneNix {
                             if (TextExtensions.isNotNull(SlipData.JCode) && SlipData.KoutHiki == 0) {
                                 // With a JCode and KoutHiki 0, stock is capped at the whole KVOL
                                 // rather than KVOL minus TJITU.
-                                ZZ += Util.Small(AllData.Zan, AllData.KeyVolume);
+                                ZZ += Util.Small(AllData.Balance, AllData.KeyVolume);
                             } else {
                                 // Remaining stock is capped at what this code still needs. TT is
                                 // the running total for the code so far, so the cap tightens as
                                 // rows accumulate within one code.
-                                ZZ += Util.Small(AllData.Zan, AllData.KeyVolume - TT);
+                                ZZ += Util.Small(AllData.Balance, AllData.KeyVolume - TT);
                             }
                         }
 

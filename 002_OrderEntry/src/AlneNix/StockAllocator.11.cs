@@ -139,7 +139,7 @@ namespace AlneNix
         private void ExitOnInvalidData(DataRowEditor row)
         {
             string title = "\r\n" + MessageTranslator.TransMsg(37430);
-            string details = "\r\n\r\n" + MessageTranslator.TransMsg(1612) + UAct_HActData.Code + " " + MessageTranslator.TransMsg(12860) + UAct_HActData.POrder + " " + MessageTranslator.TransMsg(34697) + Util.ConvS(UAct_HActData.PEda) + " " + MessageTranslator.TransMsg(39258) + Util.ConvS(UAct_HActData.Bun) + "  " + MessageTranslator.TransMsg(34927) + row.POrder + " " + MessageTranslator.TransMsg(34928) + Util.ConvS(row.ProcessBranch) + " " + MessageTranslator.TransMsg(34929) + Util.ConvS(row.Portion) + " " + MessageTranslator.TransMsg(16862) + UAct_HActData.fromPS;
+            string details = "\r\n\r\n" + MessageTranslator.TransMsg(1612) + UAct_HActData.Code + " " + MessageTranslator.TransMsg(12860) + UAct_HActData.POrder + " " + MessageTranslator.TransMsg(34697) + Util.ConvS(UAct_HActData.ProcessBranch) + " " + MessageTranslator.TransMsg(39258) + Util.ConvS(UAct_HActData.Portion) + "  " + MessageTranslator.TransMsg(34927) + row.POrder + " " + MessageTranslator.TransMsg(34928) + Util.ConvS(row.ProcessBranch) + " " + MessageTranslator.TransMsg(34929) + Util.ConvS(row.Portion) + " " + MessageTranslator.TransMsg(16862) + UAct_HActData.fromPS;
             if (row.OriginalUnitPrice > 0 && (row.TotalVolume < 0 || row.KariUVol < 0))
             {
                 AppStartup.Err.Exit(MessageTranslator.TransMsg(37431) + title + details);
@@ -192,7 +192,7 @@ namespace AlneNix
                 // The success flag is kept in sqlResult, and TID is read from the tank table after
                 // the query runs.
                 sqlResult = tank.GetSQL(sql);
-                return tank.TID;
+                return tank.TradeId;
             }
         }
 

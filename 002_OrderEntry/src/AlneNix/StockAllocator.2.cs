@@ -68,27 +68,27 @@ namespace AlneNix{
 						HikiLots = Sql.GetHikiLotsFloat(UAct_HikiData.Code, UAct_HikiData.Bumo,out KouteiARK);
 						// UseJitu is the share of the received quantity this allocation line
 						// consumed; RestJitu is what stays allocated once it is removed.
-						var UseJitu = Sql.UseHikiVol(OyaKvol,UAct_HikiData.KVol,dJitu,HikiLots,KouteiARK);
-						var RestJitu = UAct_HikiData.TJitu - UseJitu;
+						var UseJitu = Sql.UseHikiVol(OyaKvol,UAct_HikiData.KeyVolume,dJitu,HikiLots,KouteiARK);
+						var RestJitu = UAct_HikiData.ActualQuantity - UseJitu;
 						if (TextExtensions.In(Util.Character(dAKubu), new []{"I","L"}) || UAct_HikiData.HikiKu == 9) {
 							// RestJitu is clamped to lie between 0 and KVol with KVol's sign, so a
 							// reversal can never flip or overshoot the required quantity.
-							if (UAct_HikiData.KVol>0 && RestJitu<=0 || UAct_HikiData.KVol<0 && RestJitu>=0) {
+							if (UAct_HikiData.KeyVolume>0 && RestJitu<=0 || UAct_HikiData.KeyVolume<0 && RestJitu>=0) {
 								RestJitu = 0;
-							} else if (Math.Abs(UAct_HikiData.KVol) < Math.Abs(RestJitu)) {
-								RestJitu = UAct_HikiData.KVol;
+							} else if (Math.Abs(UAct_HikiData.KeyVolume) < Math.Abs(RestJitu)) {
+								RestJitu = UAct_HikiData.KeyVolume;
 							}
 						}
 						// 出庫在庫
 						if (TextExtensions.In(Util.Character(dAKubu),new []{"I","L"})) {	// 調整
 							switch (Util.Character(dAKubu)) {
 							case "I":
-								UAct_HikiData.TJitu = RestJitu;
+								UAct_HikiData.ActualQuantity = RestJitu;
 								MentKariUVolOnAKubuI(UAct_HikiData.All, UseJitu, true);
 								break;
 							case "L":
 								if (UAct_HikiData.HikiKu == 9) {
-									UAct_HikiData.TJitu = RestJitu;
+									UAct_HikiData.ActualQuantity = RestJitu;
 								}
 								break;
 							default:
@@ -98,8 +98,8 @@ namespace AlneNix{
 							// 一部引当
 							if (UAct_HikiData.HikiKu == 8) {	// 入庫登録残あり
 							} else if (UAct_HikiData.HikiKu == 9) {
-								UAct_HikiData.TJitu = RestJitu;
-								if (UAct_HikiData.TJitu == 0) {
+								UAct_HikiData.ActualQuantity = RestJitu;
+								if (UAct_HikiData.ActualQuantity == 0) {
 									// A fully released allocation loses its receipt date so it
 									// reads as not yet received.
 									UAct_HikiData.IDate = "";
@@ -108,14 +108,14 @@ namespace AlneNix{
 						}
 						// An allocated quantity larger than the required one aborts the whole
 						// reversal; the abort sits before Post so the bad row is never written.
-						if (Math.Abs(UAct_HikiData.TJitu) > Math.Abs(UAct_HikiData.KVol)) {
+						if (Math.Abs(UAct_HikiData.ActualQuantity) > Math.Abs(UAct_HikiData.KeyVolume)) {
 							var ActionName = MessageTranslator.TransMsg(3772);	// 入庫取消
 							if (DMode == TDMode.Modi) {
 								ActionName = MessageTranslator.TransMsg(3773);	// 修正
 							}
 							AppStartup.Err.Exit(string.Format(MessageTranslator.TransMsg(47104) , ActionName)+"\r\n"
 								+ MessageTranslator.TransMsg(352)+dHikiOrder+MessageTranslator.TransMsg(2)+dEda+MessageTranslator.TransMsg(3)+dBun+"\r\n"
-								+string.Format(MessageTranslator.TransMsg(47103) , ActionName)+Util.ConvS(UAct_HikiData.TJitu,false)+" "+MessageTranslator.TransMsg(12363)+Util.ConvS(UAct_HikiData.KVol,false));
+								+string.Format(MessageTranslator.TransMsg(47103) , ActionName)+Util.ConvS(UAct_HikiData.ActualQuantity,false)+" "+MessageTranslator.TransMsg(12363)+Util.ConvS(UAct_HikiData.KeyVolume,false));
 							return false;
 						}
 						UAct_HikiData.Post(true, false, true);
@@ -137,7 +137,7 @@ namespace AlneNix{
 						+"and HOKAN="+Sql.MojiIns(UAct_HActData.Hokan);
 
 					SeibanNum = 0;
-					sAKubu = Util.GetAKubu(UAct_HActData.AKubu,UAct_HActData.AKubu2);
+					sAKubu = Util.GetAKubu(UAct_HActData.AccountClass,UAct_HActData.AKubu2);
 					if (TextExtensions.In(sAKubu,AppGlobals.SeikiHaneiSet) && dAKubu != "L") {
 						if (UAct_HikiData.GetSQL("Select HID,TJITU,HIKIKU,DOSEIBAN,CODE,KVOL,SEIBAN,IPORDER,IEDA,IBUN,INPUTDATE,INPUTUSER from "+AppStartup.HikiTbl+" where HID="+UAct_HActData.HID,false)) {
 							// Only HikiKu 0, 1 and 7 are reversed here; other rows skip the stock
@@ -146,23 +146,23 @@ namespace AlneNix{
 							if (!TextExtensions.In(UAct_HikiData.HikiKu, new []{0,1,7})) {
 								continue;
 							}
-							UAct_HikiData.TJitu = UAct_HikiData.TJitu - UAct_HActData.Jitu;
+							UAct_HikiData.ActualQuantity = UAct_HikiData.ActualQuantity - UAct_HActData.UnitPrice;
 							SeibanNum = UAct_HikiData.DoSeiban;
 							// On delete, a fully released allocation from this seiban set without
 							// a seiban is unlinked from its order so it can be reused.
-							if (DMode == TDMode.Del && TextExtensions.In(SeibanNum, AppGlobals.fbs_SeibanSet) && UAct_HikiData.TJitu < Settings.Gosa && TextExtensions.isNull(UAct_HikiData.Seiban)) {
+							if (DMode == TDMode.Del && TextExtensions.In(SeibanNum, AppGlobals.fbs_SeibanSet) && UAct_HikiData.ActualQuantity < Settings.Gosa && TextExtensions.isNull(UAct_HikiData.Seiban)) {
 								UAct_HikiData.iPOrder = "";
 								UAct_HikiData.iEda = 0;
 								UAct_HikiData.iBun = 0;
 							}
-							if (Math.Abs(UAct_HikiData.TJitu) > Math.Abs(UAct_HikiData.KVol)) {
+							if (Math.Abs(UAct_HikiData.ActualQuantity) > Math.Abs(UAct_HikiData.KeyVolume)) {
 								var ActionName = MessageTranslator.TransMsg(3772);	// 入庫取消
 								if (DMode == TDMode.Modi) {
 									ActionName = MessageTranslator.TransMsg(3773);	// 修正
 								}
 								AppStartup.Err.Exit(string.Format(MessageTranslator.TransMsg(47104) , ActionName)+"\r\n"
 									+ MessageTranslator.TransMsg(352)+dHikiOrder+MessageTranslator.TransMsg(2)+dEda+MessageTranslator.TransMsg(3)+dBun+"\r\n"
-									+string.Format(MessageTranslator.TransMsg(47103) , ActionName)+Util.ConvS(UAct_HikiData.TJitu,false)+" "+MessageTranslator.TransMsg(12363)+Util.ConvS(UAct_HikiData.KVol,false));
+									+string.Format(MessageTranslator.TransMsg(47103) , ActionName)+Util.ConvS(UAct_HikiData.ActualQuantity,false)+" "+MessageTranslator.TransMsg(12363)+Util.ConvS(UAct_HikiData.KeyVolume,false));
 								return false;
 							}
 							UAct_HikiData.Post(true, false, false);
@@ -178,11 +178,11 @@ namespace AlneNix{
 							case "L": case "I": case "G": case "M": case "U": case "B": case "H": case "Z":
 								break;
 							case "J": case "N": case "K": case "T": case "F":
-								UAct_ZaikData.Zaik = UAct_ZaikData.Zaik + UAct_HActData.Jitu0;
-								ZaikStKin_Add(UAct_HActData.Jitu0, "Zaik");
+								UAct_ZaikData.StockQuantity2 = UAct_ZaikData.StockQuantity2 + UAct_HActData.OriginalUnitPrice;
+								ZaikStKin_Add(UAct_HActData.OriginalUnitPrice, "Zaik");
 								if (TextExtensions.isNotNull(ChakuDate)) {
-									UAct_ZaikData.ChakushuZaik = UAct_ZaikData.ChakushuZaik + UAct_HActData.Jitu;
-									ZaikStKin_Add(UAct_HActData.Jitu, "ChakushuZaik");
+									UAct_ZaikData.ChakushuZaik = UAct_ZaikData.ChakushuZaik + UAct_HActData.UnitPrice;
+									ZaikStKin_Add(UAct_HActData.UnitPrice, "ChakushuZaik");
 								}
 								if (TextExtensions.In(sAKubu,"J","K")) {
 									UAct_ZaikData.MinasiZaik = UAct_ZaikData.MinasiZaik + UAct_HActData.MinasiZaik;
@@ -194,34 +194,34 @@ namespace AlneNix{
 								// oldTable.enabled.
 								if (!OldKessanZengetuDate) {
 									if(TextExtensions.In(sAKubu,new[]{"T","F"})) {
-										UAct_ZaikData.TMOHiki = UAct_ZaikData.TMOHiki - UAct_HActData.Jitu0;
+										UAct_ZaikData.TMOHiki = UAct_ZaikData.TMOHiki - UAct_HActData.OriginalUnitPrice;
 									} else {
-										UAct_ZaikData.TMHiki = UAct_ZaikData.TMHiki - UAct_HActData.Jitu0;
+										UAct_ZaikData.TimeDeduction = UAct_ZaikData.TimeDeduction - UAct_HActData.OriginalUnitPrice;
 									}
 								}
 								if(TextExtensions.In(sAKubu,new[]{"T","F"})) {
-									ZaikStKin_Add(-UAct_HActData.Jitu0, "TMOHiki");
+									ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "TMOHiki");
 								} else {
-									ZaikStKin_Add(-UAct_HActData.Jitu0, "TMHiki");
+									ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "TMHiki");
 								}
 								if(TextExtensions.In(sAKubu,new[]{"T","F"})) {
 									// For T and F the cumulative outbound totals change only when
 									// SonotaHanei is set; other kinds always change them.
 									if (Settings.SonotaHanei) {
-										UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut - UAct_HActData.Jitu0;
+										UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut - UAct_HActData.OriginalUnitPrice;
 										// The amount is valued at the current average unit price,
 										// not at the price of the original movement.
-										UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku - UAct_ZaikData.ATumiPrice * UAct_HActData.Jitu0;
+										UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku - UAct_ZaikData.ATumiPrice * UAct_HActData.OriginalUnitPrice;
 
-										ZaikStKin_Add(-UAct_HActData.Jitu0, "SousuuOut");
-										ZaikStKin_Add(-UAct_HActData.Jitu0, "SouOutKinGaku");
+										ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "SousuuOut");
+										ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "SouOutKinGaku");
 									}
 								} else {
-									UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut - UAct_HActData.Jitu0;
-									UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku - UAct_ZaikData.ATumiPrice * UAct_HActData.Jitu0;
+									UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut - UAct_HActData.OriginalUnitPrice;
+									UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku - UAct_ZaikData.ATumiPrice * UAct_HActData.OriginalUnitPrice;
 
-									ZaikStKin_Add(-UAct_HActData.Jitu0, "SousuuOut");
-									ZaikStKin_Add(-UAct_HActData.Jitu0, "SouOutKinGaku");
+									ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "SousuuOut");
+									ZaikStKin_Add(-UAct_HActData.OriginalUnitPrice, "SouOutKinGaku");
 								}
 								UAct_ZaikData.Post(true, false, true);
 								// Num counts the stock balances restored plus the unposted rows
@@ -233,7 +233,7 @@ namespace AlneNix{
 							}	// sAKubu
 						} else {
 							AppStartup.Err.Exit(MessageTranslator.TransMsg(19530)+"\r\n"
-								+UAct_HActData.POrder+":"+UAct_HActData.Code+":"+UAct_HActData.Hokan+":"+UAct_HActData.AKubu+"\r\n"
+								+UAct_HActData.POrder+":"+UAct_HActData.Code+":"+UAct_HActData.Hokan+":"+UAct_HActData.AccountClass+"\r\n"
 								+MessageTranslator.TransMsg(12398));
 							return false;
 						}
@@ -245,16 +245,16 @@ namespace AlneNix{
 						// seiban set where the order is reached through the movement.
 						if (UAct_HActData.DoRirekiKo == 1 || TextExtensions.In(UAct_HActData.DoSeiban,AppGlobals.temp_fbs_SeibanSet)) {	// jp,ap,ip=1,8,9
 							if (UAct_HActData.fromPS == "S" && UAct_SActData.FindPOrderPEdaKBanBunA(UAct_HActData.iPOrder,UAct_HActData.iEda,0,UAct_HActData.iBun)) {
-								UAct_SActData.TUVol = UAct_SActData.TUVol - UAct_HActData.Jitu0;
+								UAct_SActData.TotalVolume = UAct_SActData.TotalVolume - UAct_HActData.OriginalUnitPrice;
 								// Under RirekiOyaMode 2 the released quantity goes back to
 								// provisional usage unless MentKariuvol has already handled it.
 								if (RirekiOyaMode == 2 && !TextExtensions.In(sAKubu,new[]{"T","F"}) &&
 									TextExtensions.NotIn(UAct_HActData.DoSeiban,AppGlobals.fbs_SeibanSet) && !MentKariuvol(UAct_SActData, UAct_HActData.HID)) {
-									UAct_SActData.KariUVol = UAct_SActData.KariUVol + UAct_HActData.Jitu0;
+									UAct_SActData.KariUVol = UAct_SActData.KariUVol + UAct_HActData.OriginalUnitPrice;
 								}
 								UAct_SActData.Post(true, false, false);
 							} else if (UAct_HActData.fromPS == "P" && UAct_PActData.GetSQL("Select * from "+AppStartup.PActTbl+" where "+Sql.MakePOrderECodeBStr(UAct_HActData.iPOrder,UAct_HActData.iEda,UAct_HActData.Code,UAct_HActData.iBun), false)) {
-								UAct_PActData.TUVol = UAct_PActData.TUVol - UAct_HActData.Jitu0;
+								UAct_PActData.TotalVolume = UAct_PActData.TotalVolume - UAct_HActData.OriginalUnitPrice;
 								decimal PickVol=0;
 								if (TextExtensions.In(sAKubu,AppGlobals.SeikiHaneiSet)) {
 									PickVol = Sql.GetDcm("Select PICKVOL from "+AppStartup.HikiTbl+" where HID="+UAct_HActData.HID);
@@ -264,12 +264,12 @@ namespace AlneNix{
 									// change, so adding it here would count it twice.
 									if (!TextExtensions.In(sAKubu,new[]{"T","F"})) { // 手配,支給張出は在庫変更の都度仮引当を算出する->仮引当不一致が起こりえない
 										if (RirekiOyaMode != 2 || !MentKariuvol(UAct_PActData,UAct_HActData.HID)) {
-											if (UAct_HActData.DoRirekiKo != 1 || RirekiOyaMode == 1 && UAct_HActData.POrder==UAct_HActData.iPOrder && UAct_HActData.PEda==UAct_HActData.iEda &&
+											if (UAct_HActData.DoRirekiKo != 1 || RirekiOyaMode == 1 && UAct_HActData.POrder==UAct_HActData.iPOrder && UAct_HActData.ProcessBranch==UAct_HActData.iEda &&
 												TextExtensions.isNotNull(Sql.GetDcmEx("Select p.KARIUVOL from "+AppStartup.PActTbl+" p where p.PORDER="+Sql.MojiIns(UAct_HActData.iPOrder)+" and p.PEDA="+UAct_HActData.iEda+" and p.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and p.BUN="+UAct_HActData.iBun+" and p.HID="+UAct_HActData.HID))) {
 												// normal kurikosi jp,ap,ip = 1,8,9
 												if ((TextExtensions.In(UAct_HActData.DoSeiban, AppGlobals.temp_fbs_SeibanSet) || RirekiOyaMode == 1 && UAct_HActData.DoRirekiKo == 1) &&
-													UAct_HActData.Jitu > 0 && UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.PEda == UAct_HActData.iEda) {
-													if (UAct_HActData.Jitu <= UAct_HActData.Jitu0) {
+													UAct_HActData.UnitPrice > 0 && UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.ProcessBranch == UAct_HActData.iEda) {
+													if (UAct_HActData.UnitPrice <= UAct_HActData.OriginalUnitPrice) {
 														// KariVol is the order line's provisional quantity
 														// minus unposted movements for this HID on other
 														// orders and minus unposted movements on this same
@@ -285,7 +285,7 @@ namespace AlneNix{
 														// never exceeds what is still unallocated. Example:
 														// KariVol 5, Jitu0 4, open 7 gives 10 - 5 + 7 = 12.
 														UAct_PActData.KariUVol = UAct_PActData.KariUVol - KariVol + Util.Small(
-															KariVol+UAct_HActData.Jitu0,
+															KariVol+UAct_HActData.OriginalUnitPrice,
 															Sql.GetDcm("select KVOL-TJITU from "+AppStartup.HikiTbl+" where HID="+UAct_HActData.HID))
 															;
 													} else {
@@ -294,13 +294,13 @@ namespace AlneNix{
 														// surplus Jitu-Jitu0 only up to the line's free
 														// balance JITU0-TUVOL-KARIUVOL-HAIKI, floored at 0.
 														// Example: Jitu 6, Jitu0 4, free 1 adds 4 + 1.
-														UAct_PActData.KariUVol = UAct_PActData.KariUVol + UAct_HActData.Jitu0 +
-															Util.Small(UAct_HActData.Jitu-UAct_HActData.Jitu0,
+														UAct_PActData.KariUVol = UAct_PActData.KariUVol + UAct_HActData.OriginalUnitPrice +
+															Util.Small(UAct_HActData.UnitPrice-UAct_HActData.OriginalUnitPrice,
 																Util.Large(0,
 																	Sql.GetDcm("Select JITU0-TUVOL-KARIUVOL-HAIKI from "+AppStartup.PActTbl+" where "+Sql.MakePOrderECodeBStr(UAct_HActData.iPOrder,UAct_HActData.iEda,UAct_HActData.Code,UAct_HActData.iBun))));
 													}
 												} else {
-													UAct_PActData.KariUVol = UAct_PActData.KariUVol + UAct_HActData.Jitu0;
+													UAct_PActData.KariUVol = UAct_PActData.KariUVol + UAct_HActData.OriginalUnitPrice;
 												}
 											}	// isNotNull
 										}
@@ -310,7 +310,7 @@ namespace AlneNix{
 							} else {
 								// A missing linked order is an error only for a non-zero quantity;
 								// rows below Gosa are passed over.
-								if (Math.Abs(UAct_HActData.Jitu0) > Settings.Gosa) {
+								if (Math.Abs(UAct_HActData.OriginalUnitPrice) > Settings.Gosa) {
 									var ActionName = MessageTranslator.TransMsg(2338);	// 入出庫レベルエラー
 									if (TextExtensions.In(UAct_HActData.DoSeiban,AppGlobals.temp_fbs_SeibanSet)) {
 										ActionName = MessageTranslator.TransMsg(38799);	// 入出庫側にエラー
@@ -390,54 +390,54 @@ namespace AlneNix{
 							DelMode2 = Settings.Gosa > Sql.GetDcm("Select TJITU from "+AppStartup.HikiTbl+" where HID="+Util.ConvS(dHActData.HID));
 						}
 					}
-					if (MTmpHikiData.SeibHku == 0) {
+					if (MTmpHikiData.ProductionClass == 0) {
 						// With no seiban allocation class, HVol moves by the gap between actual
 						// and booked quantity; removal reverses its sign.
-						DiffVol = dHActData.Jitu - dHActData.Jitu0;
+						DiffVol = dHActData.UnitPrice - dHActData.OriginalUnitPrice;
 						if (DelMode) {
 							DiffVol = -DiffVol;
 						}
 						if (Math.Abs(DiffVol) > Settings.Gosa) {
 							// Going over KVol0 pools a warning but still applies the change.
-							if (UAct_SlipData.HVol - DiffVol > UAct_SlipData.KVol0) {
+							if (UAct_SlipData.HVolume - DiffVol > UAct_SlipData.KeyVolumeOriginal) {
 								AppStartup.Err.Pool(MessageTranslator.TransMsg(38702)+"\r\n"
-									+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.PEda,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Bun,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+" "+MessageTranslator.TransMsg(38703)+Util.ConvS(dHActData.Jitu0,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(dHActData.Jitu+Util.Large(0,UAct_SlipData.KVol0-UAct_SlipData.HVol),false));
+									+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.ProcessBranch,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Portion,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+" "+MessageTranslator.TransMsg(38703)+Util.ConvS(dHActData.OriginalUnitPrice,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(dHActData.UnitPrice+Util.Large(0,UAct_SlipData.KeyVolumeOriginal-UAct_SlipData.HVolume),false));
 							}
-							UAct_SlipData.HVol = UAct_SlipData.HVol - DiffVol;
+							UAct_SlipData.HVolume = UAct_SlipData.HVolume - DiffVol;
 						}
 					} else {
 						var SumJitu0 = Sql.GetDcm("Select Sum(JITU0) from "+AppStartup.HActTbl+" where HID="+Util.ConvS(dHActData.HID));
 						if (! DelMode) {	// 入出庫追加時
-							if (!(MTmpHikiData.KVol > MTmpHikiData.TJitu && MTmpHikiData.KVol >= SumJitu0)) {
-								if (MTmpHikiData.KVol > MTmpHikiData.TJitu && MTmpHikiData.KVol > SumJitu0) {
-									DiffVol = SumJitu0 - MTmpHikiData.KVol;
+							if (!(MTmpHikiData.KeyVolume > MTmpHikiData.ActualQuantity && MTmpHikiData.KeyVolume >= SumJitu0)) {
+								if (MTmpHikiData.KeyVolume > MTmpHikiData.ActualQuantity && MTmpHikiData.KeyVolume > SumJitu0) {
+									DiffVol = SumJitu0 - MTmpHikiData.KeyVolume;
 								} else {
 									// Only the part of the booked total above KVol that this row
 									// makes up is taken off. Example: SumJitu0 12, KVol 10, Jitu0
 									// 5 gives 2 - 0 = 2.
-									DiffVol = SumJitu0 - MTmpHikiData.KVol - Util.Large(0,SumJitu0-dHActData.Jitu0-MTmpHikiData.KVol);
+									DiffVol = SumJitu0 - MTmpHikiData.KeyVolume - Util.Large(0,SumJitu0-dHActData.OriginalUnitPrice-MTmpHikiData.KeyVolume);
 								}
-								if (UAct_SlipData.HVol + DiffVol <= UAct_SlipData.KVol0) {
-									UAct_SlipData.HVol = UAct_SlipData.HVol + DiffVol;
+								if (UAct_SlipData.HVolume + DiffVol <= UAct_SlipData.KeyVolumeOriginal) {
+									UAct_SlipData.HVolume = UAct_SlipData.HVolume + DiffVol;
 								} else {
 									AppStartup.Err.Pool(MessageTranslator.TransMsg(38702)+"\r\n"
-										+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.PEda,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Bun,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+" "+MessageTranslator.TransMsg(38703)+Util.ConvS(dHActData.Jitu0,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(dHActData.Jitu+Util.Large(0,UAct_SlipData.KVol0-UAct_SlipData.HVol),false));
+										+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.ProcessBranch,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Portion,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+" "+MessageTranslator.TransMsg(38703)+Util.ConvS(dHActData.OriginalUnitPrice,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(dHActData.UnitPrice+Util.Large(0,UAct_SlipData.KeyVolumeOriginal-UAct_SlipData.HVolume),false));
 								}
 							}
 						} else {	// 入出庫削除時
-							if (MTmpHikiData.KVol < SumJitu0) {
+							if (MTmpHikiData.KeyVolume < SumJitu0) {
 								// On removal HVol drops by the excess over KVol, capped at this
 								// row's Jitu0.
-								DiffVol = Util.Small(SumJitu0-MTmpHikiData.KVol,dHActData.Jitu0);
-								UAct_SlipData.HVol = UAct_SlipData.HVol - DiffVol;
-							} else if (MTmpHikiData.KVol > SumJitu0 && MTmpHikiData.KVol == MTmpHikiData.TJitu+dHActData.Jitu) {
-								DiffVol = MTmpHikiData.KVol - SumJitu0;
-								if (UAct_SlipData.HVol + DiffVol <= UAct_SlipData.KVol0) {
-									UAct_SlipData.HVol = UAct_SlipData.HVol + DiffVol;
+								DiffVol = Util.Small(SumJitu0-MTmpHikiData.KeyVolume,dHActData.OriginalUnitPrice);
+								UAct_SlipData.HVolume = UAct_SlipData.HVolume - DiffVol;
+							} else if (MTmpHikiData.KeyVolume > SumJitu0 && MTmpHikiData.KeyVolume == MTmpHikiData.ActualQuantity+dHActData.UnitPrice) {
+								DiffVol = MTmpHikiData.KeyVolume - SumJitu0;
+								if (UAct_SlipData.HVolume + DiffVol <= UAct_SlipData.KeyVolumeOriginal) {
+									UAct_SlipData.HVolume = UAct_SlipData.HVolume + DiffVol;
 								} else {
 									AppStartup.Err.Pool(MessageTranslator.TransMsg(43642)+"\r\n"
 										+MessageTranslator.TransMsg(43643)+"\r\n\r\n"
-										+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.PEda,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Bun,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+MessageTranslator.TransMsg(243)+Util.ConvS(UAct_SlipData.HVol+DiffVol-UAct_SlipData.KVol0,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(UAct_SlipData.KVol0-UAct_SlipData.HVol,false));
+										+MessageTranslator.TransMsg(12860)+dHActData.POrder+" "+MessageTranslator.TransMsg(34697)+Util.ConvS(dHActData.ProcessBranch,false)+" "+MessageTranslator.TransMsg(8773)+Util.ConvS(dHActData.Portion,false)+" "+MessageTranslator.TransMsg(1612)+dHActData.Code+MessageTranslator.TransMsg(243)+Util.ConvS(UAct_SlipData.HVolume+DiffVol-UAct_SlipData.KeyVolumeOriginal,false)+" "+MessageTranslator.TransMsg(38704)+Util.ConvS(UAct_SlipData.KeyVolumeOriginal-UAct_SlipData.HVolume,false));
 								}
 							}
 						}
@@ -445,7 +445,7 @@ namespace AlneNix{
 					if (DelMode2) {
 						var HikiKVol = Sql.GetDcm("Select KVOL from "+AppStartup.HikiTbl+" where HID="+Util.ConvS(dHActData.HID));
 						// HVol is floored at 0.
-						UAct_SlipData.HVol = Util.Large(0,UAct_SlipData.HVol - HikiKVol);
+						UAct_SlipData.HVolume = Util.Large(0,UAct_SlipData.HVolume - HikiKVol);
 					}
 					UAct_SlipData.Post(true, false, true);
 				}

@@ -65,10 +65,10 @@ public partial class StockAllocator {
 					do {
 						if (Qdb2.FindZaikNotJYOGAI_R(Qdb1.Code, Qdb1.Hokan)) {
 							HikiRc.iPOrder = Qdb1.POrder;
-							HikiRc.iEda = Qdb1.PEda;
-							HikiRc.iBun = Qdb1.Bun;
+							HikiRc.iEda = Qdb1.ProcessBranch;
+							HikiRc.iBun = Qdb1.Portion;
 							HikiRc.fromPS = Qdb1.fromPS;
-							wJitu0 = Qdb1.Jitu0 - Qdb1.TUVol - Qdb1.KariUVol;
+							wJitu0 = Qdb1.OriginalUnitPrice - Qdb1.TotalVolume - Qdb1.KariUVol;
 							// Lots whose free quantity is at or below the tolerance Gosa are
 							// skipped, so rounding leftovers never make tiny split rows.
 							if (wJitu0 > Settings.Gosa) {
@@ -87,11 +87,11 @@ public partial class StockAllocator {
 										// below for kind 9.
 										Sql.ExeSQL(
 											"update " + AppStartup.SActTbl + " set KARIUVOL=KARIUVOL+" + Sql.ParenthesizeNumber(HikiRc.KVol) + Sql.SetInputDate(false) +
-											" where " + Sql.MakePOrderEKB1Str(Qdb1.POrder, Qdb1.PEda, 0, Qdb1.Bun, ""));
+											" where " + Sql.MakePOrderEKB1Str(Qdb1.POrder, Qdb1.ProcessBranch, 0, Qdb1.Portion, ""));
 									} else {
 										Sql.ExeSQL(
 											"update " + AppStartup.PActTbl + " set KARIUVOL=KARIUVOL+" + Sql.ParenthesizeNumber(HikiRc.KVol) + Sql.SetInputDate(false) +
-											" where " + Sql.MakePOrderECodeBStr(Qdb1.POrder, Qdb1.PEda, Qdb1.Code, Qdb1.Bun, ""));
+											" where " + Sql.MakePOrderECodeBStr(Qdb1.POrder, Qdb1.ProcessBranch, Qdb1.Code, Qdb1.Portion, ""));
 									}
 								}
 								// The first piece overwrites the existing row fetched by HID;
@@ -235,10 +235,10 @@ public partial class StockAllocator {
 					do {
 						if (Qdb2.FindZaikNotJYOGAI_R(Qdb1.Code, Qdb1.Hokan)) {
 							All.IPOrder = Qdb1.POrder;
-							All.IEda = Qdb1.PEda;
-							All.IBun = Qdb1.Bun;
+							All.IEda = Qdb1.ProcessBranch;
+							All.IBun = Qdb1.Portion;
 							All.FromPS = Qdb1.fromPS;
-							wJitu0 = Qdb1.Jitu0 - Qdb1.TUVol - Qdb1.KariUVol;
+							wJitu0 = Qdb1.OriginalUnitPrice - Qdb1.TotalVolume - Qdb1.KariUVol;
 							// Same oldest-first split as Hikiate_Genr, but KARIUVOL is always
 							// updated here and no KVol0 is kept.
 							if (wJitu0 > Settings.Gosa) {
@@ -249,11 +249,11 @@ public partial class StockAllocator {
 								if (Qdb1.fromPS == "S") {
 									Sql.ExeSQL(
 										"update " + AppStartup.SActTbl + " set KARIUVOL=KARIUVOL+" + Sql.ParenthesizeNumber(All.KVol) + Sql.SetInputDate(false) +
-										" where " + Sql.MakePOrderEKB1Str(Qdb1.POrder, Qdb1.PEda, 0, Qdb1.Bun, ""));
+										" where " + Sql.MakePOrderEKB1Str(Qdb1.POrder, Qdb1.ProcessBranch, 0, Qdb1.Portion, ""));
 								} else {
 									Sql.ExeSQL(
 										"update " + AppStartup.PActTbl + " set KARIUVOL=KARIUVOL+" + Sql.ParenthesizeNumber(All.KVol) + Sql.SetInputDate(false) +
-										" where " + Sql.MakePOrderECodeBStr(Qdb1.POrder, Qdb1.PEda, Qdb1.Code, Qdb1.Bun, ""));
+										" where " + Sql.MakePOrderECodeBStr(Qdb1.POrder, Qdb1.ProcessBranch, Qdb1.Code, Qdb1.Portion, ""));
 								}
 								if (OyaFlag) {
 									sRec.Put(All);
@@ -349,10 +349,10 @@ public partial class StockAllocator {
 				do {
 					if (sHikRec.fromPS == "S") {
 						SqlWhWk = " where " + Sql.MakePOrderEKB1Str(sHikRec.iPOrder, sHikRec.iEda, 0, sHikRec.iBun, "");
-						Sql.ExeSQLNoInputDate("update " + AppStartup.SActTbl + " set KARIUVOL=KARIUVOL-" + Sql.ParenthesizeNumber(sHikRec.KVol) + SqlWhWk);
+						Sql.ExeSQLNoInputDate("update " + AppStartup.SActTbl + " set KARIUVOL=KARIUVOL-" + Sql.ParenthesizeNumber(sHikRec.KeyVolume) + SqlWhWk);
 					} else {
 						SqlWhWk = " where " + Sql.MakePOrderECodeBStr(sHikRec.iPOrder, sHikRec.iEda, sHikRec.Code, sHikRec.iBun, "");
-						Sql.ExeSQLNoInputDate("update " + AppStartup.PActTbl + " set KARIUVOL=KARIUVOL-" + Sql.ParenthesizeNumber(sHikRec.KVol) + SqlWhWk);
+						Sql.ExeSQLNoInputDate("update " + AppStartup.PActTbl + " set KARIUVOL=KARIUVOL-" + Sql.ParenthesizeNumber(sHikRec.KeyVolume) + SqlWhWk);
 					}
 					HikiRc = sHikRec.All;
 					HikiRc.iPOrder = "";
@@ -393,7 +393,7 @@ public partial class StockAllocator {
 			}
 		} else {
 			// A row that is fully done (TJitu plus ins equals KVol) takes inr as it is.
-			if (inv.TJitu + ins == inv.KVol) {
+			if (inv.ActualQuantity + ins == inv.KeyVolume) {
 				inn.MinasiZaik = inr;
 				return;
 			} else {

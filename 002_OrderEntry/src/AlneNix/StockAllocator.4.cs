@@ -91,7 +91,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 		{
 			HActrc.iPOrder = HActrc.POrder;
 			HActrc.iEda = HActrc.PEda;
-			HActrc.iBun = wP_ActData.Bun;
+			HActrc.iBun = wP_ActData.Portion;
 			HActrc.fromPS = "P";
 			HActrc.Hokan = wP_ActData.Hokan;
 			
@@ -116,7 +116,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 		                  +Sql.ParenthesizeNumber(TsumuF)+Sql.SetInputDate(false)
 		                  +" where "+Sql.MakePOrderECodeBStr(
 		                         HActrc.POrder,HActrc.PEda,HActrc.Code
-		                         ,wP_ActData.Bun,"")
+		                         ,wP_ActData.Portion,"")
 		                  +" and FROMHR="+Sql.QuoteValue("H"));
 					}
 					
@@ -170,7 +170,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 		                  +Sql.ParenthesizeNumber(TsumuF)+Sql.SetInputDate(false)
 		                  +" where "+Sql.MakePOrderECodeBStr(
 		                      HActrc.POrder,HActrc.PEda,HActrc.Code
-		                      ,wP_ActData.Bun,"")
+		                      ,wP_ActData.Portion,"")
 		                  +" and FROMHR="+Sql.QuoteValue("H"));
 					}
 				}
@@ -215,7 +215,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 	                        +" where "+Sql.MakePOrderEKStr(HActrc.POrder,HActrc.PEda,0,""));
 	                        
 						if(Sql.GetPickMoto(wkHikiateData1.Code,wkHikiateData1.Bumo,
-						     pickMoto,compMoto,wkHikiateData1.DoFukusuu,wkHikiateData1.Hand) 
+						     pickMoto,compMoto,wkHikiateData1.DoMultiplicity,wkHikiateData1.Hand) 
 							   == wkHikiateData1.Hokan){
 							IsPickMoto = true;
 						}
@@ -328,15 +328,15 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 					// The line already held by the fallback above is used up to its held amount.
 					// hPickKind9 subtracts that amount back so the update does not count it twice.
 					if(hBackupPIO == VListsql.POrder 
-					     && hBackupEda == VListsql.PEda 
-					     && hHikiateBan == VListsql.Bun
+					     && hBackupEda == VListsql.ProcessBranch 
+					     && hHikiateBan == VListsql.Portion
 					     && hBackupFromPS == VListsql.fromPS){
 						hBackupPIO = "";
 						VListHikiateZan = VListsql.KariUVol;
 						hPickKind9 = "-"+Sql.ParenthesizeNumber(VListsql.KariUVol);
 					}
 					else{
-						VListHikiateZan = VListsql.Jitu0-VListsql.TUVol-VListsql.KariUVol;
+						VListHikiateZan = VListsql.OriginalUnitPrice-VListsql.TotalVolume-VListsql.KariUVol;
 						hPickKind9 = "";
 						// Other lines leave room for the held amount, which will be consumed when
 						// its line comes up. Example: remaining 10, held 4, line free 8 gives 6.
@@ -353,8 +353,8 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 						continue ;
 					
 					HActrc.iPOrder = VListsql.POrder;
-					HActrc.iEda = VListsql.PEda;
-					HActrc.iBun = VListsql.Bun ;
+					HActrc.iEda = VListsql.ProcessBranch;
+					HActrc.iBun = VListsql.Portion ;
 					HActrc.Hokan = VListsql.Hokan;
 					
 					if(Settings.RirekiShowHikimoto==false){
@@ -373,14 +373,14 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 						Sql.ExeSQL("update "+AppStartup.SActTbl+" set KARIUVOL=KARIUVOL+"
 						  +Sql.ParenthesizeNumber(HActrc.Jitu0)+hPickKind9+Sql.SetInputDate(false)
 						  +" where "+Sql.MakePOrderEKBStr(VListsql.POrder
-						        ,VListsql.PEda,0,VListsql.Bun,""));
+						        ,VListsql.ProcessBranch,0,VListsql.Portion,""));
 					}
 					else{
 						Sql.ExeSQL("update "+AppStartup.PActTbl+" set KARIUVOL=KARIUVOL+"
 						  +Sql.ParenthesizeNumber(HActrc.Jitu0)+hPickKind9+Sql.SetInputDate(false)
 						  +" where "+Sql.MakePOrderECodeBStr(
-						        VListsql.POrder,VListsql.PEda,VListsql.Code
-						        ,VListsql.Bun,""));
+						        VListsql.POrder,VListsql.ProcessBranch,VListsql.Code
+						        ,VListsql.Portion,""));
 					}
 					HikiateJitu0Zan = HikiateJitu0Zan - HActrc.Jitu0;
 					
@@ -575,7 +575,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 									LastAssign = false;
 								}
 								SetShortageStock(ref wkAct1rc,Act1jitu,Act1jitu0
-								   ,UAct_ZaikData.Zaik,UAct_ZaikData.MinasiZaik
+								   ,UAct_ZaikData.StockQuantity2,UAct_ZaikData.MinasiZaik
 								   ,HikiJitu,iMinasiKubu,wkHikiateData);
 									   
 								wkHActData.Put(wkAct1rc);
@@ -597,7 +597,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 						if(TextExtensions.isNotNull(HActrc.iPOrder)){ // 通常の引当
 							if(UAct_ZaikData.FindZaikR(HActrc.Code,HActrc.Hokan,9)){
 								SetShortageStock(ref HActrc,HActrc.Jitu,HActrc.Jitu0
-								      ,UAct_ZaikData.Zaik,UAct_ZaikData.MinasiZaik
+								      ,UAct_ZaikData.StockQuantity2,UAct_ZaikData.MinasiZaik
 									  ,HikiJitu,iMinasiKubu,wkHikiateData);
 							}
 						}

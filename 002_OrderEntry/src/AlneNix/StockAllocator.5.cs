@@ -300,7 +300,7 @@ namespace AlneNix
                     // than -0.01. The row then takes its whole remaining open quantity instead of
                     // a proportional share.
                     if (OyaTJitu - OyaKvol > -Settings.Gosa)
-                        t.Jitu = (UAct_HikiData.KVol - UAct_HikiData.TJitu);
+                        t.Jitu = (UAct_HikiData.KeyVolume - UAct_HikiData.ActualQuantity);
                     else if (HikiRc.KVol > 0)
                     {
                         if (Settings.RirekiHikiateByKeshikomi && UAct_HikiData.DoRirekiKo == 1
@@ -309,11 +309,11 @@ namespace AlneNix
                         {
                             // In clearing mode, a row never takes more than its open quantity,
                             // even when the group share is larger.
-                            t.Jitu = (Util.Small(orgjitu, UAct_HikiData.KVol - UAct_HikiData.TJitu));
+                            t.Jitu = (Util.Small(orgjitu, UAct_HikiData.KeyVolume - UAct_HikiData.ActualQuantity));
                         }
-                        else t.Jitu = (Util.Small(Sql.UseHikiVol(OyaKvol, HikiRc.KVol, Mrc.Jitu, lots, lotsFlag), UAct_HikiData.KVol - UAct_HikiData.TJitu));
+                        else t.Jitu = (Util.Small(Sql.UseHikiVol(OyaKvol, HikiRc.KVol, Mrc.Jitu, lots, lotsFlag), UAct_HikiData.KeyVolume - UAct_HikiData.ActualQuantity));
                     }
-                    else t.Jitu = (Util.Large(Sql.UseHikiVol(OyaKvol, HikiRc.KVol, Mrc.Jitu, lots, lotsFlag), UAct_HikiData.KVol - UAct_HikiData.TJitu));
+                    else t.Jitu = (Util.Large(Sql.UseHikiVol(OyaKvol, HikiRc.KVol, Mrc.Jitu, lots, lotsFlag), UAct_HikiData.KeyVolume - UAct_HikiData.ActualQuantity));
                     if (BUBeNFUj.FindCodeBumoFH("OYAK,MINASIKUBU,MINZAIK", HikiRc.Code, HikiRc.Bumo))
                     {
                         // Rows with no source order, or Seiban rows whose source has BUN 0, take
@@ -487,9 +487,9 @@ namespace AlneNix
                         // stores 0.
                         Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU="
                                + Sql.SQL.Case(""
-                              , " when ((" + UAct_HikiData.KVol + ">0 and TJITU + " + Sql.ParenthesizeNumber(t.Jitu) + "<=0) or (" + UAct_HikiData.KVol + "<0 and TJITU + " + Sql.ParenthesizeNumber(t.Jitu) + ">=0)) then 0"
-                              + " when ABS(" + UAct_HikiData.KVol + ")<ABS(TJITU+" + Sql.ParenthesizeNumber(t.Jitu)
-                              + ") then " + UAct_HikiData.KVol, "TJITU+" + Sql.ParenthesizeNumber(t.Jitu))
+                              , " when ((" + UAct_HikiData.KeyVolume + ">0 and TJITU + " + Sql.ParenthesizeNumber(t.Jitu) + "<=0) or (" + UAct_HikiData.KeyVolume + "<0 and TJITU + " + Sql.ParenthesizeNumber(t.Jitu) + ">=0)) then 0"
+                              + " when ABS(" + UAct_HikiData.KeyVolume + ")<ABS(TJITU+" + Sql.ParenthesizeNumber(t.Jitu)
+                              + ") then " + UAct_HikiData.KeyVolume, "TJITU+" + Sql.ParenthesizeNumber(t.Jitu))
                            + ",IDATE="
                                         + Sql.QuoteValue(AppGlobals.Today19S) + Sql.SetInputDate() + " where HID="
                                                                         + UAct_HikiData.HID);
@@ -503,11 +503,11 @@ namespace AlneNix
                         if (DMode != TDMode.MinusJitu)
                         {
                             #region 字口違いで親が空っぽなのは取り込めない
-                            if (UAct_HikiData.DoSeiban.In(AppGlobals.temp_fbs_SeibanSet) && UAct_HikiData.iPOrder.isNull() && UAct_HikiData.KVol != 0)
+                            if (UAct_HikiData.DoSeiban.In(AppGlobals.temp_fbs_SeibanSet) && UAct_HikiData.iPOrder.isNull() && UAct_HikiData.KeyVolume != 0)
                             {
                                 AppStartup.Err.Exit(MessageTranslator.TransMsg(35451) + "\r\n" +
                                     MessageTranslator.TransMsg(1348) + UAct_HikiData.Code + " " + MessageTranslator.TransMsg(8766) + UAct_HikiData.POrder +
-                                    MessageTranslator.TransMsg(2) + UAct_HikiData.PEda + " HID=" + UAct_HikiData.HID);
+                                    MessageTranslator.TransMsg(2) + UAct_HikiData.ProcessBranch + " HID=" + UAct_HikiData.HID);
                             }
                             #endregion
                             // Automatic history or Seiban allocation runs here, unless manual
@@ -520,7 +520,7 @@ namespace AlneNix
                                        && t.DoRirekiKo != 2)))
                                || HikiRc.DoSeiban.In(AppGlobals.temp_fbs_SeibanSet))
                             {
-                                if (Hikiate(ref t, HikiRc.Hokan, true, true, BUBeNFUj.Oyak, Mrc.FDate, sRc.PickKu,
+                                if (Hikiate(ref t, HikiRc.Hokan, true, true, BUBeNFUj.ParentFlag, Mrc.FDate, sRc.PickKu,
                                     ref orgjitu, ref voll, hikiCount, HikiRc.DoFukusuu)
                                     == false)
                                 {
@@ -616,7 +616,7 @@ namespace AlneNix
                                 // positive rows have the deemed part removed from both quantities.
                                 if (UAct_ZaikData.FindZaikR(t.Code, t.Hokan, 9) && BUBeNFUj.MinasiKubu.In(3, 4, 5, 6))
                                 {
-                                    SetShortageStock(ref t, t.Jitu, t.Jitu0, UAct_ZaikData.Zaik, UAct_ZaikData.MinasiZaik, vol, BUBeNFUj.MinasiKubu, UAct_HikiData);
+                                    SetShortageStock(ref t, t.Jitu, t.Jitu0, UAct_ZaikData.StockQuantity2, UAct_ZaikData.MinasiZaik, vol, BUBeNFUj.MinasiKubu, UAct_HikiData);
                                     if (t.iPOrder.isNull() && t.Jitu0 > 0 && t.MinasiZaik > 0)
                                     {
                                         t.Jitu = t.Jitu - t.MinasiZaik;
@@ -642,7 +642,7 @@ namespace AlneNix
                                                 // is 8. The deemed part becomes min(12 - 8, 5) = 4,
                                                 // and JITU0 becomes 8. If usable stock plus deemed
                                                 // stock is still short, the panel is forced.
-                                                if (UAct_ZaikData.Zaik - BUBeNFUj.MinZaik + UAct_ZaikData.MinasiZaik < t.Jitu0)
+                                                if (UAct_ZaikData.StockQuantity2 - BUBeNFUj.MinZaik + UAct_ZaikData.MinasiZaik < t.Jitu0)
                                                 {
                                                     t.manuHiki = 3; isShowHikiPnl = true;
                                                 }
@@ -650,14 +650,14 @@ namespace AlneNix
                                                 {
                                                     t.MinasiZaik = UAct_ZaikData.MinasiZaik;
                                                 }
-                                                else if (UAct_ZaikData.Zaik - BUBeNFUj.MinZaik < t.Jitu0)
+                                                else if (UAct_ZaikData.StockQuantity2 - BUBeNFUj.MinZaik < t.Jitu0)
                                                 {
-                                                    t.MinasiZaik = Util.Small(t.Jitu0 - (UAct_ZaikData.Zaik - BUBeNFUj.MinZaik), UAct_ZaikData.MinasiZaik);
+                                                    t.MinasiZaik = Util.Small(t.Jitu0 - (UAct_ZaikData.StockQuantity2 - BUBeNFUj.MinZaik), UAct_ZaikData.MinasiZaik);
                                                     t.Jitu0 = t.Jitu0 - t.MinasiZaik;
                                                 }
                                             }
                                         }
-                                        else if (UAct_HikiData.TJitu + t.Jitu == UAct_HikiData.KVol)
+                                        else if (UAct_HikiData.ActualQuantity + t.Jitu == UAct_HikiData.KeyVolume)
                                         {
                                             t.MinasiZaik = UAct_ZaikData.MinasiZaik;
                                         }
@@ -717,7 +717,7 @@ namespace AlneNix
                                             // the stock's exclusion flag is shown as a message on
                                             // screen. During batch input it is reported as an
                                             // error. Either way the panel is required.
-                                            if (HikiRc.Hand == 0 && UAct_ZaikData.Jyogai == 1)
+                                            if (HikiRc.Hand == 0 && UAct_ZaikData.ExclusionFlag == 1)
                                             {
                                                 Msg2 = MessageTranslator.TransMsg(17463) + Msg1 + "\r\n"
                                                     + MessageTranslator.TransMsg(395) + t.Code + MessageTranslator.TransMsg(18) + t.Hokan;
@@ -729,7 +729,7 @@ namespace AlneNix
                                                 }
                                                 isShowHikiPnl = true;
                                             }
-                                            if (HikiRc.Hand == 1 && UAct_ZaikData.Jyogai == 0)
+                                            if (HikiRc.Hand == 1 && UAct_ZaikData.ExclusionFlag == 0)
                                             {
                                                 Msg2 = MessageTranslator.TransMsg(17464) + Msg1 + "\r\n"
                                                     + MessageTranslator.TransMsg(395) + t.Code + MessageTranslator.TransMsg(18) + t.Hokan;
@@ -742,7 +742,7 @@ namespace AlneNix
                                                 isShowHikiPnl = true;
                                             }
 
-                                            if (Settings.MinusShowHikimoto && !Settings.UseRemoteAct && UAct_ZaikData.Zaik - t.Jitu0 < -Settings.Gosa)
+                                            if (Settings.MinusShowHikimoto && !Settings.UseRemoteAct && UAct_ZaikData.StockQuantity2 - t.Jitu0 < -Settings.Gosa)
                                             {
                                                 if (t.manuHiki == 0)
                                                 {
@@ -751,7 +751,7 @@ namespace AlneNix
                                                 isShowHikiPnl = true;
                                             }
                                         }
-                                        if (Settings.HukusuuShowHikimoto && !Settings.UseRemoteAct && UAct_HikiData.DoFukusuu.In(AppGlobals.NotNextBumoSet)
+                                        if (Settings.HukusuuShowHikimoto && !Settings.UseRemoteAct && UAct_HikiData.DoMultiplicity.In(AppGlobals.NotNextBumoSet)
                                             && !UAct_ZaikData.FindOneZaikHokan(t.Code, ref Msg, 9))
                                         {
                                             if (t.manuHiki == 0)
@@ -765,7 +765,7 @@ namespace AlneNix
                                     // not be shown to correct it. Batch input on screen counts as
                                     // not showing it.
                                     if (zf && Settings.NoInputHikiZaikBelow0
-                                        && UAct_ZaikData.Zaik < t.Jitu0
+                                        && UAct_ZaikData.StockQuantity2 < t.Jitu0
                                         && !((isShowHikiPnl || ((AlwaysShowHikiPnl || (Settings.FuryouShowHikimoto && Mrc.FuryouVol != 0)) && !AppGlobals.TextReadWrite))
                                             && !(!AppGlobals.TextReadWrite & IkkatuMode)))
                                     {
@@ -840,7 +840,7 @@ namespace AlneNix
                                 {
                                     AppStartup.Err.Exit(MessageTranslator.TransMsg(17221) + "\r\n"
                                         + MessageTranslator.TransMsg(17222) + Mrc.POrder + MessageTranslator.TransMsg(2) + Mrc.PEda + "\r\n"
-                                        + MessageTranslator.TransMsg(17223) + UAct_HActData.POrder + MessageTranslator.TransMsg(2) + UAct_HActData.PEda);
+                                        + MessageTranslator.TransMsg(17223) + UAct_HActData.POrder + MessageTranslator.TransMsg(2) + UAct_HActData.ProcessBranch);
                                     success = false;
                                 }
                             }
@@ -870,8 +870,8 @@ namespace AlneNix
                         do
                         {
                             mm = mm + "\r\n" + MessageTranslator.TransMsg(1612) + BUBeUDbi.Code + MessageTranslator.TransMsg(8762) + BUBeUDbi.Hokan
-                             + MessageTranslator.TransMsg(12442) + Util.ConvS(BUBeUDbi.Zaik, false)
-                             + MessageTranslator.TransMsg(12961) + Util.ConvS(BUBeUDbi.Vol, false);
+                             + MessageTranslator.TransMsg(12442) + Util.ConvS(BUBeUDbi.StockQuantity2, false)
+                             + MessageTranslator.TransMsg(12961) + Util.ConvS(BUBeUDbi.Volume2, false);
                         } while (BUBeUDbi.Next());
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(14706) + MessageTranslator.TransMsg(10553) + BUBeUDbi.RecordCount + "\r\n" + MessageTranslator.TransMsg(19789) + "\r\n" + MessageTranslator.TransMsg(21711) + mm);
                         success = false;
@@ -886,7 +886,7 @@ namespace AlneNix
                 // whether it should have had any.
                 if (UAct_ItemData.Code != Mrc.Code)
                     UAct_ItemData.FindCodeBumoH(Mrc.Code, Mrc.Bumo, true);
-                if ((UAct_ItemData.Oyak < 255 && UAct_ItemData.NoKanri == 0 && UAct_ItemData.DoFukusuu == 0
+                if ((UAct_ItemData.ParentFlag < 255 && UAct_ItemData.NoKanri == 0 && UAct_ItemData.DoMultiplicity == 0
                     && Mrc.DoSeiban.In(AppGlobals.f0_SeibanSet)
                     && 0 < Sql.GetInt("Select count(p.CODE) from " + AppStartup.PrtsTbl + " p," + AppStartup.ItemTbl
                     + " i where p.CODE=" + Sql.QuoteValue(Mrc.Code) + " and " + Sql.MojiBumoAll("p.", Mrc.Bumo)

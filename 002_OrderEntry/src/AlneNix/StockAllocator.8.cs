@@ -176,7 +176,7 @@ namespace AlneNix
                                                     false,
                                                     true,              //取消時フラグ
                                                     Settings.TumiageHanei,   //積上反映フラグ
-                                                    UAct_ZaikData.Zaik,//最新在庫数（更新前）
+                                                    UAct_ZaikData.StockQuantity2,//最新在庫数（更新前）
                                                     zDis,             //増減数
                                                     zHDis,             //受払在庫数（−修正）
                                                     0,
@@ -200,13 +200,13 @@ namespace AlneNix
 
                     // The below-zero check runs after the destination quantity is updated but
                     // before Post. Returning here leaves the destination unposted.
-                    if ( Settings.NoInputZaikBelow0 && NeedBelowZeroChk && UAct_ZaikData.Zaik<0 ) {
+                    if ( Settings.NoInputZaikBelow0 && NeedBelowZeroChk && UAct_ZaikData.StockQuantity2<0 ) {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(25391)+"\r\n"+MessageTranslator.TransMsg(25392)+Rc.Code+"/"+Rc.Hokan);
                         return false;
                     }
 
                     // This is only a warning: processing continues with negative stock.
-                    if ( Settings.DoPickMsgMinusZaik && UAct_ZaikData.Zaik<0 && NeedBelowZeroChk) {
+                    if ( Settings.DoPickMsgMinusZaik && UAct_ZaikData.StockQuantity2<0 && NeedBelowZeroChk) {
                         Util.MsgIkkatu(null,AppGlobals.TextReadWrite,MessageTranslator.TransMsg(31593)+Rc.Code+"/"+Rc.Hokan);
                     }
 
@@ -234,13 +234,13 @@ namespace AlneNix
             // for negative stock.
             if ( UAct_ZaikData.FindZaik(Rc.Code,Rc.Moto, 9 ) )
             {
-                if ( Settings.NoInputZaikBelow0 && NeedBelowZeroChk && UAct_ZaikData.Zaik<0 ) {
+                if ( Settings.NoInputZaikBelow0 && NeedBelowZeroChk && UAct_ZaikData.StockQuantity2<0 ) {
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(25391)+"\r\n"+MessageTranslator.TransMsg(25392)+Rc.Code+"/"+Rc.Moto);
                     return false;
                 }
 
                 // The warning here does not depend on NeedBelowZeroChk.
-                if ( Settings.DoPickMsgMinusZaik && UAct_ZaikData.Zaik<0 ) {
+                if ( Settings.DoPickMsgMinusZaik && UAct_ZaikData.StockQuantity2<0 ) {
                     Util.MsgIkkatu(null,AppGlobals.TextReadWrite,MessageTranslator.TransMsg(31593)+Rc.Code+"/"+Rc.Moto);
                 }
             }
@@ -506,7 +506,7 @@ namespace AlneNix
                     // If the source record is not found, the descriptive fields stay cleared and
                     // only the fields set below are filled.
                     if (result2.Value) {
-                        Jiturc.KBan = SQL_BIND_SOURCE.KBan;
+                        Jiturc.KBan = SQL_BIND_SOURCE.BatchNumber;
 
                         Jiturc.Code = SQL_BIND_SOURCE.Code;
                         Jiturc.Bumo = SQL_BIND_SOURCE.Bumo;
@@ -518,7 +518,7 @@ namespace AlneNix
                         Jiturc.CRate = SQL_BIND_SOURCE.CRate;
                         Jiturc.APrice = SQL_BIND_SOURCE.APrice;
                         Jiturc.WCode = SQL_BIND_SOURCE.WCode;
-                        Jiturc.Rev = SQL_BIND_SOURCE.Rev;
+                        Jiturc.Rev = SQL_BIND_SOURCE.Revision;
                         Jiturc.VCode = SQL_BIND_SOURCE.VCode;
                         Jiturc.DoRirekiOya = SQL_BIND_SOURCE.DoRirekiOya;
                         Jiturc.GDate = SQL_BIND_SOURCE.GDate;
@@ -527,13 +527,13 @@ namespace AlneNix
                         if ( DoSeiban!=0 )
                         {
                             result2 = SQL_SLIP.GetSQL("select * from "+AppStartup.SlipTbl
-                                                      +" where "+Sql.MakePOrderEKStr(SQL_BIND_SOURCE.POrder,SQL_BIND_SOURCE.PEda,0,"")
+                                                      +" where "+Sql.MakePOrderEKStr(SQL_BIND_SOURCE.POrder,SQL_BIND_SOURCE.ProcessBranch,0,"")
                                 );
                             if (result2.Value) {
                                 Sliprc = SQL_SLIP.All;
                             } else {
                                 Sliprc.POrder = SQL_BIND_SOURCE.POrder;
-                                Sliprc.PEda = SQL_BIND_SOURCE.PEda;
+                                Sliprc.PEda = SQL_BIND_SOURCE.ProcessBranch;
                                 Sliprc.KBan = 0;
                                 Sliprc.DoFukusuu = Sql.GetDoFukusuu(ZLotData.Code);
                                 Sql.GetBumoNextBumoFromHokan(SQL_BIND_SOURCE.Code,ZLotData.Hokan,Sliprc.DoFukusuu,out Bumo,out Sliprc.NextBumo);

@@ -191,7 +191,7 @@ namespace AlneNix
                     // already been made.
                     if (Settings.NoInputZaikBelow0 & NeedBelowZeroChk)
                     {
-                        if (UAct_ZaikData.Zaik < 0)
+                        if (UAct_ZaikData.StockQuantity2 < 0)
                         {
                             AppStartup.Err.Exit(MessageTranslator.TransMsg(25391) + "\r\n" + MessageTranslator.TransMsg(25392) + MRc.Code + "/" + MRc.Hokan);
                             Result = false;
@@ -199,7 +199,7 @@ namespace AlneNix
                         }
                     }
                 	// 最少在庫優先ﾁｪｯｸ
-                    if (Settings.DoJituMsgMinZaik && (UAct_ZaikData.Zaik < UAct_ItemData.MinZaik))
+                    if (Settings.DoJituMsgMinZaik && (UAct_ZaikData.StockQuantity2 < UAct_ItemData.MinZaik))
                     {
                         if (AKubu == "C" | AKubu == "H")
                         {
@@ -364,8 +364,8 @@ namespace AlneNix
                 SlipTable SL = new SlipTable();
                 SL.GetSQL("Select KVOL,TJITU,KOUTHIKI from " + AppStartup.SlipTbl + @" where " + Sql.MakePOrderEKStr(Newrc.POrder, Newrc.PEda, Newrc.KBan, ""));
                 KoutHiki = SL.KoutHiki;
-                stRc.KVol = SL.KVol;
-                stRc.TJitu = SL.TJitu;
+                stRc.KVol = SL.KeyVolume;
+                stRc.TJitu = SL.ActualQuantity;
             }
 
             string TimeSql = "select Sum(k.VMTIME*k.RATE) as VMTIME,Sum(k.VMTIME) as ATIME,Sum(k.KOUNYUUGAKU) as KOUNYUUGAKU,Sum(k.APRICE) as APRICE,Sum(JITU0) as JITU0 from " + AppStartup.SActTbl + @" k," + AppStartup.SectTbl + @" s where k.PORDER=" + Sql.MojiIns(Newrc.POrder) + @" and k.PEDA=" + Newrc.PEda + @" and " + Sql.NotEqStr("k.AKUBU", "M") + @" and " + AppStartup.LedgerDb.NotEqOrNull("k.KBAN", AppGlobals.LastProc.ToString()) + @" and k.VENDOR=s.BUMO group by KBAN";
@@ -373,10 +373,10 @@ namespace AlneNix
             {
                 do
                 {
-                    decimal JitsuChk = Sq.Jitu0;
+                    decimal JitsuChk = Sq.OriginalUnitPrice;
                     // For a regular division, a process with zero actual quantity is pro-rated
                     // over the slip quantity instead.
-                    if (Sq.Jitu0 == 0 && !blnSeiki)
+                    if (Sq.OriginalUnitPrice == 0 && !blnSeiki)
                     {
                         JitsuChk = stRc.KVol;
                     }
@@ -480,8 +480,8 @@ namespace AlneNix
                                 // With process withdrawals, cost is scaled first to this quantity
                                 // and then by the withdrawal's slip quantity over the slip
                                 // quantity.
-                                decimal kPrice = Util.Waru0(cRc.HPrice * Newrc.Jitu, cRc.Jitu);
-                                kPrice = Util.Waru0(kPrice * cRc.KVol, stRc.KVol);
+                                decimal kPrice = Util.Waru0(cRc.HPrice * Newrc.Jitu, cRc.UnitPrice);
+                                kPrice = Util.Waru0(kPrice * cRc.KeyVolume, stRc.KVol);
                                 KTumiKingaku += kPrice;
 
                             } while (cRc.Next() != false);
@@ -504,7 +504,7 @@ namespace AlneNix
                         OldUTime = OldJitu;
                     }
                     
-                    CalcZaikTankaMent_New(ref UAct_ZaikData, ref UAct_ZOldData, Newrc, true, false, Settings.TumiageHanei, UAct_ZaikData.Zaik, OldJitu, OldUTime, jPrice, KTumiKingaku, 0, DMode);
+                    CalcZaikTankaMent_New(ref UAct_ZaikData, ref UAct_ZOldData, Newrc, true, false, Settings.TumiageHanei, UAct_ZaikData.StockQuantity2, OldJitu, OldUTime, jPrice, KTumiKingaku, 0, DMode);
 
                 }
             }
@@ -544,7 +544,7 @@ namespace AlneNix
                 {
                     do
                     {
-                        TmpSouTumiKingaku = TmpSouTumiKingaku + Util.Waru((Sq.VMTime + Sq.APrice) * Krc.Jitu, Sq.Jitu0);
+                        TmpSouTumiKingaku = TmpSouTumiKingaku + Util.Waru((Sq.VMTime + Sq.APrice) * Krc.Jitu, Sq.OriginalUnitPrice);
                     } while (Sq.Next() != false);
                 }
                 if (TextExtensions.In(AKubu,AppGlobals.SeikiHaneiSet) || TextExtensions.In(AKubu,new string[]{"T", "Z", "G"}) && Settings.SonotaHanei)
@@ -557,7 +557,7 @@ namespace AlneNix
                             // rate for GKU 1 and as unit time times quantity times rate otherwise.
                             if (FSq.GetSQL("Select GKU from " + AppStartup.SectTbl + @" where BUMO=" + Sql.MojiIns(Krc.Vendor)))
                             {
-                                if (FSq.Gku == 1)
+                                if (FSq.GakuCode == 1)
                                 {
                                     TmpSouTumiKingaku += Krc.VMTime * Krc.Rate;
                                 }
@@ -586,7 +586,7 @@ namespace AlneNix
                             {
                                 OldUTime = OldJitu;
                             }
-                            CalcZaikTankaMent(UAct_ZaikData, Newrc, true, false, Settings.TumiageHanei, UAct_ZaikData.Zaik, OldJitu, OldUTime, TmpSouKingaku, TmpTumiKingaku, TmpSouTumiKingaku, OldShuu);
+                            CalcZaikTankaMent(UAct_ZaikData, Newrc, true, false, Settings.TumiageHanei, UAct_ZaikData.StockQuantity2, OldJitu, OldUTime, TmpSouKingaku, TmpTumiKingaku, TmpSouTumiKingaku, OldShuu);
                         }
                     }
                 }
@@ -653,15 +653,15 @@ namespace AlneNix
                             OldJitu = Sql.GetDcm("Select sum(HPRICE*JITU0) from " + AppStartup.HActTbl + @" where PORDER=" + Sql.MojiIns(Rc.POrder) + @" and PEDA=" + Rc.PEda + @" and BUN=" + Rc.Bun);
                             TmpSouTumiKingaku = UAct_ZaikData.SouTumiKingaku - (OldShuu) - OldJitu;
                             Sql.PutZaikKingaku(Dq.Code, Dq.Hokan, "SOUTUMIKINGAKU", TmpSouTumiKingaku, TmpSouTumiKingaku, Dq.FDate);
-                            CalcZaikTankaMent(UAct_ZaikData, Def, true, false, Settings.TumiageHanei, UAct_ZaikData.Zaik, -Dq.Jitu0, -Dq.Jitu0, TmpSouKingaku, TmpSouTumiKingaku, OldShuu, OldJitu);
+                            CalcZaikTankaMent(UAct_ZaikData, Def, true, false, Settings.TumiageHanei, UAct_ZaikData.StockQuantity2, -Dq.OriginalUnitPrice, -Dq.OriginalUnitPrice, TmpSouKingaku, TmpSouTumiKingaku, OldShuu, OldJitu);
                         }
                     }
 
                     // ▲総使用時間割合
                     Zaik = Sql.GetDcm("Select KVOL from " + AppStartup.SlipTbl + " where PORDER=" + Sql.MojiIns(Rc.POrder) + " and PEDA=" + Rc.PEda);
-                    Dq.ATime = Dq.ATime + Rc.ATime * sw * (Dq.Jitu / Zaik);
-                    Dq.ADTime = Dq.ADTime + Rc.ADTime * sw * (Dq.Jitu / Zaik);
-                    Dq.VMTime = Dq.VMTime + Rc.VMTime * sw * (Dq.Jitu / Zaik);
+                    Dq.ATime = Dq.ATime + Rc.ATime * sw * (Dq.UnitPrice / Zaik);
+                    Dq.ADTime = Dq.ADTime + Rc.ADTime * sw * (Dq.UnitPrice / Zaik);
+                    Dq.VMTime = Dq.VMTime + Rc.VMTime * sw * (Dq.UnitPrice / Zaik);
                     Dq.Post(true, false, true);
 
                     if (TextExtensions.In(Settings.JituTankaH, new int[] { 0, 1, 2, 3 }))
@@ -675,7 +675,7 @@ namespace AlneNix
                             Sql.PutZaikKingaku(Dq.Code, Dq.Hokan, "SOUTUMIKINGAKU", TmpSouTumiKingaku, TmpSouTumiKingaku, Dq.FDate);
 
                             // ▼加工代を在庫単価に反映する
-                            CalcZaikTankaMent(UAct_ZaikData, Def, true, false, Settings.TumiageHanei, UAct_ZaikData.Zaik - Dq.Jitu0, Dq.Jitu0, Dq.Jitu0, TmpSouKingaku, TmpSouTumiKingaku, OldShuu, OldJitu);
+                            CalcZaikTankaMent(UAct_ZaikData, Def, true, false, Settings.TumiageHanei, UAct_ZaikData.StockQuantity2 - Dq.OriginalUnitPrice, Dq.OriginalUnitPrice, Dq.OriginalUnitPrice, TmpSouKingaku, TmpSouTumiKingaku, OldShuu, OldJitu);
                         }
                     }
                 }

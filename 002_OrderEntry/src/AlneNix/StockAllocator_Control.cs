@@ -214,7 +214,7 @@ namespace AlneNix {
           }
           // Under type 2, once the header has TJITU, the parent's Jitu and Jitu0 may not change.
           if( Settings.SikaZaikMentType == 2 ) {
-            if( (pSlip0.TJitu > 0) ) {
+            if( (pSlip0.ActualQuantity > 0) ) {
               if( (OyaOrgRc.Jitu != OyaNewRc.Jitu) || (OyaOrgRc.Jitu0 != OyaNewRc.Jitu0) ) {
                 ZaikMent_NewR = false;
                 AppStartup.Err.Exit( MessageTranslator.TransMsg( 40469 ) + "\r\n"
@@ -260,11 +260,11 @@ namespace AlneNix {
             // pZaikK is the header's total result including this row. When modifying, the parent's
             // old quantity is swapped for its new one in TJITU, and the same swap is applied to
             // the summed TJITU.
-            decimal pZaikK = pSlip0.TJitu + MRc.Jitu;
+            decimal pZaikK = pSlip0.ActualQuantity + MRc.Jitu;
             if( DMode == TDMode.Modi ) {
               pTJitu = pTJitu + OyaOrgRc.Jitu - OyaNewRc.Jitu;
-              pZaikK = pSlip0.TJitu - OyaNewRc.Jitu + MRc.Jitu;
-              pSlip0.TJitu = pSlip0.TJitu + OyaOrgRc.Jitu - OyaNewRc.Jitu;
+              pZaikK = pSlip0.ActualQuantity - OyaNewRc.Jitu + MRc.Jitu;
+              pSlip0.ActualQuantity = pSlip0.ActualQuantity + OyaOrgRc.Jitu - OyaNewRc.Jitu;
             }
             // After the update, the header's SIKAVOL may not fall below -Gosa.
             if( pSlip0.SikaVol + qSIKAVOL < -Settings.Gosa ) {
@@ -281,7 +281,7 @@ namespace AlneNix {
             // When the result reaches the planned KVOL within Gosa, all remaining SIKAVOL is
             // consumed. Under type 2 the same happens when modifying with no result left and the
             // parent quantity unchanged, so no residue is left.
-            if( (pSlip0.KVol - pZaikK) < Settings.Gosa || Settings.SikaZaikMentType == 2 && DMode == TDMode.Modi && pTJitu <= 0 && OyaOrgRc.Jitu == OyaNewRc.Jitu ) {
+            if( (pSlip0.KeyVolume - pZaikK) < Settings.Gosa || Settings.SikaZaikMentType == 2 && DMode == TDMode.Modi && pTJitu <= 0 && OyaOrgRc.Jitu == OyaNewRc.Jitu ) {
               qSIKAVOL = -pSlip0.SikaVol;
             }
           }
@@ -351,7 +351,7 @@ namespace AlneNix {
           }
 
           if( !NoTankaMent ) {
-            CalcZaikTankaMent_New( ref UAct_ZaikData, ref UAct_ZOldData, MRc, false, false, Settings.TumiageHanei, UAct_ZaikData.Zaik,
+            CalcZaikTankaMent_New( ref UAct_ZaikData, ref UAct_ZOldData, MRc, false, false, Settings.TumiageHanei, UAct_ZaikData.StockQuantity2,
               dJITU, TJITU, 0, TENDKINGAKU, sw, DMode );
           } else {
             CalcKoutTime_New( ref MRc, sw, DMode );
@@ -564,7 +564,7 @@ namespace AlneNix {
       // DMode MinusJitu means red (reversal) processing, which is checked by the separate setting
       // below.
       if( Settings.NoInputZaikBelow0 & NeedBelowZeroChk && DMode != TDMode.MinusJitu ) {
-        if( UAct_ZaikData.Zaik < 0 ) {
+        if( UAct_ZaikData.StockQuantity2 < 0 ) {
           AppStartup.Err.Exit( MessageTranslator.TransMsg( 25391 ) + MRc.Code + "/" + MRc.Hokan + "\r\n" + MessageTranslator.TransMsg( 25392 ) + "\r\n\r\n" + Util.MakeSetteiMsg( MessageTranslator.TransMsg( 30487 )
             , AppStartup.Pipeline.NoInputZaikBelow0, true, true ) //"在庫数：0以下入力禁止"
            );
@@ -574,7 +574,7 @@ namespace AlneNix {
       }
       // DMode = TDMode.MinusJitu の場合は赤処理中
       if( Settings.NoInputZaikBelow0_Aka && DMode == TDMode.MinusJitu ) {
-        if( UAct_ZaikData.Zaik < 0 ) {
+        if( UAct_ZaikData.StockQuantity2 < 0 ) {
           AppStartup.Err.Exit( MessageTranslator.TransMsg( 25391 ) + MRc.Code + "/" + MRc.Hokan + "\r\n" + MessageTranslator.TransMsg( 25392 ) + "\r\n\r\n" + Util.MakeSetteiMsg( MessageTranslator.TransMsg( 30487 )
             , AppStartup.Pipeline.NoInputZaikBelow0_Aka, true, true ) //"在庫数：0以下入力禁止"
            );
@@ -583,7 +583,7 @@ namespace AlneNix {
       if( Settings.DoJituMsgMinZaik & NeedBelowZeroChk ) {
         // The minimum-stock message appears only when the change moves stock the wrong way. For
         // issue categories that means a larger quantity, and for receipt categories a smaller one.
-        if( UAct_ZaikData.Zaik < UAct_ItemData.MinZaik ) {
+        if( UAct_ZaikData.StockQuantity2 < UAct_ItemData.MinZaik ) {
           bool JitJugment = false;
           if( DMode == TDMode.Modi ) {
 
@@ -610,7 +610,7 @@ namespace AlneNix {
         }
       }
       if( Settings.DoKensZaikMsg & NeedBelowZeroChk && TextExtensions.In( KKubu, "K", "M") ) {
-        if( UAct_ZaikData.ZaikK < 0 ) {
+        if( UAct_ZaikData.StockStartQuantity < 0 ) {
           if( IkkatuMode ) {
             AppStartup.Log.Write( 1, MessageTranslator.TransMsg( 31592 ) + MRc.Code + "/" + MRc.Hokan, true );
           } else {

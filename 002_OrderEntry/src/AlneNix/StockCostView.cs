@@ -425,17 +425,17 @@ namespace AlneNix {
 				// for its kind. SAKAKOUHI is worked out here as KAKOUHI minus STKAKOUHI, for
 				// example 1200 - 1000 = 200, so no branch carries it.
 				sql = "Select d1.GENKA,d1.PORDER,d1.PEDA,d1.KBAN,d1.CODE,d1.NAME,d1.HIMOKU,d1.GKUBU,d1.KCODE,d1.KONAME\r\n" +
-						",d1.HOKAN,cast(d1.ZENZAN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Zenzan.n + ",cast(d1.ZENZANGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + ZenzanGaku.n + ",cast(d1.HARAI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Harai.n + ",cast(d1.HARAIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HaraiGaku.n + ",cast(d1.KANSEI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Kansei.n + "\r\n" +
+						",d1.HOKAN,cast(d1.ZENZAN" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Zenzan.Name + ",cast(d1.ZENZANGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + ZenzanGaku.Name + ",cast(d1.HARAI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Harai.Name + ",cast(d1.HARAIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HaraiGaku.Name + ",cast(d1.KANSEI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Kansei.Name + "\r\n" +
 						",cast(d1.KAKOUHI" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as KAKOUHI\r\n" +
 						",cast(d1.STKAKOUHI" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as STKAKOUHI\r\n" +
 						",cast((d1.KAKOUHI)-(d1.STKAKOUHI)" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as SAKAKOUHI\r\n" +
-						",cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.n + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.n + ",cast(d1.URI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Uri.n + "\r\n" +
+						",cast(d1.HIKI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Hiki.Name + ",cast(d1.HIKIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + HikiGaku.Name + ",cast(d1.URI" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Uri.Name + "\r\n" +
 						",cast(d1.URIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as URIGAKU\r\n" +
 						",cast(d1.STURIGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as STURIGAKU\r\n" +
 						",cast(d1.RIEKI" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as RIEKI\r\n" +
-						",cast(d1.OTHER" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Other.n + "\r\n" +
-						",cast(d1.OTHERGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + OtherGaku.n + "\r\n" +
-						",cast(d1.ZAIK" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Zaik.n + ",cast(d1.ZAIKGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + ZaikGaku.n + ",d1.AKUBU,d1.AKUBU2,d1.NOTE,d1.FDATE,d1.JCODE\r\nFrom (\r\n" +
+						",cast(d1.OTHER" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Other.Name + "\r\n" +
+						",cast(d1.OTHERGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + OtherGaku.Name + "\r\n" +
+						",cast(d1.ZAIK" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Zaik.Name + ",cast(d1.ZAIKGAKU" + Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + ZaikGaku.Name + ",d1.AKUBU,d1.AKUBU2,d1.NOTE,d1.FDATE,d1.JCODE\r\nFrom (\r\n" +
 
 								SQL.MakeUnionSQLStr("Union All", new string[] { AppStartup.Ui.KakkoChk(T_Shukka), AppStartup.Ui.KakkoChk(T_Shukka_Zaik_0), AppStartup.Ui.KakkoChk(T_Shukka_N), AppStartup.Ui.KakkoChk(T_Shukka_U), AppStartup.Ui.KakkoChk(T_Shukka_Zaik_0U), AppStartup.Ui.KakkoChk(T_Shukka_5), AppStartup.Ui.KakkoChk(T_Hiki), AppStartup.Ui.KakkoChk(T_ShiharaiWip), AppStartup.Ui.KakkoChk(T_ShiharaiWip1), AppStartup.Ui.KakkoChk(T_HikiByFuku), AppStartup.Ui.KakkoChk(T_HikiByMain), AppStartup.Ui.KakkoChk(T_HikiByFukuSa), AppStartup.Ui.KakkoChk(T_HikiByFuku0), AppStartup.Ui.KakkoChk(T_SaguchiShiji), AppStartup.Ui.KakkoChk(T_SaguchiByFuku), AppStartup.Ui.KakkoChk(T_Zaiko), AppStartup.Ui.KakkoChk(T_Past), AppStartup.Ui.KakkoChk(T_PastH) }, "") + "\r\n" + ") d1 ";
 				//最終処理

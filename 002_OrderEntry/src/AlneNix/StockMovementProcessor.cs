@@ -274,7 +274,7 @@ namespace AlneNix
                     // When BIDHanei is set, the order's own BID wins over the looked-up one.
                     if (AppStartup.Network.BIDHanei)
                     {
-                        SQLWHR = " where BID=" + ReceData.BID;
+                        SQLWHR = " where BID=" + ReceData.BuyerId;
                     }
                 }
                 else
@@ -403,7 +403,7 @@ namespace AlneNix
                 }
                 // The guard runs only for outgoing movements (VolW > 0). Reversals may still leave
                 // stock negative. By this point the sales table updates have already been run.
-                if (NN.ProtectUnderZaikVal && TextExtensions.In(AKubu, new[] { "R", "H", "S", "V" }) && VolW > 0 && ZaikData.Zaik < 0)
+                if (NN.ProtectUnderZaikVal && TextExtensions.In(AKubu, new[] { "R", "H", "S", "V" }) && VolW > 0 && ZaikData.StockQuantity2 < 0)
                 {
                     AppStartup.Ui.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(31593) + "\r\n" +
                                     MessageTranslator.TransMsg(33108) + "\r\n" +
@@ -413,14 +413,14 @@ namespace AlneNix
                     return c;
                 }
                 if (NN.DoJituMsgJMinZaik && TextExtensions.In(AKubu, new[] { "R", "H", "S", "V" }) && //'処理済
-                    VolW > 0 && ZaikData.Zaik < ItemRc.MinZaik)
+                    VolW > 0 && ZaikData.StockQuantity2 < ItemRc.MinZaik)
                 {
                     AppStartup.Ui.MsgIkkatu(Footer, IkkatuMode, MessageTranslator.TransMsg(31591) + "\r\n" +
                                     MessageTranslator.TransMsg(369) + MRc.Code + MessageTranslator.TransMsg(36400) + MRc.Hokan, null);
                 }
                 // The reserved-stock warning goes to the log in batch mode and to a message
                 // otherwise, and applies only when the caller asks for the below-zero check.
-                if (NN.DoJituMsgZaikM & NeedBelowZeroChk && ZaikData.ZaikM < 0 && TextExtensions.In(AKubu, new[] { "X", "V", "Y" }))
+                if (NN.DoJituMsgZaikM & NeedBelowZeroChk && ZaikData.StockEndQuantity < 0 && TextExtensions.In(AKubu, new[] { "X", "V", "Y" }))
                 {
                     if (IkkatuMode)
                     {

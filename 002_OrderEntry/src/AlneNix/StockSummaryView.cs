@@ -153,14 +153,14 @@ namespace AlneNix
 				// TUVOL = 3 give ZAN 7 at PeriodVol scale, and the inner ZAN is not read.
 				string sel = "Select s.CODE,n.NAME,s.LOTNAME,s.HOKAN,sh.BNAME as HOKANNAME,s.PORDER,s.PEDA,s.KBAN,s.BUN,s.VCODE,"
 							+ "cast(s.JITU0-s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAN"
-							+ ",cast(s.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantity.n
-							+ ",cast(s.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantityZero.n
+							+ ",cast(s.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantity.Name
+							+ ",cast(s.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantityZero.Name
 							+ ",s.FDATE,s.GDATE,s.HAIKI"
-							+ ",cast(s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ShippedVolume.n
-							+ ",cast(s.KARIUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KariUVol.n
-							+ ",cast(s.ADTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ADTime.n
-							+ ",cast(s.ATIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ATime.n
-							+ ",cast(s.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + APrice.n
+							+ ",cast(s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ShippedVolume.Name
+							+ ",cast(s.KARIUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KariUVol.Name
+							+ ",cast(s.ADTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ADTime.Name
+							+ ",cast(s.ATIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ATime.Name
+							+ ",cast(s.APRICE" + Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + APrice.Name
 							+ ",s.BUMO,sb.BNAME as BUMONAME,s.VENDOR,sv.BNAME as VENDORNAME,s.AKUBU,s.AKUBU2,s.IDATE,s.FROMPS,s.NOTE,s.DORIREKIKO,s.DOSEIBAN";
 				// Union all keeps every row of both sources, even identical ones. Columns are
 				// matched by position, so every column added to one branch needs a column at the

@@ -311,7 +311,7 @@ namespace AlneNix
             }
 
             // Lot-managed items need a lot name.
-            if (ActionData.UAct_ItemData.DoLot == 1 && TextExtensions.isNull(Data.LotName))
+            if (ActionData.UAct_ItemData.LotCount == 1 && TextExtensions.isNull(Data.LotName))
             {
                 AppStartup.Err.Pool(emsg7 + MessageTranslator.TransMsg(491));
                 }
@@ -497,7 +497,7 @@ namespace AlneNix
                 if (TextExtensions.isNull(AActData.POrder) == true)
                 {
                     AActData.POrder = NewRc.POrder;
-                    AActData.PEda = NewRc.PEda;
+                    AActData.ProcessBranch = NewRc.PEda;
                     AActData.Code = NewRc.Code;
                 }
                 // OrgStatus + 1 marks success and OrgStatus + 9 marks failure throughout this
@@ -621,7 +621,7 @@ namespace AlneNix
                 if (TextExtensions.isNull(AActData.POrder) == true)
                 {
                     AActData.POrder = OrgRc.POrder;
-                    AActData.PEda = OrgRc.PEda;
+                    AActData.ProcessBranch = OrgRc.PEda;
                     AActData.Code = OrgRc.Code;
                 }
                 AActData.AStatus = OrgStatus + 1;
@@ -675,7 +675,7 @@ namespace AlneNix
             {
                 // TF tells whether a portion was supplied, taken from the activity row or from the
                 // import column list. Without it a new record starts at portion 1.
-                TF = AActData.Bun != Config.AActFloatDefVal;   
+                TF = AActData.Portion != Config.AActFloatDefVal;   
 
                 ReadData.POrder = AActData.POrder;
                 ReadData.FDate = AActData.FDate;
@@ -966,7 +966,7 @@ namespace AlneNix
                                     // remaining quantity and what is still left to move. For
                                     // example, moving 10 over receipts with 4 and 8 left books 4,
                                     // then 6.
-                                    Db.OriginalUnitPrice  = Utilities.Small(dd00a.Zan,RemainingJitu) ;
+                                    Db.OriginalUnitPrice  = Utilities.Small(dd00a.Balance,RemainingJitu) ;
 
                                     Db.iBun = dd00a.Portion;
                                     if (TextExtensions.isNull(Db.fromPS))

@@ -120,6 +120,14 @@ namespace AlneNix
             return CutStr_static(false, Delim, ref str, UpLw);
         }
 
+        /// <summary>
+        /// カンマまでを切り出す。str は残りになる
+        /// </summary>
+        public static string CutStr_static(ref string str)
+        {
+            return CutStr_static(false, ",", ref str);
+        }
+
         static byte[] chgfixlen(byte[] base64a, int newlen)
         {
             byte[] work = new byte[newlen];
@@ -177,6 +185,31 @@ namespace AlneNix
                 return result;
             }
             catch (Exception) { return str; }
+        }
+
+        /// <summary>
+        /// DecryptString で戻せるように、DESCryptoServiceProvider で暗号化し Base64 にします。
+        /// </summary>
+        public static string EncryptString(string str, string key)
+        {
+            if (str == "" || str == null) { return ""; }
+
+            System.Security.Cryptography.DESCryptoServiceProvider des = new System.Security.Cryptography.DESCryptoServiceProvider();
+
+            byte[] byteKey = System.Text.Encoding.UTF8.GetBytes(key);
+            des.Key = chgfixlen(byteKey, des.Key.Length);
+            des.IV = chgfixlen(byteKey, des.IV.Length);
+
+            byte[] bytesIn = System.Text.Encoding.UTF8.GetBytes(str);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (System.Security.Cryptography.CryptoStream cs =
+                    new System.Security.Cryptography.CryptoStream(ms, des.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write))
+                {
+                    cs.Write(bytesIn, 0, bytesIn.Length);
+                }
+                return Convert.ToBase64String(ms.ToArray());
+            }
         }
 
         public static string ChngZengoMojiToNew(string str, string OrgStr, string NewStr)

@@ -75,21 +75,21 @@ namespace AlneNix
 
             // The department number takes its shape from FieldMaster.Bumo and is required and not
             // null, because it is the whole primary key set in Init.
-            Bumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");   //部門番号
+            Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");   //部門番号
 
             BName.SetField(MessageTranslator.TransMsg(1740), TFieldKind.StrName, TFieldType.String, IdSource.CompLen       //略称
                           , 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
-            DesName.SetFieldFromField(FieldMaster.DesName, MessageTranslator.TransMsg(13059), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13761), null, "");       //摘要名
+            DesName.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(13059), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13761), null, "");       //摘要名
 
             // Uses the same base definition as DesName, so the two columns share type and length.
             // Only the caption and note differ.
-            DesNameGenp.SetFieldFromField(FieldMaster.DesName, MessageTranslator.TransMsg(17034), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(17055), null, "");   //摘要名（原紙摘要ＮＧ用）
+            DesNameGenp.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(17034), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(17055), null, "");   //摘要名（原紙摘要ＮＧ用）
 
             // The check rule limits IntKind to 0 through 3, the same values as the choice list.
             // Adding a choice means widening the "in" list too.
-            IntKind.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(13994), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, IntKind.n + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            IntKind.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13994), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, IntKind.Name + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(0, MessageTranslator.TransMsg(19227), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(19231), "")
                         ,new ChoiceItem(2, MessageTranslator.TransMsg(4200), "")
@@ -97,12 +97,12 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");       //区分
 
             CaleN.SetField(MessageTranslator.TransMsg(44019), TFieldKind.IntParam, TFieldType.Int, 0
-                           , 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CaleN.n + ">=0", ""
+                           , 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CaleN.Name + ">=0", ""
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", MessageTranslator.TransMsg(943), null, null);
 
             CalePowerN.SetField(MessageTranslator.TransMsg(44124), TFieldKind.IntParam, TFieldType.Int, 0
-                           , 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CalePowerN.n + ">=0", ""
+                           , 0, false, 1, TRequired.NullOK, TNotNull.NullOK, CalePowerN.Name + ">=0", ""
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", MessageTranslator.TransMsg(44414), null, null);
 
@@ -111,7 +111,7 @@ namespace AlneNix
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", MessageTranslator.TransMsg(31935), null, null);
 
-            BunrS.SetFieldFromField(FieldMaster.StrBunr, MessageTranslator.TransMsg(3050), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(31936), null, "");        //分類
+            BunrS.SetFieldFromField(Teigi.FieldMaster.StrBunr, MessageTranslator.TransMsg(3050), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(31936), null, "");        //分類
 
             Busho.SetField(MessageTranslator.TransMsg(3191), TFieldKind.StrHojyo, TFieldType.String, 25, 0, false
                            , null, TRequired.NullOK, TNotNull.NullOK, "", ""
@@ -119,35 +119,35 @@ namespace AlneNix
 
             // Power is a decimal with load formatting, and it defaults to 8. There is no range
             // check, so negative values pass.
-            Power.SetFieldFromField(FieldMaster.FloatLoad, MessageTranslator.TransMsg(2918), TFieldKind.IntParam, TFieldType.Decimal, 0, 0, false, 8, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(944), null, "");
+            Power.SetFieldFromField(Teigi.FieldMaster.FloatLoad, MessageTranslator.TransMsg(2918), TFieldKind.IntParam, TFieldType.Decimal, 0, 0, false, 8, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(944), null, "");
 
             // Rate, ARate and YRate share the rate base field with a default of 1 and a check of
             // ">=0". Zero is allowed.
-            Rate.SetFieldFromField(FieldMaster.FloatRate, MessageTranslator.TransMsg(1182), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Rate.n + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
+            Rate.SetFieldFromField(Teigi.FieldMaster.FloatRate, MessageTranslator.TransMsg(1182), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Rate.Name + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(950), null, "");
 
-            ARate.SetFieldFromField(FieldMaster.FloatRate, MessageTranslator.TransMsg(33717), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, ARate.n + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            ARate.SetFieldFromField(Teigi.FieldMaster.FloatRate, MessageTranslator.TransMsg(33717), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, ARate.Name + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
 
-            YRate.SetFieldFromField(FieldMaster.FloatRate, MessageTranslator.TransMsg(45171), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, YRate.n + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            YRate.SetFieldFromField(Teigi.FieldMaster.FloatRate, MessageTranslator.TransMsg(45171), TFieldKind.FloatKeisu, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, YRate.Name + ">=0", "", TFieldTp.tpRate, 0, null, ImeMode.Off, "", "", "", "", null, "");
 
             // DoFlat has the FloatRitu kind but is stored as Int. The check rejects only negative
             // values, and it defaults to 0.
-            DoFlat.SetField(MessageTranslator.TransMsg(3192), TFieldKind.FloatRitu, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFlat.n + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(945), null, null);
+            DoFlat.SetField(MessageTranslator.TransMsg(3192), TFieldKind.FloatRitu, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFlat.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(945), null, null);
 
-            BfNorma.SetFieldFromField(FieldMaster.FloatLoad, MessageTranslator.TransMsg(14166), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14167), null, "");
+            BfNorma.SetFieldFromField(Teigi.FieldMaster.FloatLoad, MessageTranslator.TransMsg(14166), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14167), null, "");
 
-            Toujitu.SetFieldFromField(FieldMaster.FloatLoad, MessageTranslator.TransMsg(14168), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14169), null, "");       //統実ノルマ
+            Toujitu.SetFieldFromField(Teigi.FieldMaster.FloatLoad, MessageTranslator.TransMsg(14168), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14169), null, "");       //統実ノルマ
 
-            Norma.SetFieldFromField(FieldMaster.FloatLoad, MessageTranslator.TransMsg(14084), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14114), null, "");       //有効ノルマ
+            Norma.SetFieldFromField(Teigi.FieldMaster.FloatLoad, MessageTranslator.TransMsg(14084), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpLoad, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(14114), null, "");       //有効ノルマ
 
-            CountOrder.SetFieldFromField(FieldMaster.IntCount, MessageTranslator.TransMsg(11526), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31937), null, "");
+            CountOrder.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(11526), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31937), null, "");
 
-            CountOkure.SetFieldFromField(FieldMaster.IntCount, MessageTranslator.TransMsg(11528), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(11529), null, "");
+            CountOkure.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(11528), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(11529), null, "");
 
-            CountSusumi.SetFieldFromField(FieldMaster.IntCount, MessageTranslator.TransMsg(11432), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(11531), null, "");
+            CountSusumi.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(11432), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(11531), null, "");
 
             // Web takes values 0 through 6 from the choice list, but no check rule is set. The
             // database accepts any integer here.
-            Web.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(31938), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            Web.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31938), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(0, MessageTranslator.TransMsg(43288), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(43289), "")
                         ,new ChoiceItem(2, MessageTranslator.TransMsg(43290), "")
@@ -159,10 +159,10 @@ namespace AlneNix
 
             // NoAnsTerm defaults to -1 and has no check rule. This differs from MailTerm, which
             // must be ">=0".
-            NoAnsTerm.SetFieldFromField(FieldMaster.IntParam, MessageTranslator.TransMsg(16532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, -1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31942), null, "");
+            NoAnsTerm.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(16532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, -1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31942), null, "");
 
             MailTerm.SetField(MessageTranslator.TransMsg(3193), TFieldKind.IntParam, TFieldType.Int, 0
-                           , 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MailTerm.n + ">=0", ""
+                           , 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MailTerm.Name + ">=0", ""
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", MessageTranslator.TransMsg(951), null, null);
 
@@ -172,20 +172,20 @@ namespace AlneNix
                            , "", "", "", MessageTranslator.TransMsg(193), null, null);        //定型伝票の実行
 
             // TankSearchKu is limited to 0 or 1 and defaults to 1.
-            TankSearchKu.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(24397), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TankSearchKu.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            TankSearchKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24397), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TankSearchKu.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(0, MessageTranslator.TransMsg(31943), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(31944), "")
                 }, ImeMode.NoControl, "", null, null, "", null, "");      //タンク検索区分
 
             // FractionAmount and FractionTax share one three-value choice list of -1, 0 and 1,
             // which the check rule matches. Both default to 0.
-            FractionAmount.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(24356), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionAmount.n + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            FractionAmount.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24356), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionAmount.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
                         ,new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")
                 }, ImeMode.NoControl, "", null, null, "", null, "");      //端数権限(通貨)
 
-            FractionTax.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(24357), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionTax.n + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            FractionTax.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24357), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
                         ,new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")
@@ -212,7 +212,7 @@ namespace AlneNix
             // Sime accepts 0 through 31, or 99 on its own. The default is 31. For example, 28
             // passes, while 32 or 50 fail the check.
             Sime.SetField(MessageTranslator.TransMsg(3197), TFieldKind.IntParam, TFieldType.Int, 0             //締日
-                           , 0, false, 31, TRequired.NullOK, TNotNull.NullOK, "(" + Sime.n + " Between 0 and 31) or (" + Sime.n + " =99)", ""
+                           , 0, false, 31, TRequired.NullOK, TNotNull.NullOK, "(" + Sime.Name + " Between 0 and 31) or (" + Sime.Name + " =99)", ""
                            , TFieldTp.tpNon, 0, null, ImeMode.Off
                            , "", "", "", "", null, null);
 
@@ -246,13 +246,13 @@ namespace AlneNix
                           , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                           , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
-            Note.SetFieldFromField(FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");          //備考
+            Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");          //備考
 
-            SysNote.SetFieldFromField(FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");       //システム備考
+            SysNote.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");       //システム備考
 
             // SectKu is limited to 0, 1 or 2 by both the check rule and the choice list, and it
             // defaults to 0.
-            SectKu.SetFieldFromField(FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SectKu.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            SectKu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SectKu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(0, MessageTranslator.TransMsg(45406), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(45407), "")
                         ,new ChoiceItem(2, MessageTranslator.TransMsg(45408), "")
@@ -302,7 +302,7 @@ namespace AlneNix
                          "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             // OrgDate is required and not null because it leads the primary key (OrgDate, LogId).
-            OrgDate.SetFieldFromField(FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
+            OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
             base.setFieldAll();
         }

@@ -203,7 +203,7 @@ namespace AlneNix
             // 管理番号～
             KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, false, IdSource.KBanSkipNum, TRequired.NullNG, TNotNull.NullNG,
-                KubunBan.n + ">0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
+                KubunBan.Name + ">0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 出庫先
             WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown,
@@ -349,7 +349,7 @@ namespace AlneNix
 
             // 工程期間
             Kouki.SetFieldFromField(Teigi.Item.Kouki, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown,
-                    0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, Kouki.n + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216));
+                    0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, Kouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216));
 
             // 単位工程
             TaniKouki.SetFieldFromField(Teigi.Item.TaniKouki, MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Unknown,
@@ -508,7 +508,7 @@ namespace AlneNix
 
             // 時間計算種類番
             TimeKubun.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, TimeKubun.n + " BETWEEN 0 AND 4", "", TFieldTp.tpTimeKubu, 0,
+                0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, TimeKubun.Name + " BETWEEN 0 AND 4", "", TFieldTp.tpTimeKubu, 0,
                 new List<ChoiceItem>
                 {
                     new ChoiceItem(0,MessageTranslator.TransMsg(5581),""),
@@ -587,7 +587,7 @@ namespace AlneNix
 
             // 管理番号～
             KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, KubunBan.n + ">=0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44760));
+                0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, KubunBan.Name + ">=0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44760));
 
             // 開始合計時間
             DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Unknown,

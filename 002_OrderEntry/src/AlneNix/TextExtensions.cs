@@ -163,7 +163,7 @@ namespace AlneNix
             // CutStr_static consumes from str through ref, and the loop stops once nothing is
             // left. Parsing stops at an empty remainder, so a trailing empty field is not added.
             while (str.isNotNull()) {
-                al.Add( AppUtilities.CutStr_static(ref str) );
+                al.Add( StringUtility.CutStr_static(ref str) );
             }
         }
         /// <summary>カンマ切取り連結。</summary>
@@ -269,7 +269,7 @@ namespace AlneNix
                 Delimi = ",";
             }
             while (str.isNotNull()) {
-                al.Add(AppUtilities.CutStr_static(Delimi, ref str, false));
+                al.Add(StringUtility.CutStr_static(Delimi, ref str, false));
             }
         }
 
@@ -286,7 +286,7 @@ namespace AlneNix
                 Delimi = "\t";
             }
             while (str.isNotNull()) {
-                string dummy = AppUtilities.CutStr_static(Delimi, ref str, false);
+                string dummy = StringUtility.CutStr_static(Delimi, ref str, false);
                 // Each quote is stripped on its own side, so a field of a single quote character
                 // ("\"") becomes "" after the first removal and is never tested again.
                 if (DropQ)
@@ -319,7 +319,7 @@ namespace AlneNix
             // field. Quotes inside a field are kept, and a delimiter inside quotes still splits
             // the field.
             while (str.isNotNull()) {
-                string dummy = AppUtilities.CutStr_static(Delimi, ref str, false);
+                string dummy = StringUtility.CutStr_static(Delimi, ref str, false);
                 if (DropQ)
                 {
                     if (dummy.StartsWith("\""))
@@ -373,15 +373,15 @@ namespace AlneNix
             }
             return clmns;
         }
-        /// <summary>Uses: AppUtilities.CutStr_static(Delim, ref str, false)</summary>
+        /// <summary>Uses: StringUtility.CutStr_static(Delim, ref str, false)</summary>
         public static void TextDelim(this ArrayList al, string Delim, string str)
         {
-            while (str.isNotNull()) al.Add(AppUtilities.CutStr_static(Delim, ref str, false));
+            while (str.isNotNull()) al.Add(StringUtility.CutStr_static(Delim, ref str, false));
         }
-        /// <summary>Uses: AppUtilities.CutStr_static(Delim, ref str, false)</summary>
+        /// <summary>Uses: StringUtility.CutStr_static(Delim, ref str, false)</summary>
         public static void TextDelim(this List<string> lst, string Delim, string str)
         {
-            while (str.isNotNull()) lst.Add(AppUtilities.CutStr_static(Delim, ref str, false));
+            while (str.isNotNull()) lst.Add(StringUtility.CutStr_static(Delim, ref str, false));
         }
         /// <summary>指定文字列連結。</summary>
         public static string TextDelim(this ArrayList al, string Delim)
@@ -1231,6 +1231,40 @@ namespace AlneNix
             }
             return null;
         }
+        /// <summary>文章(引数1)に対して単語(引数N)複数判定。型を指定する版</summary>
+        public static bool In<T>(this T t, params T[] ary)
+        {
+            return ary.Contains(t);
+        }
+        /// <summary>文章(引数1)に対して単語(引数N)複数判定の逆。型を指定する版</summary>
+        public static bool NotIn<T>(this T t, params T[] ary)
+        {
+            return !ary.Contains(t);
+        }
+        /// <summary>
+        /// "yyyy/MM/dd" の日付を読む。空白の後ろ（シフト文字）は見ない。読めなければ偽
+        /// </summary>
+        public static bool DateTimeParse(string str, out DateTime result, IFormatProvider provider)
+        {
+            string s = (str ?? "").Trim();
+            int p = s.IndexOf(' ');
+            if (p >= 0) s = s.Substring(0, p);
+            return DateTime.TryParseExact(s, "yyyy/M/d", provider ?? System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out result);
+        }
+        /// <summary>配列に文字列を加える。NoDup なら既にあれば加えない</summary>
+        public static void Add(ref string[] ary, string str, bool NoDup)
+        {
+            if (ary == null) ary = new string[0];
+            if (NoDup && ary.Contains(str)) return;
+            ary = ary.Concat(new string[] { str }).ToArray();
+        }
+        /// <summary>入力日時(INPUTDATE)の形の現在日時</summary>
+        public static decimal Now
+        {
+            get { return AppStartup.LedgerDb.TodayInputDate(); }
+        }
+        /// <summary>空白（半角・全角）</summary>
+        public static string[] SPList = new string[] { " ", "　" };
         /// <summary>
         /// This value is taken once when the class is first used, so the AppStartup.Ui it reads
         /// must already be set by then.

@@ -256,7 +256,7 @@ namespace AlneNix
                             {
                                 // Must be changed the same way the table keys were stored, or Find
                                 // misses the row.
-                                Jpn = AppStartup.Ui.ChngZengoMojiToNew(Jpn, " ", "_");
+                                Jpn = StringUtility.ChngZengoMojiToNew(Jpn, " ", "_");
 
                                 // Find gives a negative value both for no match and for more than
                                 // one match, so ambiguous text is also reported as not found.

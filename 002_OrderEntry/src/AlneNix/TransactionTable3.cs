@@ -217,7 +217,7 @@ namespace AlneNix
             // valid 0..9999 range test if KEda.n yields that same column name once this field is
             // defined; KEda is defined in this statement, so its own state at this point is what
             // gets used.
-            KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.n + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760));
+            KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760));
             // KVol0 must be supplied on input (NullNG) but may be stored as null (NullOK), which
             // is the reverse of most fields here.
             KVol0.SetFieldFromField(Teigi.TempFieldDefs.KVol0, MessageTranslator.TransMsg(44421), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "");

@@ -298,7 +298,7 @@ namespace AlneNix
 			ProcessBranch = rc.PEda;
 			BatchNumber = rc.KBan;
 			BankAccount = rc.IBan;
-			WID = rc.WID;
+			WorkId = rc.WID;
 
 			OrgNum = rc.OrgNum;
 			Bumo = rc.Bumo;

@@ -1028,7 +1028,7 @@ namespace AlneNix
         /// Clears every shared DOING entry that still holds a user, text or count, and returns the
         /// number of rows changed.
         /// </summary>
-        public int DoingAllClear(bool DoMsg)
+        public int DoingAllClear(bool DoMsg = false)
         {
             int i = AppStartup.ClientDb.ExeSQL("update " + AppStartup.ContTbl + " set STRVAL='',TEXTVAL='',INTVAL=0" + Db.SetInputDate(false) +
                                         " where USERID=" + Db.QuoteValue("ALL") +

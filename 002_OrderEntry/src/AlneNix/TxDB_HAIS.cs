@@ -26,10 +26,10 @@ namespace AlneNix
       Carrier.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(38311), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
         TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode);
       Capacity.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38312), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Capacity.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Capacity.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38305));
       Payload.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38313), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Payload.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Payload.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38306));
       Area.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(38390), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
         TRequired.NullOK, TNotNull.NullOK);

@@ -29,19 +29,19 @@ namespace AlneNix
       // The check LotSize > 0 rejects zero and negative lot sizes. The default is 1, so a new row
       // passes the check without input.
       LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38303), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, LotSize.n + ">0",
+        TRequired.NullOK, TNotNull.NullOK, LotSize.Name + ">0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909));
       // The quantity class only takes 0 or 1 and defaults to 0. Widening the set means editing
       // this check expression as well.
       CanBara.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(38479), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-        TRequired.NullOK, TNotNull.NullOK, CanBara.n + " in (0,1)",
+        TRequired.NullOK, TNotNull.NullOK, CanBara.Name + " in (0,1)",
         "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
       // Volume and Weight allow zero, unlike LotSize. Both default to 1.
       Volume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38304), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Volume.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Volume.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38305));
       Weight.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38306), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Weight.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Weight.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38306));
       Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
         TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(3209));

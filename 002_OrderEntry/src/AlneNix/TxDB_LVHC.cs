@@ -29,21 +29,21 @@ namespace AlneNix
         TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl);
       // The vehicle class takes only 0, 1 or 2 and defaults to 0.
       VehicleCategory.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-        TRequired.NullOK, TNotNull.NullOK, VehicleCategory.n + " in (0,1,2)", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
+        TRequired.NullOK, TNotNull.NullOK, VehicleCategory.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
       // Capacity, payload and the rate below all allow zero and default to 1. Negative values are
       // rejected by their checks.
       Capacity.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38312), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Capacity.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Capacity.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38305));
       Payload.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38313), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, Payload.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, Payload.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38306));
       // The area uses the same base field as the area master's key (HeadCode), so its values line
       // up with XAREA codes. No code check is set here.
       Area.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(38390), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
         TRequired.NullOK, TNotNull.NullOK);
       VRate.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38391), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, VRate.n + ">=0",
+        TRequired.NullOK, TNotNull.NullOK, VRate.Name + ">=0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38306));
       Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
         TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(3209));

@@ -118,7 +118,7 @@ namespace AlneNix {
             if (UAct_HActData.GetSQLw("Select * from " + AppStartup.HActTbl + " where " + Sql.IsNull("IDATE", false) + WhereStr + strCond)) {
                 do {
                     iDoSeiban = Sql.GetInt("select DOSEIBAN from " + AppStartup.HikiTbl + " where HID=" + UAct_HActData.HID.ToString());
-                    Akubu = Util.GetAKubu(UAct_HActData.AKubu, UAct_HActData.AKubu2);
+                    Akubu = Util.GetAKubu(UAct_HActData.AccountClass, UAct_HActData.AKubu2);
 
                     UAct_ItemData.FindCodeBumoH(UAct_HActData.Code, UAct_HActData.Bumo, true);
                     // For SeikiHaneiSet kinds the deduction type comes from the allocation row;
@@ -130,7 +130,7 @@ namespace AlneNix {
                         iCode1 = UAct_ItemData.HikiKu;
                     }
 
-                    dTatTjitu = UAct_HActData.Jitu0; dMinasiZaik = UAct_HActData.MinasiZaik;
+                    dTatTjitu = UAct_HActData.OriginalUnitPrice; dMinasiZaik = UAct_HActData.MinasiZaik;
 
                     ///過去にさかのぼって更新するか
                     boFlag = (string.Compare(UAct_HActData.FDate, Settings.TogetuStartDate) < 0);
@@ -147,7 +147,7 @@ namespace AlneNix {
                     // A past-dated row without a prior-month stock row is pooled as an error and
                     // skipped, and it keeps its null IDATE so a later run retries it.
                     if (boFlag && !boErr) {
-                        AppStartup.Err.Pool(MessageTranslator.TransMsg(46367) + "\r\n" + MessageTranslator.TransMsg(46368) + Sql.GetZengetu("", false) + MessageTranslator.TransMsg(10) + UAct_HActData.Code + MessageTranslator.TransMsg(18) + UAct_HActData.Hokan + MessageTranslator.TransMsg(6) + UAct_HActData.POrder + MessageTranslator.TransMsg(9781) + UAct_HActData.AKubu);
+                        AppStartup.Err.Pool(MessageTranslator.TransMsg(46367) + "\r\n" + MessageTranslator.TransMsg(46368) + Sql.GetZengetu("", false) + MessageTranslator.TransMsg(10) + UAct_HActData.Code + MessageTranslator.TransMsg(18) + UAct_HActData.Hokan + MessageTranslator.TransMsg(6) + UAct_HActData.POrder + MessageTranslator.TransMsg(9781) + UAct_HActData.AccountClass);
                         continue;
                     }
 
@@ -156,17 +156,17 @@ namespace AlneNix {
                     if (TextExtensions.isNotNullBumo(UAct_HActData.Hokan)) {
                         // A row with zero actual and zero deemed stock is still processed when its
                         // production-number type is in fbs_SeibanSet and the kind is J, N or K.
-                        if (UAct_HActData.Jitu0 != 0 || UAct_HActData.MinasiZaik != 0 || (TextExtensions.In(iDoSeiban, AppGlobals.fbs_SeibanSet)
+                        if (UAct_HActData.OriginalUnitPrice != 0 || UAct_HActData.MinasiZaik != 0 || (TextExtensions.In(iDoSeiban, AppGlobals.fbs_SeibanSet)
                                 && TextExtensions.In(Akubu, new string[] { "J", "N", "K" }))) {
                             // A missing stock record ends the run through Err.Exit; the continue
                             // only applies if Exit returns.
                             if (!UAct_ZaikData.FindZaik(UAct_HActData.Code, UAct_HActData.Hokan, (int)TFindZMode.zNashi)) {
-                                AppStartup.Err.Exit(MessageTranslator.TransMsg(19840) + "\r\n" + MessageTranslator.TransMsg(395) + UAct_HActData.Code + MessageTranslator.TransMsg(18) + UAct_HActData.Hokan + MessageTranslator.TransMsg(6) + UAct_HActData.POrder + MessageTranslator.TransMsg(9781) + UAct_HActData.AKubu);
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(19840) + "\r\n" + MessageTranslator.TransMsg(395) + UAct_HActData.Code + MessageTranslator.TransMsg(18) + UAct_HActData.Hokan + MessageTranslator.TransMsg(6) + UAct_HActData.POrder + MessageTranslator.TransMsg(9781) + UAct_HActData.AccountClass);
                                 continue;
                             }
 
                             //アクト日報数量
-                            dJitu = UAct_HActData.Jitu0;
+                            dJitu = UAct_HActData.OriginalUnitPrice;
                             ///過去在庫日報数量
                             dTatTjitu = Sql.GetDcm("Select TMHIKI from " + AppStartup.ZOldTbl + " Where CODE=" + Sql.MojiIns(UAct_HActData.Code) + " and HOKAN=" + Sql.MojiIns(UAct_HActData.Hokan)
                                              + " and Y4MMDD=" + Sql.MojiIns(Sql.GetZengetu("", false)));
@@ -185,7 +185,7 @@ namespace AlneNix {
                                         if (TextExtensions.isNotNull(sGdate) && string.Compare(sGdate, OyaNewRc.FDate) < 0) {
                                             AppStartup.Err.Exit(MessageTranslator.TransMsg(23581) + "\r\n" + MessageTranslator.TransMsg(395) + UAct_HActData.Code + MessageTranslator.TransMsg(6) + UAct_HActData.POrder
                                                 + MessageTranslator.TransMsg(34274) + UAct_HActData.iPOrder + MessageTranslator.TransMsg(34275) + UAct_HActData.iEda.ToString() + MessageTranslator.TransMsg(34276) + UAct_HActData.iBun.ToString()
-                                                + MessageTranslator.TransMsg(9781) + UAct_HActData.AKubu);
+                                                + MessageTranslator.TransMsg(9781) + UAct_HActData.AccountClass);
                                             continue;
                                         }
                                     }
@@ -194,7 +194,7 @@ namespace AlneNix {
                                     if (UAct_HActData.DoRirekiKo == 2 && Settings.RirekiHikiateAfterJituInpt == 0) {
                                         if (TextExtensions.isNull(UAct_HActData.iPOrder)) {
                                             AppStartup.Err.Pool(MessageTranslator.TransMsg(34277) + "\r\n" + MessageTranslator.TransMsg(1612) + UAct_HActData.Code + MessageTranslator.TransMsg(8766) + UAct_HActData.POrder
-                                                + MessageTranslator.TransMsg(2) + UAct_HActData.PEda.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Bun.ToString());
+                                                + MessageTranslator.TransMsg(2) + UAct_HActData.ProcessBranch.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Portion.ToString());
                                         }
                                         else {
                                             bool boOyaFound = false;
@@ -218,7 +218,7 @@ namespace AlneNix {
                                             }
                                             if (!boOyaFound) {
                                                 AppStartup.Err.Pool(MessageTranslator.TransMsg(34278) + "\r\n" + MessageTranslator.TransMsg(1612) + UAct_HActData.Code + MessageTranslator.TransMsg(8766) + UAct_HActData.POrder
-                                                    + MessageTranslator.TransMsg(2) + UAct_HActData.PEda.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Bun.ToString()
+                                                    + MessageTranslator.TransMsg(2) + UAct_HActData.ProcessBranch.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Portion.ToString()
                                                     + MessageTranslator.TransMsg(34274) + UAct_HActData.iPOrder + MessageTranslator.TransMsg(34275) + UAct_HActData.iEda.ToString() + MessageTranslator.TransMsg(34276) + UAct_HActData.iBun.ToString()
                                                     + MessageTranslator.TransMsg(34279) + UAct_HActData.fromPS);
                                             }
@@ -227,9 +227,9 @@ namespace AlneNix {
                                                 // Over-deduction beyond the parent's remaining
                                                 // allocation is checked only for parents outside
                                                 // fbs_SeibanSet.
-                                                if (TextExtensions.NotIn(OyaData.DoSeiban, AppGlobals.fbs_SeibanSet) && UAct_HActData.Jitu0 > dHikiZan) {
+                                                if (TextExtensions.NotIn(OyaData.DoSeiban, AppGlobals.fbs_SeibanSet) && UAct_HActData.OriginalUnitPrice > dHikiZan) {
                                                     AppStartup.Err.Pool(MessageTranslator.TransMsg(34280) + "\r\n" + MessageTranslator.TransMsg(1612) + UAct_HActData.Code + MessageTranslator.TransMsg(8766) + UAct_HActData.POrder
-                                                        + MessageTranslator.TransMsg(2) + UAct_HActData.PEda.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Bun.ToString()
+                                                        + MessageTranslator.TransMsg(2) + UAct_HActData.ProcessBranch.ToString() + MessageTranslator.TransMsg(3) + UAct_HActData.Portion.ToString()
                                                         + MessageTranslator.TransMsg(34274) + UAct_HActData.iPOrder + MessageTranslator.TransMsg(34275) + UAct_HActData.iEda.ToString() + MessageTranslator.TransMsg(34276) + UAct_HActData.iBun.ToString()
                                                         + MessageTranslator.TransMsg(34279) + UAct_HActData.fromPS + MessageTranslator.TransMsg(34281) + Util.ConvS(dHikiZan));
                                                 }
@@ -237,21 +237,21 @@ namespace AlneNix {
                                         }
                                     }
 
-                                    if (UAct_HActData.Jitu0 != 0) {
+                                    if (UAct_HActData.OriginalUnitPrice != 0) {
                                         ///アクト日報数量と在庫数量の差引き
-                                        UAct_ZaikData.Zaik = UAct_ZaikData.Zaik - UAct_HActData.Jitu0;
+                                        UAct_ZaikData.StockQuantity2 = UAct_ZaikData.StockQuantity2 - UAct_HActData.OriginalUnitPrice;
                                         // The same deduction is mirrored into the prior-month
                                         // stock row only for past-dated rows that have one.
                                         if (boFlag && boErr) {
-                                            Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set ZAIK=ZAIK-" + Sql.KakkoF(UAct_HActData.Jitu0) + "\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
+                                            Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set ZAIK=ZAIK-" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + "\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                         }
                                     }
 
                                     ///在庫在荷数量の差引き
                                     if (TextExtensions.isNotNull(sGosa)) {
-                                        UAct_ZaikData.ChakushuZaik = UAct_ZaikData.ChakushuZaik - UAct_HActData.Jitu;
+                                        UAct_ZaikData.ChakushuZaik = UAct_ZaikData.ChakushuZaik - UAct_HActData.UnitPrice;
                                         if (boFlag && boErr) {
-                                            Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set CHAKUSHUZAIK=(CHAKUSHUZAIK-" + Sql.KakkoF(UAct_HActData.Jitu) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
+                                            Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set CHAKUSHUZAIK=(CHAKUSHUZAIK-" + Sql.KakkoF(UAct_HActData.UnitPrice) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                         }
                                     }
                                     // Deemed stock is reduced only for kinds J and K, by the row's
@@ -261,8 +261,8 @@ namespace AlneNix {
                                             UAct_ZaikData.MinasiZaik = UAct_ZaikData.MinasiZaik - dMinasiZaik;
                                         }
                                     }
-                                    if (UAct_HActData.Jitu0 != 0) {
-                                        if (Settings.DoJituMsgMinZaik && UAct_ZaikData.Zaik < UAct_ItemData.MinZaik) {
+                                    if (UAct_HActData.OriginalUnitPrice != 0) {
+                                        if (Settings.DoJituMsgMinZaik && UAct_ZaikData.StockQuantity2 < UAct_ItemData.MinZaik) {
                                             if (IkkatuMode) {
                                                 AppStartup.Log.Write(1, MessageTranslator.TransMsg(13611), MessageTranslator.TransMsg(395) + UAct_HActData.Code
                                                   , MessageTranslator.TransMsg(11) + UAct_HActData.Hokan, true);
@@ -283,7 +283,7 @@ namespace AlneNix {
                                             if (boFlag) {
                                                 if (boErr) {
                                                     if (TextExtensions.In(Akubu, new string[] { "T", "F" })) {
-                                                        Sql.ExeSQL("update " + AppStartup.ZOldTbl + " Set TMOHIKI=(TMOHIKI+" + Sql.KakkoF(UAct_HActData.Jitu0) + ")\r\n" + Sql.SetInputDate(false)
+                                                        Sql.ExeSQL("update " + AppStartup.ZOldTbl + " Set TMOHIKI=(TMOHIKI+" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + ")\r\n" + Sql.SetInputDate(false)
                                                              + "\r\nwhere Y4MMDD=" + Sql.MojiIns(Sql.GetZengetu("", false))
                                                              + "\r\nand CODE=" + Sql.MojiIns(UAct_HActData.Code)
                                                              + "\r\nand HOKAN=" + Sql.MojiIns(UAct_HActData.Hokan));
@@ -303,10 +303,10 @@ namespace AlneNix {
                                         else {
                                             // T and F go to TMOHIKI, all other kinds to TMHIKI.
                                             if (TextExtensions.In(Akubu, new string[] { "T", "F" })) {
-                                                UAct_ZaikData.TMOHiki = UAct_ZaikData.TMOHiki + UAct_HActData.Jitu0;
+                                                UAct_ZaikData.TMOHiki = UAct_ZaikData.TMOHiki + UAct_HActData.OriginalUnitPrice;
                                             }
                                             else {
-                                                UAct_ZaikData.TMHiki = UAct_ZaikData.TMHiki + UAct_HActData.Jitu0;
+                                                UAct_ZaikData.TimeDeduction = UAct_ZaikData.TimeDeduction + UAct_HActData.OriginalUnitPrice;
                                             }
                                         }
 
@@ -316,30 +316,30 @@ namespace AlneNix {
                                             // the current average price.
                                             if (Settings.SonotaHanei) {
                                                 ///同日受払数量の差引き
-                                                UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut + UAct_HActData.Jitu0;
+                                                UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut + UAct_HActData.OriginalUnitPrice;
                                                 ///同日受払金額の差引き
-                                                UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku + UAct_ZaikData.ATumiPrice * UAct_HActData.Jitu0;
+                                                UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku + UAct_ZaikData.ATumiPrice * UAct_HActData.OriginalUnitPrice;
 
                                                 if (boFlag && boErr) {
-                                                    Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUSUUOUT=(SOUSUUOUT+" + Sql.KakkoF(UAct_HActData.Jitu0) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
+                                                    Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUSUUOUT=(SOUSUUOUT+" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                                     // The prior-month amount uses the prior-month
                                                     // ATUMIPRICE, e.g. price 12 times Jitu0 5 adds 60.
                                                     dTUVol = Sql.GetDcm("Select ATUMIPRICE From " + AppStartup.ZOldTbl + strCond);
-                                                    dTUVol *= UAct_HActData.Jitu0;
+                                                    dTUVol *= UAct_HActData.OriginalUnitPrice;
                                                     Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUOUTKINGAKU=(SOUOUTKINGAKU+" + Sql.KakkoF(dTUVol) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                                 }
                                             }
                                         }
                                         else {
                                             ///同日受払数量の差引き
-                                            UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut + UAct_HActData.Jitu0;
+                                            UAct_ZaikData.SousuuOut = UAct_ZaikData.SousuuOut + UAct_HActData.OriginalUnitPrice;
                                             ///同日受払金額の差引き
-                                            UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku + UAct_ZaikData.ATumiPrice * UAct_HActData.Jitu0;
+                                            UAct_ZaikData.SouOutKinGaku = UAct_ZaikData.SouOutKinGaku + UAct_ZaikData.ATumiPrice * UAct_HActData.OriginalUnitPrice;
 
                                             if (boFlag && boErr) {
-                                                Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUSUUOUT=(SOUSUUOUT+" + Sql.KakkoF(UAct_HActData.Jitu0) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
+                                                Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUSUUOUT=(SOUSUUOUT+" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                                 dTUVol = Sql.GetDcm("Select ATUMIPRICE From " + AppStartup.ZOldTbl + strCond);
-                                                dTUVol *= UAct_HActData.Jitu0;
+                                                dTUVol *= UAct_HActData.OriginalUnitPrice;
                                                 Sql.ExeSQL("Update " + AppStartup.ZOldTbl + " Set SOUOUTKINGAKU=(SOUOUTKINGAKU+" + Sql.KakkoF(dTUVol) + ")\r\n" + Sql.SetInputDate(false) + "\r\n" + strCond);
                                             }
                                         }
@@ -358,24 +358,24 @@ namespace AlneNix {
 
                     }
 
-                    if (TextExtensions.isNotNullBumo(UAct_HActData.Hokan) || UAct_HActData.Jitu0 == 0) {
+                    if (TextExtensions.isNotNullBumo(UAct_HActData.Hokan) || UAct_HActData.OriginalUnitPrice == 0) {
                         ///引落日の更新
-                        if (UAct_HActData.Jitu0 == 0) UAct_HActData.IDate = EigyouDate;
+                        if (UAct_HActData.OriginalUnitPrice == 0) UAct_HActData.IDate = EigyouDate;
                         // This condition is always true, so the I/L and SeikiHaneiSet branches
                         // below run for every AKubu.
-                        if (UAct_HActData.AKubu != "A" || UAct_HActData.AKubu == "A") {
+                        if (UAct_HActData.AccountClass != "A" || UAct_HActData.AccountClass == "A") {
                             if (TextExtensions.In(Akubu, new string[] { "I", "L" })) {
                                 /*==在庫逆引落ここより=====*/
                                 switch (Akubu) {
                                     ///在庫逆引落
                                     case "I":
-                                        Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.Jitu) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
+                                        Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.UnitPrice) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
                                         break;
                                     //在庫逆引落
                                     case "L":
                                         ///カンバン方式は総使用量から引かないので
                                         if (iCode1 == 9) {
-                                            Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.Jitu) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
+                                            Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.UnitPrice) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
                                         }
                                         break;
                                 }
@@ -383,7 +383,7 @@ namespace AlneNix {
                             }
                             /*==手配管理カウント=====*/
                             else if (TextExtensions.In(Akubu, AppGlobals.SeikiHaneiSet) && iCode1 != 8) {
-                                Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.Jitu) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
+                                Sql.ExeSQL("update " + AppStartup.HikiTbl + " Set TJITU=TJITU+" + Sql.KakkoF(UAct_HActData.UnitPrice) + ",IDATE=" + Sql.MojiIns(EigyouDate) + Sql.SetInputDate(false) + " where HID=" + UAct_HActData.HID.ToString());
                             }
                         }
                         //HAKARI用積上数量チェック
@@ -393,10 +393,10 @@ namespace AlneNix {
                                 + " and (AKUBU in(" + AppGlobals.SeikiHaneiKubu + ") or (AKUBU=" + Sql.MojiIns("A") + " and AKUBU2 in (" + AppGlobals.SeikiHaneiKubu + "))) and " + Sql.IsNotNull("IDATE", false));
                             // The current row still has a null IDATE in the table, so its JITU is
                             // added by hand.
-                            dKariUVol = dKariUVol + UAct_HActData.Jitu;
+                            dKariUVol = dKariUVol + UAct_HActData.UnitPrice;
 
                             if (Math.Abs(dJitu - dKariUVol) > Settings.Gosa) {
-                                AppStartup.Err.Exit(MessageTranslator.TransMsg(35449) + "\r\n" + MessageTranslator.TransMsg(352) + UAct_HActData.POrder + MessageTranslator.TransMsg(2) + UAct_HActData.PEda.ToString() +
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(35449) + "\r\n" + MessageTranslator.TransMsg(352) + UAct_HActData.POrder + MessageTranslator.TransMsg(2) + UAct_HActData.ProcessBranch.ToString() +
                                              MessageTranslator.TransMsg(118) + UAct_HActData.Code + " HID=" + UAct_HActData.HID.ToString() + MessageTranslator.TransMsg(11333) + Util.ConvS(dJitu) + MessageTranslator.TransMsg(29229) + Util.ConvS(dKariUVol)
                                              + "\r\n" + MessageTranslator.TransMsg(25491) + "\r\n" + MessageTranslator.TransMsg(13612));
                             }
@@ -406,18 +406,18 @@ namespace AlneNix {
                     #region 材料引当紐付け情報の親を連動して変更する
                     if (TextExtensions.isNotNull(UAct_HActData.iPOrder)) {
                         if (RirekiOyaMode == 2) {
-                            dHikiVol = UAct_HActData.Jitu0;
+                            dHikiVol = UAct_HActData.OriginalUnitPrice;
                         }
                         else {
-                            dHikiVol = UAct_HActData.Jitu0;
+                            dHikiVol = UAct_HActData.OriginalUnitPrice;
                             // In the same order and branch, the larger actual is released from the
                             // parent's allocation; in MinusJitu mode, the smaller one.
                             if (TextExtensions.In(iDoSeiban, AppGlobals.fbs_SeibanSet)
                                 || (UAct_HActData.DoRirekiKo == 1 && RirekiOyaMode == 1)) {
-                                if (UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.PEda == UAct_HActData.iEda) {
-                                    if ((DMode != TDMode.MinusJitu && UAct_HActData.Jitu > UAct_HActData.Jitu0)
-                                      || (DMode == TDMode.MinusJitu && UAct_HActData.Jitu < UAct_HActData.Jitu0)) {
-                                        dHikiVol = UAct_HActData.Jitu;
+                                if (UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.ProcessBranch == UAct_HActData.iEda) {
+                                    if ((DMode != TDMode.MinusJitu && UAct_HActData.UnitPrice > UAct_HActData.OriginalUnitPrice)
+                                      || (DMode == TDMode.MinusJitu && UAct_HActData.UnitPrice < UAct_HActData.OriginalUnitPrice)) {
+                                        dHikiVol = UAct_HActData.UnitPrice;
                                     }
                                 }
                             }
@@ -427,7 +427,7 @@ namespace AlneNix {
                             // Negative entries release no allocation, except a MinusJitu row on
                             // its own order and branch.
                             if (DMode == TDMode.MinusJitu || (DMode == TDMode.Modi && OyaOrgRc.Jitu0 < 0)) {
-                                if (DMode != TDMode.MinusJitu || !(UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.PEda == UAct_HActData.iEda)) {
+                                if (DMode != TDMode.MinusJitu || !(UAct_HActData.POrder == UAct_HActData.iPOrder && UAct_HActData.ProcessBranch == UAct_HActData.iEda)) {
                                     dHikiVol = 0;
                                 }
                             }
@@ -435,13 +435,13 @@ namespace AlneNix {
                         if (UAct_HActData.DoRirekiKo == 1 || TextExtensions.In(UAct_HActData.DoSeiban, AppGlobals.temp_fbs_SeibanSet)) {
                             // Parents are updated only when a quantity exceeds Gosa: TUVOL grows
                             // by Jitu0 and KARIUVOL shrinks by dHikiVol.
-                            if (Math.Abs(UAct_HActData.Jitu0) > Settings.Gosa || Math.Abs(dHikiVol) > Settings.Gosa) {
+                            if (Math.Abs(UAct_HActData.OriginalUnitPrice) > Settings.Gosa || Math.Abs(dHikiVol) > Settings.Gosa) {
                                 DataRowEditor poUAct_HikotoData = new DataRowEditor();
                                 bool boHikotoFound = false;
                                 if (UAct_HActData.fromPS == "S") {
                                     if (poUAct_HikotoData.GetSQL("Select PORDER,PEDA,BUN,JITU0,TUVOL,KARIUVOL from " + AppStartup.SActTbl
                                                                            + " where " + Sql.MakePOrderEKBStr(UAct_HActData.iPOrder, UAct_HActData.iEda, 0, UAct_HActData.iBun, ""))) {
-                                        Sql.ExeSQL("update " + AppStartup.SActTbl + " set TUVOL=TUVOL+" + Sql.KakkoF(UAct_HActData.Jitu0) + ",KARIUVOL=KARIUVOL-" + Sql.KakkoF(dHikiVol) +
+                                        Sql.ExeSQL("update " + AppStartup.SActTbl + " set TUVOL=TUVOL+" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + ",KARIUVOL=KARIUVOL-" + Sql.KakkoF(dHikiVol) +
                                                   Sql.SetInputDate(false) + " where " + Sql.MakePOrderEKBStr(UAct_HActData.iPOrder, UAct_HActData.iEda, 0, UAct_HActData.iBun, ""));
                                         // The row was read before the update, so the check sees
                                         // the prior values.
@@ -452,7 +452,7 @@ namespace AlneNix {
                                 if (!boHikotoFound && UAct_HActData.fromPS == "P") {
                                     if (poUAct_HikotoData.GetSQL("Select PORDER,PEDA,BUN,JITU0,TUVOL,KARIUVOL from " + AppStartup.PActTbl +
                                                                 " where " + Sql.MakePOrderECodeBStr(UAct_HActData.iPOrder, UAct_HActData.iEda, UAct_HActData.Code, UAct_HActData.iBun, ""))) {
-                                        Sql.ExeSQL("update " + AppStartup.PActTbl + " set TUVOL=TUVOL+" + Sql.KakkoF(UAct_HActData.Jitu0) + ",KARIUVOL=KARIUVOL-" + Sql.KakkoF(dHikiVol) +
+                                        Sql.ExeSQL("update " + AppStartup.PActTbl + " set TUVOL=TUVOL+" + Sql.KakkoF(UAct_HActData.OriginalUnitPrice) + ",KARIUVOL=KARIUVOL-" + Sql.KakkoF(dHikiVol) +
                                                   Sql.SetInputDate(false) + " where " + Sql.MakePOrderECodeBStr(UAct_HActData.iPOrder, UAct_HActData.iEda, UAct_HActData.Code, UAct_HActData.iBun, ""));
                                         _SRFunc(poUAct_HikotoData);
                                         boHikotoFound = true;
@@ -498,14 +498,14 @@ namespace AlneNix {
                 THikiRc rc = HikiData.All;
                 rc.iPOrder = ""; rc.iEda = 0; rc.iBun = 0;
                 //積上げたのに引当が無くなった数量
-                rc.KVol = HikiData.KVol - (AllData.OriginalUnitPrice - AllData.KariUVol + AllData.TotalVolume);
+                rc.KVol = HikiData.KeyVolume - (AllData.OriginalUnitPrice - AllData.KariUVol + AllData.TotalVolume);
 
                 //引当残の削減
-                HikiData.KVol = Util.Small(HikiData.KVol, AllData.OriginalUnitPrice - AllData.KariUVol + AllData.TotalVolume);
+                HikiData.KeyVolume = Util.Small(HikiData.KeyVolume, AllData.OriginalUnitPrice - AllData.KariUVol + AllData.TotalVolume);
                 HikiData.Post(true, false);
 
                 //積下げを引当紐付けに更新
-                AllData.KariUVol = AllData.KariUVol + HikiData.KVol;
+                AllData.KariUVol = AllData.KariUVol + HikiData.KeyVolume;
                 // A positive surplus becomes a new allocation row with a fresh HID and cleared
                 // parent link.
                 if (rc.KVol > 0) {

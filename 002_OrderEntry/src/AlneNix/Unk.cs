@@ -125,7 +125,7 @@ namespace AlneNix
             TEMA.SetFieldFromField(
                 Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg( 3175), TFieldKind.UnKind, TFieldType.Unknown, 0, 0,
                 false, 0, TRequired.NullNG, TNotNull.NullOK,
-                TEMA.n + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+                TEMA.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {new ChoiceItem(0, MessageTranslator.TransMsg( 31949), ""),
                                                 new ChoiceItem(1,MessageTranslator.TransMsg( 31950), "")},
                 ImeMode.NoControl, "", null, null, "", null, "");
@@ -145,13 +145,13 @@ namespace AlneNix
             //消費税率
             TaxRate.SetFieldFromField(
                 Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg( 24113), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-                TRequired.NullOK, TNotNull.NullOK, TaxRate.n + ">=0", "", TFieldTp.tpNon, 0, null,
+                TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpNon, 0, null,
                 ImeMode.NoControl, "", null, null, "", null, "");
 
             //消費税区分
             TaxKubu.SetFieldFromField(
                 Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg( 24114), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-                TRequired.NullOK, TNotNull.NullOK, TaxKubu.n + " in (0,1)", "",
+                TRequired.NullOK, TNotNull.NullOK, TaxKubu.Name + " in (0,1)", "",
                 TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                                                 new ChoiceItem(
@@ -334,7 +334,7 @@ namespace AlneNix
             BKubu.SetFieldFromField(
                 Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg( 3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                 TRequired.NullNG, TNotNull.NullOK,
-                BKubu.n + " in(0,1,2)", "", TFieldTp.tpNon, 0,
+                BKubu.Name + " in(0,1,2)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>() {
                                                 new ChoiceItem(0, MessageTranslator.TransMsg( 31954), MessageTranslator.TransMsg( 31955)),
                                                 new ChoiceItem(1, MessageTranslator.TransMsg( 4066), MessageTranslator.TransMsg( 31956)),
@@ -374,7 +374,7 @@ namespace AlneNix
             //割増し設定刻み止め
             LotS.SetFieldFromField(
                 Teigi.Item.LotS, MessageTranslator.TransMsg( 3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-                TRequired.NullOK, TNotNull.NullOK, LotS.n + " >0 ", "", TFieldTp.tpNon, 0, null,
+                TRequired.NullOK, TNotNull.NullOK, LotS.Name + " >0 ", "", TFieldTp.tpNon, 0, null,
                 ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg( 960), null, "");
 
             //割増し上限

@@ -226,7 +226,7 @@ namespace AlneNix
             APrice = rc.APrice;
             UnitPrice = rc.Jitu;
             Buy = rc.Buy;
-            BuyGaku = rc.BuyGaku;
+            PurchaseAmount = rc.BuyGaku;
             BuyTax = rc.BuyTax;
             TimeGaku = rc.TimeGaku;
             VMTime = rc.VMTime;

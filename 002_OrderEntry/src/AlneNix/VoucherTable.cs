@@ -85,7 +85,7 @@ namespace AlneNix
                 MessageTranslator.TransMsg(31799) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
-                    , false , null , TRequired.NullOK , TNotNull.NullOK , KBan.n + ">=0" , null
+                    , false , null , TRequired.NullOK , TNotNull.NullOK , KBan.Name + ">=0" , null
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
                     , null , null , null , MessageTranslator.TransMsg(13778) , null , "");
             // KVol and CVol both copy FieldMaster.FloatVol and differ only in caption and hint, so
@@ -314,7 +314,7 @@ namespace AlneNix
                 MessageTranslator.TransMsg(17456) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
-                    , false , 0 , TRequired.NullOK , TNotNull.NullOK , Hand.n + " in (0,1,2)" , ""
+                    , false , 0 , TRequired.NullOK , TNotNull.NullOK , Hand.Name + " in (0,1,2)" , ""
                     , TFieldTp.tpNon , 0 , lPaHand , ImeMode.NoControl
                     , "" , null , null , "" , null , "");
             List<ChoiceItem> lPAKoutHiki = new List<ChoiceItem>();
@@ -328,7 +328,7 @@ namespace AlneNix
                 MessageTranslator.TransMsg(31853) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
-                    , false , 1 , TRequired.NullOK , TNotNull.NullOK , KoutHiki.n + " in (0,1)" , null
+                    , false , 1 , TRequired.NullOK , TNotNull.NullOK , KoutHiki.Name + " in (0,1)" , null
                     , TFieldTp.tpNon , 0 , lPAKoutHiki , ImeMode.Off
                     , "" , null , null , MessageTranslator.TransMsg(31858) , null , "");
             // Note and SysNote share the FieldMaster.Note definition and differ only in caption.

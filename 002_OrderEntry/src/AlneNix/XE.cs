@@ -18,7 +18,7 @@ namespace AlneNix
 			// UserID copies its definition from FieldMaster.UserID under the column name "UserID",
 			// so its type and size follow that master field rather than the Unknown type and zero
 			// size passed here.
-			UserID.SetFieldFromField(FieldMaster.UserID,"UserID",TFieldKind.UnKind,TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
+			UserID.SetFieldFromField(Teigi.FieldMaster.UserID,"UserID",TFieldKind.UnKind,TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
 			// Integer flags and counters in this table pass true with a default value, so a new
 			// row gets that value (0 here) instead of NULL; TNotNull.NullNG keeps the column
 			// non-null even though TRequired.NullOK lets the user leave it blank.
@@ -255,12 +255,12 @@ namespace AlneNix
 			// DID takes its definition from FieldMaster.ID under the column name "DID" with a
 			// default of 0 and is required; the description is kept, unlike UserID above, which
 			// passes an empty one.
-			DID.SetFieldFromField(FieldMaster.ID,"DID",TFieldKind.UnKind,TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20551), null, "");
+			DID.SetFieldFromField(Teigi.FieldMaster.ID,"DID",TFieldKind.UnKind,TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20551), null, "");
 			// TxtVal turns the IME on and uses the StrName kind, because its content is text that
 			// is entered by hand in any language.
 			TxtVal.SetField(MessageTranslator.TransMsg(35287),TFieldKind.StrName,TFieldType.String, 2000, 0, false , null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
 			// Chng copies Item.dfAKu with size 4 and is optional.
-			Chng.SetFieldFromField(Item.dfAKu,MessageTranslator.TransMsg(12506),TFieldKind.UnKind,TFieldType.Unknown, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
+			Chng.SetFieldFromField(Teigi.Item.dfAKu,MessageTranslator.TransMsg(12506),TFieldKind.UnKind,TFieldType.Unknown, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
 		}
 		public override void Init()
 		{

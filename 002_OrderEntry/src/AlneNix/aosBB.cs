@@ -86,7 +86,7 @@ namespace AlneNix {
 			KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//構成品目親枝番
-			Edition.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + Edition.n + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(932));
+			Edition.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + Edition.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(932));
 
 			//使用開始日
 			SDate.SetField(MessageTranslator.TransMsg(34667), TFieldKind.UnKind, TFieldType.String, 9, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(939));
@@ -95,14 +95,14 @@ namespace AlneNix {
 			EDate.SetField(MessageTranslator.TransMsg(34668), TFieldKind.UnKind, TFieldType.String, 9, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpEDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(942));
 
 			//使用数
-			Usage.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Usage.n + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759));
+			Usage.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Usage.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759));
 
 			//不良発生率(\%)
-			UsageWork.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, UsageWork.n + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13760));
+			UsageWork.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, UsageWork.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13760));
 
 			// Unlike Usage and UsageWork, this field defaults to 0 and has no check expression, so
 			// zero is an accepted stored value.
-			UsageFlag.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21746));
+			UsageFlag.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21746));
 
 			//項目区分
 			ItemKubu.SetField(MessageTranslator.TransMsg(18537), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
@@ -131,13 +131,13 @@ namespace AlneNix {
 			OldKCode.SetField(MessageTranslator.TransMsg(18261), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//変更前使用数
-			OldSiyou.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18263), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
+			OldSiyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18263), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
 
 			//変更前項目不良率
-			PreviousUsageWork.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18264), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
+			PreviousUsageWork.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18264), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
 
 			//変更前項目不良数
-			OldSiyouF.SetFieldFromField(FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21747), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
+			OldSiyouF.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21747), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
 
 			//変更前使用開始日
 			OldSDate.SetField(MessageTranslator.TransMsg(18265), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSDate, 0, null, ImeMode.Off);
@@ -205,7 +205,7 @@ namespace AlneNix {
 
 			// MainBumo takes its definition from FieldMaster.Bumo, passes Unknown as its type, and
 			// is required, with IdSource.DefaultBumo filling it when nothing is entered.
-			MainBumo.SetFieldFromField(FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
+			MainBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(44142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(904));
 
 			Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(3209));
 			SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", MessageTranslator.TransMsg(45037));

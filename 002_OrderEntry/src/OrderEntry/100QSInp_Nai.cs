@@ -422,7 +422,7 @@ namespace OrderEntry
                                                 // Subtracts the still-open allocation quantity so
                                                 // the child is not demanded twice for what the slip
                                                 // already covers.
-                                                Planner.KoSeik.PV[found] = owner.Calendar.Vf45(Planner.KoSeik.PV[found] - kuri.Siyou);
+                                                Planner.KoSeik.PV[found] = owner.Calendar.RoundVolume(Planner.KoSeik.PV[found] - kuri.Siyou);
                                                 owner.memoryStore.SeikMemory.PutSeikMemory(Planner.KoSeik);
                                             }
                                         }
@@ -457,7 +457,7 @@ namespace OrderEntry
                             rest -= kuriList[idx].Siyou;
                             if (owner.BufferTwo.GetDataMemoryInLoop0(kuriList[idx].Code, kuriList[idx].Bumo, nextBumo, 6, out Planner.KoSeik))
                             {
-                                Planner.KoSeik.PV[target] = owner.Calendar.Vf45(Planner.KoSeik.PV[target] + kuriList[idx].Siyou);
+                                Planner.KoSeik.PV[target] = owner.Calendar.RoundVolume(Planner.KoSeik.PV[target] + kuriList[idx].Siyou);
                                 // Only the last entry takes the leftover amount, so any remainder
                                 // beyond the recorded quantities lands in one place.
                                 if (kuriList.Count - 1 == idx && rest > 0m)
@@ -591,9 +591,9 @@ namespace OrderEntry
                 // between 3 and 6.
                 if (ZaikReader.LFindZaik(code, hokan))
                 {
-                    stock = Owner.Calendar.Vf45(ZaikReader.StockQuantity2);
+                    stock = Owner.Calendar.RoundVolume(ZaikReader.StockQuantity2);
                     if (3 <= ItemRec.MinasiKubu && ItemRec.MinasiKubu <= 6)
-                        stock += Owner.Calendar.Vf45(ZaikReader.MinasiZaik);
+                        stock += Owner.Calendar.RoundVolume(ZaikReader.MinasiZaik);
                     if (ZaikReader.ExclusionFlag != 0)
                         Owner.WriteJrnl(true, 69, AlneNix.MessageTranslator.TransMsg(5446), new string[] { AlneNix.MessageTranslator.TransMsg(1612), code, AlneNix.MessageTranslator.TransMsg(396), hokan }, 1);
                 }

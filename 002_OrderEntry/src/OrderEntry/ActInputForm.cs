@@ -936,10 +936,10 @@ namespace OrderEntry
                                             SubDh.Database.fromPS = AllTRc.fromPS;
                                             // Example: with an open balance of 8 and a lot
                                             // remainder of 5, the quantity is set to 5.
-                                            if (HikiRc.KeyVolume - HikiRc.ActualQuantity > AllTRc.Zan)
+                                            if (HikiRc.KeyVolume - HikiRc.ActualQuantity > AllTRc.Balance)
                                             {
-                                                SubDh.Database.UnitPrice = AllTRc.Zan;
-                                                SubDh.Database.OriginalUnitPrice = AllTRc.Zan;
+                                                SubDh.Database.UnitPrice = AllTRc.Balance;
+                                                SubDh.Database.OriginalUnitPrice = AllTRc.Balance;
                                             }
                                         }
 

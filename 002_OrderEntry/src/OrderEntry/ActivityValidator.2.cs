@@ -71,7 +71,7 @@ public partial class ActivityValidator
               bool QtyMarukuriSiyouUmu;
 
               var QtyMarukuriTani = Database.GetHikiLotsFloat(HikiTbl.Code, HikiTbl.Bumo, out QtyMarukuriSiyouUmu);
-              UseVol = Database.UseHikiVol(OyaKvol, HikiTbl.KVol, HikiVol, QtyMarukuriTani, QtyMarukuriSiyouUmu);
+              UseVol = Database.UseHikiVol(OyaKvol, HikiTbl.KeyVolume, HikiVol, QtyMarukuriTani, QtyMarukuriSiyouUmu);
 
               // Rows are ordered by CODE, so a component consumed by several steps arrives
               // consecutively; the running total and the original draw reset only when the code
@@ -88,7 +88,7 @@ public partial class ActivityValidator
               // claimed, minus (summed stock plus what the original record had already drawn), may
               // exceed zero by at most Options.Gosa. Example: use 5, claimed 3, stock 6, original
               // 2 gives 0, which passes.
-              if (UseVol + OrgTotalHikiVol - (QueryZaik.Zaik + OrgHikiVol) <= Options.Gosa)
+              if (UseVol + OrgTotalHikiVol - (QueryZaik.StockQuantity2 + OrgHikiVol) <= Options.Gosa)
               {
                 w = true;
                 OrgTotalHikiVol = OrgTotalHikiVol + UseVol;
@@ -131,7 +131,7 @@ public partial class ActivityValidator
             // The nearest earlier process step (highest KBAN above zero and below this one) must
             // have produced at least this quantity plus what this step already recorded, minus the
             // original record's quantity.
-            if (SlipTbl2.TJitu >= HikiVol + FreeZaik - OrgActrc.Jitu0)
+            if (SlipTbl2.ActualQuantity >= HikiVol + FreeZaik - OrgActrc.Jitu0)
             {
               w = true;
             }
@@ -150,7 +150,7 @@ public partial class ActivityValidator
         {
           if (SlipTbl2.GetSQL("Select * from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(Newrc.POrder, Newrc.PEda, "") + " and KBAN=" + Database.GetMinKBan(Newrc.POrder, Newrc.PEda, "", false)))
           {
-            w = SlipTbl2.TJitu >= HikiVol + FreeZaik - OrgActrc.Jitu0;
+            w = SlipTbl2.ActualQuantity >= HikiVol + FreeZaik - OrgActrc.Jitu0;
           }
         }
       }

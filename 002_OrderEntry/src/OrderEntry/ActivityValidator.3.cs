@@ -395,7 +395,7 @@ namespace OrderEntry
                 AppStartup.Err.Pool(t + MessageTranslator.TransMsg(30453) + "\r\n" + sTime + "\r\n" + MessageTranslator.TransMsg(30454) + TextExtensions.CommaText(ssCanInputAKubu));
             }
             //ロットNoのチェック
-            if (Actions.UAct_ItemData.DoLot == 1)
+            if (Actions.UAct_ItemData.LotCount == 1)
             {
                 if (Nrc.AKubu != "M" || !Options.CanOmitLotNameOnAKubuM)
                 {
@@ -722,12 +722,12 @@ namespace OrderEntry
                 }
                 else
                 {
-                    if (Pdata.Hand == 0 && Actions.UAct_ZaikData.Jyogai == 1 && IkkatuBtnClick)
+                    if (Pdata.Hand == 0 && Actions.UAct_ZaikData.ExclusionFlag == 1 && IkkatuBtnClick)
                     {
                         AppStartup.Log.Write(1, t + MessageTranslator.TransMsg(8783) + "\r\n" + MessageTranslator.TransMsg(8784) + "\r\n" + sTime + MessageTranslator.TransMsg(8785) + Nrc.Hokan, true);
                     }
                     //支給できない保管場所の時に,在庫マスタの除外がOFFならとっとと外す
-                    if (TextExtensions.In(Pdata.Hand, 1, 2) && Actions.UAct_ZaikData.Jyogai != 1)
+                    if (TextExtensions.In(Pdata.Hand, 1, 2) && Actions.UAct_ZaikData.ExclusionFlag != 1)
                     {
                         if (IkkatuBtnClick)
                         {
@@ -740,7 +740,7 @@ namespace OrderEntry
                             {
                                 if (iqbtnretu == DialogButton.No )
                                 {
-                                    Actions.UAct_ZaikData.Jyogai = 1;
+                                    Actions.UAct_ZaikData.ExclusionFlag = 1;
                                     Actions.UAct_ZaikData.Post(true, false, true);
                                 }
                                 else

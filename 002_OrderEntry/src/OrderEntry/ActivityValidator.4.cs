@@ -25,13 +25,13 @@ namespace OrderEntry
 			decimal Mikeshi;
 			if (dSActRc.DoSeiban == 4)
 			{
-				JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEBCodeStr(dPData.POrder, dPData.PEda, 0, dPData.Code, ""));
+				JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEBCodeStr(dPData.POrder, dPData.ProcessBranch, 0, dPData.Code, ""));
 				// In mode 4, only the part of the release that would push HVol below the summed
 				// KVOL is released. Example: HVol 10, release 4, KVOL sum 8 gives 6 < 8, so 2 is
 				// released. If the result is 8 or more, nothing is released.
-				if (dPData.HVol - dNeedKaijyoVol < JituKane)
+				if (dPData.HVolume - dNeedKaijyoVol < JituKane)
 				{
-					dNeedKaijyoVol = JituKane - (dPData.HVol - dNeedKaijyoVol);
+					dNeedKaijyoVol = JituKane - (dPData.HVolume - dNeedKaijyoVol);
 				}
 				else
 				{
@@ -47,14 +47,14 @@ namespace OrderEntry
 				{
 					// Only the part of KVol above TJitu can be taken back, and it is capped by
 					// what still needs releasing.
-					Mikeshi = Helper.Small(H.KVol - H.TJitu, dNeedKaijyoVol);
+					Mikeshi = Helper.Small(H.KeyVolume - H.ActualQuantity, dNeedKaijyoVol);
 					dNeedKaijyoVol -= Mikeshi;
-					H.KVol -= Mikeshi;
+					H.KeyVolume -= Mikeshi;
 					H.Post(true, false, true);
 					THikiRc rHik = H.All;
 					// A row is deleted only when it is fully emptied and the slip's PSumi is "Q".
 					// Otherwise the reduced row stays.
-					if (H.KVol == 0 && dPData.PSumi == "Q")
+					if (H.KeyVolume == 0 && dPData.PSumi == "Q")
 					{
 						H.Delete(true, false, true);
 					}
@@ -73,23 +73,23 @@ namespace OrderEntry
 		{
 			if (dSActRc.DoSeiban == 4)
 			{
-				decimal JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEBCodeStr(dPData.POrder, dPData.PEda, 0, dPData.Code, ""));
-				if (dPData.HVol - dNeedKaijyoVol < JituKane)
+				decimal JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where " + Database.MakeIPOrderEBCodeStr(dPData.POrder, dPData.ProcessBranch, 0, dPData.Code, ""));
+				if (dPData.HVolume - dNeedKaijyoVol < JituKane)
 				{
 					// This uses the same over-allocation rule as HikiSeibanKaijyo and gives the
 					// amount to take off seiban HVol.
-					decimal Mikeshi = JituKane - (dPData.HVol - dNeedKaijyoVol);
+					decimal Mikeshi = JituKane - (dPData.HVolume - dNeedKaijyoVol);
 					SeibanTable S = new SeibanTable();
-					if (S.GetSQL("Select s.*,p.PORDER,p.PEDA,p.HVOL as PHVOL\r\n,(case when p.SEIBAN=" + Database.MojiIns(dPData.Seiban) + " and p.BEDA=" + Helper.ConvS(dPData.BEda, false) + " then 2 else 1 END) as SORTNUM\r\nfrom " + AppStartup.LnkPTbl + " p," + AppStartup.SeibTbl + " s\r\nwhere s.SEIBAN=p.SEIBAN and s.BEDA=p.BEDA and p.PORDER=" + Database.MojiIns(dPData.POrder) + " and p.PEDA=" + dPData.PEda + "\r\norder by SORTNUM"))
+					if (S.GetSQL("Select s.*,p.PORDER,p.PEDA,p.HVOL as PHVOL\r\n,(case when p.SEIBAN=" + Database.MojiIns(dPData.Seiban) + " and p.BEDA=" + Helper.ConvS(dPData.BEda, false) + " then 2 else 1 END) as SORTNUM\r\nfrom " + AppStartup.LnkPTbl + " p," + AppStartup.SeibTbl + " s\r\nwhere s.SEIBAN=p.SEIBAN and s.BEDA=p.BEDA and p.PORDER=" + Database.MojiIns(dPData.POrder) + " and p.PEDA=" + dPData.ProcessBranch + "\r\norder by SORTNUM"))
 					{
 						do
 						{
 							// Each reduction is capped by the link's HVOL, the seiban's HVol and
 							// the remainder. Example: PHVOL 5, HVol 3, remainder 4 takes off 3.
 							decimal SumHV = S.GetDcm("PHVOL");
-							decimal DelV = Helper.Small(SumHV, S.HVol);
+							decimal DelV = Helper.Small(SumHV, S.HVolume);
 							decimal Del = Helper.Small(DelV, Mikeshi);
-							S.HVol -= Del;
+							S.HVolume -= Del;
 							Mikeshi -= Del;
 							S.Update(false, "", false, true);
 						} 	while (!(Mikeshi <= Options.Gosa || !S.Next()));
@@ -106,12 +106,12 @@ namespace OrderEntry
 			{
 				do
 				{
-					decimal hVol = Helper.Small(PH.HVol, dNeedKaijyoVol);
+					decimal hVol = Helper.Small(PH.HVolume, dNeedKaijyoVol);
 					dNeedKaijyoVol -= hVol;
-					PH.HVol -= hVol;
+					PH.HVolume -= hVol;
 					PH.Post(true, false, true);
 					LinkPRecord rPH = PH.All;
-					if (PH.HVol == 0 && dPData.PSumi == "Q")
+					if (PH.HVolume == 0 && dPData.PSumi == "Q")
 					{
 						PH.Delete(true, false, true);
 					}
@@ -124,7 +124,7 @@ namespace OrderEntry
 					var PH_N = new PurchaseLinkLedger();
 					if (PH_N.GetSQL("Select * from " + AppStartup.LnkPTbl + " where PORDER=" + Database.MojiIns(rPH.POrder) + " and PEDA=" + Helper.ConvS(rPH.PEda, false) + " and SEIBAN=" + Database.MojiIns(rPH.Seiban) + " and BEDA=" + Helper.ConvS(rPH.BEda, false)))
 					{
-						PH_N.HVol += rPH.HVol;
+						PH_N.HVolume += rPH.HVol;
 						PH_N.Post(true, false, true);
 					}
 					else
@@ -140,8 +140,8 @@ namespace OrderEntry
 			decimal PMH;
 			if (dSActRc.DoSeiban == 4)
 			{
-				PMH = Database.GetDcm("Select Sum(HVOL) from " + AppStartup.LnkPTbl + " where PORDER=" + Database.MojiIns(dPData.POrder) + " and PEDA=" + Helper.ConvS(dPData.PEda, false));
-				decimal JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where IPORDER=" + Database.MojiIns(dPData.POrder) + " and IEDA=" + Helper.ConvS(dPData.PEda, false));
+				PMH = Database.GetDcm("Select Sum(HVOL) from " + AppStartup.LnkPTbl + " where PORDER=" + Database.MojiIns(dPData.POrder) + " and PEDA=" + Helper.ConvS(dPData.ProcessBranch, false));
+				decimal JituKane = Database.GetDcm("Select Sum(KVOL) from " + AppStartup.HikiTbl + " where IPORDER=" + Database.MojiIns(dPData.POrder) + " and IEDA=" + Helper.ConvS(dPData.ProcessBranch, false));
 				decimal Aki = 0;
 				// The free link capacity is link HVOL minus allocated KVOL. It counts only if it
 				// exceeds Gosa, and it caps how much can be re-allocated.
@@ -170,19 +170,19 @@ namespace OrderEntry
 						{
 							// A source row larger than the need gives up just the need and is
 							// kept. Otherwise it is drained fully and deleted.
-							if (H_M.KVol > dCanSaiHikiateVol)
+							if (H_M.KeyVolume > dCanSaiHikiateVol)
 							{
-								H.KVol += dCanSaiHikiateVol;
-								H_M.KVol -= dCanSaiHikiateVol;
+								H.KeyVolume += dCanSaiHikiateVol;
+								H_M.KeyVolume -= dCanSaiHikiateVol;
 								H_M.Post(true, false, true);
 								SaiHikiateVol += dCanSaiHikiateVol;
 								dCanSaiHikiateVol = 0;
 							}
 							else
 							{
-								H.KVol += H_M.KVol;
-								dCanSaiHikiateVol -= H_M.KVol;
-								SaiHikiateVol += H_M.KVol;
+								H.KeyVolume += H_M.KeyVolume;
+								dCanSaiHikiateVol -= H_M.KeyVolume;
+								SaiHikiateVol += H_M.KeyVolume;
 								H_M.Delete(true, false, true);
 							}
 						} 	while (!(dCanSaiHikiateVol <= Options.Gosa || !H_M.Next()));
@@ -196,16 +196,16 @@ namespace OrderEntry
 				decimal Nokori = SaiHikiateVol;
 				SeibanTable S = new SeibanTable();
 				// SORTNUM is reversed here: this slip's own SEIBAN/BEDA is filled first.
-				if (S.GetSQL("Select s.*,p.PORDER,p.PEDA,p.HVOL as PHVOL\r\n,(case when p.SEIBAN=" + Database.MojiIns(dPData.Seiban) + " and p.BEDA=" + Helper.ConvS(dPData.BEda, false) + " then 1 else 2 END) as SORTNUM\r\nfrom " + AppStartup.LnkPTbl + " p," + AppStartup.SeibTbl + " s\r\nwhere s.SEIBAN=p.SEIBAN and s.BEDA=p.BEDA and p.PORDER=" + Database.MojiIns(dPData.POrder) + " and p.PEDA=" + dPData.PEda + "\r\norder by SORTNUM"))
+				if (S.GetSQL("Select s.*,p.PORDER,p.PEDA,p.HVOL as PHVOL\r\n,(case when p.SEIBAN=" + Database.MojiIns(dPData.Seiban) + " and p.BEDA=" + Helper.ConvS(dPData.BEda, false) + " then 1 else 2 END) as SORTNUM\r\nfrom " + AppStartup.LnkPTbl + " p," + AppStartup.SeibTbl + " s\r\nwhere s.SEIBAN=p.SEIBAN and s.BEDA=p.BEDA and p.PORDER=" + Database.MojiIns(dPData.POrder) + " and p.PEDA=" + dPData.ProcessBranch + "\r\norder by SORTNUM"))
 				{
 					do
 					{
 						decimal SumHV = S.GetDcm("PHVOL");
 						// Additions are capped by the seiban's headroom, KVol minus HVol, and by
 						// the link's HVOL.
-						decimal HnkV = Helper.Small(SumHV, S.KVol - S.HVol);
+						decimal HnkV = Helper.Small(SumHV, S.KeyVolume - S.HVolume);
 						decimal Del = Helper.Small(HnkV, Nokori);
-						S.HVol += Del;
+						S.HVolume += Del;
 						Nokori -= Del;
 						S.Update(false, "", false, true);
 					} 	while (!(Nokori <= Options.Gosa || !S.Next()));
@@ -231,19 +231,19 @@ namespace OrderEntry
 					{
 						do
 						{
-							if (PH_M.HVol > dCanSaiHikiateVol)
+							if (PH_M.HVolume > dCanSaiHikiateVol)
 							{
-								PH.HVol += dCanSaiHikiateVol;
-								PH_M.HVol -= dCanSaiHikiateVol;
+								PH.HVolume += dCanSaiHikiateVol;
+								PH_M.HVolume -= dCanSaiHikiateVol;
 								PH_M.Post(true, false, true);
 								SaiHikiateVol += dCanSaiHikiateVol;
 								dCanSaiHikiateVol = 0;
 							}
 							else
 							{
-								PH.HVol += PH_M.HVol;
-								dCanSaiHikiateVol -= PH_M.HVol;
-								SaiHikiateVol += PH_M.HVol;
+								PH.HVolume += PH_M.HVolume;
+								dCanSaiHikiateVol -= PH_M.HVolume;
+								SaiHikiateVol += PH_M.HVolume;
 								PH_M.Delete(true, false, true);
 							}
 						} 	while (!(dCanSaiHikiateVol <= Options.Gosa || !PH_M.Next()));
@@ -291,16 +291,16 @@ namespace OrderEntry
 									// In delete mode, removal is limited to the seiban HVol not
 									// already covered by sales links.
 									decimal TmpPkV = Database.GetDcm("Select Sum(HVOL) from " + AppStartup.LnkSTbl + " where SEIBAN=" + Database.MojiIns(PH.Seiban) + " and BEDA=" + Helper.ConvS(PH.BEda, false));
-									MentVol = Helper.Small(PH.HVol, S.HVol - TmpPkV);
+									MentVol = Helper.Small(PH.HVolume, S.HVolume - TmpPkV);
 								}
 								else
 								{
-									MentVol = Helper.Small(PH.HVol, S.KVol - S.HVol);
+									MentVol = Helper.Small(PH.HVolume, S.KeyVolume - S.HVolume);
 								}
 								if (MentVol > 0)
 								{
 									MentVol = Helper.Small(MentVol, NeedMentHVol);
-									S.HVol += FeSign * MentVol;
+									S.HVolume += FeSign * MentVol;
 									S.Post(true, false, true);
 									NeedMentHVol -= MentVol;
 								}
@@ -338,7 +338,7 @@ namespace OrderEntry
 				{
 					// On modify, this entry's Jitu is taken out of TJitu so the completion check
 					// below sees the total without it.
-					PData.TJitu -= Nrc.Jitu;
+					PData.ActualQuantity -= Nrc.Jitu;
 				}
 			}
 			if (Actions.UAct_ItemData.Code != Nrc.Code)
@@ -349,7 +349,7 @@ namespace OrderEntry
 			{
 				KigenKubu = Actions.UAct_ItemData.KigenKubu;
 			}
-			Seibhku = Actions.UAct_ItemData.SeibHku;
+			Seibhku = Actions.UAct_ItemData.ProductionClass;
 			Furyou = Actions.UAct_ItemData.Furyou;
 			// A nonzero MinasiZaik is kept only when the item's MinasiKubu is 3 to 6.
 			if (Nrc.MinasiZaik != 0 && !TextExtensions.In(Actions.UAct_ItemData.MinasiKubu, 3, 4, 5, 6))
@@ -365,7 +365,7 @@ namespace OrderEntry
 			{
 				return NewAct;
 			}
-			int Fukusuu = PData.DoFukusuu;
+			int Fukusuu = PData.DoMultiplicity;
 			Actions.CalcTankaMent(Nrc, MotoRc, Actions.UAct_ItemData.Vendor, Database.GetGku(Nrc.Vendor, true), Fukusuu, 1, Footer, IkkatuBtnClick, 0, DMode);
 			Actions.KouteiJikaMent(Nrc, JikaMentRc, true, DMode);
 			bool NeedHikiotosi;
@@ -472,7 +472,7 @@ namespace OrderEntry
 				{
 					// In KouteiType 3, when this entry brings TJitu to KVol within Gosa, the
 					// slip's KBAN>0 rows are deleted.
-					if (Options.KouteiType == 3 && TextExtensions.isNotNull(PData.JCode) && Nrc.KBan == 0 && System.Math.Abs(PData.KVol - (PData.TJitu + Nrc.Jitu)) < Options.Gosa)
+					if (Options.KouteiType == 3 && TextExtensions.isNotNull(PData.JCode) && Nrc.KBan == 0 && System.Math.Abs(PData.KeyVolume - (PData.ActualQuantity + Nrc.Jitu)) < Options.Gosa)
 					{
 						Database.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(Nrc.POrder, Nrc.PEda, "") + " and KBAN>0 ");
 					}
@@ -483,7 +483,7 @@ namespace OrderEntry
 						// For AKubu "N", up to KVol0 minus HVol comes out of KVOL0 and the rest
 						// goes to seiban HVOL. Example: Jitu 10, KVol0 12, HVol 5 takes 7 from
 						// KVOL0 and sends 3 to the seibans.
-						decimal NAppendVol = Helper.Small(Nrc.Jitu, PData.KVol0 - PData.HVol);
+						decimal NAppendVol = Helper.Small(Nrc.Jitu, PData.KeyVolumeOriginal - PData.HVolume);
 						RinVal = ",KVOL0=KVOL0-" + Database.KakkoF(NAppendVol);
 						MentSeibHVolOnAKubuN(PData, Nrc, Nrc.Jitu - NAppendVol, false);
 					}
@@ -505,7 +505,7 @@ namespace OrderEntry
 										// With a JCode and differing Jitu/Jitu0, a decrease is
 										// skipped once the other entries' JITU0 plus this one
 										// already reach HVol.
-										if (Nrc.Jitu0 - FuryoNasi < 0 && Nrc.Jitu0 + w0 >= PData.HVol)
+										if (Nrc.Jitu0 - FuryoNasi < 0 && Nrc.Jitu0 + w0 >= PData.HVolume)
 										{
 											FeW2 = "";
 										}
@@ -523,15 +523,15 @@ namespace OrderEntry
 									{
 										if (TextExtensions.isNotNull(PData.JCode) && Nrc.Jitu != Nrc.Jitu0)
 										{
-											if (!(Nrc.Jitu0 - FuryoNasi < 0 && Nrc.Jitu0 + w0 >= PL.KVol))
+											if (!(Nrc.Jitu0 - FuryoNasi < 0 && Nrc.Jitu0 + w0 >= PL.KeyVolume))
 											{
-												PL.KVol += Nrc.Jitu0 - FuryoNasi;
+												PL.KeyVolume += Nrc.Jitu0 - FuryoNasi;
 												PL.Post(true, false, true);
 											}
 										}
 										else
 										{
-											PL.KVol += Nrc.Jitu0 - FuryoNasi;
+											PL.KeyVolume += Nrc.Jitu0 - FuryoNasi;
 											PL.Post(true, false, true);
 										}
 									}
@@ -544,7 +544,7 @@ namespace OrderEntry
 										// Example: HVol 10, KVol0 9, Jitu0 − FuryoNasi = −2 gives
 										// OverVol 3, which is released from the links and
 										// allocations.
-										decimal OverVol = PData.HVol - (PData.KVol0 + (Nrc.Jitu0 - FuryoNasi));
+										decimal OverVol = PData.HVolume - (PData.KeyVolumeOriginal + (Nrc.Jitu0 - FuryoNasi));
 										if (OverVol > Options.Gosa)
 										{
 											FeW2 = ",HVOL=HVOL-" + Database.KakkoF(OverVol);

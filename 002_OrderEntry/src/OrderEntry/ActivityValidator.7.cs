@@ -84,7 +84,7 @@ namespace OrderEntry {
       // GetGku 0 and 1 mark two kinds of vendor department, and the two checks split on that
       // value.
       if(TextExtensions.In(Helper.Character(Data.AccountClass), AppGlobals.ZaikInKubuSetch)){
-        if(Options.NoInputShagaiPrice0 && Data.APrice == 0 && Database.GetGku(Data.Vendor) == 0 && !TextExtensions.In(Actions.UAct_ItemData.DoFukusuu, AppGlobals.SikyuuSet)){
+        if(Options.NoInputShagaiPrice0 && Data.APrice == 0 && Database.GetGku(Data.Vendor) == 0 && !TextExtensions.In(Actions.UAct_ItemData.DoMultiplicity, AppGlobals.SikyuuSet)){
           AppStartup.Err.Pool(Msg + MessageTranslator.TransMsg(19994));
         }
         if(Options.NoInputShanaiTime0 && Data.APrice == 0 && Data.ATime == 0 && Database.GetGku(Data.Vendor) == 1){
@@ -237,7 +237,7 @@ namespace OrderEntry {
       // An empty kind falls back to the item's default. It is pooled as an error only if that
       // default is also empty. The checks before this point saw the empty value.
       if(TextExtensions.isNull(Data.AccountClass)){
-        Data.AccountClass = Actions.UAct_ItemData.dfAKu;
+        Data.AccountClass = Actions.UAct_ItemData.DefaultAKu;
         NewRc.AKubu = Data.AccountClass;
         if(TextExtensions.isNull(Data.AccountClass)){
           AppStartup.Err.Pool(Msg + MessageTranslator.TransMsg(350) + Data.POrder + MessageTranslator.TransMsg(2) + Data.ProcessBranch + MessageTranslator.TransMsg(3) + Data.Portion);
@@ -278,7 +278,7 @@ namespace OrderEntry {
       if(Data.Portion == 0 && Data.AccountClass != "Q"){
         AppStartup.Err.Pool(Msg + MessageTranslator.TransMsg(353) + "\r\n" + MessageTranslator.TransMsg(354));
       }
-      if(TextExtensions.isNull(Data.LotName) && Actions.UAct_ItemData.DoLot == 1){
+      if(TextExtensions.isNull(Data.LotName) && Actions.UAct_ItemData.LotCount == 1){
         // On process rows the lot name may be left out only when CanOmitLotNameOnKoutei is set.
         if(Data.BatchNumber == 0 || !Options.CanOmitLotNameOnKoutei){
           AppStartup.Err.Pool(Msg + MessageTranslator.TransMsg(355) + Data.POrder + MessageTranslator.TransMsg(2) + Data.ProcessBranch + MessageTranslator.TransMsg(3)+Data.Portion);
@@ -330,14 +330,14 @@ namespace OrderEntry {
           GokeiLimit = Helper.Large(GokeiLimit, Options.DSyougaku);
         }
         if(GokeiLimit != 99999){
-          if( (Options.DSyounin && BumoR == 0 && Actions.UAct_ItemData.DoFukusuu != 5)
-          || (Options.DSyouninSikyu && Actions.UAct_ItemData.DoFukusuu == 5)
+          if( (Options.DSyounin && BumoR == 0 && Actions.UAct_ItemData.DoMultiplicity != 5)
+          || (Options.DSyouninSikyu && Actions.UAct_ItemData.DoMultiplicity == 5)
           || (Options.DSyouninSyanai && BumoR == 1)
           ){
             decimal Gokei = 0;
             // For DoFukusuu 5 without a purchase amount, the total is unit price times quantity.
             // Otherwise it is (amount + time × rate) × the rate factor.
-            if(Actions.UAct_ItemData.DoFukusuu == 5 && Data.KounyuuGaku == 0){
+            if(Actions.UAct_ItemData.DoMultiplicity == 5 && Data.KounyuuGaku == 0){
               Gokei = Math.Abs(Actions.UAct_ItemData.STumiPrice * Data.OriginalUnitPrice);
             }else{
               decimal W1 = 1;
@@ -367,7 +367,7 @@ namespace OrderEntry {
       }
       if(Options.SonotaHanei && TextExtensions.isNotNullBumo(Data.Vendor)){
         BumoR = Database.GetGku(Data.Vendor);
-        if(Data.APrice != 0 || BumoR == 0 && !TextExtensions.In(Actions.UAct_ItemData.DoFukusuu, AppGlobals.SikyuuSet)){
+        if(Data.APrice != 0 || BumoR == 0 && !TextExtensions.In(Actions.UAct_ItemData.DoMultiplicity, AppGlobals.SikyuuSet)){
           // There is no price record for this item and vendor. UseItemVendorTank decides the
           // handling: 0 accepts it if the item's own vendor has a record, 2 rejects it, and 3
           // creates an empty record after confirmation, or silently in batch mode.
@@ -398,7 +398,7 @@ namespace OrderEntry {
         // and work code. The same 0/2/3 modes apply through UseItemVendorKout. Declining in mode 3
         // returns false without pooling an error.
         if(Data.BatchNumber == 0 && BumoR == 1){
-          if(Data.ATime + Data.ADTime != 0 || !TextExtensions.In(Actions.UAct_ItemData.DoFukusuu, AppGlobals.SikyuuSet)){
+          if(Data.ATime + Data.ADTime != 0 || !TextExtensions.In(Actions.UAct_ItemData.DoMultiplicity, AppGlobals.SikyuuSet)){
             if(JikaData.FindJika(Data.Code, Data.Vendor, Data.WCode)){
               JikaMentRc = JikaData.All;
             }else {

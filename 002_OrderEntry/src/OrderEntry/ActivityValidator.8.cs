@@ -166,18 +166,18 @@ namespace OrderEntry
                         // The new quantity may exceed the unallocated remainder (actual minus
                         // confirmed and provisional allocation) only by the tolerance Gosa.
                         // Exceeding it pools an error but does not stop posting.
-                        if (!(NewRc.Jitu0 - (dSActData.Jitu0 - dSActData.TUVol - dSActData.KariUVol) <= Options.Gosa))
+                        if (!(NewRc.Jitu0 - (dSActData.OriginalUnitPrice - dSActData.TotalVolume - dSActData.KariUVol) <= Options.Gosa))
                         {
-                            AppStartup.Err.Pool(MessageTranslator.TransMsg(14337) + "\r\n" + MessageTranslator.TransMsg(14338) + NewRc.POrder + "/" + NewRc.PEda + "\r\n" + MessageTranslator.TransMsg(49) + Helper.ConvS(dSActData.Jitu0) + MessageTranslator.TransMsg(14339) + Helper.ConvS(dSActData.TUVol + dSActData.KariUVol) + MessageTranslator.TransMsg(6664) + Helper.ConvS(dSActData.Jitu0 - dSActData.TUVol - dSActData.KariUVol));
+                            AppStartup.Err.Pool(MessageTranslator.TransMsg(14337) + "\r\n" + MessageTranslator.TransMsg(14338) + NewRc.POrder + "/" + NewRc.PEda + "\r\n" + MessageTranslator.TransMsg(49) + Helper.ConvS(dSActData.OriginalUnitPrice) + MessageTranslator.TransMsg(14339) + Helper.ConvS(dSActData.TotalVolume + dSActData.KariUVol) + MessageTranslator.TransMsg(6664) + Helper.ConvS(dSActData.OriginalUnitPrice - dSActData.TotalVolume - dSActData.KariUVol));
                         }
                     }
                     else if (PActData.FindCOrderA(NewRc.POrder, NewRc.PEda, NewRc.Bun, NewRc.Code))
                     {
                         // If there is no source stock row, the allocation is checked against the
                         // matching purchase row's unallocated quantity instead.
-                        if (!(PActData.Jitu - PActData.TUVol - PActData.KariUVol >= NewRc.Jitu0))
+                        if (!(PActData.UnitPrice - PActData.TotalVolume - PActData.KariUVol >= NewRc.Jitu0))
                         {
-                            AppStartup.Err.Pool(MessageTranslator.TransMsg(21698) + "\r\n" + MessageTranslator.TransMsg(14338) + NewRc.POrder + "\r\n" + MessageTranslator.TransMsg(49) + Helper.ConvS(PActData.Jitu) + MessageTranslator.TransMsg(14339) + Helper.ConvS(PActData.TUVol + PActData.KariUVol) + MessageTranslator.TransMsg(6664) + Helper.ConvS(PActData.Jitu - PActData.TUVol - PActData.KariUVol));
+                            AppStartup.Err.Pool(MessageTranslator.TransMsg(21698) + "\r\n" + MessageTranslator.TransMsg(14338) + NewRc.POrder + "\r\n" + MessageTranslator.TransMsg(49) + Helper.ConvS(PActData.UnitPrice) + MessageTranslator.TransMsg(14339) + Helper.ConvS(PActData.TotalVolume + PActData.KariUVol) + MessageTranslator.TransMsg(6664) + Helper.ConvS(PActData.UnitPrice - PActData.TotalVolume - PActData.KariUVol));
                         }
                     }
                     else if (IkkatuBtnClick)
@@ -209,20 +209,20 @@ namespace OrderEntry
                 if (BUQRc.GetSQL("Select * from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(OrgRc.POrder, OrgRc.PEda, OrgRc.KBan), false))
                 {
                     var d = new decimal();
-                    if (BUQRc.HVol > 0 && NewRc.Hokan != OrgRc.Hokan && Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(NewRc.Code) + " and HOKAN=" + Database.MojiIns(NewRc.Hokan)) != Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(OrgRc.Code) + " and HOKAN=" + Database.MojiIns(OrgRc.Hokan)))
+                    if (BUQRc.HVolume > 0 && NewRc.Hokan != OrgRc.Hokan && Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(NewRc.Code) + " and HOKAN=" + Database.MojiIns(NewRc.Hokan)) != Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(OrgRc.Code) + " and HOKAN=" + Database.MojiIns(OrgRc.Hokan)))
                     {
-                        d = BUQRc.HVol;
+                        d = BUQRc.HVolume;
                     }
-                    else if (BUQRc.HVol > BUQRc.KVol0)
+                    else if (BUQRc.HVolume > BUQRc.KeyVolumeOriginal)
                     {
-                        d = BUQRc.HVol - BUQRc.KVol0;  //指定数量
+                        d = BUQRc.HVolume - BUQRc.KeyVolumeOriginal;  //指定数量
                     }
                     if (d > 0)
                     {
                         ReleaseLinkedPlanSerial(d, BUQRc, OrgRc);
                         HikiSeibanKaijyo(d, BUQRc, OrgRc);
-                        BUQRc.HVol = BUQRc.HVol - d;
-                        if (BUQRc.HVol == 0)
+                        BUQRc.HVolume = BUQRc.HVolume - d;
+                        if (BUQRc.HVolume == 0)
                         {
                             BUQRc.ClearSeib();
                         }
@@ -248,7 +248,7 @@ namespace OrderEntry
                 }
             }
             //単価処理
-            Actions.CalcTankaMent(NewRc, default(TSlipRc), Actions.UAct_ItemData.Vendor, Database.GetGku(dDataset.Vendor, true), Actions.UAct_ItemData.DoFukusuu, 1, Footer, IkkatuBtnClick, 0, DMode);
+            Actions.CalcTankaMent(NewRc, default(TSlipRc), Actions.UAct_ItemData.Vendor, Database.GetGku(dDataset.Vendor, true), Actions.UAct_ItemData.DoMultiplicity, 1, Footer, IkkatuBtnClick, 0, DMode);
             //工程実績作成処理
             if (Options.SonotaHanei && (TextExtensions.In(Helper.Character(NewRc.AKubu), new string[] { "T", "Z", "G", "F" })))
             {
@@ -443,7 +443,7 @@ namespace OrderEntry
                     var B = Actions.UAct_ZaikData.SouTumiKingaku - KouteiKingaku - TM;
                     Database.PutZaikKingaku(OrgRc.Code, OrgRc.Hokan, "SOUTUMIKINGAKU", B, B, OrgRc.FDate);
 
-                    Actions.CalcZaikTankaMent_New(ref Actions.UAct_ZaikData, ref Actions.UAct_ZOldData, OrgRc, true, false, Options.TumiageHanei, Actions.UAct_ZaikData.Zaik, -p, -DebittaU, KouteiKingaku, TM, 0, DMode);
+                    Actions.CalcZaikTankaMent_New(ref Actions.UAct_ZaikData, ref Actions.UAct_ZOldData, OrgRc, true, false, Options.TumiageHanei, Actions.UAct_ZaikData.StockQuantity2, -p, -DebittaU, KouteiKingaku, TM, 0, DMode);
                 }
                 //指定の処理がされていて削除の場合
                 if (TextExtensions.In(OrgRc.DoSeiban, AppGlobals.fbs_SeibanSet) && OrgRc.AKubu == "Q" && OrgRc.KBan == 0)
@@ -454,7 +454,7 @@ namespace OrderEntry
                     {
                         if (DMode == AlneNix.TDMode.Del)
                         {
-                            if (BUQRc.HVol > 0)
+                            if (BUQRc.HVolume > 0)
                             {
                                 if (!Helper.MsgDlg(MessageTranslator.TransMsg(42399)))//すでに指定がかかっています。それでも解除して取消しますか。
                                 {
@@ -463,15 +463,15 @@ namespace OrderEntry
                             }
                             // Reservations are released only when they exceed the tolerance, even
                             // though the user is asked whenever any reservation exists.
-                            if (BUQRc.HVol > Options.Gosa)
+                            if (BUQRc.HVolume > Options.Gosa)
                             {
-                                ReleaseLinkedPlanSerial(BUQRc.HVol, BUQRc, OrgRc);
-                                HikiSeibanKaijyo(BUQRc.HVol, BUQRc, OrgRc);
+                                ReleaseLinkedPlanSerial(BUQRc.HVolume, BUQRc, OrgRc);
+                                HikiSeibanKaijyo(BUQRc.HVolume, BUQRc, OrgRc);
                             }
                         }
                         else if (NewRc.Jitu0 > 0)
                         {
-                            if (NewRc.Jitu0 < BUQRc.HVol || BUQRc.HVol > 0 && NewRc.Hokan != OrgRc.Hokan && Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(NewRc.Code) + " and HOKAN=" + Database.MojiIns(NewRc.Hokan)) != Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(OrgRc.Code) + " and HOKAN=" + Database.MojiIns(OrgRc.Hokan)))
+                            if (NewRc.Jitu0 < BUQRc.HVolume || BUQRc.HVolume > 0 && NewRc.Hokan != OrgRc.Hokan && Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(NewRc.Code) + " and HOKAN=" + Database.MojiIns(NewRc.Hokan)) != Database.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + Database.MojiIns(OrgRc.Code) + " and HOKAN=" + Database.MojiIns(OrgRc.Hokan)))
                             {
                                 if (!Helper.MsgDlg(MessageTranslator.TransMsg(42400)))
                                 {
@@ -493,7 +493,7 @@ namespace OrderEntry
                 {
                     Actions.UAct_ItemData.FindCodeBumoH(OrgRc.Code, OrgRc.Bumo, true);
                 }
-                Actions.CalcTankaMent(OrgRc, default(TSlipRc), Actions.UAct_ItemData.Vendor, Database.GetGku(OrgRc.Vendor,true), Actions.UAct_ItemData.DoFukusuu, -1, Footer, IkkatuBtnClick, 0, DMode);
+                Actions.CalcTankaMent(OrgRc, default(TSlipRc), Actions.UAct_ItemData.Vendor, Database.GetGku(OrgRc.Vendor,true), Actions.UAct_ItemData.DoMultiplicity, -1, Footer, IkkatuBtnClick, 0, DMode);
             }
             else
             {

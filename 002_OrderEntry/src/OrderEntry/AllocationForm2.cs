@@ -289,7 +289,7 @@ namespace OrderEntry {
         // row is deleted, so a link appears only once.
         if (RHiki1.GetSQL("select * from " + AppStartup.RHikTbl + " where " + SqlHelper.MakeSOrderEStr(Dh.Database.SOrder, Dh.Database.SlipNumber, "") + " and REID<>" + Dh.Database.REID + " and " + SqlHelper.MakeIPOrderEBStr(Dh.Database.iPOrder, Dh.Database.iEda, Dh.Database.iBun, "") + " and FROMPS=" + SqlHelper.QuoteValue(Dh.Database.fromPS) + " and PICKVOL=0"))
         {
-          Dh.Database.KeyVolume = Dh.Database.KeyVolume + RHiki1.KVol;
+          Dh.Database.KeyVolume = Dh.Database.KeyVolume + RHiki1.KeyVolume;
           SqlHelper.ExeSQL("delete from " + AppStartup.RHikTbl + " where REID=" + RHiki1.REID);
         }
       }
@@ -310,7 +310,7 @@ namespace OrderEntry {
             //引当されていない残数があれば数量を増やす
             if (RHiki1.GetSQL("select * from " + AppStartup.RHikTbl + " where " + SqlHelper.MakeSOrderEStr(Dh.Database.SOrder, Dh.Database.SlipNumber, "") + " and " + SqlHelper.IsNull("IPORDER") + " and REID<>" + Dh.Database.REID))
             {
-              RHiki1.KVol = RHiki1.KVol + decGenSuu;
+              RHiki1.KeyVolume = RHiki1.KeyVolume + decGenSuu;
               RHiki1.Post();
             }
             else
@@ -336,10 +336,10 @@ namespace OrderEntry {
             if (RHiki1.GetSQL("select * from " + AppStartup.RHikTbl + " where " + SqlHelper.MakeSOrderEStr(Dh.Database.SOrder, Dh.Database.SlipNumber, "") + " and " + SqlHelper.IsNull("IPORDER") + " and REID<>" + Dh.Database.REID))
             {
               decimal decGenSuu = decKVOL基 - Dh.Database.KeyVolume;
-              RHiki1.KVol = RHiki1.KVol + decGenSuu;
-              if (RHiki1.KVol > 0)
+              RHiki1.KeyVolume = RHiki1.KeyVolume + decGenSuu;
+              if (RHiki1.KeyVolume > 0)
                 RHiki1.Post();
-              else if (RHiki1.KVol == 0)
+              else if (RHiki1.KeyVolume == 0)
                 RHiki1.Delete();
             }
           }
@@ -371,7 +371,7 @@ namespace OrderEntry {
           {
             if (intMinREID != RHiki2.REID)
             {
-              HikiRec.KVol = HikiRec.KVol + RHiki2.KVol;
+              HikiRec.KVol = HikiRec.KVol + RHiki2.KeyVolume;
             }
           } while (RHiki2.Next());
           SqlHelper.ExeSQL("update " + AppStartup.RHikTbl + " set KVOL=" + SqlHelper.ParenthesizeNumber(HikiRec.KVol) + SqlHelper.SetInputDate() + " where REID=" + intMinREID);
@@ -532,9 +532,9 @@ namespace OrderEntry {
       string strErr = MessageTranslator.TransMsg(45733);
       if (JJjs.GetSQL(" select SORDER,SEDA,INPUTDATE from " + AppStartup.RHikTbl + " where REID=" + strrireid))
       {
-        if (nyuNidate.CompareTo(JJjs.InputDate) < 0) AppStartup.Err.Exit(strErr + "\r\n" + MessageTranslator.TransMsg(3315) + "=" + JJjs.SOrder + ", " + MessageTranslator.TransMsg(2278) + "=" + JJjs.SEda + " REID=" + strrireid);
+        if (nyuNidate.CompareTo(JJjs.InputDate) < 0) AppStartup.Err.Exit(strErr + "\r\n" + MessageTranslator.TransMsg(3315) + "=" + JJjs.SOrder + ", " + MessageTranslator.TransMsg(2278) + "=" + JJjs.SlipNumber + " REID=" + strrireid);
       }
-      else AppStartup.Err.Exit(strErr + "\r\n" + MessageTranslator.TransMsg(3315) + "=" + JJjs.SOrder + ", " + MessageTranslator.TransMsg(2278) + "=" + JJjs.SEda + " REID=" + strrireid);
+      else AppStartup.Err.Exit(strErr + "\r\n" + MessageTranslator.TransMsg(3315) + "=" + JJjs.SOrder + ", " + MessageTranslator.TransMsg(2278) + "=" + JJjs.SlipNumber + " REID=" + strrireid);
     }
 
     /// <summary>

@@ -625,7 +625,7 @@ namespace OrderEntry
                     // slip, so the quantity is added to it instead of creating a second link.
                     if (AA.GetSQL(
                                   "select HID,PORDER,PEDA,OYACODE,KVOL,INPUTDATE,INPUTUSER from " + AppStartup.HikiTbl
-                                + " where " + SqlHelper.MakePOrderEStr(Hiki1_AA.POrder, Hiki1_AA.PEda)
+                                + " where " + SqlHelper.MakePOrderEStr(Hiki1_AA.POrder, Hiki1_AA.ProcessBranch)
                                 + " and CODE=" + SqlHelper.MojiIns(context.Slip.Code)
                                 + " and " + SqlHelper.MakeIPOrderEStr(context.Slip.POrder, context.Slip.PEda)))
                     {
@@ -633,27 +633,27 @@ namespace OrderEntry
                         {
                             if (OnlyCheck)
                             {
-                                ret_ErrStr = SqlHelper.MakeCodePOrderEMsg(AA.OyaCode, AA.POrder, AA.PEda);
+                                ret_ErrStr = SqlHelper.MakeCodePOrderEMsg(AA.OyaCode, AA.POrder, AA.ProcessBranch);
                                 return true;
                             }
                             // A candidate no larger than what is still needed is absorbed whole
                             // and deleted. Otherwise only the needed part moves and the candidate
                             // keeps the rest. Example: needing 15 from a 12 row absorbs 12 and
                             // leaves 3 to find; needing 3 from a 12 row leaves it with 9.
-                            if (remaining >= Hiki1_AA.KVol)
+                            if (remaining >= Hiki1_AA.KeyVolume)
                             {
-                                hasuuAdd(Hiki1_AA.KVol);
-                                AA.KVol += Hiki1_AA.KVol;
+                                hasuuAdd(Hiki1_AA.KeyVolume);
+                                AA.KeyVolume += Hiki1_AA.KeyVolume;
                                 AA.Post();
-                                remaining -= Hiki1_AA.KVol;
+                                remaining -= Hiki1_AA.KeyVolume;
                                 Hiki1_AA.Delete();
                             }
-                            else if (remaining < Hiki1_AA.KVol)
+                            else if (remaining < Hiki1_AA.KeyVolume)
                             {
                                 hasuuAdd(remaining);
-                                Hiki1_AA.KVol -= remaining;
+                                Hiki1_AA.KeyVolume -= remaining;
                                 Hiki1_AA.Post();
-                                AA.KVol += remaining;
+                                AA.KeyVolume += remaining;
                                 remaining = 0m;
                                 AA.Post();
                             }
@@ -667,7 +667,7 @@ namespace OrderEntry
                     {
                         // This order has no row linked to the slip, so the candidate is reported
                         // and left for the second pass.
-                        ret_ErrStr = SqlHelper.MakeCodePOrderEMsg(Hiki1_AA.OyaCode, Hiki1_AA.POrder, Hiki1_AA.PEda) + "\r\n" + ret_ErrStr;
+                        ret_ErrStr = SqlHelper.MakeCodePOrderEMsg(Hiki1_AA.OyaCode, Hiki1_AA.POrder, Hiki1_AA.ProcessBranch) + "\r\n" + ret_ErrStr;
                     }
                 } while ((remaining > 0m && Hiki1_AA.Next()));
 
@@ -688,15 +688,15 @@ namespace OrderEntry
                     {
                         // A candidate that fits is linked to this slip in place. Example: needing
                         // 7 with a 5 row links the row, and 2 remain.
-                        if (remaining >= Hiki1_AA.KVol)
+                        if (remaining >= Hiki1_AA.KeyVolume)
                         {
-                            hasuuAdd(Hiki1_AA.KVol);
-                            remaining -= Hiki1_AA.KVol;
+                            hasuuAdd(Hiki1_AA.KeyVolume);
+                            remaining -= Hiki1_AA.KeyVolume;
                             Hiki1_AA.iPOrder = context.Slip.POrder;
                             Hiki1_AA.iEda = context.Slip.PEda;
                             Hiki1_AA.Post();
                         }
-                        else if (remaining < Hiki1_AA.KVol)
+                        else if (remaining < Hiki1_AA.KeyVolume)
                         {
                             hasuuAdd(remaining);
                             // A larger candidate is split. The original keeps KVol minus remaining
@@ -704,7 +704,7 @@ namespace OrderEntry
                             // inserted with a new HID and linked to this slip. Example: needing 2
                             // from a 9 row leaves 7 unassigned and inserts a linked row of 2.
                             THikiRc SaidaiRec = Hiki1_AA.All;
-                            Hiki1_AA.KVol -= remaining;
+                            Hiki1_AA.KeyVolume -= remaining;
                             Hiki1_AA.Post();
 
                             SaidaiRec.KVol = remaining;

@@ -26,7 +26,7 @@ namespace OrderEntry
         /// </summary>
         bool HasDetailRows() {
             return
-                SubData.dt.Rows.Count != 0 &&
+                SubData.Table.Rows.Count != 0 &&
                 TextExtensions.isNotNull(SubData.Code) &&
                 PnlNaviMeisaiIsVisible(10) ;
         }

@@ -531,11 +531,11 @@ namespace OrderEntry
 
 				if( SubData.GetInt( "KB" ) == 1 )
 				{
-					SelectNodeByKey(	allocationTree.TopNode, SubData.POrder, SubData.PEda, SubData.Code );
+					SelectNodeByKey(	allocationTree.TopNode, SubData.POrder, SubData.ProcessBranch, SubData.Code );
 				}
 				else
 				{
-					SelectNodeByKey(	allocationTree.TopNode, SubData.POrder, SubData.PEda, SubData.KCode );
+					SelectNodeByKey(	allocationTree.TopNode, SubData.POrder, SubData.ProcessBranch, SubData.KCode );
 				}
 				isSyncing = false;
 			}

@@ -269,7 +269,7 @@ namespace OrderEntry {
 
 							ReceOrderForm.Frm.SetSOrderSEda(mbDh.Database);
 
-							MainData.Crnt = index;
+							MainData.CurrentIndex = index;
 
 							string Cust = "";
 							// BaikCust, when set, overrides the price row's own customer.
@@ -288,7 +288,7 @@ namespace OrderEntry {
 							// Columns are copied in table order and CheckRece runs after each one,
 							// so later columns see the values set before them; CUST is not copied
 							// but BID is taken when it is reached.
-							foreach (DataColumn cl in mbDh.Database.dt.Columns) {
+							foreach (DataColumn cl in mbDh.Database.Table.Columns) {
 								if (FirstLoop) {
 									if (SystemSettings.SearchByNouba == true && mbDh.Database.FieldExist("NOUBA") == true && MainData.FieldExist("CUST") == true) {
 										mbDh.Database.Nouba = MainData.Cust;
@@ -302,7 +302,7 @@ namespace OrderEntry {
 									}
 								}
 								if (cl.ColumnName == "CUST") {
-									BID = MainData.BID;
+									BID = MainData.BuyerId;
 								}
 								if (cl.ColumnName != "CDATE") {
 									Fsu.CheckRece(true, mbDh.Database, TDMode.New, cl.ColumnName, ref BID, ref CustName, ref ItemMem, ref ss, ref uriTo, ref skTo, ref tk, true, new TReceRc(), false, false, new TRActRc(), ReceOrderForm.Frm.MenuCalcCDateFromHDate.Checked);
@@ -333,9 +333,9 @@ namespace OrderEntry {
 					mbDh.MeisaiHyouji();
 				} else {
 					if (OwnerFrm == ReceOrderForm.Frm) {
-						ReceOrderForm.Frm.dBID = MainData.BID;
+						ReceOrderForm.Frm.dBID = MainData.BuyerId;
 					} else if (OwnerFrm == ReceiptEntryForm.Instance) {
-						ReceiptEntryForm.Instance.CurrentId = MainData.BID;
+						ReceiptEntryForm.Instance.CurrentId = MainData.BuyerId;
 					}
 
 					Fsu.SetItem(MainData.Code, "", ref ItemMem);
@@ -368,7 +368,7 @@ namespace OrderEntry {
 								string TekiyouCode = "";
 								decimal STax = 0;
 								decimal SBaik = Price;
-								int BID2 = MainData.BID;
+								int BID2 = MainData.BuyerId;
 								// Tax is replaced only when the price lookup for the line's
 								// customer, TDATE and KVOL succeeds.
 								if (Fsu.GetBaikPriceByAll(ref CustRc, ref ZeiKubun, ref Zei, "", ref PriceUnit, ref BID2, "", "", "", MainData.TDate, LinkedEdt.Dh.Database.KVol, ref SBaik, out STax, ref TekiyouCode)) {

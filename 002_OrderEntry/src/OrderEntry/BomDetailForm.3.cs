@@ -85,7 +85,7 @@ namespace OrderEntry {
 								int CT = 0;
 								do{
 									++CT;
-									AllData.SetStr("KOUTWCODE"+CT,prtsData.WCode); AllData.SetInt("KOUTKBAN"+CT,prtsData.KBan);
+									AllData.SetStr("KOUTWCODE"+CT,prtsData.WCode); AllData.SetInt("KOUTKBAN"+CT,prtsData.BatchNumber);
 									// UseOrg appends the step number to each column alias, so
 									// CopyDt2Dt drops the values into numbered fields; with CT 2
 									// the WNAME column lands in the step-2 work name field.
@@ -258,7 +258,7 @@ namespace OrderEntry {
 						int CT = 0;
 						do{
 							++CT;
-							AllData.SetStr("KOUTWCODE"+CT,prtsData.WCode); AllData.SetInt("KOUTKBAN"+CT,prtsData.KBan);
+							AllData.SetStr("KOUTWCODE"+CT,prtsData.WCode); AllData.SetInt("KOUTKBAN"+CT,prtsData.BatchNumber);
 							var KoutField = UseOrg(new List<string>{"WNAME","VENDOR","LEAD","KOUKI","TANIKOUKI","FURYOU"},CT.ToString());
 							var JikaField = UseOrg(new List<string>{"DTIME","STIME"},CT.ToString());
 							var TankField = UseOrg(new List<string>{"TID","VCODE","TDATE","EDATE","TVOL","SPRICE","PRICE","TAXRATE","TAXKUBU"},CT.ToString());

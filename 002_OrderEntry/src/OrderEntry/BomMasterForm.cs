@@ -195,7 +195,7 @@ namespace OrderEntry
 
 
             // The history is filtered by the CID of the current main row.
-            SubDh.GetSiboriData(" t2.CID=" + MainData.CID, "", true);
+            SubDh.GetSiboriData(" t2.CID=" + MainData.ContractId, "", true);
         }
 
         /// <summary>　メイン行カーソル変更時処理</summary>
@@ -213,7 +213,7 @@ namespace OrderEntry
                 {
                     return;
                 }
-                SubDh.GetSiboriData(" t2.CID=" + MainData.CID, "", true);
+                SubDh.GetSiboriData(" t2.CID=" + MainData.ContractId, "", true);
             }
         }
 
@@ -845,7 +845,7 @@ namespace OrderEntry
                 // 履歴情報の再セット
                 if (MainDh.Grid.CurrentRow != null && MainData.RecordCount != 0 && MainData.DbState.NotIn(DataRowState.Deleted))
                 {
-                    SubDh.GetSiboriData(" t2.CID=" + MainData.CID, "", true);
+                    SubDh.GetSiboriData(" t2.CID=" + MainData.ContractId, "", true);
                 }
             }
         }

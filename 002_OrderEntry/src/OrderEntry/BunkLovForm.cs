@@ -396,17 +396,17 @@ namespace OrderEntry {
 				// Selects the entries that have no tank record with the same CODE and VENDOR.
 				if (bunkMst.GetSQL("select * from "+AppStartup.BunkTbl+" Where not Exists(Select CODE,VENDOR from "+
 					AppStartup.TankTbl+" Where CODE="+AppStartup.BunkTbl+".CODE and VENDOR="+AppStartup.BunkTbl+".VENDOR)",false)) {
-					id=ChangeLog.GetNextID_fromTbl_or_Cont(AppStartup.TankTbl);
+					id=CommonLib.GetNextID_fromTbl_or_Cont(AppStartup.TankTbl);
 					// The ID counter is locked while the IDs are assigned one after another from
 					// the starting value, so no other process can take them.
-					ChangeLog.CanLockContLastID(AppStartup.TankTbl);
+					CommonLib.CanLockContLastID(AppStartup.TankTbl);
 					do {
 						num+=SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into "+ AppStartup.TankTbl+" (CODE,VENDOR" +
 							",TID"+SqlHelper.DateUserStr(false)+")values("+SqlHelper.MojiIns(bunkMst.Code)+","+
 							SqlHelper.MojiIns(bunkMst.Vendor)+","+id.ToString()+SqlHelper.DateUserVal(false)+")",true);
 						id++;
 					} while (bunkMst.Next());
-					ChangeLog.UnLockContLastID(AppStartup.TankTbl);
+					CommonLib.UnLockContLastID(AppStartup.TankTbl);
 				}
 				// num stays 0 when no entry is missing, and only a message is shown.
 				if(num==0) {

@@ -539,7 +539,7 @@ namespace OrderEntry
                     // The timestamp is stored as a decimal built from the formatted current time.
                     // Only collisions inside the range cause this change marker to be written.
                     decimal dt2 = AppStartup.Ui.ConvD(AppStartup.Ui.FormatDateTime("yMMddHHmmss", dt));
-                    ChangeLog.WriteCnt("ALL", "GENERAL", "MCALEHENKOUDATETIME"
+                    CommonLib.WriteCnt("ALL", "GENERAL", "MCALEHENKOUDATETIME"
                                                     , "NONE", "", 0, dt2, ""
                                                     , AppGlobals.AttribType.pub);
                 }

@@ -361,14 +361,14 @@ namespace OrderEntry {
 						obufer = SqlHelper.GetDcm(" select SUM(JITU0) from " + AppStartup.RActTbl + " where " + SqlHelper.MakeSOrderEStr(ReceiptEntryForm.Instance.SubRActData.SOrder, ReceiptEntryForm.Instance.SubRActData.SlipNumber, "") + " and " + SqlHelper.MakeIPOrderEStr(MainData.POrder,MainData.ProcessBranch, "") + " and AKUBU = " + SqlHelper.MojiIns(ReceiptEntryForm.Instance.SubRActData.AccountClass));
 						// Example: Zan 10, sales-link total 8, purchase-link total 6, already
 						// carried 2 gives Small(10, Small(8,6)-2) = 4.
-						wJitu0 = UiMessages.Small(MainData.Zan, UiMessages.Small(ISum, iKariSum) - obufer);
+						wJitu0 = UiMessages.Small(MainData.Balance, UiMessages.Small(ISum, iKariSum) - obufer);
 					}
 					else if (sPSNoNew) {
 						//COMのときR_ACTとS_ACTは分運不可
-						wJitu0 = MainData.Zan;
+						wJitu0 = MainData.Balance;
 					}
 					else {
-						wJitu0 = UiMessages.Small(MainData.Zan, sZanKVol);
+						wJitu0 = UiMessages.Small(MainData.Balance, sZanKVol);
 					}
 
 					// A line with no remaining quantity is listed in the error message and
@@ -534,9 +534,9 @@ namespace OrderEntry {
 					OwnerFrm.ActiveData.DoSeiban = wDRecord.DoSeiban;
 					OwnerFrm.ActiveData.HPrice = SqlHelper.GetDcm("Select ATUMIPRICE from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(MainData.Code) + " and HOKAN=" + SqlHelper.MojiIns(MainData.Hokan));
 
-					if (BackJITU0 > MainData.Zan) {
-						OwnerFrm.ActiveData.OriginalUnitPrice = MainData.Zan;
-						BackJITU0 = BackJITU0 - MainData.Zan;
+					if (BackJITU0 > MainData.Balance) {
+						OwnerFrm.ActiveData.OriginalUnitPrice = MainData.Balance;
+						BackJITU0 = BackJITU0 - MainData.Balance;
 					} else {
 						OwnerFrm.ActiveData.OriginalUnitPrice = BackJITU0;
 						BackJITU0 = 0;

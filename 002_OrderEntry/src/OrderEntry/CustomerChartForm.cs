@@ -159,9 +159,9 @@ namespace OrderEntry
 			ChartTitle2.Text = "";
 
 			//DataGridのColumn数からその回数分seriesを動的に作る
-			for (int cno = 2;cno<MainData.dt.Columns.Count;cno++)
+			for (int cno = 2;cno<MainData.Table.Columns.Count;cno++)
 			{
-				DataColumn dc = MainData.dt.Columns[cno];
+				DataColumn dc = MainData.Table.Columns[cno];
 				int sno;
 				sno = Chart02.Series.Count;
 				Chart02.Series.Add(dc.ColumnName);
@@ -412,9 +412,9 @@ namespace OrderEntry
 
 					// Columns 0 and 1 are CUSTNAME and okure; the range columns start at index 2,
 					// the same offset makeLetheChart uses for its series.
-					for (int cno = 2; cno < MainData.dt.Columns.Count; cno++)
+					for (int cno = 2; cno < MainData.Table.Columns.Count; cno++)
 					{
-						sKeyTmp = MainData.dt.Columns[cno].ColumnName;
+						sKeyTmp = MainData.Table.Columns[cno].ColumnName;
 
 						if (sKeyTmp == "p0")
 						{

@@ -65,7 +65,7 @@ public class DailyStockForm : BaseForm2
         // The setting holds five comma-separated 0/1 flags read in menu order; the default shows
         // the first four series. Form_FormClosing writes them back in the same order, so both
         // lists must change together.
-        string settings = ChangeLog.GetTxt(Name, "Koumoku", "1,1,1,1,0,0,", AlneNix.AppGlobals.AttribType.prv);
+        string settings = CommonLib.GetTxt(Name, "Koumoku", "1,1,1,1,0,0,", AlneNix.AppGlobals.AttribType.prv);
         MenuKoumoku.Text = AlneNix.MessageTranslator.TransMsg(42754);
         MenuZaikDay.Text = AlneNix.MessageTranslator.TransMsg(42755);
         MenuZaikDay.Checked = AppStartup.Ui.CutInt(ref settings) == 1;
@@ -168,7 +168,7 @@ public class DailyStockForm : BaseForm2
         {
             text += "0,";
         }
-        ChangeLog.SetTxt(AlneNix.AppGlobals.MyUserID, Name, "Koumoku", text, AlneNix.AppGlobals.AttribType.prv);
+        CommonLib.SetTxt(AlneNix.AppGlobals.MyUserID, Name, "Koumoku", text, AlneNix.AppGlobals.AttribType.prv);
     }
 
     /// <summary>
@@ -341,7 +341,7 @@ public class DailyStockForm : BaseForm2
         chartArea.AxisX.MajorGrid.Enabled = false;
         chartArea.AxisX.MajorTickMark.Enabled = false;
         chart.ChartAreas.Add(chartArea);
-        chart.DataSource = MainDh.Database.dt;
+        chart.DataSource = MainDh.Database.Table;
         // The days-on-hand series follows the same stock-type priority as the SQL, falling back to
         // theoretical when no stock type is checked.
         if (MenuZaikDay.Checked)

@@ -160,7 +160,7 @@ namespace OrderEntry
             area.AxisX.MajorGrid.Enabled = false;
             area.AxisX.MajorTickMark.Enabled = false;
             Chart02.ChartAreas.Add(area);
-            Chart02.DataSource = MainDh.Database.dt;
+            Chart02.DataSource = MainDh.Database.Table;
             Chart02.Series.Add(MessageTranslator.TransMsg(42841));
             int iss = Chart02.Series.Count - 1;
             Chart02.Series[iss].XValueMember = "NAME";

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using AlneNix;
 using static AlneNix.AppGlobals;
+using TFieldType = AlneNix.AppGlobals.TFieldType;
 using static AlneNix.MessageTranslator;
 namespace OrderEntry
 {

@@ -270,7 +270,7 @@ namespace OrderEntry
 					ActiveDh.On_nvAdd_Click(sender, e);
 					// The field that gets focus after an add is read from the control table under
 					// this form's name in upper case and the key EDITFOCUS.
-					string cc = SqlHelper.GetStr("select TEXTVAL from " + ContTbl + " where SECTION=" +
+					string cc = SqlHelper.GetStr("select TEXTVAL from " + AppStartup.ContTbl + " where SECTION=" +
 								SqlHelper.QuoteValue(ActiveDh.OwnerFrm.Name.ToUpper()) + " and CKEY=" + SqlHelper.QuoteValue("EDITFOCUS"));
 					ActiveDh.MeisaiFocus(cc);
 				}
@@ -279,7 +279,7 @@ namespace OrderEntry
 					GetDh(sender).On_nvAdd_Click(sender, e);
 
 					// Edit に フォーカスする処理
-					string cc = SqlHelper.GetStr("select TEXTVAL from " + ContTbl + " where SECTION=" +
+					string cc = SqlHelper.GetStr("select TEXTVAL from " + AppStartup.ContTbl + " where SECTION=" +
 								SqlHelper.QuoteValue(ActiveDh.OwnerFrm.Name.ToUpper()) + " and CKEY=" + SqlHelper.QuoteValue("EDITFOCUS"));
 					MainDh.MeisaiFocus(cc);
 				}
@@ -379,7 +379,7 @@ namespace OrderEntry
 		public virtual void On_BtnAdd_Click(object sender, EventArgs e)
 		{
 			// Edit に フォーカスする処理
-			string cc = SqlHelper.GetStr("select TEXTVAL from " + ContTbl + " where SECTION=" +
+			string cc = SqlHelper.GetStr("select TEXTVAL from " + AppStartup.ContTbl + " where SECTION=" +
 						SqlHelper.QuoteValue(ActiveDh.OwnerFrm.Name.ToUpper()) + " and CKEY=" + SqlHelper.QuoteValue("EDITFOCUS"));
 			MainDh.MeisaiFocus(cc);
 		}
@@ -750,7 +750,7 @@ namespace OrderEntry
 					// before the data is reloaded.
 					if (ActiveDh.result != KoushinResult.Succeed)
 					{
-						((SqlBuilder)SqlHelper).RBTrans(AppGlobals.cSousa + this.Name, null);  // Primaryerr出た時
+						((SqlBuilder)SqlHelper).RBTrans(AppGlobals.cSousa + this.Name);  // Primaryerr出た時
 						return;
 					}
 				}

@@ -331,7 +331,7 @@ namespace OrderEntry
                 {
                     // A nonzero result from the save stops here, so the filter does not run over
                     // an edit that was not saved.
-                    int w = (int)Dh.DataKoushin(Dh.Database.Crnt);
+                    int w = (int)Dh.DataKoushin(Dh.Database.CurrentIndex);
 
                     if (w != 0)
                         return;

@@ -230,7 +230,7 @@ namespace OrderEntry
                                 // The value is read from the DataTable row rather than the grid,
                                 // so ReadOnly columns and display formatting do not change what is
                                 // copied.
-                                FldName = ActiveDh.Database.dt.Rows[RecNo][ClmnStr].ToString();
+                                FldName = ActiveDh.Database.Table.Rows[RecNo][ClmnStr].ToString();
                             }
                             else if (ActiveDh.Grid.Columns.Contains(ClmnStr) && ActiveDh.Grid[kv.Value.ColumnIndex, kv.Value.RowIndex].Value != null)
                             {
@@ -328,7 +328,7 @@ namespace OrderEntry
                     {
                         // The current record is moved to the DataTable row behind each grid row
                         // before its cells are written, so DataKoushin below saves that row.
-                        ActiveData.Crnt = ActiveDh.Grid.GetDtRowIndex(Dgx);
+                        ActiveData.CurrentIndex = ActiveDh.Grid.GetDtRowIndex(Dgx);
 
                         string[] Get_Cell = Cells.Split('\t');
                         for (int X = 0; X < Get_Cell.Length; X++)
@@ -932,7 +932,7 @@ namespace OrderEntry
         /// <returns></returns>
         public DataTable GetActiveTable()
         {
-            return ActiveDh.Database.dt;
+            return ActiveDh.Database.Table;
         }
         #endregion
 

@@ -360,7 +360,7 @@ namespace OrderEntry
       UpDownKeyPressed = TextExtensions.In(e.KeyCode, new[]
         { Keys.Down, Keys.Up, Keys.Next, Keys.Prior });
 
-      if (e.KeyCode == AppSettings.KeyMainBtn)
+      if (e.KeyCode == AppStartup.Network.KeyMainBtn)
       {
         FormHelper.ClickV(mainButton, ref e);
         return;

@@ -25,7 +25,7 @@ if(rows.Count>0){
 for(index=rows.Count-1;index>=0;index--){
 // Rows with status 2 or 4, or with no delivery date, are dropped from the list and also deselected
 // in the grid, so the grid shows only the rows that will actually be processed.
-if(TextExtensions.In(UiMessages.ConvI(MainDh.Database.dt.Rows[rows[index]]["RSTATUS"]),new int[]{2,4})||TextExtensions.isNull(UiMessages.ConvS(MainDh.Database.dt.Rows[rows[index]]["NDATE"]))){
+if(TextExtensions.In(UiMessages.ConvI(MainDh.Database.Table.Rows[rows[index]]["RSTATUS"]),new int[]{2,4})||TextExtensions.isNull(UiMessages.ConvS(MainDh.Database.Table.Rows[rows[index]]["NDATE"]))){
 for(gridIndex=0;gridIndex<MainDh.Grid.SelectedRows.Count;gridIndex++){
 if(rows[index]==MainDh.Grid.SelectedRows[gridIndex].Index){
 MainDh.Grid.SelectedRows[gridIndex].Selected=false;
@@ -48,7 +48,7 @@ AppStartup.Counter.StartAbs(MessageTranslator.TransMsg(29586),rows.Count,"",true
 foreach(int row in rows){
 try{
 SqlHelper.BeginTrans(MessageTranslator.TransMsg(29586));
-MainData.Crnt=row;
+MainData.CurrentIndex=row;
 // Locks the newest plan of the order before reading it: the latest PROCDATE, then within that date
 // the highest PROCNUM. The lock and the read below must use the same condition, or rows could be
 // read without being locked.
@@ -57,24 +57,24 @@ if(detail.GetSQL("select * from "+AppStartup.DlvMTbl+" where SORDER="+SqlHelper.
 do{
 AppStartup.Counter.Count_CancelExit();
 // Lines with zero planned volume get no slip and do not stop the order.
-if(!(detail.AKVol==0)){
+if(!(detail.AccumulatedVolume==0)){
 slipTable.AddRow();
 slip=slipTable.All;
 // A line that already carries a purchase order means the plan was already ordered; the whole order
 // is rolled back and the loop left, so slips created for earlier lines of the same order are
 // discarded too.
 if(TextExtensions.isNotNull(detail.POrder)){
-AppStartup.Err.Log(MessageTranslator.TransMsg(43409)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(3226)+"="+detail.POrder);
+AppStartup.Err.Log(MessageTranslator.TransMsg(43409)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JobBranch.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(3226)+"="+detail.POrder);
 ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 // Only plans produced today are turned into slips; an older plan is logged as stale and the whole
 // order is rolled back.
 if(detail.ProcDate!=AppGlobals.Today19S){
-AppStartup.Err.Log(MessageTranslator.TransMsg(43378)+"\r\n"+MessageTranslator.TransMsg(43394)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code);
+AppStartup.Err.Log(MessageTranslator.TransMsg(43378)+"\r\n"+MessageTranslator.TransMsg(43394)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JobBranch.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code);
 ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 // A line for the order's own item must keep the order's delivery date unless Judge is 3; a
 // different date is logged as a conflict and the order is rolled back.
 if(MainData.Code==detail.Code&&MainData.Judge!=3&&MainData.NDate!=detail.dANDate){
-AppStartup.Err.Log(MessageTranslator.TransMsg(43382)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(41339)+"] : "+MessageTranslator.TransMsg(42587)+"="+MainData.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+MainData.IraiEda.ToString()+", "+MessageTranslator.TransMsg(43163)+"="+MainData.NDate+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JEda.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(42591)+"="+detail.dANDate);
+AppStartup.Err.Log(MessageTranslator.TransMsg(43382)+"\r\n"+MessageTranslator.TransMsg(43205)+"\r\n    ["+MessageTranslator.TransMsg(41339)+"] : "+MessageTranslator.TransMsg(42587)+"="+MainData.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+MainData.IraiEda.ToString()+", "+MessageTranslator.TransMsg(43163)+"="+MainData.NDate+"\r\n    ["+MessageTranslator.TransMsg(43381)+"] : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+", "+MessageTranslator.TransMsg(42589)+"="+detail.ProcDate+", "+MessageTranslator.TransMsg(24492)+"="+detail.ProcNum.ToString()+", "+MessageTranslator.TransMsg(43406)+"="+detail.JobBranch.ToString()+", "+MessageTranslator.TransMsg(1808)+"="+detail.Code+", "+MessageTranslator.TransMsg(42591)+"="+detail.dANDate);
 ((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(29586));break;}
 SqlHelper.GetItemRc(detail.Code,detail.Bumo,ref item,"",true);
 // Items whose DoMultiple is in SikyuuSet take their order number from the section's destination
@@ -93,7 +93,7 @@ slip.NDate=detail.dANDate;
 slip.PDate=detail.dAPDate;
 slip.SysNote=MessageTranslator.TransMsg(43418)+" : "+MessageTranslator.TransMsg(42587)+"="+detail.SOrder+", "+MessageTranslator.TransMsg(42588)+"="+detail.IraiEda.ToString()+";";
 SqlHelper.GetSectRc(detail.Bumo,ref sect,true,true);
-slip.KVol=detail.AKVol;
+slip.KVol=detail.AccumulatedVolume;
 // KVol0 is derived from KVol with the item's Furyou value applied.
 slip.KVol0=UiMessages.FuryouNasiVol(slip.KVol,item.Furyou);
 slip=recordLoader.SetSlip(slip,item,sect,true,out slipChanged);
@@ -107,7 +107,7 @@ if(MainData.Code==detail.Code){
 SqlHelper.ExeSQL("update "+AppStartup.DelvTbl+" set RSTATUS=4"+SqlHelper.SetInputDate()+" where SORDER="+SqlHelper.QuoteValue(detail.SOrder)+" and IRAIEDA="+detail.IraiEda.ToString());}
 // Writes the new purchase order number back onto the exact plan line, keyed by all five columns,
 // so the same line is reported as already ordered if it is processed again.
-SqlHelper.ExeSQL("update "+AppStartup.DlvMTbl+" set PORDER="+SqlHelper.QuoteValue(slip.POrder)+",PEDA="+slip.PEda.ToString()+SqlHelper.SetInputDate()+" where SORDER="+SqlHelper.QuoteValue(detail.SOrder)+" and IRAIEDA="+detail.IraiEda.ToString()+" and PROCDATE="+SqlHelper.QuoteValue(detail.ProcDate)+" and PROCNUM="+detail.ProcNum.ToString()+" and JEDA="+detail.JEda.ToString());}
+SqlHelper.ExeSQL("update "+AppStartup.DlvMTbl+" set PORDER="+SqlHelper.QuoteValue(slip.POrder)+",PEDA="+slip.PEda.ToString()+SqlHelper.SetInputDate()+" where SORDER="+SqlHelper.QuoteValue(detail.SOrder)+" and IRAIEDA="+detail.IraiEda.ToString()+" and PROCDATE="+SqlHelper.QuoteValue(detail.ProcDate)+" and PROCNUM="+detail.ProcNum.ToString()+" and JEDA="+detail.JobBranch.ToString());}
 }while(detail.Next());
 SharedState.Vocabulary.ShowLogVw_ShiboriErr();}
 else{
@@ -271,11 +271,11 @@ position=0;
 do{
 counter++;
 sortedLines.Add(line.ANDate+","+counter.ToString(),line);}while(delvMemory.NextDelvMemory2(ref line,ref position));
-MainData.AKVol=0;
+MainData.AccumulatedVolume=0;
 MainData.NDate="";
 MainData.HDate="";
 MainData.ADate="";
-MainData.BAKVol=0;
+MainData.BakVolume=0;
 MainData.BANDate="";
 MainData.BAHDate="";
 MainData.BAADate="";
@@ -287,7 +287,7 @@ current=pair.Value;
 if(current.Code==MainData.Code){
 SqlHelper.GetItemRc(current.Code,current.Bumo,ref item,"",true);
 if(TextExtensions.isNull(MainData.NDate)||MainData.NDate.CompareTo(current.ANDate)==0){
-MainData.AKVol+=current.AHVol;
+MainData.AccumulatedVolume+=current.AHVol;
 if(TextExtensions.isNull(MainData.NDate)){
 MainData.NDate=current.ANDate;
 caleNo=SqlHelper.GetCaleNo(current.Bumo);
@@ -321,7 +321,7 @@ MainData.Judge=2;}}
 MainData.Update(false,"",false,true);}
 else{
 if(TextExtensions.isNull(MainData.BANDate)||MainData.BANDate.CompareTo(current.ANDate)==0){
-MainData.BAKVol+=current.AHVol;
+MainData.BakVolume+=current.AHVol;
 if(TextExtensions.isNull(MainData.BANDate)){
 MainData.BANDate=current.ANDate;
 caleNo=SqlHelper.GetCaleNo(current.Bumo);
@@ -420,6 +420,6 @@ pendingList.ClearMemory();
 AppStartup.Counter.ResetMax(rows.Count);
 foreach(int row in rows){
 AppStartup.Counter.Count_CancelExit();
-MainData.Crnt=row;
+MainData.CurrentIndex=row;
 pendingList.ReadMemorySeikByOyaCode(MainData.Code);}}}
 }

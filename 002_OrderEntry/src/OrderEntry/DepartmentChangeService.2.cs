@@ -149,8 +149,8 @@ namespace OrderEntry {
       if (TextExtensions.isNull(dVendor) && Dh.Database.FieldExist("VENDOR")) { SetFld(null, null, null, null, null, null, Dh.Database.Vendor); }
       if (TextExtensions.isNull(dCust) && Dh.Database.FieldExist("CUST")) { SetFld(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, Dh.Database.Cust); }
       // -999 marks an unset KBAN or KVOL, so the row's own value is loaded before CheckAll runs.
-      if (CachedKBan == -999 && Dh.Database.FieldExist("KBAN")) { SetFld(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, Dh.Database.KBan); }
-      if (CachedKVol == -999 && Dh.Database.FieldExist("KVOL")) { SetFld(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, Dh.Database.KVol); }
+      if (CachedKBan == -999 && Dh.Database.FieldExist("KBAN")) { SetFld(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, Dh.Database.BatchNumber); }
+      if (CachedKVol == -999 && Dh.Database.FieldExist("KVOL")) { SetFld(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, Dh.Database.KeyVolume); }
 
       // A cached price, DTIME or STIME of -999 means none was entered. The stored row value fills
       // it in only when the row is not newly added, because an added row has no stored value worth

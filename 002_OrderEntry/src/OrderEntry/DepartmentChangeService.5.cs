@@ -74,7 +74,7 @@ namespace OrderEntry
                     // The update-mode checks read the multiplicity and instruction settings from
                     // the header as stored (ms), not from the edited row, so a header change takes
                     // effect only after it is saved.
-                    if (ms.DoFukusuu == 0)
+                    if (ms.DoMultiplicity == 0)
                     {
                         if (NewRecord)
                         {
@@ -115,7 +115,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    b = (!TextExtensions.In(ms.DoFukusuu, AppGlobals.BunkHikiSet)) || (!TextExtensions.In(Data.PickKu, AppGlobals.PickKoSet));
+                    b = (!TextExtensions.In(ms.DoMultiplicity, AppGlobals.BunkHikiSet)) || (!TextExtensions.In(Data.PickKu, AppGlobals.PickKoSet));
                 }
                 if (!b)
                 {
@@ -130,7 +130,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    if (TextExtensions.In(ms.DoFukusuu, AppGlobals.MultiHikiSet))
+                    if (TextExtensions.In(ms.DoMultiplicity, AppGlobals.MultiHikiSet))
                     {
                         // An unchanged HOKAN passes. A changed one must not match another row of
                         // the same code.
@@ -235,7 +235,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    b = (ms.DoFukusuu == 0) || (Data.NoKanri != 1);
+                    b = (ms.DoMultiplicity == 0) || (Data.NoKanri != 1);
                 }
                 if (!b)
                 {
@@ -248,7 +248,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    b = (!TextExtensions.In(ms.DoFukusuu, new int[] { 2, 3 })) || (Data.NoKanri != 9);
+                    b = (!TextExtensions.In(ms.DoMultiplicity, new int[] { 2, 3 })) || (Data.NoKanri != 9);
                 }
                 if (!b)
                 {
@@ -267,7 +267,7 @@ namespace OrderEntry
                 {
                     // Here the parent flag comes from the stored header, while HOKAN and NEXTBUMO
                     // come from the edited row.
-                    b = (!TextExtensions.In(ms.DoFukusuu, TextExtensions.Remove(AppGlobals.NextBumoSet, AppGlobals.SikyuuSet))) || (ms.Oyak != 0) || (Data.Hokan == Data.NextBumo);
+                    b = (!TextExtensions.In(ms.DoMultiplicity, TextExtensions.Remove(AppGlobals.NextBumoSet, AppGlobals.SikyuuSet))) || (ms.ParentFlag != 0) || (Data.Hokan == Data.NextBumo);
                 }
 
                 if (!b)
@@ -281,7 +281,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    b = (!TextExtensions.In(ms.DoFukusuu, TextExtensions.Concat(AppGlobals.BunkHikiSet, AppGlobals.SikyuuSet))) || (ms.Oyak != 0);
+                    b = (!TextExtensions.In(ms.DoMultiplicity, TextExtensions.Concat(AppGlobals.BunkHikiSet, AppGlobals.SikyuuSet))) || (ms.ParentFlag != 0);
                 }
                 if (!b)
                 {
@@ -297,7 +297,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    if (TextExtensions.In(ms.DoFukusuu, AppGlobals.NextBumoSet))
+                    if (TextExtensions.In(ms.DoMultiplicity, AppGlobals.NextBumoSet))
                     {
                         if (NewRecord)
                         {
@@ -343,7 +343,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    b = (Data.TankaH != 3) || (TextExtensions.In(ms.DoFukusuu, AppGlobals.SikyuuSet));
+                    b = (Data.TankaH != 3) || (TextExtensions.In(ms.DoMultiplicity, AppGlobals.SikyuuSet));
                 }
                 if (!b)
                 {
@@ -363,7 +363,7 @@ namespace OrderEntry
                 {
                     // An unchanged next department passes only for an existing record. A new
                     // record always queries for a row already holding that value.
-                    b = (!TextExtensions.In(ms.DoFukusuu, AppGlobals.NextBumoSet)) || ((formatHelper.ConvS(Data.OrgVal("NEXTBUMO"), false) == Data.NextBumo) && (!NewRecord)) || (AppStartup.LedgerDb.GetInt("Select count(CODE) from " + AppStartup.ItemTbl + " where CODE=" + AppStartup.LedgerDb.MojiIns(b_code) + " and NEXTBUMO=" + AppStartup.LedgerDb.MojiIns(Data.NextBumo)) == 0);
+                    b = (!TextExtensions.In(ms.DoMultiplicity, AppGlobals.NextBumoSet)) || ((formatHelper.ConvS(Data.OrgVal("NEXTBUMO"), false) == Data.NextBumo) && (!NewRecord)) || (AppStartup.LedgerDb.GetInt("Select count(CODE) from " + AppStartup.ItemTbl + " where CODE=" + AppStartup.LedgerDb.MojiIns(b_code) + " and NEXTBUMO=" + AppStartup.LedgerDb.MojiIns(Data.NextBumo)) == 0);
                 }
                 if (!b)
                 {

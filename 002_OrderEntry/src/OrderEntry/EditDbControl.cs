@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 using AlneNix;
 using static AlneNix.AppGlobals;
+using TFieldType = AlneNix.AppGlobals.TFieldType;
 using static AlneNix.MessageTranslator;
 using FrmSect = OrderEntry.SectionForm2;
 using FrmBak = OrderEntry.InventoryForm;

@@ -7,7 +7,7 @@ namespace OrderEntry
         /// touched; if that is still null then, the field stays null for the life of the process.
         /// </summary>
         static AlneNix.InventoryCalculator Database = AlneNix.AppStartup.LedgerDb;
-        static AlneNix.AppUtilities TextExtensions = AlneNix.AppStartup.Ui;
+        static AlneNix.AppUtilities StringHelper = AlneNix.AppStartup.Ui;
 
         /// <summary>
         /// Both switches start false and are public static, so any caller can flip them for every

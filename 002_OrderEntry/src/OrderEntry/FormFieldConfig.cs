@@ -75,7 +75,7 @@ namespace OrderEntry
                         // consumes fullTxt, which must shrink each pass or the loop never ends.
                         while (!String.IsNullOrEmpty(fullTxt) && OrgList != null)
                         {
-                            OrgList.Add(TextExtensions.CutStr(ref fullTxt));
+                            OrgList.Add(StringHelper.CutStr(ref fullTxt));
                         }
                         break;
                     case 4:
@@ -95,7 +95,7 @@ namespace OrderEntry
                     // (XCALE, XDLVM and others) depend on this key having run first.
                     case 7:
                         string fullTxt2 = defstr;
-                        _MainTbl = TextExtensions.CutStr(" ", ref fullTxt2);
+                        _MainTbl = StringHelper.CutStr(" ", ref fullTxt2);
                         return defstr;
                     case 8:
                         gx = "where";
@@ -334,7 +334,7 @@ namespace OrderEntry
                     fullTxt = fullTxt.ToUpper();
                     while (!String.IsNullOrEmpty(fullTxt) && OrgList != null)
                     {
-                        OrgList.Add(TextExtensions.CutStr(ref fullTxt));
+                        OrgList.Add(StringHelper.CutStr(ref fullTxt));
                     }
                     break;
                 case 4:
@@ -351,7 +351,7 @@ namespace OrderEntry
                     break;
                 case 7:
                     string fullTxt2 = defstr;
-                    _MainTbl = TextExtensions.CutStr(" ", ref fullTxt2);
+                    _MainTbl = StringHelper.CutStr(" ", ref fullTxt2);
                     return defstr;
                 case 8:
                     gx = "where";
@@ -644,7 +644,7 @@ namespace OrderEntry
                 // ends when CutStr has used up the whole list.
                 do
                 {
-                    string strkey = TextExtensions.CutStr(ref AllStr);
+                    string strkey = StringHelper.CutStr(ref AllStr);
                     if (dc.ContainsKey(strkey))
                     {
                         if (sb.Length == 0) { sb.Append(dc[strkey].Caption); } else { sb.Append(","); sb.Append(dc[strkey].Caption); }

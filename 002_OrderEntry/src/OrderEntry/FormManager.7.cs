@@ -68,13 +68,13 @@ namespace OrderEntry
             SlipTable SlipWork = new SlipTable();
             SlipWork.GetSQL(
                 "Select PORDER,PEDA,KBAN,CODE,BDATE,INPUTDATE,INPUTUSER from " + AppStartup.SlipTbl +
-                " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.PEda.ToString() + " and KBAN=" + gSlipData.KBan.ToString());
+                " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.ProcessBranch.ToString() + " and KBAN=" + gSlipData.BatchNumber.ToString());
             s1 = "";
             sHead = "";
             string s = "-CHAKUSHUZAIK";
-            string sHikiSql = " select CODE from " + AppStartup.HikiTbl + " where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.PEda, "") + " and (WCODE = " + sqlHelper.QuoteValue(gSlipData.WCode) + ") ";
+            string sHikiSql = " select CODE from " + AppStartup.HikiTbl + " where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.ProcessBranch, "") + " and (WCODE = " + sqlHelper.QuoteValue(gSlipData.WCode) + ") ";
             if ((AppStartup.Opt.Seiban && gSlipData.DoSeiban.In(AppGlobals.fbs_SeibanSet)) ||
-                (AppStartup.Opt.Rireki && gSlipData.DoRirekiOya == 2 && (sqlHelper.ExistsSQL(sHikiSql) || gSlipData.KBan == 0)))
+                (AppStartup.Opt.Rireki && gSlipData.DoRirekiOya == 2 && (sqlHelper.ExistsSQL(sHikiSql) || gSlipData.BatchNumber == 0)))
             {
                 d1 = Zik.SeibanZaikRitu(tWork, gSlipData, gSlipData.PickKu.In(AppGlobals.PickOyaSet) || !AppStartup.Network.ShowCanStartZaikSum);
                 tMode = d1 < 1;
@@ -84,30 +84,30 @@ namespace OrderEntry
                     // quantity already done from the stock-based amount. Later steps scale the
                     // full ordered quantity, and every result is capped at the remaining quantity
                     // KVol - TJitu.
-                    if (gSlipData.KBan == sqlHelper.GetInt("select min(KBAN) from " + AppStartup.SlipTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.PEda + " and KBAN>0"))
+                    if (gSlipData.BatchNumber == sqlHelper.GetInt("select min(KBAN) from " + AppStartup.SlipTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.ProcessBranch + " and KBAN>0"))
                     {
                         if (gSlipData.KoutHiki == 1)
                         {
                             // Here the ratio is applied to the remaining quantity itself. With
                             // ratio 0.5, KVol 100 and TJitu 20, the result is Small(40, 80) = 40.
-                            d1 = appHelper.Small(d1 * (gSlipData.KVol - gSlipData.TJitu), (gSlipData.KVol - gSlipData.TJitu));
+                            d1 = appHelper.Small(d1 * (gSlipData.KeyVolume - gSlipData.ActualQuantity), (gSlipData.KeyVolume - gSlipData.ActualQuantity));
                         }
                         else
                         {
                             // Here the ratio is applied to the full quantity first and the done
                             // quantity subtracted after. With ratio 0.5, KVol 100 and TJitu 20,
                             // the result is Small(30, 80) = 30.
-                            d1 = appHelper.Small(d1 * gSlipData.KVol - gSlipData.TJitu, (gSlipData.KVol - gSlipData.TJitu));
+                            d1 = appHelper.Small(d1 * gSlipData.KeyVolume - gSlipData.ActualQuantity, (gSlipData.KeyVolume - gSlipData.ActualQuantity));
                         }
                     }
                     else
                     {
-                        d1 = appHelper.Small(d1 * gSlipData.KVol, (gSlipData.KVol - gSlipData.TJitu));
+                        d1 = appHelper.Small(d1 * gSlipData.KeyVolume, (gSlipData.KeyVolume - gSlipData.ActualQuantity));
                     }
                 }
                 else
                 {
-                    d1 = appHelper.Small(d1 * (gSlipData.KVol - gSlipData.TJitu), (gSlipData.KVol - gSlipData.TJitu));
+                    d1 = appHelper.Small(d1 * (gSlipData.KeyVolume - gSlipData.ActualQuantity), (gSlipData.KeyVolume - gSlipData.ActualQuantity));
                 }
                 // This value is overwritten on the next line. Only the PeriodVol-formatted text
                 // reaches the mark.
@@ -120,12 +120,12 @@ namespace OrderEntry
                 if (AppStartup.Network.KouteiType.NotIn(new int[] { 3, 4 }) && gSlipData.JCode.isNotNull())
                 {
                     bool tCheck = true;
-                    if (gSlipData.KBan != 0)
+                    if (gSlipData.BatchNumber != 0)
                     {
                         // A later step is only checked against earlier steps when at least one
                         // step with a lower non-zero KBAN exists on the same order.
                         if (!tWork.GetSQL("Select k.PORDER From " + AppStartup.SlipTbl + " k Where k.PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) +
-                                    "and " + AppStartup.LedgerDb.NotEqOrNull("k.KBAN", "0") + "   and k.KBAN<" + gSlipData.KBan.ToString()))
+                                    "and " + AppStartup.LedgerDb.NotEqOrNull("k.KBAN", "0") + "   and k.KBAN<" + gSlipData.BatchNumber.ToString()))
                             tCheck = false;
                     }
                     if (tCheck)
@@ -139,25 +139,25 @@ namespace OrderEntry
                         else
                         {
                             string s4 = "";
-                            if (gSlipData.KBan > 0)
-                                s4 = "and KBAN<" + gSlipData.KBan.ToString();
+                            if (gSlipData.BatchNumber > 0)
+                                s4 = "and KBAN<" + gSlipData.BatchNumber.ToString();
                             // This looks at the nearest earlier step that still has an open
                             // quantity. What this step can start is limited to what that step has
                             // finished beyond this step's own done quantity, never below zero.
-                            if ((tWork.GetSQL("Select k.PORDER,k.KVOL,k.TJITU From " + AppStartup.SlipTbl + " k Where k.PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and k.PEDA=" + gSlipData.PEda.ToString() + " and k.KBAN=(Select Max(KBAN) from " + AppStartup.SlipTbl + " where PORDER=k.PORDER and PEDA=k.PEDA and KVOL<>0 and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + " " + s4 + ") and k.KVOL>k.TJITU", false, (bool?)null)))
+                            if ((tWork.GetSQL("Select k.PORDER,k.KVOL,k.TJITU From " + AppStartup.SlipTbl + " k Where k.PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and k.PEDA=" + gSlipData.ProcessBranch.ToString() + " and k.KBAN=(Select Max(KBAN) from " + AppStartup.SlipTbl + " where PORDER=k.PORDER and PEDA=k.PEDA and KVOL<>0 and " + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + " " + s4 + ") and k.KVOL>k.TJITU", false, (bool?)null)))
                             {
                                 tPrevMode = true;
                                 // tVol starts at -999 as an "unset" marker. Any value from here on
                                 // is zero or more, which is what the check at 129 depends on.
-                                tVol = appHelper.Large(0, (tWork.TJitu - gSlipData.TJitu));
+                                tVol = appHelper.Large(0, (tWork.ActualQuantity - gSlipData.ActualQuantity));
                             }
                             // For step zero with KoutHiki 1, the first non-zero step that is still
                             // open also limits the quantity. It is combined with any earlier limit
                             // by taking the smaller value.
-                            if (((gSlipData.KBan == 0) && (gSlipData.KoutHiki == 1)) && (tWork.GetSQL("Select PORDER,KVOL,TJITU From " + AppStartup.SlipTbl + " Where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.PEda, "") + " and KBAN=(Select Min(KBAN) from " + AppStartup.SlipTbl + " where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.PEda, "") + "and" + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + ") and KVOL>TJITU", false, (bool?)null)))
+                            if (((gSlipData.BatchNumber == 0) && (gSlipData.KoutHiki == 1)) && (tWork.GetSQL("Select PORDER,KVOL,TJITU From " + AppStartup.SlipTbl + " Where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.ProcessBranch, "") + " and KBAN=(Select Min(KBAN) from " + AppStartup.SlipTbl + " where " + sqlHelper.MakePOrderEStr(gSlipData.POrder, gSlipData.ProcessBranch, "") + "and" + AppStartup.LedgerDb.NotEqOrNull("KBAN", "0") + ") and KVOL>TJITU", false, (bool?)null)))
                             {
                                 tPrevMode = true;
-                                d1 = sqlHelper.CanInpKMotoVol(gSlipData.KVol, tWork.KVol, gSlipData.SikaVol);
+                                d1 = sqlHelper.CanInpKMotoVol(gSlipData.KeyVolume, tWork.KeyVolume, gSlipData.SikaVol);
                                 if (tVol >= 0)
                                 {
                                     tVol = appHelper.Small(tVol, d1);
@@ -184,20 +184,20 @@ namespace OrderEntry
                         // tMode turns true when any allocated part outside pick types 2, 3, 12 and
                         // 13 needs more than the stock at its own warehouse. Missing stock rows
                         // count as zero.
-                        tMode = tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.PEda.ToString()) + s3 + " and not h.PICKKU in (2,3,12,13) and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select ZAIK" + s + " from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE and z.HOKAN=h.HOKAN)")), false, (bool?)null);
+                        tMode = tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.ProcessBranch.ToString()) + s3 + " and not h.PICKKU in (2,3,12,13) and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select ZAIK" + s + " from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE and z.HOKAN=h.HOKAN)")), false, (bool?)null);
                         if (!tMode)
                         {
                             // Parts with pick types 2, 3, 12 and 13 are compared with the combined
                             // stock of the pick source warehouse and the part's own warehouse. The
                             // loop stops at the first shortage.
-                            if (tWork.GetSQL("Select distinct CODE,BUMO,DOFUKUSUU,HAND,HOKAN,KVOL,TJITU from " + AppStartup.HikiTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.PEda.ToString() + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and PICKKU in (2,3,12,13)", false, (bool?)null))
+                            if (tWork.GetSQL("Select distinct CODE,BUMO,DOFUKUSUU,HAND,HOKAN,KVOL,TJITU from " + AppStartup.HikiTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.ProcessBranch.ToString() + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and PICKKU in (2,3,12,13)", false, (bool?)null))
                             {
                                 do
                                 {
-                                    sMoto = sqlHelper.GetPickMoto(tWork.Code, tWork.Bumo, sqlHelper.GetHokanItem(tWork.Code, tWork.Bumo), tWork.Hokan, tWork.DoFukusuu, tWork.Hand);
+                                    sMoto = sqlHelper.GetPickMoto(tWork.Code, tWork.Bumo, sqlHelper.GetHokanItem(tWork.Code, tWork.Bumo), tWork.Hokan, tWork.DoMultiplicity, tWork.Hand);
                                     dZaik = sqlHelper.GetDcm("select Sum(ZAIK" + s + ") from " + AppStartup.ZaikTbl + " where CODE=" + sqlHelper.QuoteValue(tWork.Code) +
                                         " and (HOKAN=" + sqlHelper.QuoteValue(sMoto) + "or HOKAN=" + (sqlHelper.QuoteValue(tWork.Hokan)) + ")");
-                                    if ((tWork.KVol - tWork.TJitu) > dZaik)
+                                    if ((tWork.KeyVolume - tWork.ActualQuantity) > dZaik)
                                     {
                                         tMode = true;
                                         break;
@@ -211,9 +211,9 @@ namespace OrderEntry
                         // DOFUKUSUU 0 to 2 compares against stock summed over all warehouses for
                         // the code. DOFUKUSUU 3 to 5 compares only against the allocated
                         // warehouse. A shortage in either set turns tMode true.
-                        if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.PEda.ToString()) + s3 + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (0,1,2) and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select sum(ZAIK" + s + ") from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE Group By z.CODE)")), false, (bool?)null))
+                        if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.ProcessBranch.ToString()) + s3 + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (0,1,2) and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select sum(ZAIK" + s + ") from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE Group By z.CODE)")), false, (bool?)null))
                         {
-                            if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and h.PEDA=" + gSlipData.PEda.ToString() + " and h.WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (3,4,5) and h.KVOL-h.TJITU>"
+                            if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and h.PEDA=" + gSlipData.ProcessBranch.ToString() + " and h.WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (3,4,5) and h.KVOL-h.TJITU>"
                                 + (sqlHelper.NullFunc0("(select ZAIK" + s + " from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE and z.HOKAN=h.HOKAN)")), false, (bool?)null))
                                 tMode = false;
                             else
@@ -227,7 +227,7 @@ namespace OrderEntry
                 {
                     // Without summed stock, each allocation is compared with stock at its own
                     // warehouse only. Any row short of stock turns tMode true.
-                    if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.PEda.ToString()) + s3 + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select ZAIK" + s + " from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE and z.HOKAN=h.HOKAN)")), false, (bool?)null))
+                    if (!tWork.GetSQL("Select h.CODE from " + AppStartup.HikiTbl + " h where h.PORDER=" + (sqlHelper.QuoteValue(gSlipData.POrder)) + " and h.PEDA=" + (gSlipData.ProcessBranch.ToString()) + s3 + " and " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL-h.TJITU>" + (sqlHelper.NullFunc0("(select ZAIK" + s + " from " + AppStartup.ZaikTbl + " z where z.CODE=h.CODE and z.HOKAN=h.HOKAN)")), false, (bool?)null))
                     {
                         tMode = false;
                     }
@@ -245,30 +245,30 @@ namespace OrderEntry
                     {
                         if (gSlipData.PickKu.In(AppGlobals.PickOyaSet))
                         {
-                            if (tWork.GetSQL("Select CODE from " + AppStartup.HikiTbl + " h where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.PEda.ToString()) + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and not h.PICKKU in (2,3,12,13)", false, (bool?)null))
+                            if (tWork.GetSQL("Select CODE from " + AppStartup.HikiTbl + " h where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.ProcessBranch.ToString()) + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and not h.PICKKU in (2,3,12,13)", false, (bool?)null))
                             {
                                 // The makeable quantity is the smallest stock-to-required ratio
                                 // times the step quantity. With KVol 10, one part needing 4 with 2
                                 // in stock gives 0.5 × 10 = 5.
-                                d1 = sqlHelper.GetDcm("Select cast(Min(" + sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KVol)) + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) +
+                                d1 = sqlHelper.GetDcm("Select cast(Min(" + sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KeyVolume)) + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) +
                                            " from (" + sqlHelper.MakeJoinSQLStr("Select h.KVOL," + (sqlHelper.NullFunc0("z.ZAIK" + s)) + " as ZAIK", "From " + AppStartup.HikiTbl + " h",
                                              new string[] { "Left join " + AppStartup.ZaikTbl + " z on h.CODE=z.CODE and h.HOKAN=z.HOKAN" }, "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) +
-                                             " and PEDA=" + (gSlipData.PEda.ToString()) + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and not h.PICKKU in (2,3,12,13)") + ") TBL");
+                                             " and PEDA=" + (gSlipData.ProcessBranch.ToString()) + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and not h.PICKKU in (2,3,12,13)") + ") TBL");
                             }
                             else
                             {
-                                d1 = gSlipData.KVol;
+                                d1 = gSlipData.KeyVolume;
                             }
                             // Source-warehouse parts can lower d1 further, each by its own
                             // combined-stock ratio. Rows with KVOL 0 are left out so the division
                             // by tWork.KVol has a non-zero divisor.
-                            if (tWork.GetSQL("Select distinct CODE,BUMO,DOFUKUSUU,HAND,HOKAN,KVOL,TJITU from " + AppStartup.HikiTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.PEda.ToString() + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and " + AppStartup.LedgerDb.NotEqOrNull("KVOL", "0") + " and PICKKU in (2,3,12,13)", false, (bool?)null))
+                            if (tWork.GetSQL("Select distinct CODE,BUMO,DOFUKUSUU,HAND,HOKAN,KVOL,TJITU from " + AppStartup.HikiTbl + " where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.ProcessBranch.ToString() + " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and " + AppStartup.LedgerDb.NotEqOrNull("KVOL", "0") + " and PICKKU in (2,3,12,13)", false, (bool?)null))
                             {
                                 do
                                 {
-                                    sMoto = sqlHelper.GetPickMoto(tWork.Code, tWork.Bumo, sqlHelper.GetHokanItem(tWork.Code, tWork.Bumo), tWork.Hokan, tWork.DoFukusuu, tWork.Hand);
-                                    d2 = gSlipData.KVol * sqlHelper.GetDcm("select cast(Sum(ZAIK" + s + ")" + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) + " from " + AppStartup.ZaikTbl + " where CODE=" + sqlHelper.QuoteValue(tWork.Code) +
-                                        " and (HOKAN=" + sqlHelper.QuoteValue(sMoto) + "or HOKAN=" + (sqlHelper.QuoteValue(tWork.Hokan)) + ")") / tWork.KVol;
+                                    sMoto = sqlHelper.GetPickMoto(tWork.Code, tWork.Bumo, sqlHelper.GetHokanItem(tWork.Code, tWork.Bumo), tWork.Hokan, tWork.DoMultiplicity, tWork.Hand);
+                                    d2 = gSlipData.KeyVolume * sqlHelper.GetDcm("select cast(Sum(ZAIK" + s + ")" + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) + " from " + AppStartup.ZaikTbl + " where CODE=" + sqlHelper.QuoteValue(tWork.Code) +
+                                        " and (HOKAN=" + sqlHelper.QuoteValue(sMoto) + "or HOKAN=" + (sqlHelper.QuoteValue(tWork.Hokan)) + ")") / tWork.KeyVolume;
                                     d1 = appHelper.Small(d2, d1);
                                 } while (tWork.Next());
                             }
@@ -280,27 +280,27 @@ namespace OrderEntry
                             // is then capped at the step quantity.
                             d1 = sqlHelper.GetDcm(
                                 "Select cast(Min(VOL)" + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) + " from (" + sqlHelper.MakeUnionSQLStr("Union",
-                                    new string[] {"(Select Min(" + sqlHelper.SQL.Waru(sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol)) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KVol)) +
+                                    new string[] {"(Select Min(" + sqlHelper.SQL.Waru(sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol)) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KeyVolume)) +
                                      " as VOL From (" + sqlHelper.MakeJoinSQLStr("Select Avg(KVOL) as KVOL,sum(" + sqlHelper.NullFunc0("ZAIK" + s) + ") as ZAIK",
                                      " From " + AppStartup.HikiTbl + " h",
                                      new string[] { "Left join " + AppStartup.ZaikTbl + " z on h.CODE=z.CODE" },
-                                     "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (0,1,2) and PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.PEda.ToString()) + " and WCODE=" +
+                                     "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (0,1,2) and PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.ProcessBranch.ToString()) + " and WCODE=" +
                                      (sqlHelper.QuoteValue(gSlipData.WCode)) + " Group By h.CODE")
                                      + ") TBL)",
-                                    "(Select Min(" + sqlHelper.SQL.Waru(sqlHelper.SQL.Func.ToNumber("ZAIK/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol), AppStartup.Network.PeriodVol)) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KVol)) +
+                                    "(Select Min(" + sqlHelper.SQL.Waru(sqlHelper.SQL.Func.ToNumber("ZAIK/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol), AppStartup.Network.PeriodVol)) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KeyVolume)) +
                                      " as VOL From (" + sqlHelper.MakeJoinSQLStr("Select KVOL," + (sqlHelper.NullFunc0("ZAIK" + s)) + " as ZAIK ", "From " + AppStartup.HikiTbl + " h",
                                      new string[] { "Left join " + AppStartup.ZaikTbl + " z on h.CODE=z.CODE and z.HOKAN=h.HOKAN " }, "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.DOFUKUSUU in (3,4,5) and PORDER=" +
-                                     (sqlHelper.QuoteValue(gSlipData.POrder)) + " and PEDA=" + (gSlipData.PEda.ToString()) + " and WCODE=" + (sqlHelper.QuoteValue(gSlipData.WCode))) + ") TBL)"},"")
+                                     (sqlHelper.QuoteValue(gSlipData.POrder)) + " and PEDA=" + (gSlipData.ProcessBranch.ToString()) + " and WCODE=" + (sqlHelper.QuoteValue(gSlipData.WCode))) + ") TBL)"},"")
                                     + ")dum");
-                            d1 = appHelper.Small(gSlipData.KVol, d1);
+                            d1 = appHelper.Small(gSlipData.KeyVolume, d1);
                         }
                     }
                     else
                     {
-                        d1 = sqlHelper.GetDcm("select cast(Min(" + sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KVol)) + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) + " From (" + sqlHelper.MakeJoinSQLStr("Select KVOL," + (sqlHelper.NullFunc0("ZAIK" + s)) + " as ZAIK",
+                        d1 = sqlHelper.GetDcm("select cast(Min(" + sqlHelper.SQL.Func.ToNumber("ZAIK", AppStartup.Network.PeriodVol) + "/" + sqlHelper.SQL.Func.ToNumber("KVOL", AppStartup.Network.PeriodVol) + ")*" + (sqlHelper.ParenthesizeNumber(gSlipData.KeyVolume)) + sqlHelper.DecimalTypeSuffix(AppStartup.Network.PeriodVol) + " From (" + sqlHelper.MakeJoinSQLStr("Select KVOL," + (sqlHelper.NullFunc0("ZAIK" + s)) + " as ZAIK",
                             "From " + AppStartup.HikiTbl + " h",
-                            new string[] { "Left Join " + AppStartup.ZaikTbl + " z on h.CODE=z.CODE and z.HOKAN=h.HOKAN" }, "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL>0 and PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.PEda.ToString()) + s3) + ") TBL");
-                        d1 = appHelper.Small(gSlipData.KVol, d1);
+                            new string[] { "Left Join " + AppStartup.ZaikTbl + " z on h.CODE=z.CODE and z.HOKAN=h.HOKAN" }, "Where " + AppStartup.LedgerDb.NotEqOrNull("h.HIKIKU", "9") + "  and h.KVOL>0 and PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + (gSlipData.ProcessBranch.ToString()) + s3) + ") TBL");
+                        d1 = appHelper.Small(gSlipData.KeyVolume, d1);
                     }
                 }
                 // A prior-step limit always applies. If stock alone is enough, the limit becomes
@@ -325,7 +325,7 @@ namespace OrderEntry
             // table.
             if (tMode && AppStartup.Network.ShowPull)
             {
-                if (sqlHelper.GetInt("select COUNT(PORDER) from " + AppStartup.ItemTbl + " i," + AppStartup.HikiTbl + " h where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.PEda.ToString() +
+                if (sqlHelper.GetInt("select COUNT(PORDER) from " + AppStartup.ItemTbl + " i," + AppStartup.HikiTbl + " h where PORDER=" + sqlHelper.QuoteValue(gSlipData.POrder) + " and PEDA=" + gSlipData.ProcessBranch.ToString() +
                     " and WCODE=" + sqlHelper.QuoteValue(gSlipData.WCode) + " and h.CODE=i.CODE and h.BUMO=i.BUMO and i.NOKANRI=1") > 0)
                 {
                     s1 = "[Pull]";

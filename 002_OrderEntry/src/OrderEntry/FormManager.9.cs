@@ -767,7 +767,7 @@ namespace OrderEntry {
                 v = v + ";" + cp.iPOrder + ":" + cp.iPOrder;
             } while (cp.Next());
             v += ";:";
-            cp.dt.Clear();
+            cp.Table.Clear();
             if (TextExtensions.isNull(v)) {
                 v = ":;";
             } else {

@@ -459,7 +459,7 @@ namespace OrderEntry
         string GetGridCellValue(DataHouseControl lrh, string Field, int row)
         {
             string R = lrh.Grid[Field, row].EditedFormattedValue.ToString();
-            if (TextExtensions.In(lrh.Database.dt.Columns[Field].DataType, new Type[] { typeof(string) }))
+            if (TextExtensions.In(lrh.Database.Table.Columns[Field].DataType, new Type[] { typeof(string) }))
             {
                 return sqlHelper.MojiIns(R);
             }
@@ -622,7 +622,7 @@ namespace OrderEntry
         /// </summary>
         public void FrmHide(Form frm)
         {
-            if (AppStartup.Network.ViewStyle == AppGlobals.TViewStyle.FloatStyle && TextExtensions.isNotNull(MainForm2.Instance))
+            if ((AppGlobals.TViewStyle)AppStartup.Network.ViewStyle == AppGlobals.TViewStyle.FloatStyle && TextExtensions.isNotNull(MainForm2.Instance))
             {
                 MainForm2.Instance.WindowState = FormWindowState.Minimized;
                 return;
@@ -758,7 +758,7 @@ namespace OrderEntry
                                 break;
                         }
 
-                        if (AppStartup.Network.ViewStyle == AppGlobals.TViewStyle.FloatStyle && AppGlobals.HideOnAutoTask)
+                        if ((AppGlobals.TViewStyle)AppStartup.Network.ViewStyle == AppGlobals.TViewStyle.FloatStyle && AppGlobals.HideOnAutoTask)
                             FrmL.SetDh_g();
 
                         if (func != AppStartup.FileLib.fcRoot)

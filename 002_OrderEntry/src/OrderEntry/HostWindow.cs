@@ -565,7 +565,7 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
         // wDivided produces an empty string.
         case TMakeWhereStrType.wUnique:
           rs = BetuName + "CODE='" + EscapeLiteral(HostData.Code) + @"' and " + BetuName + "PORDER='" + EscapeLiteral(HostData.POrder) + @"' and " + BetuName + "PEDA=" + HostData.ProcessBranch.ToString() + " and " + BetuName + "KBAN=" + HostData.BatchNumber.ToString() + " and " + BetuName + "IBAN=" + HostData.BankAccount.ToString() +
-            " and " + BetuName + "WID=" + HostData.WID.ToString() + " and " + BetuName + "REQUESTAGAIN='" + EscapeLiteral(HostData.RequestAgain) + "'";
+            " and " + BetuName + "WID=" + HostData.WorkId.ToString() + " and " + BetuName + "REQUESTAGAIN='" + EscapeLiteral(HostData.RequestAgain) + "'";
           break;
         case TMakeWhereStrType.wAnsed:
           rs = "(" + BetuName + "RDATETIME<>0 and " + BetuName + "ADATETIME<>0)";
@@ -621,7 +621,7 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
         {
           MainData.CurrentIndex = r;
           m = MakeItemMessage(MainData.POrder, MainData.ProcessBranch, MainData.BatchNumber, MainData.BankAccount, MainData.OrgNum);
-          if (MainData.WID == 0)
+          if (MainData.WorkId == 0)
           {
             if (!notmsgs.Contains(m)) { notmsgs.Add(m); }
             if (msgs.Contains(m)) { msgs.Remove(m); }

@@ -543,7 +543,7 @@ public partial class InfoForm   : DataEntryForm
 			if (q1.GetSQL("select e.KZUBAN,e.ZREV,e.SIYOU,e.SIYOUW,e.SIYOUF,(case when z.ZUBAN is not null then z.ZNAME else (case when h.CODE is not null then h.NAME else " + SqlHelper.MojiIns_Cast(mMuhon )+ " END) END) as ZNAME from " +
 				AlneNix.AppStartup.EPBMTbl +" e left join " + AlneNix.AppStartup.ZuCdTbl + " z on e.KZUBAN=z.ZUBAN left join "+ AlneNix.AppStartup.HeadTbl + " h on e.KZUBAN=h.CODE where e.ZUBAN=" + SqlHelper.QuoteValue(parent))){
 				do{
-			    	ctnpr=CBDxtret.Nodes.Add(this.MkLbl( q1.KZuban , q1.ZName , UiMessages.ConvS(q1.Siyou,false) , UiMessages.ConvS(q1.SiyouW,false) , UiMessages.ConvS(q1.SiyouF,false)));
+			    	ctnpr=CBDxtret.Nodes.Add(this.MkLbl( q1.KZuban , q1.ZName , UiMessages.ConvS(q1.UsageAmount,false) , UiMessages.ConvS(q1.UsageAmountW,false) , UiMessages.ConvS(q1.UsageAmountF,false)));
 			    	ctnpr.Tag=q1.KZuban;
 			        SparseChildren(ctnpr,q1.KZuban);
 			    }while(q1.Next());
@@ -571,8 +571,8 @@ public partial class InfoForm   : DataEntryForm
 				do{
 					// Each list entry is ZUBAN, KZUBAN and ZREV joined with commas, the same
 					// format makeMakeTreeCodeList writes.
-					if(MakeTreeCodeList.Count <= 0 || MakeTreeCodeList.Contains(q1.Zuban + "," + q1.KZuban + "," + q1.ZRev) || AlneNix.TextExtensions.Substr(q1.Zuban,0,SystemSettings.ZubanHead.Length) == SystemSettings.ZubanHead ){
-				    	ctnpr=CBDxtret.Nodes.Add(this.MkLbl( q1.KCode , q1.Name , UiMessages.ConvS(q1.Siyou,false) , UiMessages.ConvS(q1.SiyouW,false) , UiMessages.ConvS(q1.SiyouF,false)));
+					if(MakeTreeCodeList.Count <= 0 || MakeTreeCodeList.Contains(q1.Zuban + "," + q1.KZuban + "," + q1.DrawingRevision) || AlneNix.TextExtensions.Substr(q1.Zuban,0,SystemSettings.ZubanHead.Length) == SystemSettings.ZubanHead ){
+				    	ctnpr=CBDxtret.Nodes.Add(this.MkLbl( q1.KCode , q1.Name , UiMessages.ConvS(q1.UsageAmount,false) , UiMessages.ConvS(q1.UsageAmountW,false) , UiMessages.ConvS(q1.UsageAmountF,false)));
 				    	ctnpr.Tag=q1.KCode;
 				    	ctnpr.Name=q1.KZuban;
 				    	// Once set, str1 keeps the last KZUBAN seen. It is passed down only as the
@@ -629,8 +629,8 @@ public partial class InfoForm   : DataEntryForm
 			var q1=new AlneNix.EpbmTable ();
 			if (q1.GetSQL("select ZUBAN,KZUBAN,ZREV from " +AlneNix.AppStartup.EPBMTbl + " where ZUBAN=" + SqlHelper.QuoteValue(mZuban))){
 				do{
-					if(MakeTreeCodeList.Contains(q1.Zuban + "," + q1.KZuban + "," + q1.ZRev) == false){
-	            		MakeTreeCodeList.Add(q1.Zuban + "," + q1.KZuban + "," + q1.ZRev);
+					if(MakeTreeCodeList.Contains(q1.Zuban + "," + q1.KZuban + "," + q1.DrawingRevision) == false){
+	            		MakeTreeCodeList.Add(q1.Zuban + "," + q1.KZuban + "," + q1.DrawingRevision);
 	            	}
 			        makeMakeTreeCodeList(q1.KZuban);
 			    }while(q1.Next());
@@ -1409,7 +1409,7 @@ public partial class InfoForm   : DataEntryForm
 						// in that row, and the parent's ZUBAN is registered instead.
 						if(SentouZ(q1.KZuban) == SystemSettings.ZubanHead){
 							zuban = q1.Zuban;
-							if(SqlHelper.ExeSQL("update " + epbm + " set KZUBAN=ZUBAN" + SqlHelper.SetInputDate(false) + " where ZUBAN=" + SqlHelper.QuoteValue(q1.Zuban) + " and KZUBAN=" + SqlHelper.QuoteValue(q1.KZuban) + " and ZREV=" + SqlHelper.QuoteValue(q1.ZRev) + " and ESTATUS=" + q1.EStatus.ToString()) == 0){
+							if(SqlHelper.ExeSQL("update " + epbm + " set KZUBAN=ZUBAN" + SqlHelper.SetInputDate(false) + " where ZUBAN=" + SqlHelper.QuoteValue(q1.Zuban) + " and KZUBAN=" + SqlHelper.QuoteValue(q1.KZuban) + " and ZREV=" + SqlHelper.QuoteValue(q1.DrawingRevision) + " and ESTATUS=" + q1.EStatus.ToString()) == 0){
 								UiMessages.MsgS("Can Not update", null, null);
 							}
 						}

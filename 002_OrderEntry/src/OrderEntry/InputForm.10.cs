@@ -85,7 +85,7 @@ namespace OrderEntry
                     }
                     else
                     {
-                        SubData.AKubu = aKubu;
+                        SubData.AccountClass = aKubu;
                         SubDh.MeisaiHyouji();
                     }
                 }
@@ -98,7 +98,7 @@ namespace OrderEntry
             }
             else if ((SelectedDMode == TDMode.Modi && !MeiSubData.POrder.isNull() && !MeiSubData.Code.isNull()))
             {
-                if (MeiSubData.AKubu != aKubu)
+                if (MeiSubData.AccountClass != aKubu)
                 {
                     ModeSelector.Text = aKubu;
                 }
@@ -149,7 +149,7 @@ namespace OrderEntry
 
         public override void Dh_Del_Click(object sender, EventArgs e)
         {
-            if (GetDh(sender) == HActDh && HaData.AKubu.In(AppGlobals.SeikiHaneiSet) | HaData.AKubu.In(AppGlobals.ExceptHikiAriKubuSet))
+            if (GetDh(sender) == HActDh && HaData.AccountClass.In(AppGlobals.SeikiHaneiSet) | HaData.AccountClass.In(AppGlobals.ExceptHikiAriKubuSet))
             {
                 // Deletion is refused with a message while the parent history state is 2.
                 if (SubDh.Database.DoRirekiOya == 2)
@@ -158,22 +158,22 @@ namespace OrderEntry
                     return;
                 }
 
-                string msg = MessageTranslator.TransMsg(38255) + " " + MessageTranslator.TransMsg(12860) + HaData.POrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(HaData.PEda, false) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(HaData.Bun, false) + " " + MessageTranslator.TransMsg(395) + HaData.Code;
+                string msg = MessageTranslator.TransMsg(38255) + " " + MessageTranslator.TransMsg(12860) + HaData.POrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(HaData.ProcessBranch, false) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(HaData.Portion, false) + " " + MessageTranslator.TransMsg(395) + HaData.Code;
                 bool deleteRow = false;
                 // A row with zero actual quantity is deleted outright; a row with quantity is kept
                 // and only has its reserved quantity cleared.
-                if (HaData.Jitu == 0)
+                if (HaData.UnitPrice == 0)
                 {
                     deleteRow = true;
-                    if (HaData.Jitu0 != 0)
+                    if (HaData.OriginalUnitPrice != 0)
                     {
-                        msg = MessageTranslator.TransMsg(10823) + " " + MessageTranslator.TransMsg(12860) + HaData.POrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(HaData.PEda, false) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(HaData.Bun, false) + " " + MessageTranslator.TransMsg(395) + HaData.Code;
+                        msg = MessageTranslator.TransMsg(10823) + " " + MessageTranslator.TransMsg(12860) + HaData.POrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(HaData.ProcessBranch, false) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(HaData.Portion, false) + " " + MessageTranslator.TransMsg(395) + HaData.Code;
                     }
                 }
 
                 // A zero-quantity row that never held stock is removed without asking; every other
                 // case needs the user to confirm the dialog.
-                if (deleteRow && HaData.Jitu0 == 0 || UiMessages.MsgDlg(msg, null))
+                if (deleteRow && HaData.OriginalUnitPrice == 0 || UiMessages.MsgDlg(msg, null))
                 {
                     try
                     {
@@ -191,15 +191,15 @@ namespace OrderEntry
                             if (HaData.DoRirekiKo == 1 | HaData.DoSeiban.In(AppGlobals.fbs_SeibanSet))
                             {
                                 //--- 実荷在庫減らす
-                                decimal reduceQty = HaData.Jitu0;
+                                decimal reduceQty = HaData.OriginalUnitPrice;
                                 // When the allocation points at its own order and branch, only the
                                 // part beyond the current actual quantity is returned, e.g. Jitu0
                                 // 10 and Jitu 4 give 6; otherwise nothing is returned.
-                                if (HaData.POrder == HaData.iPOrder && HaData.PEda == HaData.iEda)
+                                if (HaData.POrder == HaData.iPOrder && HaData.ProcessBranch == HaData.iEda)
                                 {
-                                    if (HaData.Jitu > 0 && HaData.Jitu < HaData.Jitu0)
+                                    if (HaData.UnitPrice > 0 && HaData.UnitPrice < HaData.OriginalUnitPrice)
                                     {
-                                        reduceQty = HaData.Jitu0 - HaData.Jitu;
+                                        reduceQty = HaData.OriginalUnitPrice - HaData.UnitPrice;
                                     }
                                     else
                                     {
@@ -222,7 +222,7 @@ namespace OrderEntry
 
                         // The saved quantity is zeroed before the row is written or deleted, so an
                         // updated row no longer counts as holding stock.
-                        HaData.Jitu0 = 0;
+                        HaData.OriginalUnitPrice = 0;
                         if (deleteRow)
                         {
                             HActDh.DeleteRecord();

@@ -76,12 +76,12 @@ namespace OrderEntry
 
 			// A differing order number, branch or Bun counts as a key change; Vendor and Code are
 			// compared only after these three match.
-			if (savedRc.POrder != table.POrder || savedRc.PEda != table.PEda || savedRc.Bun != table.Bun)
+			if (savedRc.POrder != table.POrder || savedRc.PEda != table.ProcessBranch || savedRc.Bun != table.Portion)
 			{
 				changed = true;
 				return changed;
 			}
-			if (savedRc.POrder == table.POrder && savedRc.PEda == table.PEda && savedRc.Bun == table.Bun)
+			if (savedRc.POrder == table.POrder && savedRc.PEda == table.ProcessBranch && savedRc.Bun == table.Portion)
 			{
 				if (savedRc.Vendor != table.Vendor)
 				{

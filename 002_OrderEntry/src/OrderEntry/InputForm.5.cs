@@ -90,7 +90,7 @@ namespace OrderEntry {
                             this.MeiSubData.DoSeiban = this.UserAccess.UAct_ItemData.DoSeiban;
                             this.MeiSubData.DoRirekiKo = this.UserAccess.UAct_ItemData.DoRirekiKo;
                             this.MeiSubData.DoRirekiOya = this.UserAccess.UAct_ItemData.DoRirekiOya;
-                            this.MeiSubData.LotCount = this.UserAccess.UAct_ItemData.DoLot;
+                            this.MeiSubData.LotCount = this.UserAccess.UAct_ItemData.LotCount;
                         }
 
                         this.SetMeisaiPOrderBtn(this.MeiSubData.DoSeiban);
@@ -286,15 +286,15 @@ namespace OrderEntry {
                                 this.GakuPriceTimeRendouSet(FName);
                             }
 
-                            found = this.SqlHelper.GetTaxByGaku(itemCode, this.SubData.KBan, this.MeiSubData.Bumo, 0.0m, vendor, vendorKey, vCode, hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cNoUseVCode, this.MeiSubData.KounyuuGaku, this.includeTax);
+                            found = this.SqlHelper.GetTaxByGaku(itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, 0.0m, vendor, vendorKey, vCode, hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cNoUseVCode, this.MeiSubData.KounyuuGaku, this.includeTax);
                         } else {
                             this.SqlHelper.GetItemRc(this.MeiSubData.Code, this.MeiSubData.Bumo, ref this.SqlHelper.HyoujiItemD, "", true);
                             // When the item's GakuJ flag is 1, the price is found from the actual
                             // quantity Jitu; otherwise from Jitu0.
                             if (this.SqlHelper.HyoujiItemD.GakuJ == 1) {
-                                found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.KBan, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
+                                found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
                             } else {
-                                found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.KBan, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
+                                found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
                             }
                         }
 
@@ -408,7 +408,7 @@ namespace OrderEntry {
                 // When the user kept the old price, the tax is worked out again from the amount
                 // after the amount, price and time linking runs.
                 if (!priceAccepted) {
-                    this.SqlHelper.GetTaxByGaku(itemCode, this.SubData.KBan, this.MeiSubData.Bumo, 0.0m, vendor, vendorKey, vCode, hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cNoUseVCode, this.MeiSubData.KounyuuGaku, true);
+                    this.SqlHelper.GetTaxByGaku(itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, 0.0m, vendor, vendorKey, vCode, hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cNoUseVCode, this.MeiSubData.KounyuuGaku, true);
                     this.MeiSubData.Tax = tax;
                 }
             }
@@ -538,7 +538,7 @@ namespace OrderEntry {
             string gdateFilter = "";
             if (this.HaData.DoRirekiKo == 1) {
                 fromDate = this.SqlHelper.GetStr("Select NDATE from " + AppStartup.HikiTbl + " where HID=" + this.HaData.HID.ToString());
-                if (this.MeiSubData.Active && (this.MeiSubData.POrder == this.HaData.POrder) && (this.MeiSubData.ProcessBranch == this.HaData.PEda) && (this.MeiSubData.Portion == this.HaData.Bun) && TextExtensions.isNotNull(this.MeiSubData.FDate)) {
+                if (this.MeiSubData.Active && (this.MeiSubData.POrder == this.HaData.POrder) && (this.MeiSubData.ProcessBranch == this.HaData.ProcessBranch) && (this.MeiSubData.Portion == this.HaData.Portion) && TextExtensions.isNotNull(this.MeiSubData.FDate)) {
                     fromDate = this.MeiSubData.FDate;
                 }
 

@@ -22,7 +22,7 @@ namespace OrderEntry
             e.Control.KeyPress -= new KeyPressEventHandler(EditNvIPOrder_EditDbGrd_EditingControlShowing);
 
             bool ReRi = false;
-            if (decimal.Zero == HaData.Jitu0 &&
+            if (decimal.Zero == HaData.OriginalUnitPrice &&
                 TextExtensions.In(HaData.DoSeiban, AppGlobals.fbs_SeibanSet) &&
                 ColName == "JITU0")
             {
@@ -56,7 +56,7 @@ namespace OrderEntry
                     // and whose allocation already has a positive pick volume; with the write-off
                     // setting on, this applies only to plan-number items.
                     ReadO = (!SystemSettings.RirekiHikiateByKeshikomi || TextExtensions.In(HaData.DoSeiban, AppGlobals.fbs_SeibanSet)) &&
-                      (Context.NewRc.DoRirekiOya == 1 && HaData.DoRirekiKo == 1 && HaData.POrder == HaData.iPOrder && HaData.PEda == HaData.iEda
+                      (Context.NewRc.DoRirekiOya == 1 && HaData.DoRirekiKo == 1 && HaData.POrder == HaData.iPOrder && HaData.ProcessBranch == HaData.iEda
                        && decimal.Zero < SqlHelper.GetDcm("Select PICKVOL from " + AppStartup.HikiTbl + " where HID=" + HaData.HID.ToString()));
                 }
                 if (e.Control is TextBoxBase)
@@ -96,8 +96,8 @@ namespace OrderEntry
         {
             // Uses the row in HaData.Crnt, not the grid's current cell, as the target of the
             // lookup.
-            TagField.cell = HActDh.Grid.Rows[HaData.Crnt].Cells["IPORDER"];
-            TagField._StrVal = UiMessages.ConvS(HActDh.Grid.Rows[HaData.Crnt].Cells["IPORDER"].Value);
+            TagField.cell = HActDh.Grid.Rows[HaData.CurrentIndex].Cells["IPORDER"];
+            TagField._StrVal = UiMessages.ConvS(HActDh.Grid.Rows[HaData.CurrentIndex].Cells["IPORDER"].Value);
             ClickInvoker.Click(TagField.EditDbBtn0, true);
         }
 

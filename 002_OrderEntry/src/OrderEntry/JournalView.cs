@@ -158,7 +158,7 @@ namespace OrderEntry
         {
             //前回値呼び出し
             TContRc RcR = new TContRc();
-            RcR = ConfigStore.GetRc(this.Name, "SplitterDistance", AppGlobals.AttribType.prv);
+            RcR = CommonLib.GetRc(this.Name, "SplitterDistance", AppGlobals.AttribType.prv);
             // A stored value of zero is treated as "never saved". The top splitter then gets 100
             // and the side splitter a third of its parent's width, e.g. 300 for a 900-pixel panel.
             if (RcR.IntVal == 0)
@@ -235,7 +235,7 @@ namespace OrderEntry
             r.Entry = "SplitterDistance";
             r.IntVal = Splitter1.SplitPosition;
             r.FloatVal = Convert.ToDecimal(Splitter2.SplitPosition);
-            ConfigStore.WriteCntRc(r, AppGlobals.AttribType.prv);
+            CommonLib.WriteCntRc(r, AppGlobals.AttribType.prv);
             // The editor text is cleared before closing. The note box width is then saved to
             // settings.
             rtBox.Clear();

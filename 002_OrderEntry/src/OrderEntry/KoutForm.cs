@@ -268,7 +268,7 @@ namespace OrderEntry
 						mu.AddRow();
 						NoN++;
 						mu.JCode = EditJCode._StrVal;
-						mu.KBan = kaisuu * kbanSkip;
+						mu.BatchNumber = kaisuu * kbanSkip;
 						mu.WCode = AppStartup.Network.UDCode;
 						mu.Post();
 					}

@@ -57,7 +57,7 @@ namespace OrderEntry
 				db.PaymentTermsM=0;
 				db.PaymentTermsD=Db.Sime;
 				db.OverPay  =0M;
-				db.TaxH     =0;
+				db.TaxHeader     =0;
 				db.TaxRate  =0M;
 				db.Curre    =Db.Curre;
 				// The partner's PAYEECODE is updated row by row, while the payee rows are posted

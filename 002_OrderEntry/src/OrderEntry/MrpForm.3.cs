@@ -50,7 +50,7 @@ namespace OrderEntry
                             // Only PV columns after the fixed position are cleared, and only when
                             // they are non-zero. For example, with SKaku=3 and Maxb=5, only PV4
                             // and PV5 can be reset.
-                            if (seiks.SKaku < pv && seiks.GetPV(pv, false) != 0) {
+                            if (seiks.SalesConfirm < pv && seiks.GetPV(pv, false) != 0) {
                                 setClause = UiMessages.BetweenAddStr(",", setClause, "PV" + pv.ToString() + "=0");
                             }
                         }
@@ -585,7 +585,7 @@ namespace OrderEntry
                 eventCache = new AllocationManager(SystemSettings);
             }
             // Checks the quantity against the new date before any record is locked or changed.
-            SeibanKVolNDateChk(seibans, seibans.KVol, to.NDate);
+            SeibanKVolNDateChk(seibans, seibans.KeyVolume, to.NDate);
             try {
                 SqlHelper.LockWithSeibAll(seibans.Seiban, seibans.BEda, true);
                 isLoading = true;
@@ -603,8 +603,8 @@ namespace OrderEntry
                 }
                 // The grid cells are shifted by KVol without reloading, and then the row is
                 // written back.
-                MainDh.Grid.SetGrid(from.Cell.ColumnIndex, MainDh.Grid.GetGridDcm(from.Cell.ColumnIndex) - seibans.KVol);
-                MainDh.Grid.SetGrid(to.Cell.ColumnIndex, MainDh.Grid.GetGridDcm(to.Cell.ColumnIndex) + seibans.KVol);
+                MainDh.Grid.SetGrid(from.Cell.ColumnIndex, MainDh.Grid.GetGridDcm(from.Cell.ColumnIndex) - seibans.KeyVolume);
+                MainDh.Grid.SetGrid(to.Cell.ColumnIndex, MainDh.Grid.GetGridDcm(to.Cell.ColumnIndex) + seibans.KeyVolume);
                 MainDh.DataKoushin(from.Cell.RowIndex);
             }
             finally {

@@ -375,14 +375,14 @@ public partial class MrpForm : DataEntryForm {
                 //即時発注
                 closingBlocked = true;
                 ClickInvoker.FormCreate(MakeSlipForm.FormType);
-                MakeSlipForm.Instance.SystemSettings = SystemSettings;
+                MakeSlipForm.Instance.DisplaySettings = SystemSettings;
                 MakeSlipForm.Instance.PMakeSlip_Load(sender, e);
                 MakeSlipForm.Instance.MakeDenp_BtnDo_Click(sender, e);
                 closingBlocked = false;
                 MainDh.GetSiboriData(true);
             } else if (button == AlneNix.DialogButton.Set) {
                 ClickInvoker.FormCreate(MakeSlipForm.FormType);
-                MakeSlipForm.Instance.SystemSettings = SystemSettings;
+                MakeSlipForm.Instance.DisplaySettings = SystemSettings;
                 MakeSlipForm.Instance.SetDenpSiboriPanel(DenpPatternList);
                 ClickInvoker.EnvPnlShow(MakeSlipForm.Instance.dPnlSibori, (Form)MainForm2.Instance);
                 MakeSlipForm.Instance.SiboriHelper = MainDh;

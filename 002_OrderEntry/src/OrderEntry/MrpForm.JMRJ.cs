@@ -165,12 +165,12 @@ namespace OrderEntry
 			int WZ;
 			bool WB, WB2;
 			TFirst = AppStartup.Ui.CaleFindStartNr(WYMD, -1, out WB); // 対象日付開始列
-			NFirst = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB2) + AppStartup.Ui.CaleFind_1; // 対象日付次の開始列
-			// When the next month's start was found, the CaleFind_1 offset added above is taken
+			NFirst = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB2) + AppStartup.Ui.CaleFindIndex; // 対象日付次の開始列
+			// When the next month's start was found, the CaleFindIndex offset added above is taken
 			// back out.
-			if (AppStartup.Ui.CaleFind_1 == 1 & WB2)
+			if (AppStartup.Ui.CaleFindIndex == 1 & WB2)
 			{
-				NFirst = NFirst - AppStartup.Ui.CaleFind_1;
+				NFirst = NFirst - AppStartup.Ui.CaleFindIndex;
 			}
 			// The current period ends on the last grid column only when no next month was found.
 			if (!WB2 && NFirst == AppGlobals.Maxb + SeikFixGridCol) // 対象日付開始列が最終列だったら
@@ -186,10 +186,10 @@ namespace OrderEntry
 			{ TLast = 0;}
 			WYMD2 = AppStartup.Ui.CalcYYMM(WYMD2, 1) + "011";
 			bool WB3;
-			WZ = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB3) + AppStartup.Ui.CaleFind_1;//対象日付次の開始列の次の開始列
-			if (AppStartup.Ui.CaleFind_1 == 1 & WB2)
+			WZ = AppStartup.Ui.CaleFindStartNr(WYMD2, -1, out WB3) + AppStartup.Ui.CaleFindIndex;//対象日付次の開始列の次の開始列
+			if (AppStartup.Ui.CaleFindIndex == 1 & WB2)
 			{
-				WZ -= AppStartup.Ui.CaleFind_1;
+				WZ -= AppStartup.Ui.CaleFindIndex;
 			}
 			// The next period ends one column before the start of the month after it.
 			if (WB3)

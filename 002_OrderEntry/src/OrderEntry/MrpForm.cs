@@ -325,7 +325,7 @@ namespace OrderEntry {
 			if (AppStartup.Network.SpeedTestMode) {
 				DebEdit.Visible = true;
 				}
-            if (!AppGlobals.DevelopMode) {
+            if (!AlneNix.AppGlobals.DevelopMode) {
                 BtnKu14.Visible = false;
             }
             if (!global::AlneNix.AppStartup.Sessions.Bought(global::AlneNix.AppStartup.FileLib.OptSeiban)) {
@@ -397,7 +397,7 @@ namespace OrderEntry {
 				col.HeaderText = headerText;
 				col.MaxInputLength = AppStartup.Network.NumKeta;
 				col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-				if (AppGlobals.HeaderWrapMode) {
+				if (AlneNix.AppGlobals.HeaderWrapMode) {
 					col.ToolTipText = col.DataPropertyName;
 					} else {
 					col.ToolTipText = col.HeaderText + "\r\n" + col.DataPropertyName;
@@ -428,7 +428,7 @@ namespace OrderEntry {
                     col.HeaderText = headerText;
                     col.MaxInputLength = AppStartup.Network.NumKeta;
                     col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-                    if (AppGlobals.HeaderWrapMode) {
+                    if (AlneNix.AppGlobals.HeaderWrapMode) {
                         col.ToolTipText = col.DataPropertyName;
                     } else {
                         col.ToolTipText = col.HeaderText + "\r\n" + col.DataPropertyName;
@@ -569,11 +569,11 @@ namespace OrderEntry {
             }
             BtnMrp.Text=mrpButtonText;
             PnlMrp._HeaderText = mrpButtonText;  
-            AppSettings.SetHint(BtnMrp, AppSettings.KeyMainBtn);
-            AppSettings.SetHint(BtnMakeMeisai, AppSettings.KeySubBtn);
-            AppSettings.SetHint(BtnKu0, AppSettings.KeyKu0);
-            AppSettings.SetHint(BtnKu3, AppSettings.KeyKu3);
-            AppSettings.SetHint(BtnKu9, AppSettings.KeyKu9);
+            AppStartup.Network.SetHint(BtnMrp, AppStartup.Network.KeyMainBtn);
+            AppStartup.Network.SetHint(BtnMakeMeisai, AppStartup.Network.KeySubBtn);
+            AppStartup.Network.SetHint(BtnKu0, AppStartup.Network.KeyKu0);
+            AppStartup.Network.SetHint(BtnKu3, AppStartup.Network.KeyKu3);
+            AppStartup.Network.SetHint(BtnKu9, AppStartup.Network.KeyKu9);
             // Every MacroButton on the slip-kind bar starts unchecked, whatever state the designer
             // gave it.
             foreach (System.Windows.Forms.ToolStripItem tsi in BarSKubu.Items) {

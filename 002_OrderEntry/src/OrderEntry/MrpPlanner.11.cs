@@ -370,7 +370,7 @@ namespace OrderEntry
 				{
 					hokan = HikiRc.Hokan;
 				}
-				zaik = stock.Zaik;
+				zaik = stock.StockQuantity2;
 				if (item.MinasiKubu >= 3 && item.MinasiKubu <= 6)
 				{
 					zaik += Calendar.RoundVolume(stock.MinasiZaik);
@@ -381,7 +381,7 @@ namespace OrderEntry
 				{
 					StockEntity nextStock = new StockEntity();
 					nextStock.GetSQL("Select z.CODE,z.HOKAN,z.ZAIK as ZAIK,z.MINASIZAIK as MINASIZAIK,JYOGAI From " + AppStartup.ZaikTbl + " z," + AppStartup.HeadTbl + " n where z.CODE=" + database.QuoteValue(SeikRc.Code) + " and z.HOKAN=" + database.QuoteValue(HikiRc.NextBumo) + " and z.CODE=n.CODE and " + WhereStrNoSeiban("n"));
-					zaik += nextStock.Zaik;
+					zaik += nextStock.StockQuantity2;
 					if (item.MinasiKubu >= 3 && item.MinasiKubu <= 6)
 					{
 						zaik += Calendar.RoundVolume(nextStock.MinasiZaik);
@@ -391,7 +391,7 @@ namespace OrderEntry
 			}
 			else if (TextExtensions.isNotNullBumo(SeikRc.Hokan))
 			{
-				zaik = stock.Zaik + recover;
+				zaik = stock.StockQuantity2 + recover;
 				if (item.MinasiKubu >= 3 && item.MinasiKubu <= 6)
 				{
 					zaik += Calendar.RoundVolume(stock.MinasiZaik);
@@ -405,7 +405,7 @@ namespace OrderEntry
 				StockEntity totalStock = new StockEntity();
 				if (totalStock.GetSQL("Select z.CODE,sum(z.ZAIK) as ZAIK,sum(z.MINASIZAIK) as MINASIZAIKSUM From " + AppStartup.ZaikTbl + " z," + AppStartup.HeadTbl + " n where z.CODE=" + database.QuoteValue(SeikRc.Code) + " and z.CODE=n.CODE and n.DOFUKUSUU in (0,1,2) and z.JYOGAI=0 Group By z.CODE"))
 				{
-					zaik = Calendar.Zf45(totalStock.Zaik) + recover;
+					zaik = Calendar.Zf45(totalStock.StockQuantity2) + recover;
 				}
 				else
 				{

@@ -359,8 +359,8 @@ namespace OrderEntry
                             {
                                 if (Owner.DiviArray[point, div] != 0M)
                                 {
-                                    // Vf45 rounds the percentage share before the cap is applied.
-                                    Owner.DiviPV[point, div] = Owner.Calendar.Vf45(Owner.DiviArray[point, div] * Source.PV[point]);
+                                    // RoundVolume rounds the percentage share before the cap is applied.
+                                    Owner.DiviPV[point, div] = Owner.Calendar.RoundVolume(Owner.DiviArray[point, div] * Source.PV[point]);
                                     if (DiviMaxVol[div] > 0M)
                                         // ***************
                                         // 上限金額が0より大きい場合は最小の方を採用して上限を超えない
@@ -1055,7 +1055,7 @@ namespace OrderEntry
                         Increment = Owner.Calendar.Small(Increment, Allocation);
                     }
 
-                    Increment = Owner.Calendar.Vf45(Increment);
+                    Increment = Owner.Calendar.RoundVolume(Increment);
                     // A zero or negative amount after rounding means the day cannot take any more,
                     // and the caller moves on.
                     if (Increment <= 0M)

@@ -701,13 +701,13 @@ namespace OrderEntry
 										string date = Calendar.GetDate(i);
 										string date2 = Calendar.GetDate(oyaIndex);
 										if (slip.GetSQL("select s.CODE,s.PORDER,s.PEDA,s.TJITU,s.TJITUM,sum(h.PICKVOL) as PICKVOL \r\nfrom " + AppStartup.SlipTbl + " s left join " + AppStartup.HikiTbl + " h on h.PORDER=s.PORDER and h.PEDA=s.PEDA \r\nwhere s.CODE=" + database.QuoteValue(prtsRc.Code) + " and s.NDATE>=" + database.QuoteValue(date2) + " and s.PDATE=" + database.QuoteValue(date) + "\r\ngroup by s.CODE,s.PORDER,s.PEDA,s.TJITU,s.TJITUM", false, default(bool?))) {
-											if (slip.TJitu > decimal.Zero || slip.TJituM > decimal.Zero || slip.PickVol > decimal.Zero) {
+											if (slip.ActualQuantity > decimal.Zero || slip.ActualQuantityM > decimal.Zero || slip.PickVol > decimal.Zero) {
 												skip = true;
 												KeyCount record = default(KeyCount);
 												record.Name = prtsRc.Code;
 												record.Level = oyaIndex;
 												OyaRecords.Add(record);
-												if (slip.TJitu != decimal.Zero || slip.TJituM != decimal.Zero) {
+												if (slip.ActualQuantity != decimal.Zero || slip.ActualQuantityM != decimal.Zero) {
 													WriteJrnl(false, 43, MessageTranslator.TransMsg(37720), new string[]
 													{
 														MessageTranslator.TransMsg(36407),
@@ -717,7 +717,7 @@ namespace OrderEntry
 														MessageTranslator.TransMsg(352),
 														slip.POrder,
 														MessageTranslator.TransMsg(56),
-														slip.PEda.ToString()
+														slip.ProcessBranch.ToString()
 													}, 1);
 												}
 												else {
@@ -730,7 +730,7 @@ namespace OrderEntry
 														MessageTranslator.TransMsg(352),
 														slip.POrder,
 														MessageTranslator.TransMsg(56),
-														slip.PEda.ToString()
+														slip.ProcessBranch.ToString()
 													}, 1);
 												}
 											}

@@ -251,7 +251,7 @@ namespace OrderEntry
                             {
                                 decimal cqe = SeikRc.PV[c];
 
-                                state.Total = Calendar.Vf45(SeikRc.PV[c] * Furyou09) + state.Item.MaxZaik - ZaikValue;
+                                state.Total = Calendar.RoundVolume(SeikRc.PV[c] * Furyou09) + state.Item.MaxZaik - ZaikValue;
                                 //Jrnl出力 "上限繰下げ"
                                 WriteJrnl(false, 100, AlneNix.MessageTranslator.TransMsg(42850), new string[] { AlneNix.MessageTranslator.TransMsg(1612), SeikRc.Code, AlneNix.MessageTranslator.TransMsg(20141), state.Item.Name, AlneNix.MessageTranslator.TransMsg(5433), SeikRc.Bumo, AlneNix.MessageTranslator.TransMsg(42851), HenkouBi(c), AlneNix.MessageTranslator.TransMsg(20144), Calendar.FloatToStrP(cqe, state.Item.PDigits), AlneNix.MessageTranslator.TransMsg(20145), Calendar.FloatToStrP(state.Total, state.Item.PDigits) + "  ", Calendar.FloatToStrP(ZenkRc.PV[c], state.Item.PDigits) + " -> " + state.Total.ToString() + " " }, 1);
                                 if (!UkemiFMRP || NotChange)
@@ -364,7 +364,7 @@ namespace OrderEntry
                                 else
                                 {
                                     //下限割れに伴う製造不足の場合
-                                    state.Total = Calendar.Vf45((SeikRc.PV[c] - SusumiRc.PV[c]) * Furyou09 + SusumiRc.PV[c]) + state.Item.MinZaik - ZaikValue;
+                                    state.Total = Calendar.RoundVolume((SeikRc.PV[c] - SusumiRc.PV[c]) * Furyou09 + SusumiRc.PV[c]) + state.Item.MinZaik - ZaikValue;
                                     if (state.Item.LotCountTotal == 2)
                                     {
                                         callLotDefect(c);
@@ -494,7 +494,7 @@ namespace OrderEntry
                     {
                         // Applies the yield factor Furyou1 to the non-pulled-forward part, then
                         // rounds.
-                        state.Total = Calendar.Vf45((state.Total - SusumiRc.PV[c]) * Furyou1 + SusumiRc.PV[c]);
+                        state.Total = Calendar.RoundVolume((state.Total - SusumiRc.PV[c]) * Furyou1 + SusumiRc.PV[c]);
 
                         // A maximum lot size with no lot method forces method 1 (round up to
                         // multiples) and logs a warning.
@@ -770,7 +770,7 @@ namespace OrderEntry
 
                         // With negative rounding mode, a small positive increase that would round
                         // to zero is still added to stock at full precision.
-                        if (AppStartup.Network.V45 < 0 && Calendar.Vf45(state.Total * Furyou09 - SeikRc.PV[c] * Furyou09) == 0 && state.Total * Furyou09 - SeikRc.PV[c] * Furyou09 > 0)
+                        if (AppStartup.Network.V45 < 0 && Calendar.RoundVolume(state.Total * Furyou09 - SeikRc.PV[c] * Furyou09) == 0 && state.Total * Furyou09 - SeikRc.PV[c] * Furyou09 > 0)
                         {
                             ZaikValue += state.Total * Furyou09 - SeikRc.PV[c] * Furyou09;
                         }
@@ -783,11 +783,11 @@ namespace OrderEntry
                         if (KigenRc.PV[c] != 0 && state.Total > 0 && c > AlneNix.AppGlobals.TodayPoint && Calendar.GetCDays(BumoCnRc.CaleN, c) == 0)
                         {
                             hz = Calendar.CaleOiageNr(c, 1, BumoCnRc.CaleN, true);
-                            SeikRc.PV[hz] += Calendar.Vf45(state.Total);
+                            SeikRc.PV[hz] += Calendar.RoundVolume(state.Total);
                         }
                         else
                         {
-                            SeikRc.PV[c] = Calendar.Vf45(state.Total);
+                            SeikRc.PV[c] = Calendar.RoundVolume(state.Total);
                         }
                     }
                 }
@@ -1042,9 +1042,9 @@ namespace OrderEntry
                                             {
                                                 WriteToEditor(AlneNix.MessageTranslator.TransMsg(12047) + SeikRc.Code + " " + state.Item.Name + AlneNix.MessageTranslator.TransMsg(145)
                                                 + QSbValue.Bumo + AlneNix.MessageTranslator.TransMsg(247) + QSbValue.Vendor + AlneNix.MessageTranslator.TransMsg(113)
-                                                + HenkouBi(c) + AlneNix.MessageTranslator.TransMsg(15) + Calendar.FloatToStrP(QSbValue.KVol, state.Item.PDigits)
-                                                + AlneNix.MessageTranslator.TransMsg(6) + QSbValue.POrder + AlneNix.MessageTranslator.TransMsg(2) + QSbValue.PEda.ToString());
-                                                WriteJrnl(false, 55, AlneNix.MessageTranslator.TransMsg(12013), new string[] { AlneNix.MessageTranslator.TransMsg(1612), SeikRc.Code, AlneNix.MessageTranslator.TransMsg(20141), state.Item.Name, AlneNix.MessageTranslator.TransMsg(5433), QSbValue.Bumo, AlneNix.MessageTranslator.TransMsg(8745), QSbValue.Vendor, AlneNix.MessageTranslator.TransMsg(11597), HenkouBi(c), AlneNix.MessageTranslator.TransMsg(20138), Calendar.FloatToStrP(QSbValue.KVol, state.Item.PDigits), AlneNix.MessageTranslator.TransMsg(352), QSbValue.POrder, AlneNix.MessageTranslator.TransMsg(56), QSbValue.PEda.ToString() }, 1);
+                                                + HenkouBi(c) + AlneNix.MessageTranslator.TransMsg(15) + Calendar.FloatToStrP(QSbValue.KeyVolume, state.Item.PDigits)
+                                                + AlneNix.MessageTranslator.TransMsg(6) + QSbValue.POrder + AlneNix.MessageTranslator.TransMsg(2) + QSbValue.ProcessBranch.ToString());
+                                                WriteJrnl(false, 55, AlneNix.MessageTranslator.TransMsg(12013), new string[] { AlneNix.MessageTranslator.TransMsg(1612), SeikRc.Code, AlneNix.MessageTranslator.TransMsg(20141), state.Item.Name, AlneNix.MessageTranslator.TransMsg(5433), QSbValue.Bumo, AlneNix.MessageTranslator.TransMsg(8745), QSbValue.Vendor, AlneNix.MessageTranslator.TransMsg(11597), HenkouBi(c), AlneNix.MessageTranslator.TransMsg(20138), Calendar.FloatToStrP(QSbValue.KeyVolume, state.Item.PDigits), AlneNix.MessageTranslator.TransMsg(352), QSbValue.POrder, AlneNix.MessageTranslator.TransMsg(56), QSbValue.ProcessBranch.ToString() }, 1);
                                             } while (QSbValue.Next());
                                         }
                                         else

@@ -192,7 +192,7 @@ namespace OrderEntry
                 // Locations of this item that have no division row and are not the source keep
                 // their earlier periods, but lose all PV from Index onward. Only the listed
                 // locations then carry planned quantity.
-                if (SeikQ.GetSQL("select * from " + SeikTbl + " where CODE=" + database.MojiIns(state.Source.Code) + " and SKUBU=0 " + aw))
+                if (SeikQ.GetSQL("select * from " + AppStartup.SeikTbl + " where CODE=" + database.MojiIns(state.Source.Code) + " and SKUBU=0 " + aw))
                 {
                     do
                     {
@@ -317,7 +317,7 @@ namespace OrderEntry
             state.Source.Clear(0);
 
             BK2 = new ItemTable();
-            if (BK2.GetSQL("select CODE,BUMO from " + ItemTbl + " where CODE=" + database.MojiIns(state.ItemMemory.Code)))
+            if (BK2.GetSQL("select CODE,BUMO from " + AppStartup.ItemTbl + " where CODE=" + database.MojiIns(state.ItemMemory.Code)))
             {
                 do
                 {
@@ -342,7 +342,7 @@ namespace OrderEntry
 
             if (!TextExtensions.isNull(state.Source.Code))
             {
-                s2 = database.GetStr("select max(NDATE) from " + HikiTbl +
+                s2 = database.GetStr("select max(NDATE) from " + AppStartup.HikiTbl +
                                 " where CODE=" + database.MojiIns(state.ItemMemory.Code) +
                                 " and BUMO=" + database.MojiIns(state.ItemMemory.MainBumo) +
                                 " and NEXTBUMO=" + database.MojiIns(state.Source.NextBumo) +
@@ -607,7 +607,7 @@ namespace OrderEntry
                                         SeikBefore2.PV[li1] = dcm2;
 
                                         //先取り試合根拠があるのか？
-                                        if ((TextExtensions.In(AH.KoteiM, 1, 3) && li <= Seik.SKaku) ||
+                                        if ((TextExtensions.In(AH.FixedMaterialCost, 1, 3) && li <= Seik.SKaku) ||
                                                 (TextExtensions.In(AH.MatomeH, 2) && li <= Seik.SDKaku))
                                         {
                                             //根拠あり
@@ -621,16 +621,16 @@ namespace OrderEntry
                             if (Seik.PV[li] > 0)
                             {
                                 dcm1 = Seik.PV[li];
-                                dcm1 = database.LotMatome(dcm1, AH.LotH, AH.LotS, AH.LotS2, (li <= Seik.SelectKaku(AH.KoteiM)), true);
+                                dcm1 = database.LotMatome(dcm1, AH.LotH, AH.LotS, AH.LotS2, (li <= Seik.SelectKaku(AH.FixedMaterialCost)), true);
                             }
 
                             //根拠があった場合には、メッセージを表示する。
                             if (bool3)
                             {
-                                AllOyaWrite(AH.Code, AppStartup.Ui.GetDate(li), AH.Oyak);
+                                AllOyaWrite(AH.Code, AppStartup.Ui.GetDate(li), AH.ParentFlag);
 
-                                s1 = AppStartup.Ui.FloatToStrP(decimalbf, AH.PKet);
-                                s2 = AppStartup.Ui.FloatToStrP(Seik.PV[li], AH.PKet);
+                                s1 = AppStartup.Ui.FloatToStrP(decimalbf, AH.PieceDigits);
+                                s2 = AppStartup.Ui.FloatToStrP(Seik.PV[li], AH.PieceDigits);
                                 string s;
                                 if (li <= Seik.SDKaku)
                                 {
@@ -655,7 +655,7 @@ namespace OrderEntry
                             lfp.SeikMemory.PutSeikMemory(Seik);
                         }
 
-                        if (!TextExtensions.In(AH.DoFukusuu, MultiHikiSet))
+                        if (!TextExtensions.In(AH.DoMultiplicity, MultiHikiSet))
                         {
                             database.GetItemRc(Seik.Code, "", ref ItemRc, "", true);
                         }
@@ -780,7 +780,7 @@ namespace OrderEntry
             {
                 KEIKEN = new SectionTable();
                 KEIKENITEM = new SeikTable();
-                Counter.CMsg("Calculating Flatness/Par");
+                AppStartup.Counter.CMsg("Calculating Flatness/Par");
 
                 for (i3 = 0; ; i3++)
                 {

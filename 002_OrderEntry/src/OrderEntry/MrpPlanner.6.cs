@@ -112,7 +112,7 @@ namespace OrderEntry
                         // the same bucket add up. For example, slips of 5 and 3 that land in
                         // bucket 12 give PV[12] = 8.
                         num = this.Calendar.CaleFindNr(rows.NDate, -1, out flag2);
-                        ttsk.PV[num] = ttsk.PV[num] + rows.TJitu;
+                        ttsk.PV[num] = ttsk.PV[num] + rows.ActualQuantity;
                     }while(rows.Next());
                     // The last group has no following key change, so it is flushed here after the
                     // loop.
@@ -172,7 +172,7 @@ namespace OrderEntry
                             this.DecimalCache.Add(rows.Code + rows.Bumo + rows.NextBumo + rows.NDate, rows.GetDcm("LSJITU"));
                         }
                         num = this.Calendar.CaleFindNr(rows.NDate, -1, out flag2);
-                        ttsk2_.PV[num] = ttsk2_.PV[num] + rows.TJitu;
+                        ttsk2_.PV[num] = ttsk2_.PV[num] + rows.ActualQuantity;
                     }while(rows.Next());
                     // This flushes the final group. The flush runs even when the query returned
                     // rows that formed only that one group.

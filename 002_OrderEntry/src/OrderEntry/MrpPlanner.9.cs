@@ -50,7 +50,7 @@ namespace OrderEntry {
         // The recoverable stock for an item and storage place is the smaller of two values: the
         // open GAKT-GAKR balance of transactions with WORK0 below 3, and what Categolize returns
         // for the same code, place and mode.
-        return Min(database.GetDec("select sum(GAKT-GAKR) from " + AppStartup.TranTbl + " where CODE=" + database.QuoteValue(p1) + " and HOKAN=" + database.QuoteValue(p2) + " and WORK0<3"), Categolize(p1, p2, p3));
+        return Min(database.GetDcm("select sum(GAKT-GAKR) from " + AppStartup.TranTbl + " where CODE=" + database.QuoteValue(p1) + " and HOKAN=" + database.QuoteValue(p2) + " and WORK0<3"), Categolize(p1, p2, p3));
       };
 
       AppStartup.Log.Write(1, MessageTranslator.TransMsg(2540), true);

@@ -257,7 +257,7 @@ namespace OrderEntry {
 			                   "order by GDATE", false, null)) {
 				do {
 					lastPoint = Calendar.CaleFindNr(acts.GDate, -1, out found);
-					Today = acts.Jitu;
+					Today = acts.UnitPrice;
 					bool consumed = false;
 					if (HikiRc.Code == ItemRc.Code) {
 						// The recover amount is used before any dated plan; if it absorbs the
@@ -369,7 +369,7 @@ namespace OrderEntry {
 			                   "order by GDATE", false, null)) {
 				do {
 					lastPoint = Calendar.CaleFindNr(acts.GDate,-1,out found);
-					Today = acts.Jitu;
+					Today = acts.UnitPrice;
 					// Stock whose date point falls before today goes straight to today's point
 					// without consuming any demand.
 					if (lastPoint < TodayPoint) {

@@ -122,7 +122,7 @@ namespace OrderEntry
           temp4 = Vals[CodePos];
         else
           temp4 = "";
-        AlneNix.AppStartup.Log.Jrnl(MsgNum, Setumei, temp4, f(""));
+        AlneNix.AppStartup.Log.LogMessageNumber(MsgNum, Setumei, temp4, f(""));
         if (w2e)
         {
           // The editor text is the description followed by the joined values. Each value sits on

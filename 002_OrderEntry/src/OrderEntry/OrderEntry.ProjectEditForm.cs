@@ -45,7 +45,7 @@ namespace OrderEntry {
           {
             finalCode = teikRec.Code;
           }
-          if (teikRec.Tekiyou == ModifyTag)
+          if (teikRec.Description == ModifyTag)
           {
             if (teikRec.ItemKubu == 0)
             {
@@ -94,7 +94,7 @@ namespace OrderEntry {
           {
             // Each row's Tekiyou is overwritten with the error text collected so far. errText is
             // never reset, so every row after the first failure carries the same marker.
-            teikRec.Tekiyou = errText + TextExtensions.Substr(MessageTranslator.TransMsg(5994), 1, SystemSettings.CodeLen);
+            teikRec.Description = errText + TextExtensions.Substr(MessageTranslator.TransMsg(5994), 1, SystemSettings.CodeLen);
           }
           teikRec.Post(true, false, true);
         }
@@ -169,7 +169,7 @@ namespace OrderEntry {
           {
             teikRec.Code = "";
           }
-          teikRec.Tekiyou = "ok";
+          teikRec.Description = "ok";
         }
         while (teikRec.Next());
         // Post runs once after the loop, unlike the per-row Post at 88.
@@ -352,7 +352,7 @@ namespace OrderEntry {
             {
               // This builds "(NEXTEDA=j and CODE='k') or ..." for each distinct pair. If there are
               // no rows, sss03 stays empty and AndPlus adds no filter.
-              sss03 = SqlHelper.PlusOr(sss03) + "(NEXTEDA=" + DBN02.JEda +
+              sss03 = SqlHelper.PlusOr(sss03) + "(NEXTEDA=" + DBN02.JobBranch +
                        " and CODE=" + SqlHelper.MojiIns(DBN02.KCode) + ")";
             }
             while (DBN02.Next());

@@ -332,7 +332,7 @@ namespace OrderEntry
                     }
                     else
                     {
-                        OneRecord.FAmount = ToBaseCurrez(KaikData.BuyGaku, KaikData.CRateS, KaikData.OperatorCode);
+                        OneRecord.FAmount = ToBaseCurrez(KaikData.PurchaseAmount, KaikData.CRateS, KaikData.OperatorCode);
                     }
                 }
                 else if (isKaik == kKaik3restu)

@@ -2,6 +2,7 @@ using AlneNix;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using static AlneNix.AppGlobals;
+using TFieldType = AlneNix.AppGlobals.TFieldType;
 
 namespace OrderEntry
 {

@@ -156,7 +156,7 @@ namespace OrderEntry
             try
             {
                 SqlHelper.BeginTrans(MessageTranslator.TransMsg(33472));
-                TSeibRc SeibRc = new TSeibRc { Seiban = MainData.Seiban, HDate = MainData.HDate, NDate = MainData.NDate, SOrder = MainData.SOrder, SEda = MainData.SEda, Cust = MainData.Cust };
+                TSeibRc SeibRc = new TSeibRc { Seiban = MainData.Seiban, HDate = MainData.HDate, NDate = MainData.NDate, SOrder = MainData.SOrder, SEda = MainData.SlipNumber, Cust = MainData.Cust };
                 if (TextExtensions.isNull(SeibRc.NDate))
                 {
                     SeibRc.NDate = AppGlobals.Today19S;

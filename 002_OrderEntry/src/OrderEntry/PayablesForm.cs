@@ -545,9 +545,9 @@ namespace OrderEntry
 					}
 					// A row is added only when the query succeeds and at least one sum is above
 					// zero, so an all-zero or negative result leaves the grid empty.
-					if (kaikDb.GetSQL(sql) && (kaikDb.BuyGaku > 0m || kaikDb.BuyTax > 0m || kaikDb.ConsGaku > 0m || kaikDb.ConsTax > 0m))
+					if (kaikDb.GetSQL(sql) && (kaikDb.PurchaseAmount > 0m || kaikDb.BuyTax > 0m || kaikDb.ConsGaku > 0m || kaikDb.ConsTax > 0m))
 					{
-						GoukeiGrid.Rows.Add(item.Bumo, item.BName, kaikDb.BuyGaku, kaikDb.BuyTax, kaikDb.BuyGaku + kaikDb.BuyTax, kaikDb.ConsGaku, kaikDb.ConsTax, kaikDb.ConsGaku + kaikDb.ConsTax);
+						GoukeiGrid.Rows.Add(item.Bumo, item.BName, kaikDb.PurchaseAmount, kaikDb.BuyTax, kaikDb.PurchaseAmount + kaikDb.BuyTax, kaikDb.ConsGaku, kaikDb.ConsTax, kaikDb.ConsGaku + kaikDb.ConsTax);
 					}
 				}
 				else
@@ -563,14 +563,14 @@ namespace OrderEntry
 							{
 								if (MainData.CRate > 0m)
 								{
-									gaku += MainData.BuyGaku * MainData.CRate;
+									gaku += MainData.PurchaseAmount * MainData.CRate;
 									tax += MainData.BuyTax * MainData.CRate;
 									consGaku += MainData.ConsGaku * MainData.CRate;
 									consTax += MainData.ConsTax * MainData.CRate;
 								}
 								if (MainData.CRate < 0m)
 								{
-									gaku += MainData.BuyGaku / -MainData.CRate;
+									gaku += MainData.PurchaseAmount / -MainData.CRate;
 									tax += MainData.BuyTax / -MainData.CRate;
 									consGaku += MainData.ConsGaku / -MainData.CRate;
 									consTax += MainData.ConsTax / -MainData.CRate;
@@ -578,7 +578,7 @@ namespace OrderEntry
 							}
 							else
 							{
-								gaku += MainData.BuyGaku;
+								gaku += MainData.PurchaseAmount;
 								tax += MainData.BuyTax;
 								consGaku += MainData.ConsGaku;
 								consTax += MainData.ConsTax;

@@ -691,16 +691,16 @@ namespace OrderEntry
             // Branch taken when the bill is currently overpaid, i.e. NYUKIN exceeds
             // (URIAGEGAKU+TAX+CHOUSEIGAKU-HIKIATEGAKU). The overpaid part, capped at this row's
             // amount, is taken back out of OVERTAKE.
-            if (DMode == TDMode.Del && ORActData.NyuKin - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku) > Decimal.Zero)
+            if (DMode == TDMode.Del && ORActData.PaymentAmount - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku) > Decimal.Zero)
             {
                 Decimal TORI = new decimal();
                 TORI = Decimal.Zero;
                 // Example: due 1000, NYUKIN 1300, row 500. 1000 > 1300-500, so removing the row
                 // leaves the bill underpaid and only the 300 excess comes off OVERTAKE. With row
                 // 200, 1000 <= 1100, so the whole 200 was excess and TORI = 200.
-                if (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku > ORActData.NyuKin - BeforeSum)
+                if (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku > ORActData.PaymentAmount - BeforeSum)
                 {
-                    TORI = ORActData.NyuKin - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
+                    TORI = ORActData.PaymentAmount - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
                 }
                 else
                 {
@@ -714,13 +714,13 @@ namespace OrderEntry
                 }
                 SqlHelper.ExeSQL("update " + AppStartup.CustTbl + " set OVERTAKE=(select OVERTAKE from " + AppStartup.CustTbl + " where CUST=" + SqlHelper.MojiIns(ORActData.Cust) + ")-(" + TORI.ToString() + ") " + SqlHelper.SetInputDate() + " where CUST=" + SqlHelper.MojiIns(ORActData.Cust));
             }
-            else if (DMode == TDMode.Del && BeforeSum < Decimal.Zero && ORActData.NyuKin - BeforeSum - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku) > Decimal.Zero)
+            else if (DMode == TDMode.Del && BeforeSum < Decimal.Zero && ORActData.PaymentAmount - BeforeSum - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku) > Decimal.Zero)
             {
-                Decimal TORI = ORActData.NyuKin - BeforeSum - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
+                Decimal TORI = ORActData.PaymentAmount - BeforeSum - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
                 SqlHelper.ExeSQL("update " + AppStartup.CustTbl + " set OVERTAKE=(select OVERTAKE from " + AppStartup.CustTbl + " where CUST=" + SqlHelper.MojiIns(ORActData.Cust) + ")+(" + TORI.ToString() + ") " + SqlHelper.SetInputDate() + " where CUST=" + SqlHelper.MojiIns(ORActData.Cust));
             }
             //skyu.Nyukinが-でも0でも実行
-            SqlHelper.ExeSQL("update " + AppStartup.SkyuTbl + " set NYUKIN=" + (ORActData.NyuKin - BeforeSum).ToString() + SqlHelper.SetInputDate() + " where " + SqlHelper.MakeSkyOrderEStr(SubData.SkyOrder, SubData.SkyEdition));
+            SqlHelper.ExeSQL("update " + AppStartup.SkyuTbl + " set NYUKIN=" + (ORActData.PaymentAmount - BeforeSum).ToString() + SqlHelper.SetInputDate() + " where " + SqlHelper.MakeSkyOrderEStr(SubData.SkyOrder, SubData.SkyEdition));
             return true;
         }
         /// <summary>
@@ -742,7 +742,7 @@ namespace OrderEntry
             DataRowEditor ORNyukData = new DataRowEditor();
             ORNyukData.GetSQL("select * from " + AppStartup.NyukTbl + " where NNUM=" + SqlHelper.MojiIns(Data.NNum) + " and NEDA=" + Data.NBranchNumber.ToString(), false);
             ORActData.GetSQL("select * from " + AppStartup.SkyuTbl + " where " + SqlHelper.MakeSkyOrderEStr(ORNyukData.SkyOrder, ORNyukData.SkyEdition), false);
-            if (ORActData.NyuKin < (ORNyukData.Amount + ORNyukData.Charge))
+            if (ORActData.PaymentAmount < (ORNyukData.Amount + ORNyukData.Charge))
             {
                 if (!UiMessages.MsgDlgNo(MessageTranslator.TransMsg(45809))) { return false; }
             }
@@ -767,7 +767,7 @@ namespace OrderEntry
                     // Whatever part of the new payment exceeds the shortfall becomes overpayment.
                     // Example: due 1000, NYUKIN 800, payment 300: 300 + (-200) = 100 is added to
                     // OVERTAKE.
-                    Tori = SubDh.Database.Amount + SubDh.Database.Charge + UiMessages.Small(ORActData.NyuKin - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku), Decimal.Zero);
+                    Tori = SubDh.Database.Amount + SubDh.Database.Charge + UiMessages.Small(ORActData.PaymentAmount - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku), Decimal.Zero);
                     if (Tori > Decimal.Zero)
                     {
                         SqlHelper.ExeSQL("update " + AppStartup.CustTbl + " set OVERTAKE=OVERTAKE+" + Tori.ToString() + SqlHelper.SetInputDate() + " where CUST=" + SqlHelper.MojiIns(ORActData.Cust));
@@ -792,7 +792,7 @@ namespace OrderEntry
                 }
                 else if (TextExtensions.In(DMode, TDMode.Modi) && MeiSubData.Amount + MeiSubData.Charge != OrgMRc.Amount + OrgMRc.Charge)
                 {
-                    Decimal NewtTargetKakusyu = ORActData.NyuKin - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
+                    Decimal NewtTargetKakusyu = ORActData.PaymentAmount - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
                     // The bill was overpaid. The change in the row moves OVERTAKE one-for-one, but
                     // a reduction can take back no more than the current excess. Example: excess
                     // 100, row 500 to 300: Tori -200 is capped to -100.
@@ -812,7 +812,7 @@ namespace OrderEntry
                 }
                 else if (DMode == TDMode.MinusJitu)
                 {
-                    decimal TargetKakusyu = ORActData.NyuKin - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
+                    decimal TargetKakusyu = ORActData.PaymentAmount - (ORActData.UriageGaku + ORActData.Tax + ORActData.ChouseiGaku - ORActData.HikiateGaku);
                     // A reversal amount is negative. It reduces OVERTAKE by at most the bill's
                     // current excess. Example: excess 100, reversal -300: Tori = -100.
                     if (TargetKakusyu > Decimal.Zero)
@@ -833,11 +833,11 @@ namespace OrderEntry
                 {
                     // For Modi the old row is swapped for the new one in NYUKIN. For New and
                     // MinusJitu the amount is simply added, and a negative reversal lowers it.
-                    ORActData.NyuKin = ORActData.NyuKin - (OrgMRc.Amount + OrgMRc.Charge) + (MeiSubData.Amount + MeiSubData.Charge);
+                    ORActData.PaymentAmount = ORActData.PaymentAmount - (OrgMRc.Amount + OrgMRc.Charge) + (MeiSubData.Amount + MeiSubData.Charge);
                 }
                 else
                 {
-                    ORActData.NyuKin = ORActData.NyuKin + MeiSubData.Amount + MeiSubData.Charge;
+                    ORActData.PaymentAmount = ORActData.PaymentAmount + MeiSubData.Amount + MeiSubData.Charge;
                 }
                 ORActData.Post();
             }

@@ -381,12 +381,12 @@ namespace OrderEntry {
                         // balance is the smaller of that balance and the payable amount. For
                         // example, a balance of 500 against 300 payable gives 300, and 200 is left
                         // in the master.
-                        if (MotoPayM.OverPay > ((MotoPayM.BuyGaku + MotoPayM.BuyTax) - MotoPayM.ConsGaku - MotoPayM.ConsTax))
-                            MaxPayGaku = (MotoPayM.BuyGaku + MotoPayM.BuyTax) - MotoPayM.ConsGaku - MotoPayM.ConsTax;
+                        if (MotoPayM.OverPay > ((MotoPayM.PurchaseAmount + MotoPayM.BuyTax) - MotoPayM.ConsGaku - MotoPayM.ConsTax))
+                            MaxPayGaku = (MotoPayM.PurchaseAmount + MotoPayM.BuyTax) - MotoPayM.ConsGaku - MotoPayM.ConsTax;
                         else
                             MaxPayGaku = MotoPayM.OverPay;
                         SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.PaySTbl + " (PMONTH,PAYORDER,PAYEDA,PAYEECODE,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,PAYSUMIGAKU,HIKIATEGAKU,CURRE" + SqlHelper.DateUserStr(false) + ")\r\n"
-                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + "," + (MotoPayM.BuyTax - MotoPayM.ConsTax) + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
+                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + "," + (MotoPayM.BuyTax - MotoPayM.ConsTax) + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
                     }
                     else if (MotoPayM.TaxHeader == 2) { //外税仕入明細単位
                         // Tax is worked out per tax rate group of the payee's purchase lines and
@@ -403,12 +403,12 @@ namespace OrderEntry {
 
                         // As in the tax-inclusive case, the offset is capped at the payable
                         // amount, which here is the net amount plus the computed tax.
-                        if (MotoPayM.OverPay > (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + TaxGaku)
-                            MaxPayGaku = (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + TaxGaku;
+                        if (MotoPayM.OverPay > (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + TaxGaku)
+                            MaxPayGaku = (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + TaxGaku;
                         else
                             MaxPayGaku = MotoPayM.OverPay;
                         SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.PaySTbl + " (PMONTH,PAYORDER,PAYEDA,PAYEECODE,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,PAYSUMIGAKU,HIKIATEGAKU,CURRE" + SqlHelper.DateUserStr(false) + ")\r\n"
-                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + "," + TaxGaku + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
+                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + "," + TaxGaku + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
                     }
                     else { //外税支払単位
                         // Tax is charged on the net amount per rate group here, so the TAX column
@@ -422,12 +422,12 @@ namespace OrderEntry {
                         }
                         while (rPayS3.Next()) ;
 
-                        if(MotoPayM.OverPay>(MotoPayM.BuyGaku - MotoPayM.ConsGaku) + TaxGaku)
-                            MaxPayGaku = (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + TaxGaku;
+                        if(MotoPayM.OverPay>(MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + TaxGaku)
+                            MaxPayGaku = (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + TaxGaku;
                         else
                             MaxPayGaku = MotoPayM.OverPay;
                         SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.PaySTbl + " (PMONTH,PAYORDER,PAYEDA,PAYEECODE,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,PAYSUMIGAKU,HIKIATEGAKU,CURRE" + SqlHelper.DateUserStr(false) + ")\r\n"
-                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.BuyGaku - MotoPayM.ConsGaku) + "," + TaxGaku + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
+                        + "select " + SqlHelper.QuoteValue(Yymm) + "," + SelectBetu + ",0," + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + "," + SqlHelper.QuoteValue(MotoPayM.PayH) + "," + SqlHelper.QuoteValue(SimeDate) + "," + SqlHelper.QuoteValue(YoteiDate) + "," + (MotoPayM.PurchaseAmount - MotoPayM.ConsGaku) + "," + TaxGaku + ",0," + MaxPayGaku + "," + SqlHelper.QuoteValue(MotoPayM.Curre) + SqlHelper.DateUserVal(false) + " " + MainDh.FromActStr + MainDh.WhereActStr + MainDh.AddWhereAnd(MainDh.WhereActStr, "k.PAYEECODE=" + SqlHelper.QuoteValue(MotoPayM.PayeeCode) + Where) + " group by k.PAYEECODE", true);
                     }
 
                     //引当額を支払マスターの過払額から差し引く
@@ -735,8 +735,8 @@ namespace OrderEntry {
                                 GoukeiGrid.Rows.Add(new object[] { 
                                        rK.Vendor, rK.VendorName,
                                     rK.POrder, rK.ProcessBranch, rK.BatchNumber, rK.Portion, rK.Code, rK.Name,rK.AccountClass,UiMessages.ShowDateFormat(rK.FDate),UiMessages.ShowDateFormat(rK.KDate),
-                                    rK.APrice,rK.UnitPrice,rK.Buy,rK.BuyGaku,rK.BuyTax,rK.BuyGaku+rK.BuyTax,rK.TimeGaku,
-                                    rK.VMTime,rK.Cons,rK.ConsGaku,rK.ConsTax,rK.ConsGaku+rK.ConsTax,rK.BuyGaku+rK.BuyTax+rK.TimeGaku+rK.ConsGaku+rK.ConsTax,
+                                    rK.APrice,rK.UnitPrice,rK.Buy,rK.PurchaseAmount,rK.BuyTax,rK.PurchaseAmount+rK.BuyTax,rK.TimeGaku,
+                                    rK.VMTime,rK.Cons,rK.ConsGaku,rK.ConsTax,rK.ConsGaku+rK.ConsTax,rK.PurchaseAmount+rK.BuyTax+rK.TimeGaku+rK.ConsGaku+rK.ConsTax,
                                 });
                             }
                             while (rK.Next());
@@ -753,8 +753,8 @@ namespace OrderEntry {
                                 GoukeiGrid.Rows.Add(new object[] { 
                                         rK.Vendor, rK.VendorName,
                                     rK.POrder,rK.ProcessBranch,rK.BatchNumber,rK.Portion,rK.Code,rK.Name,rK.AccountClass,UiMessages.ShowDateFormat(rK.FDate), UiMessages.ShowDateFormat(rK.KDate), 
-                                    rK.APrice,rK.UnitPrice,rK.Buy,rK.BuyGaku,rK.BuyTax,rK.BuyGaku+rK.BuyTax,rK.TimeGaku,
-                                    rK.VMTime,rK.Cons,rK.ConsGaku,rK.ConsTax,rK.ConsGaku+rK.ConsTax,rK.BuyGaku+rK.BuyTax+rK.TimeGaku+rK.ConsGaku+rK.ConsTax,
+                                    rK.APrice,rK.UnitPrice,rK.Buy,rK.PurchaseAmount,rK.BuyTax,rK.PurchaseAmount+rK.BuyTax,rK.TimeGaku,
+                                    rK.VMTime,rK.Cons,rK.ConsGaku,rK.ConsTax,rK.ConsGaku+rK.ConsTax,rK.PurchaseAmount+rK.BuyTax+rK.TimeGaku+rK.ConsGaku+rK.ConsTax,
                                 });
                             }
                             while (rK.Next());

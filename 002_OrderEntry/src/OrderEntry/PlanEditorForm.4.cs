@@ -840,7 +840,7 @@ namespace OrderEntry {
           makeRowInf.Bumo = slipTable.Vendor;
           makeRowInf.NextBumo = "";
           makeRowInf.BName = slipTable.BName;
-          makeRowInf.Level = slipTable.Gku;
+          makeRowInf.Level = slipTable.GakuCode;
           makeRowInf.DesName = slipTable.DesName;
           makeRowInf.Power = slipTable.Power;
           makeRowInf.CaleN = this.CheckCaleN(makeRowInf.Bumo, slipTable.CaleN);
@@ -849,12 +849,12 @@ namespace OrderEntry {
           PlanItem.Plans.RowsListV.Add(sortKey + slipTable.Vendor, makeRowInf);
         }
 
-        PlanItem child = new PlanItem(AlneNix.WhoType.KJob, plan.Code, plan.Name, slipTable.Bumo, Database.GetBumoName(slipTable.Bumo), slipTable.NextBumo, Database.GetBumoName(slipTable.NextBumo), slipTable.Vendor, Database.GetBumoName(slipTable.Vendor), slipTable.DDate, slipTable.PDate, slipTable.NDate, slipTable.KVol, slipTable.PKet);
-        child.SetKubu(slipTable.DoSeiban, slipTable.DoFukusuu);
+        PlanItem child = new PlanItem(AlneNix.WhoType.KJob, plan.Code, plan.Name, slipTable.Bumo, Database.GetBumoName(slipTable.Bumo), slipTable.NextBumo, Database.GetBumoName(slipTable.NextBumo), slipTable.Vendor, Database.GetBumoName(slipTable.Vendor), slipTable.DDate, slipTable.PDate, slipTable.NDate, slipTable.KeyVolume, slipTable.PieceDigits);
+        child.SetKubu(slipTable.DoSeiban, slipTable.DoMultiplicity);
         if (slipTable.DoSeiban != 0)
-          child.SetSeiban(slipTable.Seiban, slipTable.BEda, slipTable.HVol);
-        child.SetTime(slipTable.Lead, slipTable.DTime, slipTable.STime, slipTable.CaleN, ref this.TimeFlag, slipTable.KVol <= slipTable.TJitu);
-        child.SetSlipInfo(slipTable.POrder, slipTable.PEda, slipTable.KBan, slipTable.JCode, slipTable.WCode, slipTable.WName, slipTable.ODate, slipTable.TJitu, slipTable.TJituM, slipTable.LinkSlip);
+          child.SetSeiban(slipTable.Seiban, slipTable.BEda, slipTable.HVolume);
+        child.SetTime(slipTable.Lead, slipTable.DTime, slipTable.STime, slipTable.CaleN, ref this.TimeFlag, slipTable.KeyVolume <= slipTable.ActualQuantity);
+        child.SetSlipInfo(slipTable.POrder, slipTable.ProcessBranch, slipTable.BatchNumber, slipTable.JCode, slipTable.WCode, slipTable.WName, slipTable.ODate, slipTable.ActualQuantity, slipTable.ActualQuantityM, slipTable.LinkSlip);
         child.BkColor = plan.BkColor;
         child.DesName = DesNameType.Shousai;
         previous.AddMaePlan(child);

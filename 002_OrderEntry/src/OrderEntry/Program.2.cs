@@ -59,7 +59,7 @@ namespace OrderEntry
                     if (!args[i].StartsWith("/"))
                     {
                         string str = args[i];
-                        string prefix = AppUtilities.CutStr_static("=", ref str, false);
+                        string prefix = StringUtility.CutStr_static("=", ref str, false);
                         prefix = prefix.ToLower();
                         if (TextExtensions.isNotNull(str)) prefix += "=";
 
@@ -79,13 +79,13 @@ namespace OrderEntry
                     if (args[ix].ToUpper().Contains("/IDPW="))
                     {
                         str2 = args[ix];
-                        ArgRegularUserID = AppUtilities.CutStr_static(",", ref str2, false).ToUpper().Replace("/IDPW=", "");
-                        ArgRegularPasswd = AppUtilities.CutStr_static(",", ref str2, false);
+                        ArgRegularUserID = StringUtility.CutStr_static(",", ref str2, false).ToUpper().Replace("/IDPW=", "");
+                        ArgRegularPasswd = StringUtility.CutStr_static(",", ref str2, false);
                     }
                     if (args[ix].ToUpper().Contains("/ID="))
                     {
                         str2 = args[ix];
-                        ArgRegularUserID = AppUtilities.CutStr_static(",", ref str2, false).ToUpper().Replace("/ID=", "");
+                        ArgRegularUserID = StringUtility.CutStr_static(",", ref str2, false).ToUpper().Replace("/ID=", "");
                     }
 
                     if (args[ix].ToUpper().Contains("/NOMSG")) // NomsgModeチェック
@@ -96,14 +96,14 @@ namespace OrderEntry
                     if (args[ix].ToUpper().Contains("/SCRIPT=")) //  自動化スクリプト=系 
                     {
                         str2 = args[ix];
-                        AppUtilities.CutStr_static("=", ref str2, false);  // [=]の前の[/SCRIPT]をカット
+                        StringUtility.CutStr_static("=", ref str2, false);  // [=]の前の[/SCRIPT]をカット
                         AppGlobals.script = str2;
                     }
 
                     if (args[ix].ToUpper().Contains("/CTRLALTR="))
                     {
                         str2 = args[ix];
-                        AppUtilities.CutStr_static("=", ref str2, false);  // [=]の前の[/CTRLALTR]をカット
+                        StringUtility.CutStr_static("=", ref str2, false);  // [=]の前の[/CTRLALTR]をカット
                         AppGlobals.InitReadFolder = str2;
                     }
                     ix++;
@@ -208,7 +208,7 @@ namespace OrderEntry
                         string sWinUser = AppUtilities.GetWinUser();
 
                         int n = AppStartup.Ui.GetColumnLength(AppStartup.MngeTbl, "INPUTUSER", true);
-                        AppUtilities.CutStr_static(@"\", ref sWinUser, false);
+                        StringUtility.CutStr_static(@"\", ref sWinUser, false);
                         if (sWinUser.Contains(" "))
                         {
                             sWinUser = sWinUser.Replace(" ", "");
@@ -269,17 +269,17 @@ namespace OrderEntry
                                 if (FlagShutdown || FlagSaikidou)
                                 {
                                     string addarg = args[ix];
-                                    AppUtilities.CutStr_static("=", ref addarg, false);
+                                    StringUtility.CutStr_static("=", ref addarg, false);
                                     if (FlagSaikidou)
                                     {
-                                        LogInForm.Current.EdtUserID.Text = AppUtilities.CutStr_static(",", ref addarg, false);
+                                        LogInForm.Current.EdtUserID.Text = StringUtility.CutStr_static(",", ref addarg, false);
                                         LogInForm.Current.EdtPassWord.Text = addarg;
                                         if (TextExtensions.isNull(LogInForm.Current.EdtPassWord.Text))
                                         {
                                             // 再起動時、アカウント対象のパスワードを取得して使用する
                                             LicenseManager.ClientManager.UserID = LogInForm.Current.EdtUserID.Text;
                                             string wordkiji = LicenseManager.ClientManager.GetUserPassword();
-                                            wordkiji = AppUtilities.DecryptString(wordkiji, "PASSWORD_KEY_PLACEHOLDER");
+                                            wordkiji = StringUtility.DecryptString(wordkiji, "PASSWORD_KEY_PLACEHOLDER");
                                             LogInForm.Current.EdtPassWord.Text = wordkiji;
                                         }
 

@@ -80,7 +80,7 @@ namespace OrderEntry
 						// Only root rows (NEXTEDA=0) resync the header. For these statuses the
 						// header KVOL is forced to the sum of all root rows, so after edits header
 						// and rows agree. For example, rows of 3 and 4 set the header to 7.
-						if (TextExtensions.In(ctx.ProjectRow.PStatus, 0, 2, 1, 12, 4, 42, 5, 52, 50, 502, 59, 592, 55, 552, 11, 112, 13) || TextExtensions.In(ctx.ProjectRow.PStatus, 6, 62, 77, 772, 88, 882) && ctx.ProjectRow.KVol > 0)
+						if (TextExtensions.In(ctx.ProjectRow.PStatus, 0, 2, 1, 12, 4, 42, 5, 52, 50, 502, 59, 592, 55, 552, 11, 112, 13) || TextExtensions.In(ctx.ProjectRow.PStatus, 6, 62, 77, 772, 88, 882) && ctx.ProjectRow.KeyVolume > 0)
 						{
 							seibKVol = SqlHelper.GetDcm("select KVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(ctx.ProjectRow.Seiban, ctx.ProjectRow.BEda));
 							projKVolSum = SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(ctx.ProjectRow.Seiban, ctx.ProjectRow.BEda) + " and RBAN=0 and NEXTEDA=0");
@@ -97,27 +97,27 @@ namespace OrderEntry
 						projRc.PStatus = ctx.ProjectRow.PStatus;
 						projRc.Seiban = ctx.ProjectRow.Seiban;
 						projRc.BEda = ctx.ProjectRow.BEda;
-						projRc.JEda = ctx.ProjectRow.JEda;
+						projRc.JEda = ctx.ProjectRow.JobBranch;
 						projRc.Code = ctx.ProjectRow.Code;
-						projRc.KVol = ctx.ProjectRow.KVol;
+						projRc.KVol = ctx.ProjectRow.KeyVolume;
 						projCalculator.CheckOyaProjJissekiAri(ctx.ProjectRow, projRc, null, false, false, -999, null);
 						AllocationManager.TMentRc mentRc;
 						mentRc = default(AllocationManager.TMentRc);
 						mentRc.Seiban = ctx.ProjectRow.Seiban;
 						mentRc.BEda = ctx.ProjectRow.BEda;
-						mentRc.JEda = ctx.ProjectRow.JEda;
+						mentRc.JEda = ctx.ProjectRow.JobBranch;
 						// Each SEIBAN/BEDA/JEDA goes into MentRcList at most once, so later
 						// maintenance handles every affected row a single time.
 						if (!projCalculator.MentRcList.Contains(mentRc))
 						{
 							projCalculator.MentRcList.Add(mentRc);
 						}
-						ctx.MaxVolKey = ctx.ProjectRow.Seiban + "," + ctx.ProjectRow.BEda.ToString() + "," + ctx.ProjectRow.JEda.ToString();
+						ctx.MaxVolKey = ctx.ProjectRow.Seiban + "," + ctx.ProjectRow.BEda.ToString() + "," + ctx.ProjectRow.JobBranch.ToString();
 						// RemainingVol is the signed delta between the new and the stored KVOL.
 						// Old 5 and new 8 gives +3 to place; old 8 and new 5 gives -3 to release.
 						// Statuses 10/102 only consume a positive delta and 7/72/8/82 only a
 						// negative one.
-						ctx.RemainingVol = ctx.ProjectRow.KVol - ctx.ProjectRow.GetOldDcm("KVOL");
+						ctx.RemainingVol = ctx.ProjectRow.KeyVolume - ctx.ProjectRow.GetOldDcm("KVOL");
 						int nextStatus;
 						if (TextExtensions.In(ctx.ProjectRow.DoSeiban, 0, 1)) // 0:しない 1:する
 						{
@@ -126,9 +126,9 @@ namespace OrderEntry
 								if (TextExtensions.isNotNull(ctx.NextProjectRow.POrder) && ctx.NextProjectRow.POrder != AppGlobals.cFukuSuuPOrder)
 								{
 									// 製造指図書
-									if (!ctx.NextSlipRow.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(ctx.NextProjectRow.POrder, ctx.NextProjectRow.PEda), false))
+									if (!ctx.NextSlipRow.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(ctx.NextProjectRow.POrder, ctx.NextProjectRow.ProcessBranch), false))
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(34121) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(3390) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.PEda.ToString());
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(34121) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(3390) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.ProcessBranch.ToString());
 									}
 									ctx.NextOriginalSlip = ctx.NextSlipRow.All;
 									// 指図数から引く
@@ -150,8 +150,8 @@ namespace OrderEntry
 												if (ctx.ProjectRow.DoSeiban == 0 || (TextExtensions.isNull(ctx.SourceSlip.Seiban) && TextExtensions.isNull(ctx.SourceSlip.iPOrder)))
 												{
 													// 製番なし引当分または工番不要の場合
-													ctx.SourceSlip.KVol = ctx.SourceSlip.KVol + ctx.RemainingVol;
-													ctx.SourceSlip.KVol0 = UiMessages.FuryouNasiVol(ctx.SourceSlip.KVol, ctx.ItemMemory.Furyou);
+													ctx.SourceSlip.KeyVolume = ctx.SourceSlip.KeyVolume + ctx.RemainingVol;
+													ctx.SourceSlip.KeyVolumeOriginal = UiMessages.FuryouNasiVol(ctx.SourceSlip.KeyVolume, ctx.ItemMemory.Furyou);
 													ctx.RemainingVol = 0;
 													AppGlobals.ProjTorikomiHikiModCount++;
 													ctx.SourceSlip.Post(true, false, true);
@@ -226,11 +226,11 @@ namespace OrderEntry
 												if (ctx.ProjectRow.DoSeiban == 0 || (TextExtensions.isNull(ctx.SourceSlip.Seiban) && TextExtensions.isNull(ctx.SourceSlip.iPOrder)))
 												{
 													// 製番なし引当分または工番不要の場合
-													ctx.AllocatedVol = UiMessages.Large(ctx.RemainingVol, -ctx.SourceSlip.KVol);
+													ctx.AllocatedVol = UiMessages.Large(ctx.RemainingVol, -ctx.SourceSlip.KeyVolume);
 													ctx.RemainingVol = ctx.RemainingVol - ctx.AllocatedVol;
-													ctx.SourceSlip.KVol = ctx.SourceSlip.KVol + ctx.AllocatedVol;
-													ctx.SourceSlip.KVol0 = UiMessages.FuryouNasiVol(ctx.SourceSlip.KVol, ctx.ItemMemory.Furyou);
-													if (ctx.SourceSlip.KVol != 0)
+													ctx.SourceSlip.KeyVolume = ctx.SourceSlip.KeyVolume + ctx.AllocatedVol;
+													ctx.SourceSlip.KeyVolumeOriginal = UiMessages.FuryouNasiVol(ctx.SourceSlip.KeyVolume, ctx.ItemMemory.Furyou);
+													if (ctx.SourceSlip.KeyVolume != 0)
 													{
 														AppGlobals.ProjTorikomiHikiModCount++;
 													}
@@ -266,12 +266,12 @@ namespace OrderEntry
 								}
 								else
 								{
-									AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JEda.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.PEda.ToString());
+									AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JobBranch.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.ProcessBranch.ToString());
 								}
 							}
 							else
 							{
-								AppStartup.Err.Exit(MessageTranslator.TransMsg(44482) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
+								AppStartup.Err.Exit(MessageTranslator.TransMsg(44482) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
 							}
 							// Status is advanced the same way in every branch. A row whose
 							// quantity becomes 0 also loses its POrder/PEda link, and continue
@@ -281,10 +281,10 @@ namespace OrderEntry
 							if (newStatus > 0)
 							{
 								ctx.ProjectRow.PStatus = newStatus;
-								if (ctx.ProjectRow.KVol == 0)
+								if (ctx.ProjectRow.KeyVolume == 0)
 								{
 									ctx.ProjectRow.POrder = "";
-									ctx.ProjectRow.PEda = 0;
+									ctx.ProjectRow.ProcessBranch = 0;
 								}
 								ctx.ProjectRow.Update(false, "", false, true);
 								affectedCount++;
@@ -299,14 +299,14 @@ namespace OrderEntry
 								// これは、親なので、配下へ引いて行くだけでよい
 								if (!seibRow.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(ctx.ProjectRow.Seiban, ctx.ProjectRow.BEda), false))
 								{
-									AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
+									AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
 								}
 								// For example, KVOL 10, HVOL 8 and a delta of -3 gives 7 < 8,
 								// which is rejected because the reserved quantity would exceed the
 								// ordered one.
-								if (seibRow.KVol + ctx.RemainingVol < seibRow.HVol)
+								if (seibRow.KeyVolume + ctx.RemainingVol < seibRow.HVolume)
 								{
-									AppStartup.Err.Exit(MessageTranslator.TransMsg(44483) + "\r\n" + MessageTranslator.TransMsg(44484) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
+									AppStartup.Err.Exit(MessageTranslator.TransMsg(44483) + "\r\n" + MessageTranslator.TransMsg(44484) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
 								}
 								ctx.MentSeibText = "";
 								oldSeib = seibRow.All;
@@ -324,9 +324,9 @@ namespace OrderEntry
 									if (TextExtensions.isNotNull(ctx.NextProjectRow.POrder) && ctx.NextProjectRow.POrder != AppGlobals.cFukuSuuPOrder)
 									{
 										// 製造指図書
-										if (!ctx.NextSlipRow.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(ctx.NextProjectRow.POrder, ctx.NextProjectRow.PEda), false))
+										if (!ctx.NextSlipRow.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(ctx.NextProjectRow.POrder, ctx.NextProjectRow.ProcessBranch), false))
 										{
-											AppStartup.Err.Exit(MessageTranslator.TransMsg(34121) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(3390) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.PEda.ToString());
+											AppStartup.Err.Exit(MessageTranslator.TransMsg(34121) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(3390) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.ProcessBranch.ToString());
 										}
 										ctx.NextOriginalSlip = ctx.NextSlipRow.All;
 										if (TextExtensions.In(ctx.ProjectRow.PStatus, 10, 102))
@@ -339,39 +339,39 @@ namespace OrderEntry
 													// 下位買掛
 													if (!linkRow.GetSQL("select * from " + AppStartup.LnkPTbl + " where PORDER=" + SqlHelper.MojiIns(ctx.SourceSlip.iPOrder) + " and PEDA=" + ctx.SourceSlip.iEda.ToString() + " order by INPUTDATE,SEIBAN,BEDA", false))
 													{
-														AppStartup.Err.Exit(MessageTranslator.TransMsg(43940) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + ctx.SourceSlip.iPOrder + ", " + MessageTranslator.TransMsg(43944) + "=" + ctx.SourceSlip.iEda.ToString());
+														AppStartup.Err.Exit(MessageTranslator.TransMsg(43940) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + ctx.SourceSlip.iPOrder + ", " + MessageTranslator.TransMsg(43944) + "=" + ctx.SourceSlip.iEda.ToString());
 													}
 													do // 下位の製番
 													{
 														if (!seibRow.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(linkRow.Seiban, linkRow.BEda), false))
 														{
-															AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43946) + "=" + linkRow.Seiban + ", " + MessageTranslator.TransMsg(43947) + "=" + linkRow.BEda.ToString());
+															AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43946) + "=" + linkRow.Seiban + ", " + MessageTranslator.TransMsg(43947) + "=" + linkRow.BEda.ToString());
 														}
-														if (!lowerSlip.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(linkRow.POrder, linkRow.PEda), false))
+														if (!lowerSlip.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(linkRow.POrder, linkRow.ProcessBranch), false))
 														{
-															AppStartup.Err.Exit(MessageTranslator.TransMsg(43948) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + linkRow.POrder + ", " + MessageTranslator.TransMsg(43944) + "=" + linkRow.PEda.ToString());
+															AppStartup.Err.Exit(MessageTranslator.TransMsg(43948) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + linkRow.POrder + ", " + MessageTranslator.TransMsg(43944) + "=" + linkRow.ProcessBranch.ToString());
 														}
 														// 全体の元数を取得
-														ctx.AllocatedVol = UiMessages.Small(ctx.RemainingVol, seibRow.KVol - seibRow.HVol);
-														availableVol = lowerSlip.KVol0 - SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.HikiTbl + " where (" + SqlHelper.NotEqOrNull("HID", ctx.SourceSlip.HID.ToString()) + ") and CODE=" + SqlHelper.MojiIns(ctx.SourceSlip.Code) + " and OYACODE=" + SqlHelper.MojiIns(ctx.SourceSlip.OyaCode) + " and IPORDER=" + SqlHelper.MojiIns(ctx.SourceSlip.iPOrder) + " and IEDA=" + ctx.SourceSlip.iEda.ToString() + " and IBUN=" + ctx.SourceSlip.iBun.ToString());
+														ctx.AllocatedVol = UiMessages.Small(ctx.RemainingVol, seibRow.KeyVolume - seibRow.HVolume);
+														availableVol = lowerSlip.KeyVolumeOriginal - SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.HikiTbl + " where (" + SqlHelper.NotEqOrNull("HID", ctx.SourceSlip.HID.ToString()) + ") and CODE=" + SqlHelper.MojiIns(ctx.SourceSlip.Code) + " and OYACODE=" + SqlHelper.MojiIns(ctx.SourceSlip.OyaCode) + " and IPORDER=" + SqlHelper.MojiIns(ctx.SourceSlip.iPOrder) + " and IEDA=" + ctx.SourceSlip.iEda.ToString() + " and IBUN=" + ctx.SourceSlip.iBun.ToString());
 														// For example, KVOL0 10 with 6 held elsewhere gives
 														// 4 available; a reservation already at 3 can take
 														// only 1 more, even when the SEIBAN cap allows more.
-														if (ctx.SourceSlip.KVol + ctx.AllocatedVol > availableVol)
+														if (ctx.SourceSlip.KeyVolume + ctx.AllocatedVol > availableVol)
 														{
-															ctx.AllocatedVol = availableVol - ctx.SourceSlip.KVol;
+															ctx.AllocatedVol = availableVol - ctx.SourceSlip.KeyVolume;
 														}
 														ctx.RemainingVol = ctx.RemainingVol - ctx.AllocatedVol;
-														ctx.SourceSlip.KVol = ctx.SourceSlip.KVol + ctx.AllocatedVol;
-														ctx.SourceSlip.KVol0 = UiMessages.FuryouNasiVol(ctx.SourceSlip.KVol, ctx.ItemMemory.Furyou);
-														if (ctx.AllocatedVol != 0 && ctx.SourceSlip.KVol != 0)
+														ctx.SourceSlip.KeyVolume = ctx.SourceSlip.KeyVolume + ctx.AllocatedVol;
+														ctx.SourceSlip.KeyVolumeOriginal = UiMessages.FuryouNasiVol(ctx.SourceSlip.KeyVolume, ctx.ItemMemory.Furyou);
+														if (ctx.AllocatedVol != 0 && ctx.SourceSlip.KeyVolume != 0)
 														{
 															AppGlobals.ProjTorikomiHikiModCount++;
 														}
 														// The lower SEIBAN's HVOL moves by exactly the
 														// amount placed, so its reserved total stays matched
 														// to the reservations.
-														seibRow.HVol = seibRow.HVol + ctx.AllocatedVol;
+														seibRow.HVolume = seibRow.HVolume + ctx.AllocatedVol;
 														seibRow.Post(true, false, true);
 													} while (ctx.RemainingVol > 0 && linkRow.Next());
 												} while (ctx.RemainingVol > 0 && ctx.SourceSlip.Next());
@@ -407,19 +407,19 @@ namespace OrderEntry
 																	// Each new reservation takes the smaller of the
 																	// link's HVOL and the SEIBAN's free quantity, and
 																	// never more than what is still unplaced.
-																	decimal linkVol = UiMessages.Small(linkRow.HVol, seibRow.KVol - seibRow.HVol);
+																	decimal linkVol = UiMessages.Small(linkRow.HVolume, seibRow.KeyVolume - seibRow.HVolume);
 																	if (linkVol > ctx.RemainingVol)
 																	{
 																		hikiRc.KVol = ctx.RemainingVol;
 																		hikiRc.KVol0 = UiMessages.FuryouNasiVol(hikiRc.KVol, ctx.ItemMemory.Furyou);
-																		seibRow.HVol = seibRow.HVol + ctx.RemainingVol;
+																		seibRow.HVolume = seibRow.HVolume + ctx.RemainingVol;
 																		ctx.RemainingVol = 0;
 																	}
 																	else
 																	{
 																		hikiRc.KVol = linkVol;
 																		hikiRc.KVol0 = UiMessages.FuryouNasiVol(hikiRc.KVol, ctx.ItemMemory.Furyou);
-																		seibRow.HVol = seibRow.HVol + linkVol;
+																		seibRow.HVolume = seibRow.HVolume + linkVol;
 																		ctx.RemainingVol = ctx.RemainingVol - linkVol;
 																	}
 																	hikiRc.HID = CommonLib.GetMaxID(AppStartup.HikiTbl);
@@ -428,7 +428,7 @@ namespace OrderEntry
 																	hikiRc.BEda = ctx.ProjectRow.BEda;
 																	hikiRc.TJitu = 0;
 																	hikiRc.iPOrder = linkRow.POrder;
-																	hikiRc.iEda = linkRow.PEda;
+																	hikiRc.iEda = linkRow.ProcessBranch;
 																	hikiRc.iBun = 0;
 																	hikiRc.IDate = "";
 																	ctx.SourceSlip.Insert(hikiRc, TDMode.New, true, false, false);
@@ -449,7 +449,7 @@ namespace OrderEntry
 												// Any increase still unplaced after all sources are
 												// tried stops the run with the leftover quantity in
 												// the message.
-												AppStartup.Err.Exit(MessageTranslator.TransMsg(43949) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43950) + "=" + ctx.RemainingVol.ToString());
+												AppStartup.Err.Exit(MessageTranslator.TransMsg(43949) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43950) + "=" + ctx.RemainingVol.ToString());
 											}
 											ctx.SourceSlip.Post(true, false, true);
 										}
@@ -463,27 +463,27 @@ namespace OrderEntry
 													// 下位買掛
 													if (!linkRow.GetSQL("select * from " + AppStartup.LnkPTbl + " where PORDER=" + SqlHelper.MojiIns(ctx.SourceSlip.iPOrder) + " and PEDA=" + ctx.SourceSlip.iEda.ToString() + " order by INPUTDATE desc,SEIBAN desc,BEDA desc", false))
 													{
-														AppStartup.Err.Exit(MessageTranslator.TransMsg(43940) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + ctx.SourceSlip.iPOrder + ", " + MessageTranslator.TransMsg(43944) + "=" + ctx.SourceSlip.iEda.ToString());
+														AppStartup.Err.Exit(MessageTranslator.TransMsg(43940) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43943) + "=" + ctx.SourceSlip.iPOrder + ", " + MessageTranslator.TransMsg(43944) + "=" + ctx.SourceSlip.iEda.ToString());
 													}
 													do // 下位の製番
 													{
 														if (!seibRow.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(linkRow.Seiban, linkRow.BEda), false))
 														{
-															AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43946) + "=" + linkRow.Seiban + ", " + MessageTranslator.TransMsg(43947) + "=" + linkRow.BEda.ToString());
+															AppStartup.Err.Exit(MessageTranslator.TransMsg(43945) + "\r\n" + MessageTranslator.TransMsg(43941) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(43942) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43946) + "=" + linkRow.Seiban + ", " + MessageTranslator.TransMsg(43947) + "=" + linkRow.BEda.ToString());
 														}
 														// Release is limited by both the reservation KVOL
 														// and the lower SEIBAN's HVOL, so neither goes
 														// negative. For example, a delta of -5 with KVOL 4
 														// and HVOL 2 releases 2.
-														ctx.AllocatedVol = UiMessages.Large(ctx.RemainingVol, UiMessages.Large(-ctx.SourceSlip.KVol, -seibRow.HVol));
+														ctx.AllocatedVol = UiMessages.Large(ctx.RemainingVol, UiMessages.Large(-ctx.SourceSlip.KeyVolume, -seibRow.HVolume));
 														ctx.RemainingVol = ctx.RemainingVol - ctx.AllocatedVol;
-														ctx.SourceSlip.KVol = ctx.SourceSlip.KVol + ctx.AllocatedVol;
-														ctx.SourceSlip.KVol0 = UiMessages.FuryouNasiVol(ctx.SourceSlip.KVol, ctx.ItemMemory.Furyou);
-														if (ctx.AllocatedVol != 0 && ctx.SourceSlip.KVol != 0)
+														ctx.SourceSlip.KeyVolume = ctx.SourceSlip.KeyVolume + ctx.AllocatedVol;
+														ctx.SourceSlip.KeyVolumeOriginal = UiMessages.FuryouNasiVol(ctx.SourceSlip.KeyVolume, ctx.ItemMemory.Furyou);
+														if (ctx.AllocatedVol != 0 && ctx.SourceSlip.KeyVolume != 0)
 														{
 															AppGlobals.ProjTorikomiHikiModCount++;
 														}
-														seibRow.HVol = seibRow.HVol + ctx.AllocatedVol;
+														seibRow.HVolume = seibRow.HVolume + ctx.AllocatedVol;
 														seibRow.Post(true, false, true);
 													} while (linkRow.Next() && ctx.RemainingVol < 0);
 													if (!ctx.SourceSlip.Next())
@@ -513,22 +513,22 @@ namespace OrderEntry
 									}
 									else
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JEda.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.PEda.ToString());
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JobBranch.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.ProcessBranch.ToString());
 									}
 								}
 								else
 								{
-									AppStartup.Err.Exit(MessageTranslator.TransMsg(44482) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
+									AppStartup.Err.Exit(MessageTranslator.TransMsg(44482) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code);
 								}
 							}
 							newStatus = projCalculator.NewPStatus(ctx.ProjectRow.PStatus, true);
 							if (newStatus > 0)
 							{
 								ctx.ProjectRow.PStatus = newStatus;
-								if (ctx.ProjectRow.KVol == 0)
+								if (ctx.ProjectRow.KeyVolume == 0)
 								{
 									ctx.ProjectRow.POrder = "";
-									ctx.ProjectRow.PEda = 0;
+									ctx.ProjectRow.ProcessBranch = 0;
 								}
 								ctx.ProjectRow.Update(false, "", false, true);
 								affectedCount++;
@@ -557,15 +557,15 @@ namespace OrderEntry
 								if (TextExtensions.isNotNull(ctx.NextProjectRow.POrder) && ctx.NextProjectRow.POrder != AppGlobals.cFukuSuuPOrder)
 								{
 									// 製造指図書
-									if (!ctx.SourceSlip.GetSQL("select h.IPORDER,h.IEDA,h.KVOL from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s where h.PORDER=" + SqlHelper.MojiIns(ctx.NextProjectRow.POrder) + " and h.PEDA=" + ctx.NextProjectRow.PEda.ToString() + " and h.OYACODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + " and h.CODE=" + SqlHelper.MojiIns(ctx.ProjectRow.Code) + " and h.IPORDER=s.PORDER and h.IEDA=s.PEDA and h.CODE=s.CODE" + ctx.TailCondition, false))
+									if (!ctx.SourceSlip.GetSQL("select h.IPORDER,h.IEDA,h.KVOL from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s where h.PORDER=" + SqlHelper.MojiIns(ctx.NextProjectRow.POrder) + " and h.PEDA=" + ctx.NextProjectRow.ProcessBranch.ToString() + " and h.OYACODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + " and h.CODE=" + SqlHelper.MojiIns(ctx.ProjectRow.Code) + " and h.IPORDER=s.PORDER and h.IEDA=s.PEDA and h.CODE=s.CODE" + ctx.TailCondition, false))
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(42245) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43099) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.PEda.ToString());
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(42245) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43099) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.ProcessBranch.ToString());
 									}
 								}
 								else if (SqlHelper.GetInt("select count(SEIBAN) from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(ctx.ProjectRow.Seiban) + " and BEDA=" + ctx.ProjectRow.BEda.ToString() + " and RBAN=0 and CODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + " and PSTATUS in (1,12,10,102,11,112,55,552,6,62,7,72,77,772,-7,-72,8,82,88,882,-8,-82,9,92) and KVOL>0 and (" + SqlHelper.IsNull("PORDER", false) + " or (PORDER=" + SqlHelper.MojiIns(AppGlobals.cFukuSuuPOrder) + "))") > 1)
 								{
 									// もし製造指図書が無くて、工番に何品もあったら
-									AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JEda.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.PEda.ToString());
+									AppStartup.Err.Exit(MessageTranslator.TransMsg(42244) + "\r\n" + MessageTranslator.TransMsg(2312) + ctx.ProjectRow.Seiban + MessageTranslator.TransMsg(2) + ctx.ProjectRow.JobBranch.ToString() + MessageTranslator.TransMsg(118) + ctx.NextProjectRow.Code + MessageTranslator.TransMsg(6) + ctx.NextProjectRow.POrder + MessageTranslator.TransMsg(2) + ctx.NextProjectRow.ProcessBranch.ToString());
 								}
 								else
 								{
@@ -577,7 +577,7 @@ namespace OrderEntry
 										ctx.ExtraCondition = "";
 										do
 										{
-											ctx.ExtraCondition = SqlHelper.PlusOr(ctx.ExtraCondition) + "(h.PORDER=" + SqlHelper.MojiIns(otherProj.POrder) + " and h.PEDA=" + otherProj.PEda.ToString() + ")";
+											ctx.ExtraCondition = SqlHelper.PlusOr(ctx.ExtraCondition) + "(h.PORDER=" + SqlHelper.MojiIns(otherProj.POrder) + " and h.PEDA=" + otherProj.ProcessBranch.ToString() + ")";
 										} while (otherProj.Next());
 										if (TextExtensions.isNotNull(ctx.ExtraCondition))
 										{
@@ -587,7 +587,7 @@ namespace OrderEntry
 									ctx.KuSeibCondition = SqlHelper.MakeWithKuSeib(ctx.ProjectRow.Seiban, ctx.ProjectRow.BEda.ToString(), true);
 									if (!ctx.SourceSlip.GetSQL(ctx.KuSeibCondition + "select h.IPORDER,h.IEDA,h.KVOL from " + AppStartup.HikiTbl + " h," + AppStartup.SlipTbl + " s,saiki " + " where h.PORDER=saiki.koip and h.PEDA=saiki.koed and h.SEIBAN=saiki.SEIBAN and h.BEDA=saiki.BEDA and h.CODE=" + SqlHelper.MojiIns(ctx.ProjectRow.Code) + " and h.OYACODE=" + SqlHelper.MojiIns(ctx.NextProjectRow.Code) + ctx.ExtraCondition + " and h.IPORDER=s.PORDER and h.IEDA=s.PEDA and h.CODE=s.CODE" + ctx.TailCondition, false))
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(42245) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JEda.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43099) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.PEda.ToString());
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(42245) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + ctx.ProjectRow.Seiban + ", " + MessageTranslator.TransMsg(2278) + "=" + ctx.ProjectRow.JobBranch.ToString() + ", " + MessageTranslator.TransMsg(1739) + "=" + ctx.ProjectRow.Code + ", " + MessageTranslator.TransMsg(43099) + "=" + ctx.NextProjectRow.Code + ", " + MessageTranslator.TransMsg(44480) + "=" + ctx.NextProjectRow.POrder + ", " + MessageTranslator.TransMsg(44481) + "=" + ctx.NextProjectRow.ProcessBranch.ToString());
 									}
 								}
 							}
@@ -656,10 +656,10 @@ namespace OrderEntry
 						if (nextStatus > 0)
 						{
 							ctx.ProjectRow.PStatus = nextStatus;
-							if (ctx.ProjectRow.KVol == 0)
+							if (ctx.ProjectRow.KeyVolume == 0)
 							{
 								ctx.ProjectRow.POrder = "";
-								ctx.ProjectRow.PEda = 0;
+								ctx.ProjectRow.ProcessBranch = 0;
 							}
 							ctx.ProjectRow.Update(false, "", false, true);
 							affectedCount++;
@@ -669,7 +669,7 @@ namespace OrderEntry
 					// becomes the NEXTEDA filter, so children are processed after their parent has
 					// been posted. The call runs for every fetched row, including rows skipped by
 					// the status filter, and its result is ignored.
-					AllocateFromSeiban(seiban, bEdaText.ToString(), ctx.ProjectRow.JEda);
+					AllocateFromSeiban(seiban, bEdaText.ToString(), ctx.ProjectRow.JobBranch);
 				} while (ctx.ProjectRow.Next());
 				return true;
 			}

@@ -563,7 +563,7 @@ namespace OrderEntry
                     // A child's ITEMKUBU reset happens after its whole subtree has been processed.
                     if (resetItemKubu && TextExtensions.In(projects.ItemKubu, new int[] { 1 }))
                     {
-                        SqlHelper.ExeSQL(" update " + AppStartup.ProjTbl + " set ITEMKUBU=0 " + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakeProjStr(projects.Seiban, projects.BEda, projects.JEda, 0, ""));
+                        SqlHelper.ExeSQL(" update " + AppStartup.ProjTbl + " set ITEMKUBU=0 " + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakeProjStr(projects.Seiban, projects.BEda, projects.JobBranch, 0, ""));
                     }
                 }
                 while (projects.Next());

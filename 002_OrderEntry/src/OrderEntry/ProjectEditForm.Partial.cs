@@ -623,7 +623,7 @@ namespace OrderEntry
                 // The selection is compared against the current header row (SEIBAN, BEDA, JEDA);
                 // note that Eda2 is matched to BEDA and BEda to JEDA, so a mismatch means the
                 // cursor moved after the step was picked.
-                if (selectedData.Code != MainDh.Database.Seiban || selectedData.Eda2 != Convert.ToInt32(MainDh.Database.BEda) || selectedData.BEda != Convert.ToInt32(MainDh.Database.JEda))
+                if (selectedData.Code != MainDh.Database.Seiban || selectedData.Eda2 != Convert.ToInt32(MainDh.Database.BEda) || selectedData.BEda != Convert.ToInt32(MainDh.Database.JobBranch))
                 {
                     //カーソルを動かしました。
                     if (MainDh.Database.RecordCount <= 0 || MainData.Table.Select("SEIBAN=" + SqlHelper.MojiInsS(selectedData.Code) + " and BEDA=" + selectedData.Eda2.ToString() + " and JEDA=" + selectedData.BEda.ToString() + " and RBAN=0").Length == 0)

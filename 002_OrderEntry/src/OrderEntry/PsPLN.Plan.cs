@@ -47,7 +47,7 @@ namespace OrderEntry
                                 Bumo = slips.Vendor,
                                 NextBumo = "",
                                 BName = slips.BName,
-                                Level = slips.Gku,
+                                Level = slips.GakuCode,
                                 DesName = slips.DesName,
                                 Power = slips.Power,
                                 CaleN = CheckCaleN(slips.Vendor, slips.CaleN),
@@ -68,7 +68,7 @@ namespace OrderEntry
                             } else {
                                 who = WhoType.SlipProjOnly;
                             }
-                            jEda = slips.JEda;
+                            jEda = slips.JobBranch;
                             nextEda = slips.NextEda;
                         }
                         // A caller colour, which may come from the classification colour, takes
@@ -169,7 +169,7 @@ namespace OrderEntry
                                     Bumo = seiks.Bumo,
                                     NextBumo = seiks.NextBumo,
                                     BName = seiks.BName,
-                                    Level = seiks.Gku,
+                                    Level = seiks.GakuCode,
                                     DesName = seiks.DesName,
                                     Power = seiks.Power,
                                     CaleN = CheckCaleN(seiks.Bumo, seiks.CaleN),
@@ -179,7 +179,7 @@ namespace OrderEntry
                             }
                             // A day counts as confirmed when it falls on or before the item's
                             // SKaku day.
-                            AddRowsForSlip(seik, day, seiks.Name, (day <= seik.SKaku), seiks.DoSeiban, seiks.DoFukusuu, seiks.Oyak, seiks.Lead, seiks.Kouki, seiks.Kouki2, seiks.TaniKouki, seiks.DTime, seiks.STime, seiks.SetGrp, seiks.CaleN, seiks.DesName, rowColor, seiks.PKet);
+                            AddRowsForSlip(seik, day, seiks.Name, (day <= seik.SKaku), seiks.DoSeiban, seiks.DoMultiplicity, seiks.ParentFlag, seiks.Lead, seiks.PeriodCode, seiks.Kouki2, seiks.TaniKouki, seiks.DTime, seiks.STime, seiks.SetGrp, seiks.CaleN, seiks.DesName, rowColor, seiks.PieceDigits);
                         }
                     }
                 } while (seiks.Next());
@@ -285,7 +285,7 @@ namespace OrderEntry
                                 Bumo = projects.Vendor,
                                 NextBumo = "",
                                 BName = projects.BName,
-                                Level = projects.Gku,
+                                Level = projects.GakuCode,
                                 DesName = projects.DesName,
                                 Power = projects.Power,
                                 CaleN = CheckCaleN(projects.Vendor, projects.CaleN),
@@ -307,12 +307,12 @@ namespace OrderEntry
                                 SortOrder = projects.GetInt("SORTORDERB")
                             });
                         }
-                        PlanItem projItem = new PlanItem(WhoType.Proj, projects.Code, projects.Name, projects.Bumo, Database.GetBumoName(projects.Bumo), AppGlobals.NotNextBumo, "", projects.Vendor, Database.GetBumoName(projects.Vendor), "", projects.PDate, projects.NDate, projects.KVol, projects.PKet);
+                        PlanItem projItem = new PlanItem(WhoType.Proj, projects.Code, projects.Name, projects.Bumo, Database.GetBumoName(projects.Bumo), AppGlobals.NotNextBumo, "", projects.Vendor, Database.GetBumoName(projects.Vendor), "", projects.PDate, projects.NDate, projects.KeyVolume, projects.PieceDigits);
                         projItem.SetKubu(projects.DoSeiban, 0);
                         if (projects.DoSeiban != 0) {
                             projItem.SetSeiban(projects.Seiban, projects.BEda, 0);
                         }
-                        projItem.SetSlipInfo(projects.POrder, projects.PEda, 0, projects.JCode, "", "", projects.NDate, 0, 0, 0);
+                        projItem.SetSlipInfo(projects.POrder, projects.ProcessBranch, 0, projects.JCode, "", "", projects.NDate, 0, 0, 0);
                         decimal projLead = projects.Lead;
                         // A lead of zero falls back to the configured default project lead.
                         if (projLead == decimal.Zero) {
@@ -330,7 +330,7 @@ namespace OrderEntry
                         projItem.BkColor = itemColor;
                         projItem.DesName = ClassifyDesName(0, projects.JCode, projects.DesName, 0, 0);
                         projItem.SetGrp = "";
-                        projItem.BranchEnd = projects.JEda;
+                        projItem.BranchEnd = projects.JobBranch;
                         projItem.NextEda = projects.NextEda;
                         PlanItem.Plans.AddCN(projItem);
                         if (projItem.JCode.isNotNull()) {

@@ -648,7 +648,7 @@ namespace OrderEntry
 			{
 				// A positive value in any of the five stock quantities blocks deletion while that
 				// setting is off. Zero or negative values do not.
-				if(Dh.Database.Zaik > 0m || Dh.Database.ZaikK > 0m || Dh.Database.SikaZaik > 0m || Dh.Database.ZaikM > 0m || Dh.Database.ChakushuZaik > 0m)
+				if(Dh.Database.StockQuantity2 > 0m || Dh.Database.StockStartQuantity > 0m || Dh.Database.SikaZaik > 0m || Dh.Database.StockEndQuantity > 0m || Dh.Database.ChakushuZaik > 0m)
 				{
 					Err.Exit(MessageTranslator.TransMsg(36753/*在庫ゼロでなければ削除できない設定です。在庫数がゼロ以外のため、実行を中止しました。400*/) + "\r\n" +
 						AlneNix.AppStartup.Network.PP.CanDelZaikoAri.Title + "=" + "OFF");						

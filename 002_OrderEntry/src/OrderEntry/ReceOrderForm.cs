@@ -1648,7 +1648,7 @@ namespace OrderEntry {
       // A change to any of these fields can make the matched price master invalid. When no price
       // ID was found, the stored BID is reset to 0 so that a stale price row is not kept.
       if (!AppGlobals.TextReadWrite && dBID <= 0 && TextExtensions.In(FName, new string[] { "CODE", "CCODE", "CUST", "NOUBA", "JDATE", "CDATE", "HDATE", "CVOL", "KVOL" })) {
-        AllData.BID = 0;
+        AllData.BuyerId = 0;
       }
       if (result && TextExtensions.In(ItemRc.DoMultiple, AppGlobals.MultiHikiSet) && TextExtensions.isNullBumo(AllData.Hokan)) {
         MainDh.MeisaiFocus("HOKAN");
@@ -1909,7 +1909,7 @@ namespace OrderEntry {
                 int newBid = 0;
                 SaveBaikMaster(false, ref newBid);
                 if (newBid != 0 && Dh.Database.FieldExist("BID")) {
-                  Dh.Database.BID = newBid;
+                  Dh.Database.BuyerId = newBid;
                 }
               }
             } else if (!UiMessages.MsgCheck3("JRece", "MsgForReceTourokuNoBaik", MessageTranslator.TransMsg(43963) + "\r\n" + MessageTranslator.TransMsg(32789), null, false)) {
@@ -2325,10 +2325,10 @@ namespace OrderEntry {
       // missing, the system-wide OiageNissuu is used with calendar 0, but only after the user
       // confirms.
       if (cust.FindCust(Nouba)) {
-        result = CalcSyukkaDate(point, UiMessages.CaleFind_1, cust.YLead, cust.CaleN, bumoCaleN);
+        result = CalcSyukkaDate(point, UiMessages.CaleFindIndex, cust.YLead, cust.CaleN, bumoCaleN);
       } else if (SystemSettings.DoNoubaCheck && !AppGlobals.TextReadWrite) {
         if (UiMessages.MsgCheck3("JRece", "MsgForReceHDateSetNoNouba", MessageTranslator.TransMsg(1567) + "\r\n" + UiMessages.MakeSetteiMsg(MessageTranslator.TransMsg(47245), AppStartup.Pipeline.OiageNissuu, true, true), null, false)) {
-          result = CalcSyukkaDate(point, UiMessages.CaleFind_1, (decimal)SystemSettings.OiageNissuu, 0, bumoCaleN);
+          result = CalcSyukkaDate(point, UiMessages.CaleFindIndex, (decimal)SystemSettings.OiageNissuu, 0, bumoCaleN);
         } else {
           return "-1";
         }
@@ -2454,7 +2454,7 @@ namespace OrderEntry {
           int newBid = 0;
           SaveBaikMaster(true, ref newBid);
           if (newBid != 0 && MainData.FieldExist("BID")) {
-            MainData.BID = newBid;
+            MainData.BuyerId = newBid;
           }
         } catch (Exception ex) {
           AppStartup.Err.Show(MessageTranslator.TransMsg(32791), ex, 0);
@@ -2568,9 +2568,9 @@ namespace OrderEntry {
       }
       // A row without a price ID gets the next free one, which is passed back so the order can
       // point to it.
-      if (baik.BID == 0) {
-        baik.BID = CommonLib.GetMaxID(AppStartup.BaikTbl);
-        newBid = baik.BID;
+      if (baik.BuyerId == 0) {
+        baik.BuyerId = CommonLib.GetMaxID(AppStartup.BaikTbl);
+        newBid = baik.BuyerId;
       }
       baik.Post(true, false, true);
       return true;

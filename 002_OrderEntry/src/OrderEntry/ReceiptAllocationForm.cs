@@ -113,7 +113,7 @@ namespace OrderEntry {
             // If this dispatch already holds the receipt line, its quantity is added to that load
             // and no new row or delivery point is added.
             if(load.GetSQL("select * from " + AppStartup.LoadTbl + " where VORDER=" + SqlHelper.MojiIns(dispatch.VOrder) + " and " + SqlHelper.MakeSOrderEStr(row.SOrder, row.SlipNumber, ""))) {
-                load.KVol = load.KVol + quantity;
+                load.KeyVolume = load.KeyVolume + quantity;
                 return;
             }
             SqlHelper.CopyDt2Dt(row, load);
@@ -122,9 +122,9 @@ namespace OrderEntry {
             if(route < 0)
                 this.FindNoubaRoute(dispatch, row.Nouba, out route);
             load.VOrder = dispatch.VOrder;
-            load.KVol = quantity;
+            load.KeyVolume = quantity;
             load.LotS = pack.LotS;
-            load.PVol = lots;
+            load.PackedVolume = lots;
             load.Bara = loose;
             load.Volume = pack.Volume;
             load.Weight = pack.Weight;

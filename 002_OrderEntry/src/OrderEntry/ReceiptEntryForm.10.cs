@@ -78,7 +78,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                       "  CODE=" + SqlHelper.QuoteValue(ListHandler.Database.Code) +
                                       " and  ( DORIREKIKO<>0 or  DOSEIBAN in(1,2,4) )" +
                                       " and   HOKAN=" + SqlHelper.QuoteValue(ListHandler.Database.Hokan) +
-                                      " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, ""));
+                                      " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, ""));
                     // Open quantity from the stock-movement table is added on top. It uses the
                     // same code, storage-place and order filters, but only for KBAN=0 and the
                     // listed AKUBU classes. availableQty is the combined pool that this list row
@@ -95,10 +95,10 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                         " and   CODE=" + SqlHelper.QuoteValue(ListHandler.Database.Code) +
                                         " and  ( DORIREKIKO<>0 or  DOSEIBAN in(1,2,4) )" +
                                         " and   HOKAN=" + SqlHelper.QuoteValue(ListHandler.Database.Hokan) +
-                                        " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, ""));
+                                        " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, ""));
                     string pOrder = ListHandler.Database.POrder;
                     DataRowEditor seibanRows;
-                    int pEda = ListHandler.Database.PEda;
+                    int pEda = ListHandler.Database.ProcessBranch;
                     // The key joins order, branch and fromPS with no separator. Several list rows
                     // with the same key share one running total in allocatedByKey, so quantity
                     // left over on one row carries to the next.
@@ -126,7 +126,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                                 " inner join " + AppStartup.SeibTbl + " se" +
                                                 " on se.SEIBAN = lp.SEIBAN" +
                                                 " and se.BEDA = lp.BEDA" +
-                                                " where " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, "lp") +
+                                                " where " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, "lp") +
                                                 SqlHelper.AndPlus(extraCondition)))
                         {
 
@@ -211,7 +211,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                             TTaishouRc trc = new TTaishouRc();
                             trc.Code = ListHandler.Database.Code;
                             trc.POrder = ListHandler.Database.POrder;
-                            trc.PEda = ListHandler.Database.PEda;
+                            trc.PEda = ListHandler.Database.ProcessBranch;
 
                             // The allocation target is limited to this row's item, order and
                             // branch. HikiateAll therefore draws only from the row that produced
@@ -257,8 +257,8 @@ public partial class ReceiptEntryForm: DataEntryForm {
                     {
 
                         SubRActData.SetVal("IPORDER", ListHandler.Database.POrder);
-                        SubRActData.SetVal("IEDA", ListHandler.Database.PEda);
-                        SubRActData.SetVal("IBUN", ListHandler.Database.Bun);
+                        SubRActData.SetVal("IEDA", ListHandler.Database.ProcessBranch);
+                        SubRActData.SetVal("IBUN", ListHandler.Database.Portion);
                         SubRActData.SetVal("FROMPS", ListHandler.Database.fromPS);
                         // Each registered line takes the next free BUN for this order and slip, so
                         // that several list rows become separate lines.
@@ -425,7 +425,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                     "  CODE=" + SqlHelper.QuoteValue(ListHandler.Database.Code) +
                                     " and  ( DORIREKIKO<>0 or  DOSEIBAN in(1,2,4) )" +
                                     " and   HOKAN=" + SqlHelper.QuoteValue(ListHandler.Database.Hokan) +
-                                    " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, ""));
+                                    " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, ""));
                     availableQty += SqlHelper.GetDcm(" select SUM(( JITU0)-( TUVOL+ KARIUVOL)) as ZAN from " + AppStartup.SActTbl +
                                         " where ( JITU0)>( TUVOL+ KARIUVOL) and  KBAN=0 " +
                                         " and ( AKUBU=N'I'" +
@@ -438,10 +438,10 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                         " and   CODE=" + SqlHelper.QuoteValue(ListHandler.Database.Code) +
                                         " and  ( DORIREKIKO<>0 or  DOSEIBAN in(1,2,4) )" +
                                         " and   HOKAN=" + SqlHelper.QuoteValue(ListHandler.Database.Hokan) +
-                                        " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, ""));
+                                        " and " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, ""));
                     string pOrder = ListHandler.Database.POrder;
                     DataRowEditor seibanRows;
-                    int pEda = ListHandler.Database.PEda;
+                    int pEda = ListHandler.Database.ProcessBranch;
                     key = pOrder + "" + pEda + "" + ListHandler.Database.fromPS;
 
                     if (!allocatedByKey.ContainsKey(key))
@@ -462,7 +462,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                                 " inner join " + AppStartup.SeibTbl + " se" +
                                                 " on se.SEIBAN = lp.SEIBAN" +
                                                 " and se.BEDA = lp.BEDA" +
-                                                " where " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.PEda, "lp") +
+                                                " where " + SqlHelper.MakePOrderEStr(ListHandler.Database.POrder, ListHandler.Database.ProcessBranch, "lp") +
                                                 SqlHelper.AndPlus(extraCondition)))
                         {
 
@@ -520,7 +520,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                             TTaishouRc trc = new TTaishouRc();
                             trc.Code = ListHandler.Database.Code;
                             trc.POrder = ListHandler.Database.POrder;
-                            trc.PEda = ListHandler.Database.PEda;
+                            trc.PEda = ListHandler.Database.ProcessBranch;
 
                             MultiValueMap TargetSTtbl = new MultiValueMap();
                             TargetSTtbl.Add(trc.Code, trc);
@@ -558,8 +558,8 @@ public partial class ReceiptEntryForm: DataEntryForm {
                         ActLinkRecord lnkA;
                         lnkA = new ActLinkRecord();
                         lnkA.IPOrder = ListHandler.Database.POrder;
-                        lnkA.IEda = ListHandler.Database.PEda;
-                        lnkA.IBun = ListHandler.Database.Bun;
+                        lnkA.IEda = ListHandler.Database.ProcessBranch;
+                        lnkA.IBun = ListHandler.Database.Portion;
                         lnkA.FromPS = ListHandler.Database.fromPS;
                         lnkA.SOrder = SubRActData.SOrder;
                         lnkA.SEda = SubRActData.SlipNumber;

@@ -624,11 +624,11 @@ namespace OrderEntry
                 link.REID = 0;
                 link.RAID = Form.CommonLib.GetMaxID(AlneNix.AppStartup.LnkATbl);
                 link.SOrder = act.SOrder;
-                link.SEda = act.SEda;
-                link.Bun = act.Bun;
+                link.SEda = act.SlipNumber;
+                link.Bun = act.Portion;
                 link.Hokan = act.Hokan;
-                link.Jitu = act.Jitu;
-                link.Jitu0 = act.Jitu0;
+                link.Jitu = act.UnitPrice;
+                link.Jitu0 = act.OriginalUnitPrice;
                 this.LinkTable.Insert(link);
             }
             internal void AllocatePiece(AlneNix.DataRowEditor source, string fromPs, decimal qty, decimal amount, int reid) 
@@ -637,8 +637,8 @@ namespace OrderEntry
                 if (amount > 0m) {
                     AlneNix.ActLinkRecord link = default(AlneNix.ActLinkRecord);
                     link.SOrder = this.Order.SOrder;
-                    link.SEda = this.Order.SEda;
-                    link.Bun = this.Order.Bun;
+                    link.SEda = this.Order.SlipNumber;
+                    link.Bun = this.Order.Portion;
                     link.Hokan = this.Order.Hokan;
                     link.Jitu = qty;
                     link.Jitu0 = amount;
@@ -671,8 +671,8 @@ namespace OrderEntry
                 link.REID = hik.REID;
                 link.RAID = Form.CommonLib.GetMaxID(AlneNix.AppStartup.LnkATbl);
                 link.SOrder = this.Order.SOrder;
-                link.SEda = this.Order.SEda;
-                link.Bun = this.Order.Bun;
+                link.SEda = this.Order.SlipNumber;
+                link.Bun = this.Order.Portion;
                 link.Hokan = this.Order.Hokan;
                 // The open quantity on the reservation is KVol - TJitu.
                 link.Jitu = Form.UiMessages.Small(this.RemainingQty, hik.KVol - hik.TJitu);

@@ -27,22 +27,22 @@ namespace OrderEntry
     if(uHMn.GetSQL("select * from " +acttbl + " where " + SqlHelper.MakePOrderEBStr(iporder,ieda,ibun,"") + " and CODE=" + SqlHelper.MojiIns(rd.Code)+ wheresam, false)){
       // Going over the open balance is only pooled as a message, not an abort. The link is still
       // written, with Jitu capped at the balance.
-      if(rd.Jitu0>uHMn.OriginalUnitPrice-uHMn.TotalVolume-uHMn.KariUVol){
+      if(rd.OriginalUnitPrice>uHMn.OriginalUnitPrice-uHMn.TotalVolume-uHMn.KariUVol){
       	AppStartup.Err.Pool(MessageTranslator.TransMsg(8510) + "\r\n"+SqlHelper.MakeCodePOrderEBMsg(rd.Code,iporder,ieda,ibun)+"  "+ MessageTranslator.TransMsg(11569)+(uHMn.OriginalUnitPrice-uHMn.TotalVolume-uHMn.KariUVol).ToString()+"\r\n" +MessageTranslator.TransMsg(8512));
 
       }
       ActLinkRecord wrec;
       wrec=new ActLinkRecord();
       wrec.SOrder=rd.SOrder;
-      wrec.SEda=rd.SEda;
-      wrec.Bun=rd.Bun;
+      wrec.SEda=rd.SlipNumber;
+      wrec.Bun=rd.Portion;
       wrec.IPOrder=iporder;
       wrec.IEda=ieda;
       wrec.IBun=ibun;
-      wrec.Jitu = UiMessages.Small(rd.Jitu,uHMn.OriginalUnitPrice-uHMn.TotalVolume-uHMn.KariUVol);
+      wrec.Jitu = UiMessages.Small(rd.UnitPrice,uHMn.OriginalUnitPrice-uHMn.TotalVolume-uHMn.KariUVol);
       // Jitu0 is capped by the receipt's full unit price field, while Jitu is capped by its open
       // balance.
-      wrec.Jitu0 = UiMessages.Small(rd.Jitu0,uHMn.OriginalUnitPrice);
+      wrec.Jitu0 = UiMessages.Small(rd.OriginalUnitPrice,uHMn.OriginalUnitPrice);
       wrec.FromPS=fromps;
       wrec.LotName=uHMn.LotName;
       wrec.Hokan=uHMn.Hokan;
@@ -57,7 +57,7 @@ namespace OrderEntry
     // Reserving is worked out again from every link of the order line, not just the one written
     // here.
     if(DoHikiate){
-       	if(jLnkA.GetSQL("select * from "+(AppStartup.LnkATbl) +" where "+SqlHelper.MakeSOrderEBStr(rd.SOrder,rd.SEda,rd.Bun,""), false)){
+       	if(jLnkA.GetSQL("select * from "+(AppStartup.LnkATbl) +" where "+SqlHelper.MakeSOrderEBStr(rd.SOrder,rd.SlipNumber,rd.Portion,""), false)){
           MentHikiateFromLnkA(rd,jLnkA,dMode);
    		 }
 
@@ -83,14 +83,14 @@ namespace OrderEntry
   /// </summary>
   public void SetiPorderToLnkA(RActTable RActData,int dREID=0)
   {
-   string aktype=GetAKTYpe(RActData.AKubu);
+   string aktype=GetAKTYpe(RActData.AccountClass);
    // These two remainders (secondary Jitu and primary Jitu0) go down as links are written and
    // decide when allocation stops.
-   decimal lnkA0_max0=RActData.Jitu;
-   decimal lnkA0_max=RActData.Jitu0;
+   decimal lnkA0_max0=RActData.UnitPrice;
+   decimal lnkA0_max=RActData.OriginalUnitPrice;
    LnkATable jLnkA=new LnkATable();
    RHikTable jRHik=new RHikTable();
-   if(TextExtensions.In(RActData.AKubu,"S","V","R")){
+   if(TextExtensions.In(RActData.AccountClass,"S","V","R")){
     string mainmmbusql="";
     string wtable="";
     string wcol ="";
@@ -100,9 +100,9 @@ namespace OrderEntry
     mainmmbusql=SqlHelper.MakeWithKuRirePActHikiateOrderBySActFDate(out wtable,out wcol,out wcol0,out wcol0dt,out oordstr,RActData.Code);
     mainmmbusql+=SqlHelper.MakeUnionSQLStr("union all",new string[]{"(select 'S' as FROMPS,a.PORDER,a.PEDA,a.BUN,(a.JITU0)-(a.TUVOL+a.KARIUVOL) as ZAN,a.FDATE,a.FTIME,a.GDATE,a.LOTNAME,"+SqlHelper.MojiIns_Cast("")+" as IPORDER,0 as IEDA\r\n" +wcol+" from "+AppStartup.SActTbl+" a \r\n Where (a.JITU0)>(a.TUVOL+a.KARIUVOL) and a.KBAN=0  and (a.AKUBU=N'I' or a.AKUBU=N'J' or a.AKUBU=N'K' or a.AKUBU=N'L' or a.AKUBU=N'T' or a.AKUBU=N'Z' or a.AKUBU=N'Q')\r\n and  a.CODE=" + SqlHelper.MojiIns(RActData.Code)+ " and  (a.DORIREKIKO<>0 or a.DOSEIBAN in(1,2,4) ) and a. HOKAN=" + SqlHelper.MojiIns(RActData.Hokan)+")","(select 'P' as FROMPS,a.PORDER,a.PEDA,a.BUN, (a.JITU0)-(a.TUVOL+a.KARIUVOL) as ZAN,a.FDATE,a.FTIME,a.GDATE,a.LOTNAME,a.IPORDER,a.IEDA\r\n" +wcol0+"from "+wtable+AppStartup.PActTbl+" a \r\n where (a.JITU0)>(a.TUVOL+a.KARIUVOL) and  a.CODE=" + SqlHelper.MojiIns(RActData.Code)+ " and  (a.DORIREKIKO<>0 or a.DOSEIBAN in(1,2,4) )\r\n and a. HOKAN=" + SqlHelper.MojiIns(RActData.Hokan)+"\r\n"+wcol0dt+")"},oordstr);
     int doseiban=Records.ItemRc.DoSeiban;
-    if(TextExtensions.In(RActData.AKubu,"S","V")){
+    if(TextExtensions.In(RActData.AccountClass,"S","V")){
       // For S and V the DOSEIBAN flag comes from the receipt header, not from the item.
-      doseiban=SqlHelper.GetInt("select DOSEIBAN from "+AppStartup.ReceTbl+" where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SEda,""));
+      doseiban=SqlHelper.GetInt("select DOSEIBAN from "+AppStartup.ReceTbl+" where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SlipNumber,""));
     }
     if(doseiban==0 && Records.ItemRc.DoRirekiKo!=0){
       DataRowEditor jPOrders=new DataRowEditor();
@@ -127,8 +127,8 @@ namespace OrderEntry
         ActLinkRecord wrec;
         wrec=new ActLinkRecord();
         wrec.SOrder=RActData.SOrder;
-        wrec.SEda=RActData.SEda;
-        wrec.Bun=RActData.Bun;
+        wrec.SEda=RActData.SlipNumber;
+        wrec.Bun=RActData.Portion;
         wrec.IPOrder=jPOrders.POrder;
         wrec.IEda=jPOrders.ProcessBranch;
         wrec.IBun=jPOrders.Portion;
@@ -138,24 +138,24 @@ namespace OrderEntry
         // The receipt covers no more than is still needed, so its whole open balance (Zan) is
         // linked. Otherwise the rest of the line goes to this receipt and the loop ends on the
         // next pass.
-        if(found &&(lnkA0_max>=jPOrders.Zan)){
+        if(found &&(lnkA0_max>=jPOrders.Balance)){
          if(jRHik.ExistRecord){
            // On the receipt that exactly uses up the primary remainder, Jitu is capped by the
            // secondary remainder rather than by Zan.
-           if(RActData.Jitu<RActData.Jitu0 && lnkA0_max==jPOrders.Zan && lnkA0_max0<lnkA0_max) {
-           wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.Jitu,jRHik.KVol - jRHik.TJitu),lnkA0_max0);
+           if(RActData.UnitPrice<RActData.OriginalUnitPrice && lnkA0_max==jPOrders.Balance && lnkA0_max0<lnkA0_max) {
+           wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.UnitPrice,jRHik.KeyVolume - jRHik.ActualQuantity),lnkA0_max0);
            } else {
-            wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.Jitu,jRHik.KVol - jRHik.TJitu),jPOrders.Zan);
+            wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.UnitPrice,jRHik.KeyVolume - jRHik.ActualQuantity),jPOrders.Balance);
 
            }
          }else{
-           wrec.Jitu=jPOrders.Zan;
+           wrec.Jitu=jPOrders.Balance;
          }
-         wrec.Jitu0=jPOrders.Zan;
+         wrec.Jitu0=jPOrders.Balance;
         }else{
          if(jRHik.ExistRecord){
-            wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.Jitu,jRHik.KVol - jRHik.TJitu),lnkA0_max0);
-            if(found&&TextExtensions.In(Records.ItemRc.DoRirekiKo,1,2) && wrec.Jitu>jPOrders.Zan){wrec.Jitu=jPOrders.Zan;}
+            wrec.Jitu=UiMessages.Small(UiMessages.Small(RActData.UnitPrice,jRHik.KeyVolume - jRHik.ActualQuantity),lnkA0_max0);
+            if(found&&TextExtensions.In(Records.ItemRc.DoRirekiKo,1,2) && wrec.Jitu>jPOrders.Balance){wrec.Jitu=jPOrders.Balance;}
          }else{
             wrec.Jitu=lnkA0_max0;
          }
@@ -172,7 +172,7 @@ namespace OrderEntry
         // Once the primary quantity is fully placed, any secondary remainder is added to the last
         // link so none is lost. This happens only when both quantities on the order line were
         // equal.
-        if(lnkA0_max==0 && lnkA0_max0>0 && RActData.Jitu==RActData.Jitu0) {
+        if(lnkA0_max==0 && lnkA0_max0>0 && RActData.UnitPrice==RActData.OriginalUnitPrice) {
          	wrec.Jitu+=lnkA0_max0;
          	lnkA0_max0=0;
         }
@@ -213,14 +213,14 @@ namespace OrderEntry
          }else{
           mZanPs0.Add(jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS,0);
           DataRowEditor jPOSs=new DataRowEditor();
-          if(!jPOSs.GetSQL("select p.PORDER,p.PEDA,p.HVOL,s.SEIBAN,s.BEDA, s.HVOL as SHVOL from "+AppStartup.LnkPTbl+" p,"+AppStartup.LnkSTbl+" s where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SEda,"")+" and "+SqlHelper.MakePOrderEStr(jPO.POrder,jPO.ProcessBranch,"")+" and p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA order by s.SEIBAN,s.BEDA ",false)){
+          if(!jPOSs.GetSQL("select p.PORDER,p.PEDA,p.HVOL,s.SEIBAN,s.BEDA, s.HVOL as SHVOL from "+AppStartup.LnkPTbl+" p,"+AppStartup.LnkSTbl+" s where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SlipNumber,"")+" and "+SqlHelper.MakePOrderEStr(jPO.POrder,jPO.ProcessBranch,"")+" and p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA order by s.SEIBAN,s.BEDA ",false)){
            // If no links exist under the purchase order, the internal purchase order is tried. If
            // neither has links, the receipt is skipped.
-           if(!jPOSs.GetSQL("select p.PORDER,p.PEDA,p.HVOL,s.SEIBAN,s.BEDA, s.HVOL as SHVOL from "+AppStartup.LnkPTbl+" p,"+AppStartup.LnkSTbl+" s where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SEda,"")+" and "+SqlHelper.MakePOrderEStr(jPO.iPOrder,jPO.iEda,"")+" and p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA order by s.SEIBAN,s.BEDA ",false)) continue;
+           if(!jPOSs.GetSQL("select p.PORDER,p.PEDA,p.HVOL,s.SEIBAN,s.BEDA, s.HVOL as SHVOL from "+AppStartup.LnkPTbl+" p,"+AppStartup.LnkSTbl+" s where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SlipNumber,"")+" and "+SqlHelper.MakePOrderEStr(jPO.iPOrder,jPO.iEda,"")+" and p.SEIBAN=s.SEIBAN and p.BEDA=s.BEDA order by s.SEIBAN,s.BEDA ",false)) continue;
           }
           spsvol=SqlHelper.GetDcm(" select SUM((s.JITU0)-(s.TUVOL+s.KARIUVOL)) from "+AppStartup.SActTbl+" s  Where (s.JITU0)>(s.TUVOL+s.KARIUVOL) and s.KBAN=0  and (s.AKUBU=N'I' or s.AKUBU=N'J' or s.AKUBU=N'K' or s.AKUBU=N'L' or s.AKUBU=N'T' or s.AKUBU=N'Z' or s.AKUBU=N'Q') and  s.CODE=" + SqlHelper.MojiIns(RActData.Code)+ " and  (s.DORIREKIKO<>0 or s.DOSEIBAN in(1,2,4) ) and s. HOKAN=" + SqlHelper.MojiIns(RActData.Hokan)+ " and "+SqlHelper.MakePOrderEStr(jPOSs.POrder ,jPOSs.ProcessBranch,"s"));
           spsvol+=SqlHelper.GetDcm(" select SUM((s.JITU0)-(s.TUVOL + s.KARIUVOL)) from "+AppStartup.PActTbl+" s   where (s.JITU0)>"+posqtystr+" and  s.CODE=" + SqlHelper.MojiIns(RActData.Code)+ " and  (s.DORIREKIKO<>0 or s.DOSEIBAN in(1,2,4) ) and s. HOKAN=" + SqlHelper.MojiIns(RActData.Hokan)+ " and ("+SqlHelper.MakePOrderEStr(jPOSs.POrder ,jPOSs.ProcessBranch,"s") +" or "+SqlHelper.MakePOrderEStr(jPO.POrder ,jPO.ProcessBranch,"") +")");
-          decimal tyotatsusu=SqlHelper.GetDcm(" select SUM(l.JITU0) from "+AppStartup.LnkATbl+" l left join "+AppStartup.RActTbl+" r on l.SORDER=r.SORDER and l.SEDA=r.SEDA and l.BUN=r.BUN  where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SEda,"l.")+" and "+SqlHelper.MakeIPOrderEStr(jPOSs.POrder,jPOSs.ProcessBranch,"l.")+" and r.AKUBU= "+SqlHelper.MojiIns(RActData.AKubu) );
+          decimal tyotatsusu=SqlHelper.GetDcm(" select SUM(l.JITU0) from "+AppStartup.LnkATbl+" l left join "+AppStartup.RActTbl+" r on l.SORDER=r.SORDER and l.SEDA=r.SEDA and l.BUN=r.BUN  where "+SqlHelper.MakeSOrderEStr(RActData.SOrder,RActData.SlipNumber,"l.")+" and "+SqlHelper.MakeIPOrderEStr(jPOSs.POrder,jPOSs.ProcessBranch,"l.")+" and r.AKUBU= "+SqlHelper.MojiIns(RActData.AccountClass) );
           decimal pzan=0;
           do{
            // Each pass takes the smaller of the purchase link volume and the link-side volume,
@@ -253,7 +253,7 @@ namespace OrderEntry
         ActLinkRecord wrec;
         wrec=new ActLinkRecord();
         wrec.SOrder=RActData.SOrder;
-        wrec.SEda=RActData.SEda;
+        wrec.SEda=RActData.SlipNumber;
         wrec.IPOrder=jPO.POrder;
         wrec.IEda=jPO.ProcessBranch;
         wrec.IBun=jPO.Portion;
@@ -262,8 +262,8 @@ namespace OrderEntry
         wrec.Hokan=RActData.Hokan;
         // Both quantities are capped by the receipt's open balance, by the share worked out for
         // this purchase order, and by what is still needed on the order line.
-        wrec.Jitu0 = UiMessages.Small  (UiMessages.Small(jPO.Zan,mZanPs0[jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS]),lnkA0_max);
-        wrec.Jitu = UiMessages.Small(UiMessages.Small(jPO.Zan,mZanPs0[jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS]),lnkA0_max0);
+        wrec.Jitu0 = UiMessages.Small  (UiMessages.Small(jPO.Balance,mZanPs0[jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS]),lnkA0_max);
+        wrec.Jitu = UiMessages.Small(UiMessages.Small(jPO.Balance,mZanPs0[jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS]),lnkA0_max0);
         // The first row is always posted, even with zero quantities, so the order line gets at
         // least one link record. Later rows are posted only if they carry a quantity.
         if(posted<=0
@@ -271,7 +271,7 @@ namespace OrderEntry
         mZanPs0[jPO.POrder+jPO.ProcessBranch.ToString() +jPO.fromPS]-=wrec.Jitu0;
         lnkA0_max-=wrec.Jitu0;
         lnkA0_max0=UiMessages.Large(lnkA0_max0-wrec.Jitu,0);
-        wrec.Bun=RActData.Bun;
+        wrec.Bun=RActData.Portion;
         if(lnkA0_max==0 && lnkA0_max0>0) {
          	wrec.Jitu+=lnkA0_max0;
          	lnkA0_max0=0;

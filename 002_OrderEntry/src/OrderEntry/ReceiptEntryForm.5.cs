@@ -127,7 +127,7 @@ namespace OrderEntry
                                     {
                                         // SS is never reset between keys, so each key compares
                                         // against the running total of stock found so far.
-                                        SS += dtS.Zan;
+                                        SS += dtS.Balance;
                                     } while (dtS.Next());
                                     // Adds the smaller of the stock found and the need still
                                     // unallocated. For example, SS 30, need 10 and already
@@ -207,7 +207,7 @@ namespace OrderEntry
                             {
                                 do
                                 {
-                                    PP += Rd.Zan;
+                                    PP += Rd.Balance;
                                 } while (Rd.Next());
                             }
 
@@ -222,7 +222,7 @@ namespace OrderEntry
                         {
                             do
                             {
-                                PP = PP + Rd.Zan;
+                                PP = PP + Rd.Balance;
                             } while (Rd.Next());
                             if (PP <= RActData.OriginalUnitPrice)
                             {

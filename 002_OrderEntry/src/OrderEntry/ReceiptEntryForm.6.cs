@@ -35,15 +35,15 @@ namespace OrderEntry
 						// can change the entry even for rows that are then skipped.
 						if (AlneNix.TextExtensions.NotIn(Records.ItemRc.DoSeiban, 0))
 						{
-							SeibanHikiateZan(ref act, stock.Zan);
-							if (stock.Zan > 0m)
+							SeibanHikiateZan(ref act, stock.Balance);
+							if (stock.Balance > 0m)
 							{
 								act.iBun = stock.Portion;
 								act.fromPS = "S";
 								return;
 							}
 						}
-						if (stock.Zan > 0m)
+						if (stock.Balance > 0m)
 						{
 							act.iBun = stock.Portion;
 							act.fromPS = "S";
@@ -58,15 +58,15 @@ namespace OrderEntry
 					{
 						if (AlneNix.TextExtensions.NotIn(Records.ItemRc.DoSeiban, 0))
 						{
-							SeibanHikiateZan(ref act, stock.Zan);
-							if (stock.Zan > 0m)
+							SeibanHikiateZan(ref act, stock.Balance);
+							if (stock.Balance > 0m)
 							{
 								act.iBun = stock.Portion;
 								act.fromPS = "P";
 								return;
 							}
 						}
-						if (stock.Zan > 0m)
+						if (stock.Balance > 0m)
 						{
 							act.iBun = stock.Portion;
 							act.fromPS = "P";
@@ -76,16 +76,16 @@ namespace OrderEntry
 					while (stock.Next());
 				}
 			}
-			else if (SqlHelper.GetDcm("select JITU0-TUVOL-KARIUVOL from " + AlneNix.AppStartup.SActTbl + " where " + SqlHelper.MakePOrderEKBStr(act.iPOrder, act.iEda, 0, act.iBun, "")) >= act.Jitu0)
+			else if (SqlHelper.GetDcm("select JITU0-TUVOL-KARIUVOL from " + AlneNix.AppStartup.SActTbl + " where " + SqlHelper.MakePOrderEKBStr(act.iPOrder, act.iEda, 0, act.iBun, "")) >= act.OriginalUnitPrice)
 			{
-				act.Jitu = SeibanSaver.Zan;
-				act.Jitu0 = SeibanSaver.Zan;
+				act.UnitPrice = SeibanSaver.Balance;
+				act.OriginalUnitPrice = SeibanSaver.Balance;
 				act.fromPS = "S";
 			}
-			else if (SqlHelper.GetDcm("select JITU0-TUVOL-KARIUVOL from " + AlneNix.AppStartup.PActTbl + " where " + SqlHelper.MakePOrderEBStr(act.iPOrder, act.iEda, act.iBun, "")) >= act.Jitu0)
+			else if (SqlHelper.GetDcm("select JITU0-TUVOL-KARIUVOL from " + AlneNix.AppStartup.PActTbl + " where " + SqlHelper.MakePOrderEBStr(act.iPOrder, act.iEda, act.iBun, "")) >= act.OriginalUnitPrice)
 			{
-				act.Jitu = SeibanSaver.Zan;
-				act.Jitu0 = SeibanSaver.Zan;
+				act.UnitPrice = SeibanSaver.Balance;
+				act.OriginalUnitPrice = SeibanSaver.Balance;
 				act.fromPS = "P";
 			}
 			else
@@ -512,7 +512,7 @@ namespace OrderEntry
 							"HOKAN"
 						}, false, null, true, true);
 						baik.Price = Nrc.APrice;
-						baik.BID = bid;
+						baik.BuyerId = bid;
 						baik.Insert(baik.All, AlneNix.TDMode.New, true, false);
 						if (AlneNix.AppGlobals.TextReadWrite)
 						{

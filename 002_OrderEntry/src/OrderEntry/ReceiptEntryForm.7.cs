@@ -30,7 +30,7 @@ namespace OrderEntry {
             if (DMode == TDMode.MinusJitu) {
                Nrc.SkyOrder = "";
                Nrc.Bun = SqlHelper.GetMaxBunRAct1(Nrc.SOrder, Nrc.SEda);
-               Nrc.SysNote = UiMessages.BetweenAddStr("\r\n", Nrc.SysNote, MessageTranslator.TransMsg(46561) + RActData.SOrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(RActData.SEda) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(RActData.Bun));
+               Nrc.SysNote = UiMessages.BetweenAddStr("\r\n", Nrc.SysNote, MessageTranslator.TransMsg(46561) + RActData.SOrder + " " + MessageTranslator.TransMsg(56) + UiMessages.ConvS(RActData.SlipNumber) + " " + MessageTranslator.TransMsg(8773) + UiMessages.ConvS(RActData.Portion));
             }
             RActData.Insert(Nrc, DMode, true, true);
          }
@@ -56,7 +56,7 @@ namespace OrderEntry {
                   allocator = new AllocationManager(SystemSettings);
                allocator.KaijyoFromRAct(SeibanTable, SeibanSaver, RActData, false);
             }
-            RActData.HVol = Nrc.Jitu0;
+            RActData.HVolume = Nrc.Jitu0;
             // HVOL is lowered by the part of Jitu not covered by Jitu0; with Jitu 10 and Jitu0 4
             // the clause is HVOL=HVOL-(6). The string is empty when seiban allocation does not
             // apply, so the updates below append nothing.
@@ -80,7 +80,7 @@ namespace OrderEntry {
          ReceData.KariVol = 0;
          // An order marked P falls back to V once its shipped total plus this entry is still below
          // CVol.
-         if (TextExtensions.In(ReceData.PSumi, "P") && (ReceData.TJitu + Nrc.Jitu) < ReceData.CVol) {
+         if (TextExtensions.In(ReceData.PSumi, "P") && (ReceData.ActualQuantity + Nrc.Jitu) < ReceData.CaseVolume) {
             ReceData.PSumi = "V";
          }
          ReceData.Update(false, "", false, true);
@@ -120,12 +120,12 @@ namespace OrderEntry {
                case TDMode.Del:
                   // Gosa is the tolerance, so a total that would drop below zero by no more than
                   // Gosa is still let through.
-                  if ((ReceData.TJitu - Orc.Jitu) < -(SystemSettings.Gosa)) {
-                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36315) + "\r\n" + MessageTranslator.TransMsg(8254) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36316) + UiMessages.ConvS(Orc.Jitu) + " " + MessageTranslator.TransMsg(36317) + UiMessages.ConvS(ReceData.TJitu));
+                  if ((ReceData.ActualQuantity - Orc.Jitu) < -(SystemSettings.Gosa)) {
+                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36315) + "\r\n" + MessageTranslator.TransMsg(8254) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36316) + UiMessages.ConvS(Orc.Jitu) + " " + MessageTranslator.TransMsg(36317) + UiMessages.ConvS(ReceData.ActualQuantity));
                   }
                   // After the delete, the remaining TJitu must not exceed KVol.
-                  if ((ReceData.TJitu - Orc.Jitu) > ReceData.KVol) {
-                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36318) + "\r\n" + MessageTranslator.TransMsg(8254) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36319) + UiMessages.ConvS(ReceData.TJitu - Orc.Jitu) + " " + MessageTranslator.TransMsg(12363) + UiMessages.ConvS(ReceData.KVol));
+                  if ((ReceData.ActualQuantity - Orc.Jitu) > ReceData.KeyVolume) {
+                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36318) + "\r\n" + MessageTranslator.TransMsg(8254) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36319) + UiMessages.ConvS(ReceData.ActualQuantity - Orc.Jitu) + " " + MessageTranslator.TransMsg(12363) + UiMessages.ConvS(ReceData.KeyVolume));
                   }
                   // The sum of Jitu0 over all rows of the line must stay zero or above once this
                   // row is gone.
@@ -146,8 +146,8 @@ namespace OrderEntry {
                }
             } else if ("V" == UiMessages.Character(Orc.AKubu)) {
                if (TDMode.Del == DMode) {
-                  if ((ReceData.TJituM - Orc.Jitu) < -(SystemSettings.Gosa)) {
-                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36479) + "\r\n" + MessageTranslator.TransMsg(352) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36163) + UiMessages.ConvS(Orc.Jitu) + " " + MessageTranslator.TransMsg(36165) + UiMessages.ConvS(ReceData.TJituM));
+                  if ((ReceData.ActualQuantityM - Orc.Jitu) < -(SystemSettings.Gosa)) {
+                     AppStartup.Err.Pool(MessageTranslator.TransMsg(36479) + "\r\n" + MessageTranslator.TransMsg(352) + Orc.SOrder + MessageTranslator.TransMsg(2) + Orc.SEda.ToString() + MessageTranslator.TransMsg(3) + Orc.Bun.ToString() + "\r\n" + MessageTranslator.TransMsg(36163) + UiMessages.ConvS(Orc.Jitu) + " " + MessageTranslator.TransMsg(36165) + UiMessages.ConvS(ReceData.ActualQuantityM));
                   }
                }
             }
@@ -156,11 +156,11 @@ namespace OrderEntry {
             // after the row is deleted.
             if (TextExtensions.In(Orc.AKubu, AppGlobals.jSeikiHaneiSet)) {
                if (TDMode.Del == DMode)
-                  ReceData.TJitu = ReceData.TJitu - Orc.Jitu;
+                  ReceData.ActualQuantity = ReceData.ActualQuantity - Orc.Jitu;
                else
-                  ReceData.TJitu = ReceData.TJitu - Orc.Jitu + Nrc.Jitu;
+                  ReceData.ActualQuantity = ReceData.ActualQuantity - Orc.Jitu + Nrc.Jitu;
             } else if (Orc.AKubu == "V") {
-               ReceData.TJituM = ReceData.TJituM - Orc.Jitu;
+               ReceData.ActualQuantityM = ReceData.ActualQuantityM - Orc.Jitu;
             }
             ReceData.KariVol = 0;
          } else {
@@ -178,13 +178,13 @@ namespace OrderEntry {
          if (true == AppStartup.Opt.Seiban && true == TextExtensions.In(ReceData.DoSeiban, AppGlobals.fbjs_SeibanSet) && Orc.AKubu != "V") {
             decimal savedJitu, savedJitu0, allocated;
             allocated = 0;
-            savedJitu = RActData.Jitu;
-            savedJitu0 = RActData.Jitu0;
+            savedJitu = RActData.UnitPrice;
+            savedJitu0 = RActData.OriginalUnitPrice;
             // Jitu and Jitu0 are swapped so the allocator replays the original movement in
             // reverse; they are restored from the saved copies below and must be put back before
             // the row is deleted or logged.
-            RActData.Jitu0 = Orc.Jitu;
-            RActData.Jitu = Orc.Jitu0;
+            RActData.OriginalUnitPrice = Orc.Jitu;
+            RActData.UnitPrice = Orc.Jitu0;
             // A line that shipped more than it drew from allocation (Jitu0 < Jitu) returns
             // allocation when undone; otherwise the allocation is released.
             if (Orc.Jitu0 < Orc.Jitu) {
@@ -197,13 +197,13 @@ namespace OrderEntry {
             } else {
                allocator.KaijyoFromRAct(SeibanTable, SeibanSaver, RActData, false);
             }
-            RActData.HVol = 0;
+            RActData.HVolume = 0;
             // Sign-swapped replay adds back the stock the line had taken; with Jitu 10 and Jitu0 4
             // and nothing re-allocated, HVol grows by 6. On delete, what HikiateFromRAct
             // re-allocates is subtracted so it is not counted twice.
-            ReceData.HVol = ReceData.HVol + (Orc.Jitu - Orc.Jitu0 - allocated);
-            RActData.Jitu = savedJitu;
-            RActData.Jitu0 = savedJitu0;
+            ReceData.HVolume = ReceData.HVolume + (Orc.Jitu - Orc.Jitu0 - allocated);
+            RActData.UnitPrice = savedJitu;
+            RActData.OriginalUnitPrice = savedJitu0;
          }
 
          if (ReceData.DoSeiban != 0) {
@@ -216,7 +216,7 @@ namespace OrderEntry {
          // The row is deleted only when it still matches the original record; otherwise an error
          // is pooled and nothing is deleted.
          if (true == Records.SameOrderJ(Orc, RActData)) {
-            SqlHelper.ExeSQL("delete from " + AppStartup.RActTbl + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SEda, RActData.Bun));
+            SqlHelper.ExeSQL("delete from " + AppStartup.RActTbl + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SlipNumber, RActData.Portion));
             ReceData.Post(true, false, false);
             if (TDMode.Del == DMode) {
                if (SystemSettings.DoTJituCheckJ)
@@ -321,7 +321,7 @@ namespace OrderEntry {
 
       public string GetAkubuFromBar() {
          string akubu = "";
-         Action<PlanToolBar> act = bar => {
+         Action<SingleButtonToolBar> act = bar => {
             foreach (var item in bar.Items) {
                // The first checked button wins, and PlanOnBar is searched before LeftToolBar.
                if (item is MacroButton && TextExtensions.isNull(akubu) && ((MacroButton)item).Checked) akubu = GetAKubuKey((MacroButton)item);
@@ -379,13 +379,13 @@ namespace OrderEntry {
          if (DMode == TDMode.MinusJitu) {
             // A minus entry may not remove more than the stored JITU of the row it reverses. A
             // missing row is an error too.
-            object jitu = SqlHelper.GetDcmEx(" select JITU from " + AppStartup.RActTbl + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SEda, RActData.Bun));
+            object jitu = SqlHelper.GetDcmEx(" select JITU from " + AppStartup.RActTbl + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SlipNumber, RActData.Portion));
             if ((null != jitu) && (!(jitu is System.DBNull))) {
-               if (UiMessages.ConvD(jitu) < Math.Abs(RActData.Jitu)) {
-                  AppStartup.Err.Exit(MessageTranslator.TransMsg(36918) + "\r\n" + SqlHelper.MakeCodeSOrderEBMsg(RActData.Code, RActData.SOrder, RActData.SEda, RActData.Bun));
+               if (UiMessages.ConvD(jitu) < Math.Abs(RActData.UnitPrice)) {
+                  AppStartup.Err.Exit(MessageTranslator.TransMsg(36918) + "\r\n" + SqlHelper.MakeCodeSOrderEBMsg(RActData.Code, RActData.SOrder, RActData.SlipNumber, RActData.Portion));
                }
             } else {
-               AppStartup.Err.Exit(MessageTranslator.TransMsg(38501) + "\r\n" + SqlHelper.MakeCodeSOrderEBMsg(RActData.Code, RActData.SOrder, RActData.SEda, RActData.Bun));
+               AppStartup.Err.Exit(MessageTranslator.TransMsg(38501) + "\r\n" + SqlHelper.MakeCodeSOrderEBMsg(RActData.Code, RActData.SOrder, RActData.SlipNumber, RActData.Portion));
             }
          }
          // OrgRc is cleared for new entries, because only Del and Modi compare against it.
@@ -394,22 +394,22 @@ namespace OrderEntry {
          }
          if (true == SystemSettings.WriteLogInpRireRAct) {
             string modeText = ModeStr(DMode);
-            string logText = "[" + Name + "]  " + modeText + MessageTranslator.TransMsg(19528) + RActData.SOrder + MessageTranslator.TransMsg(2) + RActData.SEda.ToString() + MessageTranslator.TransMsg(3) + RActData.Bun.ToString() + MessageTranslator.TransMsg(118) + RActData.Code + MessageTranslator.TransMsg(8509) + RActData.AKubu + MessageTranslator.TransMsg(32721) + RActData.Jitu.ToString() + MessageTranslator.TransMsg(32722) + RActData.Jitu0.ToString();
+            string logText = "[" + Name + "]  " + modeText + MessageTranslator.TransMsg(19528) + RActData.SOrder + MessageTranslator.TransMsg(2) + RActData.SlipNumber.ToString() + MessageTranslator.TransMsg(3) + RActData.Portion.ToString() + MessageTranslator.TransMsg(118) + RActData.Code + MessageTranslator.TransMsg(8509) + RActData.AccountClass + MessageTranslator.TransMsg(32721) + RActData.UnitPrice.ToString() + MessageTranslator.TransMsg(32722) + RActData.OriginalUnitPrice.ToString();
             AppStartup.Log.Write(1, logText, true);
          }
          itemRc = new TItemMemoryRc();
          SqlHelper.GetItemRc(RActData.Code, "", ref itemRc, "", true);
-         if (RActData.Jitu0 > 0 && TextExtensions.In(itemRc.DoSeiban, AppGlobals.fbs_SeibanSet)) {
+         if (RActData.OriginalUnitPrice > 0 && TextExtensions.In(itemRc.DoSeiban, AppGlobals.fbs_SeibanSet)) {
             // Changing or deleting an R line with Jitu0 refreshes the excepted allocation first;
             // for delete the new Jitu0 is zero.
-            if (RActData.AKubu == "R" && TextExtensions.In(DMode, TDMode.Modi, TDMode.Del)) {
+            if (RActData.AccountClass == "R" && TextExtensions.In(DMode, TDMode.Modi, TDMode.Del)) {
                LoadLnkARecords(Records.OrgRc);
                TRActRc newRc = SubRActData.All;
                if (TDMode.Del == DMode)
                   newRc.Jitu0 = 0;
                allocator.MentExceptRAct(Records.OrgRc, newRc);
             }
-            if (TextExtensions.In(RActData.AKubu, "S", "V", "R")
+            if (TextExtensions.In(RActData.AccountClass, "S", "V", "R")
                && false == Records.ZaikData.FindZaik(RActData.Code, RActData.Hokan, 9)) {
                AppStartup.Err.Exit(MessageTranslator.TransMsg(34049));
             }
@@ -417,7 +417,7 @@ namespace OrderEntry {
          if (DMode != TDMode.Del) {
             if (TextExtensions.NotIn(DMode, TDMode.New, TDMode.MinusJitu)) {
                // For Modi the key of the record must stay the same as the original.
-               if (Records.OrgRc.SOrder != RActData.SOrder || Records.OrgRc.SEda != RActData.SEda || Records.OrgRc.Bun != RActData.Bun) {
+               if (Records.OrgRc.SOrder != RActData.SOrder || Records.OrgRc.SEda != RActData.SlipNumber || Records.OrgRc.Bun != RActData.Portion) {
                   Err.Pool(MessageTranslator.TransMsg(365) + "\r\n" + MessageTranslator.TransMsg(366));
                }
             }

@@ -220,7 +220,7 @@ namespace OrderEntry
                         // NOTE and HOKAN are named in the list passed to the copy. The price
                         // record then takes APrice and a fresh BID.
                         SqlHelper.CopyDt2Dt(RActData, BaikRc, new List<string>() { "NOTE", "HOKAN" }, false, null);
-                        BaikRc.BID = iNextID;
+                        BaikRc.BuyerId = iNextID;
                         BaikRc.Price = RActData.APrice;
 
                         BaikRc.Insert(BaikRc.All, TDMode.New, true, false);

@@ -131,7 +131,7 @@ namespace OrderEntry
                             // the new row gets 3.
                             Lnk.Jitu = AppStartup.Ui.Large(0, SubDh.Database.UnitPrice - AppStartup.Ui.ConvD(LinkAHandle.Database.Table.Compute("sum(JITU)", null)));
                             Lnk.Jitu0 = zan;
-                            Lnk.RAID = ChangeLog.GetMaxID(AppStartup.LnkATbl);
+                            Lnk.RAID = CommonLib.GetMaxID(AppStartup.LnkATbl);
                             DB.Put(Lnk);
                             DB.Post();
                             UpdateActualQuantity(SubRActData, Lnk);
@@ -326,14 +326,14 @@ namespace OrderEntry
             {
                 do
                 {
-                    if (dtKeisiro.Zan > 0)
+                    if (dtKeisiro.Balance > 0)
                     {
                         // Remainders are summed per "POrder,PEDA", so BUN rows and S and P rows
                         // sharing that pair add together. Zero remainders are skipped.
                         if (keishiroVol.ContainsKey(dtKeisiro.POrder + "," + dtKeisiro.ProcessBranch))
-                            keishiroVol[dtKeisiro.POrder + "," + dtKeisiro.ProcessBranch] += dtKeisiro.Zan;
+                            keishiroVol[dtKeisiro.POrder + "," + dtKeisiro.ProcessBranch] += dtKeisiro.Balance;
                         else
-                            keishiroVol.Add(dtKeisiro.POrder + "," + dtKeisiro.ProcessBranch, dtKeisiro.Zan);
+                            keishiroVol.Add(dtKeisiro.POrder + "," + dtKeisiro.ProcessBranch, dtKeisiro.Balance);
                     }
                 } while (dtKeisiro.Next());
             }
@@ -355,7 +355,7 @@ namespace OrderEntry
             {
                 do
                 {
-                    vkHikiateMax = dtZan.Zan;
+                    vkHikiateMax = dtZan.Balance;
                     keishiroVolKeisiro = 0;
                     if (dtSplitDt.GetSQL(" select * from " + AppStartup.LnkPTbl + " where " + SqlHelper.MakeSeibEStr(dtZan.Seiban, dtZan.BEda, "") +
                             " order by PORDER,PEDA "))

@@ -12,7 +12,7 @@ namespace OrderEntry
             /// Sets ContextTag from the first checked toggle button on the bar, skipping the one
             /// named "BtnV"; if none qualifies, ContextTag keeps its previous value.
             /// </summary>
-            internal void FindCheckedItem(PlanToolBar bar)
+            internal void FindCheckedItem(SingleButtonToolBar bar)
             {
                 foreach (ToolStripItem item1 in bar.Items)
                 {

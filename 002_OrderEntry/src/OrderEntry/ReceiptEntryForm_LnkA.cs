@@ -23,15 +23,15 @@ public partial class ReceiptEntryForm {
 
 		// Only receipts whose AKubu is S, V or R get allocation links; any other kind leaves every
 		// table untouched.
-		if (TextExtensions.NotIn(rd.AKubu, new string[]{"S","V","R"})) return;
+		if (TextExtensions.NotIn(rd.AccountClass, new string[]{"S","V","R"})) return;
 
 		int iSeiban = SqlHelper.GetDoSeiban( rd.Code );
 		int doRirekiKo = rd.DoRirekiKo;
 		RHikTable Rr = new RHikTable();		// 履歴から取った数量
 		LnkATable d = new LnkATable();		//---紐づけデータを作るのに使う
 		PActBusiness p = new PActBusiness();		// 発注を見る用
-		decimal rdJitu = rd.Jitu;					//---残
-		decimal rdJitu0 = rd.Jitu0;					//---残
+		decimal rdJitu = rd.UnitPrice;					//---残
+		decimal rdJitu0 = rd.OriginalUnitPrice;					//---残
 		LnkATable dTmp = new LnkATable();
 
 		// The argument is not read. The link is built from a copy of rd carrying the remaining
@@ -56,7 +56,7 @@ public partial class ReceiptEntryForm {
 			// The old links are read into dTmp before DeleteLnkA removes them, so they can be
 			// rebuilt from this in-memory copy. Reversing the two steps would leave nothing to
 			// rebuild from.
-			if (dTmp.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" )+" order by RAID" )) {
+			if (dTmp.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" )+" order by RAID" )) {
 				DeleteLnkA( rd );	// まず今迄の紐リンク付けを外す
 
 				d.GetNoData();
@@ -70,39 +70,39 @@ public partial class ReceiptEntryForm {
 					// sDoContinue becomes true when the history record now points to a different
 					// order (POrder/Eda/Bun) than the old link. That forces the actual quantity to
 					// be reposted below.
-					if (Rr.GetSQL( "select * from "+AppStartup.RHikTbl+" where "+SqlHelper.MakeSOrderEStr( rd.SOrder ,rd.SEda ,"" )+" and IBUN>0" +" and REID="+dTmp.REID.ToString() )) {
+					if (Rr.GetSQL( "select * from "+AppStartup.RHikTbl+" where "+SqlHelper.MakeSOrderEStr( rd.SOrder ,rd.SlipNumber ,"" )+" and IBUN>0" +" and REID="+dTmp.REID.ToString() )) {
 						if (TextExtensions.In(Rr.fromPS, new string[]{"S","SH","P","PH"}))
 							sDoContinue = ( Rr.iPOrder != dTmp.iPOrder || Rr.iEda != dTmp.iEda || Rr.iBun != dTmp.iBun );
 						else if (TextExtensions.In(Rr.fromPS, new string[]{"SP","PP"})) {
-							if (p.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakeHIDPOrderECodeStr( Rr.REID ,Rr.SOrder, Rr.SEda ,rd.Code ,"" ) )) {
-								sDoContinue = ( dTmp.iPOrder != p.POrder || dTmp.iEda != p.PEda || dTmp.iBun != p.Bun );
+							if (p.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakeHIDPOrderECodeStr( Rr.REID ,Rr.SOrder, Rr.SlipNumber ,rd.Code ,"" ) )) {
+								sDoContinue = ( dTmp.iPOrder != p.POrder || dTmp.iEda != p.ProcessBranch || dTmp.iBun != p.Portion );
 							}
 						}
 					}
 					// Each old link takes no more than what is still unallocated. For example, a
 					// link of 5 against 3 remaining gives itu = 3.
-					decimal itu           = UiMessages.Small(dTmp.Jitu , rdJitu);            // 数 を 順番に見る
+					decimal itu           = UiMessages.Small(dTmp.UnitPrice , rdJitu);            // 数 を 順番に見る
 					decimal itu0          = 0m;                                    // 数 を 順番に見る
 					if (rd.DoRirekiKo == 1 || rd.DoRirekiKo == 2) {
-						if ( dTmp.Jitu != dTmp.Jitu0 || rdJitu != rdJitu0 ) {
-							itu0          = UiMessages.Small(dTmp.Jitu  , rdJitu0);          // 数0
+						if ( dTmp.UnitPrice != dTmp.OriginalUnitPrice || rdJitu != rdJitu0 ) {
+							itu0          = UiMessages.Small(dTmp.UnitPrice  , rdJitu0);          // 数0
 						} else
-							itu0          = UiMessages.Small(dTmp.Jitu0 , rdJitu0);          // 数0
+							itu0          = UiMessages.Small(dTmp.OriginalUnitPrice , rdJitu0);          // 数0
 					} else
-						itu0          = UiMessages.Small(dTmp.Jitu0 , rdJitu0);          // 数0
+						itu0          = UiMessages.Small(dTmp.OriginalUnitPrice , rdJitu0);          // 数0
 					// A link that would carry zero is dropped. Without history the zero test uses
 					// Jitu0; with history mode 1 or 2 it uses Jitu.
 					if (rd.DoRirekiKo == 0 && itu0 == 0 || (rd.DoRirekiKo == 1 || rd.DoRirekiKo == 2) && itu == 0) continue;
 
 					d.AddRow();
 					SqlHelper.CopyDt2Dt( dTmp, d, null, false, null, true, true );	//---数以外
-					d.Jitu  = itu;
-					d.Jitu0 = itu0;
+					d.UnitPrice  = itu;
+					d.OriginalUnitPrice = itu0;
 					// Each rebuilt row gets a fresh RAID, so the rebuilt links never reuse the IDs
 					// of the deleted ones.
 					d.RAID  = CommonLib.GetMaxID( AppStartup.LnkATbl );
 
-					string fromPS = SqlHelper.GetStr("select FROMPS from "+AppStartup.RHikTbl+" where "+SqlHelper.MakeSOrderEStr( d.SOrder ,d.SEda ,"" )+" and REID="+d.REID.ToString()+" ");
+					string fromPS = SqlHelper.GetStr("select FROMPS from "+AppStartup.RHikTbl+" where "+SqlHelper.MakeSOrderEStr( d.SOrder ,d.SlipNumber ,"" )+" and REID="+d.REID.ToString()+" ");
 					// Stock movement is posted only when there is no history mode, when the source
 					// is not an S/P/SP/PP order, or when the order behind the link has changed.
 					if ((rd.DoRirekiKo == 0 || TextExtensions.NotIn(fromPS, new string[]{"S","P","SP","PP"})) || sDoContinue ) {
@@ -117,9 +117,9 @@ public partial class ReceiptEntryForm {
 					// Once Jitu0 is used up in history mode, the gap itu - itu0 is taken back from
 					// the provisional issue KariUVol of the source order, floored at 0. For
 					// example, KariUVol 4, itu 3, itu0 1 gives 2, and KariUVol 1 gives 0.
-					if ((rd.DoRirekiKo == 1 || rd.DoRirekiKo == 2) && rd.Jitu != rd.Jitu0 && rdJitu0 <= 0) {
+					if ((rd.DoRirekiKo == 1 || rd.DoRirekiKo == 2) && rd.UnitPrice != rd.OriginalUnitPrice && rdJitu0 <= 0) {
 						//---履歴を検索
-						if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SEda ,"h." )+" and h.KVOL>h.TJITU" )) {
+						if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SlipNumber ,"h." )+" and h.KVOL>h.TJITU" )) {
 							do {
 								// Only history rows that belong to the link being rebuilt adjust
 								// KariUVol.
@@ -130,7 +130,7 @@ public partial class ReceiptEntryForm {
 									// When the history quantity differs from the link quantity,
 									// the order is found by its order key; otherwise it is found
 									// by HID.
-									if (Rr.KVol != dTmp.Jitu) {
+									if (Rr.KeyVolume != dTmp.UnitPrice) {
 										if (Rde.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakePOrderECodeBStr( dTmp.iPOrder, dTmp.iEda, Rr.Code, dTmp.iBun ,"" )+" and HOKAN="+SqlHelper.MojiIns(rd.Hokan)+" and FROMHR="+SqlHelper.MojiIns("R") )) {
 											Rde.KariUVol = UiMessages.Large( 0 ,Rde.KariUVol - ( itu - itu0 ) );
 											Rde.Post();
@@ -166,7 +166,7 @@ public partial class ReceiptEntryForm {
 				if (rdJitu0 > 0 && iSeiban != 0) {
 					//---4/3 BC工程で切り捨てた後、その工程の引落品番の発注情報が残っていたなら、BC工程分もそちらの発注情報を残すように
 
-					if (d.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda, rd.Bun ,"" )+" order by RAID" )) {
+					if (d.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber, rd.Portion ,"" )+" order by RAID" )) {
 						do {
 							decimal UVol;
 							if      (d.fromPS == "S") UVol = SqlHelper.GetDcm( "select JITU0 - TUVOL - KARIUVOL from "+AppStartup.SActTbl+" where "+SqlHelper.MakePOrderEKBStr( d.iPOrder, d.iEda, 0, d.iBun ,"" ) );
@@ -177,7 +177,7 @@ public partial class ReceiptEntryForm {
 								int iEda = d.iEda;
 								// A link that points back to its own receipt is resolved through
 								// its history record to the real source order.
-								if (rd.SOrder == iPorder && rd.SEda == iEda && d.REID > 0) {
+								if (rd.SOrder == iPorder && rd.SlipNumber == iEda && d.REID > 0) {
 									if (Rr.GetSQL( "select * from "+AppStartup.RHikTbl+" where REID="+d.REID.ToString() )) {
 										iPorder = Rr.iPOrder;
 										iEda    = Rr.iEda;
@@ -185,7 +185,7 @@ public partial class ReceiptEntryForm {
 								}
 
 								decimal kvol = SqlHelper.GetDcm( "select sum(KVOL - HVOL) from "+AppStartup.SeibTbl+ " b"
-									+" where Exists(select * from "+AppStartup.LnkSTbl+" ls where ls.SEIBAN=b.SEIBAN and ls.BEDA=b.BEDA and ls.SORDER="+SqlHelper.MojiIns(rd.SOrder)+" and ls.SEDA="+rd.SEda.ToString()+")"
+									+" where Exists(select * from "+AppStartup.LnkSTbl+" ls where ls.SEIBAN=b.SEIBAN and ls.BEDA=b.BEDA and ls.SORDER="+SqlHelper.MojiIns(rd.SOrder)+" and ls.SEDA="+rd.SlipNumber.ToString()+")"
 									+" and Exists(select * from "+AppStartup.LnkPTbl+" lp where lp.SEIBAN=b.SEIBAN and lp.BEDA=b.BEDA and lp.PORDER="+SqlHelper.MojiIns(iPorder)+" and lp.PEDA="+iEda.ToString()+")"
 								);
 
@@ -195,7 +195,7 @@ public partial class ReceiptEntryForm {
 								decimal itu = UiMessages.Small(UiMessages.Small( rdJitu0 , UVol ), kvol );
 
 								if (itu > 0) {
-									d.Jitu0 += itu;
+									d.OriginalUnitPrice += itu;
 									rdJitu0 -= itu;
 									//---次に受払いへ
 									AlneNix.ActLinkRecord aRc = d.All;
@@ -215,17 +215,17 @@ public partial class ReceiptEntryForm {
 						SeibanTable sEnu = new SeibanTable();
 						DataRowEditor pEnu = new DataRowEditor();
 
-						if (pEnu.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakePOrderEStr( rd.SOrder, rd.SEda ,"" )+" and FROMHR="+SqlHelper.MojiIns("R")+" and (JITU0 - TUVOL -KARIUVOL)>0 order by HID" )) {
+						if (pEnu.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakePOrderEStr( rd.SOrder, rd.SlipNumber ,"" )+" and FROMHR="+SqlHelper.MojiIns("R")+" and (JITU0 - TUVOL -KARIUVOL)>0 order by HID" )) {
 							do {
 								decimal uVol = pEnu.OriginalUnitPrice - pEnu.TotalVolume - pEnu.KariUVol;
 								decimal itu = UiMessages.Small( rdJitu0 , uVol );
 								AllocatePiece( pEnu, "P", itu, itu, pEnu.HID );
 							} while(rdJitu0 > 0 && pEnu.Next());
 						}
-						if (sEnu.GetSQL( "select * from "+AppStartup.SeibTbl+" b where KVOL>HVOL and Exists(select * from "+AppStartup.LnkSTbl+" s where s.SEIBAN=b.SEIBAN and s.BEDA=b.BEDA and s.SORDER="+SqlHelper.MojiIns(rd.SOrder)+" and s.SEDA="+rd.SEda.ToString()+")" )) {
+						if (sEnu.GetSQL( "select * from "+AppStartup.SeibTbl+" b where KVOL>HVOL and Exists(select * from "+AppStartup.LnkSTbl+" s where s.SEIBAN=b.SEIBAN and s.BEDA=b.BEDA and s.SORDER="+SqlHelper.MojiIns(rd.SOrder)+" and s.SEDA="+rd.SlipNumber.ToString()+")" )) {
 							do {
 								decimal uVol;
-								decimal kVol = sEnu.KVol - sEnu.HVol;
+								decimal kVol = sEnu.KeyVolume - sEnu.HVolume;
 								decimal itu;
 								if (pEnu.GetSQL( "select * from "+AppStartup.SActTbl+" s where Exists(select * from "+AppStartup.LnkPTbl+" lp where lp.PORDER=s.PORDER and lp.PEDA=s.PEDA) and s.KBAN=0 and s.HOKAN="+SqlHelper.MojiIns(rd.Hokan)+" and (s.JITU0 - s.TUVOL - s.KARIUVOL) > 0") ) {
 									do {
@@ -253,16 +253,16 @@ public partial class ReceiptEntryForm {
 
 				// If quantity is still left, or no link exists at all, one final link carrying the
 				// remainder is added, so every receipt keeps at least one link.
-				if (rdJitu0 > 0 || SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" ))==0) {
+				if (rdJitu0 > 0 || SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" ))==0) {
 					// 足りなかったら、最後に１件追加する
 					RActTable lastRc = new RActTable();
 					lastRc.GetNoData();
 					lastRc.AddRow();
 					SqlHelper.CopyDt2Dt( rd, lastRc, null, false, null, true, true );	//---数以外
-					lastRc.Jitu  = rdJitu;
-					lastRc.Jitu0 = rdJitu0;
+					lastRc.UnitPrice  = rdJitu;
+					lastRc.OriginalUnitPrice = rdJitu0;
 					SetiPorderToLnkA( lastRc, 0 );
-					if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" ))==0) {
+					if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" ))==0) {
 						InsertLink( lastRc );
 					}
 				}
@@ -274,15 +274,15 @@ public partial class ReceiptEntryForm {
 		} else if (dMode == TDMode.MinusJitu) {
 
 			RActTable rActRc = new RActTable();
-			if (!rActRc.GetSQL( "select * from "+AppStartup.RActTbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda, rd.Bun ,""))) {
-				AppStartup.Err.Exit( MessageTranslator.TransMsg(44642)+"\r\n"+SqlHelper.MakeCodeSOrderEBMsg( rd.Code ,rd.SOrder, rd.SEda, rd.Bun ) ) ;	//受注情報が無い\nロット品番受注登録で先に受注情報を登録して下さい。
+			if (!rActRc.GetSQL( "select * from "+AppStartup.RActTbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber, rd.Portion ,""))) {
+				AppStartup.Err.Exit( MessageTranslator.TransMsg(44642)+"\r\n"+SqlHelper.MakeCodeSOrderEBMsg( rd.Code ,rd.SOrder, rd.SlipNumber, rd.Portion ) ) ;	//受注情報が無い\nロット品番受注登録で先に受注情報を登録して下さい。
 			}
 			// Each copied link is multiplied by these factors, which are derived from rd and the
 			// stored receipt record.
-			decimal uritJitu  = UiMessages.Waru0( rd.Jitu  , rActRc.Jitu  );
-			decimal uritJitu0 = UiMessages.Waru0( rd.Jitu0 , rActRc.Jitu0 );
+			decimal uritJitu  = UiMessages.Waru0( rd.UnitPrice  , rActRc.UnitPrice  );
+			decimal uritJitu0 = UiMessages.Waru0( rd.OriginalUnitPrice , rActRc.OriginalUnitPrice );
 
-			if (d.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" ))) {
+			if (d.GetSQL( "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" ))) {
 				LnkATable d0 = new LnkATable();
 				d0.GetNoData();
 
@@ -291,14 +291,14 @@ public partial class ReceiptEntryForm {
 					SqlHelper.CopyDt2Dt( d, d0, null, false, null, true, true );	//---数以外
 					// The copies go to a new Bun, so the original links under the old Bun stay as
 					// they are.
-					d0.Bun   = SqlHelper.GetMaxBunRAct1( d0.SOrder ,d0.SEda );
-					d0.Jitu  = d0.Jitu  * uritJitu;
-					d0.Jitu0 = d0.Jitu0 * uritJitu0;
+					d0.Portion   = SqlHelper.GetMaxBunRAct1( d0.SOrder ,d0.SlipNumber );
+					d0.UnitPrice  = d0.UnitPrice  * uritJitu;
+					d0.OriginalUnitPrice = d0.OriginalUnitPrice * uritJitu0;
 					d0.RAID  = CommonLib.GetMaxID( AppStartup.LnkATbl );
 
 					if (doRirekiKo == 1 || doRirekiKo == 2) {
-						if (d.Jitu != d.Jitu0) {
-							if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SEda ,"h." ) )) {
+						if (d.UnitPrice != d.OriginalUnitPrice) {
+							if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SlipNumber ,"h." ) )) {
 								do {
 									if (Rr.REID != d.REID) continue;
 
@@ -308,19 +308,19 @@ public partial class ReceiptEntryForm {
 											// For SP/PP the raised KariUVol is bounded against
 											// Jitu0 - TUVol with Small. The S and P branches use
 											// Large.
-											RPde.KariUVol = UiMessages.Small( RPde.Jitu0 - RPde.TUVol ,RPde.KariUVol + ( d.Jitu - d.Jitu0 ) );
+											RPde.KariUVol = UiMessages.Small( RPde.OriginalUnitPrice - RPde.TotalVolume ,RPde.KariUVol + ( d.UnitPrice - d.OriginalUnitPrice ) );
 											RPde.Post();
 										}
 									} else if (Rr.fromPS == "S") {
 										ActTable2 RSde = new ActTable2();
 										if (RSde.GetSQL( "select * from "+AppStartup.SActTbl+" where "+SqlHelper.MakePOrderEKBStr( Rr.iPOrder, Rr.iEda, 0, Rr.iBun ,"" )+" and HOKAN="+SqlHelper.MojiIns(rd.Hokan) )) {
-											RSde.KariUVol = UiMessages.Large( RSde.Jitu0 - RSde.TUVol ,RSde.KariUVol + ( d.Jitu - d.Jitu0 ) );
+											RSde.KariUVol = UiMessages.Large( RSde.OriginalUnitPrice - RSde.TotalVolume ,RSde.KariUVol + ( d.UnitPrice - d.OriginalUnitPrice ) );
 											RSde.Post();
 										}
 									} else if (Rr.fromPS == "P") {
 										PActBusiness RPde = new PActBusiness();
 										if ( RPde.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakePOrderECodeBStr( Rr.iPOrder , Rr.iEda, Rr.Code, Rr.iBun ,"" )+" and HOKAN="+SqlHelper.MojiIns(rd.Hokan) ) ) {
-											RPde.KariUVol = UiMessages.Large( RPde.Jitu0 - RPde.TUVol ,RPde.KariUVol + ( d.Jitu - d.Jitu0 ) );
+											RPde.KariUVol = UiMessages.Large( RPde.OriginalUnitPrice - RPde.TotalVolume ,RPde.KariUVol + ( d.UnitPrice - d.OriginalUnitPrice ) );
 											RPde.Post();
 										}
 									}
@@ -336,7 +336,7 @@ public partial class ReceiptEntryForm {
 
 		} else {	//---実績受入でサーチ
 			// Search mode walks only history rows whose KVOL is not yet filled by TJITU.
-			if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SEda, "h." )+" and h.KVOL>h.TJITU" )) {
+			if (Rr.GetSQL( "select h.*,r.CODE from "+AppStartup.RHikTbl+" h left join "+AppStartup.ReceTbl+" r on h.SORDER=r.SORDER and h.SEDA=r.SEDA where "+SqlHelper.MakeSOrderEStr( rd.SOrder, rd.SlipNumber, "h." )+" and h.KVOL>h.TJITU" )) {
 
 				List<AlneNix.RHikRecord> opiRc = new List<AlneNix.RHikRecord>();
 
@@ -347,21 +347,21 @@ public partial class ReceiptEntryForm {
 
 					AlneNix.ActLinkRecord task = new AlneNix.ActLinkRecord();
 					task.SOrder = rd.SOrder;
-					task.SEda   = rd.SEda  ;
-					task.Bun    = rd.Bun   ;
+					task.SEda   = rd.SlipNumber  ;
+					task.Bun    = rd.Portion   ;
 					task.REID   = Rr.REID;
 
 					if (TextExtensions.In(Rr.fromPS, new string[]{"SP","PP"})) {
 						if (p.GetSQL( "select * from "+AppStartup.PActTbl+" where HID="+Rr.REID.ToString()+" and FROMHR="+SqlHelper.MojiIns("R") )) {
 							task.IPOrder = p.POrder;
-							task.IEda    = p.PEda  ;
-							task.IBun    = p.Bun   ;
+							task.IEda    = p.ProcessBranch  ;
+							task.IBun    = p.Portion   ;
 							task.FromPS  = "P";
 							task.LotName = p.LotName;
 							task.Hokan   = p.Hokan;
 
-							decimal itu  = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu  );      // 数 を 順番に見る
-							decimal itu0 = UiMessages.Small( p.Jitu0 - p.TUVol  ,  rdJitu0 );      // 数0
+							decimal itu  = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu  );      // 数 を 順番に見る
+							decimal itu0 = UiMessages.Small( p.OriginalUnitPrice - p.TotalVolume  ,  rdJitu0 );      // 数0
 							task.Jitu    = itu ;
 							task.Jitu0   = itu0;
 							task.RAID    = CommonLib.GetMaxID( AppStartup.LnkATbl );
@@ -395,21 +395,21 @@ public partial class ReceiptEntryForm {
 						if (rdJitu0 == 0) {
 							//---倉庫間移動の数はない
 							opiRc.Add( Rr.All );    // すべてをコピると、あとでエラーメッセージがおかしくなるので
-							decimal itu  = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu );      // 数 を 順番に見る
+							decimal itu  = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu );      // 数 を 順番に見る
 							rdJitu -= itu;
 						}
 					} else if (Rr.fromPS == "S") {
 						ActTable2 acRec = new ActTable2();
 						if (acRec.GetSQL( "select * from "+AppStartup.SActTbl+" where "+SqlHelper.MakePOrderEKBStr( Rr.iPOrder, Rr.iEda, 0, Rr.iBun ,"" )+" and HOKAN="+SqlHelper.MojiIns(rd.Hokan) )) {
 							task.IPOrder = acRec.POrder;
-							task.IEda    = acRec.PEda  ;
-							task.IBun    = acRec.Bun   ;
+							task.IEda    = acRec.ProcessBranch  ;
+							task.IBun    = acRec.Portion   ;
 							task.FromPS  = "S";
 							task.LotName = acRec.LotName;
 							task.Hokan   = acRec.Hokan;
 
-							decimal itu  = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu  );      // 数 を 順番に見る
-							decimal itu0 = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu0 );      // 数0
+							decimal itu  = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu  );      // 数 を 順番に見る
+							decimal itu0 = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu0 );      // 数0
 							task.Jitu    = itu ;
 							task.Jitu0   = itu0;
 							task.RAID    = CommonLib.GetMaxID( AppStartup.LnkATbl );
@@ -429,14 +429,14 @@ public partial class ReceiptEntryForm {
 						if ( acRec.GetSQL( "select * from "+AppStartup.PActTbl+" where "+SqlHelper.MakePOrderECodeBStr( Rr.iPOrder , Rr.iEda, Rr.Code, Rr.iBun ,"" )+" and HOKAN="+SqlHelper.MojiIns(rd.Hokan) ) ) {
 
 							task.IPOrder = acRec.POrder;
-							task.IEda    = acRec.PEda  ;
-							task.IBun    = acRec.Bun   ;
+							task.IEda    = acRec.ProcessBranch  ;
+							task.IBun    = acRec.Portion   ;
 							task.FromPS  = "P";
 							task.LotName = acRec.LotName;
 							task.Hokan   = acRec.Hokan;
 
-							decimal itu  = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu  );      // 数 を 順番に見る
-							decimal itu0 = UiMessages.Small( Rr.KVol - Rr.TJitu ,  rdJitu0 );      // 数0
+							decimal itu  = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu  );      // 数 を 順番に見る
+							decimal itu0 = UiMessages.Small( Rr.KeyVolume - Rr.ActualQuantity ,  rdJitu0 );      // 数0
 							task.Jitu    = itu ;
 							task.Jitu0   = itu0;
 							task.RAID    = CommonLib.GetMaxID( AppStartup.LnkATbl );
@@ -477,20 +477,20 @@ public partial class ReceiptEntryForm {
 								task.GetNoData();
 								task.AddRow();
 								SqlHelper.CopyDt2Dt( rd, task, null, false, null, true, true );	//---数以外
-								task.Jitu = UiMessages.Small(rdJitu , opRc.KVol - opRc.TJitu );
-								task.Jitu0 = rdJitu0;
+								task.UnitPrice = UiMessages.Small(rdJitu , opRc.KVol - opRc.TJitu );
+								task.OriginalUnitPrice = rdJitu0;
 								SetiPorderToLnkA( task ,opRc.REID );
 
 								// An existing link for this REID is not duplicated; its quantities
 								// are subtracted from the remainder instead.
 								if (!task.GetSQL(
-										  "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" )
+										  "select * from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" )
 										+" and REID="+opRc.REID.ToString()
 								)) {
 									AddAllocationRow( opRc );
 								} else {
-									rdJitu  -= task.Jitu;
-									rdJitu0 -= task.Jitu0;
+									rdJitu  -= task.UnitPrice;
+									rdJitu0 -= task.OriginalUnitPrice;
 								}
 							}
 						}
@@ -504,7 +504,7 @@ public partial class ReceiptEntryForm {
 					InsertLink( rd );
 				} else {
 					SetiPorderToLnkA( rd, 0 );
-					if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" ))==0) {
+					if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" ))==0) {
 						InsertLink( rd );
 					}
 				}
@@ -512,7 +512,7 @@ public partial class ReceiptEntryForm {
 			}
 		}
 		// Reached only in MinusJitu and search modes.
-		CheckOtherOrders( rd.SOrder ,rd.SEda ,iSeiban );
+		CheckOtherOrders( rd.SOrder ,rd.SlipNumber ,iSeiban );
 	}
 }	// ReceiptEntryForm
 }	// OrderEntry

@@ -111,7 +111,7 @@ namespace OrderEntry {
 
                 #endregion
 
-                splitContainer1.SplitterDistance = ChangeLog.GetInt(this.Name, "TrVwWidth", 210, AppGlobals.AttribType.prv);
+                splitContainer1.SplitterDistance = SettingStore.GetInt(this.Name, "TrVwWidth", 210, AppGlobals.AttribType.prv);
 
                 DataSet();                                       // 表グリッドの設定
 
@@ -148,14 +148,14 @@ namespace OrderEntry {
                 this.ResumeLayout();
 
                 //後で必ずチェックできるように固定キーとしたいもの
-                AppSettings.SetHint(BtnDo, AppSettings.KeyMainBtn);
-                AppSettings.SetHint(BtnTreeSwitch, AppSettings.KeySubBtn);
+                AppStartup.Network.SetHint(BtnDo, AppStartup.Network.KeyMainBtn);
+                AppStartup.Network.SetHint(BtnTreeSwitch, AppStartup.Network.KeySubBtn);
 
                 SetHint(EdtSearch, this.searchHint);
                 SetHint(EdtSearch.EdtiEdCb0, this.searchHint);
                 SetHint(EdtSearch.CaptionLabel, this.searchHint);
                 SetHint(EdtSearch.TEditBtnBtn0, MessageTranslator.TransMsg(29300));
-                AppSettings.SetHint(Hint, (Button)EdtSearch.TEditBtnBtn0, "Enter");
+                AppStartup.Network.SetHint(Hint, (Button)EdtSearch.TEditBtnBtn0, "Enter");
 
                 if (AppStartup.Network.MyLanguage == "English") {
                     StringBuilder sb = new StringBuilder();
@@ -311,9 +311,9 @@ namespace OrderEntry {
         /// <param name="e"></param>
         public override void TM00_KeyDown(object sender, KeyEventArgs e) {
 
-            if (e.KeyCode.In(AppSettings.KeyMainBtn)) {
+            if (e.KeyCode.In(AppStartup.Network.KeyMainBtn)) {
                 FormHelper.ClickV(BtnDo, ref e);
-            } else if (e.KeyCode.In(AppSettings.KeySubBtn)) {
+            } else if (e.KeyCode.In(AppStartup.Network.KeySubBtn)) {
                 FormHelper.ClickV(BtnTreeSwitch, ref e);
             }
 
@@ -463,7 +463,7 @@ namespace OrderEntry {
 
                 AppStartup.Opt.Reset();
 
-                ChangeLog.SetInt(AppGlobals.MyUserID, this.Name, "TrVwWidth", splitContainer1.SplitterDistance, AppGlobals.AttribType.prv);
+                SettingStore.SetInt(AppGlobals.MyUserID, this.Name, "TrVwWidth", splitContainer1.SplitterDistance, AppGlobals.AttribType.prv);
                 
             } catch (Exception emsg) {
 

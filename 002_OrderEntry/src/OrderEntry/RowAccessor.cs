@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using static AlneNix.AppGlobals;
+using TFieldType = AlneNix.AppGlobals.TFieldType;
 
 namespace OrderEntry
 {

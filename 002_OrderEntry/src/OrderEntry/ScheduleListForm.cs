@@ -13,7 +13,7 @@ namespace OrderEntry
     {
         public static ScheduleListForm Instance;
 
-        public class FormLibrary : FormLibraryBase
+        public class FormLibrary : FormLibraryDefault
         {
             public FormLibrary() { }
         }

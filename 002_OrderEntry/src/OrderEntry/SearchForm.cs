@@ -510,10 +510,10 @@ namespace OrderEntry
                             // The owner's quantity is capped at the carry-over remainder Zan. For
                             // example, a unit price of 10 with Zan 4 becomes 4.
                             if (TextExtensions.NotIn(LinkedEdt.dataHost.Database.tName, new string[] { AppStartup.HActTbl, AppStartup.RActTbl, AppStartup.SActTbl }) || OwnerFrm == ActInputForm.Instance)
-                                LinkedEdt.dataHost.Database.UnitPrice = UiMessages.Small(LinkedEdt.dataHost.Database.UnitPrice, MainData.Zan);
+                                LinkedEdt.dataHost.Database.UnitPrice = UiMessages.Small(LinkedEdt.dataHost.Database.UnitPrice, MainData.Balance);
                         }
                         if (LinkedEdt.dataHost.Database.FieldExist("JITU0") && TextExtensions.NotIn(LinkedEdt.dataHost.Database.tName, new string[] { AppStartup.RActTbl, AppStartup.SActTbl }))
-                            LinkedEdt.dataHost.Database.OriginalUnitPrice = UiMessages.Small(LinkedEdt.dataHost.Database.OriginalUnitPrice, MainData.Zan);
+                            LinkedEdt.dataHost.Database.OriginalUnitPrice = UiMessages.Small(LinkedEdt.dataHost.Database.OriginalUnitPrice, MainData.Balance);
                         if (LinkedEdt.dataHost.Database.FieldExist("LOTNAME"))
                             LinkedEdt.dataHost.Database.LotName = MainData.LotName;
                         if (OwnerFrm == OrderEntryForm.Instance)
@@ -564,7 +564,7 @@ namespace OrderEntry
                         LinkedEdt.dataHost.Database.iBun = MainData.Portion;
                         LinkedEdt.dataHost.Database.fromPS = MainData.fromPS;
                         LinkedEdt.dataHost.Database.Moto = MainData.Hokan;
-                        LinkedEdt.dataHost.Database.KeyVolume = UiMessages.Small(LinkedEdt.dataHost.Database.KeyVolume, MainData.Zan);
+                        LinkedEdt.dataHost.Database.KeyVolume = UiMessages.Small(LinkedEdt.dataHost.Database.KeyVolume, MainData.Balance);
                     }
                     if (OwnerFrm == ReceiptEntryForm.Instance)
                     {

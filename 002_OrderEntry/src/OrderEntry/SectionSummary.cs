@@ -125,8 +125,8 @@ namespace OrderEntry
                         // idle department.
                         if (Jitu > 0)
                         {
-                            // Example: Jitu 400 over Day 20 gives NORMA 20, rounded by Vf45.
-                            rcd.Norma = AppStartup.Ui.Vf45(AppStartup.Ui.Waru(Jitu, Day));
+                            // Example: Jitu 400 over Day 20 gives NORMA 20, rounded by RoundVolume.
+                            rcd.Norma = AppStartup.Ui.RoundVolume(AppStartup.Ui.Waru(Jitu, Day));
                             IQBDB.Put(rcd);
                             IQBDB.Post(true, false, true);
                         }

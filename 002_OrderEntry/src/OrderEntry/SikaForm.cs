@@ -308,8 +308,8 @@ namespace OrderEntry
             {
 
                 tBxHaikiPOrder.Text = MainData.POrder;
-                tBxHaikiEda.Text = MainData.PEda.ToString();
-                tBxHaikiBun.Text = MainData.Bun.ToString();
+                tBxHaikiEda.Text = MainData.ProcessBranch.ToString();
+                tBxHaikiBun.Text = MainData.Portion.ToString();
                 tBxHaikiLotName.Text = MainData.LotName;
             }
             SetPanelHaiki();
@@ -436,10 +436,10 @@ namespace OrderEntry
                 MainData.First();
                 do
                 {
-                    if (TextExtensions.isNotNull(MainData.AKubu.ToString()))
+                    if (TextExtensions.isNotNull(MainData.AccountClass.ToString()))
                     {
                         // 引当に有り
-                        if (actu.GetSQL("Select PORDER,PEDA,BUN,CODE,JITU,JITU0,TUVOL,KARIUVOL," + "AKUBU,GDATE,HOKAN,BUMO,DORIREKIKO from " + AppStartup.SActTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() + " and BUN=" + MainData.Bun.ToString()))
+                        if (actu.GetSQL("Select PORDER,PEDA,BUN,CODE,JITU,JITU0,TUVOL,KARIUVOL," + "AKUBU,GDATE,HOKAN,BUMO,DORIREKIKO from " + AppStartup.SActTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and BUN=" + MainData.Portion.ToString()))
                         {
 
                             // One transaction per record; every "continue" below that leaves this
@@ -468,11 +468,11 @@ namespace OrderEntry
 
                                 // Allocations by other production requests that consume this
                                 // record and are not yet fully issued (KVOL>TJITU).
-                                if (hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where IPORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and IEDA=" + MainData.PEda.ToString() + " and IBUN=" + MainData.Bun.ToString() + " and KVOL>TJITU"))
+                                if (hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where IPORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and IEDA=" + MainData.ProcessBranch.ToString() + " and IBUN=" + MainData.Portion.ToString() + " and KVOL>TJITU"))
                                 {
 
                                     // 他の製造依頼分引当がある場合
-                                    if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(35426) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(34927) + MainData.POrder + " " + MessageTranslator.TransMsg(34928) + MainData.PEda.ToString() + " " + MessageTranslator.TransMsg(34929) + MainData.Bun.ToString() + msgOp + "\r\n" + MessageTranslator.TransMsg(14705)))
+                                    if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(35426) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(34927) + MainData.POrder + " " + MessageTranslator.TransMsg(34928) + MainData.ProcessBranch.ToString() + " " + MessageTranslator.TransMsg(34929) + MainData.Portion.ToString() + msgOp + "\r\n" + MessageTranslator.TransMsg(14705)))
                                     {
                                         // Cancel or OK in this dialog both end with nothing
                                         // changed for this record; OK only writes the blocking
@@ -483,7 +483,7 @@ namespace OrderEntry
                                     // The query is run again because the dialog may have been open
                                     // long enough for the allocations to change; if none remain,
                                     // the record is skipped.
-                                    if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where IPORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and IEDA=" + MainData.PEda.ToString() + " and IBUN=" + MainData.Bun.ToString() + " and KVOL>TJITU"))
+                                    if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where IPORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and IEDA=" + MainData.ProcessBranch.ToString() + " and IBUN=" + MainData.Portion.ToString() + " and KVOL>TJITU"))
                                     {
                                         continue; // 次のレコードへ
                                     }
@@ -491,7 +491,7 @@ namespace OrderEntry
                                     // logs that row before advancing.
                                     do
                                     {
-                                        AppStartup.Log.Write(1, MessageTranslator.TransMsg(35427) + " " + MessageTranslator.TransMsg(23075) + " HID=" + hiki.HID.ToString() + MessageTranslator.TransMsg(8766) + hiki.POrder + MessageTranslator.TransMsg(2) + hiki.PEda.ToString() + MessageTranslator.TransMsg(118) + hiki.Code);
+                                        AppStartup.Log.Write(1, MessageTranslator.TransMsg(35427) + " " + MessageTranslator.TransMsg(23075) + " HID=" + hiki.HID.ToString() + MessageTranslator.TransMsg(8766) + hiki.POrder + MessageTranslator.TransMsg(2) + hiki.ProcessBranch.ToString() + MessageTranslator.TransMsg(118) + hiki.Code);
                                     } while (hiki.Next());
                                     ClickInvoker.ShowLogVw();
 
@@ -499,7 +499,7 @@ namespace OrderEntry
                                 }
                                 else
                                 {
-                                    UiMessages.MsgS(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(34930) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(352) + MainData.POrder + " " + MessageTranslator.TransMsg(56) + MainData.PEda.ToString() + " " + MessageTranslator.TransMsg(8773) + MainData.Bun.ToString() + msgOp);
+                                    UiMessages.MsgS(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(34930) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(352) + MainData.POrder + " " + MessageTranslator.TransMsg(56) + MainData.ProcessBranch.ToString() + " " + MessageTranslator.TransMsg(8773) + MainData.Portion.ToString() + msgOp);
 
                                     continue; //次のレコードへ
                                 }
@@ -510,7 +510,7 @@ namespace OrderEntry
                             // Quantity still in stock for this record: JITU0 minus what is already
                             // out (TUVOL) and provisional receipts (KARIUVOL); tuvolA is always 0
                             // here. Example: JITU0=100, TUVOL=30, KARIUVOL=0 gives 70 to dispose.
-                            jitu = actu.Jitu0 - actu.TUVol - actu.KariUVol + tuvolA;
+                            jitu = actu.OriginalUnitPrice - actu.TotalVolume - actu.KariUVol + tuvolA;
                             // Zero or negative leaves every table untouched, but the transaction
                             // opened above is still ended below.
                             if (jitu > 0)
@@ -518,19 +518,19 @@ namespace OrderEntry
                                 // TUVOL becomes jitu+TUVOL+KARIUVOL, so with the example
                                 // 70+30+0=100, which equals JITU0 and leaves nothing outstanding;
                                 // HAIKI grows by the same 70.
-                                SqlHelper.ExeSQL("update " + AppStartup.SActTbl + " set TUVOL= " + SqlHelper.ParenthesizeNumber(jitu + actu.TUVol + actu.KariUVol) + ",HAIKI=HAIKI+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() + " and BUN=" + MainData.Bun.ToString());
+                                SqlHelper.ExeSQL("update " + AppStartup.SActTbl + " set TUVOL= " + SqlHelper.ParenthesizeNumber(jitu + actu.TotalVolume + actu.KariUVol) + ",HAIKI=HAIKI+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and BUN=" + MainData.Portion.ToString());
                                 // 在庫（在庫数↓、期限切不良入庫数　↑）
                                 SqlHelper.ExeSQL("update " + AppStartup.ZaikTbl + " set ZAIK=ZAIK-" + SqlHelper.ParenthesizeNumber(jitu) + ",TMKIGENOUT=TMKIGENOUT+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where CODE=" + SqlHelper.QuoteValue(actu.Code) + " and HOKAN=" + SqlHelper.QuoteValue(actu.Hokan));
 
                                 //-履歴ファイルを更新---------
                                 newhAct.Clear();
                                 newhAct.POrder = actu.POrder;
-                                newhAct.PEda = actu.PEda;
+                                newhAct.PEda = actu.ProcessBranch;
                                 newhAct.Code = actu.Code;
                                 newhAct.Bumo = actu.Bumo;
 
                                 newhAct.Hokan = actu.Hokan;
-                                newhAct.Bun = actu.Bun;
+                                newhAct.Bun = actu.Portion;
                                 newhAct.AKubu = "C";
                                 newhAct.fromPS = "S"; // 処理票
                                 newhAct.Jitu = jitu;
@@ -538,8 +538,8 @@ namespace OrderEntry
                                 newhAct.FDate = AppGlobals.Today19S;
                                 newhAct.IDate = AppGlobals.Today19S;
                                 newhAct.iPOrder = actu.POrder;
-                                newhAct.iEda = actu.PEda;
-                                newhAct.iBun = actu.Bun;
+                                newhAct.iEda = actu.ProcessBranch;
+                                newhAct.iBun = actu.Portion;
                                 newhAct.DoRirekiKo = actu.DoRirekiKo;
 
                                 // The history key is read just before the insert while the
@@ -556,11 +556,11 @@ namespace OrderEntry
                     // Reached only when AKubu is empty, or when it is set but no row exists in the
                     // process-sheet table; in the second case this test fails and the message
                     // below is shown.
-                    if (TextExtensions.isNull(MainData.AKubu.ToString()))
+                    if (TextExtensions.isNull(MainData.AccountClass.ToString()))
                     {
                         // 引当になし
-                        if (actp.GetSQL("Select PORDER,PEDA,BUN,CODE,JITU0,TUVOL,KARIUVOL," + "GDATE,HOKAN,DORIREKIKO,IPORDER,IEDA,IBUN from " + AppStartup.PActTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() +
-                               " and BUN=" + MainData.Bun.ToString() + " and CODE=" + SqlHelper.QuoteValue(MainData.Code).ToString()))
+                        if (actp.GetSQL("Select PORDER,PEDA,BUN,CODE,JITU0,TUVOL,KARIUVOL," + "GDATE,HOKAN,DORIREKIKO,IPORDER,IEDA,IBUN from " + AppStartup.PActTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() +
+                               " and BUN=" + MainData.Portion.ToString() + " and CODE=" + SqlHelper.QuoteValue(MainData.Code).ToString()))
                         {
                             SqlHelper.BeginTrans(MessageTranslator.TransMsg(34926), true);
 
@@ -585,9 +585,9 @@ namespace OrderEntry
                                 // In this branch a found allocation gives a plain message, and the
                                 // confirm-and-log path follows only when none is found. This is
                                 // the reverse order of the branch above.
-                                if (hiki.GetSQL("Select HID from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
+                                if (hiki.GetSQL("Select HID from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
                                 {
-                                    UiMessages.MsgS(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(34930) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(352) + MainData.POrder + " " + MessageTranslator.TransMsg(56) + MainData.PEda.ToString() + " " + MessageTranslator.TransMsg(8773) + MainData.Bun.ToString() + msgOp);
+                                    UiMessages.MsgS(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(34930) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(352) + MainData.POrder + " " + MessageTranslator.TransMsg(56) + MainData.ProcessBranch.ToString() + " " + MessageTranslator.TransMsg(8773) + MainData.Portion.ToString() + msgOp);
 
                                     continue; // 次のレコードへ
                                 }
@@ -600,13 +600,13 @@ namespace OrderEntry
 
                                 // Same query as the test above, so after that test failed this
                                 // normally finds nothing and the record is skipped.
-                                if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
+                                if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
                                 {
                                     continue; // 次のレコードへ
                                 }
                                 do
                                 {
-                                    AppStartup.Log.Write(1, MessageTranslator.TransMsg(35428) + " " + MessageTranslator.TransMsg(23075) + " HID=" + hiki.HID.ToString() + MessageTranslator.TransMsg(8766) + hiki.POrder + MessageTranslator.TransMsg(2) + hiki.PEda.ToString() + MessageTranslator.TransMsg(118) + hiki.Code);
+                                    AppStartup.Log.Write(1, MessageTranslator.TransMsg(35428) + " " + MessageTranslator.TransMsg(23075) + " HID=" + hiki.HID.ToString() + MessageTranslator.TransMsg(8766) + hiki.POrder + MessageTranslator.TransMsg(2) + hiki.ProcessBranch.ToString() + MessageTranslator.TransMsg(118) + hiki.Code);
                                 } while (hiki.Next());
                                 ClickInvoker.ShowLogVw();
 
@@ -615,12 +615,12 @@ namespace OrderEntry
 
 
                             //実績ファイルの更新
-                            jitu = actp.Jitu0 - actp.TUVol - actp.KariUVol;
+                            jitu = actp.OriginalUnitPrice - actp.TotalVolume - actp.KariUVol;
                             if (jitu > 0)
                             {
                                 // Unlike the process-sheet branch, the produced quantity JITU0 is
                                 // lowered, not the issued TUVOL.
-                                SqlHelper.ExeSQL("update " + AppStartup.PActTbl + " set JITU0=JITU0-" + SqlHelper.ParenthesizeNumber(jitu) + ",HAIKI=HAIKI+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.PEda.ToString() + " and BUN=" + MainData.Bun.ToString() + " and CODE=" + SqlHelper.QuoteValue(MainData.Code).ToString());
+                                SqlHelper.ExeSQL("update " + AppStartup.PActTbl + " set JITU0=JITU0-" + SqlHelper.ParenthesizeNumber(jitu) + ",HAIKI=HAIKI+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and BUN=" + MainData.Portion.ToString() + " and CODE=" + SqlHelper.QuoteValue(MainData.Code).ToString());
 
                                 // 在庫（在庫数↓、期限切不良入庫数　↑）
                                 SqlHelper.ExeSQL("update " + AppStartup.ZaikTbl + " set ZAIK=ZAIK-" + SqlHelper.ParenthesizeNumber(jitu) + ",TMKIGENOUT=TMKIGENOUT+" + SqlHelper.ParenthesizeNumber(jitu) + SqlHelper.SetInputDate() + " where CODE=" + SqlHelper.QuoteValue(actp.Code) + " and HOKAN=" + SqlHelper.QuoteValue(actp.Hokan));
@@ -628,13 +628,13 @@ namespace OrderEntry
                                 //-履歴ファイルを更新---------
                                 newhAct.Clear();
                                 newhAct.POrder = actp.POrder;
-                                newhAct.PEda = actp.PEda;
+                                newhAct.PEda = actp.ProcessBranch;
                                 newhAct.Code = actp.Code;
                                 // Bumo takes the Hokan value because the query on this table does
                                 // not fetch BUMO.
                                 newhAct.Bumo = actp.Hokan;
                                 newhAct.Hokan = actp.Hokan;
-                                newhAct.Bun = actp.Bun;
+                                newhAct.Bun = actp.Portion;
                                 newhAct.AKubu = "C";
                                 newhAct.fromPS = "P"; //製造依頼
                                 newhAct.Jitu = jitu;
@@ -642,8 +642,8 @@ namespace OrderEntry
                                 newhAct.FDate = AppGlobals.Today19S;
                                 newhAct.IDate = AppGlobals.Today19S;
                                 newhAct.iPOrder = actp.POrder;
-                                newhAct.iEda = actp.PEda;
-                                newhAct.iBun = actp.Bun;
+                                newhAct.iEda = actp.ProcessBranch;
+                                newhAct.iBun = actp.Portion;
                                 newhAct.DoRirekiKo = actp.DoRirekiKo;
 
                                 newhAct.AID = CommonLib.GetMaxID(AppStartup.HActTbl);

@@ -466,7 +466,7 @@ namespace OrderEntry
 				{
 					AppStartup.Err.Exit(MessageTranslator.TransMsg(44167));
 				}
-				else if (orgSkyu.UriageGaku + orgSkyu.Tax + orgSkyu.ChouseiGaku - orgSkyu.NyuKin < decimal.Zero)
+				else if (orgSkyu.UriageGaku + orgSkyu.Tax + orgSkyu.ChouseiGaku - orgSkyu.PaymentAmount < decimal.Zero)
 				{
 					AppStartup.Err.Exit(MessageTranslator.TransMsg(44168));
 				}

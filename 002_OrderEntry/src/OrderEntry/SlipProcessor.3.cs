@@ -602,7 +602,7 @@ namespace OrderEntry
                   if (ctx.Denp.Ema == 1 && !TokkyuuCancelMode)
                   {
                     int DuorN = Ui.CaleFind(ctx.Denp.NDate, 0, out ok);
-                    DataRow[] rows = seikQuery.dt.Select(" CODE = " + Database.MojiInsS(ctx.Denp.Code) + " and BUMO=" + Database.MojiInsS(ctx.Denp.Bumo) + " and NEXTBUMO=" + Database.MojiInsS(ctx.Denp.NextBumo) + " and SKUBU=0");
+                    DataRow[] rows = seikQuery.Table.Select(" CODE = " + Database.MojiInsS(ctx.Denp.Code) + " and BUMO=" + Database.MojiInsS(ctx.Denp.Bumo) + " and NEXTBUMO=" + Database.MojiInsS(ctx.Denp.NextBumo) + " and SKUBU=0");
                     // A plan row whose SDKAKU period is before this delivery period turns the slip
                     // to Ema 0 before numbering.
                     if (rows.Length == 1 && Ui.ConvI(rows[0]["SDKAKU"]) < DuorN)

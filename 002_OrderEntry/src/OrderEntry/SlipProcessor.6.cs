@@ -17,7 +17,7 @@ namespace OrderEntry
         /// </summary>
         public int BunkatuTempWork(TxTable BunkatuMasterTbl, string TempWorkTbl, string DateField, string VolField, bool CreateAsPermanentTbl, bool DeleteTblAfterWork, bool MakeByUnderLotMethod = false, bool UseBMaxLotValMethod = false, bool IncludeValIsTAISHOU = false)
         {
-            AlneNix.Func<TxTable, string, string, string, string, bool, string> MakeBunkJokenStr = BuildPeriodCondition;
+            Func<TxTable, string, string, string, string, bool, string> MakeBunkJokenStr = BuildPeriodCondition;
             Func<TxTable, string, string> RelatedBunkTblIsBidRestrict = BuildBkubuCondition;
 
             int ret;

@@ -308,7 +308,7 @@ namespace OrderEntry
                             // when one exists, comes right after its SKUBU=0 row. This looks one
                             // row ahead and takes it as the issued record; otherwise it steps back
                             // so the outer loop reads that row next.
-                            if (seikReader.Code == seik.Code && seikReader.Bumo == seik.Bumo && seikReader.NextBumo == seik.NextBumo && seikReader.SKubu == 1) 
+                            if (seikReader.Code == seik.Code && seikReader.Bumo == seik.Bumo && seikReader.NextBumo == seik.NextBumo && seikReader.SegmentCode2 == 1) 
                             {
                                 prevSeik = seikReader.All;
                             }
@@ -676,13 +676,13 @@ namespace OrderEntry
                         // GetMaxID in MakeDenpData.
                         denp.DID = Ids.GetNextID_fromTbl_or_Cont(AppStartup.DenpTbl); 
                         denp.Code = kanm.Code; 
-                        denp.KVol = kanm.KVol; 
+                        denp.KVol = kanm.KeyVolume; 
                         denp.NDate = kanm.NDate; 
                         denp.YDate = AppGlobals.Today19S; 
                         denp.Bumo = kanm.Bumo;  
                         // Item kinds in NotMultiHikiSet get the fixed NotNextBumo instead of their
                         // own next section.
-                        if (AlneNix.TextExtensions.In(kanm.DoFukusuu,AppGlobals.NotMultiHikiSet)) 
+                        if (AlneNix.TextExtensions.In(kanm.DoMultiplicity,AppGlobals.NotMultiHikiSet)) 
                         {
                             denp.NextBumo = AppGlobals.NotNextBumo;
                         }
@@ -693,7 +693,7 @@ namespace OrderEntry
                         // Supplied-material kinds use the ordering section as vendor and deliver
                         // to its storage. Other kinds use the excluded-stock location when one is
                         // found, and otherwise warn and fall back to the item storage.
-                        if (AlneNix.TextExtensions.In(kanm.DoFukusuu,AppGlobals.SikyuuSet)) 
+                        if (AlneNix.TextExtensions.In(kanm.DoMultiplicity,AppGlobals.SikyuuSet)) 
                         {
                             denp.Vendor = kanm.Bumo;
                             denp.Hokan = kanm.Hokan;
@@ -718,11 +718,11 @@ namespace OrderEntry
                         }
                         denp.Note = kanm.Note; 
                         bool found;
-                        int pDatePoint = Ui.CaleOiage(Ui.CaleFind(denp.NDate, 1, out found), Ui.CalcKouki(kanm.Kouki, kanm.Kouki2, kanm.TaniKouki, denp.KVol),kanm.CaleN,true,false,false);
+                        int pDatePoint = Ui.CaleOiage(Ui.CaleFind(denp.NDate, 1, out found), Ui.CalcKouki(kanm.PeriodCode, kanm.Kouki2, kanm.TaniKouki, denp.KVol),kanm.CaleN,true,false,false);
                 
                         denp.PDate = Ui.GetDate(pDatePoint);
                 
-                        denp.DoFukusuu = kanm.DoFukusuu;
+                        denp.DoFukusuu = kanm.DoMultiplicity;
                         denp.DoSeiban = kanm.DoSeiban;
                         denp.DoRirekiKo = kanm.DoRirekiKo;
                         denp.DoRirekiOya = kanm.DoRirekiOya;

@@ -207,7 +207,7 @@ public bool ZaikDataSai(String FDate, ref ProgressStatusStrip Footer, bool Jizen
                     AppStartup.Log.Write(1, AlneNix.MessageTranslator.TransMsg(46350) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46351) + "\r\n" + AlneNix.MessageTranslator.TransMsg(118) + sqlTmp.Code + AlneNix.MessageTranslator.TransMsg(cPrintTanaorosi) + sqlTmp.Hokan);//週棚対象外&処理は行いませんでした。品番&保管場所
                 } else {
                     // 棚卸確定入力データ作成
-                    if (!JizenCheck && !ZaikTanaHanei(ZaikRc, Utilities.Vf45(ZaikRc.ZaikTana - ZaikRc.TanaZen), FDate, sqlTmp.DoRirekiKo, sqlTmp.DoSeiban, true, true, ref Footer, cSetZero)) {
+                    if (!JizenCheck && !ZaikTanaHanei(ZaikRc, Utilities.RoundVolume(ZaikRc.ZaikTana - ZaikRc.TanaZen), FDate, sqlTmp.DoRirekiKo, sqlTmp.DoSeiban, true, true, ref Footer, cSetZero)) {
                         AppStartup.Err.Pool(AlneNix.MessageTranslator.TransMsg(11468) + AlneNix.MessageTranslator.TransMsg(118) + ZaikRc.Code + AlneNix.MessageTranslator.TransMsg(cPrintTanaorosi) + ZaikRc.Hokan); //棚卸データが作成できません。品番&保管
                         OkFlg = false;
                     }
@@ -302,7 +302,7 @@ public bool ZLotDataSai(String FDate, ref ProgressStatusStrip Footer, bool Jizen
                     AlneNix.AppStartup.Counter.CMsg2(sqlTmp.Code) ;
                     AlneNix.AppStartup.Counter.CMsg3(sqlTmp.Hokan) ;
 
-                    if (ZaikTanaHaneiLot(sqlTmp, Utilities.Vf45(sqlTmp.ZaikTana - sqlTmp.TanaZen), FDate, sqlTmp.DoRirekiKo, sqlTmp.DoSeiban, true, true, ref Footer, cSetZero, JizenCheck)) {
+                    if (ZaikTanaHaneiLot(sqlTmp, Utilities.RoundVolume(sqlTmp.ZaikTana - sqlTmp.TanaZen), FDate, sqlTmp.DoRirekiKo, sqlTmp.DoSeiban, true, true, ref Footer, cSetZero, JizenCheck)) {
                         // 正常処理済み
                         if (!JizenCheck) {
                             // Marks this lot as posted right away, so a rerun after a later

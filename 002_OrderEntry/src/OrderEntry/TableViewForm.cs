@@ -174,7 +174,7 @@ namespace OrderEntry
                 DataFont_Click(EditorFont.DropDownItems[ssEditorFontNum], null);
                 //
                 DataFont.Text = AlneNix.MessageTranslator.TransMsg(24476) + " (" + AppStartup.Network.FontNameData + ")";
-                SystemFont.Text = AlneNix.MessageTranslator.TransMsg(24477) + " (" + AppGlobals.FontNameSys + ")";
+                SystemFont.Text = AlneNix.MessageTranslator.TransMsg(24477) + " (" + AlneNix.AppGlobals.FontNameSys + ")";
 
                 BarTextEditor.BtnV.Image = BRABERIO.Properties.Resources.Folder;
                 //
@@ -516,7 +516,7 @@ namespace OrderEntry
                 TabCntMain.SelectedTab = TabMain;
             }
             // Loads the private SQL text saved under the typed name into the SQL memo.
-            MainDh.MemoSQL.Text = ChangeLog.GetTxt("SQLBUN", CBoxSQLBun.Text, "", AlneNix.AppGlobals.AttribType.prv);
+            MainDh.MemoSQL.Text = CommonLib.GetTxt("SQLBUN", CBoxSQLBun.Text, "", AlneNix.AppGlobals.AttribType.prv);
         }
         /// <summary>
         /// 文書き込み
@@ -530,7 +530,7 @@ namespace OrderEntry
                 TabCntMain.SelectedTab = TabMain;
             }
             string sql1 = MainDh.MemoSQL.Text;
-            ChangeLog.SetTxt(AlneNix.AppGlobals.MyUserID, "SQLBUN", CBoxSQLBun.Text, "", sql1, AlneNix.AppGlobals.AttribType.prv);
+            CommonLib.SetTxt(AlneNix.AppGlobals.MyUserID, "SQLBUN", CBoxSQLBun.Text, "", sql1, AlneNix.AppGlobals.AttribType.prv);
             // Adds the name to the pick list so it can be chosen again.
             FormHelper.MentPickList(CBoxSQLBun, true, 0);
             AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30338) + "\r\n" + sql1);
@@ -556,7 +556,7 @@ namespace OrderEntry
                 //入力値で削除
                 string wk = FormHelper.MentPickList(CBoxSQLBun, false, 0);
                 // The delete runs only when the pick list returned a removed name.
-                if (wk != "") ChangeLog.DelCnt(AlneNix.AppGlobals.MyUserID, "TableVw", "SQL", wk, AlneNix.AppGlobals.AttribType.prv);
+                if (wk != "") CommonLib.DelCnt(AlneNix.AppGlobals.MyUserID, "TableVw", "SQL", wk, AlneNix.AppGlobals.AttribType.prv);
             }
         }
 

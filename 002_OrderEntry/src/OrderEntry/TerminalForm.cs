@@ -798,7 +798,7 @@ namespace OrderEntry
                                  + " and " + BetuName1 + "PEDA=" + TrmlRc.ProcessBranch.ToString()
                                  + " and " + BetuName1 + "KBAN=" + TrmlRc.BatchNumber.ToString()
                                  + " and " + BetuName1 + "IBAN=" + TrmlRc.BankAccount.ToString()
-                                 + " and " + BetuName1 + "WID=" + TrmlRc.WID.ToString()
+                                 + " and " + BetuName1 + "WID=" + TrmlRc.WorkId.ToString()
                                  + " and " + BetuName1 + "REQUESTAGAIN=" + SqlHelper.MojiIns(TrmlRc.RequestAgain);
                     break;
                 case TMakeWhereStrType.wOriginal:
@@ -808,7 +808,7 @@ namespace OrderEntry
                                   + " and " + BetuName1 + "KBAN=" + TrmlRc.BatchNumber.ToString()
                                   + " and " + BetuName1 + "IBAN=" + TrmlRc.BankAccount.ToString()
                                   + " and " + BetuName1 + "REQUESTAGAIN=" + SqlHelper.MojiIns(TrmlRc.RequestAgain)
-                                  + " and (" + BetuName1 + "WID=" + TrmlRc.WID.ToString() + " or "
+                                  + " and (" + BetuName1 + "WID=" + TrmlRc.WorkId.ToString() + " or "
                                        + BetuName1 + "WID=" + BetuName1 + "ORGNUM)";
                     break;
                 case TMakeWhereStrType.wGroup:
@@ -1108,7 +1108,7 @@ namespace OrderEntry
                 TblName = AppStartup.TrmlTbl;
                 KeyWhere = " Where CUSTNAME=" + SqlHelper.MojiIns(TrmlData.CustName) + " and PORDER=" + SqlHelper.MojiIns(TrmlData.POrder)
                            + " and PEDA=" + TrmlData.ProcessBranch.ToString() + " and KBAN=" + TrmlData.BatchNumber.ToString()
-                           + " and IBAN=" + TrmlData.BankAccount.ToString() + " and WID=" + TrmlData.WID.ToString()
+                           + " and IBAN=" + TrmlData.BankAccount.ToString() + " and WID=" + TrmlData.WorkId.ToString()
                            + " and CODE=" + SqlHelper.MojiIns(TrmlData.Code) + " and " + OrderDataExchange.RefStateNotInAMotSQL;
             }
             SqlHelper.LockWithCode(TrmlData.Code, true);
@@ -1792,7 +1792,7 @@ namespace OrderEntry
                         // Each row gets its own transaction, so one failure rolls back only that
                         // row. The catch below then ends the whole loop.
                         SqlHelper.BeginTrans(MessageTranslator.TransMsg(41229), true);
-                        AppStartup.Log.Write(1, TrmlData.POrder + TrmlData.ProcessBranch.ToString() + TrmlData.BatchNumber.ToString() + TrmlData.WID.ToString(), true);
+                        AppStartup.Log.Write(1, TrmlData.POrder + TrmlData.ProcessBranch.ToString() + TrmlData.BatchNumber.ToString() + TrmlData.WorkId.ToString(), true);
 
                         this.ApplyToReceipt(TrmlData, false);
 
@@ -1807,7 +1807,7 @@ namespace OrderEntry
                     do
                     {
                         SqlHelper.BeginTrans(MessageTranslator.TransMsg(41229), true);
-                        AppStartup.Log.Write(1, TrmlData.POrder + TrmlData.ProcessBranch.ToString() + TrmlData.BatchNumber.ToString() + TrmlData.WID.ToString(), true);
+                        AppStartup.Log.Write(1, TrmlData.POrder + TrmlData.ProcessBranch.ToString() + TrmlData.BatchNumber.ToString() + TrmlData.WorkId.ToString(), true);
 
                         this.ApplyToReceipt(TrmlData, false);
 
@@ -1849,7 +1849,7 @@ namespace OrderEntry
                         || TextExtensions.In(MainData.ComState, new[] { "TrRv" }))
                     {
                         AppStartup.Log.Write(1, MainData.POrder + MainData.ProcessBranch.ToString() +
-                            MainData.BatchNumber.ToString() + MainData.WID.ToString(), true);
+                            MainData.BatchNumber.ToString() + MainData.WorkId.ToString(), true);
                         this.ApplyToReceipt((TrmlTable)MainData, false);
                         HenkoCnt++;
 

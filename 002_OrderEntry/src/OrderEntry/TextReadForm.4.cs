@@ -410,7 +410,7 @@ namespace OrderEntry {
                   }
                   // HVol is taken from the working slip so MentSlip keeps the allocated volume as
                   // stored.
-                  ORE_SlipAll.HVol = JmcLotLis_Slip.HVol;
+                  ORE_SlipAll.HVol = JmcLotLis_Slip.HVolume;
                 } else if (uDMode == TDMode.Del) {
                   // A delete that finds no parent allocation to remove shows a message, rolls back
                   // and skips the row.
@@ -448,7 +448,7 @@ namespace OrderEntry {
                 // A slip with a due date but no PSUMI is updated to status "P".
                 if (JmcLotLis_Slip.PSumi == "" && TextExtensions.isNotNull(JmcLotLis_Slip.DDate)) {
                   SlipProcessor slipProc = new SlipProcessor(AppConfig);
-                  slipProc.Kousin(JmcLotLis_Slip, "P", new List<int>() { JmcLotLis_Slip.Crnt }, true, false);
+                  slipProc.Kousin(JmcLotLis_Slip, "P", new List<int>() { JmcLotLis_Slip.CurrentIndex }, true, false);
                 }
               }
             } else if (isTranMode && tbl == AppStartup.ReceTbl) {
@@ -504,7 +504,7 @@ namespace OrderEntry {
                 if (ORE_SlipReceAll.TJitu > 0 || ORE_SlipReceAll.TJituM > 0) {
                   AppStartup.Err.Exit(TransMsg(38887));
                 }
-                JmcSInSei._KaijyoFromRece(linkLedger, seibTbl, JmcSInKPSq.HVol, 0, JmcSInKPSq.SOrder, JmcSInKPSq.SEda, JmcSInKPSq, true, TDMode.Modi);
+                JmcSInSei._KaijyoFromRece(linkLedger, seibTbl, JmcSInKPSq.HVolume, 0, JmcSInKPSq.SOrder, JmcSInKPSq.SlipNumber, JmcSInKPSq, true, TDMode.Modi);
               }
               if (TextExtensions.In(ORE_SlipItemMemoryAll.DoSeiban, AppGlobals.fbs_SeibanSet) && !seibanMade) {
                 if (JmcSInSei == null) JmcSInSei = new AllocationManager(AppConfig);
@@ -515,7 +515,7 @@ namespace OrderEntry {
                   JmcSInSei.MentSeibanFromRece(ORE_SlipReceOrgAll, JmcSInKPSq, ref ORE_SlipItemMemoryAll, false, makeMode, true, TDMode.Modi);
                   JmcSInSei.MentSeibanNDateFromRece(ORE_SlipReceOrgAll, JmcSInKPSq);
                 } else {
-                  JmcSInSei.DeleteFromRece(linkLedger, seibTbl, JmcSInKPSq.HVol, 0, JmcSInKPSq, true, TDMode.Del);
+                  JmcSInSei.DeleteFromRece(linkLedger, seibTbl, JmcSInKPSq.HVolume, 0, JmcSInKPSq, true, TDMode.Del);
                 }
               }
               // A receipt that names a source order takes its quantity from that order: the source
@@ -542,11 +542,11 @@ namespace OrderEntry {
                   } else {
                     motoItem = ORE_SlipItemMemoryAll;
                   }
-                  decimal remainVol = motoRece.KVol - motoRece.TJitu;
+                  decimal remainVol = motoRece.KeyVolume - motoRece.ActualQuantity;
                   if (remainVol == 0) {
                     AppStartup.Err.Exit(TransMsg(34448));
                   }
-                  if (JmcSInKPSq.KVol > remainVol && !AppConfig.CanHikiateLargeVol) {
+                  if (JmcSInKPSq.KeyVolume > remainVol && !AppConfig.CanHikiateLargeVol) {
                     AppStartup.Err.Exit(Dialogs.MakeSetteiMsg(TransMsg(34892) + "\r\n" + TransMsg(34893) + "\r\n\r\n" + TransMsg(34891)
                       , AppStartup.Pipeline.CanHikiateLargeVol, true, true));
                   }
@@ -563,21 +563,21 @@ namespace OrderEntry {
                   }
                   // Source quantities are reduced by the moved volume and floored at 0, e.g. KVol
                   // 5 − 8 gives 0.
-                  motoRc.CVol = Dialogs.Large(motoRc.CVol - JmcSInKPSq.KVol, 0);
-                  motoRece.CVol = motoRc.CVol;
-                  motoRc.KVol = Dialogs.Large(motoRc.KVol - JmcSInKPSq.KVol, 0);
-                  motoRece.KVol = motoRc.KVol;
+                  motoRc.CVol = Dialogs.Large(motoRc.CVol - JmcSInKPSq.KeyVolume, 0);
+                  motoRece.CaseVolume = motoRc.CVol;
+                  motoRc.KVol = Dialogs.Large(motoRc.KVol - JmcSInKPSq.KeyVolume, 0);
+                  motoRece.KeyVolume = motoRc.KVol;
                   if (AppConfig.MemoMotoOrder) {
                     JmcSInKPSq.SysNote = JmcSInKPSq.SysNote + TransMsg(34899) + motoOrgRc.SOrder + TransMsg(2) + motoOrgRc.SEda;
                     JmcSInKPSq.Update(false, "", false, true);
-                    motoRece.SysNote = motoRece.SysNote + TransMsg(34899) + JmcSInKPSq.SOrder + TransMsg(2) + JmcSInKPSq.SEda;
+                    motoRece.SysNote = motoRece.SysNote + TransMsg(34899) + JmcSInKPSq.SOrder + TransMsg(2) + JmcSInKPSq.SlipNumber;
                   }
                   columnFilter.MentRece(TDMode.Modi, motoOrgRc, ref motoRc, motoItem, ref ORE_SlipSectAll, moveMode, false, out seibanMade, out moveMsg, null, true);
-                  if (motoRece.HVol > 0) {
+                  if (motoRece.HVolume > 0) {
                     JmcSInSei.MentSeibanFromRece(motoOrgRc, motoRece, ref motoItem, false, moveMode, false, TDMode.Kesikomi);
                   }
                   // A source left at zero quantity is deleted; otherwise it is saved.
-                  if (motoRece.KVol == 0) {
+                  if (motoRece.KeyVolume == 0) {
                     motoRece.Delete(true, true, true);
                   } else {
                     motoRece.Post(true, true, true);

@@ -415,7 +415,7 @@ namespace OrderEntry
                         // A delete request with a matching stored row goes one of three ways:
                         // through the form's delete check, through only a log line for the project
                         // table, or through a direct SQL delete that must affect exactly one row.
-                        if (insertData.DKubu.ToUpper() == AppConfig.DKubuDel.ToUpper())
+                        if (insertData.DivisionClass.ToUpper() == AppConfig.DKubuDel.ToUpper())
                         {
                             if (AppConfig.DoUpdateCheck && TextExtensions.In(AppStartup.Teigi.GetTable(_tableOnlyName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri) || isTranMode)
                             {
@@ -467,7 +467,7 @@ namespace OrderEntry
                         {
                             // A modify request may update stored rows of master-type and listed
                             // tables even when UpRecordFlg is false.
-                            DelRecordFlg = insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper()
+                            DelRecordFlg = insertData.DivisionClass.ToUpper() == AppConfig.DKubuModi.ToUpper()
                                 && (isTranMode || TextExtensions.In(AppStartup.Teigi.GetTable(_tableOnlyName).TableKind, TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei)
                                               || TextExtensions.In(_tableOnlyName, new string[] { AppStartup.SeikTbl, AppStartup.ContTbl, AppStartup.UserTbl }));
 
@@ -489,7 +489,7 @@ namespace OrderEntry
                                         {
                                             // In stock-taking mode only ZAIKTANA is copied, and
                                             // only for new rows or when it is a listed key field.
-                                            if (insertData.DKubu == AppConfig.DKubuNew || keyIndexMap.ContainsKey(sCol))
+                                            if (insertData.DivisionClass == AppConfig.DKubuNew || keyIndexMap.ContainsKey(sCol))
                                             {
                                                 if (drs[0][sCol].ToString() != insertData.Get(i))
                                                 {
@@ -522,7 +522,7 @@ namespace OrderEntry
                                         }
                                         if (!excludedFields.Contains(sCol))
                                         {
-                                            if (insertData.DKubu == AppConfig.DKubuNew || keyIndexMap.ContainsKey(sCol)
+                                            if (insertData.DivisionClass == AppConfig.DKubuNew || keyIndexMap.ContainsKey(sCol)
                                                 || forceWrite == true
                                                 )
                                             {
@@ -544,7 +544,7 @@ namespace OrderEntry
                                 // A stored row that may not be updated is removed from errorData,
                                 // so it can never be written back.
                                 errorData.Table.Rows.Remove(drs[0]);
-                                if ((insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper()) && !isTranMode
+                                if ((insertData.DivisionClass.ToUpper() == AppConfig.DKubuModi.ToUpper()) && !isTranMode
                                     && (TextExtensions.In(AppStartup.Teigi.GetTable(_tableOnlyName).TableKind, TTableKind.Transaction)
                                         )
                                     )
@@ -561,7 +561,7 @@ namespace OrderEntry
                     {
                         // A delete with no stored match is an error, except during stock taking
                         // and during InfoForm's text read of the ZuCd table.
-                        if (insertData.DKubu.ToUpper() == AppConfig.DKubuDel.ToUpper() && !UseAlternateStockForm
+                        if (insertData.DivisionClass.ToUpper() == AppConfig.DKubuDel.ToUpper() && !UseAlternateStockForm
                              && (!(akter == InfoForm.Instance && TextExtensions.In(_tableOnlyName, new string[] { AppStartup.ZuCdTbl }) && InfoForm.Instance.InfoTextReading))
                             )
                         {
@@ -570,7 +570,7 @@ namespace OrderEntry
                             checkFlg = false;
                             continue;
                         }
-                        if (insertData.DKubu.ToUpper() == AppConfig.DKubuModi.ToUpper() && !UseAlternateStockForm)
+                        if (insertData.DivisionClass.ToUpper() == AppConfig.DKubuModi.ToUpper() && !UseAlternateStockForm)
                         {
                             insertData.EResult = MessageTranslator.TransMsg(32436) + " → " + s;
                             dbErrors.Pool(MessageTranslator.TransMsg(32437) + MessageTranslator.TransMsg(32435) + " → " + s);
@@ -585,7 +585,7 @@ namespace OrderEntry
                                 // In stock taking a missing row is turned into a modify request
                                 // while insertData still has rows. This applies only without the
                                 // one-record setting.
-                                insertData.DKubu = AppConfig.DKubuModi;
+                                insertData.DivisionClass = AppConfig.DKubuModi;
                             }
                         }
                     }

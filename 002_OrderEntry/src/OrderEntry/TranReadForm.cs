@@ -2036,7 +2036,7 @@ namespace OrderEntry
                                 // empty placeholder value is exempt.
                                 if (TextExtensions.In(GotDMd, TDMode.New, TDMode.Modi) && TextExtensions.In(DstDa.AccountClass, AppGlobals.jSeikiKubuSet)
                                     && !SystemSettings.CanInputCustRAct && TextExtensions.isNotNull(DstDa.Cust) && DstDa.Cust != SystemSettings.AActNullVal &&
-                                    DstDa.Cust != SqlHelper.GetStr("select CUST from " + AppStartup.ReceTbl + " where " + SqlHelper.MakeSOrderEStr(DstDa.SOrder, DstDa.SEda)))
+                                    DstDa.Cust != SqlHelper.GetStr("select CUST from " + AppStartup.ReceTbl + " where " + SqlHelper.MakeSOrderEStr(DstDa.SOrder, DstDa.SlipNumber)))
                                 {
                                     AppStartup.Err.Exit("[" + AppStartup.Pipeline.CanInputCustRAct.Title + MessageTranslator.TransMsg(45506), errMsg);
                                 }

@@ -457,17 +457,17 @@ namespace OrderEntry
                             do
                             {
                                 // Rows with KBan 0 are skipped and do not break the chain.
-                                if (armUV.KBan != 0)
+                                if (armUV.BatchNumber != 0)
                                 {
                                     // Every step shows the same base Kouki plus its own times, not
                                     // a running total. For example, with tKouki 5 and Lead 2,
                                     // Kouki 3 and TaniKouki 1, the step shows 11.
-                                    decimal am = tKouki + (armUV.Lead + armUV.Kouki + armUV.TaniKouki);
+                                    decimal am = tKouki + (armUV.Lead + armUV.PeriodCode + armUV.TaniKouki);
 
                                     TNodeInfoRc NIwk;
                                     NIwk = new TNodeInfoRc();
 
-                                    TreeNode nd = new TreeNode(MakeNodeKoutStr(PrtsDataCode, armUV.Vendor, armUV.VendorName, armUV.WCode, armUV.WName, armUV.KBan, armUV.Furyou, am, out NIwk));
+                                    TreeNode nd = new TreeNode(MakeNodeKoutStr(PrtsDataCode, armUV.Vendor, armUV.VendorName, armUV.WCode, armUV.WName, armUV.BatchNumber, armUV.Furyou, am, out NIwk));
 
                                     nd.Tag = NIwk;
 

@@ -68,7 +68,7 @@ namespace OrderEntry
     public override void EachCheckUpdateRecord(DataHouseControl Dh, bool NewRecord, ref AlneNix.AppGlobals.TKoushinMode koushinMode)
     {
       //レコードの存在を確認し結果により処理を分ける
-      string where1 = " where LNG=" + SqlHelper.MojiIns(Dh.Database.Lng + "U") + " and DID=" + Dh.Database.DID;
+      string where1 = " where LNG=" + SqlHelper.MojiIns(Dh.Database.Lng + "U") + " and DID=" + Dh.Database.DetailId;
       // The user's override row sits beside the base row under the language code with "U"
       // appended, so "ENG" is overridden by "ENGU"; its existence decides between update/delete
       // and insert.
@@ -94,7 +94,7 @@ namespace OrderEntry
       {
         AlneNix.TDictRc iRc = new AlneNix.TDictRc();
         iRc.Lng = Dh.Database.Lng + "U";
-        iRc.DID = Dh.Database.DID;
+        iRc.DID = Dh.Database.DetailId;
         iRc.TxtVal = Dh.Database.TxtVal;
         Bj.Insert(iRc);
       }

@@ -569,7 +569,7 @@ namespace OrderEntry {
 					}
 					sent=slct.TextVal;
 					if(TextExtensions.isNotNull(sent)){
-						sent=AppUtilities.DecryptString(sent,"PASSWORD_KEY_PLACEHOLDER");
+						sent=StringUtility.DecryptString(sent,"PASSWORD_KEY_PLACEHOLDER");
 					}
 					slct.TextVal=sent;
 				}while(slct.Next());
@@ -611,7 +611,7 @@ namespace OrderEntry {
 					Section		="USERS",
 					Entry			=slctU.Entry,
 					CKey			="NONE",
-					TextVal		=AppUtilities.EncryptString(slctU.TextVal,"PASSWORD_KEY_PLACEHOLDER"),
+					TextVal		=StringUtility.EncryptString(slctU.TextVal,"PASSWORD_KEY_PLACEHOLDER"),
 					StrVal		=slctU.StrVal,
 					IntVal    =slctU.IntVal,
 					FloatVal  =slctU.FloatVal

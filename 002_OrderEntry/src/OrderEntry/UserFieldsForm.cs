@@ -59,7 +59,7 @@ namespace OrderEntry
             TrVw.ImageList = MainForm6.Instance.ImageForMenu;
             TVSet();
 
-            AppSettings.SetHint(BtnTouroku,AppSettings.KeyMainBtn);
+            AppStartup.Network.SetHint(BtnTouroku,AppStartup.Network.KeyMainBtn);
             BtnHelp.Image = BRABERIO.Properties.Resources.Help;
 
             // The form title is appended to the help panel header, so it is added once per load.
@@ -110,7 +110,7 @@ namespace OrderEntry
         public override void TM00_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // The main-button key runs the same handler as clicking Save.
-            if (e.KeyCode == AppSettings.KeyMainBtn) { FormHelper.ClickV(BtnTouroku, ref e); }
+            if (e.KeyCode == AppStartup.Network.KeyMainBtn) { FormHelper.ClickV(BtnTouroku, ref e); }
 
             base.TM00_KeyDown(sender, e);
         }

@@ -71,7 +71,7 @@ namespace OrderEntry
                     xUFBPTg.Database.WCode = S_WCode;
                     // The line number is the current maximum for the parent plus the skip setting;
                     // for example, a maximum of 30 with a skip of 10 gives 40.
-                    xUFBPTg.Database.KBan = SqlHelper.GetMaxKBan(S_JCode) + AppStartup.Network.KBanSkipNum;
+                    xUFBPTg.Database.BatchNumber = SqlHelper.GetMaxKBan(S_JCode) + AppStartup.Network.KBanSkipNum;
                     try
                     {
                         SqlHelper.BeginTrans(MessageTranslator.TransMsg(4784), true);

@@ -228,8 +228,8 @@ namespace OrderEntry
                 // Clicking the main list copies the selected order, branch and Bun into the header
                 // fields.
                 CmbSeiban00.Text = MainData.POrder;
-                EditEda00.Text = MainData.PEda.ToString();
-                EditBun00.Text = MainData.Bun.ToString();
+                EditEda00.Text = MainData.ProcessBranch.ToString();
+                EditBun00.Text = MainData.Portion.ToString();
             }
         }
         // ↑↑ Events ↑↑
@@ -529,7 +529,7 @@ namespace OrderEntry
                             {
                                 SqlHelper.ExeSQL("delete from " + AppStartup.GnkLTbl
                                     + " where OYAORDER=" + SqlHelper.MojiIns(parents.POrder)
-                                    + " and OYAEDA=" + parents.PEda.ToString()
+                                    + " and OYAEDA=" + parents.ProcessBranch.ToString()
                                     + " and OYACODE=" + SqlHelper.MojiIns(parents.Code));
                             } while (parents.Next());
                         }
@@ -539,7 +539,7 @@ namespace OrderEntry
                     {
                         // saiki holds the tree below each order, joined by koip, koed and kobn and
                         // ordered by level.
-                        string withSql = SqlHelper.MakeWithKuTreeRire(acts.POrder, acts.PEda, acts.Bun);
+                        string withSql = SqlHelper.MakeWithKuTreeRire(acts.POrder, acts.ProcessBranch, acts.Portion);
                         if (src.GetSQL(withSql + "select " + selectCols + " from " + AppStartup.VGnkLTbl
                                 + " g,saiki where g.PORDER=saiki.koip and g.PEDA=saiki.koed and g.BUN=saiki.kobn and " + kouteiCond
                                 + " order by saiki.lvl,g.MK desc", false, null))
@@ -558,7 +558,7 @@ namespace OrderEntry
                                     dest.AddRow(true);
                                     SqlHelper.CopyDt2Dt(src, dest, null, false, null, true, true);
                                     dest.OyaOrder = acts.POrder;
-                                    dest.OyaEda = acts.PEda;
+                                    dest.OyaEda = acts.ProcessBranch;
                                     dest.OyaCode = acts.Code;
                                 }
                             } while (src.Next());

@@ -162,7 +162,7 @@ namespace TxServiceTool40
                     else if (commandArgs[index].StartsWith("/") == false)
                     {
                         string argName, argValue = commandArgs[index];
-                        argName = AlneNix.AppUtilities.CutStr_static("=", ref argValue, false);
+                        argName = AlneNix.StringUtility.CutStr_static("=", ref argValue, false);
                         argName = argName.ToLower();
                         if (AlneNix.TextExtensions.isNotNull(argValue))
                         {
@@ -1248,7 +1248,7 @@ namespace TxServiceTool40
                 + " or SECTION=" + manageLib.MojiIns("LOGINFO")
                 + " or SECTION=" + manageLib.MojiIns("SERVERERRMSG");
             this.logTable.GetSQL("select INPUTDATE,TEXTVAL,USERID,SECTION,ENTRY,CKEY " + fromClause + " order by INPUTDATE,ENTRY", false, null);
-            this.GridLog.DataSource = this.logTable.dt;
+            this.GridLog.DataSource = this.logTable.Table;
             if (GridLog.RowCount > 0)
             {
                 // Scrolls to the last row. Rows are ordered by INPUTDATE, so the latest entries
@@ -1777,7 +1777,7 @@ namespace TxServiceTool40
                 + "union\r\n" + "select ENTRY,'Seiban' as KUBU," + this.manageLib.SQL.Cast("TEXTVAL", true) + " as TEXTVAL,STRVAL from "
                 + AlneNix.AppGlobals.MngeTbl + " where SECTION=" + this.manageLib.MojiIns(seibanSection) + "\r\n"
                 + "order by KUBU", false, null);
-            this.GridUser.DataSource = this.clientTable.dt;
+            this.GridUser.DataSource = this.clientTable.Table;
         }
 
         private void BtnUser_Click(object sender, EventArgs e)
@@ -2166,7 +2166,7 @@ namespace TxServiceTool40
                 + "  and " + AlneNix.AppGlobals.LL.NotEqOrNull("SECTION", "'GROUPS'")
                 + " ";
             this.mngeTable.GetSQL("select SECTION,ENTRY,STRVAL,INTVAL,CKEY,TEXTVAL,INPUTDATE,GROUPLEVEL " + fromClause, false, null);
-            this.GridMnge.DataSource = this.mngeTable.dt;
+            this.GridMnge.DataSource = this.mngeTable.Table;
         }
 
         private void BtnHyoujiMnge_Click(object sender, EventArgs e)
@@ -2788,7 +2788,7 @@ namespace TxServiceTool40
                 // UserID and the group's UserID.
                 userRecord.Entry = roleTable.Entry;
                 userRecord.CKey = "NONE";
-                userRecord.TextVal = AlneNix.AppUtilities.EncryptString(roleTable.TextVal, "PASSWORD_KEY_PLACEHOLDER");
+                userRecord.TextVal = AlneNix.StringUtility.EncryptString(roleTable.TextVal, "PASSWORD_KEY_PLACEHOLDER");
                 userRecord.StrVal = roleTable.StrVal;
                 userRecord.IntVal = roleTable.IntVal;
                 var roleRecord = new AlneNix.TMngeRc();
