@@ -127,7 +127,7 @@ namespace AlneNix
         private string v;
         private string w;
         private string x;
-        private TableDef y;
+        private TxTable y;
         private FieldDef z;
         private FieldDef aa;
         private List<ForeignKeyLink> ab;
@@ -186,7 +186,7 @@ namespace AlneNix
                         || (!isUserField && Tp == TFieldTp.tpNon && TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && Name != "INPUTDATE" && Name != "APPROVEDATE"))
                     {
                         if (TextExtensions.isNotNull(y) && y.TableType == TTableType.Table && TextExtensions.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri, TTableKind.SrvcMst, TTableKind.SrvcTran)
-                            && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl))
+                            && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchemaTable, AppGlobals.UserTbl, AppGlobals.AActTbl))
                         {
                             return z.CheckConstraint;
                         }
@@ -312,7 +312,7 @@ namespace AlneNix
                 }
             }
         }
-        public TableDef Table
+        public TxTable Table
         {
             get { return y; }
             // Setting the table also picks up that table's SQL generator, which Definition uses; a
@@ -511,7 +511,7 @@ namespace AlneNix
             // on a field with no table the constraint is stored exactly as passed in.
             if (TextExtensions.isNotNull(y) && y.TableType == TTableType.Table
                 && TextExtensions.In(y.TableKind, TTableKind.Master, TTableKind.Transaction, TTableKind.Kanri)
-                && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchmTbl, AppGlobals.UserTbl, AppGlobals.AActTbl, AppGlobals.LTogTbl))
+                && TextExtensions.NotIn(y.TableKind, TTableKind.DBoard) && TextExtensions.NotIn(y.SchemaTable, AppGlobals.UserTbl, AppGlobals.AActTbl, AppGlobals.LTogTbl))
             {
                 // Date-typed fields, and untyped fields whose name ends in DATE (apart from
                 // INPUTDATE, APPROVEDATE and LASTSIMEDATE), get an extra clause: the value may be
@@ -611,10 +611,10 @@ namespace AlneNix
             return (FieldDef)MemberwiseClone();
         }
         public string Definition(bool NeedCollation = false) { return a.Field.Definition(this, NeedCollation); }
-        public void AlterTableOnly_ByAlterColumn(TableDef tbl, FieldDef fld)
+        public void AlterTableOnly_ByAlterColumn(TxTable tbl, FieldDef fld)
         {
             string fN = fld.Name.ToUpper();
-            string schTbl = tbl.SchmTbl;
+            string schTbl = tbl.SchemaTable;
             string s = "";
             string SQL = fN + " " + AppGlobals.LL.SQL.Field.DefinitionFieldType(fld) + "";
             switch (AppGlobals.LL.DBType)
@@ -688,10 +688,10 @@ namespace AlneNix
                     break;
             }
         }
-        public void AlterTableOnly_ByAdd(TableDef tbl, FieldDef fld)
+        public void AlterTableOnly_ByAdd(TxTable tbl, FieldDef fld)
         {
             string fN = fld.Name.ToUpper();
-            string schTbl = tbl.SchmTbl;
+            string schTbl = tbl.SchemaTable;
             string notNull = "";
             // The same NOT NULL text is added to the column definition and then checked again in
             // the PostgreSQL branch.
@@ -729,7 +729,7 @@ namespace AlneNix
                     break;
             }
         }
-        public bool IsExist { get { return AppGlobals.LL.Ddl.Field.IsExist(y.SchmTbl, Name, ""); } }
+        public bool IsExist { get { return AppGlobals.LL.Ddl.Field.IsExist(y.SchemaTable, Name, ""); } }
         /// <summary>
         /// Existence is checked against the database only once and then kept; later schema changes
         /// are not seen through this property.

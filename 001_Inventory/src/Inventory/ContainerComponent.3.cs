@@ -80,10 +80,10 @@ namespace Inventory
                 ThirdField = "";
                 ValueField = "";
 
-                FirstField = Owner.UL.CutStr(ref line);
-                KeyField = Owner.UL.CutStr(ref line);
-                ThirdField = Owner.UL.CutStr(ref line);
-                ValueField = Owner.UL.CutStr(ref line);
+                FirstField = AppStartup.Ui.CutStr(ref line);
+                KeyField = AppStartup.Ui.CutStr(ref line);
+                ThirdField = AppStartup.Ui.CutStr(ref line);
+                ValueField = AppStartup.Ui.CutStr(ref line);
 
                 if (AlneNix.TextExtensions.isNotNull(KeyField) && ValueField != AlneNix.AppGlobals.cNasi)
                 {
@@ -124,10 +124,10 @@ namespace Inventory
                 Value = "";
                 Operator = "";
 
-                Name = Owner.UL.CutStr(ref line);
-                Column = Owner.UL.CutStr(ref line);
-                Value = Owner.UL.CutStr(ref line);
-                Operator = Owner.eh(Owner.UL.CutStr(ref line));
+                Name = AppStartup.Ui.CutStr(ref line);
+                Column = AppStartup.Ui.CutStr(ref line);
+                Value = AppStartup.Ui.CutStr(ref line);
+                Operator = Owner.eh(AppStartup.Ui.CutStr(ref line));
 
                 // Every column except the one named by message 13375 must have a value. Without
                 // one, Err.Exit is called with the column name.

@@ -15,8 +15,6 @@ using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using DataTable = System.Data.DataTable;
-using Seika;
-using NonMailNet.Controls;
 
 namespace Inventory {
   public partial class FormHelpers {
@@ -143,9 +141,9 @@ namespace Inventory {
 
     private sealed class TableFieldSync
     {
-      public SortedList<string, AlneNix.Table2> PendingTables;
+      public SortedList<string, AlneNix.TxTable> PendingTables;
 
-      public AlneNix.Table2 CurrentTable;
+      public AlneNix.TxTable CurrentTable;
 
       public string CurrentKey;
 
@@ -155,7 +153,7 @@ namespace Inventory {
 
       internal bool AllFieldsExist()
       {
-        foreach (KeyValuePair<string, AlneNix.Table2> entry in PendingTables)
+        foreach (KeyValuePair<string, AlneNix.TxTable> entry in PendingTables)
         {
           CurrentTable = entry.Value;
           CurrentKey = entry.Key;
@@ -186,7 +184,7 @@ namespace Inventory {
           // The progress total is EndIndex * 2, set without regard to how many tables or fields
           // are actually counted.
           AlneNix.AppGlobals.Counter.Start(AlneNix.MessageTranslator.TransMsg(36424), EndIndex * 2, "", true);
-          foreach (KeyValuePair<string, AlneNix.Table2> entry in PendingTables)
+          foreach (KeyValuePair<string, AlneNix.TxTable> entry in PendingTables)
           {
             CurrentTable = entry.Value;
             CurrentKey = entry.Key;
@@ -202,7 +200,7 @@ namespace Inventory {
                 field = CurrentTable.GetField(CurrentKey + index.ToString());
                 if (!field.IsExist)
                 {
-                  AlneNix.AppGlobals.Log.Write(1, AlneNix.MessageTranslator.TransMsg(141) + CurrentTable.SchmTbl + "." + field.Name.ToUpper(), true);
+                  AlneNix.AppGlobals.Log.Write(1, AlneNix.MessageTranslator.TransMsg(141) + CurrentTable.SchemaTable + "." + field.Name.ToUpper(), true);
                   // Each missing field is logged before the table is altered, so an entry is
                   // written even if the alter fails.
                   field.AlterTableOnly_ByAdd(CurrentTable, field);

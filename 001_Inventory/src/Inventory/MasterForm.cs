@@ -4,8 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using AlneNix;
-using AlneNix.FrameWorks;
-using AlneNix.Controls;
 
 namespace Inventory
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using AlneNix;
-using AlneNix.FrameWorks;
-using AlneNix.Controls;
 
 namespace Inventory
 {

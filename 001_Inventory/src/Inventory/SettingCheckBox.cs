@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
 using AlneNix;
-using TxSServer;
 
 namespace Inventory
 {

@@ -12,6 +12,7 @@ namespace Inventory
     {
         public InventoryCalculator LL = AppStartup.LedgerDb;
         public AppUtilities Utility = AppGlobals.UL;
+        public AppSettings NN = AppStartup.Network;
         /// <summary>
         /// Swaps the TabIndex of btw with the visible ToolStrip just after it (direction &gt; 0) or
         /// just before it. If btw is already first or last, or is not in the panel, nothing

@@ -283,7 +283,7 @@ namespace Inventory
       CallSrchRelatedItem(false, ActiveDh);
     }
 
-    private void Copy2FukuItem(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.Table2 TblIndex, bool MoveModeTrueCopyFalse, bool Main2FukuMode)
+    private void Copy2FukuItem(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.TxTable TblIndex, bool MoveModeTrueCopyFalse, bool Main2FukuMode)
     {
       AlneNix.DataRowEditor SrcData = new AlneNix.DataRowEditor(LLFuku);
       AlneNix.DataRowEditor DstData = new AlneNix.DataRowEditor();
@@ -305,14 +305,14 @@ namespace Inventory
       strSQL = "";
       // Tables in this set link to items through the parent code, so they are matched on OYACODE
       // instead of CODE.
-      if (AlneNix.TextExtensions.In(TblIndex.SchmTbl, AlneNix.AppGlobals.HikiTbl, AlneNix.AppGlobals.HActTbl))
+      if (AlneNix.TextExtensions.In(TblIndex.SchemaTable, AlneNix.AppGlobals.HikiTbl, AlneNix.AppGlobals.HActTbl))
         SrchColName = "OYACODE"; // 親品目コードで検索
       else
         SrchColName = "CODE";
 
       // The "1=2" condition returns no rows and only reads the column list, so the insert names
       // every column of the table explicitly.
-      DstData.GetSQL("select * from " + TblIndex.SchmTbl + " where 1=2");
+      DstData.GetSQL("select * from " + TblIndex.SchemaTable + " where 1=2");
       foreach (System.Data.DataColumn col in DstData.Table.Columns)
       {
         fld += "," + col.ColumnName;
@@ -322,31 +322,31 @@ namespace Inventory
         // When going from main to secondary, target rows with the same codes are deleted first so
         // the insert does not duplicate them.
         if(Main2FukuMode)
-          LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " where " + SrchColName +
+          LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode) + " where " + SrchColName +
                         " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")");
         fld = AlneNix.TextExtensions.RemoveStart(fld, 1);
-        seLect = " select " + fld + "\r\n from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode)
+        seLect = " select " + fld + "\r\n from " + GetTableOrFuku(TblIndex.SchemaTable, Main2FukuMode)
           + "\r\n where " + SrchColName + " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")";
         fld = "(" + fld + ")";
-        strSQL = "insert into " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + fld + "\r\n" + seLect;
+        strSQL = "insert into " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode) + fld + "\r\n" + seLect;
 
         // IDENTITY列の対応
-        bool bIdentity = LLFuku.DBType == AlneNix.TDBType.MSSQLType && AlneNix.TextExtensions.In(TblIndex.SchmTbl,
+        bool bIdentity = LLFuku.DBType == AlneNix.TDBType.MSSQLType && AlneNix.TextExtensions.In(TblIndex.SchemaTable,
                  AlneNix.AppGlobals.GnkLTbl, AlneNix.AppGlobals.LRecTbl, AlneNix.AppGlobals.LRAcTbl, AlneNix.AppGlobals.LSAcTbl, AlneNix.AppGlobals.LHAcTbl, AlneNix.AppGlobals.LPAcTbl, AlneNix.AppGlobals.LSlpTbl, AlneNix.AppGlobals.LHikTbl,
                                          AlneNix.AppGlobals.TogoTbl, AlneNix.AppGlobals.LTogTbl, AlneNix.AppGlobals.MMstTbl, AlneNix.AppGlobals.TmplTbl);
         if (bIdentity)
-          LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " ON");
+          LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode) + " ON");
         // During a move, the SeikTbl table is not inserted into the target, but the source rows
         // are still deleted below.
-        if(AlneNix.TextExtensions.NotIn(TblIndex.SchmTbl, AlneNix.AppGlobals.SeikTbl) || !MoveModeTrueCopyFalse)
+        if(AlneNix.TextExtensions.NotIn(TblIndex.SchemaTable, AlneNix.AppGlobals.SeikTbl) || !MoveModeTrueCopyFalse)
           LLFuku.ExeSQL(strSQL);
         if (bIdentity)
-          LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + " OFF");
+          LLFuku.ExeSQLNoInputDate("SET IDENTITY_INSERT " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode) + " OFF");
 
         // The source is deleted only after the insert, inside the same transaction, so a failure
         // rolls back both sides together.
         if (MoveModeTrueCopyFalse) // 移動の場合は複写が終わったら元を削除
-          LL.ExeSQL("delete from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode) + " where " + SrchColName +
+          LL.ExeSQL("delete from " + GetTableOrFuku(TblIndex.SchemaTable, Main2FukuMode) + " where " + SrchColName +
                     " in(select CODE from " + GetTableOrFuku(AlneNix.AppGlobals.SrchTbl, Main2FukuMode) + " where USERID=" + LL.MojiIns(AlneNix.AppGlobals.MyUserID) + wh + ")");
       }
     }
@@ -354,7 +354,7 @@ namespace Inventory
     /// <summary>
     /// Replaces the whole target table with the source rows; no code filter is applied.
     /// </summary>
-    private void Copy2FukuWithYuu(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.Table2 TblIndex, bool Main2FukuMode)
+    private void Copy2FukuWithYuu(AlneNix.InventoryCalculator LL, AlneNix.InventoryCalculator LLFuku, AlneNix.TxTable TblIndex, bool Main2FukuMode)
     {
       AlneNix.DataRowEditor SrcData = new AlneNix.DataRowEditor(LLFuku);
       AlneNix.DataRowEditor DstData = new AlneNix.DataRowEditor();
@@ -364,7 +364,7 @@ namespace Inventory
       seLect = "";
       strSQL = "";
 
-      DstData.GetSQL("select * from " + TblIndex.SchmTbl + " where 1=2");
+      DstData.GetSQL("select * from " + TblIndex.SchemaTable + " where 1=2");
       foreach (System.Data.DataColumn col in DstData.Table.Columns)
       {
         fld += "," + col.ColumnName;
@@ -372,11 +372,11 @@ namespace Inventory
       if (AlneNix.TextExtensions.isNotNull(fld))
       {
         if (Main2FukuMode)
-          LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode));
+          LLFuku.ExeSQL("delete from " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode));
         fld = AlneNix.TextExtensions.RemoveStart(fld, 1);
-        seLect = " select " + fld + " from " + GetTableOrFuku(TblIndex.SchmTbl, Main2FukuMode);
+        seLect = " select " + fld + " from " + GetTableOrFuku(TblIndex.SchemaTable, Main2FukuMode);
         fld = "(" + fld + ")";
-        strSQL = "insert into " + GetFukuStr(TblIndex.SchmTbl, Main2FukuMode) + fld + "\r\n" + seLect;
+        strSQL = "insert into " + GetFukuStr(TblIndex.SchemaTable, Main2FukuMode) + fld + "\r\n" + seLect;
         LLFuku.ExeSQL(strSQL);
       }
     }
@@ -412,11 +412,11 @@ namespace Inventory
           return;
         }
         // テーブルコピー
-        foreach (AlneNix.Table2 index in AlneNix.AppGlobals.Teigi.Tables)
+        foreach (AlneNix.TxTable index in AlneNix.AppGlobals.Teigi.Tables)
         {
           if (index.TableType == AlneNix.TTableType.Table)
           {
-            if (AlneNix.TextExtensions.NotIn(index.SchmTbl, AlneNix.AppGlobals.AActTbl, AlneNix.AppGlobals.ATrnTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.SrchTbl))
+            if (AlneNix.TextExtensions.NotIn(index.SchemaTable, AlneNix.AppGlobals.AActTbl, AlneNix.AppGlobals.ATrnTbl, AlneNix.AppGlobals.JrnlTbl, AlneNix.AppGlobals.SrchTbl))
             {
               if (AlneNix.TextExtensions.In(index.TableKind, AlneNix.TTableKind.Kanri, AlneNix.TTableKind.Master, AlneNix.TTableKind.Transaction, 
                                              AlneNix.TTableKind.HaisMst, AlneNix.TTableKind.HaisTran, AlneNix.TTableKind.SrvcMst, AlneNix.TTableKind.SrvcTran) &&

@@ -260,10 +260,10 @@ namespace RaldaVel0
                     // preselected for creation.
                     SetTableKindChecked(AlneNix.TTableKind.System, !AppGlobals.Teigi.Cont.IsCreated);
                     CreateAddButton.Checked = !AppGlobals.Teigi.Item.IsCreated;
-                    CreateDeleteButton.Checked = !AppGlobals.Teigi.VDnp.IsCreated;
+                    CreateDeleteButton.Checked = !AppGlobals.Teigi.VoucherView.IsCreated;
                     SetTableKindChecked(AlneNix.TTableKind.LicenseKanri, (AppState.IsReadyMnge == false) || (!AppGlobals.Teigi.Mnge.IsCreated));
 
-                    SetTableKindChecked(AlneNix.TTableKind.DBoard, (!AppGlobals.Teigi.VSncP.IsCreated));
+                    SetTableKindChecked(AlneNix.TTableKind.DBoard, (!AppGlobals.Teigi.SyncProductView.IsCreated));
                 }
                 // Setting the license button off and then on again fires its change handling a
                 // second time, which reapplies the license filter to the freshly bound rows.

@@ -526,7 +526,7 @@ namespace RaldaVel0 {
             // isInitialized makes the save and rebuild that can follow skip the table recreation,
             // so only views are rebuilt.
             isInitialized = true;
-            Action<Table2, bool> le = (Table2 tb, bool isConfig) => {
+            Action<TxTable, bool> le = (TxTable tb, bool isConfig) => {
                 fldCatCurr = tb.SchmTbl;
                 AppGlobals.Counter.Count();
                 AppGlobals.Counter.CMsg(fldCatCurr);
@@ -588,10 +588,10 @@ namespace RaldaVel0 {
                     // With a management connection, the management, control and dictionary tables
                     // are also checked. They may be checked twice if they also appear in Tables.
                     if (ManageConnCheck.Checked) {
-                        List<Table2> cl = new List<Table2>();
-                        cl.Add(AppGlobals.Teigi.Mnge as Table2);
-                        cl.Add(AppGlobals.Teigi.Cont as Table2);
-                        cl.Add(AppGlobals.Teigi.Dict as Table2);
+                        List<TxTable> cl = new List<TxTable>();
+                        cl.Add(AppGlobals.Teigi.Mnge as TxTable);
+                        cl.Add(AppGlobals.Teigi.Cont as TxTable);
+                        cl.Add(AppGlobals.Teigi.Dict as TxTable);
                         foreach (var tb in cl) {
                             le(tb, true);
                         }

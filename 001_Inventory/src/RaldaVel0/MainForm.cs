@@ -41,11 +41,11 @@ namespace RaldaVel0
 		DbConnectionSettings MdbConnection;
 		DictionaryTable ConnectionSettings;
 		private InventoryCalculator MdbDatabase = new InventoryCalculator("MDB");
-		private List<Table2> ConnectionHistory = new List<Table2>();
-		private List<Table2> ConnectionHistoryCopy = new List<Table2>();
+		private List<TxTable> ConnectionHistory = new List<TxTable>();
+		private List<TxTable> ConnectionHistoryCopy = new List<TxTable>();
 		private List<FieldDef> ColumnList = new List<FieldDef>();
 		private FieldDef ColumnInfo = new FieldDef();
-		private Table2 currentTable = new Table2();
+		private TxTable currentTable = new TxTable();
 		private AlneNix.TDictRc dictRecord;
 		#endregion
 

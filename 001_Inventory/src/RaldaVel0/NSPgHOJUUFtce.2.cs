@@ -43,12 +43,12 @@ namespace RaldaVel0
                 // The timeout is raised to at least 300 for the DDL; the finally block always puts
                 // the old value back, even on an early return.
                 AlneNix.AppGlobals.CommandTimeout = Dialogs.Large(300, AlneNix.AppGlobals.CommandTimeout);
-                List<Table2> tables = new List<Table2>();
+                List<TxTable> tables = new List<TxTable>();
                 DataRowEditor reader;
                 int index;
                 foreach (object item in FieldDelKeyList.CheckedItems)
                 {
-                    foreach (Table2 table in ConnectionHistory)
+                    foreach (TxTable table in ConnectionHistory)
                     {
                         if (table.TableCaption != item.ToString())
                         {
@@ -57,9 +57,9 @@ namespace RaldaVel0
                         tables.Add(table);
                         // The log tables tied to the chosen table get the same column dropped, but
                         // only those that exist in the database.
-                        if (AlneNix.AppGlobals.LogTblDict.ContainsKey(table.SchmTbl))
+                        if (AlneNix.AppGlobals.LogTblDict.ContainsKey(table.SchemaTable))
                         {
-                            foreach (string logTableName in AlneNix.AppGlobals.LogTblDict[table.SchmTbl])
+                            foreach (string logTableName in AlneNix.AppGlobals.LogTblDict[table.SchemaTable])
                             {
                                 currentTable = AppGlobals.Teigi.GetTable(logTableName);
                                 if (currentTable.IsCreated)
@@ -69,13 +69,13 @@ namespace RaldaVel0
                             }
                         }
                         // 在庫テーブルなら在庫計算前キープテーブルも更新する
-                        if (table.SchmTbl == AppGlobals.ZaikTbl)
+                        if (table.SchemaTable == AppGlobals.ZaikTbl)
                         {
                             // The keep table used before inventory calculation must keep the same
                             // columns as the inventory table, so it is added too.
                             tables.Add(AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl));
                         }
-                        if (table.SchmTbl == AppGlobals.TogoTbl)
+                        if (table.SchemaTable == AppGlobals.TogoTbl)
                         {
                             // The TOrgTbl table follows TogoTbl in the same way and gets the same
                             // column dropped.
@@ -85,7 +85,7 @@ namespace RaldaVel0
                 }
 
                 reader = new DataRowEditor();
-                foreach (Table2 tbl in tables)
+                foreach (TxTable tbl in tables)
                 {
                     if (tbl.TableType != TTableType.View)
                     {
@@ -110,20 +110,20 @@ namespace RaldaVel0
                                             // loop would skip that row.
                                             do
                                             {
-                                                Database.ExeSQL("ALTER TABLE " + tbl.SchmTbl + " DROP CONSTRAINT " + reader.Name);
+                                                Database.ExeSQL("ALTER TABLE " + tbl.SchemaTable + " DROP CONSTRAINT " + reader.Name);
                                             }
                                             while (reader.Next());
                                         }
                                         // The column drop runs only after every constraint on it
                                         // is gone; reordering these two steps makes the ALTER
                                         // fail.
-                                        Database.ExeSQL("alter table " + tbl.SchmTbl + " drop column " + quotedName);
+                                        Database.ExeSQL("alter table " + tbl.SchemaTable + " drop column " + quotedName);
                                         break;
 
                                     case TDBType.OracleType:
                                         // Oracle drops a column without any constraints being
                                         // removed first, so no lookup is needed here.
-                                        Database.ExeSQL("alter table " + tbl.SchmTbl + " drop column " + quotedName);
+                                        Database.ExeSQL("alter table " + tbl.SchemaTable + " drop column " + quotedName);
                                         break;
                                 }
 
@@ -196,7 +196,7 @@ namespace RaldaVel0
             // The list is rebuilt for SelectedItem; this relies on the item being checked also
             // being the selected one.
             object selected = FieldDelKeyList.SelectedItem;
-            foreach (Table2 table in ConnectionHistory)
+            foreach (TxTable table in ConnectionHistory)
             {
                 if ((table.TableCaption == selected.ToString()))
                 {
@@ -227,20 +227,20 @@ namespace RaldaVel0
             FieldDelKeyList.Items.Clear();
             ConnectionHistory.Clear();
 
-            foreach (Table2 table in AppGlobals.Teigi.Tables)
+            foreach (TxTable table in AppGlobals.Teigi.Tables)
             {
                 if (table.IsCreated)
                 {
                     // System and license tables are left out, except the user table, which stays
                     // in the list.
                     if (((table.TableKind == TTableKind.System) || (table.TableKind == TTableKind.LicenseKanri))
-                                && (table.SchmTbl != AppGlobals.UserTbl))
+                                && (table.SchemaTable != AppGlobals.UserTbl))
                     {
                         continue;
                     }
                     // Keep tables, views and tables whose captions contain these texts are never
                     // shown, so they are never changed here.
-                    if ((table.SchmTbl == AppGlobals.ZOldTbl) || (table.SchmTbl == AppGlobals.TOrgTbl) || table.TableType == TTableType.View
+                    if ((table.SchemaTable == AppGlobals.ZOldTbl) || (table.SchemaTable == AppGlobals.TOrgTbl) || table.TableType == TTableType.View
                         || table.TableCaption.Contains(MessageTranslator.TransMsg(36332)) || table.TableCaption.Contains(MessageTranslator.TransMsg(773))
                         || table.TableCaption.Contains(MessageTranslator.TransMsg(9268))) //キープテーブルシステムは更新しないように
                     {
@@ -280,7 +280,7 @@ namespace RaldaVel0
             }
             ReCreateTableList.Items.Clear();
             ConnectionHistoryCopy.Clear();
-            foreach (Table2 table in AppGlobals.Teigi.Tables)
+            foreach (TxTable table in AppGlobals.Teigi.Tables)
             {
                 // All Mikan kinds are left out of the rebuild list whatever the mode, and views
                 // are left out below.
@@ -365,7 +365,7 @@ namespace RaldaVel0
 
                 foreach (object item in ReCreateTableList.CheckedItems)
                 {
-                    foreach (Table2 table in ConnectionHistoryCopy)
+                    foreach (TxTable table in ConnectionHistoryCopy)
                     {
                         if ((table.TableCaption == item.ToString()))
                         {
@@ -376,11 +376,11 @@ namespace RaldaVel0
                                 // that is already there.
                                 if (!TextExtensions.isNull(field.CheckConstraint))
                                 {
-                                    if (table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
+                                    if (table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
                                     {
-                                        table.DBL.Ddl.Constraint.Drop(TConstraintType.Check, table.SchmTbl, field.Name);
+                                        table.DBL.Ddl.Constraint.Drop(TConstraintType.Check, table.SchemaTable, field.Name);
                                     }
-                                    table.DBL.Ddl.Constraint.Add(TConstraintType.Check, table.SchmTbl, field.Name, field.CheckConstraint);
+                                    table.DBL.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint);
                                 }
                             }
                             // The first table matching the caption is processed and the search
@@ -438,7 +438,7 @@ namespace RaldaVel0
 
                 foreach (object item in ReCreateTableList.CheckedItems)
                 {
-                    foreach (Table2 table in ConnectionHistoryCopy)
+                    foreach (TxTable table in ConnectionHistoryCopy)
                     {
                         if ((table.TableCaption == item.ToString()))
                         {
@@ -450,18 +450,18 @@ namespace RaldaVel0
                             }
                             // All indexes are dropped before any is created, so a new index never
                             // clashes with an old one of the same name.
-                            foreach (SchemaIndex dropIndex in table.Indexs)
+                            foreach (IndexDef dropIndex in table.Indexs)
                             {
                                 // インデックス削除
-                                if ((table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, dropIndex.Name))))
+                                if ((table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, dropIndex.Name))))
                                 {
-                                    table.DBL.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchmTbl, dropIndex.Name);
+                                    table.DBL.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchemaTable, dropIndex.Name);
                                 }
                             }
-                            foreach (SchemaIndex createIndex in table.Indexs)
+                            foreach (IndexDef createIndex in table.Indexs)
                             {
                                 // インデックス作成
-                                table.DBL.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchmTbl, createIndex.Name, createIndex.FieldStrs);
+                                table.DBL.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchemaTable, createIndex.Name, createIndex.FieldStrs);
                             }
                             break;
                         }
@@ -503,7 +503,7 @@ namespace RaldaVel0
 
             foreach (object item in ReCreateTableList.CheckedItems)
             {
-                foreach (Table2 table in ConnectionHistoryCopy)
+                foreach (TxTable table in ConnectionHistoryCopy)
                 {
 
                     if ((table.TableCaption == item.ToString()))
@@ -512,11 +512,11 @@ namespace RaldaVel0
                         {
                             table.Init();
                         }
-                        foreach (SchemaIndex index in table.Indexs)
+                        foreach (IndexDef index in table.Indexs)
                         {
                             // Indexes defined on the table but absent from the database are listed
                             // as not yet created.
-                            if ((!table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, index.Name))))
+                            if ((!table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name))))
                             {
                                 ReCreateTargetList.Items.Add(index.Name);
                             }
@@ -524,9 +524,9 @@ namespace RaldaVel0
                         //チェック制約が定義されているのに、DBに存在しない制約を未作成として表示
                         foreach (FieldDef field in table.Fields)
                         {
-                            if (!TextExtensions.isNull(field.CheckConstraint) && !table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchmTbl, field.Name))
+                            if (!TextExtensions.isNull(field.CheckConstraint) && !table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
                             {
-                                ReCreateSourceList.Items.Add(table.SQL.Constraint.MakeConstraintName(TConstraintType.Check, table.SchmTbl, field.Name));
+                                ReCreateSourceList.Items.Add(table.SQL.Constraint.MakeConstraintName(TConstraintType.Check, table.SchemaTable, field.Name));
                             }
                         }
                         break;
@@ -590,7 +590,7 @@ namespace RaldaVel0
             {
                 // The counter is set to 3 steps, one for each column that is altered below.
                 AppGlobals.Counter.StartAbs(MessageTranslator.TransMsg(45747), 3, "", true);
-                Table2 fldtble = AppGlobals.Teigi.GetTable((AppGlobals.EfldTbl));
+                TxTable fldtble = AppGlobals.Teigi.GetTable((AppGlobals.EfldTbl));
                 FieldDef fld_Field = fldtble.GetField(("FIELD")), fld_Caption = fldtble.GetField(("CAPTION"));
                 FieldDef fld_Defval = fldtble.GetField(("DEFVAL"));
                 fld_Field.AlterTableOnly_ByAlterColumn(fldtble, fld_Field); AppGlobals.Counter.Count();
@@ -704,8 +704,8 @@ namespace RaldaVel0
         private void RecreateLogTables(object sender, System.EventArgs e)
         {
             if ((!Dialogs.MsgDlg(MessageTranslator.TransMsg(41926) + "\r\n" + MessageTranslator.TransMsg(41927)))) { return; }
-            Table2 tble1 = new Table2();
-            Table2 tble2 = new Table2();
+            TxTable tble1 = new TxTable();
+            TxTable tble2 = new TxTable();
             bool flg = false;
             // For every base table that exists, the first of its log tables that is in LogTblSet
             // is taken and its columns are aligned with the base table.
@@ -737,8 +737,8 @@ namespace RaldaVel0
         private void ListColumnDifferences(object sender, System.EventArgs e)
         {
             if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(42158))) { return; }
-            Table2 tble1 = AppGlobals.Teigi.GetTable(AppGlobals.ZaikTbl);
-            Table2 tble2 = AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl);
+            TxTable tble1 = AppGlobals.Teigi.GetTable(AppGlobals.ZaikTbl);
+            TxTable tble2 = AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl);
             // Column sync runs before the check, so the query below shows the columns that the
             // keep table still has and the inventory table lacks.
             SyncColumns(tble1, tble2);

@@ -21,7 +21,7 @@ namespace RaldaVel0
 	public partial class NSPgHOJUUFtce : System.Windows.Forms.Form {
 
 		/// <summary>テーブル定義チェック</summary>
-		private void SyncColumns(Table2 sourceTable, Table2 targetTable) {
+		private void SyncColumns(TxTable sourceTable, TxTable targetTable) {
 			//	カラム定義取得
 			DataRowEditor reader = new DataRowEditor();
 			string sql = "";
@@ -36,7 +36,7 @@ namespace RaldaVel0
 					+ " where TABLE_CATALOG = " + Database.MojiIns(Database.Info.Database) + " and TABLE_SCHEMA = " + Database.MojiIns(Database.Info.Schema) + " and TABLE_NAME = " + Database.MojiIns(targetTable.TableName) + " and a.COLUMN_NAME = b.COLUMN_NAME)";
 				if (reader.GetSQL(query)) {
 					do {
-						sql = "Alter Table " + targetTable.SchmTbl + " Add " + reader.Name + " " + reader.BName;
+						sql = "Alter Table " + targetTable.SchemaTable + " Add " + reader.Name + " " + reader.BName;
 						size = "";
 						// These types take no length or precision in SQL Server, so no size is
 						// appended for them.
@@ -83,7 +83,7 @@ namespace RaldaVel0
 					+ " and not exists (select COLUMN_NAME from ALL_TAB_COLUMNS b where OWNER = " + Database.MojiIns(Database.Info.Schema) + " and TABLE_NAME = " + Database.MojiIns(targetTable.TableName) + " and a.COLUMN_NAME = b.COLUMN_NAME)";
 				if (reader.GetSQL(query)) {
 					do {
-						sql = "Alter Table " + targetTable.SchmTbl + " Add " + reader.Name + " " + reader.BName;
+						sql = "Alter Table " + targetTable.SchemaTable + " Add " + reader.Name + " " + reader.BName;
 						size = "";
 						// Only CLOB is exempt from a size on Oracle; every other type gets a
 						// length or precision when one is present.

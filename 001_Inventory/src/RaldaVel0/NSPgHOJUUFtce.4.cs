@@ -123,7 +123,7 @@ namespace RaldaVel0
             /// </summary>
             internal void CollectItems(AlneNix.TTableKind tableKind)
             {
-                foreach (AlneNix.Table2 table in AlneNix.AppGlobals.Teigi.Tables)
+                foreach (AlneNix.TxTable table in AlneNix.AppGlobals.Teigi.Tables)
                 {
                     if (table.TableKind != tableKind)
                     {
@@ -180,7 +180,7 @@ namespace RaldaVel0
                         }
                     }
 
-                    this.items.Add(new NSPgHOJUUFtce.TableCheckItem(this.includeTable, table.TableCaption, table.SchmTbl, table.TableKind, table.IsCreated, table.SQLCreate()));
+                    this.items.Add(new NSPgHOJUUFtce.TableCheckItem(this.includeTable, table.TableCaption, table.SchemaTable, table.TableKind, table.IsCreated, table.SQLCreate()));
                 }
             }
         }
@@ -231,7 +231,7 @@ namespace RaldaVel0
             /// useManageConnection is true, both connections are switched to the manage database
             /// for the duration and switched back in the finally block.
             /// </summary>
-            internal void FixColumns(AlneNix.Table2 table, bool useManageConnection)
+            internal void FixColumns(AlneNix.TxTable table, bool useManageConnection)
             {
                 bool indexesDropped = false;
                 try
@@ -254,7 +254,7 @@ namespace RaldaVel0
                             return;
                         }
                     }
-                    this.schemaTable = table.SchmTbl;
+                    this.schemaTable = table.SchemaTable;
                     // The progress count is advanced before the filters below, so skipped tables
                     // still move the counter.
                     AppGlobals.Counter.Count();
@@ -340,12 +340,12 @@ namespace RaldaVel0
                                         // through indexesDropped.
                                         if (indexesDropped == false && this.mainForm.Database.DBType == TDBType.MSSQLType && (columnSize > field.Length || table.PrimaryIndex.FieldStrs.Contains(this.fieldName) | this.usePrecision))
                                         {
-                                            for (int i = 0; i < table.Indexs.Length; i++)
+                                            for (int i = 0; i < table.Indexs.Count; i++)
                                             {
-                                                AlneNix.SchemaIndex index = table.Indexs[i];
-                                                if (table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchmTbl, index.Name)))
+                                                AlneNix.IndexDef index = table.Indexs[i];
+                                                if (table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name)))
                                                 {
-                                                    table.DBL.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchmTbl, index.Name);
+                                                    table.DBL.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchemaTable, index.Name);
                                                 }
                                             }
                                             indexesDropped = true;
@@ -367,10 +367,10 @@ namespace RaldaVel0
                     // including ones that did not exist in the database before the drop.
                     if (indexesDropped)
                     {
-                        for (int i2 = 0; i2 < table.Indexs.Length; i2++)
+                        for (int i2 = 0; i2 < table.Indexs.Count; i2++)
                         {
-                            AlneNix.SchemaIndex index = table.Indexs[i2];
-                            table.DBL.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchmTbl, index.Name, index.FieldStrs);
+                            AlneNix.IndexDef index = table.Indexs[i2];
+                            table.DBL.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchemaTable, index.Name, index.FieldStrs);
                         }
                     }
                     // Points both connections back at the data database whether or not the work

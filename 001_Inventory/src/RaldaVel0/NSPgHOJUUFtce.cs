@@ -657,7 +657,7 @@ namespace RaldaVel0
 
                 // The confirmation is asked only before the first created table. If the user
                 // cancels there, nothing has been dropped yet.
-                foreach (Table2 table in AppGlobals.Teigi.Tables)
+                foreach (TxTable table in AppGlobals.Teigi.Tables)
                 {
                     if (table.IsCreated)
                     {
@@ -758,7 +758,7 @@ namespace RaldaVel0
                 // restores the saved value.
                 this.Dialogs.SetTempCommandTimeout(out commandTimeout);
 
-                List<Table2> targetTables = new List<Table2>();
+                List<TxTable> targetTables = new List<TxTable>();
 
                 FieldDef field = new FieldDef();
                 field.Name = FieldAddNameBox._StrVal.ToUpper();
@@ -766,7 +766,7 @@ namespace RaldaVel0
 
                 foreach (var checkedItem in FieldAddCheckList.CheckedItems)
                 {
-                    foreach (Table2 table in this.ConnectionHistory)
+                    foreach (TxTable table in this.ConnectionHistory)
                     {
                         if (table.TableCaption == checkedItem.ToString())
                         {
@@ -783,14 +783,14 @@ namespace RaldaVel0
 
                             // Adding to the main inventory table also adds the field to its
                             // old-data companion table, unless the companion already has it.
-                            if (table.SchmTbl == AppGlobals.ZaikTbl
+                            if (table.SchemaTable == AppGlobals.ZaikTbl
                                 && !AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl).GetFieldNameList.Contains(this.Dialogs.RemoveDoubleQuotation(field.Name)))
 
                             {
                                 targetTables.Add(AppGlobals.Teigi.GetTable(AppGlobals.ZOldTbl));
                             }
 
-                            if (table.SchmTbl == AppGlobals.TogoTbl
+                            if (table.SchemaTable == AppGlobals.TogoTbl
                                 && !AppGlobals.Teigi.GetTable(AppGlobals.TOrgTbl).GetFieldNameList.Contains(this.Dialogs.RemoveDoubleQuotation(field.Name)))
 
                             {
@@ -799,9 +799,9 @@ namespace RaldaVel0
 
                             // Every created log table that is registered for the selected table
                             // receives the field as well.
-                            if (AppGlobals.LogTblDict.ContainsKey(table.SchmTbl))
+                            if (AppGlobals.LogTblDict.ContainsKey(table.SchemaTable))
                             {
-                                foreach (string logTableName in AppGlobals.LogTblDict[table.SchmTbl])
+                                foreach (string logTableName in AppGlobals.LogTblDict[table.SchemaTable])
                                 {
                                     this.currentTable = AppGlobals.Teigi.GetTable(logTableName);
                                     if (this.currentTable.IsCreated)
@@ -851,7 +851,7 @@ namespace RaldaVel0
                 }
                 field.Length = this.Dialogs.ConvI(FieldAddSizeBox._StrVal);
 
-                foreach (Table2 table in targetTables)
+                foreach (TxTable table in targetTables)
                 {
                     // Views cannot have columns added, so they are dropped and created again to
                     // pick up the new column.

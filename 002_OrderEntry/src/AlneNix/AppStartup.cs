@@ -81,7 +81,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    return Teigi.Cont.SchmTbl;
+                    return Teigi.Cont.SchemaTable;
                 }
 
             }
@@ -110,7 +110,7 @@ namespace AlneNix
                 }
                 else
                 {
-                    return Teigi.Mnge.SchmTbl;
+                    return Teigi.Mnge.SchemaTable;
                 }
 
             }
@@ -374,7 +374,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Efld.SchmTbl;
+                return Teigi.Efld.SchemaTable;
             }
         }
 
@@ -383,7 +383,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Ufld.SchmTbl;
+                return Teigi.Ufld.SchemaTable;
             }
         }
 
@@ -392,7 +392,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.EditForm.SchmTbl;
+                return Teigi.EditForm.SchemaTable;
             }
         }
 
@@ -401,7 +401,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.ETab.SchmTbl;
+                return Teigi.ETab.SchemaTable;
             }
         }
 
@@ -412,7 +412,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Dict.SchmTbl;
+                return Teigi.Dict.SchemaTable;
             }
         }
 
@@ -421,7 +421,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Cale.SchmTbl;
+                return Teigi.Cale.SchemaTable;
             }
         }
 
@@ -430,7 +430,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Sect.SchmTbl;
+                return Teigi.Sect.SchemaTable;
             }
         }
 
@@ -439,7 +439,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.WorkManager.SchmTbl;
+                return Teigi.WorkManager.SchemaTable;
             }
         }
 
@@ -448,7 +448,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.TAct.SchmTbl;
+                return Teigi.TAct.SchemaTable;
             }
         }
 
@@ -457,7 +457,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Togo.SchmTbl;
+                return Teigi.Togo.SchemaTable;
             }
         }
 
@@ -466,7 +466,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.TOrg.SchmTbl;
+                return Teigi.TOrg.SchemaTable;
             }
         }
 
@@ -475,7 +475,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.MainMaster.SchmTbl;
+                return Teigi.MainMaster.SchemaTable;
             }
         }
 
@@ -484,7 +484,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Template.SchmTbl;
+                return Teigi.Template.SchemaTable;
             }
         }
 
@@ -493,7 +493,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Head.SchmTbl;
+                return Teigi.Head.SchemaTable;
             }
         }
 
@@ -503,7 +503,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Item.SchmTbl;
+                return Teigi.Item.SchemaTable;
             }
         }
 
@@ -512,7 +512,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Parts.SchmTbl;
+                return Teigi.Parts.SchemaTable;
             }
         }
 
@@ -521,7 +521,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Tank.SchmTbl;
+                return Teigi.Tank.SchemaTable;
             }
         }
 
@@ -530,7 +530,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Schedule.SchmTbl;
+                return Teigi.Schedule.SchemaTable;
             }
         }
 
@@ -539,7 +539,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Work.SchmTbl;
+                return Teigi.Work.SchemaTable;
             }
         }
 
@@ -548,7 +548,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Kout.SchmTbl;
+                return Teigi.Kout.SchemaTable;
             }
         }
 
@@ -557,7 +557,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Change.SchmTbl;
+                return Teigi.Change.SchemaTable;
             }
         }
 
@@ -566,7 +566,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Bunk.SchmTbl;
+                return Teigi.Bunk.SchemaTable;
             }
         }
 
@@ -575,7 +575,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Divi.SchmTbl;
+                return Teigi.Divi.SchemaTable;
             }
         }
 
@@ -584,7 +584,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Curr.SchmTbl;
+                return Teigi.Curr.SchemaTable;
             }
         }
 
@@ -593,7 +593,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.StockFieldDefinitions.SchmTbl;
+                return Teigi.StockFieldDefinitions.SchemaTable;
             }
         }
 
@@ -601,7 +601,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.StockSub.SchmTbl;
+                return Teigi.StockSub.SchemaTable;
             }
         }
 
@@ -609,7 +609,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SlipHistory.SchmTbl;
+                return Teigi.SlipHistory.SchemaTable;
             }
         }
 
@@ -617,7 +617,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.MaterialSet.SchmTbl;
+                return Teigi.MaterialSet.SchemaTable;
             }
         }
 
@@ -625,7 +625,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.ProductionSheet.SchmTbl;
+                return Teigi.ProductionSheet.SchemaTable;
             }
         }
 
@@ -634,7 +634,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.ZOld.SchmTbl;
+                return Teigi.ZOld.SchemaTable;
             }
         }
 
@@ -643,7 +643,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Seik.SchmTbl;
+                return Teigi.Seik.SchemaTable;
             }
         }
 
@@ -652,7 +652,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Kanp.SchmTbl;
+                return Teigi.Kanp.SchemaTable;
             }
         }
 
@@ -661,7 +661,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Kanm.SchmTbl;
+                return Teigi.Kanm.SchemaTable;
             }
         }
 
@@ -670,7 +670,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Time.SchmTbl;
+                return Teigi.Time.SchemaTable;
             }
         }
 
@@ -679,7 +679,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Denp.SchmTbl;
+                return Teigi.Denp.SchemaTable;
             }
         }
 
@@ -688,7 +688,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.TempFieldDefs.SchmTbl;
+                return Teigi.TempFieldDefs.SchemaTable;
             }
         }
 
@@ -697,7 +697,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Slip.SchmTbl;
+                return Teigi.Slip.SchemaTable;
             }
         }
 
@@ -706,7 +706,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SAct.SchmTbl;
+                return Teigi.SAct.SchemaTable;
             }
         }
 
@@ -718,7 +718,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Hiki.SchmTbl;
+                return Teigi.Hiki.SchemaTable;
             }
         }
 
@@ -727,7 +727,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HAct.SchmTbl;
+                return Teigi.HAct.SchemaTable;
             }
         }
 
@@ -736,7 +736,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Pick.SchmTbl;
+                return Teigi.Pick.SchemaTable;
             }
         }
 
@@ -745,7 +745,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.PAct.SchmTbl;
+                return Teigi.PAct.SchemaTable;
             }
         }
 
@@ -754,7 +754,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Accounting.SchmTbl;
+                return Teigi.Accounting.SchemaTable;
             }
         }
 
@@ -763,7 +763,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Payable.SchmTbl;
+                return Teigi.Payable.SchemaTable;
             }
         }
 
@@ -772,7 +772,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Cust.SchmTbl;
+                return Teigi.Cust.SchemaTable;
             }
         }
 
@@ -781,7 +781,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Baik.SchmTbl;
+                return Teigi.Baik.SchemaTable;
             }
         }
 
@@ -790,7 +790,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Bank.SchmTbl;
+                return Teigi.Bank.SchemaTable;
             }
         }
 
@@ -799,7 +799,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Rece.SchmTbl;
+                return Teigi.Rece.SchemaTable;
             }
         }
 
@@ -808,7 +808,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.RAct.SchmTbl;
+                return Teigi.RAct.SchemaTable;
             }
         }
 
@@ -816,7 +816,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.ReceiptDetail.SchmTbl;
+                return Teigi.ReceiptDetail.SchemaTable;
             }
         }
 
@@ -825,7 +825,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.LinkedAccount.SchmTbl;
+                return Teigi.LinkedAccount.SchemaTable;
             }
         }
 
@@ -834,7 +834,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Supply.SchmTbl;
+                return Teigi.Supply.SchemaTable;
             }
         }
 
@@ -843,7 +843,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Urik.SchmTbl;
+                return Teigi.Urik.SchemaTable;
             }
         }
 
@@ -852,7 +852,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Intake.SchmTbl;
+                return Teigi.Intake.SchemaTable;
             }
         }
 
@@ -861,7 +861,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Manufacture.SchmTbl;
+                return Teigi.Manufacture.SchemaTable;
             }
         }
 
@@ -870,7 +870,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Seib.SchmTbl;
+                return Teigi.Seib.SchemaTable;
             }
         }
 
@@ -879,7 +879,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.LinkedPrimary.SchmTbl;
+                return Teigi.LinkedPrimary.SchemaTable;
             }
         }
 
@@ -888,7 +888,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.LinkedSecondary.SchmTbl;
+                return Teigi.LinkedSecondary.SchemaTable;
             }
         }
 
@@ -897,7 +897,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Adjust.SchmTbl;
+                return Teigi.Adjust.SchemaTable;
             }
         }
 
@@ -906,7 +906,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.CostBudget.SchmTbl;
+                return Teigi.CostBudget.SchemaTable;
             }
         }
 
@@ -915,7 +915,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Proj.SchmTbl;
+                return Teigi.Proj.SchemaTable;
             }
         }
 
@@ -924,7 +924,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Teik.SchmTbl;
+                return Teigi.Teik.SchemaTable;
             }
         }
 
@@ -933,7 +933,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Irai.SchmTbl;
+                return Teigi.Irai.SchemaTable;
             }
         }
 
@@ -942,7 +942,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Mitu.SchmTbl;
+                return Teigi.Mitu.SchemaTable;
             }
         }
 
@@ -951,7 +951,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Trce.SchmTbl;
+                return Teigi.Trce.SchemaTable;
             }
         }
 
@@ -960,7 +960,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Sika.SchmTbl;
+                return Teigi.Sika.SchemaTable;
             }
         }
 
@@ -969,7 +969,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Lot.SchmTbl;
+                return Teigi.Lot.SchemaTable;
             }
         }
 
@@ -978,7 +978,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.CostLedger.SchmTbl;
+                return Teigi.CostLedger.SchemaTable;
             }
         }
 
@@ -987,7 +987,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.CostLedgerView.SchmTbl;
+                return Teigi.CostLedgerView.SchemaTable;
             }
         }
 
@@ -996,7 +996,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Kens.SchmTbl;
+                return Teigi.Kens.SchemaTable;
             }
         }
 
@@ -1005,7 +1005,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Game.SchmTbl;
+                return Teigi.Game.SchemaTable;
             }
         }
 
@@ -1014,7 +1014,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Host.SchmTbl;
+                return Teigi.Host.SchemaTable;
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Terminal.SchmTbl;
+                return Teigi.Terminal.SchemaTable;
             }
         }
 
@@ -1032,7 +1032,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HsForecast.SchmTbl;
+                return Teigi.HsForecast.SchemaTable;
             }
         }
 
@@ -1041,7 +1041,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.TmForecast.SchmTbl;
+                return Teigi.TmForecast.SchemaTable;
             }
         }
 
@@ -1050,7 +1050,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Delv.SchmTbl;
+                return Teigi.Delv.SchemaTable;
             }
         }
 
@@ -1059,7 +1059,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.DeliveryMaster.SchmTbl;
+                return Teigi.DeliveryMaster.SchemaTable;
             }
         }
 
@@ -1068,7 +1068,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.PlanBook.SchmTbl;
+                return Teigi.PlanBook.SchemaTable;
             }
         }
 
@@ -1077,7 +1077,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.DrawingCode.SchmTbl;
+                return Teigi.DrawingCode.SchemaTable;
             }
         }
 
@@ -1086,7 +1086,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.AAct.SchmTbl;
+                return Teigi.AAct.SchemaTable;
             }
         }
 
@@ -1095,7 +1095,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Transfer.SchmTbl;
+                return Teigi.Transfer.SchemaTable;
             }
         }
 
@@ -1104,7 +1104,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Billing.SchmTbl;
+                return Teigi.Billing.SchemaTable;
             }
         }
 
@@ -1113,7 +1113,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Cost.SchmTbl;
+                return Teigi.Cost.SchemaTable;
             }
         }
 
@@ -1122,7 +1122,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SecondaryCost.SchmTbl;
+                return Teigi.SecondaryCost.SchemaTable;
             }
         }
 
@@ -1131,7 +1131,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.CostIndex.SchmTbl;
+                return Teigi.CostIndex.SchemaTable;
             }
         }
 
@@ -1140,7 +1140,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.CostSecondary.SchmTbl;
+                return Teigi.CostSecondary.SchemaTable;
             }
         }
 
@@ -1149,7 +1149,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Search.SchmTbl;
+                return Teigi.Search.SchemaTable;
             }
         }
 
@@ -1158,7 +1158,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Journal.SchmTbl;
+                return Teigi.Journal.SchemaTable;
             }
         }
 
@@ -1168,133 +1168,133 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HeaderList.SchmTbl;
+                return Teigi.HeaderList.SchemaTable;
             }
         }
         static public string LItmTbl
         {
             get
             {
-                return Teigi.ItemList.SchmTbl;
+                return Teigi.ItemList.SchemaTable;
             }
         }
         static public string LTekTbl
         {
             get
             {
-                return Teigi.RegularList.SchmTbl;
+                return Teigi.RegularList.SchemaTable;
             }
         }
         static public string LSctTbl
         {
             get
             {
-                return Teigi.SectionList.SchmTbl;
+                return Teigi.SectionList.SchemaTable;
             }
         }
         static public string LManTbl
         {
             get
             {
-                return Teigi.ManagerList.SchmTbl;
+                return Teigi.ManagerList.SchemaTable;
             }
         }
         static public string LPrtTbl
         {
             get
             {
-                return Teigi.PartsList.SchmTbl;
+                return Teigi.PartsList.SchemaTable;
             }
         }
         static public string LCurTbl
         {
             get
             {
-                return Teigi.LCur.SchmTbl;
+                return Teigi.LCur.SchemaTable;
             }
         }
         static public string LTnkTbl
         {
             get
             {
-                return Teigi.TankList.SchmTbl;
+                return Teigi.TankList.SchemaTable;
             }
         }
         static public string LBnkTbl
         {
             get
             {
-                return Teigi.BunkerList.SchmTbl;
+                return Teigi.BunkerList.SchemaTable;
             }
         }
         static public string LDivTbl
         {
             get
             {
-                return Teigi.LDiv.SchmTbl;
+                return Teigi.LDiv.SchemaTable;
             }
         }
         static public string LChgTbl
         {
             get
             {
-                return Teigi.ChangeList.SchmTbl;
+                return Teigi.ChangeList.SchemaTable;
             }
         }
         static public string LWrkTbl
         {
             get
             {
-                return Teigi.WorkList.SchmTbl;
+                return Teigi.WorkList.SchemaTable;
             }
         }
         static public string LTogTbl
         {
             get
             {
-                return Teigi.DestinationList.SchmTbl;
+                return Teigi.DestinationList.SchemaTable;
             }
         }
         static public string LKouTbl
         {
             get
             {
-                return Teigi.CourseList.SchmTbl;
+                return Teigi.CourseList.SchemaTable;
             }
         }
         static public string LJikTbl
         {
             get
             {
-                return Teigi.ScheduleList.SchmTbl;
+                return Teigi.ScheduleList.SchemaTable;
             }
         }
         static public string LZaiTbl
         {
             get
             {
-                return Teigi.StockList.SchmTbl;
+                return Teigi.StockList.SchemaTable;
             }
         }
         static public string LCalTbl
         {
             get
             {
-                return Teigi.CalendarList.SchmTbl;
+                return Teigi.CalendarList.SchemaTable;
             }
         }
         static public string LBaiTbl
         {
             get
             {
-                return Teigi.SaleList.SchmTbl;
+                return Teigi.SaleList.SchemaTable;
             }
         }
         static public string LCstTbl
         {
             get
             {
-                return Teigi.CustomerList.SchmTbl;
+                return Teigi.CustomerList.SchemaTable;
             }
         }
 
@@ -1302,7 +1302,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.LRec.SchmTbl;
+                return Teigi.LRec.SchemaTable;
             }
         }
 
@@ -1310,7 +1310,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.RActivityList.SchmTbl;
+                return Teigi.RActivityList.SchemaTable;
             }
         }
 
@@ -1318,7 +1318,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SlipList.SchmTbl;
+                return Teigi.SlipList.SchemaTable;
             }
         }
 
@@ -1326,7 +1326,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SActivityList.SchmTbl;
+                return Teigi.SActivityList.SchemaTable;
             }
         }
 
@@ -1334,7 +1334,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.WithdrawalList.SchmTbl;
+                return Teigi.WithdrawalList.SchemaTable;
             }
         }
 
@@ -1342,7 +1342,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HActivityList.SchmTbl;
+                return Teigi.HActivityList.SchemaTable;
             }
         }
 
@@ -1350,28 +1350,28 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.PActivityList.SchmTbl;
+                return Teigi.PActivityList.SchemaTable;
             }
         }
         static public string LPyATbl
         {
             get
             {
-                return Teigi.PayAdvanceList.SchmTbl;
+                return Teigi.PayAdvanceList.SchemaTable;
             }
         }
         static public string LNykTbl
         {
             get
             {
-                return Teigi.IntakeList.SchmTbl;
+                return Teigi.IntakeList.SchemaTable;
             }
         }
         static public string LSkyTbl
         {
             get
             {
-                return Teigi.SupplyList.SchmTbl;
+                return Teigi.SupplyList.SchemaTable;
             }
         }
 
@@ -1380,126 +1380,126 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HeaderView.SchmTbl;
+                return Teigi.HeaderView.SchemaTable;
             }
         }
         static public string VItmTbl
         {
             get
             {
-                return Teigi.ItemView.SchmTbl;
+                return Teigi.ItemView.SchemaTable;
             }
         }
         static public string VTekTbl
         {
             get
             {
-                return Teigi.RegularView.SchmTbl;
+                return Teigi.RegularView.SchemaTable;
             }
         }
         static public string VSctTbl
         {
             get
             {
-                return Teigi.SectionView.SchmTbl;
+                return Teigi.SectionView.SchemaTable;
             }
         }
         static public string VManTbl
         {
             get
             {
-                return Teigi.ManagerView.SchmTbl;
+                return Teigi.ManagerView.SchemaTable;
             }
         }
         static public string VPrtTbl
         {
             get
             {
-                return Teigi.PartsView.SchmTbl;
+                return Teigi.PartsView.SchemaTable;
             }
         }
         static public string VCurTbl
         {
             get
             {
-                return Teigi.VCur.SchmTbl;
+                return Teigi.VCur.SchemaTable;
             }
         }
         static public string VTnkTbl
         {
             get
             {
-                return Teigi.TankView.SchmTbl;
+                return Teigi.TankView.SchemaTable;
             }
         }
         static public string VBnkTbl
         {
             get
             {
-                return Teigi.BunkerView.SchmTbl;
+                return Teigi.BunkerView.SchemaTable;
             }
         }
         static public string VDivTbl
         {
             get
             {
-                return Teigi.VDiv.SchmTbl;
+                return Teigi.VDiv.SchemaTable;
             }
         }
         static public string VChgTbl
         {
             get
             {
-                return Teigi.ChangeView.SchmTbl;
+                return Teigi.ChangeView.SchemaTable;
             }
         }
         static public string VWrkTbl
         {
             get
             {
-                return Teigi.WorkView.SchmTbl;
+                return Teigi.WorkView.SchemaTable;
             }
         }
         static public string VKouTbl
         {
             get
             {
-                return Teigi.CourseView.SchmTbl;
+                return Teigi.CourseView.SchemaTable;
             }
         }
         static public string VJikTbl
         {
             get
             {
-                return Teigi.ScheduleView.SchmTbl;
+                return Teigi.ScheduleView.SchemaTable;
             }
         }
         static public string VCalTbl
         {
             get
             {
-                return Teigi.CalendarView.SchmTbl;
+                return Teigi.CalendarView.SchemaTable;
             }
         }
         static public string VCstTbl
         {
             get
             {
-                return Teigi.CustomerView.SchmTbl;
+                return Teigi.CustomerView.SchemaTable;
             }
         }
         static public string VBaiTbl
         {
             get
             {
-                return Teigi.SaleView.SchmTbl;
+                return Teigi.SaleView.SchemaTable;
             }
         }
         static public string VSlpTbl
         {
             get
             {
-                return Teigi.SlipView.SchmTbl;
+                return Teigi.SlipView.SchemaTable;
             }
         }
 
@@ -1507,7 +1507,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.SActivityView.SchmTbl;
+                return Teigi.SActivityView.SchemaTable;
             }
         }
 
@@ -1515,7 +1515,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.WithdrawalView.SchmTbl;
+                return Teigi.WithdrawalView.SchemaTable;
             }
         }
 
@@ -1523,7 +1523,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.HActivityView.SchmTbl;
+                return Teigi.HActivityView.SchemaTable;
             }
         }
 
@@ -1531,7 +1531,7 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.RActivityView.SchmTbl;
+                return Teigi.RActivityView.SchemaTable;
             }
         }
 
@@ -1539,42 +1539,42 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.ReceiptListView.SchmTbl;
+                return Teigi.ReceiptListView.SchemaTable;
             }
         }
         static public string VPAcTbl
         {
             get
             {
-                return Teigi.PActivityView.SchmTbl;
+                return Teigi.PActivityView.SchemaTable;
             }
         }
         static public string VZaiTbl
         {
             get
             {
-                return Teigi.StockView.SchmTbl;
+                return Teigi.StockView.SchemaTable;
             }
         }
         static public string VPyATbl
         {
             get
             {
-                return Teigi.PayAdvanceView.SchmTbl;
+                return Teigi.PayAdvanceView.SchemaTable;
             }
         }
         static public string VNykTbl
         {
             get
             {
-                return Teigi.IntakeView.SchmTbl;
+                return Teigi.IntakeView.SchemaTable;
             }
         }
         static public string VSkyTbl
         {
             get
             {
-                return Teigi.SupplyView.SchmTbl;
+                return Teigi.SupplyView.SchemaTable;
             }
         }
 
@@ -1597,49 +1597,49 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.User.SchmTbl;
+                return Teigi.User.SchemaTable;
             }
         }
         static public string VDnpTbl
         {
             get
             {
-                return Teigi.VoucherView.SchmTbl;
+                return Teigi.VoucherView.SchemaTable;
             }
         }
         static public string VHtpTbl
         {
             get
             {
-                return Teigi.JudgmentView.SchmTbl;
+                return Teigi.JudgmentView.SchemaTable;
             }
         }
         static public string VRceTbl
         {
             get
             {
-                return Teigi.ReceiptView.SchmTbl;
+                return Teigi.ReceiptView.SchemaTable;
             }
         }
         static public string PackTbl
         {
             get
             {
-                return Teigi.Pack.SchmTbl;
+                return Teigi.Pack.SchemaTable;
             }
         }
         static public string LPckTbl
         {
             get
             {
-                return Teigi.PackageList.SchmTbl;
+                return Teigi.PackageList.SchemaTable;
             }
         }
         static public string VPckTbl
         {
             get
             {
-                return Teigi.PackageView.SchmTbl;
+                return Teigi.PackageView.SchemaTable;
             }
         }
 
@@ -1649,231 +1649,231 @@ namespace AlneNix
         {
             get
             {
-                return Teigi.Vehicle.SchmTbl;
+                return Teigi.Vehicle.SchemaTable;
             }
         }
         static public string LVhcTbl
         {
             get
             {
-                return Teigi.VehicleList.SchmTbl;
+                return Teigi.VehicleList.SchemaTable;
             }
         }
         static public string VVhcTbl
         {
             get
             {
-                return Teigi.VehicleView.SchmTbl;
+                return Teigi.VehicleView.SchemaTable;
             }
         }
         static public string AreaTbl
         {
             get
             {
-                return Teigi.Area.SchmTbl;
+                return Teigi.Area.SchemaTable;
             }
         }
         static public string LAreTbl
         {
             get
             {
-                return Teigi.AreaList.SchmTbl;
+                return Teigi.AreaList.SchemaTable;
             }
         }
         static public string VAreTbl
         {
             get
             {
-                return Teigi.AreaView.SchmTbl;
+                return Teigi.AreaView.SchemaTable;
             }
         }
         static public string HaisTbl
         {
             get
             {
-                return Teigi.Hais.SchmTbl;
+                return Teigi.Hais.SchemaTable;
             }
         }
         static public string LHaiTbl
         {
             get
             {
-                return Teigi.DistributionList.SchmTbl;
+                return Teigi.DistributionList.SchemaTable;
             }
         }
         static public string VHaiTbl
         {
             get
             {
-                return Teigi.DistributionView.SchmTbl;
+                return Teigi.DistributionView.SchemaTable;
             }
         }
         static public string LoadTbl
         {
             get
             {
-                return Teigi.Load.SchmTbl;
+                return Teigi.Load.SchemaTable;
             }
         }
         static public string LLoaTbl
         {
             get
             {
-                return Teigi.LoadList.SchmTbl;
+                return Teigi.LoadList.SchemaTable;
             }
         }
         static public string VLoaTbl
         {
             get
             {
-                return Teigi.LoadView.SchmTbl;
+                return Teigi.LoadView.SchemaTable;
             }
         }
         static public string VSncPTbl
         {
             get
             {
-                return Teigi.SyncProductView.SchmTbl;
+                return Teigi.SyncProductView.SchemaTable;
             }
         }
         static public string VSncJTbl
         {
             get
             {
-                return Teigi.SyncJournalView.SchmTbl;
+                return Teigi.SyncJournalView.SchemaTable;
             }
         }
         static public string VZSuiTbl
         {
             get
             {
-                return Teigi.EstimateView.SchmTbl;
+                return Teigi.EstimateView.SchemaTable;
             }
         }
         static public string VTehiTbl
         {
             get
             {
-                return Teigi.VTehi.SchmTbl;
+                return Teigi.VTehi.SchemaTable;
             }
         }
         static public string VNoriTbl
         {
             get
             {
-                return Teigi.VNori.SchmTbl;
+                return Teigi.VNori.SchemaTable;
             }
         }
         static public string VCDwnTbl
         {
             get
             {
-                return Teigi.CardDownloadView.SchmTbl;
+                return Teigi.CardDownloadView.SchemaTable;
             }
         }
         static public string VMBskTbl
         {
             get
             {
-                return Teigi.MemberBaseView.SchmTbl;
+                return Teigi.MemberBaseView.SchemaTable;
             }
         }
         static public string VBdmrTbl
         {
             get
             {
-                return Teigi.BudgetRecordView.SchmTbl;
+                return Teigi.BudgetRecordView.SchemaTable;
             }
         }
         static public string VSsDkTbl
         {
             get
             {
-                return Teigi.SubsidyView.SchmTbl;
+                return Teigi.SubsidyView.SchemaTable;
             }
         }
         static public string SPrtTbl
         {
             get
             {
-                return Teigi.SubParts.SchmTbl;
+                return Teigi.SubParts.SchemaTable;
             }
         }
         static public string LSPrtTbl
         {
             get
             {
-                return Teigi.SubPartsList.SchmTbl;
+                return Teigi.SubPartsList.SchemaTable;
             }
         }
         static public string VSPrtTbl
         {
             get
             {
-                return Teigi.SubPartsView.SchmTbl;
+                return Teigi.SubPartsView.SchemaTable;
             }
         }
         static public string SrvcTbl
         {
             get
             {
-                return Teigi.Service.SchmTbl;
+                return Teigi.Service.SchemaTable;
             }
         }
         static public string LSrvTbl
         {
             get
             {
-                return Teigi.ServiceList.SchmTbl;
+                return Teigi.ServiceList.SchemaTable;
             }
         }
         static public string VSrvTbl
         {
             get
             {
-                return Teigi.WorkStation.SchmTbl;
+                return Teigi.WorkStation.SchemaTable;
             }
         }
         static public string RsrvTbl
         {
             get
             {
-                return Teigi.Reserve.SchmTbl;
+                return Teigi.Reserve.SchemaTable;
             }
         }
         static public string LRsvTbl
         {
             get
             {
-                return Teigi.ReserveList.SchmTbl;
+                return Teigi.ReserveList.SchemaTable;
             }
         }
         static public string VRsvTbl
         {
             get
             {
-                return Teigi.ReserveView.SchmTbl;
+                return Teigi.ReserveView.SchemaTable;
             }
         }
         static public string PayMTbl
         {
             get
             {
-                return Teigi.PayM.SchmTbl;
+                return Teigi.PayM.SchemaTable;
             }
         }
         static public string PaySTbl
         {
             get
             {
-                return Teigi.PayS.SchmTbl;
+                return Teigi.PayS.SchemaTable;
             }
         }
         static public string PayATbl
         {
             get
             {
-                return Teigi.PayA.SchmTbl;
+                return Teigi.PayA.SchemaTable;
             }
         }
         //******* JIHAN ****

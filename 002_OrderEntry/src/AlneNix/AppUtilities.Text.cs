@@ -263,6 +263,14 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// 先頭の l 文字を除く
+        /// </summary>
+        public string RemoveStart(string str, int l = 1)
+        {
+            return TextExtensions.RemoveStart(str, l);
+        }
+
+        /// <summary>
         /// 末尾の空白（半角・全角）を除く
         /// </summary>
         public void RemoveValueSpace(ref string str)

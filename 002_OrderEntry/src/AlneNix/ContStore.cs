@@ -13,7 +13,7 @@ namespace AlneNix {
  /// </summary>
  public class ContStore : SqlBuilder {
   public bool GetDefault = false;
-  public virtual string TargetTable { get { return AppStartup.Teigi.Cont.SchmTbl; } }
+  public virtual string TargetTable { get { return AppStartup.Teigi.Cont.SchemaTable; } }
   //
   public SortedList<string, string> GroupList = new SortedList<string, string>();//グループリスト
   public SortedList<string, string> UserList = new SortedList<string, string>();

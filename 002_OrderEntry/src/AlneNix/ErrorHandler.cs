@@ -62,7 +62,7 @@ namespace AlneNix
         /// </summary>
         public void Log(string dBunrJ, string dNote, string dCode, string dBikou)
         {
-            if (!AppStartup.Teigi.Jrnl.IsCreated)
+            if (!AppStartup.Teigi.Journal.IsCreated)
             {
                 return;
             }
@@ -80,7 +80,7 @@ namespace AlneNix
                 try
                 {
                     AppStartup.Log.ProcessNum = AppStartup.Log.Db.GetInt("select max(PROCNUM) from "
-                         + AppStartup.Teigi.Jrnl.SchmTbl) + 1;
+                         + AppStartup.Teigi.Journal.SchmTbl) + 1;
                 }
                 catch (Exception)
                 {
@@ -107,7 +107,7 @@ namespace AlneNix
 
             try
             {
-                AppStartup.Log.Db.ExeSQLNoCheck("Insert into " + AppStartup.Teigi.Jrnl.SchmTbl + " (KUBU,PROCNUM,BUNRJ,NOTE,CODE,BIKOU" + AppStartup.LedgerDb.DateUserStr() + ") " +
+                AppStartup.Log.Db.ExeSQLNoCheck("Insert into " + AppStartup.Teigi.Journal.SchmTbl + " (KUBU,PROCNUM,BUNRJ,NOTE,CODE,BIKOU" + AppStartup.LedgerDb.DateUserStr() + ") " +
                      "values (" + AppStartup.Log.Db.MojiIns("ERR") + ","
                      + AppStartup.Log.ProcessNum.ToString() + ","
                      + AppStartup.Log.Db.MojiIns(dBunrJ) + ","

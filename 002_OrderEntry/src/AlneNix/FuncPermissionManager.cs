@@ -254,9 +254,9 @@ namespace AlneNix
 		{
 			SetObjFunc_Fields(AppStartup.Teigi.Item.dfJKu, fc.OptJyuchuu);
 			SetObjFunc_Fields(AppStartup.Teigi.Item.dfJKu2, fc.OptJyuchuu);
-			SetObjFunc_Fields(AppStartup.Teigi.Zaik.ZaikM, fc.OptJyuchuu);
+			SetObjFunc_Fields(AppStartup.Teigi.StockFieldDefinitions.ZaikM, fc.OptJyuchuu);
 			SetObjFunc("ZaikMGaku", fc.OptJyuchuu);
-			SetObjFunc_Fields(AppStartup.Teigi.Trml.CustName, fc.OptJyuchuu);
+			SetObjFunc_Fields(AppStartup.Teigi.Terminal.CustName, fc.OptJyuchuu);
 			SetObjFunc_Fields(AppStartup.Teigi.Seib.SOrder, fc.OptJyuchuu);
 			SetObjFunc_Fields(AppStartup.Teigi.Seib.SEda, fc.OptJyuchuu);
 			SetObjFunc_Fields(AppStartup.Teigi.AAct.CCode, fc.OptJyuchuu);
@@ -273,7 +273,7 @@ namespace AlneNix
 
 			SetObjFunc_Fields(AppStartup.Teigi.Head.DoSeiban, fc.OptSeiban);
 			SetObjFunc_Fields(AppStartup.Teigi.Head.SeibHku, fc.OptSeiban);
-			SetObjFunc_Fields(AppStartup.Teigi.Prts.Opt, new FuncItem[] { fc.OptSeiban, fc.OptJyuchuu });
+			SetObjFunc_Fields(AppStartup.Teigi.Parts.Opt, new FuncItem[] { fc.OptSeiban, fc.OptJyuchuu });
 			SetObjFunc_Fields(AppStartup.Teigi.Denp.Seiban, fc.OptSeiban);
 			SetObjFunc_Fields(AppStartup.Teigi.Denp.BEda, fc.OptSeiban);
 			SetObjFunc("aDoSeiban", fc.OptSeiban);
@@ -282,7 +282,7 @@ namespace AlneNix
 			SetObjFunc_Fields(AppStartup.Teigi.Head.DoRirekiKo, fc.OptRireki);
 			SetObjFunc_Fields(AppStartup.Teigi.Item.KigenKubu, fc.OptRireki);
 			SetObjFunc_Fields(AppStartup.Teigi.Item.Kigen, fc.OptRireki);
-			SetObjFunc_Fields(AppStartup.Teigi.Zaik.TMKigenOut, fc.OptRireki);
+			SetObjFunc_Fields(AppStartup.Teigi.StockFieldDefinitions.TMKigenOut, fc.OptRireki);
 			SetObjFunc("TMKigenOutGaku", fc.OptRireki);
 			SetObjFunc_Fields(AppStartup.Teigi.Hiki.iPOrder, new FuncItem[] { fc.OptRireki, fc.OptSeiban });
 			SetObjFunc_Fields(AppStartup.Teigi.Hiki.iEda, new FuncItem[] { fc.OptRireki, fc.OptSeiban });
@@ -297,7 +297,7 @@ namespace AlneNix
 			SetObjFunc("aDoRirekiKo", fc.OptRireki);
 
 			SetObjFunc("Signal", fc.OptSingouki);
-			SetObjFunc_Fields(AppStartup.Teigi.Zaik.ChakushuZaik, fc.OptSingouki);
+			SetObjFunc_Fields(AppStartup.Teigi.StockFieldDefinitions.ChakushuZaik, fc.OptSingouki);
 			SetObjFunc_Fields(AppStartup.Teigi.Slip.Dengon, fc.OptSingouki);
 			SetObjFunc_Fields(AppStartup.Teigi.SAct.BDate, fc.OptSingouki);
 			SetObjFunc_Fields(AppStartup.Teigi.SAct.BTime, fc.OptSingouki);

@@ -90,7 +90,7 @@ namespace AlneNix
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK,
                   RequiredVolume.Name + ">=0", "", TFieldTp.tpVol);
 
-      Opt.SetFieldFromField(Teigi.Prts.Opt, MessageTranslator.TransMsg(3234) /*"付加情報"*/ ,
+      Opt.SetFieldFromField(Teigi.Parts.Opt, MessageTranslator.TransMsg(3234) /*"付加情報"*/ ,
                     TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei,
                     "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl);
 

@@ -150,7 +150,7 @@ namespace AlneNix {
                         dBikou = TextExtensions.Substr(dBikou, 0, Teigi.Journal.Bikou.Length);
                 }
 
-                Db.ExeSQLNoCheck("Insert into " + Teigi.Journal.SchmTbl //INSERT
+                Db.ExeSQLNoCheck("Insert into " + Teigi.Journal.SchemaTable //INSERT
                     + " (KUBU,PROCNUM,BUNRJ,NOTE,BIKOU" + Db.DateUserStr(false) + ") values "
                     + "(" + Db.QuoteValue("LOG") + "," + ProcessNum + "," + Db.QuoteValue(dBunrJ) + ","
                     + Db.QuoteValue(dNote) + "," + Db.QuoteValue(dBikou) + Db.DateUserVal(false) + ")");
@@ -185,19 +185,19 @@ namespace AlneNix {
                     if (ProcessNum < 0)
                         ProcessNum = AppStartup.ClientDb.GetMaxID(AppStartup.JrnlTbl); //新処理番号
                     //行の挿入
-                    Db.ExeSQLNoCheck("Insert into " + Teigi.Journal.SchmTbl
+                    Db.ExeSQLNoCheck("Insert into " + Teigi.Journal.SchemaTable
                         + " (KUBU,PROCNUM,BUNRJ,NOTE,BIKOU" + AppStartup.LedgerDb.DateUserStr(false) + ") values "
                         + "(" + Db.QuoteValue("LOG") + "," + ProcessNum + ","
                         + Db.QuoteValue(MessageTranslator.TransMsg(9242)) + "," + Db.QuoteValue(dNote) + "," + Db.QuoteValue("") + AppStartup.LedgerDb.DateUserVal(false) + ")");
 
                     //挿入した行を取得
-                    autoLogJid = Db.GetInt("select max(JID) from " + Teigi.Journal.SchmTbl);
+                    autoLogJid = Db.GetInt("select max(JID) from " + Teigi.Journal.SchemaTable);
                     // The row just inserted is assumed to be the highest JID, but another client
                     // may have inserted after it, so the search steps back one JID at a time and
                     // matches on NOTE; at most 11 JIDs are tried, e.g. from max 500 down to 490.
                     bool found = false;
                     for (;;) {
-                        if (Db.GetInt("select count(JID) from " + Teigi.Journal.SchmTbl + " where JID=" + autoLogJid.ToString()
+                        if (Db.GetInt("select count(JID) from " + Teigi.Journal.SchemaTable + " where JID=" + autoLogJid.ToString()
                             + " and NOTE=" + Db.QuoteValue(dNote)) != 0) {
                             found = true;
                             break;
@@ -224,7 +224,7 @@ namespace AlneNix {
         public void AddAutoLog(string dBikou = "Done") { //自動実行ログをBikouへ追加
             if (!AppGlobals.AutoTask.On)
                 return;
-            Db.ExeSQLNoCheck("update " + Teigi.Journal.SchmTbl //update
+            Db.ExeSQLNoCheck("update " + Teigi.Journal.SchemaTable //update
                 + " set BIKOU=BIKOU+" + Db.QuoteValue(" /" + dBikou) + Db.SetInputDate(false)
                 + " where JID=" + autoLogJid.ToString());
         }
@@ -252,7 +252,7 @@ namespace AlneNix {
             // non-JRNL process, so the comparison below has a real starting point.
             if (ProcessNum == -1 && dir != 9) //最後の整理番号が不定で、指定が「最大」以外の場合
             {
-                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchmTbl + " where " //仮想行を最初に
+                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchemaTable + " where " //仮想行を最初に
                     + AppStartup.LedgerDb.NotEqOrNull("KUBU", Db.QuoteValue("JRNL")) + _iu_sql);
                 if (i.HasValue)
                     ProcessNum = i.Value;
@@ -261,13 +261,13 @@ namespace AlneNix {
             // ProcessNum; any other value leaves ProcessNum unchanged unless it was anchored
             // above.
             if (dir == 9) //最大
-                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchmTbl + " where "
+                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchemaTable + " where "
                     + AppStartup.LedgerDb.NotEqOrNull("KUBU", Db.QuoteValue("JRNL")) + _iu_sql);
             else if (dir == 1) //仮想行より新しい
-                i = Db.GetIntEx("select min(PROCNUM) from " + Teigi.Journal.SchmTbl + " where "
+                i = Db.GetIntEx("select min(PROCNUM) from " + Teigi.Journal.SchemaTable + " where "
                     + AppStartup.LedgerDb.NotEqOrNull("KUBU", Db.QuoteValue("JRNL")) + _iu_sql + " and PROCNUM>" + ProcessNum);
             else if (dir == -1) //仮想行より古い
-                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchmTbl + " where "
+                i = Db.GetIntEx("select max(PROCNUM) from " + Teigi.Journal.SchemaTable + " where "
                     + AppStartup.LedgerDb.NotEqOrNull("KUBU", Db.QuoteValue("JRNL")) + _iu_sql + " and PROCNUM<" + ProcessNum);
             if (i.HasValue)
                 ProcessNum = i.Value; //取得した場合だけ更新
@@ -342,7 +342,7 @@ namespace AlneNix {
 
             // JRNL rows take their process number from fMRPCount, not ProcessNum, and are excluded
             // from GetMaxLogProcessNum.
-            Db.ExeSQLNoCheck(@"Insert into " + Teigi.Journal.SchmTbl //仮想行挿入
+            Db.ExeSQLNoCheck(@"Insert into " + Teigi.Journal.SchemaTable //仮想行挿入
                 + " (KUBU,PROCNUM,MSGNUM,BUNRJ,NOTE,CODE,BIKOU" + AppStartup.LedgerDb.DateUserStr(false) + ")\r\n values \r\n("
                 + Db.QuoteValue("JRNL") + "," 
                 + AppGlobals.fMRPCount + "," + dNumb + "," + Db.QuoteValue(dBunrJ) + "," + Db.QuoteValue(dNote) + "," + Db.QuoteValue(dCode)

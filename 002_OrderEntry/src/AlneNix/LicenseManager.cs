@@ -939,7 +939,7 @@ namespace AlneNix
                 }
 
                 ClRLTX.ExeSQLNoCheck(
-                    "Insert into " + Teigi.Journal.SchmTbl +
+                    "Insert into " + Teigi.Journal.SchemaTable +
                     " (KUBU,PROCNUM,BUNRJ,NOTE,BIKOU" + ClRLTX.DateUserStr(false) + ") values (" +
                     ClRLTX.QuoteValue(cSe_Log) + "," +
                     ProcNum.ToString() + "," +

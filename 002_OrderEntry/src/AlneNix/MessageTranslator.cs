@@ -27,20 +27,23 @@ namespace AlneNix
 
 	    public static string SampleTranslation = "未翻訳";
 	    public static bool GlobalVer = true;
-	    public static string CfgLanguage = "";
+	    /// <summary>
+	    /// 設定ファイルの言語
+	    /// </summary>
+	    public static string CfgLanguage { get { return ServiceConfig.MyLanguage; } }
 	    public static string SelectedLanguage = null;
 	    public static string SvName = "", DbName = "", UsName = "", PWord = "";
 	    public static bool TALVERIOMode = false;
 	    public const string CrLfm = "\r\n";
 
 	    /// <summary>
-	    /// 読み込んだ言語。読むと、まだ辞書が読めていなければ読み込む（SetLang）
+	    /// 読み込んだ言語。読むと、まだ辞書が読めていなければ、設定の言語（無ければ前の言語、それも無ければ Japanese）で読み込む（SetLang）
 	    /// </summary>
 	    public static string ReadLanguage
 	    {
 	        get
 	        {
-	            if (!dctReady) SetLang(string.IsNullOrEmpty(_ReadLanguage) ? (string.IsNullOrEmpty(ServiceConfig.MyLanguage) ? "Japanese" : ServiceConfig.MyLanguage) : _ReadLanguage);
+	            if (!dctReady) SetLang(!string.IsNullOrEmpty(CfgLanguage) ? CfgLanguage : (string.IsNullOrEmpty(_ReadLanguage) ? "Japanese" : _ReadLanguage));
 	            return _ReadLanguage;
 	        }
 	        set { _ReadLanguage = value; }

@@ -11,7 +11,7 @@ namespace AlneNix
     {
         public override string TargetTable
         {
-            get { return AppStartup.Teigi.Mnge.SchmTbl; }
+            get { return AppStartup.Teigi.Mnge.SchemaTable; }
         }
 
         public SettingStore(string _Name) : base(_Name) { }

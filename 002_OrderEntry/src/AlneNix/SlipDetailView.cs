@@ -193,7 +193,7 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             //オプション
-            Opt.SetFieldFromField(Teigi.Prts.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind,
+            Opt.SetFieldFromField(Teigi.Parts.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind,
                 TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(31987), null, "");
 
             //製番
@@ -213,11 +213,11 @@ namespace AlneNix
                 TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(24359), null, "");
 
             //実働時間
-            DTime.SetFieldFromField(Teigi.Jika.DTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind,
+            DTime.SetFieldFromField(Teigi.Schedule.DTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind,
                 TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13779), null, "");
 
             //標準時間
-            STime.SetFieldFromField(Teigi.Jika.STime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind,
+            STime.SetFieldFromField(Teigi.Schedule.STime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind,
                 TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13779), null, "");
 
             //金額
@@ -291,7 +291,7 @@ namespace AlneNix
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899), null, null);
 
             //REV
-            Rev.SetFieldFromField(Teigi.Prts.Rev, MessageTranslator.TransMsg(15174),
+            Rev.SetFieldFromField(Teigi.Parts.Rev, MessageTranslator.TransMsg(15174),
                 TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 
             //納入指示

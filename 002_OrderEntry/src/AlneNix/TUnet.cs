@@ -18,7 +18,7 @@ namespace AlneNix {
         public ContData(SqlBuilder dbl) {
             SetDBCtrl(dbl);
             if (DbControl != null && DbControl.teigi != null) {
-                tName = DbControl.teigi.Cont.SchmTbl;
+                tName = DbControl.teigi.Cont.SchemaTable;
             }
         }
 
@@ -27,7 +27,7 @@ namespace AlneNix {
             SetDBCtrl(ContLib);
             ContLibrary = ContLib;
             if (DbControl != null && DbControl.teigi != null) {
-                tName = DbControl.teigi.Cont.SchmTbl;
+                tName = DbControl.teigi.Cont.SchemaTable;
             }
         }
 
@@ -194,7 +194,7 @@ namespace AlneNix {
             MngeLibrary = MngeLib;
             if (DbControl != null && DbControl.teigi != null)
             {
-                tName = DbControl.teigi.Mnge.SchmTbl;
+                tName = DbControl.teigi.Mnge.SchemaTable;
             }
         }
         public bool Add(TMngeRc rc)

@@ -598,7 +598,7 @@ namespace AlneNix
                 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(3236));
 
             // DTSum
-            DTSum.SetFieldFromField(Teigi.Jika.DTime, MessageTranslator.TransMsg(4743), TFieldKind.UnKind, TFieldType.Unknown,
+            DTSum.SetFieldFromField(Teigi.Schedule.DTime, MessageTranslator.TransMsg(4743), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12031));
 
             // 段数
@@ -606,11 +606,11 @@ namespace AlneNix
                 IdSource.NumKeta, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12032));
 
             // ADTime 合計開始時間
-            ADTime.SetFieldFromField(Teigi.Jika.DTime, MessageTranslator.TransMsg(3166), TFieldKind.UnKind, TFieldType.Unknown,
+            ADTime.SetFieldFromField(Teigi.Schedule.DTime, MessageTranslator.TransMsg(3166), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31953));
 
             // 中断開始時刻
-            SouTime.SetFieldFromField(Teigi.Jika.STime, MessageTranslator.TransMsg(3169), TFieldKind.UnKind, TFieldType.Unknown,
+            SouTime.SetFieldFromField(Teigi.Schedule.STime, MessageTranslator.TransMsg(3169), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(994));
 
             // 総数
@@ -618,7 +618,7 @@ namespace AlneNix
                 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1000));
 
             // 中断終了時刻
-            ATime.SetFieldFromField(Teigi.Jika.STime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Unknown,
+            ATime.SetFieldFromField(Teigi.Schedule.STime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31953));
 
             // 備考

@@ -1258,6 +1258,14 @@ namespace AlneNix
             if (NoDup && ary.Contains(str)) return;
             ary = ary.Concat(new string[] { str }).ToArray();
         }
+        /// <summary>Length 文字を超えるときは AddStr を含めて Length 文字に切る</summary>
+        public static string CutStr(this string str, int Length, string AddStr)
+        {
+            if (str == null) return "";
+            if (str.Length <= Length) return str;
+            int l = Length - (AddStr ?? "").Length;
+            return (l > 0 ? str.Substring(0, l) : "") + AddStr;
+        }
         /// <summary>入力日時(INPUTDATE)の形の現在日時</summary>
         public static decimal Now
         {

@@ -118,7 +118,7 @@ namespace AlneNix
                     , false , 0 , TRequired.NullOK , TNotNull.NullOK , "" , ""
                     , TFieldTp.tpNon , 0 , lPaEma , ImeMode.NoControl
                     , "" , null , null , "" , null , "");
-            Opt.SetFieldFromField(Teigi.Prts.Opt ,
+            Opt.SetFieldFromField(Teigi.Parts.Opt ,
                 MessageTranslator.TransMsg(3234) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
@@ -146,14 +146,14 @@ namespace AlneNix
                     , false , 0 , TRequired.NullOK , TNotNull.NullOK , "" , ""
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
                     , "" , null , null , MessageTranslator.TransMsg(39836) , null , "");
-            DTime.SetFieldFromField(Teigi.Jika.DTime ,
+            DTime.SetFieldFromField(Teigi.Schedule.DTime ,
                   MessageTranslator.TransMsg(3184) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
                     , true , null , TRequired.NullOK , TNotNull.NullOK , "" , ""
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
                     , null , null , null , MessageTranslator.TransMsg(13779) , null , "");
-            STime.SetFieldFromField(Teigi.Jika.STime ,
+            STime.SetFieldFromField(Teigi.Schedule.STime ,
                 MessageTranslator.TransMsg(3185) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec
@@ -253,7 +253,7 @@ namespace AlneNix
                     , false , 0 , TRequired.NullOK , TNotNull.NullOK , "" , ""
                     , TFieldTp.tpNon , 0 , null , ImeMode.NoControl
                     , "" , null , null , MessageTranslator.TransMsg(3230) , null , "");
-            Rev.SetFieldFromField(Teigi.Prts.Rev ,
+            Rev.SetFieldFromField(Teigi.Parts.Rev ,
                  MessageTranslator.TransMsg(15174) , TFieldKind.UnKind , TFieldType.Unknown
                     , (int)0 //Length
                     , (int)0 //Dec

@@ -85,7 +85,7 @@ namespace AlneNix
             PlannedVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1092), null, ""); //'返却数
             // Opt, CRate, MultiDeliveryFlag and DoSeiban use Misettei for both required and
             // not-null, leaving these settings as they are.
-            Opt.SetFieldFromField(Teigi.Prts.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1092), null, ""); //OptCode,          'オプション記号
+            Opt.SetFieldFromField(Teigi.Parts.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1092), null, ""); //OptCode,          'オプション記号
             // The type is given explicitly as Decimal here, not taken from the referenced field as
             // Unknown.
             Price.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3355), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJCTank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, ""); //JPrice,           '単価

@@ -143,7 +143,7 @@ namespace OrderEntry
             {
                 if (!MainDh.Database.FieldExist("BUN"))
                 {
-                    UiMessages.MsgS(MessageTranslator.TransMsg(39895), AppStartup.Teigi.GnkI.TableCaption, null);
+                    UiMessages.MsgS(MessageTranslator.TransMsg(39895), AppStartup.Teigi.CostIndex.TableCaption, null);
                     this.Close();
                     return;
                 }

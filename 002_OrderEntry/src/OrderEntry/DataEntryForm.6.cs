@@ -361,7 +361,7 @@ namespace OrderEntry
             decimal d;
             DateTime dt;
             if (decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out d) || DateTime.TryParse(s, out dt)) return s;
-            return SqlHelper.MojiIns(s);
+            return AppStartup.LedgerDb.MojiIns(s);
         }
         /// <summary>
         /// Returns false at once when ValChk fails. Returns true when any field fails the screen

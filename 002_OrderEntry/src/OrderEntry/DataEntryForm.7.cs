@@ -191,7 +191,7 @@ namespace OrderEntry
 				if (Dh.Database.tName.In(AppStartup.ZuCdTbl))
 				{
 					if (Dh.Database.Changed("CODE") || Dh.Database.Changed("MAINBUMO"))
-						SqlHelper.CheckItemErrExit(Dh.Database.Code, Dh.Database.MainBumo, AppStartup.Teigi.ZuCd.TableCaption);
+						SqlHelper.CheckItemErrExit(Dh.Database.Code, Dh.Database.MainBumo, AppStartup.Teigi.DrawingCode.TableCaption);
 					return;
 				}
 				// Slip, receipt, journal, project and the other listed tables skip the master-code

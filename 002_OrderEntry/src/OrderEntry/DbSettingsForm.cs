@@ -401,9 +401,9 @@ namespace OrderEntry {
 			foreach (AlneNix.TxTable oneTable in AlneNix.AppStartup.Teigi.Tables) {
 				if (oneTable.TableType == AlneNix.TTableType.View) {
 					if (new List<AlneNix.TxTable> {
-						AlneNix.AppStartup.Teigi.VDnp, AlneNix.AppStartup.Teigi.VHtp, AlneNix.AppStartup.Teigi.Ukeb, AlneNix.AppStartup.Teigi.Kaik,
-						AlneNix.AppStartup.Teigi.GnkS, AlneNix.AppStartup.Teigi.ZaiS, AlneNix.AppStartup.Teigi.Urik, AlneNix.AppStartup.Teigi.Sika,
-						AlneNix.AppStartup.Teigi.Mitu, AlneNix.AppStartup.Teigi.GnkI, AlneNix.AppStartup.Teigi.AtoK,
+						AlneNix.AppStartup.Teigi.VoucherView, AlneNix.AppStartup.Teigi.JudgmentView, AlneNix.AppStartup.Teigi.Payable, AlneNix.AppStartup.Teigi.Accounting,
+						AlneNix.AppStartup.Teigi.CostSecondary, AlneNix.AppStartup.Teigi.StockSub, AlneNix.AppStartup.Teigi.Urik, AlneNix.AppStartup.Teigi.Sika,
+						AlneNix.AppStartup.Teigi.Mitu, AlneNix.AppStartup.Teigi.CostIndex, AlneNix.AppStartup.Teigi.Adjust,
 					}.Contains(oneTable)) {
 						initCheck = checkView;
 						tableList.Add(new TableItem(initCheck,

@@ -101,7 +101,7 @@ namespace OrderEntry
                 AppGlobals.LockLocalWaitMSec = (int)Math.Ceiling(Config.LockLocalWaitSec * 1000);
                 AppGlobals.KeySearch = Config.KeySearch;
 
-                if (AppStartup.Teigi.Chng.IsCreated)
+                if (AppStartup.Teigi.Change.IsCreated)
                 {
                     Action<string> abort = ShowHelpMessage;
                     // Oracle databases get ReadCommitted; the others must accept snapshot

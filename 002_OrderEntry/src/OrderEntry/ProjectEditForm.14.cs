@@ -62,7 +62,7 @@ public partial class ProjectEditForm : DataEntryForm
             {
                 AppStartup.Err.Exit(MessageTranslator.TransMsg(35742) + " → " + prc.Code + "\r\n\r\n" + MessageTranslator.TransMsg(35743));
             }
-            SqlHelper.CheckItemErrExit(prc.Code, zzcdBumon, AppStartup.Teigi.ZuCd.TableCaption);
+            SqlHelper.CheckItemErrExit(prc.Code, zzcdBumon, AppStartup.Teigi.DrawingCode.TableCaption);
             // If a head record exists, the row is loaded from the item master for the main
             // department. If not, it is built from the ZuCd record and the item is registered.
             if (djEH_.GetSQL("select * from "+AppStartup.HeadTbl+" where CODE=" + SqlHelper.MojiIns(prc.Code)))
@@ -515,7 +515,7 @@ public partial class ProjectEditForm : DataEntryForm
                         {
                             AppStartup.Err.Exit(MessageTranslator.TransMsg(35742) + " → " + prc.Code + "\r\n\r\n" + MessageTranslator.TransMsg(35743));
                         }
-                        SqlHelper.CheckItemErrExit(prc.Code, zzcdBumon, AppStartup.Teigi.ZuCd.TableCaption);
+                        SqlHelper.CheckItemErrExit(prc.Code, zzcdBumon, AppStartup.Teigi.DrawingCode.TableCaption);
                         if (djEH_.GetSQL("select * from "+AppStartup.HeadTbl+" where CODE=" + SqlHelper.MojiIns(prc.Code)))
                         {
                             if (SqlHelper.GetInt("select count(CODE) from "+AppStartup.ItemTbl+" where CODE=" + SqlHelper.MojiIns(prc.Code) + " and BUMO=" + SqlHelper.MojiIns(zzcdBumon)) > 0)

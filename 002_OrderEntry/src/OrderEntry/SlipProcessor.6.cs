@@ -47,7 +47,7 @@ namespace OrderEntry
                     return ret;
                 }
                 string MSG = "";
-                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                 {
                     MSG = MessageTranslator.TransMsg(20712);
                 }
@@ -57,7 +57,7 @@ namespace OrderEntry
                 }
                 AppStartup.Counter.CMsg(MSG);
 
-                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                 {
                     MSG = MessageTranslator.TransMsg(21097);
                 }
@@ -88,7 +88,7 @@ namespace OrderEntry
                     return ret;
                 }
 
-                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                 {
                     MSG = MessageTranslator.TransMsg(20716);
                 }
@@ -107,7 +107,7 @@ namespace OrderEntry
                 WSQL = "Select tw.*,tb.CJYUN as B_CJYUN,tb.TEMPBID,tb.BRITU as B_BRITU,tb.BRITU as BUNBOBRITU,tb.LOTS as B_LOTS,tb.BMAX as B_BMAX,tw." + VolField + " as ORGRCVOL,tw." + VolField + " as BUNKRCVOL,tw." + VolField + " as BUNKLOTVOL,tw." + VolField + " as MAXLOTVOL,tw." + VolField + " as SUMKVOL,tw." + VolField + " as TYOUSEIVOL From " + TempWorkTbl + " tw," + TempBunkTbl + " tb Where 1=2";
                 if (!Database.Ddl.TempTable.CreateTempTableFromSubQuery(ref TempWorkTbl2, WSQL, new List<string>(), CreateAsPermanentTbl))
                 {
-                    if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                    if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                     {
                         MSG = MessageTranslator.TransMsg(20717);
                     }
@@ -138,7 +138,7 @@ namespace OrderEntry
                         WSQL = "Select  tw.CODE,tw.BUMO,tw.NEXTBUMO,tw." + DateField + ",tw." + VolField + ",tb.VENDOR,tb.BKUBU,tb.SDATE,tb.EDATE,tb.TAISHOU,tb.BMAX From " + TempWorkTbl + " tw," + TempBunkTbl + " tb Where (" + MakeBunkJokenStr(BunkatuMasterTbl, DateField, VolField, "tb", "tw", IncludeValIsTAISHOU) + ") and 1<(Select  Count(tb2.VENDOR)  From " + TempWorkTbl + " tw2," + TempBunkTbl + " tb2 Where (" + MakeBunkJokenStr(BunkatuMasterTbl, DateField, VolField, "tb2", "tw2", IncludeValIsTAISHOU) + ")  and tw.CODE=tw2.CODE and tw.BUMO=tw2.BUMO and tw.NEXTBUMO=tw2.NEXTBUMO and tw." + DateField + "=tw2." + DateField + " and tb.VENDOR=tb2.VENDOR)";
                         if (tName.GetSQL(WSQL))
                         {
-                            if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                            if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                             {
                                 MSG = MessageTranslator.TransMsg(21103);
                             }
@@ -149,7 +149,7 @@ namespace OrderEntry
                             AppStartup.Err.Log(MSG);
                             do
                             {
-                                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                                if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                                 {
                                     MSG = MessageTranslator.TransMsg(21105) + tName.Code + MessageTranslator.TransMsg(145) + tName.Bumo + MessageTranslator.TransMsg(13128) + tName.NextBumo + MessageTranslator.TransMsg(113) + tName.GetStr(DateField) + MessageTranslator.TransMsg(15) + tName.GetStr(VolField) + MessageTranslator.TransMsg(21106) + tName.Vendor + MessageTranslator.TransMsg(21107) + tName.SegmentCode.ToString() + MessageTranslator.TransMsg(21108) + tName.SDate + MessageTranslator.TransMsg(21109) + tName.EDate + MessageTranslator.TransMsg(21110) + Ui.ConvS(tName.Taishou) + MessageTranslator.TransMsg(21111) + Ui.ConvS(tName.BMax);
                                 }
@@ -379,7 +379,7 @@ namespace OrderEntry
                         return ret;
                     }
 
-                    if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsFc.TableName)
+                    if (BunkatuMasterTbl.TableName == AppStartup.Teigi.HsForecast.TableName)
                     {
                         // For this master, the split rows' CJYUN takes the supplier rank.
                         SQL = "Update " + TempWorkTbl2 + " Set CJYUN=TEMPBID";

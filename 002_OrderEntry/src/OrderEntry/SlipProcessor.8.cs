@@ -545,7 +545,7 @@ namespace OrderEntry
 				str = ">";
 			}
 
-			if (table.TableName == AlneNix.AppStartup.Teigi.HsFc.TableName)
+			if (table.TableName == AlneNix.AppStartup.Teigi.HsForecast.TableName)
 			{
 				ret = Ui.AddPeriod(alias) + "CODE=" + Ui.AddPeriod(periodAlias) + "CODE and (" + Ui.AddPeriod(alias) + dateColumn + " between " + Ui.AddPeriod(periodAlias) + "SDATE and " + Ui.AddPeriod(periodAlias) + "EDATE) and " + Ui.AddPeriod(alias) + valueColumn + str + Ui.AddPeriod(periodAlias) + "TAISHOU and " + Ui.AddPeriod(periodAlias) + "BKUBU in (0,1)";
 			}
@@ -563,7 +563,7 @@ namespace OrderEntry
 		{
 
 			string ret = "";
-			if (table.TableName == AlneNix.AppStartup.Teigi.HsFc.TableName)
+			if (table.TableName == AlneNix.AppStartup.Teigi.HsForecast.TableName)
 			{
 				ret = Ui.AddPeriod(alias) + "BKUBU in (0,1)";
 			}

@@ -807,7 +807,7 @@ namespace OrderEntry
         string aPath = Path.GetDirectoryName(Application.ExecutablePath);
         dt.GetSQL("Select * From " + AppStartup.VDnpTbl);
         dt.Table.TableName = AppStartup.VDnpTbl;
-        UiMessages.SaveTo(dt.Table, TFileType.direct_xmlNoSchma, aPath, AppStartup.Teigi.VDnp.fName, "", AppUtilities.TFileExistMode.Stop, null);
+        UiMessages.SaveTo(dt.Table, TFileType.direct_xmlNoSchma, aPath, AppStartup.Teigi.VoucherView.fName, "", AppUtilities.TFileExistMode.Stop, null);
 
 
       }
@@ -1876,7 +1876,7 @@ namespace OrderEntry
 
         using (FileExporter Fb = new FileExporter())
         {
-          Fb.SaveTo(TFileType2.csv, dt.Table, Path.Combine(aPath, AppStartup.Teigi.VDnp.fName));
+          Fb.SaveTo(TFileType2.csv, dt.Table, Path.Combine(aPath, AppStartup.Teigi.VoucherView.fName));
         }
 
 
