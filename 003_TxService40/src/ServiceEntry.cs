@@ -16,7 +16,7 @@ namespace TxService40
             // or the process logs both dates and exits before registering the service.
             if (ReleaseDate != "$$$" && ReleaseDate != AppGlobals.cReleaseDate)
             {
-                tt.Log.Text(MessageTranslator.TransMsg(46997) + "\r\n" + MessageTranslator.TransMsg(44467) + " = " + ReleaseDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppGlobals.cReleaseDate);
+                AppGlobals.Log.Text(MessageTranslator.TransMsg(46997) + "\r\n" + MessageTranslator.TransMsg(44467) + " = " + ReleaseDate + "\r\n" + MessageTranslator.TransMsg(39672) + " = " + AppGlobals.cReleaseDate);
                 return;
             }
 

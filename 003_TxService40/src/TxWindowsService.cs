@@ -55,7 +55,7 @@ namespace TxService40
             LicenseManager.ServerManager.DeleteAll(true, false, true);
 
             // The stop mail is sent, and completion waited for, only when a key is present.
-            if (CJmUYf.isNotNull(LicenseCore.MailLicenseMedia.NKey))
+            if (TextExtensions.isNotNull(LicenseCore.MailLicenseMedia.NKey))
             {
                 ((LicenseCore.ILicenseMedia)new LicenseCore.MailLicenseMedia()).SendMail(AppGlobals.MailMarkOfStop);
                 LicenseMailClient.Wait(true);
@@ -73,10 +73,10 @@ namespace TxService40
                 // With no start parameters the path stays empty and AppStartup receives "".
                 if (!(args == null))
                 {
-                    sConfigFilePath = FMJg_HGdu.GetArgs(args);
-                    if (CJmUYf.isNotNull(sConfigFilePath))
+                    sConfigFilePath = ServiceConfig.GetArgs(args);
+                    if (TextExtensions.isNotNull(sConfigFilePath))
                     {
-                        tt.FF.ConfigFilePath = sConfigFilePath;
+                        AppGlobals.FF.ConfigFilePath = sConfigFilePath;
                     }
                 }
 
@@ -88,7 +88,7 @@ namespace TxService40
             }
             catch(Exception ex)
             {
-                tt.UL.WriteEventLog_New(MessageTranslator.TransMsg(32230) + "\r\n" + ex.Message, EventLogEntryType.Information, ".", "");
+                AppGlobals.UL.WriteEventLog_New(MessageTranslator.TransMsg(32230) + "\r\n" + ex.Message, EventLogEntryType.Information, ".", "");
 
                 LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32230), true);
             }

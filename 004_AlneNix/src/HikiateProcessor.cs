@@ -22,7 +22,7 @@ namespace AlneNix
             bool Result = true;
             ProjectTable cfg = new ProjectTable();
             ProjectTable projPOrderCfg = new ProjectTable();
-            SlipQuery projPOrderSlip = new SlipQuery();
+            SlipTable projPOrderSlip = new SlipTable();
             TSlipRc pOrderSlip = default(TSlipRc);
             String whereStr = "";
 
@@ -208,19 +208,19 @@ namespace AlneNix
         }
 
         public void HikiateOneSlip(
-          TableBase hd,
-          SlipQuery oyaSlipRc,
-          SlipQuery hikiateSlip)
+          HikiTable hd,
+          SlipTable oyaSlipRc,
+          SlipTable hikiateSlip)
         {
             //引当先の未引当がない場合は飛ばす
 
-            if (hikiateSlip.KVol0 - hikiateSlip.HVol == 0)
+            if (hikiateSlip.KeyVolumeOriginal - hikiateSlip.HVolume == 0)
             {
                 return;
             }
 
             hd.iPOrder = hikiateSlip.POrder;
-            hd.iEda = hikiateSlip.PEda;
+            hd.iEda = hikiateSlip.ProcessBranch;
 
             hd.Seiban = oyaSlipRc.Seiban;
             hd.BEda = oyaSlipRc.BEda;
@@ -235,9 +235,9 @@ namespace AlneNix
 
                 // overKVol is what still has to be placed; each seiban takes at most its own open
                 // amount, e.g. request 10 against seibans open 4 and 3 leaves 3 over.
-                decimal overKVol = hd.KVol;
+                decimal overKVol = hd.KeyVolume;
 
-                if (tehaiDetail.GetSQL("select * from " + AppGlobals.LnkPTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda)) !=
+                if (tehaiDetail.GetSQL("select * from " + AppGlobals.LnkPTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.ProcessBranch)) !=
                     false)
                 {
                     // The loop stops early once the whole request is placed, even if more link
@@ -261,8 +261,8 @@ namespace AlneNix
                     {
                         // The leftover is split into a new hikiate row with no slip and no seiban,
                         // so it stays open; hd keeps only the part that was placed.
-                        hd.KVol = hd.KVol - overKVol;
-                        hd.KVol0 = hd.KVol;
+                        hd.KeyVolume = hd.KeyVolume - overKVol;
+                        hd.KeyVolumeOriginal = hd.KeyVolume;
 
                         THikiRc newHikiRow = hd.All;
 
@@ -291,13 +291,13 @@ namespace AlneNix
                     hikiateSlip.BEda = oyaSlipRc.BEda;
                 }
 
-                decimal noHikiate = hikiateSlip.KVol0 - hikiateSlip.HVol;
+                decimal noHikiate = hikiateSlip.KeyVolumeOriginal - hikiateSlip.HVolume;
 
                 // If the request fits in the open amount it is placed whole and no split row is
                 // made.
-                if (hd.KVol <= noHikiate)
+                if (hd.KeyVolume <= noHikiate)
                 {
-                    hikiateSlip.HVol = hikiateSlip.HVol + hd.KVol;
+                    hikiateSlip.HVolume = hikiateSlip.HVolume + hd.KeyVolume;
                 }
                 else
                 {
@@ -305,14 +305,14 @@ namespace AlneNix
                     // placed, and a new open row of 4 is inserted.
                     THikiRc newHikiRow = hd.All;
 
-                    decimal beforeKVol = hd.KVol;
-                    hd.KVol = noHikiate;
-                    hd.KVol0 = hd.KVol;
-                    hikiateSlip.HVol = hikiateSlip.HVol + noHikiate;
+                    decimal beforeKVol = hd.KeyVolume;
+                    hd.KeyVolume = noHikiate;
+                    hd.KeyVolumeOriginal = hd.KeyVolume;
+                    hikiateSlip.HVolume = hikiateSlip.HVolume + noHikiate;
 
                     newHikiRow.ClearIP();
                     newHikiRow.ClearSeib();
-                    newHikiRow.KVol = beforeKVol - hd.KVol;
+                    newHikiRow.KVol = beforeKVol - hd.KeyVolume;
                     newHikiRow.KVol0 = newHikiRow.KVol;
                     newHikiRow.HID = IdCounter.GetMaxID(AppGlobals.HikiTbl);
 
@@ -327,11 +327,11 @@ namespace AlneNix
 
                 //製番引当が終わっているのは問題なので行ける限り引当する（特に２製番以上にまたがったときヤバい）
 
-                TableBase RAIiData = new TableBase();
+                HikiTable RAIiData = new HikiTable();
 
                 // All kit hikiate rows (DOSEIBAN 1 or 2) placed on this slip get its seiban, and
                 // that seiban is carried down to their own slips.
-                if (RAIiData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) +
+                if (RAIiData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.ProcessBranch) +
                                     " and " + Database.IsNotNull("IPORDER") + " and DOSEIBAN in(1,2)") != false)
                 {
                     do
@@ -355,7 +355,7 @@ namespace AlneNix
             }
         }
 
-        public void SetSeibanHikiZumiOnly(TableBase hd)
+        public void SetSeibanHikiZumiOnly(HikiTable hd)
         {
             // Only rows that are placed on a slip and are not DoSeiban 0 carry their seiban on.
             if (hd.iPOrder.isNull() || hd.DoSeiban == 0)
@@ -363,7 +363,7 @@ namespace AlneNix
                 return;
             }
 
-            SlipQuery hikiateSlip = new SlipQuery();
+            SlipTable hikiateSlip = new SlipTable();
 
             if (hikiateSlip.GetSQL("select * from " + AppGlobals.SlipTbl + " where " + Database.MakePOrderEKStr(hd.iPOrder, hd.iEda)) !=
                 false)
@@ -375,11 +375,11 @@ namespace AlneNix
                     hikiateSlip.Seiban = hd.Seiban;
                     hikiateSlip.BEda = hd.BEda;
 
-                    TableBase lData = new TableBase();
+                    HikiTable lData = new HikiTable();
 
                     // Rows on this slip that have no seiban but are placed on a further slip
                     // recurse one level down; the chain ends when a slip already has a seiban.
-                    if (lData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.PEda) + " and " +
+                    if (lData.GetSQL("select * from " + AppGlobals.HikiTbl + " where " + Database.MakePOrderEStr(hikiateSlip.POrder, hikiateSlip.ProcessBranch) + " and " +
                                      Database.IsNull("SEIBAN") + " and " + Database.IsNotNull("IPORDER")) != false)
                     {
                         do
@@ -399,8 +399,8 @@ namespace AlneNix
         }
 
         public void HikiateS_Seiban(
-          TableBase hd,
-          SlipQuery oyaSlipData,
+          HikiTable hd,
+          SlipTable oyaSlipData,
           SeibanTable hikiateSSeib)
         {
             // A seiban with nothing left open is skipped, and hd is left untouched.
@@ -409,11 +409,11 @@ namespace AlneNix
                 return;
             }
 
-            decimal restKVol = hd.KVol;
+            decimal restKVol = hd.KeyVolume;
             decimal hikiKVol = 0;
 
             PurchaseLinkLedger tehaiCfg = new PurchaseLinkLedger();
-            SlipQuery currentSlip = new SlipQuery();
+            SlipTable currentSlip = new SlipTable();
 
             if (tehaiCfg.GetSQL("select * from " + AppGlobals.LnkPTbl + " where SEIBAN=" + Database.MojiIns(hikiateSSeib.Seiban) + " and BEDA=" + hikiateSSeib.BEda) != false)
             {
@@ -424,7 +424,7 @@ namespace AlneNix
                     {
                         decimal tehaiHikiZumiKVol =
                             Database.GetDcm("select sum(KVOL) from " + AppGlobals.HikiTbl + " where IPORDER=" +
-                                      Database.MojiIns(currentSlip.POrder) + " and IEDA=" + currentSlip.PEda);
+                                      Database.MojiIns(currentSlip.POrder) + " and IEDA=" + currentSlip.ProcessBranch);
                         // What is still free on a link is the linked HVol minus everything already
                         // placed on that slip; zero or less skips it, so a slip is never given
                         // more than was ordered.
@@ -435,21 +435,21 @@ namespace AlneNix
                         if (hikiNKVol > 0)
                         {
                             hd.iPOrder = currentSlip.POrder;
-                            hd.iEda = currentSlip.PEda;
+                            hd.iEda = currentSlip.ProcessBranch;
 
                             //計上データは未引当のみ残される
                             hd.Seiban = oyaSlipData.Seiban;
                             hd.BEda = oyaSlipData.BEda;
 
                             // hd is cut down to the free amount on this slip.
-                            if (hd.KVol > hikiNKVol)
+                            if (hd.KeyVolume > hikiNKVol)
                             {
-                                hd.KVol = hikiNKVol;
-                                hd.KVol0 = hd.KVol;
+                                hd.KeyVolume = hikiNKVol;
+                                hd.KeyVolumeOriginal = hd.KeyVolume;
                             }
 
-                            restKVol -= hd.KVol;
-                            hikiKVol += hd.KVol;
+                            restKVol -= hd.KeyVolume;
+                            hikiKVol += hd.KeyVolume;
 
                             // The rest goes into a fresh row with no slip and no seiban; hd now
                             // points at that row, so the next link row fills the rest and anything
@@ -461,8 +461,8 @@ namespace AlneNix
                                 hd.AddRow();
                                 hd.Put(hikiRc);
 
-                                hd.KVol = restKVol;
-                                hd.KVol0 = hd.KVol;
+                                hd.KeyVolume = restKVol;
+                                hd.KeyVolumeOriginal = hd.KeyVolume;
                                 hd.ClearIP();
                                 hd.ClearSeib();
                                 hd.HID = IdCounter.GetMaxID(AppGlobals.HikiTbl);

@@ -317,7 +317,7 @@ namespace AlneNix
             get { return y; }
             // Setting the table also picks up that table's SQL generator, which Definition uses; a
             // null table throws here.
-            set { y = value; a = y.DBL.SQL; }
+            set { y = value; a = y.Database.SQL; }
         }
         public FieldDef MasterField { get { InitField(); return z; } set { z = value; } }
         public FieldDef TriggerMasterField { get { return aa; } set { aa = value; } }

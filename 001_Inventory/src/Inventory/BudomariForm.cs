@@ -95,7 +95,7 @@ namespace Inventory {
                 Chart02.ChartAreas.Add(ca); //グラフエリアの追加
 
 
-                Chart02.DataSource = MainDh.Db.dt;
+                Chart02.DataSource = MainDh.Db.Table;
 
                 sa.First();
                 do {
@@ -142,7 +142,7 @@ namespace Inventory {
                     Chart02.Series[i].XValueMember = "FDATE";
                     // DUMMYDATE, once it exists, overrides FDATE so the axis shows the formatted
                     // date text.
-                    if (MainDh.Db.dt.Columns.Contains("DUMMYDATE")) {
+                    if (MainDh.Db.Table.Columns.Contains("DUMMYDATE")) {
                         Chart02.Series[i].XValueMember = "DUMMYDATE";
                     }
 
@@ -190,7 +190,7 @@ namespace Inventory {
             Chart02.ChartAreas.Add(ca); //グラフエリアの追加
 
 
-            Chart02.DataSource = MainDh.Db.dt;
+            Chart02.DataSource = MainDh.Db.Table;
 
             string xname;
             if (BtnVendor.Checked) {
@@ -219,8 +219,8 @@ namespace Inventory {
         private void SiboriBtn_Click(Object sender, EventArgs e) {
             try {
 
-                MainDh.mmx.Columns.Clear();
-                MainDh.mmx.AutoGenerateColumns = true;
+                MainDh.grid.Columns.Clear();
+                MainDh.grid.AutoGenerateColumns = true;
 
                 // Ratios are cast to 20 digits with 6 decimals. Oracle spells the type number,
                 // other databases decimal.
@@ -351,11 +351,11 @@ namespace Inventory {
                     MainDh.WhereWorkStr = "";
                     MainDh.GroupByWorkStr = "group by bb.FDATE";
                     MainDh.OrderByWorkStr = "order by bb.FDATE";
-                    MainDh.mmx.Columns.Clear();
-                    MainDh.mmx.AutoGenerateColumns = true;
+                    MainDh.grid.Columns.Clear();
+                    MainDh.grid.AutoGenerateColumns = true;
                     MainDh.GetSiboriData(true);
-                    MainDh.mmx.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);// "伝票日";
-                    MainDh.mmx.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);// "その他";
+                    MainDh.grid.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);// "伝票日";
+                    MainDh.grid.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);// "その他";
 
 
                     // sa is rewound because ShowData reads the same entry list again with do/while
@@ -363,10 +363,10 @@ namespace Inventory {
                     sa.First();
                     for (int i = 0; i < hs.Keys.Count; i++) {
                         if (TextExtensions.isNotNull(hs.Values[i].Name)) {
-                            MainDh.mmx.Columns["F_" + hs.Values[i].No.ToString()].HeaderText = hs.Values[i].Name;
+                            MainDh.grid.Columns["F_" + hs.Values[i].No.ToString()].HeaderText = hs.Values[i].Name;
                         }
                         else {
-                            MainDh.mmx.Columns["F_" + hs.Values[i].No.ToString()].HeaderText = hs.Values[i].Code;
+                            MainDh.grid.Columns["F_" + hs.Values[i].No.ToString()].HeaderText = hs.Values[i].Code;
                         }
                     }
 
@@ -395,8 +395,8 @@ namespace Inventory {
                     }
 
                     //追加等した「グラフ表示用のDUMMYDATE」列があったら削除する
-                    if (MainDh.mmx.Columns.Contains("DUMMYDATE")) {
-                        MainDh.mmx.Columns.Remove("DUMMYDATE");
+                    if (MainDh.grid.Columns.Contains("DUMMYDATE")) {
+                        MainDh.grid.Columns.Remove("DUMMYDATE");
                     }
 
                 }
@@ -435,18 +435,18 @@ namespace Inventory {
                     MainDh.GetSiboriData(true);
 
                     if (BtnVendor.Checked) {
-                        MainDh.mmx.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969);// "部門";
+                        MainDh.grid.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969);// "部門";
                     }
                     else if (BtnWMan.Checked) {
-                        MainDh.mmx.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42722);// "担当者名";
+                        MainDh.grid.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42722);// "担当者名";
                     }
                     else {
-                        MainDh.mmx.Columns["NAME"].HeaderText = MessageTranslator.TransMsg(42723);// "費目名";
+                        MainDh.grid.Columns["NAME"].HeaderText = MessageTranslator.TransMsg(42723);// "費目名";
                     }
 
-                    MainDh.mmx.Columns["JITU"].HeaderText = MessageTranslator.TransMsg(34633);// "実査額";
-                    MainDh.mmx.Columns["JITU2"].HeaderText = MessageTranslator.TransMsg(42724);// "含む額";
-                    MainDh.mmx.Columns["BUDOMARI"].HeaderText = MessageTranslator.TransMsg(42718);// "部門割合";
+                    MainDh.grid.Columns["JITU"].HeaderText = MessageTranslator.TransMsg(34633);// "実査額";
+                    MainDh.grid.Columns["JITU2"].HeaderText = MessageTranslator.TransMsg(42724);// "含む額";
+                    MainDh.grid.Columns["BUDOMARI"].HeaderText = MessageTranslator.TransMsg(42718);// "部門割合";
 
 
                     ShowData();

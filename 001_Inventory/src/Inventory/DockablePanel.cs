@@ -386,7 +386,7 @@ namespace Inventory
         form.SaiHyouji(0);
         if (form == ListForm.Frm)
         {
-          AlneNix.TMdTUSqu.MentHikiList.Clear();
+          AlneNix.AllocationLine.MentHikiList.Clear();
           ((ListForm)form).bSrc.ResetBindings(false);
         }
       }
@@ -529,7 +529,7 @@ namespace Inventory
     public void ShowTrans(string _TransName, GridEditor _dh = null)
     {
       // The cancel button is handed to LL before showing, so the transaction layer can reach it.
-      AlneNix.AppGlobals.LL.DPnlBtn = BtnCancel;
+      AlneNix.AppGlobals.LL.PanelButton = BtnCancel;
       Switch(1);
       SetTrans(true, _TransName, _dh, true);
     }

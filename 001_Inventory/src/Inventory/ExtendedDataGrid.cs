@@ -442,7 +442,7 @@ namespace Inventory {
             DataRow r = ((DataRowView)Rows[y].DataBoundItem).Row;
             // Gives the DataTable position, which differs from the grid row after sorting or
             // filtering. Rows not in the table give -1.
-            return OwnerDh.Db.dt.Rows.IndexOf(r);
+            return OwnerDh.Db.Table.Rows.IndexOf(r);
         }
         /// <summary>
         /// DataTableの行位置をGridの行位置へ変換
@@ -511,8 +511,8 @@ namespace Inventory {
         public void SetGrid(string fld, object val)
         {
             if (!GridExist(fld)) return;
-            AppGlobals.TFieldType Tp = AppGlobals.LL.GetFieldType(OwnerDh.Db.dt.Columns[fld]);
-            string STp = AppGlobals.Teigi.GetField(OwnerDh.Db.tName, fld).Tp;
+            AppGlobals.TFieldType Tp = AppGlobals.LL.GetFieldType(OwnerDh.Db.Table.Columns[fld]);
+            string STp = AppGlobals.Teigi.GetField(OwnerDh.Db.tName, fld).Tp.ToString();
             // A null numeric value becomes the field's defined default, or "0" when there is none,
             // and a null string becomes "". This keeps DBNull out of typed DataTable columns.
             if (TextExtensions.In(Tp, AppGlobals.TFieldType.ftInteger, AppGlobals.TFieldType.ftDecimal) && TextExtensions.isNull(val))
@@ -2400,7 +2400,7 @@ namespace Inventory {
             {
                 string fd = lb.CutStr(ref fields);
                 int len = 15;
-                if (!TextExtensions.In(OwnerDh.Db.dt.Columns[fd].DataType, typeof(decimal), typeof(int), typeof(double)))
+                if (!TextExtensions.In(OwnerDh.Db.Table.Columns[fd].DataType, typeof(decimal), typeof(int), typeof(double)))
                 {
                     len = AppGlobals.Teigi.GetTable(OwnerDh.Db.tName).GetField(fd).Length;
                 }

@@ -4,9 +4,9 @@ namespace Inventory
     {
         private System.ComponentModel.IContainer components = null;
         public MacroButton BtnSelectTorikomi;
-        public TToolStripTextBoxLib EditField;
+        public AlneNix.TToolStripTextBoxLib EditField;
         public ValueEditBox EditVal;
-        public TToolStripComboBoxLib ComboOpe;
+        public AlneNix.TToolStripComboBoxLib ComboOpe;
         public MacroButton BtnNot;
 
         protected override void Dispose(bool disposing)
@@ -21,9 +21,9 @@ namespace Inventory
         private void InitializeComponent()
         {
             this.BtnSelectTorikomi = new MacroButton();
-            this.EditField = new TToolStripTextBoxLib();
+            this.EditField = new AlneNix.TToolStripTextBoxLib();
             this.EditVal = new ValueEditBox();
-            this.ComboOpe = new TToolStripComboBoxLib();
+            this.ComboOpe = new AlneNix.TToolStripComboBoxLib();
             this.BtnNot = new MacroButton();
             this.SuspendLayout();
             // 

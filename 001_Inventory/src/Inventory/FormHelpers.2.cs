@@ -16,6 +16,12 @@ namespace Inventory
         AppUtilities appHelper = AppGlobals.UL;
         InventoryCalculator sqlHelper = AppGlobals.LL;
 
+        private sealed partial class ColumnMapBuilder
+        {
+            /// <summary>The data fields of the visible columns, each once, in the order met.</summary>
+            public List<string> VisibleColumnNames = new List<string>();
+        }
+
         #region 帳票の元の名前
         /// <summary>
         /// 主系列の帳票の一覧
@@ -224,10 +230,6 @@ namespace Inventory
                         else if (w is RadioButtonGroup)
                         {
                             ((RadioButtonGroup)w).WritePos();
-                        }
-                        else if (w is DockablePanel)
-                        {
-                            ((DockablePanel)w).WritePos();
                         }
                         if (isContener(w) && w.HasChildren)
                         {

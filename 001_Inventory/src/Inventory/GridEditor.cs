@@ -56,7 +56,11 @@ namespace Inventory
         public string FromOrgStr;
         public string WhereOrgStr;
         public string OrderByOrgStr;
+        public string SelectWorkStr = "";
         public string FromWorkStr = "";
+        public string WhereWorkStr = "";
+        public string GroupByWorkStr = "";
+        public string OrderByWorkStr = "";
         public string OrderByActStr;
         /// <summary>固定列の数</summary>
         public int FixCol = 1;

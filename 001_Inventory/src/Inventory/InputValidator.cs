@@ -11,7 +11,7 @@ namespace Inventory {
 	public InventoryCalculator LabelSet = AppGlobals.LL;
 	public AppUtilities Converter = AppGlobals.UL;
 	public ContStore CodeLabels = AppGlobals.CL;
-	private CJmZSPNFnu ModuleList = AppGlobals.ML;
+	private MemoryCache ModuleList = AppGlobals.ML;
 	private AppSettings BaseClass;
 
 	public InputValidator(AppSettings Base) {

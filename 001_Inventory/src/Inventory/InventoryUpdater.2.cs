@@ -248,7 +248,7 @@ namespace Inventory
                                 }
                                 else
                                 {
-                                    doFukusuu = ri.DoFukusuu;
+                                    doFukusuu = ri.DoMultiple;
                                 }
                                 // The CODE/HOKAN duplicate check only runs for items whose
                                 // DOFUKUSUU value is in the multi-hiki set. The value comes from
@@ -591,9 +591,9 @@ namespace Inventory
                             {
                                 bc = false;
                                 string str;
-                                if (e is AlneNix.OPJUQFDYfu)
+                                if (e is AlneNix.DbOperationException)
                                 {
-                                    str = (e as AlneNix.OPJUQFDYfu).TMessage;
+                                    str = (e as AlneNix.DbOperationException).TMessage;
                                 }
                                 else
                                 {
@@ -608,16 +608,16 @@ namespace Inventory
                                     {
                                         dbData.EResult = AppStartup.Ui.AddStrAfter(dbData.EResult, "  \r\n", false) + str;
 
-                                        if (e is AlneNix.OPJUQFDYfu)
+                                        if (e is AlneNix.DbOperationException)
                                         {
-                                            errorLog.ErrList.Add(e as AlneNix.OPJUQFDYfu);
+                                            errorLog.ErrList.Add(e as AlneNix.DbOperationException);
                                         }
                                         else
                                         {
                                             errorLog.ErrList.Add(errorLog.ConvertToTException(e));
                                         }
 
-                                        foreach (AlneNix.OPJUQFDYfu err1 in AlneNix.AppGlobals.Err.ErrList)
+                                        foreach (AlneNix.DbOperationException err1 in AlneNix.AppGlobals.Err.ErrList)
                                         {
                                             // 一行分のメッセージをまとめる
                                             if (!errorLog.ErrList.Contains(err1))

@@ -53,14 +53,14 @@ namespace Inventory
             // Validation must pass before the totals are built. On failure nothing is written.
             if(!this.Validate())
                 return;
-            DPSqMMbv db = new DPSqMMbv(AppGlobals.NN);
+            AccountingFormatter db = new AccountingFormatter(AppGlobals.NN);
             int seisandaisu = 0;
             int kHinmei = 0;
             int kSuryo = 0;
 
             // The preparation step runs before LoadShuukei with identical arguments, so any change
             // to one call's arguments must be made to both.
-            db.LoadShuukeiJyunbi(seisandaisu, kHinmei, kSuryo, true, true, true, true, "");
+            db.PrepareAggregateLoad(seisandaisu, kHinmei, kSuryo, true, true, true, true, "");
             db.LoadShuukei(seisandaisu, kHinmei, kSuryo, true, true, true, true, "");
 
         }

@@ -148,7 +148,7 @@ namespace Inventory
         /// <param name="ByHostOrTrmnl">ホストor取引先コード</param>
         /// <param name="DataOrTran">データ（PDFファイル）orトラン</param>
         /// <param name="ShowMsg"></param>
-        public bool SendMailSCM(WebSupplyLink WL, TByHostOrTrmnl ByHostOrTrmnl, TDataOrTran DataOrTran, bool ShowMsg)
+        public bool SendMailSCM(OrderDataExchange WL, TByHostOrTrmnl ByHostOrTrmnl, TDataOrTran DataOrTran, bool ShowMsg)
         {
             bool msg = false;
             DataRowEditor RR;
@@ -226,7 +226,7 @@ namespace Inventory
             FTbl = " From " + Tbl + " m," + TSectbl + " s " +
                 " Where " + tLL.IsNotNull("m." + FileName) +
                 " and COMSTATE in ('Wrot','TrWt') and m." + CustVenCol + "=s." + CustVenName
-                + " and " + WebSupplyLink.RefStateNotInAMotSQL.Replace("REFSTATE", "m.REFSTATE");
+                + " and " + OrderDataExchange.RefStateNotInAMotSQL.Replace("REFSTATE", "m.REFSTATE");
 
             // The count is of distinct partners, not files, and is the numall total shown in the
             // progress log.
@@ -360,7 +360,7 @@ namespace Inventory
                                 // COMSTATE.
                                 tLL.ExeSQLNoInputDate("update " + Tbl + " Set COMSTATE=" + tLL.MojiIns(SentStatus) + hLocalAdrSQL +
                                 " where " + CustVenCol + "=" + tLL.MojiIns(Vendor) + " and " + FileName + "=" + tLL.MojiIns(AttachFile)
-                                + " and " + WebSupplyLink.RefStateNotInAMotSQL);
+                                + " and " + OrderDataExchange.RefStateNotInAMotSQL);
 
                                 // For host transfer files, rows that still carry an ANSERR are
                                 // moved to Err, and their REFSTATE and CMMD are cleared after
@@ -368,7 +368,7 @@ namespace Inventory
                                 if (DataOrTran == TDataOrTran.Tran && ByHostOrTrmnl == TByHostOrTrmnl.Host)
                                 {
                                     tLL.ExeSQLNoInputDate("update " + Tbl + " Set COMSTATE=" + tLL.MojiIns("Err") + " , REFSTATE=" + tLL.MojiIns("") + ", CMMD=" + tLL.MojiIns("")
-                                    + " where " + CustVenCol + "=" + tLL.MojiIns(Vendor) + " and " + FileName + "=" + tLL.MojiIns(AttachFile) + " and " + tLL.IsNotNull("ANSERR") + " and " + WebSupplyLink.RefStateNotInAMotSQL);
+                                    + " where " + CustVenCol + "=" + tLL.MojiIns(Vendor) + " and " + FileName + "=" + tLL.MojiIns(AttachFile) + " and " + tLL.IsNotNull("ANSERR") + " and " + OrderDataExchange.RefStateNotInAMotSQL);
                                 }
                             }
                             else

@@ -427,7 +427,7 @@ namespace Inventory
 			xArea.AxisX.MajorTickMark.Enabled=false;
 
 			Chart02.ChartAreas.Add(xArea);
-			Chart02.DataSource=MainDh.Db.dt;
+			Chart02.DataSource=MainDh.Db.Table;
 
 			int i;
 			//在庫日数

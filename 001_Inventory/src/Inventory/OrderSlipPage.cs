@@ -47,7 +47,7 @@ namespace Inventory
         /// </summary>
         private bool CanMoveDetail()
         {
-            return 0 != SubData.dt.Rows.Count &&
+            return 0 != SubData.Table.Rows.Count &&
                    TextExtensions.isNotNull(SubData.Code) &&
                    PnlNaviMeisaiIsVisible(10);
         }

@@ -6,6 +6,9 @@ using AlneNix;
 namespace Inventory {
     public partial class PlanGrid : TemplatePage {
         public static Type PlanGridType = typeof(PlanGrid);
+        public static PlanGrid Frm;
+        /// <summary>The plan grid; static, so the screen loaded last decides which grid TMove reads.</summary>
+        private static ItemGrid uk;
         /// <summary>
         /// Reads row values for the selected cell; each getter other than PvPos returns an empty
         /// string or zero while Cell is null, so a blank selection can be read.

@@ -249,7 +249,7 @@ public class SettingGrid:ExtendedDataGrid {
 			// function, when the function is one of the listed envDB functions and the running
 			// program is "Tx", when it is one of the listed display-name or user-button functions,
 			// or when the setting name is in ROSetteiList.
-			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.RW || ((TextExtensions.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppGlobals.Iam == "Tx") || (TextExtensions.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
+			Boolean ReadOnly = Permissions.MyKengen(set.ParentFnc) != TKengen.ReadWrite2 || ((TextExtensions.In(set.ParentFnc, FuncVisibility.envDB_KetaCale, FuncVisibility.envDB_MojiKeta, FuncVisibility.envDB_DecimalPoint, FuncVisibility.envDB_View, FuncVisibility.envDB_ViewGenka, FuncVisibility.envDB_ViewKaik, FuncVisibility.envDB_ViewUrik, FuncVisibility.envDB_ViewChart, FuncVisibility.envDB_Hais) && AppGlobals.Iam == "Tx") || (TextExtensions.In(set.ParentFnc, FuncVisibility.envDesName, FuncVisibility.envUserButton)) || ROSetteiList.Contains(set.Name));
 			ddc.ReadOnly = ReadOnly;
 			if (ReadOnly) {
 				ddc.Style.BackColor = AppGlobals.ReadOnlyColor;
@@ -285,7 +285,7 @@ public class SettingGrid:ExtendedDataGrid {
 		DataGridViewComboBoxCell ddc = (DataGridViewComboBoxCell)base[ValCol, rowIndex];
 		string s = "OPROprm";
 		string interval;
-		string defaultIntervalair = new PSQpu { ServerPrint = { TP = $"{nm}_0" } }.ServerPrint.ParamsStr;
+		string defaultIntervalair = new OproSession { ServerPrint = { TP = $"{nm}_0" } }.ServerPrint.ParamsStr;
 		string val = ConfigStore.GetVal(TContDataType.TEXT, "", s, nm, "NONE", defaultIntervalair, AppGlobals.AttribType.pub).ToString();
 		interval = ConfigStore._GetTxtPP(PubName, s, nm, "NONE", null, AppGlobals.AttribType.pub);
 		if (TextExtensions.isNull(interval)) {
@@ -857,7 +857,7 @@ public class SettingGrid:ExtendedDataGrid {
 				}
 			}
 			foreach (FuncItem func in pf.ChildFuncs) {
-				if (Permissions.MyKengen(func) != AlneNix.TKengen.NO && FuncVisibility.HyoujiFuncByAtr(func, atr)) {
+				if (Permissions.MyKengen(func) != AlneNix.TKengen.None && FuncVisibility.HyoujiFuncByAtr(func, atr)) {
 					WriteGrid(func, PubUser, atr);
 				}
 			}

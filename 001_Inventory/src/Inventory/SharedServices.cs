@@ -13,7 +13,7 @@ namespace Inventory
     {
         public AppSettings Query;
         public FormUserSettings Screens;
-        public UDbv UserAccess;
+        public AlneNix.StockAllocator UserAccess;
         public AlneNix.ErrorHandler Err = AlneNix.AppGlobals.Err;
         public AlneNix.AppUtilities Utility = AlneNix.AppGlobals.UL;
         public static AlneNix.InventoryCalculator ConfigLookup = AlneNix.AppGlobals.LL;

@@ -23,7 +23,7 @@ namespace Inventory {
 
 		private class DateGroup
 		{
-			public List<TMdWMFeu> Rows;
+			public List<WorkOrderItem> Rows;
 			public string FirstDate;
 			public string LastDate;
 			public decimal TotalVolume;
@@ -36,7 +36,7 @@ namespace Inventory {
 				TotalVolume = 0;
 			}
 
-			public void Add(TMdWMFeu r)
+			public void Add(WorkOrderItem r)
 			{
 				Rows.Add(r);
 				// FirstDate and LastDate take the latest row's dates, so after several adds they
@@ -50,11 +50,11 @@ namespace Inventory {
 			{
 				// A date equal to FirstDate blanks CDate on every row in the group.
 				if (CDt == FirstDate) {
-					foreach (TMdWMFeu x in Rows) {
+					foreach (WorkOrderItem x in Rows) {
 						x.CDate = "";
 					}
 				} else {
-					foreach (TMdWMFeu x in Rows) {
+					foreach (WorkOrderItem x in Rows) {
 						x.CDate = CDt;
 					}
 				}
@@ -70,15 +70,15 @@ namespace Inventory {
 			public string CurrentCode;
 			public string Location;
 			public TPrtsMemoryRc CurrentPrts;
-			public TMdWMFeu Demand;
+			public WorkOrderItem Demand;
 
-			internal int CountMatches(TMdWMFeu UHRc, int Kensuu)
+			internal int CountMatches(WorkOrderItem UHRc, int Kensuu)
 			{
 				decimal wV1 = 0;
 				decimal wT1 = 0;
 				// Items with Oyak of 255 or more are searched only when Search255NoFMRP is set.
 				// Otherwise the count comes back unchanged.
-				if (Item.Oyak < 255 || AppGlobals.NN.Search255NoFMRP) {
+				if (Item.ParentFlag < 255 || AppGlobals.NN.Search255NoFMRP) {
 					string tg_Kojun;
 					if (Owner.mk.SearchPrtsLK(PrtsKeyIndex, SourcePrts.KCode, CurrentCode, Location, out CurrentPrts, out wV1, out wT1, out tg_Kojun, 1, 1, true)) {
 						do {
@@ -86,7 +86,7 @@ namespace Inventory {
 								// Kensuu is raised before AddWMFwQmWithHosyo, which can also
 								// change it by ref.
 								Kensuu++;
-								Owner.AddWMFwQmWithHosyo(TUSqUFhv.MagoLevel + 1, UHRc, CurrentPrts, Location, wV1, wT1, ref Kensuu);
+								Owner.AddWMFwQmWithHosyo(PartsSearcher.MagoLevel + 1, UHRc, CurrentPrts, Location, wV1, wT1, ref Kensuu);
 							}
 						} while (Owner.mk.NextPrtsLK(PrtsKeyIndex, out CurrentPrts, out wV1, out wT1, out CurrentCode, 1, 1));
 					}

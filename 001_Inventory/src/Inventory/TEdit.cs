@@ -194,7 +194,7 @@ namespace Inventory
             {
                 // The name counts as unset when Pos finds the unset marker at position 0. An unset
                 // name makes On_Load skip binding, the tooltip and the resize hook.
-                return Pos(propertyName, unsetMarker, false) == 0;
+                return propertyName.Pos(unsetMarker, false) == 0;
             }
         }
 
@@ -704,7 +704,7 @@ namespace Inventory
                     // the 99 form can pass the date check.
                     if (ys.EndsWith("99"))
                     {
-                        ys = Substr(ys, 0, 6) + "011";
+                        ys = ys.Substr(0, 6) + "011";
                     }
 
                     if (!messages.IsDate(ys, false, true))

@@ -81,7 +81,7 @@ namespace Inventory
                 string column = TextExtensions.SubstringPos(rest, start + 2, end - 1);
                 // Drops the processed segment so the next search starts after it.
                 this.Utility.CutStr("%}", ref rest, false);
-                if (this.ActiveData.dt.Columns.Contains(column))
+                if (this.ActiveData.Table.Columns.Contains(column))
                 {
                     result = result + segment.Replace("{%" + column + "%}", this.ActiveData.GetStr(column));
                 }

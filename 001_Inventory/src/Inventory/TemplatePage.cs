@@ -205,13 +205,13 @@ namespace Inventory
                 string s = obj.ToString();
                 // String and date columns are quoted through MojiIns. Other types are written
                 // bare, so a numeric KBAN of 3 gives " and KBAN=3".
-                if (grid.LL.GetFieldType(grid.Db.dt.Columns[fieldName]) == TFieldType.ftString || grid.LL.GetFieldType(grid.Db.dt.Columns[fieldName]) == TFieldType.ftDateTime)
+                if (grid.LL.GetFieldType(grid.Db.Table.Columns[fieldName]) == TFieldType.ftString || grid.LL.GetFieldType(grid.Db.Table.Columns[fieldName]) == TFieldType.ftDateTime)
                 {
                     if (obj == null || TextExtensions.isNull(s))
                     {
                         text = (skipNulls ? "" : grid.LL.IsNull(fieldName));
                     }
-                    else if (grid.LL.GetFieldType(grid.Db.dt.Columns[fieldName]) == TFieldType.ftDateTime)
+                    else if (grid.LL.GetFieldType(grid.Db.Table.Columns[fieldName]) == TFieldType.ftDateTime)
                     {
                         // Off Oracle, both sides are converted with style 20 so the comparison is
                         // made on the text form of the date. On Oracle, the quoted text goes

@@ -8,8 +8,8 @@ namespace Inventory
     public class TransactionWrapper
     {
         //初期化メソッドのないアプリ用に作成　アプリ側で宣言する
-        public static TransactionManager Database;
-        public TransactionWrapper(TransactionManager dDBL)
+        public static SqlBuilder Database;
+        public TransactionWrapper(SqlBuilder dDBL)
         {
             Database = dDBL;
         }

@@ -406,7 +406,7 @@ namespace Inventory
         if (Main2FukuMode)  //対象側をロックする（コピー元）
           LL.LockWithAllHead(" where CODE in(select CODE from " + AlneNix.AppGlobals.SrchTbl + ")");
         // Snapshot分離レベルを有効にする
-        if (!LLFuku.SetSnapshotIsolationLevel(AppStartup.Network.DatabaseFuku))
+        if (!LLFuku.SetSnapshotIsolationLevel(AlneNix.AppStartup.Network.DatabaseFuku))
         {
           AlneNix.AppStartup.Ui.MsgBox("err", null);
           return;

@@ -42,14 +42,14 @@ namespace RaldaVel0 {
             // no row inherits the previous row's check state.
             collector.includeTable = false;
             foreach (var fld in AppGlobals.Teigi.Tables) {
-                if (fld.TableKind == TTableKind.Dmy || fld.TableKind == TTableKind.LicenseKanri) {
+                if (fld.TableKind == TTableKind.System || fld.TableKind == TTableKind.LicenseKanri) {
                     // A special table that is not one of the seven system tables is pre-checked
                     // whenever tables are requested at all.
-                    if (checkTable && !TextExtensions.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
+                    if (checkTable && !TextExtensions.In(fld.SchemaTable, AppGlobals.ContTbl, AppGlobals.MngeTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
                         collector.includeTable = true;
-                    } else if (IsTableKindChecked(TTableKind.LicenseKanri) && TextExtensions.In(fld.SchmTbl, AppGlobals.MngeTbl)) {
+                    } else if (IsTableKindChecked(TTableKind.LicenseKanri) && TextExtensions.In(fld.SchemaTable, AppGlobals.MngeTbl)) {
                         collector.includeTable = true;
-                    } else if (IsTableKindChecked(TTableKind.System) && TextExtensions.In(fld.SchmTbl, AppGlobals.ContTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
+                    } else if (IsTableKindChecked(TTableKind.System) && TextExtensions.In(fld.SchemaTable, AppGlobals.ContTbl, AppGlobals.DictTbl, AppGlobals.JrnlTbl, AppGlobals.UserTbl, AppGlobals.EfldTbl, AppGlobals.UfldTbl)) {
                         collector.includeTable = true;
                     } else {
                         // Any remaining special table is pre-checked only in "not created only"
@@ -60,7 +60,7 @@ namespace RaldaVel0 {
 
                     // The row holds the create SQL taken at this moment. A later change to the
                     // definition is not reflected until the list is rebuilt.
-                    tableList.Add(new TableCheckItem(collector.includeTable, fld.TableCaption, fld.SchmTbl, fld.TableKind, fld.IsCreated, fld.SQLCreate()));
+                    tableList.Add(new TableCheckItem(collector.includeTable, fld.TableCaption, fld.SchemaTable, fld.TableKind, fld.IsCreated, fld.SQLCreate()));
                 }
             }
 
@@ -344,7 +344,7 @@ namespace RaldaVel0 {
                 if (!ValidateSelectedTables()) {
                     // When the Dmy menu item causes the conflict, it keeps only System and clears
                     // the add and delete modes. Otherwise System itself is unchecked.
-                    if ((sender as MacroMenuItem) != null && (TTableKind)((MacroMenuItem)sender).Tag == TTableKind.Dmy) {
+                    if ((sender as MacroMenuItem) != null && (TTableKind)((MacroMenuItem)sender).Tag == TTableKind.System) {
                         CreateAddButton.Checked = false;
                         CreateDeleteButton.Checked = false;
                         ClearCheckedExcept(TTableKind.System);
@@ -527,7 +527,7 @@ namespace RaldaVel0 {
             // so only views are rebuilt.
             isInitialized = true;
             Action<TxTable, bool> le = (TxTable tb, bool isConfig) => {
-                fldCatCurr = tb.SchmTbl;
+                fldCatCurr = tb.SchemaTable;
                 AppGlobals.Counter.Count();
                 AppGlobals.Counter.CMsg(fldCatCurr);
                 if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!TextExtensions.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {
@@ -537,7 +537,7 @@ namespace RaldaVel0 {
                         }
                         // A field is skipped if its "table.field" entry is already in the settings
                         // list.
-                        if (SettingsSortedList.Values.Contains(tb.SchmTbl + "." + fldDef.Name)) {
+                        if (SettingsSortedList.Values.Contains(tb.SchemaTable + "." + fldDef.Name)) {
                             continue;
                         }
                         fldNameCurr = fldDef.Name.ToUpper();
@@ -656,7 +656,7 @@ namespace RaldaVel0 {
                     AppGlobals.Counter.Start("Checking All Tables...", AppGlobals.Teigi.Tables.Count, "", true);
                     AppGlobals.Teigi.InitTables(true);
                     foreach (var tb in AppGlobals.Teigi.Tables) {
-                        fldCatCurr = tb.SchmTbl;
+                        fldCatCurr = tb.SchemaTable;
                         AppGlobals.Counter.Count();
                         AppGlobals.Counter.CMsg(fldCatCurr);
                         if ((tb.TableType == TTableType.Table) && tb.IsCreated && (!TextExtensions.In(tb.TableKind, TTableKind.MikanLog, TTableKind.MikanMst, TTableKind.MikanTran, TTableKind.MikanView))) {

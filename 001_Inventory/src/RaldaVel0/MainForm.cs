@@ -39,7 +39,7 @@ namespace RaldaVel0
 
 		TransTable DataAccess;
 		DbConnectionSettings MdbConnection;
-		DictionaryTable ConnectionSettings;
+		DictionaryDataAccess ConnectionSettings;
 		private InventoryCalculator MdbDatabase = new InventoryCalculator("MDB");
 		private List<TxTable> ConnectionHistory = new List<TxTable>();
 		private List<TxTable> ConnectionHistoryCopy = new List<TxTable>();

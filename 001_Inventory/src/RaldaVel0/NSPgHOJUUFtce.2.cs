@@ -376,11 +376,11 @@ namespace RaldaVel0
                                 // that is already there.
                                 if (!TextExtensions.isNull(field.CheckConstraint))
                                 {
-                                    if (table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
+                                    if (table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
                                     {
-                                        table.DBL.Ddl.Constraint.Drop(TConstraintType.Check, table.SchemaTable, field.Name);
+                                        table.Database.Ddl.Constraint.Drop(TConstraintType.Check, table.SchemaTable, field.Name);
                                     }
-                                    table.DBL.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint);
+                                    table.Database.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint);
                                 }
                             }
                             // The first table matching the caption is processed and the search
@@ -453,15 +453,15 @@ namespace RaldaVel0
                             foreach (IndexDef dropIndex in table.Indexs)
                             {
                                 // インデックス削除
-                                if ((table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, dropIndex.Name))))
+                                if ((table.Database.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, dropIndex.Name))))
                                 {
-                                    table.DBL.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchemaTable, dropIndex.Name);
+                                    table.Database.Ddl.Index.Drop(dropIndex.IsPrimaryIndex, table.SchemaTable, dropIndex.Name);
                                 }
                             }
                             foreach (IndexDef createIndex in table.Indexs)
                             {
                                 // インデックス作成
-                                table.DBL.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchemaTable, createIndex.Name, createIndex.FieldStrs);
+                                table.Database.Ddl.Index.Create(createIndex.IsPrimaryIndex, createIndex.IsUnique, table.SchemaTable, createIndex.Name, createIndex.FieldStrs);
                             }
                             break;
                         }
@@ -516,7 +516,7 @@ namespace RaldaVel0
                         {
                             // Indexes defined on the table but absent from the database are listed
                             // as not yet created.
-                            if ((!table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name))))
+                            if ((!table.Database.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name))))
                             {
                                 ReCreateTargetList.Items.Add(index.Name);
                             }
@@ -524,7 +524,7 @@ namespace RaldaVel0
                         //チェック制約が定義されているのに、DBに存在しない制約を未作成として表示
                         foreach (FieldDef field in table.Fields)
                         {
-                            if (!TextExtensions.isNull(field.CheckConstraint) && !table.DBL.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
+                            if (!TextExtensions.isNull(field.CheckConstraint) && !table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name))
                             {
                                 ReCreateSourceList.Items.Add(table.SQL.Constraint.MakeConstraintName(TConstraintType.Check, table.SchemaTable, field.Name));
                             }

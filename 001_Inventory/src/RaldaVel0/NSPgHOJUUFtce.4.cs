@@ -343,9 +343,9 @@ namespace RaldaVel0
                                             for (int i = 0; i < table.Indexs.Count; i++)
                                             {
                                                 AlneNix.IndexDef index = table.Indexs[i];
-                                                if (table.DBL.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name)))
+                                                if (table.Database.ExistsSQL(table.SQL.Index.IsExist(table.SchemaTable, index.Name)))
                                                 {
-                                                    table.DBL.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchemaTable, index.Name);
+                                                    table.Database.Ddl.Index.Drop(index.IsPrimaryIndex, table.SchemaTable, index.Name);
                                                 }
                                             }
                                             indexesDropped = true;
@@ -370,7 +370,7 @@ namespace RaldaVel0
                         for (int i2 = 0; i2 < table.Indexs.Count; i2++)
                         {
                             AlneNix.IndexDef index = table.Indexs[i2];
-                            table.DBL.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchemaTable, index.Name, index.FieldStrs);
+                            table.Database.Ddl.Index.Create(index.IsPrimaryIndex, index.IsUnique, table.SchemaTable, index.Name, index.FieldStrs);
                         }
                     }
                     // Points both connections back at the data database whether or not the work

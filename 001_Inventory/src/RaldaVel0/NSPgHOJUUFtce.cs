@@ -153,7 +153,7 @@ namespace RaldaVel0
                     }
                 }
 
-                DictionaryTable dictTable = new DictionaryTable();
+                DictionaryDataAccess dictTable = new DictionaryDataAccess();
 
                 DataAccess.First();
                 AppGlobals.Counter.Start(MessageTranslator.TransMsg(35318), DataAccess.RecordCount);
@@ -345,13 +345,13 @@ namespace RaldaVel0
             {
                 AppGlobals.Err.Begin(MessageTranslator.TransMsg(35321));
                 if (this.ConnectionSettings == null)
-                    this.ConnectionSettings = new DictionaryTable();
+                    this.ConnectionSettings = new DictionaryDataAccess();
 
                 // The grid is bound only when the query succeeds. Otherwise the previous binding
                 // stays.
                 if (this.ConnectionSettings.GetSQL("select * from " + AppGlobals.DictTbl))
                 {
-                    this.DictBindingSource.DataSource = ConnectionSettings.dt;
+                    this.DictBindingSource.DataSource = ConnectionSettings.Table;
                     this.DictDetailGrid.RowHeadersWidth = 21;
                 }
 
@@ -368,7 +368,7 @@ namespace RaldaVel0
             if (!Dialogs.MsgDlg(MessageTranslator.TransMsg(35322)))
                 return;
 
-            DictionaryTable dictTable = new DictionaryTable();
+            DictionaryDataAccess dictTable = new DictionaryDataAccess();
 
             // The pattern matches LNG values of exactly four characters that end in U, which marks
             // the edited rows to be written back.
@@ -413,12 +413,12 @@ namespace RaldaVel0
 
                     // The edited text goes into the translation database file under the mapped
                     // column, for the same ID.
-                    MdbDatabase.ExeSQLNoInputDate("update " + TransConfig.TransTbl + " set " + column + "=" + MdbDatabase.MojiIns(text) + " where ID=" + dictTable.DID);
+                    MdbDatabase.ExeSQLNoInputDate("update " + TransConfig.TransTbl + " set " + column + "=" + MdbDatabase.MojiIns(text) + " where ID=" + dictTable.DetailId);
                     // The base-language row gets the edited text, and then the edited row is
                     // deleted, so each edit is applied once.
                     Database.ExeSQL("update " + AppGlobals.DictTbl + " set TXTVAL=" + Database.MojiIns(text) + Database.SetInputDate(false) + " where LNG=" + Database.MojiIns(languageCode)
-                                + " and DID=" + dictTable.DID);
-                    Database.ExeSQL("delete from " + AppGlobals.DictTbl + " where LNG=" + Database.MojiIns(dictTable.Lng) + " and DID=" + dictTable.DID);
+                                + " and DID=" + dictTable.DetailId);
+                    Database.ExeSQL("delete from " + AppGlobals.DictTbl + " where LNG=" + Database.MojiIns(dictTable.Lng) + " and DID=" + dictTable.DetailId);
 
 
 

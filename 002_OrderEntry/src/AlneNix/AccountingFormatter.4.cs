@@ -369,7 +369,7 @@ namespace AlneNix
 				SeikRepo.SetPV("BUMO", KBumo);
 				SeikRepo.SetPV("NEXTBUMO", KNBumo);
 				SeikRepo.SetPV("INPUTDATE", TextExtensions.Now);
-				SeikRepo.SetPV("INPUTUSER", Database.CommonI_OraUserName);
+				SeikRepo.SetPV("INPUTUSER", AppGlobals.MyUserID);
 				SeikRepo.Post(true, false, true);
 				Error_num++;
 			});

@@ -42,7 +42,7 @@ namespace AlneNix
                 if (bumo[0] == '#')
                 {
                     // The sub-account must be non-empty here, because its first character is read.
-                    if (!CIn(kamoku[0], '1', '2', '3', '4', '5', '6', '7', '8', '9'))
+                    if (!TextExtensions.In(kamoku[0], '1', '2', '3', '4', '5', '6', '7', '8', '9'))
                     {
                         kamoku = kamoku.Substring(0, 1).Replace("#", "0") + kamoku.Substring(1);
                     }
@@ -831,8 +831,8 @@ namespace AlneNix
                     KaikeiRc.KasiHojoKamoku = ReplSegment(KaikeiRc.Bumo, KaikeiRc.KasiHojoKamoku);
 
                     // Empty sub-accounts become four spaces.
-                    if (TextExtensions.isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = Substr("                                                                                                                       ", 0, 4);
-                    if (TextExtensions.isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = Substr("                                                                                                                       ", 0, 4);
+                    if (TextExtensions.isNull(KaikeiRc.KariHojoKamoku)) KaikeiRc.KariHojoKamoku = TextExtensions.Substr("                                                                                                                       ", 0, 4);
+                    if (TextExtensions.isNull(KaikeiRc.KasiHojoKamoku)) KaikeiRc.KasiHojoKamoku = TextExtensions.Substr("                                                                                                                       ", 0, 4);
 
                     // Fixed markers ("*" and single spaces) plus blank two-character fields fill
                     // slots that this layout always expects.

@@ -345,7 +345,7 @@ namespace AlneNix
                 }
 
                 string_sql = "";
-                string tmpCaleBucket = "";
+                decimal tmpCaleBucket = 0;
 
                 tmpCaleBucket = Calendar.GetCaleBucket(AppGlobals.Maxb);
                 // The upper NDATE bound depends on the bucket type of the last bucket. Day buckets
@@ -356,14 +356,14 @@ namespace AlneNix
                 {
                     string_sql = " and NDATE<=" + Database.QuoteValue(Calendar.GetDate(AppGlobals.Maxb));
                 }
-                else if (TextExtensions.In(tmpCaleBucket, new List<string> { Calendar.ConvD(AppUtilities.TBucketType.Week), Calendar.ConvD(AppUtilities.TBucketType.Season10), Calendar.ConvD(AppUtilities.TBucketType.Season15) }))
+                else if (TextExtensions.In(tmpCaleBucket, new object[] { Calendar.ConvD(AppUtilities.TBucketType.Week), Calendar.ConvD(AppUtilities.TBucketType.Season10), Calendar.ConvD(AppUtilities.TBucketType.Season15) }))
                 {
                     // Guards against reading past WideCaleBucket when Maxb+1, offset by SaCaleP,
                     // is the last available entry.
                     if (AppGlobals.Maxb + 1 + AppGlobals.SaCaleP < AppUtilities.WideCaleBucket.Length)
                     {
-                        tmpCaleBucket = Calendar.GetDate(AppGlobals.Maxb + 1);
-                        string_sql = " and NDATE<" + Database.QuoteValue(tmpCaleBucket);
+                        string nextBucketDate = Calendar.GetDate(AppGlobals.Maxb + 1);
+                        string_sql = " and NDATE<" + Database.QuoteValue(nextBucketDate);
                     }
                     else
                     {

@@ -228,12 +228,12 @@ namespace AlneNix
             string dCode, string dBumo, string dHokan, string dNextBumo, int tPoint,
             int UseMemory)
         {
-            TSeikRc Order = new TSeikRc(TyVendorOrderMode.Unknown);
-            TSeikRc Nyuko = new TSeikRc(TyVendorOrderMode.Unknown);
-            TSeikRc Syukko = new TSeikRc(TyVendorOrderMode.Unknown);
-            TSeikRc Uri = new TSeikRc(TyVendorOrderMode.Unknown);
-            TSeikRc Stock = new TSeikRc(TyVendorOrderMode.Unknown);
-            TSeikRc Main1 = new TSeikRc(TyVendorOrderMode.Unknown);
+            TSeikRc Order = new TSeikRc(0);
+            TSeikRc Nyuko = new TSeikRc(0);
+            TSeikRc Syukko = new TSeikRc(0);
+            TSeikRc Uri = new TSeikRc(0);
+            TSeikRc Stock = new TSeikRc(0);
+            TSeikRc Main1 = new TSeikRc(0);
             TSeikRc A;
             ItemTable F = new ItemTable();
             SeikTable C;

@@ -22,19 +22,19 @@ namespace AlneNix
             SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1095), null, null);
             // The branch number takes its base definition from Teigi.Rece.SEda and is the second
             // key column.
-            BranchNo.SetFieldFromField(Teigi.Rece.SEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1090), null, "");
+            SEda.SetFieldFromField(Teigi.Rece.SEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1090), null, "");
             // The segment is an integer with a default of 0. It is the third key column, so one
             // order and branch can hold several segments.
-            Segment.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958), null, null);
+            Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958), null, null);
             // The code is not part of the key. Init gives it its own non-unique index, Index1.
             Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Hokan.SetField(MessageTranslator.TransMsg(3361), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9965), null, null);
             CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null, null);
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            ClassCodeA.SetFieldFromField(Teigi.Item.dfJKu, MessageTranslator.TransMsg(3107), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-            ClassCodeB.SetFieldFromField(Teigi.Item.dfJKu2, MessageTranslator.TransMsg(3109), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-            FloatVolumeValue.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32154), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32155), null, "");
-            FloatInvVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(32156), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1096), null, "");
+            AKubu.SetFieldFromField(Teigi.Item.dfJKu, MessageTranslator.TransMsg(3107), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+            AKubu2.SetFieldFromField(Teigi.Item.dfJKu2, MessageTranslator.TransMsg(3109), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+            Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32154), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32155), null, "");
+            Jitu0.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(32156), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1096), null, "");
             APrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3366), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
             Discount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             UriageGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3368), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
@@ -53,7 +53,7 @@ namespace AlneNix
             // The check accepts 0, 1, 2 and 9. The choice list offers 0, 1 and 2 with captions.
             Keiri.SetField(MessageTranslator.TransMsg(15922), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Keiri.Name + " in(0,1,2,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(17880), ""), new ChoiceItem(1, MessageTranslator.TransMsg(32091), ""), new ChoiceItem(2, MessageTranslator.TransMsg(32092), "") }, ImeMode.Off, "", "", "", "", null, null);
             DoRirekiKo.SetFieldFromField(Teigi.Head.DoRirekiKo, MessageTranslator.TransMsg(3119), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-            HeldVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(44795), null, "");
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(44795), null, "");
             DDate.SetField(MessageTranslator.TransMsg(4567), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
             GDDate.SetField(MessageTranslator.TransMsg(45420), TFieldKind.StrDateShift, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(45421), null, null);
             WAtrn.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(35025), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(45419), null, "");
@@ -76,7 +76,7 @@ namespace AlneNix
 
             // The order, branch and segment together must be unique. Two rows may share any two of
             // these but not all three.
-            PrimaryIndex = new IndexDef(new FieldDef[] { SOrder, BranchNo, Segment }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { SOrder, SEda, Bun }, true);
             // A non-unique index on Code allows many rows with the same code.
             Index1 = new IndexDef(new FieldDef[] { Code }, false);
 
@@ -92,11 +92,11 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef BranchNo = new FieldDef();
+        public FieldDef SEda = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef Segment = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -116,19 +116,19 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef ClassCodeA = new FieldDef();
+        public FieldDef AKubu = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef ClassCodeB = new FieldDef();
+        public FieldDef AKubu2 = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef FloatVolumeValue = new FieldDef();
+        public FieldDef Jitu = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef FloatInvVolume = new FieldDef();
+        public FieldDef Jitu0 = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -184,7 +184,7 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef HeldVolume = new FieldDef();
+        public FieldDef HVol = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>

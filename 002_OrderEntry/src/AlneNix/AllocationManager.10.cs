@@ -373,7 +373,7 @@ namespace AlneNix
 								{
 									DataRowEditor hAct = new DataRowEditor();
 									DataRowEditor hActQuery = hAct;
-									string hActSql = "select IPORDER,IEDA from " + AppStartup.HActTbl + " where " + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.ProcessBranch, hikis.Code);
+									string hActSql = "select IPORDER,IEDA from " + AppStartup.HActTbl + " where " + AppStartup.LedgerDb.MakePOrderECodeStr(hikis.POrder, hikis.ProcessBranch, hikis.Code);
 									isChk = false;
 									chkbof = null;
 									if (hActQuery.GetSQL(hActSql, isChk, chkbof))
@@ -383,7 +383,7 @@ namespace AlneNix
 									}
 									else
 									{
-										AppStartup.Err.Exit(MessageTranslator.TransMsg(39833) + "\r\n" + MessageTranslator.TransMsg(39834) + AppStartup.LedgerDb.MakePOrderECodeBStr(hikis.POrder, hikis.ProcessBranch, hikis.Code));
+										AppStartup.Err.Exit(MessageTranslator.TransMsg(39833) + "\r\n" + MessageTranslator.TransMsg(39834) + AppStartup.LedgerDb.MakePOrderECodeStr(hikis.POrder, hikis.ProcessBranch, hikis.Code));
 									}
 									hAct.Free();
 								}

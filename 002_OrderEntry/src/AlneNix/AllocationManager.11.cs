@@ -13,7 +13,7 @@ namespace AlneNix
         /// <param name="Seiban">番号</param>
         /// <param name="BEda">番号枝番</param>
         /// <param name="DoBSeiban">BBOMから取る</param>
-        public void KaijyoSons(string POrder, int PEda, int OyaDoSeiban, string Seiban, int BEda, bool DoBSeiban, bool FromProjForProccesCount = false)
+        public void KaijyoSons(string POrder, int PEda, int OyaDoSeiban, string Seiban, int BEda, bool DoBSeiban = false, bool FromProjForProccesCount = false)
         {
             // Releases every allocation row for this order/branch. The release works down the
             // chain: an allocation whose source is itself allocated elsewhere is released

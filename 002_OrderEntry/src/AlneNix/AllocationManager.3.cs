@@ -13,7 +13,7 @@ namespace AlneNix
         {
             SlipTable SlipData;
             HikiTable HeadData;
-            HikiTable NishouData;
+            ProjectTable NishouData;
 
             SlipData = new SlipTable();
             HeadData = new HikiTable();

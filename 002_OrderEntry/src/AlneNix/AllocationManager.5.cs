@@ -333,11 +333,11 @@ namespace AlneNix
 			// counted twice. With ChkOnly, the check runs without incrementing the count.
 			if (slipQuery.GetSQL("select SEIBAN,BEDA,KVOL,HVOL from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(NewSlipRc.POrder, NewSlipRc.PEda, NewSlipRc.KBan, ""), false, null))
 			{
-				if (slipQuery.Seiban != OrgSlipRc.Seiban || slipQuery.BEda != OrgSlipRc.BEda || slipQuery.KVol != OrgSlipRc.KVol || slipQuery.HVol != OrgSlipRc.HVol)
+				if (slipQuery.Seiban != OrgSlipRc.Seiban || slipQuery.BEda != OrgSlipRc.BEda || slipQuery.KeyVolume != OrgSlipRc.KVol || slipQuery.HVolume != OrgSlipRc.HVol)
 				{
 					return false;
 				}
-				if (slipQuery.Seiban != NewSlipRc.Seiban || slipQuery.BEda != NewSlipRc.BEda || slipQuery.KVol != NewSlipRc.KVol || slipQuery.HVol != NewSlipRc.HVol)
+				if (slipQuery.Seiban != NewSlipRc.Seiban || slipQuery.BEda != NewSlipRc.BEda || slipQuery.KeyVolume != NewSlipRc.KVol || slipQuery.HVolume != NewSlipRc.HVol)
 				{
 					if (!ChkOnly)
 					{
@@ -355,11 +355,11 @@ namespace AlneNix
 			// and IPORDER fields.
 			if (map.GetSQL("select KVOL,SEIBAN,BEDA,IPORDER,IEDA,IBUN from " + AppStartup.HikiTbl + " where HID=" + NewHikiRc.HID.ToString(), false, null))
 			{
-				if (map.KVol != OrgHikiRc.KVol || map.Seiban != OrgHikiRc.Seiban || map.BEda != OrgHikiRc.BEda || map.iPOrder != OrgHikiRc.iPOrder || map.iEda != OrgHikiRc.iEda || map.iBun != OrgHikiRc.iBun)
+				if (map.KeyVolume != OrgHikiRc.KVol || map.Seiban != OrgHikiRc.Seiban || map.BEda != OrgHikiRc.BEda || map.iPOrder != OrgHikiRc.iPOrder || map.iEda != OrgHikiRc.iEda || map.iBun != OrgHikiRc.iBun)
 				{
 					return false;
 				}
-				if (map.KVol != NewHikiRc.KVol || map.Seiban != NewHikiRc.Seiban || map.BEda != NewHikiRc.BEda || map.iPOrder != NewHikiRc.iPOrder || map.iEda != NewHikiRc.iEda || map.iBun != NewHikiRc.iBun)
+				if (map.KeyVolume != NewHikiRc.KVol || map.Seiban != NewHikiRc.Seiban || map.BEda != NewHikiRc.BEda || map.iPOrder != NewHikiRc.iPOrder || map.iEda != NewHikiRc.iEda || map.iBun != NewHikiRc.iBun)
 				{
 					AppGlobals.ProjTorikomiHikiModCount++;
 					return true;

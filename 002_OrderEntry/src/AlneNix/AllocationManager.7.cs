@@ -110,7 +110,7 @@ namespace AlneNix
                         // Stock volume is reduced by the slip's KVOL before the slip rows can be
                         // deleted, so the on-order figure does not keep a quantity for a slip that
                         // no longer exists.
-                        stockVolume.MentSeikVol(Slip.Code, Slip.Bumo, Slip.NextBumo, 0, -Slip.KeyVolume, Slip.NDate);
+                        SlipService.MentSeikVol(Slip.Code, Slip.Bumo, Slip.NextBumo, 0, -Slip.KeyVolume, Slip.NDate);
                         // The slip the caller passed in is kept unless deleteSelf is set. Slips
                         // reached through the recursion, which have a different order or branch
                         // number, are always deleted together with their SActTbl rows.
@@ -189,9 +189,8 @@ namespace AlneNix
                 for (; ; )
                 {
                     AppStartup.Counter.Count();
-                    // Links that repeat the last purchase order handled are only deleted and not
-                    // processed again. This relies on lastPurchaseOrder being kept by MentSeibSons
-                    // or elsewhere in the class.
+                    // Links under the unallocated placeholder order (lastPurchaseOrder) have no
+                    // slip, so they are only deleted.
                     if (purchaseLink.POrder != lastPurchaseOrder)
                     {
                         if (!pd.GetSQL("select s.*,i.LOTS,i.LOTS2,i.LOTH,i.DKAKU,i.FURYOU from " + AppStartup.SlipTbl + " s," + AppStartup.ItemTbl + " i where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.ProcessBranch, 0, "s") + " and i.CODE=s.CODE and i.BUMO=s.BUMO"))
@@ -344,7 +343,7 @@ namespace AlneNix
                         SeibanTable slip = new SeibanTable();
                         if (slip.GetSQL("select CODE,BUMO,NEXTBUMO,HOKAN,KVOL,NDATE from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEKStr(purchaseLink.POrder, purchaseLink.ProcessBranch, 0)))
                         {
-                            stockVolume.MentSeikVol(slip.Code, slip.Bumo, slip.NextBumo, 0, -slip.KeyVolume, slip.NDate);
+                            SlipService.MentSeikVol(slip.Code, slip.Bumo, slip.NextBumo, 0, -slip.KeyVolume, slip.NDate);
                             Database.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + Database.MakePOrderEStr(purchaseLink.POrder, purchaseLink.ProcessBranch));
                         }
                     }

@@ -24,7 +24,7 @@ namespace AlneNix
 		/// 下位伝票をセットする
 		/// </summary>
 		public void SetKoSlip(int dLevel,string dSeiban,int dBEda,ref TSlipRc KoSlipRc,TSlipRc OyaSlipRc,
-			TPrtsMemoryRc dPrtsRc,string KoBumo9,TItemMemoryRc mItemRc,TSectRc SectRc9,ref string ErrMsg,string dPSumi,decimal OyaKouki=-1,bool FromSeibanTankai=false)
+			TPrtsMemoryRc dPrtsRc,string KoBumo9,TItemMemoryRc mItemRc,TSectRc SectRc9,ref string ErrMsg,string dPSumi="",decimal OyaKouki=-1,bool FromSeibanTankai=false)
 		{
 			KoSlipRc.POrder = "mada";
 			KoSlipRc.PEda = 0;
@@ -153,7 +153,7 @@ namespace AlneNix
 		/// 引当をセットする
 		/// </summary>
 		public void SetHiki(ref THikiRc HikiRc,TSlipRc OyaSlipRc,TPrtsMemoryRc dPrtsRc,
-			string KoBumo,TItemMemoryRc mItemRc,string dPSumi,decimal OyaKouki=-1)
+			string KoBumo,TItemMemoryRc mItemRc,string dPSumi="",decimal OyaKouki=-1)
 		{
 			HikiRc.Code = dPrtsRc.KCode;
 			HikiRc.POrder= OyaSlipRc.POrder;			

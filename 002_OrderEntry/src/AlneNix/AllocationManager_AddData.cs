@@ -31,7 +31,7 @@ namespace AlneNix {
 				+ " where"
 				+ " SEIBAN=" + Database.MojiIns(AActData.Seiban)
 				+ " and BEDA=" + AActData.BEda)) {
-				if (DMode == TDMode.Ins) {
+				if (DMode == TDMode.New) {
 					AppStartup.Err.Exit(MessageTranslator.TransMsg(46527) + " " + MessageTranslator.TransMsg(2312) + AActData.Seiban + MessageTranslator.TransMsg(2) + AActData.BEda.ToString());
 					return false;
 				}
@@ -63,7 +63,7 @@ namespace AlneNix {
 						AActData.HLevel = SeibData.HLevel;
 					}
 				}
-				if (DMode == TDMode.Ins) {
+				if (DMode == TDMode.New) {
 					Database.TranDefvalErase(AActData);
 					if (TextExtensions.isNull(AActData.Code)) {
 						AppStartup.Err.Exit(MessageTranslator.TransMsg(62));
@@ -164,7 +164,7 @@ namespace AlneNix {
 			if (!AppGlobals.TextReadWrite) {
 				// New rows always get the next free branch for the order number, whatever branch
 				// was typed.
-				if (FName == "BEDA" || DMode == TDMode.Ins) {
+				if (FName == "BEDA" || DMode == TDMode.New) {
 					if (TextExtensions.isNotNull(AllData.Seiban) && TextExtensions.In(AllData.DbState, DataRowState.Added)) {
 						AllData.BEda = Database.GetMaxBEda1(AllData.Seiban);
 					}

@@ -227,7 +227,11 @@ namespace AlneNix
         /// </summary>
         public enum eDoSeiban
         {
-            Und = 0
+            Und = 0,
+            // The three kinds of fbs_SeibanSet, in its order.
+            fbsV = 1,
+            fbsR = 2,
+            fbsT = 4
         }
 
         /// <summary>

@@ -45,6 +45,7 @@ namespace AlneNix
         public void ResetSetAll()
         {
             PP.ResetSetAll();
+            _HimokuList.Clear();
         }
 
         /// <summary>
@@ -284,6 +285,14 @@ namespace AlneNix
             set { PP.ExcelPrintPeperSize.IntVal = (int)value; }
         }
 
+        /// <summary>
+        /// The table that shipment results are taken from.
+        /// </summary>
+        public string ReferRactName()
+        {
+            return AppStartup.RActTbl;
+        }
+
         #region Values of the ConfigManager items
         public decimal AActFloatDefVal { get { return PP.AActFloatDefVal.DcmVal; } set { PP.AActFloatDefVal.DcmVal = value; } }
         public string AActNullVal { get { return PP.AActNullVal.TxtVal; } set { PP.AActNullVal.TxtVal = value; } }
@@ -348,6 +357,7 @@ namespace AlneNix
         public string Busho2 { get { return PP.Busho2.TxtVal; } set { PP.Busho2.TxtVal = value; } }
         public int ButtonHeight { get { return PP.ButtonHeight.IntVal; } set { PP.ButtonHeight.IntVal = value; } }
         public int ButtonWidth { get { return PP.ButtonWidth.IntVal; } set { PP.ButtonWidth.IntVal = value; } }
+        public bool CBMySelectAndChecked { get { return PP.CBMySelectAndChecked.BoolVal; } set { PP.CBMySelectAndChecked.BoolVal = value; } }
         public string CSVFileEncode { get { return PP.CSVFileEncode.TxtVal; } set { PP.CSVFileEncode.TxtVal = value; } }
         public bool CalcATumiKubuHDetail { get { return PP.CalcATumiKubuHDetail.BoolVal; } set { PP.CalcATumiKubuHDetail.BoolVal = value; } }
         public bool CalcCDateFromHDate { get { return PP.CalcCDateFromHDate.BoolVal; } set { PP.CalcCDateFromHDate.BoolVal = value; } }
@@ -449,6 +459,7 @@ namespace AlneNix
         public int CheckFukaritu { get { return PP.CheckFukaritu.IntVal; } set { PP.CheckFukaritu.IntVal = value; } }
         public bool CheckLinkSlipJitu { get { return PP.CheckLinkSlipJitu.BoolVal; } set { PP.CheckLinkSlipJitu.BoolVal = value; } }
         public bool CheckModUserFieldOfEPBM { get { return PP.CheckModUserFieldOfEPBM.BoolVal; } set { PP.CheckModUserFieldOfEPBM.BoolVal = value; } }
+        public bool CheckMode { get { return PP.CheckMode.BoolVal; } set { PP.CheckMode.BoolVal = value; } }
         public bool CheckOnlySTZaik0 { get { return PP.CheckOnlySTZaik0.BoolVal; } set { PP.CheckOnlySTZaik0.BoolVal = value; } }
         public bool CheckTableVw { get { return PP.CheckTableVw.BoolVal; } set { PP.CheckTableVw.BoolVal = value; } }
         public bool ChgToBaseCurre_Kaik { get { return PP.ChgToBaseCurre_Kaik.BoolVal; } set { PP.ChgToBaseCurre_Kaik.BoolVal = value; } }
@@ -519,8 +530,11 @@ namespace AlneNix
         public bool DSyouninSonota { get { return PP.DSyouninSonota.BoolVal; } set { PP.DSyouninSonota.BoolVal = value; } }
         public bool DSyouninSyanai { get { return PP.DSyouninSyanai.BoolVal; } set { PP.DSyouninSyanai.BoolVal = value; } }
         public int DaitaiBtnCheck { get { return PP.DaitaiBtnCheck.IntVal; } set { PP.DaitaiBtnCheck.IntVal = value; } }
+        public string DatabaseFMRP { get { return PP.DatabaseFMRP.TxtVal; } set { PP.DatabaseFMRP.TxtVal = value; } }
+        public string DatabaseFuku { get { return PP.DatabaseFuku.TxtVal; } set { PP.DatabaseFuku.TxtVal = value; } }
         public string DateSeparator { get { return PP.DateSeparator.TxtVal; } set { PP.DateSeparator.TxtVal = value; } }
         public int DayNumOnView { get { return PP.DayNumOnView.IntVal; } set { PP.DayNumOnView.IntVal = value; } }
+        public bool DebugMode { get { return PP.DebugMode.BoolVal; } set { PP.DebugMode.BoolVal = value; } }
         public double DefDate { get { return PP.DefDate.DblVal; } set { PP.DefDate.DblVal = value; } }
         public string DefProjBumo { get { return PP.DefProjBumo.TxtVal; } set { PP.DefProjBumo.TxtVal = value; } }
         public string DefProjHokan { get { return PP.DefProjHokan.TxtVal; } set { PP.DefProjHokan.TxtVal = value; } }
@@ -546,6 +560,7 @@ namespace AlneNix
         public bool DeliveryNotification_Trml { get { return PP.DeliveryNotification_Trml.BoolVal; } set { PP.DeliveryNotification_Trml.BoolVal = value; } }
         public int DenpAttachMode { get { return PP.DenpAttachMode.IntVal; } set { PP.DenpAttachMode.IntVal = value; } }
         public bool DenpNumOrderByVendor { get { return PP.DenpNumOrderByVendor.BoolVal; } set { PP.DenpNumOrderByVendor.BoolVal = value; } }
+        public bool DevelopMode { get { return PP.DevelopMode.BoolVal; } set { PP.DevelopMode.BoolVal = value; } }
         public bool DispByKanzanJ { get { return PP.DispByKanzanJ.BoolVal; } set { PP.DispByKanzanJ.BoolVal = value; } }
         public bool DispCode { get { return PP.DispCode.BoolVal; } set { PP.DispCode.BoolVal = value; } }
         public bool DispDateSL { get { return PP.DispDateSL.BoolVal; } set { PP.DispDateSL.BoolVal = value; } }
@@ -567,6 +582,8 @@ namespace AlneNix
         public bool DoCustRenzokuJExpt { get { return PP.DoCustRenzokuJExpt.BoolVal; } set { PP.DoCustRenzokuJExpt.BoolVal = value; } }
         public bool DoDenpMakeCheck { get { return PP.DoDenpMakeCheck.BoolVal; } set { PP.DoDenpMakeCheck.BoolVal = value; } }
         public bool DoDivideIntoLotSize { get { return PP.DoDivideIntoLotSize.BoolVal; } set { PP.DoDivideIntoLotSize.BoolVal = value; } }
+        public bool DoExists { get { return PP.DoExists.BoolVal; } set { PP.DoExists.BoolVal = value; } }
+        public bool DoExistsJ { get { return PP.DoExistsJ.BoolVal; } set { PP.DoExistsJ.BoolVal = value; } }
         public bool DoFlat { get { return PP.DoFlat.BoolVal; } set { PP.DoFlat.BoolVal = value; } }
         public bool DoFlatBackWard { get { return PP.DoFlatBackWard.BoolVal; } set { PP.DoFlatBackWard.BoolVal = value; } }
         public bool DoFlatByLotSize { get { return PP.DoFlatByLotSize.BoolVal; } set { PP.DoFlatByLotSize.BoolVal = value; } }
@@ -628,6 +645,8 @@ namespace AlneNix
         public bool DoReflectToTankMSCM { get { return PP.DoReflectToTankMSCM.BoolVal; } set { PP.DoReflectToTankMSCM.BoolVal = value; } }
         public bool DoRemakeHikiKoSeiban1 { get { return PP.DoRemakeHikiKoSeiban1.BoolVal; } set { PP.DoRemakeHikiKoSeiban1.BoolVal = value; } }
         public bool DoRendouRStatus { get { return PP.DoRendouRStatus.BoolVal; } set { PP.DoRendouRStatus.BoolVal = value; } }
+        public bool DoRireki { get { return PP.DoRireki.BoolVal; } set { PP.DoRireki.BoolVal = value; } }
+        public bool DoRirekiJ { get { return PP.DoRirekiJ.BoolVal; } set { PP.DoRirekiJ.BoolVal = value; } }
         public bool DoSaiLotMatome { get { return PP.DoSaiLotMatome.BoolVal; } set { PP.DoSaiLotMatome.BoolVal = value; } }
         public bool DoSearchOya { get { return PP.DoSearchOya.BoolVal; } set { PP.DoSearchOya.BoolVal = value; } }
         public bool DoSeibHikiateOrderbyNDateAsc { get { return PP.DoSeibHikiateOrderbyNDateAsc.BoolVal; } set { PP.DoSeibHikiateOrderbyNDateAsc.BoolVal = value; } }
@@ -642,6 +661,7 @@ namespace AlneNix
         public bool DoUpdateCheck { get { return PP.DoUpdateCheck.BoolVal; } set { PP.DoUpdateCheck.BoolVal = value; } }
         public bool DoZaikChouseiPrinted { get { return PP.DoZaikChouseiPrinted.BoolVal; } set { PP.DoZaikChouseiPrinted.BoolVal = value; } }
         public bool DoZenzanHanei { get { return PP.DoZenzanHanei.BoolVal; } set { PP.DoZenzanHanei.BoolVal = value; } }
+        public bool DoingStopMode { get { return PP.DoingStopMode.BoolVal; } set { PP.DoingStopMode.BoolVal = value; } }
         public bool DordaVoClose { get { return PP.DordaVoClose.BoolVal; } set { PP.DordaVoClose.BoolVal = value; } }
         public string DordaVoWroteTekiyoMark_Kaik { get { return PP.DordaVoWroteTekiyoMark_Kaik.TxtVal; } set { PP.DordaVoWroteTekiyoMark_Kaik.TxtVal = value; } }
         public string DordaVoWroteTekiyoMark_Nyuk { get { return PP.DordaVoWroteTekiyoMark_Nyuk.TxtVal; } set { PP.DordaVoWroteTekiyoMark_Nyuk.TxtVal = value; } }
@@ -655,6 +675,7 @@ namespace AlneNix
         public int EditWidth { get { return PP.EditWidth.IntVal; } set { PP.EditWidth.IntVal = value; } }
         public int EditorFontNum { get { return PP.EditorFontNum.IntVal; } set { PP.EditorFontNum.IntVal = value; } }
         public int ErrDousaInAutoTask { get { return PP.ErrDousaInAutoTask.IntVal; } set { PP.ErrDousaInAutoTask.IntVal = value; } }
+        public bool ErrExitOnPool { get { return PP.ErrExitOnPool.BoolVal; } set { PP.ErrExitOnPool.BoolVal = value; } }
         public int ErrHappened { get { return PP.ErrHappened.IntVal; } set { PP.ErrHappened.IntVal = value; } }
         public string ExcelDesignName { get { return PP.ExcelDesignName.TxtVal; } set { PP.ExcelDesignName.TxtVal = value; } }
         public string ExcelDesignNameForm { get { return PP.ExcelDesignNameForm.TxtVal; } set { PP.ExcelDesignNameForm.TxtVal = value; } }
@@ -762,6 +783,7 @@ namespace AlneNix
         public bool HikiateAfterNDate { get { return PP.HikiateAfterNDate.BoolVal; } set { PP.HikiateAfterNDate.BoolVal = value; } }
         public bool HikiateAfterNDateRece { get { return PP.HikiateAfterNDateRece.BoolVal; } set { PP.HikiateAfterNDateRece.BoolVal = value; } }
         public bool HikiateKoSlip { get { return PP.HikiateKoSlip.BoolVal; } set { PP.HikiateKoSlip.BoolVal = value; } }
+        public int HimokuMax { get { return PP.HimokuMax.IntVal; } set { PP.HimokuMax.IntVal = value; } }
         public string HimokuStr { get { return PP.HimokuStr.TxtVal; } set { PP.HimokuStr.TxtVal = value; } }
         public bool HokanCheck { get { return PP.HokanCheck.BoolVal; } set { PP.HokanCheck.BoolVal = value; } }
         public int HowGyakutennBSeiban { get { return PP.HowGyakutennBSeiban.IntVal; } set { PP.HowGyakutennBSeiban.IntVal = value; } }
@@ -891,6 +913,8 @@ namespace AlneNix
         public int LockMaxRetryCount { get { return PP.LockMaxRetryCount.IntVal; } set { PP.LockMaxRetryCount.IntVal = value; } }
         public decimal LockQueryLockTimeoutFirstSec { get { return PP.LockQueryLockTimeoutFirstSec.DcmVal; } set { PP.LockQueryLockTimeoutFirstSec.DcmVal = value; } }
         public decimal LockQueryLockTimeoutWaitSec { get { return PP.LockQueryLockTimeoutWaitSec.DcmVal; } set { PP.LockQueryLockTimeoutWaitSec.DcmVal = value; } }
+        public bool LockStopMode { get { return PP.LockStopMode.BoolVal; } set { PP.LockStopMode.BoolVal = value; } }
+        public bool LockTestMode { get { return PP.LockTestMode.BoolVal; } set { PP.LockTestMode.BoolVal = value; } }
         public int LogLevel { get { return PP.LogLevel.IntVal; } set { PP.LogLevel.IntVal = value; } }
         public bool LogWriteNoMakePickMoto { get { return PP.LogWriteNoMakePickMoto.BoolVal; } set { PP.LogWriteNoMakePickMoto.BoolVal = value; } }
         public bool LogWriteNoMakePickMotoJPick { get { return PP.LogWriteNoMakePickMotoJPick.BoolVal; } set { PP.LogWriteNoMakePickMotoJPick.BoolVal = value; } }
@@ -953,6 +977,7 @@ namespace AlneNix
         public string MakeTrceDate { get { return PP.MakeTrceDate.TxtVal; } set { PP.MakeTrceDate.TxtVal = value; } }
         public int MakeTuikaOrderAut { get { return PP.MakeTuikaOrderAut.IntVal; } set { PP.MakeTuikaOrderAut.IntVal = value; } }
         public bool MakeZeroHiki { get { return PP.MakeZeroHiki.BoolVal; } set { PP.MakeZeroHiki.BoolVal = value; } }
+        public bool ManualMode { get { return PP.ManualMode.BoolVal; } set { PP.ManualMode.BoolVal = value; } }
         public bool MarkNewItem { get { return PP.MarkNewItem.BoolVal; } set { PP.MarkNewItem.BoolVal = value; } }
         public int MaxDataCount { get { return PP.MaxDataCount.IntVal; } set { PP.MaxDataCount.IntVal = value; } }
         public int MaxDiviCount { get { return PP.MaxDiviCount.IntVal; } set { PP.MaxDiviCount.IntVal = value; } }
@@ -1007,11 +1032,14 @@ namespace AlneNix
         public bool MultiSetDelvOrder { get { return PP.MultiSetDelvOrder.BoolVal; } set { PP.MultiSetDelvOrder.BoolVal = value; } }
         public bool MultiSetHaisoOrder { get { return PP.MultiSetHaisoOrder.BoolVal; } set { PP.MultiSetHaisoOrder.BoolVal = value; } }
         public bool MultiSetHandOrder { get { return PP.MultiSetHandOrder.BoolVal; } set { PP.MultiSetHandOrder.BoolVal = value; } }
+        public bool MultiSetPOrder { get { return PP.MultiSetPOrder.BoolVal; } set { PP.MultiSetPOrder.BoolVal = value; } }
         public bool MultiSetSOrder { get { return PP.MultiSetSOrder.BoolVal; } set { PP.MultiSetSOrder.BoolVal = value; } }
         public bool MultiSetSrvcOrder { get { return PP.MultiSetSrvcOrder.BoolVal; } set { PP.MultiSetSrvcOrder.BoolVal = value; } }
         public bool MultiSetTuikaOrder { get { return PP.MultiSetTuikaOrder.BoolVal; } set { PP.MultiSetTuikaOrder.BoolVal = value; } }
         public int MultipliedValueOfTrmnl { get { return PP.MultipliedValueOfTrmnl.IntVal; } set { PP.MultipliedValueOfTrmnl.IntVal = value; } }
+        public string MyGroupID { get { return PP.MyGroupID.TxtVal; } set { PP.MyGroupID.TxtVal = value; } }
         public string MyLanguage { get { return PP.MyLanguage.TxtVal; } set { PP.MyLanguage.TxtVal = value; } }
+        public string MyRoleName { get { return PP.MyRoleName.TxtVal; } set { PP.MyRoleName.TxtVal = value; } }
         public string MySelect1 { get { return PP.MySelect1.TxtVal; } set { PP.MySelect1.TxtVal = value; } }
         public string MySelect10 { get { return PP.MySelect10.TxtVal; } set { PP.MySelect10.TxtVal = value; } }
         public string MySelect11 { get { return PP.MySelect11.TxtVal; } set { PP.MySelect11.TxtVal = value; } }
@@ -1044,6 +1072,7 @@ namespace AlneNix
         public bool NoAddMasterInReading { get { return PP.NoAddMasterInReading.BoolVal; } set { PP.NoAddMasterInReading.BoolVal = value; } }
         public bool NoChakushuIfNotSufficient { get { return PP.NoChakushuIfNotSufficient.BoolVal; } set { PP.NoChakushuIfNotSufficient.BoolVal = value; } }
         public bool NoCodeCopyCCode_Trml { get { return PP.NoCodeCopyCCode_Trml.BoolVal; } set { PP.NoCodeCopyCCode_Trml.BoolVal = value; } }
+        public bool NoDeleteJPick { get { return PP.NoDeleteJPick.BoolVal; } set { PP.NoDeleteJPick.BoolVal = value; } }
         public bool NoDeletePick { get { return PP.NoDeletePick.BoolVal; } set { PP.NoDeletePick.BoolVal = value; } }
         public bool NoDeleteTogo { get { return PP.NoDeleteTogo.BoolVal; } set { PP.NoDeleteTogo.BoolVal = value; } }
         public bool NoFlatFixed { get { return PP.NoFlatFixed.BoolVal; } set { PP.NoFlatFixed.BoolVal = value; } }
@@ -1063,6 +1092,7 @@ namespace AlneNix
         public bool NoSeachDoKanri { get { return PP.NoSeachDoKanri.BoolVal; } set { PP.NoSeachDoKanri.BoolVal = value; } }
         public bool NoSetTank0 { get { return PP.NoSetTank0.BoolVal; } set { PP.NoSetTank0.BoolVal = value; } }
         public string NoSumKeyFiled { get { return PP.NoSumKeyFiled.TxtVal; } set { PP.NoSumKeyFiled.TxtVal = value; } }
+        public bool NoTransForDebug { get { return PP.NoTransForDebug.BoolVal; } set { PP.NoTransForDebug.BoolVal = value; } }
         public bool NoUseOkure { get { return PP.NoUseOkure.BoolVal; } set { PP.NoUseOkure.BoolVal = value; } }
         public bool NoUseRece { get { return PP.NoUseRece.BoolVal; } set { PP.NoUseRece.BoolVal = value; } }
         public bool NoWriteKimitu { get { return PP.NoWriteKimitu.BoolVal; } set { PP.NoWriteKimitu.BoolVal = value; } }
@@ -1248,6 +1278,8 @@ namespace AlneNix
         public int SakiyukiJ { get { return PP.SakiyukiJ.IntVal; } set { PP.SakiyukiJ.IntVal = value; } }
         public int SakuseiKikan { get { return PP.SakuseiKikan.IntVal; } set { PP.SakuseiKikan.IntVal = value; } }
         public int SakuseiKikanJ { get { return PP.SakuseiKikanJ.IntVal; } set { PP.SakuseiKikanJ.IntVal = value; } }
+        public string SchemaFMRP { get { return PP.SchemaFMRP.TxtVal; } set { PP.SchemaFMRP.TxtVal = value; } }
+        public string SchemaFuku { get { return PP.SchemaFuku.TxtVal; } set { PP.SchemaFuku.TxtVal = value; } }
         public bool Search255NoFMRP { get { return PP.Search255NoFMRP.BoolVal; } set { PP.Search255NoFMRP.BoolVal = value; } }
         public int SearchByJDate { get { return PP.SearchByJDate.IntVal; } set { PP.SearchByJDate.IntVal = value; } }
         public bool SearchByNouba { get { return PP.SearchByNouba.BoolVal; } set { PP.SearchByNouba.BoolVal = value; } }
@@ -1275,6 +1307,8 @@ namespace AlneNix
         public bool SerachJikaShagai { get { return PP.SerachJikaShagai.BoolVal; } set { PP.SerachJikaShagai.BoolVal = value; } }
         public bool SerachTankShanai { get { return PP.SerachTankShanai.BoolVal; } set { PP.SerachTankShanai.BoolVal = value; } }
         public bool SerchTankByTvol { get { return PP.SerchTankByTvol.BoolVal; } set { PP.SerchTankByTvol.BoolVal = value; } }
+        public string ServerFMRP { get { return PP.ServerFMRP.TxtVal; } set { PP.ServerFMRP.TxtVal = value; } }
+        public string ServerFuku { get { return PP.ServerFuku.TxtVal; } set { PP.ServerFuku.TxtVal = value; } }
         public bool SetATumiPriceCheck { get { return PP.SetATumiPriceCheck.BoolVal; } set { PP.SetATumiPriceCheck.BoolVal = value; } }
         public bool SetBikouToSlip { get { return PP.SetBikouToSlip.BoolVal; } set { PP.SetBikouToSlip.BoolVal = value; } }
         public bool SetDefaultASumPrice { get { return PP.SetDefaultASumPrice.BoolVal; } set { PP.SetDefaultASumPrice.BoolVal = value; } }
@@ -1295,6 +1329,7 @@ namespace AlneNix
         public bool SetSameKVol { get { return PP.SetSameKVol.BoolVal; } set { PP.SetSameKVol.BoolVal = value; } }
         public bool SetSameVendor { get { return PP.SetSameVendor.BoolVal; } set { PP.SetSameVendor.BoolVal = value; } }
         public bool SetSeibNDate { get { return PP.SetSeibNDate.BoolVal; } set { PP.SetSeibNDate.BoolVal = value; } }
+        public bool SetSeikColor { get { return PP.SetSeikColor.BoolVal; } set { PP.SetSeikColor.BoolVal = value; } }
         public int SetSeisanKikan { get { return PP.SetSeisanKikan.IntVal; } set { PP.SetSeisanKikan.IntVal = value; } }
         public int SetSeisanMaxCount { get { return PP.SetSeisanMaxCount.IntVal; } set { PP.SetSeisanMaxCount.IntVal = value; } }
         public int SetTanaZen { get { return PP.SetTanaZen.IntVal; } set { PP.SetTanaZen.IntVal = value; } }
@@ -1359,6 +1394,8 @@ namespace AlneNix
         public bool SonotaHaneiJ { get { return PP.SonotaHaneiJ.BoolVal; } set { PP.SonotaHaneiJ.BoolVal = value; } }
         public bool SonotaHaneiSeiban { get { return PP.SonotaHaneiSeiban.BoolVal; } set { PP.SonotaHaneiSeiban.BoolVal = value; } }
         public string SortFieldOfTreeView { get { return PP.SortFieldOfTreeView.TxtVal; } set { PP.SortFieldOfTreeView.TxtVal = value; } }
+        public bool SpeedTestMode { get { return PP.SpeedTestMode.BoolVal; } set { PP.SpeedTestMode.BoolVal = value; } }
+        public bool SqlCompatibilityMode { get { return PP.SqlCompatibilityMode.BoolVal; } set { PP.SqlCompatibilityMode.BoolVal = value; } }
         public int SrvcPrtsMailLeadMonth { get { return PP.SrvcPrtsMailLeadMonth.IntVal; } set { PP.SrvcPrtsMailLeadMonth.IntVal = value; } }
         public string SrvcPrtsTeahaiDate { get { return PP.SrvcPrtsTeahaiDate.TxtVal; } set { PP.SrvcPrtsTeahaiDate.TxtVal = value; } }
         public string StartLastTime { get { return PP.StartLastTime.TxtVal; } set { PP.StartLastTime.TxtVal = value; } }
@@ -1389,6 +1426,7 @@ namespace AlneNix
         public string TelNumber { get { return PP.TelNumber.TxtVal; } set { PP.TelNumber.TxtVal = value; } }
         public string TextFileExt { get { return PP.TextFileExt.TxtVal; } set { PP.TextFileExt.TxtVal = value; } }
         public bool TextNoKanzan { get { return PP.TextNoKanzan.BoolVal; } set { PP.TextNoKanzan.BoolVal = value; } }
+        public bool TextRWMitsumori { get { return PP.TextRWMitsumori.BoolVal; } set { PP.TextRWMitsumori.BoolVal = value; } }
         public int TimerIntervalSCM { get { return PP.TimerIntervalSCM.IntVal; } set { PP.TimerIntervalSCM.IntVal = value; } }
         public string TogetuEndDate { get { return PP.TogetuEndDate.TxtVal; } set { PP.TogetuEndDate.TxtVal = value; } }
         public string TogetuStartDate { get { return PP.TogetuStartDate.TxtVal; } set { PP.TogetuStartDate.TxtVal = value; } }
@@ -1436,6 +1474,8 @@ namespace AlneNix
         public bool UseWinUserID { get { return PP.UseWinUserID.BoolVal; } set { PP.UseWinUserID.BoolVal = value; } }
         public int UseYoyuuLead { get { return PP.UseYoyuuLead.IntVal; } set { PP.UseYoyuuLead.IntVal = value; } }
         public bool UseZaikInDelv { get { return PP.UseZaikInDelv.BoolVal; } set { PP.UseZaikInDelv.BoolVal = value; } }
+        public string UserFMRP { get { return PP.UserFMRP.TxtVal; } set { PP.UserFMRP.TxtVal = value; } }
+        public string UserFuku { get { return PP.UserFuku.TxtVal; } set { PP.UserFuku.TxtVal = value; } }
         public bool UserGroupChngHouhou { get { return PP.UserGroupChngHouhou.BoolVal; } set { PP.UserGroupChngHouhou.BoolVal = value; } }
         public int V45 { get { return PP.V45.IntVal; } set { PP.V45.IntVal = value; } }
         public int VendorGroup { get { return PP.VendorGroup.IntVal; } set { PP.VendorGroup.IntVal = value; } }
@@ -1505,32 +1545,11 @@ namespace AlneNix
         public string ZubanHead { get { return PP.ZubanHead.TxtVal; } set { PP.ZubanHead.TxtVal = value; } }
         public int ZubanLen { get { return PP.ZubanLen.IntVal; } set { PP.ZubanLen.IntVal = value; } }
         public int fmrpMakeHikiDousaOnSeibanTenkai { get { return PP.fmrpMakeHikiDousaOnSeibanTenkai.IntVal; } set { PP.fmrpMakeHikiDousaOnSeibanTenkai.IntVal = value; } }
-        public bool DevelopMode { get { return PP.DevelopMode.BoolVal; } set { PP.DevelopMode.BoolVal = value; } }
-        public bool CheckMode { get { return PP.CheckMode.BoolVal; } set { PP.CheckMode.BoolVal = value; } }
-        public bool DebugMode { get { return PP.DebugMode.BoolVal; } set { PP.DebugMode.BoolVal = value; } }
-        public bool SpeedTestMode { get { return PP.SpeedTestMode.BoolVal; } set { PP.SpeedTestMode.BoolVal = value; } }
-        public bool LockTestMode { get { return PP.LockTestMode.BoolVal; } set { PP.LockTestMode.BoolVal = value; } }
-        public bool LockStopMode { get { return PP.LockStopMode.BoolVal; } set { PP.LockStopMode.BoolVal = value; } }
-        public bool DoingStopMode { get { return PP.DoingStopMode.BoolVal; } set { PP.DoingStopMode.BoolVal = value; } }
-        public bool ErrExitOnPool { get { return PP.ErrExitOnPool.BoolVal; } set { PP.ErrExitOnPool.BoolVal = value; } }
-        public bool ManualMode { get { return PP.ManualMode.BoolVal; } set { PP.ManualMode.BoolVal = value; } }
-        public bool NoTransForDebug { get { return PP.NoTransForDebug.BoolVal; } set { PP.NoTransForDebug.BoolVal = value; } }
-        public string ServerFuku { get { return PP.ServerFuku.TxtVal; } set { PP.ServerFuku.TxtVal = value; } }
-        public string DatabaseFuku { get { return PP.DatabaseFuku.TxtVal; } set { PP.DatabaseFuku.TxtVal = value; } }
-        public string SchemaFuku { get { return PP.SchemaFuku.TxtVal; } set { PP.SchemaFuku.TxtVal = value; } }
-        public string UserFuku { get { return PP.UserFuku.TxtVal; } set { PP.UserFuku.TxtVal = value; } }
-        public string ServerFMRP { get { return PP.ServerFMRP.TxtVal; } set { PP.ServerFMRP.TxtVal = value; } }
-        public string DatabaseFMRP { get { return PP.DatabaseFMRP.TxtVal; } set { PP.DatabaseFMRP.TxtVal = value; } }
-        public string SchemaFMRP { get { return PP.SchemaFMRP.TxtVal; } set { PP.SchemaFMRP.TxtVal = value; } }
-        public string UserFMRP { get { return PP.UserFMRP.TxtVal; } set { PP.UserFMRP.TxtVal = value; } }
-        public string MyGroupID { get { return PP.MyGroupID.TxtVal; } set { PP.MyGroupID.TxtVal = value; } }
-        public string MyRoleName { get { return PP.MyRoleName.TxtVal; } set { PP.MyRoleName.TxtVal = value; } }
-        public bool MultiSetPOrder { get { return PP.MultiSetPOrder.BoolVal; } set { PP.MultiSetPOrder.BoolVal = value; } }
-        public bool NoDeleteJPick { get { return PP.NoDeleteJPick.BoolVal; } set { PP.NoDeleteJPick.BoolVal = value; } }
-        public int HimokuMax { get { return PP.HimokuMax.IntVal; } set { PP.HimokuMax.IntVal = value; } }
-        public bool TextRWMitsumori { get { return PP.TextRWMitsumori.BoolVal; } set { PP.TextRWMitsumori.BoolVal = value; } }
-        public bool CBMySelectAndChecked { get { return PP.CBMySelectAndChecked.BoolVal; } set { PP.CBMySelectAndChecked.BoolVal = value; } }
-        public bool SqlCompatibilityMode { get { return PP.SqlCompatibilityMode.BoolVal; } set { PP.SqlCompatibilityMode.BoolVal = value; } }
+        public string WorkDays { get { return PP.WorkDays.TxtVal; } set { PP.WorkDays.TxtVal = value; } }
+        public string WorkDaysPower { get { return PP.WorkDaysPower.TxtVal; } set { PP.WorkDaysPower.TxtVal = value; } }
+        public string DefPower { get { return PP.DefPower.TxtVal; } set { PP.DefPower.TxtVal = value; } }
+        public string PasswordFuku { get { return PP.PasswordFuku.TxtVal; } set { PP.PasswordFuku.TxtVal = value; } }
+        public string PasswordFMRP { get { return PP.PasswordFMRP.TxtVal; } set { PP.PasswordFMRP.TxtVal = value; } }
         #endregion
     }
 }

@@ -525,6 +525,15 @@ namespace AlneNix
             }
         }
 
+        /// <summary>The ID column by which a price row (TankTbl) is looked up, as in IDTbls.</summary>
+        static public string TankHoho
+        {
+            get
+            {
+                return "TID";
+            }
+        }
+
 
         static public string JikaTbl
         {

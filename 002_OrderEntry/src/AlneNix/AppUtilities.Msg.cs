@@ -64,6 +64,14 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// 見出し付きの通知メッセージ（アイコンなし）
+        /// </summary>
+        public void MsgS(string Msg, string Caption)
+        {
+            MsgS(Msg, Caption, null);
+        }
+
+        /// <summary>
         /// DoShow が真なら通知、偽ならログにだけ残す
         /// </summary>
         public void MsgSW(bool DoShow, string Msg, Icon NewIcon = null)
@@ -471,7 +479,7 @@ namespace AlneNix
         /// <summary>
         /// ボタンを選ばせるメッセージ窓
         /// </summary>
-        public DialogButton InputQuery(string Header, string Msg, DialogButton[] Btns, Icon NewIcon)
+        public DialogButton InputQuery(string Header, string Msg, DialogButton[] Btns, Icon NewIcon = null)
         {
             return ShowMsgBox(Msg, Btns, NewIcon, Btns[0], TextExtensions.isNull(Header) ? null : Header);
         }

@@ -803,9 +803,10 @@ namespace AlneNix
             return list;
         }
 
-        public void SetElementOfArrayCutAtKugiri(string Str, string Kugiri, ref string[] Ary)
+        public int SetElementOfArrayCutAtKugiri(string Str, string Kugiri, ref string[] Ary)
         {
             Ary = GetListSQLCutAtKugiri(Str, Kugiri).ToArray();
+            return Ary.Length;
         }
 
         /// <summary>

@@ -18,9 +18,9 @@ namespace AlneNix
             POrder.SetFieldFromField(Teigi.Denp.POrder,  MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "",  "", TFieldTp.tpKeyField, 0,  null, System.Windows.Forms.ImeMode.NoControl, null,  null, null,  MessageTranslator.TransMsg(1033), null, ""); 
             // The check text is built from PurchaseBranch.n, so it follows the column name if that
             // name changes. A negative branch number is refused.
-            PurchaseBranch.SetFieldFromField(Teigi.Denp.PEda,   MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "",  PurchaseBranch.Name + ">=0", TFieldTp.tpKeyField, 0,  null, System.Windows.Forms.ImeMode.NoControl, null,  null, null,  MessageTranslator.TransMsg(1033), null, ""); 
+            PEda.SetFieldFromField(Teigi.Denp.PEda,   MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "",  PEda.Name + ">=0", TFieldTp.tpKeyField, 0,  null, System.Windows.Forms.ImeMode.NoControl, null,  null, null,  MessageTranslator.TransMsg(1033), null, ""); 
             // SlipBranch defaults to 0 and has the same ">= 0" check as PurchaseBranch.
-            SlipBranch.SetFieldFromField(Teigi.Denp.KBan,   MessageTranslator.TransMsg(31799),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,    TRequired.NullNG, TNotNull.NullNG, null,  SlipBranch.Name  + ">=0", TFieldTp.tpKeyField, 0,  null, System.Windows.Forms.ImeMode.Off,       null, null, null, MessageTranslator.TransMsg(32079), null, "");
+            KBan.SetFieldFromField(Teigi.Denp.KBan,   MessageTranslator.TransMsg(31799),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,    TRequired.NullNG, TNotNull.NullNG, null,  KBan.Name  + ">=0", TFieldTp.tpKeyField, 0,  null, System.Windows.Forms.ImeMode.Off,       null, null, null, MessageTranslator.TransMsg(32079), null, "");
             Code.SetFieldFromField(Teigi.Denp.Code,   MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "",  "", TFieldTp.tpNon, 0,  null, System.Windows.Forms.ImeMode.NoControl, null,  null, null,  "", null, ""); 
       Dengon.SetField(  MessageTranslator.TransMsg(11572), TFieldKind.StrHojyo, TFieldType.String, 100, 0, false, null, TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On,"", "" , "", "", null, null);
             KariVol.SetFieldFromField(Teigi.FieldMaster.FloatVol,  MessageTranslator.TransMsg(3247), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1036), null, ""); 
@@ -45,7 +45,7 @@ namespace AlneNix
             IDate.SetFieldFromField(Teigi.SAct.IDate,  MessageTranslator.TransMsg(3250), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(32081), null, "");
             DTime.SetFieldFromField(Teigi.Denp.DTime,  MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //納入時刻
             STime.SetFieldFromField(Teigi.Denp.STime,  MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //指定時刻
-            TaxAmount.SetFieldFromField(Teigi.Denp.Tax,   MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //課税
+            Tax.SetFieldFromField(Teigi.Denp.Tax,   MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //課税
             Rate.SetFieldFromField(Teigi.Sect.Rate,   MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.NullOK, TNotNull.NullOK,"", "", TFieldTp.tpNon,0,  null, System.Windows.Forms.ImeMode.NoControl,  "", null, null,  MessageTranslator.TransMsg(950), null, "");
             CRate.SetFieldFromField(Teigi.Denp.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.NullOK, TNotNull.NullOK,"", "", TFieldTp.tpNon,     0,  null, System.Windows.Forms.ImeMode.NoControl,  null, null, null,  null, null, "");
             YDate.SetFieldFromField(Teigi.Denp.YDate,  MessageTranslator.TransMsg(32026), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,      0,  null, System.Windows.Forms.ImeMode.NoControl,null, null, null, null, null, "");
@@ -62,10 +62,10 @@ namespace AlneNix
             // The column is not-null while input is optional. The default "NONE" is what fills it
             // when nothing is entered. The length comes from IdSource.WCodeLen.
             WCode.SetFieldFromField(Teigi.Denp.WCode,  MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true,  "NONE", TRequired.NullOK, TNotNull.NullNG,"", "", TFieldTp.tpNon,  0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
-            Revision.SetFieldFromField(Teigi.Denp.Rev,      MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
+            Rev.SetFieldFromField(Teigi.Denp.Rev,      MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             Opt.SetFieldFromField(Teigi.Denp.Opt,      MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             Seiban.SetFieldFromField(Teigi.Denp.Seiban,MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
-            BaseBranch.SetFieldFromField(Teigi.Denp.BEda,    MessageTranslator.TransMsg(12880),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,      0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
+            BEda.SetFieldFromField(Teigi.Denp.BEda,    MessageTranslator.TransMsg(12880),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,      0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             // TransactionId is declared directly as an Int ID column named TID, not copied from a
             // definition.
             TransactionId.SetField(    "TID",  TFieldKind.ID, TFieldType.Int,  0, 0, false,  0, TRequired.NullNG, TNotNull.NullNG,"", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.Off,      "", "",  "", MessageTranslator.TransMsg(20551), null, null);
@@ -75,11 +75,11 @@ namespace AlneNix
             Hokan.SetFieldFromField(Teigi.Denp.Hokan,    MessageTranslator.TransMsg(3238),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  "",    TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             NextBumo.SetFieldFromField(Teigi.Denp.NextBumo,    MessageTranslator.TransMsg(13374),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13898), null, "");
             // 以下は内部数値単位ベースにする
-            HeldQty.SetFieldFromField(Teigi.FieldMaster.FloatVol,    MessageTranslator.TransMsg(15177),  TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true,  0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol,    MessageTranslator.TransMsg(15177),  TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true,  0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
             // Hand leaves both the required and the not-null settings as Misettei, unlike every
             // other field here.
             Hand.SetFieldFromField(Teigi.Denp.Hand,    MessageTranslator.TransMsg(17456),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
-            RepeatCount.SetFieldFromField(Teigi.Denp.DoFukusuu,    MessageTranslator.TransMsg(13377),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
+            DoFukusuu.SetFieldFromField(Teigi.Denp.DoFukusuu,    MessageTranslator.TransMsg(13377),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             DoSeiban.SetFieldFromField(Teigi.Denp.DoSeiban,    MessageTranslator.TransMsg(15695),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             // The check "in (0,1)" and the choice list must stay in step. If a value is added to
             // one and not the other, either the database or the form will refuse it.
@@ -113,7 +113,7 @@ namespace AlneNix
             // The key fields are the three tpKeyField columns, in the order order number, purchase
             // branch, slip branch. The second argument is true only here. All lookup indexes pass
             // false.
-            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PurchaseBranch, SlipBranch }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, KBan }, true);
             Index1 = new IndexDef(new FieldDef[] { Code }, false);                          //品番
             // Code comes first in this index, so it also covers lookups by Code alone, the same as
             // Index1.
@@ -126,8 +126,8 @@ namespace AlneNix
 
         //フィールド属性
         public FieldDef POrder = new FieldDef();            //発注番号
-        public FieldDef PurchaseBranch = new FieldDef();              //発注枝番
-        public FieldDef SlipBranch = new FieldDef();              //工程枝番
+        public FieldDef PEda = new FieldDef();              //発注枝番
+        public FieldDef KBan = new FieldDef();              //工程枝番
         public FieldDef Code = new FieldDef();              //品番
         public FieldDef Dengon = new FieldDef();      //伝言
         public FieldDef KariVol = new FieldDef();              //仮発注数量
@@ -144,7 +144,7 @@ namespace AlneNix
         public FieldDef IDate = new FieldDef();             //      未納予定日
         public FieldDef DTime = new FieldDef();             //      納入時間
         public FieldDef STime = new FieldDef();             //      指定時間
-        public FieldDef TaxAmount = new FieldDef();               //      課税
+        public FieldDef Tax = new FieldDef();               //      課税
         public FieldDef Rate = new FieldDef();              //      消費税率
         public FieldDef CRate = new FieldDef();              //     掛率
         public FieldDef YDate = new FieldDef();             //      予約日
@@ -155,18 +155,18 @@ namespace AlneNix
         public FieldDef SikaVol = new FieldDef();            //      仕掛数
         public FieldDef JCode = new FieldDef();             //      支払先コード
         public FieldDef WCode = new FieldDef();             //      作業部門
-        public FieldDef Revision = new FieldDef();               //      工程更新日時
+        public FieldDef Rev = new FieldDef();               //      工程更新日時
         public FieldDef Opt = new FieldDef();               //      加工場追加追加区分  
         public FieldDef Seiban = new FieldDef();            //      製番
-        public FieldDef BaseBranch = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         public FieldDef TransactionId = new FieldDef();               //オート採番キー
         public FieldDef Price = new FieldDef();             //価格方式
         public FieldDef VCode = new FieldDef();             //活動コード
         public FieldDef Hokan = new FieldDef();             //補完コード
         public FieldDef NextBumo = new FieldDef();          //次工程部門
-        public FieldDef HeldQty = new FieldDef();              //標準指示数
+        public FieldDef HVol = new FieldDef();              //標準指示数
         public FieldDef Hand = new FieldDef();              //手配
-        public FieldDef RepeatCount = new FieldDef();         //明細数 
+        public FieldDef DoFukusuu = new FieldDef();         //明細数 
         public FieldDef DoSeiban = new FieldDef();          //出庫数
         public FieldDef LINKSLIP = new FieldDef();          //LINKSLIP
         public FieldDef DoRirekiOya = new FieldDef();       //元入出庫伝票番号           

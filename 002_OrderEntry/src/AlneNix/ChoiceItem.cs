@@ -11,7 +11,7 @@ namespace AlneNix
         public ChoiceItem()
         {
         }
-        public ChoiceItem(object inputVal, string showVal, string description)
+        public ChoiceItem(object inputVal, string showVal = "", string description = "")
         {
             InpuVal = inputVal;
             ShowVal = showVal;

@@ -9,7 +9,9 @@ namespace AlneNix
         /// settings function, and AssignItemNames then keys it by its field name (Section is the
         /// function's name, Entry the field name). The default value's type decides how the
         /// value is stored and which typed getter of AppSettings reads it. Titles are the field
-        /// names; the settings screens show them as they are.
+        /// names; the settings screens show them as they are. A default is the empty value of its
+        /// type (OFF, 0, empty text), except the column lengths, decimal digits, ranges and steps
+        /// that the table definitions, the planning arrays and the numbering divide or size by.
         /// </summary>
         public ConfigManager()
         {
@@ -1247,7 +1249,7 @@ namespace AlneNix
             SetSameItemSamePriceOnReCalc = new ConfigItem(fc.envDousa, "SetSameItemSamePriceOnReCalc", "", false, AppGlobals.AttribType.pub);
             CostViewKoutei = new ConfigItem(fc.envDousa, "CostViewKoutei", "", false, AppGlobals.AttribType.pub);
             SetPanelHeaderColor = new ConfigItem(fc.envHyouji, "SetPanelHeaderColor", "", false, AppGlobals.AttribType.prv);
-            SetSeikColor = new ConfigItem(fc.envHyouji, "SetSeikColor", "", "", AppGlobals.AttribType.prv);
+            SetSeikColor = new ConfigItem(fc.envHyouji, "SetSeikColor", "", false, AppGlobals.AttribType.prv);
             SKubu13Color = new ConfigItem(fc.envHyouji, "SKubu13Color", "", "", AppGlobals.AttribType.prv);
             SKubu15Color = new ConfigItem(fc.envHyouji, "SKubu15Color", "", "", AppGlobals.AttribType.prv);
             StandardWorkTime = new ConfigItem(fc.envDousa, "StandardWorkTime", "", 0, AppGlobals.AttribType.pub);
@@ -1564,6 +1566,8 @@ namespace AlneNix
             DatabaseFMRP = new ConfigItem(fc.envBetuDB, "DatabaseFMRP", "", "", AppGlobals.AttribType.sys);
             SchemaFMRP = new ConfigItem(fc.envBetuDB, "SchemaFMRP", "", "", AppGlobals.AttribType.sys);
             UserFMRP = new ConfigItem(fc.envBetuDB, "UserFMRP", "", "", AppGlobals.AttribType.sys);
+            PasswordFuku = new ConfigItem(fc.envBetuDB, "PasswordFuku", "", "", AppGlobals.AttribType.sys);
+            PasswordFMRP = new ConfigItem(fc.envBetuDB, "PasswordFMRP", "", "", AppGlobals.AttribType.sys);
             MyGroupID = new ConfigItem(fc.envLogIn, "MyGroupID", "", "", AppGlobals.AttribType.prv);
             MyRoleName = new ConfigItem(fc.envLogIn, "MyRoleName", "", "", AppGlobals.AttribType.prv);
             DefaultKengen = new ConfigItem(fc.envLogIn, "DefaultKengen", "", 0, AppGlobals.AttribType.pub);
@@ -1573,6 +1577,9 @@ namespace AlneNix
             TextRWMitsumori = new ConfigItem(fc.envDousa, "TextRWMitsumori", "", false, AppGlobals.AttribType.pub);
             CBMySelectAndChecked = new ConfigItem(fc.envMySelect, "CBMySelectAndChecked", "", false, AppGlobals.AttribType.prv);
             SqlCompatibilityMode = new ConfigItem(fc.envDB, "SqlCompatibilityMode", "", false, AppGlobals.AttribType.sys);
+            WorkDays = new ConfigItem(fc.envDousa, "WorkDays", "", "", AppGlobals.AttribType.pub);
+            WorkDaysPower = new ConfigItem(fc.envDousa, "WorkDaysPower", "", "", AppGlobals.AttribType.pub);
+            DefPower = new ConfigItem(fc.envDousa, "DefPower", "", "", AppGlobals.AttribType.pub);
 
             AssignItemNames();
         }

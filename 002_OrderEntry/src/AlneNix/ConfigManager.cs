@@ -1643,7 +1643,8 @@ namespace AlneNix
 		/// <summary>
 		/// Entries that AppSettings reads and that no field above holds: the test and
 		/// development switches, the second ("Fuku") and FMRP database connections, the user's
-		/// group and roles, and a few switches of single screens.
+		/// group and roles, a few switches of single screens, and the working-day pattern that the
+		/// calendar screen keeps.
 		/// </summary>
 		public ConfigItem DevelopMode;
 		public ConfigItem CheckMode;
@@ -1667,6 +1668,8 @@ namespace AlneNix
 		public ConfigItem DatabaseFMRP;
 		public ConfigItem SchemaFMRP;
 		public ConfigItem UserFMRP;
+		public ConfigItem PasswordFuku;
+		public ConfigItem PasswordFMRP;
 		public ConfigItem MyGroupID;
 		public ConfigItem MyRoleName;
 		public ConfigItem DefaultKengen;
@@ -1676,6 +1679,9 @@ namespace AlneNix
 		public ConfigItem TextRWMitsumori;
 		public ConfigItem CBMySelectAndChecked;
 		public ConfigItem SqlCompatibilityMode;
+		public ConfigItem WorkDays;
+		public ConfigItem WorkDaysPower;
+		public ConfigItem DefPower;
 		#endregion
 
 

@@ -281,7 +281,7 @@ namespace AlneNix {
    cRc2Upper (ref DefRc);
    return DefRc;
   }
-  public TContRc GetRc (string UserID, string Section, string Entry, string CKey, string StrVal, int IntVal, decimal DcmVal, string TextVal, AppGlobals.AttribType atr) {
+  public TContRc GetRc (string UserID, string Section, string Entry, string CKey, string StrVal, int IntVal, decimal DcmVal, string TextVal = "", AppGlobals.AttribType atr = AppGlobals.AttribType.prv) {
    TContRc Rc = new TContRc ();
    SetContRc (ref Rc, UserID, Section, Entry, CKey, StrVal, IntVal, DcmVal, TextVal, atr);
    return GetRc (Rc, atr);
@@ -316,7 +316,7 @@ namespace AlneNix {
    object rr = GetVal (TContDataType.TEXT, "", Section, Entry, CKey, DefVal, atr);
    return Util.ConvS (rr);
   }
-  public string GetTxt (string Section, string Entry, string DefVal, AppGlobals.AttribType atr) {
+  public string GetTxt (string Section, string Entry, string DefVal, AppGlobals.AttribType atr = AppGlobals.AttribType.prv) {
    object rr = GetVal (TContDataType.TEXT, "", Section, Entry, "", DefVal, atr);
    return Util.ConvS (rr);
   }
@@ -504,7 +504,7 @@ namespace AlneNix {
   public bool SetTxt (string UserID, string Section, string Entry, string CKey, string TextVal, AppGlobals.AttribType atr) {
    return SetVal (UserID, Section, Entry, CKey, TextVal, TContDataType.TEXT, atr);
   }
-  public bool SetTxt (string UserID, string Section, string Entry, string TextVal, AppGlobals.AttribType atr) {
+  public bool SetTxt (string UserID, string Section, string Entry, string TextVal, AppGlobals.AttribType atr = AppGlobals.AttribType.prv) {
    return SetVal (UserID, Section, Entry, "", TextVal, TContDataType.TEXT, atr);
   }
   public bool SetTxt (TContRc Rc, AppGlobals.AttribType atr) {
@@ -1284,6 +1284,14 @@ namespace AlneNix {
    // Returns the stored print parameters for the function. When none are stored it returns the
    // template's default parameter string.
    return GetVal (TContDataType.TEXT, "", "OPROprm", fc.Name, "NONE", KP.ServerPrint.ParamsStr, AppGlobals.AttribType.pub).ToString ();
+  }
+
+  /// <summary>
+  /// The ID (column IdFld) of the first row of Tbl, alias t, that WhereOrder (conditions on t and
+  /// an order by) selects; 0 when no row matches.
+  /// </summary>
+  public int NnboIndexFileLookupU (string Tbl, string WhereOrder, string IdFld) {
+   return GetInt ("select t." + IdFld + " from " + Tbl + " t where " + WhereOrder);
   }
  }
 }

@@ -113,7 +113,7 @@ namespace AlneNix
             DeleteMemory(key);
         }
 
-        public bool ReadMemoryCurr(bool DoRead)
+        public bool ReadMemoryCurr(bool DoRead = false)
         {
             // Nothing has been loaded yet and no read was forced, so there is nothing to check.
             if (!DoRead && mGottenTime == 0) return true;

@@ -108,7 +108,7 @@ namespace AlneNix
         /// <summary>
         /// 納入先メモリ確立
         /// </summary>
-        public bool ReadMemoryCust(bool DoRead)
+        public bool ReadMemoryCust(bool DoRead = false)
         {
             // Nothing loads unless DoRead is set or memory already exists.
             if (!DoRead && mGottenTime == decimal.Zero) // 再読込み無しで、一度もメモリ確立を行ってない

@@ -802,7 +802,7 @@ namespace AlneNix {
             string TableName = mhs.SQL.Lib.GetTableNameOnly(Tbl.TableName);
             // SQL Server uses sp_pkeys on a cloned connection, so the database and schema taken
             // from a prefixed name do not change mhs.Info.
-            if (mhs.DBType == DBTYPe040.SQLServer) {
+            if (mhs.DBType == TDBType.MSSQLType) {
                 InventoryCalculator SQL = new InventoryCalculator("pkey");
                 //複数DBやスキーマ対応
                 SQL.Info = mhs.Info.Clone();

@@ -59,7 +59,7 @@ namespace AlneNix {
             }
         }
 
-        string ToDisplayString(object oo, AppGlobals.TFieldType otFT) {
+        public string ToDisplayString(object oo, AppGlobals.TFieldType otFT) {
             if (oo == DBNull.Value || oo == null || oo == (object)"") {
                 if (otFT == AppGlobals.TFieldType.ftString) {
                     return "";
@@ -109,7 +109,7 @@ namespace AlneNix {
                 }
             }
 
-            o = ToStr(oo, otFT);
+            o = ToDisplayString(oo, otFT);
 
             if (oo == DBNull.Value) {
                 if (suppressNull) {

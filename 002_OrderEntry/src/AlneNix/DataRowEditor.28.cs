@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 
 namespace AlneNix
 {
@@ -229,12 +230,182 @@ namespace AlneNix
             }
         }
 
+        public string PlantID
+        {
+            get
+            {
+                try
+                {
+                    if (CurrentIndex >= Table.Rows.Count) return "";
+                    if (Table.Rows[CurrentIndex]["PLANTID"] is System.DBNull) return "";
+                    return Table.Rows[CurrentIndex]["PLANTID"].ToString();
+                }
+                catch (Exception e)
+                {
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PlantID", e, false, false);
+                    return "";
+                }
+            }
+            set
+            {
+                try
+                {
+                    if (AddMode)
+                    {
+                        NewAddRow["PLANTID"] = value;
+                    }
+                    else
+                    {
+                        Table.Rows[CurrentIndex]["PLANTID"] = value;
+                        if (AutoCommit) Post(true, false, true);
+                    }
+                }
+                catch (Exception e)
+                {
+                    errorHandler.InCatch(MessageTranslator.TransMsg(34619) + MessageTranslator.TransMsg(34620) + tName + MessageTranslator.TransMsg(34621) + "PlantID", e, false, false);
+                }
+            }
+        }
+
         /// <summary>
         /// True when the loaded table has a column of that name.
         /// </summary>
         public bool FieldExist(string fld)
         {
             return Table.Columns.Contains(fld);
+        }
+
+        /// <summary>
+        /// " where ..." over the primary key columns of tName, one condition per column as built by
+        /// BuildCondition; "" when no condition results.
+        /// </summary>
+        public string MakeWhereByPrimaryKey(bool ignoreOriginal = false, DataRow row = null, string prefix = "", bool suppressNull = false)
+        {
+            string where_str = "";
+            foreach (string fld in AppStartup.Teigi.GetTable(tName).PrimaryIndex.FieldStrs)
+            {
+                where_str += BuildCondition(fld, row, ignoreOriginal, suppressNull, prefix);
+            }
+            if (where_str.StartsWith(" and "))
+            {
+                where_str = " where " + where_str.Remove(0, 5);
+            }
+            return where_str;
+        }
+
+        /// <summary>
+        /// True when the source order key (IPORDER, IEDA, IBUN) of the current row was changed.
+        /// </summary>
+        public bool IPOrderChanged()
+        {
+            return Changed("IPORDER") || Changed("IEDA") || Changed("IBUN");
+        }
+
+        // Conditions and messages built from the key columns of the current row.
+        public string MakePOrderPStr(string betu = "")
+        {
+            return DbControl.MakePOrderEStr(POrder, ProcessBranch, betu);
+        }
+        public string MakePOrderPKStr(string betu = "")
+        {
+            return DbControl.MakePOrderEKStr(POrder, ProcessBranch, BatchNumber, betu);
+        }
+        public string MakePOrderPKBStr(string betu = "")
+        {
+            return DbControl.MakePOrderEKBStr(POrder, ProcessBranch, BatchNumber, Portion, betu);
+        }
+        public string MakeSOrderSStr(string betu = "")
+        {
+            return DbControl.MakeSOrderEStr(SOrder, SlipNumber, betu);
+        }
+        public string MakeSOrderSBStr(string betu = "")
+        {
+            return DbControl.MakeSOrderEBStr(SOrder, SlipNumber, Portion, betu);
+        }
+        public string MakeCodePOrderPKMsg()
+        {
+            return DbControl.MakeCodePOrderEKMsg(Code, POrder, ProcessBranch, BatchNumber);
+        }
+
+        // Lookups by key. The forms without "A" return at once when the current row already has the
+        // key; the "A" forms always read.
+        public bool FindPOrderEdaKBan(string dPOrder, int dPEda, int dKBan)
+        {
+            if (TextExtensions.isNull(dPOrder))
+            {
+                return false;
+            }
+            if (POrder == dPOrder && ProcessBranch == dPEda && BatchNumber == dKBan)
+            {
+                return true;
+            }
+            return FindPOrderEdaKBanA(dPOrder, dPEda, dKBan);
+        }
+        public bool FindPOrderEdaKBanA(string dPOrder, int dPEda, int dKBan)
+        {
+            if (TextExtensions.isNull(dPOrder))
+            {
+                return false;
+            }
+            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderEKStr(dPOrder, dPEda, dKBan));
+        }
+        public bool FindPOrderEdaKBanBun(string dPOrder, int dPEda, int dKBan, int dBun)
+        {
+            if (TextExtensions.isNull(dPOrder))
+            {
+                return false;
+            }
+            if (POrder == dPOrder && ProcessBranch == dPEda && BatchNumber == dKBan && Portion == dBun)
+            {
+                return true;
+            }
+            return FindPOrderPEdaKBanBunA(dPOrder, dPEda, dKBan, dBun);
+        }
+        public bool FindPOrderPEdaKBanBunA(string dPOrder, int dPEda, int dKBan, int dBun)
+        {
+            if (TextExtensions.isNull(dPOrder))
+            {
+                return false;
+            }
+            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderEKBStr(dPOrder, dPEda, dKBan, dBun));
+        }
+        public bool FindCOrderA(string dPOrder, int dPEda, int dBun, string dCode)
+        {
+            if (TextExtensions.isNull(dPOrder))
+            {
+                return false;
+            }
+            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderECodeBStr(dPOrder, dPEda, dCode, dBun));
+        }
+        public bool FindSOrderEdaA(string dSOrder, int dSEda)
+        {
+            if (TextExtensions.isNull(dSOrder))
+            {
+                return false;
+            }
+            return GetSQL("select * from " + tName + " Where" + DbControl.MakeSOrderEStr(dSOrder, dSEda));
+        }
+        public bool FindJika(string dCode, string dVendor, string dWCode)
+        {
+            if (TextExtensions.isNull(dCode))
+            {
+                return false;
+            }
+            if (Code == dCode && Vendor == dVendor && WCode == dWCode)
+            {
+                return true;
+            }
+            return GetSQL("select * from " + tName + " Where CODE=" + DbControl.QuoteValue(dCode)
+                + " and VENDOR=" + DbControl.QuoteValue(dVendor) + " and WCODE=" + DbControl.QuoteValue(dWCode));
+        }
+        public bool FindSeik(string dCode, string dBumo, string dNextBumo, int dSKubu)
+        {
+            if (TextExtensions.isNull(dCode))
+            {
+                return false;
+            }
+            return GetSQL("select * from " + tName + " Where CODE=" + DbControl.QuoteValue(dCode) + " and BUMO=" + DbControl.QuoteValue(dBumo)
+                + " and NEXTBUMO=" + DbControl.QuoteValue(dNextBumo) + " and SKUBU=" + dSKubu.ToString());
         }
     }
 }

@@ -36,11 +36,11 @@ namespace AlneNix {
             Bumo.SetFieldFromField(Teigi.Denp.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Volume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43161), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
 
-            CDate.SetField(MessageTranslator.TransMsg(43160), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            CHDate.SetField(MessageTranslator.TransMsg(43181), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            CNDate.SetField(MessageTranslator.TransMsg(43182), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
+            CDate.SetField(MessageTranslator.TransMsg(43160), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            CHDate.SetField(MessageTranslator.TransMsg(43181), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            CNDate.SetField(MessageTranslator.TransMsg(43182), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tFieldTp: TFieldTp.tpChkCode, memo: MessageTranslator.TransMsg(1103));
+            Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tp: TFieldTp.tpChkCode, description: MessageTranslator.TransMsg(1103));
             Opt.SetFieldFromField(Teigi.FieldMaster.StrCode, MessageTranslator.TransMsg(3384), TFieldKind.StrCode, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
 
             // The check expression allows only 0, 1 or 2. Null is still allowed because the column
@@ -62,14 +62,14 @@ namespace AlneNix {
             // BeforeAdjustedVolume this keeps the values before and after adjustment side by side
             // with their own date triples.
             AdjustedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            ADate.SetField(MessageTranslator.TransMsg(43165), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            HDate.SetField(MessageTranslator.TransMsg(43164), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            NDate.SetField(MessageTranslator.TransMsg(43163), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
+            ADate.SetField(MessageTranslator.TransMsg(43165), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            HDate.SetField(MessageTranslator.TransMsg(43164), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            NDate.SetField(MessageTranslator.TransMsg(43163), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
 
             BeforeAdjustedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43166), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            BAADate.SetField(MessageTranslator.TransMsg(43169), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            BAHDate.SetField(MessageTranslator.TransMsg(43168), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
-            BANDate.SetField(MessageTranslator.TransMsg(43167), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
+            BAADate.SetField(MessageTranslator.TransMsg(43169), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            BAHDate.SetField(MessageTranslator.TransMsg(43168), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
+            BANDate.SetField(MessageTranslator.TransMsg(43167), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
 
             // Borrows its definition from a temporary field definition, not from the field master.
             fromR.SetFieldFromField(Teigi.TempFieldDefs.fromPS, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(43413), null, "");

@@ -80,7 +80,7 @@ namespace AlneNix
                 try
                 {
                     AppStartup.Log.ProcessNum = AppStartup.Log.Db.GetInt("select max(PROCNUM) from "
-                         + AppStartup.Teigi.Journal.SchmTbl) + 1;
+                         + AppStartup.Teigi.Journal.SchemaTable) + 1;
                 }
                 catch (Exception)
                 {
@@ -107,7 +107,7 @@ namespace AlneNix
 
             try
             {
-                AppStartup.Log.Db.ExeSQLNoCheck("Insert into " + AppStartup.Teigi.Journal.SchmTbl + " (KUBU,PROCNUM,BUNRJ,NOTE,CODE,BIKOU" + AppStartup.LedgerDb.DateUserStr() + ") " +
+                AppStartup.Log.Db.ExeSQLNoCheck("Insert into " + AppStartup.Teigi.Journal.SchemaTable + " (KUBU,PROCNUM,BUNRJ,NOTE,CODE,BIKOU" + AppStartup.LedgerDb.DateUserStr() + ") " +
                      "values (" + AppStartup.Log.Db.MojiIns("ERR") + ","
                      + AppStartup.Log.ProcessNum.ToString() + ","
                      + AppStartup.Log.Db.MojiIns(dBunrJ) + ","
@@ -581,6 +581,16 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// In a catch that has no exception to merge: the cancel state is reset as in the other
+        /// overloads, and nothing is thrown, so the caller goes on.
+        /// </summary>
+        public void InCatch()
+        {
+            isCancel = false;
+            ErrForDB = this;
+        }
+
+        /// <summary>
         /// Merges ex into ErrList and returns the result. When ex is null nothing is added and null
         /// comes back.
         /// </summary>
@@ -698,7 +708,7 @@ namespace AlneNix
 
         #region エラー処理
 
-        public void WriteToLog(string ErrTitle, bool Del)
+        public void WriteToLog(string ErrTitle, bool Del = true)
         {
             try
             {
@@ -754,6 +764,17 @@ namespace AlneNix
                 return;
             }
 
+        }
+
+        /// <summary>
+        /// The _MsgType values of Show: 0 stops on the error, 1 shows only the message (as for
+        /// pooled errors), 2 asks Yes/No.
+        /// </summary>
+        public static class ErrLevel
+        {
+            public const int ERRSTOP = 0;
+            public const int ERRONLYMSG = 1;
+            public const int ERRQUERY = 2;
         }
 
         /// <summary>

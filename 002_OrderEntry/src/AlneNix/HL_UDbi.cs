@@ -12,15 +12,15 @@ namespace AlneNix {
 
   public FieldDef AID = new FieldDef();
   public FieldDef POrder = new FieldDef();
-  public FieldDef ProductionSubNo = new FieldDef();
-  public FieldDef Division = new FieldDef();
+  public FieldDef PEda = new FieldDef();
+  public FieldDef Bun = new FieldDef();
   public FieldDef Code = new FieldDef();
   public FieldDef Bumo = new FieldDef();
   public FieldDef Hokan = new FieldDef();
-  public FieldDef AreaKind = new FieldDef();
-  public FieldDef AreaKind2 = new FieldDef();
-  public FieldDef ActualVolume = new FieldDef();
-  public FieldDef ActualVolume0 = new FieldDef();
+  public FieldDef AKubu = new FieldDef();
+  public FieldDef AKubu2 = new FieldDef();
+  public FieldDef Jitu = new FieldDef();
+  public FieldDef Jitu0 = new FieldDef();
   public FieldDef IDate = new FieldDef();
   public FieldDef FDate = new FieldDef();
   public FieldDef FTime = new FieldDef();
@@ -28,8 +28,8 @@ namespace AlneNix {
   public FieldDef MinasiZaik = new FieldDef();
   public FieldDef WCode = new FieldDef();
   public FieldDef iPOrder = new FieldDef();
-  public FieldDef IssuedSubNo = new FieldDef();
-  public FieldDef IssuedDivision = new FieldDef();
+  public FieldDef iEda = new FieldDef();
+  public FieldDef iBun = new FieldDef();
   public FieldDef fromPS = new FieldDef();
   public FieldDef manuHiki = new FieldDef();
   public FieldDef DoRirekiKo = new FieldDef();
@@ -39,8 +39,8 @@ namespace AlneNix {
   public FieldDef SysNote = new FieldDef();
   public FieldDef HID = new FieldDef();
   public FieldDef WAtrn = new FieldDef();
-  public FieldDef KeyEda = new FieldDef();
-  public FieldDef KeyLot = new FieldDef();
+  public FieldDef KEda = new FieldDef();
+  public FieldDef KBan = new FieldDef();
 
   /// <summary>
   /// The constructor sets only the name, caption and kind. Column and index definitions are built
@@ -63,19 +63,19 @@ namespace AlneNix {
    // The key-part fields take their settings from SAct and are marked as key fields, which matches
    // their use in Index2.
    POrder.SetFieldFromField( Teigi.SAct.POrder, MessageTranslator.TransMsg( 3297 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null					, null, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
-   ProductionSubNo.SetFieldFromField( Teigi.SAct.PEda, MessageTranslator.TransMsg( 3311 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null					, null, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
-   Division.SetFieldFromField( Teigi.SAct.Bun, MessageTranslator.TransMsg( 3312 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
+   PEda.SetFieldFromField( Teigi.SAct.PEda, MessageTranslator.TransMsg( 3311 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null					, null, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
+   Bun.SetFieldFromField( Teigi.SAct.Bun, MessageTranslator.TransMsg( 3312 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 24361 ), null, "" );
    Code.SetFieldFromField( Teigi.Hiki.Code, MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
    // The default comes from IdSource.DefaultBumo. PickTable uses the same constant for both Moto
    // and Hokan.
    Bumo.SetFieldFromField( Teigi.Hiki.Bumo, MessageTranslator.TransMsg( 3298 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
    Hokan.SetFieldFromField( Teigi.Hiki.Hokan, MessageTranslator.TransMsg( 3009 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 9965 ), null, "" );
-   AreaKind.SetFieldFromField( Teigi.SAct.AKubu, MessageTranslator.TransMsg( 3103 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1076 ), null, "" );
-   AreaKind2.SetFieldFromField( Teigi.SAct.AKubu2, MessageTranslator.TransMsg( 3105 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1071 ), null, "" );
+   AKubu.SetFieldFromField( Teigi.SAct.AKubu, MessageTranslator.TransMsg( 3103 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1076 ), null, "" );
+   AKubu2.SetFieldFromField( Teigi.SAct.AKubu2, MessageTranslator.TransMsg( 3105 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1071 ), null, "" );
    // The actual volume is required at input, yet the column may be null (TRequired.NullNG with
    // TNotNull.NullOK), and it defaults to 0.
-   ActualVolume.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3302 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null					, null					, "", null, "" );
-   ActualVolume0.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3303 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1077 ), null, "" );
+   Jitu.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3302 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null					, null					, "", null, "" );
+   Jitu0.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3303 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1077 ), null, "" );
    IDate.SetFieldFromField( Teigi.FieldMaster.Date, MessageTranslator.TransMsg( 3258 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 15188 ), null, "" );
    // The column may not be null (TNotNull.NullNG), but filling it at input is optional.
    FDate.SetFieldFromField( Teigi.SAct.FDate, MessageTranslator.TransMsg( 3304 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1078 ), null, "" );
@@ -91,8 +91,8 @@ namespace AlneNix {
    iPOrder.SetFieldFromField( Teigi.Hiki.iPOrder, MessageTranslator.TransMsg( 3299 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpIPOrder, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
    // Unlike the other issue-related fields, this column and IssuedDivision are required and not
    // null, with a default of 0, so a row with no issue source stores 0 in them.
-   IssuedSubNo.SetFieldFromField( Teigi.Hiki.iEda, MessageTranslator.TransMsg( 8516 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
-   IssuedDivision.SetFieldFromField( Teigi.Hiki.iBun, MessageTranslator.TransMsg( 8515 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
+   iEda.SetFieldFromField( Teigi.Hiki.iEda, MessageTranslator.TransMsg( 8516 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
+   iBun.SetFieldFromField( Teigi.Hiki.iBun, MessageTranslator.TransMsg( 8515 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 1079 ), null, "" );
    fromPS.SetFieldFromField( Teigi.Hiki.fromPS, MessageTranslator.TransMsg( 3024 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null					, null					, MessageTranslator.TransMsg( 15189 ), null, "" );
    // The check rule and the choice list both enumerate the values 0 to 4, so a new value has to be
    // added to the "in (...)" list and given a ChoiceItem at the same time, or the picker will
@@ -110,9 +110,9 @@ namespace AlneNix {
    // The check rule is built from the field's own name through KeyEda.n, which is read before this
    // call returns. It bounds the value to the closed range 0 to 9999, so 0 and 9999 both pass and
    // 10000 fails.
-   KeyEda.SetFieldFromField( Teigi.FieldMaster.PEda, MessageTranslator.TransMsg( 44761 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KeyEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" );
+   KEda.SetFieldFromField( Teigi.FieldMaster.PEda, MessageTranslator.TransMsg( 44761 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" );
    // Only a lower bound of 0 is enforced here; no upper limit is set for this field.
-   KeyLot.SetFieldFromField( Teigi.FieldMaster.KBan, MessageTranslator.TransMsg( 31799 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "" + KeyLot.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" );
+   KBan.SetFieldFromField( Teigi.FieldMaster.KBan, MessageTranslator.TransMsg( 31799 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "" + KBan.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" );
   }
 
 
@@ -128,7 +128,7 @@ namespace AlneNix {
    Index1 = new IndexDef( new FieldDef[] { Code }				 , false );
    // The column order matches lookups that run from order down to bumo. A query that filters only
    // on a later column, such as Code alone, relies on Index1 instead.
-   Index2 = new IndexDef( new FieldDef[] { POrder, ProductionSubNo, Division, Code, Bumo }, false );
+   Index2 = new IndexDef( new FieldDef[] { POrder, PEda, Bun, Code, Bumo }, false );
    Index3 = new IndexDef( new FieldDef[] { HID }				 , false );
    // setIndexList is called only after every index has been assigned, so that all of them are
    // included in the list.

@@ -30,19 +30,19 @@ namespace AlneNix
 
             // The check expression allows exactly the six choice values 0–5. Keep both in step
             // when adding a kind.
-            MultiKind.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MultiKind.Name + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31808), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31809), ""), new ChoiceItem(2, MessageTranslator.TransMsg(31810), ""), new ChoiceItem(3, MessageTranslator.TransMsg(31811), ""), new ChoiceItem(4, MessageTranslator.TransMsg(31812), ""), new ChoiceItem(5, MessageTranslator.TransMsg(3073), "") }, ImeMode.NoControl, "", null, null, "", null, "");
+            DoFukusuu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFukusuu.Name + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31808), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31809), ""), new ChoiceItem(2, MessageTranslator.TransMsg(31810), ""), new ChoiceItem(3, MessageTranslator.TransMsg(31811), ""), new ChoiceItem(4, MessageTranslator.TransMsg(31812), ""), new ChoiceItem(5, MessageTranslator.TransMsg(3073), "") }, ImeMode.NoControl, "", null, null, "", null, "");
             // The value 3 is not allowed, so the check expression and the choice list (0, 1, 2, 4)
             // must be changed together.
             DoSeiban.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoSeiban.Name + " in (0,1,2,4)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31813)), new ChoiceItem(1, MessageTranslator.TransMsg(31814), MessageTranslator.TransMsg(31815)), new ChoiceItem(2, MessageTranslator.TransMsg(31816), MessageTranslator.TransMsg(31817)), new ChoiceItem(4, MessageTranslator.TransMsg(31820), MessageTranslator.TransMsg(31821)) }, ImeMode.NoControl, "", null, null, "", null, "");
             // Only 0 and 1 pass the check expression. Both choice items carry their wording in the
             // third argument.
-            SerialIssueKind.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SerialIssueKind.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, " ", MessageTranslator.TransMsg(31822)), new ChoiceItem(1, "", MessageTranslator.TransMsg(31823)) }, ImeMode.NoControl, "", null, null, "", null, "");
+            SeibHku.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(15159), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, SeibHku.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, " ", MessageTranslator.TransMsg(31822)), new ChoiceItem(1, "", MessageTranslator.TransMsg(31823)) }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // The check expression allows exactly the three choice values 0–2.
             DoRirekiOya.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34623), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiOya.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31828), MessageTranslator.TransMsg(31829)), new ChoiceItem(1, MessageTranslator.TransMsg(31830), MessageTranslator.TransMsg(31831)), new ChoiceItem(2, MessageTranslator.TransMsg(31832), MessageTranslator.TransMsg(31833)) }, ImeMode.NoControl, "", null, null, "", null, "");
             DoRirekiKo.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34624), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoRirekiKo.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(4938), MessageTranslator.TransMsg(31834)), new ChoiceItem(1, MessageTranslator.TransMsg(4937), MessageTranslator.TransMsg(31835)) }, ImeMode.NoControl, "", null, null, "", null, "");
 
-            LotKind.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotKind.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(18949), MessageTranslator.TransMsg(31836)), new ChoiceItem(1, MessageTranslator.TransMsg(6278), MessageTranslator.TransMsg(31837)) }, ImeMode.NoControl, "", null, null, "", null, "");
+            DoLot.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoLot.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(18949), MessageTranslator.TransMsg(31836)), new ChoiceItem(1, MessageTranslator.TransMsg(6278), MessageTranslator.TransMsg(31837)) }, ImeMode.NoControl, "", null, null, "", null, "");
             // Unlike its neighbours, no check expression is given, so the values 0–3 are limited
             // only by the choice list.
             ProjOnly.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(18534), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31838), MessageTranslator.TransMsg(31838)), new ChoiceItem(1, MessageTranslator.TransMsg(31839), MessageTranslator.TransMsg(18534)), new ChoiceItem(2, MessageTranslator.TransMsg(31840), MessageTranslator.TransMsg(31840)), new ChoiceItem(3, MessageTranslator.TransMsg(31841), MessageTranslator.TransMsg(31842)) }, ImeMode.NoControl, "", null, null, "", null, "");
@@ -73,12 +73,12 @@ namespace AlneNix
         public FieldDef Code = new FieldDef();
         public FieldDef Name = new FieldDef();
 		public FieldDef MainBumo = new FieldDef();
-        public FieldDef MultiKind = new FieldDef();
+        public FieldDef DoFukusuu = new FieldDef();
         public FieldDef DoSeiban = new FieldDef();
-        public FieldDef SerialIssueKind = new FieldDef();
+        public FieldDef SeibHku = new FieldDef();
         public FieldDef DoRirekiOya = new FieldDef();
         public FieldDef DoRirekiKo = new FieldDef();
-        public FieldDef LotKind = new FieldDef();
+        public FieldDef DoLot = new FieldDef();
         public FieldDef ProjOnly = new FieldDef();
         public FieldDef Tani1 = new FieldDef();
         public FieldDef ParentCode = new FieldDef();

@@ -56,9 +56,9 @@ namespace AlneNix {
         // 21. 発注番号
         public FieldDef POrder = new FieldDef();
         // 22. 枝番
-        public FieldDef PurchaseBranch = new FieldDef();
+        public FieldDef PEda = new FieldDef();
         // 23. 工程番号
-        public FieldDef KanbanNumber = new FieldDef();
+        public FieldDef KBan = new FieldDef();
         // 24. 工程枝番
         public FieldDef IssueNumber = new FieldDef();
         // 25. 作業区ID
@@ -168,9 +168,9 @@ namespace AlneNix {
             // 21. 発注番号
             this.POrder.SetFieldFromField(Teigi.Denp.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
             // 22. 枝番
-            this.PurchaseBranch.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
+            this.PEda.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
             // 23. 工程番号
-            this.KanbanNumber.SetFieldFromField(Teigi.Denp.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
+            this.KBan.SetFieldFromField(Teigi.Denp.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
             // 24. 工程枝番
             this.IssueNumber.SetField(MessageTranslator.TransMsg(20867), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 25. 作業区ID
@@ -236,7 +236,7 @@ namespace AlneNix {
             base.Init();
 
             // 主キー項目初期化
-            this.PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PurchaseBranch, KanbanNumber, IssueNumber, WorkId, RequestAgain}, true);
+            this.PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, KBan, IssueNumber, WorkId, RequestAgain}, true);
             // Rebuilds the index list only after PrimaryIndex is assigned, so the list includes
             // the six-field unique key defined just above; calling it before the assignment would
             // leave the key out.

@@ -21,8 +21,8 @@ namespace AlneNix
                 // index.
                 System.Collections.Generic.List<string> names =
                     new System.Collections.Generic.List<string>();
-                foreach (FieldDef field in _fields)
-                    names.Add(field.Name);
+                foreach (FieldDef @field in _fields)
+                    names.Add(@field.Name);
                 return names;
             }
         }
@@ -33,8 +33,8 @@ namespace AlneNix
                 // Starts empty so the first name gets no leading comma, e.g. fields A, B give
                 // "A,B" if BetweenAddStr skips the separator on an empty side.
                 string result = "";
-                foreach (FieldDef field in _fields)
-                    result = this._util.BetweenAddStr(",", result, field.Name);
+                foreach (FieldDef @field in _fields)
+                    result = this._util.BetweenAddStr(",", result, @field.Name);
                 return result;
             }
         }

@@ -34,13 +34,13 @@ namespace AlneNix
             FixLevel.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3051), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FixLevel.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(3052), null, "");
 
             // 荷姿入数
-            DecimalRounding.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(13373), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(894), null, "");
+            DKaku.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(13373), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(894), null, "");
 
             // 出荷入数
-            Rounding.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(31843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13750), null, "");
+            Kaku.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(31843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13750), null, "");
 
             // 固定名称区分
-            FixedMaster.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(36179), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, FixedMaster.Name + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            KoteiM.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(36179), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, KoteiM.Name + " in (0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(37810), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(37938), ""),
@@ -49,16 +49,16 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 在庫集計対象
-            StockLevel.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StockLevel.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
+            StZaik.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StZaik.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
 
             // Ｌｅａｄ
             Lead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648), null, "");
 
             // 後工程Ｌｅａｄ
-            ExpiryPeriod.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
+            Kouki.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
 
             // 補充区分
-            Supplement.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3063), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Supplement.Name + " in (0,1)", null, TFieldTp.tpNon, 0
+            Hojyuu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3063), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Hojyuu.Name + " in (0,1)", null, TFieldTp.tpNon, 0
                 , new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31844), MessageTranslator.TransMsg(33126)),
@@ -89,7 +89,7 @@ namespace AlneNix
             NextBumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(13374), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, AppGlobals.NotNextBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13374), null, "");
 
             // Ｌｏｔ寸法設定区分
-            LotHeader.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3074), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotHeader.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
+            LotH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3074), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotH.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
@@ -102,10 +102,10 @@ namespace AlneNix
                 }, ImeMode.NoControl, "", null, null, "", null, "");
 
             // 最小単位数量
-            LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotSize.Name + ">0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
+            LotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotS.Name + ">0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
 
             // 最小単位数量（見做値）
-            LotSize2.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3076), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotSize2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(907), null, "");
+            LotS2.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3076), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, LotS2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(907), null, "");
 
             // 費目
             Himoku.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
@@ -120,7 +120,7 @@ namespace AlneNix
             TaniKouki.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11129), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaniKouki.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(897), null, "");
 
             // 後工程Ｌｅａｄ2
-            ExpiryPeriod2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11114), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ExpiryPeriod2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
+            Kouki2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11114), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kouki2.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
 
             // 伝発行区分
             LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(34622), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
@@ -211,7 +211,7 @@ namespace AlneNix
             MaxLotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3079), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MaxLotS.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(908), null, "");
 
             // 搬送用Ｌｏｔ寸法設定区分
-            LotHeaderTotal.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3080), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHeaderTotal.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            LotHT.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3080), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LotHT.Name + " in (0,1,2,3,11,12,13)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(4938), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31884), ""),
@@ -301,10 +301,10 @@ namespace AlneNix
             STumiPrice.SetFieldFromField(Teigi.Item.SSumPrice, MessageTranslator.TransMsg(3093), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(11221), null, "");
 
             // 計画数拡張区分
-            DecimalPlaces.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3120), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31911), null, "");
+            PKet.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(3120), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31911), null, "");
 
             // 額Ｊ
-            AmountClass.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31912), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, AmountClass.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            GakuJ.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(31912), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, GakuJ.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem(0, MessageTranslator.TransMsg(31913), ""),
                     new ChoiceItem(1, MessageTranslator.TransMsg(31914), ""),
@@ -356,22 +356,22 @@ namespace AlneNix
             Tani2.SetField(MessageTranslator.TransMsg(9524), TFieldKind.StrTani, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(924), null, null);
 
             // 印Ａ区
-            DefaultAClass.SetField(MessageTranslator.TransMsg(3103), TFieldKind.CharKubun, TFieldType.String, 1, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            dfAKu.SetField(MessageTranslator.TransMsg(3103), TFieldKind.CharKubun, TFieldType.String, 1, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem("I,J,K,L,M,N", "", "")
                 }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3104) + AppGlobals.AKubuItems, null, null);
 
             // 印Ａ区分（拡張形式）
-            DefaultAClass2.SetField(MessageTranslator.TransMsg(3105), TFieldKind.CharKubun, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3106), null, null);
+            dfAKu2.SetField(MessageTranslator.TransMsg(3105), TFieldKind.CharKubun, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3106), null, null);
 
             // 印Ｊ区
-            DefaultJClass.SetField(MessageTranslator.TransMsg(3107), TFieldKind.CharKubun, TFieldType.String, 1, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
+            dfJKu.SetField(MessageTranslator.TransMsg(3107), TFieldKind.CharKubun, TFieldType.String, 1, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
                 {
                     new ChoiceItem("S,V,X", "", "")
                 }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3108) + AppGlobals.AKubuJItems, null, null);
 
             // 印Ｊ区分（拡張形式）
-            DefaultJClass2.SetField(MessageTranslator.TransMsg(3109), TFieldKind.CharKubun, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3110), null, null);
+            dfJKu2.SetField(MessageTranslator.TransMsg(3109), TFieldKind.CharKubun, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3110), null, null);
 
             // 検査区分
             Kensa.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3115), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Kensa.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>()
@@ -385,7 +385,7 @@ namespace AlneNix
             kDesName.SetFieldFromField(Teigi.FieldMaster.DesName, MessageTranslator.TransMsg(21525), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(21583), null, "");
 
             // 製番品目
-            SerialNoHeader.SetField(MessageTranslator.TransMsg(23700), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23701), null, null);
+            SlNoHd.SetField(MessageTranslator.TransMsg(23700), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(23701), null, null);
 
             // 組図品目
             SetGrp.SetField(MessageTranslator.TransMsg(23212), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(31923), null, null);
@@ -455,19 +455,19 @@ namespace AlneNix
         // 固定レベル
         public FieldDef FixLevel = new FieldDef();
         // 荷姿入数
-        public FieldDef DecimalRounding = new FieldDef();
+        public FieldDef DKaku = new FieldDef();
         // 出荷入数
-        public FieldDef Rounding = new FieldDef();
+        public FieldDef Kaku = new FieldDef();
         // 固定名称区分
-        public FieldDef FixedMaster = new FieldDef();
+        public FieldDef KoteiM = new FieldDef();
         // 在庫集計対象
-        public FieldDef StockLevel = new FieldDef();
+        public FieldDef StZaik = new FieldDef();
         // Ｌｅａｄ
         public FieldDef Lead = new FieldDef();
         // 後工程Ｌｅａｄ
-        public FieldDef ExpiryPeriod = new FieldDef();
+        public FieldDef Kouki = new FieldDef();
         // 補充区分
-        public FieldDef Supplement = new FieldDef();
+        public FieldDef Hojyuu = new FieldDef();
         // 繰上げ
         public FieldDef Kuriage = new FieldDef();
         // 標準コード
@@ -479,11 +479,11 @@ namespace AlneNix
         // 次工程
         public FieldDef NextBumo = new FieldDef();
         // Ｌｏｔ寸法設定区分
-        public FieldDef LotHeader = new FieldDef();
+        public FieldDef LotH = new FieldDef();
         // 最小単位数量
-        public FieldDef LotSize = new FieldDef();
+        public FieldDef LotS = new FieldDef();
         // 最小単位数量（見做値）
-        public FieldDef LotSize2 = new FieldDef();
+        public FieldDef LotS2 = new FieldDef();
         // 費目
         public FieldDef Himoku = new FieldDef();
         // 不良率
@@ -493,7 +493,7 @@ namespace AlneNix
         // 単位後工程Ｌｅａｄ
         public FieldDef TaniKouki = new FieldDef();
         // 後工程Ｌｅａｄ2
-        public FieldDef ExpiryPeriod2 = new FieldDef();
+        public FieldDef Kouki2 = new FieldDef();
         // 伝発行区分
         public FieldDef LinkSlip = new FieldDef();
         // 荷姿管理区分
@@ -525,7 +525,7 @@ namespace AlneNix
         // 最大表示単位数量
         public FieldDef MaxLotS = new FieldDef();
         // 搬送用Ｌｏｔ寸法設定区分
-        public FieldDef LotHeaderTotal = new FieldDef();
+        public FieldDef LotHT = new FieldDef();
         // Ｌｏｔ着間隔
         public FieldDef LotKikan = new FieldDef();
         // 直行型仮定数処理順
@@ -559,9 +559,9 @@ namespace AlneNix
         // 集計開始積み上げ金額
         public FieldDef STumiPrice = new FieldDef();
         // 計画数拡張区分
-        public FieldDef DecimalPlaces = new FieldDef();
+        public FieldDef PKet = new FieldDef();
         // 額Ｊ
-        public FieldDef AmountClass = new FieldDef();
+        public FieldDef GakuJ = new FieldDef();
         // 工順換算区分
         public FieldDef KanzanZ = new FieldDef();
         // 単位計算区分Ｐ
@@ -577,19 +577,19 @@ namespace AlneNix
         // 請求単位
         public FieldDef Tani2 = new FieldDef();
         // 印Ａ区
-        public FieldDef DefaultAClass = new FieldDef();
+        public FieldDef dfAKu = new FieldDef();
         // 印Ａ区分（拡張形式）
-        public FieldDef DefaultAClass2 = new FieldDef();
+        public FieldDef dfAKu2 = new FieldDef();
         // 印Ｊ区
-        public FieldDef DefaultJClass = new FieldDef();
+        public FieldDef dfJKu = new FieldDef();
         // 印Ｊ区分（拡張形式）
-        public FieldDef DefaultJClass2 = new FieldDef();
+        public FieldDef dfJKu2 = new FieldDef();
         // 検査区分
         public FieldDef Kensa = new FieldDef();
         // 品目名（見做名称）
         public FieldDef kDesName = new FieldDef();
         // 製番品目
-        public FieldDef SerialNoHeader = new FieldDef();
+        public FieldDef SlNoHd = new FieldDef();
         // 組図品目
         public FieldDef SetGrp = new FieldDef();
         // 関連品目レート

@@ -11,12 +11,12 @@ namespace AlneNix
   public class JobTable : TransactionTable
   {
     public FieldDef Seiban = new FieldDef();   // 製番
-    public FieldDef JobBranchNo = new FieldDef();     // 分枝
+    public FieldDef BEda = new FieldDef();     // 分枝
     public FieldDef Code = new FieldDef();     // 品目コード
     public FieldDef Bumo = new FieldDef();     // 部門
     public FieldDef NDate = new FieldDef();    // 登録日
     public FieldDef RDate = new FieldDef();      // 実行日
-    public FieldDef RequiredVolume = new FieldDef();     // 個数
+    public FieldDef KVol = new FieldDef();     // 個数
     public FieldDef Opt = new FieldDef();      // 付加情報
     public FieldDef HLevel = new FieldDef();    // 払出レベル(低速払出レベル)
     public FieldDef PDate = new FieldDef();    // 計画日
@@ -25,12 +25,12 @@ namespace AlneNix
     public FieldDef Hand = new FieldDef();     // 編集区分（手配・払出区分)
     public FieldDef DoSeiban = new FieldDef(); // 製番表示区分
     public FieldDef SOrder = new FieldDef();   // 売上はSE払出しは箇所名
-    public FieldDef SalesBranchNo = new FieldDef(); // 売上はSE払出しは枝番
+    public FieldDef SEda = new FieldDef(); // 売上はSE払出しは枝番
     public FieldDef Cust = new FieldDef();     // 売上先
     public FieldDef Nouba = new FieldDef();    // 指定納場
     public FieldDef HDate = new FieldDef();    // 払出し希望日
     public FieldDef InternalNo = new FieldDef();    //ミリ秒
-    public FieldDef HoldVolume = new FieldDef();     // 払出数量
+    public FieldDef HVol = new FieldDef();     // 払出数量
 
     public FieldDef UriageGaku = new FieldDef(); // 売上金額
     public FieldDef ShippedAmount = new FieldDef(); // 売上金額
@@ -63,7 +63,7 @@ namespace AlneNix
                    TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
                    "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, "", null, null, "");
 
-      JobBranchNo.SetField(MessageTranslator.TransMsg(2278) /*"枝番"*/ ,
+      BEda.SetField(MessageTranslator.TransMsg(2278) /*"枝番"*/ ,
         TFieldKind.ID, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551) /*"オートインクリメント"*/);
 
@@ -86,9 +86,9 @@ namespace AlneNix
 
       // Required, yet nulls are allowed in the column; the rule keeps the quantity at zero or
       // above.
-      RequiredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227) /*"個数"*/ ,
+      KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227) /*"個数"*/ ,
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK,
-                  RequiredVolume.Name + ">=0", "", TFieldTp.tpVol);
+                  KVol.Name + ">=0", "", TFieldTp.tpVol);
 
       Opt.SetFieldFromField(Teigi.Parts.Opt, MessageTranslator.TransMsg(3234) /*"付加情報"*/ ,
                     TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei,
@@ -150,7 +150,7 @@ namespace AlneNix
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 
       // Required and non-null with default 0, so a job without a sales line still stores branch 0.
-      SalesBranchNo.SetField(MessageTranslator.TransMsg(11233) /*"売上枝番"*/ ,
+      SEda.SetField(MessageTranslator.TransMsg(11233) /*"売上枝番"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 
@@ -171,7 +171,7 @@ namespace AlneNix
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
         InternalNo.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32104) /*"ミリ秒を設定"*/);
 
-      HoldVolume.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(39837) /*"払出数量"*/ ,
+      HVol.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(39837) /*"払出数量"*/ ,
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
                   "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39838) /*"現品票枚数"*/);
 
@@ -232,7 +232,7 @@ namespace AlneNix
       base.Init();      // 一般フィールド共用
       // The branch number is an ID column with auto increment, so a new row gets its branch from
       // the database, and only one job number plus branch is unique.
-      PrimaryIndex = new IndexDef(new FieldDef[] { Seiban, JobBranchNo }, true);
+      PrimaryIndex = new IndexDef(new FieldDef[] { Seiban, BEda }, true);
       Index1 = new IndexDef(new FieldDef[] { Code }, false);
       // Must run after all indexes are set, since it collects them into the index list.
       setIndexList();

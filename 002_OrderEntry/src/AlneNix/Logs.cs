@@ -99,18 +99,18 @@ namespace AlneNix
     {
         #region [テーブル構造定義]
         public FieldDef Code = new FieldDef();  //	コード
-        public FieldDef RevisionKubun = new FieldDef();  //	Ｒｅｖ
-        public FieldDef ExcludeFlag = new FieldDef();  //	除外区分
+        public FieldDef Rev = new FieldDef();  //	Ｒｅｖ
+        public FieldDef Jyogai = new FieldDef();  //	除外区分
         public FieldDef Hokan = new FieldDef();  //	補完部門
-        public FieldDef StockVolume = new FieldDef();    //	在庫数浮動
-        public FieldDef StockAmount = new FieldDef();    //	在庫数基準
-        public FieldDef StockMoney = new FieldDef();    //	月繰越数
+        public FieldDef Zaik = new FieldDef();    //	在庫数浮動
+        public FieldDef ZaikK = new FieldDef();    //	在庫数基準
+        public FieldDef ZaikM = new FieldDef();    //	月繰越数
         public FieldDef MinasiZaik = new FieldDef();    //	みなし在庫
-        public FieldDef TmInQty = new FieldDef();    //	当入庫
+        public FieldDef TMIn = new FieldDef();    //	当入庫
         public FieldDef TMOut = new FieldDef();    //	当出庫
-        public FieldDef TmOtherInQty = new FieldDef();    //	補完入庫
+        public FieldDef TMOIn = new FieldDef();    //	補完入庫
         public FieldDef TMOOut = new FieldDef();    //	補完出庫
-        public FieldDef TmDeductQty = new FieldDef();    //	当引当
+        public FieldDef TMHiki = new FieldDef();    //	当引当
         public FieldDef TMOHiki = new FieldDef();    //	補完引当
         public FieldDef TMKigenOut = new FieldDef();    //	期限切出庫数
         public FieldDef ChakushuZaik = new FieldDef();    //	着手在庫数
@@ -123,13 +123,13 @@ namespace AlneNix
         public FieldDef ATumiPrice = new FieldDef();    //	Ａ積金
         public FieldDef TeikaSAct = new FieldDef();    //	標準原価
         public FieldDef TeikaTank = new FieldDef();    //	単価
-        public FieldDef StandardPriceCurrent = new FieldDef();    //	時価
+        public FieldDef TeikaJika = new FieldDef();    //	時価
         public FieldDef TeikaBaik = new FieldDef();    //	売価
         public FieldDef TeikaRAct = new FieldDef();    //	評価単価(実際)
         public FieldDef Teika = new FieldDef();    //	評価単価
         public FieldDef TeikaFrom = new FieldDef();    //	評価単価適用先
         public FieldDef TeikaTumi = new FieldDef();    //	積金額
-        public FieldDef TotalAmount = new FieldDef();    //	総金額
+        public FieldDef SouKinGaku = new FieldDef();    //	総金額
         public FieldDef SouTumiKinGaku = new FieldDef();    //	総積金額
         public FieldDef SouOutKinGaku = new FieldDef();    //	総出金額
         public FieldDef Saigo = new FieldDef();    //	最後に使用した日付
@@ -151,14 +151,14 @@ namespace AlneNix
                        TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        null, null, null, "", null, "");
 
-            RevisionKubun.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+            Rev.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                       null, null, "", null, "");
 
             // The only values allowed are 0 and 1, and each has one choice entry. It defaults to
             // 0, so rows that don't say otherwise are not excluded.
-            ExcludeFlag.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-                       TRequired.NullOK, TNotNull.NullOK, ExcludeFlag.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)), new ChoiceItem(1, MessageTranslator.TransMsg(31974), MessageTranslator.TransMsg(31975)) }, ImeMode.NoControl, "",
+            Jyogai.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+                       TRequired.NullOK, TNotNull.NullOK, Jyogai.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)), new ChoiceItem(1, MessageTranslator.TransMsg(31974), MessageTranslator.TransMsg(31975)) }, ImeMode.NoControl, "",
                        null, null, "", null, "");
 
             // The department is required and defaults to IdSource.DefaultBumo. Since it is half
@@ -167,17 +167,17 @@ namespace AlneNix
                        TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        null, null, null, MessageTranslator.TransMsg(3216), null, "");
 
-            StockVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            Zaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(31976), null, "");
 
             // The quantity columns from here down share the Zaik field definition and default to
             // 0. Changing that shared definition changes all of them together.
-            StockAmount.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            ZaikK.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(968), null, "");
 
-            StockMoney.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            ZaikM.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, "", null, "");
 
@@ -185,7 +185,7 @@ namespace AlneNix
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(20474), null, "");
 
-            TmInQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TMIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(13763), null, "");
 
@@ -193,13 +193,13 @@ namespace AlneNix
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(964), null, "");
 
-            TmOtherInQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+            TMOIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(970), null, "");
             TMOOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3142), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                        "", null, null, MessageTranslator.TransMsg(18661), null, "");
-            TmDeductQty.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TMHiki.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                       "", null, null, MessageTranslator.TransMsg(971), null, "");
             TMOHiki.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(3146), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
@@ -241,7 +241,7 @@ namespace AlneNix
             TeikaTank.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23988), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23989), null, "");
-            StandardPriceCurrent.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23992), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            TeikaJika.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23992), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                         TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                         "", null, null, MessageTranslator.TransMsg(23993), null, "");
             TeikaBaik.SetFieldFromField(Teigi.StockFieldDefinitions.ASumPrice, MessageTranslator.TransMsg(23990), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
@@ -262,7 +262,7 @@ namespace AlneNix
                         "", null, null, MessageTranslator.TransMsg(24358), null, "");
             // Total amount is based on Tank.SouKingaku. The two totals that follow share
             // StockFieldDefinitions.SouKinGaku.
-            TotalAmount.SetFieldFromField(Teigi.Tank.SouKingaku, MessageTranslator.TransMsg(3160), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
+            SouKinGaku.SetFieldFromField(Teigi.Tank.SouKingaku, MessageTranslator.TransMsg(3160), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,
                          TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.NoControl,
                          "", null, null, MessageTranslator.TransMsg(3161), null, "");
             SouTumiKinGaku.SetFieldFromField(Teigi.StockFieldDefinitions.SouKinGaku, MessageTranslator.TransMsg(14391), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0,

@@ -121,7 +121,7 @@ namespace AlneNix
             +       "else a.JITU*a.APRICE end as GAKU\r\n"
             + ",case when " + Database.IsNull("a.FDATE", false) + " then "
             +               SQL.DateSa(SQL.Today_Date(), SQL.Substr("r.HDATE", 1, 8)) + " else "
-            +               //出荷日が直近のリート納入予定日より前の場合にマイナス値である旨通知
+                            //出荷日が直近のリート納入予定日より前の場合にマイナス値である旨通知
             +               SQL.DateSa(SQL.Substr("a.FDATE", 1, 8), SQL.Substr("r.HDATE", 1, 8)) + " end as DEFN_F\r\n"
 
             +"from " + AppStartup.ReceTbl + " r\r\n"

@@ -10,22 +10,22 @@ namespace AlneNix
   public class OrderTransactionTable : TransactionTable
   {
     public FieldDef POrder = new FieldDef();     // 方向箇所
-    public FieldDef BranchNo = new FieldDef();       // 方向枝番
+    public FieldDef PEda = new FieldDef();       // 方向枝番
     public FieldDef Code = new FieldDef();       // 品目コード
-    public FieldDef PartNo = new FieldDef();        // 分納連番
+    public FieldDef Bun = new FieldDef();        // 分納連番
     public FieldDef Moto = new FieldDef();       // 方向プロセス
     public FieldDef Hokan = new FieldDef();      // 方向場所
-    public FieldDef ActualVolume = new FieldDef();      // 実行容量
+    public FieldDef Jitu0 = new FieldDef();      // 実行容量
     public FieldDef iPOrder = new FieldDef();    // 移動方向箇所
-    public FieldDef ItemBranchNo = new FieldDef();       // 移動方向枝番
-    public FieldDef ItemPartNo = new FieldDef();       // 移動分納
+    public FieldDef iEda = new FieldDef();       // 移動方向枝番
+    public FieldDef iBun = new FieldDef();       // 移動分納
     public FieldDef fromPS = new FieldDef();     // 元工程
     public FieldDef LotName = new FieldDef();    // ロット名
     public FieldDef HPrice = new FieldDef();     // タンク単価
-    public FieldDef TotalUnitVolume = new FieldDef();      // 投入量
+    public FieldDef TUVol = new FieldDef();      // 投入量
     public FieldDef KariUVol = new FieldDef();   // 仮消費量
     public FieldDef Haiki = new FieldDef();      // 投入量
-    public FieldDef Revision = new FieldDef();        // 変更回数
+    public FieldDef Rev = new FieldDef();        // 変更回数
     public FieldDef DoRirekiKo = new FieldDef(); // 確認履歴項目番号
     public FieldDef DoSeiban = new FieldDef();   // 確認区分
     public FieldDef Note = new FieldDef();       // タックシール記述欄
@@ -33,11 +33,11 @@ namespace AlneNix
     public FieldDef FDate = new FieldDef();      // 確認日
     public FieldDef FTime = new FieldDef();      // 確認時刻
     public FieldDef GDate = new FieldDef();      // 入庫日付（倉庫）
-    public FieldDef Category = new FieldDef();       // 申請区分
+    public FieldDef Kubu = new FieldDef();       // 申請区分
     public FieldDef HID = new FieldDef();        // 在庫ユニークキー
     public FieldDef fromHR = new FieldDef();     // 倉庫の出所 BPCMaster.Atu=A
     public FieldDef WAtrn = new FieldDef();      // 投入済みかの確認
-    public FieldDef KeyBranchNo = new FieldDef();      // 即枝番
+    public FieldDef KEda = new FieldDef();      // 即枝番
 
     public OrderTransactionTable(SqlBuilder dbLib) : base(dbLib)
     {
@@ -69,7 +69,7 @@ namespace AlneNix
         TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1079));
 
-      BranchNo.SetField(MessageTranslator.TransMsg(2278) /*"枝番"*/ ,
+      PEda.SetField(MessageTranslator.TransMsg(2278) /*"枝番"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1079));
 
@@ -79,7 +79,7 @@ namespace AlneNix
 
       // Marked as key field so the required check is relaxed, while null is still refused; default
       // 0 is used for the first part.
-      PartNo.SetField(MessageTranslator.TransMsg(3255) /*"分納"*/ ,
+      Bun.SetField(MessageTranslator.TransMsg(3255) /*"分納"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG,
         "", "", TFieldTp.tpKeyField);
 
@@ -93,7 +93,7 @@ namespace AlneNix
           TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG,
           "", "", TFieldTp.tpChkCode);
 
-      ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990) /*"容量"*/ ,
+      Jitu0.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990) /*"容量"*/ ,
                     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
                     "", "", TFieldTp.tpZaik);
 
@@ -101,11 +101,11 @@ namespace AlneNix
                    TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
                    "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32100) /*"移動方向"*/);
 
-      ItemBranchNo.SetField(MessageTranslator.TransMsg(33703) /*"移動方向枝番"*/ ,
+      iEda.SetField(MessageTranslator.TransMsg(33703) /*"移動方向枝番"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32101) /*"移動方向 "*/);
 
-      ItemPartNo.SetField(MessageTranslator.TransMsg(33704) /*"移動分納連番"*/ ,
+      iBun.SetField(MessageTranslator.TransMsg(33704) /*"移動分納連番"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32102) /*"移動分納"*/);
 
@@ -121,7 +121,7 @@ namespace AlneNix
               TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
               "", "", TFieldTp.tpVTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13794) /*"Tank単価"*/);
 
-      TotalUnitVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35023) /*"決定求要量"*/ ,
+      TUVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35023) /*"決定求要量"*/ ,
                     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG,
                     "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1050) /*"使用量"*/);
 
@@ -135,7 +135,7 @@ namespace AlneNix
                     TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
                     "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1060) /*"プラス値" */);
 
-      Revision.SetField(MessageTranslator.TransMsg(15174) /*"実績変更回数"*/ ,
+      Rev.SetField(MessageTranslator.TransMsg(15174) /*"実績変更回数"*/ ,
         TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
 
@@ -170,7 +170,7 @@ namespace AlneNix
         TFieldKind.UnKind, TFieldType.String, 9, 0, false, "", TRequired.NullOK, TNotNull.NullOK,
         "", "", TFieldTp.tpDate);
 
-      Category.SetField(MessageTranslator.TransMsg(14616) /*"申請区分"*/ ,
+      Kubu.SetField(MessageTranslator.TransMsg(14616) /*"申請区分"*/ ,
         TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullNG,
         "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(15190) /*"確定指示"*/);
 
@@ -193,9 +193,9 @@ namespace AlneNix
 
       // The rule mixes a literal column name with the field name, so the lower bound only works
       // while the column is named KEDA; the allowed range is 0 to 9999 inclusive.
-      KeyBranchNo.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761) /*"即枝番"*/,
+      KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761) /*"即枝番"*/,
               TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG,
-              "KEDA>=0 and " + KeyBranchNo.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+              "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
               null, null, null, MessageTranslator.TransMsg(44760) /*"0 から9999"*/);
     }
 
@@ -207,9 +207,9 @@ namespace AlneNix
       base.Init();      // 一般フィールド共用
       // The primary key is unique over origin, stock key, order, branch, item and part, so one
       // order line can hold several rows only when they differ in stock row or origin.
-      PrimaryIndex = new IndexDef(new FieldDef[] { fromHR, HID, POrder, BranchNo, Code, PartNo }, true
+      PrimaryIndex = new IndexDef(new FieldDef[] { fromHR, HID, POrder, PEda, Code, Bun }, true
         );
-      Index1 = new IndexDef(new FieldDef[] { POrder, BranchNo, PartNo }, false
+      Index1 = new IndexDef(new FieldDef[] { POrder, PEda, Bun }, false
         );
       // Order, branch and part are forced unique here although the index is built non-unique, so
       // each order line part maps to at most one row regardless of stock key; a second stock row
@@ -217,7 +217,7 @@ namespace AlneNix
       Index1.IsUnique = true;
       // Move target columns allow null, so rows without a move still enter this index; it is built
       // non-unique because many rows can share an empty target.
-      Index2 = new IndexDef(new FieldDef[] { iPOrder, ItemBranchNo, ItemPartNo }, false
+      Index2 = new IndexDef(new FieldDef[] { iPOrder, iEda, iBun }, false
         );
       Index3 = new IndexDef(new FieldDef[] { Code }, false
         );

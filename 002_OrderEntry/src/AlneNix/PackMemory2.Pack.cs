@@ -112,7 +112,7 @@ namespace AlneNix
         }
 
 
-        public bool ReadMemoryPack(bool DoRead)
+        public bool ReadMemoryPack(bool DoRead = false)
         {
             // No load has happened and no read was forced, so there is nothing to refresh.
             if (!DoRead && mGottenTime == 0) return true;

@@ -17,7 +17,7 @@ namespace AlneNix
 				TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				null, null, null, "", null, "");
 
-			Revision.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+			Rev.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, "", null, "");
 
@@ -98,7 +98,7 @@ namespace AlneNix
 		}
 
 		public FieldDef Code = new FieldDef();
-		public FieldDef Revision = new FieldDef();
+		public FieldDef Rev = new FieldDef();
 		public FieldDef ChangeGroup = new FieldDef();
 		public FieldDef KCode = new FieldDef();
 		public FieldDef ParentBranch = new FieldDef();

@@ -16,21 +16,21 @@ namespace AlneNix {
 
             // Sole member of the unique primary index in Init. It is required and not null, so
             // every row must carry its own serial number.
-            SerialNo.SetField(MessageTranslator.TransMsg(23706), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
-            ReferenceCode.SetField(MessageTranslator.TransMsg(23904), TFieldKind.UnKind, TFieldType.String, 12, tFieldTp: TFieldTp.tpKeyField);
+            SlNo.SetField(MessageTranslator.TransMsg(23706), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            ReferenceCode.SetField(MessageTranslator.TransMsg(23904), TFieldKind.UnKind, TFieldType.String, 12, tp: TFieldTp.tpKeyField);
             // Takes its definition from the shared item code master field. Type and length are
             // left as Unknown/0 here, which leaves them to the master field rather than this call.
             Code.SetFieldFromField(Teigi.FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, memo: MessageTranslator.TransMsg(23831));
+            Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, description: MessageTranslator.TransMsg(23831));
             // Borrows the shared floating volume definition but fixes the type as Decimal with a
             // default of 0. It may be left null.
             ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, memo: MessageTranslator.TransMsg(1052));
-            KSumi.SetField(MessageTranslator.TransMsg(16074), TFieldKind.UnKind, TFieldType.String, 8, memo: MessageTranslator.TransMsg(21994));
+            LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, description: MessageTranslator.TransMsg(1052));
+            KSumi.SetField(MessageTranslator.TransMsg(16074), TFieldKind.UnKind, TFieldType.String, 8, description: MessageTranslator.TransMsg(21994));
             Hito.SetField(MessageTranslator.TransMsg(3194), TFieldKind.UnKind, TFieldType.String, 25, imeMode: ImeMode.On);
             // Date held as a 9-character string and tagged tpDate, the same pattern used for every
             // date column in these tables.
-            KDate.SetField(MessageTranslator.TransMsg(3332), TFieldKind.UnKind, TFieldType.String, 9, tFieldTp: TFieldTp.tpDate);
+            KDate.SetField(MessageTranslator.TransMsg(3332), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             // Time held as a 5-character string. Unlike the date column above it has no tpDate
             // tag.
             KTime.SetField(MessageTranslator.TransMsg(21528), TFieldKind.UnKind, TFieldType.String, 5);
@@ -47,9 +47,9 @@ namespace AlneNix {
 
             // Optional, unlike the required Bumo column in the delivery request table.
             Bumo.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, memo: MessageTranslator.TransMsg(23831));
-            Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tFieldTp: TFieldTp.tpChkCode);
-            VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, memo: MessageTranslator.TransMsg(23831));
+            BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, description: MessageTranslator.TransMsg(23831));
+            Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tp: TFieldTp.tpChkCode);
+            VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, description: MessageTranslator.TransMsg(23831));
 
             Category.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             SecondaryCategory.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
@@ -59,7 +59,7 @@ namespace AlneNix {
 
         }
 
-        public FieldDef SerialNo = new FieldDef();
+        public FieldDef SlNo = new FieldDef();
         public FieldDef ReferenceCode = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Name = new FieldDef();
@@ -93,7 +93,7 @@ namespace AlneNix {
             base.Init();
             // Unique on the serial number alone. A second row with the same serial number is
             // rejected even if its order fields differ.
-            PrimaryIndex = new IndexDef(new FieldDef[] { SerialNo }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { SlNo }, true);
             // Not unique. Several pending lines may share the same order, line, revision and
             // division.
             Index1 = new IndexDef(new FieldDef[] { POrder, PurchaseLine, RevisionNo, Division }, false);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Linq;
 using System.Drawing;
+using tt = AlneNix.AppStartup;
 
 namespace AlneNix
 {

@@ -95,7 +95,7 @@ namespace AlneNix
                     if (!AppStartup.Opt.Pull) return; ////部品の自動差出作成設定がOFFの場合は自動差出を作成しない。UPDATE 2.1  H21.4.3 
 
                     //不足明細データ処理
-                    if (partsSearcher.SearchPrts(0, Code, MainData.Bumo, MainData.Opt, out TPrts, out rate))
+                    if (partsSearcher.SearchPrts(0, Code, MainData.Bumo, MainData.Opt, out TPrts, out rate, 4, 0))
                     {
                         bool autoApproved = false;
                         do
@@ -191,7 +191,7 @@ namespace AlneNix
                             TSlip.KVol = -TJUsum1 - ZAIK1 + TUKvol + BNFUJU.StockQuantity;
                             if (TSlip.KVol > 0)
                             {
-                                TSlip.KVol = Db.LotMatome(TSlip.KVol, TItem);
+                                TSlip.KVol = Db.LotMatome(TSlip.KVol, TItem, false);
                                 TSlip.KVol0 = Calendar.FuryouNasiVol(TSlip.KVol, TItem.Furyou);
 
 
@@ -264,7 +264,7 @@ namespace AlneNix
 
                                 MakeKoutFromXKOUT(ref TSlip, ref loginno, TMentHost.Yes);
                             }
-                        } while (partsSearcher.NextPrts(0, out TPrts, out rate));
+                        } while (partsSearcher.NextPrts(0, out TPrts, out rate, 4, 0));
                     }
                 }
                 finally

@@ -382,7 +382,7 @@ namespace AlneNix
                 Db.GetInt("Select i.PICKLOTS from " + AppStartup.ItemTbl + " i," + AppStartup.HikiTbl + " h where i.CODE=h.CODE and i.BUMO=h.BUMO and h.PORDER=" + Db.QuoteValue(PickData.POrder) + " and h.PEDA=" + PickData.ProcessBranch);
                 // The provisional unused quantity is reversed before the Hiki row is changed, and
                 // it uses the pick record's values.
-                MentKariUVol(PickData.All, -1);
+                MentKariUVol(PickBusiness.GetAll(PickData, false), -1);
                 string FromPS;
                 if (PickData.DoSeiban == 0)
                 {
@@ -548,7 +548,7 @@ namespace AlneNix
                 Db.GetBumoFromHokan(PickData.Code, PickData.Hokan, out Bumo, true);
                 Db.GetItemRc(PickData.Code, Bumo, ref ItemMemoryRc, "", true);
                 Calendar.ConvI(ItemMemoryRc.PickLotS);
-                MentKariUVolJPick(PickData.All, -1);
+                MentKariUVolJPick(PickBusiness.GetAll(PickData, false), -1);
                 string FromPS;
                 if (PickData.DoSeiban == 0)
                 {

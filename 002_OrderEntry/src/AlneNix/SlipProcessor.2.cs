@@ -328,7 +328,7 @@ public void MentHikiByPrtsCls(List<AllocationLine> MentList) {
       AllocationLine rDestRc = MentList[i];
       if (rDestRc.Teki && TextExtensions.isNotNull(rDestRc.Code) && TextExtensions.isNotNull(rDestRc.KCode)) {
         switch (rDestRc.Mode) {
-          case THenkouMode.Ins:
+          case THenkouMode.New:
             fSqlCode = " s.CODE=" + AppStartup.LedgerDb.MojiIns(rDestRc.Code);
             break;
           case THenkouMode.Modi:

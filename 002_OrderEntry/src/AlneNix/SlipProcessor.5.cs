@@ -87,7 +87,7 @@ namespace AlneNix
 			}
 			else if (FName == "NEXTBUMO" && TextExtensions.isNull(AllData.NextBumo))
 			{
-				if (TextExtensions.In(AppStartup.LedgerDb.GetDoFukusuu(AllData.Code), new int[] { (int)TDoFukusuu.Hako, (int)TDoFukusuu.kDenpSakujyo }
+				if (TextExtensions.In(AppStartup.LedgerDb.GetDoFukusuu(AllData.Code), AppGlobals.NextBumoSet
 					) == true)
 				{
 					ErrStr = TextExtensions.AddLine(ErrStr, "" +

@@ -88,7 +88,7 @@ namespace AlneNix
                         }
 
                         //SCM hostシステム送信
-                        if (AppStartup.Opt.SCM && (int)MentHost == (int)TMentHost.Jm &&
+                        if (AppStartup.Opt.SCM && (int)MentHost == (int)TMentHost.Yes &&
                             this.Db.GetIsSCM(dt.Vendor, ""))
                         {
                             TSlipRc rc = dt.All;
@@ -326,7 +326,7 @@ namespace AlneNix
                         }
 
                         //SCM hostシステム送信
-                        if (AppStartup.Opt.SCM && (int)MentHost == (int)TMentHost.Jm &&
+                        if (AppStartup.Opt.SCM && (int)MentHost == (int)TMentHost.Yes &&
                             Db.GetIsSCM(dt.Vendor, ""))
                         {
                             if (hostSender == null)

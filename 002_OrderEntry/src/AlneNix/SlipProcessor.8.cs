@@ -460,7 +460,7 @@ namespace AlneNix {
                             MentHikiBySlip(NewRc.POrder, NewRc.PEda, NewRc.KBan, OrgRc.WCode, NewRc.WCode, NewRc.JCode, ItemRc.KoutHiki,
                             OrgRc.Bumo, NewRc.Bumo, OrgRc.KVol, NewRc.KVol, OrgRc.PDate, NewRc.PDate, OrgRc.NDate, NewRc.NDate,
                             !AppGlobals.TextReadWrite /*スレで行うのではない場合*/, OrgRc.Hand, NewRc.Hand, NewRc.DoSeiban, NewRc.DoFukusuu, NewRc.Vendor, NewRc.PickKu, IsPInpt,
-                            MentFromSlip: false, FromPlanBunkatu: FromPlanBunkatu, MentHikiOyaSeibanKoFMRP: MentHikiOyaSeibanKoFMRP);
+                            FromPlanBunkatu: FromPlanBunkatu, MentHikiOyaSeibanKoFMRP: MentHikiOyaSeibanKoFMRP);
                         }
                     }
 				}
@@ -564,10 +564,10 @@ namespace AlneNix {
 			// the maintenance steps have finished.
 			OrgDb.Free();
 			AppStartup.Err.Return();
-			if (AppStartup.Opt.SCM && MentHost == TMentHost.FromOther && this.Db.GetIsSCM(NewRc.Vendor, OrgRc.Vendor)) {
+			if (AppStartup.Opt.SCM && MentHost == TMentHost.Yes && this.Db.GetIsSCM(NewRc.Vendor, OrgRc.Vendor)) {
 				if (hostSender.isNull())
 					hostSender = new OrderDataExchange(TMailServerInfo.Host, config);
-				hostSender.SlipToHost(NewRc, OrgRc.Vendor, true, "", ForDb: Db);
+				hostSender.SlipToHost(NewRc, OrgRc.Vendor, true, "");
 
 			}
 

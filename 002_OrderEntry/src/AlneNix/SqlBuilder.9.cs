@@ -466,7 +466,7 @@ identify1 + "="+ KZUBAN+" and "+ identify35  +")\r\n"+
 			if( returnstrings.StartsWith(Delim)) returnstrings=returnstrings.Remove(0,Delim.Length);
 		return returnstrings;
 		}
-		public string MakePVStr(int StartP, int EndP, string TableBetuName,string Delim, string ValStr) {
+		public string MakePVStr(int StartP, int EndP, string TableBetuName,string Delim, string ValStr = "") {
 			return _MakePVStr(StartP,EndP,"PV",Delim,TableBetuName,ValStr);
 		}
 		public string MakePVStr2(int StartP, int EndP,string Delim, string BeforePVStr,string AfterPVStr) {

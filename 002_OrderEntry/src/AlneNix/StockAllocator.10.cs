@@ -284,7 +284,7 @@ namespace AlneNix {
 		/// <param name="NewRc"    >新データ</param>
 		/// <param name="DoHenkouCK">INのをチェックするのでなく、変更ページなので制御を入れる</param>
 		/// <returns></returns>
-		public bool NeedHikiTeisei(TSActRc OrgRc, TSActRc NewRc, bool DoHenkouCK)
+		public bool NeedHikiTeisei(TSActRc OrgRc, TSActRc NewRc, bool DoHenkouCK = false)
 		{
 			bool rtn = true;
 			bool HokanCheck;

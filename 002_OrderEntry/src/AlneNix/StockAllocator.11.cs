@@ -33,7 +33,7 @@ namespace AlneNix
 
             if (FName == "IPORDER" && SearchedRc != null && SearchedRc is TPActRc)
             {
-                TPActRc Rc = SearchedRc as TPActRc;
+                TPActRc Rc = (TPActRc)SearchedRc;
 
                 if (AllData.Code == Rc.Code)
                 {

@@ -137,7 +137,7 @@ namespace AlneNix{
 						+"and HOKAN="+Sql.MojiIns(UAct_HActData.Hokan);
 
 					SeibanNum = 0;
-					sAKubu = Util.GetAKubu(UAct_HActData.AccountClass,UAct_HActData.AKubu2);
+					sAKubu = Util.GetAKubu(UAct_HActData.AccountClass,UAct_HActData.AccountClass2);
 					if (TextExtensions.In(sAKubu,AppGlobals.SeikiHaneiSet) && dAKubu != "L") {
 						if (UAct_HikiData.GetSQL("Select HID,TJITU,HIKIKU,DOSEIBAN,CODE,KVOL,SEIBAN,IPORDER,IEDA,IBUN,INPUTDATE,INPUTUSER from "+AppStartup.HikiTbl+" where HID="+UAct_HActData.HID,false)) {
 							// Only HikiKu 0, 1 and 7 are reversed here; other rows skip the stock
@@ -277,8 +277,8 @@ namespace AlneNix{
 														// sum counts as 0 through the CASE. Example:
 														// KARIUVOL 10, other-order unposted 3, same-order
 														// unposted 2 gives KariVol 5.
-														var KariVol = Sql.GetDcm("Select p.KARIUVOL-(select "+Sql.SQL.Case("",new WhenThenPair("sum(h.JITU0) is null ","0"),"sum(h.JITU0)")+" from "+AppStartup.HActTbl+" h where ("+Sql.NotEqOrNull("h.PORDER",Sql.MojiIns(UAct_HActData.iPOrder))+" and "+Sql.NotEqOrNull("h.PEDA",UAct_HActData.iEda.ToString())+") and h.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and h.HID="+UAct_HActData.HID+" and "+Sql.IsNull("h.IDATE",false)+" and "+Sql.NotEqOrNull("h.AID",UAct_HActData.AID.ToString())+")"
-															+ "-(select "+Sql.SQL.Case("",new WhenThenPair("sum(h.JITU0) is null ","0"),"sum(h.JITU0)")+" from "+AppStartup.HActTbl+" h where h.PORDER="+Sql.MojiIns(UAct_HActData.iPOrder)+" and h.PEDA="+UAct_HActData.iEda+" and h.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and h.HID="+UAct_HActData.HID+" and "+Sql.IsNull("h.IDATE",false)+" and "+Sql.NotEqOrNull("h.AID",UAct_HActData.AID.ToString())+") from "+AppStartup.PActTbl+" p where p.PORDER="+Sql.MojiIns(UAct_HActData.iPOrder)+" and p.PEDA="+UAct_HActData.iEda+" and p.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and p.BUN="+UAct_HActData.iBun+" and p.HID="+UAct_HActData.HID);
+														var KariVol = Sql.GetDcm("Select p.KARIUVOL-(select "+Sql.SQL.Case("",new WhenThenPair("sum(h.JITU0) is null ","0"),"sum(h.JITU0)")+" from "+AppStartup.HActTbl+" h where ("+Sql.NotEqOrNull("h.PORDER",Sql.MojiIns(UAct_HActData.iPOrder))+" and "+Sql.NotEqOrNull("h.PEDA",UAct_HActData.iEda.ToString())+") and h.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and h.HID="+UAct_HActData.HID+" and "+Sql.IsNull("h.IDATE",false)+" and "+Sql.NotEqOrNull("h.AID",UAct_HActData.AccountId.ToString())+")"
+															+ "-(select "+Sql.SQL.Case("",new WhenThenPair("sum(h.JITU0) is null ","0"),"sum(h.JITU0)")+" from "+AppStartup.HActTbl+" h where h.PORDER="+Sql.MojiIns(UAct_HActData.iPOrder)+" and h.PEDA="+UAct_HActData.iEda+" and h.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and h.HID="+UAct_HActData.HID+" and "+Sql.IsNull("h.IDATE",false)+" and "+Sql.NotEqOrNull("h.AID",UAct_HActData.AccountId.ToString())+") from "+AppStartup.PActTbl+" p where p.PORDER="+Sql.MojiIns(UAct_HActData.iPOrder)+" and p.PEDA="+UAct_HActData.iEda+" and p.CODE="+Sql.MojiIns(UAct_HActData.Code)+" and p.BUN="+UAct_HActData.iBun+" and p.HID="+UAct_HActData.HID);
 														// Replaces KariVol with the smaller of KariVol plus
 														// the reversed Jitu0 and the allocation's open
 														// quantity KVOL-TJITU, so the provisional quantity
@@ -343,7 +343,7 @@ namespace AlneNix{
 						}
 						// The row is deleted by AID even with the cursor still on it, so the loop
 						// keeps moving over the rows already fetched.
-						Sql.ExeSQL("delete from "+AppStartup.HActTbl+" where AID="+UAct_HActData.AID);
+						Sql.ExeSQL("delete from "+AppStartup.HActTbl+" where AID="+UAct_HActData.AccountId);
 					}
 				} while (UAct_HActData.Next());
 			}

@@ -5,7 +5,7 @@ public partial class StockAllocator {
 	/// <summary>
 	/// 引当てを作成する
 	/// </summary>
-	public void Hikiate_Genr(THikiRc HikiRc, bool HtmpMode, string dOyaFDate) {
+	public void Hikiate_Genr(THikiRc HikiRc, bool HtmpMode, string dOyaFDate = "") {
 		decimal Keta, MyKVol, MyKVol0, wJitu0;
 		string SqlWhere, tbl;
 		bool OyaFlag;

@@ -46,7 +46,7 @@ namespace AlneNix
 				// prices are left unchanged.
 				return;
 			}
-			if (Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) == "N")
+			if (Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) == "N")
 			{ //材料調整 更新用なので
 				if (tmpHVOL < 0)
 				{
@@ -63,7 +63,7 @@ namespace AlneNix
 				// Under the weighted average method, nothing is recalculated when stock after the
 				// movement would be zero or below, since the average would divide by a
 				// non-positive quantity. Class "G" is exempt from this check.
-				if (ZaikVol + tmpHVOL <= 0.0m && Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) != "G")
+				if (ZaikVol + tmpHVOL <= 0.0m && Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) != "G")
 				{
 					return;
 				}
@@ -74,13 +74,13 @@ namespace AlneNix
 
 			decimal tmpZMkShiiresakiTankaG;
 
-			if (Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) == "G")
+			if (Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) == "G")
 			{ //材料調整
-				tmpZMkShiiresakiTankaG = Mrc.UnitPrice;
+				tmpZMkShiiresakiTankaG = Mrc.Jitu;
 			}
 			else
 			{
-				tmpZMkShiiresakiTankaG = Mrc.OriginalUnitPrice;
+				tmpZMkShiiresakiTankaG = Mrc.Jitu0;
 			}
 
 			// KaeshiSw flips the sign of the amount when quantity and unit price have opposite
@@ -155,7 +155,7 @@ namespace AlneNix
 					// For these account classes, or in warehouse mode, the movement quantity is
 					// added to the stored inbound total before dividing. For other classes the
 					// stored total is used as it stands.
-					if (SokoMode || Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2).In(
+					if (SokoMode || Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2).In(
 						"N",
 						"J",
 						"L",
@@ -361,7 +361,7 @@ namespace AlneNix
 		)
 		{
 			//＝＝＝＝＝＝＝＝＝＝＝＝＝＝＝＝逆見切を無視＝＝＝＝＝＝＝＝＝＝＝＝
-			if (Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) == "N")
+			if (Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) == "N")
 			{ //材料調整 更新用なので
 				if (tmpHVOL < 0)
 				{
@@ -372,7 +372,7 @@ namespace AlneNix
 
 			if (Settings.JituTankaH == 0)
 			{ //加重平均
-				if (ZaikVol + tmpHVOL <= 0.0m && Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) != "G")
+				if (ZaikVol + tmpHVOL <= 0.0m && Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) != "G")
 				{
 					return;
 				}
@@ -383,13 +383,13 @@ namespace AlneNix
 
 			decimal tmpZMkShiiresakiTankaG;
 
-			if (Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2) == "G")
+			if (Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2) == "G")
 			{ //材料調整
-				tmpZMkShiiresakiTankaG = Mrc.UnitPrice;
+				tmpZMkShiiresakiTankaG = Mrc.Jitu;
 			}
 			else
 			{
-				tmpZMkShiiresakiTankaG = Mrc.OriginalUnitPrice;
+				tmpZMkShiiresakiTankaG = Mrc.Jitu0;
 			}
 
 			if (tmpHVOL * tmpZMkShiiresakiTankaG >= 0)
@@ -432,7 +432,7 @@ namespace AlneNix
 					break;
 				case 2:
 				case 3:
-					if (SokoMode == true || Util.GetAKubu(Mrc.AccountClass, Mrc.AccountClass2).In(
+					if (SokoMode == true || Util.GetAKubu(Mrc.AKubu, Mrc.AKubu2).In(
 						"N",
 						"J",
 						"L",

@@ -48,8 +48,8 @@ namespace AlneNix
         public FieldDef Kamoku = new FieldDef();             //科目
         public FieldDef Curre = new FieldDef();              //通貨
         public FieldDef Zip = new FieldDef();                //郵便
-        public FieldDef Address1 = new FieldDef();           //住所１
-        public FieldDef Address2 = new FieldDef();           //住所２
+        public FieldDef Adr1 = new FieldDef();           //住所１
+        public FieldDef Adr2 = new FieldDef();           //住所２
         public FieldDef Mail = new FieldDef();               //メールアドレス
         public FieldDef PayeeCode = new FieldDef();          //振込者番号
         public FieldDef Note = new FieldDef();               //備考
@@ -229,11 +229,11 @@ namespace AlneNix
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 
-            Address1.SetField(MessageTranslator.TransMsg(3201), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所１
+            Adr1.SetField(MessageTranslator.TransMsg(3201), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所１
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 
-            Address2.SetField(MessageTranslator.TransMsg(3202), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所２
+            Adr2.SetField(MessageTranslator.TransMsg(3202), TFieldKind.StrHojyo, TFieldType.String, IdSource.AdrLen       //住所２
                          , 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", ""
                          , TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
 

@@ -201,9 +201,9 @@ namespace AlneNix
                 IdSource.CodeLen, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 管理番号～
-            KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
+            KBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
                 0, 0, false, IdSource.KBanSkipNum, TRequired.NullNG, TNotNull.NullNG,
-                KubunBan.Name + ">0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
+                KBan.Name + ">0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 出庫先
             WCode.SetFieldFromField(Teigi.Work.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown,
@@ -226,7 +226,7 @@ namespace AlneNix
 
             // *** Primary Index no Tekiyou
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { JCode, KubunBan }, true);
+                new FieldDef[] { JCode, KBan }, true);
 
             setIndexList();
         }
@@ -234,7 +234,7 @@ namespace AlneNix
         // Fields
 
         public FieldDef JCode = new FieldDef();		// 品番
-        public FieldDef KubunBan = new FieldDef();		// 管理番号
+        public FieldDef KBan = new FieldDef();		// 管理番号
         public FieldDef WCode = new FieldDef();		// 出庫先
         public FieldDef Note = new FieldDef();		// 備考
         public FieldDef SysNote = new FieldDef();		// システムの備考

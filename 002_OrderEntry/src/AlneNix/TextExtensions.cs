@@ -13,7 +13,7 @@ namespace AlneNix
     /// Static extension helpers shared across the application; the lookup fields they use are
     /// declared at the end of the class.
     /// </summary>
-    public static class TextExtensions
+    public static partial class TextExtensions
     {
         /// <summary>各優位オブジェクトのFindForm()が全て使用できるようにする拡張メソッド。StripItemからの検索可</summary>
         public static Form FindForm(this object obj)
@@ -1101,6 +1101,11 @@ namespace AlneNix
                 str2 = str2.Insert(p, newValue);
             }
             return str2;
+        }
+        /// <summary>ReplaceOnce with the case rule given as RegexOptions (IgnoreCase or not).</summary>
+        public static string ReplaceOnce(this string str, string oldValue, string newValue, RegexOptions options)
+        {
+            return ReplaceOnce(str, oldValue, newValue, (options & RegexOptions.IgnoreCase) != 0);
         }
         /// <summary>指定した文字列を指定したデリミター間に挿入する</summary>
         public static string AddDelimi(this string str, string delimi, string addstr, bool CheckNull)

@@ -991,7 +991,7 @@ namespace AlneNix
             }
             else
             {
-                AppStartup.ClientDb.SetStr("ALL", "GENERAL", entry, "NONE", user);
+                AppStartup.ClientDb.SetStr("ALL", "GENERAL", entry, "NONE", user, AppGlobals.AttribType.pub);
                 
             }
 
@@ -1000,7 +1000,7 @@ namespace AlneNix
             {
                 if (text == "Clear") text = "";
 
-                AppStartup.ClientDb.SetTxt("ALL", "GENERAL", entry, "NONE", text);
+                AppStartup.ClientDb.SetTxt("ALL", "GENERAL", entry, "NONE", text, AppGlobals.AttribType.pub);
             }
             else
             {
@@ -1042,7 +1042,7 @@ namespace AlneNix
 
         public string GetUserName(string uid)
         {
-            return AppStartup.ReportDb.GetStr("USERS", uid, "NONE");
+            return AppStartup.ReportDb.GetStr("USERS", uid, "NONE", "", AppGlobals.AttribType.pub);
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace AlneNix {
             if (UAct_HActData.GetSQLw("Select * from " + AppStartup.HActTbl + " where " + Sql.IsNull("IDATE", false) + WhereStr + strCond)) {
                 do {
                     iDoSeiban = Sql.GetInt("select DOSEIBAN from " + AppStartup.HikiTbl + " where HID=" + UAct_HActData.HID.ToString());
-                    Akubu = Util.GetAKubu(UAct_HActData.AccountClass, UAct_HActData.AKubu2);
+                    Akubu = Util.GetAKubu(UAct_HActData.AccountClass, UAct_HActData.AccountClass2);
 
                     UAct_ItemData.FindCodeBumoH(UAct_HActData.Code, UAct_HActData.Bumo, true);
                     // For SeikiHaneiSet kinds the deduction type comes from the allocation row;
@@ -160,7 +160,7 @@ namespace AlneNix {
                                 && TextExtensions.In(Akubu, new string[] { "J", "N", "K" }))) {
                             // A missing stock record ends the run through Err.Exit; the continue
                             // only applies if Exit returns.
-                            if (!UAct_ZaikData.FindZaik(UAct_HActData.Code, UAct_HActData.Hokan, (int)TFindZMode.zNashi)) {
+                            if (!UAct_ZaikData.FindZaik(UAct_HActData.Code, UAct_HActData.Hokan, 9)) {
                                 AppStartup.Err.Exit(MessageTranslator.TransMsg(19840) + "\r\n" + MessageTranslator.TransMsg(395) + UAct_HActData.Code + MessageTranslator.TransMsg(18) + UAct_HActData.Hokan + MessageTranslator.TransMsg(6) + UAct_HActData.POrder + MessageTranslator.TransMsg(9781) + UAct_HActData.AccountClass);
                                 continue;
                             }
@@ -525,7 +525,7 @@ namespace AlneNix {
         public void MentKariUVolOnAKubuI(THikiRc HikiRc, decimal dJitu, bool DelMode = false) {
             // This applies only to rows with no child deduction and a pick quantity, where the
             // source is SP or PP.
-            if (HikiRc.DoRirekiKo == (int)TRirekiKo.k_Iie && TextExtensions.In(HikiRc.PickKu, AppGlobals.PickKoByPoSet)
+            if (HikiRc.DoRirekiKo == 0 && TextExtensions.In(HikiRc.PickKu, AppGlobals.PickKoByPoSet)
                 && HikiRc.PickVol > 0 && TextExtensions.In(HikiRc.fromPS, new string[] { "SP", "PP" })) {
                 string StrTempSql = "(Select " + Sql.NullFunc0("Sum(JITU0)") + " as JITU0 from " + AppStartup.HActTbl + " where HID=" + AppStartup.PickTbl + ".HID and AKUBU in(" + AppGlobals.SeikiHaneiKubu + "))";
                 // The remaining need takes NEED minus the larger of deducted JITU0 and TJITU; e.g.

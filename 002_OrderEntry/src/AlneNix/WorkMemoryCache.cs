@@ -107,7 +107,7 @@ namespace AlneNix
         /// <summary>
         /// 工程メモリ確立
         /// </summary>
-        public bool ReadMemoryWork(bool DoRead)
+        public bool ReadMemoryWork(bool DoRead = false)
         {
 
             // Nothing loads unless DoRead is set or memory already exists.

@@ -7,7 +7,7 @@ namespace AlneNix
     {
         //フィールド
         public FieldDef SOrder = new FieldDef();                //伝票№
-        public FieldDef BranchNo = new FieldDef();              //伝票枝番
+        public FieldDef SEda = new FieldDef();              //伝票枝番
         public FieldDef Code = new FieldDef();                  //商品記号
         public FieldDef CCode = new FieldDef();                 //相手商品記号
         public FieldDef Cust = new FieldDef();                  //取引先記号
@@ -16,25 +16,25 @@ namespace AlneNix
         public FieldDef CDate = new FieldDef();                 //取消日
         public FieldDef HDate = new FieldDef();                 //希望納期
         public FieldDef NDate = new FieldDef();                 //纏め納期
-        public FieldDef ContractVolume = new FieldDef();        //注文数
-        public FieldDef PlannedVolume = new FieldDef();         //未欠数
+        public FieldDef CVol = new FieldDef();        //注文数
+        public FieldDef KVol = new FieldDef();         //未欠数
         public FieldDef Opt = new FieldDef();                   //オプション記号
         public FieldDef Price = new FieldDef();                 //単価
         public FieldDef CRate = new FieldDef();                 //通貨レート
-        public FieldDef TaxAmount = new FieldDef();             //消費税額
+        public FieldDef Tax = new FieldDef();             //消費税額
         public FieldDef Nouba = new FieldDef();                 //調達納場
         public FieldDef JDate = new FieldDef();                 //日計をあげた日
         public FieldDef KariVol = new FieldDef();               //仮引当数
-        public FieldDef ActualVolume = new FieldDef();          //不良−引当完了数
-        public FieldDef ActualVolumeAmount = new FieldDef();    //不良−返却完了数
+        public FieldDef TJitu = new FieldDef();          //不良−引当完了数
+        public FieldDef TJituM = new FieldDef();    //不良−返却完了数
         public FieldDef Hokan = new FieldDef();                 //出庫納場
-        public FieldDef SalesOffice = new FieldDef();           //営業担当者
+        public FieldDef Eigyou = new FieldDef();           //営業担当者
         public FieldDef Mihanei = new FieldDef();               //未反映管理
-        public FieldDef MultiDeliveryFlag = new FieldDef();     //同時発行複数税抜単価://2010.07.15
+        public FieldDef DoFukusuu = new FieldDef();     //同時発行複数税抜単価://2010.07.15
         public FieldDef DoSeiban = new FieldDef();              //同時発行製番管理:////2010.07.15
         public FieldDef LinkSlip = new FieldDef();              //連携伝票
         public FieldDef SPickKu = new FieldDef();               //出庫登録状態
-        public FieldDef HandledVolume = new FieldDef();         //保留数
+        public FieldDef HVol = new FieldDef();         //保留数
         public FieldDef PSumi = new FieldDef();                 //PDF作成状態
         public FieldDef BID = new FieldDef();                   //XRESヘッダークラスへのポインタ（COS）
         public FieldDef Note = new FieldDef();                  //備考項目
@@ -62,7 +62,7 @@ namespace AlneNix
             SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082), null, null); //伝票No
             // Type and length are left as Unknown and 0 because SetFieldFromField takes them from
             // the referenced master field.
-            BranchNo.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, ""); //PAndel, DAndel,    '伝票枝番
+            SEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, ""); //PAndel, DAndel,    '伝票枝番
             Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, ""); //HCode,            '商品記号
             CCode.SetField(MessageTranslator.TransMsg(3343), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3344), null, null); //"CCode",           '相手商品記号;
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, ""); //'注文主記号
@@ -81,8 +81,8 @@ namespace AlneNix
             NDate.SetField(MessageTranslator.TransMsg(4596), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32146), null, null); //"NDATE, ADate4,    '纏め納期
             // Required is NullNG while NotNull is NullOK. Input must supply a value, but the
             // column itself allows null.
-            ContractVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1087), null, ""); //'出荷数
-            PlannedVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1092), null, ""); //'返却数
+            CVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(34643), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1087), null, ""); //'出荷数
+            KVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1092), null, ""); //'返却数
             // Opt, CRate, MultiDeliveryFlag and DoSeiban use Misettei for both required and
             // not-null, leaving these settings as they are.
             Opt.SetFieldFromField(Teigi.Parts.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1092), null, ""); //OptCode,          'オプション記号
@@ -90,23 +90,23 @@ namespace AlneNix
             // Unknown.
             Price.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3355), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJCTank, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1093), null, ""); //JPrice,           '単価
             CRate.SetFieldFromField(Teigi.Curr.CRateS, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, ""); //CRate,            '通貨レート
-            TaxAmount.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, ""); //JTax,             '消費税額
+            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, ""); //JTax,             '消費税額
             Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null); //"Nouba",           '調達納場
             JDate.SetField(MessageTranslator.TransMsg(3357), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null); //"JDate",           '日計をあげた日
             KariVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3247), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1036), null, ""); //'出荷予約数
             // The check string names the columns TJITU and KVOL directly. Renaming either column
             // without editing this string leaves the constraint pointing at names that do not
             // exist.
-            ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "(TJITU<=KVOL)", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1094), null, ""); //"TJitu",           '出荷登録済数
-            ActualVolumeAmount.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(5243), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32147), null, ""); //"TJituM",          '不良−返却完了数
+            TJitu.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "(TJITU<=KVOL)", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1094), null, ""); //"TJitu",           '出荷登録済数
+            TJituM.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(5243), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32147), null, ""); //"TJituM",          '不良−返却完了数
             Hokan.SetField(MessageTranslator.TransMsg(3361), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9965), null, null); //"Hokan",           '出庫納場
-            SalesOffice.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
+            Eigyou.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
             // Only 0 and 1 pass the check, and no choice list is supplied, so nothing here
             // attaches captions to the two values.
             Mihanei.SetField(MessageTranslator.TransMsg(3360), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, Mihanei.Name + " in(0,1)", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32148), null, null); //"MIHANEI",         '未反映管理 予定受注・発注のとき（0:残，1:振替）
-            MultiDeliveryFlag.SetFieldFromField(Teigi.Head.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, ""); //'同時発行複数単価（同時発行・複数/税抜単価）
+            DoFukusuu.SetFieldFromField(Teigi.Head.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, ""); //'同時発行複数単価（同時発行・複数/税抜単価）
             DoSeiban.SetFieldFromField(Teigi.Head.DoSeiban, MessageTranslator.TransMsg(15695), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, ""); //2010.07.15
-            HandledVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, ""); //HVol,             '保留数
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, ""); //HVol,             '保留数
             // Value 0 has an empty caption and description, so it shows blank. Only 1 carries a
             // caption, and the check keeps values to 0 and 1.
             LinkSlip.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33124), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LinkSlip.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33171)) }, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, ""); //'連携伝票
@@ -131,7 +131,7 @@ namespace AlneNix
             base.Init();
 
             //テーブルに対する鍵を定義
-            this.PrimaryIndex = new IndexDef(new FieldDef[] { this.SOrder, this.BranchNo }, true);
+            this.PrimaryIndex = new IndexDef(new FieldDef[] { this.SOrder, this.SEda }, true);
             // These secondary indexes are non-unique, so many lines may share a product, customer
             // or requested date.
             this.Index1 = new IndexDef(new FieldDef[] { this.Code }, false);

@@ -711,7 +711,7 @@ namespace OrderEntry
             // control does not process them further.
             if (e.KeyChar == '\x000D' || e.KeyChar == '\x001B')
             {
-                if (e.KeyChar == '\x000D') SharedState.MacroRecorder.WriteMacro((ToolStripItem)this, true);
+                if (e.KeyChar == '\x000D') SharedState.Vocabulary.WriteMacro((ToolStripItem)this, true);
                 e.Handled = true;
             }
         }
@@ -731,7 +731,7 @@ namespace OrderEntry
             // Same handling as the text box: Enter records a macro, Enter and Escape are consumed.
             if (e.KeyChar == '\x000D' || e.KeyChar == '\x001B')
             {
-                if (e.KeyChar == '\x000D') SharedState.MacroRecorder.WriteMacro((ToolStripItem)this, true);
+                if (e.KeyChar == '\x000D') SharedState.Vocabulary.WriteMacro((ToolStripItem)this, true);
                 e.Handled = true;
             }
         }

@@ -59,7 +59,7 @@ namespace OrderEntry {
             partsSearcher = new PartsSearcher(SystemSettings.Search255NoFMRP);
 
             /* *** 引き落しクラス *** */
-            slipProcessor = new SlipProcessor(SystemSettings);
+            slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 
             /* 仮用枚数未入力 = 0 の機能 開始 ----- */
             if (!SystemSettings.DoKarisuuNorma0) {
@@ -2151,7 +2151,7 @@ namespace OrderEntry {
 
         private PartsSearcher partsSearcher;
 
-        private SlipProcessor slipProcessor;
+        private AlneNix.SlipProcessor slipProcessor;
 
         private static OrderGrid gv;
         private bool f_UpDown = false;

@@ -763,7 +763,7 @@ namespace OrderEntry
 				AppStartup.Err.Pool(TransMsg(6228) + NewData.Moto );
 			}
 
-			if (isNullBumo(NewData.Hokan))
+			if (TextExtensions.isNullBumo(NewData.Hokan))
             {
                 AppStartup.Err.Pool(TransMsg(44956));
 			}

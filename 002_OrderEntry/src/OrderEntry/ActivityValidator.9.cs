@@ -398,7 +398,7 @@ namespace OrderEntry {
 
                         nRet = this.NewAct(Db, DMode, FromDblPanelHikiMoto);
                         if(TextReadWrite == false && TextExtensions.isNotNull(UserWhereStr)) {
-                            if(SharedState.MacroRecorder.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46609)); };
+                            if(SharedState.Vocabulary.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46609)); };
                         }
                         break;
 
@@ -435,7 +435,7 @@ namespace OrderEntry {
                                         ((ActTable2)Db).Insert(NewRc, DMode, false, false, false);
 
                                         if(TextReadWrite == false && TextExtensions.isNotNull(UserWhereStr)) {
-                                            if(SharedState.MacroRecorder.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46610)); };
+                                            if(SharedState.Vocabulary.Tourokucheck_Lib(SQL, UserWhereStr, DMode, Db)){ AppStartup.Err.Exit(TransMsg(46610)); };
                                         }
 
                                         if(FromDblPanelHikiMoto == false) {

@@ -236,7 +236,7 @@ namespace OrderEntry {
       ActiveDh.Database.AcceptChanges();
       // The screen is only reloaded after a successful save, and not while the allocation loop is
       // running.
-      if (ActiveDh.result == DataHouseControl.PostResult.ResultOK)
+      if (ActiveDh.result == AppGlobals.KoushinResult.Succeed)
       {
         SetBtnAndSkipFlg(false);
         if(wwsaiHyouji==false)Redisplay();
@@ -675,7 +675,7 @@ namespace OrderEntry {
       this.BarRire = new StatefulToolStrip();
       this.CBoxToday = new TToolStripComboBox();
       this.LblTaishou = new ToolStripLabel();
-      this.SourceBinding.BeginInit();
+      ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).BeginInit();
       this.DPanelSQL.SuspendLayout();
       this.PnlHeader.SuspendLayout();
       this.TabCntMain.SuspendLayout();
@@ -758,7 +758,7 @@ namespace OrderEntry {
       this.Controls.SetChildIndex(this.DPnlCale, 0);
       this.Controls.SetChildIndex(this.DPnl10Key, 0);
       this.Controls.SetChildIndex(this.PnlHeader, 0);
-      this.SourceBinding.EndInit();
+      ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).EndInit();
       this.DPanelSQL.ResumeLayout(false);
       this.DPanelSQL.PerformLayout();
       this.PnlHeader.ResumeLayout(false);

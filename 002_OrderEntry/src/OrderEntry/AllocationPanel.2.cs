@@ -17,7 +17,7 @@ namespace OrderEntry
             // The new slip starts as a full copy of the current one; only the key volume, process
             // branch, batch number and actual quantities are overwritten, so every other column,
             // including Seiban, DoSeiban and Code, is inherited from the source slip.
-            SqlHelper.CopyDt2Dt(currentSlip, newSlip, (string[])null, false, (string)null, true, true);
+            SqlHelper.CopyDt2Dt(currentSlip, newSlip, (List<string>)null, false, (Dictionary<string, string>)null, true, true);
             newSlip.KeyVolume = newVolume;
             // A batch number of zero marks a head slip. Splitting it opens a fresh process branch
             // one above the highest existing one for the order. For example, if the highest branch
@@ -66,7 +66,7 @@ namespace OrderEntry
                 }
                 // The pre-check runs before any project rows are written, so the project copy
                 // below sees newRc as MaeCheckForMentSlip leaves it.
-                CloseProcessor.MaeCheckForMentSlip(slipTable, (AlneNix.HikiTable)null, oldRc, ref newRc, ref itemMemory, false, false);
+                CloseProcessor.MaeCheckForMentSlip(slipTable, (AlneNix.SlipTable)null, oldRc, ref newRc, ref itemMemory, false, false);
                 // The project copy runs only when the record has a Seiban and that Seiban's HLEVEL
                 // is 3. The user must confirm first; declining calls CancelProc inside the try, so
                 // the catch below rolls the transaction back.
@@ -83,7 +83,7 @@ namespace OrderEntry
                     if (sourceProject.GetSQL(("select * from " + AlneNix.AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(currentSlip.Seiban) + " and BEDA=" + currentSlip.BEda.ToString() + " and PORDER=" + SqlHelper.MojiIns(currentSlip.POrder) + " and PEDA=" + currentSlip.ProcessBranch.ToString() + " and RBAN=0 "), false, (bool?)null))
                     {
                         newProject.AddRow(true);
-                        SqlHelper.CopyDt2Dt(sourceProject, newProject, (string[])null, false, (string)null, true, true);
+                        SqlHelper.CopyDt2Dt(sourceProject, newProject, (List<string>)null, false, (Dictionary<string, string>)null, true, true);
                         // The copied project row takes a new job branch from GetMaxJEda1 plus the
                         // new slip's branch and volume, so it points at the split-off part.
                         newProject.JobBranch = SqlHelper.GetMaxJEda1(currentSlip.Seiban, currentSlip.BEda);
@@ -101,7 +101,7 @@ namespace OrderEntry
                 // The flag here is true when DoSeiban is outside fb_SeibanSet, or when there is no
                 // Seiban and the batch is zero. It is the opposite case to the allocation
                 // carry-over block below.
-                CloseProcessor.MentSlip(slipTable, (AlneNix.HikiTable)null, oldRc, ref newRc, ref itemMemory, AlneNix.TMentHost.Yes, true, false, false, false, true, false, true, ((AlneNix.TextExtensions.NotIn(newRc.DoSeiban, AlneNix.AppGlobals.fb_SeibanSet)) || ((AlneNix.TextExtensions.isNull(newRc.Seiban)) && (0 == newRc.KBan))), true, true, hikiBuffer, false, false);
+                CloseProcessor.MentSlip(slipTable, (AlneNix.SlipTable)null, oldRc, ref newRc, ref itemMemory, AlneNix.TMentHost.Yes, true, false, false, false, true, false, true, ((AlneNix.TextExtensions.NotIn(newRc.DoSeiban, AlneNix.AppGlobals.fb_SeibanSet)) || ((AlneNix.TextExtensions.isNull(newRc.Seiban)) && (0 == newRc.KBan))), true, true, hikiBuffer, false, false);
                 slipTable.Insert(newRc, AlneNix.TDMode.New, true, false, false);
                 // Allocation records are carried over only for a Seiban-linked head slip whose
                 // DoSeiban is in fb_SeibanSet.
@@ -316,7 +316,7 @@ namespace OrderEntry
                     }
                     // currentSlip is a snapshot of the grid row, and SplitSlip works on that
                     // snapshot rather than on the grid.
-                    SqlHelper.CopyDt2Dt(MainData, currentSlip, (string[])null, false, (string)null, true, true);
+                    SqlHelper.CopyDt2Dt(MainData, currentSlip, (List<string>)null, false, (Dictionary<string, string>)null, true, true);
                     // A positive answer to the confirmation dialog cancels the split, so the
                     // dialog text is worded as a question about stopping.
                     if ((((currentSlip.BatchNumber > 0)) && UiMessages.MsgDlg(AlneNix.MessageTranslator.TransMsg(39456) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39457) + "\r\n" + AlneNix.MessageTranslator.TransMsg(39458))))

@@ -142,7 +142,7 @@ public partial class AllocationPanel:DataEntryForm
 		}
 	}
 	public void SetMentRc(ref AlneNix.TSlipRc SlipRc)
-	{	SlipRc=MainData.All;
+	{	SlipRc=SlipTable.GetAll(MainData, false);
 	}
 	/// <summary>
 	/// LastRow is exclusive. r is the grid row and i is the matching data row, and the two can
@@ -486,7 +486,7 @@ public partial class AllocationPanel:DataEntryForm
 					}
 					SqlHelper.BeginTrans(AlneNix.MessageTranslator.TransMsg(30765),false);
 					CheckSlipExists();
-					OrgSlipRc=MainData.All;
+					OrgSlipRc=SlipTable.GetAll(MainData, false);
 					// Production-number-linked slips with no KBAN have allocations to undo. Mode 2
 					// with nothing shipped removes the draw record for the parent order, if one is
 					// known.

@@ -19,11 +19,11 @@ namespace OrderEntry
         /// </summary>
         public override void On_BtnDesName_Click(System.Object sender, System.EventArgs e)
         {
-            // Clicking BtnV of the name bar leaves sc's buttons as they are, and any other button
+            // Clicking BtnV of the name bar leaves BarProc's buttons as they are, and any other button
             // clears them.
             if (sender != ActiveDh.BarDesName.BtnV)
             {
-                ClickInvoker.OffAllBtns(sc);
+                ClickInvoker.OffAllBtns(BarProc);
             }
             base.On_BtnDesName_Click(sender, e);
         }
@@ -40,15 +40,15 @@ namespace OrderEntry
             base.On_BtnSelectRecord_Click(sender, e);
             if (SubData.Table.Rows.Count > 0)
             {
-                // Set before changing asn so that asn_SelectedIndexChanged swallows this change
+                // Set before changing dousaCombo so that ShowOrderModeMessage swallows this change
                 // without a message. The handler resets the flag.
-                arw = true;
+                hasPendingSave = true;
                 int i = 0;
                 if (SubData.Hand != 0)
                 {
                     i = 1;
                 }
-                this.asn.SelectedIndex = i;
+                this.dousaCombo.SelectedIndex = i;
             }
             // For these DoSeiban values, the list is reloaded to slips that have an allocation row
             // linked to the current order, keeping the existing where condition.
@@ -85,7 +85,7 @@ namespace OrderEntry
             MentBtnsChecked(btn, MyChecked, OnClick);
             // After the filter change, the name bar buttons are cleared and the list is redrawn.
             ClickInvoker.OffAllBtns(ActiveDh.BarDesName);
-            SaiHyouji(0);
+            Redisplay(0);
         }
         #endregion
 
@@ -104,11 +104,11 @@ namespace OrderEntry
             }
 
             //ボダンの状態保存
-            this.OrgBtnMaeChecked = this.adj.Checked;
-            this.OrgBtnAtoChecked = this.asm.Checked;
-            this.OrgBtnMityakusyuChecked = this.asq.Checked;
-            this.OrgBtnBunChecked = this.asr.Checked;
-            this.OrgBtnKanryouChecked = this.ass.Checked;
+            this.OrgBtnMaeChecked = this.UnprocessedCheck.Checked;
+            this.OrgBtnAtoChecked = this.ProcessedCheck.Checked;
+            this.OrgBtnMityakusyuChecked = this.NotShippedCheck.Checked;
+            this.OrgBtnBunChecked = this.PartlyShippedCheck.Checked;
+            this.OrgBtnKanryouChecked = this.FullyShippedCheck.Checked;
 
             //サブをもとにもどす
             if (OnClick && btn is MacroButton)
@@ -126,11 +126,11 @@ namespace OrderEntry
             base.ReSetBtnsChecked();
 
             //四種の状態を戻す
-            this.adj.Checked = this.OrgBtnMaeChecked;
-            this.asm.Checked = this.OrgBtnAtoChecked;
-            this.asq.Checked = this.OrgBtnMityakusyuChecked;
-            this.asr.Checked = this.OrgBtnBunChecked;
-            this.ass.Checked = this.OrgBtnKanryouChecked;
+            this.UnprocessedCheck.Checked = this.OrgBtnMaeChecked;
+            this.ProcessedCheck.Checked = this.OrgBtnAtoChecked;
+            this.NotShippedCheck.Checked = this.OrgBtnMityakusyuChecked;
+            this.PartlyShippedCheck.Checked = this.OrgBtnBunChecked;
+            this.FullyShippedCheck.Checked = this.OrgBtnKanryouChecked;
         }
 
         #endregion
@@ -163,11 +163,11 @@ namespace OrderEntry
             // BtnAll, BtnDo and a LinkSQL string clear all five filter buttons.
             if (tool == dh.BtnAll | tool == dh.BtnDo | LinkSQLClick)
             {
-                this.adj.Checked = false;
-                this.asm.Checked = false;
-                this.asq.Checked = false;
-                this.asr.Checked = false;
-                this.ass.Checked = false;
+                this.UnprocessedCheck.Checked = false;
+                this.ProcessedCheck.Checked = false;
+                this.NotShippedCheck.Checked = false;
+                this.PartlyShippedCheck.Checked = false;
+                this.FullyShippedCheck.Checked = false;
             }
         }
 
@@ -178,22 +178,22 @@ namespace OrderEntry
         /// <summary>
         ///  変更
         /// </summary>
-        private void asn_SelectedIndexChanged(object sender, EventArgs e)
+        private void ShowOrderModeMessage(object sender, EventArgs e)
         {
             // Changes made while Mada is set, or right after a programmatic selection, show no
-            // message. arw is cleared in both cases.
-            if (Mada || arw == true)
+            // message. hasPendingSave is cleared in both cases.
+            if (Mada || hasPendingSave == true)
             {
-                arw = false;
+                hasPendingSave = false;
                 return;
             }
             else
             {
-                if (asn.SelectedIndex == 1)
+                if (dousaCombo.SelectedIndex == 1)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30768));
                 }
-                else if (asn.SelectedIndex == 2)
+                else if (dousaCombo.SelectedIndex == 2)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30769));
                 }
@@ -266,8 +266,8 @@ namespace OrderEntry
                 OrgSlipRc.Clear();
 
                 //行追加処理手前に、自動で伝票No作成
-                if (asn.SelectedIndex == 0 && SystemSettings.MakeTuikaOrderAut == 1 ||
-                    asn.SelectedIndex != 0 && SystemSettings.MakeHandOrderAut == 1)
+                if (dousaCombo.SelectedIndex == 0 && SystemSettings.MakeTuikaOrderAut == 1 ||
+                    dousaCombo.SelectedIndex != 0 && SystemSettings.MakeHandOrderAut == 1)
                 {
                     // An order number is made automatically, outside text mode, when the setting
                     // for the chosen kind is on: MakeTuikaOrderAut for index 0, MakeHandOrderAut
@@ -290,7 +290,7 @@ namespace OrderEntry
                     }
                 }
                 MainDh.Grid.Hand = SelectedItemIndex;
-                this.sc.SetAllBtnOff();
+                this.BarProc.SetAllBtnOff();
                 SetBtnAndSkipFlg(true);
                 MainDh.MeisaiHyouji();
                 MainDh.MeisaiFocus("CODE");
@@ -375,7 +375,7 @@ namespace OrderEntry
 
                 MainDh.On_nvPut_Click(sender, e);       //新規登録
 
-                if (MainDh.result == TDialogResult.ok)
+                if (MainDh.result == AppGlobals.KoushinResult.Succeed)
                 {
                     // Changes are accepted, and the saved values kept as OrgSlipRc, only on
                     // success. The panel is closed either way.
@@ -429,43 +429,43 @@ namespace OrderEntry
             }
 
             //入力チェック
-            SqlHelper.GetItemRc(AllData.Code, AllData.Bumo, ref ru);
+            SqlHelper.GetItemRc(AllData.Code, AllData.Bumo, ref itemMemory);
 
             // Outside text mode, a code entered on a row that had none is rejected for DoSeiban 4
             // items.
-            if (TextExtensions.isNull(OrgSlipRc.Code) && TextExtensions.isNotNull(AllData.Code) && !AppGlobals.TextReadWrite && ru.DoSeiban == 4)
+            if (TextExtensions.isNull(OrgSlipRc.Code) && TextExtensions.isNotNull(AllData.Code) && !AppGlobals.TextReadWrite && itemMemory.DoSeiban == 4)
             {
                 ErrStr = TextExtensions.AddLine(ErrStr, MessageTranslator.TransMsg(33790));
                 Ret = false;
             }
-            if (bn == null)
-                bn = new SlipProcessor(SystemSettings);
+            if (CloseProcessor == null)
+                CloseProcessor = new AlneNix.SlipProcessor(SystemSettings);
 
             // &= keeps an earlier failure even when CheckSlip passes.
-            Ret &= bn.CheckSlip(AllData, TextExtensions.isNull(OrgSlipRc.Code), FName, ref ru, ref ErrStr, false, OrgSlipRc);
+            Ret &= CloseProcessor.CheckSlip(AllData, TextExtensions.isNull(OrgSlipRc.Code), FName, ref itemMemory, ref ErrStr, false, OrgSlipRc);
 
             //各行の始め
-            if (Ret && FName == "CODE" && !AppGlobals.TextReadWrite && TextExtensions.In(ru.DoSeiban, AppGlobals.fb_SeibanSet) && TextExtensions.In(AllData.DbState, DataRowState.Added))
+            if (Ret && FName == "CODE" && !AppGlobals.TextReadWrite && TextExtensions.In(itemMemory.DoSeiban, AppGlobals.fb_SeibanSet) && TextExtensions.In(AllData.DbState, DataRowState.Added))
             {
-                // are records the parent check for the later update. It is 1 with a parent row in
+                // pendingCount records the parent check for the later update. It is 1 with a parent row in
                 // the detail panel, -1 without one, and 0 when the setting refused a row without a
                 // parent. EachCheckUpdateRecord stops a new DoSeiban 2 row when it is 0.
-                are = 0;
+                pendingCount = 0;
                 bool ChkAns = PnlNaviMeisaiIsVisible(10) && SubData.RecordCount > 0 && TextExtensions.isNotNull(SubData.POrder);
                 if (ChkAns)
                 {
-                    are = 1;
+                    pendingCount = 1;
                 }
                 else
                 {
-                    are = -1;
+                    pendingCount = -1;
                 }
 
                 // Without a parent row, a DoSeiban 2 item needs the user's confirmation when
                 // CanInputNoOya allows it, and is refused otherwise.
                 if (!ChkAns)
                 {
-                    if (TextExtensions.In(ru.DoSeiban, 2))
+                    if (TextExtensions.In(itemMemory.DoSeiban, 2))
                     {
                         if (SystemSettings.CanInputNoOya)
                         {
@@ -481,7 +481,7 @@ namespace OrderEntry
                         }
                         else
                         {
-                            are = 0;
+                            pendingCount = 0;
                             ErrStr = TextExtensions.AddLine(ErrStr, UiMessages.MakeSetteiMsg(
                                             MessageTranslator.TransMsg(41624),
                                             AppStartup.Pipeline.CanInputNoOya, true, true
@@ -495,7 +495,7 @@ namespace OrderEntry
                     // With a parent, the parent item's DoSeiban must belong to the set allowed for
                     // this item's kind.
                     int kyuu = SqlHelper.GetDoSeiban(SubData.Code);
-                    if (TextExtensions.In(ru.DoSeiban, 2))
+                    if (TextExtensions.In(itemMemory.DoSeiban, 2))
                     {
                         if (TextExtensions.NotIn(kyuu, AppGlobals.bs_SeibanSet))
                         {
@@ -518,7 +518,7 @@ namespace OrderEntry
                     //Bumo
                     if (TextExtensions.isNullBumo(AllData.Bumo))
                     {
-                        AllData.Bumo = ru.Bumo;
+                        AllData.Bumo = itemMemory.Bumo;
                     }
 
                     //Volume
@@ -527,9 +527,9 @@ namespace OrderEntry
                         // A zero quantity is taken from the parent and re-validated as KVOL so
                         // that values derived from it are recalculated.
                         AllData.KeyVolume = SubData.KeyVolume;
-                        if (bn == null)
-                            bn = new SlipProcessor(SystemSettings);
-                        bn.CheckSlip(AllData, true, "KVOL", ref ru, ref ErrStr, false, OrgSlipRc);
+                        if (CloseProcessor == null)
+                            CloseProcessor = new AlneNix.SlipProcessor(SystemSettings);
+                        CloseProcessor.CheckSlip(AllData, true, "KVOL", ref itemMemory, ref ErrStr, false, OrgSlipRc);
                     }
 
                     //納入指定日
@@ -537,8 +537,8 @@ namespace OrderEntry
                     {
                         // The delivery date defaults to the parent's PDate shifted by the item's
                         // lead time, and is then re-checked as NDATE.
-                        AllData.NDate = UiMessages.IdouDateToday(SubData.PDate, 0, ru.Lead);
-                        bn.CheckSlip(AllData, true, "NDATE", ref ru, ref ErrStr, false, OrgSlipRc);
+                        AllData.NDate = UiMessages.IdouDateToday(SubData.PDate, 0, itemMemory.Lead);
+                        CloseProcessor.CheckSlip(AllData, true, "NDATE", ref itemMemory, ref ErrStr, false, OrgSlipRc);
                     }
 
                     //製番：未入力なら引継ぎ
@@ -731,11 +731,11 @@ namespace OrderEntry
         protected override void On_BtnDoHenkan_Click(System.Object sender, EventArgs e)
         {
             // Keys from a previous run are cleared so that only rows of this conversion count as
-            // already updated. ary marks the run for EachCheckBeforeUpdateRecord.
-            arx.Clear();
-            ary = true;
+            // already updated. henkanInProgress marks the run for EachCheckBeforeUpdateRecord.
+            henkanKeys.Clear();
+            henkanInProgress = true;
             base.On_BtnDoHenkan_Click(sender, e);
-            ary = false;
+            henkanInProgress = false;
         }
 
         /// <summary>
@@ -764,8 +764,8 @@ namespace OrderEntry
                 }
             }
 
-            // The duplicate check below applies only while On_BtnDoHenkan_Click has ary set.
-            if (!ary)
+            // The duplicate check below applies only while On_BtnDoHenkan_Click has henkanInProgress set.
+            if (!henkanInProgress)
             {
                 return;
             }
@@ -788,7 +788,7 @@ namespace OrderEntry
 
             // When this row's counterpart was already updated in the same run, the user is asked,
             // and confirming cancels the process.
-            if (this.arx.Contains(FuPoKey))
+            if (this.henkanKeys.Contains(FuPoKey))
             {
                 if (UiMessages.MsgDlg(MessageTranslator.TransMsg(39384) + "\r\n"
                             + MessageTranslator.TransMsg(39385) + "\r\n"
@@ -798,7 +798,7 @@ namespace OrderEntry
                     Err.CancelProc(MessageTranslator.TransMsg(39387));
                 }
             }
-            this.arx.Add(MyPoKey);
+            this.henkanKeys.Add(MyPoKey);
 
             base.EachCheckBeforeUpdateRecord(Dh, NewRecord);
         }
@@ -815,14 +815,14 @@ namespace OrderEntry
                 Err.CancelProc(MessageTranslator.TransMsg(29786));
             }
 
-            // arz is true only for a changed existing row whose Seiban has HLEVEL 3.
+            // dataChanged is true only for a changed existing row whose Seiban has HLEVEL 3.
             if (!NewRecord && TextExtensions.isNotNull(Dh.Database.Seiban) && 3 == SqlHelper.GetInt("select HLEVEL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda)))
             {
-                arz = Dh.ChkChanged(Dh.Database.Table.Rows[Dh.Database.CurrentIndex]);
+                dataChanged = Dh.ChkChanged(Dh.Database.Table.Rows[Dh.Database.CurrentIndex]);
             }
             else
             {
-                arz = false;
+                dataChanged = false;
             }
 
             Func<bool> NyukaArari = HasDetailRows;
@@ -836,7 +836,7 @@ namespace OrderEntry
             }
             // Setting such a row's quantity to zero needs the user's consent when it has no actual
             // quantity and project entries still point at it. Declining cancels the update.
-            if(arz  && OrgSlipRc.KVol != Dh.Database.KeyVolume && Dh.Database.KeyVolume == 0m &&  SqlHelper.GetSeibHku(Dh.Database.Code, Dh.Database.Bumo) == 0 && Dh.Database.ActualQuantity == 0m && 0 < SqlHelper.GetInt(
+            if(dataChanged  && OrgSlipRc.KVol != Dh.Database.KeyVolume && Dh.Database.KeyVolume == 0m &&  SqlHelper.GetSeibHku(Dh.Database.Code, Dh.Database.Bumo) == 0 && Dh.Database.ActualQuantity == 0m && 0 < SqlHelper.GetInt(
                         "select count(SEIBAN) from " + AppStartup.ProjTbl
                         + " where "+ SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda)
                         + " and " + SqlHelper.MakePOrderEStr(Dh.Database.POrder, Dh.Database.ProcessBranch)
@@ -853,7 +853,7 @@ namespace OrderEntry
             NewSlipRc = ((SlipTable)Dh.Database).All;
             // The new record keeps the original input date.
             NewSlipRc.InputDate = OrgSlipRc.InputDate;
-            asb = false;
+            isNewSlip = false;
 
 
             if (AppGlobals.TextReadWrite && SystemSettings.MakeKout != 0)
@@ -897,7 +897,7 @@ namespace OrderEntry
                 if (NewRecord || OrgSlipRc.Vendor == Dh.Database.Vendor)
                 {
                     TSlipRc TT = SlipTable.GetAll(Dh.Database, false, false);
-                    bn.ReadJikaTankForSlip(SqlHelper.GetGku(Dh.Database.Vendor, true), ref TT, true, false, false);
+                    CloseProcessor.ReadJikaTankForSlip(SqlHelper.GetGku(Dh.Database.Vendor, true), ref TT, true, false, false);
                 }
             }
 
@@ -931,8 +931,8 @@ namespace OrderEntry
             }
 
 
-            if (bn == null)
-                bn = new AlneNix.SlipProcessor(SystemSettings);
+            if (CloseProcessor == null)
+                CloseProcessor = new AlneNix.SlipProcessor(SystemSettings);
 
             // For DoSeiban 1 this flag is normally true, but a new batch-0 row with detail rows
             // clears it. It feeds the condition passed after TMentHost.Yes.
@@ -941,7 +941,7 @@ namespace OrderEntry
             {
                 新規Or製品 = false;
             }
-            arf = bn.MentSlip(Dh.Database, null, OrgSlipRc, ref NewSlipRc, ref ru
+            isInitialized = CloseProcessor.MentSlip(Dh.Database, null, OrgSlipRc, ref NewSlipRc, ref itemMemory
                             , TMentHost.Yes
                             , NewSlipRc.DoSeiban == 0 || 新規Or製品 || !NewRecord
                             , false, true, false, true, false, false, false, false, true, null, false, false);
@@ -968,8 +968,8 @@ namespace OrderEntry
                         && !AppGlobals.TextReadWrite
                         )
                     {
-                        if (ec == null)
-                            ec = new AllocationManager(SystemSettings);
+                        if (AllocationHandler == null)
+                            AllocationHandler = new AllocationManager(SystemSettings);
                         bool 引当別廷番 = NyukaArari();
                         // With detail rows, the new slip takes Seiban and branch from the parent
                         // slip and its HVolume from the entered quantity. Without them, Code and
@@ -983,9 +983,9 @@ namespace OrderEntry
                         }
                         else
                         {
-                            // are equal to 0 means validation refused a row without a parent, so a
+                            // pendingCount equal to 0 means validation refused a row without a parent, so a
                             // new DoSeiban 2 row stops here.
-                            if (!AppGlobals.TextReadWrite && are == 0 && TextExtensions.In(NewSlipRc.DoSeiban, 2))
+                            if (!AppGlobals.TextReadWrite && pendingCount == 0 && TextExtensions.In(NewSlipRc.DoSeiban, 2))
                             {
                                 Err.Exit(MessageTranslator.TransMsg(33466) + "\r\n" + MessageTranslator.TransMsg(41610));
                             }
@@ -998,19 +998,19 @@ namespace OrderEntry
                         string 結果 = "";
                         if (引当別廷番 || TextExtensions.In(NewSlipRc.DoSeiban, 2))
                         {
-                            arf = ec.Tenkai(KyoutuuInfo, ref NewSlipRc, ref 結果, true, -1, "");
-                            ec.KaijyoSons(NewSlipRc.POrder, NewSlipRc.PEda, NewSlipRc.DoSeiban, KyoutuuInfo.Seiban, KyoutuuInfo.BEda);
+                            isInitialized = AllocationHandler.Tenkai(KyoutuuInfo, ref NewSlipRc, ref 結果, true, -1, "");
+                            AllocationHandler.KaijyoSons(NewSlipRc.POrder, NewSlipRc.PEda, NewSlipRc.DoSeiban, KyoutuuInfo.Seiban, KyoutuuInfo.BEda);
                         }
                     }
                 }
                 else
                 {
-                    if (ec == null)
-                        ec = new AllocationManager(SystemSettings);
+                    if (AllocationHandler == null)
+                        AllocationHandler = new AllocationManager(SystemSettings);
 
                     // Only a quantity increase on a DoSeiban 2 row is checked against existing
                     // allocations. Any found allocations produce a warning when the slip has no
-                    // Seiban, and set asb otherwise.
+                    // Seiban, and set isNewSlip otherwise.
                     if (TextExtensions.In(NewSlipRc.DoSeiban, 2)
                         && NewSlipRc.KVol > OrgSlipRc.KVol
                         && SqlHelper.GetSeibHku(NewSlipRc.Code, NewSlipRc.Bumo) == 0
@@ -1030,14 +1030,14 @@ namespace OrderEntry
                             }
                             else
                             {
-                                asb = true;
+                                isNewSlip = true;
                             }
                         }
                     }
                     string ret_ErrStr2 = "";
-                    // |= keeps arf true if MentSlip already reported a change. The last argument
+                    // |= keeps isInitialized true if MentSlip already reported a change. The last argument
                     // tells whether the original actual quantity equals the new quantity.
-                    arf |= ec.MentSeibAllPOrder(OrgSlipRc, NewSlipRc, null, ref ret_ErrStr2, false, true, true, false, asv.Checked, OrgSlipRc.TJitu == NewSlipRc.KVol);
+                    isInitialized |= AllocationHandler.MentSeibAllPOrder(OrgSlipRc, NewSlipRc, null, ref ret_ErrStr2, false, true, true, false, asv.Checked, OrgSlipRc.TJitu == NewSlipRc.KVol);
                 }
             }
             // A vendor change on a row whose PSumi is "I" stops the update. The & operator

@@ -15,7 +15,7 @@ namespace OrderEntry {
 			if (isNewSlip) {
 				string message;
 				bool needsWarning;
-				AllocateHikiate(OrgSlipRc, NewSlipRc, false, out message, out needsWarning);
+				Ment_Hikiate(OrgSlipRc, NewSlipRc, false, out message, out needsWarning);
 				if (needsWarning) {
 					UiMessages.MsgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(47078));
 				}
@@ -151,9 +151,9 @@ namespace OrderEntry {
 			// triggers the redisplay prompt after commit.
 			isInitialized |= CloseProcessor.CloseShori(OrgSlipRc, false, true, true, false, new TSlipRc(), false, false, false, true, true);
 			if (OrgSlipRc.KBan != 0) {
-				// Prompts only when writing is enabled, prompting has not been switched off (arg
+				// Prompts only when writing is enabled, prompting has not been switched off (runCounter
 				// >= 0) and MentKouteiMoto reports a change.
-				if (AppGlobals.TextReadWrite == false && CloseProcessor.MentKouteiMoto(OrgSlipRc, new TSlipRc(), TDMode.Del) && arg >= 0 && OrgSlipRc.KBan != 0) {
+				if (AppGlobals.TextReadWrite == false && CloseProcessor.MentKouteiMoto(OrgSlipRc, new TSlipRc(), TDMode.Del) && runCounter >= 0 && OrgSlipRc.KBan != 0) {
 					AskRedisplay();
 				}
 			}
@@ -234,7 +234,7 @@ namespace OrderEntry {
 			}
 			isReadOnlyMode = false;
 			SetBtnAndSkipFlg(false);
-			if (AppGlobals.TextReadWrite == false && arg >= 0 && isInitialized) {
+			if (AppGlobals.TextReadWrite == false && runCounter >= 0 && isInitialized) {
 				// Because && binds tighter than ||, the last three conditions form one group. A
 				// split row prompts only when it uses process allocation and is the lowest KBAN of
 				// its order.
@@ -248,12 +248,12 @@ namespace OrderEntry {
 		/// 
 		/// 押されたボタンによって再表示するか、以後の確認を止めるかを決定する
 		private void AskRedisplay() {
-			// arg becomes -1 when the user chooses Ignore. That silences this prompt for the rest
-			// of the session, since every caller also tests arg >= 0.
-			if (arg >= 0) {
+			// runCounter becomes -1 when the user chooses Ignore. That silences this prompt for the rest
+			// of the session, since every caller also tests runCounter >= 0.
+			if (runCounter >= 0) {
 				DialogButton answer = UiMessages.MsgDlg3Musi(MessageTranslator.TransMsg(36034) + "\r\n" + MessageTranslator.TransMsg(36035) + "\r\n" + MessageTranslator.TransMsg(30776) + "\r\n" + MessageTranslator.TransMsg(30777) + "\r\n" + MessageTranslator.TransMsg(30778));
 				if (answer == DialogButton.Ignore) {
-					arg = -1;
+					runCounter = -1;
 				}
 				else if (answer == DialogButton.Yes) {
 					Redisplay(0);
@@ -549,7 +549,7 @@ namespace OrderEntry {
 						// child's usage and rounded by the item's allocation lot. Any difference
 						// marks the order child as a quantity mismatch; otherwise its icon is
 						// reset to 0.
-						decimal siyouVol = SqlHelper._SiyouVol(MainTableView.GetKVolFromNode(orderNode), TB, TH, TD, 0, hikiLot);
+						decimal siyouVol = SqlHelper.CalcUsageVol(MainTableView.GetKVolFromNode(orderNode), TB, TH, TD, 0, hikiLot);
 						if (MainTableView.GetHikiVolFromNode(orderChild) != siyouVol) {
 							//数量違い
 							int imageIndex;

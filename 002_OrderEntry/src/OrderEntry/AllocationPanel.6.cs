@@ -31,7 +31,7 @@ order by h.CODE", false))
                 // do-while also handles a single row.
                 do
                 {
-                    string text = BuildNodeText(hiki.Code, hiki.Name, hiki.KeyVolume, hiki.GetDcm("HIKIVOL"), hiki.iPOrder, hiki.iEda, hiki.PDate);
+                    string text = MakeNodeText(hiki.Code, hiki.Name, hiki.KeyVolume, hiki.GetDcm("HIKIVOL"), hiki.iPOrder, hiki.iEda, hiki.PDate);
 
                     TreeNode child = node.Nodes.Add(text);
                     TNodeInfoRc info = default(TNodeInfoRc); info.Code = hiki.Code; info.DoSeiban = hiki.DoSeiban;
@@ -66,7 +66,7 @@ order by h.CODE", false))
         private void LoadHeaderNode(DataRowEditor header)
         {
             headerTree.Nodes.Clear();                                                                                      // TreeNodeのクリア
-            string text = BuildNodeText(header.Code, header.Name, header.KeyVolume, header.KeyVolume, header.POrder, header.ProcessBranch, header.NDate);
+            string text = MakeNodeText(header.Code, header.Name, header.KeyVolume, header.KeyVolume, header.POrder, header.ProcessBranch, header.NDate);
             TreeNode root = headerTree.Nodes.Add(text);
 
             // Image 0 marks a header with no actual quantity in either actual column. Any nonzero
@@ -121,7 +121,7 @@ order by h.CODE", false))
             MainTableView.MakeTreeVw(code, MainData.Vendor, detailTree, null, ref text, false, this, false, false, false, false);         // サプライヤツリー表示              ◆
             TInfoRc info;
             info = new TInfoRc(); info.POrder = MainData.POrder; info.PEda = MainData.ProcessBranch; info.OyaNode = headerTree.TopNode;
-            LoadHikiateTree(this.detailTree.TopNode, this.headerTree.TopNode, info);                                       // 引当ツリー表示
+            MarkTreeDifferences(this.detailTree.TopNode, this.headerTree.TopNode, info);                                       // 引当ツリー表示
 
             this.listPanel.BtnCancel.Checked = false;
         }

@@ -380,7 +380,7 @@ namespace OrderEntry
             NotShippedCheck.Size = new System.Drawing.Size(47, 22);
             NotShippedCheck.Text = MessageTranslator.TransMsg(30870);
             NotShippedCheck.ToolTipText = MessageTranslator.TransMsg(36750);
-            this.NotShippedCheck.Click += new System.EventHandler(this.ResetBtnsAfterClick);
+            this.NotShippedCheck.Click += new System.EventHandler(this.subMentBtn_Click);
             // 
             // BtnBun
             // 
@@ -394,7 +394,7 @@ namespace OrderEntry
             PartlyShippedCheck.Size = new System.Drawing.Size(35, 22);
             PartlyShippedCheck.Text = MessageTranslator.TransMsg(30868);
             PartlyShippedCheck.ToolTipText = MessageTranslator.TransMsg(36751);
-            this.PartlyShippedCheck.Click += new System.EventHandler(this.ResetBtnsAfterClick);
+            this.PartlyShippedCheck.Click += new System.EventHandler(this.subMentBtn_Click);
             // 
             // BtnKanryou
             // 
@@ -408,7 +408,7 @@ namespace OrderEntry
             FullyShippedCheck.Size = new System.Drawing.Size(35, 22);
             FullyShippedCheck.Text = MessageTranslator.TransMsg(408);
             FullyShippedCheck.ToolTipText = MessageTranslator.TransMsg(36752);
-            this.FullyShippedCheck.Click += new System.EventHandler(this.ResetBtnsAfterClick);
+            this.FullyShippedCheck.Click += new System.EventHandler(this.subMentBtn_Click);
             // 
             // toolStripSeparator1
             // 
@@ -428,7 +428,7 @@ namespace OrderEntry
             UnprocessedCheck.Size = new System.Drawing.Size(47, 22);
             UnprocessedCheck.Text = MessageTranslator.TransMsg(30786);
             UnprocessedCheck.ToolTipText = MessageTranslator.TransMsg(30787);
-            this.UnprocessedCheck.Click += new System.EventHandler(this.ResetBtnsAfterClick);
+            this.UnprocessedCheck.Click += new System.EventHandler(this.subMentBtn_Click);
             // 
             // BtnAto
             // 
@@ -443,7 +443,7 @@ namespace OrderEntry
             ProcessedCheck.Size = new System.Drawing.Size(47, 22);
             ProcessedCheck.Text = MessageTranslator.TransMsg(30788);
             ProcessedCheck.ToolTipText = MessageTranslator.TransMsg(30787);
-            this.ProcessedCheck.Click += new System.EventHandler(this.ResetBtnsAfterClick);
+            this.ProcessedCheck.Click += new System.EventHandler(this.subMentBtn_Click);
             // 
             // label13
             // 
@@ -629,7 +629,7 @@ namespace OrderEntry
             this.detailTree.Name = "TrVwPrts";
             this.detailTree.Size = new System.Drawing.Size(181, 129);
             this.detailTree.TabIndex = 0;
-            this.detailTree.Enter += new System.EventHandler(this.TreeViewPrts_Enter);
+            this.detailTree.Enter += new System.EventHandler(this.SelectDetailMode);
             // 
             // label4
             // 
@@ -651,7 +651,7 @@ namespace OrderEntry
             this.headerTree.Name = "TrVwHiki";
             this.headerTree.Size = new System.Drawing.Size(177, 129);
             this.headerTree.TabIndex = 0;
-            this.headerTree.Enter += new System.EventHandler(this.TreeViewHiki_Enter);
+            this.headerTree.Enter += new System.EventHandler(this.SelectHeaderMode);
             // 
             // MenuReMakeHiki
             // 

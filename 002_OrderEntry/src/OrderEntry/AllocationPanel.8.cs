@@ -20,6 +20,10 @@ namespace OrderEntry
         public static  string OldPOrder                        = "" ;
         public static  int    OldEda                           = 0 ;
 
+        // Codes used as ints: 手配登録 is order-number kind 9 (added orders) of GetSetLastOrder,
+        // 木取レイアウト the detail-panel height 10 that PnlNaviMeisaiIsVisible is given elsewhere.
+        enum TSLK { 手配登録 = 9, 木取レイアウト = 10 }
+
         /// <summary>
         /// True only when the detail table has rows, SubData.Code is set and
         /// PnlNaviMeisaiIsVisible(10) holds; an empty table short-circuits before the other checks.

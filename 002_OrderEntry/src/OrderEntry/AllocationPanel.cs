@@ -166,7 +166,7 @@ namespace OrderEntry
 			{
 				return;
 			}
-			CloseProcessor = new SlipProcessor(SystemSettings);
+			CloseProcessor = new AlneNix.SlipProcessor(SystemSettings);
 			
 			//手配情報の設定
 			SetAllDh(ref ProdDh, MainDh, prodDhIndex, ProductTab, true, ProductPanel.Panel1, ProductPanel.Panel2, ProductPanel, true, true, null);
@@ -317,9 +317,9 @@ namespace OrderEntry
 			listPanel.Header.Items.Add(headerSeparatorThird);
 			listPanel.Header.Items.Add(codeLabel);
 			listPanel.BtnDo.Click += new EventHandler(OnReloadDetailClick);
-			listPanel.BtnCancel.Click += new EventHandler(BtnCancel_Click);
+			listPanel.BtnCancel.Click += new EventHandler(OnExpandCheckChanged);
 			listPanel.BtnCancel.CheckOnClick = true;
-			noColorItem.Click += new EventHandler(NoColor_Click);
+			noColorItem.Click += new EventHandler(OnTreeArrangeClick);
 			headerTree.ImageList = MainForm6.Instance.ImageForHikaku;
 			detailTree.ImageList = MainForm6.Instance.ImageForTreeView;
 			MacroMenuItem tKosein = new MacroMenuItem(MessageTranslator.TransMsg(46974));
@@ -751,7 +751,7 @@ namespace OrderEntry
 				// that.
 				if (CloseProcessor == null)
 				{
-					CloseProcessor = new SlipProcessor(SystemSettings);
+					CloseProcessor = new AlneNix.SlipProcessor(SystemSettings);
 				}
 				CloseProcessor.MaeCheckForMentSlip(slip, null, fatRc, ref tRc, ref itemMemory, false, false);
 				if (currentSlip.BatchNumber == 0 && TextExtensions.isNotNull(currentSlip.JCode))

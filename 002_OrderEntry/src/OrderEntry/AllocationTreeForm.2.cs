@@ -415,7 +415,7 @@ namespace OrderEntry {
 			}
 
 			if (closeOperations == null) {
-				closeOperations = new SlipProcessor(SystemSettings);
+				closeOperations = new AlneNix.SlipProcessor(SystemSettings);
 			}
 
 			// The mode button's caption decides the action: delete on the main tree, or extract
@@ -529,7 +529,7 @@ namespace OrderEntry {
 
 
 								if (closeOperations == null) {
-									closeOperations = new SlipProcessor(SystemSettings);
+									closeOperations = new AlneNix.SlipProcessor(SystemSettings);
 								}
 								// DoSeiban 2 orders are closed; the others have their production
 								// number cleared instead.

@@ -269,7 +269,7 @@ namespace OrderEntry
 			foreach (int row in allocatedDh.SelectedList(1, false))
 			{
 				allocatedDh.Database.CurrentIndex = row;
-				if (bar.Entries.ContainsKey(allocatedDh.Database.Code) && bar.Entries.Remove(allocatedDh.Database.Code))
+				if (valueMap.Entries.ContainsKey(allocatedDh.Database.Code) && valueMap.Entries.Remove(allocatedDh.Database.Code))
 				{
 					removed++;
 				}
@@ -290,9 +290,9 @@ namespace OrderEntry
 		/// </summary>
 		void AddAllocation(DataHouseControl dh, ref int addedCount, ref int skippedCount)
 		{
-			if (bar.Entries.ContainsKey(dh.Database.Code))
+			if (valueMap.Entries.ContainsKey(dh.Database.Code))
 			{
-				foreach (AlneNix.TTaishouRc existing in bar.Entries[dh.Database.Code])
+				foreach (AlneNix.TTaishouRc existing in valueMap.Entries[dh.Database.Code])
 				{
 					if (dh.Database.Code == existing.Code
 						&& dh.Database.POrder == existing.POrder && dh.Database.ProcessBranch == existing.PEda
@@ -310,7 +310,7 @@ namespace OrderEntry
 			added.PEda = dh.Database.ProcessBranch;
 			added.Seiban = UiMessages.ConvS(dh.Grid["SSEIBAN", dh.Database.CurrentIndex].Value);
 			added.BEda = UiMessages.ConvI(dh.Grid["SBEDA", dh.Database.CurrentIndex].Value);
-			bar.Add(added.Code, added);
+			valueMap.Add(added.Code, added);
 			allocatedDh.Database.AddRow(true);
 			// The NAME column is added on first use because the chosen-list table may not carry
 			// it.
@@ -626,7 +626,7 @@ namespace OrderEntry
 				RunHikiate();
 			}
 
-			bar.Clear();
+			valueMap.Clear();
 		}
 
 		void ActivateWithMode(String mode)
@@ -643,7 +643,7 @@ namespace OrderEntry
 			if (lblSelected.Text != titleSeihin)
 			{
 				//新しい部品
-				bar.Clear();
+				valueMap.Clear();
 			}
 
 			seibanRecord = ((AlneNix.SeibanTable)MainData).All;

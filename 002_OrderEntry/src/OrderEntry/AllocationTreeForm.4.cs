@@ -254,7 +254,7 @@ namespace OrderEntry
             SetBtnAndSkipFlg(true);
             GridToDh(MainDh);
             MainDh.On_nvPut_Click(sender, e);
-            if (MainDh.result == DataHouseControl.TKoushin.Success)
+            if (MainDh.result == AppGlobals.KoushinResult.Succeed)
             {
                 SetBtnAndSkipFlg(false);
                 CloseDPnl();
@@ -459,14 +459,14 @@ namespace OrderEntry
                             linedename = "";
                             ctr = ctr + 1;
 
-                            hikiateEngine.SeibanTenkai((SeibanTable)LogicMainData, ctr.ToString() + "/" + LogicMainData.RecordCount.ToString(), ref linedename, bar, ceID);
+                            hikiateEngine.SeibanTenkai((SeibanTable)LogicMainData, ctr.ToString() + "/" + LogicMainData.RecordCount.ToString(), ref linedename, valueMap, ceID);
 
                             // SeibanTenkai may ask for a full allocation by setting DoFHikiate.
                             // The flag is cleared before and after so it never carries over to the
                             // next order.
                             if (hikiateEngine.DoFHikiate)
                             {
-                                hikiateEngine.HikiateAll(LogicMainData, bar, false, false, null, false, TSeibanTenkaiMode.NoHikiateSeibanTenkai, false);
+                                hikiateEngine.HikiateAll(LogicMainData, valueMap, false, false, null, false, TSeibanTenkaiMode.NoHikiateSeibanTenkai, false);
                                 hikiateEngine.DoFHikiate = false;
                             }
                             SqlHelper.EndTrans(transName);

@@ -154,7 +154,7 @@ namespace OrderEntry
                 {
                     // The progress bar is cleared only on the interactive path; the BtnDo path
                     // keeps its current state.
-                    bar.Clear();
+                    valueMap.Clear();
                     if (LogicMainData.RecordCount == 1)
                     {
                         if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(38057) + "\r\n" + MessageTranslator.TransMsg(38056) + "\r\n" + MessageTranslator.TransMsg(38058)))
@@ -183,7 +183,7 @@ namespace OrderEntry
                         // Called after the lock is taken, so the input date compared is the one
                         // that holds while this transaction runs.
                         CheckInputDateNotStale(LogicMainData.Seiban, LogicMainData.BEda, LogicMainData.InputDate);
-                        hikiateEngine.HikiateAll(LogicMainData, bar, true, false, null, false, TSeibanTenkaiMode.NoHikiateSeibanTenkai, false);
+                        hikiateEngine.HikiateAll(LogicMainData, valueMap, true, false, null, false, TSeibanTenkaiMode.NoHikiateSeibanTenkai, false);
                         SqlHelper.EndTrans(MessageTranslator.TransMsg(14820));
                     }
                 }

@@ -315,7 +315,7 @@ namespace OrderEntry
 				context.d = slip.All;
 				context.d.KVol = UiMessages.ConvD(results[2].ResultStr);
 				context.d.NDate = UiMessages.SetDateFormat(results[3].ResultStr);
-				if (closeOperations == null) closeOperations = new SlipProcessor(SystemSettings);
+				if (closeOperations == null) closeOperations = new AlneNix.SlipProcessor(SystemSettings);
 				try {
 					string whereClause = "";
 					string hidCondition = "";

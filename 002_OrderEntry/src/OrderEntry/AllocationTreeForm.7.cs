@@ -158,7 +158,7 @@ namespace OrderEntry
 						}
 
 						//	クローズ処理
-						if( closeOperations == null ){ closeOperations = new SlipProcessor( SystemSettings ); }
+						if( closeOperations == null ){ closeOperations = new AlneNix.SlipProcessor( SystemSettings ); }
 
 						// The tree node is removed only after the slip has been closed, and
 						// Redisplay then rebuilds the view from the database.

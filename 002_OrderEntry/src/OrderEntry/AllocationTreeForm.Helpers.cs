@@ -7,6 +7,21 @@ namespace OrderEntry
     public partial class AllocationTreeForm
     {
         /// <summary>
+        /// True when an ancestor of the node (its parent or higher, below the root) has DoSeiban
+        /// 4; the node itself is not tested. As in the Inventory copy of this screen.
+        /// </summary>
+        bool bx(TreeNode node)
+        {
+            bool found = false;
+            while (found == false && node.Parent != null)
+            {
+                node = node.Parent;
+                found = MainTableView.GetDoSeibanFromNode(node) == 4 && node.Parent != null;
+            }
+            return found;
+        }
+
+        /// <summary>
         /// State of RunHikiate: walks the allocation tree and collects one condition per seiban
         /// item into g, up to MaxHikiateKouhoItem items.
         /// </summary>

@@ -10,6 +10,7 @@ namespace OrderEntry
     public partial class AllocationTreeForm : DataEntryForm
     {
         public static AllocationTreeForm Instance ;
+        public static Type FormType = typeof(AllocationTreeForm);
         public CJm_CJFtq FrmLib ;
         public bool OrgBtnMitenkaiChecked;
         public bool OrgBtnSumiChecked;
@@ -56,24 +57,24 @@ namespace OrderEntry
         private SplitContainer outerSplit;
         private TreeView hikiateTree;
         private SplitContainer innerSplit;
-        private EnhancedGrid resultGrid;
-        private MacroButton btnLinkSearch;
+        private EnhancedGrid targetGrid;
+        private MacroButton receButton;
         private TransactionPanel linkSearchPanel;
         private SplitContainer compareSplit;
-        private Panel leftComparePanel;
+        private Panel oldHeaderPanel;
         private TTextBox leftNumberBox;
         private TTextBox leftSeibanBox;
-        private Label leftTitleLabel;
+        private Label oldLabel;
         private TreeView leftTree;
-        private Panel mainComparePanel;
+        private Panel newHeaderPanel;
         private TTextBox mainBedaBox;
         private TTextBox mainSeibanBox;
-        private Label mainTitleLabel;
+        private Label newLabel;
         private TreeView mainTree;
         private MacroButton2 setMainSeibanButton;
-        private MacroButton2 setLeftSeibanButton;
-        private ToolStripSeparator compareSeparator;
-        private MacroButton btnCompare;
+        private MacroButton2 newButton;
+        private ToolStripSeparator toolStripSeparator1;
+        private MacroButton compareButton;
         private TransactionPanel siboriPanel;
         private MacroDropDownButton modeMenu;
         private MacroMenuItem autoSeibanItem;
@@ -90,20 +91,20 @@ namespace OrderEntry
         int imgNoneMark = 13;
         int magoKind = 14;
         private MacroTreeView allocationTree;
-        private StatefulToolStrip treeToolStrip;
+        private StatefulToolStrip treeProjectBar;
         private MacroButton chkExpandTree;
         public StatefulToolStrip BarTreeHeader;
         public MacroButton BtnTreeTenkai;
         public TToolStripTextBox EditTreeSeib;
         public TToolStripTextBox EditTreeBEda;
         public MacroButton BtnTreeOpen;
-        private MacroMenuItem printTreeMenuItem;
-        private MacroDropDownButton masterDropDown;
-        private MacroMenuItem stockTankMenuItem;
-        private MacroMenuItem jikaMenuItem;
-        private MacroMenuItem sItemMenuItem;
+        private MacroMenuItem printTreeItem;
+        private MacroDropDownButton masterMenu;
+        private MacroMenuItem tankaItem;
+        private MacroMenuItem jikaItem;
+        private MacroMenuItem itemMasterItem;
         public ContextMenuStrip MenuTree;
-        private MacroMenuItem treeMenuItem;
+        private MacroMenuItem deleteNodeItem;
         private TabPage linkPTabPage;
         private SplitPanelControl linkPanel;
         private MacroDropDownButton modeSelector;
@@ -113,11 +114,11 @@ namespace OrderEntry
         private TransactionPanel mainButtonPanel;
         private EnhancedGrid detailGrid;
         private MacroButton btnHistory;
-        private MacroMenuItem changeSeibanMenuItem;
+        private MacroMenuItem seibChangeItem;
         public TransactionPanel dPnlChangeSeib;
         public EnhancedGrid GridChgSeib;
-        private MacroMenuItem auxMenuItem1;
-        private MacroMenuItem auxMenuItem2;
+        private MacroMenuItem releaseNodeItem;
+        private MacroMenuItem hikiateNodeItem;
         private MacroButton unallocatedFilterButton;
         EditDbControl lastOrderField = new EditDbControl();
         string currentSeiban = "";
@@ -232,8 +233,8 @@ namespace OrderEntry
             BasePnlLeft.Controls.Add(BarTreeHeader);
             BarTreeHeader.Dock = DockStyle.Top;
 
-            MenuPrint.DropDownItems.Insert(3, printTreeMenuItem);
-            printTreeMenuItem.Click += new EventHandler(PrintSeibanTree);
+            MenuPrint.DropDownItems.Insert(3, printTreeItem);
+            printTreeItem.Click += new EventHandler(PrintSeibanTree);
 
             // The SEIBAN field's search button is rewired to open a new order. The old click
             // handler is removed twice, so it cannot survive even if it had been added twice. The
@@ -431,18 +432,18 @@ namespace OrderEntry
             siboriPanel.BtnDo.Click += new EventHandler(OnHikiateSelectedClick);
             siboriPanel.BtnCancel.Click += new EventHandler(LoadSiboriData);
 
-            masterDropDown.Enabled = (ThisReadOnly == false);
-            masterDropDown.Image = BRABERIO.Properties.Resources.MasterI;
+            masterMenu.Enabled = (ThisReadOnly == false);
+            masterMenu.Image = BRABERIO.Properties.Resources.MasterI;
 
-            sItemMenuItem.Click += new EventHandler(this.OnNavigateButtonClick);
-            stockTankMenuItem.Click += new EventHandler(this.OnNavigateButtonClick);
-            jikaMenuItem.Click += new EventHandler(this.OnNavigateButtonClick);
+            itemMasterItem.Click += new EventHandler(this.OnNavigateButtonClick);
+            tankaItem.Click += new EventHandler(this.OnNavigateButtonClick);
+            jikaItem.Click += new EventHandler(this.OnNavigateButtonClick);
 
             ////sub grid Rowのバックカラーを通常と同じにする
             SubDh.Grid.AlternatingRowsDefaultCellStyle.BackColor = Color.Empty ;
             SubDh.Grid.Click += new System.EventHandler(SelectNodeFromSubData) ;  //subgrid click
 
-            MenuDataKanri.DropDownItems.Add(this.changeSeibanMenuItem);
+            MenuDataKanri.DropDownItems.Add(this.seibChangeItem);
 
             ToolStripButton siteiButton = new ToolStripButton();
             siteiButton.Image = BRABERIO.Properties.Resources.Torikomi;
@@ -503,7 +504,7 @@ namespace OrderEntry
 
             // Each picker opens with a fixed DOSEIBAN filter. Multi-select and its apply button
             // are turned off, so items can only be dragged onto the tree one at a time.
-            if (sender == sItemMenuItem)
+            if (sender == itemMasterItem)
             {
                 ClickInvoker.FormShow(SItemForm.FormType, null, "", AlneNix.AppStartup.FileLib.fcSItem);
                 SItemForm.Instance.SetCanDrag(dragSourceRecord);
@@ -513,7 +514,7 @@ namespace OrderEntry
                 SItemForm.Instance.BringToFront();
             }
 
-            else if (sender == stockTankMenuItem)
+            else if (sender == tankaItem)
             {
                 ClickInvoker.FormShow(AllocationForm3.FormType, null, "", AlneNix.AppStartup.FileLib.fcSTank);
                 AllocationForm3.Current.SetCanDrag(dragSourceRecord);
@@ -523,7 +524,7 @@ namespace OrderEntry
                 AllocationForm3.Current.BringToFront();
             }
 
-            else if (sender == jikaMenuItem)
+            else if (sender == jikaItem)
             {
                 ClickInvoker.FormShow(ApplyOrderForm.FormType, null, "", AlneNix.AppStartup.FileLib.fcSJika);
                 ApplyOrderForm.Instance.SetCanDrag(dragSourceRecord);

@@ -45,7 +45,7 @@ namespace OrderEntry
             {
                 // When AppStartup.Network.DownBtnAll is set, the chart is drawn as soon as the form is
                 // shown.
-                FormHelper.Click(BtnDate, true);
+                ClickInvoker.Click(BtnDate, true);
             }
             else
             {
@@ -67,7 +67,7 @@ namespace OrderEntry
             CA.AxisX.LabelStyle.Interval = 1;
             CA.AxisX.LabelStyle.Angle = -45;
             Chart02.ChartAreas.Add(CA);
-            Chart02.DataSource = MainDh.Db.dt;
+            Chart02.DataSource = MainDh.Database.Table;
             //--------
             Chart02.Series.Add("");
             Chart02.Series[0].XValueMember = "Y4MMDD";
@@ -89,7 +89,7 @@ namespace OrderEntry
 
             // Both queries in ActMain alias Y4MMDD as DUMMYDATE, so this holds whenever a chart is
             // drawn from them.
-            if (MainDh.Db.dt.Columns.Contains("DUMMYDATE"))
+            if (MainDh.Database.Table.Columns.Contains("DUMMYDATE"))
             {
                 // Series[0] switches to DUMMYDATE, which ActMain filled with the display form of
                 // each row's Y4MMDD, so the axis shows formatted dates.
@@ -153,23 +153,23 @@ namespace OrderEntry
                     // handled even when it is the only one.
                     do
                     {
-                        if (MainDh.Db.FieldExist("Y4MMDD"))
+                        if (MainDh.Database.FieldExist("Y4MMDD"))
                         {
-                            maxData = MainDh.Db.GetStr("Y4MMDD");
+                            maxData = MainDh.Database.GetStr("Y4MMDD");
                         }
                         //
                         if (TextExtensions.isNotNull(maxData))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(maxData));
+                            MainDh.Database.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(maxData));
                         }
-                    } while (MainDh.Db.Next());
+                    } while (MainDh.Database.Next());
                     //'------------
                     DrawChart(EditBName.Text);
                     // DUMMYDATE is dropped from lrh after drawing, so that it does not show as a
                     // column of its own.
-                    if (MainDh.lrh.Columns.Contains("DUMMYDATE"))
+                    if (MainDh.Grid.Columns.Contains("DUMMYDATE"))
                     {
-                        MainDh.lrh.Columns.Remove("DUMMYDATE");
+                        MainDh.Grid.Columns.Remove("DUMMYDATE");
                     }
                     //
                 }
@@ -195,7 +195,7 @@ namespace OrderEntry
             {
                 // Enter in the item box acts like clicking the date button, so it toggles the
                 // button and then redraws.
-                FormHelper.Click(BtnDate, true);
+                ClickInvoker.Click(BtnDate, true);
             }
         }
             
@@ -206,7 +206,7 @@ namespace OrderEntry
         {
             // The lookup list is narrowed to entries whose DESNAME starts with WORK.
             string addWhere = " v.DESNAME like 'WORK%'";
-            FormHelper.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect, null);
+            ClickInvoker.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect, null);
             ((Control)SectionForm2.Frm).BringToFront();
             // The chosen BNAME goes into EditBName; pressing Enter there then redraws the chart.
             SectionForm2.Frm.SetLinkedToolitem(EditBName, LblBName.Text, "BNAME", this);

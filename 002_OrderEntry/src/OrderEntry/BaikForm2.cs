@@ -136,7 +136,7 @@ namespace OrderEntry {
 				// A linked edit without a Dh is a header field of the receipt screen, so the
 				// customer is taken from the visible delivery-place or customer edit, as
 				// SearchByNouba selects, and only when that field is not hidden.
-				if (OwnerFrm == ReceiptEntryForm.Instance && AlneNix.TextExtensions.isNotNull(LinkedEdt) && AlneNix.TextExtensions.isNull(LinkedEdt.Dh)) {
+				if (OwnerFrm == ReceiptEntryForm.Instance && AlneNix.TextExtensions.isNotNull(LinkedEdt) && AlneNix.TextExtensions.isNull(LinkedEdt.dataHost)) {
 					if (SystemSettings.SearchByNouba == true) {
 						if (ReceiptEntryForm.Instance.TitleDh.NoDispList.Contains("NOUBA") == false) {
 							if ((ReceiptEntryForm.Instance.EditNvNouba.Visible) && (AlneNix.TextExtensions.isNotNull(ReceiptEntryForm.Instance.EditNvNouba._StrVal))) {
@@ -199,7 +199,7 @@ namespace OrderEntry {
 		/// </summary>
 		public override void On_BtnTekiyou_Click(object sender, EventArgs e) {
 			// Nothing is applied when no row is selected or the linked line has no current record.
-			if (MainData.ExistRecord == false || LinkedEdt != null && LinkedEdt.Dh != null && LinkedEdt.Dh.Database.CurrentExist() == false) {
+			if (MainData.ExistRecord == false || LinkedEdt != null && LinkedEdt.dataHost != null && LinkedEdt.dataHost.Database.CurrentExist() == false) {
 				return; // レコードが存在しないときは何もしない
 			}
 
@@ -209,7 +209,7 @@ namespace OrderEntry {
 
 			// A receipt header field gets only the chosen column's value; no order line is
 			// touched.
-			if (MainData.ExistRecord == true && OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt != null && LinkedEdt.Dh == null) {
+			if (MainData.ExistRecord == true && OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt != null && LinkedEdt.dataHost == null) {
 				LinkedEdt._StrVal = MainData.GetStr(LinkedEdt._DataField);
 				if (SystemSettings.SearchFrmDousa == 0) {
 					Close();
@@ -351,17 +351,17 @@ namespace OrderEntry {
 					// The receipt line's current APRICE is kept so the user can choose to keep it
 					// below.
 					decimal SBaikPrice = 0;
-					if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.Dh.Database.FieldExist("APRICE")) {
-						SBaikPrice = LinkedEdt.Dh.Database.APrice;
+					if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.dataHost.Database.FieldExist("APRICE")) {
+						SBaikPrice = LinkedEdt.dataHost.Database.APrice;
 					}
 					// FDATE and HOKAN are not copied from the price row into the linked line.
-					SqlHelper.CopyDt2Dt(MainData, LinkedEdt.Dh.Database, new List<string>() { "FDATE", "HOKAN" }, false, null, true, true);
+					SqlHelper.CopyDt2Dt(MainData, LinkedEdt.dataHost.Database, new List<string>() { "FDATE", "HOKAN" }, false, null, true, true);
 					if (MainData.FieldExist("PRICE")) {
-						if (OwnerFrm == ReceOrderForm.Frm && LinkedEdt.Dh.Database.FieldExist("PRICE")) {
-							LinkedEdt.Dh.Database.Price = Price;
-							if (LinkedEdt.Dh.Database.FieldExist("KVOL") && LinkedEdt.Dh.Database.FieldExist("CUST") && MainData.FieldExist("TDATE")) {
+						if (OwnerFrm == ReceOrderForm.Frm && LinkedEdt.dataHost.Database.FieldExist("PRICE")) {
+							LinkedEdt.dataHost.Database.Price = Price;
+							if (LinkedEdt.dataHost.Database.FieldExist("KVOL") && LinkedEdt.dataHost.Database.FieldExist("CUST") && MainData.FieldExist("TDATE")) {
 								TCustRc CustRc = new TCustRc();
-								SqlHelper.GetCustRc(LinkedEdt.Dh.Database.Cust, ref CustRc, true, true);
+								SqlHelper.GetCustRc(LinkedEdt.dataHost.Database.Cust, ref CustRc, true, true);
 								string ZeiKubun = "";
 								string Zei = "";
 								string PriceUnit = "";
@@ -371,23 +371,23 @@ namespace OrderEntry {
 								int BID2 = MainData.BuyerId;
 								// Tax is replaced only when the price lookup for the line's
 								// customer, TDATE and KVOL succeeds.
-								if (Fsu.GetBaikPriceByAll(ref CustRc, ref ZeiKubun, ref Zei, "", ref PriceUnit, ref BID2, "", "", "", MainData.TDate, LinkedEdt.Dh.Database.KVol, ref SBaik, out STax, ref TekiyouCode)) {
-									LinkedEdt.Dh.Database.Tax = STax;
+								if (Fsu.GetBaikPriceByAll(ref CustRc, ref ZeiKubun, ref Zei, "", ref PriceUnit, ref BID2, "", "", "", MainData.TDate, LinkedEdt.dataHost.Database.KeyVolume, ref SBaik, out STax, ref TekiyouCode)) {
+									LinkedEdt.dataHost.Database.Tax = STax;
 								}
 							}
-						} else if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.Dh.Database.FieldExist("APRICE")) {
-							LinkedEdt.Dh.Database.APrice = Price;
+						} else if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.dataHost.Database.FieldExist("APRICE")) {
+							LinkedEdt.dataHost.Database.APrice = Price;
 						}
 					}
-					if (SystemSettings.SearchByNouba == true && LinkedEdt.Dh.Database.FieldExist("NOUBA") == true && MainData.FieldExist("CUST") == true) {
-						LinkedEdt.Dh.Database.Nouba = MainData.Cust;
+					if (SystemSettings.SearchByNouba == true && LinkedEdt.dataHost.Database.FieldExist("NOUBA") == true && MainData.FieldExist("CUST") == true) {
+						LinkedEdt.dataHost.Database.Nouba = MainData.Cust;
 					}
-					if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.Dh.Database.FieldExist("APRICE") && AppGlobals.TextReadWrite == false && SystemSettings.DoMsgForReTakeBaik) {
+					if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.dataHost.Database.FieldExist("APRICE") && AppGlobals.TextReadWrite == false && SystemSettings.DoMsgForReTakeBaik) {
 						// The question is asked only when the price changes and an earlier price
 						// was not zero; answering no puts the old price back everywhere.
-						if (LinkedEdt.Dh.Database.APrice != Price && SBaikPrice != 0) {
+						if (LinkedEdt.dataHost.Database.APrice != Price && SBaikPrice != 0) {
 							if (UiMessages.MsgDlg(MessageTranslator.TransMsg(42544) + "\r\n" + MessageTranslator.TransMsg(42545) + "\r\n\r\n" + MessageTranslator.TransMsg(42546) + SBaikPrice.ToString() + "\r\n" + MessageTranslator.TransMsg(42547) + Price.ToString()) == false) {
-								LinkedEdt.Dh.Database.APrice = SBaikPrice;
+								LinkedEdt.dataHost.Database.APrice = SBaikPrice;
 								MainData.Price = SBaikPrice;
 								Price = SBaikPrice;
 							}
@@ -399,13 +399,13 @@ namespace OrderEntry {
 					LinkedEdt.SetFocus();
 					SetValue();
 
-					if (OwnerFrm == ReceOrderForm.Frm && MainData.FieldExist("PRICE") && LinkedEdt.Dh.Database.FieldExist("PRICE")) {
-						LinkedEdt.Dh.Database.Price = Price;
-					} else if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.Dh.Database.FieldExist("APRICE")) {
-						LinkedEdt.Dh.Database.APrice = Price;
+					if (OwnerFrm == ReceOrderForm.Frm && MainData.FieldExist("PRICE") && LinkedEdt.dataHost.Database.FieldExist("PRICE")) {
+						LinkedEdt.dataHost.Database.Price = Price;
+					} else if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.dataHost.Database.FieldExist("APRICE")) {
+						LinkedEdt.dataHost.Database.APrice = Price;
 					}
 
-					LinkedEdt.Dh.MeisaiHyouji();
+					LinkedEdt.dataHost.MeisaiHyouji();
 				}
 
 				if (SystemSettings.SearchFrmDousa == 0) {

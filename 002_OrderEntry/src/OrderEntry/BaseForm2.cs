@@ -71,7 +71,7 @@ namespace OrderEntry
 
 			resetButton.ToolTipText = global::AlneNix.MessageTranslator.TransMsg(42845);
 
-			FormHelper.SetFontSizeTS(resetButton, 13);
+			ClickInvoker.SetFontSizeTS(resetButton, 13);
 
 			BarGazou.Visible = false;
 
@@ -118,7 +118,7 @@ namespace OrderEntry
 		private void Tx02_Closing(object sender, FormClosingEventArgs e)
 		{
 			// Restores the default cursor after dragging used the hand cursor.
-			FormHelper.MouseDef(Chart02);
+			ClickInvoker.MouseDef(Chart02);
 		}
 
 		public override void On_TabCntMain_SelectedIndexChanged(object sender, EventArgs e)
@@ -166,7 +166,7 @@ namespace OrderEntry
 				// Keeps the header above the floating chart.
 				PnlHeader.BringToFront();
 
-				FormHelper.MouseHand(Chart02);
+				ClickInvoker.MouseHand(Chart02);
 			}
 
 			if (sender == zoomInButton)
@@ -185,14 +185,14 @@ namespace OrderEntry
 
 		private void Chart_MouseDown(object sender, MouseEventArgs e)
 		{
-			FormHelper.MoveStart(Chart02, e);
+			ClickInvoker.MoveStart(Chart02, e);
 		}
 
 		private void Chart_MouseMove(object sender, MouseEventArgs e)
 		{
 			try
 			{
-				FormHelper.MoveObj(Chart02, e, true);
+				ClickInvoker.MoveObj(Chart02, e, true);
 			}
 			catch (System.Exception ex)
 			{

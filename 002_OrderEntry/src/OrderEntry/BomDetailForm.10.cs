@@ -392,13 +392,13 @@ namespace OrderEntry
         public void InsertLVLColumn()
         {
             // With no columns loaded, the index loops below would go out of range.
-            if (ActiveDh.lrh.Columns.Count <= 0)
+            if (ActiveDh.Grid.Columns.Count <= 0)
             {
                 return; //テーブルスキーマが読み込まれていないため、列を追加できない
             }
             // LVL01 is the marker that the level columns already exist. It prevents adding them
             // twice.
-            if (ActiveDh.lrh.Columns.Contains("LVL01"))
+            if (ActiveDh.Grid.Columns.Contains("LVL01"))
             {
                 return; //すでに階層列は追加済みである
             }
@@ -406,18 +406,18 @@ namespace OrderEntry
             // Writing of the grid's position and validation are suspended while columns change.
             // Both are restored at the end.
             ActiveDh.NoWritePos = true;
-            object d = ActiveDh.lrh.DataSource;
+            object d = ActiveDh.Grid.DataSource;
             bool v = ActiveDh.SkipValidateFlg;
             ActiveDh.SkipValidateFlg = true;
             // Frozen columns must form a contiguous block at the left. They are unfrozen before
             // new columns are inserted at index 0.
             for (int i = 0; i < ActiveDh.FixCol; i++)
             {
-                ActiveDh.lrh.Columns[i].Frozen = false;
+                ActiveDh.Grid.Columns[i].Frozen = false;
             }
             // The grid is detached from its data source while the columns change, then rebound at
             // the end with the saved object.
-            ActiveDh.lrh.DataSource = null;
+            ActiveDh.Grid.DataSource = null;
 
             string ss = "";
             // The loop counts down and inserts each column at index 0, so the final order from
@@ -438,7 +438,7 @@ namespace OrderEntry
                 DataGridViewCellStyle dgvcsNo = new DataGridViewCellStyle();
                 newColumn.CellTemplate = dgvcLine;
                 newColumn.DefaultCellStyle = dgvcsNo;
-                ActiveDh.lrh.Columns.Insert(0, newColumn);
+                ActiveDh.Grid.Columns.Insert(0, newColumn);
                 newColumn.Width = 20;
             }
 
@@ -446,11 +446,11 @@ namespace OrderEntry
             // the leftmost positions.
             for (int i = 0; i < ActiveDh.FixCol + AppGlobals.KaisouSuu; i++)
             {
-                ActiveDh.lrh.Columns[i].Frozen = true;
-                ActiveDh.lrh.Columns[i].DefaultCellStyle.BackColor = AppGlobals.FixReadOnlyColor;
+                ActiveDh.Grid.Columns[i].Frozen = true;
+                ActiveDh.Grid.Columns[i].DefaultCellStyle.BackColor = AppGlobals.FixReadOnlyColor;
             }
 
-            ActiveDh.lrh.DataSource = d;
+            ActiveDh.Grid.DataSource = d;
             ActiveDh.SkipValidateFlg = v;
             ActiveDh.NoWritePos = false;
         }
@@ -459,27 +459,27 @@ namespace OrderEntry
         /// </summary>
         public void RemoveLVLColumn()
         {
-            if (ActiveDh.lrh.Columns.Count <= 0)
+            if (ActiveDh.Grid.Columns.Count <= 0)
             {
                 return; //テーブルスキーマが読み込まれていないため、列を削除できない
             }
             // Without LVL01 the level columns are treated as absent, and nothing is removed.
-            if (!ActiveDh.lrh.Columns.Contains("LVL01"))
+            if (!ActiveDh.Grid.Columns.Contains("LVL01"))
             {
                 return; //すでに階層列は削除済みであるため、これ以上削除しない
             }
 
             ActiveDh.NoWritePos = true;
-            object d = ActiveDh.lrh.DataSource;
+            object d = ActiveDh.Grid.DataSource;
             bool v = ActiveDh.SkipValidateFlg;
             ActiveDh.SkipValidateFlg = true;
             // Assumes the level columns are present and sit at the left. Everything in the fixed
             // area plus the level columns is unfrozen before removal.
             for (int i = 0; i < ActiveDh.FixCol + AppGlobals.KaisouSuu; i++)
             {
-                ActiveDh.lrh.Columns[i].Frozen = false;
+                ActiveDh.Grid.Columns[i].Frozen = false;
             }
-            ActiveDh.lrh.DataSource = null;
+            ActiveDh.Grid.DataSource = null;
 
             string ss = "";
             for (int i = AppGlobals.KaisouSuu; i > 0; i--)
@@ -493,9 +493,9 @@ namespace OrderEntry
                     ss = i.ToString();
                 }
                 // Each level column is removed only if present, so a partial set does not throw.
-                if (ActiveDh.lrh.Columns.Contains("LVL" + ss))
+                if (ActiveDh.Grid.Columns.Contains("LVL" + ss))
                 {
-                    ActiveDh.lrh.Columns.Remove("LVL" + ss);
+                    ActiveDh.Grid.Columns.Remove("LVL" + ss);
                 }
             }
 
@@ -503,10 +503,10 @@ namespace OrderEntry
             // frozen again.
             for (int i = 0; i < ActiveDh.FixCol; i++)
             {
-                ActiveDh.lrh.Columns[i].Frozen = true;
+                ActiveDh.Grid.Columns[i].Frozen = true;
             }
 
-            ActiveDh.lrh.DataSource = d;
+            ActiveDh.Grid.DataSource = d;
             ActiveDh.SkipValidateFlg = v;
             ActiveDh.NoWritePos = false;
         }
@@ -568,14 +568,14 @@ namespace OrderEntry
             {
                 // An empty code means no part is selected. The user gets a message and the form is
                 // not opened.
-                if (MainDh.lrh.Code == "")
+                if (MainDh.Grid.Code == "")
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30277));
                     return;
                 }
                 // The selected code is passed as a "[Betumei]CODE=" filter string, quoted through
                 // MojiIns.
-                string h = "[Betumei]CODE=" + SqlHelper.MojiIns(MainDh.lrh.Code);
+                string h = "[Betumei]CODE=" + SqlHelper.MojiIns(MainDh.Grid.Code);
                 ClickInvoker.FormShow(ItemMasterForm2.formType, null, h, Fields.fcMItem, MainForm2.Instance);
             }
             catch (Exception ex)

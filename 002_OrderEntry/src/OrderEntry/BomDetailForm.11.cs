@@ -28,31 +28,31 @@ namespace OrderEntry
             {
                 // Without a parent section there is nothing to anchor the filter, so the search is
                 // refused.
-                if (TextExtensions.isNull(MainDh.Db.MainBumo))
+                if (TextExtensions.isNull(MainDh.Database.MainBumo))
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30277)); // "品番の親部課がありません。\r\n検索できません。",
                     return;
                 }
-                string inSql = SqlHelper.QuoteValue(MainDh.Db.MainBumo);
+                string inSql = SqlHelper.QuoteValue(MainDh.Database.MainBumo);
                 // Each optional section is added only when present and not already in the list, so
                 // the IN list never repeats these four values.
-                if (TextExtensions.isNotNull(MainDh.Db.Bumo) && MainDh.Db.MainBumo != MainDh.Db.Bumo)
+                if (TextExtensions.isNotNull(MainDh.Database.Bumo) && MainDh.Database.MainBumo != MainDh.Database.Bumo)
                 {
-                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Db.Bumo);
+                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Database.Bumo);
                 }
-                if (TextExtensions.isNotNull(MainDh.Db.Vendor) && MainDh.Db.MainBumo != MainDh.Db.Vendor && MainDh.Db.Bumo != MainDh.Db.Vendor)
+                if (TextExtensions.isNotNull(MainDh.Database.Vendor) && MainDh.Database.MainBumo != MainDh.Database.Vendor && MainDh.Database.Bumo != MainDh.Database.Vendor)
                 {
-                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Db.Vendor);
+                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Database.Vendor);
                 }
-                if (TextExtensions.isNotNull(MainDh.Db.Hokan) && MainDh.Db.MainBumo != MainDh.Db.Hokan && MainDh.Db.Bumo != MainDh.Db.Hokan && MainDh.Db.Vendor != MainDh.Db.Hokan)
+                if (TextExtensions.isNotNull(MainDh.Database.Hokan) && MainDh.Database.MainBumo != MainDh.Database.Hokan && MainDh.Database.Bumo != MainDh.Database.Hokan && MainDh.Database.Vendor != MainDh.Database.Hokan)
                 {
-                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Db.Hokan);
+                    inSql += ", " + SqlHelper.QuoteValue(MainDh.Database.Hokan);
                 }
                 // Process vendors are appended as they are, without the duplicate check above. A
                 // repeated value in an IN list does not change which rows match.
-                if (TextExtensions.isNotNull(SubDh.Db) && SubDh.Db.RecordCount > 0)
+                if (TextExtensions.isNotNull(SubDh.Database) && SubDh.Database.RecordCount > 0)
                 {
-                    foreach (DataRow dr in SubDh.Db.Table.Select())
+                    foreach (DataRow dr in SubDh.Database.Table.Select())
                     {
                         inSql += "," + SqlHelper.QuoteValue(dr.Field<string>("KOUTVENDOR"));
                     }
@@ -75,12 +75,12 @@ namespace OrderEntry
             {
                 // An empty item code would open the target screen with a filter that matches
                 // nothing useful, so the message is shown and the screen is not opened.
-                if (MainDh.lrh.Code == "")
+                if (MainDh.Grid.Code == "")
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30277)); // "品番の親部課がありません。\r\n検索できません。",
                     return;
                 }
-                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.lrh.Code);
+                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.Grid.Code);
                 // 部品表作成（品番）へ
                 ClickInvoker.FormShow(PartsStructureForm.FormType, null, inSql, Fields.fcMPrts, MainForm2.Instance);
             }
@@ -94,12 +94,12 @@ namespace OrderEntry
         {
             try
             {
-                if (MainDh.lrh.Code == "")
+                if (MainDh.Grid.Code == "")
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30277)); // "品番の親部課がありません。\r\n検索できません。",
                     return;
                 }
-                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.lrh.Code);
+                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.Grid.Code);
                 // 手配情報へ
                 ClickInvoker.FormShow(TankForm.FormType, null, inSql, Fields.fcMTank, MainForm2.Instance);
             }
@@ -113,12 +113,12 @@ namespace OrderEntry
         {
             try
             {
-                if (MainDh.lrh.Code == "")
+                if (MainDh.Grid.Code == "")
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30277)); // "品番の親部課がありません。\r\n検索できません。",
                     return;
                 }
-                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.lrh.Code);
+                string inSql = "[Betumei]CODE=" + SqlHelper.QuoteValue(MainDh.Grid.Code);
                 ClickInvoker.FormShow(JikaForm.ThisType2, null, inSql, Fields.fcMJika, MainForm2.Instance);
             }
             catch (System.Exception ex)
@@ -138,9 +138,9 @@ namespace OrderEntry
                 string inSql = "";
                 // With no process rows the filter stays empty and the work-centre screen opens
                 // without a filter.
-                if (TextExtensions.isNotNull(SubDh.Db) && SubDh.Db.RecordCount > 0)
+                if (TextExtensions.isNotNull(SubDh.Database) && SubDh.Database.RecordCount > 0)
                 {
-                    foreach (DataRow dr in SubDh.Db.Table.Select())
+                    foreach (DataRow dr in SubDh.Database.Table.Select())
                     {
                         inSql += "," + SqlHelper.QuoteValue(dr.Field<string>("KOUTWCODE"));
                     }
@@ -165,9 +165,9 @@ namespace OrderEntry
                 string inSql = "";
                 // When the item has no process-order code, the filter stays empty and the
                 // process-order screen opens unfiltered.
-                if (TextExtensions.isNotNull(MainDh.Db.JCode))
+                if (TextExtensions.isNotNull(MainDh.Database.JCode))
                 {
-                    inSql = "[Betumei]JCODE=" + SqlHelper.QuoteValue(MainDh.Db.JCode);
+                    inSql = "[Betumei]JCODE=" + SqlHelper.QuoteValue(MainDh.Database.JCode);
                 }
                 // 部品表作成（工程順序）へ
                 ClickInvoker.FormShow(KoutForm.FormType, null, inSql, Fields.fcMKout, MainForm2.Instance);
@@ -189,7 +189,7 @@ namespace OrderEntry
             {
                 return;
             }
-            if ((EnhancedGrid)sender == SubDh.lrh)
+            if ((EnhancedGrid)sender == SubDh.Grid)
             {
                 if (e.Value == null)
                 {
@@ -197,15 +197,15 @@ namespace OrderEntry
                 }
                 // Formatting can fire for a row past the end of the grid, or when the table has no
                 // current row. Either case would make the row lookup below fail.
-                if (e.RowIndex >= SubDh.lrh.RowCount || !SubDh.Db.CurrentExist())
+                if (e.RowIndex >= SubDh.Grid.RowCount || !SubDh.Database.CurrentExist())
                 {
                     return;
                 }
                 // Converting only when the sub grid is active or visible avoids work for cells
                 // nobody sees.
                 if (!(SubDh == ActiveDh ||
-                    (SubDh.PnlM != null && SubDh.PnlM.Visible) ||
-                    SubDh.lrh.Visible))
+                    (SubDh.MeisaiPanel != null && SubDh.MeisaiPanel.Visible) ||
+                    SubDh.Grid.Visible))
                 {
                     return; // Nothing to do
                 }
@@ -222,13 +222,13 @@ namespace OrderEntry
                 // EachGetText reads from the table's current row, so the current row is moved to
                 // the row being painted and restored afterwards. Without the restore, painting
                 // would change the user's selection.
-                int saveC = SubDh.Db.CurrentIndex;
+                int saveC = SubDh.Database.CurrentIndex;
                 string strChg = "";
                 try
                 {
                     // The grid row index is mapped to the data row index because grid order and
                     // table order can differ.
-                    SubDh.Db.CurrentIndex = SubDh.lrh.GetDtRowIndex(e.RowIndex);
+                    SubDh.Database.CurrentIndex = SubDh.Grid.GetDtRowIndex(e.RowIndex);
                     strChg = UiMessages.ConvS(e.Value);
 
                     if (SubDh.isTxTable)
@@ -236,7 +236,7 @@ namespace OrderEntry
                         // The order matters here. The type comes from the table definition first,
                         // then the two process-date columns are forced to start-date and end-date
                         // types, and SetTpFromList can override both.
-                        TFieldTp tp = AppStartup.Teigi.GetField(SubDh.Db.tName, fldName).Tp;
+                        TFieldTp tp = AppStartup.Teigi.GetField(SubDh.Database.tName, fldName).Tp;
                         if (fldName == "KOUTTDATE")
                         {
                             tp = TFieldTp.tpSDate;
@@ -246,8 +246,8 @@ namespace OrderEntry
                             tp = TFieldTp.tpEDate;
                         }
                         tp = SubDh.SetTpFromList(fldName, out _, tp);
-                        AppStartup.Transactions.EachGetText(SubDh.Db, tp, fldName, ref strChg,
-                            SubDh.lrh.Columns[fldName]);
+                        AppStartup.Transactions.EachGetText(SubDh.Database, tp, fldName, ref strChg,
+                            SubDh.Grid.Columns[fldName]);
                     }
 
                     // Marking formatting as applied stops the grid from applying its own format
@@ -258,7 +258,7 @@ namespace OrderEntry
                 }
                 finally
                 {
-                    SubDh.Db.CurrentIndex = saveC;
+                    SubDh.Database.CurrentIndex = saveC;
                 }
                 // Returning here keeps the base handler from formatting the process grid a second
                 // time.
@@ -416,7 +416,7 @@ namespace OrderEntry
                 // The two branches run the same three statements. They differ only in where the
                 // generated WITH text goes, either before or after the insert column list, and in
                 // how an empty date is written.
-                if (AppStartup.LedgerDb.DBType == DDLBase.TDBType.Access)
+                if (AppStartup.LedgerDb.DBType == TDBType.MDBType)
                 {
                     /// CSVから
                     SqlHelper.ExeSQL(sql1 +

@@ -350,9 +350,9 @@ namespace OrderEntry
 		private void OnOpenQueryClick(object btq, EventArgs btr)
 		{
 			// オリジナル画面呼出
-			ClickInvoker.FormShow(HPumr.FormType, null, "", AppStartup.FileLib.fcQLTog);
+			ClickInvoker.FormShow(ItemDetailForm.FormType, null, "", AppStartup.FileLib.fcQLTog);
 			// オリジナル画面をメインの前面に表示
-			HPumr.Instance.BringToFront();
+			ItemDetailForm.Instance.BringToFront();
 		}
 
 		// 再表示

@@ -7,6 +7,20 @@ using AlneNix;
 namespace OrderEntry {
 	public partial class BomDetailForm : DataEntryForm {
 		/// <summary>
+		/// Select list for the numbered process fields: field F of step n is selected as KOUTFn,
+		/// so WNAME for step 2 gives "WNAME as KOUTWNAME2".
+		/// </summary>
+		private sealed class ColumnHelpers {
+			public static readonly ColumnHelpers Instance = new ColumnHelpers();
+			public static Func<List<string>, string, string> JoinColumnAliasesFunc;
+			public string JoinColumnAliases(List<string> fields, string step) {
+				List<string> items = new List<string>();
+				foreach (string f in fields) items.Add(f + " as KOUT" + f + step);
+				return string.Join(",", items);
+			}
+		}
+
+		/// <summary>
 		/// Per-field check run as each field is validated; FName is the column edited and FVal its
 		/// new value. Returns false with a message appended to ErrStr to reject the edit, otherwise
 		/// the still-unset ShowTextEditorWindow, so null.
@@ -177,7 +191,7 @@ namespace OrderEntry {
 				}
 				// The whole active row is kept in OrgTogoRc only when the code was found in
 				// HeadTbl.
-				if(TankJroku)OrgTogoRc=ActiveData.All;
+				if(TankJroku)OrgTogoRc=TogoTable.GetAll(ActiveData, false);
 			}
 			
 			// Runs only when the main department moves away from the default; each dependent field
@@ -248,10 +262,10 @@ namespace OrderEntry {
 				if (FName == "JCODE") {
 					// Rows are removed from last to first so the remaining indexes stay valid,
 					// then changes are accepted so the removals are not left pending.
-					if (SubDh.isNotNull() && SubDh.lrh.RowCount!=0) {
-						for (int i=SubDh.lrh.RowCount-1;i>=0;i--) SubDh.lrh.Rows.Remove(SubDh.lrh.Rows[i]);
+					if (SubDh.isNotNull() && SubDh.Grid.RowCount!=0) {
+						for (int i=SubDh.Grid.RowCount-1;i>=0;i--) SubDh.Grid.Rows.Remove(SubDh.Grid.Rows[i]);
 						SubDh.EndEditAll();
-						SubDh.Db.AcceptChanges();
+						SubDh.Database.AcceptChanges();
 					}
 					// A null route code clears all step slots through the else branch.
 					if (FVal.isNotNull() && prtsData.GetSQL("select * from "+AlneNix.AppStartup.KoutTbl+" where JCODE="+SqlHelper.MojiIns(FVal.ToString())+" order by KBAN")) {

@@ -352,13 +352,13 @@ namespace OrderEntry
 		//**********************************************************************
 		private void OnNaviButtonClick(object sender, System.EventArgs e)
 		{
-			ClickInvoker.FormShow(PHPut.FormType, null, "", AlneNix.AppStartup.FileLib.fcSTogo, null);
-			PHPut.Instance.BringToFront();
+			ClickInvoker.FormShow(TogoSearchForm.FormType, null, "", AlneNix.AppStartup.FileLib.fcSTogo, null);
+			TogoSearchForm.Instance.BringToFront();
 			// The button caption is swapped only while the link is registered, and the original
 			// text is then put back.
 			string OrgStr = BtnKoNavi.Text;
 			BtnKoNavi.Text = AlneNix.MessageTranslator.TransMsg(44247);
-			PHPut.Instance.SetLinkedBtn(BtnKoNavi, this);
+			TogoSearchForm.Instance.SetLinkedBtn(BtnKoNavi, this);
 			BtnKoNavi.Text = OrgStr;
 		}
 
@@ -370,7 +370,7 @@ namespace OrderEntry
 		{
 			// The cell lookup runs twice, first to check it against null and then to check its row
 			// index. A header row, with an index below 0, is ignored.
-			if (((MainDh.lrh.GetCellFromMose(e.X, e.Y) != null && MainDh.lrh.GetCellFromMose(e.X, e.Y).RowIndex >= 0) && ActiveDh.lrh.GetFieldName(MainDh.lrh.CurrentCell.ColumnIndex) == "OYACODE"))
+			if (((MainDh.Grid.GetCellFromMose(e.X, e.Y) != null && MainDh.Grid.GetCellFromMose(e.X, e.Y).RowIndex >= 0) && ActiveDh.Grid.GetFieldName(MainDh.Grid.CurrentCell.ColumnIndex) == "OYACODE"))
 			{
 				ClickInvoker.Click(fourthButton, true);
 			}
@@ -384,13 +384,13 @@ namespace OrderEntry
 			AlneNix.TogoTable cloneData;
 
 			//ﾚｺｰﾄﾞが無い場合はとりわけ処理なしで戻る
-			if (ActiveDh.Db.RecordCount < 1)
+			if (ActiveDh.Database.RecordCount < 1)
 			{
 				UiMessages.MsgS(AlneNix.MessageTranslator.TransMsg(44248));
 				return;
 			}
 
-			rCID = ActiveDh.Db.GetInt("CID", ActiveDh.Db.CurrentIndex);
+			rCID = ActiveDh.Database.GetInt("CID", ActiveDh.Database.CurrentIndex);
 			orgData = new AlneNix.TogoTable();
 			cloneData = new AlneNix.TogoTable();
 			//都合Orgデータを移行する

@@ -15,7 +15,7 @@ namespace OrderEntry
         /// <param name="isEq">「=」を含める場合はTrue（デフォルトFalse）</param>
         /// <returns>作成したフィールド文字列</returns>
         /// <remarks>TWTOGOS用のフィールド文字列作成処理</remarks>
-        public string MakeFldStr(string betumei, bool isEq = false, bool WithoutPrts = true)
+        public string MakeFldStr(string betumei = "", bool isEq = false, bool WithoutPrts = true)
         {
             // With WithoutPrts the columns of the parts table other than CODE and BUMO are
             // excluded too, so only those two, plus the consolidated-table columns outside this
@@ -76,7 +76,7 @@ namespace OrderEntry
                 // number rows within one end item and level; rows deeper than level 10 get no
                 // number. Rows whose BUMO differs from MAINBUMO get empty marks and numbers. The
                 // update matches rows on SAIKILVL.
-                case Def.DataBaseType.SQLServer:
+                case TDBType.MSSQLType:
                     #region SQL Server
 
                     SqlHelper.ExeSQL(

@@ -88,7 +88,7 @@ namespace OrderEntry
             SetChecked(SortToolbar, false);
             if (AppStartup.Network.DownBtnAll)
             {
-                FormHelper.Click(BtnDate, true);
+                ClickInvoker.Click(BtnDate, true);
             }
             else
             {
@@ -124,7 +124,7 @@ namespace OrderEntry
 
                 Chart02.ChartAreas.Add(ChartAreaAll);
 
-                Chart02.DataSource = MainDh.Db.Table;
+                Chart02.DataSource = MainDh.Database.Table;
                 LLBdmr.First();
                 do
                 {
@@ -176,7 +176,7 @@ namespace OrderEntry
                     Chart02.Series[i].XValueMember = "FDATE";
                     // When DUMMYDATE exists it replaces FDATE as the X value, so the axis shows
                     // the formatted date.
-                    if (MainDh.Db.Table.Columns.Contains("DUMMYDATE") == true)
+                    if (MainDh.Database.Table.Columns.Contains("DUMMYDATE") == true)
                     {
                         Chart02.Series[i].XValueMember = "DUMMYDATE";
                     }
@@ -203,7 +203,7 @@ namespace OrderEntry
             Chart02.ChartAreas.Clear();
 
             // With no rows the chart is left cleared and no area is added.
-            if (MainDh.Db.ExistRecord == false)
+            if (MainDh.Database.ExistRecord == false)
             {
                 return;
             }
@@ -222,7 +222,7 @@ namespace OrderEntry
             }
             Chart02.ChartAreas.Add(ChartAreaAll);
 
-            Chart02.DataSource = MainDh.Db.Table;
+            Chart02.DataSource = MainDh.Database.Table;
             string WGrpField;
             if (BtnVendor.Checked)
             {
@@ -255,8 +255,8 @@ namespace OrderEntry
             //■■サイボリ設定
             try
             {                 
-                MainDh.lrh.Columns.Clear();
-                MainDh.lrh.AutoGenerateColumns = true;
+                MainDh.Grid.Columns.Clear();
+                MainDh.Grid.AutoGenerateColumns = true;
 
                 // Oracle has no decimal type name for casts, so number(20,6) keeps the same
                 // precision.
@@ -398,22 +398,22 @@ namespace OrderEntry
                     MainDh.GroupByWorkStr = "group by bb.FDATE";
                     MainDh.OrderByWorkStr = "order by bb.FDATE";
 
-                    MainDh.lrh.Columns.Clear();
-                    MainDh.lrh.AutoGenerateColumns = true;
+                    MainDh.Grid.Columns.Clear();
+                    MainDh.Grid.AutoGenerateColumns = true;
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);
-                    MainDh.lrh.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
+                    MainDh.Grid.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);
+                    MainDh.Grid.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
 
                     LLBdmr.First();
                     for (int i = 0; i < vSList.Keys.Count; i++)
                     {
                         if (TextExtensions.isNotNull(vSList.Values[i].Name))
                         {
-                            MainDh.lrh.Columns["F_" + vSList.Values[i].No.ToString()].HeaderText = vSList.Values[i].Name;
+                            MainDh.Grid.Columns["F_" + vSList.Values[i].No.ToString()].HeaderText = vSList.Values[i].Name;
                         }
                         else
                         {
-                            MainDh.lrh.Columns["F_" + vSList.Values[i].No.ToString()].HeaderText = vSList.Values[i].Code;
+                            MainDh.Grid.Columns["F_" + vSList.Values[i].No.ToString()].HeaderText = vSList.Values[i].Code;
                         }
                     }
 
@@ -422,15 +422,15 @@ namespace OrderEntry
                     // from the previous row when FDATE is missing.
                     do
                     {
-                        if (MainDh.Db.FieldExist("FDATE"))
+                        if (MainDh.Database.FieldExist("FDATE"))
                         {
-                            sp = MainDh.Db.GetStr("FDATE");
+                            sp = MainDh.Database.GetStr("FDATE");
                         }
                         if (TextExtensions.isNotNull(sp))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(sp));
+                            MainDh.Database.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(sp));
                         }
-                    } while (MainDh.Db.Next() == true);
+                    } while (MainDh.Database.Next() == true);
 
                     //累計ドローグ
                     if (BtnDate.Checked)
@@ -447,9 +447,9 @@ namespace OrderEntry
                     }
                     // DUMMYDATE only feeds the chart. It is removed from the grid after the chart
                     // has bound to the table.
-                    if (MainDh.lrh.Columns.Contains("DUMMYDATE"))
+                    if (MainDh.Grid.Columns.Contains("DUMMYDATE"))
                     {
-                        MainDh.lrh.Columns.Remove("DUMMYDATE");
+                        MainDh.Grid.Columns.Remove("DUMMYDATE");
                     }
                 }
                 else
@@ -488,19 +488,19 @@ namespace OrderEntry
 
                     if (BtnVendor.Checked)
                     {
-                        MainDh.lrh.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969);
+                        MainDh.Grid.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969);
                     }
                     else if (BtnWMan.Checked)
                     {
-                        MainDh.lrh.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42722);
+                        MainDh.Grid.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42722);
                     }
                     else
                     {
-                        MainDh.lrh.Columns["NAME"].HeaderText = MessageTranslator.TransMsg(42723);
+                        MainDh.Grid.Columns["NAME"].HeaderText = MessageTranslator.TransMsg(42723);
                     }
-                    MainDh.lrh.Columns["JITU"].HeaderText = MessageTranslator.TransMsg(34633);
-                    MainDh.lrh.Columns["JITU2"].HeaderText = MessageTranslator.TransMsg(42724);
-                    MainDh.lrh.Columns["BUDOMARI"].HeaderText = MessageTranslator.TransMsg(42718);
+                    MainDh.Grid.Columns["JITU"].HeaderText = MessageTranslator.TransMsg(34633);
+                    MainDh.Grid.Columns["JITU2"].HeaderText = MessageTranslator.TransMsg(42724);
+                    MainDh.Grid.Columns["BUDOMARI"].HeaderText = MessageTranslator.TransMsg(42718);
 
                     DdDw();
                 }
@@ -521,7 +521,7 @@ namespace OrderEntry
             {
                 // Enter in either name box reruns through BtnDate's click. Passing true appears to
                 // request a programmatic click on that button.
-                FormHelper.Click(BtnDate, true);
+                ClickInvoker.Click(BtnDate, true);
             }
         }
 
@@ -529,14 +529,14 @@ namespace OrderEntry
         {
             // The section picker is limited to names starting with WORK.
             string str = " v.DESNAME like 'WORK%'";
-            FormHelper.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect);
+            ClickInvoker.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect);
             SectionForm2.Frm.BringToFront();
             SectionForm2.Frm.SetLinkedToolitem(EditBName, LblBName.Text, "BNAME", this);
             SectionForm2.Frm.andWhere = str;
         }
         private void BtnMName_Click(object sender, EventArgs e)
         {
-            FormHelper.FormShow(ManagerForm.FormType, null, "", AppStartup.FileLib.fcSSect);
+            ClickInvoker.FormShow(ManagerForm.FormType, null, "", AppStartup.FileLib.fcSSect);
             ManagerForm.Instance.BringToFront();
             ManagerForm.Instance.SetLinkedToolitem(EditMName, LblMName.Text, "MNAME", this);
         }
@@ -569,14 +569,14 @@ namespace OrderEntry
             this.EditMName = new System.Windows.Forms.ToolStripTextBox();
             this.BtnMName = new MacroButton();
             ((System.ComponentModel.ISupportInitialize)(this.Chart02)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.BSS)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).BeginInit();
             this.DPanelSQL.SuspendLayout();
             this.PnlHeader.SuspendLayout();
             this.TabCntMain.SuspendLayout();
             this.TabMain.SuspendLayout();
             this.TabSub.SuspendLayout();
             this.DPnlTrans.SuspendLayout();
-            this.DPnlIkkatu.SuspendLayout();
+            this.BatchPanel.SuspendLayout();
             this.DPnlCale.SuspendLayout();
             this.SplitBase.SuspendLayout();
             this.DPnlSort.SuspendLayout();
@@ -586,7 +586,7 @@ namespace OrderEntry
             // 
             // DPanelSQL
             // 
-            this.DPanelSQL.Controls.SetChildIndex(this.PnlSQL, 0);
+            this.DPanelSQL.Controls.SetChildIndex(this.SqlPanel, 0);
             // 
             // PnlHeader
             // 
@@ -600,10 +600,10 @@ namespace OrderEntry
             // 
             // DPnlIkkatu
             // 
-            this.DPnlIkkatu.Controls.SetChildIndex(this.CBxDelete, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.ECValue, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.BtnDoHenkan00, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.EditKoumoku00, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.CBxDelete, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.ECValue, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.BtnDoHenkan00, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.EditKoumoku00, 0);
             // 
             // DPnlCale
             // 
@@ -792,16 +792,16 @@ namespace OrderEntry
             this.Controls.SetChildIndex(this.Chart02, 0);
             this.Controls.SetChildIndex(this.DPnlTrans, 0);
             this.Controls.SetChildIndex(this.DPnlTxMessage, 0);
-            this.Controls.SetChildIndex(this.DPnlJyoku, 0);
+            this.Controls.SetChildIndex(this.DockPanelCondition, 0);
             this.Controls.SetChildIndex(this.SplitBase, 0);
-            this.Controls.SetChildIndex(this.DPnlIkkatu, 0);
+            this.Controls.SetChildIndex(this.BatchPanel, 0);
             this.Controls.SetChildIndex(this.PnlHeader, 0);
             this.Controls.SetChildIndex(this.DPanelSQL, 0);
             this.Controls.SetChildIndex(this.DPnl10Key, 0);
             this.Controls.SetChildIndex(this.DPnlCale, 0);
             this.Controls.SetChildIndex(this.DPnlSort, 0);
             ((System.ComponentModel.ISupportInitialize)(this.Chart02)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.BSS)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).EndInit();
             this.DPanelSQL.ResumeLayout(false);
             this.DPanelSQL.PerformLayout();
             this.PnlHeader.ResumeLayout(false);
@@ -811,8 +811,8 @@ namespace OrderEntry
             this.TabSub.ResumeLayout(false);
             this.DPnlTrans.ResumeLayout(false);
             this.DPnlTrans.PerformLayout();
-            this.DPnlIkkatu.ResumeLayout(false);
-            this.DPnlIkkatu.PerformLayout();
+            this.BatchPanel.ResumeLayout(false);
+            this.BatchPanel.PerformLayout();
             this.DPnlCale.ResumeLayout(false);
             this.DPnlCale.PerformLayout();
             this.SplitBase.ResumeLayout(false);

@@ -81,7 +81,7 @@ namespace OrderEntry {
 		}
 
 		void BtnKoNavi_Click(object sender,EventArgs e) {
-			FormHelper.FormShow(SectionForm2.SectionFormType,null,"",AppStartup.FileLib.fcSSect);
+			ClickInvoker.FormShow(SectionForm2.SectionFormType,null,"",AppStartup.FileLib.fcSSect);
 			SectionForm2.Frm.BringToFront();
 			SectionForm2.Frm.SetLinkedBtn(BtnKoNavi,this);
 		}
@@ -332,7 +332,7 @@ namespace OrderEntry {
 				// current code is deleted.
 				if(ZokuseiKanriFlg.Count>=1) {
 					base.On_BtnDel_Click(sender,e);
-					if(ActiveDh.result!=DialogResult.None){return;}
+					if(ActiveDh.result!=AppGlobals.KoushinResult.Succeed){return;}
 				} else {
 					EditCode._StrVal=ActiveData.Code;
 					// Rows of the code are highlighted so the user can see what the confirmation

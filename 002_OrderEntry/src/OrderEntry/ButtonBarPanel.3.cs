@@ -207,14 +207,14 @@ namespace OrderEntry {
 
                 // These indexes are valid only until the combo column is inserted below. After
                 // that insert, every column from SlotOneValue onward moves one place right.
-                lat = 1;
+                SlotTwoValue = 1;
                 SlotThreeValue = 2;
 
                 GridUserBtn.Columns[StateCodeB].HeaderText = MessageTranslator.TransMsg(10642);
-                GridUserBtn.Columns[lat].HeaderText = MessageTranslator.TransMsg(29351);
+                GridUserBtn.Columns[SlotTwoValue].HeaderText = MessageTranslator.TransMsg(29351);
                 GridUserBtn.Columns[SlotThreeValue].HeaderText = MessageTranslator.TransMsg(43557);
                 GridUserBtn.Columns[StateCodeB].DataPropertyName = "STRVAL";
-                GridUserBtn.Columns[lat].DataPropertyName = "TEXTVAL";
+                GridUserBtn.Columns[SlotTwoValue].DataPropertyName = "TEXTVAL";
                 GridUserBtn.Columns[SlotThreeValue].DataPropertyName = "ENTRY";
 
                 DataGridViewComboBoxColumn clm = new DataGridViewComboBoxColumn();
@@ -235,7 +235,7 @@ namespace OrderEntry {
                 MakeDDList(ref clm); // 対象者DDLの設定
 
                 // The same columns are renumbered to match their new positions after the insert.
-                lat = 2; //項目が一つ追加されているので右に一つずれる
+                SlotTwoValue = 2; //項目が一つ追加されているので右に一つずれる
                 SlotThreeValue = 3;
 
                 GridUserBtn.Columns[StateCodeB].Width = 100;
@@ -251,13 +251,13 @@ namespace OrderEntry {
                 GridUserBtn.DataSource = UserBtnBindingSource;
             }
 
-            // Sizing uses lat, so it must run after lat has been moved to its final index.
+            // Sizing uses SlotTwoValue, so it must run after SlotTwoValue has been moved to its final index.
             ResizeUserButtonGrid();
         }
 
         private void ResizeUserButtonGrid() {
 
-            SharedState.Vocabulary.SetGridWidth(GridUserBtn, lat, 0);
+            SharedState.Vocabulary.SetGridWidth(GridUserBtn, SlotTwoValue, 0);
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace OrderEntry {
                     cont.GroupLevel = DbAccess.GetGroupLevel(AppStartup.ReportDb, cont.UserID);
 
                     cont.StrVal = GridUserBtn.GetGridStr(StateCodeB, row, true);
-                    cont.TextVal = GridUserBtn.GetGridStr(lat, row, true);
+                    cont.TextVal = GridUserBtn.GetGridStr(SlotTwoValue, row, true);
                     // stv is the key this row had before saving. It is empty for rows added since
                     // the last load.
                     stv = GridUserBtn.GetGridStr(SlotThreeValue, row, true);

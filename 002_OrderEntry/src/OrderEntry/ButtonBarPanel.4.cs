@@ -34,7 +34,7 @@ namespace OrderEntry {
         System.Windows.Forms.DataGridViewComboBoxColumn colH=
           new System.Windows.Forms.DataGridViewComboBoxColumn();
         string TxtS= MessageTranslator.TransMsg(29356);
-        SharedState.MacroRecorder.AddDDList(ref colH, TxtS, typeof(string), false);
+        SharedState.Vocabulary.AddDDList(ref colH, TxtS, typeof(string), false);
         colH.HeaderText= MessageTranslator.TransMsg(29118);
         colH.ToolTipText= colH.HeaderText;
         colH.Width= 70;
@@ -394,7 +394,7 @@ namespace OrderEntry {
       // Pending grid edits are applied first by clicking the hide button, so the test mail uses
       // the current settings.
       if (EnvSetFrm.Grid.HenkouAri) {
-        SharedState.MacroRecorder.Click((Button)BtnPBumoHide);
+        SharedState.Vocabulary.Click((Button)BtnPBumoHide);
       }
 
       try {
@@ -424,7 +424,7 @@ namespace OrderEntry {
       }
 
       if (EnvSetFrm.Grid.HenkouAri) {
-        SharedState.MacroRecorder.Click((Button)BtnPBumoHide);
+        SharedState.Vocabulary.Click((Button)BtnPBumoHide);
       }
 
       try {
@@ -494,7 +494,7 @@ namespace OrderEntry {
       DbHelperD= null;
 
       EnvSetFrm.Touroku();
-      SharedState.MacroRecorder.Click((Button)BtnKakusi);
+      SharedState.Vocabulary.Click((Button)BtnKakusi);
     }
 
 
@@ -648,7 +648,7 @@ namespace OrderEntry {
       } else if (Set== DropDownNames.PBumoHintChange) {
         PBumoLabel.Text= DropDownNames.PBumoHintChange.Title;
       }
-      SharedState.MacroRecorder.SetFontSizeAll(PBumoLabel, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
+      SharedState.Vocabulary.SetFontSizeAll(PBumoLabel, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
 
       PBumoComboA.DataSource= EnvSetFrm.CBxGroup.DataSource;
       PBumoComboA.ValueMember= EnvSetFrm.CBxGroup.ValueMember;

@@ -51,8 +51,8 @@ namespace OrderEntry
             this.WebDelLabel = new System.Windows.Forms.Label();
             this.PnlResetTable = new System.Windows.Forms.Panel();
             this.ResetTableLabel = new System.Windows.Forms.Label();
-            this.RemakeTableLabel = new MacroButton2();
-            this.BtnRemakeTable = new System.Windows.Forms.Label();
+            this.BtnRemakeTable = new MacroButton2();
+            this.RemakeTableLabel = new System.Windows.Forms.Label();
             this.ToolTips = new System.Windows.Forms.ToolTip(this.Components);
             this.PnlHimoku = new System.Windows.Forms.Panel();
             this.HimokuLabel = new System.Windows.Forms.Label();
@@ -537,8 +537,8 @@ namespace OrderEntry
             // PnlResetTable
             // 
             this.PnlResetTable.Controls.Add(this.ResetTableLabel);
-            this.PnlResetTable.Controls.Add(this.RemakeTableLabel);
             this.PnlResetTable.Controls.Add(this.BtnRemakeTable);
+            this.PnlResetTable.Controls.Add(this.RemakeTableLabel);
             this.PnlResetTable.Location = new System.Drawing.Point(277, 356);
             this.PnlResetTable.Name = "PnlResetTable";
             this.PnlResetTable.Size = new System.Drawing.Size(354, 93);
@@ -554,26 +554,26 @@ namespace OrderEntry
             this.ResetTableLabel.Text = AlneNix.MessageTranslator.TransMsg(29389);
             this.ResetTableLabel.Visible = false;
             // 
-            // RemakeTableLabel
-            // 
-            this.RemakeTableLabel.Location = new System.Drawing.Point(276, 61);
-            this.RemakeTableLabel.Name = "BtnResetTable";
-            this.RemakeTableLabel.Size = new System.Drawing.Size(75, 23);
-            this.RemakeTableLabel.TabIndex = 1;
-            this.RemakeTableLabel.Text = AlneNix.MessageTranslator.TransMsg(3852);
-            this.RemakeTableLabel.UseVisualStyleBackColor = true;
-            this.RemakeTableLabel.Visible = false;
-            this.RemakeTableLabel.Click += new System.EventHandler(this.RepairDecimalScales);
-            // 
             // BtnRemakeTable
             // 
-            this.BtnRemakeTable.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.BtnRemakeTable.Location = new System.Drawing.Point(276, 61);
+            this.BtnRemakeTable.Name = "BtnResetTable";
+            this.BtnRemakeTable.Size = new System.Drawing.Size(75, 23);
+            this.BtnRemakeTable.TabIndex = 1;
+            this.BtnRemakeTable.Text = AlneNix.MessageTranslator.TransMsg(3852);
+            this.BtnRemakeTable.UseVisualStyleBackColor = true;
+            this.BtnRemakeTable.Visible = false;
+            this.BtnRemakeTable.Click += new System.EventHandler(this.RepairDecimalScales);
+            // 
+            // RemakeTableLabel
+            // 
+            this.RemakeTableLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.BtnRemakeTable.Location = new System.Drawing.Point(40, 31);
-            this.BtnRemakeTable.Name = "label11";
-            this.BtnRemakeTable.Size = new System.Drawing.Size(278, 23);
-            this.BtnRemakeTable.TabIndex = 0;
-            this.BtnRemakeTable.Text = AlneNix.MessageTranslator.TransMsg(43997);
+            this.RemakeTableLabel.Location = new System.Drawing.Point(40, 31);
+            this.RemakeTableLabel.Name = "label11";
+            this.RemakeTableLabel.Size = new System.Drawing.Size(278, 23);
+            this.RemakeTableLabel.TabIndex = 0;
+            this.RemakeTableLabel.Text = AlneNix.MessageTranslator.TransMsg(43997);
             // 
             // PnlHimoku
             // 

@@ -739,7 +739,7 @@ namespace OrderEntry
 				}
 				// Every other open form must close first, so none keeps working against the old
 				// date.
-				if (!SharedState.MacroRecorder.CloseAllFormEx(EnvSetFrm, true, true, true))
+				if (!SharedState.Vocabulary.CloseAllFormEx(EnvSetFrm, true, true, true))
 				{
 					this.SetCalendarToToday(aki, akj);
 					return;

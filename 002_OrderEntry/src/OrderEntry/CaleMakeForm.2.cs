@@ -437,7 +437,7 @@ namespace OrderEntry
                 SetlblCaleRangeText_Ikkatu(false);
                 // In single-month mode the start month defaults to the CaleName of the current
                 // grid row, when rows exist.
-                if (RGMakeCaleHani._ItemIndex == 0 && MainDh.Db.RecordCount > 0) EditStartYM.Text = MainDh.Db.CaleName;
+                if (RGMakeCaleHani._ItemIndex == 0 && MainDh.Database.RecordCount > 0) EditStartYM.Text = MainDh.Database.CaleName;
             }
         }
 
@@ -775,7 +775,7 @@ namespace OrderEntry
                 //スケジュール情報作成チェック
                 if (FromOther && SqlHelper.GetInt("select count(*) from " + AppStartup.SeikTbl + " where CODE =" + SqlHelper.MojiIns(" Cale") + " and SKUBU=-1") == 0)
                 {
-                    if (!FormHelper.CaleCheck(false)) return false;
+                    if (!ClickInvoker.CaleCheck(false)) return false;
                 }
                 return true;
             }
@@ -795,7 +795,7 @@ namespace OrderEntry
         {
             if (ActiveDh.StartEvent)
             {
-                FormHelper.SetWidth(MainDh, 4, ref columnWidthBase, ref columnWidthOffset, e, ref widthAdjusted);
+                ClickInvoker.SetWidth(MainDh, 4, ref columnWidthBase, ref columnWidthOffset, e, ref widthAdjusted);
             }
         }
 
@@ -878,7 +878,7 @@ namespace OrderEntry
 
         private void CopyStartYmFromDb(Object sender, EventArgs e)
         {
-            if (MainDh.Db.RecordCount > 0)
+            if (MainDh.Database.RecordCount > 0)
             {
                 // Bulk mode sets its own start month, so copying from the grid is refused there.
                 if (RGMakeCaleHani._ItemIndex == 2)
@@ -886,7 +886,7 @@ namespace OrderEntry
                     AppStartup.Ui.MsgS(MessageTranslator.TransMsg(44591/*カレンダー作成対象期間で一括を選ぶと指定できません。*/));
                     return;
                 }
-                EditStartYM.Text = MainDh.Db.CaleName;
+                EditStartYM.Text = MainDh.Database.CaleName;
             }
         }
         #endregion
@@ -906,7 +906,7 @@ namespace OrderEntry
             // Update-time checks skip lock checking. The collision marker is set from the edited
             // row's month, and only type 3 rows use the power window.
             SqlHelper.SetNoLockCheck();
-            CheckCaleRange(Dh.Db.CaleName, "", (Dh.Db.CaleType == 3));
+            CheckCaleRange(Dh.Database.CaleName, "", (Dh.Database.CaleType == 3));
             base.EachCheckUpdateRecord(Dh, NewRecord, ref koushinMode);
         }
         public override void Dh_Add_Click(Object sender, EventArgs e)

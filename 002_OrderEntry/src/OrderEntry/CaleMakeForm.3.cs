@@ -18,10 +18,10 @@ namespace OrderEntry
         private void LoadDayCheckboxes(object sender, EventArgs e)
         {
             // An empty record set leaves every checkbox unchanged.
-            if (MainDh.Db.RecordCount <= 0) return;
+            if (MainDh.Database.RecordCount <= 0) return;
             // Checkbox loading applies only to calendar type 2. Type 3 calendars fill the day text
             // fields through LoadDayTexts instead.
-            if (MainDh.Db.CaleType != 2)
+            if (MainDh.Database.CaleType != 2)
             {
                 UiMessages.MsgS(MessageTranslator.TransMsg("休日を設定する場合は[カスタム]で登録して下さい。"));
                 return;
@@ -31,31 +31,31 @@ namespace OrderEntry
             // Selection mode copies only the selected cells, and only when more than one cell is
             // selected. A single selected cell, or an unchecked BtnBoxSelect00, falls through to
             // scanning every column of the current row.
-            if (BtnBoxSelect00.Checked && MainDh.lrh.SelectedCells.Count > 1)
+            if (BtnBoxSelect00.Checked && MainDh.Grid.SelectedCells.Count > 1)
             {
                 // One cell per weekday is the limit. More than seven selected cells are rejected
                 // before any checkbox changes.
-                if (MainDh.lrh.SelectedCells.Count > 7)
+                if (MainDh.Grid.SelectedCells.Count > 7)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg("入力できる行が超えています。"));
                     return;
                 }
                 // Cells are handled in the order of the SelectedCells collection. If two cells map
                 // to the same weekday, the later one wins.
-                for (int i = 0; i < MainDh.lrh.SelectedCells.Count; i++)
+                for (int i = 0; i < MainDh.Grid.SelectedCells.Count; i++)
                 {
                     // WkDayNo starts at 1 and counts the WDAYNUM cells handled, so at most seven
                     // are applied.
                     if (WkDayNo > 7) break;
                     // Only columns whose name contains "WDAYNUM" carry per-weekday values. Any
                     // other selected cell is ignored and does not count toward the seven.
-                    if (MainDh.lrh.Columns[MainDh.lrh.SelectedCells[i].ColumnIndex].Name.Contains("WDAYNUM"))
+                    if (MainDh.Grid.Columns[MainDh.Grid.SelectedCells[i].ColumnIndex].Name.Contains("WDAYNUM"))
                     {
-                        WkItem = MainDh.lrh.Columns[MainDh.lrh.SelectedCells[i].ColumnIndex].Name;
+                        WkItem = MainDh.Grid.Columns[MainDh.Grid.SelectedCells[i].ColumnIndex].Name;
                         // A column's weekday is not fixed by its position. It is read from the
                         // calendar's CALENO=0 row for the same column name, and GetWeek turns that
                         // into 1 (Sunday) through 7 (Saturday).
-                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Db.CaleName) + " and CALENO=0");
+                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Database.CaleName) + " and CALENO=0");
                         WkWday = UiMessages.GetWeek(WkWk);
                         // Any other result from GetWeek matches no branch, but the cell still
                         // counts toward the seven.
@@ -63,31 +63,31 @@ namespace OrderEntry
                         {
                             // The value always comes from the current row, not the row of the
                             // selected cell. Any value above zero checks the box.
-                            cBxSunday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxSunday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 2)
                         {
-                            cBxMonday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxMonday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 3)
                         {
-                            cBxTuesday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxTuesday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 4)
                         {
-                            cBxWednesday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxWednesday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 5)
                         {
-                            cBxThursday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxThursday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 6)
                         {
-                            cBxFriday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxFriday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         else if (WkWday == 7)
                         {
-                            cBxSaturday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxSaturday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value) > 0;
                         }
                         // The cell counts as handled whatever weekday it mapped to.
                         WkDayNo += 1;
@@ -100,17 +100,17 @@ namespace OrderEntry
                 // before that are read but applied to nothing.
                 bool _flg = false;
                 // The loop bound is Count - 1, so the last grid column is never examined.
-                for (int i = 0; i < MainDh.lrh.Columns.Count - 1; i++)
+                for (int i = 0; i < MainDh.Grid.Columns.Count - 1; i++)
                 {
                     if (WkDayNo > 7) break;
-                    if (MainDh.lrh.Columns[i].Name.Contains("WDAYNUM"))
+                    if (MainDh.Grid.Columns[i].Name.Contains("WDAYNUM"))
                     {
-                        WkItem = MainDh.lrh.Columns[i].Name;
-                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Db.CaleName) + " and CALENO=0");
+                        WkItem = MainDh.Grid.Columns[i].Name;
+                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Database.CaleName) + " and CALENO=0");
                         WkWday = UiMessages.GetWeek(WkWk);
                         if (WkWday == 1)
                         {
-                            cBxSunday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                            cBxSunday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                             WkDayNo += 1;
                             _flg = true;
                         }
@@ -121,32 +121,32 @@ namespace OrderEntry
                         {
                             if (WkWday == 2)
                             {
-                                cBxMonday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxMonday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 3)
                             {
-                                cBxTuesday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxTuesday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 4)
                             {
-                                cBxWednesday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxWednesday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 5)
                             {
-                                cBxThursday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxThursday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 6)
                             {
-                                cBxFriday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxFriday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 7)
                             {
-                                cBxSaturday.Checked = UiMessages.ConvD(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value) > 0;
+                                cBxSaturday.Checked = UiMessages.ConvD(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value) > 0;
                                 WkDayNo += 1;
                             }
                         }
@@ -161,10 +161,10 @@ namespace OrderEntry
         private void LoadDayTexts(object sender, EventArgs e)
         {
             // An empty record set leaves every day field unchanged.
-            if (MainDh.Db.RecordCount <= 0) return;
+            if (MainDh.Database.RecordCount <= 0) return;
             // Day text loading applies only to calendar type 3. Type 2 calendars use the
             // checkboxes through LoadDayCheckboxes.
-            if (MainDh.Db.CaleType != 3)
+            if (MainDh.Database.CaleType != 3)
             {
                 UiMessages.MsgS(MessageTranslator.TransMsg("定休を設定する場合は[定休]で登録して下さい。"));
                 return;
@@ -174,51 +174,51 @@ namespace OrderEntry
             // The mode choice, the seven-cell limit and the WDAYNUM weekday lookup match
             // LoadDayCheckboxes. Here the cell text is copied instead of being tested against
             // zero.
-            if (BtnBoxSelect00.Checked && MainDh.lrh.SelectedCells.Count > 1)
+            if (BtnBoxSelect00.Checked && MainDh.Grid.SelectedCells.Count > 1)
             {
-                if (MainDh.lrh.SelectedCells.Count > 7)
+                if (MainDh.Grid.SelectedCells.Count > 7)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg("入力できる行が超えています。"));
                     return;
                 }
 
-                for (int i = 0; i < MainDh.lrh.SelectedCells.Count; i++)
+                for (int i = 0; i < MainDh.Grid.SelectedCells.Count; i++)
                 {
                     if (WkDayNo > 7) break;
-                    if (MainDh.lrh.Columns[MainDh.lrh.SelectedCells[i].ColumnIndex].Name.Contains("WDAYNUM"))
+                    if (MainDh.Grid.Columns[MainDh.Grid.SelectedCells[i].ColumnIndex].Name.Contains("WDAYNUM"))
                     {
-                        WkItem = MainDh.lrh.Columns[MainDh.lrh.SelectedCells[i].ColumnIndex].Name;
-                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Db.CaleName) + " and CALENO=0");
+                        WkItem = MainDh.Grid.Columns[MainDh.Grid.SelectedCells[i].ColumnIndex].Name;
+                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Database.CaleName) + " and CALENO=0");
                         WkWday = UiMessages.GetWeek(WkWk);
                         if (WkWday == 1)
                         {
                             // The value is taken from the current row's cell in the selected
                             // column and converted to text with ConvS.
-                            sundayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            sundayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 2)
                         {
-                            mondayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            mondayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 3)
                         {
-                            tuesdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            tuesdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 4)
                         {
-                            wednesdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            wednesdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 5)
                         {
-                            thursdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            thursdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 6)
                         {
-                            fridayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            fridayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         else if (WkWday == 7)
                         {
-                            saturdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.SelectedCells[i].ColumnIndex, MainDh.lrh.CurrentRow.Index].Value, false);
+                            saturdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.SelectedCells[i].ColumnIndex, MainDh.Grid.CurrentRow.Index].Value, false);
                         }
                         WkDayNo += 1;
                     }
@@ -229,17 +229,17 @@ namespace OrderEntry
                 // As in LoadDayCheckboxes, nothing is applied until the column mapping to weekday
                 // 1 is reached. After that, weekdays 2 to 7 follow.
                 bool _flg = false;
-                for (int i = 0; i < MainDh.lrh.Columns.Count - 1; i++)
+                for (int i = 0; i < MainDh.Grid.Columns.Count - 1; i++)
                 {
                     if (WkDayNo > 7) break;
-                    if (MainDh.lrh.Columns[i].Name.Contains("WDAYNUM"))
+                    if (MainDh.Grid.Columns[i].Name.Contains("WDAYNUM"))
                     {
-                        WkItem = MainDh.lrh.Columns[i].Name;
-                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Db.CaleName) + " and CALENO=0");
+                        WkItem = MainDh.Grid.Columns[i].Name;
+                        WkWk = SqlHelper.GetStr("select " + WkItem + " from " + AppStartup.CaleTbl + " where CALENAME=" + SqlHelper.MojiIns(MainDh.Database.CaleName) + " and CALENO=0");
                         WkWday = UiMessages.GetWeek(WkWk);
                         if (WkWday == 1)
                         {
-                            sundayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                            sundayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                             WkDayNo += 1;
                             _flg = true;
                         }
@@ -247,32 +247,32 @@ namespace OrderEntry
                         {
                             if (WkWday == 2)
                             {
-                                mondayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                mondayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 3)
                             {
-                                tuesdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                tuesdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 4)
                             {
-                                wednesdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                wednesdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 5)
                             {
-                                thursdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                thursdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 6)
                             {
-                                fridayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                fridayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                             else if (WkWday == 7)
                             {
-                                saturdayText.Text = UiMessages.ConvS(MainDh.lrh[MainDh.lrh.Columns[i].Index, MainDh.lrh.CurrentRow.Index].Value, false);
+                                saturdayText.Text = UiMessages.ConvS(MainDh.Grid[MainDh.Grid.Columns[i].Index, MainDh.Grid.CurrentRow.Index].Value, false);
                                 WkDayNo += 1;
                             }
                         }

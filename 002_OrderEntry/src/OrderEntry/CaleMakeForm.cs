@@ -54,20 +54,20 @@ namespace OrderEntry {
 
 		private IContainer components;
 		private TransactionPanel editPanel;
-		private MacroMenuItem MenuAdd;
+		private MacroMenuItem MenuDispCheckCale;
 		public ResizablePanel DblPanelSearchBumo;
-		private MacroMenuItem MenuCancel;
+		private MacroMenuItem MenuDispSearchBumo;
 		public BindingCheckBox CbxRemarks;
 		private TTextBox mentCalePowerText;
-		private Label LblMentCalePower;
+		private Label LblMentCalePowerNum;
 		private TTextBox mentCaleNumberText;
-		private Label LblMentCaleNumber;
-		private Panel PnlWorkTime;
+		private Label LblMentCaleNum;
+		private Panel panel4;
 		private TTextBox valueInput;
-		private Label LblValueInput;
-		private Label LblWorkTime;
-		private MacroButton2 BtnMacro1;
-		private MacroButton2 BtnMacro2;
+		private Label label17;
+		private Label label31;
+		private MacroButton2 BtnPickPower;
+		private MacroButton2 BtnPickKadoubi;
 		public BindingCheckBox cBxTuesday;
 		public BindingCheckBox cBxMonday;
 		public BindingCheckBox cBxSunday;
@@ -75,14 +75,14 @@ namespace OrderEntry {
 		public BindingCheckBox cBxFriday;
 		public BindingCheckBox cBxThursday;
 		public BindingCheckBox cBxWednesday;
-		private Label LblWorkDay3;
-		private Label LblWorkDay2;
-		private Label LblWorkDay1;
-		private Label LblWorkDay4;
-		private Label LblWorkDay5;
-		private Label LblWorkDay6;
-		private Label LblWorkDay7;
-		private Label LblWorkDay8;
+		private Label label4;
+		private Label label5;
+		private Label label6;
+		private Label label9;
+		private Label label10;
+		private Label label28;
+		private Label label29;
+		private Label label30;
 		private TTextBox saturdayText;
 		private TTextBox fridayText;
 		private TTextBox thursdayText;
@@ -90,86 +90,86 @@ namespace OrderEntry {
 		private TTextBox tuesdayText;
 		private TTextBox mondayText;
 		private TTextBox sundayText;
-		private Panel PnlMake;
+		private Panel panel3;
 		public TTextBox EditEndYM;
 		private TComboBox shiftTypeCombo;
-		private Label LblMake1;
-		private Label LblMake2;
+		private Label label3;
+		private Label label2;
 		public TTextBox EditShift;
-		private Label LblMake3;
+		private Label label12;
 		public TTextBox EditStartYM;
-		private Label LblMake4;
-		private StatefulToolStrip BarSearch;
-		private MacroButton CbxMyOpen;
-		private MacroButton CbxMyClose;
-		private Panel Pnl3;
-		private Label LblWeekHead1;
-		private Label LblWeekHead2;
-		private Label LblWeekHead3;
-		private Label LblWeekHead4;
-		private Label LblWeekHead5;
-		private Label LblWeekHead6;
-		private Label LblWeekHead7;
-		private EditDbControl EdCell01;
-		private Label LblCaleHead;
-		private EditDbControl EdCell02;
-		private EditDbControl EdCell03;
-		private EditDbControl EdCell04;
-		private EditDbControl EdCell05;
-		private EditDbControl EdCell06;
-		private EditDbControl EdCell07;
-		private EditDbControl EdCell08;
-		private EditDbControl EdCell09;
-		private EditDbControl EdCell10;
-		private EditDbControl EdCell11;
-		private EditDbControl EdCell12;
-		private EditDbControl EdCell13;
-		private EditDbControl EdCell14;
-		private EditDbControl EdCell15;
-		private EditDbControl EdCell16;
-		private EditDbControl EdCell17;
-		private EditDbControl EdCell18;
-		private EditDbControl EdCell19;
-		private EditDbControl EdCell20;
-		private EditDbControl EdCell21;
-		private EditDbControl EdCell22;
-		private EditDbControl EdCell23;
-		private EditDbControl EdCell24;
-		private EditDbControl EdCell25;
-		private EditDbControl EdCell26;
-		private EditDbControl EdCell27;
-		private EditDbControl EdCell28;
-		private EditDbControl EdCell29;
+		private Label label13;
+		private StatefulToolStrip BarHyouji;
+		private MacroButton BtnKadoubi;
+		private MacroButton BtnPower;
+		private Panel PnlCaleMeisai;
+		private Label lblTuesday;
+		private Label lblWednesday;
+		private Label lblMonday;
+		private Label lblSaturday;
+		private Label lblFriday;
+		private Label lblThursday;
+		private Label lblSunday;
+		private EditDbControl EdDate1;
+		private Label lblYM;
+		private EditDbControl EdDate42;
+		private EditDbControl EdDate23;
+		private EditDbControl EdDate24;
+		private EditDbControl EdDate25;
+		private EditDbControl EdDate26;
+		private EditDbControl EdDate27;
+		private EditDbControl EdDate28;
+		private EditDbControl EdDate29;
+		private EditDbControl EdDate30;
+		private EditDbControl EdDate31;
+		private EditDbControl EdDate32;
+		private EditDbControl EdDate33;
+		private EditDbControl EdDate34;
+		private EditDbControl EdDate35;
+		private EditDbControl EdDate36;
+		private EditDbControl EdDate37;
+		private EditDbControl EdDate38;
+		private EditDbControl EdDate39;
+		private EditDbControl EdDate40;
+		private EditDbControl EdDate41;
+		private EditDbControl EdDate22;
+		private EditDbControl EdDate21;
+		private EditDbControl EdDate2;
+		private EditDbControl EdDate3;
+		private EditDbControl EdDate4;
+		private EditDbControl EdDate5;
+		private EditDbControl EdDate6;
+		private EditDbControl EdDate7;
 		private EditDbControl EdCaleName;
-		private EditDbControl EdCell30;
-		private EditDbControl EdCell31;
-		private EditDbControl EdCell32;
-		private EditDbControl EdCell33;
-		private EditDbControl EdCell34;
-		private EditDbControl EdCell35;
-		private EditDbControl EdCell36;
-		private EditDbControl EdCell37;
-		private EditDbControl EdCell38;
-		private EditDbControl EdCell39;
-		private EditDbControl EdCell40;
-		private EditDbControl EdCell41;
-		private EditDbControl EdCell42;
-		private Label LblDayN;
+		private EditDbControl EdDate8;
+		private EditDbControl EdDate9;
+		private EditDbControl EdDate10;
+		private EditDbControl EdDate11;
+		private EditDbControl EdDate12;
+		private EditDbControl EdDate13;
+		private EditDbControl EdDate14;
+		private EditDbControl EdDate15;
+		private EditDbControl EdDate16;
+		private EditDbControl EdDate17;
+		private EditDbControl EdDate18;
+		private EditDbControl EdDate19;
+		private EditDbControl EdDate20;
+		private Label lblDayN;
 		private EditDbControl EdDayN;
-		private Label LblCaleNo;
+		private Label lblCaleNo;
 		private EditDbControl EdCaleNo;
-		private Label LblCaleS;
+		private Label lblCaleS;
 		private EditDbControl EdCaleS;
-		private Label LblCaleType;
+		private Label lblCaleType;
 		private EditDbControl EdCaleType;
-		private Label LblInfo2;
-		private Label LblInfo1;
-		private MacroButton2 BtnMacro3;
+		private Label label14;
+		private Label label11;
+		private MacroButton2 BtnPickCaleName;
 		public RadioButtonGroup RGMakeCaleHani;
-		private Label LblMakeRange1;
-		private Label LblMakeRange2;
-		private Panel PnlMakeRange;
-		private Label LblMyClose;
+		private Label label8;
+		private Label label7;
+		private Panel panel1;
+		private Label lblUsePowerCale;
 
 		public CaleMakeForm() {
 			FrmCnt.UseMainMei = true;
@@ -215,7 +215,7 @@ namespace OrderEntry {
 			editPanel.BtnDo.Click += new EventHandler(this.OnMakeModeClick);
 			// The setting is a comma list of seven 0/1 flags, Sunday first, and is read in the
 			// same order that SaveWorkSettings writes it.
-			string s = AppSettings.WorkDays;
+			string s = AppStartup.Network.WorkDays;
 			if (TextExtensions.isNull(s)) {
 				s = "0,1,1,1,1,1,0";
 			}
@@ -229,7 +229,7 @@ namespace OrderEntry {
 
 			// Hours per weekday, Sunday first; the default gives 8 hours Monday to Friday and 0 on
 			// weekends.
-			s = AppSettings.WorkDaysPower;
+			s = AppStartup.Network.WorkDaysPower;
 			if (TextExtensions.isNull(s)) {
 				s = "0,8,8,8,8,8,0";
 			}
@@ -241,7 +241,7 @@ namespace OrderEntry {
 			fridayText.Text = AppStartup.Ui.CutStr(ref s);
 			saturdayText.Text = AppStartup.Ui.CutStr(ref s);
 
-			s = AppSettings.DefPower;
+			s = AppStartup.Network.DefPower;
 			if (TextExtensions.isNull(s)) {
 				s = "8";
 			}
@@ -256,7 +256,7 @@ namespace OrderEntry {
 
 			//機能メニュー
 			MenuDataKanri.DropDownItems.Clear();
-			MenuDataKanri.DropDownItems.AddRange(new ToolStripItem[] { MenuAdd, MenuCancel, MenuHenkan });
+			MenuDataKanri.DropDownItems.AddRange(new ToolStripItem[] { MenuDispCheckCale, MenuDispSearchBumo, MenuHenkan });
 			MainDh.Grid.MouseLeave += new EventHandler(this.OnMainGridLeave);
 
 			DblPanelSearchBumo.topPanel.Controls.Add(LblOnPnlSearchBumo);
@@ -264,81 +264,81 @@ namespace OrderEntry {
 
 			SetAllDh(ref SectDh, null, 2, null, false, null, null, null, false, true, null);
 			SectDh.Navigator.Visible = false;
-			FormHelper.SetFill(SectDh.Grid, DblPanelSearchBumo.contentPanel);
+			ClickInvoker.SetFill(SectDh.Grid, DblPanelSearchBumo.contentPanel);
 
 			MainDh.Grid.MouseDoubleClick += new MouseEventHandler(this.OnSectionMouseClick);
 
 			Hint00.SetToolTip(CbxRemarks, MessageTranslator.TransMsg(44587));
 			Hint00.SetToolTip(mentCaleNumberText, MessageTranslator.TransMsg(44588));
-			Hint00.SetToolTip(LblMentCaleNumber, MessageTranslator.TransMsg(44588));
+			Hint00.SetToolTip(LblMentCaleNum, MessageTranslator.TransMsg(44588));
 			Hint00.SetToolTip(mentCalePowerText, MessageTranslator.TransMsg(44589));
-			Hint00.SetToolTip(LblMentCalePower, MessageTranslator.TransMsg(44589));
+			Hint00.SetToolTip(LblMentCalePowerNum, MessageTranslator.TransMsg(44589));
 
 			//Leftパネル
-			FormHelper.SetFill(Pnl3, PnlBaseMain.Panel1);
-			// This child order fixes the order in which MeisaiTyousei walks Pnl3.Controls, so
+			ClickInvoker.SetFill(PnlCaleMeisai, PnlBaseMain.Panel1);
+			// This child order fixes the order in which MeisaiTyousei walks PnlCaleMeisai.Controls, so
 			// reordering these calls moves days to other grid cells.
-			Pnl3.Controls.SetChildIndex(this.EdCell01, 0);
-			Pnl3.Controls.SetChildIndex(this.EdCell24, 1);
-			Pnl3.Controls.SetChildIndex(this.EdCell25, 2);
-			Pnl3.Controls.SetChildIndex(this.EdCell26, 3);
-			Pnl3.Controls.SetChildIndex(this.EdCell27, 4);
-			Pnl3.Controls.SetChildIndex(this.EdCell28, 5);
-			Pnl3.Controls.SetChildIndex(this.EdCell29, 6);
-			Pnl3.Controls.SetChildIndex(this.EdCell30, 7);
-			Pnl3.Controls.SetChildIndex(this.EdCell31, 8);
-			Pnl3.Controls.SetChildIndex(this.EdCell32, 9);
-			Pnl3.Controls.SetChildIndex(this.EdCell33, 10);
-			Pnl3.Controls.SetChildIndex(this.EdCell34, 11);
-			Pnl3.Controls.SetChildIndex(this.EdCell35, 12);
-			Pnl3.Controls.SetChildIndex(this.EdCell36, 13);
-			Pnl3.Controls.SetChildIndex(this.EdCell37, 14);
-			Pnl3.Controls.SetChildIndex(this.EdCell38, 15);
-			Pnl3.Controls.SetChildIndex(this.EdCell39, 16);
-			Pnl3.Controls.SetChildIndex(this.EdCell40, 17);
-			Pnl3.Controls.SetChildIndex(this.EdCell41, 18);
-			Pnl3.Controls.SetChildIndex(this.EdCell42, 19);
-			Pnl3.Controls.SetChildIndex(this.EdCell23, 20);
-			Pnl3.Controls.SetChildIndex(this.EdCell22, 21);
-			Pnl3.Controls.SetChildIndex(this.EdCell03, 22);
-			Pnl3.Controls.SetChildIndex(this.EdCell04, 23);
-			Pnl3.Controls.SetChildIndex(this.EdCell05, 24);
-			Pnl3.Controls.SetChildIndex(this.EdCell06, 25);
-			Pnl3.Controls.SetChildIndex(this.EdCell07, 26);
-			Pnl3.Controls.SetChildIndex(this.EdCell08, 27);
-			Pnl3.Controls.SetChildIndex(this.EdCell09, 28);
-			Pnl3.Controls.SetChildIndex(this.EdCell10, 29);
-			Pnl3.Controls.SetChildIndex(this.EdCell11, 30);
-			Pnl3.Controls.SetChildIndex(this.EdCell12, 31);
-			Pnl3.Controls.SetChildIndex(this.EdCell13, 32);
-			Pnl3.Controls.SetChildIndex(this.EdCell14, 33);
-			Pnl3.Controls.SetChildIndex(this.EdCell15, 34);
-			Pnl3.Controls.SetChildIndex(this.EdCell16, 35);
-			Pnl3.Controls.SetChildIndex(this.EdCell17, 36);
-			Pnl3.Controls.SetChildIndex(this.EdCell18, 37);
-			Pnl3.Controls.SetChildIndex(this.EdCell19, 38);
-			Pnl3.Controls.SetChildIndex(this.EdCell20, 39);
-			Pnl3.Controls.SetChildIndex(this.EdCell21, 40);
-			Pnl3.Controls.SetChildIndex(this.EdCell02, 41);
-			Pnl3.Controls.SetChildIndex(this.EdCaleName, 42);
-			Pnl3.Controls.SetChildIndex(this.EdCaleType, 43);
-			Pnl3.Controls.SetChildIndex(this.EdCaleNo, 44);
-			Pnl3.Controls.SetChildIndex(this.EdCaleS, 45);
-			Pnl3.Controls.SetChildIndex(this.EdDayN, 46);
-			Pnl3.Controls.SetChildIndex(this.LblCaleHead, 47);
-			Pnl3.Controls.SetChildIndex(this.LblCaleType, 48);
-			Pnl3.Controls.SetChildIndex(this.LblCaleNo, 49);
-			Pnl3.Controls.SetChildIndex(this.LblCaleS, 50);
-			Pnl3.Controls.SetChildIndex(this.LblDayN, 51);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead7, 52);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead3, 53);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead1, 54);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead2, 55);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead6, 56);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead5, 57);
-			Pnl3.Controls.SetChildIndex(this.LblWeekHead4, 58);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate1, 0);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate2, 1);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate3, 2);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate4, 3);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate5, 4);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate6, 5);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate7, 6);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate8, 7);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate9, 8);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate10, 9);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate11, 10);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate12, 11);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate13, 12);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate14, 13);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate15, 14);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate16, 15);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate17, 16);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate18, 17);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate19, 18);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate20, 19);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate21, 20);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate22, 21);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate23, 22);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate24, 23);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate25, 24);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate26, 25);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate27, 26);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate28, 27);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate29, 28);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate30, 29);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate31, 30);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate32, 31);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate33, 32);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate34, 33);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate35, 34);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate36, 35);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate37, 36);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate38, 37);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate39, 38);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate40, 39);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate41, 40);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDate42, 41);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdCaleName, 42);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdCaleType, 43);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdCaleNo, 44);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdCaleS, 45);
+			PnlCaleMeisai.Controls.SetChildIndex(this.EdDayN, 46);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblYM, 47);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblCaleType, 48);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblCaleNo, 49);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblCaleS, 50);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblDayN, 51);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblSunday, 52);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblMonday, 53);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblTuesday, 54);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblWednesday, 55);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblThursday, 56);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblFriday, 57);
+			PnlCaleMeisai.Controls.SetChildIndex(this.lblSaturday, 58);
 
-			FormHelper.SetFontSizeAll(this, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
+			ClickInvoker.SetFontSizeAll(this, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
 		}
 
 		public override void Each_Shown(object sender, EventArgs e) {
@@ -366,10 +366,10 @@ namespace OrderEntry {
 			// When power calendars are off, the close filter is cleared and its label stays
 			// visible in place of the check box.
 			if (AppStartup.Network.UsePowerCalendar == false) {
-				CbxMyClose.Checked = false;
-				LblMyClose.Visible = true;
+				BtnPower.Checked = false;
+				lblUsePowerCale.Visible = true;
 			} else {
-				LblMyClose.Visible = false;
+				lblUsePowerCale.Visible = false;
 			}
 		}
 
@@ -422,11 +422,11 @@ namespace OrderEntry {
 			// Every weekday appends a leading comma, so the first one is removed; for example
 			// ",0,1,1,1,1,1,0" becomes "0,1,1,1,1,1,0".
 			S = S.Remove(0, 1);
-			AppSettings.WorkDays = S;
+			AppStartup.Network.WorkDays = S;
 			//曜日ごとの稼働時間
 			WDays = sundayText.Text + "," + mondayText.Text + "," + tuesdayText.Text + "," + wednesdayText.Text + "," + thursdayText.Text + "," + fridayText.Text + "," + saturdayText.Text;
-			AppSettings.WorkDaysPower = WDays;
-			AppSettings.DefPower = valueInput.Text;
+			AppStartup.Network.WorkDaysPower = WDays;
+			AppStartup.Network.DefPower = valueInput.Text;
 		}
 
 		public override void On_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {
@@ -519,15 +519,15 @@ namespace OrderEntry {
 				// This loop and the placement loops below depend on the child order set in
 				// Each_Load, since the Nth date box found is treated as the Nth cell of the week
 				// grid.
-				foreach (object Ebm in Pnl3.Controls) {
+				foreach (object Ebm in PnlCaleMeisai.Controls) {
 					if (Ebm is Label) {
 						Label EXn = (Label)Ebm;
 						Label EYp = new Label();
-						if (TextExtensions.In(EXn, new object[] { LblCaleHead, LblWeekHead7, LblWeekHead3, LblWeekHead1, LblWeekHead2, LblWeekHead6, LblWeekHead5, LblWeekHead4 })) {
+						if (TextExtensions.In(EXn, new object[] { lblYM, lblSunday, lblMonday, lblTuesday, lblWednesday, lblThursday, lblFriday, lblSaturday })) {
 							EYp.BackColor = Color.LightGray;
 							EYp.Font = new Font("MS UI Gothic", 12, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
 							EYp.TextAlign = ContentAlignment.MiddleCenter;
-							if (EXn == LblWeekHead7) {
+							if (EXn == lblSunday) {
 								EYp.ForeColor = Color.Red;
 							}
 						} else {
@@ -561,7 +561,7 @@ namespace OrderEntry {
 			// placed in box order from day 1 with no weekday offset.
 			if ((MainDh.WhereActStr.Contains("1=2") || MainDh.Database.RecordCount <= 0)) {
 				dayIndex = 1;
-				foreach (object Ebm in Pnl3.Controls) {
+				foreach (object Ebm in PnlCaleMeisai.Controls) {
 					if (Ebm is EditDbControl) {
 						EXp = null;
 						EditDbControl EXm = (EditDbControl)Ebm;
@@ -608,7 +608,7 @@ namespace OrderEntry {
 					// that matches the Sunday-first week header.
 					startWeekIndex = AppStartup.Ui.GetWeek(AppStartup.Ui.ConvS(MainDh.Database.WdayNum1, false)) - 1;
 				}
-				foreach (object Ebm in Pnl3.Controls) {
+				foreach (object Ebm in PnlCaleMeisai.Controls) {
 					if (Ebm is EditDbControl) {
 						EXp = null;
 						EditDbControl EXm = (EditDbControl)Ebm;
@@ -686,13 +686,13 @@ namespace OrderEntry {
 			// types 2 and 3 are shown only when their box is checked, and both are dropped when
 			// neither is.
 			if (TextExtensions.Pos(WhereStr, "[CALETYPE]", false) >= 0) {
-				if (CbxMyOpen.Checked == true && CbxMyClose.Checked == true) {
+				if (BtnKadoubi.Checked == true && BtnPower.Checked == true) {
 					WhereStr = WhereStr.Replace("[CALETYPE]", " c.CALETYPE in (0,1,2,3)");
-				} else if (CbxMyOpen.Checked == false && CbxMyClose.Checked == true) {
+				} else if (BtnKadoubi.Checked == false && BtnPower.Checked == true) {
 					WhereStr = WhereStr.Replace("[CALETYPE]", " c.CALETYPE<>2");
-				} else if (CbxMyOpen.Checked == true && CbxMyClose.Checked == false) {
+				} else if (BtnKadoubi.Checked == true && BtnPower.Checked == false) {
 					WhereStr = WhereStr.Replace("[CALETYPE]", " c.CALETYPE<>3");
-				} else if (CbxMyOpen.Checked == false && CbxMyClose.Checked == false) {
+				} else if (BtnKadoubi.Checked == false && BtnPower.Checked == false) {
 					WhereStr = WhereStr.Replace("[CALETYPE]", " c.CALETYPE not in (2,3)");
 				}
 			}

@@ -51,7 +51,7 @@ namespace OrderEntry {
 			// The location toggle is disabled for the yearly link grid, and multi-select is
 			// disabled for AllocationForm2.
 			if (OwnerFrm == ReceiptEntryForm.Instance) {
-				if (LinkedEdt.Dh == ReceiptEntryForm.Instance.LinkAHandle) {
+				if (LinkedEdt.dataHost == ReceiptEntryForm.Instance.LinkAHandle) {
 					BtnHokan.Enabled = false;
 				}
 			}
@@ -149,8 +149,8 @@ namespace OrderEntry {
 			}
 			//保管は処理位置にかかわらず、ほかのマナ更新状態が分かるので、保管残は必ず照会する
 			if (!BtnHokan.Checked || LinkedEdt != null
-					&& TextExtensions.In(LinkedEdt.Dh.Database.tName, new string[] { AppStartup.HActTbl })
-					&& LinkedEdt.Dh.Database.DoRirekiKo != 0
+					&& TextExtensions.In(LinkedEdt.dataHost.Database.tName, new string[] { AppStartup.HActTbl })
+					&& LinkedEdt.dataHost.Database.DoRirekiKo != 0
 					&& SystemSettings.RirekiHikiateType == 2) {
 				WhereStr = SqlHelper.BetweenAnd(WhereStr, SqlHelper.AddBetumei("s.", HokanStr));
 				if (TextExtensions.isNotNull(UnionStr)) {
@@ -215,7 +215,7 @@ namespace OrderEntry {
 		public override void On_BtnTekiyou_Click(object sender, System.EventArgs e) {
 			string WkStr;
 			if (!MainData.ExistRecord
-					|| (LinkedEdt != null && LinkedEdt.Dh != null && !LinkedEdt.Dh.Database.CurrentExist())) {
+					|| (LinkedEdt != null && LinkedEdt.dataHost != null && !LinkedEdt.dataHost.Database.CurrentExist())) {
 				return;
 			}
 
@@ -228,7 +228,7 @@ namespace OrderEntry {
 
 			// When only one line is chosen it is applied the normal way; otherwise the first line
 			// fills the current link row and the rest fill empty rows.
-			if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.Dh == ReceiptEntryForm.Instance.LinkAHandle) {
+			if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.dataHost == ReceiptEntryForm.Instance.LinkAHandle) {
 				//Link年間受注
 				if (SelectedRecAry.Count == 1) {
 					base.On_BtnTekiyou_Click(sender, e);
@@ -263,7 +263,7 @@ namespace OrderEntry {
 				} else {
 					MainDh.GetData();
 				}
-			} else if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.Dh == ReceiptEntryForm.Instance.SubDh) {
+			} else if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.dataHost == ReceiptEntryForm.Instance.SubDh) {
 				//Link受注エントリー
 				if (ReceiptEntryForm.Instance.SelectedDMode != ReceiptEntryForm.Instance.DMode_AddNew) {
 					if(SelectedRecAry.Count == 1) {
@@ -421,9 +421,9 @@ namespace OrderEntry {
 					if (SelectedRecAry.Count != 1) {
 						ReceiptEntryForm.Instance.On_BtnTouroku_Click(sender, e);
 					} else {
-						LinkedEdt.Dh.Database.UnitPrice = wJitu;
-						LinkedEdt.Dh.Database.OriginalUnitPrice = wJitu0;
-						LinkedEdt.Dh.MeisaiHyouji();
+						LinkedEdt.dataHost.Database.UnitPrice = wJitu;
+						LinkedEdt.dataHost.Database.OriginalUnitPrice = wJitu0;
+						LinkedEdt.dataHost.MeisaiHyouji();
 					}
 
 					if (bLoopEnd) {

@@ -600,9 +600,9 @@ namespace OrderEntry {
 			// with day 99.
 			PnlMakeZOld.Switch(EditOldDate);
 			if (SystemSettings.ZengetuStartDate!="000000011") {
-				EditOldDate.Text=Substr(SystemSettings.ZengetuStartDate,0,6)+"99";
+				EditOldDate.Text=TextExtensions.Substr(SystemSettings.ZengetuStartDate,0,6)+"99";
 			} else {
-				EditOldDate.Text=Substr(UiMessages.CalcYYMMDD(AppGlobals.Today19S,-UiMessages.MaxDay(Substr(AppGlobals.Today19S,0,6)),""),0,6)+"99";
+				EditOldDate.Text=TextExtensions.Substr(UiMessages.CalcYYMMDD(AppGlobals.Today19S,-UiMessages.MaxDay(TextExtensions.Substr(AppGlobals.Today19S,0,6)),""),0,6)+"99";
 			}
 		}
 

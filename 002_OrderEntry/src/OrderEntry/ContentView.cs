@@ -63,7 +63,7 @@ namespace OrderEntry
             }
             this.Splitter1.SplitPosition = g_ContRc.IntVal;
             this.ActiveDh.BtnAll.Checked = false;
-            this.MainDh.lrh.CellClick += on_flt00_CellClick;
+            this.MainDh.Grid.CellClick += on_flt00_CellClick;
             if (this == Instance)
             {
                 this.EdtTextVal.ReadOnly = !SystemSettings.CanModifyXCont;
@@ -93,7 +93,7 @@ namespace OrderEntry
                 // Bindings must be cleared first; adding a second "Text" binding to the same
                 // control would throw.
                 this.EdtTextVal.DataBindings.Clear();
-                string g_BindDataField = this.MainDh.lrh.Columns[cds.ColumnIndex].DataPropertyName;
+                string g_BindDataField = this.MainDh.Grid.Columns[cds.ColumnIndex].DataPropertyName;
                 this.EdtTextVal.DataBindings.Add("Text", this.MainDh.bSrc, g_BindDataField, true, DataSourceUpdateMode.OnPropertyChanged);
             }
         }
@@ -144,10 +144,10 @@ namespace OrderEntry
                 {
                     foreach (int ki_row in d_DoeList)
                     {
-                        this.MainDh.Db.CurrentIndex = ki_row;
+                        this.MainDh.Database.CurrentIndex = ki_row;
                         // The stock-take flag is not cleared by SQL; ChkCommitTana decides and
                         // resets it in memory.
-                        if (this.MainDh.Db.Entry == "TANASTARTENDFLG")
+                        if (this.MainDh.Database.Entry == "TANASTARTENDFLG")
                         {
                             d_Cnt = d_Local_ChkCommitTana(d_Cnt);
                         }
@@ -160,7 +160,7 @@ namespace OrderEntry
                                 + " where USERID=" + SqlHelper.MojiIns("ALL")
                                 + " and SECTION=" + SqlHelper.MojiIns("GENERAL")
                                 + " and ENTRY like " + SqlHelper.MojiIns("DOING%")
-                                + " and ENTRY=" + SqlHelper.MojiIns(this.MainDh.Db.Entry)
+                                + " and ENTRY=" + SqlHelper.MojiIns(this.MainDh.Database.Entry)
                                 + " and CKEY=" + SqlHelper.MojiIns("NONE")
                                 + " and (" + SqlHelper.IsNotNull("STRVAL")
                                 + " or " + SqlHelper.IsNotNull(SqlHelper.SQL.Cast("TEXTVAL", true))
@@ -229,7 +229,7 @@ namespace OrderEntry
                 {
                     foreach (int si_row in d_Row)
                     {
-                        this.MainDh.Db.CurrentIndex = si_row;
+                        this.MainDh.Database.CurrentIndex = si_row;
                         string d_Entry = this.MainData.GetStr("ENTRY", this.MainData.GetCrnt());
                         // d_Cnt counts only rows that are _LASTID entries, yet the switch below
                         // runs for any row whose STRVAL matches a table code.
@@ -239,7 +239,7 @@ namespace OrderEntry
                         }
                         // STRVAL holds the table code that On_CalcFields derived from the entry
                         // name.
-                        switch (this.MainDh.Db.StrVal)
+                        switch (this.MainDh.Database.StrVal)
                         {
                             case "XDENP": CommonLib.SetLastID_ToCont(AlneNix.AppStartup.DenpTbl); break;
                             case "XHTMP": CommonLib.SetLastID_ToCont(AlneNix.AppStartup.HTmpTbl); break;

@@ -708,9 +708,9 @@ public class CostForm : DataEntryForm
 
 					// The posts happen whether or not a GrandTotal row was found. Without one,
 					// only the per-category values are written.
-					standardCost.Post(backupflag: true, usinginputdate: false, clearflag: true);
-					actualCost.Post(backupflag: true, usinginputdate: false, clearflag: true);
-					diffCost.Post(backupflag: true, usinginputdate: false, clearflag: true);
+					standardCost.Post(true, false, true);
+					actualCost.Post(true, false, true);
+					diffCost.Post(true, false, true);
 				}
 				while (products.Next());
 				SaiHyoujiSub(0);

@@ -84,7 +84,7 @@ namespace OrderEntry
 		private void makeDateChart(string pCode, SortedList<string, ChartItem> pList)
 		{
 			Tate = true;
-			Yoko = false;
+			StretchHorizontal = false;
 			Chart02.Series.Clear();
 			Chart02.ChartAreas.Clear();
 			ChartTitle1.Text = MessageTranslator.TransMsg(42736);
@@ -104,7 +104,7 @@ namespace OrderEntry
 			ca.AxisX.LabelStyle.Angle = -45;
 			Chart02.ChartAreas.Add(ca);
 			//Chart ChartArea設定
-			Chart02.DataSource = MainDh.Db.dt;
+			Chart02.DataSource = MainDh.Database.Table;
 			if (SQLds.ExistRecord == true)
 			{
 				SQLds.First();
@@ -152,7 +152,7 @@ namespace OrderEntry
 		private void makeLetheChart()
 		{
 			Tate = false;
-			Yoko = true;
+			StretchHorizontal = true;
 			Chart02.Series.Clear();
 			Chart02.ChartAreas.Clear();
 			ChartTitle1.Text = MessageTranslator.TransMsg(42741);
@@ -167,13 +167,13 @@ namespace OrderEntry
 				Chart02.Series.Add(dc.ColumnName);
 				Chart02.Series[sno].XValueMember = "CUSTNAME";
 				Chart02.Series[sno].YValueMembers = dc.ColumnName;
-				Chart02.Series[sno].Name = MainDh.lrh.Columns[cno].HeaderText;
+				Chart02.Series[sno].Name = MainDh.Grid.Columns[cno].HeaderText;
 				Chart02.Series[sno].ChartType = SeriesChartType.StackedColumn;
 				// The color comes from ClmColor by series index, so ClmColor needs at least as
 				// many entries as there are range columns.
 				Chart02.Series[sno].Color = OutstandingChartForm.ClmColor[sno];
 				Chart02.Series[sno].BorderColor = Color.Black;
-				Chart02.Series[sno].ToolTip = MainDh.lrh.Columns[cno].HeaderText;
+				Chart02.Series[sno].ToolTip = MainDh.Grid.Columns[cno].HeaderText;
 			}
 			//DataGridのColumn数からその回数分seriesを動的に作ることおわり
 
@@ -187,7 +187,7 @@ namespace OrderEntry
 			ca.Area3DStyle.Rotation = 15;
 			Chart02.ChartAreas.Add(ca);
 			//Chart ChartArea設定
-			Chart02.DataSource = MainDh.Db.dt;
+			Chart02.DataSource = MainDh.Database.Table;
 			Chart02.DataBind();
 		}
 		#endregion
@@ -217,8 +217,8 @@ namespace OrderEntry
 			{
 				// The grid columns are cleared and regenerated on every click, because each mode
 				// returns a different set of columns.
-				MainDh.lrh.Columns.Clear();
-				MainDh.lrh.AutoGenerateColumns = true;
+				MainDh.Grid.Columns.Clear();
+				MainDh.Grid.AutoGenerateColumns = true;
 				MouseHG();
 				bool en;
 				// The date-mode controls and the customer filter are enabled only while BtnDate is
@@ -307,22 +307,22 @@ namespace OrderEntry
 						MainDh.WhereWorkStr = "";
 						MainDh.GroupByWorkStr = "group by jj." + XField;
 						MainDh.OrderByWorkStr = "order by jj." + XField;
-						MainDh.lrh.Columns.Clear();
-						MainDh.lrh.AutoGenerateColumns = true;
+						MainDh.Grid.Columns.Clear();
+						MainDh.Grid.AutoGenerateColumns = true;
 						//全明細リスト取得
 						MainDh.GetSiboriData(true, null);
 
-						MainDh.lrh.Columns[XField].HeaderText = XTitle;
-						MainDh.lrh.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
+						MainDh.Grid.Columns[XField].HeaderText = XTitle;
+						MainDh.Grid.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
 
 						SQLds.First();
 						for (int cno = 0; cno < CustList.Keys.Count; cno++)
 						{
 							// A customer with an empty name is shown by its code instead.
 							if (TextExtensions.isNotNull(CustList.Values[cno].Name))
-								MainDh.lrh.Columns["F_" + CustList.Values[cno].No.ToString()].HeaderText = CustList.Values[cno].Name;
+								MainDh.Grid.Columns["F_" + CustList.Values[cno].No.ToString()].HeaderText = CustList.Values[cno].Name;
 							else
-								MainDh.lrh.Columns["F_" + CustList.Values[cno].No.ToString()].HeaderText = CustList.Values[cno].Code;
+								MainDh.Grid.Columns["F_" + CustList.Values[cno].No.ToString()].HeaderText = CustList.Values[cno].Code;
 						}
 						string tTmp = "";
 						// Rewrites each row's date in place into display format; the do/while
@@ -332,16 +332,16 @@ namespace OrderEntry
 						{
 							if (XField == "HDATE")
 							{
-								tTmp = MainDh.Db.GetStr("HDATE");
+								tTmp = MainDh.Database.GetStr("HDATE");
 							}
 							if (XField == "AFDATE")
 							{
-								tTmp = MainDh.Db.GetStr("AFDATE");
+								tTmp = MainDh.Database.GetStr("AFDATE");
 							}
-							MainDh.Db.SetStr(XField, UiMessages.ShowDateFormat(tTmp));
+							MainDh.Database.SetStr(XField, UiMessages.ShowDateFormat(tTmp));
 						}
 						//くり返し
-						while (MainDh.Db.Next());
+						while (MainDh.Database.Next());
 					}
 					// Runs even when no customers were found, so the chart is always cleared and
 					// the no-data message can be shown.
@@ -407,8 +407,8 @@ namespace OrderEntry
 					// overdue total first.
 					MainDh.OrderByWorkStr = "order by sum(ss.okure),ss.CUSTNAME";//sort
 					MainDh.GetSiboriData(true, null);
-					MainDh.lrh.Columns["CUSTNAME"].HeaderText = MessageTranslator.TransMsg(3345);//得意先
-					MainDh.lrh.Columns["okure"].HeaderText = MessageTranslator.TransMsg(42743);//未収合計
+					MainDh.Grid.Columns["CUSTNAME"].HeaderText = MessageTranslator.TransMsg(3345);//得意先
+					MainDh.Grid.Columns["okure"].HeaderText = MessageTranslator.TransMsg(42743);//未収合計
 
 					// Columns 0 and 1 are CUSTNAME and okure; the range columns start at index 2,
 					// the same offset makeLetheChart uses for its series.
@@ -434,7 +434,7 @@ namespace OrderEntry
 								+ MessageTranslator.TransMsg(2849);//両方
 						}
 
-						MainDh.lrh.Columns[cno].HeaderText = sKeyTmp;
+						MainDh.Grid.Columns[cno].HeaderText = sKeyTmp;
 					}
 					makeLetheChart();
 				}
@@ -444,7 +444,7 @@ namespace OrderEntry
 			{
 				AppStartup.Err.Show(MessageTranslator.TransMsg(42725),
 					ex,//エラーメッセージ
-					tErrLevel.eOnlyMsg);
+					ErrorHandler.ErrLevel.ERRONLYMSG);
 			}
 			finally
 			{

@@ -41,7 +41,7 @@ namespace OrderEntry {
 		/// 適用ボタンClick
 		/// </summary>
 		public override void On_BtnTekiyou_Click(object sender, EventArgs e) {
-			if (MainData.ExistRecord == false || LinkedEdt != null && LinkedEdt.Dh != null && LinkedEdt.Dh.Database.CurrentExist() == false) {
+			if (MainData.ExistRecord == false || LinkedEdt != null && LinkedEdt.dataHost != null && LinkedEdt.dataHost.Database.CurrentExist() == false) {
 				return; // レコードが存在しないときは何もしない
 			}
 
@@ -51,12 +51,12 @@ namespace OrderEntry {
 
 			if (LinkedEdt != null) {
 				LinkedEdt.SetFocus();
-				if (LinkedEdt.Dh != null) {
+				if (LinkedEdt.dataHost != null) {
 					// For the order screen's SubDh every column present in the customer row is
 					// copied, not only the linked field, and EditCust is set afterwards so it
 					// shows the chosen code.
-					if (ReceOrderForm.Frm != null && LinkedEdt.Dh == ReceOrderForm.Frm.SubDh) {
-						foreach (DataColumn cl in LinkedEdt.Dh.Database.dt.Columns) {
+					if (ReceOrderForm.Frm != null && LinkedEdt.dataHost == ReceOrderForm.Frm.SubDh) {
+						foreach (DataColumn cl in LinkedEdt.dataHost.Database.Table.Columns) {
 							if (MainData.FieldExist(cl.ColumnName) == true) {
 								ReceOrderForm.Frm.SubDh.Database.SetVal(cl.ColumnName, MainData.GetVal(cl.ColumnName));
 							}

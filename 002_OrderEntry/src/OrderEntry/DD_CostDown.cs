@@ -134,7 +134,7 @@ namespace OrderEntry
 			CA.AxisX.LabelStyle.Interval = 1;
 			CA.AxisX.LabelStyle.Angle = -45;
 			Chart02.ChartAreas.Add(CA);
-			Chart02.DataSource = MainDh.Db.Table;
+			Chart02.DataSource = MainDh.Database.Table;
 			// The do/while reads the current row before calling Next, so at least one vendor row
 			// must exist. BtnSet_Click returns before calling this method when the vendor query
 			// yields none.
@@ -182,7 +182,7 @@ namespace OrderEntry
 			Chart02.Series.Clear();
 			Chart02.ChartAreas.Clear();
 			// On an empty result the chart is left cleared, with only the title set.
-			if (MainDh.Db.ExistRecord == false)
+			if (MainDh.Database.ExistRecord == false)
 			{
 				return;
 			}
@@ -195,7 +195,7 @@ namespace OrderEntry
 			CA.AxisX.MajorGrid.Enabled = false;
 			CA.AxisX.MajorTickMark.Enabled = false;
 			Chart02.ChartAreas.Add(CA);
-			Chart02.DataSource = MainDh.Db.Table;
+			Chart02.DataSource = MainDh.Database.Table;
 			Chart02.Series.Add(AlneNix.MessageTranslator.TransMsg(42810));
 			int tempCountI = Chart02.Series.Count - 1;
 			Chart02.Series[tempCountI].XValueMember = "BNAME";
@@ -301,11 +301,11 @@ namespace OrderEntry
 					MainDh.WhereWorkStr = "";
 					MainDh.GroupByWorkStr = "group by cc.DDATE";
 					MainDh.OrderByWorkStr = "order by cc.DDATE";
-					MainDh.lrh.Columns.Clear();
-					MainDh.lrh.AutoGenerateColumns = true;
+					MainDh.Grid.Columns.Clear();
+					MainDh.Grid.AutoGenerateColumns = true;
 					MainDh.GetSiboriData(true);
-					MainDh.lrh.Columns["DDATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(42812);
-					MainDh.lrh.Columns["OTHER"].HeaderText = AlneNix.MessageTranslator.TransMsg(4200);
+					MainDh.Grid.Columns["DDATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(42812);
+					MainDh.Grid.Columns["OTHER"].HeaderText = AlneNix.MessageTranslator.TransMsg(4200);
 					vendorRows.First();
 					// Each column header shows the vendor name, or the code when the name is
 					// empty.
@@ -313,11 +313,11 @@ namespace OrderEntry
 					{
 						if (AlneNix.TextExtensions.isNotNull(Conditions.Values[tempCountI].Name))
 						{
-							MainDh.lrh.Columns["F_" + Conditions.Values[tempCountI].No.ToString()].HeaderText = Conditions.Values[tempCountI].Name;
+							MainDh.Grid.Columns["F_" + Conditions.Values[tempCountI].No.ToString()].HeaderText = Conditions.Values[tempCountI].Name;
 						}
 						else
 						{
-							MainDh.lrh.Columns["F_" + Conditions.Values[tempCountI].No.ToString()].HeaderText = Conditions.Values[tempCountI].Code;
+							MainDh.Grid.Columns["F_" + Conditions.Values[tempCountI].No.ToString()].HeaderText = Conditions.Values[tempCountI].Code;
 						}
 					}
 					DrawChart(BtnDate.Checked, EditBName.Text, Conditions);
@@ -342,17 +342,17 @@ namespace OrderEntry
 					}
 					MainDh.GroupByWorkStr = "group by c.BNAME,c.GAKUSUM";
 					MainDh.OrderByWorkStr = "order by c.GAKUSUM desc,c.BNAME";
-					MainDh.lrh.Columns.Clear();
-					MainDh.lrh.AutoGenerateColumns = true;
+					MainDh.Grid.Columns.Clear();
+					MainDh.Grid.AutoGenerateColumns = true;
 					MainDh.GetSiboriData(true);
-					MainDh.lrh.Columns["BNAME"].HeaderText = AlneNix.MessageTranslator.TransMsg(3067);
-					MainDh.lrh.Columns["GAKUSUM"].HeaderText = AlneNix.MessageTranslator.TransMsg(42897);
-					MainDh.lrh.Columns["GAKU"].HeaderText = AlneNix.MessageTranslator.TransMsg(3237);
-					MainDh.lrh.Columns["STPRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43461);
-					MainDh.lrh.Columns["ODPRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43462);
-					MainDh.lrh.Columns["OD_ST_RATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43463);
-					MainDh.lrh.Columns["APRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43464);
-					MainDh.lrh.Columns["A_ST_RATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43465);
+					MainDh.Grid.Columns["BNAME"].HeaderText = AlneNix.MessageTranslator.TransMsg(3067);
+					MainDh.Grid.Columns["GAKUSUM"].HeaderText = AlneNix.MessageTranslator.TransMsg(42897);
+					MainDh.Grid.Columns["GAKU"].HeaderText = AlneNix.MessageTranslator.TransMsg(3237);
+					MainDh.Grid.Columns["STPRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43461);
+					MainDh.Grid.Columns["ODPRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43462);
+					MainDh.Grid.Columns["OD_ST_RATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43463);
+					MainDh.Grid.Columns["APRICE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43464);
+					MainDh.Grid.Columns["A_ST_RATE"].HeaderText = AlneNix.MessageTranslator.TransMsg(43465);
 					DrawAnalyse();
 				}
 				return;

@@ -101,11 +101,11 @@ public class DailyStockForm : BaseForm2
         base.Each_AfterShown();
         // All style toggles start unchecked after the form is shown; the optional auto-click then
         // selects days-on-hand on the theoretical basis.
-        SetChecked(barStyle, _boolChecked: false);
+        SetChecked(barStyle, chk: false);
         if (AppStartup.Network.DownBtnAll)
         {
-            FormHelper.Click(BtnZaikDay, true);
-            FormHelper.Click(BtnRiron, true);
+            ClickInvoker.Click(BtnZaikDay, true);
+            ClickInvoker.Click(BtnRiron, true);
         }
         // Computed day columns and the SUMLEAD and DKAKU columns are highlighted so derived values
         // stand out from stored ones.
@@ -416,7 +416,7 @@ public class DailyStockForm : BaseForm2
         {
             MouseHG();
             TabCntMain.SelectedTab = TabMain;
-            SaiHyouji(0);
+            Redisplay(0);
         }
         catch (Exception ex)
         {
@@ -457,29 +457,29 @@ public class DailyStockForm : BaseForm2
         BtnZaikoZero = new MacroButton();
         BtnVolZero = new MacroButton();
         ((ISupportInitialize)Chart02).BeginInit();
-        ((ISupportInitialize)BSS).BeginInit();
+        ((ISupportInitialize)SourceBinding).BeginInit();
         DPanelSQL.SuspendLayout();
         PnlHeader.SuspendLayout();
         TabCntMain.SuspendLayout();
         TabMain.SuspendLayout();
         TabSub.SuspendLayout();
         DPnlTrans.SuspendLayout();
-        DPnlIkkatu.SuspendLayout();
+        BatchPanel.SuspendLayout();
         DPnlCale.SuspendLayout();
         SplitBase.SuspendLayout();
         DPnlSort.SuspendLayout();
         plSort.SuspendLayout();
         barStyle.SuspendLayout();
         SuspendLayout();
-        DPanelSQL.Controls.SetChildIndex(PnlSQL, 0);
+        DPanelSQL.Controls.SetChildIndex(SqlPanel, 0);
         PnlHeader.Controls.Add(barStyle);
         PnlHeader.Controls.SetChildIndex(barStyle, 0);
         DPnlTrans.Controls.SetChildIndex(LabelTrans1, 0);
         DPnlTrans.Controls.SetChildIndex(LabelTrans0, 0);
-        DPnlIkkatu.Controls.SetChildIndex(CBxDelete, 0);
-        DPnlIkkatu.Controls.SetChildIndex(ECValue, 0);
-        DPnlIkkatu.Controls.SetChildIndex(BtnDoHenkan00, 0);
-        DPnlIkkatu.Controls.SetChildIndex(EditKoumoku00, 0);
+        BatchPanel.Controls.SetChildIndex(CBxDelete, 0);
+        BatchPanel.Controls.SetChildIndex(ECValue, 0);
+        BatchPanel.Controls.SetChildIndex(BtnDoHenkan00, 0);
+        BatchPanel.Controls.SetChildIndex(EditKoumoku00, 0);
         DPnlCale.Controls.SetChildIndex(Calendar, 0);
         DPnlSort.Controls.SetChildIndex(plSort, 0);
         barStyle._AllUpOnClosing = false;
@@ -653,16 +653,16 @@ public class DailyStockForm : BaseForm2
         Controls.SetChildIndex(Chart02, 0);
         Controls.SetChildIndex(DPnlTrans, 0);
         Controls.SetChildIndex(DPnlTxMessage, 0);
-        Controls.SetChildIndex(DPnlJyoku, 0);
+        Controls.SetChildIndex(DockPanelCondition, 0);
         Controls.SetChildIndex(SplitBase, 0);
-        Controls.SetChildIndex(DPnlIkkatu, 0);
+        Controls.SetChildIndex(BatchPanel, 0);
         Controls.SetChildIndex(PnlHeader, 0);
         Controls.SetChildIndex(DPanelSQL, 0);
         Controls.SetChildIndex(DPnl10Key, 0);
         Controls.SetChildIndex(DPnlCale, 0);
         Controls.SetChildIndex(DPnlSort, 0);
         ((ISupportInitialize)Chart02).EndInit();
-        ((ISupportInitialize)BSS).EndInit();
+        ((ISupportInitialize)SourceBinding).EndInit();
         DPanelSQL.ResumeLayout(false);
         DPanelSQL.PerformLayout();
         PnlHeader.ResumeLayout(false);
@@ -672,8 +672,8 @@ public class DailyStockForm : BaseForm2
         TabSub.ResumeLayout(false);
         DPnlTrans.ResumeLayout(false);
         DPnlTrans.PerformLayout();
-        DPnlIkkatu.ResumeLayout(false);
-        DPnlIkkatu.PerformLayout();
+        BatchPanel.ResumeLayout(false);
+        BatchPanel.PerformLayout();
         DPnlCale.ResumeLayout(false);
         DPnlCale.PerformLayout();
         SplitBase.ResumeLayout(false);

@@ -197,7 +197,7 @@ namespace OrderEntry
 			this.CBxDelete = new BindingCheckBox();
 			this.MultiplyRadio = new RadioButton();
 			this.valueLabel = new Label();
-			this.LblHenkan = new Label();
+			this.HintLabel = new Label();
 			this.DockPanelCondition = new TransactionPanel();
 			this.DPnlTxMessage = new TransactionPanel();
 			this.valueCaptionLabel = new Label();
@@ -1674,7 +1674,7 @@ namespace OrderEntry
 			this.BatchPanel.Controls.Add(this.CBxDelete);
 			this.BatchPanel.Controls.Add(this.MultiplyRadio);
 			this.BatchPanel.Controls.Add(this.valueLabel);
-			this.BatchPanel.Controls.Add(this.LblHenkan);
+			this.BatchPanel.Controls.Add(this.HintLabel);
 			this.BatchPanel.Location = new Point(831, 208);
 			this.BatchPanel.MinimumSize = new Size(100, 28);
 			this.BatchPanel.Name = "DPnlIkkatu";
@@ -1790,12 +1790,12 @@ namespace OrderEntry
 			this.valueLabel.Size = new Size(53, 12);
 			this.valueLabel.TabIndex = 4;
 			this.valueLabel.Text = TransMsg(5063);
-			this.LblHenkan.AutoSize = true;
-			this.LblHenkan.Location = new Point(26, 41);
-			this.LblHenkan.Name = "LblHenkan";
-			this.LblHenkan.Size = new Size(216, 12);
-			this.LblHenkan.TabIndex = 6;
-			this.LblHenkan.Text = TransMsg(31206);
+			this.HintLabel.AutoSize = true;
+			this.HintLabel.Location = new Point(26, 41);
+			this.HintLabel.Name = "LblHenkan";
+			this.HintLabel.Size = new Size(216, 12);
+			this.HintLabel.TabIndex = 6;
+			this.HintLabel.Text = TransMsg(31206);
 			this.DockPanelCondition._BtnCancelText = TransMsg(3770);
 			this.DockPanelCondition._BtnDoText = TransMsg(3852);
 			this.DockPanelCondition._CanClose = true;

@@ -147,7 +147,7 @@ namespace OrderEntry
             }
 
             DPnlTxMessage.BtnDo.Click += new System.EventHandler(UpdateMessage);
-            ClickInvoker.SetFill(txtTxMessage, DPnlTxMessage, DPnlTxMessage.Header.Bottom, valueCaptionLabel.Height, 3);
+            ClickInvoker.SetFill(LblTxMessage, DPnlTxMessage, DPnlTxMessage.Header.Bottom, valueCaptionLabel.Height, 3);
 
             ResumeLayoutAll();
 
@@ -158,7 +158,7 @@ namespace OrderEntry
                 ClickInvoker.SortEditDb(PnlNaviMeisai);
             }
 
-            bool isPgr = TextExtensions.In(this, BomDetailForm.CurrentForm, ItemMasterForm.Current, BomMasterForm.Instance, HPumr.Instance);
+            bool isPgr = TextExtensions.In(this, BomDetailForm.CurrentForm, ItemMasterForm.Current, BomMasterForm.Instance, ItemDetailForm.Instance);
             foreach (DataHouseControl _Dh in DhList)
             {
                 _Dh.StartEvent = false;
@@ -339,7 +339,7 @@ namespace OrderEntry
                 tempButton2.Visible = false;
                 //ＳＱＬ編集・実行ボタンの煩わしさ改善用の　布石
                 DPanelSQL.BtnCancel.ToolTipText = MessageTranslator.TransMsg(36374);
-                DPanelSQL.Header.Items.Remove(DPanelSQL.sp2);
+                DPanelSQL.Header.Items.Remove(DPanelSQL.Spacer2);
 
                 ClickInvoker.CheckPnlInPnl(this);
 
@@ -788,7 +788,7 @@ namespace OrderEntry
                     if (BasePnlCenter.SplitterDistance > 0) { centerPos = BasePnlCenter.SplitterDistance; }
                     else if (BasePnlCenter.Tag is int) { centerPos = (int)BasePnlCenter.Tag; }
                     else { centerPos = 0; }
-                    string layout = ClickInvoker.Getxywh(this) + ";" + leftPos.ToString() + ";" + rightPos.ToString() + ";" + centerPos.ToString() + ";";
+                    string layout = ClickInvoker.GetPositionString(this) + ";" + leftPos.ToString() + ";" + rightPos.ToString() + ";" + centerPos.ToString() + ";";
                     CommonLib.WriteCnt(AppGlobals.MyUserID, Name, "Form", "NONE", BtnTitle00.Text, 0, 0, layout, AppGlobals.AttribType.prv);
                 }
                 // Child forms opened from this one close with it.

@@ -43,7 +43,7 @@ namespace OrderEntry
             // left any text. In display mode 2 the rebuild returns early, so the old text decides
             // whether the panel is switched.
             UpdateMessage(null, null);
-            if (bus.Text != "")
+            if (LblTxMessage.Text != "")
             {
                 DPnlTxMessage.Switch(1);
             }
@@ -56,8 +56,8 @@ namespace OrderEntry
             // cleared.
             if (SystemSettings.SystemMsgDisPlayMode == 2)
                 return;
-            bus.Text = "";
-            bus.ForeColor = SystemColors.ControlText;
+            LblTxMessage.Text = "";
+            LblTxMessage.ForeColor = SystemColors.ControlText;
             Dictionary<AppGlobals.DoingType, String> kDic;
             // Each value is read as "userID:userName:detail". The two CutStr calls take the first
             // two fields off the front, and whatever is left in mes is the detail.
@@ -78,7 +78,7 @@ namespace OrderEntry
                     if (TextExtensions.isNotNull(mes))
                     {
                         mes = MessageTranslator.TransMsg(35737) + mes + "\r\n";
-                        bus.ForeColor = Color.Red;
+                        LblTxMessage.ForeColor = Color.Red;
                     }
                     // A transaction entry with no detail is not shown. Other kinds are listed even
                     // when their detail is empty.
@@ -92,7 +92,7 @@ namespace OrderEntry
                     {
                         continue;
                     }
-                    bus.Text = TextExtensions.AddLine(bus.Text, MessageTranslator.TransMsg(35738) + userName + "\r\n" + mes + MessageTranslator.TransMsg(35739) + userID);
+                    LblTxMessage.Text = TextExtensions.AddLine(LblTxMessage.Text, MessageTranslator.TransMsg(35738) + userName + "\r\n" + mes + MessageTranslator.TransMsg(35739) + userID);
                 }
             }
         }
@@ -433,7 +433,7 @@ namespace OrderEntry
             return ActiveControl is EditDbControl || (ActiveControl is SplitPanelControl && ((SplitPanelControl)ActiveControl).ActiveControl is SplitPanelControl && ((SplitPanelControl)((SplitPanelControl)ActiveControl).ActiveControl).ActiveControl is EditDbControl);
         }
         //--------------------------------------------------------
-        public void SetAllDh(ref DataHouseControl Dh,DataHouseControl aDh, int gNum, Panel Tab, Boolean UseMei, Panel PnlM, Panel PnlG, SplitPanelControl PnlBase,Boolean UseBtnAll, Boolean DoLoad,InventoryCalculator LL_Dh=null)
+        public void SetAllDh(ref DataHouseControl Dh,DataHouseControl aDh, int gNum, Panel Tab = null, Boolean UseMei = false, Panel PnlM = null, Panel PnlG = null, SplitPanelControl PnlBase = null,Boolean UseBtnAll = false, Boolean DoLoad = true,InventoryCalculator LL_Dh=null)
         {
             // --------------------------デザイン時はここで抜けます↑。
             if (this.DesignMode)
@@ -586,7 +586,7 @@ namespace OrderEntry
         // NowDhFlg:現在のオブジェクトなら無条件にオリジナルの条件の一部を削除
         //          現在のオブジェクトでないなら、TrueならオリジナルのCheckedが各Checkedが一致するとき同じく削除
         //                                        FalseならOrgNowの時オリジナルを削除
-        public String WhereStrRemoveBetumei(DataHouseControl dh, Boolean NowDhFlg)
+        public String WhereStrRemoveBetumei(DataHouseControl dh, Boolean NowDhFlg = false)
         {
             String s;
             s = "";

@@ -90,7 +90,7 @@ namespace OrderEntry
 				// ここでいきなりsetする。複雑になるので、マルチセレクトと切り替えで掛け合わせない様に設計しています。
 				// つまり、何かが見えてたら他はOFFにして、リセットする場合はセットしなおす。
 				if (cc.EditVal._isCombo == true)
-					cc.EditVal.cmbBx0.Text = cc.OrgDhEditValText;
+					cc.EditVal.valueCombo.Text = cc.OrgDhEditValText;
 				else
 					cc.EditVal.Text = cc.OrgDhEditValText;
 				if (TextExtensions.isNotNull(cc.OrgDhComboOpeText))
@@ -113,7 +113,7 @@ namespace OrderEntry
 		/// its Checked set and is compared to BtnAll and BtnDo. A string that contains "LinkSQL"
 		/// counts as a call that keeps LinkSQL.
 		/// </summary>
-		public virtual void MentBtnsChecked(object obj, bool SelectChecked, bool OnClick, DataHouseControl MyDh = null)
+		public virtual void MentBtnsChecked(object obj, bool SelectChecked = false, bool OnClick = false, DataHouseControl MyDh = null)
 		{
 			// ToolStrip だったら、さしあたって、true,falseだけでボタンをbackupOrgから更新
 			// string とか、Dh の場合は 変更しません。

@@ -315,7 +315,7 @@ namespace OrderEntry
                     }
         }
 
-        public void DoSQL(DataHouseControl Dh, object sender)
+        public void DoSQL(DataHouseControl Dh, object sender = null)
         {
 
             // Pending edits are committed before filtering, so that a requery does not discard

@@ -123,12 +123,12 @@ namespace OrderEntry
                 {
                     if (this.PrevDh.AlterDh == null || this.ActiveDh.AlterDh == null || this.PrevDh.AlterDh != this.ActiveDh.AlterDh)
                     {
-                        // Any answer other than CANCEL from DataKoushin moves the tab back to the
+                        // Any result other than Succeed from DataKoushin moves the tab back to the
                         // index saved in Deselecting and stops the switch.
-                        if (this.PrevDh.DataKoushin() != DKModes.CANCEL)
+                        if (this.PrevDh.DataKoushin() != AppGlobals.KoushinResult.Succeed)
                         {
                             this.skipFlag = true;
-                            this.TabCntMain.SelectedIndex = this.buf;
+                            this.TabCntMain.SelectedIndex = this.workCounter;
                             return;
                         }
                     }
@@ -257,7 +257,7 @@ namespace OrderEntry
 		{
 			// Deselecting fires before the index changes, so this still holds the old tab, and
 			// TabChanged can return to it.
-			buf = ((TabControl)sender).SelectedIndex;//設定前に現在のＩｎｄｅｘを「ひとつ前」として保持しておく
+			workCounter = ((TabControl)sender).SelectedIndex;//設定前に現在のＩｎｄｅｘを「ひとつ前」として保持しておく
 		}
 		public virtual void On_TabCntMain_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -283,7 +283,7 @@ namespace OrderEntry
                     FloatFormRecord tg = (FloatFormRecord)TabCntMain.SelectedTab.Tag;
                     if (this.ClickInvoker.Appeared(tg.OwnerForm)) tg.OwnerForm.Close();
                 }
-                if (sender is TabControl) SharedState.MacroRecorder.WriteMacro((TabControl)sender, true);
+                if (sender is TabControl) SharedState.Vocabulary.WriteMacro((TabControl)sender, true);
             }
 			catch (Exception ex)
 			{

@@ -532,7 +532,7 @@ namespace OrderEntry
             // ctrl + e で エラーログ参照
             if (e.Control && e.KeyCode == Keys.E)
             {
-                SharedState.MacroRecorder.FormShow(LogViewForm.ViewType, null, "", AppStartup.FileLib.fcXLogVw, MainForm2.Instance);
+                SharedState.Vocabulary.FormShow(LogViewForm.ViewType, null, "", AppStartup.FileLib.fcXLogVw, MainForm2.Instance);
             }
             // ctrl + M で 下部表示の占めるサイズを上下させる。
             if (e.Control && e.KeyCode == Keys.M && this.BtnUD.Visible)

@@ -266,6 +266,7 @@ namespace OrderEntry {
     protected MacroMenuItem BtnDirect;
     protected MacroMenuItem BtnKoItem;
     Label valueCaptionLabel;
+    Label LblTxMessage;
     public MonthCalendar Calendar;
     public TransactionPanel DPnlSort;
     protected Panel plSort;

@@ -419,11 +419,11 @@ namespace OrderEntry
                     PnlBaseMain.Panel2, PnlBaseMain, FrmCnt.UseBtnAll, true,
                     null);
 
-                ActiveDh = MainDh; ActiveData = MainDh.Db; ActivePnl = PnlBaseMain;
+                ActiveDh = MainDh; ActiveData = MainDh.Database; ActivePnl = PnlBaseMain;
 
                 SetDesNameBtn();
 
-                MainData = MainDh.Db;
+                MainData = MainDh.Database;
                 PrevDh = MainDh;
 
                 if (FrmCnt.UseBarMaster)
@@ -569,7 +569,7 @@ namespace OrderEntry
                     SetAllDh(ref SubDh, null, 1, TabSub, FrmCnt.UseSubMei, PnlBaseSub.Panel1,
                             PnlBaseSub.Panel2, PnlBaseSub, FrmCnt.UseBtnAll, true,
                             null);
-                    SubData = SubDh.Db;
+                    SubData = SubDh.Database;
                 }
                 else
                 {
@@ -598,14 +598,14 @@ namespace OrderEntry
                 ClickInvoker.SetFill(PnlNaviMeisai, BasePnlCenter.Panel1, LblUeBtn.Top + LblUeBtn.Top + LblUeBtn.Height, 0);
                 if (FrmCnt.UseNaviPanel)
                 {
-                    BasePnlCenter.Spltr.MinSize = 0;
+                    BasePnlCenter.Splitter.MinSize = 0;
                     BasePnlCenter.Panel1.BorderStyle = BorderStyle.Fixed3D;
                     PnlNaviMeisai.SizeChanged += PnlUeMeisai_SizeChanged;
                 }
                 else
                 {
                     BasePnlCenter.Panel1.Visible = false;
-                    BasePnlCenter.Spltr.Visible = false;
+                    BasePnlCenter.Splitter.Visible = false;
                     BasePnlCenter.SplitterDistance = 0;
                 }
 
@@ -632,7 +632,7 @@ namespace OrderEntry
                 LoadYobidasiButtons();
                 // The image button works only against a main table that has a CODE field, so it is
                 // removed when that field is missing.
-                if (!MainDh.Db.FieldExist("CODE"))
+                if (!MainDh.Database.FieldExist("CODE"))
                 {
                     BarGazou.Items.Remove(BtnImage);
                 }
@@ -783,7 +783,7 @@ namespace OrderEntry
 
                 DPnlCale.BtnDo.Click += OnCalendarOkClick;
                 DPnlCale.BtnCancel.Click += DPnlCale_BtnCancel_Click;
-                DPnlCale.Header.LblSpc1.Text = "  ";
+                DPnlCale.Header.LeftSpacer.Text = "  ";
                 DPnlCale.Header.Items.Remove(DPnlCale.BtnDo);
                 // BtnDo is removed first so the Insert moves it rather than adding a second copy.
                 // It goes to index 3 with a blank label at 4 as a spacer, so the header must
@@ -798,7 +798,7 @@ namespace OrderEntry
                 // empty state.
                 DPnlCale_BtnCancel_Click(sender, e);
 
-                if (MainDh.nv.Items.Contains(MainDh.nvDel))
+                if (MainDh.Navigator.Items.Contains(MainDh.nvDel))
                 {
                     DeleteToggle.Enabled = SystemSettings.HideDeleteButton == 1;
                 }

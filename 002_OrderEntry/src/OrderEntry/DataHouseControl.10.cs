@@ -650,7 +650,7 @@ namespace OrderEntry
 			return "";
 		}
 
-		public List<string> SetBetumei(string fld, bool delAs, bool UseSort = false)
+		public List<string> SetBetumei(string fld, bool delAs = true, bool UseSort = false)
         {
 			BetumeiContext ctx = new BetumeiContext();
 			ctx.owner = this;
@@ -988,7 +988,7 @@ namespace OrderEntry
 
 		}
 
-		public string SiboriWhereBun(Panel sp, bool _Do, bool _And, string Betu)
+		public string SiboriWhereBun(Panel sp, bool _Do, bool _And, string Betu = "")
 		{
 			string WhereStr = "";
 			string OpeStr;

@@ -914,9 +914,9 @@ namespace OrderEntry
             {
                 // When a custom handler is set and events are on, it replaces the default
                 // colouring entirely.
-                if (requiredColorHandler != null && StartEvent)      //スレッドがぶつからない様に
+                if (On_SetRequiredColor != null && StartEvent)      //スレッドがぶつからない様に
                 {
-                    requiredColorHandler.Invoke(OnNullErr);
+                    On_SetRequiredColor.Invoke(OnNullErr);
                     return;
                 }
 

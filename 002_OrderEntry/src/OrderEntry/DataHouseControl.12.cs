@@ -948,7 +948,7 @@ namespace OrderEntry
             this.Grid.Size = new System.Drawing.Size(178, 99);
             this.Grid.TabIndex = 9003;
             this.Grid.Text = "g";
-            this.Grid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.On_g_CellClick);
+            this.Grid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnGridCellClick);
             this.Grid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.On_g_CellDoubleClick);
             this.Grid.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.On_g_ColumnHeaderMouseClick);
             this.Grid.ColumnHeaderMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.On_g_ColumnHeaderMouseDoubleClick);

@@ -48,7 +48,7 @@ namespace OrderEntry
 
                 if (RowEnd >= 0)
                 {
-                    if (calcFieldHandler != null) calcFieldHandler(this.Grid, RowStrt, RowEnd, this.Database);  //外部用入り口
+                    if (On_CalcFields != null) On_CalcFields(this.Grid, RowStrt, RowEnd, this.Database);  //外部用入り口
                     string ResValStr;
                     Type ValType;
 
@@ -345,7 +345,7 @@ namespace OrderEntry
         /// the SQL. Text that parses as a number, including an exponent or group separators, is
         /// returned as is. Anything else is quoted, so it still forms a single literal.
         /// </summary>
-        private static string ToSqlNumericLiteral(string value)
+        private string ToSqlNumericLiteral(string value)
         {
             if (string.IsNullOrEmpty(value)) return value;
             decimal num;

@@ -103,7 +103,7 @@ namespace OrderEntry
 		/// over the given link and returns early, so none of the toolbar, search panel or attribute
 		/// setup below runs in that case.
 		/// </summary>
-		public DataHouseControl(DataEntryForm _Frm, bool _UseMei, Panel _PnlM, Panel _PnlG, SplitPanelControl _PnlBase, bool UseBtnAll, int _gNum, DataHouseControl aDh, InventoryCalculator LL_Dh = null)
+		public DataHouseControl(DataEntryForm _Frm = null, bool _UseMei = false, Panel _PnlM = null, Panel _PnlG = null, SplitPanelControl _PnlBase = null, bool UseBtnAll = false, int _gNum = 0, DataHouseControl aDh = null, InventoryCalculator LL_Dh = null)
 		{
 			if (DesignMode) return;
 
@@ -465,7 +465,7 @@ namespace OrderEntry
 			Grid.CellValueChanged += OnCellValueChanged;
 			Grid.CellEnter += On_g_CellEnter;
 			EditField.VisibleChanged += UpdateEditFieldCaption;
-			EditField.Dh = this;
+			EditField.Host = this;
 
 			SetReadOnlyAndColor(OwnerFrm.ThisFunc);
 
@@ -567,10 +567,10 @@ namespace OrderEntry
 			#region EditVal
 
 			EditVal.Name = "EditVal";
-			EditVal.cmbBx0.ToolTipText = AlneNix.MessageTranslator.TransMsg(30012) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43734);
-			EditVal.cmbBx0.KeyDown += OnSearchKeyDown;
+			EditVal.valueCombo.ToolTipText = AlneNix.MessageTranslator.TransMsg(30012) + "\r\n" + AlneNix.MessageTranslator.TransMsg(43734);
+			EditVal.valueCombo.KeyDown += OnSearchKeyDown;
 			EditVal.TextBox.Width = ConfigSettings.EditSearchWidth;
-			EditVal.cmbBx0.Width = ConfigSettings.EditSearchWidth;
+			EditVal.valueCombo.Width = ConfigSettings.EditSearchWidth;
 			EditVal.MouseDown += OnSearchMouseUp;
 			EditVal.GotFocus += OnSearchEnter;
 			EditVal.LostFocus += OnHistoryLeave;
@@ -646,8 +646,8 @@ namespace OrderEntry
 			if (EditVal._isCombo)
 			{
 				var c = filterCombo.SelectedIndex;
-				EditVal.cmbBx0.Text = gg.val;
-				EditVal.cmbBx0.Focus();
+				EditVal.valueCombo.Text = gg.val;
+				EditVal.valueCombo.Focus();
 				filterCombo.SelectedIndex = c;
 			}
 			else

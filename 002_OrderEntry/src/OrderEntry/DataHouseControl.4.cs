@@ -302,5 +302,20 @@ namespace OrderEntry
             // applies.
             Grid.DataSource = bSrc;
         }
+
+        /// <summary>
+        /// Colours the BUNR cell of each row with the colour stored for its classification
+        /// (GENERAL/BUNRCOLOR in AppGlobals.BunrColorDict, keyed by the ColorStart/ColorChar part
+        /// of the value). Without a BUNR column nothing changes.
+        /// </summary>
+        public void SetBunrColor()
+        {
+            if (BunrPos < 0 || BunrPos >= Grid.ColumnCount) return;
+            foreach (DataGridViewRow row in Grid.Rows)
+            {
+                row.Cells[BunrPos].Style.BackColor = Messenger.BunrColor(ConfigSettings.ColorStart, ConfigSettings.ColorChar,
+                    Messenger.ConvS(row.Cells[BunrPos].Value), Color.Empty, AppGlobals.BunrColorDict);
+            }
+        }
     }
 }

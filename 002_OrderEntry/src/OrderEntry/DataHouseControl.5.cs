@@ -557,7 +557,7 @@ namespace OrderEntry
                 if (!NoDispList.Contains(AFld))
                 {
                     // 特定画面では TREE・LVLnn 項目の入力欄は作らない
-                    if (!((Form)OwnerFrm).In(new Form[] { BomDetailForm.CurrentForm, BomMasterForm.Instance, HPumr.Instance, ItemMasterForm.Current })
+                    if (!((Form)OwnerFrm).In(new Form[] { BomDetailForm.CurrentForm, BomMasterForm.Instance, ItemDetailForm.Instance, ItemMasterForm.Current })
                         || AFld != "TREE" && (!AFld.StartsWith("LVL") || AFld.Length != 5))
                     {
                         MakeEditDB(pnl, Hint,

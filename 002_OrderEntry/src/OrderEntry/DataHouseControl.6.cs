@@ -318,6 +318,20 @@ namespace OrderEntry
             GetData(MemoSQL.Text, true, null);
         }
 
+        /// <summary>
+        /// Runs the finished SQL into Database, binds the grid to the new table, recalculates the
+        /// computed columns and lets the owner form react through AfterGetData. Gives false when
+        /// the query returns no rows.
+        /// </summary>
+        public bool GetData(string SQL, bool SetDef = true, bool? isLocal = null)
+        {
+            bool ret = Database.GetSQL(SQL, SetDef, isLocal);
+            bSrc.DataSource = Database.Table;
+            CallCalcFields(false);
+            if (OwnerFrm != null) OwnerFrm.AfterGetData(this);
+            return ret;
+        }
+
         public void GetSiboriData(bool SetDef = true, bool? isLocal = null)
         {
             MemoSQL!.Clear();

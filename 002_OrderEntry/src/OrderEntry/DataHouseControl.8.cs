@@ -1112,11 +1112,11 @@ namespace OrderEntry
                 return;
             }
 
-            if (this.focusEvent != null
+            if (this.On_MeisaiFocus != null
                 &&
                 this.StartEvent == true)
             {
-                this.focusEvent(this);
+                this.On_MeisaiFocus(this);
             }
             else
             {

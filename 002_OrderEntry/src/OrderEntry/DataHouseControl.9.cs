@@ -665,7 +665,7 @@ namespace OrderEntry
                 {
                     fn = Grid.Columns[f].HeaderText;
                 }
-                idxstr += fn + ":" + Database.ToStr(Database.Table.Rows[Database.CurrentIndex][f], ft) + " / ";
+                idxstr += fn + ":" + Database.ToDisplayString(Database.Table.Rows[Database.CurrentIndex][f], ft) + " / ";
 			}
 			if (idxstr != "") {
 				// Drops the trailing " / ". For example, "No:5 / Eda:1 / " becomes "No:5 / Eda:1".

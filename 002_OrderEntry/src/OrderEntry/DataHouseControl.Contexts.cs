@@ -78,14 +78,14 @@ namespace OrderEntry
             internal int FindFreeKBan()
             {
                 int num = getIntValue("KBAN") + 1;
-                if (owner.Sql.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + owner.Sql.MakePOrderEKStr(getStringValue("PORDER"), getIntValue("PEDA"), num, "")) >= 1)
+                if (owner.Sql.GetIntParams("select count(PORDER) from " + AppStartup.SlipTbl + " where PORDER={0} and PEDA={1} and KBAN={2}", getStringValue("PORDER"), getIntValue("PEDA"), num) >= 1)
                 {
                     int max = owner.Sql.GetMaxKBan(getStringValue("PORDER"), getIntValue("PEDA"));
-                    if (owner.Sql.GetDcm("select sum(JITU+JITU0) from " + AppStartup.SActTbl + " where " + owner.Sql.MakePOrderEKStr(getStringValue("PORDER"), getIntValue("PEDA"), max, "")) > 0m)
+                    if (owner.Sql.GetDcmParams("select sum(JITU+JITU0) from " + AppStartup.SActTbl + " where PORDER={0} and PEDA={1} and KBAN={2}", getStringValue("PORDER"), getIntValue("PEDA"), max) > 0m)
                     {
                         for (int i = num; i < max; i++)
                         {
-                            if (owner.Sql.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + owner.Sql.MakePOrderEKStr(getStringValue("PORDER"), getIntValue("PEDA"), i, "")) == 0)
+                            if (owner.Sql.GetIntParams("select count(PORDER) from " + AppStartup.SlipTbl + " where PORDER={0} and PEDA={1} and KBAN={2}", getStringValue("PORDER"), getIntValue("PEDA"), i) == 0)
                             {
                                 return i;
                             }
@@ -103,11 +103,11 @@ namespace OrderEntry
             internal int FindPrevKBan()
             {
                 int num = getIntValue("KBAN") - 1;
-                if (owner.Sql.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + owner.Sql.MakePOrderEKStr(getStringValue("PORDER"), getIntValue("PEDA"), num, "")) >= 1)
+                if (owner.Sql.GetIntParams("select count(PORDER) from " + AppStartup.SlipTbl + " where PORDER={0} and PEDA={1} and KBAN={2}", getStringValue("PORDER"), getIntValue("PEDA"), num) >= 1)
                 {
                     for (int i = num - 1; i > 0; i--)
                     {
-                        if (owner.Sql.GetInt("select count(PORDER) from " + AppStartup.SlipTbl + " where " + owner.Sql.MakePOrderEKStr(getStringValue("PORDER"), getIntValue("PEDA"), i, "")) == 0)
+                        if (owner.Sql.GetIntParams("select count(PORDER) from " + AppStartup.SlipTbl + " where PORDER={0} and PEDA={1} and KBAN={2}", getStringValue("PORDER"), getIntValue("PEDA"), i) == 0)
                         {
                             return i;
                         }

@@ -349,7 +349,7 @@ namespace OrderEntry
         public void FromRAct(string StartFDate, string LastFDate)
         {
             // The shipment table name comes from settings and is read inside the transaction.
-            Func<string> RN = () => { return AppSettings.ReferRactName(); };
+            Func<string> RN = () => { return AppStartup.Network.ReferRactName(); };
             string sNotice, sYMD, sJRate, sRact;
             int nRec;
             string sTable = "";
@@ -438,18 +438,18 @@ namespace OrderEntry
         {
             if (MainRadioGroup._ItemIndex >= 0)
             {
-                FormHelper.FormShow(TankForm.FormType, null, "", AppStartup.FileLib.fcMTank, MainForm2.Instance);
-                TankForm.Instance.MainDh.sp.Switch(1);
+                LayoutManager.FormShow(TankForm.FormType, null, "", AppStartup.FileLib.fcMTank, MainForm2.Instance);
+                TankForm.Instance.MainDh.SearchPanel.Switch(1);
             }
             else if (SubRadioGroup._ItemIndex >= 0)
             {
-                FormHelper.FormShow(LJBar.FormType, null, "", AppStartup.FileLib.fcQZaik, MainForm2.Instance);
-                LJBar.Instance.MainDh.sp.Switch(1);
+                LayoutManager.FormShow(QZaikForm.FormType, null, "", AppStartup.FileLib.fcQZaik, MainForm2.Instance);
+                QZaikForm.Instance.MainDh.SearchPanel.Switch(1);
             }
             else if (FourthChoice._ItemIndex >= 0)
             {
-                FormHelper.FormShow(ZoldStockForm.FormType, null, "", AppStartup.FileLib.fcQZold, MainForm2.Instance);
-                ZoldStockForm.Current.MainDh.sp.Switch(1);
+                LayoutManager.FormShow(ZoldStockForm.FormType, null, "", AppStartup.FileLib.fcQZold, MainForm2.Instance);
+                ZoldStockForm.Current.MainDh.SearchPanel.Switch(1);
             }
             else
             {
@@ -532,8 +532,8 @@ namespace OrderEntry
 
         void OnOpenCostFormClick(object sender, EventArgs e)
         {
-            FormHelper.FormShow(JikaForm.ThisType2, null, "", AppStartup.FileLib.fcMJika, MainForm2.Instance);
-            JikaForm.Instance.MainDh.sp.Switch(1);
+            LayoutManager.FormShow(JikaForm.ThisType2, null, "", AppStartup.FileLib.fcMJika, MainForm2.Instance);
+            JikaForm.Instance.MainDh.SearchPanel.Switch(1);
         }
 
         void OnApplyCostClick(object sender, EventArgs e)
@@ -573,7 +573,7 @@ namespace OrderEntry
                 string sTWhere = "";
                 // The filter comes from the current search on TankForm. With no filter, the update
                 // applies to every row of the table.
-                FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
+                LayoutManager.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
                 if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     // MakeWhereStrKouseiHyouji can return an extra SQL prefix in sExtWhere, which
@@ -608,7 +608,7 @@ namespace OrderEntry
                 string sSelect, sFrom, sWhere;
                 string sExtWhere = "";
                 string sTWhere = "";
-                FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
+                LayoutManager.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
                 if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     sWhere = TankForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(sWhere, out sExtWhere, true);
@@ -658,7 +658,7 @@ namespace OrderEntry
                 string sSelect, sFrom, sWhere;
                 string sExtWhere = "";
                 string sTWhere = "";
-                FormHelper.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
+                LayoutManager.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
                 if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     sWhere = TankForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(sWhere, out sExtWhere, true);
@@ -731,7 +731,7 @@ namespace OrderEntry
             string sNotice;
             string sTable = AppStartup.ZaikTbl;
             string sExtWhere = "";
-            DataEntryForm fo = LJBar.Instance;
+            DataEntryForm fo = QZaikForm.Instance;
             if (ZOldMode)
             {
                 sNotice = MessageTranslator.TransMsg(42607);
@@ -764,7 +764,7 @@ namespace OrderEntry
                 string sSelect, sFrom, sWhere;
                 string sExtWhere2 = "";
                 string sTWhere = "";
-                FormHelper.GetSQLStr(fo, out sSelect, out sFrom, out sWhere);
+                LayoutManager.GetSQLStr(fo, out sSelect, out sFrom, out sWhere);
                 if (AlneNix.TextExtensions.isNotNull(sWhere))
                 {
                     // The search filter is combined with the month condition before being turned

@@ -23,7 +23,7 @@ namespace OrderEntry{
       string ZMsgNew = AlneNix.MessageTranslator.TransMsg(29460); //"グループ商品の単価を更新します。"
       string ZTblName = AlneNix.AppStartup.ZaikTbl;
       string Z4MMDD = "";
-      DataEntryForm ZHyouziData = LJBar.Instance;
+      DataEntryForm ZHyouziData = QZaikForm.Instance;
 
       if( ZOldMode ) {
         ZMsgNew = AlneNix.MessageTranslator.TransMsg(42608);
@@ -51,7 +51,7 @@ namespace OrderEntry{
           string ZKenOr = "";
           // ZOKense is the view's filter condition. When it is empty, ZKensu stays empty and every
           // matching stock row is updated.
-          FormHelper.GetSQLStr(ZHyouziData,out ZFrom,out ZWhere,out ZOKense);
+          LayoutManager.GetSQLStr(ZHyouziData,out ZFrom,out ZWhere,out ZOKense);
           if( AlneNix.TextExtensions.isNotNull(ZOKense) ) {
             ZOKense = Dialogs.AddWhere(Database.BetweenAnd(ZOKense,Z4MMDD));
             // ZKenOr comes back as a prefix that must precede each statement. That is why it is
@@ -111,7 +111,7 @@ namespace OrderEntry{
           string ZOKense;
           string ZKensu = "";
           string ZKenOr = "";
-          FormHelper.GetSQLStr(JikaForm.Instance,out ZFrom,out ZWhere,out ZOKense);
+          LayoutManager.GetSQLStr(JikaForm.Instance,out ZFrom,out ZWhere,out ZOKense);
           if( AlneNix.TextExtensions.isNotNull(ZOKense) ) {
             ZOKense = JikaForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(ZOKense,out ZKenOr,true);
             if( AlneNix.TextExtensions.isNotNull(ZOKense) ) {
@@ -150,7 +150,7 @@ namespace OrderEntry{
           string ZOKense;
           string ZKensu = "";
           string ZKenOr = "";
-          FormHelper.GetSQLStr(JikaForm.Instance,out ZFrom,out ZWhere,out ZOKense);
+          LayoutManager.GetSQLStr(JikaForm.Instance,out ZFrom,out ZWhere,out ZOKense);
           if( AlneNix.TextExtensions.isNotNull(ZOKense) ) {
             ZOKense = JikaForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(ZOKense,out ZKenOr,true);
             if( AlneNix.TextExtensions.isNotNull(ZOKense) ) {
@@ -349,8 +349,8 @@ namespace OrderEntry{
       InfoPanelB.Switch(ContentPanel);
       EighthChoice._ItemIndex = 0;
       // The default range comes from the current-month start and end settings, cut to YYYYMM.
-      InfoInputB._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuStartDate,0,6);
-      EndDateInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuEndDate,0,6);
+      InfoInputB._StrVal = AlneNix.TextExtensions.Substr(AlneNix.AppStartup.Network.TogetuStartDate,0,6);
+      EndDateInput._StrVal = AlneNix.TextExtensions.Substr(AlneNix.AppStartup.Network.TogetuEndDate,0,6);
       CaptionedDateBoxA._StrVal = "";
     }
     private void UpdateSlipRates( object sender,EventArgs e ) {
@@ -434,8 +434,8 @@ namespace OrderEntry{
     private void OpenExchangePanel( object sender,EventArgs e ) { //□通貨掛率更新
       ExchangePanel.Switch(ContentPanel);
       FifthChoice._ItemIndex = 0;
-      ExchangeStartInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuStartDate,0,6);
-      ExchangeEndInput._StrVal = AlneNix.TextExtensions.Substr(AppStartup.Network.TogetuEndDate,0,6);
+      ExchangeStartInput._StrVal = AlneNix.TextExtensions.Substr(AlneNix.AppStartup.Network.TogetuStartDate,0,6);
+      ExchangeEndInput._StrVal = AlneNix.TextExtensions.Substr(AlneNix.AppStartup.Network.TogetuEndDate,0,6);
       CaptionedDateBoxB._StrVal = "";
       CaptionedDateBoxB.EditDbEdt0.Width = 50;
       CaptionedDateBoxB.Width = CaptionedDateBoxB.EditDbEdt0.Left + CaptionedDateBoxB.EditDbEdt0.Width + 2;
@@ -573,10 +573,10 @@ namespace OrderEntry{
         }
         // The period settings are saved right away, before the stock steps run. A later failure
         // does not undo them.
-        AppStartup.Network.ZenkiStartDate = tDate;
-        AppStartup.Network.ToukiStartDate = fDate;
-        NoteTextA.Text = AppStartup.Network.ToukiStartDate;
-        NoteTextB.Text = AppStartup.Network.ZenkiStartDate;
+        AlneNix.AppStartup.Network.ZenkiStartDate = tDate;
+        AlneNix.AppStartup.Network.ToukiStartDate = fDate;
+        NoteTextA.Text = AlneNix.AppStartup.Network.ToukiStartDate;
+        NoteTextB.Text = AlneNix.AppStartup.Network.ZenkiStartDate;
       }
       if( NoteDateBoxB.Checked ) {
         ZOK = MakeKishoZaik();

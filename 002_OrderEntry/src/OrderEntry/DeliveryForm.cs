@@ -359,7 +359,7 @@ namespace OrderEntry
             GridToDh(MainDh);
 
             MainDh.On_nvPut_Click(sender, e);
-            if (MainDh.result == SQLOut.Ok)
+            if (MainDh.result == AppGlobals.KoushinResult.Succeed)
             {
                 MainDh.Database.AcceptChanges();
                 SetBtnAndSkipFlg(false);

@@ -224,7 +224,7 @@ namespace OrderEntry
     {
       if (MainDh.Database.DbState != DataRowState.Added)
       {
-        FormHelper.Click(MainDh.nvAdd);
+        ClickInvoker.Click(MainDh.nvAdd);
       }
 
       // 採番した指示番号を設定する。
@@ -334,19 +334,19 @@ namespace OrderEntry
       BarGazou.Visible = slctNavikVsb;
       printButton.Enabled = slctNavikVsb;
 
-      FormHelper.SortToolBar(this, PnlHeader);
+      ClickInvoker.SortToolBar(this, PnlHeader);
     }
 
     private void OnVnvDelvClick(object sender, EventArgs e)
     {
       StatefulToolStrip.SetBtnsVisible(delvViewButton, false);
-      FormHelper.SortToolBar(nvDelv.FindForm(), (Panel)nvDelv.Parent);
+      ClickInvoker.SortToolBar(nvDelv.FindForm(), (Panel)nvDelv.Parent);
     }
 
     private void OnVnvKekkaClick(object sender, EventArgs e)
     {
       StatefulToolStrip.SetBtnsVisible(kekkaViewButton, false);
-      FormHelper.SortToolBar(this, PnlHeader);
+      ClickInvoker.SortToolBar(this, PnlHeader);
     }
 
     public override void TX00_KeyDown(Object sender, KeyEventArgs e)
@@ -362,7 +362,7 @@ namespace OrderEntry
 
       if (e.KeyCode == AppStartup.Network.KeyMainBtn)
       {
-        FormHelper.ClickV(mainButton, ref e);
+        ClickInvoker.ClickV(mainButton, ref e);
         return;
       }
       base.TX00_KeyDown(sender, e);
@@ -395,7 +395,7 @@ namespace OrderEntry
         decimal CL_;
         // With this setting the slack lead (Lead2) is left out of the delivery date. The same
         // condition below also drops addKouki2 from the production lead.
-        if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
+        if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || delvOrigin == DeliveryKind.Two)))
         {
           CL_ = item.Lead;
         }
@@ -421,7 +421,7 @@ namespace OrderEntry
         TRc_.NDate = parent.NDate;
       }
 
-      if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || app == DeliveryKind.Two)))
+      if (AppStartup.Network.UseYoyuuLead == 2 || (AppStartup.Network.UseYoyuuLead == 1 && (delvTarget == DeliveryKind.Two || delvOrigin == DeliveryKind.Two)))
       {
         addKouki2 = 0;
       }
@@ -681,7 +681,7 @@ namespace OrderEntry
         //----------------
         // 製品作り方式
         //----------------
-        DecodeSourceFlags(MainData.MovingAverage, MainData.MovingAverage2, MainData.BunkatuH, out delvTarget, out app, out seibanMode);
+        DecodeSourceFlags(MainData.MovingAverage, MainData.MovingAverage2, MainData.BunkatuH, out delvTarget, out delvOrigin, out seibanMode);
         // The return value is ignored. ret_k collects the count passed back through scan.
         this.AllocateItemLine(0, TRc_, SiyRc_, MainData.Opt, 0, 0, ref ret_k);
       }
@@ -761,7 +761,7 @@ namespace OrderEntry
     {
       TItemMemoryRc TIchiRc_ = new TItemMemoryRc();
       SqlHelper.GetItemRc(line.Code, line.Bumo, ref TIchiRc_);
-      line.HVol = SqlHelper._SiyouVol(baseVol, siyou, siyouW, siyouF, TIchiRc_.Furyou, 0);
+      line.HVol = SqlHelper.CalcUsageVol(baseVol, siyou, siyouW, siyouF, TIchiRc_.Furyou, 0);
       line.AHVol = line.HVol;
 
       // 納入量

@@ -28,7 +28,7 @@ namespace OrderEntry
             int CheckRowNumber;
             // Taken before filtering, so the message below can tell "rows were selected but all
             // were excluded" apart from "nothing was selected".
-            bool IsSelectedChecked = MainDh.lrh.SelectedRows.Count > 0;
+            bool IsSelectedChecked = MainDh.Grid.SelectedRows.Count > 0;
 
             List<int> SelectedList = MainDh.SelectedList(9);
             CheckRowNumber = SelectedList.Count;
@@ -41,18 +41,18 @@ namespace OrderEntry
                     // 行のSTATUSが「取消」
                     // 得意先が未入力
                     // 納品No・納品日が未入力
-                    if (AlneNix.TextExtensions.In(UiMessages.ConvI(MainDh.Db.Table.Rows[SelectedList[i]]["RSTATUS"]), new int[] { 2, 3 }) ||
-                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Db.Table.Rows[SelectedList[i]]["CUST"]))||
-                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Db.Table.Rows[SelectedList[i]]["NOUBA"]))||
-                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Db.Table.Rows[SelectedList[i]]["NDATE"])))
+                    if (AlneNix.TextExtensions.In(UiMessages.ConvI(MainDh.Database.Table.Rows[SelectedList[i]]["RSTATUS"]), new int[] { 2, 3 }) ||
+                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Database.Table.Rows[SelectedList[i]]["CUST"]))||
+                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Database.Table.Rows[SelectedList[i]]["NOUBA"]))||
+                        AlneNix.TextExtensions.isNull(UiMessages.ConvS(MainDh.Database.Table.Rows[SelectedList[i]]["NDATE"])))
                     {
                         // The excluded row is also deselected in the grid, so the user can see
                         // which rows will not be processed.
-                        for (i2 = 0; i2 < MainDh.lrh.SelectedRows.Count; i2++)
+                        for (i2 = 0; i2 < MainDh.Grid.SelectedRows.Count; i2++)
                         {
-                            if (SelectedList[i] == MainDh.lrh.SelectedRows[i2].Index)
+                            if (SelectedList[i] == MainDh.Grid.SelectedRows[i2].Index)
                             {
-                                MainDh.lrh.SelectedRows[i2].Selected = false;
+                                MainDh.Grid.SelectedRows[i2].Selected = false;
                                 break;
                             }
                         }

@@ -214,7 +214,7 @@ AppStartup.Counter.Count_CancelExit();
 if(!line.OyaZaikoAri){
 int ema,ema2,bunkatuH;
 LoadEmaValues(line.SOrder,line.IraiEda,out ema,out ema2,out bunkatuH);
-DecodeSourceFlags(ema,ema2,bunkatuH,out delvTarget,out app,out seibanMode);
+DecodeSourceFlags(ema,ema2,bunkatuH,out delvTarget,out delvOrigin,out seibanMode);
 string allocDate;
 bool inStock,useStock;
 int doSeiban=SqlHelper.GetDoSeiban(line.Code);
@@ -224,7 +224,7 @@ int gku=SqlHelper.GetGku(line.Vendor);
 // items only when UseZaikInDelv is 1.
 if(TextExtensions.In(doSeiban,AppGlobals.f0_SeibanSet)&&(delvTarget==DeliveryKind.Two||delvTarget==DeliveryKind.One&&gku!=0)){
 useStock=true;}
-else if(TextExtensions.In(doSeiban,AppGlobals.bs_SeibanSet)&&app==DeliveryKind.Two){
+else if(TextExtensions.In(doSeiban,AppGlobals.bs_SeibanSet)&&delvOrigin==DeliveryKind.Two){
 useStock=true;}
 else if(SqlHelper.GetFixLevel(line.Code,line.Bumo)==1){
 useStock=TextExtensions.In(SystemSettings.UseZaikInDelv,new int[]{1});}

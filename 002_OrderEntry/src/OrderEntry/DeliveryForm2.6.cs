@@ -37,7 +37,7 @@ namespace OrderEntry
                     }
                     // A nonzero result from DataKoushin stops the send, so rows are only sent
                     // after the current row has been saved.
-                    if (MainDh.DataKoushin(MainDh.Db.CurrentIndex) != 0) return;
+                    if (MainDh.DataKoushin(MainDh.Database.CurrentIndex) != 0) return;
                 }
 
                 //処理対象の行
@@ -48,13 +48,13 @@ namespace OrderEntry
                     // not shift rows still to check. The row is also deselected in the grid.
                     for (int a = (RowList.Count - 1); a >= 0; a--)
                     {
-                        if (AppStartup.Ui.ConvI(MainDh.Db.Table.Rows[RowList[a]]["RSTATUS"]) != 0)
+                        if (AppStartup.Ui.ConvI(MainDh.Database.Table.Rows[RowList[a]]["RSTATUS"]) != 0)
                         {
-                            for (int a1 = 0; a1 < MainDh.lrh.SelectedRows.Count; a1++)
+                            for (int a1 = 0; a1 < MainDh.Grid.SelectedRows.Count; a1++)
                             {
-                                if (RowList[a] == MainDh.lrh.SelectedRows[a1].Index)
+                                if (RowList[a] == MainDh.Grid.SelectedRows[a1].Index)
                                 {
-                                    MainDh.lrh.SelectedRows[a1].Selected = false;
+                                    MainDh.Grid.SelectedRows[a1].Selected = false;
                                     break;
                                 }
                             }
@@ -374,7 +374,7 @@ namespace OrderEntry
 
                     }
                 }
-                SharedState.MacroRecorder.ShowLogVw_ShiboriErr();
+                SharedState.Vocabulary.ShowLogVw_ShiboriErr();
 
                 DoSQL(SubDh);
 

@@ -12,7 +12,7 @@ namespace OrderEntry
     {
         public static DeliveryForm2 Frm;
         public StockAllocatorCompat FrmLib;
-        SlipProcessor recordLoader;
+        AlneNix.SlipProcessor recordLoader;
         PartsSearcher recordSearch;
         MrpPlanner recovery;
         DeliveryMemory delvMemory;
@@ -208,7 +208,7 @@ namespace OrderEntry
         public override void Each_Load(object sender, EventArgs e)
         {
             // Lib取得
-            recordLoader = new SlipProcessor(SystemSettings);
+            recordLoader = new AlneNix.SlipProcessor(SystemSettings);
             recordSearch = new PartsSearcher(SystemSettings.Search255NoFMRP);
             delvMemory = new DeliveryMemory();
             pendingList = new SeikMemory2();
@@ -379,9 +379,9 @@ namespace OrderEntry
 
             // 納品情報・結果情報
             slctDelv.BtnV.Image = global::BRABERIO.Properties.Resources.Kensaku;
-            nvDelv.Left = MainDh.nv.Left;
+            nvDelv.Left = MainDh.Navigator.Left;
             kekkaSelector.BtnV.Image = global::BRABERIO.Properties.Resources.Kensaku;
-            kekkaNavigator.Left = MainDh.nv.Left;
+            kekkaNavigator.Left = MainDh.Navigator.Left;
             kekkaNavigator.BindingSource = kekkaBinding;
             nvDelv.BindingSource = delvBinding;
             delvGrid.ParentChanged += new EventHandler(RestoreDelvNav);

@@ -75,21 +75,21 @@ namespace OrderEntry
     /// Message logging to the table is forced on for this run, and the caller's setting is put back
     /// afterwards.
     /// </summary>
-    public int AddForStime(string WhereStr, bool FromItem)
+    public int AddForStime(string WhereStr = "", bool FromItem = true)
     { bool WLog = AppStartup.Network.WriteMsgRirekiToTbl;
       AppStartup.Network.WriteMsgRirekiToTbl = true;
       int lReturn = this.InsertJikaTblForStime(FromItem,true,WhereStr);
       AppStartup.Network.WriteMsgRirekiToTbl = WLog;
       return lReturn;
     }
-    public int AddForStimeKout(string WhereStr, bool FromItem)
+    public int AddForStimeKout(string WhereStr = "", bool FromItem = true)
     { bool WLog = AppStartup.Network.WriteMsgRirekiToTbl;
       AppStartup.Network.WriteMsgRirekiToTbl = true;
       int lReturn = this.InsertJikaTblForStimeKout(FromItem,true,WhereStr);
       AppStartup.Network.WriteMsgRirekiToTbl = WLog;
       return lReturn;
     }
-    public int AddForFlat(string WhereStr, bool FromItem)
+    public int AddForFlat(string WhereStr = "", bool FromItem = true)
     { bool WLog = AppStartup.Network.WriteMsgRirekiToTbl;
       AppStartup.Network.WriteMsgRirekiToTbl = true;
       int lReturn = this.InsertJikaTblForFlat(FromItem,true,WhereStr);
@@ -100,7 +100,7 @@ namespace OrderEntry
     /// Runs all three fills with MsgSw false, so no confirmations or per-step messages appear. It
     /// returns the sum of their counts, for example 3 + 0 + 5 = 8.
     /// </summary>
-    public int AddAll(string WhereStr, bool FromItem)
+    public int AddAll(string WhereStr = "", bool FromItem = true)
     { bool WLog = AppStartup.Network.WriteMsgRirekiToTbl;
       AppStartup.Network.WriteMsgRirekiToTbl = true;
       int lReturn = this.InsertJikaTblForStime(FromItem,false,WhereStr)
@@ -144,7 +144,7 @@ namespace OrderEntry
     /// Adds a default sales-price record for each item that has none. Only items whose department
     /// equals the header's main department are included.
     /// </summary>
-    public int AddProdBaik(string WhereStr, bool FromItem)
+    public int AddProdBaik(string WhereStr, bool FromItem = true)
     { int lReturn = 0;
       int lBID;
       ItemTable buAdd = new ItemTable();
@@ -304,7 +304,7 @@ namespace OrderEntry
     /// DOFUKUSUU 5. Mode 6 matches a prefix or accepts DOFUKUSUU 5, and mode 8 takes GKU 0
     /// sections.
     /// </summary>
-    public int AddTank(string WhereStr, int SyoriMode, bool FromItem)
+    public int AddTank(string WhereStr, int SyoriMode, bool FromItem = true)
     { string SQLStr;
       string SyoriSQL = "";
       int lReturn = 0;

@@ -2994,7 +2994,7 @@ namespace OrderEntry
 
             TSlipRc pte = new TSlipRc();
             TSlipRc pti = new TSlipRc();
-            SlipProcessor slipProcessor = new SlipProcessor(SystemSettings);
+            AlneNix.SlipProcessor slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 
             SlipKey key = new SlipKey();
             List<SlipKey> doneKeys = new List<SlipKey>();

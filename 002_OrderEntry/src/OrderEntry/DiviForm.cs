@@ -385,7 +385,7 @@ namespace OrderEntry {
                 // unless its dialog answer was Yes.
                 if (ActiveDh.SelectedList(0, false).Count >= 1) {//選択された行が、1行以上なら
                     base.On_BtnDel_Click(sender, e);//伝票の削除と同じ
-                    if (ActiveDh.result != DialogButton.Yes) { return; }
+                    if (ActiveDh.result != AppGlobals.KoushinResult.Succeed) { return; }
                 } else {//選択されていなかったら
                     EditCode._StrVal = ActiveData.Code;
                     // Highlighting every grid row of the current code shows the user exactly what

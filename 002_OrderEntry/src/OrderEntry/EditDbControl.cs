@@ -32,7 +32,7 @@ using FrmCurr = OrderEntry.CurrencyForm2;
 using FrmFTnk = OrderEntry.AllocationForm3;
 using FrmZBq = OrderEntry.PaymentForm2;
 using FrmJika = OrderEntry.ApplyOrderForm;
-using FrmTogo = OrderEntry.PHPut;
+using FrmTogo = OrderEntry.TogoSearchForm;
 
 namespace OrderEntry {
     /// <summary>
@@ -1340,11 +1340,11 @@ namespace OrderEntry {
                         EditDbBtn0.Tag = SItemForm.Instance;
                         return;
                     } else if((TextExtensions.In(_DataField, "TOGOCODE") && this.OwnerForm == BomDetailForm.CurrentForm)) {
-                        FormUtil.FormShow(PHPut.FormType, null, "", AppStartup.FileLib.fcSTogo);
-                        PHPut.Instance.andWhere = AppStartup.LedgerDb.IsNull("OYACODE", false);
-                        PHPut.Instance.BringToFront();
-                        PHPut.Instance.LinkedEdt = this;
-                        EditDbBtn0.Tag = PHPut.Instance;
+                        FormUtil.FormShow(TogoSearchForm.FormType, null, "", AppStartup.FileLib.fcSTogo);
+                        TogoSearchForm.Instance.andWhere = AppStartup.LedgerDb.IsNull("OYACODE", false);
+                        TogoSearchForm.Instance.BringToFront();
+                        TogoSearchForm.Instance.LinkedEdt = this;
+                        EditDbBtn0.Tag = TogoSearchForm.Instance;
                         return;
                     } else if(this.OwnerForm == ReplacementForm.Instance) {
                         if(TextExtensions.In(_DataField, "CODE")) {
@@ -1427,7 +1427,7 @@ namespace OrderEntry {
                         SItemForm.Instance.BringToFront();
                         SItemForm.Instance.LinkedEdt = this;
                         EditDbBtn0.Tag = SItemForm.Instance;
-                    } else if(TextExtensions.In(_DataField, "BUMO", "MAINBUMO", "NEXTBUMO", "VENDOR") || (TextExtensions.In(_DataField, "HOKAN") && ((this.dataHost == null || TextExtensions.In(this.dataHost.OwnerFrm, LJBar.Instance, PickActForm.Instance, ItemMasterForm2.Instance))))) {
+                    } else if(TextExtensions.In(_DataField, "BUMO", "MAINBUMO", "NEXTBUMO", "VENDOR") || (TextExtensions.In(_DataField, "HOKAN") && ((this.dataHost == null || TextExtensions.In(this.dataHost.OwnerFrm, QZaikForm.Instance, PickActForm.Instance, ItemMasterForm2.Instance))))) {
                         FormUtil.FormShow(FrmSect.SectionFormType, null, "", AppStartup.FileLib.fcSSect);
                         FrmSect.Frm.BringToFront();
                         FrmSect.Frm.LinkedEdt = this;

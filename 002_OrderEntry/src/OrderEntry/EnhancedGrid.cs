@@ -458,7 +458,7 @@ namespace OrderEntry
 
         public void CallKeyDown(string keystr)
         {
-            SharedState.MacroRecorder.CallKeyDown(typeof(EnhancedGrid), this, keystr);
+            SharedState.Vocabulary.CallKeyDown(typeof(EnhancedGrid), this, keystr);
         }
         #endregion
 
@@ -803,7 +803,7 @@ namespace OrderEntry
 
         #region Locate
 
-        public bool Locate(String Fields, object[] Vals)
+        public bool Locate(String Fields, params object[] Vals)
         {
             // 指定したフィールドの複数の条件を満たす行を見つけます
             bool ret = true;
@@ -1072,7 +1072,7 @@ namespace OrderEntry
         void EnhancedGrid_MouseClick(object sender, MouseEventArgs e)
         {
             multiSelect(e, 1);
-            SharedState.MacroRecorder.WriteMacroGrid(this, true, true);
+            SharedState.Vocabulary.WriteMacroGrid(this, true, true);
         }
 
         private void multiSelect(MouseEventArgs e, int kensuu)
@@ -1094,7 +1094,7 @@ namespace OrderEntry
         {
             if (keyData == Keys.Return)
             {
-                SharedState.MacroRecorder.WriteMacroGrid(this, false, true);
+                SharedState.Vocabulary.WriteMacroGrid(this, false, true);
             }
 
             return base.ProcessCmdKey(ref msg, keyData);
@@ -2347,5 +2347,13 @@ namespace OrderEntry
         }
         #endregion
 
+    }
+
+    /// <summary>
+    /// Modes of SelectedList when no row is selected: with 一行以上行 the current row is taken.
+    /// </summary>
+    public static class IDMode
+    {
+        public const int 一行以上行 = 1;
     }
 }

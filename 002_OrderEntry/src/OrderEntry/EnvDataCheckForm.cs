@@ -1508,7 +1508,7 @@ namespace OrderEntry {
 
 			AccountingFormatter DpSq = new AccountingFormatter(DisplaySettings);
 			PartsSearcher Searcher = new PartsSearcher(DisplaySettings.Search255NoFMRP);
-			SlipProcessor SlipProc = new SlipProcessor(DisplaySettings);
+			AlneNix.SlipProcessor SlipProc = new AlneNix.SlipProcessor(DisplaySettings);
 			// Nothing runs while an allocation job is in progress. Because this check always runs
 			// first, the form simply closes.
 			if (DpSq.HikiTochuuAri(1)) {

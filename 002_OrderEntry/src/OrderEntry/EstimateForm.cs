@@ -575,7 +575,7 @@ namespace OrderEntry
             //選択解除/印刷前の加工①
             this.MainDh.Grid.ClearSelection();
             DataRowEditor pDh = new DataRowEditor();
-            DataRowEditor pDbDh = FormHelper.DbFilter(this.MainDh, MessageTranslator.TransMsg(1936), true);
+            DataRowEditor pDbDh = ClickInvoker.DbFilter(this.MainDh, MessageTranslator.TransMsg(1936), true);
             if (pDbDh == null)
                 return;
             // A copy of the filtered table is used so print-time column changes never alter the
@@ -635,7 +635,7 @@ namespace OrderEntry
                 else
                     if (AppStartup.Network.ExcelPrintAuto.In(new int[] { 1, 2, 3 }))
                 {
-                    FormHelper.OpenExcel(DesignDir + this.SystemSettings.ExcelDesignNameMitu, "",
+                    ClickInvoker.OpenExcel(DesignDir + this.SystemSettings.ExcelDesignNameMitu, "",
                         AppStartup.Network.ExcelPrintAuto.In(new int[] { 2, 3 }));
                 }
                 else

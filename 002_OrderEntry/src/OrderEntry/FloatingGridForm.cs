@@ -115,26 +115,26 @@ namespace OrderEntry {
                 // Index 2 places BtnAll after BtnTitle and the separator.
                 BarTitle.Items.Insert(2, FormRc.Database.BtnAll);
                 FormRc.Database.BtnAll.Visible = true;
-                FormRc.Database.nv.Parent = PnlHeader;
+                FormRc.Database.Navigator.Parent = PnlHeader;
                 FormRc.Database.nvAdd.Enabled = false;
                 FormRc.Database.nvCancel.Enabled = false;
                 FormRc.Database.nvCopy.Enabled = false;
                 FormRc.Database.nvDel.Enabled = false;
                 FormRc.Database.nvPut.Enabled = false;
-                FormRc.Database.slct.Parent = PnlHeader;
+                FormRc.Database.SearchStrip.Parent = PnlHeader;
 
                 // sp is parented to the form itself, not the header. BringToFront keeps it above
                 // PnlBase when it is showing.
-                FormRc.Database.sp.Parent = this;
-                if (FormRc.Database.sp.Visible) {
-                    FormRc.Database.sp.BringToFront();
+                FormRc.Database.SearchPanel.Parent = this;
+                if (FormRc.Database.SearchPanel.Visible) {
+                    FormRc.Database.SearchPanel.BringToFront();
                 }
 
                 // Each handler added here is removed in FormClosing; if one is added here without
                 // a matching removal, closing leaves it attached.
                 FormRc.Database.BtnAll.MouseDown += new System.Windows.Forms.MouseEventHandler(this.BtnAll_MouseDown);
-                FormRc.Database.BtnVnv.Click += new System.EventHandler(this.HeaderButton_Click);
-                FormRc.Database.slct.BtnV.Click += new System.EventHandler(this.HeaderButton_Click);
+                FormRc.Database.BtnNavVisible.Click += new System.EventHandler(this.HeaderButton_Click);
+                FormRc.Database.SearchStrip.BtnV.Click += new System.EventHandler(this.HeaderButton_Click);
                 FormRc.Database.BtnDo.Click += new System.EventHandler(this.BtnDo_Click);
             }
             SortHeader();
@@ -184,7 +184,7 @@ namespace OrderEntry {
                     // The same index 2 used in Form_Shown, so BtnAll goes back to its slot on the
                     // screen's bar.
                     BaseForm.BarTitle.Items.Insert(2, FormRc.Database.BtnAll);
-                    FormRc.Database.nv.Parent = BaseForm.PnlHeader;
+                    FormRc.Database.Navigator.Parent = BaseForm.PnlHeader;
                     // The edit buttons come back enabled only if the grid was editable before
                     // floating, taken from OrgReadOnly.
                     FormRc.Database.nvAdd.Enabled = (!OrgReadOnly);
@@ -192,11 +192,11 @@ namespace OrderEntry {
                     FormRc.Database.nvCopy.Enabled = (!OrgReadOnly);
                     FormRc.Database.nvDel.Enabled = (!OrgReadOnly);
                     FormRc.Database.nvPut.Enabled = (!OrgReadOnly);
-                    FormRc.Database.slct.Parent = BaseForm.PnlHeader;
-                    FormRc.Database.sp.Parent = BaseForm;
+                    FormRc.Database.SearchStrip.Parent = BaseForm.PnlHeader;
+                    FormRc.Database.SearchPanel.Parent = BaseForm;
                     FormRc.Database.BtnAll.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.BtnAll_MouseDown);
-                    FormRc.Database.BtnVnv.Click -= new System.EventHandler(this.HeaderButton_Click);
-                    FormRc.Database.slct.BtnV.Click -= new System.EventHandler(this.HeaderButton_Click);
+                    FormRc.Database.BtnNavVisible.Click -= new System.EventHandler(this.HeaderButton_Click);
+                    FormRc.Database.SearchStrip.BtnV.Click -= new System.EventHandler(this.HeaderButton_Click);
                     FormRc.Database.BtnDo.Click -= new System.EventHandler(this.BtnDo_Click);
                     FormRc.Database.NowFloating = false;
                 }
@@ -207,7 +207,7 @@ namespace OrderEntry {
                 BaseForm.TabCntMain.SelectedTab = FormRc.OrgTab;
                 if ((closedByMove == false)) {
                     // フォームが閉じられた際 フォームの位置を保存」
-                    string i = SharedState.Vocabulary.Getxywh(this);
+                    string i = SharedState.Vocabulary.GetPositionString(this);
                     // The key is per user, per screen and per original tab, so each tab's floating
                     // window keeps its own position.
                     AppStartup.ClientDb.SetTxt(AppGlobals.MyUserID, BaseForm.Name, "FloatForm" + FormRc.OrgTab.Name, i, AppGlobals.AttribType.prv);

@@ -550,7 +550,7 @@ namespace OrderEntry {
                 R.Free();
             }
         }
-        public bool CaleCheck(bool doMsg) {
+        public bool CaleCheck(bool doMsg = true) {
             bool ret = true;
             // The first six characters of today's value form the calendar name looked up for the
             // current month.

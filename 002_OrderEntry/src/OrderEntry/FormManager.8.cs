@@ -461,7 +461,7 @@ namespace OrderEntry {
         #region メニューボタンの整列
 
         /// <summary>メニューボタンを縦に整列する。</summary>
-        public void SortMenuBtn(System.Windows.Forms.Control pnl, int _top, bool Need) {
+        public void SortMenuBtn(System.Windows.Forms.Control pnl, int _top, bool Need = true) {
             object backTag = pnl.Tag;
             // The panel Tag acts as a re-entrancy guard. Layout changes below can raise events
             // that call back into this method.

@@ -682,11 +682,11 @@ namespace OrderEntry
         #region ●サブフォームを開く
         /// <summary>
         /// Creates the form class t when needed, then shows, titles and activates it. The form
-        /// instance is held in a public static field named "Frm" on t, read here with GetValue. The
+        /// instance is held in the static field of t that FrmField finds, read here with GetValue. The
         /// base type chooses the branch: data-entry forms, two kinds of dock forms, or a plain
         /// form. A null func ends through Err.Exit. Errors are reported and give a null result.
         /// </summary>
-        public Form FormShow(Type t, object obj, string _LinkSQL, FuncItem func, Form MDIParentForm)
+        public Form FormShow(Type t, object obj, string _LinkSQL, FuncItem func, Form MDIParentForm = null)
         {
             Form Frm = null;
 
@@ -704,7 +704,7 @@ namespace OrderEntry
 
                 FormCreate(t, obj, func, false);
 
-                FieldInfo Field = t.GetField("Frm");
+                FieldInfo Field = FrmField(t);
 
                 if (AppStartup.Network.FontSizeSys > 1.0 || AppStartup.Network.FontSizeData > 1.0 || TextExtensions.isNotNull(AppGlobals.FontNameSys))
                 {
@@ -712,13 +712,13 @@ namespace OrderEntry
                     SetFontSizeAll(Obj2, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
                 }
 
-                if (X00KeishouMotoList.Contains(t.BaseType.Name))
+                if (IsKeishouMoto(X00KeishouMotoList, t))
                 {
                     if (t.BaseType == typeof(SearchForm))
                     {
                         // A search form whose function has NN permission is cancelled before it is
                         // shown.
-                        if (AppStartup.Sessions.MyKengen(func) == TKengen.NN)
+                        if (AppStartup.Sessions.MyKengen(func) == TKengen.None)
                         {
                             AppStartup.Err.CancelProc(String.Format(MessageTranslator.TransMsg(46516),"[" + func.Text + "]"));
                         }
@@ -825,7 +825,7 @@ namespace OrderEntry
                     FormActivate(FrmL);
                     Frm = FrmL;
                 }
-                else if (M00KeishouMotoList.Contains(t.BaseType.Name))
+                else if (IsKeishouMoto(M00KeishouMotoList, t))
                 {
                     var FrmR = ((BaseDockForm2)(Field.GetValue(Field.Name)));
                     if (!FrmR.Visible)
@@ -878,7 +878,7 @@ namespace OrderEntry
                     FormActivate(FrmR);
                     Frm = FrmR;
                 }
-                else if (E00KeishouMotoList.Contains(t.BaseType.Name))
+                else if (IsKeishouMoto(E00KeishouMotoList, t))
                 {
                     var FrmN = ((BaseDockForm)(Field.GetValue(Field.Name)));
                     if (!FrmN.Visible)
@@ -946,8 +946,30 @@ namespace OrderEntry
         #endregion
 
         /// <summary>
-        /// Returns the static "Frm" instance of type t, creating it with its parameterless
-        /// constructor if it is missing or was not created. The new instance is stored back into
+        /// The public static field of t that holds its open instance. A form names it "Frm" or its
+        /// own way ("Instance", "Current", ...); that is the field t declares with its own type.
+        /// </summary>
+        static FieldInfo FrmField(Type t)
+        {
+            FieldInfo[] own = t.GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly).Where(f => f.FieldType == t).ToArray();
+            return t.GetField("Frm") ?? own.FirstOrDefault(f => f.Name == "Instance") ?? own.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// True when t is built on one of the form bases that list names. The lists hold the
+        /// original class names of the bases (TX00 = DataEntryForm, TM00 = BaseDockForm2,
+        /// TE00 = BaseDockForm, the others their subclasses), which the classes here no longer
+        /// carry, so a base also matches by the root class of its list.
+        /// </summary>
+        static bool IsKeishouMoto(List<string> list, Type t)
+        {
+            Type root = list == X00KeishouMotoList ? typeof(DataEntryForm) : list == M00KeishouMotoList ? typeof(BaseDockForm2) : typeof(BaseDockForm);
+            return list.Contains(t.BaseType.Name) || root.IsAssignableFrom(t.BaseType);
+        }
+
+        /// <summary>
+        /// Returns the static instance of type t (in the field FrmField finds), creating it with its
+        /// parameterless constructor if it is missing or was not created. The new instance is stored back into
         /// the static field, so later calls reuse it. The menu control that opened the form is
         /// colored as opened and kept on the form. An existing form gets it only if it has none
         /// yet.
@@ -967,8 +989,8 @@ namespace OrderEntry
                 }
 
 
-                FieldInfo Field = t.GetField("Frm");
-                if (X00KeishouMotoList.Contains(t.BaseType.Name))
+                FieldInfo Field = FrmField(t);
+                if (IsKeishouMoto(X00KeishouMotoList, t))
                 {
                     var FrmL = ((DataEntryForm)(Field.GetValue(Field.Name)));
 
@@ -1009,7 +1031,7 @@ namespace OrderEntry
                     FrmL.ThisType = t;
                     Frm = FrmL;
                 }
-                else if (M00KeishouMotoList.Contains(t.BaseType.Name))
+                else if (IsKeishouMoto(M00KeishouMotoList, t))
                 {
                     var FrmR = ((BaseDockForm2)(Field.GetValue(Field.Name)));
 
@@ -1042,7 +1064,7 @@ namespace OrderEntry
 
                     Frm = FrmR;
                 }
-                else if (E00KeishouMotoList.Contains(t.BaseType.Name))
+                else if (IsKeishouMoto(E00KeishouMotoList, t))
                 {
                     var FrmN = ((BaseDockForm)(Field.GetValue(Field.Name)));
 
@@ -1116,7 +1138,7 @@ namespace OrderEntry
                 {
                     FuncItem thisFunc = ((BaseDockForm)Frm).ThisFunc;
 
-                    if (TextExtensions.isNotNull(thisFunc) && AppStartup.Sessions.MyKengen(thisFunc) == TKengen.NN)
+                    if (TextExtensions.isNotNull(thisFunc) && AppStartup.Sessions.MyKengen(thisFunc) == TKengen.None)
                     {
                         appHelper.MsgS(MessageTranslator.TransMsg(34022) + " = ｢" + thisFunc.Text + "｣\r\n\r\n" + MessageTranslator.TransMsg(31224), null, null);
                         SetMenuControlClosedColor(((BaseDockForm)(Frm)).MenuControl);

@@ -18,7 +18,7 @@ namespace OrderEntry
     private static OrderDataExchange exchange;
 
     private static MailDispatcher dispatcher;
-    private SlipProcessor slipProcessor;
+    private AlneNix.SlipProcessor slipProcessor;
     private AllocationManager allocationManager;
     public bool NowSending;
 
@@ -113,7 +113,7 @@ namespace OrderEntry
     public override void Each_Load(object sender, EventArgs e)
     {
       // The slip processor needs SystemSettings, which is only available at load time.
-      slipProcessor = new SlipProcessor(SystemSettings);
+      slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 
       MainDh.DeleteNVBtns(new List<string>() { "Put", "Cancel" });
 

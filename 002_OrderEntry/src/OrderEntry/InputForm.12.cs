@@ -22,15 +22,15 @@ namespace OrderEntry
 			// the original unit price, 2 whichever UiMessages.Small picks from the two; any other
 			// value leaves the price at 0.
 			SqlHelper.GetItemRc(MeiSubData.Code, MeiSubData.Bumo, ref SqlHelper.HyoujiItemD, "", true);
-			if (SqlHelper.HyoujiItemD.AmountJ == 1)
+			if (SqlHelper.HyoujiItemD.LevelJ == 1)
 			{
 				price = MeiSubData.UnitPrice;
 			}
-			else if (SqlHelper.HyoujiItemD.AmountJ == 0)
+			else if (SqlHelper.HyoujiItemD.LevelJ == 0)
 			{
 				price = MeiSubData.OriginalUnitPrice;
 			}
-			else if (SqlHelper.HyoujiItemD.AmountJ == 2)
+			else if (SqlHelper.HyoujiItemD.LevelJ == 2)
 			{
 				price = UiMessages.Small(MeiSubData.UnitPrice, MeiSubData.OriginalUnitPrice);
 			}
@@ -46,15 +46,15 @@ namespace OrderEntry
 			// Uses the same AmountJ rule as GetItemPrice, so a change to one rule should be made
 			// in both methods.
 			SqlHelper.GetItemRc(MeiSubData.Code, MeiSubData.Bumo, ref SqlHelper.HyoujiItemD, "", true);
-			if (SqlHelper.HyoujiItemD.AmountJ == 1)
+			if (SqlHelper.HyoujiItemD.LevelJ == 1)
 			{
 				price = MeiSubData.UnitPrice;
 			}
-			else if (SqlHelper.HyoujiItemD.AmountJ == 0)
+			else if (SqlHelper.HyoujiItemD.LevelJ == 0)
 			{
 				price = MeiSubData.OriginalUnitPrice;
 			}
-			else if (SqlHelper.HyoujiItemD.AmountJ == 2)
+			else if (SqlHelper.HyoujiItemD.LevelJ == 2)
 			{
 				price = UiMessages.Small(MeiSubData.UnitPrice, MeiSubData.OriginalUnitPrice);
 			}
@@ -208,8 +208,8 @@ namespace OrderEntry
 				// master check state is cleared before the masters are validated again.
 				Form.Context.SetKoutMotoFromLastKout(sourceRecord, targetRecord, Form.GetDMode());
 				Form.KoutDh.GetNoRecord();
-				Form.KoutDh.Db.AddRow(true);
-				Form.SqlHelper.CopyDt2Dt(targetRecord, Form.KoutDh.Db, null, false, null, true, true);
+				Form.KoutDh.Database.AddRow(true);
+				Form.SqlHelper.CopyDt2Dt(targetRecord, Form.KoutDh.Database, null, false, null, true, true);
 				Form.MasterChecker.Clear();
 				Form.ValidateKoutMasters("");
 			}
@@ -341,6 +341,7 @@ namespace OrderEntry
 
 		public enum InptType
 		{
+			none,
 			ainpt,
 			aexpt,
 			kinpt,

@@ -88,7 +88,7 @@ namespace OrderEntry
                 if (GetDMode() == TDMode.MinusJitu)
                 {
                     var Act = new ActTable2();
-                    if (Act.GetSQL("select * from " + AppStartup.SActTbl + " where " + SqlHelper.MakePOrderEKB1Str(Context.AkaMotoRc.POrder, Context.AkaMotoRc.ProcessBranch, 0, Context.AkaMotoRc.Portion),false,null))
+                    if (Act.GetSQL("select * from " + AppStartup.SActTbl + " where " + SqlHelper.MakePOrderEKB1Str(Context.AkaMotoRc.POrder, Context.AkaMotoRc.PEda, 0, Context.AkaMotoRc.Bun),false,null))
                     {
                         DataSearch(Act, false);
                     }
@@ -113,15 +113,15 @@ namespace OrderEntry
                 return;
             }
             // Without the panel, registration runs at once through the same handler as the button.
-            TourokuClick(null, null);
+            OnRegisterClick(null, null);
         }
 
         #endregion
 
         #region "引当マスタ"
         //前工程、次工程の引当データの取得
-        public void ShowHikiMoto(string dPOrder, int dEda, int dBun, string dWCode, int dKBan, string dAKubu,
-            int dDoSeiban, int dDoRirekiOya, bool Shorigo)
+        public void ShowHikiMoto(string dPOrder, int dEda = 0, int dBun = 0, string dWCode = "", int dKBan = 0, string dAKubu = "",
+            int dDoSeiban = 0, int dDoRirekiOya = 0, bool Shorigo = false)
         {
             var daihyouRc = Context;
             daihyouRc.HikiOrder = dPOrder;
@@ -311,7 +311,7 @@ namespace OrderEntry
                                 Context.PlanData = Context.KoutMotoPlanData;
                                 Context.MentSAct(KoutDh.Database, CurMd, true);
                             }
-                            else if (CurMd == TDMode.Modi && Context.OrgRc.UnitPrice < Context.NewRc.UnitPrice)
+                            else if (CurMd == TDMode.Modi && Context.OrgRc.Jitu < Context.NewRc.Jitu)
                             {
                                 // regist is always false in this branch, because the branch above
                                 // already handled HikiKBan == 0.
@@ -410,8 +410,8 @@ namespace OrderEntry
                     // manual allocation.
                     TourokuBtnClick = true;
 
-                    ShowHikiMoto(Context.NewRc.POrder, Context.NewRc.ProcessBranch, Context.NewRc.Portion, Context.NewRc.WCode,
-                        Context.NewRc.BatchNumber, Context.NewRc.AccountClass, Context.NewRc.DoSeiban, Context.NewRc.DoRirekiOya, true);
+                    ShowHikiMoto(Context.NewRc.POrder, Context.NewRc.PEda, Context.NewRc.Bun, Context.NewRc.WCode,
+                        Context.NewRc.KBan, Context.NewRc.AKubu, Context.NewRc.DoSeiban, Context.NewRc.DoRirekiOya, true);
                     ClickInvoker.Click(DblPanelHikiMoto.BtnClose, true); // 手動引当でイジれるように
                 }
 
@@ -599,7 +599,7 @@ namespace OrderEntry
                                 SqlHelper.BeginTrans(trName);
                                 HikiCancelClick = true;
                                 cDorirekiOya = SqlHelper.GetInt("Select DORIREKIOYA from " + AppStartup.SlipTbl + " where PORDER=" +
-                                                        SqlHelper.QuoteValue(Context.NewRc.POrder) + " and PEDA=" + Context.NewRc.ProcessBranch);
+                                                        SqlHelper.QuoteValue(Context.NewRc.POrder) + " and PEDA=" + Context.NewRc.PEda);
                                 if (HActDh.WhereOrgStr.Trim() !=
                                     TextExtensions.DelHeadStr(HActDh.WhereActStr.Trim(), "Where", true).Trim())
                                 {
@@ -624,8 +624,8 @@ namespace OrderEntry
                                 if (cDorirekiOya == 2)
                                 {
                                     SqlHelper.ExeSQL("delete from " + AppStartup.HActTbl + " where PORDER=" +
-                                             SqlHelper.QuoteValue(Context.NewRc.POrder) + " and PEDA=" + Context.NewRc.ProcessBranch +
-                                             " and BUN=" + Context.NewRc.Portion + " and DORIREKIKO=1 and " +
+                                             SqlHelper.QuoteValue(Context.NewRc.POrder) + " and PEDA=" + Context.NewRc.PEda +
+                                             " and BUN=" + Context.NewRc.Bun + " and DORIREKIKO=1 and " +
                                              SqlHelper.IsNull("IDATE", false));
                                 }
 
@@ -740,10 +740,10 @@ namespace OrderEntry
                 SystemSettings.ChakushuTorikesiAftBunNou &&
                 SqlHelper.GetDcm("Select KVOL-TJITU from " + AppStartup.SlipTbl + " where" +
                          " PORDER=" + SqlHelper.QuoteValue(Context.NewRc.POrder) +
-                         " and PEDA=" + Context.NewRc.ProcessBranch +
-                         " and KBAN=" + Context.NewRc.BatchNumber +
+                         " and PEDA=" + Context.NewRc.PEda +
+                         " and KBAN=" + Context.NewRc.KBan +
                          " and " + SqlHelper.IsNotNull("BDATE", false)) > decimal.Zero &&
-                MainDh.Grid.Locate("PORDER,PEDA,KBAN", Context.NewRc.POrder, Context.NewRc.ProcessBranch, Context.NewRc.BatchNumber))
+                MainDh.Grid.Locate("PORDER,PEDA,KBAN", Context.NewRc.POrder, Context.NewRc.PEda, Context.NewRc.KBan))
             {
                 ((ASingForm) this).Chakushu(true, false);
             }

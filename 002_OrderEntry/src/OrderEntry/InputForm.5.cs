@@ -291,7 +291,7 @@ namespace OrderEntry {
                             this.SqlHelper.GetItemRc(this.MeiSubData.Code, this.MeiSubData.Bumo, ref this.SqlHelper.HyoujiItemD, "", true);
                             // When the item's GakuJ flag is 1, the price is found from the actual
                             // quantity Jitu; otherwise from Jitu0.
-                            if (this.SqlHelper.HyoujiItemD.GakuJ == 1) {
+                            if (this.SqlHelper.HyoujiItemD.LevelJ == 1) {
                                 found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
                             } else {
                                 found = this.SqlHelper.GetVendorVCodeTanka(ref itemCode, this.SubData.BatchNumber, this.MeiSubData.Bumo, out price, ref vendor, vendorKey, ref vCode, ref hokan, this.MeiSubData.FDate, this.MeiSubData.FDate, jitu0, 0, out tax, TUseVCodeMode.cUseVCode, true, this.includeTax);
@@ -415,7 +415,7 @@ namespace OrderEntry {
 
             // The working record is saved last, so the next call compares against the values that
             // are now final.
-            InputForm.InputingSActRc = this.MeiSubData.All;
+            InputForm.InputingSActRc = ActTable2.GetAll(this.MeiSubData, false);
             this.ValidateMeisaiMasters(FName);
             if (slipMissing) {
                 // Runs after validation, so the order picker opens on a fully updated record.
@@ -568,7 +568,7 @@ namespace OrderEntry {
         }
 
         public void SetMentRc(DataRowEditor Data, ref TSActRc MRc) {
-            MRc = Data.All;
+            MRc = ActTable2.GetAll(Data, false);
             ClickInvoker.BtnCaptionSet(BarMode, BtnTouroku00);
         }
     }

@@ -61,16 +61,16 @@ namespace OrderEntry
 
             // From here on, input goes through the sub detail holder.
             InptDh = SubDh;
-            actionBar.pnl2.Visible = false;
-            actionBar.splttr.Visible = false;
-            actionBar.pnl1.Dock = DockStyle.Fill;
+            actionBar.contentPanel.Visible = false;
+            actionBar.splitter.Visible = false;
+            actionBar.topPanel.Dock = DockStyle.Fill;
             // KoutDh is built inside actionBar.pnl1, which is docked to fill after pnl2 and the
             // splitter are hidden.
-            SetAllDh(ref KoutDh, /*pnl1:*/null, Tx.COpenState.NaviBtn, null, true, actionBar.pnl1, null, null, false, true, null);
+            SetAllDh(ref KoutDh, /*pnl1:*/null, Tx.COpenState.NaviBtn, null, true, actionBar.topPanel, null, null, false, true, null);
 
-            actionBar.pnl1.SizeChanged += delegate(object dah, System.EventArgs dai)
+            actionBar.topPanel.SizeChanged += delegate(object dah, System.EventArgs dai)
             {
-                ClickInvoker.SortEditDb(actionBar.pnl1, 0, true, false);
+                ClickInvoker.SortEditDb(actionBar.topPanel, 0, true, false);
             };
             // Register handler. It reads the plan slips for the parent (cd, batch 0) and for the
             // current detail (MeiSubData with its batch number), then saves either an add or a
@@ -545,14 +545,14 @@ namespace OrderEntry
             setButton(BtnGai, KgGai != AlneNix.TKengen.None);
             setButton(BtnShikyu, KgShikyu != AlneNix.TKengen.None);
 
-            DblPanelHikiMoto.pnl2.Visible = false;
-            DblPanelHikiMoto.splttr.Visible = false;
-            DblPanelHikiMoto.pnl1.Dock = System.Windows.Forms.DockStyle.Fill;
-            ClickInvoker.SetFill(HActDh.Grid, DblPanelHikiMoto.pnl1);
+            DblPanelHikiMoto.contentPanel.Visible = false;
+            DblPanelHikiMoto.splitter.Visible = false;
+            DblPanelHikiMoto.topPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            ClickInvoker.SetFill(HActDh.Grid, DblPanelHikiMoto.topPanel);
             HaData = (AlneNix.ActTable)HActDh.Database;
             GridHikiMoto = HActDh.Grid;
 
-            HActDh.Grid.EditingControlShowing += HikiMoto_EditingControlShowing;
+            HActDh.Grid.EditingControlShowing += EditDbGrdJitu_EditingControlShowing;
 
 
 
@@ -588,7 +588,7 @@ namespace OrderEntry
             DblPanelHikiMoto.Header.AddBtn(StateCombo, AlneNix.MessageTranslator.TransMsg(27));    //登録
             StateCombo.ForeColor = System.Drawing.Color.Maroon;
             StateCombo.Click += OnDoHikiClick;
-            StateCombo.MouseDown += OnHikiRegisterMouseDown;
+            StateCombo.MouseDown += EditDbGrdJitu_MouseClick;
 
             SystemSettings.SetHint(StateCombo, SystemSettings.KeyPost);
             DblPanelHikiMoto.Header.AddBtn(EnabledCombo, AlneNix.MessageTranslator.TransMsg(3770));  //取消
@@ -639,13 +639,13 @@ namespace OrderEntry
 
             HActDh.On_AfterScroll += new DataHouseControl.AfterScrollEvent(GQFHActAfterScroll);
             HActDh.Grid.CellLeave += OnHikiGridCellLeave;
-            HActDh.Grid.CellClick += OnHikiGridCellClick;
-            HActDh.Grid.CellDoubleClick += OnHikiGridCellDoubleClick;
+            HActDh.Grid.CellClick += EditDbGrdJitu_CellClick;
+            HActDh.Grid.CellDoubleClick += EditDbGrdJitu_CellDoubleClick;
             HActDh.Grid.RowEnter += GQFHActRowEnter;
 
             DblPanelHikiMoto.VisibleChanged += UpdateHikiButtons;
 
-            SubDh.On_BeforeCancelEdit += new DataHouseControl.BeforeCancelEditEvent(BeforeCancelEdit);
+            SubDh.On_BeforeCancelEdit += new DataHouseControl.BeforeCancelEditEvent(HActDh_StateChanged);
 
             PnlHeader.SizeChanged += HandleEmptyEvent;
 
@@ -826,7 +826,7 @@ namespace OrderEntry
                     else
                     {
                         ed._ReadOnly = false;
-                        ed.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
+                        ed.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
                     }
 
                     // Each field's read-only flag is applied to SubDh after the branch above has
@@ -835,14 +835,14 @@ namespace OrderEntry
                 }
             }
 
-            EditNvPOrder.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvPEda.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvKBan.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvCode.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvVendor.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvNDate.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvSeiban.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
-            EditNvBEda.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TEditDB_Edt_KeyDown);
+            EditNvPOrder.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvPEda.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvKBan.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvCode.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvVendor.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvNDate.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvSeiban.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
+            EditNvBEda.EditDbEdt0.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TbNav_KeyDown);
             // PrintMenu is placed over the order field's search button. It stays hidden until code
             // elsewhere shows it.
             PlaceField = SubDh.FindEditDb("PORDER", true);

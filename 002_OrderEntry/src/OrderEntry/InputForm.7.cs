@@ -261,7 +261,7 @@ namespace OrderEntry
                 this.SelectedDMode != TDMode.MinusJitu)
             {
                 //返却分の詳細はbyScanでお願いします。大型上で同じように対処
-                if (UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) != 0 || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)EDoSeiban.fbsV, (int)EDoSeiban.fbsR, (int)EDoSeiban.fbsT }))
+                if (UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) != 0 || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
                 {
                     // These rows already have a picked allocation linked to their own order, so
                     // the lookup is not opened; a plan-number item is exempt from this block when
@@ -293,7 +293,7 @@ namespace OrderEntry
                 && this.DaitaiMode)
             {
                 // V, R and T plan-number rows cannot have their item code replaced here.
-                if (TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)EDoSeiban.fbsV, (int)EDoSeiban.fbsR, (int)EDoSeiban.fbsT }))
+                if (TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
                 {
                     return;
                 }

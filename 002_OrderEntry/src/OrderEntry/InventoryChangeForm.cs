@@ -87,7 +87,7 @@ namespace OrderEntry
             this.SetChecked(this.BarFnc, false);
             if (AppStartup.Network.DownBtnAll)
             {
-                FormHelper.Click((ToolStripItem)this.BtnDate, true);
+                ClickInvoker.Click((ToolStripItem)this.BtnDate, true);
             }
             else
             {
@@ -102,7 +102,7 @@ namespace OrderEntry
         private void ShowGraph(string SBName, SortedList<string, InventoryChangeForm.ChartItem> ChartItemSLc)
         {
             this.Tate = true;
-            this.Yoko = false;
+            this.StretchHorizontal = false;
             this.ChartTitle1.Text = AlneNix.MessageTranslator.TransMsg(42796);
             this.Chart02.Series.Clear();
             this.Chart02.ChartAreas.Clear();
@@ -113,7 +113,7 @@ namespace OrderEntry
                     AxisX = { LabelStyle = { Interval = 1.0, Angle = -45 } }
                 };
                 this.Chart02.ChartAreas.Add(area);
-                this.Chart02.DataSource = MainDh.Db.dt;
+                this.Chart02.DataSource = MainDh.Database.Table;
                 this.IPL.First();
                 do
                 {
@@ -161,11 +161,11 @@ namespace OrderEntry
         private void ShowGraph()
         {
             this.Tate = false;
-            this.Yoko = true;
+            this.StretchHorizontal = true;
             this.ChartTitle1.Text = AlneNix.MessageTranslator.TransMsg(42798);
             this.Chart02.Series.Clear();
             this.Chart02.ChartAreas.Clear();
-            if (MainDh.Db.ExistRecord)
+            if (MainDh.Database.ExistRecord)
             {
                 ChartArea area = new ChartArea {
                     AxisY = { Title = AlneNix.MessageTranslator.TransMsg(42797) },
@@ -174,7 +174,7 @@ namespace OrderEntry
                 this.Chart02.ChartAreas.Add(area);
                 // Works on a copy so that removing the total row leaves the grid's own table
                 // untouched.
-                DataTable table = MainDh.Db.dt.Copy();
+                DataTable table = MainDh.Database.Table.Copy();
                 // The total row (kubu 3) is taken out so the chart shows only departments and
                 // "other"; rowArray[0] assumes that row is present.
                 DataRow[] rowArray = table.Select("BNAME=" + SqlHelper.MojiInsS(AlneNix.MessageTranslator.TransMsg(2111)));
@@ -220,8 +220,8 @@ namespace OrderEntry
             {
                 // Columns are cleared and regenerated because the two views return different
                 // column sets.
-                this.MainDh.lrh.Columns.Clear();
-                this.MainDh.lrh.AutoGenerateColumns = true;
+                this.MainDh.Grid.Columns.Clear();
+                this.MainDh.Grid.AutoGenerateColumns = true;
                 this.MouseHG();
                 bool enabled = this.BtnDate.Checked;
                 this.LblBName.Enabled = enabled;
@@ -277,8 +277,8 @@ namespace OrderEntry
                     MainDh.GroupByWorkStr = "group by zz.Y4MM";
                     MainDh.OrderByWorkStr = "order by zz.Y4MM";
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["Y4MM"].HeaderText = AlneNix.MessageTranslator.TransMsg(42801);
-                    MainDh.lrh.Columns["OTHER"].HeaderText = AlneNix.MessageTranslator.TransMsg(4200);
+                    MainDh.Grid.Columns["Y4MM"].HeaderText = AlneNix.MessageTranslator.TransMsg(42801);
+                    MainDh.Grid.Columns["OTHER"].HeaderText = AlneNix.MessageTranslator.TransMsg(4200);
                     this.IPL.First();
                     // Grid headers use the department name, or the code when the left join found
                     // no name.
@@ -286,11 +286,11 @@ namespace OrderEntry
                     {
                         if (AlneNix.TextExtensions.isNotNull(chartItemSLc.Values[i].Name))
                         {
-                            MainDh.lrh.Columns["F_" + chartItemSLc.Values[i].No.ToString()].HeaderText = chartItemSLc.Values[i].Name;
+                            MainDh.Grid.Columns["F_" + chartItemSLc.Values[i].No.ToString()].HeaderText = chartItemSLc.Values[i].Name;
                         }
                         else
                         {
-                            MainDh.lrh.Columns["F_" + chartItemSLc.Values[i].No.ToString()].HeaderText = chartItemSLc.Values[i].Code;
+                            MainDh.Grid.Columns["F_" + chartItemSLc.Values[i].No.ToString()].HeaderText = chartItemSLc.Values[i].Code;
                         }
                     }
                     // The name typed in EditBName filters the chart to one department; an empty
@@ -336,12 +336,12 @@ namespace OrderEntry
                     // part by stock value descending.
                     MainDh.OrderByWorkStr = "order by kubu,ZAIK desc";
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["BNAME"].HeaderText = AlneNix.MessageTranslator.TransMsg(15628);
-                    MainDh.lrh.Columns["ZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(3126);
-                    MainDh.lrh.Columns["CHAKUSHUZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(21515);
-                    MainDh.lrh.Columns["GAKU"].HeaderText = AlneNix.MessageTranslator.TransMsg(42800);
-                    MainDh.lrh.Columns["SIKAZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(4670);
-                    MainDh.lrh.Columns["ZAIKM"].HeaderText = AlneNix.MessageTranslator.TransMsg(38529);
+                    MainDh.Grid.Columns["BNAME"].HeaderText = AlneNix.MessageTranslator.TransMsg(15628);
+                    MainDh.Grid.Columns["ZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(3126);
+                    MainDh.Grid.Columns["CHAKUSHUZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(21515);
+                    MainDh.Grid.Columns["GAKU"].HeaderText = AlneNix.MessageTranslator.TransMsg(42800);
+                    MainDh.Grid.Columns["SIKAZAIK"].HeaderText = AlneNix.MessageTranslator.TransMsg(4670);
+                    MainDh.Grid.Columns["ZAIKM"].HeaderText = AlneNix.MessageTranslator.TransMsg(38529);
                     this.ShowGraph();
                 }
             }
@@ -362,7 +362,7 @@ namespace OrderEntry
             // Enter in the department box reruns the report, so the new filter takes effect.
             if (e.KeyCode == Keys.Return)
             {
-                FormHelper.Click((ToolStripItem)this.BtnDate, true);
+                ClickInvoker.Click((ToolStripItem)this.BtnDate, true);
             }
         }
 
@@ -371,7 +371,7 @@ namespace OrderEntry
             // The department picker is limited to GKU 1 or 2, and the chosen BNAME is written into
             // EditBName.
             string lSWH = " v.GKU in (1,2)";
-            FormHelper.FormShow(SectionForm2.SectionFormType, null, "", AlneNix.AppStartup.FileLib.fcSSect, null);
+            ClickInvoker.FormShow(SectionForm2.SectionFormType, null, "", AlneNix.AppStartup.FileLib.fcSSect, null);
             ((Control)SectionForm2.Frm).BringToFront();
             SectionForm2.Frm.SetLinkedToolitem(this.EditBName, this.LblBName.Text, "BNAME", this);
             SectionForm2.Frm.andWhere = lSWH;

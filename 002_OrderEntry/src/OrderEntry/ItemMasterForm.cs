@@ -172,7 +172,7 @@ namespace OrderEntry {
 			// compares as a string of the same width as the stored bounds. A null bound is
 			// replaced by a fixed string, which keeps that side of the window open. The two
 			// branches differ only in how each database formats today.
-			if (AppStartup.LedgerDb.DBType == LLf.SQLType.MS_SQL){
+			if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType){
 				this.SaikiSQL = 
 					" ((case when("+SqlHelper.IsNull("TDATE", false)+") then "+SqlHelper.SQL.Cast(SqlHelper.MojiIns("000000011"), false)+" else TDATE end)<= (CONVERT(nvarchar, current_timestamp, 112) " +
 					SqlHelper.SQL.Joint() + " " + SqlHelper.MojiIns("1") +
@@ -585,7 +585,7 @@ namespace OrderEntry {
 			// In text read/write mode, the date filters are rebuilt on every call, so they use the
 			// current date during long batch runs.
 			if (AppGlobals.TextReadWrite) {
-				if (AppStartup.LedgerDb.DBType == LLf.SQLType.MS_SQL) {
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType) {
 					this.SaikiSQL =
 						" ((case when(" + SqlHelper.IsNull("TDATE", false) + ") then " + SqlHelper.SQL.Cast(SqlHelper.MojiIns("000000011"), false) + " else TDATE end)<= (CONVERT(nvarchar, current_timestamp, 112) " +
 						SqlHelper.SQL.Joint() + " " + SqlHelper.MojiIns("1") +
@@ -1359,7 +1359,7 @@ namespace OrderEntry {
 
 				string SaikiSQL = ""; //再起SELECT文
 
-				if (AppStartup.LedgerDb.DBType == LLf.SQLType.MS_SQL) {
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType) {
 					// Recursive walk from the root row of the end item. The first branch (1 = 2)
 					// returns no rows and only fixes the column types. The root gets a 5-digit
 					// path from maxLvl01 + 1. Each child appends ":" and a 3-digit ordinal by
@@ -1497,7 +1497,7 @@ select saiki.*
 )
 ";
 				}
-				if (AppStartup.LedgerDb.DBType == LLf.SQLType.MS_SQL) {
+				if (AppStartup.LedgerDb.DBType == TDBType.MSSQLType) {
 					SqlHelper.ExeSQL(SaikiSQL + @" insert into " + AppStartup.TogoTbl + @"
 " + UiMessages.Kakko(addFld) + @"
 (select distinct " + view + @"

@@ -966,7 +966,7 @@ namespace OrderEntry {
       if (ActiveDh == MainDh) {
         // The source code is remembered so that EachCheckNewRecord can clone its item rows onto
         // the new header. It is cleared there after use.
-        CopyMotoCode = MainDh.Database.ToStr(
+        CopyMotoCode = MainDh.Database.ToDisplayString(
             MainDh.Database.Table.Rows[MainDh.Database.CurrentIndex]["CODE"],
             AppGlobals.TFieldType.ftString);
       }

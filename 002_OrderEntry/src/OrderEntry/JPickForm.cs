@@ -32,7 +32,7 @@ namespace OrderEntry
         public static bool PickPrinting = false;
 
         AllocationManager BsC = null;
-        SlipProcessor slipProcessor;
+        AlneNix.SlipProcessor slipProcessor;
         ActTable2 actData = new ActTable2();
         EditDbControl EdMoto = new EditDbControl();
         EditDbControl EdSaki = new EditDbControl();
@@ -227,7 +227,7 @@ namespace OrderEntry
                                 AppStartup.Err.CancelProc(AppGlobals.cCancelMsg);
                         }
 
-                        if (slipProcessor == null) slipProcessor = new SlipProcessor(this.SystemSettings);
+                        if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(this.SystemSettings);
                         slipProcessor.DeletePick("", true, null);
                     }
                     // Summed instructions with some quantity shipped are also removed.
@@ -328,7 +328,7 @@ namespace OrderEntry
                     " and FROMHR=" + SqlHelper.QuoteValue("R") + RirekiShiboriStr, false, null))
                 {
                     AppStartup.Counter.Start("HikiateCancel", DJqurd.RecordCount, "", true);
-                    if (slipProcessor == null) slipProcessor = new SlipProcessor(AppStartup.Network);
+                    if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(AppStartup.Network);
                     do
                     {
                         slipProcessor.PickHikiateCancelJPick(DJqurd);
@@ -2283,7 +2283,7 @@ namespace OrderEntry
                             needRemain = 0;
                         }
                     }
-                    if (slipProcessor == null) slipProcessor = new SlipProcessor(this.SystemSettings);
+                    if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(this.SystemSettings);
                     // The lot is reserved (KARIUVOL) before the instruction row is written.
                     slipProcessor.MentKariUVolJPick(PickRc, 1);
                     if (remainVol > SystemSettings.Gosa)
@@ -2572,7 +2572,7 @@ namespace OrderEntry
                             lnkrData.DoSeiban != 0)
                         {
                             PickRc.iBun = actTbl.Portion;
-                            if (slipProcessor == null) slipProcessor = new SlipProcessor(this.SystemSettings);
+                            if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(this.SystemSettings);
                             slipProcessor.MentKariUVolJPick(PickRc, 1);
 
                             RHikRecord lnkrdata = lnkrData.All;
@@ -2705,7 +2705,7 @@ namespace OrderEntry
                             " where " + SqlHelper.MakePOrderECodeHIDFromHRStr(Dh.Database.POrder, Dh.Database.ProcessBranch, Dh.Database.Code, Dh.Database.HID, Dh.Database.fromHR, "") +
                             " and KUBU=" + SqlHelper.QuoteValue("H")))
                         {
-                            if (slipProcessor == null) slipProcessor = new SlipProcessor(this.SystemSettings);
+                            if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(this.SystemSettings);
                             slipProcessor.PickHikiateCancelJPick(Dh.Database);
                         }
                         else

@@ -73,7 +73,7 @@ namespace OrderEntry
         {
             try
             {
-                FormUtil.SetFill(rtBox, tabpEditor);
+                ClickInvoker.SetFill(rtBox, tabpEditor);
                 BarGazou.Visible = false;
                 MainDh.nvAdd.Visible = false;
                 MainDh.nvDel.Visible = false;
@@ -135,7 +135,7 @@ namespace OrderEntry
                 SystemFont.Text = MessageTranslator.TransMsg(24477) + " (" + AppGlobals.FontNameSys + ")";
                 SetHint(EtHyoujiKaisuu.TEditBtnBtn0, MessageTranslator.TransMsg(30302));
 
-                FormUtil.SortToolBar(this, PnlHeader);
+                ClickInvoker.SortToolBar(this, PnlHeader);
                 //フォーム権限を元に自動的に{ 読取専用 }設定
                 if (AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcXJrnlVw))
                 {
@@ -265,7 +265,7 @@ namespace OrderEntry
                 EditorFont.Enabled = true;
                 MenuSQL.Enabled = false;
             }
-            FormUtil.SortToolBar(this, PnlHeader);
+            ClickInvoker.SortToolBar(this, PnlHeader);
         }
 
         public override void PrepareSQL(DataHouseControl Dh, ref string SelectStr, ref string FromStr, ref string WhereStr, ref string UnionStr, ref string OrderByStr)
@@ -388,7 +388,7 @@ namespace OrderEntry
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                FormUtil.FormShow(ItemMasterForm2.formType, null, W, AppStartup.FileLib.fcMItem, MainForm2.Instance);
+                ClickInvoker.FormShow(ItemMasterForm2.formType, null, W, AppStartup.FileLib.fcMItem, MainForm2.Instance);
             }
             catch (Exception ex)
             {
@@ -426,7 +426,7 @@ namespace OrderEntry
                     W = W.Remove(0, 4);
                     W = "(" + W + ")";
                 }
-                FormUtil.FormShow(
+                ClickInvoker.FormShow(
                     SectionForm.FormType, null, W, AppStartup.FileLib.fcMSect, MainForm2.Instance);
             }
             catch (Exception ex)
@@ -463,7 +463,7 @@ namespace OrderEntry
                     return;
                 }
                 string WW = "[Betumei]" + W + "CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                FormUtil.FormShow(PartsStructureForm.FormType,
+                ClickInvoker.FormShow(PartsStructureForm.FormType,
                     null,
                     WW,
                     AppStartup.FileLib.fcMPrts,
@@ -491,7 +491,7 @@ namespace OrderEntry
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                if (FormUtil.FormShow(MrpForm.FormType,
+                if (ClickInvoker.FormShow(MrpForm.FormType,
                         null, W, AppStartup.FileLib.fcPSeik, MainForm2.Instance)!= null)
                 {
                     // DispToday is called only when FormShow returns a form. A null return skips
@@ -520,7 +520,7 @@ namespace OrderEntry
                     return;
                 }
                 string W = "[Betumei]CODE=" + SqlHelper.MojiIns(ActiveDh.Grid.Code);
-                FormUtil.FormShow(LJBar.FormType, null, W, AppStartup.FileLib.fcQZaik, MainForm2.Instance);
+                ClickInvoker.FormShow(QZaikForm.FormType, null, W, AppStartup.FileLib.fcQZaik, MainForm2.Instance);
             }
             catch (Exception ex)
             {

@@ -154,7 +154,7 @@ namespace OrderEntry
 				string scOrder = "d.CODE=" + SqlHelper.MojiIns(scOyaCode);
 				Lh.GetSiboriData(scOrder, "", true);
 			}
-			else if (OwnerFrm == LJBar.Instance)
+			else if (OwnerFrm == QZaikForm.Instance)
 			{
 				// For this owner the chosen department is only written back to the linked field
 				// and to Hokan. Hokan is set only when the owner has a current or newly added
@@ -563,7 +563,7 @@ namespace OrderEntry
 			string pVendor;
 
 			// 受入入力用
-			if (LinkedEdt.Dh != null)
+			if (LinkedEdt.dataHost != null)
 			{
 				// オンリーキャンセル明細で、この子番号の受入済み品を取り消さない方法はない
 				//		（間接、自家経費、労務費の置き換えで上書きされないのに、この子番号の受入済み品を
@@ -575,8 +575,8 @@ namespace OrderEntry
 				}
 
 				// Makes sure the target grid has a row to copy into.
-				if (LinkedEdt.Dh.Grid.CurrentRow == null)
-					LinkedEdt.Dh.On_nvAdd_Click(null, null);
+				if (LinkedEdt.dataHost.Grid.CurrentRow == null)
+					LinkedEdt.dataHost.On_nvAdd_Click(null, null);
 
 				List<string> lDtCols = new List<string>();
 				Dictionary<string, string> dicHenkanCol = null;
@@ -593,36 +593,36 @@ namespace OrderEntry
 					// CODE → OYACODE
 					dicHenkanCol = new Dictionary<string, string> { { "CODE", "OYACODE" } };
 				}
-				SqlHelper.CopyDt2Dt(MainData, LinkedEdt.Dh.Database, lDtCols, false, dicHenkanCol, true, true);
-				LinkedEdt.Dh.MeisaiHyouji();
+				SqlHelper.CopyDt2Dt(MainData, LinkedEdt.dataHost.Database, lDtCols, false, dicHenkanCol, true, true);
+				LinkedEdt.dataHost.MeisaiHyouji();
 
 				if (TextExtensions.isNotNull(MainData.POrder))
 				{
 					if (OwnerFrm == PurchaseEntryForm.Current)
 					{
 						string wh = "k.PORDER=" + SqlHelper.MojiIns(MainData.POrder) + " and k.PEDA=" + MainData.ProcessBranch + " ";
-						LinkedEdt.Dh.OwnerFrm.MainDh.GetSiboriData(wh, "", true);
+						LinkedEdt.dataHost.OwnerFrm.MainDh.GetSiboriData(wh, "", true);
 						FoundPOrder = MainData.POrder;
 						FoundPEda = MainData.ProcessBranch;
 					}
 					else if (OwnerFrm == AllocationPanel.Current)
 					{
 						string wh = "";
-						if (TextExtensions.isNotNull(LinkedEdt.Dh.OwnerFrm.MainDh.WhereOrgStr.Trim()))
-							wh = " and " + LinkedEdt.Dh.OwnerFrm.MainDh.WhereOrgStr + "";
+						if (TextExtensions.isNotNull(LinkedEdt.dataHost.OwnerFrm.MainDh.WhereOrgStr.Trim()))
+							wh = " and " + LinkedEdt.dataHost.OwnerFrm.MainDh.WhereOrgStr + "";
 						// The allocation panel is reloaded with the slips allocated to the chosen
 						// order and branch, restricted to KBAN=0. The panel's original filter is
 						// kept.
 						string sel = "select s.* from " + AppStartup.SlipTbl + " s," + AppStartup.HikiTbl + " h\r\n where h.PORDER=" + SqlHelper.MojiIns(MainData.POrder) + " and h.PEDA=" + MainData.ProcessBranch + " and s.PORDER=h.IPORDER and s.PEDA=h.IEDA and s.KBAN=0" + wh;
-						LinkedEdt.Dh.OwnerFrm.MainDh.GetData(sel);
+						LinkedEdt.dataHost.OwnerFrm.MainDh.GetData(sel);
 					}
-					else if (OwnerFrm == ReplacementForm.Instance && LinkedEdt.Dh.GridPanel == null)
+					else if (OwnerFrm == ReplacementForm.Instance && LinkedEdt.dataHost.GridPanel == null)
 					{
-						ReplacementForm.Instance.EditPOrder._StrVal = LinkedEdt.Dh.Database.POrder;
-						ReplacementForm.Instance.EditPEda._StrVal = UiMessages.ConvS(LinkedEdt.Dh.Database.ProcessBranch);
-						ReplacementForm.Instance.EditOyaCode._StrVal = LinkedEdt.Dh.Database.Code;
-						ReplacementForm.Instance.SubDh.Dict["OYANAME"]._StrVal = SqlHelper.GetName(LinkedEdt.Dh.Database.Code);
-						ReplacementForm.Instance.EditNDate._StrVal = UiMessages.ShowDateFormat(LinkedEdt.Dh.Database.NDate);
+						ReplacementForm.Instance.EditPOrder._StrVal = LinkedEdt.dataHost.Database.POrder;
+						ReplacementForm.Instance.EditPEda._StrVal = UiMessages.ConvS(LinkedEdt.dataHost.Database.ProcessBranch);
+						ReplacementForm.Instance.EditOyaCode._StrVal = LinkedEdt.dataHost.Database.Code;
+						ReplacementForm.Instance.SubDh.Dict["OYANAME"]._StrVal = SqlHelper.GetName(LinkedEdt.dataHost.Database.Code);
+						ReplacementForm.Instance.EditNDate._StrVal = UiMessages.ShowDateFormat(LinkedEdt.dataHost.Database.NDate);
 						ReplacementForm.Instance.EditKEda.SetFocus();
 					}
 				}

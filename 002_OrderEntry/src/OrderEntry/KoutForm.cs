@@ -141,7 +141,7 @@ namespace OrderEntry
 
 		private void BtnKoNavi_Click(object sender, EventArgs e)
 		{
-			FormHelper.FormShow(WorkForm2.FormType, null, "", AppStartup.FileLib.fcSWork, null);	//	WorkForm2 仕訳パレット構成定義ナビゲーター画面を開く
+			ClickInvoker.FormShow(WorkForm2.FormType, null, "", AppStartup.FileLib.fcSWork, null);	//	WorkForm2 仕訳パレット構成定義ナビゲーター画面を開く
 			WorkForm2.Instance.BringToFront();
 			WorkForm2.Instance.SetLinkedBtn(BtnKoNavi, this, true);		// リンクボタンを設定する時
 		}
@@ -703,9 +703,9 @@ namespace OrderEntry
 			if (NewRecord)
 			{
 				// A new line without a pallet code or a WCODE is cancelled instead of being saved.
-				if (TextExtensions.isNull(MainDh.Db.JCode) || TextExtensions.isNull(MainDh.Db.WCode))
+				if (TextExtensions.isNull(MainDh.Database.JCode) || TextExtensions.isNull(MainDh.Database.WCode))
 				{
-					FormHelper.Click(MainDh.nvCancel);
+					ClickInvoker.Click(MainDh.nvCancel);
 				}
 			}
 		}

@@ -468,7 +468,7 @@ namespace OrderEntry {
         }
 
         private void ComboCbx0_SelectedValueChanged(object sender, EventArgs e) {
-            SharedState.MacroRecorder.WriteMacro(this, true);
+            SharedState.Vocabulary.WriteMacro(this, true);
         }
 
         protected override void Dispose(bool disposing) {

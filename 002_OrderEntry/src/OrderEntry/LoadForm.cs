@@ -45,7 +45,7 @@ namespace OrderEntry
 
         private void EachScr_MouseDown(object Sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (FormHelper.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
+            if (ClickInvoker.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
             int ColIndex, RowIndex;
             OrderGrid g = MainDh.Grid;
             g.Point2Index(e.X, e.Y, out ColIndex, out RowIndex);
@@ -58,7 +58,7 @@ namespace OrderEntry
 
         private void EachScr_MouseMove(object Sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (FormHelper.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
+            if (ClickInvoker.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
             OrderGrid g = MainDh.Grid;
             if (e.Button == MouseButtons.Left)
             {
@@ -70,7 +70,7 @@ namespace OrderEntry
 
         private void EachScr_DragOver(object Sender, System.Windows.Forms.DragEventArgs e)
         {
-            if (FormHelper.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
+            if (ClickInvoker.Appeared(DeliveryForm.Instance) == false || ThisReadOnly == true) return;
             // Only Move is offered while dragging over this grid.
             e.Effect = System.Windows.Forms.DragDropEffects.Move;
         }

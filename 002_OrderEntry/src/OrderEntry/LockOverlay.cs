@@ -46,7 +46,7 @@ namespace OrderEntry
                     this.Controls.Add(LockMsg);
                     // Shifts the label right by the widths of BtnTitle and LblSpc1 and down 5
                     // pixels from its current position, so it sits after the header's title area.
-                    LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LblSpc1.Width + LockMsg.Location.X, LockMsg.Location.Y + 5);
+                    LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LeftSpacer.Width + LockMsg.Location.X, LockMsg.Location.Y + 5);
                     // Brings the label to the front so other controls placed at the same spot do
                     // not cover it.
                     LockMsg.BringToFront();

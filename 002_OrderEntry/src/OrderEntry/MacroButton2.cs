@@ -15,7 +15,7 @@ namespace OrderEntry {
         }
 
         private void btn_Click(object sender, EventArgs e) {
-            SharedState.MacroRecorder.WriteMacro(this, true);
+            SharedState.Vocabulary.WriteMacro(this, true);
         }
 
         protected override void Dispose(bool disposing) {

@@ -42,7 +42,7 @@ namespace OrderEntry
                     func = btn._Func;
                     // Only button clicks are written to the macro log. Tree, macro-button and
                     // automated-task launches are not recorded here.
-                    SharedState.MacroRecorder._WriteMacro("/GM", btn.Text, false);
+                    SharedState.Vocabulary._WriteMacro("/GM", btn.Text, false);
                     // Focus moves back to the tab control after a button click.
                     tabC.Focus();
                 }
@@ -72,7 +72,7 @@ namespace OrderEntry
                 AppGlobals.FromAutoTask = sender is FuncItem;
 
                 // (2020-11-06) 収集中のXマクロ実行を実行防止。
-                if (SharedState.MacroRecorder.CheckShuuchuuReading(func.Text + MessageTranslator.TransMsg(39213))) return;
+                if (SharedState.Vocabulary.CheckShuuchuuReading(func.Text + MessageTranslator.TransMsg(39213))) return;
                 #region 保安コードちゃんについて話をしようじゃないか。ユーザーの前で。
 
                 // 「やめろ」ボタンはCommandsが設定されるから...
@@ -233,7 +233,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcPGntCrt)
                 {
-                    OwnerForm = formManager.FormShow(DispForm.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(DispForm.t, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcPDelv)
                 {
@@ -507,7 +507,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQZaik)
                 {
-                    OwnerForm = formManager.FormShow(LJBar.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(QZaikForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQZold)
                 {
@@ -618,7 +618,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQZaikAct)
                 {
-                    OwnerForm = formManager.FormShow(UDbLJBar.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(InventoryAdjustmentForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcEnvRirekiZaikoDiff)
                 {
@@ -669,11 +669,11 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQLHAc)
                 {
-                    OwnerForm = formManager.FormShow(Dbimr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(ItemInfoForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLHed)
                 {
-                    OwnerForm = formManager.FormShow(EFimr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(HedQueryForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLItm)
                 {
@@ -697,7 +697,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQLTnk)
                 {
-                    OwnerForm = formManager.FormShow(LOumr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(UnitPriceEntryForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLBnk)
                 {
@@ -705,7 +705,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQLDiv)
                 {
-                    OwnerForm = formManager.FormShow(WJemr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(QlDivForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLChg)
                 {
@@ -733,7 +733,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQLTek)
                 {
-                    OwnerForm = formManager.FormShow(LFumr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(RemarkForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLWrk)
                 {
@@ -741,7 +741,7 @@ namespace OrderEntry
                 }
                 else if (func == Commands.fcQLZai)
                 {
-                    OwnerForm = formManager.FormShow(JBamr.FormType, sender, "", func, MainForm2.Instance);
+                    OwnerForm = formManager.FormShow(StockEntryForm.FormType, sender, "", func, MainForm2.Instance);
                 }
                 else if (func == Commands.fcQLPyA)
                 {

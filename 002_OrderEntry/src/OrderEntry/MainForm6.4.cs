@@ -174,7 +174,7 @@ namespace OrderEntry
             {
                 if (control is MacroButton2)
                 {
-                    bounds = formManager.Getxywh(control);
+                    bounds = formManager.GetPositionString(control);
                     // Buttons whose names lack USERBUTTON are stored with kind NONE, and user
                     // buttons with kind POS.
                     if (messageService.Pos("USERBUTTON", control.Name) < 0)
@@ -195,7 +195,7 @@ namespace OrderEntry
                 SharedState.ErrF.BeginF();
                 // Each check below cancels the close and returns, so transactions, license logout
                 // and server cleanup run only once every form has agreed to close.
-                if (SharedState.MacroRecorder.CheckShuuchuuReading(MessageTranslator.TransMsg(39212)) == true)
+                if (SharedState.Vocabulary.CheckShuuchuuReading(MessageTranslator.TransMsg(39212)) == true)
                 {
                     e.Cancel = true;
                     return;
@@ -206,12 +206,12 @@ namespace OrderEntry
                     e.Cancel = true;
                     return;
                 }
-                if (SharedState.MacroRecorder.MentFormClosing(sender, e) == false)
+                if (SharedState.Vocabulary.MentFormClosing(sender, e) == false)
                 {
                     e.Cancel = true;
                     return;
                 }
-                if (SharedState.MacroRecorder.CloseAllFormEx(this, true, false, false) == false)
+                if (SharedState.Vocabulary.CloseAllFormEx(this, true, false, false) == false)
                 {
                     e.Cancel = true;
                     return;
@@ -535,7 +535,7 @@ namespace OrderEntry
         private void ForceShutDown(object sender, EventArgs e)
         {
             AppGlobals.NowForceShutDown = true;
-            SharedState.MacroRecorder.SystemClose();
+            SharedState.Vocabulary.SystemClose();
         }
 
 
@@ -560,7 +560,7 @@ namespace OrderEntry
                         AppStartup.Ui.MsgS(AppGlobals.ApplicationExitFromLicense);
                      }
                     AppGlobals.NowForceShutDown = true;
-                    SharedState.MacroRecorder.SystemClose();
+                    SharedState.Vocabulary.SystemClose();
 
                 }
 

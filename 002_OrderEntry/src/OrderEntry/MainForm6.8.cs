@@ -1288,7 +1288,7 @@ namespace OrderEntry
         /// Also serves as the whole form's context menu, so its items appear both on the tree and
         /// on the form.
         /// </summary>
-        private ContextMenuStrip TxMenuFrm;
+        public ContextMenuStrip TxMenuFrm;
         /// <summary>
         /// NavTree uses index 0 for its default and selected images, so reordering these keys
         /// changes every node icon set by index.

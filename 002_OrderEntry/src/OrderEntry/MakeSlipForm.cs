@@ -1129,7 +1129,7 @@ namespace OrderEntry
         }
         private void ClearSibori_Click(Object sender, EventArgs e)
         {
-            FormLib.ClearSiboriPnl(dPnlSibori);
+            FormLib.ClearSiboriPnl(dPnlSibori, false);
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace OrderEntry
         {
             this.MainDh.GetData(this.MainDh.SelectActStr, this.MainDh.FromActStr, " where SECTION=" + SqlHelper.MojiIns("LOG") + " or SECTION=" + AppStartup.ReportDb.MojiIns("LOGINFO") + " or SECTION=" + AppStartup.ReportDb.MojiIns("SERVERERRMSG"), " order by INPUTDATE,ENTRY");
             // Moves to the last row, the newest entry, since rows are ordered by INPUTDATE.
-            this.MainDh.lrh.Last();
+            this.MainDh.Grid.Last();
             if (this.MainDh.BtnAll.Checked || this.LogKengen != TKengen.ReadWrite2)
             {
                 this.MenuPrint.Enabled = false;

@@ -84,10 +84,10 @@ namespace OrderEntry
 
 			// With the setting on, the button is clicked automatically, so the data loads as soon
 			// as the screen first opens; otherwise the button starts unchecked and nothing loads.
-			if (AppStartup.Network.DownBtnAll)
+			if (AlneNix.AppStartup.Network.DownBtnAll)
 			{
                 OrderEntry.MacroButton s = BtnDate;
-                FormHelper.Click(s, true);
+                SharedState.Vocabulary.Click(s, true);
             }
 			else
 			{
@@ -115,7 +115,7 @@ namespace OrderEntry
 
             // The chart binds to the same table that GetAllData filled for the grid, so Chart1_Set
             // must run after the data is loaded.
-            Chart02.DataSource = MainDh.Db.dt;
+            Chart02.DataSource = MainDh.Database.Table;
 
             int i = 0;
             Chart02.Series.Add("");
@@ -163,7 +163,7 @@ namespace OrderEntry
             Chart02.ChartAreas.Clear();
             // When the query returns no records, the chart stays empty, with no area and no
             // series.
-            if (MainDh.Db.ExistRecord == false)
+            if (MainDh.Database.ExistRecord == false)
             {
                 return;
             }
@@ -175,7 +175,7 @@ namespace OrderEntry
             ca.AxisX.LabelStyle.Angle = -45;  // ラベルの傾斜はIntervalの後にAngleを設定する
             Chart02.ChartAreas.Add(ca);
 
-            Chart02.DataSource = MainDh.Db.dt;
+            Chart02.DataSource = MainDh.Database.Table;
 
             int i = 0;
             Chart02.Series.Add("");
@@ -229,8 +229,8 @@ namespace OrderEntry
                     MainDh.OrderByWorkStr = "order by j.Y4MM";
 
                     // 明細画面に、データを設定する
-                    MainDh.lrh.Columns.Clear();
-                    MainDh.lrh.AutoGenerateColumns = true;
+                    MainDh.Grid.Columns.Clear();
+                    MainDh.Grid.AutoGenerateColumns = true;
                     MainDh.GetAllData();
 
                     // CutStr takes from a copy, so MInfoMenuName keeps its full value and the
@@ -238,11 +238,11 @@ namespace OrderEntry
                     string s0 = MInfoMenuName;
                     // The header calls must stay in the column order of the select list, because
                     // each CutStr call consumes the next caption from s0.
-                    MainDh.lrh.Columns["Y4MM"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
-                    MainDh.lrh.Columns["WORK"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
-                    MainDh.lrh.Columns["SLIP0"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
-                    MainDh.lrh.Columns["SLIP1"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
-                    MainDh.lrh.Columns["RECE"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.Grid.Columns["Y4MM"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.Grid.Columns["WORK"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.Grid.Columns["SLIP0"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.Grid.Columns["SLIP1"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
+                    MainDh.Grid.Columns["RECE"].HeaderText = AlneNix.AppStartup.Ui.CutStr(ref s0);
 
                     Chart1_Set();
                 }
@@ -297,14 +297,14 @@ namespace OrderEntry
             this.BtnDate = new OrderEntry.MacroButton();
 
             ((System.ComponentModel.ISupportInitialize)(this.Chart02)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.BSS)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).BeginInit();
             this.DPanelSQL.SuspendLayout();
             this.PnlHeader.SuspendLayout();
             this.TabCntMain.SuspendLayout();
             this.TabMain.SuspendLayout();
             this.TabSub.SuspendLayout();
             this.DPnlTrans.SuspendLayout();
-            this.DPnlIkkatu.SuspendLayout();
+            this.BatchPanel.SuspendLayout();
             this.DPnlCale.SuspendLayout();
             this.SplitBase.SuspendLayout();
             this.DPnlSort.SuspendLayout();
@@ -312,7 +312,7 @@ namespace OrderEntry
             this.BarStyle.SuspendLayout();
             this.SuspendLayout();
 
-            this.DPanelSQL.Controls.SetChildIndex(this.PnlSQL, 0);
+            this.DPanelSQL.Controls.SetChildIndex(this.SqlPanel, 0);
             this.PnlHeader.Controls.Add(this.BarStyle);
             this.PnlHeader.Controls.SetChildIndex(this.BarStyle, 0);
 
@@ -320,10 +320,10 @@ namespace OrderEntry
             this.DPnlTrans.Controls.SetChildIndex(this.LabelTrans0, 0);
 
 
-            this.DPnlIkkatu.Controls.SetChildIndex(this.CBxDelete, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.ECValue, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.BtnDoHenkan00, 0);
-            this.DPnlIkkatu.Controls.SetChildIndex(this.EditKoumoku00, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.CBxDelete, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.ECValue, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.BtnDoHenkan00, 0);
+            this.BatchPanel.Controls.SetChildIndex(this.EditKoumoku00, 0);
 
             this.DPnlCale.Controls.SetChildIndex(this.Calendar, 0);
             this.DPnlSort.Controls.SetChildIndex(this.plSort, 0);
@@ -366,9 +366,9 @@ namespace OrderEntry
             this.Controls.SetChildIndex(this.Chart02, 0);
             this.Controls.SetChildIndex(this.DPnlTrans, 0);
             this.Controls.SetChildIndex(this.DPnlTxMessage, 0);
-            this.Controls.SetChildIndex(this.DPnlJyoku, 0);
+            this.Controls.SetChildIndex(this.DockPanelCondition, 0);
             this.Controls.SetChildIndex(this.SplitBase, 0);
-            this.Controls.SetChildIndex(this.DPnlIkkatu, 0);
+            this.Controls.SetChildIndex(this.BatchPanel, 0);
             this.Controls.SetChildIndex(this.PnlHeader, 0);
             this.Controls.SetChildIndex(this.DPnl10Key, 0);
             this.Controls.SetChildIndex(this.DPnlCale, 0);
@@ -376,7 +376,7 @@ namespace OrderEntry
             this.Controls.SetChildIndex(this.DPanelSQL, 0);
 
             ((System.ComponentModel.ISupportInitialize)(this.Chart02)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.BSS)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.SourceBinding)).EndInit();
             this.DPanelSQL.ResumeLayout(false);
             this.DPanelSQL.PerformLayout();
             this.PnlHeader.ResumeLayout(false);
@@ -386,8 +386,8 @@ namespace OrderEntry
             this.TabSub.ResumeLayout(false);
             this.DPnlTrans.ResumeLayout(false);
             this.DPnlTrans.PerformLayout();
-            this.DPnlIkkatu.ResumeLayout(false);
-            this.DPnlIkkatu.PerformLayout();
+            this.BatchPanel.ResumeLayout(false);
+            this.BatchPanel.PerformLayout();
             this.DPnlCale.ResumeLayout(false);
             this.DPnlCale.PerformLayout();
             this.SplitBase.ResumeLayout(false);

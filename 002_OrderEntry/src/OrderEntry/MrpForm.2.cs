@@ -252,7 +252,7 @@ namespace OrderEntry
                         }
                     }
 
-                    FormHelper.WriteCSV(this, t12, fileName, wfli, false, false, AppStartup.Ui.GetEncodingFromName(AlneNix.AppStartup.Network.PrintCSVFileEncode), false, false, false, null, false, true);
+                    SharedState.Vocabulary.WriteCSV(this, t12, fileName, wfli, false, false, AppStartup.Ui.GetEncodingFromName(AlneNix.AppStartup.Network.PrintCSVFileEncode), false, false, false, null, false, true);
                     AppStartup.Ui.MsgEnd((string)null);
 
                     // A folder picked in the dialog becomes the new default only after a
@@ -484,7 +484,7 @@ namespace OrderEntry
                 // client.
                 AlneNix.LicenseManager.ClientManager.FreeOption(AlneNix.OptCd.FMRP, AlneNix.LicenseManager.ClientManager.ClLastCheckDT.Value);
             }
-            if (FormHelper.Created(MakeSlipForm.Instance))
+            if (SharedState.Vocabulary.Created(MakeSlipForm.Instance))
             {
                 MakeSlipForm.Instance.Visible = false;
             }

@@ -461,7 +461,7 @@ namespace OrderEntry
                         int row = Saki.Cell.RowIndex;
                         if (!Moto.isMigi) {
                             if (mainState is null) {
-                                mainState = new SlipProcessor(SystemSettings);
+                                mainState = new AlneNix.SlipProcessor(SystemSettings);
                             }
                             SlipTable slips = new SlipTable();
                             SeikTable seiks = new SeikTable();

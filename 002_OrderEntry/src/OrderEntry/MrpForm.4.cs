@@ -616,10 +616,10 @@ namespace OrderEntry
         // The panel is not opened while a transaction is pending, or while the parts structure
         // form refuses to close.
         if (SqlHelper.InTransChkNG()) return;
-        if (FormHelper.Appeared(PartsStructureForm.Current))
+        if (SharedState.Vocabulary.Appeared(PartsStructureForm.Current))
         {
           ((Form)PartsStructureForm.Current).Close();
-          if (FormHelper.Appeared(PartsStructureForm.Current))
+          if (SharedState.Vocabulary.Appeared(PartsStructureForm.Current))
           {
             ((Control)PartsStructureForm.Current).BringToFront();
             return;

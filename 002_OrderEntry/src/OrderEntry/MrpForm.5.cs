@@ -374,14 +374,14 @@ public partial class MrpForm : DataEntryForm {
             if (button == AlneNix.DialogButton.Jikkou) {
                 //即時発注
                 closingBlocked = true;
-                ClickInvoker.FormCreate(MakeSlipForm.FormType);
+                ClickInvoker.FormCreate(MakeSlipForm.FormType, null, null);
                 MakeSlipForm.Instance.DisplaySettings = SystemSettings;
                 MakeSlipForm.Instance.PMakeSlip_Load(sender, e);
                 MakeSlipForm.Instance.MakeDenp_BtnDo_Click(sender, e);
                 closingBlocked = false;
                 MainDh.GetSiboriData(true);
             } else if (button == AlneNix.DialogButton.Set) {
-                ClickInvoker.FormCreate(MakeSlipForm.FormType);
+                ClickInvoker.FormCreate(MakeSlipForm.FormType, null, null);
                 MakeSlipForm.Instance.DisplaySettings = SystemSettings;
                 MakeSlipForm.Instance.SetDenpSiboriPanel(DenpPatternList);
                 ClickInvoker.EnvPnlShow(MakeSlipForm.Instance.dPnlSibori, (Form)MainForm2.Instance);

@@ -233,29 +233,29 @@ namespace OrderEntry
 						{
 							s = UiMessages.LastStr(s, 2);
 						}
-						MainDh.lrh.Columns[i + MainDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Red;
-						MainDh.lrh.Columns[i + MainDh.FixCol - 1].Width = HdyWidth;
+						MainDh.Grid.Columns[i + MainDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Red;
+						MainDh.Grid.Columns[i + MainDh.FixCol - 1].Width = HdyWidth;
                         if (AppStartup.Opt.Heijyun)
 						{
-							SubDh.lrh.Columns[i + SubDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Red;
-							SubDh.lrh.Columns[i + SubDh.FixCol - 1].Width = HdyWidth;
+							SubDh.Grid.Columns[i + SubDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Red;
+							SubDh.Grid.Columns[i + SubDh.FixCol - 1].Width = HdyWidth;
 						}
 					}
 					else
 					{
-						MainDh.lrh.Columns[i + MainDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Empty;
-						MainDh.lrh.Columns[i + MainDh.FixCol - 1].Width = WdyWidth;
+						MainDh.Grid.Columns[i + MainDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Empty;
+						MainDh.Grid.Columns[i + MainDh.FixCol - 1].Width = WdyWidth;
                         if (AppStartup.Opt.Heijyun)
 						{
-							SubDh.lrh.Columns[i + SubDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Empty;
-							SubDh.lrh.Columns[i + SubDh.FixCol - 1].Width = WdyWidth;
+							SubDh.Grid.Columns[i + SubDh.FixCol - 1].HeaderCell.Style.BackColor = Color.Empty;
+							SubDh.Grid.Columns[i + SubDh.FixCol - 1].Width = WdyWidth;
 						}
 					}
 
-					MainDh.lrh.Columns[i + MainDh.FixCol - 1].HeaderText = s;
+					MainDh.Grid.Columns[i + MainDh.FixCol - 1].HeaderText = s;
                     if (AppStartup.Opt.Heijyun)
 					{
-						SubDh.lrh.Columns[i + SubDh.FixCol - 1].HeaderText = s;
+						SubDh.Grid.Columns[i + SubDh.FixCol - 1].HeaderText = s;
 					}
 				}
 				Redisplay(0);

@@ -1603,28 +1603,28 @@ namespace OrderEntry
 			this.menuItem55.Name = "MakeSeibanRecordFixedItem";
 			this.menuItem55.Size = new System.Drawing.Size(245, 22);
 			this.menuItem55.Text = AlneNix.MessageTranslator.TransMsg(45773);
-			this.menuItem55.Click += new System.EventHandler(this.MakeSeibanRecordFromFixedItems);
+			this.menuItem55.Click += new System.EventHandler(this.AddSkubu15ForFixedItems);
 			// 
 			// MakeSeibanRecordOyak0orS_Seiban
 			// 
 			this.menuItem57.Name = "MakeSeibanRecordOyak0orS_Seiban";
 			this.menuItem57.Size = new System.Drawing.Size(245, 22);
 			this.menuItem57.Text = AlneNix.MessageTranslator.TransMsg(45774);
-			this.menuItem57.Click += new System.EventHandler(this.MakeSeibanRecordFromProvisional);
+			this.menuItem57.Click += new System.EventHandler(this.AddSkubu15ForSingleItems);
 			// 
 			// MakeSeibanRecordSelectedOnly
 			// 
 			this.menuItem58.Name = "MakeSeibanRecordSelectedOnly";
 			this.menuItem58.Size = new System.Drawing.Size(245, 22);
 			this.menuItem58.Text = AlneNix.MessageTranslator.TransMsg(45775);
-			this.menuItem58.Click += new System.EventHandler(this.MakeSeibanRecordFromSelection);
+			this.menuItem58.Click += new System.EventHandler(this.AddSkubu15ForCurrentItem);
 			// 
 			// MenuWriteSeibRecord
 			// 
 			this.menuItem56.Name = "MenuWriteSeibRecord";
 			this.menuItem56.Size = new System.Drawing.Size(245, 22);
 			this.menuItem56.Text = AlneNix.MessageTranslator.TransMsg(45776);
-			this.menuItem56.Click += new System.EventHandler(this.WriteSeibanRecord);
+			this.menuItem56.Click += new System.EventHandler(this.WriteSeibanRecords);
 			// 
 			// EdtCaleNum
 			// 

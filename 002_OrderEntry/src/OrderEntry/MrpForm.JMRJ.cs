@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System;
 using System.Drawing;
 using AlneNix;
-using static AlneNix.AppStartup.Ui;
 
 namespace OrderEntry
 {
@@ -55,7 +54,7 @@ namespace OrderEntry
 					if (Cell == null)
 					{ cachedValue = ""; }
 					else
-					{ cachedValue = ConvS(MrpForm.grid["CODE", Cell.RowIndex].Value); }
+					{ cachedValue = AppStartup.Ui.ConvS(MrpForm.grid["CODE", Cell.RowIndex].Value); }
 					return cachedValue;
 				}
 			}
@@ -67,7 +66,7 @@ namespace OrderEntry
 					if (Cell == null)
 					{ cachedValue = ""; }
 					else
-					{ cachedValue = ConvS(MrpForm.grid["BUMO", Cell.RowIndex].Value); }
+					{ cachedValue = AppStartup.Ui.ConvS(MrpForm.grid["BUMO", Cell.RowIndex].Value); }
 					return cachedValue;
 				}
 			}
@@ -79,7 +78,7 @@ namespace OrderEntry
 					if (Cell == null)
 					{ cachedValue = ""; }
 					else
-					{ cachedValue = ConvS(MrpForm.grid["NEXTBUMO", Cell.RowIndex].Value); }
+					{ cachedValue = AppStartup.Ui.ConvS(MrpForm.grid["NEXTBUMO", Cell.RowIndex].Value); }
 					return cachedValue;
 				}
 			}
@@ -93,7 +92,7 @@ namespace OrderEntry
 					if (Cell == null)
 					{ cachedValue = ""; }
 					else
-					{ cachedValue = GetDate(Cell.ColumnIndex - this.GetSeikFixGridCol()); }
+					{ cachedValue = AppStartup.Ui.GetDate(Cell.ColumnIndex - this.GetSeikFixGridCol()); }
 					return cachedValue;
 				}
 			}
@@ -104,7 +103,7 @@ namespace OrderEntry
 				{
 					if (Cell == null)
 					{ return 0M; }
-					return ConvD(Cell.Value);
+					return AppStartup.Ui.ConvD(Cell.Value);
 				}
 			}
 
@@ -114,7 +113,7 @@ namespace OrderEntry
 				{
 					if (Cell == null)
 					{ return 0; }
-					return ConvI(MrpForm.grid["SKUBU", Cell.RowIndex].Value);
+					return AppStartup.Ui.ConvI(MrpForm.grid["SKUBU", Cell.RowIndex].Value);
 				}
 			}
 
@@ -124,7 +123,7 @@ namespace OrderEntry
 				{
 					if (Cell == null)
 					{ return 0; }
-					return ConvI(MrpForm.grid["SKAKU", Cell.RowIndex].Value);
+					return AppStartup.Ui.ConvI(MrpForm.grid["SKAKU", Cell.RowIndex].Value);
 				}
 
 				// Cell must be set; unlike the getters there is no null check.

@@ -274,7 +274,7 @@ namespace OrderEntry {
 
         private bool isSaving;
         private void ApplyColorScheme() {
-            if (AppStartup.Network.SetSeikColor) {
+            if (AlneNix.AppStartup.Network.SetSeikColor) {
                 PaleColorM = System.Drawing.Color.FromArgb(198, 250, 168);
                 PaleColorO = System.Drawing.Color.FromArgb(247, 243, 125);
                 PaleColorN = System.Drawing.Color.LightGray;
@@ -322,7 +322,7 @@ namespace OrderEntry {
 
         }
 
-			if (AppStartup.Network.SpeedTestMode) {
+			if (AlneNix.AppStartup.Network.SpeedTestMode) {
 				DebEdit.Visible = true;
 				}
             if (!AlneNix.AppGlobals.DevelopMode) {
@@ -356,16 +356,16 @@ namespace OrderEntry {
 
 			// PSeikColumnWidth holds the weekday width followed by the holiday width. CutInt takes
 			// them off in that order.
-			string widthSetting = AppStartup.Network.PSeikColumnWidth;
+			string widthSetting = AlneNix.AppStartup.Network.PSeikColumnWidth;
     		WdyWidth = AlneNix.AppStartup.Ui.CutInt(ref widthSetting);
 		    HdyWidth = AlneNix.AppStartup.Ui.CutInt(ref widthSetting);
 
 			// Converts the fixed-plan deadline into a day position on the calendar. -1 means there
 			// is no fixed period, and then no header below gets the fixed-period colour.
-			if (global::AlneNix.TextExtensions.isNotNull(AppStartup.Network.FixKigen)) {
-				AppStartup.Network.FixKigen = AlneNix.AppStartup.Ui.SetDateFormat(AppStartup.Network.FixKigen);
+			if (global::AlneNix.TextExtensions.isNotNull(AlneNix.AppStartup.Network.FixKigen)) {
+				AlneNix.AppStartup.Network.FixKigen = AlneNix.AppStartup.Ui.SetDateFormat(AlneNix.AppStartup.Network.FixKigen);
                 bool found;
-                global::AlneNix.AppGlobals.FixKigenKikan = AlneNix.AppStartup.Ui.CaleFindNr(AppStartup.Network.FixKigen, 0, out found);
+                global::AlneNix.AppGlobals.FixKigenKikan = AlneNix.AppStartup.Ui.CaleFindNr(AlneNix.AppStartup.Network.FixKigen, 0, out found);
 				}
 			else {
 				global::AlneNix.AppGlobals.FixKigenKikan = -1;
@@ -387,15 +387,15 @@ namespace OrderEntry {
 				// A calendar value of zero marks a day off. Its header is cut to two characters,
 				// taken from the front or the back depending on the date format, to fit the
 				// narrower holiday width.
-				if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
-					if (AppStartup.Network.YMDFormat == 1) {
+				if (AlneNix.AppStartup.Ui.GetCDays(AlneNix.AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
+					if (AlneNix.AppStartup.Network.YMDFormat == 1) {
 						headerText = AlneNix.AppStartup.Ui.CutStr(2, ref headerText);
                         } else {
 						headerText = AlneNix.AppStartup.Ui.LastStr(headerText, 2);
                         }
                     }
 				col.HeaderText = headerText;
-				col.MaxInputLength = AppStartup.Network.NumKeta;
+				col.MaxInputLength = AlneNix.AppStartup.Network.NumKeta;
 				col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 				if (AlneNix.AppGlobals.HeaderWrapMode) {
 					col.ToolTipText = col.DataPropertyName;
@@ -409,7 +409,7 @@ namespace OrderEntry {
     			if (global::AlneNix.AppGlobals.FixKigenKikan >= day) {
 	   				col.HeaderCell.Style.BackColor = System.Drawing.Color.Aqua;
    					}
-				if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
+				if (AlneNix.AppStartup.Ui.GetCDays(AlneNix.AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
 	   				col.HeaderCell.Style.BackColor = System.Drawing.Color.Red;
 					col.Width = HdyWidth;
                 } else {
@@ -426,7 +426,7 @@ namespace OrderEntry {
                     col.DataPropertyName = colName;
                     col.Name = colName;
                     col.HeaderText = headerText;
-                    col.MaxInputLength = AppStartup.Network.NumKeta;
+                    col.MaxInputLength = AlneNix.AppStartup.Network.NumKeta;
                     col.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
                     if (AlneNix.AppGlobals.HeaderWrapMode) {
                         col.ToolTipText = col.DataPropertyName;
@@ -434,7 +434,7 @@ namespace OrderEntry {
                         col.ToolTipText = col.HeaderText + "\r\n" + col.DataPropertyName;
                     }
                     col.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.BottomRight;
-                    if (AlneNix.AppStartup.Ui.GetCDays(AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
+                    if (AlneNix.AppStartup.Ui.GetCDays(AlneNix.AppStartup.Network.OffdayCaleNo, day) == 0.0m) {
                         col.HeaderCell.Style.BackColor = System.Drawing.Color.Red;
                         col.Width = HdyWidth;
                     } else {
@@ -520,26 +520,26 @@ namespace OrderEntry {
 			grid.MouseUp += OnGridMouseClearCell;
 			grid.MouseDoubleClick += OnGridMouseClick;
 			MainDh.Grid.EditingControlShowing += OnEditingControlShowing;
-			isEasyMrp = AppStartup.Network.EasyMRP;
+			isEasyMrp = AlneNix.AppStartup.Network.EasyMRP;
 
-            AppStartup.Sessions.SetObjFunc(cBxDoFlat.Name, AppStartup.FileLib.OptHeijyun);
-            AppStartup.Sessions.SetObjFunc(cBxFlatMaedume.Name, AppStartup.FileLib.OptHeijyun);
+            AlneNix.AppStartup.Sessions.SetObjFunc(cBxDoFlat.Name, AlneNix.AppStartup.FileLib.OptHeijyun);
+            AlneNix.AppStartup.Sessions.SetObjFunc(cBxFlatMaedume.Name, AlneNix.AppStartup.FileLib.OptHeijyun);
 
-            AppStartup.Sessions.SetObjFunc(chkItem04.Name, AppStartup.FileLib.OptSetSeisan);
-            AppStartup.Sessions.SetObjFunc(BtnMrp.Name, new global::AlneNix.FuncItem[] { AppStartup.FileLib.fcPSeik, AppStartup.FileLib.OptFMRP });
-            AppStartup.Sessions.SetObjFunc(BtnMakeMeisai.Name, AppStartup.FileLib.fcPSeik);
+            AlneNix.AppStartup.Sessions.SetObjFunc(chkItem04.Name, AlneNix.AppStartup.FileLib.OptSetSeisan);
+            AlneNix.AppStartup.Sessions.SetObjFunc(BtnMrp.Name, new global::AlneNix.FuncItem[] { AlneNix.AppStartup.FileLib.fcPSeik, AlneNix.AppStartup.FileLib.OptFMRP });
+            AlneNix.AppStartup.Sessions.SetObjFunc(BtnMakeMeisai.Name, AlneNix.AppStartup.FileLib.fcPSeik);
 
-            FormHelper.ZokuseiSet(PnlHeader);
-            FormHelper.ZokuseiSet(PnlMrp);
+            SharedState.Vocabulary.ZokuseiSet(PnlHeader);
+            SharedState.Vocabulary.ZokuseiSet(PnlMrp);
             SetAllDh(ref itemQuery, null, 2, null, true, gridPanel, null, null, false, true, null);
-            FormHelper.SetFill(gridPanel, codeDetailPanel, codeDetailPanel.Header.Height, 2, 2, 2, 2);
+            SharedState.Vocabulary.SetFill(gridPanel, codeDetailPanel, codeDetailPanel.Header.Height, 2, 2, 2, 2);
 
             MainDh.Grid.CellEnter += OpenDetailForCell;
 
             bumoDetailPanel.VisibleChanged += SyncCellFormatting;
             codeDetailPanel.SizeChanged += SortEditList;
 
-            FormHelper.SetFill(detailTabs, bumoDetailPanel, bumoDetailPanel.Header.Height, 2, 2, 2, 2);
+            SharedState.Vocabulary.SetFill(detailTabs, bumoDetailPanel, bumoDetailPanel.Header.Height, 2, 2, 2, 2);
             SetAllDh(ref pageOneHandler, null, 3, pageOneTab, false, null, pageOneTab, null, false, true, null);
             SetAllDh(ref pageTwoHandler, null, 4, pageTwoTab, false, null, pageTwoTab, null, false, true, null);
 
@@ -547,14 +547,14 @@ namespace OrderEntry {
 
 			// The seiban editing panel is only set up when that option is bought. editHeader stays
 			// null without it.
-			if (AppStartup.Sessions.Bought(AppStartup.FileLib.OptSeiban)) {
+			if (AlneNix.AppStartup.Sessions.Bought(AlneNix.AppStartup.FileLib.OptSeiban)) {
 				SetAllDh(ref editHeader, null, 8, seibanPanel, false, null, seibanPanel, null, false, true, null);
 				editHeader.SetReadOnlyAndColor(true, false, false, false, "KVOL");
 				editHeader.SetReadOnlyAndColor(true, false, false, false, "NDATE");
 				editHeader.Grid.RowLeave += CommitGridCellEdit;
 				}
             // Without the order option, the orders tab is taken out and orderHandler is never set.
-            if (AppStartup.Sessions.Bought(AppStartup.FileLib.OptJyuchuu)) {
+            if (AlneNix.AppStartup.Sessions.Bought(AlneNix.AppStartup.FileLib.OptJyuchuu)) {
 				SetAllDh(ref orderHandler, null, 5, orderTab, false, null, orderTab, null, false, true, null);
 			    }
             else {
@@ -562,18 +562,18 @@ namespace OrderEntry {
                 }
             
             SetAllDh(ref stockHandler, null, 6, stockTab, false, null, stockTab, null, false, true, null);
-            if(AppStartup.Network.EasyMRP){
+            if(AlneNix.AppStartup.Network.EasyMRP){
                 mrpButtonText = global::AlneNix.MessageTranslator.TransMsg(30877);}
              else{
                  mrpButtonText = global::AlneNix.MessageTranslator.TransMsg(2865);
             }
             BtnMrp.Text=mrpButtonText;
             PnlMrp._HeaderText = mrpButtonText;  
-            AppStartup.Network.SetHint(BtnMrp, AppStartup.Network.KeyMainBtn);
-            AppStartup.Network.SetHint(BtnMakeMeisai, AppStartup.Network.KeySubBtn);
-            AppStartup.Network.SetHint(BtnKu0, AppStartup.Network.KeyKu0);
-            AppStartup.Network.SetHint(BtnKu3, AppStartup.Network.KeyKu3);
-            AppStartup.Network.SetHint(BtnKu9, AppStartup.Network.KeyKu9);
+            AlneNix.AppStartup.Network.SetHint(BtnMrp, AlneNix.AppStartup.Network.KeyMainBtn);
+            AlneNix.AppStartup.Network.SetHint(BtnMakeMeisai, AlneNix.AppStartup.Network.KeySubBtn);
+            AlneNix.AppStartup.Network.SetHint(BtnKu0, AlneNix.AppStartup.Network.KeyKu0);
+            AlneNix.AppStartup.Network.SetHint(BtnKu3, AlneNix.AppStartup.Network.KeyKu3);
+            AlneNix.AppStartup.Network.SetHint(BtnKu9, AlneNix.AppStartup.Network.KeyKu9);
             // Every MacroButton on the slip-kind bar starts unchecked, whatever state the designer
             // gave it.
             foreach (System.Windows.Forms.ToolStripItem tsi in BarSKubu.Items) {
@@ -597,7 +597,7 @@ namespace OrderEntry {
                 }
             }
             // With ReadOnly2 rights for this function, both grids are made read-only.
-            if(AppStartup.Sessions.MyKengen(global::AlneNix.AppStartup.FileLib.fcPSeik)==global::AlneNix.TKengen.ReadOnly2) {
+            if(AlneNix.AppStartup.Sessions.MyKengen(global::AlneNix.AppStartup.FileLib.fcPSeik)==global::AlneNix.TKengen.ReadOnly2) {
                 MainDh.SetReadOnlyAndColor(global::AlneNix.AppStartup.FileLib.fcPSeik);
                 if (global::AlneNix.AppStartup.Opt.Heijyun) {
                     SubDh.SetReadOnlyAndColor(global::AlneNix.AppStartup.FileLib.fcPSeik);
@@ -616,20 +616,20 @@ namespace OrderEntry {
             // A period of 0 means the whole calendar, from 1 to Maxb. Otherwise the range starts
             // on today's position and covers that many days, capped at Maxb. For example, today at
             // 10 with a period of 7 gives days 10 to 16.
-            if (AppStartup.Network.SeikByDayWriteKikan == 0) {
+            if (AlneNix.AppStartup.Network.SeikByDayWriteKikan == 0) {
                 startNr = 1;
                 endNr = global::AlneNix.AppGlobals.Maxb;
             } else {
                 todayNr = AlneNix.AppStartup.Ui.CaleFindNewNr(global::AlneNix.AppGlobals.Today19S, -1, out found);
                 startNr = todayNr;
-                endNr = todayNr + AppStartup.Network.SeikByDayWriteKikan - 1;
+                endNr = todayNr + AlneNix.AppStartup.Network.SeikByDayWriteKikan - 1;
                 endNr = AlneNix.AppStartup.Ui.Small(endNr, global::AlneNix.AppGlobals.Maxb);
             }
             // Calendar positions become dates through the matching "PV" column name, so startNr
             // and endNr must fall within 1..Maxb.
             seikByDayStartDate.SetStrVal(AlneNix.AppStartup.Ui.ShowDateFormat(AlneNix.AppStartup.Ui.GetDateFromPV("PV" + startNr.ToString())));
             endDateField.SetStrVal(AlneNix.AppStartup.Ui.ShowDateFormat(AlneNix.AppStartup.Ui.GetDateFromPV("PV" + endNr.ToString())));
-            chkWriteZero.Checked = AppStartup.Network.WriteZeroSeikByDay;
+            chkWriteZero.Checked = AlneNix.AppStartup.Network.WriteZeroSeikByDay;
             outputSwitch.Switch(true);
         }
     }

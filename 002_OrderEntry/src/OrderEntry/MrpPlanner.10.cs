@@ -607,7 +607,7 @@ namespace OrderEntry
 					MessageTranslator.TransMsg(44027),
 					"OutputSeik"
 				});
-				AppStartup.Err.Show(MessageTranslator.TransMsg(29988), err, TErrorCode.None);
+				AppStartup.Err.Show(MessageTranslator.TransMsg(29988), err, 0);
 			}
 			finally
 			{

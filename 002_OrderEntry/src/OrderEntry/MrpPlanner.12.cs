@@ -469,7 +469,7 @@ namespace OrderEntry
             /// </summary>
             internal void AggregateByCode()
             {
-                foreach (var item in Owner.memoryStore.ItemMemory.AllRcList)
+                foreach (AlneNix.TItemMemoryRc item in Owner.memoryStore.ItemMemory.AllRcList)
                 {
                     if (item.DoMultiple != 0 && !AlneNix.TextExtensions.In(item.DoMultiple, AlneNix.AppGlobals.MultiHikiSet))
                     {

@@ -19,7 +19,7 @@ namespace OrderEntry
             // AppStartup.Network.DoCalcStock is on. None of the lot, max or min logic below runs.
             if (EasyMRP)
             {
-                if (AppStartup.Network.DoCalcStock)
+                if (AlneNix.AppStartup.Network.DoCalcStock)
                 {
                     CalcStockSeries(SeikRc, MotoRc, SusumiRc, SubSeikRc, KigenRc, Furyou09, StartZaik);
                 }
@@ -247,7 +247,7 @@ namespace OrderEntry
                             // Stock over the maximum by more than the tolerance Gosa: the day's
                             // plan is cut by the excess. Example: plan 100, max 500, projected 560
                             // gives a Total of about 40 (before yield rounding).
-                            if (state.Item.MaxZaik != 0 && ZaikValue - state.Item.MaxZaik > AppStartup.Network.Gosa)
+                            if (state.Item.MaxZaik != 0 && ZaikValue - state.Item.MaxZaik > AlneNix.AppStartup.Network.Gosa)
                             {
                                 decimal cqe = SeikRc.PV[c];
 
@@ -347,7 +347,7 @@ namespace OrderEntry
                                 // minimum. Kinds 3-6 compare against MinasiZaikGosa. Kind 1
                                 // accepts a shortfall up to MinasiGendo percent of the day's
                                 // demand, or any shortfall when MinasiGendo is 0.
-                                if (ZaikSyunoN == 1 && state.Item.MinZaik - ZaikValue > AppStartup.Network.Gosa)
+                                if (ZaikSyunoN == 1 && state.Item.MinZaik - ZaikValue > AlneNix.AppStartup.Network.Gosa)
                                 {
                                     if (AlneNix.TextExtensions.In(state.Item.MinasiKubu, new int[] { 3, 4, 5, 6 }) && state.Item.MinZaik - ZaikValue < MinasiZaikGosa
                                         || AlneNix.TextExtensions.In(state.Item.MinasiKubu, new int[] { 1 }) && ((state.Item.MinZaik - ZaikValue) * 100 <= state.Item.MinasiGendo * OiageRc.PV[c] || state.Item.MinasiGendo == 0))
@@ -357,7 +357,7 @@ namespace OrderEntry
                                     }
                                 }
 
-                                if (!(state.Item.MinZaik - ZaikValue > AppStartup.Network.Gosa))
+                                if (!(state.Item.MinZaik - ZaikValue > AlneNix.AppStartup.Network.Gosa))
                                 {
                                     Skip = true;
                                 }
@@ -471,7 +471,7 @@ namespace OrderEntry
                             // Refill happens only when the gap exceeds both the tolerance and the
                             // expected receipt. Otherwise the expected receipt alone is planned,
                             // or the day is skipped.
-                            if (state.Item.StartStock - ZaikValue > AppStartup.Network.Gosa && state.Item.StartStock - ZaikValue > MikomiRc.PV[c])
+                            if (state.Item.StartStock - ZaikValue > AlneNix.AppStartup.Network.Gosa && state.Item.StartStock - ZaikValue > MikomiRc.PV[c])
                             {
                                 state.Total = state.Item.StartStock - ZaikValue;
                                 if (AlneNix.TextExtensions.In(state.Item.LotCountTotal, new int[] { 2, 12 }))
@@ -515,7 +515,7 @@ namespace OrderEntry
                             // onto earlier days that are below MaxLotS, newest first. Days with a
                             // calendar value of 9000 or more take any amount. Days at 0 are passed
                             // over.
-                            if (state.Item.MaxLotH != 0 && state.Total - state.Item.MaxLotS > AppStartup.Network.Gosa && Calendar.GetCDays(BumoCnRc.CaleN, c) < 9000)
+                            if (state.Item.MaxLotH != 0 && state.Total - state.Item.MaxLotS > AlneNix.AppStartup.Network.Gosa && Calendar.GetCDays(BumoCnRc.CaleN, c) < 9000)
                             {
                                 int hzz = c - 1;
                                 state.LastLot = 0;
@@ -527,7 +527,7 @@ namespace OrderEntry
                                 {
                                     h = TodayPoint;
                                 }
-                                while (state.Total - state.Item.MaxLotS > AppStartup.Network.Gosa && (hzz >= h && (SeikRc.PV[hzz] <= state.Item.MaxLotS || Calendar.GetCDays(BumoCnRc.CaleN, hzz) >= 9000)))
+                                while (state.Total - state.Item.MaxLotS > AlneNix.AppStartup.Network.Gosa && (hzz >= h && (SeikRc.PV[hzz] <= state.Item.MaxLotS || Calendar.GetCDays(BumoCnRc.CaleN, hzz) >= 9000)))
                                 {
                                     if (Calendar.GetCDays(BumoCnRc.CaleN, hzz) >= 9000)
                                     {
@@ -536,7 +536,7 @@ namespace OrderEntry
                                         state.Total = state.Item.MaxLotS;
                                         state.LastLot = hzz;
                                     }
-                                    else if (Calendar.GetCDays(BumoCnRc.CaleN, hzz) > 0 && state.Item.MaxLotS - SeikRc.PV[hzz] > AppStartup.Network.Gosa)
+                                    else if (Calendar.GetCDays(BumoCnRc.CaleN, hzz) > 0 && state.Item.MaxLotS - SeikRc.PV[hzz] > AlneNix.AppStartup.Network.Gosa)
                                     {
                                         state.Total = state.Total - (state.Item.MaxLotS - SeikRc.PV[hzz]);
                                         ZaikValue = ZaikValue + (state.Item.MaxLotS - SeikRc.PV[hzz]) * Furyou09;
@@ -545,7 +545,7 @@ namespace OrderEntry
                                     }
                                     hzz = hzz - 1;
                                 }
-                                if (Oiage009 == 0 && state.Item.MaxLotS - state.Total > AppStartup.Network.Gosa && state.LastLot != 0)
+                                if (Oiage009 == 0 && state.Item.MaxLotS - state.Total > AlneNix.AppStartup.Network.Gosa && state.LastLot != 0)
                                 {
                                     SeikRc.PV[state.LastLot] = SeikRc.PV[state.LastLot] - (state.Item.MaxLotS - state.Total);
                                     state.Total = state.Item.MaxLotS;
@@ -583,7 +583,7 @@ namespace OrderEntry
                                 if (Oiage009 == 1)
                                 {
                                     Kei2 = Math.Floor(Calendar.Waru(state.Total, state.Item.LotSize)) * state.Item.LotSize;
-                                    if (state.Total - Kei2 > AppStartup.Network.Gosa)
+                                    if (state.Total - Kei2 > AlneNix.AppStartup.Network.Gosa)
                                     {
                                         Kei2 = Kei2 + state.Item.LotSize;
                                     }
@@ -594,7 +594,7 @@ namespace OrderEntry
                                     // Method 2 with LotSize2 keeps whole LotSize units and rounds
                                     // the rest up in LotSize2 steps. Example: 23 with 10/4 gives
                                     // 20 + 4 = 24.
-                                    if (state.Item.LotSize - state.Total > AppStartup.Network.Gosa)
+                                    if (state.Item.LotSize - state.Total > AlneNix.AppStartup.Network.Gosa)
                                     {
                                         Kei2 = state.Item.LotSize;
                                     }
@@ -609,7 +609,7 @@ namespace OrderEntry
                                         de = Math.Floor(Calendar.Waru(Kei2, state.Item.LotSize)) * state.Item.LotSize;
                                         Kei2 = Kei2 - de;
                                         en = Math.Floor(Calendar.Waru(Kei2, state.Item.LotSize2)) * state.Item.LotSize2;
-                                        if (Kei2 - en > AppStartup.Network.Gosa)
+                                        if (Kei2 - en > AlneNix.AppStartup.Network.Gosa)
                                         {
                                             en = en + state.Item.LotSize2;
                                         }
@@ -618,7 +618,7 @@ namespace OrderEntry
                                 }
 
                                 //ロット化し過ぎのときは、最大ロットにすり替える。
-                                if (AlneNix.TextExtensions.In(state.Item.LotCountTotal, new int[] { 1, 11 }) && Kei2 - state.Total - mz > AppStartup.Network.Gosa)
+                                if (AlneNix.TextExtensions.In(state.Item.LotCountTotal, new int[] { 1, 11 }) && Kei2 - state.Total - mz > AlneNix.AppStartup.Network.Gosa)
                                 {
                                     Kei2 = state.Total + mz;
                                 }
@@ -643,7 +643,7 @@ namespace OrderEntry
                             // Without the special-order cancel setting, the day's plan restarts
                             // from the old plan and grows by what is actually taken. With it, the
                             // plan keeps the new Total and later days are simply reduced.
-                            if (!AppStartup.Network.MakeTokkyuuCancelDenp)
+                            if (!AlneNix.AppStartup.Network.MakeTokkyuuCancelDenp)
                             {
                                 ch2 = Kei - SeikRc.PV[c];
                                 state.Total = SeikRc.PV[c];
@@ -660,22 +660,22 @@ namespace OrderEntry
                             {
                                 hzx = AlneNix.AppGlobals.Maxb;
                             }
-                            while (m < hzx && ch2 > AppStartup.Network.Gosa)
+                            while (m < hzx && ch2 > AlneNix.AppStartup.Network.Gosa)
                             {
                                 m++;
                                 ww = SeikRc.PV[m] - Calendar.Large(SusumiRc.PV[m], MemRc.PV[m]);
-                                if (ww > AppStartup.Network.Gosa)
+                                if (ww > AlneNix.AppStartup.Network.Gosa)
                                 {
-                                    if (SeikRc.PV[m] - Calendar.Large(SusumiRc.PV[m], MemRc.PV[m]) - ch2 > AppStartup.Network.Gosa)
+                                    if (SeikRc.PV[m] - Calendar.Large(SusumiRc.PV[m], MemRc.PV[m]) - ch2 > AlneNix.AppStartup.Network.Gosa)
                                     {
-                                        if (!AppStartup.Network.MakeTokkyuuCancelDenp)
+                                        if (!AlneNix.AppStartup.Network.MakeTokkyuuCancelDenp)
                                         {
                                             state.Total = state.Total + ch2;
                                         }
                                         SeikRc.PV[m] = SeikRc.PV[m] - ch2;
                                         ch2 = 0.0M;
                                     }
-                                    else if (!AppStartup.Network.MakeTokkyuuCancelDenp)
+                                    else if (!AlneNix.AppStartup.Network.MakeTokkyuuCancelDenp)
                                     {
                                         state.Total = state.Total + (SeikRc.PV[m] - Calendar.Large(SusumiRc.PV[m], MemRc.PV[m]));
                                         ch2 = ch2 - (SeikRc.PV[m] - Calendar.Large(SusumiRc.PV[m], MemRc.PV[m]));
@@ -690,7 +690,7 @@ namespace OrderEntry
                                     // part above the cached Susumi for that date moves, and
                                     // projected stock drops by the same amount, so it is not
                                     // counted twice.
-                                    if (!AppStartup.Network.MakeTokkyuuCancelDenp)
+                                    if (!AlneNix.AppStartup.Network.MakeTokkyuuCancelDenp)
                                     //特急オーダも繰上げ
                                     {
                                         decimal hzy = MemRc.PV[m];
@@ -738,15 +738,15 @@ namespace OrderEntry
                             // Any increase that later days could not supply is added as new
                             // quantity, re-rounded by LotMatomeMemory. hza becomes 2, so
                             // pull-forward runs only once per item.
-                            if (ch2 > AppStartup.Network.Gosa)
+                            if (ch2 > AlneNix.AppStartup.Network.Gosa)
                             {
-                                if (!AppStartup.Network.MakeTokkyuuCancelDenp)
+                                if (!AlneNix.AppStartup.Network.MakeTokkyuuCancelDenp)
                                 //特急オーダも繰上げ
                                 {
                                     if ((state.Item.MainBumo == SeikRc.Bumo || AlneNix.TextExtensions.NotIn(state.Item.DoMultiple, AlneNix.AppGlobals.BunkSeikSet) || (AlneNix.TextExtensions.In(state.Item.DoMultiple, AlneNix.AppGlobals.BunkSeikSet) && c <= SeikRc.SelectKaku(state.Item.FixedPeriod)))
                                         && (state.Item.LotCountTotal != 11 || Kuto))
                                     {
-                                        if (AlneNix.TextExtensions.In(AppStartup.Network.UseSameOrder, new int[] { 1, 2 }))
+                                        if (AlneNix.TextExtensions.In(AlneNix.AppStartup.Network.UseSameOrder, new int[] { 1, 2 }))
                                         {
                                             state.Total = database.LotMatomeMemory(state.Total + ch2, state.Item, true);
                                         }
@@ -754,7 +754,7 @@ namespace OrderEntry
                                         {
                                             state.Total = state.Total + database.LotMatomeMemory(ch2, state.Item, true);
                                         }
-                                        if (AlneNix.TextExtensions.In(state.Item.LotCountTotal, new int[] { 1, 11 }) && state.Total - mz > AppStartup.Network.Gosa)
+                                        if (AlneNix.TextExtensions.In(state.Item.LotCountTotal, new int[] { 1, 11 }) && state.Total - mz > AlneNix.AppStartup.Network.Gosa)
                                         {
                                             state.Total = Calendar.Large(mz, Kei);
                                         }
@@ -770,7 +770,7 @@ namespace OrderEntry
 
                         // With negative rounding mode, a small positive increase that would round
                         // to zero is still added to stock at full precision.
-                        if (AppStartup.Network.V45 < 0 && Calendar.RoundVolume(state.Total * Furyou09 - SeikRc.PV[c] * Furyou09) == 0 && state.Total * Furyou09 - SeikRc.PV[c] * Furyou09 > 0)
+                        if (AlneNix.AppStartup.Network.V45 < 0 && Calendar.RoundVolume(state.Total * Furyou09 - SeikRc.PV[c] * Furyou09) == 0 && state.Total * Furyou09 - SeikRc.PV[c] * Furyou09 > 0)
                         {
                             ZaikValue += state.Total * Furyou09 - SeikRc.PV[c] * Furyou09;
                         }
@@ -795,7 +795,7 @@ namespace OrderEntry
                 // Expiry reservation: a batch made on day x expires at x + Kigen. The recovered
                 // quantity is taken off the expiry series at that day, and Recover = -9 marks the
                 // series for writing back after the loop.
-                if (OptRireki && !EasyMRP && AppStartup.Network.KigenHanei)
+                if (OptRireki && !EasyMRP && AlneNix.AppStartup.Network.KigenHanei)
                 {
                     if (hz > 0)
                     {
@@ -875,12 +875,12 @@ namespace OrderEntry
                                 ww = ww + SeikRc.PV[c2];
                                 SeikRc.PV[c2] = 0;
                             }
-                            if (ww > AppStartup.Network.Gosa)
+                            if (ww > AlneNix.AppStartup.Network.Gosa)
                             {
                                 if (Oiage009 == 1 && c >= SeikRc.SelectKaku(state.Item.FixedPeriod) + 1)
                                 {
                                     Kei2 = Math.Floor(Calendar.Waru(ww, state.Item.LotSize)) * state.Item.LotSize;
-                                    if (ww - Kei2 > AppStartup.Network.Gosa)
+                                    if (ww - Kei2 > AlneNix.AppStartup.Network.Gosa)
                                     {
                                         state.Total = Kei2 + state.Item.LotSize;
                                     }
@@ -905,13 +905,13 @@ namespace OrderEntry
                                     state.Total = ww;
                                 }
                                 //余り調整
-                                if (state.Total - ww > AppStartup.Network.Gosa)
+                                if (state.Total - ww > AlneNix.AppStartup.Network.Gosa)
                                 {
                                     // 余り引くならロット内からだけでよい。
                                     Kei2 = state.Total - ww;
                                     for (int c2 = state.LastLot + 1; c2 <= AlneNix.AppGlobals.Maxb; c2++)
                                     {
-                                        if (Kei2 - (SeikRc.PV[c2] - ZenkRc.PV[c2]) > AppStartup.Network.Gosa)
+                                        if (Kei2 - (SeikRc.PV[c2] - ZenkRc.PV[c2]) > AlneNix.AppStartup.Network.Gosa)
                                         {
                                             Kei2 = Kei2 - (SeikRc.PV[c2] - ZenkRc.PV[c2]);
                                             SeikRc.PV[c2] = ZenkRc.PV[c2];
@@ -942,7 +942,7 @@ namespace OrderEntry
                         if (Oiage009 == 1)
                         {
                             Kei2 = Math.Floor(Calendar.Waru(ww, state.Item.LotSize)) * state.Item.LotSize;
-                            if (ww - Kei2 > AppStartup.Network.Gosa)
+                            if (ww - Kei2 > AlneNix.AppStartup.Network.Gosa)
                             {
                                 state.Total = Kei2 + state.Item.LotSize;
                             }
@@ -967,13 +967,13 @@ namespace OrderEntry
                             state.Total = ww;
                         }
                         //余り調整
-                        if (state.Total - ww > AppStartup.Network.Gosa)
+                        if (state.Total - ww > AlneNix.AppStartup.Network.Gosa)
                         {
                             // 余り引くならロット内からだけでよい。
                             Kei2 = state.Total - ww;
                             for (int c2 = state.LastLot + 1; c2 <= AlneNix.AppGlobals.Maxb; c2++)
                             {
-                                if (Kei2 - SeikRc.PV[c2] > AppStartup.Network.Gosa)
+                                if (Kei2 - SeikRc.PV[c2] > AlneNix.AppStartup.Network.Gosa)
                                 {
                                     Kei2 = Kei2 - SeikRc.PV[c2];
                                     SeikRc.PV[c2] = 0;

@@ -204,7 +204,7 @@ namespace OrderEntry
                         for (int i2 = state.Index; i2 <= Maxb; i2++)
                             SeikRc.PV[i2] = 0;
 
-                        lfp.SeikMemory.PutSeikMemory(SeikRc);
+                        memoryStore.SeikMemory.PutSeikMemory(SeikRc);
                     }
                     while (SeikQ.Next());
                 }
@@ -323,7 +323,7 @@ namespace OrderEntry
                 {
                     // Sums PV over every location row of the item. The first record found is
                     // copied, so Code and the other fields come from it.
-                    if (lfp.SeikMemory.GetSeikMemoryInLoop0(BK2.Code, BK2.Bumo, NotNextBumo, 6, out DiviSeikRc))
+                    if (memoryStore.SeikMemory.GetSeikMemoryInLoop0(BK2.Code, BK2.Bumo, NotNextBumo, 6, out DiviSeikRc))
                     {
                         if (TextExtensions.isNull(state.Source.Code))
                         {
@@ -548,11 +548,11 @@ namespace OrderEntry
                     if (AH.CaleM > Options.CaleCnt)
                         WriteJrnl(true, 41, TransMsg(39869),
                                           new string[] { TransMsg(1612), AH.Code, TransMsg(39870), AH.CaleM.ToString() }, 1);
-                    else if (lfp.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 0, out Seik))
+                    else if (memoryStore.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 0, out Seik))
                     {
-                        bool2 = lfp.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 2, out SeikBefore2);
+                        bool2 = memoryStore.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 2, out SeikBefore2);
 
-                        lfp.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 10, out SeikBefore);
+                        memoryStore.SeikMemory.GetSeikMemory0(AH.Code, AH.Bumo, AH.NextBumo, 10, out SeikBefore);
 
                         bool1 = false;
                         if (TextExtensions.In(AH.MatomeH, 2))
@@ -584,9 +584,9 @@ namespace OrderEntry
                                     //カレンダー数値がゼロでないなら終了
                                     if (AppStartup.Ui.GetCDays(AH.CaleM, li1) > 0) break;
 
-                                    if (this.ag.ContainsKey(Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)))
+                                    if (this.DecimalCache.ContainsKey(Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)))
                                     {
-                                        dcm2 = this.ag[Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)];
+                                        dcm2 = this.DecimalCache[Seik.Code + Seik.Bumo + Seik.NextBumo + AppStartup.Ui.GetDate(li1)];
                                     }
 
                                     //ゼロ以下なら不要
@@ -602,7 +602,7 @@ namespace OrderEntry
                                         bool1 = true;
 
                                         // The mode 2 record gets the same move, leaving dcm2 from
-                                        // ag on the non-working day.
+                                        // DecimalCache on the non-working day.
                                         SeikBefore2.PV[li] = SeikBefore2.PV[li] + SeikBefore2.PV[li1] - dcm2;
                                         SeikBefore2.PV[li1] = dcm2;
 
@@ -645,14 +645,14 @@ namespace OrderEntry
                                               new string[] {
                                       TransMsg(1612), AH.Code, TransMsg(20141), AH.Name, TransMsg(5433), Seik.Bumo,
                                       TransMsg(47271), HenkouBi(li), TransMsg(47272),
-                                        s1, TransMsg(20145), s2 + "  ", s1 + " -> " + s2 + " ", TransMsg(8363), this.u }, 1);
+                                        s1, TransMsg(20145), s2 + "  ", s1 + " -> " + s2 + " ", TransMsg(8363), this.CachedText }, 1);
                             }
                         }
                         //結果を登録
                         if (bool1)
                         {
                             // Written back only when some quantity moved.
-                            lfp.SeikMemory.PutSeikMemory(Seik);
+                            memoryStore.SeikMemory.PutSeikMemory(Seik);
                         }
 
                         if (!TextExtensions.In(AH.DoMultiplicity, MultiHikiSet))
@@ -679,7 +679,7 @@ namespace OrderEntry
 
             // Iterates over a copy, so changes to AllRcList during the loop do not disturb the
             // enumeration.
-            foreach (var syouhin in new List<object>((IEnumerable<object>)lfp.SeikMemory.AllRcList))
+            foreach (var syouhin in new List<object>((IEnumerable<object>)memoryStore.SeikMemory.AllRcList))
             {
 
                 if (!TextExtensions.isNull(syouhin))
@@ -789,7 +789,7 @@ namespace OrderEntry
                     if (!SouKaisu_Check(ttWeekSaki + i3, state.RangeStart, state.RangeEnd))
                     {
                         WriteJrnl(true, 45, TransMsg(24960), new string[] {
-                            AppStartup.Ui.MakeSetteiMsg(TransMsg(29959), FileLib.envFMRP_Par, true) + TransMsg(29960),
+                            AppStartup.Ui.MakeSetteiMsg(TransMsg(29959), FileLib.envFMRP_Par.Text, false) + TransMsg(29960),
                             TransMsg(24962) , ttWeekSaki.ToString() , TransMsg(24963) , WeekCount.ToString() , TransMsg(25146) , ttStartYoubi.ToString()}
                             , -1);
                         return;
@@ -801,7 +801,7 @@ namespace OrderEntry
                     {
                         s2 = s2 + "+s.PV" + i4.ToString();
                     }
-                    s2 = Substr(s2, 1, s2.Length);
+                    s2 = TextExtensions.Substr(s2, 1, s2.Length);
                     s1 = "";
                     s3 = "";
 
@@ -848,7 +848,7 @@ namespace OrderEntry
                                             break;
                                         }
 
-                                        if (lfp.SeikMemory.GetSeikMemoryInLoop0(KEIKENITEM.Code, KEIKENITEM.Bumo, KEIKENITEM.NextBumo, 0, out Seik1))
+                                        if (memoryStore.SeikMemory.GetSeikMemoryInLoop0(KEIKENITEM.Code, KEIKENITEM.Bumo, KEIKENITEM.NextBumo, 0, out Seik1))
                                         {
                                             dcmtotal = 0;
                                             for (int i4 = state.RangeStart; i4 <= state.RangeEnd; i4++)
@@ -893,7 +893,7 @@ namespace OrderEntry
 
                                     for (int j = 1; j <= state.ItemTotal; j++)
                                     {
-                                        lfp.SeikMemory.GetSeikMemoryInLoop0(state.ItemNames[j], state.ItemCodes[j], state.ItemLabels[j], 0, out Seik1);
+                                        memoryStore.SeikMemory.GetSeikMemoryInLoop0(state.ItemNames[j], state.ItemCodes[j], state.ItemLabels[j], 0, out Seik1);
 
                                         for (int day = state.RangeStart; day <= state.RangeEnd; day++)
                                         {
@@ -913,7 +913,7 @@ namespace OrderEntry
                                             }
                                             if (!found) Seik1.PV[day] = 0;
                                         }
-                                        lfp.SeikMemory.PutSeikMemory(Seik1);
+                                        memoryStore.SeikMemory.PutSeikMemory(Seik1);
                                     }
                                 }
                             }

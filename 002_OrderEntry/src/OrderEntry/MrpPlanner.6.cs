@@ -385,7 +385,7 @@ namespace OrderEntry
                     " i Where s.NDATE<",
                     this.database.MojiIns(AppGlobals.Today19S),
                     " and ",
-                    this.WhereStrNoSeiban("n"),
+                    WhereStrNoSeiban("n"),
                     " and s.KBAN=0 and s.HAND=0 and ",
                     AppStartup.LedgerDb.NotEqOrNull("s.TJITU", "s.KVOL"),
                     " and i.CODE=s.CODE and n.CODE=s.CODE and i.BUMO=s.BUMO and i.NOKANRI in(0,2) ",
@@ -497,11 +497,11 @@ namespace OrderEntry
                             AppStartup.ReceTbl,
                             " r "
                         });
-                        text5 = text5 + " where NOKANRI in(0,2) and " + this.WhereStrNoSeiban("r") + " and r.DOFUKUSUU=3 and r.CODE=i.CODE and i.HOKAN=r.HOKAN and " + this.database.IsNotNull("i.NEXTBUMO", false) + ") a \r\n left join  " + AppStartup.SeikTbl + " s on (s.CODE=a.CODE)and(s.SKUBU=3)and(s.HOKAN=a.HOKAN)and(s.NEXTBUMO=a.NEXTBUMO) where " + this.database.IsNull("s.CODE", false);
+                        text5 = text5 + " where NOKANRI in(0,2) and " + WhereStrNoSeiban("r") + " and r.DOFUKUSUU=3 and r.CODE=i.CODE and i.HOKAN=r.HOKAN and " + this.database.IsNotNull("i.NEXTBUMO", false) + ") a \r\n left join  " + AppStartup.SeikTbl + " s on (s.CODE=a.CODE)and(s.SKUBU=3)and(s.HOKAN=a.HOKAN)and(s.NEXTBUMO=a.NEXTBUMO) where " + this.database.IsNull("s.CODE", false);
                         this.database.ExeSQL_for_InsertWithUserSql(text5, true);
                         // This does the same for types 4 and 5, filtered by NOT EXISTS on code,
                         // section and next section.
-                        this.database.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.SeikTbl + " (CODE,SKUBU,BUMO,NEXTBUMO,HOKAN" + this.database.DateUserStr(false) + ") select distinct i.CODE,3,i.BUMO,i.NEXTBUMO,r.HOKAN" + this.database.DateUserVal(false) + " from " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " n," + AppStartup.ReceTbl + "\r\n r where NOKANRI in(0,2) and " + this.WhereStrNoSeiban("n") + " and r.DOFUKUSUU in (4,5) and r.CODE=i.CODE and i.HOKAN=r.HOKAN and " + this.database.IsNotNull("i.NEXTBUMO", false) + "\r\n and not Exists(select CODE from " + AppStartup.SeikTbl + " where (CODE=i.CODE)and(SKUBU=3)and(BUMO=i.BUMO)and(NEXTBUMO=i.NEXTBUMO))", true);
+                        this.database.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.SeikTbl + " (CODE,SKUBU,BUMO,NEXTBUMO,HOKAN" + this.database.DateUserStr(false) + ") select distinct i.CODE,3,i.BUMO,i.NEXTBUMO,r.HOKAN" + this.database.DateUserVal(false) + " from " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " n," + AppStartup.ReceTbl + "\r\n r where NOKANRI in(0,2) and " + WhereStrNoSeiban("n") + " and r.DOFUKUSUU in (4,5) and r.CODE=i.CODE and i.HOKAN=r.HOKAN and " + this.database.IsNotNull("i.NEXTBUMO", false) + "\r\n and not Exists(select CODE from " + AppStartup.SeikTbl + " where (CODE=i.CODE)and(SKUBU=3)and(BUMO=i.BUMO)and(NEXTBUMO=i.NEXTBUMO))", true);
                         // Types 0 to 2 get one row per code on the main section, with NotNextBumo
                         // as the next section.
                         this.database.ExeSQL_for_InsertWithUserSql(string.Concat(new string []
@@ -520,7 +520,7 @@ namespace OrderEntry
                             " n,",
                             AppStartup.ReceTbl,
                             "\r\n r where NOKANRI in(0,2) and ",
-                            this.WhereStrNoSeiban("n"),
+                            WhereStrNoSeiban("n"),
                             " and r.DOFUKUSUU in (0,1,2) and r.CODE=i.CODE and i.CODE=n.CODE  and i.BUMO=n.MAINBUMO           \r\n and not Exists(select CODE from ",
                             AppStartup.SeikTbl,
                             " where (CODE=i.CODE)and(SKUBU=3)and(NEXTBUMO=",

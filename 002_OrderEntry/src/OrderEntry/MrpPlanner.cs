@@ -44,7 +44,7 @@ namespace OrderEntry
     private MemoryCache memoryStore = AlneNix.AppStartup.MonitorLib;
     private Dictionary<string, List<string>> OyaCache = new Dictionary<string, List<string>>();
     private AccountingFormatter PvMemory = new AccountingFormatter(AlneNix.AppStartup.Network);
-    private SlipProcessor LotMemory = new SlipProcessor(AlneNix.AppStartup.Network);
+    private AlneNix.SlipProcessor LotMemory = new AlneNix.SlipProcessor(AlneNix.AppStartup.Network);
     public AlneNix.AppSettings Options = AlneNix.AppStartup.Network;
     private StepTimer RapTime = AlneNix.AppStartup.RapTimeLib;
     private string CachedText = "";

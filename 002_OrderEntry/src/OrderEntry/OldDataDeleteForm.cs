@@ -1209,7 +1209,7 @@ namespace OrderEntry
                 // All five slip and activity purges run in one transaction, so a failure in any of
                 // them rolls back all five.
                 listHelper.BeginTrans(MessageTranslator.TransMsg(35045), false);
-                SlipProcessor processor = new SlipProcessor(DisplaySettings);
+                AlneNix.SlipProcessor processor = new AlneNix.SlipProcessor(DisplaySettings);
                 processor.DeletePastDataRenzoku(date, delMikan, delSeiban);
                 // Called twice with the flag false and then true, so both kinds of slip activity
                 // are purged.

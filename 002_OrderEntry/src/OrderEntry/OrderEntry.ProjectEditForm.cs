@@ -187,7 +187,7 @@ namespace OrderEntry {
       // A reset is refused while the main grid holds a row that was added but not yet saved.
       if ((ActiveDh == MainDh || ActiveDh.AlterDh == MainDh))
       {
-        if (TextExtensions.In(ActiveDh.Db.DbState, new[] { DataRowState.Added }))
+        if (TextExtensions.In(ActiveDh.Database.DbState, new[] { DataRowState.Added }))
         {
           UiMessages.MsgS(MessageTranslator.TransMsg(38773) + "\r\n" + MessageTranslator.TransMsg(38774));
           return;
@@ -218,6 +218,24 @@ namespace OrderEntry {
       EditTeikNDate._StrVal = "";
       EditTeikNDate.EditDbEdt0.ReadOnly = false;
       EditTeikNDate.EditDbEdt0.BackColor = System.Drawing.SystemColors.Window;
+    }
+
+    // BtnInfo shows or hides the master-info panel (PnlInfo) as BtnTeikMaster does the template
+    // panel; when it opens, the add tab takes the order number of the selected row.
+    private void LoadSelectedSeiban(object sender, System.EventArgs e)
+    {
+      editPanelSwitch.Switch(EdSeiban);
+      if (editPanelSwitch.Visible)
+      {
+        EdSeiban._StrVal = ActiveDh.Database.Seiban;
+      }
+    }
+
+    // BtnMInfoSettei: the lead and duration editors are bound to DefProjLead and DefProjKouki;
+    // validating them commits what was typed into the settings.
+    private void ValidateEditors(object sender, System.EventArgs e)
+    {
+      ValidateChildren();
     }
 
     private void SaveTeikEntry(object sender, System.EventArgs e)
@@ -576,8 +594,8 @@ namespace OrderEntry {
 
       if (seibanPanelSwitcher.Visible)
       {
-        EditSeiban._StrVal = MainDh.Db.Seiban;
-        EditBEda._StrVal = MainDh.Db.BEda.ToString();
+        EditSeiban._StrVal = MainDh.Database.Seiban;
+        EditBEda._StrVal = MainDh.Database.BEda.ToString();
       }
 
 

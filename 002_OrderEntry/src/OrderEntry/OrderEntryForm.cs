@@ -580,7 +580,7 @@ namespace OrderEntry
         public override void On_g_RowEnter(DataHouseControl Dh, DataGridViewCellEventArgs e)
         {
             //基準単位行を、こまごが変更行に移動した場合は、初期値（通常DONOTHING）に戻す。
-            stockTransfer.SetMentRc(MainData, ref stockTransfer.OrgRc);
+            stockTransfer.SetMentRc((PActBusiness)MainData, ref stockTransfer.OrgRc);
             if (!ActiveDh.StartEvent)
                 return;
             //トグルボタンのCaption設定
@@ -723,7 +723,7 @@ namespace OrderEntry
                     stockTransfer.OrgRc.PEda != MainData.ProcessBranch ||
                     stockTransfer.OrgRc.Code != MainData.Code)
                 {
-                    stockTransfer.SetMentRc(MainData, ref stockTransfer.OrgRc);
+                    stockTransfer.SetMentRc((PActBusiness)MainData, ref stockTransfer.OrgRc);
                 }
                 if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(10823) + "\r\n" + MessageTranslator.TransMsg(352) + stockTransfer.OrgRc.POrder + " " + MessageTranslator.TransMsg(56) + stockTransfer.OrgRc.PEda.ToString() + " " + MessageTranslator.TransMsg(395) + stockTransfer.OrgRc.Code))
                 {
@@ -895,7 +895,7 @@ namespace OrderEntry
                     {
                         AdditWhereStr = MainDh.SelectActStr + MainDh.FromActStr + " where " + SqlHelper.MakeFromHrHIDPOrderECodeStr(MainData.fromHR, MainData.HID, MainData.POrder, MainData.ProcessBranch, MainData.Code, "p") + " and " + MainDh.GetBetumei("BUN") + "BUN=" + MainData.Portion.ToString() + " and " + MainDh.WhereOrgStr + MainDh.GroupByOrgStr;
                     }
-                    stockTransfer.MentPAct_ASoko(MainData, null, CurrentDMode, MainDh.RequiredList, AdditWhereStr, MainDh.WhereOrgStr, MainDh.UserWhereStr);
+                    stockTransfer.MentPAct_ASoko((PActBusiness)MainData, null, CurrentDMode, MainDh.RequiredList, AdditWhereStr, MainDh.WhereOrgStr, MainDh.UserWhereStr);
                     //集計情報テーブル保存時の重複判定対応 End
                 }
 

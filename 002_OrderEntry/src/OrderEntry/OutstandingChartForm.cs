@@ -76,7 +76,7 @@ namespace OrderEntry {
             // With DownBtnAll on, the date view is opened at once. Otherwise BtnDate starts
             // unchecked.
             if (AppStartup.Network.DownBtnAll) {
-                FormHelper.Click(BtnDate, true);
+                SharedState.Vocabulary.Click(BtnDate, true);
             } else {
                 BtnDate.Checked = false;
             }
@@ -84,7 +84,7 @@ namespace OrderEntry {
 
         private void ShowChart(bool byKind, string B_NAME, SortedList<string, ChartItem> items) {
             Tate = true;
-            Yoko = false;
+            StretchHorizontal = false;
             Chart02.Series.Clear();
             Chart02.ChartAreas.Clear();
             ChartTitle1.Text = MessageTranslator.TransMsg(42736);
@@ -101,7 +101,7 @@ namespace OrderEntry {
             area.AxisX.LabelStyle.Interval = 1;
             area.AxisX.LabelStyle.Angle = -45;
             Chart02.ChartAreas.Add(area);
-            Chart02.DataSource = MainDh.Db.Table;
+            Chart02.DataSource = MainDh.Database.Table;
             if (byKind) {
                 int i = 0;
                 Chart02.Series.Add("");
@@ -168,7 +168,7 @@ namespace OrderEntry {
         // 取引先のみ
         private void ShowChart(string B_NAME) {
             Tate = true;
-            Yoko = false;
+            StretchHorizontal = false;
             Chart02.Series.Clear();
             Chart02.ChartAreas.Clear();
             ChartTitle1.Text = MessageTranslator.TransMsg(42736);
@@ -183,7 +183,7 @@ namespace OrderEntry {
             area.AxisX.LabelStyle.Interval = 1;
             area.AxisX.LabelStyle.Angle = -45;
             Chart02.ChartAreas.Add(area);
-            Chart02.DataSource = MainDh.Db.Table;
+            Chart02.DataSource = MainDh.Database.Table;
             Chart02.Series.Add(B_NAME);
             Chart02.Series[0].XValueMember = D_date;
             Chart02.Series[0].YValueMembers = "OS";
@@ -196,7 +196,7 @@ namespace OrderEntry {
 
         private void ShowChart() {
             Tate = false;
-            Yoko = true;
+            StretchHorizontal = true;
             Chart02.Series.Clear();
             Chart02.ChartAreas.Clear();
             ChartTitle1.Text = MessageTranslator.TransMsg(42741);
@@ -212,11 +212,11 @@ namespace OrderEntry {
                 Chart02.Series.Add(clm.ColumnName);
                 Chart02.Series[i].XValueMember = "BNAME";
                 Chart02.Series[i].YValueMembers = clm.ColumnName;
-                Chart02.Series[i].Name = MainDh.lrh.Columns[cln].HeaderText;
+                Chart02.Series[i].Name = MainDh.Grid.Columns[cln].HeaderText;
                 Chart02.Series[i].ChartType = SeriesChartType.StackedColumn;
                 Chart02.Series[i].Color = ClmColor[i];
                 Chart02.Series[i].BorderColor = Color.Black;
-                Chart02.Series[i].ToolTip = MainDh.lrh.Columns[cln].HeaderText;
+                Chart02.Series[i].ToolTip = MainDh.Grid.Columns[cln].HeaderText;
             }
 
             area = new ChartArea();
@@ -228,7 +228,7 @@ namespace OrderEntry {
             area.Area3DStyle.Inclination = 15;
             area.Area3DStyle.Rotation = 15;
             Chart02.ChartAreas.Add(area);
-            Chart02.DataSource = MainDh.Db.Table;
+            Chart02.DataSource = MainDh.Database.Table;
             Chart02.DataBind();
         }
 
@@ -322,19 +322,19 @@ namespace OrderEntry {
                         MainDh.WhereWorkStr = "";
                         MainDh.GroupByWorkStr = "group by pp." + D_date;
                         MainDh.OrderByWorkStr = "order by pp." + D_date;
-                        MainDh.lrh.Columns.Clear();
-                        MainDh.lrh.AutoGenerateColumns = true;
+                        MainDh.Grid.Columns.Clear();
+                        MainDh.Grid.AutoGenerateColumns = true;
                         MainDh.GetSiboriData(true);
-                        MainDh.lrh.Columns[D_date].HeaderText = D_DateStr;
-                        MainDh.lrh.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
+                        MainDh.Grid.Columns[D_date].HeaderText = D_DateStr;
+                        MainDh.Grid.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200);
                         Vn.First();
                         // Dic is sorted by vendor code, not by rank. Every column is looked up
                         // through No, so the order of the loop does not matter.
                         for (int i = 0; i < Dic.Keys.Count; i++) {
                             if (TextExtensions.isNotNull(Dic.Values[i].Name)) {
-                                MainDh.lrh.Columns["F_" + Dic.Values[i].No].HeaderText = Dic.Values[i].Name;
+                                MainDh.Grid.Columns["F_" + Dic.Values[i].No].HeaderText = Dic.Values[i].Name;
                             } else {
-                                MainDh.lrh.Columns["F_" + Dic.Values[i].No].HeaderText = Dic.Values[i].Code;
+                                MainDh.Grid.Columns["F_" + Dic.Values[i].No].HeaderText = Dic.Values[i].Code;
                             }
                         }
                     }
@@ -351,8 +351,8 @@ namespace OrderEntry {
 
         private void Btn(object obj, EventArgs e) {
             try {
-                MainDh.lrh.Columns.Clear();
-                MainDh.lrh.AutoGenerateColumns = true;
+                MainDh.Grid.Columns.Clear();
+                MainDh.Grid.AutoGenerateColumns = true;
                 MouseHG();
                 // The date-only controls are enabled only while BtnDate is checked.
                 bool chk = BtnDate.Checked;
@@ -378,12 +378,12 @@ namespace OrderEntry {
                         MainDh.GroupByWorkStr = "group by s." + D_date;
                         MainDh.OrderByWorkStr = "order by s." + D_date;
                         MainDh.GetAllData();
-                        MainDh.lrh.Columns[D_date].HeaderText = D_DateStr;
-                        MainDh.lrh.Columns["WORK"].HeaderText = MessageTranslator.TransMsg(42729);
-                        MainDh.lrh.Columns["KOUT"].HeaderText = MessageTranslator.TransMsg(28320);
-                        MainDh.lrh.Columns["SLIP"].HeaderText = MessageTranslator.TransMsg(8581);
-                        MainDh.lrh.Columns["GAIC"].HeaderText = MessageTranslator.TransMsg(8588);
-                        MainDh.lrh.Columns["CONS"].HeaderText = MessageTranslator.TransMsg(4991);
+                        MainDh.Grid.Columns[D_date].HeaderText = D_DateStr;
+                        MainDh.Grid.Columns["WORK"].HeaderText = MessageTranslator.TransMsg(42729);
+                        MainDh.Grid.Columns["KOUT"].HeaderText = MessageTranslator.TransMsg(28320);
+                        MainDh.Grid.Columns["SLIP"].HeaderText = MessageTranslator.TransMsg(8581);
+                        MainDh.Grid.Columns["GAIC"].HeaderText = MessageTranslator.TransMsg(8588);
+                        MainDh.Grid.Columns["CONS"].HeaderText = MessageTranslator.TransMsg(4991);
                         // Each date cell is rewritten in display format after loading. This has to
                         // happen before ShowChart binds D_date as the X values.
                         string n = "";
@@ -391,24 +391,24 @@ namespace OrderEntry {
                         // first row.
                         do {
                             if (D_date == "NDATE") {
-                                n = MainDh.Db.GetStr("NDATE");
+                                n = MainDh.Database.GetStr("NDATE");
                             }
                             if (D_date == "AFDATE") {
-                                n = MainDh.Db.GetStr("AFDATE");
+                                n = MainDh.Database.GetStr("AFDATE");
                             }
-                            MainDh.Db.SetStr(D_date, AppStartup.Ui.ShowDateFormat(n));
-                        } while (MainDh.Db.Next());
+                            MainDh.Database.SetStr(D_date, AppStartup.Ui.ShowDateFormat(n));
+                        } while (MainDh.Database.Next());
                         ShowChart(true, "", null);
                     } else {
                         MainDh.SelectWorkStr = "select s." + D_date + ",s.BNAME,sum(s.DEF_MAESA) as OS";
                         MainDh.WhereWorkStr = "where s.BNAME=" + SqlHelper.MojiIns(EditBName.Text);
                         MainDh.GroupByWorkStr = "group by s." + D_date + ",s.BNAME";
                         MainDh.OrderByWorkStr = "order by s." + D_date + ",s.BNAME";
-                        MainDh.lrh.Columns.Clear();
+                        MainDh.Grid.Columns.Clear();
                         MainDh.GetSiboriData(true);
-                        MainDh.lrh.Columns[D_date].HeaderText = D_DateStr;
-                        MainDh.lrh.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(42748);
-                        MainDh.lrh.Columns["OS"].HeaderText = MessageTranslator.TransMsg(42739);
+                        MainDh.Grid.Columns[D_date].HeaderText = D_DateStr;
+                        MainDh.Grid.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(42748);
+                        MainDh.Grid.Columns["OS"].HeaderText = MessageTranslator.TransMsg(42739);
                         ShowChart(EditBName.Text);
                     }
                 } else if (BtnEma.Checked || BtnKuriage.Checked) {
@@ -487,8 +487,8 @@ namespace OrderEntry {
                     }
                     MainDh.WhereWorkStr += dname;
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(42748);
-                    MainDh.lrh.Columns["okure"].HeaderText = MessageTranslator.TransMsg(42743);
+                    MainDh.Grid.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(42748);
+                    MainDh.Grid.Columns["okure"].HeaderText = MessageTranslator.TransMsg(42743);
                     // Counting starts at 2 to skip the BNAME and okure columns. It relies on the
                     // SELECT order "BNAME, okure, buckets…".
                     for (int cln = 2; cln < MainData.Table.Columns.Count; cln++) {
@@ -505,7 +505,7 @@ namespace OrderEntry {
                             }
                             cnm = cnm.Replace("m", MessageTranslator.TransMsg(3219)).Replace("p", MessageTranslator.TransMsg(3722)) + MessageTranslator.TransMsg(2849);
                         }
-                        MainDh.lrh.Columns[cln].HeaderText = cnm;
+                        MainDh.Grid.Columns[cln].HeaderText = cnm;
                     }
                     ShowChart();
                 }
@@ -522,7 +522,7 @@ namespace OrderEntry {
         /// </summary>
         void OnKeyDown(object obj, KeyEventArgs e) {
             if (e.KeyCode == Keys.Return) {
-                FormHelper.Click(BtnDate, true);
+                SharedState.Vocabulary.Click(BtnDate, true);
             } else {
                 BtnDate.Checked = false;
             }
@@ -547,12 +547,12 @@ namespace OrderEntry {
             }
             // If the lookup form is already open, it is only re-queried with the new filter.
             // Otherwise it is opened and linked to EditBName.
-            if (FormHelper.Appeared(SectionForm2.Frm)) {
+            if (SharedState.Vocabulary.Appeared(SectionForm2.Frm)) {
                 SectionForm2.Frm.andWhere = andWhere;
                 SectionForm2.Frm.MainDh.GetSiboriData(true);
                 SectionForm2.Frm.BringToFront();
             } else {
-                FormHelper.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect, null);
+                SharedState.Vocabulary.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect, null);
                 SectionForm2.Frm.BringToFront();
                 SectionForm2.Frm.SetLinkedToolitem(EditBName, LblBName.Text, "BNAME", this);
                 SectionForm2.Frm.andWhere = andWhere;

@@ -420,7 +420,7 @@ namespace OrderEntry
             }
             // Only the main grid's result decides this. If nothing changed there, the save buttons
             // are turned off again.
-            if (MainDh.result == RecordStatus.NULL) // データが未変更だったら
+            if (MainDh.result == AlneNix.AppGlobals.KoushinResult.Succeed) // データが未変更だったら
             {
                 SetBtnAndSkipFlg(false);
             }

@@ -76,7 +76,7 @@ namespace OrderEntry
             // Edit controls are re-sorted whenever the detail panel resizes so they keep fitting
             // its new size.
             SPnlSyousai.Panel1.SizeChanged += (S, E) => {
-                FormHelper.SortEditDb(SPnlSyousai.Panel1);
+                SharedState.Vocabulary.SortEditDb(SPnlSyousai.Panel1);
             };
 
             //20110315_1 Changed Start
@@ -210,7 +210,7 @@ namespace OrderEntry
             base.Each_AfterShown();
             // A stored value of zero is read as "nothing saved", so a zero position can never be
             // restored and falls back to 250.
-            int SP = AppStartup.ClientDb.GetInt(Name, "SplitterDistance2");
+            int SP = AppStartup.ClientDb.GetInt(Name, "SplitterDistance2", 0, AlneNix.AppGlobals.AttribType.prv);
             if (SP != 0) {
                 PnlBaseMain.SplitterDistance = SP;
             }
@@ -221,7 +221,7 @@ namespace OrderEntry
             PnlBaseMain.SplitterDistance++;
             PnlBaseMain.SplitterDistance--;
 
-            int SP2 = AppStartup.ClientDb.GetInt(Name, "SplitterDistance1");
+            int SP2 = AppStartup.ClientDb.GetInt(Name, "SplitterDistance1", 0, AlneNix.AppGlobals.AttribType.prv);
             if (SP2 != 0) {
                 SPnlSyousai.SplitterDistance = SP2;
             }

@@ -62,8 +62,8 @@ namespace OrderEntry
             this.BtnModi000.AccessibleName = TargetBtnSts;
             this.BtnDel000.AccessibleName = TargetBtnSts;
             this.BtnMinusJitu000.AccessibleName = TargetBtnSts;
-            MainDh.DelNaviButton(MainDh.nvCopy, MainDh.nvPut, MainDh.nvAdd, MainDh.nvDel, MainDh.nvCancel);
-            SubDh.DelNaviButton(SubDh.nvCopy, SubDh.nvPut, SubDh.nvAdd, SubDh.nvDel, SubDh.nvCancel);
+            MainDh.DelNaviButton(new MacroButton[] { MainDh.nvCopy, MainDh.nvPut, MainDh.nvAdd, MainDh.nvDel, MainDh.nvCancel });
+            SubDh.DelNaviButton(new MacroButton[] { SubDh.nvCopy, SubDh.nvPut, SubDh.nvAdd, SubDh.nvDel, SubDh.nvCancel });
             #endregion
             //ペイン修正 --"メイン画面"　⇑上下入れ替え
             Control ParentPanel = this.PnlBaseSub.Panel1.Parent;
@@ -126,7 +126,7 @@ namespace OrderEntry
             }
             #endregion
             BtnAdd00.Visible = false;
-            NyukListDh.DelNaviButton(NyukListDh.nvCopy, NyukListDh.nvPut, NyukListDh.nvAdd, NyukListDh.nvDel, NyukListDh.nvCancel);
+            NyukListDh.DelNaviButton(new MacroButton[] { NyukListDh.nvCopy, NyukListDh.nvPut, NyukListDh.nvAdd, NyukListDh.nvDel, NyukListDh.nvCancel });
         }
         public override void Each_Shown(object sender, EventArgs e)
         {
@@ -666,7 +666,7 @@ namespace OrderEntry
             ReceiptAccess OriginalDataBaseYuAndMRc = new ReceiptAccess();
             OriginalDataBaseYuAndMRc.GetSQL("select * from " + AppStartup.NyukTbl + " where " + SqlHelper.MakeNnumEBStr(MRc.NNum), false);
             SubDh.GetNoRecord();
-            SubDh.On_nvAdd_Click();
+            SubDh.On_nvAdd_Click(null, null);
             SqlHelper.CopyDt2Dt(OriginalDataBaseYuAndMRc, MeiSubData);
             MeiSubData.Amount = -(MeiSubData.Amount);
             MeiSubData.Charge = -(MeiSubData.Charge);

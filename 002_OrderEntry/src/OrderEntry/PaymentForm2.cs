@@ -36,7 +36,7 @@ namespace OrderEntry
             }
             if (!base.IsEfldSearchFormThenSetValue())
             {
-                _ = base.LinkedEdt.Dh;
+                _ = base.LinkedEdt.dataHost;
                 base.LinkedEdt.SetFocus();
                 base.On_BtnTekiyou_Click(sender, e);
             }

@@ -95,8 +95,8 @@ namespace OrderEntry
             BtnMinusJitu000.AccessibleName = NaviPanelName;
             
             // Mei側の追加、複写、取消ボタンは、Naviを使って入力しているので、消しておく。
-            MainDh.DelNaviButton(MainDh.nvCopy, MainDh.nvPut, MainDh.nvAdd, MainDh.nvDel, MainDh.nvCancel);
-            SubDh.DelNaviButton(SubDh.nvCopy, SubDh.nvPut, SubDh.nvAdd, SubDh.nvDel, SubDh.nvCancel);
+            MainDh.DelNaviButton(new MacroButton[] { MainDh.nvCopy, MainDh.nvPut, MainDh.nvAdd, MainDh.nvDel, MainDh.nvCancel });
+            SubDh.DelNaviButton(new MacroButton[] { SubDh.nvCopy, SubDh.nvPut, SubDh.nvAdd, SubDh.nvDel, SubDh.nvCancel });
 
             Control DPPNP = PnlBaseSub.Panel1.Parent;
             ClickInvoker.SetFill(PnlBaseSub.Panel1, PnlBaseMain.Panel1.Parent, 0, 0);
@@ -284,7 +284,7 @@ namespace OrderEntry
                     SubDh.SetReadOnly(ref d, d._ReadOnly);
                 }
             }
-            PActDh.DelNaviButton(PActDh.nvCopy, PActDh.nvPut, PActDh.nvAdd, PActDh.nvDel, PActDh.nvCancel);
+            PActDh.DelNaviButton(new MacroButton[] { PActDh.nvCopy, PActDh.nvPut, PActDh.nvAdd, PActDh.nvDel, PActDh.nvCancel });
         } // Each_Load
 
         /// <summary>
@@ -1151,7 +1151,7 @@ namespace OrderEntry
 
             // For a reversal, the transaction record is written only after the row has been saved
             // successfully.
-            if (DMode == TDMode.MinusJitu && subdh.DataKoushin() == DataKoushinResult.Success)
+            if (DMode == TDMode.MinusJitu && subdh.DataKoushin() == AppGlobals.KoushinResult.Succeed)
             {
                 subdh.Database.WriteATrn(AppStartup.PActTbl, DMode, null, false);
             }

@@ -23,7 +23,7 @@ namespace OrderEntry
 
 		private AllocationManager allocationManager;
 		private MacroMenuItem PrintStatusClear;
-		private SlipProcessor slipProcessor;
+		private AlneNix.SlipProcessor slipProcessor;
 		private IContainer components;
 		public StatefulToolStrip TBarMake;
 		public MacroButton TBtnMake;
@@ -312,7 +312,7 @@ namespace OrderEntry
 						{
 							if (slipProcessor == null)
 							{
-								slipProcessor = new SlipProcessor(SystemSettings);
+								slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 							}
 							slipProcessor.PickHikiateCancel(Dh.Database, null);
 						}
@@ -448,7 +448,7 @@ namespace OrderEntry
 						}
 						if (slipProcessor == null)
 						{
-							slipProcessor = new SlipProcessor(SystemSettings);
+							slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 						}
 						slipProcessor.DeletePick("", true, null);
 					}
@@ -1439,7 +1439,7 @@ namespace OrderEntry
 						}
 						if (slipProcessor == null)
 						{
-							slipProcessor = new SlipProcessor(SystemSettings);
+							slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 						}
 						// The provisional use on the lot is recorded before the pick is inserted,
 						// so later lots and later rows see it as taken.
@@ -1705,7 +1705,7 @@ namespace OrderEntry
 							PickRc.iBun = actData.Portion;
 							if (slipProcessor == null)
 							{
-								slipProcessor = new SlipProcessor(SystemSettings);
+								slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 							}
 							slipProcessor.MentKariUVol(PickRc, 1);
 							THikiRc newHiki = HikiData.All;

@@ -153,12 +153,12 @@ namespace OrderEntry
             // applied as soon as the screen loads.
             if (summaryHeaderBar.BtnV.Checked)
             {
-                FormHelper.Click(summaryHeaderBar.BtnV, true);
+                SharedState.Vocabulary.Click(summaryHeaderBar.BtnV, true);
             }
 
             if (bGroup.BtnV.Checked)
             {
-                FormHelper.Click(bGroup.BtnV, true);
+                SharedState.Vocabulary.Click(bGroup.BtnV, true);
             }
 
             // The click handlers are added only after the clicks above. That programmatic click

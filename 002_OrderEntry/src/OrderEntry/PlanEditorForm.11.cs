@@ -127,10 +127,10 @@ namespace OrderEntry
                         if (activeGrid == this.VendorGrid)
                         {
 
-                            // A vendor row stays visible only if its column-k value equals a
+                            // A vendor row stays visible only if its vendor-column value equals a
                             // Vendor in the results. For example, if the results hold vendors A
                             // and C, every group keyed B is hidden.
-                            if (!ToiraU.ContainsValue(activeGrid[k, i].Value.ConvS()))
+                            if (!ToiraU.ContainsValue(activeGrid[gridRowIndexSummary, i].Value.ConvS()))
                             {
                                 activeGrid.Rows[i].Visible = false;
                                 activeGrid.Rows[i - 1].Visible = false;
@@ -146,7 +146,7 @@ namespace OrderEntry
                         }
                         else
                         {
-                            if (!TotyakU.ContainsValue(activeGrid[b, i].Value.ConvS()))
+                            if (!TotyakU.ContainsValue(activeGrid[bumoColumn, i].Value.ConvS()))
                             {
                                 activeGrid.Rows[i].Visible = false;
                                 activeGrid.Rows[i - 1].Visible = false;

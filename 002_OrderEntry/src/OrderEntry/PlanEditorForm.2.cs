@@ -161,7 +161,7 @@ namespace OrderEntry {
 				this.VendorGrid.MouseUp += this.OnGridMouseDown3;
 				this.VendorGrid.RowHeightChanged += this.RowHeightChanged;
 				this.VendorGrid.AllowUserToOrderColumns = false;
-				this.planCountMenuItem.Click += this.ShowPlanCountMessage;
+				this.MenuRecordCount.Click += this.ShowPlanCountMessage;
 				// The setting is a percentage. For example, 150 gives 1.5. A zero result falls
 				// back to 1.5.
 				this.cellHeightUnit = this.Dialogs.ConvDbl(this.AppConfig.MaxFukaritu) / 100.0;
@@ -193,18 +193,18 @@ namespace OrderEntry {
 				{
 					this.MenuToMenu,
 					this.MenuClose,
-					this.printMenuItem,
+					this.MenuPrint,
 					this.csvToolStripMenuItem,
-					this.extraMenuItem1,
-					this.extraMenuItem2,
-					this.planCountMenuItem,
+					this.MenuPBumoKikan,
+					this.MenuFukaRitu,
+					this.MenuRecordCount,
 					this.MenuLog,
 					this.MenuHelp
 				});
 				this.csvToolStripMenuItem.Click += this.ExportCsv;
-				this.desNameButton.BtnV.Image = BRABERIO.Properties.Resources.DesName;
+				this.BarDesName.BtnV.Image = BRABERIO.Properties.Resources.DesName;
 				this.zoomInButton.Image = BRABERIO.Properties.Resources.ZoomOut;
-				this.zoomOutButton.Image = BRABERIO.Properties.Resources.ZoomIn;
+				this.BtnHeighALL.Image = BRABERIO.Properties.Resources.ZoomIn;
 				this.DropAnchor.BtnV.Image = BRABERIO.Properties.Resources.Kensaku;
 				this.PlanChanged = this.HasChangedPlan();
 				// Both saved entries are per-user (prv) and keyed by form name plus entry name.
@@ -261,9 +261,9 @@ namespace OrderEntry {
 				this.donePen = new System.Drawing.Pen(AppGlobals.BGray8, 3f);
 				this.linkSlipDonePen = new System.Drawing.Pen(System.Drawing.Color.Red, 4f);
 				this.seibanDonePen = new System.Drawing.Pen(System.Drawing.Color.Orange, 3f);
-				this.otherButton.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
+				this.BarHyouji.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
 				this.DPnlCale.BtnDo.Visible = false;
-				this.printMenuItem.Click += this.PrintGantt;
+				this.MenuPrint.Click += this.PrintGantt;
 				// When plans are loaded but may not be modified, the screen is made read-only.
 				if (PlanItem.Plans.CNList.Count > 0 && !PlanItem.dCanModify) {
 					this.SetEditable(false);
@@ -277,7 +277,7 @@ namespace OrderEntry {
 				} else {
 					this.RefreshGrids(false, false);
 				}
-				this.seibanButton.BtnV.Image = BRABERIO.Properties.Resources.Seiban;
+				this.BarSeiban.BtnV.Image = BRABERIO.Properties.Resources.Seiban;
 				this.BarRendou.BtnV.Image = BRABERIO.Properties.Resources.Mode;
 				this.rangePanel.BtnDo.Click += this.RangeChanged;
 				this.planPanel.BtnDo.Click += this.CostChanged;
@@ -287,7 +287,7 @@ namespace OrderEntry {
 				this.SearchPanel.BtnSearchSita.Click += this.FindNext;
 				this.SearchPanel.BtnSearchUe.ToolTipText = MessageTranslator.TransMsg(44613);
 				this.SearchPanel.BtnSearchUe.Click += this.FindPrevious;
-				this.EditVal.cmbBx0.KeyDown += this.OnComboKeyDown;
+				this.EditVal.valueCombo.KeyDown += this.OnComboKeyDown;
 				this.EditVal.KeyDown += this.OnComboKeyDown;
 				this.operatorBox.KeyDown += this.OnEditKeyDown;
 				this.operatorBox.Items.Clear();
@@ -345,83 +345,83 @@ namespace OrderEntry {
 					AppGlobals.cSMLStr,
 					AppGlobals.cNasiStr
 				};
-				this.filterOpCombo1.Items.Clear();
-				this.filterOpCombo1.Items.AddRange(items);
-				this.filterOpCombo1.Text = AppGlobals.cNasiStr;
-				this.filterNotBox1.Text = AppGlobals.cNotStr;
-				this.filterOpCombo2.Items.Clear();
-				this.filterOpCombo2.Items.AddRange(items);
-				this.filterOpCombo2.Text = AppGlobals.cNasiStr;
-				this.filterNotBox2.Text = AppGlobals.cNotStr;
-				this.filterOpCombo3.Items.Clear();
-				this.filterOpCombo3.Items.AddRange(items);
-				this.filterOpCombo3.Text = AppGlobals.cNasiStr;
-				this.filterNotBox3.Text = AppGlobals.cNotStr;
-				this.filterOpCombo4.Items.Clear();
-				this.filterOpCombo4.Items.AddRange(items);
-				this.filterOpCombo4.Text = AppGlobals.cNasiStr;
-				this.filterNotBox4.Text = AppGlobals.cNotStr;
-				this.filterOpCombo5.Items.Clear();
-				this.filterOpCombo5.Items.AddRange(items);
-				this.filterOpCombo5.Text = AppGlobals.cNasiStr;
-				this.filterNotBox5.Text = AppGlobals.cNotStr;
-				this.filterOpCombo6.Items.Clear();
-				this.filterOpCombo6.Items.AddRange(items);
-				this.filterOpCombo6.Text = AppGlobals.cNasiStr;
-				this.filterNotBox6.Text = AppGlobals.cNotStr;
-				this.filterOpCombo7.Items.Clear();
-				this.filterOpCombo7.Items.AddRange(items);
-				this.filterOpCombo7.Text = AppGlobals.cNasiStr;
-				this.filterNotBox7.Text = AppGlobals.cNotStr;
-				this.filterOpCombo8.Items.Clear();
-				this.filterOpCombo8.Items.AddRange(items);
-				this.filterOpCombo8.Text = AppGlobals.cNasiStr;
-				this.filterNotBox8.Text = AppGlobals.cNotStr;
-				this.filterOpCombo9.Items.Clear();
-				this.filterOpCombo9.Items.AddRange(items);
-				this.filterOpCombo9.Text = AppGlobals.cNasiStr;
-				this.filterNotBox9.Text = AppGlobals.cNotStr;
-				this.filterOpCombo10.Items.Clear();
-				this.filterOpCombo10.Items.AddRange(items);
-				this.filterOpCombo10.Text = AppGlobals.cNasiStr;
-				this.filterNotBox10.Text = AppGlobals.cNotStr;
-				this.filterValueCombo1.Items.Clear();
-				this.filterValueCombo1.Items.AddRange(this.allowedValues);
-				this.filterValueCombo1.Text = "";
-				this.filterValueCombo2.Items.Clear();
-				this.filterValueCombo2.Items.AddRange(this.allowedValues);
-				this.filterValueCombo2.Text = "";
-				this.filterValueCombo3.Items.Clear();
-				this.filterValueCombo3.Items.AddRange(this.allowedValues);
-				this.filterValueCombo3.Text = "";
-				this.filterValueCombo4.Items.Clear();
-				this.filterValueCombo4.Items.AddRange(this.allowedValues);
-				this.filterValueCombo4.Text = "";
-				this.filterValueCombo5.Items.Clear();
-				this.filterValueCombo5.Items.AddRange(this.allowedValues);
-				this.filterValueCombo5.Text = "";
-				this.filterValueCombo6.Items.Clear();
-				this.filterValueCombo6.Items.AddRange(this.allowedValues);
-				this.filterValueCombo6.Text = "";
-				this.filterValueCombo7.Items.Clear();
-				this.filterValueCombo7.Items.AddRange(this.allowedValues);
-				this.filterValueCombo7.Text = "";
-				this.filterValueCombo8.Items.Clear();
-				this.filterValueCombo8.Items.AddRange(this.allowedValues);
-				this.filterValueCombo8.Text = "";
-				this.filterValueCombo9.Items.Clear();
-				this.filterValueCombo9.Items.AddRange(this.allowedValues);
-				this.filterValueCombo9.Text = "";
-				this.filterValueCombo10.Items.Clear();
-				this.filterValueCombo10.Items.AddRange(this.allowedValues);
-				this.filterValueCombo10.Text = "";
+				this.ComboOpeOnPnl1.Items.Clear();
+				this.ComboOpeOnPnl1.Items.AddRange(items);
+				this.ComboOpeOnPnl1.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl1.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl2.Items.Clear();
+				this.ComboOpeOnPnl2.Items.AddRange(items);
+				this.ComboOpeOnPnl2.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl2.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl3.Items.Clear();
+				this.ComboOpeOnPnl3.Items.AddRange(items);
+				this.ComboOpeOnPnl3.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl3.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl4.Items.Clear();
+				this.ComboOpeOnPnl4.Items.AddRange(items);
+				this.ComboOpeOnPnl4.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl4.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl5.Items.Clear();
+				this.ComboOpeOnPnl5.Items.AddRange(items);
+				this.ComboOpeOnPnl5.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl5.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl6.Items.Clear();
+				this.ComboOpeOnPnl6.Items.AddRange(items);
+				this.ComboOpeOnPnl6.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl6.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl7.Items.Clear();
+				this.ComboOpeOnPnl7.Items.AddRange(items);
+				this.ComboOpeOnPnl7.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl7.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl8.Items.Clear();
+				this.ComboOpeOnPnl8.Items.AddRange(items);
+				this.ComboOpeOnPnl8.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl8.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl9.Items.Clear();
+				this.ComboOpeOnPnl9.Items.AddRange(items);
+				this.ComboOpeOnPnl9.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl9.Text = AppGlobals.cNotStr;
+				this.ComboOpeOnPnl10.Items.Clear();
+				this.ComboOpeOnPnl10.Items.AddRange(items);
+				this.ComboOpeOnPnl10.Text = AppGlobals.cNasiStr;
+				this.BtnNotOnPnl10.Text = AppGlobals.cNotStr;
+				this.ComboFieldOnPnl1.Items.Clear();
+				this.ComboFieldOnPnl1.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl1.Text = "";
+				this.ComboFieldOnPnl2.Items.Clear();
+				this.ComboFieldOnPnl2.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl2.Text = "";
+				this.ComboFieldOnPnl3.Items.Clear();
+				this.ComboFieldOnPnl3.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl3.Text = "";
+				this.ComboFieldOnPnl4.Items.Clear();
+				this.ComboFieldOnPnl4.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl4.Text = "";
+				this.ComboFieldOnPnl5.Items.Clear();
+				this.ComboFieldOnPnl5.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl5.Text = "";
+				this.ComboFieldOnPnl6.Items.Clear();
+				this.ComboFieldOnPnl6.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl6.Text = "";
+				this.ComboFieldOnPnl7.Items.Clear();
+				this.ComboFieldOnPnl7.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl7.Text = "";
+				this.ComboFieldOnPnl8.Items.Clear();
+				this.ComboFieldOnPnl8.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl8.Text = "";
+				this.ComboFieldOnPnl9.Items.Clear();
+				this.ComboFieldOnPnl9.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl9.Text = "";
+				this.ComboFieldOnPnl10.Items.Clear();
+				this.ComboFieldOnPnl10.Items.AddRange(this.allowedValues);
+				this.ComboFieldOnPnl10.Text = "";
 				// Fonts are sized before the filter headers are placed, because header positions
 				// are computed from the combo widths that font sizing can change.
 				this.FormEnvironment.SetFontSizeAll(this, AppGlobals.FontSizeSys, AppGlobals.FontSizeData);
-				this.valueHeader.Left = this.filterHeaderAnchor.Left + 10;
-				this.middleHeader.Left = this.valueHeader.Left + this.filterValueCombo1.Width;
-				this.operatorHeader.Left = this.middleHeader.Left + this.filterMiddleBox.Width;
-				this.notHeader.Left = this.operatorHeader.Left + this.filterOpCombo1.Width;
+				this.lblFieldOnPnl.Left = this.BarShibori1.Left + 10;
+				this.lblValOnPnl.Left = this.lblFieldOnPnl.Left + this.ComboFieldOnPnl1.Width;
+				this.lblOpeOnPnl.Left = this.lblValOnPnl.Left + this.EditValOnPnl1.Width;
+				this.lblNotOnPnl.Left = this.lblOpeOnPnl.Left + this.ComboOpeOnPnl1.Width;
 				this.summaryHeaderBar.BtnV.Image = BRABERIO.Properties.Resources.User;
 				this.bGroup.BtnV.Image = BRABERIO.Properties.Resources.User;
 				this.BindSelectButtons();

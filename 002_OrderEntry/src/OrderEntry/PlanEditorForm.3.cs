@@ -76,7 +76,7 @@ namespace OrderEntry
                     CmbSeiban.Text = "";
                     this.ProgressReporter.Start();
                     AlneNix.AppStartup.Counter.Start(AlneNix.MessageTranslator.TransMsg(32841), 0, "", true);
-                    FormHelper.MouseHG(this);
+                    SharedState.Vocabulary.MouseHG(this);
 
                     // Cancel discards all plans and clears the changed flag. Every other sender
                     // deletes the plans and reloads all rows, then builds the delay list.
@@ -124,7 +124,7 @@ namespace OrderEntry
                     if (AppStartup.Network.SpeedTestMode)
                     {
                         AlneNix.AppStartup.Log.Write(1, AlneNix.MessageTranslator.TransMsg(7126) + this.ProgressReporter.Str, true);
-                        FormHelper.ShowLogVw();
+                        SharedState.Vocabulary.ShowLogVw();
                     }
                     Database.EndTrans(AlneNix.MessageTranslator.TransMsg(30691));
                 }
@@ -136,7 +136,7 @@ namespace OrderEntry
                 {
                     // The finally block always restores the cursor and counter and clears both
                     // grids' current cell, even after a rollback.
-                    FormHelper.MouseDef(this);
+                    SharedState.Vocabulary.MouseDef(this);
                     AlneNix.AppStartup.Counter.Stop();
                     this.BumoGrid.Cell = null;
                     this.VendorGrid.Cell = null;
@@ -246,7 +246,7 @@ namespace OrderEntry
             // every switch.
             this.DispSearchlist.Clear();
             this.DispPlanFukaList.Clear();
-            FormHelper.SortToolBar(this, PnlHeader);
+            SharedState.Vocabulary.SortToolBar(this, PnlHeader);
         }
 
         public void ChangeBarEnabled(bool sw)
@@ -283,7 +283,7 @@ namespace OrderEntry
                 // The counter is sized to the number of entries in CNList that UpdateAll will
                 // process.
                 AlneNix.AppStartup.Counter.StartAbs(AlneNix.MessageTranslator.TransMsg(44691), PlanItem.Plans.CNList.Count, "", true, true);
-                FormHelper.MouseHG(this);
+                SharedState.Vocabulary.MouseHG(this);
                 ChangeBarEnabled(false);
                 ret = AlneNix.PlanItem.Plans.UpdateAll();
             }
@@ -293,7 +293,7 @@ namespace OrderEntry
                 // exception still propagates to the caller.
                 AppStartup.Ui.MsgEnd(AlneNix.AppGlobals.EndMsg);
                 ChangeBarEnabled(true);
-                FormHelper.MouseDef(this);
+                SharedState.Vocabulary.MouseDef(this);
                 AlneNix.AppStartup.Counter.StopAbs();
             }
             return ret;

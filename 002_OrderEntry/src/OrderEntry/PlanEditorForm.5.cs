@@ -861,20 +861,20 @@ public partial class PlanEditorForm
 		if (other.DoSeiban == 2 && other.Seiban == plan.Seiban && other.BranchStart == plan.BranchStart)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppStartup.Network.HowGyakutennBSeiban;
+				result = AlneNix.AppStartup.Network.HowGyakutennBSeiban;
 		}
 		else if (other.DoSeiban == 4 || other.DoSeiban == 2 && other.Seiban != plan.Seiban)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppStartup.Network.HowGyakutennSSeiban;
+				result = AlneNix.AppStartup.Network.HowGyakutennSSeiban;
 		}
 		else if (other.DoSeiban == 1)
 		{
 			if (AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-				result = AppStartup.Network.HowGyakutennFSeiban;
+				result = AlneNix.AppStartup.Network.HowGyakutennFSeiban;
 		}
 		else if (other.DoSeiban == 0 && AlneNix.TextExtensions.isNotNull(other.DDate) && other.DDate != "99999999")
-			result = AppStartup.Network.HowGyakutennFMRP;
+			result = AlneNix.AppStartup.Network.HowGyakutennFMRP;
 		return result;
 	}
 
@@ -896,7 +896,7 @@ public partial class PlanEditorForm
 		if (cC4.CompareTo(nStr) > 0)
 		{
 			// With HikiateAfterNDateRece set, the user may confirm and keep the later date.
-			if (AppStartup.Network.HikiateAfterNDateRece)
+			if (AlneNix.AppStartup.Network.HikiateAfterNDateRece)
 				if (!AlneNix.AppStartup.Ui.MsgDlg(AlneNix.MessageTranslator.TransMsg(42167) + "\r\n" + AlneNix.MessageTranslator.TransMsg(36427)))
 					return;
 

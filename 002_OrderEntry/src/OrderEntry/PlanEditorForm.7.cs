@@ -395,7 +395,7 @@ namespace OrderEntry {
                     SlipTable slip = new SlipTable();
                     ProjectTable project = new ProjectTable();
                     HikiTable hiki = new HikiTable();
-                    SlipProcessor processor = new SlipProcessor(AlneNix.AppStartup.Network);
+                    AlneNix.SlipProcessor processor = new AlneNix.SlipProcessor(AlneNix.AppStartup.Network);
                     AllocationManager allocator = new AllocationManager(AlneNix.AppStartup.Network);
                     // pendingSlip is refilled by ApplyPlanVolume on a split with a JCode.
                     pendingSlip.Clear();
@@ -580,7 +580,7 @@ namespace OrderEntry {
 
                 // Created lazily and reused across calls.
                 if (ProjOnlyWriter == null) {
-                    ProjOnlyWriter = new SlipProcessor(AppConfig);
+                    ProjOnlyWriter = new AlneNix.SlipProcessor(AppConfig);
                 }
 
                 //前工程計算

@@ -70,7 +70,7 @@ namespace OrderEntry {
                 newSlip.WVol = 0;
                 // The writer is created lazily and reused across calls.
                 if (this.ProjOnlyWriter == null) {
-                    this.ProjOnlyWriter = new SlipProcessor(AppConfig);
+                    this.ProjOnlyWriter = new AlneNix.SlipProcessor(AppConfig);
                 }
                 // The pre-check runs before any link or grid change, so a failure there rolls back
                 // with nothing else altered.

@@ -366,7 +366,7 @@ namespace OrderEntry {
                     this.CurrentGrid.CurrentCell = this.GetTargetCell( ref SO );
                     Application.DoEvents();
                     if ( this.AppConfig.SetMouseSeiban ) {
-                        this.CurrentGrid.SetMouseCurrentCell( Cursors.Hand );
+                        this.CurrentGrid.SetMouseCurrentCell();
                     }
                 }
                 // The pick list is updated only when the search came from somewhere other than the

@@ -39,6 +39,7 @@ namespace OrderEntry
         private Color rowAltColor = AppGlobals.BGray3;
         private Color emptyCellColor = AppGlobals.Gray1;
         private Color excludedColorB;
+        private Color _LateBase_backColor;
         private Color excludedColorA = Color.Black;
        
         private Color normalForeColor = Color.White;
@@ -60,6 +61,8 @@ namespace OrderEntry
         private bool todayIsHoliday = true;
      
         private bool SkipOkure;
+        private bool initSuccess;
+        private bool skipBumoFilter;
         private double cellHeightUnit = 0;
         private double barScaleUnit = 0;
 
@@ -90,6 +93,7 @@ namespace OrderEntry
        
 
         private MacroMenuItem extraMenuItem;
+        private MacroMenuItem csvToolStripMenuItem;
         private Brush lowerFillBrush;
         private Brush upperFillBrush;
         private Pen baseLinePen;

@@ -161,7 +161,7 @@ namespace OrderEntry
             this.menuPrintClear = new MacroMenuItem(MessageTranslator.TransMsg(41459));
             this.MenuDataKanri.DropDownItems.Insert(this.MenuDataKanri.DropDownItems.Count - 1, this.menuPrintClear);
             menuPrintClear.Click += new System.EventHandler(this.PrintStatusClear_Click);
-            this.PermissionChecker.SetObjFunc("MenuPrintClear", Fields.fcPrinMate, Fields.fcPrinSagy);
+            this.PermissionChecker.SetObjFunc("MenuPrintClear", new FuncItem[] { Fields.fcPrinMate, Fields.fcPrinSagy });
             menuPrintClear.ToolTipText = MessageTranslator.TransMsg(41460);
             menuPrintClear.Name = "PrintStatusClear";
         }
@@ -1524,7 +1524,7 @@ namespace OrderEntry
                 }
             }
 
-            DataRowEditor Db = this.ClickInvoker.DbFilter(this.ActiveDh, errMsg);
+            DataRowEditor Db = this.ClickInvoker.DbFilter(this.ActiveDh, errMsg, true);
             if (Db == null)
             {
                 return;
@@ -2375,7 +2375,7 @@ namespace OrderEntry
                 this.UiMessages.MsgS(MessageTranslator.TransMsg(30850), null);
                 return;
             }
-            DataRowEditor Db = this.ClickInvoker.DbFilter(this.MainDh, MessageTranslator.TransMsg(1936));
+            DataRowEditor Db = this.ClickInvoker.DbFilter(this.MainDh, MessageTranslator.TransMsg(1936), true);
 
             if (Db == null)
             {

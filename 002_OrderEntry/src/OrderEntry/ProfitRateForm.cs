@@ -62,7 +62,7 @@ namespace OrderEntry
             //
             if (AppStartup.Network.DownBtnAll)
             {
-                FormHelper.Click(BtnDate, true);
+                SharedState.Vocabulary.Click(BtnDate, true);
             }
             else
             {
@@ -101,7 +101,7 @@ namespace OrderEntry
                 ca.AxisX.LabelStyle.Angle = -45;
                 Chart02.ChartAreas.Add(ca);
                 //
-                Chart02.DataSource = MainDh.Db.dt;
+                Chart02.DataSource = MainDh.Database.Table;
                 GroupDb.First();
                 do
                 {
@@ -146,7 +146,7 @@ namespace OrderEntry
                     Chart02.Series[index].XValueMember = "FDATE";
                     // The formatted DUMMYDATE text is preferred for X labels when the column
                     // exists. FDATE stays the fallback.
-                    if (MainDh.Db.dt.Columns.Contains("DUMMYDATE"))
+                    if (MainDh.Database.Table.Columns.Contains("DUMMYDATE"))
                     {
                         Chart02.Series[index].XValueMember = "DUMMYDATE";
                     }
@@ -173,7 +173,7 @@ namespace OrderEntry
             Chart02.Series.Clear();
             Chart02.ChartAreas.Clear();
             // Only builds the chart when the query returned at least one row.
-            if (MainDh.Db.ExistRecord)
+            if (MainDh.Database.ExistRecord)
             {
                 ChartArea ca = new ChartArea();
                 ca.AxisX.LabelStyle.Interval = 1;
@@ -184,7 +184,7 @@ namespace OrderEntry
                 ca.AxisX.MajorTickMark.Enabled = false;
                 Chart02.ChartAreas.Add(ca);
                 //
-                Chart02.DataSource = MainDh.Db.dt;
+                Chart02.DataSource = MainDh.Database.Table;
                 //
                 Chart02.Series.Add(MessageTranslator.TransMsg(42826));  //"稼働率";
                 int seriesIndex = Chart02.Series.Count - 1;
@@ -203,8 +203,8 @@ namespace OrderEntry
         /// <param name="e"></param>
         private void BtnOnClick(object sender, EventArgs e) {
             try {
-                MainDh.lrh.Columns.Clear();
-                MainDh.lrh.AutoGenerateColumns = true;//グリッドの列オートセット
+                MainDh.Grid.Columns.Clear();
+                MainDh.Grid.AutoGenerateColumns = true;//グリッドの列オートセット
                 // Oracle has no decimal(p,s) cast type, so number(20,6) is used there to keep six
                 // decimal places in the rates.
                 string castType = " decimal(20,6) ";
@@ -319,21 +319,21 @@ namespace OrderEntry
                     MainDh.WhereWorkStr = "";
                     MainDh.GroupByWorkStr = "group by nn.FDATE";
                     MainDh.OrderByWorkStr = "order by nn.FDATE";
-                    MainDh.lrh.Columns.Clear();
-                    MainDh.lrh.AutoGenerateColumns = true;//グリッドの列オートセット
+                    MainDh.Grid.Columns.Clear();
+                    MainDh.Grid.AutoGenerateColumns = true;//グリッドの列オートセット
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);  //"日付";
-                    MainDh.lrh.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200); //その他
+                    MainDh.Grid.Columns["FDATE"].HeaderText = MessageTranslator.TransMsg(8758);  //"日付";
+                    MainDh.Grid.Columns["OTHER"].HeaderText = MessageTranslator.TransMsg(4200); //その他
                     GroupDb.First();
                     for (int i = 0; i < items.Keys.Count; i++)
                     {
                         if (TextExtensions.isNotNull(items.Values[i].Name))
                         {
-                            MainDh.lrh.Columns["F_" + items.Values[i].No].HeaderText = items.Values[i].Name;
+                            MainDh.Grid.Columns["F_" + items.Values[i].No].HeaderText = items.Values[i].Name;
                         }
                         else
                         {
-                            MainDh.lrh.Columns["F_" + items.Values[i].No].HeaderText = items.Values[i].Code;
+                            MainDh.Grid.Columns["F_" + items.Values[i].No].HeaderText = items.Values[i].Code;
                         }
                     }
                     string dateText = "";
@@ -342,15 +342,15 @@ namespace OrderEntry
                     // if FDATE is empty.
                     do
                     {
-                        if (MainDh.Db.FieldExist("FDATE"))
+                        if (MainDh.Database.FieldExist("FDATE"))
                         {
-                            dateText = MainDh.Db.GetStr("FDATE");
+                            dateText = MainDh.Database.GetStr("FDATE");
                         }
                         if (TextExtensions.isNotNull(dateText))
                         {
-                            MainDh.Db.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(dateText));
+                            MainDh.Database.SetStr("DUMMYDATE", AppStartup.Ui.ShowDateFormat(dateText));
                         }
-                    } while (MainDh.Db.Next());
+                    } while (MainDh.Database.Next());
                     if (BtnDate.Checked)
                     {
                         ChartShow(true, EditBName.Text, items);
@@ -361,9 +361,9 @@ namespace OrderEntry
                     }
                     // DUMMYDATE is used only for the chart, so it is removed from the grid after
                     // the bind.
-                    if (MainDh.lrh.Columns.Contains("DUMMYDATE"))
+                    if (MainDh.Grid.Columns.Contains("DUMMYDATE"))
                     {
-                        MainDh.lrh.Columns.Remove("DUMMYDATE");
+                        MainDh.Grid.Columns.Remove("DUMMYDATE");
                     }
                 }
                 else if (BtnVendor.Checked || BtnWMan.Checked)
@@ -402,14 +402,14 @@ namespace OrderEntry
                     // Sorts ascending by rate, with the name as tie-breaker. ChartShow reverses
                     // the X axis, so the bar chart lists the highest rate at the top.
                     MainDh.OrderByWorkStr = "order by case when sum(n.STTIME)<>0" + " then " + SqlHelper.SQL.Cast("sum(n.VMTIME)/sum(n.STTIME)", castType) + " else 0 end,n." + groupColumn;
-                    MainDh.lrh.Columns.Clear();
-                    MainDh.lrh.AutoGenerateColumns = true;//グリッドの列オートセット
+                    MainDh.Grid.Columns.Clear();
+                    MainDh.Grid.AutoGenerateColumns = true;//グリッドの列オートセット
                     MainDh.GetSiboriData(true);
-                    MainDh.lrh.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969); //リソース名;
-                    MainDh.lrh.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42831);        //加工会社
-                    MainDh.lrh.Columns["VMTIME"].HeaderText = MessageTranslator.TransMsg(42832);       //実績稼働時間
-                    MainDh.lrh.Columns["STTIME"].HeaderText = MessageTranslator.TransMsg(42833);       //負荷＋実績時間
-                    MainDh.lrh.Columns["RITU"].HeaderText = MessageTranslator.TransMsg(42826);         //稼働率
+                    MainDh.Grid.Columns["BNAME"].HeaderText = MessageTranslator.TransMsg(13969); //リソース名;
+                    MainDh.Grid.Columns["MNAME"].HeaderText = MessageTranslator.TransMsg(42831);        //加工会社
+                    MainDh.Grid.Columns["VMTIME"].HeaderText = MessageTranslator.TransMsg(42832);       //実績稼働時間
+                    MainDh.Grid.Columns["STTIME"].HeaderText = MessageTranslator.TransMsg(42833);       //負荷＋実績時間
+                    MainDh.Grid.Columns["RITU"].HeaderText = MessageTranslator.TransMsg(42826);         //稼働率
                     ChartShow();
                 }
                 return;
@@ -431,7 +431,7 @@ namespace OrderEntry
             {
                 // Enter in either name box reruns the date chart through BtnDate, even when the
                 // person-in-charge mode was the one shown.
-                FormHelper.Click(BtnDate, true);
+                SharedState.Vocabulary.Click(BtnDate, true);
             }
         }
 
@@ -439,7 +439,7 @@ namespace OrderEntry
         {
             // Limits the reference list to DESNAME values that start with WORK.
             string condition = " v.DESNAME like 'WORK%'";
-            FormHelper.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect);  //参照が起動していない場合、起動します
+            SharedState.Vocabulary.FormShow(SectionForm2.SectionFormType, null, "", AppStartup.FileLib.fcSSect);  //参照が起動していない場合、起動します
             SectionForm2.Frm.BringToFront();  //参照を最前面に表示します
             // Links the reference screen to EditBName, so the name picked there is written back
             // into this box.
@@ -449,7 +449,7 @@ namespace OrderEntry
 
         private void BtnMName_Click(object sender, EventArgs e)
         {
-            FormHelper.FormShow(ManagerForm.FormType, null, "", AppStartup.FileLib.fcSWMan);  //参照が起動していない場合、起動します
+            SharedState.Vocabulary.FormShow(ManagerForm.FormType, null, "", AppStartup.FileLib.fcSWMan);  //参照が起動していない場合、起動します
             ManagerForm.Instance.BringToFront();  //参照を最前面に表示します
             ManagerForm.Instance.SetLinkedToolitem(EditMName, LblMName.Text, "MNAME", this);  //参照画面と呼び出し画面、他双方のボタン/返値をセットします
         }

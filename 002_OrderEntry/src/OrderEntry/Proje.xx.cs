@@ -4092,6 +4092,35 @@ namespace OrderEntry {
         private MacroButton2 btnChkUnused2;
         private MacroButton2 btnChangeNewData;
         private MacroMenuItem menuCheckExistSlip;
+        private StatefulToolStrip barProjHyouji;
+        private System.Windows.Forms.ToolStripSeparator separatorKahi;
+        private System.Windows.Forms.TabControl teikTabControl;
+        private System.Windows.Forms.TabPage tabTeikNew;
+        private System.Windows.Forms.Label labelTeikNewNote;
+        private MacroButton2 btnNewFromTeik;
+        private System.Windows.Forms.Label labelTeikNewDate;
+        private System.Windows.Forms.Label labelTeikNewStatus;
+        private System.Windows.Forms.TabPage tabTeikTuika;
+        private System.Windows.Forms.Label labelTeikTuikaNote;
+        private MacroButton2 btnTuikaFromTeik;
+        private System.Windows.Forms.Label labelTeikTuikaDate;
+        private System.Windows.Forms.Label labelTeikTuikaStatus;
+        private System.Windows.Forms.Label labelIraiAll;
+        private MacroButton2 btnIraiAll;
+        private System.Windows.Forms.Label labelShanai;
+        private MacroButton2 btnShanai;
+        private System.Windows.Forms.Label labelMituNote;
+        private System.Windows.Forms.Label labelShagai;
+        private System.Windows.Forms.Label labelNotZero;
+        private MacroButton2 btnShagai;
+        private System.Windows.Forms.Label labelIraiData;
+        private MacroButton2 btnIraiData;
+        private MacroButton2 btnNotZero;
+        private SingleButtonToolBar barProj;
+        private MacroButton btnTeikMaster;
+        private MacroButton btnInfo;
+        private MacroMenuItem menuMentBySlip;
+        private MacroMenuItem menuCheckSeibMeis;
         #endregion
 
     }

@@ -279,7 +279,7 @@ namespace OrderEntry
             // database. Declining the prompt aborts the run.
             if (MainDh.State.In(DataRowState.Added, DataRowState.Modified))
             {
-                if (UiMessages.MsgDlg(MessageTranslator.TransMsg(45254) + MessageTranslator.TransMsg(2277) + "=" + MainDh.Db.Seiban + "\r\n" + "\r\n" + MessageTranslator.TransMsg(45255), null))
+                if (UiMessages.MsgDlg(MessageTranslator.TransMsg(45254) + MessageTranslator.TransMsg(2277) + "=" + MainDh.Database.Seiban + "\r\n" + "\r\n" + MessageTranslator.TransMsg(45255), null))
                 {
                     MainDh.DataKoushin();
                 }

@@ -21,7 +21,7 @@ namespace OrderEntry
 			}
 			if (closer == null)
 			{
-				closer = new SlipProcessor(SystemSettings);
+				closer = new AlneNix.SlipProcessor(SystemSettings);
 			}
 			if (projCalculator == null)
 			{

@@ -305,7 +305,7 @@ namespace OrderEntry
         {
             if (TextExtensions.isNotNull(MainData.Seiban))
             {
-                ClickInvoker.FormShow(AllocationTreeForm.lun, null, "", AppStartup.FileLib.fcPSeib, MainForm2.Instance);
+                ClickInvoker.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, MainForm2.Instance);
                 AllocationTreeForm.Instance.MainDh.GetSiboriData(SqlHelper.SetKakko(" f.SEIBAN=" + SqlHelper.MojiIns(MainData.Seiban) + " and f.BEDA=" + MainData.BEda.ToString()), "", true, null);
                 // Selecting the main tab first means the switch to the sub tab is a real selection
                 // change even if the sub tab was already showing.

@@ -257,7 +257,7 @@ namespace OrderEntry
             // Both helpers are created lazily and then kept for later calls on this form.
             if (closer == null)
             {
-                closer = new SlipProcessor(SystemSettings);
+                closer = new AlneNix.SlipProcessor(SystemSettings);
             }
 
             if (projCalculator == null)
@@ -770,7 +770,7 @@ namespace OrderEntry
                     // department's DESNAME, saved before it is copied into the request.
                     if (project.POrder.isNull())
                     {
-                        project.POrder = SqlHelper.GetNewPOrder(project.DesName);
+                        project.POrder = SqlHelper.GetNewPOrder(project.DesName, project.DoMultiplicity);
                         project.ProcessBranch = 0;
                         project.Update(false);
                     }

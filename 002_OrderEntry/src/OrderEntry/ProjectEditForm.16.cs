@@ -36,7 +36,7 @@ namespace OrderEntry
 
                 // The grid contents are copied before the update. The log loop below still has the
                 // rows as they were before the release.
-                AlneNix.ProjectTable hRest = new AlneNix.ProjectTable(); hRest.Table = MainDh.Db.Table.Copy();
+                AlneNix.ProjectTable hRest = new AlneNix.ProjectTable(); hRest.Table = MainDh.Database.Table.Copy();
 
                 int hRet = 0;
                 string hSQL = "";
@@ -60,7 +60,7 @@ namespace OrderEntry
                 SqlHelper.LockWithSQLStr("CODE in(Select distinct CODE From " + AlneNix.AppStartup.ProjTbl + " p where " + SqlHelper.PlusAnd(hSQL) + " RBAN=0  and " + SqlHelper.IsNotNull("p.PORDER", false) + " and not exists(select s.PORDER from " + AlneNix.AppStartup.SlipTbl + " s where s.PORDER=p.PORDER and s.PEDA=p.PEDA and s.KBAN=0))", true);
                 // The line break is built in the dialect of the active database, so the old order
                 // number is added in front of SYSNOTE on its own line.
-                if (SqlHelper.Info.DBType == AlneNix.nTL.TDBType.Microsoft_SQLServer)
+                if (SqlHelper.Info.DBType == AlneNix.TDBType.MSSQLType)
                 {
                     hProjOnlySQL = "CHAR(13) + CHAR(10)";
                 }

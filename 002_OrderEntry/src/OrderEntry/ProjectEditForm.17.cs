@@ -142,7 +142,7 @@ namespace OrderEntry
                     // exist before the release and recalculation below, which may rely on them.
                     if (closer == null)
                     {
-                        closer = new SlipProcessor(SystemSettings);
+                        closer = new AlneNix.SlipProcessor(SystemSettings);
                     }
                     if (projCalculator == null)
                     {

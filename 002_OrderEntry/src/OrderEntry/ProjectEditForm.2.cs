@@ -33,11 +33,11 @@ namespace OrderEntry
                 // The selected destination has to match the record being edited on all three keys.
                 // Otherwise the user is told whether it is missing from the data or just not the
                 // current one.
-                if (selectedData.Code != MainDh.Db.Seiban
-                    || selectedData.Eda2 != Convert.ToInt32(MainDh.Db.BEda)
-                    || selectedData.BEda != Convert.ToInt32(MainDh.Db.JobBranch))
+                if (selectedData.Code != MainDh.Database.Seiban
+                    || selectedData.Eda2 != Convert.ToInt32(MainDh.Database.BEda)
+                    || selectedData.BEda != Convert.ToInt32(MainDh.Database.JobBranch))
                 {
-                    if (MainDh.Db.RecordCount <= 0
+                    if (MainDh.Database.RecordCount <= 0
                         || MainData.Table.Select("SEIBAN=" + SqlHelper.MojiInsS(selectedData.Code) + " and BEDA=" + selectedData.Eda2.ToString()
                         + " and JEDA=" + selectedData.BEda.ToString() + " and RBAN=0").Length == 0
                         )
@@ -53,8 +53,8 @@ namespace OrderEntry
                 }
 
                 // Only the listed statuses with a KVol of 0 can be marked as transferred.
-                if (TextExtensions.NotIn(MainDh.Db.PStatus, new int[] { 6, 62, 7, 72, 8, 82, 9, 92 })
-                                                 || 0 != MainDh.Db.KeyVolume)
+                if (TextExtensions.NotIn(MainDh.Database.PStatus, new int[] { 6, 62, 7, 72, 8, 82, 9, 92 })
+                                                 || 0 != MainDh.Database.KeyVolume)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(47186) + "\r\n" +  //対象外
                         SqlHelper.MakeProjMsg(MainData.Name, MainData.Seiban, MainData.BEda, MainData.JobBranch));
@@ -73,7 +73,7 @@ namespace OrderEntry
                 // in code. The same pattern is used again below.
                 MainDh.Dict["SEIBAN"].Focus();
                 MainDh.Dict["PSTATUS"].Focus();
-                MainDh.Db.PStatus = 9;
+                MainDh.Database.PStatus = 9;
                 // The combo item is found by its display text, which is column 1 in upper case, so
                 // the selection matches the PStatus just set.
                 for (int I = 0; I < MainDh.Dict["PSTATUS"].EditDbCmb0.Items.Count; I++)
@@ -95,9 +95,9 @@ namespace OrderEntry
                 MainDh.Dict["PSTATUS"].Focus();
                 // The status then moves on to 13 or to 1, depending on DoSeiban and whether POrder
                 // is empty.
-                if (MainDh.Db.DoSeiban == 2 && TextExtensions.isNull(MainDh.Db.POrder))
+                if (MainDh.Database.DoSeiban == 2 && TextExtensions.isNull(MainDh.Database.POrder))
                 {
-                    MainDh.Db.PStatus = 13;
+                    MainDh.Database.PStatus = 13;
                     for (int I = 0; I < MainDh.Dict["PSTATUS"].EditDbCmb0.Items.Count; I++)
                     {
                         if (MainDh.Dict["PSTATUS"].EditDbCmb0.Items[I] is System.Data.DataRowView
@@ -111,7 +111,7 @@ namespace OrderEntry
                 }
                 else
                 {
-                    MainDh.Db.PStatus = 1;
+                    MainDh.Database.PStatus = 1;
                     for (int I = 0; I < MainDh.Dict["PSTATUS"].EditDbCmb0.Items.Count; I++)
                     {
                         if (MainDh.Dict["PSTATUS"].EditDbCmb0.Items[I] is System.Data.DataRowView
@@ -306,7 +306,7 @@ namespace OrderEntry
             
             if(closer == null)
             {
-                closer = new SlipProcessor(SystemSettings);
+                closer = new AlneNix.SlipProcessor(SystemSettings);
             }
 
             //実行種別ラドの値を取得

@@ -635,7 +635,7 @@ namespace OrderEntry
 
                 if (closer == null)
                 {
-                    closer = new SlipProcessor(SystemSettings);
+                    closer = new AlneNix.SlipProcessor(SystemSettings);
                 }
 
                 // CheckProj runs only after the status check passes. It is wrapped by the two

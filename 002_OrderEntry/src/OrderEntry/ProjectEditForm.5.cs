@@ -20,63 +20,63 @@ namespace OrderEntry
                 }
                 SharedState.ErrF.Return(null);
                 SqlHelper.SetNoLockCheck();
-                projCalculator.CheckNewSeib(Dh.Db, false);
+                projCalculator.CheckNewSeib(Dh.Database, false);
                 // The main project row is built only when no project row exists yet for this
                 // seiban and branch. An existing row is left as it is.
                 if (SqlHelper.GetInt("select count(*) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeProjStr(seibanRecord.Seiban, seibanRecord.BEda, 0, 0, "")) == 0)
                 {
                     MainDh.GetNoRecord();
                     MainDh.On_nvAdd_Click(BtnAdd00, null);
-                    SqlHelper.CopyDt2Dt(seibanRecord, MainDh.Db, null, false, null, true, true);
-                    MainDh.Db.JobBranch = 1;
-                    MainDh.Db.ProvisionalFlag = GetKahi();
+                    SqlHelper.CopyDt2Dt(seibanRecord, MainDh.Database, null, false, null, true, true);
+                    MainDh.Database.JobBranch = 1;
+                    MainDh.Database.ProvisionalFlag = GetKahi();
                     AlneNix.TItemMemoryRc ItemRc = new TItemMemoryRc();
-                    if (SqlHelper.GetItemRc(MainDh.Db.Code, MainDh.Db.Bumo, ref ItemRc, "", true))
+                    if (SqlHelper.GetItemRc(MainDh.Database.Code, MainDh.Database.Bumo, ref ItemRc, "", true))
                     {
-                        MainDh.Db.Vendor = ItemRc.Vendor;
-                        MainDh.Db.VendorName = SqlHelper.GetBumoName(ItemRc.Vendor);
-                        MainDh.Db.Hokan = ItemRc.Hokan;
+                        MainDh.Database.Vendor = ItemRc.Vendor;
+                        MainDh.Database.VendorName = SqlHelper.GetBumoName(ItemRc.Vendor);
+                        MainDh.Database.Hokan = ItemRc.Hokan;
                         // ProjOnly values 1 and 3 mark the item as project-only (ItemKubu 1).
                         // Every other value gives 0.
                         if (TextExtensions.In(ItemRc.ProjOnly, new int[] { 1, 3 }))
                         {
-                            MainDh.Db.ItemKubu = 1;
+                            MainDh.Database.ItemKubu = 1;
                         }
                         else
                         {
-                            MainDh.Db.ItemKubu = 0;
+                            MainDh.Database.ItemKubu = 0;
                         }
-                        MainDh.Db.JCode = ItemRc.JCode;
-                        MainDh.Db.BunrM = ItemRc.Bunr;
+                        MainDh.Database.JCode = ItemRc.JCode;
+                        MainDh.Database.BunrM = ItemRc.Bunr;
                     }
                     else
                     {
-                        MainDh.Db.Vendor = seibanRecord.Bumo;
-                        MainDh.Db.VendorName = seibanRecord.BumoName;
-                        MainDh.Db.Hokan = SystemSettings.DefProjHokan;
+                        MainDh.Database.Vendor = seibanRecord.Bumo;
+                        MainDh.Database.VendorName = seibanRecord.BumoName;
+                        MainDh.Database.Hokan = SystemSettings.DefProjHokan;
                     }
-                    MainDh.Db.DoSeiban = 2;
-                    var caleNo = SqlHelper.GetCaleNo(MainDh.Db.Bumo);
+                    MainDh.Database.DoSeiban = 2;
+                    var caleNo = SqlHelper.GetCaleNo(MainDh.Database.Bumo);
                     // ItemRc.Code matches only when the item lookup above filled it in. Without a
                     // found item, or when DRate is negative, the planned date falls back to today.
-                    if ((MainDh.Db.Code == ItemRc.Code) && (ItemRc.DRate >= 0))
+                    if ((MainDh.Database.Code == ItemRc.Code) && (ItemRc.DRate >= 0))
                     {
-                        MainDh.Db.YDate = UiMessages.CalcYDate(MainDh.Db.PDate, MainDh.Db.NDate, SqlHelper.GetDenpPattern(MainDh.Db.Vendor), ItemRc.DRate, caleNo);
+                        MainDh.Database.YDate = UiMessages.CalcYDate(MainDh.Database.PDate, MainDh.Database.NDate, SqlHelper.GetDenpPattern(MainDh.Database.Vendor), ItemRc.DRate, caleNo);
                     }
                     else
                     {
-                        MainDh.Db.YDate = AppGlobals.Today19S;
+                        MainDh.Database.YDate = AppGlobals.Today19S;
                     }
                     // DisplayRounding is only ever raised here. It keeps the larger of its current
                     // value and the calendar day shift between NDate and today.
-                    MainDh.Db.DisplayRounding = UiMessages.Large(MainDh.Db.DisplayRounding, UiMessages.IdouNissuu(MainDh.Db.NDate, AppGlobals.Today19S, caleNo));
+                    MainDh.Database.DisplayRounding = UiMessages.Large(MainDh.Database.DisplayRounding, UiMessages.IdouNissuu(MainDh.Database.NDate, AppGlobals.Today19S, caleNo));
                     AlneNix.TSlipRc SlipRc = new TSlipRc();
-                    SlipRc.Code = MainDh.Db.Code;
-                    SlipRc.Bumo = MainDh.Db.Bumo;
-                    SlipRc.Vendor = MainDh.Db.Vendor;
-                    SlipRc.KVol = MainDh.Db.KeyVolume;
-                    SlipRc.NDate = MainDh.Db.NDate;
-                    var gku = SqlHelper.GetGku(MainDh.Db.Vendor, true);
+                    SlipRc.Code = MainDh.Database.Code;
+                    SlipRc.Bumo = MainDh.Database.Bumo;
+                    SlipRc.Vendor = MainDh.Database.Vendor;
+                    SlipRc.KVol = MainDh.Database.KeyVolume;
+                    SlipRc.NDate = MainDh.Database.NDate;
+                    var gku = SqlHelper.GetGku(MainDh.Database.Vendor, true);
                     if (closer == null)
                     {
                         closer = new AlneNix.SlipProcessor(SystemSettings);
@@ -85,12 +85,12 @@ namespace OrderEntry
                     // value. The item or default location is kept otherwise.
                     if (closer.ReadJikaTank(gku, ref SlipRc, false))
                     {
-                        MainDh.Db.Price = SlipRc.Price;
-                        MainDh.Db.DTime = SlipRc.DTime;
-                        MainDh.Db.STime = SlipRc.STime;
+                        MainDh.Database.Price = SlipRc.Price;
+                        MainDh.Database.DTime = SlipRc.DTime;
+                        MainDh.Database.STime = SlipRc.STime;
                         if (TextExtensions.isNotNull(SlipRc.Hokan))
                         {
-                            MainDh.Db.Hokan = SlipRc.Hokan;
+                            MainDh.Database.Hokan = SlipRc.Hokan;
                         }
                     }
                     OrgRc = ((AlneNix.ProjectTable)(object)MainData).All;
@@ -101,7 +101,7 @@ namespace OrderEntry
                     }
                     if (ProjNaviData.ExistRecord)
                     {
-                        ProjNaviDh.Db.Clear(null);
+                        ProjNaviDh.Database.Clear(null);
                     }
                     SqlHelper.CopyDt2Dt(seibanRecord, ProjNaviData, null, false, null, true, true);
                     ProjNaviData.JobBranch = 1;
@@ -112,19 +112,19 @@ namespace OrderEntry
             }
             else if (TextExtensions.In(Dh, new DataHouseControl[] { MainDh, Proj2Dh, Proj3Dh, Proj4Dh }))
             {
-                if (Dh.Db.FieldExist("PSTATUS") && TextExtensions.In(Dh.Db.PStatus, pStatusFilter))
+                if (Dh.Database.FieldExist("PSTATUS") && TextExtensions.In(Dh.Database.PStatus, pStatusFilter))
                 {
                     // When the new status is in pStatusFilter, the original status must be one of
                     // 9, 92, 6, 62, 7, 72, 8 or 82. Otherwise the save stops.
-                    if (TextExtensions.NotIn(UiMessages.ConvI(Dh.Db.OrgVal("PSTATUS", null)), new int[] { 9, 92, 6, 62, 7, 72, 8, 82 }))
+                    if (TextExtensions.NotIn(UiMessages.ConvI(Dh.Database.OrgVal("PSTATUS", null)), new int[] { 9, 92, 6, 62, 7, 72, 8, 82 }))
                     {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(43196) + "\r\n" + MessageTranslator.TransMsg(43275));
                     }
                 }
-                AlneNix.TProjRc ProjRc = ((AlneNix.ProjectTable)(object)Dh.Db).All;
-                if (Dh.Db.HaveOrgRow)
+                AlneNix.TProjRc ProjRc = ((AlneNix.ProjectTable)(object)Dh.Database).All;
+                if (Dh.Database.HaveOrgRow)
                 {
-                    OrgRc = ((AlneNix.ProjectTable)(object)Dh.Db).AllOrg;
+                    OrgRc = ((AlneNix.ProjectTable)(object)Dh.Database).AllOrg;
                 }
                 if (ProjRc.JEda == 0)
                 {
@@ -132,7 +132,7 @@ namespace OrderEntry
                 }
                 // NEXTEDA cannot be set on a row that had 0, and cannot be cleared on a row that
                 // had a value. The message shows the original key values.
-                if (Dh.Db.FieldExist("NEXTEDA") && (OrgRc.NextEda != Dh.Db.NextEda))
+                if (Dh.Database.FieldExist("NEXTEDA") && (OrgRc.NextEda != Dh.Database.NextEda))
                 {
                     var ttt = "";
                     if (OrgRc.NextEda == 0)
@@ -143,7 +143,7 @@ namespace OrderEntry
                         }
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(46432) + ttt + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + OrgRc.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + OrgRc.BEda.ToString() + ", " + MessageTranslator.TransMsg(2278) + "=" + OrgRc.JEda.ToString() + ", " + MessageTranslator.TransMsg(18208) + "=" + OrgRc.NextEda.ToString());
                     }
-                    if (Dh.Db.NextEda == 0)
+                    if (Dh.Database.NextEda == 0)
                     {
                         if (!AppGlobals.TextReadWrite)
                         {
@@ -166,31 +166,31 @@ namespace OrderEntry
                 {
                     projCalculator = new AlneNix.AllocationManager(SystemSettings);
                 }
-                projCalculator.CheckNewSeib(Dh.Db, true);
-                projCalculator.CheckOyaProjJissekiAri(Dh.Db, ProjRc, NewRecord, false, false, -999, null);
+                projCalculator.CheckNewSeib(Dh.Database, true);
+                projCalculator.CheckOyaProjJissekiAri(Dh.Database, ProjRc, NewRecord, false, false, -999, null);
                 if (NewRecord)
                 {
-                    SqlHelper.CheckItemErrExit(Dh.Db.Code, Dh.Db.Bumo, AppStartup.Teigi.Proj.TableCaption);
+                    SqlHelper.CheckItemErrExit(Dh.Database.Code, Dh.Database.Bumo, AppStartup.Teigi.Proj.TableCaption);
                     // The old values are captured before the Add calls change the record.
-                    CopyToOldProjRc(Dh.Db);
-                    projCalculator.AddItem(Dh.Db, Dh.Db.YDate, Dh.Db.PDate, Dh.Db.NDate);
-                    projCalculator.AddZaik(Dh.Db);
-                    projCalculator.AddSect(Dh.Db, true);
+                    CopyToOldProjRc(Dh.Database);
+                    projCalculator.AddItem(Dh.Database, Dh.Database.YDate, Dh.Database.PDate, Dh.Database.NDate);
+                    projCalculator.AddZaik(Dh.Database);
+                    projCalculator.AddSect(Dh.Database, true);
                     // AddTank returning false means no unit price was added, so the labour-time
                     // entry from AddJika is used instead.
-                    if (!projCalculator.AddTank(Dh.Db))
+                    if (!projCalculator.AddTank(Dh.Database))
                     {
-                        projCalculator.AddJika(Dh.Db);
+                        projCalculator.AddJika(Dh.Database);
                     }
                     // A seiban row is created only when it is missing and this is the last link
                     // (NEXTEDA 0). PDATE is not copied, and HLevel is fixed at 3.
-                    if (AppGlobals.TextReadWrite && (Dh.Db.NextEda == 0))
+                    if (AppGlobals.TextReadWrite && (Dh.Database.NextEda == 0))
                     {
                         AlneNix.SeibanTable SeibData = new SeibanTable();
-                        if (TextExtensions.isNull(SqlHelper.GetStr("select SEIBAN from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""))))
+                        if (TextExtensions.isNull(SqlHelper.GetStr("select SEIBAN from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, ""))))
                         {
                             SeibData.AddRow(true);
-                            SqlHelper.CopyDt2Dt(Dh.Db, SeibData, new List<string>() { "PDATE" }, false, null, true, true);
+                            SqlHelper.CopyDt2Dt(Dh.Database, SeibData, new List<string>() { "PDATE" }, false, null, true, true);
                             SeibData.HLevel = 3;
                             SeibData.Post(true, false, true);
                         }
@@ -202,78 +202,78 @@ namespace OrderEntry
                     // statuses. Going below HVOL is allowed only down to zero, and only after the
                     // user confirms. Zero then calls KaijoReceFromSeib for the seiban branch. Any
                     // other amount below HVOL stops the save, and a missing HVOL stops it as well.
-                    if ((OrgRc.KVol > ProjRc.KVol) && TextExtensions.In(Dh.Db.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
+                    if ((OrgRc.KVol > ProjRc.KVol) && TextExtensions.In(Dh.Database.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
                     {
-                        decimal? HVol = SqlHelper.GetDcmEx("select HVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                        decimal? HVol = SqlHelper.GetDcmEx("select HVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, ""));
                         if (TextExtensions.isNotNull(HVol))
                         {
-                            if ((Dh.Db.KeyVolume < HVol))
+                            if ((Dh.Database.KeyVolume < HVol))
                             {
-                                if (Dh.Db.KeyVolume == 0)
+                                if (Dh.Database.KeyVolume == 0)
                                 {
-                                    if (!UiMessages.MsgDlgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(46440) + "\r\n" + MessageTranslator.TransMsg(46441) + "\r\n" + SqlHelper.MakeSeibEMsg(Dh.Db.Seiban, Dh.Db.BEda)))
+                                    if (!UiMessages.MsgDlgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(46440) + "\r\n" + MessageTranslator.TransMsg(46441) + "\r\n" + SqlHelper.MakeSeibEMsg(Dh.Database.Seiban, Dh.Database.BEda)))
                                     {
                                         AppStartup.Err.CancelProc(MessageTranslator.TransMsg(29786));
                                     }
-                                    projCalculator.KaijoReceFromSeib(Dh.Db.Seiban, Dh.Db.BEda, true);
+                                    projCalculator.KaijoReceFromSeib(Dh.Database.Seiban, Dh.Database.BEda, true);
                                 }
                                 else
                                 {
-                                    AppStartup.Err.Exit(MessageTranslator.TransMsg(39156) + "\r\n" + MessageTranslator.TransMsg(39157) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Db.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Db.BEda.ToString());
+                                    AppStartup.Err.Exit(MessageTranslator.TransMsg(39156) + "\r\n" + MessageTranslator.TransMsg(39157) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Database.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Database.BEda.ToString());
                                 }
                             }
                         }
                         else
                         {
-                            AppStartup.Err.Exit(MessageTranslator.TransMsg(35173) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Db.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Db.BEda.ToString());
+                            AppStartup.Err.Exit(MessageTranslator.TransMsg(35173) + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + Dh.Database.Seiban + ", " + MessageTranslator.TransMsg(12880) + "=" + Dh.Database.BEda.ToString());
                         }
                     }
-                    MentProj(Dh.Db, NewRecord);
-                    if (!projCalculator.AddTank(Dh.Db))
+                    MentProj(Dh.Database, NewRecord);
+                    if (!projCalculator.AddTank(Dh.Database))
                     {
-                        projCalculator.AddJika(Dh.Db);
+                        projCalculator.AddJika(Dh.Database);
                     }
                     // The original status is read before SetPStatus, because SetPStatus may change
                     // PStatus. The test below needs the old and the new value side by side.
-                    var oldPStatus = UiMessages.ConvI(Dh.Db.OrgVal("PSTATUS", null));
-                    projCalculator.SetPStatus(Dh.Db, OrgRc);
-                    if (TextExtensions.In(oldPStatus, new int[] { 5, 52, 50, 502, 59, 592 }) && TextExtensions.In(Dh.Db.PStatus, new int[] { 50, 502, 59, 592 }))
+                    var oldPStatus = UiMessages.ConvI(Dh.Database.OrgVal("PSTATUS", null));
+                    projCalculator.SetPStatus(Dh.Database, OrgRc);
+                    if (TextExtensions.In(oldPStatus, new int[] { 5, 52, 50, 502, 59, 592 }) && TextExtensions.In(Dh.Database.PStatus, new int[] { 50, 502, 59, 592 }))
                     {
                         // Requests are closed (ISTATUS=9) only when the status moves within the
                         // 5/50/59 family into 50, 502, 59 or 592. The key uses the original PORDER
                         // and PEDA, so the request that was linked before this edit is the one
                         // updated.
-                        SqlHelper.ExeSQL("update " + AppStartup.IraiTbl + " set ISTATUS=9" + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakePOrderEStr(UiMessages.ConvS(Dh.Db.OrgVal("PORDER", null), false), UiMessages.ConvI(Dh.Db.OrgVal("PEDA", null)), ""));
+                        SqlHelper.ExeSQL("update " + AppStartup.IraiTbl + " set ISTATUS=9" + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakePOrderEStr(UiMessages.ConvS(Dh.Database.OrgVal("PORDER", null), false), UiMessages.ConvI(Dh.Database.OrgVal("PEDA", null)), ""));
                     }
-                    projCalculator.MentRBan(Dh.Db);
+                    projCalculator.MentRBan(Dh.Database);
                     // Labour time is added only when the row had no times before and now has some.
                     // Existing times are not added twice.
                     if (OrgRc.DTime == 0 && OrgRc.STime == 0)
                     {
                         if (ProjRc.DTime > 0 || ProjRc.STime > 0)
                         {
-                            projCalculator.AddJika(Dh.Db);
+                            projCalculator.AddJika(Dh.Database);
                         }
                     }
                     // Unit price is added only when the original price was zero and the new one is
                     // positive.
                     if (OrgRc.Price == 0 && ProjRc.Price > 0)
                     {
-                        projCalculator.AddTank(Dh.Db);
+                        projCalculator.AddTank(Dh.Database);
                     }
                     if (OrgRc.JCode != ProjRc.JCode)
                     {
-                        if (TextExtensions.In(Dh.Db.PStatus, new int[] { 1, 12, 11, 112, 55, 552, 6, 62, 77, 772 }))
+                        if (TextExtensions.In(Dh.Database.PStatus, new int[] { 1, 12, 11, 112, 55, 552, 6, 62, 77, 772 }))
                         {
                             // A JCode change in these statuses needs an order number, because the
                             // slips are found by POrder.
-                            if (TextExtensions.isNull(Dh.Db.POrder))
+                            if (TextExtensions.isNull(Dh.Database.POrder))
                             {
                                 AppStartup.Err.Exit(MessageTranslator.TransMsg(35159) + "\r\n" + MessageTranslator.TransMsg(35387));
                             }
                             // The JCode cannot be changed once any actual quantity (TJITU+TJITUM)
                             // has been booked against this order branch.
-                            if (SqlHelper.GetDcm("select sum(TJITU+TJITUM) from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, "")) > 0)
+                            if (SqlHelper.GetDcm("select sum(TJITU+TJITUM) from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Database.POrder, Dh.Database.ProcessBranch, "")) > 0)
                             {
                                 AppStartup.Err.Exit(MessageTranslator.TransMsg(35161));
                             }
@@ -281,9 +281,9 @@ namespace OrderEntry
                             // The row with KBAN 0 is loaded and kept as the template. The rows
                             // with KBAN>0 are then deleted and rebuilt from it under the new
                             // JCode.
-                            if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(Dh.Db.POrder, Dh.Db.ProcessBranch, 0, ""), false))
+                            if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEKStr(Dh.Database.POrder, Dh.Database.ProcessBranch, 0, ""), false))
                             {
-                                SqlHelper.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, "") + " and KBAN>0");
+                                SqlHelper.ExeSQL("delete from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Database.POrder, Dh.Database.ProcessBranch, "") + " and KBAN>0");
                                 SlipData.JCode = ProjRc.JCode;
                                 AlneNix.TSlipRc SlipRc = SlipData.All;
                                 string msg = "";
@@ -299,49 +299,49 @@ namespace OrderEntry
                                 SlipData.Post(true, false, true);
                             }
                         }
-                        else if (TextExtensions.NotIn(Dh.Db.PStatus, new int[] { 0, 2 }))
+                        else if (TextExtensions.NotIn(Dh.Database.PStatus, new int[] { 0, 2 }))
                         {
                             AppStartup.Err.Exit(MessageTranslator.TransMsg(35162));
                         }
                     }
                     // Slip YDate is copied over only when Kahi changed and the record is flagged
                     // provisional (ProvisionalFlag 1).
-                    if ((OrgRc.Kahi != ProjRc.Kahi) && (Dh.Db.ProvisionalFlag == 1))
+                    if ((OrgRc.Kahi != ProjRc.Kahi) && (Dh.Database.ProvisionalFlag == 1))
                     {
                         AlneNix.SlipTable SlipData = new SlipTable();
-                        if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Db.POrder, Dh.Db.ProcessBranch, ""), false))
+                        if (SlipData.GetSQL("select * from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEStr(Dh.Database.POrder, Dh.Database.ProcessBranch, ""), false))
                         {
                             // GetSQL leaves the table on its first row, so a do/while visits every
                             // row once. All rows are posted together afterwards.
                             do
                             {
-                                SlipData.YDate = Dh.Db.YDate;
+                                SlipData.YDate = Dh.Database.YDate;
                             } while (SlipData.Next());
                             SlipData.Post(true, false, true);
                         }
                     }
-                    if (OrgRc.NextEda != 0 && Dh.Db.NextEda == 0)
+                    if (OrgRc.NextEda != 0 && Dh.Database.NextEda == 0)
                     {
                         // NEXTEDA can be cleared only when no other row in the same SEIBAN/BEDA
                         // already has NEXTEDA=0 and RBAN=0.
-                        if (SqlHelper.ExistsSQL("select * from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(Dh.Db.Seiban) + " and BEDA=" + Dh.Db.BEda + " and NEXTEDA=0 and RBAN=0"))
+                        if (SqlHelper.ExistsSQL("select * from " + AppStartup.ProjTbl + " where SEIBAN=" + SqlHelper.MojiIns(Dh.Database.Seiban) + " and BEDA=" + Dh.Database.BEda + " and NEXTEDA=0 and RBAN=0"))
                         {
                             AppStartup.Err.Exit(MessageTranslator.TransMsg(36087));
                         }
                     }
-                    if (Dh.Db.NextEda == 0 && OrgRc.KVol != ProjRc.KVol && TextExtensions.In(Dh.Db.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
+                    if (Dh.Database.NextEda == 0 && OrgRc.KVol != ProjRc.KVol && TextExtensions.In(Dh.Database.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))
                     {
-                        decimal sHVol = SqlHelper.GetDcm("select KVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                        decimal sHVol = SqlHelper.GetDcm("select KVOL from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, ""));
                         // This is the total KVOL that should belong to the seiban branch. It takes
                         // the edited row's new KVOL and adds the KVOL of the other rows in the
                         // same SEIBAN/BEDA with RBAN=0 and NEXTEDA=0, leaving out this JEDA. For
                         // example, this row at 30 plus two others at 20 and 50 gives 100. A seiban
                         // KVOL of 90 is then rewritten to 100.
-                        decimal pKVol = ProjRc.KVol + SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, "") + " and " + AppStartup.LedgerDb.NotEqOrNull("JEDA", Dh.Db.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
+                        decimal pKVol = ProjRc.KVol + SqlHelper.GetDcm("select sum(KVOL) from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, "") + " and " + AppStartup.LedgerDb.NotEqOrNull("JEDA", Dh.Database.JobBranch.ToString()) + " and RBAN=0 and NEXTEDA=0");
                         if (pKVol != sHVol)
                         {
                             AlneNix.SeibanTable SeibData = new SeibanTable();
-                            if (SeibData.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""), false))
+                            if (SeibData.GetSQL("select * from " + AppStartup.SeibTbl + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, ""), false))
                             {
                                 AlneNix.TSeibRc OrgSeibRc = SeibData.All;
                                 AlneNix.TSeibRc SeibRc = SeibData.All;
@@ -350,7 +350,7 @@ namespace OrderEntry
                             }
                             // This update runs whether or not the seiban row was loaded above.
                             // When no row matches, the update affects nothing.
-                            SqlHelper.ExeSQL("update " + AppStartup.SeibTbl + " set KVOL=" + SqlHelper.KakkoF(pKVol) + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakeSeibEStr(Dh.Db.Seiban, Dh.Db.BEda, ""));
+                            SqlHelper.ExeSQL("update " + AppStartup.SeibTbl + " set KVOL=" + SqlHelper.KakkoF(pKVol) + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakeSeibEStr(Dh.Database.Seiban, Dh.Database.BEda, ""));
                         }
                     }
                 }

@@ -198,7 +198,7 @@ namespace OrderEntry
                             {
                                 if (closer == null)
                                 {
-                                    closer = new SlipProcessor(SystemSettings);
+                                    closer = new AlneNix.SlipProcessor(SystemSettings);
                                 }
                                 SqlHelper.LockWithHiki(Db.Code, Db.POrder, Db.ProcessBranch);//排他処理
 

@@ -714,7 +714,7 @@ namespace OrderEntry
                 {
                     sfrc.Vendor = itemrc.NextBumo;
                 }         //次部課単価使う
-                closer.ReadJikaTank(sectrc.Gku, ref sfrc);
+                closer.ReadJikaTank(sectrc.Gku, ref sfrc, true);
                 projdata.Price = sfrc.Price;
                 projdata.DTime = sfrc.DTime;
                 projdata.STime = sfrc.STime;
@@ -744,9 +744,9 @@ namespace OrderEntry
                 pd.KeyVolume = OyaProjRc.KVol;
             }
             pd.ProvisionalFlag = GetKahi();
-            if (isNullBumo(pd.Bumo))
+            if (TextExtensions.isNullBumo(pd.Bumo))
             {
-                if (SystemSettings.SetSameBumo && isNotNullBumo(OyaProjRc.Bumo))
+                if (SystemSettings.SetSameBumo && TextExtensions.isNotNullBumo(OyaProjRc.Bumo))
                 {
                     pd.Bumo = OyaProjRc.Bumo;
                     pd.BumoName = SqlHelper.GetBumoName(OyaProjRc.Bumo);
@@ -756,9 +756,9 @@ namespace OrderEntry
                     pd.Bumo = SystemSettings.DefProjBumo;
                 }
             }
-            if (isNullBumo(pd.Vendor))
+            if (TextExtensions.isNullBumo(pd.Vendor))
             {
-                if (SystemSettings.SetSameVendor && isNotNullBumo(OyaProjRc.Vendor))
+                if (SystemSettings.SetSameVendor && TextExtensions.isNotNullBumo(OyaProjRc.Vendor))
                 {
                     pd.Vendor = OyaProjRc.Vendor;
                 }
@@ -768,9 +768,9 @@ namespace OrderEntry
                 }
 
             }
-            if (isNullBumo(pd.Hokan))
+            if (TextExtensions.isNullBumo(pd.Hokan))
             {
-                if (SystemSettings.SetSameHokan && isNotNullBumo(OyaProjRc.Hokan))
+                if (SystemSettings.SetSameHokan && TextExtensions.isNotNullBumo(OyaProjRc.Hokan))
                 {
                     pd.Hokan = OyaProjRc.Hokan;
                     AlneNix.TSectRc sectrc = new AlneNix.TSectRc();

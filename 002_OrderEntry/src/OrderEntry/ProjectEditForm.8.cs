@@ -59,7 +59,7 @@ namespace OrderEntry {
         SetProjData(ref MainData, OldProjRc);
         // OrgRc holds the prefilled record for the cancel path, which checks its NextEda, Seiban,
         // BEda and JEda.
-        OrgRc = MainData.All;
+        OrgRc = ProjectTable.GetAll(MainData, false);
         SetBtnAndSkipFlg(true);
         MainDh.MeisaiHyouji();
 

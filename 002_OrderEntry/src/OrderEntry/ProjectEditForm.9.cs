@@ -391,7 +391,7 @@ namespace OrderEntry
                     // PDATE is passed as the field list to CopyDt2Dt.
                     SqlHelper.CopyDt2Dt(BUProj, BUSeib, new List<string>() { "PDATE" });
                     BUSeib.HLevel = 3;
-                    BUSeib.Post(true, false, autoCalc: true);
+                    BUSeib.Post(true, false, true);
                 }
                 MainDh.GetSiboriDataByLinkSQL(" SEIBAN=" + SqlHelper.QuoteValue(newSeiban) + " and BEDA=" + newBEda);
 
@@ -570,9 +570,9 @@ namespace OrderEntry
                             slipRecord.KVol = BUProj.KeyVolume;
                             if (closer == null)
                             {
-                                closer = new SlipProcessor(SystemSettings);
+                                closer = new AlneNix.SlipProcessor(SystemSettings);
                             }
-                            if (closer.ReadJikaTank(KVol, ref slipRecord))
+                            if (closer.ReadJikaTank(KVol, ref slipRecord, true))
                             {
                                 Proj.Price = slipRecord.Price;
                                 Proj.DTime = slipRecord.DTime;
@@ -615,7 +615,7 @@ namespace OrderEntry
                         CopyChildRows(seiban, bEda, BUProj.PDate, BUProj.NDate, BUTeik.JobBranch, BUProj.KeyVolume, pCode, BUTeik.JobBranch, kahi, out result, "", BUProj.JobBranch, appendNew);
                     }
                 } while (BUTeik.Next());
-                BUTeik.Post(true, false, autoCalc: true);
+                BUTeik.Post(true, false, true);
             }
             BUTeik.Free();
 

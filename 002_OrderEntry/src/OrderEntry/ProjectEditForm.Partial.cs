@@ -62,12 +62,12 @@ namespace OrderEntry
             listPanel.BackColor = panelBackColor;
 
             listPanel.AutoScroll = true;
-            MenuMain.Items.Insert(4, MenuMainTenkais);
-            MenuMainTenkais.DropDownItems.Insert(0, sameDateCheck);
-            MenuMainTenkais.DropDownItems.Insert(1, sameKVolCheck);
-            MenuMainTenkais.DropDownItems.Insert(2, sameHokanCheck);
-            MenuMainTenkais.DropDownItems.Insert(3, sameVendorCheck);
-            MenuMainTenkais.DropDownItems.Insert(4, sameBumoCheck);
+            MenuMain.Items.Insert(4, menuProjDousa);
+            menuProjDousa.DropDownItems.Insert(0, sameDateCheck);
+            menuProjDousa.DropDownItems.Insert(1, sameKVolCheck);
+            menuProjDousa.DropDownItems.Insert(2, sameHokanCheck);
+            menuProjDousa.DropDownItems.Insert(3, sameVendorCheck);
+            menuProjDousa.DropDownItems.Insert(4, sameBumoCheck);
             sameDateCheck.Checked = SystemSettings.SetSameDate;
             sameKVolCheck.Checked = SystemSettings.SetSameKVol;
             sameHokanCheck.Checked = SystemSettings.SetSameHokan;
@@ -163,7 +163,7 @@ namespace OrderEntry
             mainProjectHandler.SetReadOnlyAndColor("NAME", false);
             mainProjectHandler.GetNoRecord();
             projCalculator = new AllocationManager(SystemSettings);
-            dlgSearch = new PartsSearcher(SystemSettings.Search255NoFMRP);
+            partsSearcher = new PartsSearcher(SystemSettings.Search255NoFMRP);
 
             BasePnlLeft.Controls.Add(BarTreeHeader);
             BarTreeHeader.Dock = DockStyle.Top;
@@ -199,16 +199,16 @@ namespace OrderEntry
             Proj3Dh.Grid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnEditingControlShowing);
             Proj4Dh.Grid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(OnEditingControlShowing);
 
-            MenuPrint.DropDownItems.Insert(3, MenuPrnShipNoTrokuChr);
-            MenuPrnShipNoTrokuChr.Click += new EventHandler(PrintTreeView);
+            MenuPrint.DropDownItems.Insert(3, menuPrintTree);
+            menuPrintTree.Click += new EventHandler(PrintTreeView);
 
-            BarHyouji.BtnV.Image = BRABERIO.Properties.Resources.Mode;
+            barProj.BtnV.Image = BRABERIO.Properties.Resources.Mode;
             BtnFukushaNavi.Text = MessageTranslator.TransMsg(33476);
             BtnFukushaNavi.Visible = false;
             // The button is moved from the navigation bar to the display bar. It is inserted again
-            // at index 3 further down, which affects its place in BarHyouji.
+            // at index 3 further down, which affects its place in barProj.
             BarNaviPnl.Items.Remove(BtnFukushaNavi);
-            BarHyouji.Items.Insert(3, BtnFukushaNavi);
+            barProj.Items.Insert(3, BtnFukushaNavi);
             BtnFukushaNavi.Click += new EventHandler(ShowEditPanel);
 
             EditOrgSeiban.EdtiEdCb0.ReadOnly = true;
@@ -385,11 +385,11 @@ namespace OrderEntry
             modeBox.Click += MoveNode;
             rightTree.ImageList = MainForm6.Instance.ImageForHikaku;
             leftTree.ImageList = MainForm6.Instance.ImageForHikaku;
-            dataManageButton.Enabled = !ThisReadOnly;
-            dataManageButton.Image = BRABERIO.Properties.Resources.MasterI;
-            addItemButton.Click += ShowSelectionForm;
-            addTankButton.Click += ShowSelectionForm;
-            addJikaButton.Click += ShowSelectionForm;
+            btnMaster.Enabled = !ThisReadOnly;
+            btnMaster.Image = BRABERIO.Properties.Resources.MasterI;
+            btnItem.Click += ShowSelectionForm;
+            btnTank.Click += ShowSelectionForm;
+            btnJika.Click += ShowSelectionForm;
             dialogPanel.BtnDo.Click += OnSaveClick;
             dialogPanel.BtnCancel.Click += OnCancelClick;
             dialogPanel.Header.BtnTitle.Click += OnCancelClick;
@@ -397,7 +397,7 @@ namespace OrderEntry
             BtnLeftRightLeft.Visible = false;
             BarDousa.Items.Insert(3, MenuKouteiTanka);
             BarDousa.Items.Insert(4, modeComboBox);
-            BarHyouji.Items.Insert(3, BtnFukushaNavi);
+            barProj.Items.Insert(3, BtnFukushaNavi);
             // Builds the lists of built-in fields for the project and step tables, leaving out
             // user-defined fields. ToList() takes a snapshot so that removing keys while looping
             // does not break the enumeration.
@@ -463,7 +463,7 @@ namespace OrderEntry
             //右側のツリーから資源をドラッグアンドドロップして追加しようとするときに必要
             projectTree.AllowDrop = true;
 
-            if (sender == addItemButton)
+            if (sender == btnItem)
             {
                 // Drops a DataRowEditor left over from a different table, so dragged rows do not
                 // mix schemas. One with no columns yet is kept.
@@ -482,7 +482,7 @@ namespace OrderEntry
                 SItemForm.Instance.BringToFront();
                 SItemForm.Instance.OwnerFrm = this;
             }
-            else if (sender == addTankButton)
+            else if (sender == btnTank)
             {
                 if (TextExtensions.NotIn(masterData.tName, new string[] { AppStartup.TankTbl }) && masterData.Table.Columns.Count > 0)
                 {
@@ -497,7 +497,7 @@ namespace OrderEntry
                 AllocationForm3.Current.BringToFront();
                 AllocationForm3.Current.OwnerFrm = this;
             }
-            else if (sender == addJikaButton)
+            else if (sender == btnJika)
             {
                 if (TextExtensions.NotIn(masterData.tName, new string[] { AppStartup.JikaTbl }) && masterData.Table.Columns.Count > 0)
                 {
@@ -617,7 +617,7 @@ namespace OrderEntry
                 if (TextExtensions.isNull(selectedData) || TextExtensions.isNull(selectedData.Code))
                 {
                     //[47196]「選択されていません。」
-                    UiMessages.MsgS(MessageTranslator.TransMsg(47196) + (selectedData == null ? "" : "\r\n" + SqlHelper.MakeProjMsg(selectedData.SeibanText, selectedData.Code, selectedData.Eda2, selectedData.BEda)));
+                    UiMessages.MsgS(MessageTranslator.TransMsg(47196) + (TextExtensions.isNull(selectedData) ? "" : "\r\n" + SqlHelper.MakeProjMsg(selectedData.SeibanText, selectedData.Code, selectedData.Eda2, selectedData.BEda)));
                     return;
                 }
                 // The selection is compared against the current header row (SEIBAN, BEDA, JEDA);

@@ -19,7 +19,7 @@ namespace OrderEntry
         public FormLibrary FrmLib;
         private AlneNix.ReceManager seibanChecker;
         private AlneNix.AllocationManager projCalculator;
-        private SlipProcessor closer;
+        private AlneNix.SlipProcessor closer;
         private AlneNix.PartsSearcher partsSearcher;
         public DataHouseControl Proj2Dh;
         public DataHouseControl Proj3Dh;

@@ -24,7 +24,7 @@ namespace OrderEntry
             decimal allocated = 0;
             // The writer is created on first use and reused by every later call in the load.
             if (ProjOnlyWriter == null) {
-                ProjOnlyWriter = new SlipProcessor(AppConfig);
+                ProjOnlyWriter = new AlneNix.SlipProcessor(AppConfig);
             }
             WhoType who;
             int jEda, nextEda;

@@ -9,7 +9,7 @@ namespace OrderEntry {
     public static PurchaseApprovalForm Instance;
     public ExtendedComponent FrmLib;
     public DataHouseControl ProdDh, MateDh, InfoDh;
-    private SlipProcessor bn;
+    private AlneNix.SlipProcessor bn;
     public int Limit;
 
     public PurchaseApprovalForm()
@@ -32,9 +32,9 @@ namespace OrderEntry {
       SetAllDh(ref MateDh,MainDh, 3,TabMate,true,PnlBaseMate.Panel1, PnlBaseMate.Panel2,PnlBaseMate,true,true,null);
       SetAllDh(ref InfoDh,MainDh, 4,TabInfo,true,PnlBaseInfo.Panel1, PnlBaseInfo.Panel2,PnlBaseInfo,true,true,null);
 
-      MainDh.DelNaviButton(MainDh.nvCopy, MainDh.nvPut,MainDh.nvAdd,MainDh.nvDel,MainDh.nvCancel);
-      MateDh.DelNaviButton(MateDh.nvCopy, MateDh.nvPut,MateDh.nvAdd,MateDh.nvDel,MateDh.nvCancel);
-      InfoDh.DelNaviButton(InfoDh.nvCopy, InfoDh.nvPut,InfoDh.nvAdd,InfoDh.nvDel,InfoDh.nvCancel);
+      MainDh.DelNaviButton(new MacroButton[] { MainDh.nvCopy, MainDh.nvPut,MainDh.nvAdd,MainDh.nvDel,MainDh.nvCancel });
+      MateDh.DelNaviButton(new MacroButton[] { MateDh.nvCopy, MateDh.nvPut,MateDh.nvAdd,MateDh.nvDel,MateDh.nvCancel });
+      InfoDh.DelNaviButton(new MacroButton[] { InfoDh.nvCopy, InfoDh.nvPut,InfoDh.nvAdd,InfoDh.nvDel,InfoDh.nvCancel });
 
       //権限チェック
       if(SystemSettings.DSyounin || SystemSettings.DSyouninSikyu || SystemSettings.DSyouninSyanai) {
@@ -454,7 +454,7 @@ namespace OrderEntry {
             if(Slip.GetSQL(" select * from "+AppStartup.SlipTbl+" where "+condA,false)){
 
               // The processor is created on first use and reused on later runs.
-              if(bn == null)bn = new SlipProcessor(SystemSettings);
+              if(bn == null)bn = new AlneNix.SlipProcessor(SystemSettings);
               TSlipRc Now = new TSlipRc();
 
               bool isCont1 = false;

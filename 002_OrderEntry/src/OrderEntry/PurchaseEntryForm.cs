@@ -27,7 +27,7 @@ namespace OrderEntry {
 
 		public static PurchaseEntryForm Current = null;
 
-		private SlipProcessor slipProcessor;
+		private AlneNix.SlipProcessor slipProcessor;
 		private AllocationManager allocationManager;
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace OrderEntry {
 		public override void Each_Load(object sender, EventArgs e) {
 			// The sub area holds exactly one header row for the order being looked up; it is added
 			// here so SetVal calls always have a row.
-			SetAllDh(ref SubDh, null, RecordCnt.One, null, FrmCnt.UseSubMei, PnlNaviMeisai);
+			SetAllDh(ref SubDh, null, 1, null, FrmCnt.UseSubMei, PnlNaviMeisai);
 			SubData = SubDh.Database;
 			SubDh.SkipDataKoushinFlg = true;
 			SubData.AddRow(true);
@@ -410,7 +410,7 @@ namespace OrderEntry {
 
 		public override bool? EachValidatingChk(DataRowEditor AllData, string FName, object FVal, ref string ErrStr) {
 			if (AllData.tName == AppStartup.HikiTbl) {
-				if (slipProcessor == null) slipProcessor = new SlipProcessor(SystemSettings);
+				if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 				if (SubData == null) SubData = new SlipTable();
 				if (ActiveDh == null) ActiveDh = MainDh;
 
@@ -430,7 +430,7 @@ namespace OrderEntry {
 			NewHikiRc = ((HikiTable)Dh.Database).All;//このあとマスタ補完したりするし、旧DBの場合使用していないフィールド名だったりして、あとで使えなくなる
 			// Locks parent and child codes so stock updates for this pair are not interleaved with
 			// another save.
-			SqlHelper.LockWithCodes(NewHikiRc.OyaCode, NewHikiRc.Code);
+			SqlHelper.LockWithCodes(new string[] { NewHikiRc.OyaCode, NewHikiRc.Code });
 			string sike = "";
 			if (AppStartup.Opt.Singouki) {
 				sike = SqlHelper.GetStr("Select BDATE from " + AppStartup.SlipTbl + " where " + SqlHelper.MakePOrderEWStr(Dh.Database.POrder, Dh.Database.ProcessBranch, Dh.Database.WCode));
@@ -458,7 +458,7 @@ namespace OrderEntry {
 					AppStartup.Err.Exit(MessageTranslator.TransMsg(42338));//引当を先に解除して下さい
 				}
 			}
-			SlipProcessor mt;
+			AlneNix.SlipProcessor mt;
 			// When a BDATE is present for the order, code, HOKAN and KVOL are fixed for both new
 			// and existing rows.
 			if (AppStartup.Opt.Singouki && TextExtensions.isNotNull(sike)) {
@@ -535,7 +535,7 @@ namespace OrderEntry {
 			}
 			#endregion
 
-			mt = new SlipProcessor(AppStartup.Network);
+			mt = new AlneNix.SlipProcessor(AppStartup.Network);
 			// Items with NOKANRI 9 cannot be allocated.
 			if (SqlHelper.GetInt("select NOKANRI from " + AppStartup.ItemTbl + " where CODE=" + SqlHelper.MojiIns(Dh.Database.Code) + " and BUMO=" + SqlHelper.MojiIns(Dh.Database.Bumo)) == 9) {
 				AppStartup.Err.Exit(MessageTranslator.TransMsg(36036) + "\r\n"
@@ -563,7 +563,7 @@ namespace OrderEntry {
 			// Checks picks against actual work only when an existing row's quantity was lowered
 			// below both its old quantity and its picked quantity, and stays above zero.
 			if (!NewRecord && OrgHikiRc.KVol > Dh.Database.KeyVolume && OrgHikiRc.PickVol > Dh.Database.KeyVolume && Dh.Database.KeyVolume > 0) {
-				if (slipProcessor == null) slipProcessor = new SlipProcessor(SystemSettings);
+				if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 				slipProcessor.CheckPickPActByHikiKVolMinus(OrgHikiRc.POrder, OrgHikiRc.PEda);
 			}
 		}
@@ -593,11 +593,11 @@ namespace OrderEntry {
 
 			// Picks on the row are checked before the delete goes ahead.
 			if (OrgHikiRc.PickVol > 0) {
-				if (slipProcessor == null) slipProcessor = new SlipProcessor(SystemSettings);
+				if (slipProcessor == null) slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
 				slipProcessor.CheckDelPickByDelHiki(OrgHikiRc, null, false);
 			}
 
-			SqlHelper.LockWithCodes(Dh.Database.OyaCode, Dh.Database.Code);//品番構成　品番構成との連動
+			SqlHelper.LockWithCodes(new string[] { Dh.Database.OyaCode, Dh.Database.Code });//品番構成　品番構成との連動
 			#region 製番引当で作成した、他所使用
 			if (TextExtensions.NotIn(Dh.Database.DoSeiban, 0)) {
 				if (allocationManager == null) allocationManager = new AllocationManager(SystemSettings);

@@ -114,7 +114,7 @@ namespace OrderEntry {
 		public override void On_CalcFields(OrderGrid g,int StartRow,int LastRow,DataRowEditor Db) {
 			//同じ指示の行はPORDER,PEDA,KBAN,CODE,NAME,BUMONAME,VENDORNAMEを灰色表示
 			for (int iRow=StartRow;iRow<LastRow;iRow++) {//上から下へのループ
-				FormHelper.SetNoSeibanRowColor(g,Db,iRow);
+				SharedState.Vocabulary.SetNoSeibanRowColor(g,Db,iRow);
 				if (iRow==0) {
 					if (g.Rows[0].DefaultCellStyle.BackColor!=AppGlobals.RequiredColor) {
 						g.Rows[0].DefaultCellStyle.BackColor=AppGlobals.BGray1;

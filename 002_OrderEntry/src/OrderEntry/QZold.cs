@@ -112,7 +112,7 @@ namespace OrderEntry
             {
                 do
                 {
-                    CBoxY4MD.Items.Add(user.Y4MMDD);
+                    CBoxY4MD.Items.Add(user.DateText);
                 } while (user.Next());
             }
 

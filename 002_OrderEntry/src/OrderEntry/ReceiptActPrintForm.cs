@@ -435,7 +435,7 @@ namespace OrderEntry {
                 EdtFDate.Clear();
                 SetAkubuBtnsChecked(false);
             } else {
-                FormHelper.OffAllBtns(ActiveDh.BarDesName);
+                SharedState.Vocabulary.OffAllBtns(ActiveDh.BarDesName);
             }
             // Reissue is only possible while viewing printed lines. Excel and OPRO export are only
             // available for unprinted lines.
@@ -460,7 +460,7 @@ namespace OrderEntry {
             // The Excel design file is only checked when Excel opens automatically (modes 1, 2 and
             // 3).
             if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
+                if (!SharedState.Vocabulary.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
@@ -469,7 +469,7 @@ namespace OrderEntry {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
-            DataRowEditor db = FormHelper.DbFilter(GenpDh);
+            DataRowEditor db = SharedState.Vocabulary.DbFilter(GenpDh, "", true);
             if (db == null) {
                 return;
             }
@@ -498,7 +498,7 @@ namespace OrderEntry {
                 desDir = desDir + "\\";
             }
             if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
+                if (!SharedState.Vocabulary.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
@@ -507,7 +507,7 @@ namespace OrderEntry {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
-            DataRowEditor db = FormHelper.DbFilter(NouhDh);
+            DataRowEditor db = SharedState.Vocabulary.DbFilter(NouhDh, "", true);
             if (db == null) {
                 return;
             }
@@ -565,7 +565,7 @@ namespace OrderEntry {
                 desDir = desDir + "\\";
             }
             if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
+                if (!SharedState.Vocabulary.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameRact)) {
                     return;
                 }
             }
@@ -574,7 +574,7 @@ namespace OrderEntry {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(46863));
                 return;
             }
-            DataRowEditor db = FormHelper.DbFilter(AkaDh);
+            DataRowEditor db = SharedState.Vocabulary.DbFilter(AkaDh, "", true);
             if (db == null) {
                 return;
             }
@@ -613,7 +613,7 @@ namespace OrderEntry {
                 desDir = desDir + "\\";
             }
             if (TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 1, 2, 3)) {
-                if (!FormHelper.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameSact)) {
+                if (!SharedState.Vocabulary.ExcelFileChk(desDir + AppStartup.Network.ExcelDesignNameSact)) {
                     return;
                 }
             }
@@ -624,7 +624,7 @@ namespace OrderEntry {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(40012));
                 return;
             }
-            DataRowEditor db = FormHelper.DbFilter(MainDh);
+            DataRowEditor db = SharedState.Vocabulary.DbFilter(MainDh, "", true);
             if (db == null) {
                 return;
             }
@@ -747,7 +747,7 @@ namespace OrderEntry {
             try {
                 SqlHelper.BeginTrans(MessageTranslator.TransMsg(32749));
                 if (AppStartup.Network.ExcelPrintAuto == 1 || AppStartup.Network.ExcelPrintAuto == 2 || AppStartup.Network.ExcelPrintAuto == 3) {
-                    FormHelper.OpenExcel(DesignDir + AppStartup.Network.ExcelDesignNameRact, "", TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 2, 3));
+                    SharedState.Vocabulary.OpenExcel(DesignDir + AppStartup.Network.ExcelDesignNameRact, "", TextExtensions.In(AppStartup.Network.ExcelPrintAuto, 2, 3));
                     // Daily reports are never marked as printed. For the other modes the user
                     // confirms first, unless DoMsg is false.
                     if (outPutMode != TOutPutMode.Nippo && (!DoMsg || AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(30856) + "\r\n" + MessageTranslator.TransMsg(30857), null))) {    // 印刷済みにするか確認
@@ -1005,7 +1005,7 @@ namespace OrderEntry {
                 return;
             }
             try {
-                List<Int32> li = FormHelper.MsgDlgDh(ActiveDh, MessageTranslator.TransMsg(30859));
+                List<Int32> li = SharedState.Vocabulary.MsgDlgDh(ActiveDh, MessageTranslator.TransMsg(30859), true, false);
                 if (li == null) {
                     return;
                 }
@@ -1013,7 +1013,7 @@ namespace OrderEntry {
                 SqlHelper.BeginTrans(MessageTranslator.TransMsg(30858));
                 // The lock covers the filtered set before the dates are cleared in the same
                 // transaction.
-                SqlHelper.LockWithCodesFromDt(FormHelper.DbFilter(ActiveDh));     // 更新前にﾛｯｸを掛ける
+                SqlHelper.LockWithCodesFromDt(SharedState.Vocabulary.DbFilter(ActiveDh, "", true));     // 更新前にﾛｯｸを掛ける
                 SetSaihakkou(ActiveData, li, (ActiveDh == NouhDh));
                 SqlHelper.EndTrans(MessageTranslator.TransMsg(30858));
             } catch (Exception ex) {

@@ -483,11 +483,11 @@ namespace OrderEntry {
                                     // allow.
                                     if(TextExtensions.In(stage, 2, 3) && dispatch.Capacity >= loadedVolume + pack.Volume && dispatch.Payload >= loadedWeight + pack.Weight &&
                                         this.CanLoadToDispatch(stage, dispatch, this.MainData.Nouba, out route)) {
-                                        _ = AlneNix.AppStartup.Log.Write(
+                                        AlneNix.AppStartup.Log.Write(
                                             AlneNix.AppStartup.LogGrp.Pr5Dep,
                                             "capa=" + dispatch.Capacity.ToString() + " lodege=" + loadedVolume.ToString() + " Vol=" + pack.Volume.ToString(),
                                             true);
-                                        _ = AlneNix.AppStartup.Log.Write(
+                                        AlneNix.AppStartup.Log.Write(
                                             AlneNix.AppStartup.LogGrp.Pr5Dep,
                                             "Payload=" + dispatch.Payload.ToString() + " lodege=" + loadedWeight.ToString() + " Weight=" + pack.Weight.ToString(),
                                             true);

@@ -308,7 +308,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                         }
                         if (CheckD)
                         {
-                            CheckD = itemResolver.CheckRAct(SubRActData, MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
+                            CheckD = itemResolver.CheckRAct(SubRActData, (ReceiptTableAccess)MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
                         }
 
                         ReceiptEntryForm.TAkubu ARet = GetAKTYpe(GetAkubuFromBar());
@@ -607,7 +607,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                         }
                         if (CheckD)
                         {
-                            CheckD = itemResolver.CheckRAct(SubRActData, MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
+                            CheckD = itemResolver.CheckRAct(SubRActData, (ReceiptTableAccess)MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
                         }
 
                         // The link is inserted and its quantity is applied to the detail line

@@ -125,7 +125,7 @@ namespace OrderEntry
 			ReceiptTableAccess GetDt = new ReceiptTableAccess();
 			try
 			{
-				if (SelectedDMode != TDMode.None)
+				if (SelectedDMode != TDMode.err)
 				{
 					ClickInvoker.Click(BtnNew000, true);
 					BtnNew000.Checked = true;
@@ -461,7 +461,7 @@ namespace OrderEntry
 			SetBtnAndSkipFlg(false);
 			// Adding is allowed only outside any entry mode, only when a class is selected, and
 			// only when that class is an except mode.
-			BtnAdd00.Enabled = TextExtensions.isNotNull(akubuValue) && SelectedDMode == TDMode.None && isExceptMode(akubuValue);
+			BtnAdd00.Enabled = TextExtensions.isNotNull(akubuValue) && SelectedDMode == TDMode.err && isExceptMode(akubuValue);
 		}
 		private void SetAkubuOnGroups(string ky)
 		{
@@ -521,7 +521,7 @@ namespace OrderEntry
 			// If that fails outside any mode, the main selection is cleared.
 			if (MainData.SOrder != SubData.SOrder || MainData.SlipNumber != SubData.SlipNumber)
 			{
-				if (SelectedDMode == TDMode.None && !MainDh.Grid.Locate("SORDER,SEDA", new object[] { SubData.SOrder, SubData.SlipNumber }))
+				if (SelectedDMode == TDMode.err && !MainDh.Grid.Locate("SORDER,SEDA", new object[] { SubData.SOrder, SubData.SlipNumber }))
 				{
 					MainDh.GetNoRecord();
 				}
@@ -612,7 +612,7 @@ namespace OrderEntry
 			SubDh.SetReadOnlyAndColor(false, true, true, BtnDel000.Checked);
 			SubDh.SetReadOnlyAndColor("AKUBU", true);
 			// Key fields can be edited only outside any mode, and only in an except class.
-			bool en = !isExceptMode(akubuValue) || SelectedDMode != TDMode.None;
+			bool en = !isExceptMode(akubuValue) || SelectedDMode != TDMode.err;
 			SubDh.SetReadOnlyAndColor("SORDER", en);
 			SubDh.SetReadOnlyAndColor("SEDA", en);
 			SubDh.SetReadOnlyAndColor("BUN", en);
@@ -697,7 +697,7 @@ namespace OrderEntry
 			{
 				ClickInvoker.Click(BtnList_S, true);
 			}
-			if (SelectedDMode == TDMode.None)
+			if (SelectedDMode == TDMode.err)
 			{
 				Records.OrgRc.Clear();
 				isSearchMode = true;

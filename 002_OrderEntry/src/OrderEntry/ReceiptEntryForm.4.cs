@@ -83,7 +83,7 @@ namespace OrderEntry
   /// </summary>
   public void SetiPorderToLnkA(RActTable RActData,int dREID=0)
   {
-   string aktype=GetAKTYpe(RActData.AccountClass);
+   string aktype=GetAKTYpe(RActData.AccountClass).ToString();
    // These two remainders (secondary Jitu and primary Jitu0) go down as links are written and
    // decide when allocation stops.
    decimal lnkA0_max0=RActData.UnitPrice;
@@ -181,7 +181,7 @@ namespace OrderEntry
         // CheckRece may overwrite APrice, so the value is saved first and put back after the call.
         itemResolver.CheckRece(false,RActData,SelectedDMode,"JITU0",ref CurrentId,ref aStr, ref Records.ItemRc, ref Records.SectRc,ref Records.CustRc,ref Records.NoubaRc,ref Records.CurrRc,true,new TReceRc(),false,false,new TRActRc ());
         RActData.APrice=m_zei;
-        itemResolver.CheckRAct(RActData,this.MainData,thisTaxRate,Records.ItemRc,Records.CustRc,"");
+        itemResolver.CheckRAct(RActData,(ReceiptTableAccess)this.MainData,thisTaxRate,Records.ItemRc,Records.CustRc,"");
         
         wrec.RAID=CommonLib.GetMaxID(AppStartup.LnkATbl);
         wrec.REID=dREID;
@@ -279,7 +279,7 @@ namespace OrderEntry
         string aStr="";
         itemResolver.CheckRece(false,RActData,SelectedDMode,"JITU0",ref CurrentId,ref aStr,ref Records.ItemRc, ref Records.SectRc,ref Records.CustRc,ref Records.NoubaRc,ref Records.CurrRc,true,new TReceRc(),false,false,new TRActRc ());
 
-        itemResolver.CheckRAct(RActData,this.MainData,thisTaxRate,Records.ItemRc,Records.CustRc,"");
+        itemResolver.CheckRAct(RActData,(ReceiptTableAccess)this.MainData,thisTaxRate,Records.ItemRc,Records.CustRc,"");
         wrec.RAID=CommonLib.GetMaxID(AppStartup.LnkATbl);
         wrec.REID=dREID;
 

@@ -14,7 +14,7 @@ namespace OrderEntry
     {
         public void SetJituFromLotZan(RActTable RActData)
         {
-            if (RActData.AccountClass.In("S", "V") && SelectedDMode == DispMode.Normal) //直接出荷または先出荷の場合
+            if (RActData.AccountClass.In("S", "V") && SelectedDMode == TDMode.err) //直接出荷または先出荷の場合
             {
                 String SrcWhereStr = "";
                 String LHSrcWhereStr = "";
@@ -144,7 +144,7 @@ namespace OrderEntry
                         // The result is capped three ways: total stock found, total linked need,
                         // and the remaining order quantity. For example, SS 30, PP 12 and
                         // remaining 100 minus 95 give 5.
-                        RActData.OriginalUnitPrice = AppStartup.Ui.Small(AppStartup.Ui.Small(SS, PP), MainDh.Db.KeyVolume - MainDh.Db.ActualQuantity);
+                        RActData.OriginalUnitPrice = AppStartup.Ui.Small(AppStartup.Ui.Small(SS, PP), MainDh.Database.KeyVolume - MainDh.Database.ActualQuantity);
                         RActData.UnitPrice = RActData.OriginalUnitPrice;
                         // If no link rows exist, this branch sets nothing and the values from
                         // ComputeAllocation stay.
@@ -227,8 +227,8 @@ namespace OrderEntry
                             if (PP <= RActData.OriginalUnitPrice)
                             {
                                 // This branch writes to SubDh.Db, not to RActData.
-                                SubDh.Db.UnitPrice = PP;
-                                SubDh.Db.OriginalUnitPrice = PP;
+                                SubDh.Database.UnitPrice = PP;
+                                SubDh.Database.OriginalUnitPrice = PP;
                                 return;
                             }
                         }
@@ -236,8 +236,8 @@ namespace OrderEntry
                         {
                             // With no picks and no lot stock, both values are zeroed with no
                             // comparison.
-                            SubDh.Db.UnitPrice = decimal.Zero;
-                            SubDh.Db.OriginalUnitPrice = decimal.Zero;
+                            SubDh.Database.UnitPrice = decimal.Zero;
+                            SubDh.Database.OriginalUnitPrice = decimal.Zero;
                         }
                     }
                 }
@@ -272,13 +272,13 @@ namespace OrderEntry
             SqlHelper.CopyDt2Dt(ReceData, RActData, new List<String>(new String[] { "WATRN" }));
 
             //----------
-            if (ActiveDh.Db.ExistRecord)
+            if (ActiveDh.Database.ExistRecord)
             {
-                SqlHelper.UserFldMakeActData(RActData, MainData, ActiveDh.lrh.Rows[ActiveDh.lrh.GetDtRowIndex(ActiveDh.Db.CurrentIndex)], MainDh.GrdFieldStr);
+                SqlHelper.UserFldMakeActData(RActData, MainData, ActiveDh.Grid.Rows[ActiveDh.Grid.GetDtRowIndex(ActiveDh.Database.CurrentIndex)], MainDh.GrdFieldStr);
             }
 
             //MainDh.lrh内の目的受注は更新日を今日にする。
-            if (MainDh.lrh.MultiSelect && RActData.FDate.isNotNull()) //複数選択している場合
+            if (MainDh.Grid.MultiSelect && RActData.FDate.isNotNull()) //複数選択している場合
             {
                 ReceiptRecord.FDate = AppGlobals.Today19S;
             }
@@ -328,7 +328,7 @@ namespace OrderEntry
             // the entry is cancelled instead of registering against the wrong order.
             if (ReceData.SOrder != BkSOrder || ReceData.SlipNumber != BkSEda)
             {
-                FormHelper.Click(BtnCancel00, true); return;
+                SharedState.Vocabulary.Click(BtnCancel00, true); return;
             }
 
             // The order matters. ComputeAllocation sets the baseline quantity, SetJituFromLotZan
@@ -381,7 +381,7 @@ namespace OrderEntry
 
             if (AppGlobals.TextReadWrite == false && RActData.AccountClass.In(AppGlobals.jSeikiKubuSet))
             {
-                if (SelectedDMode == DispMode.Normal && AppStartup.Network.GetCRateForRAct) //通常レートの場合
+                if (SelectedDMode == TDMode.err && AppStartup.Network.GetCRateForRAct) //通常レートの場合
                 {
                     decimal SurcCRate = 1;
 
@@ -424,7 +424,7 @@ namespace OrderEntry
 
             // TURIAGE is always sales amount plus tax, so it must follow any change to either.
             RActData.SetDcm("TURIAGE", RActData.UriageGaku + RActData.Tax);
-            if (MainDh.Db.Table.Rows.Count > 0)
+            if (MainDh.Database.Table.Rows.Count > 0)
             {
                 SqlHelper.SetTodayInputDate(RActData, false, false);
             }
@@ -600,17 +600,17 @@ namespace OrderEntry
                     if (Kubu.In("S") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_S))
                     {
                         RActData.AccountClass = Kubu;
-                        FormHelper.Click(BtnList_S, true);
+                        SharedState.Vocabulary.Click(BtnList_S, true);
                     }
                     else if (Kubu.In("V") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_V))
                     {
                         RActData.AccountClass = Kubu;
-                        FormHelper.Click(BtnList_V, true);
+                        SharedState.Vocabulary.Click(BtnList_V, true);
                     }
                     else if (Kubu.In("X") && AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcJInpt_X))
                     {
                         RActData.AccountClass = Kubu;
-                        FormHelper.Click(BtnList_X, true);
+                        SharedState.Vocabulary.Click(BtnList_X, true);
                     }
                 }
                 if (Kubu2.Trim().isNull())

@@ -17,7 +17,7 @@ namespace OrderEntry
 
             Cost = 0;
             itemResolver.SetRcs(RActData.Code, RActData.Hokan, RActData.Cust, RActData.FDate
-                       , out Records.ItemRc, out Records.SectRc, out Records.CustRc, out Records.CurrRc
+                       , ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.CurrRc
                      );
 
             SharedState.ErrF.Return();
@@ -87,8 +87,8 @@ namespace OrderEntry
                             // GDATE earlier than this receipt's FDate. Only the GDATE on the
                             // current row of BMaster appears in the message.
                             if (BMaster.GetSQL(
-                               SqlHelper.MakeUnionSQLStr("union all"
-                                          , "select l.*,s.GDATE from " + AppStartup.LnkATbl + " l left join " + AppStartup.SActTbl + " s"
+                               SqlHelper.MakeUnionSQLStr("union all", new string[] {
+                                            "select l.*,s.GDATE from " + AppStartup.LnkATbl + " l left join " + AppStartup.SActTbl + " s"
                                             + " on l.IPORDER=s.PORDER and l.IEDA=s.PEDA and l.IBUN=s.BUN"
                                             + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SlipNumber, RActData.Portion, "l.")
                                             + " and l.FROMPS=" + SqlHelper.MojiIns("S")
@@ -98,7 +98,7 @@ namespace OrderEntry
                                             + " where " + SqlHelper.MakeSOrderEBStr(RActData.SOrder, RActData.SlipNumber, RActData.Portion, "l.")
                                             + " and l.FROMPS=" + SqlHelper.MojiIns("P")
                                             + " and " + SqlHelper.IsNotNull("GDATE", false) + " and GDATE<" + SqlHelper.MojiIns(RActData.FDate)
-                                 ))
+                                 }))
                             )
                             {
                                 AppStartup.Err.Pool(MessageTranslator.TransMsg(45273) + "\r\n" + MessageTranslator.TransMsg(45274) + UiMessages.ShowDateFormat(BMaster.GDate));
@@ -148,7 +148,7 @@ namespace OrderEntry
             {
                 // An empty class is filled from the item's default and copied to NewRc. It is an
                 // error only if the item has no default either.
-                RActData.AccountClass = Records.ItemRc.dfJKu;
+                RActData.AccountClass = Records.ItemRc.DefaultJKu;
                 Records.NewRc.AKubu = RActData.AccountClass;
                 if (TextExtensions.isNull(RActData.AccountClass))
                 {
@@ -311,7 +311,7 @@ namespace OrderEntry
         {
             bool rb = false;
 
-            itemResolver.SetRcs(Records.NewRc.Code, Records.NewRc.Hokan, Records.NewRc.Cust, Records.NewRc.FDate, out Records.ItemRc, out Records.SectRc, out Records.CustRc, out Records.CurrRc);
+            itemResolver.SetRcs(Records.NewRc.Code, Records.NewRc.Hokan, Records.NewRc.Cust, Records.NewRc.FDate, ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.CurrRc);
 
             SharedState.ErrF.Return();
 
@@ -528,7 +528,7 @@ namespace OrderEntry
                 sDate = AllData.FDate;
             }
 
-            itemResolver.SetRcs(AllData.Code, AllData.Hokan, AllData.Cust, sDate, out Records.ItemRc, out Records.SectRc, out Records.CustRc, out Records.CurrRc);
+            itemResolver.SetRcs(AllData.Code, AllData.Hokan, AllData.Cust, sDate, ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.CurrRc);
 
             if (!AppGlobals.TextReadWrite && SelectedDMode == TDMode.New)
             {
@@ -571,7 +571,7 @@ namespace OrderEntry
             bool rb = true;
             rb = itemResolver.CheckRece(
                           false
-                        , AllData, SelectedDMode, FName, ref CurrentId, out ErrStr, out Records.ItemRc, out Records.SectRc, out Records.CustRc, out Records.NoubaRc, out Records.CurrRc
+                        , AllData, SelectedDMode, FName, ref CurrentId, ref ErrStr, ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.NoubaRc, ref Records.CurrRc
                         , true, default(TReceRc), isBusy, false, ReceiptRecordCopy);
 
             if (rb && !AppGlobals.ShuuchuuReading)

@@ -44,7 +44,7 @@ namespace OrderEntry
                 if
             (SelectedDMode != TDMode.MinusJitu && (
                 Dh.Database.Changed("JITU0") || Dh.Database.Changed("FROMPS") || Dh.Database.Changed("IPORDER") || Dh.Database.Changed("IEDA") || Dh.Database.Changed("IBUN")))
-                    FormHelper.MentRireHikiateVolJInpt(Dh, true);
+                    SharedState.Vocabulary.MentRireHikiateVolJInpt(Dh, true);
 
                 if (SelectedDMode == TDMode.MinusJitu)
                 {

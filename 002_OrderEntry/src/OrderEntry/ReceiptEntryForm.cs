@@ -22,6 +22,7 @@ namespace OrderEntry
         public DataHouseControl LinkAHandle;
         private bool cancelRequested;
         public RActTable SubRActData;
+        private RActTable afq;
         private ActTable2 HistoryDb;
         private PActBusiness SeibanDb;
         private AllocationManager allocator;
@@ -50,6 +51,9 @@ namespace OrderEntry
         private bool isEnterPressed;
         private bool akubuSetDone;
         private bool isRefreshing;
+        private bool afm;
+        private bool afu;
+        private bool age;
         private bool isSelecting;
         private IContainer components;
         private SingleButtonToolBar LeftToolBar;
@@ -580,7 +584,7 @@ namespace OrderEntry
             {
                 // Searching runs only on Enter and only when no entry mode (new, modify, delete
                 // and so on) is selected, so a search cannot replace rows that are being edited.
-                if (e.KeyCode == Keys.Return && SelectedDMode == TDMode.None)
+                if (e.KeyCode == Keys.Return && SelectedDMode == TDMode.err)
                 {
                     string where = "";
                     string orderCondition = "";

@@ -49,11 +49,11 @@ namespace OrderEntry
                     bExecF = ExceptDelAct(RActData, DMode);
 
                     if (bExecF) {
-                        // The aex query is captured between the delete and the re-add, then
+                        // The HeaderHandler query is captured between the delete and the re-add, then
                         // written back after a successful modification. After the grid is re-read,
                         // it moves back to the changed row by SORDER, SEDA and BUN.
-                        if (aex != null) {
-                            GetSO = aex.MemoSQL.Text;
+                        if (HeaderHandler != null) {
+                            GetSO = HeaderHandler.MemoSQL.Text;
                         }
                         // A modified record whose Keiri is 1 is re-added with Keiri 2. Other Keiri
                         // values pass through unchanged.
@@ -69,10 +69,10 @@ namespace OrderEntry
                 }
             }
             if (bExecF) {
-                if ((DMode == AlneNix.TDMode.Modi)==true && aex != null) {
-                    aex.MemoSQL.Text = GetSO;
-                    aex.GetData();
-                    aex.Grid.Locate("SORDER,SEDA,BUN", new object[] {Records.NewRc.SOrder, Records.NewRc.SEda, Records.NewRc.Bun});
+                if ((DMode == AlneNix.TDMode.Modi)==true && HeaderHandler != null) {
+                    HeaderHandler.MemoSQL.Text = GetSO;
+                    HeaderHandler.GetData();
+                    HeaderHandler.Grid.Locate("SORDER,SEDA,BUN", new object[] {Records.NewRc.SOrder, Records.NewRc.SEda, Records.NewRc.Bun});
                 }
                 if (DMode == AlneNix.TDMode.Del) {
                     UiMessages.MsgF(Footer, AlneNix.MessageTranslator.TransMsg(368) + ua.SOrder + "/" + ua.SEda.ToString() + "/" + ua.Bun.ToString() + AlneNix.MessageTranslator.TransMsg(118) + ua.Code + AlneNix.MessageTranslator.TransMsg(8752) + UiMessages.ConvS(ua.Jitu, false) + AlneNix.MessageTranslator.TransMsg(8753) + UiMessages.ConvS(ua.Jitu0, false));
@@ -104,15 +104,15 @@ namespace OrderEntry
             public bool MentJAct(AlneNix.DataRowEditor dRActData, AlneNix.TDMode DMode)
             {
             bool bExecF;
-            afl = true;
+            batchMode = true;
             SqlHelper.LockWithCode(dRActData.Code, true);
 
-            // Records is built on rr, so rr must be created first.
-            if (rr == null) {
-                rr = new AlneNix.ReceManager(AlneNix.AppStartup.Network);
+            // Records is built on itemResolver, so itemResolver must be created first.
+            if (itemResolver == null) {
+                itemResolver = new AlneNix.ReceManager(AlneNix.AppStartup.Network);
             }
             if (Records == null) {
-                Records = new AlneNix.StockMovementProcessor(AlneNix.AppStartup.Network, rr);
+                Records = new AlneNix.StockMovementProcessor(AlneNix.AppStartup.Network, itemResolver);
             }
 
             // An RActTable is used as it stands, not copied. Changes made to afq below, such as
@@ -170,25 +170,25 @@ namespace OrderEntry
                 SubRActData = new AlneNix.RActTable();
             }
             if (AlneNix.AppStartup.Opt.Rireki || AlneNix.AppStartup.Opt.Seiban) {
-                if (AlneNix.TextExtensions.isNull(afg)) {
-                    afg = new AlneNix.PActBusiness();
+                if (AlneNix.TextExtensions.isNull(SeibanDb)) {
+                    SeibanDb = new AlneNix.PActBusiness();
                 }
-                if (AlneNix.TextExtensions.isNull(dm)) {
-                    dm = new AlneNix.ActTable2();
+                if (AlneNix.TextExtensions.isNull(HistoryDb)) {
+                    HistoryDb = new AlneNix.ActTable2();
                 }
             }
             if (AlneNix.AppStartup.Opt.Seiban) {
-                if (AlneNix.TextExtensions.isNull(op)) {
-                    op = new AlneNix.SeibanTable();
+                if (AlneNix.TextExtensions.isNull(SeibanSaver)) {
+                    SeibanSaver = new AlneNix.SeibanTable();
                 }
-                if (AlneNix.TextExtensions.isNull(ec)) {
-                    ec = new AlneNix.AllocationManager(SystemSettings);
+                if (AlneNix.TextExtensions.isNull(allocator)) {
+                    allocator = new AlneNix.AllocationManager(SystemSettings);
                 }
-                if (AlneNix.TextExtensions.isNull(afh)) {
-                    afh = new AlneNix.SalesLinkLedger();
+                if (AlneNix.TextExtensions.isNull(SeibanTable)) {
+                    SeibanTable = new AlneNix.SalesLinkLedger();
                 }
-                if (AlneNix.TextExtensions.isNull(afi)) {
-                    afi = new AlneNix.PurchaseLinkLedger();
+                if (AlneNix.TextExtensions.isNull(SeibanQuery)) {
+                    SeibanQuery = new AlneNix.PurchaseLinkLedger();
                 }
             }
 
@@ -243,7 +243,7 @@ namespace OrderEntry
             //afq --> SubRActData　転送
             SqlHelper.CopyDt2Dt(afq,SubRActData, null, false, null, true, true);
 
-            JizennSet(DMode, bv, afq, afr, ref afm);
+            JizennSet(DMode, bv, afq, (AlneNix.ReceiptTableAccess)MainData, ref afm);
             if (this.isSeikiMode(bv))
             {
                 du = Records.ItemRc.DoSeiban;
@@ -327,7 +327,7 @@ namespace OrderEntry
 
             if (this.isSeikiMode(bv))
             {
-                Seiki(DMode, afq, afr);
+                Seiki(DMode, afq, (AlneNix.ReceiptTableAccess)MainData);
             }
             else
             {
@@ -342,7 +342,7 @@ namespace OrderEntry
             /// </summary>
             public void Touroku(ReceiptEntryForm.TAkubu AKtype, AlneNix.TDMode DMode, bool Ikkatu)
             {
-            afl = Ikkatu;
+            batchMode = Ikkatu;
 
             // Modifications and deletions start from the originally loaded values, not from the
             // edited ones.
@@ -352,7 +352,7 @@ namespace OrderEntry
             }
             else {
                 if (DMode == AlneNix.TDMode.New) {
-                    aeu.FDate = SubRActData.FDate;
+                    ReceiptRecord.FDate = SubRActData.FDate;
                 }
             }
 
@@ -392,7 +392,7 @@ namespace OrderEntry
                 // NotUseWroteFlagOnRemoteAct is set, only a pending remote delete blocks it.
                 if (0 < SqlHelper.GetInt("select Count(*) from " + AlneNix.AppStartup.AActTbl + tw + " and ASTATUS in(0,2,8) and " + ty)) {
                     UiMessages.MsgS(AlneNix.MessageTranslator.TransMsg(32650) + "\r\n" + AlneNix.MessageTranslator.TransMsg(32651));
-                    afk = false;
+                    isBusy = false;
                     AlneNix.AppGlobals.TextReadWrite = false;
                     
                     // TextReadWrite is reset on both exits from remote mode, and the unposted
@@ -425,7 +425,7 @@ namespace OrderEntry
             {
                 if (AlneNix.TextExtensions.In((object)DMode, new object[] {AlneNix.TDMode.New, AlneNix.TDMode.Modi, AlneNix.TDMode.MinusJitu}))
                 {
-                    aey = true;
+                    cancelRequested = true;
                     ShowLnkAPanel(SubRActData);
                     if (AlneNix.TextExtensions.In(SubRActData.AccountClass, new string[] {"S", "V", "R"}))
                     {
@@ -446,19 +446,19 @@ namespace OrderEntry
                     }
 
                     // This loop blocks the click handler on the UI thread and pumps messages every
-                    // 10 ms. Nothing inside the loop changes aga or aey, so an event handler run
+                    // 10 ms. Nothing inside the loop changes isEnterPressed or cancelRequested, so an event handler run
                     // by DoEvents must clear one of them, or the loop never ends. Under AutoTask
-                    // the wait is skipped and aey stays true.
+                    // the wait is skipped and cancelRequested stays true.
                     if (!AlneNix.AppGlobals.AutoTask.On)
                     {
                         do
                         {
                             System.Threading.Thread.Sleep(10);
                             Application.DoEvents();
-                        } while (aga && aey);
+                        } while (isEnterPressed && cancelRequested);
                     }
 
-                    if (aey == false)
+                    if (cancelRequested == false)
                     {
                         //修正前にエラーメッセージを表示した場合も、キャンセルが押されたとみなす
                         AlneNix.AppStartup.Err.CancelProc(AlneNix.MessageTranslator.TransMsg(32452));
@@ -480,7 +480,7 @@ namespace OrderEntry
             {
             if (isSeikiMode(epj))
             {
-                Seiki(epi, SubRActData, afr);
+                Seiki(epi, SubRActData, (AlneNix.ReceiptTableAccess)MainData);
             }
             else
             {
@@ -547,12 +547,12 @@ namespace OrderEntry
                 //新規登録時の個口・・
                 if (bv == ReceiptEntryForm.TAkubu.計画外 && epi == AlneNix.TDMode.New && AlneNix.TextExtensions.In(Records.ItemRc.DoSeiban,AlneNix.AppGlobals.fbs_SeibanSet))
                 {
-                    this.agg.Switch(1);
+                    this.viewSwitcher.Switch(1);
                     this.RefreshHeaderLabels();
                 }
                 else
                 {
-                    this.afk = true;
+                    this.isBusy = true;
                     try
                     {
                         if (this.ActiveDh.Database.Err_Have)
@@ -653,7 +653,7 @@ namespace OrderEntry
 
                                                             if (isSeikiMode(bv))
                                                             {
-                                                                Seiki(epi, SubRActData, afr);
+                                                                Seiki(epi, SubRActData, (AlneNix.ReceiptTableAccess)MainData);
                                                             }
                                                             else
                                                             {
@@ -665,7 +665,7 @@ namespace OrderEntry
                                                 }
                                                 if (bLinked == false)
                                                 {
-                                                    // The true argument sets afl, which marks the save
+                                                    // The true argument sets batchMode, which marks the save
                                                     // as part of a batch.
                                                     Touroku(bv, epi, true);
                                                 }
@@ -709,7 +709,7 @@ namespace OrderEntry
 
                                                         if (isSeikiMode(bv))
                                                         {
-                                                            Seiki(epi, SubRActData, afr);
+                                                            Seiki(epi, SubRActData, (AlneNix.ReceiptTableAccess)MainData);
                                                         }
                                                         else
                                                         {
@@ -776,9 +776,9 @@ namespace OrderEntry
 
                                         // The key of the last non-seiki save is kept after the
                                         // transaction.
-                                        afv = SubRActData.SOrder;
-                                        afw = SubRActData.SlipNumber;
-                                        afx = SubRActData.Cust;
+                                        fubanSOrder = SubRActData.SOrder;
+                                        lastEda = SubRActData.SlipNumber;
+                                        lastCust = SubRActData.Cust;
                                         if (AlneNix.TextExtensions.isNotNull(SubDh) && AlneNix.TextExtensions.isNotNull(SubDh.UserWhereStr)) {
                                             bool bOkF = true;
                                             if (epi != AlneNix.TDMode.Del) {
@@ -807,8 +807,8 @@ namespace OrderEntry
                         // block. New and minus-actual entries leave the sub area empty, while
                         // modifications and deletions reload it.
                         afu = false;
-                        this.afk = false;
-                        if (!this.isExceptMode(this.aeq) && epi == AlneNix.TDMode.New)
+                        this.isBusy = false;
+                        if (!this.isExceptMode(this.akubuValue) && epi == AlneNix.TDMode.New)
                         {
                             Redisplay(0);
                         }

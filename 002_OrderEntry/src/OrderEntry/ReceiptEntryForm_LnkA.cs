@@ -12,12 +12,16 @@ public partial class ReceiptEntryForm {
 	public void MakeLnkA( RActTable rd, TDMode dMode ) {
 
 		//-----ローカル関数
+		// The link helpers are those of AllocationContext; the ones below hand the remainders to it and take them back.
+		AllocationContext ctx = new AllocationContext();
+		ctx.Form = this;
+		ctx.Order = rd;
 		Action<string ,int ,int> CheckOtherOrders = ( pSOrder ,pSEda ,pSeiban ) => {
 
-			// Child order links are removed only when this SOrder/SEda already has rows in the
+			// The open-reservation check runs only when this SOrder/SEda already has rows in the
 			// LnkP table, and only after all link changes in MakeLnkA are done.
 			if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkPTbl+" where SORDER="+SqlHelper.MojiIns(pSOrder)+" and SEda="+pSEda.ToString())>0) {
-				GNfL.DelLinkAInfo( pSeiban, pSOrder, pSEda );
+				ctx.CheckOtherOrders( pSOrder, pSEda, pSeiban );
 			}
 		};
 
@@ -33,18 +37,35 @@ public partial class ReceiptEntryForm {
 		decimal rdJitu = rd.UnitPrice;					//---残
 		decimal rdJitu0 = rd.OriginalUnitPrice;					//---残
 		LnkATable dTmp = new LnkATable();
+		ctx.LinkTable = d;
+		ctx.Query = Rr;
+		Action<DataRowEditor ,string ,decimal ,decimal ,int> AllocatePiece = ( pSource ,pFromPs ,pQty ,pAmount ,pReid ) => {
+			ctx.RemainingAmount = rdJitu0;
+			ctx.RemainingQty = rdJitu;
+			ctx.AllocatePiece( pSource ,pFromPs ,pQty ,pAmount ,pReid );
+			rdJitu0 = ctx.RemainingAmount;
+			rdJitu = ctx.RemainingQty;
+		};
+		Action<AlneNix.RHikRecord> AddAllocationRow = ( pHik ) => {
+			ctx.RemainingAmount = rdJitu0;
+			ctx.RemainingQty = rdJitu;
+			ctx.AddAllocationRow( pHik );
+			rdJitu0 = ctx.RemainingAmount;
+			rdJitu = ctx.RemainingQty;
+		};
+		Action<RActTable> InputLnkA = ctx.InsertLink;
 
 		// The argument is not read. The link is built from a copy of rd carrying the remaining
 		// rdJitu/rdJitu0, and is inserted only while no link exists for this SOrder/SEda/Bun.
 		Action<RActTable> InsertLink = ( Task ) => {
 
 			RActTable task = rd.Clone();
-			task.Jitu = rdJitu;
-			task.Jitu0 = rdJitu0;
+			task.UnitPrice = rdJitu;
+			task.OriginalUnitPrice = rdJitu0;
 			SetiPorderToLnkA( task, 0 );
 			// This count check keeps repeated calls from creating a second link for the same
 			// receipt line.
-			if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SEda ,rd.Bun ,"" ))==0) {
+			if (SqlHelper.GetInt("select count(*) from "+AppStartup.LnkATbl+" where "+SqlHelper.MakeSOrderEBStr( rd.SOrder ,rd.SlipNumber ,rd.Portion ,"" ))==0) {
 				InputLnkA( task );
 			}
 		};

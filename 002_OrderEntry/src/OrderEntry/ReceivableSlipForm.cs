@@ -1330,8 +1330,8 @@ namespace OrderEntry
             this.DblPanelKarisuu.Location = new System.Drawing.Point(430, 129);
             this.DblPanelKarisuu.MinimumSize = new System.Drawing.Size(100, 28);
             this.DblPanelKarisuu.Name = "DblPanelKarisuu";
-            this.DblPanelKarisuu.OriginalHeight = ((uint)(0u));
-            this.DblPanelKarisuu.OriginalWidth = ((uint)(0u));
+            this.DblPanelKarisuu.OriginalHeight = 0;
+            this.DblPanelKarisuu.OriginalWidth = 0;
             this.DblPanelKarisuu.Padding = new System.Windows.Forms.Padding(2, 4, 2, 2);
             this.DblPanelKarisuu.Size = new System.Drawing.Size(291, 127);
             this.DblPanelKarisuu.TabIndex = 43;

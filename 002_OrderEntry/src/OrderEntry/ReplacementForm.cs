@@ -643,13 +643,13 @@ namespace OrderEntry
                     }
                 }
 
-                validatingDh = validatingEdit.Dh;
+                validatingDh = validatingEdit.dataHost;
                 string DataField = validatingEdit._DataField;
                 if (TextExtensions.isNotNull(((EditDbControl)sender)._StrVal))
                 {
                     TFieldTp T = AppStartup.Teigi.GetField(validatingDh.Database.tName, DataField).Tp;
 
-                    T = validatingEdit.Dh.SetTpFromList(DataField, out int ccnt, T);
+                    T = validatingEdit.dataHost.SetTpFromList(DataField, out int ccnt, T);
                     string Val0 = validatingEdit._StrVal;
                     // The entered text is normalised to its stored form before display formatting
                     // and name lookup.
@@ -1116,7 +1116,7 @@ namespace OrderEntry
                     // The parent, original and substitute codes are locked before any record is
                     // read or written, so no other process can change stock for these items
                     // partway through the loop.
-                    SqlHelper.LockWithCodes(LogicMainData.OyaCode, LogicMainData.Code, EditDaitaiCode._StrVal);
+                    SqlHelper.LockWithCodes(new string[] { LogicMainData.OyaCode, LogicMainData.Code, EditDaitaiCode._StrVal });
                     // The substitute item's master record is loaded once before the loop. Every
                     // record in the loop uses this same snapshot.
                     SqlHelper.GetItemRc(EditDaitaiCode._StrVal, "", ref olditmmem);
@@ -1154,10 +1154,10 @@ namespace OrderEntry
                             // for later records and later runs.
                             if (slipProcessor == null)
                             {
-                                slipProcessor = new SlipProcessor(SystemSettings);
+                                slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
                             }
 
-                            wkHiki = slipProcessor.SetNaiyouHiki_ForDaitai(olditmmem.Code, olditmmem.Bumo, EditHokan._StrVal, UiMessages.ConvD(EditDaitaiKVol._StrVal), closedsh.All, wkHiki, olditmmem);
+                            wkHiki = slipProcessor.SetNaiyouHiki_ForDaitai(olditmmem.Code, olditmmem.Bumo, EditHokan._StrVal, UiMessages.ConvD(EditDaitaiKVol._StrVal), closedsh.All, wkHiki, olditmmem, false);
                             ((HikiTable)LogicMainData).Put(wkHiki);
 
                         }
@@ -1179,7 +1179,7 @@ namespace OrderEntry
                             HikiTable wkLog = new HikiTable();
                             if (slipProcessor == null)
                             {
-                                slipProcessor = new SlipProcessor(SystemSettings);
+                                slipProcessor = new AlneNix.SlipProcessor(SystemSettings);
                             }
 
                             // The trailing true selects the split behaviour of

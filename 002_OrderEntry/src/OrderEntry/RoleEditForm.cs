@@ -95,7 +95,7 @@ namespace OrderEntry {
                 // filled; the Shown event clears it.
                 Stp = true;
 
-                FormHelper.SetFill(pnlFunc, this, BarBase.Bottom, Footer.Height);
+                SharedState.Vocabulary.SetFill(pnlFunc, this, BarBase.Bottom, Footer.Height);
 
                 #region クリックイベントの登録など
 
@@ -312,9 +312,9 @@ namespace OrderEntry {
         public override void TM00_KeyDown(object sender, KeyEventArgs e) {
 
             if (e.KeyCode.In(AppStartup.Network.KeyMainBtn)) {
-                FormHelper.ClickV(BtnDo, ref e);
+                SharedState.Vocabulary.ClickV(BtnDo, ref e);
             } else if (e.KeyCode.In(AppStartup.Network.KeySubBtn)) {
-                FormHelper.ClickV(BtnTreeSwitch, ref e);
+                SharedState.Vocabulary.ClickV(BtnTreeSwitch, ref e);
             }
 
             base.TM00_KeyDown(sender, e);
@@ -562,7 +562,7 @@ namespace OrderEntry {
                     AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29263) + pg.Name);
                 }
                 TreeNode TNDIC = TN.Nodes.Add(pg.Text);
-                TNDIC.ImageIndex = FormHelper.GetImegeIndex(pg);
+                TNDIC.ImageIndex = SharedState.Vocabulary.GetImegeIndex(pg);
                 TNDIC.Tag = pg;
                 MakeTV(TNDIC, pg);
             }

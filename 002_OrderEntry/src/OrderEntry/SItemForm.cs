@@ -14,7 +14,7 @@ namespace OrderEntry
 		public ExtraFormLibrary FrmLib;
 		public static SItemForm Instance;
 		private AllocationManager allocManager;
-		private SlipProcessor slipProcessor;
+		private AlneNix.SlipProcessor slipProcessor;
 		private System.ComponentModel.IContainer components;
 		private ToolStripSeparator desNameSeparator=new ToolStripSeparator();
 		private MacroButton btnProjOnly=new MacroButton();
@@ -241,7 +241,7 @@ namespace OrderEntry
 				TSlipRc Slip=new TSlipRc();
 				THikiRc Hiki=new THikiRc();
 				HikiTable BHiki=new HikiTable();
-				SlipProcessor Efd=new SlipProcessor(SystemSettings);
+				AlneNix.SlipProcessor Efd=new AlneNix.SlipProcessor(SystemSettings);
 				PartsSearcher USQ=new PartsSearcher(SystemSettings.Search255NoFMRP);
 				TPrtsMemoryRc Ptr=new TPrtsMemoryRc();
 				Ptr.Clear();
@@ -413,7 +413,7 @@ namespace OrderEntry
 						}
 						if(slipProcessor==null)
 						{
-							slipProcessor=new SlipProcessor(SystemSettings);
+							slipProcessor=new AlneNix.SlipProcessor(SystemSettings);
 						}
 						// The selected item is copied into a slip row without HOKAN, and price and
 						// time are then read for that slip. The HOKAN it ends up with replaces the
@@ -636,7 +636,7 @@ namespace OrderEntry
 				// When the edit does not belong to the input form's detail grid, the selection
 				// came from the condition panel, so the department and vendor are also set on its
 				// sub data.
-				if(TextExtensions.isNull(LinkedEdt) || LinkedEdt.Dh!=((InputForm)OwnerFrm).HActDh)
+				if(TextExtensions.isNull(LinkedEdt) || LinkedEdt.dataHost!=((InputForm)OwnerFrm).HActDh)
 				{
 					//検索条件パネルからの場合
 					((InputForm)OwnerFrm).MeiSubData.Bumo=ActiveData.Bumo;

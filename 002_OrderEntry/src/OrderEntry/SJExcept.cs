@@ -389,7 +389,7 @@ namespace OrderEntry
 						{
 							AKTYpe = ReceiptEntryForm.Instance.GetAKTYpe(OwnerFrm.SubData.AccountClass);
 						}
-						ReceiptEntryForm.Instance.Touroku(AKTYpe, MYMode);
+						ReceiptEntryForm.Instance.Touroku(AKTYpe, MYMode, true);
 					}
 				}
 				RecRec.SLevel = 2;

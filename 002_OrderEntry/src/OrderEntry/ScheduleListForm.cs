@@ -59,7 +59,7 @@ namespace OrderEntry
         /// </summary>
         public TSlipRc NewSlipRc;
 
-        private SlipProcessor SlipProc = null;
+        private AlneNix.SlipProcessor SlipProc = null;
 
         private AllocationManager AllocMgr = null;
 
@@ -142,7 +142,7 @@ namespace OrderEntry
         /// <param name="e">イベント情報</param>
         public override void Each_Load(object sender, EventArgs e)
         {
-            SlipProc = new SlipProcessor(SystemSettings);
+            SlipProc = new AlneNix.SlipProcessor(SystemSettings);
 
             //仮に用意した各ボタンの初期設定
             BtnOkureGendo.Text = SystemSettings.OkureGendo.ToString() + MessageTranslator.TransMsg(10904);
@@ -541,7 +541,7 @@ namespace OrderEntry
                         MakeSendMailCSV();
                         // A vendor with no matching orders gets no file and no mail. The counter
                         // still advances.
-                        if (MainDh.Db.ExistRecord)
+                        if (MainDh.Database.ExistRecord)
                         {
                             // The file name contains the vendor code and today's date with the
                             // date separator removed. A second run on the same day uses the same

@@ -134,12 +134,12 @@ namespace OrderEntry
     private void BtnClearFiled_Click(System.Object sender, System.EventArgs e)
     {
       // True clears the field choices as well; false leaves the fields and clears only the values.
-      FormHelper.ClearSiboriPnl(PnlSibori, true);
+      SharedState.Vocabulary.ClearSiboriPnl(PnlSibori, true);
     }
 
     private void BtnClearVal_Click(System.Object sender, System.EventArgs e)
     {
-      FormHelper.ClearSiboriPnl(PnlSibori, false);
+      SharedState.Vocabulary.ClearSiboriPnl(PnlSibori, false);
     }
 
     /// <summary>

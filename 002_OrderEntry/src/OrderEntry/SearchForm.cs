@@ -50,7 +50,7 @@ namespace OrderEntry
         public void SetLinkedToolitem(ToolStripTextBox _TEdt, string Lbl, string Fld, DataEntryForm Frm) { ToolEdt = _TEdt; EditControl = new EditDbControl(); EditControl._DataField = Fld; EditControl._Caption = Lbl; OwnerFrm = Frm; this.Text = MessageTranslator.TransMsg(31212) + OwnerFrm.BtnTitle00.Text + "「" + EditControl._Caption + "」"; EfldSearchFlg = false; LinkedBtn = null; LinkedEdt = null; }
 
         public MacroButton LinkedBtn;
-        public void SetLinkedBtn(MacroButton btn, DataEntryForm frm, bool Multi) { LinkedBtn = btn; OwnerFrm = frm; this.Text = MessageTranslator.TransMsg(31212) + OwnerFrm.BtnTitle00.Text + "「" + btn.Text + "」"; if (Multi) this.Text = this.Text + MessageTranslator.TransMsg(31213); /*複数選択可*/ MainDh.Grid.MultiSelect = Multi; LinkedEdt = null; ToolEdt = null; if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle && Parent != null && Parent.Controls.Contains(this)) { Parent.Controls.Remove(this); Parent = OwnerFrm; Parent.Controls.Add(this); this.BringToFront(); } }
+        public void SetLinkedBtn(MacroButton btn, DataEntryForm frm, bool Multi = false) { LinkedBtn = btn; OwnerFrm = frm; this.Text = MessageTranslator.TransMsg(31212) + OwnerFrm.BtnTitle00.Text + "「" + btn.Text + "」"; if (Multi) this.Text = this.Text + MessageTranslator.TransMsg(31213); /*複数選択可*/ MainDh.Grid.MultiSelect = Multi; LinkedEdt = null; ToolEdt = null; if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle && Parent != null && Parent.Controls.Contains(this)) { Parent.Controls.Remove(this); Parent = OwnerFrm; Parent.Controls.Add(this); this.BringToFront(); } }
 
         public string andWhere = "";
         public MacroDropDownButton DdbDousa = new MacroDropDownButton();

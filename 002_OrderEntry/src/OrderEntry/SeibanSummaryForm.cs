@@ -180,7 +180,7 @@ namespace OrderEntry {
 				int idt = g.GetDtRowIndex(i);
 				DataRowState ir = Db.Table.Rows[idt].RowState;
 
-				if(g == MainDh.lrh){
+				if(g == MainDh.Grid){
 
 
 					//--------売上原価を求める--------
@@ -216,8 +216,8 @@ namespace OrderEntry {
 		public override void On_TabCntMain_SelectedIndexChanged(object sender , EventArgs e){
 			bool IsTabMain = TabCntMain.SelectedTab == TabMain;
 
-			MainDh.nv.Enabled          = IsTabMain;
-			MainDh.slct.Enabled        = IsTabMain;
+			MainDh.Navigator.Enabled          = IsTabMain;
+			MainDh.SearchStrip.Enabled        = IsTabMain;
 			MainDh.BarUser.Enabled     = IsTabMain;
 			BarGazou.Enabled      = IsTabMain;
 			BtnRenkei.Enabled          = IsTabMain;

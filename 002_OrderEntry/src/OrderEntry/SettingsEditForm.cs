@@ -274,13 +274,13 @@ namespace OrderEntry
             if (AppConfig.G45 == 2) //詳細在庫
             {
                 AppConfig.G45 = 0;
-                AppStartup.Log.Write(1, AppStartup.Ui.MakeSetteiMsg_withRoot(MessageTranslator.TransMsg(38449), AppStartup.Pipeline.G45), msg: "｢" + MessageTranslator.TransMsg(11456) + "｣ → ｢" + AppStartup.Pipeline.G45.ddDict[0] + "｣");
+                AppStartup.Log.Write(1, AppStartup.Ui.MakeSetteiMsg_withRoot(MessageTranslator.TransMsg(38449), AppStartup.Pipeline.G45), dBikou: "｢" + MessageTranslator.TransMsg(11456) + "｣ → ｢" + AppStartup.Pipeline.G45.ddDict[0] + "｣");
             }
             // Same reset for this setting: a value of 2 becomes 0 and the change is logged.
             if (AppConfig.Tax45 == 2) //税率ごと消費税集計
             {
                 AppConfig.Tax45 = 0;
-                AppStartup.Log.Write(1, AppStartup.Ui.MakeSetteiMsg_withRoot(MessageTranslator.TransMsg(38449), AppStartup.Pipeline.Tax45), msg: "｢" + MessageTranslator.TransMsg(11456) + "｣ → ｢" + AppStartup.Pipeline.Tax45.ddDict[0] + "｣");
+                AppStartup.Log.Write(1, AppStartup.Ui.MakeSetteiMsg_withRoot(MessageTranslator.TransMsg(38449), AppStartup.Pipeline.Tax45), dBikou: "｢" + MessageTranslator.TransMsg(11456) + "｣ → ｢" + AppStartup.Pipeline.Tax45.ddDict[0] + "｣");
             }
             MacroMenuItem menuitem = null;
 
@@ -516,7 +516,7 @@ namespace OrderEntry
                     && Dialogs.MsgDlg(MessageTranslator.TransMsg(29303) + "\r\n\r\n" + MessageTranslator.TransMsg(29142), SystemIcons.Information))
                 {
                     ViewStyleHenkouAri = false;
-                    SharedState.MacroRecorder.Saikidou("");                                                                                 //再起動
+                    SharedState.Vocabulary.Saikidou("");                                                                                 //再起動
                 }
             }
         }
@@ -535,7 +535,7 @@ namespace OrderEntry
                 {
                     // A child hidden by authority or attribute is skipped together with its whole
                     // subtree.
-                    if (Permissions.MyKengen(child) == AuthorityView.None) continue;
+                    if (Permissions.MyKengen(child) == TKengen.None) continue;
                     if (!FuncList.HyoujiFuncByAtr(child, atr)) continue;
                     NodeBuf = TN.Nodes.Add(child.Text);
                     NodeBuf.ToolTipText = child.Name;
@@ -804,7 +804,7 @@ namespace OrderEntry
             // and the caller then discards the whole branch.
             if (pf.ParentFunc != null && pf.ParentFunc != AppStartup.FileLib.fcNoSet)
             {
-                if (Permissions.MyKengen(pf.ParentFunc) == AuthorityView.None) return false;
+                if (Permissions.MyKengen(pf.ParentFunc) == TKengen.None) return false;
                 if (!FuncList.HyoujiFuncByAtr(pf.ParentFunc, atr)) return false;
                 // Reaching the root ends the chain successfully without adding a node for the
                 // root.
@@ -944,7 +944,7 @@ namespace OrderEntry
                     && Dialogs.MsgDlg(MessageTranslator.TransMsg(29303) + "\r\n\r\n" + MessageTranslator.TransMsg(29142), SystemIcons.Information))
                 {
                     ViewStyleHenkouAri = false;
-                    SharedState.MacroRecorder.Saikidou("");                                                                                 //再起動
+                    SharedState.Vocabulary.Saikidou("");                                                                                 //再起動
                 }
                 ViewStyleHenkouAri = false;
             }
@@ -1327,7 +1327,7 @@ namespace OrderEntry
             dataTable = sortedTable;
 
             //DataTableを指定して"Excel"に出力する
-            this.dataTableToExcel(dataTable, outboxPath);
+            Dialogs.SaveByCXML(dataTable, outboxPath, "SetteiList", true);
         }
 
         private void MenuXls_Click(object sender, EventArgs e)

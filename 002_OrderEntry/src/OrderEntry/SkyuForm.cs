@@ -276,7 +276,7 @@ namespace OrderEntry
 
 			Grid.ReadOnly = true;
 			#endregion pnlFooterサマリ表示用パネル
-			SubDh.DelNaviButton(SubDh.nvCopy, SubDh.nvAdd, SubDh.nvDel);
+			SubDh.DelNaviButton(new MacroButton[] { SubDh.nvCopy, SubDh.nvAdd, SubDh.nvDel });
 			#region その他
 			TBtnYoteiBunkatu.Visible = false;
 			#endregion

@@ -13,7 +13,7 @@ namespace OrderEntry
     /// order-number pass. Returns false when the run is refused or cancelled from the counter;
     /// exceptions are logged and leave Result as it was.
     /// </summary>
-    public bool MakeDenpNum(string WhereSQL, bool TokkyuuCancelMode, bool DoTrans)
+    public bool MakeDenpNum(string WhereSQL, bool TokkyuuCancelMode, bool DoTrans = true)
     {
       DenpContext ctx = new DenpContext();
       ctx.Owner = this;

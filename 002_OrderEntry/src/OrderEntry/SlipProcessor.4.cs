@@ -14,7 +14,7 @@ namespace OrderEntry
             }
 
             string cmd;
-            if (Database.DBType == DType.Access)
+            if (Database.DBType == TDBType.MDBType)
             {
                 // Recursive CTE that walks the parts list down from each linked order line. Each
                 // level scales the needed volume by child KVOL over parent KVOL, so 10 units with

@@ -12,7 +12,7 @@ namespace OrderEntry
     /// finished. Tday is normalised before use, WhereSQL narrows only the unchecked-entry check,
     /// and SeibanOnly limits which entries are read.
     /// </summary>
-    public bool DenpKakutei(string Tday, string WhereSQL, bool SeibanOnly, bool FromETeik)
+    public bool DenpKakutei(string Tday, string WhereSQL, bool SeibanOnly, bool FromETeik = false)
     {
       SlipProcessor.DenpValidator validator = new SlipProcessor.DenpValidator();
       validator.Owner = this;

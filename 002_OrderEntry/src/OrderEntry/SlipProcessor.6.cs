@@ -439,7 +439,7 @@ namespace OrderEntry
         /// to do, and false if any stage returns a negative count. The ID lock is released and the
         /// work table is dropped on every path.
         /// </summary>
-        public bool DenpBunkatu(string WhereSQL, bool NoMsg)
+        public bool DenpBunkatu(string WhereSQL, bool NoMsg = false)
         {
             Func<string, int> TempWorkDataFromTDenpGet = RenumberTable;
             Func<string, int> UpdateDenpKVIs0Get = AppendToDenp;

@@ -145,7 +145,7 @@ namespace OrderEntry
                                     // their own PORDER.
                                     if (fRemake == true && !TextExtensions.In(wDataSet.DoSeiban, AppGlobals.bs_SeibanSet))
                                     {
-                                        sPOrder = NextPOrder(wDataSet);
+                                        sPOrder = new POrderSource { Owner = this, Source = wDataSet }.NextPOrder();
                                         sPedaStr = "0";
                                         QueryStr = ",PORDER=" + Database.QuoteValue(sPOrder) + ",PEDA=" + sPedaStr;
                                         SrcPOrder = sPOrder;
@@ -168,7 +168,7 @@ namespace OrderEntry
                                 {
                                     if (fRemake == true && !TextExtensions.In(wDataSet.DoSeiban, AppGlobals.bs_SeibanSet))
                                     {
-                                        sPOrder = NextPOrder(wDataSet);
+                                        sPOrder = new POrderSource { Owner = this, Source = wDataSet }.NextPOrder();
                                         sPedaStr = "0";
                                     }
                                     else
@@ -405,7 +405,7 @@ namespace OrderEntry
             //品目コード検索する級な。
             if (AlneNix.TextExtensions.Pos(dWhereStr.ToUpper(), "BUNR", false) >= 0)
             {
-                dWhereStr = ToItemBunr(dWhereStr);
+                dWhereStr = EmaRules.Instance.ToItemBunr(dWhereStr);
                 dWhereStr = Database.PlusAnd(dWhereStr) + "s.CODE=i.CODE and s.BUMO=i.BUMO";
 
                 t2 = "," + AlneNix.AppStartup.ItemTbl + " i ";

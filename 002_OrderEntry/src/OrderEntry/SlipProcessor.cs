@@ -138,10 +138,10 @@ namespace OrderEntry
         /// <param name="WhereSQL">SQLのWhere句(記入しない場合は"")</param>
         public int MakeDenpData(string Tday,
 		    bool AskRemake,
-		    bool DoBothKakutei,
-		    int HandClear,
-		    string WhereSQL,
-            bool FromETeik)
+		    bool DoBothKakutei = true,
+		    int HandClear = 0,
+		    string WhereSQL = "",
+            bool FromETeik = false)
         {
             int count = 0;
             AlneNix.SeikTable seikReader = new AlneNix.SeikTable();

@@ -33,7 +33,7 @@ namespace OrderEntry
 			if (MainData.ExistRecord == false) return;
 				if (IsEfldSearchFormThenSetValue() == true) return;
 			
-			OrderEntry.DataHouseControl dh = LinkedEdt.Dh;
+			OrderEntry.DataHouseControl dh = LinkedEdt.dataHost;
 			// Focus goes back to the linked field before the copy, whichever branch runs.
 			LinkedEdt.SetFocus();
 			if (OwnerFrm == OrderEntry.TeikiTreeForm.Current

@@ -53,8 +53,8 @@ namespace OrderEntry
                     // Reloads the filtered rows; the update below runs only when at least one row
                     // exists.
                     MainDh.GetSiboriData(true, null);
-                    if (MainDh.Db.ExistRecord) {
-                        Cnt = FrmLib.MakeZaikSumSActDiffSAct(MainDh.Db, AppGlobals.Today19S, ref Footer);
+                    if (MainDh.Database.ExistRecord) {
+                        Cnt = FrmLib.MakeZaikSumSActDiffSAct(MainDh.Database, AppGlobals.Today19S, ref Footer);
                         if (0 < Cnt) {
                             // Runs only after at least one row was updated, while the transaction
                             // is still open.

@@ -47,9 +47,9 @@ namespace OrderEntry
             {
                 Form frm = this.FindForm();
                 if (frm != null && frm is DataEntryForm)
-                    SharedState.MacroRecorder.WriteMacroSelectRows((DataEntryForm)frm,  this);
+                    SharedState.Vocabulary.WriteMacroSelectRows((DataEntryForm)frm,  this);
             }
-            SharedState.MacroRecorder.WriteMacro( this, true);
+            SharedState.Vocabulary.WriteMacro( this, true);
         }
     }
 
@@ -93,7 +93,7 @@ namespace OrderEntry
 
         void MacroMenuItem_Click(object sender, EventArgs e)
         {
-            SharedState.MacroRecorder.WriteMacro( this, true);
+            SharedState.Vocabulary.WriteMacro( this, true);
         }
 
         protected override void Dispose(bool disposing)
@@ -139,7 +139,7 @@ namespace OrderEntry
                 MouseEventArgs me = (MouseEventArgs)e;
                 TreeNode tn = this.GetNodeAt(me.Location.X, me.Location.Y);
                 if (tn != null)
-                    SharedState.MacroRecorder.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "ClickNode", true);
+                    SharedState.Vocabulary.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "ClickNode", true);
             }
         }
         void TreeViewWS_DragDrop(object sender, DragEventArgs e)
@@ -148,7 +148,7 @@ namespace OrderEntry
             {
                 TreeNode tn = this.GetNodeAt(this.PointToClient(new Point(e.X, e.Y)));
                 if (tn != null)
-                    SharedState.MacroRecorder.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "DropToNode", true);
+                    SharedState.Vocabulary.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "DropToNode", true);
             }
         }
 
@@ -158,7 +158,7 @@ namespace OrderEntry
             {
                 TreeNode tn = (TreeNode)e.Item;
                 if (tn != null)
-                    SharedState.MacroRecorder.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "DragNode", true);
+                    SharedState.Vocabulary.WriteMacroTreeView(this, this.NodeCaption(tn.Text), "DragNode", true);
             }
         }
 

@@ -133,11 +133,11 @@ namespace OrderEntry
                 //FormLoad　フォーム
                 PnlBaseMain.Panel1.Visible = true;
 
-                FormHelper.SetFill(pnlTestTbl, PnlBaseMain.Panel1);
-                FormHelper.SetFill(MainDh.MemoSQL, pnlTestTbl);
+                SharedState.Vocabulary.SetFill(pnlTestTbl, PnlBaseMain.Panel1);
+                SharedState.Vocabulary.SetFill(MainDh.MemoSQL, pnlTestTbl);
                 MainDh.MemoSQL.Visible = true;//検索用のDataGrirdViewメモＳＱＬ非表示時
 
-                FormHelper.SetFill(rtBox, tabpEditor);
+                SharedState.Vocabulary.SetFill(rtBox, tabpEditor);
                 //
                 BarGazou.Visible = false;
                 tBoxTxt.Visible = false;
@@ -157,7 +157,7 @@ namespace OrderEntry
                 MsFontItem.Visible = AlneNix.AppGlobals.isJapanese;    //MS明朝（表示 true false）　true⇒表示
                 MsPFontItem.Visible = AlneNix.AppGlobals.isJapanese;   //MSP明朝（表示 true false）　true⇒表示
                 //
-                ssEditorFontNum = AppStartup.Network.EditorFontNum;
+                ssEditorFontNum = AlneNix.AppStartup.Network.EditorFontNum;
                 // A stored font index past the end of the font menu falls back to 2, the DataFont
                 // entry (menu order: MsFontItem, MsPFontItem, DataFont, SystemFont).
                 if (ssEditorFontNum > EditorFont.DropDownItems.Count - 1)
@@ -173,12 +173,12 @@ namespace OrderEntry
                 // item is checked.
                 DataFont_Click(EditorFont.DropDownItems[ssEditorFontNum], null);
                 //
-                DataFont.Text = AlneNix.MessageTranslator.TransMsg(24476) + " (" + AppStartup.Network.FontNameData + ")";
+                DataFont.Text = AlneNix.MessageTranslator.TransMsg(24476) + " (" + AlneNix.AppStartup.Network.FontNameData + ")";
                 SystemFont.Text = AlneNix.MessageTranslator.TransMsg(24477) + " (" + AlneNix.AppGlobals.FontNameSys + ")";
 
                 BarTextEditor.BtnV.Image = BRABERIO.Properties.Resources.Folder;
                 //
-                FormHelper.SortToolBar(this, PnlHeader);
+                SharedState.Vocabulary.SortToolBar(this, PnlHeader);
                 //
                 rtBoxPDocument.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.rtBoxPDocument_BeginPrint);
                 rtBoxPDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.rtBoxPDocument_PrintPage);
@@ -287,7 +287,7 @@ namespace OrderEntry
             // Alt+X and F5 run the SQL from any tab.
             if ((e.Alt && e.KeyCode == System.Windows.Forms.Keys.X) || e.KeyCode == System.Windows.Forms.Keys.F5)
             {
-                FormHelper.Click(BtnDoSQL);
+                SharedState.Vocabulary.Click(BtnDoSQL);
                 return;
             }
             if (TabCntMain.SelectedTab == tabpEditor && e.Control && e.KeyCode == System.Windows.Forms.Keys.F)
@@ -329,7 +329,7 @@ namespace OrderEntry
                 MenuSQL.Enabled = false;
                 EditorFont.Enabled = false;
             }
-            FormHelper.SortToolBar(this, PnlHeader);
+            SharedState.Vocabulary.SortToolBar(this, PnlHeader);
         }	// TabContrl　選択時に於ける個別処理終わり
         #endregion
 
@@ -414,7 +414,7 @@ namespace OrderEntry
                 // the previous tName.
                 MainDh.Database.tName = CBoxTestTbl.Text;
                 //Schemaが入っていないテーブルについてはSchema管理されているので自動補完する
-                if (SqlHelper.DBType == AlneNix.TDBName.Oracle && !MainDh.Database.tName.Contains(kCnctSchema) &&
+                if (SqlHelper.DBType == AlneNix.TDBType.OracleType && !MainDh.Database.tName.Contains(kCnctSchema) &&
                     AlneNix.TextExtensions.In(AlneNix.AppStartup.Teigi.GetTable(MainDh.Database.tName).TableType, AlneNix.TTableType.Table, AlneNix.TTableType.TempTable))
                 {
                     MainDh.Database.tName = kCnctSchema + MainDh.Database.tName;
@@ -449,7 +449,7 @@ namespace OrderEntry
                     tBoxTxt.DataBindings.Add("Text", MainDh.bSrc, "TEXTVAL", true, DataSourceUpdateMode.OnPropertyChanged);
                 }
                 DataGridView dGrVu = MainDh.Grid;
-                FormHelper.SetGridAlignment(dGrVu, true);
+                SharedState.Vocabulary.SetGridAlignment(dGrVu, true);
                 MainDh.Grid.ReadOnly = false;
                 MainDh.Grid.DefaultCellStyle.BackColor = AlneNix.AppGlobals.NoFixReadWriteColor;
                 // Add, delete and conversion are allowed only when temporary write is unavailable
@@ -458,7 +458,7 @@ namespace OrderEntry
                 {
                     MainDh.nvAdd.Enabled = !MainDh.Grid.ReadOnly;
                     MainDh.nvDel.Enabled = !MainDh.Grid.ReadOnly;
-                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
+                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AlneNix.AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
                 }
                 else
                 {
@@ -532,7 +532,7 @@ namespace OrderEntry
             string sql1 = MainDh.MemoSQL.Text;
             CommonLib.SetTxt(AlneNix.AppGlobals.MyUserID, "SQLBUN", CBoxSQLBun.Text, "", sql1, AlneNix.AppGlobals.AttribType.prv);
             // Adds the name to the pick list so it can be chosen again.
-            FormHelper.MentPickList(CBoxSQLBun, true, 0);
+            SharedState.Vocabulary.MentPickList(CBoxSQLBun, true, 0);
             AlneNix.AppStartup.Ui.MsgS(AlneNix.MessageTranslator.TransMsg(30338) + "\r\n" + sql1);
         }
 
@@ -549,12 +549,12 @@ namespace OrderEntry
             else if (e.KeyCode == Keys.Insert)
             {
                 //入力値で登録
-                FormHelper.MentPickList(CBoxSQLBun, true, 0);
+                SharedState.Vocabulary.MentPickList(CBoxSQLBun, true, 0);
             }
             else if (e.KeyCode == Keys.Delete && e.Shift)
             {
                 //入力値で削除
-                string wk = FormHelper.MentPickList(CBoxSQLBun, false, 0);
+                string wk = SharedState.Vocabulary.MentPickList(CBoxSQLBun, false, 0);
                 // The delete runs only when the pick list returned a removed name.
                 if (wk != "") CommonLib.DelCnt(AlneNix.AppGlobals.MyUserID, "TableVw", "SQL", wk, AlneNix.AppGlobals.AttribType.prv);
             }
@@ -580,7 +580,7 @@ namespace OrderEntry
                 }
                 // The search strip is closed and the table browse controls are disabled, because a
                 // free query has no single table.
-                if (MainDh.SearchStrip.BtnV.Checked) FormHelper.Click(MainDh.SearchStrip.BtnV);
+                if (MainDh.SearchStrip.BtnV.Checked) SharedState.Vocabulary.Click(MainDh.SearchStrip.BtnV);
                 MainDh.SearchStrip.BtnV.Checked = false;
                 MentBtnsChecked(MainDh.BtnAll, false, false);
                 MainDh.SearchStrip.BtnV.Enabled = false;
@@ -620,7 +620,7 @@ namespace OrderEntry
                     tBoxTxt.Visible = false;
                     SplitterSQL.Visible = false;
                     DataGridView dGrVu = MainDh.Grid;
-                    FormHelper.SetGridAlignment(dGrVu, true);
+                    SharedState.Vocabulary.SetGridAlignment(dGrVu, true);
                     MainDh.Grid.ReadOnly = true;
                     MainDh.Grid.DefaultCellStyle.BackColor = AlneNix.AppGlobals.NoFixReadOnlyColor;
                 }
@@ -630,7 +630,7 @@ namespace OrderEntry
                 {
                     MainDh.nvAdd.Enabled = !MainDh.Grid.ReadOnly;
                     MainDh.nvDel.Enabled = !MainDh.Grid.ReadOnly;
-                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
+                    MenuHenkan.Enabled = AlneNix.AppStartup.Sessions.MyKengenRW(AlneNix.AppStartup.FileLib.fcHenkan) && !MainDh.Grid.ReadOnly;
                 }
                 else
                 {
@@ -674,7 +674,7 @@ namespace OrderEntry
                         rtBox.LoadFile(CBoxFileName.Text, nRTBoxEncoding);
                         rtBox.Modified = false;
                         // Adds the name to the recent list only after a successful load.
-                        FormHelper.MentPickList(CBoxFileName, true, 0);
+                        SharedState.Vocabulary.MentPickList(CBoxFileName, true, 0);
                     }
                     else
                     {
@@ -709,7 +709,7 @@ namespace OrderEntry
             {
                 // Only fills in the name. Loading happens through the open button.
                 CBoxFileName.Text = FileDlg.FileName;	//'ファイル名
-                FormHelper.MentPickList(CBoxFileName, true, 0);
+                SharedState.Vocabulary.MentPickList(CBoxFileName, true, 0);
             }
         }	//'ファイルを開く　終わり
         #endregion SQL▲
@@ -957,7 +957,7 @@ namespace OrderEntry
         foreach (AlneNix.TxTable xw in AlneNix.AppStartup.Teigi.Tables)
         {
           // Entries with no table type, and the Mikan kinds, are left out of the list.
-          if (xw.TableType == AlneNix.TTableType.None) continue;
+          if (xw.TableType == AlneNix.TTableType.ClassOnly) continue;
           if (xw.TableKind == AlneNix.TTableKind.MikanMst || xw.TableKind == AlneNix.TTableKind.MikanTran ||
               xw.TableKind == AlneNix.TTableKind.MikanLog || xw.TableKind == AlneNix.TTableKind.MikanView) continue;
           wkList.Add("");
@@ -1050,7 +1050,7 @@ namespace OrderEntry
       (sender as MacroMenuItem).Checked = true;
       //
       rtBox.Font = new Font(fName, (int)fSize, rtBox.Font.Style);
-      AppStartup.Network.EditorFontNum = ssEditorFontNum;
+      AlneNix.AppStartup.Network.EditorFontNum = ssEditorFontNum;
     }
 
     #endregion

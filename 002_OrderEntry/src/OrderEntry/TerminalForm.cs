@@ -894,7 +894,7 @@ namespace OrderEntry
                 // For WID 0 rows that are not Mod or Hen, the answered quantities of the group
                 // must add up to the requested quantity. Example: RCVOL 100 with children
                 // answering 60 and 40 passes. Only DtSm may sum to less, such as 90.
-                if (TextExtensions.NotIn(TrmlData.RefState, new[] { "Mod", "Hen" }) && TrmlData.WID == 0)
+                if (TextExtensions.NotIn(TrmlData.RefState, new[] { "Mod", "Hen" }) && TrmlData.WorkId == 0)
                 {
                     TrmlDataSumACVol = DataExchange.GetSumACVol(AppStartup.TrmlTbl, TrmlData.POrder, TrmlData.ProcessBranch, TrmlData.BatchNumber, TrmlData.BankAccount, TrmlData.RequestAgain, true, "SUM(t.ACVOL)");
                     if (TrmlData.ReceivedVolume == TrmlDataSumACVol ||

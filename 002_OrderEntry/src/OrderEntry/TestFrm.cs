@@ -252,8 +252,8 @@ namespace OrderEntry
       TResultRc[] vRRc;
 
       InputQueryRequest[] iqary = new InputQueryRequest[2];
-      iqary[0] = new InputQueryRequest("タイトル1", "説明１", "def", TIQType.Txt);
-      iqary[1] = new InputQueryRequest("タイトル２", "説明２", "デフォルト", TIQType.Txt);
+      iqary[0] = new InputQueryRequest("タイトル1", "説明１", "def", TIQType.Txt, "");
+      iqary[1] = new InputQueryRequest("タイトル２", "説明２", "デフォルト", TIQType.Txt, "");
 
       DialogButton res = UiMessages.InputQuery("タイトルキャプション", "全体のタイトル", new DialogButton[] {DialogButton.Yes, DialogButton.No }, iqary, out vRRc);
       if (res == DialogButton.Yes)

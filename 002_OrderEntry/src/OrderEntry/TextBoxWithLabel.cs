@@ -344,7 +344,7 @@ namespace OrderEntry {
             // Enter moves to the next box and records the step for macro playback.
             if (e.KeyChar=='\r') {
             On_MoveFocus(this);
-            SharedState.MacroRecorder.WriteMacro(this,true);
+            SharedState.Vocabulary.WriteMacro(this,true);
          }
       }
       private void On_KeyUp(object Sus,KeyEventArgs e) { if (TextExtensions.In(e.KeyCode,new Keys[] { Keys.Down,Keys.Up })) { On_MoveFocus(this,e); } }

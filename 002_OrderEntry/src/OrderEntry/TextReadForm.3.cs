@@ -214,7 +214,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.LSAcTbl) {
                 o = new SplitQueryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LHAcTbl) {
-                o = new HActQueryForm(); o.MainDh = dh;
+                o = new ItemInfoForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LSlpTbl) {
                 o = new SlipForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LHikTbl) {
@@ -222,7 +222,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.LPAcTbl) {
                 o = new MoveFilterForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LHedTbl) {
-                o = new HeadQueryForm(); o.MainDh = dh;
+                o = new HedQueryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LItmTbl) {
                 o = new ItemQueryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LSctTbl) {
@@ -234,7 +234,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.LCurTbl) {
                 o = new QlCurForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LTnkTbl) {
-                o = new QlTnkForm(); o.MainDh = dh;
+                o = new UnitPriceEntryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LBnkTbl) {
                 o = new QlBnkForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LDivTbl) {
@@ -246,7 +246,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.LJikTbl) {
                 o = new JikQueryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LZaiTbl) {
-                o = new ZaiQueryForm(); o.MainDh = dh;
+                o = new StockEntryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LPyATbl) {
                 o = new PyaQueryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LNykTbl) {
@@ -260,7 +260,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.LBaiTbl) {
                 o = new QlBaiForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LTekTbl) {
-                o = new TekQueryForm(); o.MainDh = dh;
+                o = new RemarkForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LWrkTbl) {
                 o = new WorkEntryForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.LnkPTbl) {

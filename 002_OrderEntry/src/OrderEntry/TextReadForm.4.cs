@@ -164,25 +164,25 @@ namespace OrderEntry {
             // are the looked-up values written back into the row.
             if (AppConfig.DoUpdateCheck) {//登録時、自動でセットするキー項目を更新（他のテーブルから値を持ってくる項目）
               MessageService.Clear();
-              if (fc_CODE) MessageService.SetFld(code: insertData.Code);
-              if (fc_BUMO) MessageService.SetFld(bumo: insertData.Bumo);
-              if (fc_MAIN) MessageService.SetFld(mainBumo: insertData.MainBumo);
-              if (fc_VEND) MessageService.SetFld(vendor: insertData.Vendor);
-              if (fc_HOKAN) MessageService.SetFld(hokan: insertData.Hokan);
-              if (insertData.FieldExist("MOTO")) MessageService.SetFld(moto: insertData.Moto);//[表記：24]
-              if (insertData.FieldExist("KCODE")) MessageService.SetFld(kCode: insertData.KCode);
-              if (insertData.FieldExist("NEWCODE")) MessageService.SetFld(newCode: insertData.NewCode);
-              if (insertData.FieldExist("VCODE")) MessageService.SetFld(vCode: insertData.VCode);
-              if (insertData.FieldExist("NEXTBOMO")) MessageService.SetFld(nextBumo: insertData.NextBumo);
-              if (insertData.FieldExist("NOUBA")) MessageService.SetFld(nouba: insertData.Nouba);
-              if (insertData.FieldExist("NDATE")) MessageService.SetFld(nDate: insertData.NDate);
-              if (insertData.FieldExist("PDATE")) MessageService.SetFld(pDate: insertData.PDate);
-              if (insertData.FieldExist("DDATE")) MessageService.SetFld(dDate: insertData.DDate);
-              if (insertData.FieldExist("WCODE")) MessageService.SetFld(wCode: insertData.WCode);
-              if (insertData.FieldExist("JCODE")) MessageService.SetFld(jCode: insertData.JCode);
-              if (insertData.FieldExist("CUST")) MessageService.SetFld(cust: insertData.Cust);
-              if (insertData.FieldExist("KVOL")) MessageService.SetFld(kVol: insertData.KeyVolume);
-              if (insertData.FieldExist("KBAN")) MessageService.SetFld(kBan: insertData.BatchNumber);
+              if (fc_CODE) MessageService.SetFld(Code: insertData.Code);
+              if (fc_BUMO) MessageService.SetFld(Bumo: insertData.Bumo);
+              if (fc_MAIN) MessageService.SetFld(MainBumo: insertData.MainBumo);
+              if (fc_VEND) MessageService.SetFld(Vendor: insertData.Vendor);
+              if (fc_HOKAN) MessageService.SetFld(Hokan: insertData.Hokan);
+              if (insertData.FieldExist("MOTO")) MessageService.SetFld(Moto: insertData.Moto);//[表記：24]
+              if (insertData.FieldExist("KCODE")) MessageService.SetFld(KCode: insertData.KCode);
+              if (insertData.FieldExist("NEWCODE")) MessageService.SetFld(NewCode: insertData.NewCode);
+              if (insertData.FieldExist("VCODE")) MessageService.SetFld(VCode: insertData.VCode);
+              if (insertData.FieldExist("NEXTBOMO")) MessageService.SetFld(NextBumo: insertData.NextBumo);
+              if (insertData.FieldExist("NOUBA")) MessageService.SetFld(Nouba: insertData.Nouba);
+              if (insertData.FieldExist("NDATE")) MessageService.SetFld(NDate: insertData.NDate);
+              if (insertData.FieldExist("PDATE")) MessageService.SetFld(PDate: insertData.PDate);
+              if (insertData.FieldExist("DDATE")) MessageService.SetFld(YDate: insertData.DDate);
+              if (insertData.FieldExist("WCODE")) MessageService.SetFld(WCode: insertData.WCode);
+              if (insertData.FieldExist("JCODE")) MessageService.SetFld(JCode: insertData.JCode);
+              if (insertData.FieldExist("CUST")) MessageService.SetFld(Cust: insertData.Cust);
+              if (insertData.FieldExist("KVOL")) MessageService.SetFld(KVol: insertData.KeyVolume);
+              if (insertData.FieldExist("KBAN")) MessageService.SetFld(KBan: insertData.BatchNumber);
               if (MessageService.Check(tbl, out sMsg)) {
                 MessageService.SetVals(ref insertData, keyIndexMap);
               }
@@ -192,7 +192,7 @@ namespace OrderEntry {
             // must match an existing slip on order, branch and batch number, or the row is
             // aborted.
             if (isTranMode && tbl == AppStartup.SlipTbl) {//[表記：25]
-              if (isNullBumo(insertData.Bumo) && isNotNullBumo(insertData.Vendor))
+              if (TextExtensions.isNullBumo(insertData.Bumo) && TextExtensions.isNotNullBumo(insertData.Vendor))
                 insertData.Bumo = insertData.Vendor;
 
               if (TextExtensions.In(uDMode, TDMode.Del, TDMode.Modi)) {
@@ -230,7 +230,7 @@ namespace OrderEntry {
             // order given.
             if (isTranMode && tbl == AppStartup.SActTbl) {
 
-              ActivityValidator JmcUMa_SAct = new ActivityValidator(AppConfig);
+              ActivityValidator JmcUMa_SAct = new ActivityValidator(AppConfig, null, null, null, null);
               // For the listed account classes, unless both settings allow it, a work or material
               // entry is rejected while the linked slip's PSUMI is outside the allowed set. A GKU
               // value of 1 selects the work setting; any other value selects the material setting.
@@ -291,7 +291,7 @@ namespace OrderEntry {
             }
             //----------------------------------------------------- 倉庫間移動処理
             else if (isTranMode && UsePreferredPayableForm) {//注意タイプおよび伝票番号等の関係で全ファイル処理時のみ実行
-              StockTransferProcessor Kham7 = new StockTransferProcessor(AppConfig);
+              StockTransferProcessor Kham7 = new StockTransferProcessor(AppConfig, null);
               List<string> subSet = new List<string>();
               Dialogs.GetFieldRequiredOfEfld(ref subSet, "ASOKO", 0);
               Kham7.MentPAct_ASoko((PActBusiness)(object)insertData, null, uDMode, subSet, "", "", "");

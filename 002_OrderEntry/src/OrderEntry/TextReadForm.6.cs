@@ -167,7 +167,7 @@ namespace OrderEntry
                     AppStartup.MonitorLib.ItemMemory.ClearMemory();
                     SettingStore.WriteKeyChangedTime("XITEM", null);
                     if (tbl == AppStartup.ItemTbl)
-                        MessageService.MML.DKakuKakuList.Clear();
+                        MessageService.FieldWriter.DKakuKakuList.Clear();
                 }
                 else if (tbl == AppStartup.SectTbl)
                 {
@@ -267,13 +267,13 @@ namespace OrderEntry
                                 // After the item update, the pooled price and rounding pairs are
                                 // written row by row by CODE. The list is then cleared so the same
                                 // pairs are not applied twice.
-                                if (tbl == AppStartup.ItemTbl && MessageService.MML.DKakuKakuList.Count > 0)
+                                if (tbl == AppStartup.ItemTbl && MessageService.FieldWriter.DKakuKakuList.Count > 0)
                                 {
-                                    foreach (KeyValuePair<string, RoundingPair> pair in MessageService.MML.DKakuKakuList)
+                                    foreach (KeyValuePair<string, RoundingPair> pair in MessageService.FieldWriter.DKakuKakuList)
                                     {
                                         Database.ExeSQL("update " + AppStartup.ItemTbl + " set DKAKU=" + AppStartup.LedgerDb.ParenthesizeNumber(pair.Value.RoundedValue) + ",KAKU=" + AppStartup.LedgerDb.ParenthesizeNumber(pair.Value.RoundingStep) + AppStartup.LedgerDb.SetInputDate(false) + " where CODE=" + AppStartup.LedgerDb.QuoteValue(pair.Key));
                                     }
-                                    MessageService.MML.DKakuKakuList.Clear();
+                                    MessageService.FieldWriter.DKakuKakuList.Clear();
                                 }
                             }
                         }
@@ -403,20 +403,20 @@ namespace OrderEntry
                                 // mode never carries over to the next.
                                 if (File.Name == ExcludedTableOne)
                                 {
-                                    tbl = AppStartup.Teigi.GetTable("XZAIK").SchmTbl;
+                                    tbl = AppStartup.Teigi.GetTable("XZAIK").SchemaTable;
                                     UseAlternateStockForm = true;
                                 }
                                 else if (File.Name == AlternatePayableKey)
                                 {
-                                    tbl = AppStartup.Teigi.GetTable("XPACT").SchmTbl;
+                                    tbl = AppStartup.Teigi.GetTable("XPACT").SchemaTable;
                                     UsePreferredPayableForm = true;
                                 }
                                 else if (File.Name == PactTableName)
                                 {
-                                    tbl = AppStartup.Teigi.GetTable("XPACT").SchmTbl;
+                                    tbl = AppStartup.Teigi.GetTable("XPACT").SchemaTable;
                                     UseEditPayableForm = true;
                                 }
-                                else tbl = AppStartup.Teigi.GetTable(File.Name).SchmTbl;
+                                else tbl = AppStartup.Teigi.GetTable(File.Name).SchemaTable;
 
                                 AppStartup.Counter.Start(AppStartup.Teigi.GetTable(tbl).TableCaption, 0, "", true);
                                 AppStartup.Counter.CMsg(File.FileName);
@@ -507,8 +507,8 @@ namespace OrderEntry
                                 if (tbl == AppStartup.SlipTbl) SettingStore.ResetLastPOrderSlip(isTranMode);
                                 // The last-used numbers are refreshed from the imported data so
                                 // that new entries continue after the highest imported number.
-                                if (tbl == AppStartup.PickTbl) { AppConfig.LastNumOrderPick = Dialogs.GetMaxOrderNum(Types.Pick); AppConfig.LastNumOrderSPick = Dialogs.GetMaxOrderNum(Types.SPick); }
-                                if (tbl == AppStartup.PaySTbl) AppConfig.LastNumOrderPay = Dialogs.GetMaxOrderNum(Types.Pay);
+                                if (tbl == AppStartup.PickTbl) { AppConfig.LastNumOrderPick = Dialogs.GetMaxOrderNum(17); AppConfig.LastNumOrderSPick = Dialogs.GetMaxOrderNum(29); }
+                                if (tbl == AppStartup.PaySTbl) AppConfig.LastNumOrderPay = Dialogs.GetMaxOrderNum(27);
                                 if (Database.IDTbls.ContainsKey(tbl) && tbl.NotIn(AppStartup.AActTbl, AppStartup.ATrnTbl, AppStartup.GnkLTbl))
                                     SettingStore.SetLastID_ToCont(tbl, false);
                                 AppStartup.Counter.Stop();
@@ -630,9 +630,9 @@ namespace OrderEntry
                     {
                         if (File.Checked)
                         {
-                            if (File.Name == ExcludedTableOne){ tblName = AppStartup.Teigi.GetTable("XZAIK").SchmTbl; }
-                            else if (File.Name == AlternatePayableKey){  tblName = AppStartup.Teigi.GetTable("XPACT").SchmTbl; }
-                            else tblName = AppStartup.Teigi.GetTable(File.Name).SchmTbl;
+                            if (File.Name == ExcludedTableOne){ tblName = AppStartup.Teigi.GetTable("XZAIK").SchemaTable; }
+                            else if (File.Name == AlternatePayableKey){  tblName = AppStartup.Teigi.GetTable("XPACT").SchemaTable; }
+                            else tblName = AppStartup.Teigi.GetTable(File.Name).SchemaTable;
                             if (AppStartup.Teigi.GetTable(tblName).TableKind.NotIn(TTableKind.Master, TTableKind.HaisMst, TTableKind.SrvcMst, TTableKind.Kanri, TTableKind.Shuukei)
                                 && tblName.NotIn(AppStartup.AActTbl, AppStartup.ATrnTbl, AppStartup.UserTbl))
                                 other = false;

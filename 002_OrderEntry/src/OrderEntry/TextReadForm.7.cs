@@ -57,7 +57,7 @@ namespace OrderEntry
                 if (currentTable == AppStartup.SActTbl) {           // 売上実績
 
                     if (TextExtensions.isNotNull(gridData.POrder)) {
-                        ActivityValidator validator = new ActivityValidator(AppConfig);
+                        ActivityValidator validator = new ActivityValidator(AppConfig, null, null, null, null);
 
                         activityTable = new ActivityTable();
                         Database.CopyDt2Dt(gridData, activityTable, null, false, null, true, true);

@@ -1577,7 +1577,7 @@ namespace OrderEntry
                                     }
                                 }
 
-                                if (TranUriageJAct == null) TranUriageJAct = new ActivityValidator(SystemSettings);
+                                if (TranUriageJAct == null) TranUriageJAct = new ActivityValidator(SystemSettings, null, null, null, null);
                                 if (RAct0 == null) RAct0 = new ActTable2();
                                 if (RAct1 == null) RAct1 = new ActTable2();
 
@@ -1633,7 +1633,7 @@ namespace OrderEntry
                                 #region 工事以外の売上計上
                                 AppStartup.CounterForETranRead.CMsg1(MessageTranslator.TransMsg(1612) + DstDa.Code + MessageTranslator.TransMsg(17885) + DstDa.POrder, false);
 
-                                if (TranUriageJAct == null) TranUriageJAct = new ActivityValidator(SystemSettings);
+                                if (TranUriageJAct == null) TranUriageJAct = new ActivityValidator(SystemSettings, null, null, null, null);
                                 if (RAct0 == null) RAct0 = new ActTable2();
                                 if (RAct1 == null) RAct1 = new ActTable2();
 
@@ -1681,7 +1681,7 @@ namespace OrderEntry
                                 AppStartup.CounterForETranRead.CMsg1(MessageTranslator.TransMsg(1612) + DstDa.Code + MessageTranslator.TransMsg(17885) + DstDa.POrder, false);
                                 if (TranSeisanPAct == null)
                                 {
-                                    TranSeisanPAct = new StockTransferProcessor(SystemSettings);
+                                    TranSeisanPAct = new StockTransferProcessor(SystemSettings, null);
                                 }
                                 // The remainder is reset for each record so that a previous
                                 // record's leftover does not trigger a +8 copy here.
@@ -1794,7 +1794,7 @@ namespace OrderEntry
 
                                 TranSeisanHAct.ReadToDataTable_AtoShori_HAct(GotDMd, null, ref HAct1, DstDa);
                                 TranSeisanHAct.MaeShoriHAct(HAct1, GotDMd, out TranSeisanHAct.OrgHActrc, out TranSeisanHAct.HNewRc, HAct0, ref errMsg);
-                                TranSeisanHAct.MentHAct_AInptH(HAct1, GotDMd);
+                                TranSeisanHAct.MentHAct_AInptH(HAct1, GotDMd, false, false);
                                 if (TextExtensions.isNull(DstDa.POrder))
                                 {
                                     DstDa.POrder = HAct1.POrder;
@@ -1911,7 +1911,7 @@ namespace OrderEntry
                                     }
                                     else if (GotDMd == TDMode.Modi)
                                     {
-                                        TranSeibLink.MentSeibanFromRece(ReceOrg2, Rece0, ref ItemMemory, false, seibMd, true);
+                                        TranSeibLink.MentSeibanFromRece(ReceOrg2, Rece0, ref ItemMemory, false, seibMd, true, TDMode.Modi);
                                         TranSeibLink.MentSeibanNDateFromRece(ReceOrg2, Rece0);
                                     }
                                     else
@@ -2105,7 +2105,7 @@ namespace OrderEntry
                                     // DelSeibTrn setting keeps them instead.
                                     AllocationManager.TSeibShoriMode NokosuFlag = AllocationManager.TSeibShoriMode.CancelJitu;
                                     if (SystemSettings.DelSeibTrn) NokosuFlag = AllocationManager.TSeibShoriMode.NokosuJitu;
-                                    TranSeibLink.DeleteSeib(Seib0, NokosuFlag);
+                                    TranSeibLink.DeleteSeib(Seib0, NokosuFlag, false);
                                     Seib0.Delete(true, false);
                                 }
                                 DstDa.AStatus = cAStatus + 1;

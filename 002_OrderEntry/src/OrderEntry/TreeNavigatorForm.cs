@@ -122,11 +122,11 @@ namespace OrderEntry
                     // is set, so a checked state means the tree should now close.
                     if (KaiheiButton.Checked)
                     {
-                        FormHelper.CloseTreeView(NodeTree);
+                        SharedState.Vocabulary.CloseTreeView(NodeTree);
                     }
                     else
                     {
-                        FormHelper.OpenTreeView(NodeTree);
+                        SharedState.Vocabulary.OpenTreeView(NodeTree);
                     }
                 }
         }
@@ -224,19 +224,19 @@ namespace OrderEntry
         }
         private void MenuOpenTreeAll_Click(object sender, EventArgs e)
         {
-            FormHelper.OpenTreeView(NodeTree);
+            SharedState.Vocabulary.OpenTreeView(NodeTree);
         }
         private void MenuCloseTree1_Click(object sender, EventArgs e)
         {
             if (NodeTree.SelectedNode != null)
                 if (NodeTree.SelectedNode != NodeTree.TopNode) NodeTree.SelectedNode.Collapse(true);
                 else //フォームの展開の場合は、全閉じにする
-                    FormHelper.CloseTreeView(NodeTree);
+                    SharedState.Vocabulary.CloseTreeView(NodeTree);
         }
 
         private void MenuCloseTreeAll_Click(object sender, EventArgs e)
         {
-            FormHelper.CloseTreeView(NodeTree);
+            SharedState.Vocabulary.CloseTreeView(NodeTree);
         }
 
         /// <summary>

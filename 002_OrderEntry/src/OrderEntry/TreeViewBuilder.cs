@@ -76,7 +76,7 @@ namespace OrderEntry
         /// anything else, a Seiban item is shifted by 7, and a NoKanri of 1 then overrides even the
         /// Seiban shift.
         /// </summary>
-        public int DesNameMark(string DesName, bool dSeiban, int dDoFukusuu, int dNoKanri, bool dNoKanriByThisOya)
+        public int DesNameMark(string DesName, bool dSeiban, int dDoFukusuu = 0, int dNoKanri = 0, bool dNoKanriByThisOya = false)
         {
             int tMFF = 0;
             int temp;

@@ -28,12 +28,12 @@ namespace OrderEntry
 		{
 			// Does nothing when the list has no record, or when the linked edit's data has no
 			// current row to write into.
-			if (!MainData.ExistRecord || (LinkedEdt!=null && LinkedEdt.Dh!=null && !LinkedEdt.Dh.Database.CurrentExist())) {
+			if (!MainData.ExistRecord || (LinkedEdt!=null && LinkedEdt.dataHost!=null && !LinkedEdt.dataHost.Database.CurrentExist())) {
 				return;
 			} //エディットにフォーカスがあるときは、検索リストから選択し、
 			if (LinkedEdt!=null) {
 				LinkedEdt.SetFocus();
-				if (LinkedEdt.Dh!=null) {
+				if (LinkedEdt.dataHost!=null) {
 					bool Flag=false;
 					// Looks for a visible column bound to the same field as the linked edit, so
 					// the matching value is copied.
@@ -63,7 +63,7 @@ namespace OrderEntry
 					OwnerFrm.TEditDB_Validating(LinkedEdt,cne);
 					System.EventArgs ee=new System.EventArgs();
 					LinkedEdt.CallValidated(ee);
-					LinkedEdt.Dh.MeisaiHyouji();
+					LinkedEdt.dataHost.MeisaiHyouji();
 				}
 				// The lookup closes only when SearchFrmDousa is 0; with any other setting it stays
 				// open for further picks.

@@ -90,7 +90,7 @@ namespace OrderEntry {
 			TabSub.Text=MessageTranslator.TransMsg(4150);
 			PnlBaseSub.Panel1.Visible=false;
 			PnlBaseSub.SplitterDistance=0;
-			PnlBaseSub.Spltr.Visible=false;
+			PnlBaseSub.Splitter.Visible=false;
 			GridUser.ColumnHeadersDefaultCellStyle.WrapMode=DataGridViewTriState.True;
 			GridUser.ColumnHeadersHeightSizeMode=DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 			GridUser.AllowUserToResizeRows=false;

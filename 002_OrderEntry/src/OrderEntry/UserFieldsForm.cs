@@ -53,7 +53,7 @@ namespace OrderEntry
         private void FrmLoad(object sender, EventArgs e)
         {
 
-            FormHelper.SetFill(SPnl, this);
+            SharedState.Vocabulary.SetFill(SPnl, this);
             FldRefresh();
 
             TrVw.ImageList = MainForm6.Instance.ImageForMenu;
@@ -110,7 +110,7 @@ namespace OrderEntry
         public override void TM00_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // The main-button key runs the same handler as clicking Save.
-            if (e.KeyCode == AppStartup.Network.KeyMainBtn) { FormHelper.ClickV(BtnTouroku, ref e); }
+            if (e.KeyCode == AppStartup.Network.KeyMainBtn) { SharedState.Vocabulary.ClickV(BtnTouroku, ref e); }
 
             base.TM00_KeyDown(sender, e);
         }
@@ -141,15 +141,15 @@ namespace OrderEntry
             // The groups are added in a fixed order so that Nodes[0], [1] and [2] below are
             // masters, transactions and management data.
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44766));
-            TrVw.Nodes[0].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_Master);
+            TrVw.Nodes[0].ImageIndex = SharedState.Vocabulary.GetImegeIndex(AppStartup.FileLib.fcN_Master);
             TrVw.Nodes[0].SelectedImageIndex = TrVw.Nodes[0].ImageIndex;
 
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44767));
-            TrVw.Nodes[1].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_Act);
+            TrVw.Nodes[1].ImageIndex = SharedState.Vocabulary.GetImegeIndex(AppStartup.FileLib.fcN_Act);
             TrVw.Nodes[1].SelectedImageIndex = TrVw.Nodes[1].ImageIndex;
 
             TrVw.Nodes.Add(MessageTranslator.TransMsg(44768));
-            TrVw.Nodes[2].ImageIndex = FormHelper.GetImegeIndex(AppStartup.FileLib.fcN_KanriD);
+            TrVw.Nodes[2].ImageIndex = SharedState.Vocabulary.GetImegeIndex(AppStartup.FileLib.fcN_KanriD);
             TrVw.Nodes[2].SelectedImageIndex = TrVw.Nodes[2].ImageIndex;
 
 

@@ -578,7 +578,7 @@ namespace OrderEntry
             // listed column with the row above.
             for (int row = StartRow; row < LastRow; row++)
             {
-                FormHelper.SetNoSeibanRowColor(g, Db, row);
+                ClickInvoker.SetNoSeibanRowColor(g, Db, row);
 
                 // ** １行目は色付けしない **
                 if (row == 0)

@@ -101,7 +101,7 @@ namespace OrderEntry
             }
 
             // 伝票ツリーを呼び出す
-            FormHelper.FormShow(SlipTreeForm.SlipTreeFormType, null, "", AppStartup.FileLib.fcSSlip);
+            SharedState.Vocabulary.FormShow(SlipTreeForm.SlipTreeFormType, null, "", AppStartup.FileLib.fcSSlip);
             SlipTreeForm.Frm.BringToFront();
             SlipTreeForm.Frm.LinkedEdt = null;
             SlipTreeForm.Frm.BtnTekiyou01.Enabled = false;
@@ -110,7 +110,7 @@ namespace OrderEntry
             SlipTreeForm.Frm.OwnerFrm = this;
 
             // BtnPOrder00を押した事にして展開
-            FormHelper.Click(SlipTreeForm.Frm.BtnPOrder00, true);
+            SharedState.Vocabulary.Click(SlipTreeForm.Frm.BtnPOrder00, true);
         }
         public override void PrepareSQL(DataHouseControl Dh, ref string SelectStr, ref string FromStr, ref string WhereStr, ref string UnionStr, ref string OrderByStr)
         {
@@ -569,7 +569,7 @@ namespace OrderEntry
 
                 // After the rebuild, the sub tab opens and shows all rows.
                 TabCntMain.SelectedTab = TabSub;
-                FormHelper.Click(SubDh.BtnAll, true);
+                SharedState.Vocabulary.Click(SubDh.BtnAll, true);
                 SqlHelper.EndTrans(MessageTranslator.TransMsg(3814));
             }
             catch (Exception ex)

@@ -247,7 +247,7 @@ namespace TxServiceTool40
 
         private void CmbLangforSVTool_TextChanged(object sender, EventArgs e)
         {
-            AlneNix.UserSettings.MyLanguage = CmbLangforSVTool.Text;
+            AlneNix.ServiceConfig.MyLanguage = CmbLangforSVTool.Text;
             AlneNix.AppGlobals.FF.Save();
             MsgS(AlneNix.MessageTranslator.TransMsg(35290));
         }
@@ -345,7 +345,7 @@ namespace TxServiceTool40
             // The config path and language are saved before the connection is tried, so they are
             // kept even when the connection fails.
             AlneNix.AppGlobals.FF.ConfigFilePath = EditCfgFolder.Text + @"\TxService41.cfg";
-            AlneNix.UserSettings.MyLanguage = CmbLangforSVTool.Text;
+            AlneNix.ServiceConfig.MyLanguage = CmbLangforSVTool.Text;
             AlneNix.AppGlobals.FF.Save();
             try
             {
