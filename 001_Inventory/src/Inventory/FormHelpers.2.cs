@@ -231,6 +231,10 @@ namespace Inventory
                         {
                             ((RadioButtonGroup)w).WritePos();
                         }
+                        else if (w is DockablePanel)
+                        {
+                            ((DockablePanel)w).WritePos();
+                        }
                         if (isContener(w) && w.HasChildren)
                         {
                             AllWriteControlEnv(w, b);

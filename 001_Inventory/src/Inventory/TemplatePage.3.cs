@@ -87,7 +87,85 @@ namespace Inventory
         /// A hook run after a data panel has read its data; the base version does nothing.
         /// </summary>
         public virtual void AfterGetData(GridEditor Dh) { }
+
+        /// <summary>
+        /// 登録: the base version closes the movable panels left open, except the batch panel
+        /// and panels whose name ends in "_sp".
+        /// </summary>
+        public virtual void On_BtnTouroku_Click(object sender, EventArgs e)
+        {
+            foreach (Control c in Controls)
+            {
+                if (c is DockablePanel && c != DPnlIkkatu && !c.Name.EndsWith("_sp"))
+                {
+                    ((DockablePanel)c).Switch(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 再表示: reads the active data panel again, keeping its grid's sort.
+        /// </summary>
+        public virtual void SaiHyouji(int i = 0)
+        {
+            try
+            {
+                if (!Visible || ActiveDh == null) return;
+                // The sort is taken before the reload, which replaces the grid's rows.
+                string sortedName = ActiveDh.grid.SortedColumn == null ? null : ActiveDh.grid.SortedColumn.Name;
+                SortOrder order = ActiveDh.grid.SortOrder;
+                ActiveDh.GetAllData();
+                if (sortedName != null && order != SortOrder.None && ActiveDh.grid.Columns.Contains(sortedName))
+                {
+                    ActiveDh.grid.Sort(ActiveDh.grid.Columns[sortedName], order == SortOrder.Ascending ? System.ComponentModel.ListSortDirection.Ascending : System.ComponentModel.ListSortDirection.Descending);
+                }
+            }
+            catch (Exception Exc)
+            {
+                Err.Show(MessageTranslator.TransMsg(42334), Exc);
+            }
+        }
         #endregion
+
+        /// <summary>
+        /// The data field of the column whose header is srval, as GetFieldFromGrid gives it. When
+        /// no column has that header, the paired caption is tried: vendor (13968) and its name
+        /// (1741) stand in for each other and then fall back to department (1916) and its name
+        /// (44142); department and its name stand in for each other. srval ends as the caption
+        /// tried last; an empty srval gives "".
+        /// </summary>
+        public string af(GridEditor Dh, ref string srval)
+        {
+            string s = srval;
+            if (srval == "")
+                return "";
+
+            string fTxt = Dh.GetFieldFromGrid(srval);
+            if (fTxt == srval)
+            {
+                if (srval == MessageTranslator.TransMsg(13968) || srval == MessageTranslator.TransMsg(1741))
+                {
+                    srval = s == MessageTranslator.TransMsg(13968) ? MessageTranslator.TransMsg(1741) : MessageTranslator.TransMsg(13968);
+                    fTxt = Dh.GetFieldFromGrid(srval);
+                    if (fTxt == srval)
+                    {
+                        srval = MessageTranslator.TransMsg(1916);
+                        fTxt = Dh.GetFieldFromGrid(srval);
+                    }
+                    if (fTxt == srval)
+                    {
+                        srval = MessageTranslator.TransMsg(44142);
+                        fTxt = Dh.GetFieldFromGrid(srval);
+                    }
+                }
+                else if (srval == MessageTranslator.TransMsg(1916) || srval == MessageTranslator.TransMsg(44142))
+                {
+                    srval = srval == MessageTranslator.TransMsg(1916) ? MessageTranslator.TransMsg(44142) : MessageTranslator.TransMsg(1916);
+                    fTxt = Dh.GetFieldFromGrid(srval);
+                }
+            }
+            return fTxt;
+        }
 
         #region カーソル
         public void MouseHG()

@@ -363,13 +363,13 @@ namespace AlneNix
 			System.Action ErrQuery = null;
 			ErrQuery = new System.Action(() =>
 			{
-				SeikRepo.Insert();
-				SeikRepo.SetPV("CODE", KCode);
-				SeikRepo.SetPV("SKUBU", 11);
-				SeikRepo.SetPV("BUMO", KBumo);
-				SeikRepo.SetPV("NEXTBUMO", KNBumo);
-				SeikRepo.SetPV("INPUTDATE", TextExtensions.Now);
-				SeikRepo.SetPV("INPUTUSER", AppGlobals.MyUserID);
+				SeikRepo.AddRow();
+				SeikRepo.SetVal("CODE", KCode);
+				SeikRepo.SetVal("SKUBU", 11);
+				SeikRepo.SetVal("BUMO", KBumo);
+				SeikRepo.SetVal("NEXTBUMO", KNBumo);
+				SeikRepo.SetVal("INPUTDATE", TextExtensions.Now);
+				SeikRepo.SetVal("INPUTUSER", AppGlobals.MyUserID);
 				SeikRepo.Post(true, false, true);
 				Error_num++;
 			});
@@ -581,12 +581,12 @@ namespace AlneNix
 			System.Action ErrQuery = null;
 			ErrQuery = new System.Action(() =>
 			{
-				SeikRepo.Insert();
-				SeikRepo.SetPV("CODE", KCode);
-				SeikRepo.SetPV("SKUBU", 11);
-				SeikRepo.SetPV("BUMO", KBumo);
-				SeikRepo.SetPV("NEXTBUMO", KNBumo);
-				SeikRepo.SetPV("INPUTDATE", TextExtensions.Now);
+				SeikRepo.AddRow();
+				SeikRepo.SetVal("CODE", KCode);
+				SeikRepo.SetVal("SKUBU", 11);
+				SeikRepo.SetVal("BUMO", KBumo);
+				SeikRepo.SetVal("NEXTBUMO", KNBumo);
+				SeikRepo.SetVal("INPUTDATE", TextExtensions.Now);
 				SeikRepo.Post(true, false, true);
 				Error_num++;
 			});

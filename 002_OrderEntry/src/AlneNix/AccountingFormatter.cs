@@ -239,13 +239,10 @@ namespace AlneNix
             SeikTable C;
             TItemMemoryRc M = default(TItemMemoryRc);
 
-            Func<TSeikRc, TSeikRc, TSeikRc> Addr = (x, y) => x.Addr(y, tPoint, Calendar);
-            Action<TSeikRc> CopyMain = (TSeikRc x) => x.CopySeikTo(ref memoryCache.SeikMemory.Main2);
-            Action<TSeikRc, TSeikRc> MopMain = (x, y) =>
-            {
-                y.CopySeikTo(ref memoryCache.SeikMemory.Main2);
-                x.CopySeikTo(ref memoryCache.SeikMemory.WhenCdateChanging);
-            };
+            SeikMerger Merger = new SeikMerger { StartIndex = tPoint, Hokan = dHokan, NextBumo = dNextBumo, Owner = this };
+            Func<TSeikRc, TSeikRc, TSeikRc> Addr = (x, y) => Merger.Accumulate(x, y);
+            Action<TSeikRc> CopyMain = (TSeikRc x) => Merger.InsertSeikRow(x);
+            Action<TSeikRc, TSeikRc> MopMain = (x, y) => Merger.UpdateSeikRow(x, y);
 
             string NextBumoStr;
             string HokanWhereStr;
@@ -421,8 +418,8 @@ namespace AlneNix
                     Stock.PV[a] = Stock.PV[a - 1] + Order.PV[a] + Nyuko.PV[a] + Syukko.PV[a] + Uri.PV[a];
                 }
 
-                // A matching code means the existing stock record is updated, with its old values
-                // kept for the date-change handling; otherwise the new record replaces Main2.
+                // A matching code means the existing stock row is updated in the periods that
+                // changed; otherwise the new stock row is inserted.
                 if (Main1.Code == Stock.Code)
                 {
                     MopMain(Main1, Stock);

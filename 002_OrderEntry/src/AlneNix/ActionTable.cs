@@ -42,7 +42,7 @@ namespace AlneNix
             Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // The check allows only 0 or 9, and the choice list offers the same two values. A new
             // value must be added to both places.
-            ReceiptExclusion.SetField(MessageTranslator.TransMsg(45172), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, ReceiptExclusion.Name + " in (0,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(9, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32158), null, null);
+            NyukinJyogai.SetField(MessageTranslator.TransMsg(45172), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, NyukinJyogai.Name + " in (0,9)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(9, "", "") }, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32158), null, null);
             HPrice.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(12992), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZTank, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13794), null, "");
             // Dates in this table are stored as strings of length 9, not as date columns.
             IDate.SetField(MessageTranslator.TransMsg(3258), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
@@ -152,7 +152,7 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef ReceiptExclusion = new FieldDef();
+        public FieldDef NyukinJyogai = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -239,9 +239,9 @@ namespace AlneNix
             // The log fields are set before base.setFieldAll, so they are defined ahead of every
             // inherited transaction field. LogId auto-increments, so a log row can be inserted
             // without supplying it.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
             // The mark class is a 2-character string that cannot be null.
-            MarkClass.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // OrgDate is required and is the first column of the log's primary key.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
@@ -253,11 +253,11 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef LogId = new FieldDef();
+        public FieldDef LID = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef MarkClass = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -295,7 +295,7 @@ namespace AlneNix
 
             // OrgDate plus LogId is the only key, and the auto-increment LogId keeps each log row
             // distinct.
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
             // The list is rebuilt only from the log key set above.
             setIndexList();

@@ -348,7 +348,7 @@ namespace AlneNix
                             }
                         }
 
-                        if (link.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda) + " and " + Database.MakePOrderEStr(ctx.SlipData.POrder, ctx.SlipData.PEda, "")))
+                        if (link.GetSQL("select * from " + AppStartup.LnkPTbl + " where " + Database.MakeSeibEStr(NewSeibRc.Seiban, NewSeibRc.BEda) + " and " + Database.MakePOrderEStr(ctx.SlipData.POrder, ctx.SlipData.ProcessBranch, "")))
                         {
                             // The link row is deleted when the move would leave it at zero or
                             // less, instead of being posted with a non-positive volume.
@@ -390,8 +390,8 @@ namespace AlneNix
                         }
                         else
                         {
-                            ctx.SlipData.KVol = ctx.NewSlip.KVol;
-                            ctx.SlipData.HVol = ctx.NewSlip.HVol;
+                            ctx.SlipData.KeyVolume = ctx.NewSlip.KVol;
+                            ctx.SlipData.HVolume = ctx.NewSlip.HVol;
                         }
 
                         

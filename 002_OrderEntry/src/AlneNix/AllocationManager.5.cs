@@ -75,7 +75,7 @@ namespace AlneNix
 				// the delta that produced it.
 				AppStartup.Err.Exit(MessageTranslator.TransMsg(36227) + "\r\n" + MessageTranslator.TransMsg(36228) + "\r\n" + MessageTranslator.TransMsg(36229) + "\r\n" + Database.MakeCodePOrderEKMsg(slip.Code, slip.POrder, slip.PEda, slip.KBan) + "\r\n" + MessageTranslator.TransMsg(36270) + orgSlip.HVol.ToString() + MessageTranslator.TransMsg(36271) + hVolDiff.ToString());
 			}
-			if (context.maw.TJitu == 0m || !isKaijyo)
+			if (context.maw.ActualQuantity == 0m || !isKaijyo)
 			{
 				// Issued volume never drops below the excess. Example: newHVol 3 with excess 5
 				// stores 5.

@@ -187,6 +187,31 @@ namespace AlneNix
 		}
 		#endregion
 
+		#region 受注からの製番作成
+		/// <summary>
+		/// The way seibans are made from received orders, from the setting MakeSeibanAut (as the
+		/// delivery screen maps it): 0 SeibanAuto, 9 SeibanAutoAut, 1 SeibanKakunin, 2
+		/// NoHikiMakeSeiban, 3 ProjAuto, 4 HikiateAuto, 5 ManualHikiate, 6 DontCare, 8 AutoChoose,
+		/// any other ProjHikiate. FromText is taken as the callers pass it.
+		/// </summary>
+		public TMakeSeibanMode GetMakeSeibanMode(bool FromText = false)
+		{
+			switch (ConfigSettings.MakeSeibanAut)
+			{
+				case 0: return TMakeSeibanMode.SeibanAuto;
+				case 9: return TMakeSeibanMode.SeibanAutoAut;
+				case 1: return TMakeSeibanMode.SeibanKakunin;
+				case 2: return TMakeSeibanMode.NoHikiMakeSeiban;
+				case 3: return TMakeSeibanMode.ProjAuto;
+				case 4: return TMakeSeibanMode.HikiateAuto;
+				case 5: return TMakeSeibanMode.ManualHikiate;
+				case 6: return TMakeSeibanMode.DontCare;
+				case 8: return TMakeSeibanMode.AutoChoose;
+				default: return TMakeSeibanMode.ProjHikiate;
+			}
+		}
+		#endregion
+
 		#region 見積計画(PROJ)の日付と税
 		/// <summary>
 		/// The dates of a project row worked back from the date OyaPDate that it must be ready by,
@@ -228,6 +253,73 @@ namespace AlneNix
 				Database.GetTax(Proj.Vendor, 1, Proj.Price, Proj.KVol, Proj.Price * Proj.KVol, ConfigSettings.Tax, "", out tax);
 			}
 			return tax;
+		}
+		#endregion
+
+		#region 見積計画(PROJ)の画面から呼ばれるもの
+		/// <summary>
+		/// The head of the codes made for the items of seiban Seiban: the seiban and the separator
+		/// CodeHeadKugiri.
+		/// </summary>
+		public string MakeCodeHead(string Seiban, string Name, int ItemKubu)
+		{
+			return Seiban + ConfigSettings.CodeHeadKugiri;
+		}
+
+		/// <summary>
+		/// A new item code for seiban Seiban: its head (MakeCodeHead) and the next number after the
+		/// highest number that the item heads (HEAD) already have under it.
+		/// </summary>
+		public string MakeNewCode(string Seiban, string Name, int ItemKubu)
+		{
+			string head = MakeCodeHead(Seiban, Name, ItemKubu);
+			int max = 0;
+			using (System.Data.Common.DbCommand cmd = Database.MakeParamCommand("select CODE from " + AppStartup.HeadTbl + " where CODE like {0}", head + "%"))
+			using (System.Data.Common.DbDataReader r = cmd.ExecuteReader())
+			{
+				while (r.Read())
+				{
+					string code = Convert.ToString(r[0]);
+					int n;
+					if (code.Length > head.Length && int.TryParse(code.Substring(head.Length), out n) && n > max)
+					{
+						max = n;
+					}
+				}
+			}
+			return head + (max + 1).ToString();
+		}
+
+		/// <summary>
+		/// The upkeep of the project rows from their slips after a slip changed. What it did is not
+		/// in the code, so it changes nothing.
+		/// </summary>
+		public void MentProjBySlip(string Seiban, int BEda, int JEda, int Mode, bool DoMent, List<TMentRc> MentList, decimal Vol1, decimal Vol2,
+			List<TMentRc> JogaiList = null, Dictionary<string, decimal> MaxHVolList = null)
+		{
+		}
+
+		/// <summary>The mode that MentProjBySlip takes for a project status; see MentProjBySlip.</summary>
+		public int Taishou_from_PStatus(int PStatus)
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// The check of a new or changed seiban row before it is written. What it checked is not in
+		/// the code, so it passes every row.
+		/// </summary>
+		public void CheckNewSeib(DataRowEditor SeibData, bool FromProj)
+		{
+		}
+
+		/// <summary>
+		/// The field check of a project row in the project screen. What it checked is not in the
+		/// code, so it accepts every value.
+		/// </summary>
+		public bool CheckProj(DataRowEditor AllData, string FName, object FVal, SlipProcessor Closer, ref string ErrStr, ref TProjRc MasterMentRc)
+		{
+			return true;
 		}
 		#endregion
 

@@ -847,7 +847,7 @@ namespace AlneNix
         public bool KoukiScattFuka { get { return PP.KoukiScattFuka.BoolVal; } set { PP.KoukiScattFuka.BoolVal = value; } }
         public string KoutTriggerExceptFld { get { return PP.KoutTriggerExceptFld.TxtVal; } set { PP.KoutTriggerExceptFld.TxtVal = value; } }
         public int KouteiType { get { return PP.KouteiType.IntVal; } set { PP.KouteiType.IntVal = value; } }
-        public bool KuriageByHoliday { get { return PP.KuriageByHoliday.BoolVal; } set { PP.KuriageByHoliday.BoolVal = value; } }
+        public int KuriageByHoliday { get { return PP.KuriageByHoliday.IntVal; } set { PP.KuriageByHoliday.IntVal = value; } }
         public bool KuriageTaniKouki { get { return PP.KuriageTaniKouki.BoolVal; } set { PP.KuriageTaniKouki.BoolVal = value; } }
         public int LBaiTblHokanNissuu { get { return PP.LBaiTblHokanNissuu.IntVal; } set { PP.LBaiTblHokanNissuu.IntVal = value; } }
         public int LBnkTblHokanNissuu { get { return PP.LBnkTblHokanNissuu.IntVal; } set { PP.LBnkTblHokanNissuu.IntVal = value; } }
@@ -995,7 +995,7 @@ namespace AlneNix
         public int Maxb { get { return PP.Maxb.IntVal; } set { PP.Maxb.IntVal = value; } }
         public int Maxtempfilesize { get { return PP.Maxtempfilesize.IntVal; } set { PP.Maxtempfilesize.IntVal = value; } }
         public bool MemoMotoOrder { get { return PP.MemoMotoOrder.BoolVal; } set { PP.MemoMotoOrder.BoolVal = value; } }
-        public bool MentBumoUwagaki { get { return PP.MentBumoUwagaki.BoolVal; } set { PP.MentBumoUwagaki.BoolVal = value; } }
+        public int MentBumoUwagaki { get { return PP.MentBumoUwagaki.IntVal; } set { PP.MentBumoUwagaki.IntVal = value; } }
         public bool MentKensZaikByJitu { get { return PP.MentKensZaikByJitu.BoolVal; } set { PP.MentKensZaikByJitu.BoolVal = value; } }
         public bool MentMaeKouteiSeib { get { return PP.MentMaeKouteiSeib.BoolVal; } set { PP.MentMaeKouteiSeib.BoolVal = value; } }
         public bool MentSlipResetTank { get { return PP.MentSlipResetTank.BoolVal; } set { PP.MentSlipResetTank.BoolVal = value; } }
@@ -1418,7 +1418,7 @@ namespace AlneNix
         public string TankTriggerExceptFld { get { return PP.TankTriggerExceptFld.TxtVal; } set { PP.TankTriggerExceptFld.TxtVal = value; } }
         public int TankaCheckForTourokuSlip { get { return PP.TankaCheckForTourokuSlip.IntVal; } set { PP.TankaCheckForTourokuSlip.IntVal = value; } }
         public int TankaH { get { return PP.TankaH.IntVal; } set { PP.TankaH.IntVal = value; } }
-        public bool TankaHJika { get { return PP.TankaHJika.BoolVal; } set { PP.TankaHJika.BoolVal = value; } }
+        public int TankaHJika { get { return PP.TankaHJika.IntVal; } set { PP.TankaHJika.IntVal = value; } }
         public decimal Tax { get { return PP.Tax.DcmVal; } set { PP.Tax.DcmVal = value; } }
         public int Tax45 { get { return PP.Tax45.IntVal; } set { PP.Tax45.IntVal = value; } }
         public string TeikTriggerExceptFld { get { return PP.TeikTriggerExceptFld.TxtVal; } set { PP.TeikTriggerExceptFld.TxtVal = value; } }
@@ -1448,7 +1448,7 @@ namespace AlneNix
         public bool UseDropDownList { get { return PP.UseDropDownList.BoolVal; } set { PP.UseDropDownList.BoolVal = value; } }
         public bool UseFukusuuCurre { get { return PP.UseFukusuuCurre.BoolVal; } set { PP.UseFukusuuCurre.BoolVal = value; } }
         public bool UseItemPeriodVol { get { return PP.UseItemPeriodVol.BoolVal; } set { PP.UseItemPeriodVol.BoolVal = value; } }
-        public bool UseItemVendorKout { get { return PP.UseItemVendorKout.BoolVal; } set { PP.UseItemVendorKout.BoolVal = value; } }
+        public int UseItemVendorKout { get { return PP.UseItemVendorKout.IntVal; } set { PP.UseItemVendorKout.IntVal = value; } }
         public int UseItemVendorTank { get { return PP.UseItemVendorTank.IntVal; } set { PP.UseItemVendorTank.IntVal = value; } }
         public bool UseMemorySeiban_Item { get { return PP.UseMemorySeiban_Item.BoolVal; } set { PP.UseMemorySeiban_Item.BoolVal = value; } }
         public bool UseMemorySeiban_Prts { get { return PP.UseMemorySeiban_Prts.BoolVal; } set { PP.UseMemorySeiban_Prts.BoolVal = value; } }
@@ -1476,7 +1476,7 @@ namespace AlneNix
         public bool UseZaikInDelv { get { return PP.UseZaikInDelv.BoolVal; } set { PP.UseZaikInDelv.BoolVal = value; } }
         public string UserFMRP { get { return PP.UserFMRP.TxtVal; } set { PP.UserFMRP.TxtVal = value; } }
         public string UserFuku { get { return PP.UserFuku.TxtVal; } set { PP.UserFuku.TxtVal = value; } }
-        public bool UserGroupChngHouhou { get { return PP.UserGroupChngHouhou.BoolVal; } set { PP.UserGroupChngHouhou.BoolVal = value; } }
+        public int UserGroupChngHouhou { get { return PP.UserGroupChngHouhou.IntVal; } set { PP.UserGroupChngHouhou.IntVal = value; } }
         public int V45 { get { return PP.V45.IntVal; } set { PP.V45.IntVal = value; } }
         public int VendorGroup { get { return PP.VendorGroup.IntVal; } set { PP.VendorGroup.IntVal = value; } }
         public int WCodeLen { get { return PP.WCodeLen.IntVal; } set { PP.WCodeLen.IntVal = value; } }

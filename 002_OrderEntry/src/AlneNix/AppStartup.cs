@@ -656,6 +656,18 @@ namespace AlneNix
             }
         }
 
+        /// <summary>
+        /// The detail table whose rows are told apart by an extra EDA column (DataHouseControl
+        /// .MakeWhereStr). No table of the schema (Teigi) has an EDA column, so there is none: null.
+        /// </summary>
+        static public string MeisTbl
+        {
+            get
+            {
+                return null;
+            }
+        }
+
 
         static public string KanpTbl
         {

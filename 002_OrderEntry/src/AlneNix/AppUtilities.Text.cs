@@ -403,11 +403,16 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// 数字だけを残す
+        /// 数値の文字（数字、小数点、先頭の符号）だけを残す。"2024-04-15" は "20240415"、"-12.50" はそのまま
         /// </summary>
         public string NumOnly(string str)
         {
-            return new string((str ?? "").Where(char.IsDigit).ToArray());
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in str ?? "")
+            {
+                if (char.IsDigit(c) || c == '.' || (c == '-' && sb.Length == 0)) { sb.Append(c); }
+            }
+            return sb.ToString();
         }
 
         /// <summary>
@@ -488,6 +493,11 @@ namespace AlneNix
         public string XBool(bool b) { return b.ToString(); }
 
         public string OnOff(bool b) { return b ? "ON" : "OFF"; }
+
+        /// <summary>
+        /// OnOff(bool) の逆："ON" を真とする（マクロに書いた値を読み戻す）
+        /// </summary>
+        public bool OnOff(string s) { return s == OnOff(true); }
 
         /// <summary>
         /// "1","TRUE","ON" などを真とする

@@ -24,8 +24,8 @@ namespace AlneNix
             // The check expression and the choice list must hold the same values. Adding a value
             // to one without the other lets the screen offer a value the database rejects, or the
             // reverse.
-            this.TaxHeader.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44415), TFieldKind.UnKind, TFieldType.Unknown
-                 , 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.TaxHeader.Name + " in (0,1,2)", "", TFieldTp.tpNon
+            this.TaxH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44415), TFieldKind.UnKind, TFieldType.Unknown
+                 , 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.TaxH.Name + " in (0,1,2)", "", TFieldTp.tpNon
                  , 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(0, MessageTranslator.TransMsg(44416), "")
         , new ChoiceItem(1, MessageTranslator.TransMsg(44417), "")
@@ -71,13 +71,13 @@ namespace AlneNix
                  , "", "", TFieldTp.tpJBGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(10150), null);
             // The three rounding choices are -1, 0 and 1, and the check allows exactly these.
             // FractionTax uses the same values, with its own caption for 0.
-            this.FractionAmount.SetField(MessageTranslator.TransMsg(24356), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionAmount.Name + " in (-1,0,1)"
+            this.HasuuGaku.SetField(MessageTranslator.TransMsg(24356), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.HasuuGaku.Name + " in (-1,0,1)"
                 , "", TFieldTp.tpNon, 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
         , new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
         , new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")}
                  , System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            this.FractionTax.SetField(MessageTranslator.TransMsg(24357), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.FractionTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon
+            this.HasuuTax.SetField(MessageTranslator.TransMsg(24357), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, this.HasuuTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon
                 , 0, new System.Collections.Generic.List<ChoiceItem>() {
         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
         , new ChoiceItem(0, MessageTranslator.TransMsg(32134), "")
@@ -89,9 +89,9 @@ namespace AlneNix
                  , 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             this.Hito.SetFieldFromField(Teigi.Sect.Hito, MessageTranslator.TransMsg(3194), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon
                  , 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
-            this.Telephone.SetFieldFromField(Teigi.Sect.Tel, MessageTranslator.TransMsg(3195), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
+            this.Tel.SetFieldFromField(Teigi.Sect.Tel, MessageTranslator.TransMsg(3195), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
                 , System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
-            this.FaxNumber.SetFieldFromField(Teigi.Sect.Fax, MessageTranslator.TransMsg(3196), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
+            this.Fax.SetFieldFromField(Teigi.Sect.Fax, MessageTranslator.TransMsg(3196), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null
                 , System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             // The range starts at 0 here, unlike SkyTermsD, which starts at 1. The default of 31
             // is the upper bound.
@@ -103,9 +103,9 @@ namespace AlneNix
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(952), null);
             this.Zip.SetFieldFromField(Teigi.Sect.Zip, MessageTranslator.TransMsg(3200), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon
                 , 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
-            this.Address1.SetFieldFromField(Teigi.Sect.Adr1, MessageTranslator.TransMsg(3201), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon
+            this.Adr1.SetFieldFromField(Teigi.Sect.Adr1, MessageTranslator.TransMsg(3201), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon
                 , 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
-            this.Address2.SetFieldFromField(Teigi.Sect.Adr2, MessageTranslator.TransMsg(3202), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0
+            this.Adr2.SetFieldFromField(Teigi.Sect.Adr2, MessageTranslator.TransMsg(3202), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0
                 , null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null);
             this.Mail.SetFieldFromField(Teigi.Sect.Mail, MessageTranslator.TransMsg(7615), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0
                  , null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(957), null);
@@ -144,7 +144,7 @@ namespace AlneNix
         public FieldDef Cust = new FieldDef();
         public FieldDef SkyTermsM = new FieldDef();
         public FieldDef SkyTermsD = new FieldDef();
-        public FieldDef TaxHeader = new FieldDef();
+        public FieldDef TaxH = new FieldDef();
         public FieldDef CName = new FieldDef();
         public FieldDef DesName = new FieldDef();
         public FieldDef DesNameGenp = new FieldDef();
@@ -153,20 +153,20 @@ namespace AlneNix
         public FieldDef YLead = new FieldDef();
         public FieldDef DelNaijiKikan = new FieldDef();
         public FieldDef OverTake = new FieldDef();
-        public FieldDef FractionAmount = new FieldDef();
-        public FieldDef FractionTax = new FieldDef();
+        public FieldDef HasuuGaku = new FieldDef();
+        public FieldDef HasuuTax = new FieldDef();
         public FieldDef BunrC = new FieldDef();
         public FieldDef Busho = new FieldDef();
         public FieldDef Hito = new FieldDef();
-        public FieldDef Telephone = new FieldDef();
-        public FieldDef FaxNumber = new FieldDef();
+        public FieldDef Tel = new FieldDef();
+        public FieldDef Fax = new FieldDef();
         public FieldDef Sime = new FieldDef();
         public FieldDef LastSimeDate = new FieldDef();
         public FieldDef Kamoku = new FieldDef();
         public FieldDef Curre = new FieldDef();
         public FieldDef Zip = new FieldDef();
-        public FieldDef Address1 = new FieldDef();
-        public FieldDef Address2 = new FieldDef();
+        public FieldDef Adr1 = new FieldDef();
+        public FieldDef Adr2 = new FieldDef();
         public FieldDef Mail = new FieldDef();
         public FieldDef Note = new FieldDef();
         public FieldDef SysNote = new FieldDef();
@@ -195,7 +195,7 @@ namespace AlneNix
         {
             LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null
                 , System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null);
-            MiscCategory.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null
                 , System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null);
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", ""
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null);
@@ -216,7 +216,7 @@ namespace AlneNix
         }
 
         public FieldDef LID = new FieldDef();
-        public FieldDef MiscCategory = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public CustomerMasterLog(SqlBuilder dbLib) : base(dbLib)

@@ -30,17 +30,17 @@ namespace AlneNix
 			Nouba.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			Hokan.SetField(MessageTranslator.TransMsg(3361), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9965), null, null);
 			SOrder.SetField(MessageTranslator.TransMsg(3315), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1082), null, null);
-			SalesBranchNo.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, "");
+			SEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, "");
 			// Division is a required integer key field with a default of 0.
-			Division.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958), null, null);
+			Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9958), null, null);
 			FDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(3369), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(38481), null, "");
 			// InventoryVolume is required on input (NullNG) but allowed to be null in the database
 			// (NullOK).
-			InventoryVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+			KVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 			// The check expression makes the database reject a LotSize of zero or less; the
 			// default is 1.
-			LotSize.SetFieldFromField(Teigi.Item.LotS, MessageTranslator.TransMsg(39585), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotSize.Name + " >0 ", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(960), null, "");
-			PlannedVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38318), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
+			LotS.SetFieldFromField(Teigi.Item.LotS, MessageTranslator.TransMsg(39585), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotS.Name + " >0 ", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(960), null, "");
+			PVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38318), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 			Bara.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38482), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpIVol, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
 			// The check expression makes the database reject a negative volume; zero is allowed.
 			Volume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38304), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Volume.Name + ">=0", null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(38305), null, "");
@@ -59,9 +59,9 @@ namespace AlneNix
 
 			// The unique key is VOrder, SOrder and SalesBranchNo, so two rows may share SOrder and
 			// SalesBranchNo only if their VOrder differs.
-			PrimaryIndex = new IndexDef(new FieldDef[] { VOrder, SOrder, SalesBranchNo }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { VOrder, SOrder, SEda }, true);
 			// A non-unique index on SOrder and SalesBranchNo, for lookups that do not know VOrder.
-			Index1 = new IndexDef(new FieldDef[] { SOrder, SalesBranchNo }, false);
+			Index1 = new IndexDef(new FieldDef[] { SOrder, SEda }, false);
 
 			// Call this only after PrimaryIndex and Index1 are assigned, so that both are included
 			// in the index list.
@@ -83,17 +83,17 @@ namespace AlneNix
 		/// <summary>製造番号</summary>
 		public FieldDef SOrder = new FieldDef();
 		/// <summary>枝番</summary>
-		public FieldDef SalesBranchNo = new FieldDef();
+		public FieldDef SEda = new FieldDef();
 		/// <summary>分割番号</summary>
-		public FieldDef Division = new FieldDef();
+		public FieldDef Bun = new FieldDef();
 		/// <summary>日付</summary>
 		public FieldDef FDate = new FieldDef();
 		/// <summary>在庫数量</summary>
-		public FieldDef InventoryVolume = new FieldDef();
+		public FieldDef KVol = new FieldDef();
 		/// <summary>ロットサイズ</summary>
-		public FieldDef LotSize = new FieldDef();
+		public FieldDef LotS = new FieldDef();
 		/// <summary>予定数量</summary>
-		public FieldDef PlannedVolume = new FieldDef();
+		public FieldDef PVol = new FieldDef();
 		/// <summary>バラ数</summary>
 		public FieldDef Bara = new FieldDef();
 		/// <summary>入力値(数量)</summary>
@@ -132,8 +132,8 @@ namespace AlneNix
 		{
 			// LogId is filled by the database as an auto-increment value, so it may be empty on
 			// input (NullOK) but is never null once stored.
-			LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-			Kubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+			LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+			MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 			OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
 			// Log-only fields (LogId, Kubun, OrgDate) are defined before the inherited load
@@ -155,7 +155,7 @@ namespace AlneNix
 			Index1 = null;
 			// Each log row is keyed by processing date plus the auto-increment log id, so repeated
 			// entries for one order stay distinct.
-			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
 			// Must run after PrimaryIndex is replaced and Index1 cleared, otherwise the index list
 			// would still carry the base table's indexes.
@@ -163,9 +163,9 @@ namespace AlneNix
 		}
 
 		/// <summary>ログID</summary>
-		public FieldDef LogId = new FieldDef();
+		public FieldDef LID = new FieldDef();
 		/// <summary>区分</summary>
-		public FieldDef Kubun = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		/// <summary>処理日</summary>
 		public FieldDef OrgDate = new FieldDef();
 
@@ -238,8 +238,8 @@ namespace AlneNix
 			PField.SetField(MessageTranslator.TransMsg(7847), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			XPos.SetField(MessageTranslator.TransMsg(13782), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			YPos.SetField(MessageTranslator.TransMsg(13783), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Width.SetField(MessageTranslator.TransMsg(4827), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-			Height.SetField(MessageTranslator.TransMsg(13784), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Wid.SetField(MessageTranslator.TransMsg(4827), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Hei.SetField(MessageTranslator.TransMsg(13784), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			FSize.SetField(MessageTranslator.TransMsg(1412), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			Color.SetField(MessageTranslator.TransMsg(12884), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			Note.SetField(MessageTranslator.TransMsg(2332), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
@@ -279,9 +279,9 @@ namespace AlneNix
 		/// <summary>オブジェクトY座標</summary>
 		public FieldDef YPos = new FieldDef();
 		/// <summary>オブジェクト幅</summary>
-		public FieldDef Width = new FieldDef();
+		public FieldDef Wid = new FieldDef();
 		/// <summary>オブジェクト高さ</summary>
-		public FieldDef Height = new FieldDef();
+		public FieldDef Hei = new FieldDef();
 		/// <summary>文字サイズ</summary>
 		public FieldDef FSize = new FieldDef();
 		/// <summary>色</summary>
@@ -315,8 +315,8 @@ namespace AlneNix
 		/// </summary>
 		public override void setFieldAll()
 		{
-			LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-			Kubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+			LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+			MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 			OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
 			base.setFieldAll();
@@ -337,15 +337,15 @@ namespace AlneNix
 			Index3 = null;
 			// Unique on processing date and log id only, so the same transaction can be logged any
 			// number of times.
-			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
 			setIndexList();
 		}
 
 		/// <summary>ログID</summary>
-		public FieldDef LogId = new FieldDef();
+		public FieldDef LID = new FieldDef();
 		/// <summary>区分</summary>
-		public FieldDef Kubun = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		/// <summary>処理日</summary>
 		public FieldDef OrgDate = new FieldDef();
 
@@ -402,8 +402,8 @@ namespace AlneNix
 		/// </summary>
 		public override void setFieldAll()
 		{
-			LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-			Kubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+			LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+			MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 			OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
 			base.setFieldAll();
@@ -424,15 +424,15 @@ namespace AlneNix
 			Index3 = null;
 			Index4 = null;
 			// The log key replaces the order-based primary key of the base table.
-			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
 			setIndexList();
 		}
 
 		/// <summary>ログID</summary>
-		public FieldDef LogId = new FieldDef();
+		public FieldDef LID = new FieldDef();
 		/// <summary>区分</summary>
-		public FieldDef Kubun = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		/// <summary>処理日</summary>
 		public FieldDef OrgDate = new FieldDef();
 

@@ -25,7 +25,7 @@ namespace AlneNix
             NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
             // The check limits the group class to 'ODN' or 'CRT', the two values in the choice
             // list. A new value must go into both places.
-            GroupClass.SetField(MessageTranslator.TransMsg(9992), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullNG, TNotNull.NullNG, " GKUBU in ('ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem("ODN", MessageTranslator.TransMsg(32410), ""), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411),"") }, ImeMode.NoControl, "", null, null, "", null, null);
+            GKubu.SetField(MessageTranslator.TransMsg(9992), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullNG, TNotNull.NullNG, " GKUBU in ('ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem("ODN", MessageTranslator.TransMsg(32410), ""), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411),"") }, ImeMode.NoControl, "", null, null, "", null, null);
             Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
             SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
         }
@@ -65,7 +65,7 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef GroupClass = new FieldDef();
+        public FieldDef GKubu = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>

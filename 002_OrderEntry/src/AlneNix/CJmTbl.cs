@@ -28,18 +28,18 @@ namespace AlneNix
             Vendor.SetFieldFromField(Teigi.Denp.Vendor, MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode,   0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
             // The field must be entered (NullNG), but the column itself allows null (NullOK), and
             // the default is 0.
-            ActualQty.SetFieldFromField(Teigi.Denp.KVol,   MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1034), null, "");
+            KVol.SetFieldFromField(Teigi.Denp.KVol,   MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1034), null, "");
             // ActualQtyInitial and WorkQty reuse the KVol definition of ActualQty, but unlike
             // ActualQty they are optional.
-            ActualQtyInitial.SetFieldFromField(Teigi.Denp.KVol,   MessageTranslator.TransMsg(7644), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1034), null, "");  //累計検収数
-             WorkQty.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(12627), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12627), null, "");
+            KVol0.SetFieldFromField(Teigi.Denp.KVol,   MessageTranslator.TransMsg(7644), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1034), null, "");  //累計検収数
+             WVol.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(12627), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12627), null, "");
             // This check uses the literal column names TJITU and KVOL instead of building them
             // from the field names. Renaming either column breaks the check silently. It limits
             // the paid-out total to at most the remaining quantity.
-            ActualTotal.SetFieldFromField(Teigi.SAct.Jitu,   MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "(TJITU<=KVOL)", "", TFieldTp.tpNon,  0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1037), null, "");  //終了払済計上数
+            TJitu.SetFieldFromField(Teigi.SAct.Jitu,   MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "(TJITU<=KVOL)", "", TFieldTp.tpNon,  0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1037), null, "");  //終了払済計上数
             // PostAmount is built from the same definition as PurchaseBranch (PEda), but it has no
             // key role and no ">= 0" check.
-            PostAmount.SetFieldFromField(Teigi.Denp.PEda,     MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1043), null, "");  //枝番
+            Ema.SetFieldFromField(Teigi.Denp.PEda,     MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(1043), null, "");  //枝番
             PDate.SetFieldFromField(Teigi.Denp.PDate,  MessageTranslator.TransMsg(3231), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //発注日
             NDate.SetFieldFromField(Teigi.Denp.NDate,  MessageTranslator.TransMsg(3249), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");  //納期
             IDate.SetFieldFromField(Teigi.SAct.IDate,  MessageTranslator.TransMsg(3250), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "" , null, null, MessageTranslator.TransMsg(32081), null, "");
@@ -56,7 +56,7 @@ namespace AlneNix
             // The status takes only the codes P, W and Z from this choice list. Unlike LINKSLIP,
             // no check text limits the column to them.
             PSumi.SetFieldFromField(Teigi.Denp.PSumi,  MessageTranslator.TransMsg(3242), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK,"",       "",  TFieldTp.tpNon,      0,  new List<ChoiceItem>() { new ChoiceItem("P", "",  MessageTranslator.TransMsg(31993)), new ChoiceItem("W", "",  MessageTranslator.TransMsg(31938)), new ChoiceItem("Z", "", MessageTranslator.TransMsg(41561))}, System.Windows.Forms.ImeMode.NoControl,  null, null, null, null, null, "");
-            ActualTotalMemo.SetFieldFromField(Teigi.SAct.Jitu,  MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK, TNotNull.NullOK,"", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "",   null, null,  MessageTranslator.TransMsg(32083), null, "");
+            TJituM.SetFieldFromField(Teigi.SAct.Jitu,  MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK, TNotNull.NullOK,"", "", TFieldTp.tpNon,       0,  null, System.Windows.Forms.ImeMode.NoControl, "",   null, null,  MessageTranslator.TransMsg(32083), null, "");
             SikaVol.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(32084), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
             JCode.SetFieldFromField(Teigi.Denp.JCode,  MessageTranslator.TransMsg(20069), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  null,TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,     0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             // The column is not-null while input is optional. The default "NONE" is what fills it
@@ -68,7 +68,7 @@ namespace AlneNix
             BEda.SetFieldFromField(Teigi.Denp.BEda,    MessageTranslator.TransMsg(12880),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK,TNotNull.NullOK, "", "", TFieldTp.tpNon,      0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
             // TransactionId is declared directly as an Int ID column named TID, not copied from a
             // definition.
-            TransactionId.SetField(    "TID",  TFieldKind.ID, TFieldType.Int,  0, 0, false,  0, TRequired.NullNG, TNotNull.NullNG,"", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.Off,      "", "",  "", MessageTranslator.TransMsg(20551), null, null);
+            TID.SetField(    "TID",  TFieldKind.ID, TFieldType.Int,  0, 0, false,  0, TRequired.NullNG, TNotNull.NullNG,"", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.Off,      "", "",  "", MessageTranslator.TransMsg(20551), null, null);
             Price.SetFieldFromField(Teigi.Denp.Price,  MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  0,    TRequired.NullOK, TNotNull.NullOK,"", "", TFieldTp.tpNon,      0,  null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
 
             VCode.SetFieldFromField(Teigi.Denp.VCode,    MessageTranslator.TransMsg(8760),  TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true,  IdSource.AActNullVal, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,        0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, null, null, "");
@@ -133,11 +133,11 @@ namespace AlneNix
         public FieldDef KariVol = new FieldDef();              //仮発注数量
         public FieldDef Bumo = new FieldDef();              //      発注部門
         public FieldDef Vendor = new FieldDef();            //      発注先
-        public FieldDef ActualQty = new FieldDef();              //      検収残
-        public FieldDef ActualQtyInitial = new FieldDef();             //      検収済
-        public FieldDef WorkQty = new FieldDef();               //   仕入先作業残
-        public FieldDef ActualTotal = new FieldDef();             //      払い済み数
-        public FieldDef PostAmount = new FieldDef();               //      発注枝番
+        public FieldDef KVol = new FieldDef();              //      検収残
+        public FieldDef KVol0 = new FieldDef();             //      検収済
+        public FieldDef WVol = new FieldDef();               //   仕入先作業残
+        public FieldDef TJitu = new FieldDef();             //      払い済み数
+        public FieldDef Ema = new FieldDef();               //      発注枝番
 
         public FieldDef PDate = new FieldDef();             //      発注日
         public FieldDef NDate = new FieldDef();             //      納期
@@ -151,7 +151,7 @@ namespace AlneNix
         public FieldDef DDate = new FieldDef();             //      続入時の曜日        //  FstDDate以外はたいてい設定ないです。
         public FieldDef FstDDate = new FieldDef();          //      最初の納入日
         public FieldDef PSumi = new FieldDef();             //      発注状態
-        public FieldDef ActualTotalMemo = new FieldDef();             //      終了払い済数
+        public FieldDef TJituM = new FieldDef();             //      終了払い済数
         public FieldDef SikaVol = new FieldDef();            //      仕掛数
         public FieldDef JCode = new FieldDef();             //      支払先コード
         public FieldDef WCode = new FieldDef();             //      作業部門
@@ -159,7 +159,7 @@ namespace AlneNix
         public FieldDef Opt = new FieldDef();               //      加工場追加追加区分  
         public FieldDef Seiban = new FieldDef();            //      製番
         public FieldDef BEda = new FieldDef();
-        public FieldDef TransactionId = new FieldDef();               //オート採番キー
+        public FieldDef TID = new FieldDef();               //オート採番キー
         public FieldDef Price = new FieldDef();             //価格方式
         public FieldDef VCode = new FieldDef();             //活動コード
         public FieldDef Hokan = new FieldDef();             //補完コード
@@ -201,8 +201,8 @@ namespace AlneNix
     public class SlipLogTable : SlipTable3
     {
         //フィールド属性
-       public FieldDef LogId = new FieldDef();                  //LOGから挿入時付加数値
-       public FieldDef MarkClass = new FieldDef();                //修正区分
+       public FieldDef LID = new FieldDef();                  //LOGから挿入時付加数値
+       public FieldDef MKubu = new FieldDef();                //修正区分
        public FieldDef OrgDate = new FieldDef();
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace AlneNix
         public override void setFieldAll()
         {
            //追加
-           LogId.SetField(     "LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off,      "", "",  "", MessageTranslator.TransMsg(21867), null, null);
+           LID.SetField(     "LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off,      "", "",  "", MessageTranslator.TransMsg(21867), null, null);
            // The correction class holds at most 2 characters and may not be null.
-           MarkClass.SetField(   MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+           MKubu.SetField(   MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
            // OrgDate is both required and not-null because it leads the log key.
            OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate,    MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown,  0, 0, false, null, TRequired.NullNG,TNotNull.NullNG, "", "", TFieldTp.tpNon,  0,  null, System.Windows.Forms.ImeMode.NoControl,"",  null, null,  MessageTranslator.TransMsg(33186), null, "");
 
@@ -235,7 +235,7 @@ namespace AlneNix
 
             // The log key is OrgDate plus LogId rather than the slip key, because one slip can
             // appear in the log many times. Both columns are declared not-null above.
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate ,LogId}, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate ,LID}, true);
             // This is called again after the indexes are replaced so the index list matches the
             // new key and not the one base.Init() built.
             setIndexList();

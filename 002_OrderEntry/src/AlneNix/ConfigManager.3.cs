@@ -164,7 +164,7 @@ namespace AlneNix
             NoInputShagaiPrice0 = new ConfigItem(fc.envDousa, "NoInputShagaiPrice0", "", false, AppGlobals.AttribType.pub);
             NoInputShanaiTime0 = new ConfigItem(fc.envDousa, "NoInputShanaiTime0", "", false, AppGlobals.AttribType.pub);
             UseItemVendorTank = new ConfigItem(fc.envDousa, "UseItemVendorTank", "", 0, AppGlobals.AttribType.pub);
-            UseItemVendorKout = new ConfigItem(fc.envDousa, "UseItemVendorKout", "", false, AppGlobals.AttribType.pub);
+            UseItemVendorKout = new ConfigItem(fc.envDousa, "UseItemVendorKout", "", 0, AppGlobals.AttribType.pub);
             AutoAddNouba = new ConfigItem(fc.envDousa, "AutoAddNouba", "", false, AppGlobals.AttribType.pub);
             SokoAutoAddNouba = new ConfigItem(fc.envDousa, "SokoAutoAddNouba", "", false, AppGlobals.AttribType.pub);
             CanCorrectKigen = new ConfigItem(fc.envDousa, "CanCorrectKigen", "", false, AppGlobals.AttribType.pub);
@@ -564,7 +564,7 @@ namespace AlneNix
             AddZaik = new ConfigItem(fc.envDousa, "AddZaik", "", false, AppGlobals.AttribType.pub);
             ChgVendorToJikaTank = new ConfigItem(fc.envDousa, "ChgVendorToJikaTank", "", false, AppGlobals.AttribType.pub);
             NoAddMasterInReading = new ConfigItem(fc.envDousa, "NoAddMasterInReading", "", false, AppGlobals.AttribType.pub);
-            MentBumoUwagaki = new ConfigItem(fc.envDousa, "MentBumoUwagaki", "", false, AppGlobals.AttribType.pub);
+            MentBumoUwagaki = new ConfigItem(fc.envDousa, "MentBumoUwagaki", "", 0, AppGlobals.AttribType.pub);
             UDCode = new ConfigItem(fc.envDousa, "UDCode", "", "", AppGlobals.AttribType.pub);
             GetOptByChar = new ConfigItem(fc.envDousa, "GetOptByChar", "", false, AppGlobals.AttribType.pub);
             MaxLevel = new ConfigItem(fc.envDousa, "MaxLevel", "", 20, AppGlobals.AttribType.pub);
@@ -575,7 +575,7 @@ namespace AlneNix
             JituTankaH = new ConfigItem(fc.envDousa, "JituTankaH", "", 0, AppGlobals.AttribType.pub);
             ReCalcKMoto_OnCalcAPrice = new ConfigItem(fc.envDousa, "ReCalcKMoto_OnCalcAPrice", "", false, AppGlobals.AttribType.pub);
             TankaH = new ConfigItem(fc.envDousa, "TankaH", "", 0, AppGlobals.AttribType.pub);
-            TankaHJika = new ConfigItem(fc.envDousa, "TankaHJika", "", false, AppGlobals.AttribType.pub);
+            TankaHJika = new ConfigItem(fc.envDousa, "TankaHJika", "", 0, AppGlobals.AttribType.pub);
             Tax = new ConfigItem(fc.envKetasuuHasuuCale_Hasuu, "Tax", "", 0m, AppGlobals.AttribType.pub);
             Tax45 = new ConfigItem(fc.envKetasuuHasuuCale_Hasuu, "Tax45", "", "", 0, AppGlobals.AttribType.pub, new Dictionary<object, string>() { { -1, "-1" }, { 0, "0" }, { 1, "1" } });
             SonotaHanei = new ConfigItem(fc.envDousa, "SonotaHanei", "", false, AppGlobals.AttribType.pub);
@@ -957,7 +957,7 @@ namespace AlneNix
             DoReCalePrice = new ConfigItem(fc.envDousa, "DoReCalePrice", "", false, AppGlobals.AttribType.pub);
             DoMsgForReTakeBaik = new ConfigItem(fc.envDousa, "DoMsgForReTakeBaik", "", false, AppGlobals.AttribType.pub);
             OiageNissuu = new ConfigItem(fc.envDousa, "OiageNissuu", "", 0, AppGlobals.AttribType.pub);
-            KuriageByHoliday = new ConfigItem(fc.envDousa, "KuriageByHoliday", "", false, AppGlobals.AttribType.pub);
+            KuriageByHoliday = new ConfigItem(fc.envDousa, "KuriageByHoliday", "", 0, AppGlobals.AttribType.pub);
             MakeSOrderAut = new ConfigItem(fc.envDousa, "MakeSOrderAut", "", false, AppGlobals.AttribType.pub);
             UseNewSorder = new ConfigItem(fc.envDousa, "UseNewSorder", "", false, AppGlobals.AttribType.pub);
             MultiSetSOrder = new ConfigItem(fc.envOrders_All, "MultiSetSOrder", "", false, AppGlobals.AttribType.pub);
@@ -1385,7 +1385,7 @@ namespace AlneNix
             UseWinUserID = new ConfigItem(fc.envLogIn, "UseWinUserID", "", false, AppGlobals.AttribType.pub);
             LDAPServerName = new ConfigItem(fc.envLogIn, "LDAPServerName", "", "", AppGlobals.AttribType.pub);
             LDAPFilter = new ConfigItem(fc.envLogIn, "LDAPFilter", "", "", AppGlobals.AttribType.pub);
-            UserGroupChngHouhou = new ConfigItem(fc.envDousa, "UserGroupChngHouhou", "", false, AppGlobals.AttribType.pub);
+            UserGroupChngHouhou = new ConfigItem(fc.envDousa, "UserGroupChngHouhou", "", 0, AppGlobals.AttribType.pub);
             PermitBlankPassword = new ConfigItem(fc.envLogIn, "PermitBlankPassword", "", false, AppGlobals.AttribType.pub);
             KBanSkipNum = new ConfigItem(fc.envDousa, "KBanSkipNum", "", 10, AppGlobals.AttribType.pub);
             CanFukusuuWCodeJika = new ConfigItem(fc.envDousa, "CanFukusuuWCodeJika", "", false, AppGlobals.AttribType.pub);

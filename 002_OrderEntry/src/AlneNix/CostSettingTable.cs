@@ -19,7 +19,7 @@ namespace AlneNix
 			// CostClass accepts only 0, 1 or 2. The database check and the three ChoiceItem
 			// entries must stay in step, because a value added to only one of them is either
 			// rejected or cannot be chosen.
-			this.CostClass.SetField(  MessageTranslator.TransMsg( 3024 ) ,TFieldKind.UnKind,  TFieldType.Int,    0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.CostClass.Name+" BETWEEN 0 AND 2", "", TFieldTp.tpCKubu, 36, new List<ChoiceItem>(){ new ChoiceItem( 0, "", "" ),new ChoiceItem( 1, "", "" ),new ChoiceItem( 2, "", "" )}, ImeMode.Off,"","","",MessageTranslator.TransMsg( 11235 ),null,null);
+			this.CKubu.SetField(  MessageTranslator.TransMsg( 3024 ) ,TFieldKind.UnKind,  TFieldType.Int,    0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.CKubu.Name+" BETWEEN 0 AND 2", "", TFieldTp.tpCKubu, 36, new List<ChoiceItem>(){ new ChoiceItem( 0, "", "" ),new ChoiceItem( 1, "", "" ),new ChoiceItem( 2, "", "" )}, ImeMode.Off,"","","",MessageTranslator.TransMsg( 11235 ),null,null);
 			// This builds one decimal column per index from 1 to IdSource.HimokuMax, named
 			// HIMOKU1, HIMOKU2 and so on. If HimokuMax is 0 or less, no columns are built.
 			for(int i = 1;i<=IdSource.HimokuMax;i++)
@@ -43,12 +43,12 @@ namespace AlneNix
 		{
 			base.Init();
 			// The unique key is code plus cost class, so one code can hold up to three rows.
-			PrimaryIndex = new IndexDef( new FieldDef[] {this.Code, this.CostClass}, true);
+			PrimaryIndex = new IndexDef( new FieldDef[] {this.Code, this.CKubu}, true);
 			setIndexList();
 		}
 
 		public FieldDef Code			= new FieldDef();
-		public FieldDef CostClass			= new FieldDef();
+		public FieldDef CKubu			= new FieldDef();
 		public List<FieldDef>	Himoku	= new List<FieldDef>();
 		public FieldDef Price			= new FieldDef();
 		public FieldDef DTime			= new FieldDef();

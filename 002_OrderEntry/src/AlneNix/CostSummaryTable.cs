@@ -14,7 +14,7 @@ namespace AlneNix
 		public override void setFieldAll()
 		{
 			base.setFieldAll();
-			this.RecordNo.SetField(   "No.", TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			this.RcNo.SetField(   "No.", TFieldKind.UnKind, TFieldType.Int,     0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			this.Code.SetField(   MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.String,  IdSource.CodeLen,    0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			this.Name.SetField(   MessageTranslator.TransMsg( 1740 ) ,TFieldKind.UnKind,  TFieldType.String,  IdSource.NameLen,   0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 899 ), null, null );
 
@@ -23,16 +23,16 @@ namespace AlneNix
 			// The check string is built from Revision.n, so it follows the field's column name.
 			// Because it is built before the field is set in this call, it assumes n already holds
 			// that name at this point. Revision must be 0 or greater.
-			this.Revision.SetField(   MessageTranslator.TransMsg( 31799 ) ,TFieldKind.UnKind,  TFieldType.Int,       0,   0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.Revision.Name+">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
+			this.KBan.SetField(   MessageTranslator.TransMsg( 31799 ) ,TFieldKind.UnKind,  TFieldType.Int,       0,   0, false, 0, TRequired.NullNG, TNotNull.NullNG, this.KBan.Name+">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null );
 			// WCode is the only field here that passes true in that position and has "NONE" as its
 			// default value.
 			this.WCode.SetFieldFromField( Teigi.Work.WCode,MessageTranslator.TransMsg( 3065 ), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, true, "NONE", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "" );
-			this.Volume.SetFieldFromField(   Teigi.FieldMaster.FloatSiyou,MessageTranslator.TransMsg( 1809 ),     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyou, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32174 ), null, "" );
+			this.Vol.SetFieldFromField(   Teigi.FieldMaster.FloatSiyou,MessageTranslator.TransMsg( 1809 ),     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyou, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32174 ), null, "" );
 			// StandardAmount and ActualAmount share the FloatTank master and the tpTank type,
 			// while SPrice and APrice use tpCTank. Those types decide how each column is
 			// formatted.
-			this.StandardAmount.SetFieldFromField( Teigi.FieldMaster.FloatTank,MessageTranslator.TransMsg( 3324 ),     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
-			this.ActualAmount.SetFieldFromField( Teigi.FieldMaster.FloatTank,MessageTranslator.TransMsg( 3325 ),   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
+			this.SGaku.SetFieldFromField( Teigi.FieldMaster.FloatTank,MessageTranslator.TransMsg( 3324 ),     TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
+			this.AGaku.SetFieldFromField( Teigi.FieldMaster.FloatTank,MessageTranslator.TransMsg( 3325 ),   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
 			this.SPrice.SetFieldFromField( Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg( 3091 ),TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
 			this.APrice.SetFieldFromField( Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg( 3157 ),TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, "" );
 			// The four time columns all come from FloatTime and differ only in caption.
@@ -48,23 +48,23 @@ namespace AlneNix
 			// UserID comes from the base class and leads the unique key, so each user's summary
 			// rows are kept apart. Within one user, a record number may repeat only with a
 			// different Himoku.
-			PrimaryIndex = new IndexDef( new FieldDef[] {UserID ,RecordNo , Himoku }, true);
+			PrimaryIndex = new IndexDef( new FieldDef[] {UserID ,RcNo , Himoku }, true);
 			// Index1 is non-unique on Code, because the same code can appear under several record
 			// numbers and Himoku values.
 			Index1 = new IndexDef( new FieldDef[] { Code }, false);
 			setIndexList();
 		}
 
-		public FieldDef RecordNo		= new FieldDef();
+		public FieldDef RcNo		= new FieldDef();
 		public FieldDef Code		= new FieldDef();
 		public FieldDef Name		= new FieldDef();
 		public FieldDef Himoku	= new FieldDef();
 		public FieldDef Bumo		= new FieldDef();
-		public FieldDef Revision		= new FieldDef();
+		public FieldDef KBan		= new FieldDef();
 		public FieldDef WCode		= new FieldDef();
-		public FieldDef Volume		= new FieldDef();
-		public FieldDef StandardAmount		= new FieldDef();
-		public FieldDef ActualAmount		= new FieldDef();
+		public FieldDef Vol		= new FieldDef();
+		public FieldDef SGaku		= new FieldDef();
+		public FieldDef AGaku		= new FieldDef();
 		public FieldDef SPrice	= new FieldDef();
 		public FieldDef APrice	= new FieldDef();
 		public FieldDef DTime		= new FieldDef();

@@ -44,7 +44,7 @@ namespace AlneNix
 			// Only '*' or '/' is allowed, with '*' as the default. The check quotes the values
 			// through Database.QuoteValue so the literals match the database dialect. The choice
 			// list and check must list the same symbols.
-			Operator.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(3330), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "*",
+			COpe.SetFieldFromField(Teigi.FieldMaster.StrKubun, MessageTranslator.TransMsg(3330), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "*",
 				TRequired.NullNG, TNotNull.NullNG,
 				"COPE in (" + Database.QuoteValue("*") + "," + Database.QuoteValue("/") + ")", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem("*", "", ""), new ChoiceItem("/", "", "") },
 				ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1007), null, "");
@@ -76,7 +76,7 @@ namespace AlneNix
 		public FieldDef TDate = new FieldDef();
 		public FieldDef CRateS = new FieldDef();
 		public FieldDef CRateF = new FieldDef();
-		public FieldDef Operator = new FieldDef();
+		public FieldDef COpe = new FieldDef();
 		public FieldDef CPointT = new FieldDef();
 		public FieldDef CPointG = new FieldDef();
 		public FieldDef Note = new FieldDef();

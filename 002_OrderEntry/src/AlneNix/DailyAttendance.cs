@@ -18,14 +18,14 @@ namespace AlneNix
 
 			// WorkDate is a 9-character required string of kind tpDate. It is stored as text, not
 			// as a database date.
-			WorkDate.SetField(MessageTranslator.TransMsg(1914), TFieldKind.UnKind, TFieldType.String, 9, 0, false,
+			YMD.SetField(MessageTranslator.TransMsg(1914), TFieldKind.UnKind, TFieldType.String, 9, 0, false,
 				null, TRequired.NullNG, TNotNull.NullNG, "",
 				"", TFieldTp.tpDate, 0, null,
 				ImeMode.Off, "", "", "", "", null, null);
 
 			// This copies the Slip.Bumo template, where the master copies FieldMaster.Bumo, so the
 			// two column definitions can differ.
-			WorkerCode.SetFieldFromField(Teigi.Slip.Bumo, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+			WMan.SetFieldFromField(Teigi.Slip.Bumo, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
 				"", TRequired.NullNG, TNotNull.NullNG, "",
 				"", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
@@ -36,7 +36,7 @@ namespace AlneNix
 				TFieldTp.tpChkCodeKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			VendorName.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+			Han.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
 				"", TRequired.NullOK, TNotNull.NullOK, "", "",
 				TFieldTp.tpChkCodeKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
@@ -86,7 +86,7 @@ namespace AlneNix
 				TFieldTp.tpVol, 0, null,
 				ImeMode.Off, "", "", "", "", null, "");
 
-			TimeBalance.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
+			Sa.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
 				TRequired.NullOK, TNotNull.NullOK, "", "",
 				TFieldTp.tpVol, 0, null,
 				ImeMode.Off, "", "", "", "", null, "");
@@ -108,10 +108,10 @@ namespace AlneNix
 				ImeMode.NoControl, "", "", "", "", null, "");
 		}
 
-		public FieldDef WorkDate = new FieldDef();
-		public FieldDef WorkerCode = new FieldDef();
+		public FieldDef YMD = new FieldDef();
+		public FieldDef WMan = new FieldDef();
 		public FieldDef Vendor = new FieldDef();
-		public FieldDef VendorName = new FieldDef();
+		public FieldDef Han = new FieldDef();
 		public FieldDef Num = new FieldDef();
 		public FieldDef StartTime = new FieldDef();
 		public FieldDef LastTime = new FieldDef();
@@ -119,7 +119,7 @@ namespace AlneNix
 		public FieldDef NoTime = new FieldDef();
 		public FieldDef WorkTime = new FieldDef();
 		public FieldDef SdTime = new FieldDef();
-		public FieldDef TimeBalance = new FieldDef();
+		public FieldDef Sa = new FieldDef();
 		public FieldDef Ratio = new FieldDef();
 		public FieldDef Note = new FieldDef();
 		public FieldDef SysNote = new FieldDef();
@@ -130,7 +130,7 @@ namespace AlneNix
 			base.Init();
 			// There is one row per date, worker and vendor. A second entry for the same triple
 			// conflicts with this unique key.
-			PrimaryIndex = new IndexDef(new FieldDef[] { WorkDate, WorkerCode, Vendor }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { YMD, WMan, Vendor }, true);
 			setIndexList();
 		}
 

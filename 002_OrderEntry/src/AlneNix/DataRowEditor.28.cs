@@ -268,6 +268,21 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// GetSQL with Values passed as parameters: {0}, {1}... in SQLStr stand for Values in order
+        /// (see SqlBuilder.MakeParamCommand).
+        /// </summary>
+        public Boolean GetSQLParams(string SQLStr, params object[] Values)
+        {
+            if (TextExtensions.isNull(SQLStr)) { return false; }
+            CurrentIndex = 0;
+            DbControl.GetDataTableParams(out DataAdapter, out commandBuilder, false, ref Table, SQLStr, Values);
+            NewAddRow = Table.NewRow();
+            OnReCreatedDataTableEvent();
+            Ment_Eof();
+            return Table.Rows.Count != 0;
+        }
+
+        /// <summary>
         /// True when the loaded table has a column of that name.
         /// </summary>
         public bool FieldExist(string fld)
@@ -347,7 +362,7 @@ namespace AlneNix
             {
                 return false;
             }
-            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderEKStr(dPOrder, dPEda, dKBan));
+            return GetSQLParams("select * from " + tName + " Where PORDER={0} and PEDA={1} and KBAN={2}", dPOrder, dPEda, dKBan);
         }
         public bool FindPOrderEdaKBanBun(string dPOrder, int dPEda, int dKBan, int dBun)
         {
@@ -367,7 +382,7 @@ namespace AlneNix
             {
                 return false;
             }
-            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderEKBStr(dPOrder, dPEda, dKBan, dBun));
+            return GetSQLParams("select * from " + tName + " Where PORDER={0} and PEDA={1} and KBAN={2} and BUN={3}", dPOrder, dPEda, dKBan, dBun);
         }
         public bool FindCOrderA(string dPOrder, int dPEda, int dBun, string dCode)
         {
@@ -375,7 +390,7 @@ namespace AlneNix
             {
                 return false;
             }
-            return GetSQL("select * from " + tName + " Where" + DbControl.MakePOrderECodeBStr(dPOrder, dPEda, dCode, dBun));
+            return GetSQLParams("select * from " + tName + " Where PORDER={0} and PEDA={1} and CODE={2} and BUN={3}", dPOrder, dPEda, dCode, dBun);
         }
         public bool FindSOrderEdaA(string dSOrder, int dSEda)
         {
@@ -383,7 +398,7 @@ namespace AlneNix
             {
                 return false;
             }
-            return GetSQL("select * from " + tName + " Where" + DbControl.MakeSOrderEStr(dSOrder, dSEda));
+            return GetSQLParams("select * from " + tName + " Where SORDER={0} and SEDA={1}", dSOrder, dSEda);
         }
         public bool FindJika(string dCode, string dVendor, string dWCode)
         {
@@ -395,8 +410,7 @@ namespace AlneNix
             {
                 return true;
             }
-            return GetSQL("select * from " + tName + " Where CODE=" + DbControl.QuoteValue(dCode)
-                + " and VENDOR=" + DbControl.QuoteValue(dVendor) + " and WCODE=" + DbControl.QuoteValue(dWCode));
+            return GetSQLParams("select * from " + tName + " Where CODE={0} and VENDOR={1} and WCODE={2}", dCode, dVendor, dWCode);
         }
         public bool FindSeik(string dCode, string dBumo, string dNextBumo, int dSKubu)
         {
@@ -404,8 +418,7 @@ namespace AlneNix
             {
                 return false;
             }
-            return GetSQL("select * from " + tName + " Where CODE=" + DbControl.QuoteValue(dCode) + " and BUMO=" + DbControl.QuoteValue(dBumo)
-                + " and NEXTBUMO=" + DbControl.QuoteValue(dNextBumo) + " and SKUBU=" + dSKubu.ToString());
+            return GetSQLParams("select * from " + tName + " Where CODE={0} and BUMO={1} and NEXTBUMO={2} and SKUBU={3}", dCode, dBumo, dNextBumo, dSKubu);
         }
     }
 }

@@ -544,7 +544,7 @@ namespace AlneNix
                         // 提言書の型を取得
                         TFieldTp tEFldTp = AppStartup.Teigi.GetTable(tName).GetField(fldNm).Tp;
                         // 未設定かつマスタフィールド取得リストに含まれていたら
-                        if (tEFldTp == TFieldTp.tpNone && UserSQLList != null && UserSQLList.ContainsKey(fldNm))
+                        if (tEFldTp == TFieldTp.tpNon && UserSQLList != null && UserSQLList.ContainsKey(fldNm))
                         {
                             // 設定
                             tEFldTp = UserSQLList[fldNm].Tp;
@@ -616,7 +616,7 @@ namespace AlneNix
                         foreach (TFld_Type okikaeStr in uSql.OkikaeList)
                         {
                           // 文字型は、シングルクォーテーションを付与する
-                          if (okikaeStr.fType == AlneNix.TFld_Type.TFldType.isStr)
+                          if (okikaeStr.fType == AppGlobals.TFieldType.ftString)
                           {
                             itmn = DbControl.QuoteValue(GetStr(okikaeStr.Fld));
                           }

@@ -34,7 +34,7 @@ namespace AlneNix {
             // Required here and built from the slip Bumo definition. Its flag argument is true
             // where the other fields pass false.
             Bumo.SetFieldFromField(Teigi.Denp.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            Volume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43161), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43161), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
 
             CDate.SetField(MessageTranslator.TransMsg(43160), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             CHDate.SetField(MessageTranslator.TransMsg(43181), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
@@ -45,12 +45,12 @@ namespace AlneNix {
 
             // The check expression allows only 0, 1 or 2. Null is still allowed because the column
             // is NullOK. Default is 0.
-            PrintStatus.SetField(MessageTranslator.TransMsg(42103), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
-                        TRequired.NullOK, TNotNull.NullOK, PrintStatus.Name + " in (0,1,2)");
+            Ema.SetField(MessageTranslator.TransMsg(42103), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
+                        TRequired.NullOK, TNotNull.NullOK, Ema.Name + " in (0,1,2)");
             // The check expression allows only 0 or 1. Default is 1, so a new row starts with the
             // flag set.
-            PrintFlag.SetField(MessageTranslator.TransMsg(42104), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1,
-                        TRequired.NullOK, TNotNull.NullOK, PrintFlag.Name + " in (0,1)");
+            Ema2.SetField(MessageTranslator.TransMsg(42104), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1,
+                        TRequired.NullOK, TNotNull.NullOK, Ema2.Name + " in (0,1)");
             // Check allows 0 to 3 and the default is 1. Null is allowed.
             BunkatuH.SetField(MessageTranslator.TransMsg(42105), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1,
                         TRequired.NullOK, TNotNull.NullOK, BunkatuH.Name + " in (0,1,2,3)");
@@ -61,12 +61,12 @@ namespace AlneNix {
             // Uses the tpNoKanzanVol tag, unlike Volume, which is tagged tpVol. Together with
             // BeforeAdjustedVolume this keeps the values before and after adjustment side by side
             // with their own date triples.
-            AdjustedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            AKVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             ADate.SetField(MessageTranslator.TransMsg(43165), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             HDate.SetField(MessageTranslator.TransMsg(43164), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             NDate.SetField(MessageTranslator.TransMsg(43163), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
 
-            BeforeAdjustedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43166), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            BAKVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(43166), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             BAADate.SetField(MessageTranslator.TransMsg(43169), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             BAHDate.SetField(MessageTranslator.TransMsg(43168), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
             BANDate.SetField(MessageTranslator.TransMsg(43167), TFieldKind.UnKind, TFieldType.String, 9, tp: TFieldTp.tpDate);
@@ -89,7 +89,7 @@ namespace AlneNix {
         public FieldDef IraiEda = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Bumo = new FieldDef();
-        public FieldDef Volume = new FieldDef();
+        public FieldDef KVol = new FieldDef();
         public FieldDef CDate = new FieldDef();
         public FieldDef CHDate = new FieldDef();
         public FieldDef CNDate = new FieldDef();
@@ -98,17 +98,17 @@ namespace AlneNix {
         public FieldDef Nouba = new FieldDef();
         public FieldDef Opt = new FieldDef();
 
-        public FieldDef PrintStatus = new FieldDef();
-        public FieldDef PrintFlag = new FieldDef();
+        public FieldDef Ema = new FieldDef();
+        public FieldDef Ema2 = new FieldDef();
         public FieldDef BunkatuH = new FieldDef();
         public FieldDef Judge = new FieldDef();
 
-        public FieldDef AdjustedVolume = new FieldDef();
+        public FieldDef AKVol = new FieldDef();
         public FieldDef ADate = new FieldDef();
         public FieldDef HDate = new FieldDef();
         public FieldDef NDate = new FieldDef();
 
-        public FieldDef BeforeAdjustedVolume = new FieldDef();
+        public FieldDef BAKVol = new FieldDef();
         public FieldDef BAADate = new FieldDef();
         public FieldDef BAHDate = new FieldDef();
         public FieldDef BANDate = new FieldDef();

@@ -9,36 +9,36 @@ namespace AlneNix {
   ///  製造指示テーブルVMSEI
   /// </summary>
   public class SlipHikiView : SelectView {
-    public FieldDef Kban = new FieldDef();
+    public FieldDef KB = new FieldDef();
     public FieldDef POrder = new FieldDef();
-    public FieldDef PurchaseEda = new FieldDef();
+    public FieldDef PEda = new FieldDef();
     public FieldDef Code = new FieldDef();
     public FieldDef Bumo = new FieldDef();
     public FieldDef WCode = new FieldDef();
     public FieldDef Vendor = new FieldDef();
     public FieldDef Seiban = new FieldDef();
-    public FieldDef BranchEda = new FieldDef();
+    public FieldDef BEda = new FieldDef();
     public FieldDef Name = new FieldDef();
     public FieldDef BumoName = new FieldDef();
     public FieldDef VendorName = new FieldDef();
     public FieldDef KCode = new FieldDef();
     public FieldDef KoName = new FieldDef();
     public FieldDef NDate = new FieldDef();
-    public FieldDef Quantity = new FieldDef();
-    public FieldDef Quantity0 = new FieldDef();
-    public FieldDef FloatVolume = new FieldDef();
-    public FieldDef ActualQuantity = new FieldDef();
+    public FieldDef KVol = new FieldDef();
+    public FieldDef KVol0 = new FieldDef();
+    public FieldDef HVol = new FieldDef();
+    public FieldDef TJitu = new FieldDef();
     public FieldDef iPOrder = new FieldDef();
-    public FieldDef IssueEda = new FieldDef();
-    public FieldDef IssueBun = new FieldDef();
+    public FieldDef iEda = new FieldDef();
+    public FieldDef iBun = new FieldDef();
     public FieldDef fromPS = new FieldDef();
     public FieldDef PickVol = new FieldDef();
     public FieldDef DoSeiban = new FieldDef();
     public FieldDef DoRirekiKo = new FieldDef();
     public FieldDef DoRirekiOya = new FieldDef();
     public FieldDef LINKSLIP = new FieldDef();
-    public FieldDef DoMultiple = new FieldDef();
-    public FieldDef HikiId = new FieldDef();
+    public FieldDef DoFukusuu = new FieldDef();
+    public FieldDef HID = new FieldDef();
 
     /// <summary>
     /// 項目設定
@@ -48,7 +48,7 @@ namespace AlneNix {
 
       // KBan is the first key field. It is declared by these arguments, but the view returns that
       // column as KB in the first UNION branch.
-      Kban.SetFieldFromField(Teigi.FieldMaster.KBan,
+      KB.SetFieldFromField(Teigi.FieldMaster.KBan,
                   MessageTranslator.TransMsg(3024) /* "指示区分" */, TFieldKind.UnKind,
                   TFieldType.Unknown,0, 0, true, 0,
                   TRequired.NullNG, TNotNull.NullNG, null, "",
@@ -59,7 +59,7 @@ namespace AlneNix {
                               TRequired.NullNG, TNotNull.NullNG, "", "",
                               TFieldTp.tpKeyField, 0, null, ImeMode.NoControl,
                               null, null, null, MessageTranslator.TransMsg(1033) /* "枝番" */, null, "");
-      PurchaseEda.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278) /* "枝番号" */, TFieldKind.UnKind,
+      PEda.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278) /* "枝番号" */, TFieldKind.UnKind,
                                 TFieldType.Unknown, 0, 0, true, null,
                                 TRequired.NullNG, TNotNull.NullNG, "", "",
                                 TFieldTp.tpKeyField, 0, null, ImeMode.NoControl,
@@ -89,7 +89,7 @@ namespace AlneNix {
                                 TRequired.NullOK, TNotNull.NullOK, "", "",
                                 TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                                 null, null, "", null, "");
-      BranchEda.SetFieldFromField(Teigi.Seib.BEda, MessageTranslator.TransMsg(12880) /* "部品枝番" */, TFieldKind.UnKind,
+      BEda.SetFieldFromField(Teigi.Seib.BEda, MessageTranslator.TransMsg(12880) /* "部品枝番" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
@@ -125,17 +125,17 @@ namespace AlneNix {
                               TRequired.NullNG, TNotNull.NullNG, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                               null, null, null, null, "");
-      Quantity.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(3227) /* "計画数" */, TFieldKind.UnKind,
+      KVol.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(3227) /* "計画数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0,true, 0,
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null,null, MessageTranslator.TransMsg(1034) /* "数量" */, null, "");
-      Quantity0.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(34632) /* "完成品数" */, TFieldKind.UnKind,
+      KVol0.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(34632) /* "完成品数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0,true, 0,
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null,null, MessageTranslator.TransMsg(1034) /* "数量" */, null, "");
-      FloatVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15211) /* "引当数" */, TFieldKind.FloatVol,
+      HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15211) /* "引当数" */, TFieldKind.FloatVol,
                             TFieldType.Decimal, 0, 0,true, 0,
                             TRequired.NullOK, TNotNull.NullOK, "", "",
                             TFieldTp.tpVol, 0, null, ImeMode.Off, "", "",
@@ -147,14 +147,14 @@ namespace AlneNix {
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                               null, null, null, MessageTranslator.TransMsg(14051) /* "製造指示テーブル" */, null, "");
-      IssueEda.SetFieldFromField(Teigi.TempFieldDefs.iEda, MessageTranslator.TransMsg(33703) /* "元枝番号" */, TFieldKind.UnKind,
+      iEda.SetFieldFromField(Teigi.TempFieldDefs.iEda, MessageTranslator.TransMsg(33703) /* "元枝番号" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null, null, "", null, "");
       // A stored value of 0 means the allocation was not split. Order rows in the view have null
       // here.
-      IssueBun.SetFieldFromField(Teigi.Hiki.iEda, MessageTranslator.TransMsg(33704) /*"元分割番号" */, TFieldKind.UnKind,
+      iBun.SetFieldFromField(Teigi.Hiki.iEda, MessageTranslator.TransMsg(33704) /*"元分割番号" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,
                               TRequired.NullNG, TNotNull.NullNG, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
@@ -195,14 +195,14 @@ namespace AlneNix {
                                 new ChoiceItem(0,"",""),
                                 new ChoiceItem(1,MessageTranslator.TransMsg(7829) /* "ラベル印刷" */, MessageTranslator.TransMsg(33168) /* "連票での印刷を一回に抑える" */)}, ImeMode.NoControl, "", null,
                               null, "", null, "");
-      DoMultiple.SetFieldFromField(Teigi.Denp.DoFukusuu, MessageTranslator.TransMsg(13377) /* "複数引当" */, TFieldKind.UnKind,
+      DoFukusuu.SetFieldFromField(Teigi.Denp.DoFukusuu, MessageTranslator.TransMsg(13377) /* "複数引当" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, true, null,
                               TRequired.NullOK, TNotNull.NullOK, "", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,
                               null, null, null, null, "");
       // In the view, HID is the constant 0 for every order row. Only allocation rows carry a real
       // allocation-table serial number, so HID is not unique across the union.
-      HikiId.SetFieldFromField(Teigi.FieldMaster.ID, "HID", TFieldKind.UnKind,
+      HID.SetFieldFromField(Teigi.FieldMaster.ID, "HID", TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, false, 0,
                               TRequired.NullOK, TNotNull.NullNG, "", "",
                               TFieldTp.tpNon,0, null, ImeMode.NoControl, "",
@@ -355,11 +355,11 @@ namespace AlneNix {
 
       // The check SlipKubun<=15 sets only an upper bound, so the negative discontinued codes -1 to
       // -3 pass it. Code 10 is absent from the choice list but still satisfies the check.
-      SlipKubun.SetFieldFromField(Teigi.FieldMaster.IntKubun,
+      SKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun,
                             MessageTranslator.TransMsg(3024), TFieldKind.UnKind,
                             TFieldType.Unknown, 0, 0, false, 0,
                             TRequired.NullNG, TNotNull.NullOK,
-                            SlipKubun.Name + "<=15", "",
+                            SKubu.Name + "<=15", "",
                             TFieldTp.tpSeikKubu, 36, sek, ImeMode.NoControl,
                             "", null, null, "", null, "");
 
@@ -392,14 +392,14 @@ namespace AlneNix {
                               null, null, MessageTranslator.TransMsg(15181) /* "引当指示データで一致なければ在庫参照" */, null, "");
       // The check expressions on SdKakuNo and KakuNo reject negative values. Zero, which is also
       // the default, is allowed.
-      SdKakuNo.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(13491) /* "支給月確定月数" */, TFieldKind.UnKind,
+      SDKaku.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(13491) /* "支給月確定月数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, true, 0,
-                              TRequired.NullOK, TNotNull.NullOK, SdKakuNo.Name + ">=0", "",
+                              TRequired.NullOK, TNotNull.NullOK, SDKaku.Name + ">=0", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null, null, MessageTranslator.TransMsg(33160), null, "");
-      KakuNo.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(33161) /* "製造着手引当数凍結日数" */, TFieldKind.UnKind,
+      SKaku.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(33161) /* "製造着手引当数凍結日数" */, TFieldKind.UnKind,
                               TFieldType.Unknown, 0, 0, true, 0,
-                              TRequired.NullOK, TNotNull.NullOK, KakuNo.Name + ">=0", "",
+                              TRequired.NullOK, TNotNull.NullOK, SKaku.Name + ">=0", "",
                               TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
                               null, null, MessageTranslator.TransMsg(33162), null, "");
 
@@ -412,11 +412,11 @@ namespace AlneNix {
     }
     public FieldDef Code = new FieldDef();
     public FieldDef Bumo = new FieldDef();
-    public FieldDef SlipKubun = new FieldDef();
+    public FieldDef SKubu = new FieldDef();
     public FieldDef NextBumo = new FieldDef();
     public FieldDef Hokan = new FieldDef();
-    public FieldDef SdKakuNo = new FieldDef();
-    public FieldDef KakuNo = new FieldDef();
+    public FieldDef SDKaku = new FieldDef();
+    public FieldDef SKaku = new FieldDef();
     public FieldDef Recover = new FieldDef();
     public List<FieldDef> PartVolumes = new List<FieldDef>();
 
@@ -431,13 +431,13 @@ namespace AlneNix {
       // AppGlobals.NotNextBumo rather than null, so it can take part in the key when no next
       // process applies.
       PrimaryIndex = new IndexDef(new FieldDef[] {
-        Code, SlipKubun, Bumo, NextBumo
+        Code, SKubu, Bumo, NextBumo
       }, true);
       // This index holds the same four columns as the primary key but in lookup order: part,
       // process, next process, kind. It is non-unique because the primary key already enforces
       // uniqueness.
       Index1 = new IndexDef(new FieldDef[] {
-        Code, Bumo, NextBumo, SlipKubun
+        Code, Bumo, NextBumo, SKubu
       }, false);
       // InputDate comes from the TransactionTable base and is not defined in this class.
       Index2 = new IndexDef(new FieldDef[] {  //登録日検索用
@@ -579,13 +579,13 @@ namespace AlneNix {
       // The log's own fields are set before base.setFieldAll(), unlike the other classes here,
       // which call the base first. If the field order follows the order of these calls, LID, the
       // log type and the original date come ahead of the inherited calendar columns.
-      LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false,
+      LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false,
                               null,
                               TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off,
                               "", "", "", MessageTranslator.TransMsg(21867) /* "ログID" */, null, null);
 
       // The log type is a string of at most 2 characters.
-      MonthKubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false,
+      MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false,
                               null,
                               TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "",
                               "", MessageTranslator.TransMsg(33184) /* "ログ区分" */, null, null);
@@ -599,8 +599,8 @@ namespace AlneNix {
       // row repeats the full calendar row.
       base.setFieldAll();
     }
-    public FieldDef LogId = new FieldDef();
-    public FieldDef MonthKubun = new FieldDef();
+    public FieldDef LID = new FieldDef();
+    public FieldDef MKubu = new FieldDef();
     public FieldDef OrgDate = new FieldDef();
 
     /// <summary>
@@ -615,7 +615,7 @@ namespace AlneNix {
       // OrgDate together with the auto-increment LogId keeps every log entry unique, even when one
       // date is logged several times.
       PrimaryIndex = new IndexDef(new FieldDef[] {
-        OrgDate, LogId
+        OrgDate, LID
       }, true);
       setIndexList();
 

@@ -131,7 +131,7 @@ namespace AlneNix
 				ObjFuncList.Add(str.ToUpper(), hg);
 			}
 		}
-		public void SetObjFunc(string str, FuncItem[] fcs)
+		public void SetObjFunc(string str, params FuncItem[] fcs)
 		{
 			if (TextExtensions.isNull(str.Trim())) {
 				if (AppStartup.Network.DevelopMode && !lib.MsgDlg("SetObjFunc de ObjFuncList ni kuuhaku no Object mei ga tsuika saremasita\r\n" + MessageTranslator.TransMsg(35010))) {
@@ -222,7 +222,7 @@ namespace AlneNix
 		public void SetObjFunc_withReNameObj(
 					  object obj	//Button, Control, mnu  etc..
 					, string AddStr		//"Teib"
-                    , FuncItem[] fcs)
+                    , params FuncItem[] fcs)
 		{
 			string hh = ReNameObj(obj, AddStr);
 			if (TextExtensions.isNotNull(hh)) {

@@ -29,7 +29,7 @@ namespace AlneNix
                 , TFieldTp.tpSDate, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(955), null);
             EDate.SetFieldFromField(Teigi.FieldMaster.EDate, MessageTranslator.TransMsg(17000), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", ""
                 , TFieldTp.tpEDate, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(958), null);
-            TargetVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", ""
+            TVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3174), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", ""
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1001), null);
             // Input is required, yet NULL is allowed in the database column. Rows written by other
             // paths may therefore hold NULL in this column.
@@ -42,7 +42,7 @@ namespace AlneNix
             TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", ""
                  , TFieldTp.tpTaxRate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null);
             // The default of 1 must stay within the check list of (0,1).
-            TaxCategory.SetField(MessageTranslator.TransMsg(24114), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxCategory.Name + " in (0,1)", "", TFieldTp.tpNon, 0
+            TaxKubu.SetField(MessageTranslator.TransMsg(24114), TFieldKind.IntKubun, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TaxKubu.Name + " in (0,1)", "", TFieldTp.tpNon, 0
                 , new System.Collections.Generic.List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31951), ""), new ChoiceItem(1, MessageTranslator.TransMsg(31952), "") }, System.Windows.Forms.ImeMode.Off, "", "", "", "", null);
             // This field is declared IntCount, but its storage type is Decimal.
             SousuuOut.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3348), TFieldKind.IntCount, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", ""
@@ -81,11 +81,11 @@ namespace AlneNix
         public FieldDef Cust = new FieldDef();
         public FieldDef TDate = new FieldDef(); //開始日
         public FieldDef EDate = new FieldDef(); //終了日
-        public FieldDef TargetVolume = new FieldDef();
+        public FieldDef TVol = new FieldDef();
         public FieldDef Price = new FieldDef(); //値段
         public FieldDef APrice = new FieldDef();
         public FieldDef TaxRate = new FieldDef();
-        public FieldDef TaxCategory = new FieldDef();
+        public FieldDef TaxKubu = new FieldDef();
         public FieldDef SousuuOut = new FieldDef();
         public FieldDef SouOutKinGaku = new FieldDef();
         public FieldDef FDate = new FieldDef();
@@ -110,7 +110,7 @@ namespace AlneNix
         {
             LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null
                 , System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null);
-            MiscCategory.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null
                 , System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null);
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", ""
                 , TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null);
@@ -129,7 +129,7 @@ namespace AlneNix
         }
 
         public FieldDef LID = new FieldDef();
-        public FieldDef MiscCategory = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public SalesPriceMasterLog(SqlBuilder dbLib) : base(dbLib)

@@ -75,7 +75,7 @@ namespace AlneNix
 
             // Being AutoIncLong with kind ID, LogId gets its value from the database rather than
             // from input.
-            LogId.SetField("LID", TFieldKind.ID, TFieldType.AutoIncLong, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551), null, null);
+            LID.SetField("LID", TFieldKind.ID, TFieldType.AutoIncLong, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551), null, null);
             // OrgDate is NullNG both for entry and in storage, so every history row must carry a
             // date value.
             OrgDate.SetField(MessageTranslator.TransMsg(44627), TFieldKind.FloatTimeStamp, TFieldType.String, IdSource.NumKeta, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpTeis, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(33186), null, null);
@@ -96,7 +96,7 @@ namespace AlneNix
 
             // Each history row is identified by its auto-increment LogId. CID is indexed without
             // uniqueness, so one organization can have many history rows.
-            PrimaryIndex = new IndexDef(new FieldDef[] { LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { LID }, true);
             Index1 = new IndexDef(new FieldDef[] { CID }, false);
 
             setIndexList();
@@ -105,7 +105,7 @@ namespace AlneNix
         #endregion
         #region "フィールド"
 
-        public FieldDef LogId = new FieldDef();
+        public FieldDef LID = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
         public FieldDef RevNum = new FieldDef();
 
@@ -234,9 +234,9 @@ namespace AlneNix
             // definitions, which is why TFieldType.Unknown and a size of 0 are passed.
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 
-            ProductionBranch.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+            PEda.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
 
-            Segment.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970), null, null);
+            Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970), null, null);
             fromPS.SetFieldFromField(Teigi.TempFieldDefs.fromPS, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(15189), null, "");
             Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // TanaZen and ZaikTana both take their definition from the same stock quantity field
@@ -246,7 +246,7 @@ namespace AlneNix
             ZaikTana.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(11440), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(31978), null, "");
 
             Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-            SubBranch.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, (object)0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             EResult.SetField(MessageTranslator.TransMsg(17642), TFieldKind.UnKind, TFieldType.String, 2000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", MessageTranslator.TransMsg(17643), null, null);
             // ZStatus accepts only the three choices 0, 1 and 2. It defaults to 0 and may not be
             // null.
@@ -267,7 +267,7 @@ namespace AlneNix
             // Code, POrder, ProductionBranch and Segment as long as fromPS differs. Indexs is not
             // cleared here, unlike in the master tables, so any index the base already registered
             // stays in the list.
-            PrimaryIndex = new IndexDef(new FieldDef[] { Code, POrder, ProductionBranch, Segment, fromPS }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { Code, POrder, PEda, Bun, fromPS }, true);
 
             // setIndexList must come after PrimaryIndex and the secondary indexes are assigned,
             // because it builds the list from whatever they hold at that moment.
@@ -279,14 +279,14 @@ namespace AlneNix
 
         public FieldDef Code = new FieldDef();
         public FieldDef POrder = new FieldDef();
-        public FieldDef ProductionBranch = new FieldDef();
-        public FieldDef Segment = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         public FieldDef fromPS = new FieldDef();
         public FieldDef Hokan = new FieldDef();
         public FieldDef TanaZen = new FieldDef();
         public FieldDef ZaikTana = new FieldDef();
         public FieldDef Seiban = new FieldDef();
-        public FieldDef SubBranch = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         public FieldDef EResult = new FieldDef();
         public FieldDef ZStatus = new FieldDef();
         public FieldDef Note = new FieldDef();

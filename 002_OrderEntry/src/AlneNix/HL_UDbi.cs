@@ -145,24 +145,24 @@ namespace AlneNix {
  public class PickTable : TransactionTable {
 
   public FieldDef POrder = new FieldDef();
-  public FieldDef ProductionSubNo = new FieldDef();
+  public FieldDef PEda = new FieldDef();
   public FieldDef Code = new FieldDef();
   public FieldDef Moto = new FieldDef();
   public FieldDef Hokan = new FieldDef();
   public FieldDef Seiban = new FieldDef();
-  public FieldDef BranchSubNo = new FieldDef();
+  public FieldDef BEda = new FieldDef();
   public FieldDef Need = new FieldDef();
   public FieldDef PActVol = new FieldDef();
-  public FieldDef KeptVolume = new FieldDef();
+  public FieldDef KVol = new FieldDef();
   public FieldDef KariVol = new FieldDef();
   public FieldDef PickDate = new FieldDef();
   public FieldDef iPOrder = new FieldDef();
-  public FieldDef IssuedSubNo = new FieldDef();
-  public FieldDef IssuedDivision = new FieldDef();
+  public FieldDef iEda = new FieldDef();
+  public FieldDef iBun = new FieldDef();
   public FieldDef fromPS = new FieldDef();
   public FieldDef LotName = new FieldDef();
   public FieldDef GDate = new FieldDef();
-  public FieldDef Revision = new FieldDef();
+  public FieldDef Rev = new FieldDef();
   public FieldDef PSumi = new FieldDef();
   public FieldDef DoRirekiKo = new FieldDef();
   public FieldDef DoSeiban = new FieldDef();
@@ -172,7 +172,7 @@ namespace AlneNix {
   public FieldDef Note = new FieldDef();
   public FieldDef SysNote = new FieldDef();
   public FieldDef WAtrn = new FieldDef();
-  public FieldDef KeyEda = new FieldDef();
+  public FieldDef KEda = new FieldDef();
 
   /// <summary>
   /// The constructor sets only the table's identity. Fields and indexes are filled in later through
@@ -191,27 +191,27 @@ namespace AlneNix {
    base.setFieldAll();
 
    POrder.SetField( MessageTranslator.TransMsg( 12988 ), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
-   ProductionSubNo.SetField( MessageTranslator.TransMsg( 2278 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
+   PEda.SetField( MessageTranslator.TransMsg( 2278 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1079 ), null, null );
    Code.SetFieldFromField( Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg( 1739 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, "", null, "" );
    Moto.SetField( MessageTranslator.TransMsg( 12984 ), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
    Hokan.SetField( MessageTranslator.TransMsg( 12986 ), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, IdSource.DefaultBumo, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null );
    Seiban.SetField( MessageTranslator.TransMsg( 2277 ), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
-   BranchSubNo.SetField( MessageTranslator.TransMsg( 12880 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
+   BEda.SetField( MessageTranslator.TransMsg( 12880 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null );
    // These four volume columns inherit from FloatVol but override the type to Decimal. The
    // shipment table leaves the type as Unknown, which keeps the inherited type.
    Need.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 6768 ), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", ""						, null, "" );
    PActVol.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 24689 ), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", ""						, null, "" );
-   KeptVolume.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3227 ), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", ""						, null, "" );
+   KVol.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3227 ), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", ""						, null, "" );
    KariVol.SetFieldFromField( Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg( 3247 ), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 18956 ), null, "" );
    // The date is stored as a string limited to 9 characters. GDate uses the same length.
    PickDate.SetField( MessageTranslator.TransMsg( 24690 ), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 24691 ), null, null );
    iPOrder.SetFieldFromField( Teigi.SAct.POrder, MessageTranslator.TransMsg( 33702 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 32100 ), null, "" );
-   IssuedSubNo.SetField( MessageTranslator.TransMsg( 33703 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32101 ), null, null );
-   IssuedDivision.SetField( MessageTranslator.TransMsg( 33704 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32102 ), null, null );
+   iEda.SetField( MessageTranslator.TransMsg( 33703 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32101 ), null, null );
+   iBun.SetField( MessageTranslator.TransMsg( 33704 ), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 32102 ), null, null );
    fromPS.SetField( MessageTranslator.TransMsg( 3024 ), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 15189 ), null, null );
    LotName.SetField( MessageTranslator.TransMsg( 3261 ), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 1052 ), null, null );
    GDate.SetField( MessageTranslator.TransMsg( 23278 ), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", ""						, null, null );
-   Revision.SetField( MessageTranslator.TransMsg( 15174 ), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", ""						, null, null );
+   Rev.SetField( MessageTranslator.TransMsg( 15174 ), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", ""						, null, null );
    PSumi.SetField( MessageTranslator.TransMsg( 31993 ), TFieldKind.UnKind, TFieldType.String, 1, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg( 46957 ), null, null );
    // This column and PickKu are left with TRequired.Misettei and TNotNull.Misettei, while the rest
    // of the table chooses NullOK or NullNG explicitly.
@@ -231,7 +231,7 @@ namespace AlneNix {
    SysNote.SetField( MessageTranslator.TransMsg( 45037 ), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", ""							, null, null );
    // This uses the same 0 to 9999 rule as KeyEda in the shipment table. Keep the two in step so
    // that a value accepted by one table is also accepted by the other.
-   KeyEda.SetFieldFromField( Teigi.FieldMaster.PEda, MessageTranslator.TransMsg( 44761 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KeyEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" ); 
+   KEda.SetFieldFromField( Teigi.FieldMaster.PEda, MessageTranslator.TransMsg( 44761 ), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null					, null					, null					, MessageTranslator.TransMsg( 44760 ), null, "" ); 
   }
 
 
@@ -243,10 +243,10 @@ namespace AlneNix {
    // The unique key begins with fromHR and HID. The same POrder, ProductionSubNo and Code may
    // therefore appear once for each fromHR and HID pair. Two rows that differ only in fromHR are
    // both allowed.
-   PrimaryIndex = new IndexDef( new FieldDef[] { fromHR, HID, POrder, ProductionSubNo, Code }, true );
+   PrimaryIndex = new IndexDef( new FieldDef[] { fromHR, HID, POrder, PEda, Code }, true );
    // This index repeats the trailing three columns of the primary key without fromHR and HID, so
    // lookups by order and code alone do not need to know the source.
-   Index1 = new IndexDef( new FieldDef[] { POrder, ProductionSubNo, Code }, false );
+   Index1 = new IndexDef( new FieldDef[] { POrder, PEda, Code }, false );
    Index2 = new IndexDef( new FieldDef[] { Code }, false );
    Index3 = new IndexDef( new FieldDef[] { HID }, false );
    // This must stay the last step, after all index assignments, for the same reason as in

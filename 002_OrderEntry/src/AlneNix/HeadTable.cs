@@ -48,7 +48,7 @@ namespace AlneNix
             ProjOnly.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(18534), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, MessageTranslator.TransMsg(31838), MessageTranslator.TransMsg(31838)), new ChoiceItem(1, MessageTranslator.TransMsg(31839), MessageTranslator.TransMsg(18534)), new ChoiceItem(2, MessageTranslator.TransMsg(31840), MessageTranslator.TransMsg(31840)), new ChoiceItem(3, MessageTranslator.TransMsg(31841), MessageTranslator.TransMsg(31842)) }, ImeMode.NoControl, "", null, null, "", null, "");
             Tani1.SetField(MessageTranslator.TransMsg(3128), TFieldKind.StrTani, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(926), null, null);
             // Integer field whose default is passed as the text "2".
-            ParentCode.SetField(MessageTranslator.TransMsg(3121), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, "2", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(936), null, null);
+            Oyak.SetField(MessageTranslator.TransMsg(3121), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, "2", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(936), null, null);
             PlantID.SetFieldFromField(Teigi.FieldMaster.StrBunr, MessageTranslator.TransMsg(38879), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             Note.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             SysNote.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
@@ -81,7 +81,7 @@ namespace AlneNix
         public FieldDef DoLot = new FieldDef();
         public FieldDef ProjOnly = new FieldDef();
         public FieldDef Tani1 = new FieldDef();
-        public FieldDef ParentCode = new FieldDef();
+        public FieldDef Oyak = new FieldDef();
         public FieldDef Note = new FieldDef();
         public FieldDef SysNote = new FieldDef();
         public FieldDef PlantID = new FieldDef();
@@ -117,7 +117,7 @@ namespace AlneNix
         {
             // Auto-increment id, non-null, and the second part of the log's primary key.
             LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-            CategoryKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // Required and non-null because it is the first part of the log's primary key.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
             // The three log fields are set up before the inherited master fields, the reverse of
@@ -141,7 +141,7 @@ namespace AlneNix
         }
 
         public FieldDef LID = new FieldDef();
-        public FieldDef CategoryKind = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public HeadLogTable(SqlBuilder dbLib)

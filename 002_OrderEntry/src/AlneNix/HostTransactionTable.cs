@@ -20,7 +20,7 @@ namespace AlneNix {
         // 3. 参照状態
         public FieldDef RefState = new FieldDef();
         // 4. 返信要求(Request)のコマンド
-        public FieldDef Command = new FieldDef();
+        public FieldDef Cmmd = new FieldDef();
         // 5. 返信データ(Answer)の状態
         public FieldDef RStatus = new FieldDef();
         // 6. 品目コード
@@ -34,9 +34,9 @@ namespace AlneNix {
         // 10. 作業区名
         public FieldDef WName = new FieldDef();
         // 11. 着工数
-        public FieldDef ReceivedVolume = new FieldDef();
+        public FieldDef RCVol = new FieldDef();
         // 12. 完成数
-        public FieldDef AcceptedVolume = new FieldDef();
+        public FieldDef ACVol = new FieldDef();
         // 13. 着工指示日
         public FieldDef RNDate = new FieldDef();
         // 14. 完成指示日
@@ -60,9 +60,9 @@ namespace AlneNix {
         // 23. 工程番号
         public FieldDef KBan = new FieldDef();
         // 24. 工程枝番
-        public FieldDef IssueNumber = new FieldDef();
+        public FieldDef IBan = new FieldDef();
         // 25. 作業区ID
-        public FieldDef WorkId = new FieldDef();
+        public FieldDef Wid = new FieldDef();
         // 26. 組織イチ番号
         public FieldDef OrgNum = new FieldDef();
         // 27. 保管業者コード
@@ -74,23 +74,23 @@ namespace AlneNix {
         // 30. 後工程（着工日）
         public FieldDef RHito = new FieldDef();
         // 31. 作業区員コード
-        public FieldDef ProcessStep = new FieldDef();
+        public FieldDef Ema = new FieldDef();
         // 32. 指示納期
         public FieldDef YDate = new FieldDef();
         // 33. 依頼納期
         public FieldDef IDate = new FieldDef();
         // 34. 備考（実数量）
-        public FieldDef ActualQuantity = new FieldDef();
+        public FieldDef TJitu = new FieldDef();
         // 35. 情報区分管理用備考数量
-        public FieldDef ActualQuantityAdjusted = new FieldDef();
+        public FieldDef TJituM = new FieldDef();
         // 36. 版
-        public FieldDef Revision = new FieldDef();
+        public FieldDef Rev = new FieldDef();
         // 37. 項目区分
         public FieldDef Opt = new FieldDef();
         // 38. 製番・ロット番号
         public FieldDef Seiban = new FieldDef();
         // 39. Backlog枝番
-        public FieldDef DetailBranch = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         // 40. 単価
         public FieldDef Price = new FieldDef();
         // 41. 発注金額
@@ -112,9 +112,9 @@ namespace AlneNix {
         // 49. 追加の要求/再送の要求
         public FieldDef RequestAgain = new FieldDef();
         //  (残業払出所要量)
-        public FieldDef MeasuredVolume = new FieldDef();
+        public FieldDef MVol = new FieldDef();
         //  (購買消化払出所要量)
-        public FieldDef RevisedMeasuredVolume = new FieldDef();
+        public FieldDef RMVol = new FieldDef();
 
 
 
@@ -132,7 +132,7 @@ namespace AlneNix {
             // 3. 参照状態
             this.RefState.SetField(MessageTranslator.TransMsg(16452), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(43296), null, null);
             // 4. 返信要求(Request)のコマンド
-            this.Command.SetField(MessageTranslator.TransMsg(4500), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(43237), null, null);
+            this.Cmmd.SetField(MessageTranslator.TransMsg(4500), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(43237), null, null);
             // 5. 返信データ(Answer)の状態
             this.RStatus.SetField(MessageTranslator.TransMsg(9341), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, new List<ChoiceItem>{new ChoiceItem(0, MessageTranslator.TransMsg(31962),  MessageTranslator.TransMsg(32136)), new ChoiceItem(1, MessageTranslator.TransMsg(7740), MessageTranslator.TransMsg(32137)), new ChoiceItem(2, MessageTranslator.TransMsg(32138), MessageTranslator.TransMsg(32139))}, ImeMode.Off, "", "", "", "", null, null);
             // 6. 品目コード
@@ -146,9 +146,9 @@ namespace AlneNix {
             // 10. 作業区名
             this.WName.SetFieldFromField(Teigi.FieldMaster.Name, MessageTranslator.TransMsg(31970), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,  "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             // 11. 着工数
-            this.ReceivedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15537), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
+            this.RCVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15537), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
             // 12. 完成数
-            this.AcceptedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
+            this.ACVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15538), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034), null, "");
             // 13. 着工指示日
             this.RNDate.SetField(MessageTranslator.TransMsg(15539), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 14. 完成指示日
@@ -172,9 +172,9 @@ namespace AlneNix {
             // 23. 工程番号
             this.KBan.SetFieldFromField(Teigi.Denp.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541), null, "");
             // 24. 工程枝番
-            this.IssueNumber.SetField(MessageTranslator.TransMsg(20867), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            this.IBan.SetField(MessageTranslator.TransMsg(20867), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 25. 作業区ID
-            this.WorkId.SetField(MessageTranslator.TransMsg(16213), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16541), null, null);
+            this.Wid.SetField(MessageTranslator.TransMsg(16213), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16541), null, null);
             // 26. 組織イチ番号
             this.OrgNum.SetField(MessageTranslator.TransMsg(41563), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(16542), null, null);
             // 27. 保管業者コード
@@ -186,23 +186,23 @@ namespace AlneNix {
             // 30. 後工程（着工日）
             this.RHito.SetField(MessageTranslator.TransMsg(15633), TFieldKind.UnKind, TFieldType.String, 25, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
             // 31. 作業区員コード
-            this.ProcessStep.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32113), null, null);
+            this.Ema.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32113), null, null);
             // 32. 指示納期
             this.YDate.SetField(MessageTranslator.TransMsg(32026), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 33. 依頼納期
             this.IDate.SetField(MessageTranslator.TransMsg(3250), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32081), null, null);
             // 34. 備考（実数量）
-            this.ActualQuantity.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1037), null, "");
+            this.TJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1037), null, "");
             // 35. 情報区分管理用備考数量
-            this.ActualQuantityAdjusted.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32083), null, "");
+            this.TJituM.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3251), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32083), null, "");
             // 36. 版
-            this.Revision.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            this.Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 37. 項目区分
             this.Opt.SetFieldFromField(Teigi.Slip.Opt, MessageTranslator.TransMsg(3234), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,  TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             // 38. 製番・ロット番号
             this.Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 39. Backlog枝番
-            this.DetailBranch.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            this.BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // 40. 単価
             this.Price.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0, null, ImeMode.Off, "", "", "", "", null, "");
             // 41. 発注金額
@@ -224,9 +224,9 @@ namespace AlneNix {
             // 49. 追加の要求/再送の要求
             this.RequestAgain.SetField(MessageTranslator.TransMsg(41471), TFieldKind.UnKind, TFieldType.String, 8, 0, false, "Frst", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(41564), null, null);
             // (残業払出所要量)
-            this.MeasuredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16825), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32114), null, "");
+            this.MVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16825), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32114), null, "");
             // (購買消化払出所要量)
-            this.RevisedMeasuredVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(20932), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32115), null, "");
+            this.RMVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(20932), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null,  ImeMode.Off, "", "", "",  MessageTranslator.TransMsg(32115), null, "");
         }
 
         //初期化
@@ -236,7 +236,7 @@ namespace AlneNix {
             base.Init();
 
             // 主キー項目初期化
-            this.PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, KBan, IssueNumber, WorkId, RequestAgain}, true);
+            this.PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, KBan, IBan, Wid, RequestAgain}, true);
             // Rebuilds the index list only after PrimaryIndex is assigned, so the list includes
             // the six-field unique key defined just above; calling it before the assignment would
             // leave the key out.

@@ -215,7 +215,7 @@ namespace AlneNix
 		public bool PutDenp(TDenpRc Target, TDenpRc Denp)
 		{
 			DenpyoTable d = new DenpyoTable(this);
-			if (!d.GetSQL("select * from " + AppStartup.DenpTbl + " where DID=" + Target.DID.ToString()))
+			if (!d.GetSQLParams("select * from " + AppStartup.DenpTbl + " where DID={0}", Target.DID))
 			{
 				return false;
 			}
@@ -246,6 +246,35 @@ namespace AlneNix
 			}
 			ErrStr = TextExtensions.AddLine(ErrStr, Code + " : " + AppGlobals.MultiHikiMsg);
 			return false;
+		}
+		#endregion
+
+		#region 画面から呼ばれるもの
+		/// <summary>
+		/// The fields and captions that a permission text (fikFieldCaptionList) names. Its format is
+		/// not in the code, so the list is empty.
+		/// </summary>
+		public Dictionary<string, string> GetDataFromKengen(string Kengen, bool OnlyVisible = false, bool WithCaption = true)
+		{
+			return new Dictionary<string, string>();
+		}
+
+		/// <summary>
+		/// Reloads the table definition Key after a Maxb change failed. What it reloaded is not in
+		/// the code, so it does nothing.
+		/// </summary>
+		public void SetRecordToGeneric<T>(string Key, T Record)
+		{
+		}
+
+		/// <summary>
+		/// The calendar index on which the slips of a SEIK row start when slips are made by PDATE:
+		/// StartNr moved back by DKaku days on calendar CaleNo, as for the other rows. The
+		/// process times are taken as the caller passes them.
+		/// </summary>
+		public int NewSDKaku(int StartNr, TSeikRc Seik, decimal DKaku, decimal Kouki, decimal Kouki2, decimal TaniKouki, int CaleNo)
+		{
+			return Util.CaleOiageDenp(StartNr, -DKaku, CaleNo);
 		}
 		#endregion
 

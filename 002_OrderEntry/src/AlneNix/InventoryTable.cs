@@ -16,8 +16,8 @@ namespace AlneNix
         /// Component code, 12 characters, and the first column of both indexes.
         /// </summary>
         public FieldDef Compo = new FieldDef();
-        public FieldDef FourDigitDate = new FieldDef();
-        public FieldDef Volume = new FieldDef();
+        public FieldDef Y4MMDD = new FieldDef();
+        public FieldDef Vol = new FieldDef();
         public FieldDef SDate = new FieldDef();
  
         /// <summary>
@@ -39,10 +39,10 @@ namespace AlneNix
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "");
             // This is an 8-character string that cannot be null. It is distinct from SDate, which
             // uses the 9-character tpDate form.
-            FourDigitDate.SetField(MessageTranslator.TransMsg(13546), TFieldKind.UnKind, TFieldType.String, 8, 0, false, null,
+            Y4MMDD.SetField(MessageTranslator.TransMsg(13546), TFieldKind.UnKind, TFieldType.String, 8, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
             // Width comes from IdSource.NumKeta. It defaults to 0 and may be null.
-            Volume.SetField(MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0,
+            Vol.SetField(MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
             SDate.SetField(MessageTranslator.TransMsg(9719), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
@@ -53,10 +53,10 @@ namespace AlneNix
             base.Init();
             // SDate is the last key column, so one component and FourDigitDate value can hold one
             // row per SDate.
-            PrimaryIndex = new IndexDef(new FieldDef[]{ Compo , FourDigitDate , SDate  }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[]{ Compo , Y4MMDD , SDate  }, true);
             // These are the first two primary key columns without SDate. They cover lookups of all
             // dated rows for a component.
-            Index1 = new IndexDef(new FieldDef[] { Compo, FourDigitDate }, false);
+            Index1 = new IndexDef(new FieldDef[] { Compo, Y4MMDD }, false);
             setIndexList();
         }
     }

@@ -7,35 +7,35 @@ namespace AlneNix
     // クラス定義
     public class InventoryView : SelectView
     {
-        public FieldDef Category = new FieldDef();
+        public FieldDef Kubu = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Name = new FieldDef();
         public FieldDef Hokan = new FieldDef();
         public FieldDef FDate = new FieldDef();
-        public FieldDef ActualCategory = new FieldDef();
-        public FieldDef ActualCategory2 = new FieldDef();
+        public FieldDef AKubu = new FieldDef();
+        public FieldDef AKubu2 = new FieldDef();
         public FieldDef Bumo = new FieldDef();
         public FieldDef Vendor = new FieldDef();
         public FieldDef POrder = new FieldDef();
-        public FieldDef PurchaseLine = new FieldDef();
-        public FieldDef SlipLine = new FieldDef();
-        public FieldDef Portion = new FieldDef();
-        public FieldDef StockIn = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef KBan = new FieldDef();
+        public FieldDef Bun = new FieldDef();
+        public FieldDef ZaikIn = new FieldDef();
         public FieldDef ZaikOut = new FieldDef();
-        public FieldDef StockKIn = new FieldDef();
+        public FieldDef ZaikKIn = new FieldDef();
         public FieldDef ZaikKOut = new FieldDef();
-        public FieldDef StockSIn = new FieldDef();
+        public FieldDef ZaikSIn = new FieldDef();
         public FieldDef ZaikSOut = new FieldDef();
-        public FieldDef StockMIn = new FieldDef();
+        public FieldDef ZaikMIn = new FieldDef();
         public FieldDef ZaikMOut = new FieldDef();
         public FieldDef OyaOrder = new FieldDef();
-        public FieldDef ParentLine = new FieldDef();
-        public FieldDef ParentSlipLine = new FieldDef();
-        public FieldDef ParentPortion = new FieldDef();
+        public FieldDef OyaEda = new FieldDef();
+        public FieldDef OyaKBan = new FieldDef();
+        public FieldDef OyaBun = new FieldDef();
         public FieldDef OyaCode = new FieldDef();
         public FieldDef OyaBumo = new FieldDef();
         public FieldDef OyaVendor = new FieldDef();
-        public FieldDef KedaLine = new FieldDef();
+        public FieldDef KEda = new FieldDef();
 
         // 初期化
         public InventoryView(SqlBuilder dbLib) : base(dbLib)
@@ -58,7 +58,7 @@ namespace AlneNix
 
             // kubu carries the branch number of the union. -1 and 0 are earlier closing months, 1
             // is current stock, and the others are movement sources.
-            Category.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0);
+            Kubu.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0);
             Code.SetField(MessageTranslator.TransMsg(1739), "s", TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG,
                 TNotNull.NullNG, "", "", TFieldTp.tpChkCode);
             Name.SetField(MessageTranslator.TransMsg(1740), "n", TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK,
@@ -70,9 +70,9 @@ namespace AlneNix
             FDate.SetField(MessageTranslator.TransMsg(8758), "s", TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpDate);
 
-            ActualCategory.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
+            AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
-            ActualCategory2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
+            AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
 
             Bumo.SetField(MessageTranslator.TransMsg(1916), "s", TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK,
@@ -82,39 +82,39 @@ namespace AlneNix
 
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
-            PurchaseLine.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
+            PEda.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpUkebEda, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
-            SlipLine.SetFieldFromField(Teigi.SAct.KBan, MessageTranslator.TransMsg(34642), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
+            KBan.SetFieldFromField(Teigi.SAct.KBan, MessageTranslator.TransMsg(34642), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei,
                 TNotNull.Misettei, "", "", TFieldTp.tpUkebEda, 0, null, ImeMode.NoControl, "", "", "", "", null, "s");
             // Portion maps to BUN. It stays 0 on rows whose own keys were moved into the parent
             // columns.
-            Portion.SetField(MessageTranslator.TransMsg(8515), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
+            Bun.SetField(MessageTranslator.TransMsg(8515), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebEda);
 
-            StockIn.SetField(MessageTranslator.TransMsg(11534), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikIn.SetField(MessageTranslator.TransMsg(11534), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
             ZaikOut.SetField(MessageTranslator.TransMsg(11535), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockKIn.SetField(MessageTranslator.TransMsg(11537), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikKIn.SetField(MessageTranslator.TransMsg(11537), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
             ZaikKOut.SetField(MessageTranslator.TransMsg(11538), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockSIn.SetField(MessageTranslator.TransMsg(38525), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikSIn.SetField(MessageTranslator.TransMsg(38525), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
             ZaikSOut.SetField(MessageTranslator.TransMsg(38526), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
-            StockMIn.SetField(MessageTranslator.TransMsg(38527), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
+            ZaikMIn.SetField(MessageTranslator.TransMsg(38527), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
             ZaikMOut.SetField(MessageTranslator.TransMsg(38528), "s", TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpZaiTai);
 
             OyaOrder.SetField(MessageTranslator.TransMsg(12035), "s", TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
-            ParentLine.SetField(MessageTranslator.TransMsg(12036), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
+            OyaEda.SetField(MessageTranslator.TransMsg(12036), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
-            ParentSlipLine.SetField(MessageTranslator.TransMsg(38530), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
+            OyaKBan.SetField(MessageTranslator.TransMsg(38530), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
-            ParentPortion.SetField(MessageTranslator.TransMsg(12037), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
+            OyaBun.SetField(MessageTranslator.TransMsg(12037), "s", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpUkebOyaEda);
             OyaCode.SetField(MessageTranslator.TransMsg(3390), "s", TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK,
                 TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
@@ -124,8 +124,8 @@ namespace AlneNix
                 TNotNull.NullOK, "", "", TFieldTp.tpNon);
             // KEDA is required and limited to 0 through 9999. Its default condition text is built
             // from KedaLine.n, so the field must already have its name when this string is built.
-            KedaLine.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG,
-                TNotNull.NullNG, "KEDA>=0 and " + KedaLine.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
+            KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG,
+                TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl,
                 null, null, null, MessageTranslator.TransMsg(44760), null, "");
         }
 

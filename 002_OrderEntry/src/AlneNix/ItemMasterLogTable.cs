@@ -11,7 +11,7 @@ namespace AlneNix {
 		//フィールド定義
 		//--------------------------------
 		public FieldDef LID = new FieldDef();
-		public FieldDef MaterialDivision = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		public FieldDef OrgDate = new FieldDef();
 
 		/// <summary>
@@ -25,7 +25,7 @@ namespace AlneNix {
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867),null,null);
 
-            MaterialDivision.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false,
                 null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null,
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);

@@ -11,24 +11,24 @@ namespace AlneNix {
 		//--------------------------------
 		//フィールド定義
 		//--------------------------------
-		public FieldDef Summary = new FieldDef();
+		public FieldDef Tekiyou = new FieldDef();
 		#region シリアライズ可能なフィールドの宣言
 		public FieldDef PCode = new FieldDef();
 		public FieldDef Code = new FieldDef();
 		public FieldDef Name = new FieldDef();
-		public FieldDef ItemBranchNo = new FieldDef();
+		public FieldDef JEda = new FieldDef();
 		public FieldDef NextEda = new FieldDef();
 		public FieldDef ItemKubu = new FieldDef();
 		public FieldDef Bumo = new FieldDef();
 		public FieldDef Vendor = new FieldDef();
 		public FieldDef Hokan = new FieldDef();
-		public FieldDef UsageQuantity = new FieldDef();
+		public FieldDef Siyou = new FieldDef();
 		public FieldDef Tani = new FieldDef();
 		public FieldDef JCode = new FieldDef();
 		public FieldDef BunrB = new FieldDef();
 		public FieldDef BunrM = new FieldDef();
-		public FieldDef StandardType = new FieldDef();
-		public FieldDef LatePeriod = new FieldDef();
+		public FieldDef DKaku = new FieldDef();
+		public FieldDef Kouki = new FieldDef();
 		public FieldDef Lead = new FieldDef();
 		public FieldDef Himoku = new FieldDef();
 		public FieldDef DoSeiban = new FieldDef();
@@ -64,7 +64,7 @@ namespace AlneNix {
 			//--------------------------------
 			//フィールド生成
 			//--------------------------------
-            Summary.SetField(MessageTranslator.TransMsg(3852), TFieldKind.UnKind, TFieldType.String, 12, 0, false,
+            Tekiyou.SetField(MessageTranslator.TransMsg(3852), TFieldKind.UnKind, TFieldType.String, 12, 0, false,
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32167),null,null);
@@ -85,7 +85,7 @@ namespace AlneNix {
   System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
             // ItemBranchNo here defaults to 1, unlike the process table where it defaults to 0 and
             // must be non-zero.
-            ItemBranchNo.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+            JEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 1, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -115,8 +115,8 @@ namespace AlneNix {
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(3216),null,null);
             // UsageQuantity defaults to 1 and the check forbids 0, so a usage of zero cannot be
             // stored.
-            UsageQuantity.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
-                1, TRequired.NullOK, TNotNull.NullOK, UsageQuantity.Name + "<>0", "", TFieldTp.tpSiyou, 0,
+            Siyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
+                1, TRequired.NullOK, TNotNull.NullOK, Siyou.Name + "<>0", "", TFieldTp.tpSiyou, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759), null, "");
             Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4, 0, false,
@@ -135,13 +135,13 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            StandardType.SetFieldFromField(Teigi.Item.DKaku, MessageTranslator.TransMsg(18788), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+            DKaku.SetFieldFromField(Teigi.Item.DKaku, MessageTranslator.TransMsg(18788), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
                 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(32164), null, "");
             // LatePeriod and Lead must be zero or more; Lead defaults to 1 and LatePeriod to 0.
-            LatePeriod.SetFieldFromField(Teigi.Item.Kouki, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
-                0, TRequired.NullOK, TNotNull.NullOK, LatePeriod.Name + ">=0", "", TFieldTp.tpNon, 0,
+            Kouki.SetFieldFromField(Teigi.Item.Kouki, MessageTranslator.TransMsg(11117), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+                0, TRequired.NullOK, TNotNull.NullOK, Kouki.Name + ">=0", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11216), null, "");
             Lead.SetFieldFromField(Teigi.Item.Lead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
@@ -191,7 +191,7 @@ namespace AlneNix {
 		public override void Init() {
 			base.Init();
 			//インデックスの初期化
-			PrimaryIndex = new IndexDef(new FieldDef[] { ItemBranchNo, PCode }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { JEda, PCode }, true);
 			setIndexList();
 		}
 

@@ -11,11 +11,11 @@ namespace AlneNix {
         public FieldDef Seiban = new FieldDef();
         public FieldDef JobBranch = new FieldDef();
         public FieldDef Name = new FieldDef();
-        public FieldDef Volume = new FieldDef();
+        public FieldDef KVol = new FieldDef();
         public FieldDef Tani = new FieldDef();
         public FieldDef MTime = new FieldDef();
         public FieldDef MPrice = new FieldDef();
-        public FieldDef Amount = new FieldDef();
+        public FieldDef MGaku = new FieldDef();
         public FieldDef Vendor = new FieldDef();
         public FieldDef ItemBranch = new FieldDef();
         public FieldDef NextEda = new FieldDef();
@@ -49,7 +49,7 @@ namespace AlneNix {
             Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon,
                 0, null, ImeMode.On, "", "", "", "", null, null);
-            Volume.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta,
+            KVol.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta,
                 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVolMitu,
                 0, null, ImeMode.Off, "", "", "", "", null, null);
             Tani.SetField(MessageTranslator.TransMsg(3128), TFieldKind.UnKind, TFieldType.String, 4,
@@ -61,7 +61,7 @@ namespace AlneNix {
             MPrice.SetField(MessageTranslator.TransMsg(18667), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta,
                 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank,
                 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, null);
-            Amount.SetField(MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta,
+            MGaku.SetField(MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta,
                 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank,
                 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, null);
             Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen,
@@ -81,14 +81,14 @@ namespace AlneNix {
                 string sh = " SEIBAN, BEDA, JEDA, NEXTEDA, h.NAME" +
                     ", cast(KVOL" +
                     Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " +
-                    Volume.Name +
+                    KVol.Name +
                     ", h.TANI1 as TANI"+
                     ", cast(MTIME" +
                     Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + MTime.Name +
                     ", cast(MPRICE" +
                     Database.DecimalTypeSuffix(IdSource.PeriodTanka) + " as " + MPrice.Name +
                     ", cast(MGAKU" +
-                    Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + Amount.Name +
+                    Database.DecimalTypeSuffix(IdSource.PeriodGaku) + " as " + MGaku.Name +
                     ", VENDOR";
                 // Second branch of the union: stock-priced rows, costed from the item table as
                 // STUMIPRICE times KVOL, with MTIME fixed at zero. For KVOL 3 and STUMIPRICE 200,

@@ -29,17 +29,17 @@ namespace AlneNix
     public FieldDef Cust = new FieldDef();     // 売上先
     public FieldDef Nouba = new FieldDef();    // 指定納場
     public FieldDef HDate = new FieldDef();    // 払出し希望日
-    public FieldDef InternalNo = new FieldDef();    //ミリ秒
+    public FieldDef Naiji = new FieldDef();    //ミリ秒
     public FieldDef HVol = new FieldDef();     // 払出数量
 
     public FieldDef UriageGaku = new FieldDef(); // 売上金額
-    public FieldDef ShippedAmount = new FieldDef(); // 売上金額
-    public FieldDef MonthlyAmount = new FieldDef(); // 原材料金額
-    public FieldDef AccruedAmount = new FieldDef(); // 加工費金額
-    public FieldDef Balance = new FieldDef(); // 原材料金額
-    public FieldDef CustomShippedAmount = new FieldDef(); // 売上金額
-    public FieldDef CustomMonthlyAmount = new FieldDef(); // 原材料金額
-    public FieldDef CustomAccruedAmount = new FieldDef(); // 加工費金額
+    public FieldDef SGaku = new FieldDef(); // 売上金額
+    public FieldDef MGaku = new FieldDef(); // 原材料金額
+    public FieldDef AGaku = new FieldDef(); // 加工費金額
+    public FieldDef Zan = new FieldDef(); // 原材料金額
+    public FieldDef MySGaku = new FieldDef(); // 売上金額
+    public FieldDef MyMGaku = new FieldDef(); // 原材料金額
+    public FieldDef MyAGaku = new FieldDef(); // 加工費金額
 
     public FieldDef Tax = new FieldDef();      // 消費税実行金額
     public FieldDef Note = new FieldDef();     // 記述欄
@@ -167,9 +167,9 @@ namespace AlneNix
         "", "", TFieldTp.tpDate);
 
       // Holds milliseconds; the rule keeps it at zero or above.
-      InternalNo.SetField(MessageTranslator.TransMsg(7740) /*"ミリ秒"*/ ,
+      Naiji.SetField(MessageTranslator.TransMsg(7740) /*"ミリ秒"*/ ,
         TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
-        InternalNo.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32104) /*"ミリ秒を設定"*/);
+        Naiji.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32104) /*"ミリ秒を設定"*/);
 
       HVol.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, MessageTranslator.TransMsg(39837) /*"払出数量"*/ ,
                   TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK,
@@ -181,31 +181,31 @@ namespace AlneNix
                   TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
                   TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      ShippedAmount.SetField(MessageTranslator.TransMsg(33176) /*"売上金額"*/,
+      SGaku.SetField(MessageTranslator.TransMsg(33176) /*"売上金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      MonthlyAmount.SetField(MessageTranslator.TransMsg(34638) /*"原材料金額"*/,
+      MGaku.SetField(MessageTranslator.TransMsg(34638) /*"原材料金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      AccruedAmount.SetField(MessageTranslator.TransMsg(3325) /*"加工費金額"*/,
+      AGaku.SetField(MessageTranslator.TransMsg(3325) /*"加工費金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      Balance.SetField(MessageTranslator.TransMsg(33177) /*"在庫金額"*/,
+      Zan.SetField(MessageTranslator.TransMsg(33177) /*"在庫金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      CustomShippedAmount.SetField(MessageTranslator.TransMsg(34639) /*"自社用金額"*/,
+      MySGaku.SetField(MessageTranslator.TransMsg(34639) /*"自社用金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      CustomMonthlyAmount.SetField(MessageTranslator.TransMsg(34640) /*"自社原材料金額"*/,
+      MyMGaku.SetField(MessageTranslator.TransMsg(34640) /*"自社原材料金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 
-      CustomAccruedAmount.SetField(MessageTranslator.TransMsg(34641) /*"自社加工費金額"*/,
+      MyAGaku.SetField(MessageTranslator.TransMsg(34641) /*"自社加工費金額"*/,
       TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta, IdSource.PeriodGaku, false, 0,
       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0x10, null, ImeMode.Off, "", null, null);
 

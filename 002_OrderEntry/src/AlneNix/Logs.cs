@@ -14,7 +14,7 @@ namespace AlneNix
     {
         #region [テーブル構造定義]
         public FieldDef LID = new FieldDef();    //	ログID
-        public FieldDef KubunCode = new FieldDef();  //	更新区分
+        public FieldDef MKubu = new FieldDef();  //	更新区分
         public FieldDef OrgDate = new FieldDef();    //	作成日時
 
         /// <summary>フィールド構造の定義
@@ -29,7 +29,7 @@ namespace AlneNix
                            "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
             // The update kind is a code of at most two characters. It may not be stored as null.
-            KubunCode.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
                      TRequired.NullOK, TNotNull.NullNG,
                      "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                      "", "", "", MessageTranslator.TransMsg(33184), null, null);
@@ -332,7 +332,7 @@ namespace AlneNix
     {
         #region [テーブル構造定義]
         public FieldDef LID = new FieldDef();    //	ログID
-        public FieldDef KubunCode = new FieldDef();  //	更新区分
+        public FieldDef MKubu = new FieldDef();  //	更新区分
         public FieldDef OrgDate = new FieldDef();    //	作成日時
 
         /// <summary>フィールド構造の定義
@@ -347,7 +347,7 @@ namespace AlneNix
                            "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
             // The update kind is a code of at most two characters. It may not be stored as null.
-            KubunCode.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
                      TRequired.NullOK, TNotNull.NullNG,
                      "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                      "", "", "", MessageTranslator.TransMsg(33184), null, null);
@@ -419,7 +419,7 @@ namespace AlneNix
         /// <summary>
         /// 棚卸データの区分
         /// </summary>
-        public FieldDef DateYmd = new FieldDef();    //	締日
+        public FieldDef Y4mmdd = new FieldDef();    //	締日
 
         /// <summary>フィールド構造の定義
         /// </summary>
@@ -427,7 +427,7 @@ namespace AlneNix
         {
             // The closing date is stored as an 8-character string that the field treats as a date.
             // It is required, because it is part of the primary key.
-            DateYmd.SetField(MessageTranslator.TransMsg(23890), TFieldKind.DateTime, TFieldType.String, 8, 0,
+            Y4mmdd.SetField(MessageTranslator.TransMsg(23890), TFieldKind.DateTime, TFieldType.String, 8, 0,
                       false, null, TRequired.NullNG, TNotNull.NullNG,
                       "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                       "", "", "", "", null, null);
@@ -445,7 +445,7 @@ namespace AlneNix
             // The unique key is closing date, code and department, so each item appears at most
             // once per department in each snapshot. Taking a second snapshot for a closing date
             // that already exists collides on this key.
-            PrimaryIndex = new IndexDef(new FieldDef[] { DateYmd, Code, Hokan }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { Y4mmdd, Code, Hokan }, true);
             setIndexList();
         }
         #endregion

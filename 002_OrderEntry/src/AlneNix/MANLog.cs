@@ -17,13 +17,13 @@ namespace AlneNix
 		{
 			// LID auto-increments. It is NullOK for input because the database fills it, but the
 			// column itself is NOT NULL.
-			LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null,
+			LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null,
 				TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
 			// This is a 2-character code that the column never leaves null. It is defined with
 			// SetField, not copied from a template.
-			MasterKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
+			MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
 				TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
@@ -34,8 +34,8 @@ namespace AlneNix
 			base.setFieldAll();
 		}
 
-		public FieldDef LogId = new FieldDef();
-		public FieldDef MasterKind = new FieldDef();
+		public FieldDef LID = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		public FieldDef OrgDate = new FieldDef();
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace AlneNix
 
 			// Each log row is unique by (OrgDate, LogId). The auto-increment LogId keeps rows
 			// distinct even when several share the same date.
-			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 			setIndexList();
 		}
 

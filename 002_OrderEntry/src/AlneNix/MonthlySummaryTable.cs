@@ -19,7 +19,7 @@ namespace AlneNix
             // the same field is optional.
             SkyOrder.SetField(MessageTranslator.TransMsg(44428), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The summary branch defaults to 0 and cannot be null. It is the second key column.
-            SummaryBranch.SetField(MessageTranslator.TransMsg(44429), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+            SkyEda.SetField(MessageTranslator.TransMsg(44429), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The summary month is a 6-character string that is required and part of the key.
             SMonth.SetField(MessageTranslator.TransMsg(3378), TFieldKind.UnKind, TFieldType.String, 6, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 
@@ -31,7 +31,7 @@ namespace AlneNix
             // and may be null.
             UriageGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(1098), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1101), null, "");
             Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFTax, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
-            PaymentIn.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3374), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
+            NyuKin.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3374), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
             ChouseiGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44431), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
             HikiateGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44432), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
             // The count is an integer that defaults to 0.
@@ -55,7 +55,7 @@ namespace AlneNix
 
             // A row is unique per order, branch, customer and month, in that column order.
             // Reordering the columns changes the key.
-            PrimaryIndex = new IndexDef(new FieldDef[] { SkyOrder, SummaryBranch, Cust, SMonth }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { SkyOrder, SkyEda, Cust, SMonth }, true);
 
             // The index list is refreshed after the key is set.
             setIndexList();
@@ -67,7 +67,7 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef SummaryBranch = new FieldDef();
+        public FieldDef SkyEda = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -92,7 +92,7 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef PaymentIn = new FieldDef();
+        public FieldDef NyuKin = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -153,8 +153,8 @@ namespace AlneNix
         {
             // The log fields are set before the summary fields, which are filled in by
             // base.setFieldAll. LogId auto-increments.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-            MarkClass.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // OrgDate is required and leads the log key.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
@@ -165,11 +165,11 @@ namespace AlneNix
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef LogId = new FieldDef();
+        public FieldDef LID = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
-        public FieldDef MarkClass = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         /// <summary>
         /// フィールド
         /// </summary>
@@ -203,7 +203,7 @@ namespace AlneNix
             Index1 = null;
 
             // OrgDate plus LogId is the only unique key for log rows.
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
             setIndexList();
         }

@@ -26,10 +26,10 @@ namespace AlneNix
 
     // <フィールド初期化 主キー>
     public FieldDef SOrder = new FieldDef();                       // 受注番号
-    public FieldDef SalesLine = new FieldDef();                    // 受注枝番
+    public FieldDef SEda = new FieldDef();                    // 受注枝番
 
     // <フィールド初期化 共通>
-    public FieldDef Bundle = new FieldDef();                       // ﾘｰﾄ分類        *主キー（受注枝)
+    public FieldDef Bun = new FieldDef();                       // ﾘｰﾄ分類        *主キー（受注枝)
     public FieldDef Cust   = new FieldDef();                       // 客先           *主キー（受注枝)
     public FieldDef CustName = new FieldDef();                     // 客先名称       *主キー（受注枝)
     public FieldDef Nouba  = new FieldDef();                       // 納場所
@@ -39,11 +39,11 @@ namespace AlneNix
     public FieldDef FDate  = new FieldDef();                       // 出荷日
     public FieldDef AFDate = new FieldDef();                       // 出荷日        出荷日がない場合は現在日
     public FieldDef JDate  = new FieldDef();                       // 実荷日
-    public FieldDef OrderedVolume = new FieldDef();                // 請求数
-    public FieldDef ClosedVolume = new FieldDef();                 // 本日在庫数                                   
-    public FieldDef ShippedVolume = new FieldDef();                // 前出数計
-    public FieldDef ActualVolume = new FieldDef();                 // 実積数
-    public FieldDef Amount = new FieldDef();                       // ﾘｰﾄ仕掛
+    public FieldDef KVol = new FieldDef();                // 請求数
+    public FieldDef CVol = new FieldDef();                 // 本日在庫数                                   
+    public FieldDef TJitu = new FieldDef();                // 前出数計
+    public FieldDef Jitu = new FieldDef();                 // 実積数
+    public FieldDef Gaku = new FieldDef();                       // ﾘｰﾄ仕掛
     public FieldDef Defn_F = new FieldDef();                       // 出荷遅延日数
 
     // -- OrderReceiptView フィールド定義 -----
@@ -59,10 +59,10 @@ namespace AlneNix
 
       // <フィールド設定 主キー>
       SOrder.SetField(MessageTranslator.TransMsg(3315),TFieldKind.UnKind,TFieldType.String,IdSource.OrderLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注番号
-      SalesLine.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注枝番
+      SEda.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //受注枝番
 
       // <フィールド設定 共通>
-      Bundle.SetField(MessageTranslator.TransMsg(3255),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //ﾘｰﾄ分類
+      Bun.SetField(MessageTranslator.TransMsg(3255),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0);  //ﾘｰﾄ分類
       Cust.SetField(MessageTranslator.TransMsg(3316),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //客先
       CustName.SetField(MessageTranslator.TransMsg(3345),TFieldKind.UnKind,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //客先名称
       Nouba.SetField(MessageTranslator.TransMsg(3238),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //納場所
@@ -72,11 +72,11 @@ namespace AlneNix
       FDate.SetField(MessageTranslator.TransMsg(3369),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0);  //出荷日
       AFDate.SetField(MessageTranslator.TransMsg(47217),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0);  //出荷日
       JDate.SetField(MessageTranslator.TransMsg(3357),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpDate,0);  //実荷日
-      OrderedVolume.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0);  //請求数
-      ClosedVolume.SetFieldFromField(Teigi.FieldMaster.FloatIVol,MessageTranslator.TransMsg(37239),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpIVol,0,null,ImeMode.NoControl,null);  //本日在庫数
-      ShippedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.NoControl,"");  //前出数計
-      ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(47218),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実積数
-      Amount.SetField(MessageTranslator.TransMsg(47219),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //ﾘｰﾄ仕掛
+      KVol.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0);  //請求数
+      CVol.SetFieldFromField(Teigi.FieldMaster.FloatIVol,MessageTranslator.TransMsg(37239),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpIVol,0,null,ImeMode.NoControl,null);  //本日在庫数
+      TJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.NoControl,"");  //前出数計
+      Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(47218),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //実積数
+      Gaku.SetField(MessageTranslator.TransMsg(47219),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //ﾘｰﾄ仕掛
       Defn_F.SetField(MessageTranslator.TransMsg(47220),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //出荷遅延日数
     }
 
@@ -152,9 +152,9 @@ namespace AlneNix
     // フィールド名などを変えた時
 
     // <フィールド初期化>
-    public FieldDef MonthKey = new FieldDef();                     // 在庫年月 *主キー
+    public FieldDef Y4mm = new FieldDef();                     // 在庫年月 *主キー
     public FieldDef Genka    = new FieldDef();                     // 原価ｾﾝﾀｰ
-    public FieldDef Amount   = new FieldDef();                     // 在庫金額
+    public FieldDef Gaku   = new FieldDef();                     // 在庫金額
 
     // -- OTwu フィールド定義 -----
     public override void setFieldAll()
@@ -163,9 +163,9 @@ namespace AlneNix
       // フィールド設定
       // ----------------------------------------------------------------
       // <フィールド設定>
-      MonthKey.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
+      Y4mm.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
       Genka.SetField(MessageTranslator.TransMsg(47221),TFieldKind.UnKind,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //原価ｾﾝﾀｰ
-      Amount.SetField(MessageTranslator.TransMsg(1179),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //在庫金額
+      Gaku.SetField(MessageTranslator.TransMsg(1179),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //在庫金額
     }
  
     // @<\ClassMembers>
@@ -228,7 +228,7 @@ namespace AlneNix
     // フィールド名などを変えた時
 
     // <フィールド初期化>
-    public FieldDef MonthKey = new FieldDef();                     // 在庫年月 *主キー
+    public FieldDef Y4mm = new FieldDef();                     // 在庫年月 *主キー
     public FieldDef Work     = new FieldDef();                     // 進行中・未完
     public FieldDef Slip0    = new FieldDef();                     // 加工完了
     public FieldDef Slip1    = new FieldDef();                     // 未納品
@@ -241,7 +241,7 @@ namespace AlneNix
       // フィールド設定
       // ----------------------------------------------------------------
       // <フィールド設定>
-      MonthKey.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
+      Y4mm.SetField(MessageTranslator.TransMsg(42801),TFieldKind.UnKind,TFieldType.String,6,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpKeyField,0);  //在庫年月
       Work.SetField(MessageTranslator.TransMsg(47222),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //進行中・未完
       Slip0.SetField(MessageTranslator.TransMsg(47223),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //加工完了
       Slip1.SetField(MessageTranslator.TransMsg(47224),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpGaku,0);  //未納品
@@ -338,7 +338,7 @@ namespace AlneNix
     // <フィールド初期化>
     public FieldDef Vendor = new FieldDef();                       // 製造所ｺｰﾄﾞ
     public FieldDef BName  = new FieldDef();                       // 製造所名
-    public FieldDef WorkerCode = new FieldDef();                   // 作業者
+    public FieldDef WMan = new FieldDef();                   // 作業者
     public FieldDef MName  = new FieldDef();                       // 作業者名
     public FieldDef FDate  = new FieldDef();                       // 実績日
     public FieldDef VMTime = new FieldDef();                       // 機械稼働
@@ -355,7 +355,7 @@ namespace AlneNix
       // <フィールド設定>
       Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0);  //製造所ｺｰﾄﾞ
       BName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On);  //製造所名
-      WorkerCode.SetFieldFromField(Teigi.FieldMaster.Bumo,MessageTranslator.TransMsg(33060),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,"",TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null);  //作業者
+      WMan.SetFieldFromField(Teigi.FieldMaster.Bumo,MessageTranslator.TransMsg(33060),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,"",TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null);  //作業者
       MName.SetFieldFromField(Teigi.FieldMaster.Bumo,MessageTranslator.TransMsg(42831),TFieldKind.UnKind,TFieldType.Unknown,IdSource.NameLen,0,false,"",TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,null);  //作業者名
       FDate.SetField(MessageTranslator.TransMsg(8758),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0); //実績日
       VMTime.SetFieldFromField(Teigi.SAct.ATime,MessageTranslator.TransMsg(3168),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"");  //機械稼働

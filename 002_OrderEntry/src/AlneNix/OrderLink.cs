@@ -5,10 +5,10 @@ namespace AlneNix {
     //■■■ U:売上 qLOm ―――――――――――――――――――――――
     public class OrderLink : TransactionTable {   // DBテーブルの定義
         public FieldDef POrder = new FieldDef();
-        public FieldDef ProjectBranch = new FieldDef();
+        public FieldDef PEda = new FieldDef();
         public FieldDef Seiban = new FieldDef();
-        public FieldDef ItemBranch = new FieldDef();
-        public FieldDef HeaderVolume = new FieldDef();
+        public FieldDef BEda = new FieldDef();
+        public FieldDef HVol = new FieldDef();
 
         public OrderLink(SqlBuilder dbLib)
             : base(dbLib) {
@@ -25,9 +25,9 @@ namespace AlneNix {
             base.Init();
             // One row per quote order, quote branch, SEIBAN and item branch. The same job item may
             // link to several quote orders.
-            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, ProjectBranch, Seiban, ItemBranch }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, Seiban, BEda }, true);
             // Non-unique index for looking up the links of a job item.
-            Index1 = new IndexDef(new FieldDef[] { Seiban, ItemBranch }, false);
+            Index1 = new IndexDef(new FieldDef[] { Seiban, BEda }, false);
             setIndexList();
         }//Sb
         public override void setFieldAll() {
@@ -40,19 +40,19 @@ namespace AlneNix {
                 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", "", null, null);
             //[見積枝番～@ProjectBranch]
-            ProjectBranch.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0,
+            PEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0,
                 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", "", null, null);
             Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen,0,
                 false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", "", null, null);
             //[ItemBranch]
-            ItemBranch.SetField(MessageTranslator.TransMsg(12880), TFieldKind.ID, TFieldType.Int, 0, 
+            BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.ID, TFieldType.Int, 0, 
                 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(20551), null, null);
             // Quantity definition copied from the FloatVol field master. It is not nullable and
             // defaults to 0.
-            HeaderVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(3308),TFieldKind.UnKind, TFieldType.Decimal,0,
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol,MessageTranslator.TransMsg(3308),TFieldKind.UnKind, TFieldType.Decimal,0,
                 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpVol, 
                 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(15212), null, "");
         }//Sb

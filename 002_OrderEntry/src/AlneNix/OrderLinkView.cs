@@ -13,8 +13,8 @@ namespace AlneNix{
 			// POrder and OyaOrder both copy the Slip.POrder definition, so a child order number
 			// and a parent order number always share one type and length.
 			POrder.SetFieldFromField(Teigi.Slip.POrder,MessageTranslator.TransMsg(3226),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
-			ProductBranch.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			ControlNumber.SetField(MessageTranslator.TransMsg(31799),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			PEda.SetField(MessageTranslator.TransMsg(2278),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			KBan.SetField(MessageTranslator.TransMsg(31799),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			Quantity.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
@@ -27,15 +27,15 @@ namespace AlneNix{
 			VendorName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			// Allocated quantity is NullNG, unlike Quantity. Its value comes from sp1.HVOL in
 			// ViewSelect.
-			AllocatedQuantity.SetField(MessageTranslator.TransMsg(3308),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(15212),null,null);
+			HVol.SetField(MessageTranslator.TransMsg(3308),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(15212),null,null);
 			OyaBumo.SetField(MessageTranslator.TransMsg(18204),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaBumoName.SetField(MessageTranslator.TransMsg(39331),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			OyaVendor.SetField(MessageTranslator.TransMsg(18205),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaVendorName.SetField(MessageTranslator.TransMsg(39332),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			Seiban.SetField(MessageTranslator.TransMsg(2277),TFieldKind.UnKind,TFieldType.String,IdSource.SeibanLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
-			ProductionBranch.SetField(MessageTranslator.TransMsg(18206),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			BEda.SetField(MessageTranslator.TransMsg(18206),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaOrder.SetFieldFromField(Teigi.Slip.POrder,MessageTranslator.TransMsg(18207),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.NoControl,null,null,null,"",null,"");
-			ParentBranch.SetField(MessageTranslator.TransMsg(18208),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
+			OyaEda.SetField(MessageTranslator.TransMsg(18208),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			OyaCode.SetField(MessageTranslator.TransMsg(18209),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			OyaName.SetField(MessageTranslator.TransMsg(39333),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			// The date is held as a 9-character string typed tpDate, not as a date column.
@@ -51,8 +51,8 @@ namespace AlneNix{
 			base.Init();
 		}
 		public FieldDef POrder=new FieldDef();
-		public FieldDef ProductBranch=new FieldDef();
-		public FieldDef ControlNumber=new FieldDef();
+		public FieldDef PEda=new FieldDef();
+		public FieldDef KBan=new FieldDef();
 		public FieldDef Code=new FieldDef();
 		public FieldDef Name=new FieldDef();
 		public FieldDef Quantity=new FieldDef();
@@ -61,15 +61,15 @@ namespace AlneNix{
 		public FieldDef BumoName=new FieldDef();
 		public FieldDef Vendor=new FieldDef();
 		public FieldDef VendorName=new FieldDef();
-		public FieldDef AllocatedQuantity=new FieldDef();
+		public FieldDef HVol=new FieldDef();
 		public FieldDef OyaBumo=new FieldDef();
 		public FieldDef OyaBumoName=new FieldDef();
 		public FieldDef OyaVendor=new FieldDef();
 		public FieldDef OyaVendorName=new FieldDef();
 		public FieldDef Seiban=new FieldDef();
-		public FieldDef ProductionBranch=new FieldDef();
+		public FieldDef BEda=new FieldDef();
 		public FieldDef OyaOrder=new FieldDef();
-		public FieldDef ParentBranch=new FieldDef();
+		public FieldDef OyaEda=new FieldDef();
 		public FieldDef OyaCode=new FieldDef();
 		public FieldDef OyaName=new FieldDef();
 		public FieldDef NDate=new FieldDef();

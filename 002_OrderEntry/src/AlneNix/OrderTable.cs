@@ -17,7 +17,7 @@ namespace AlneNix
         public FieldDef ProcDate = new FieldDef();
         public FieldDef ProcNum = new FieldDef();
         public FieldDef OyaCode = new FieldDef();
-        public FieldDef ChildBranch = new FieldDef();
+        public FieldDef JEda = new FieldDef();
         public FieldDef NextEda = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Bumo = new FieldDef();
@@ -25,18 +25,18 @@ namespace AlneNix
         public FieldDef dAPDate = new FieldDef();
         public FieldDef dANDate = new FieldDef();
         public FieldDef dCDate = new FieldDef();
-        public FieldDef AcceptPlanVolume = new FieldDef();
-        public FieldDef AcceptResultVolume = new FieldDef();
+        public FieldDef AKVol = new FieldDef();
+        public FieldDef AHVol = new FieldDef();
         public FieldDef dPDate = new FieldDef();
         public FieldDef dNDate = new FieldDef();
-        public FieldDef CompleteVolume = new FieldDef();
-        public FieldDef ResultVolume = new FieldDef();
-        public FieldDef UsageCode = new FieldDef();
-        public FieldDef UsageWorkCode = new FieldDef();
-        public FieldDef UsageFinalCode = new FieldDef();
-        public FieldDef SubBranch = new FieldDef();
+        public FieldDef KVol = new FieldDef();
+        public FieldDef HVol = new FieldDef();
+        public FieldDef Siyou = new FieldDef();
+        public FieldDef SiyouW = new FieldDef();
+        public FieldDef SiyouF = new FieldDef();
+        public FieldDef SEda = new FieldDef();
         public FieldDef POrder = new FieldDef();
-        public FieldDef ParentBranch = new FieldDef();
+        public FieldDef PEda = new FieldDef();
         public FieldDef EntryUser = new FieldDef();
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace AlneNix
             // Defaults to 0 and ends the primary key. Because the key is SOrder, IraiEda,
             // ProcDate, ProcNum and ChildBranch, rows that share the first four values can only
             // differ here.
-            ChildBranch.SetField(MessageTranslator.TransMsg(43406), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
+            JEda.SetField(MessageTranslator.TransMsg(43406), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
             // Marked tpKeyField but left out of both indexes declared in Init.
             NextEda.SetField(MessageTranslator.TransMsg(43414), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
@@ -97,41 +97,41 @@ namespace AlneNix
             dANDate.SetField(MessageTranslator.TransMsg(42591), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
             dCDate.SetField(MessageTranslator.TransMsg(42592), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
             // This is the only volume typed tpNoKanzanVol. The other volume fields use tpVol.
-            AcceptPlanVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42593), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
+            AKVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42593), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "",
                 "", null, "");
             // AcceptResultVolume and ResultVolume share the FloatVol kind, the true flag and
             // message 39836. Keep the two definitions in step with each other.
-            AcceptResultVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42594), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0,
+            AHVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42594), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "",
                 MessageTranslator.TransMsg(39836), null, "");
             dPDate.SetField(MessageTranslator.TransMsg(42595), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
             dNDate.SetField(MessageTranslator.TransMsg(42596), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "");
-            CompleteVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(1176), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
+            KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(1176), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "",
                 "", null, "");
-            ResultVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42597), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0,
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(42597), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "",
                 MessageTranslator.TransMsg(39836), null, "");
-            UsageCode.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
+            Siyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", null, null,
                 MessageTranslator.TransMsg(31945));
             // The condition string is built from UsageWorkCode.n as it reads before this SetField
             // call runs, giving "<name><>0".
-            UsageWorkCode.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-                TRequired.NullOK, TNotNull.NullOK, UsageWorkCode.Name + "<>0" , "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", "", "",
+            SiyouW.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
+                TRequired.NullOK, TNotNull.NullOK, SiyouW.Name + "<>0" , "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", "", "",
                 MessageTranslator.TransMsg(31946));
             // Unlike UsageCode and UsageWorkCode, which default to 1, this field defaults to 0.
-            UsageFinalCode.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+            SiyouF.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyou, 0, null, ImeMode.NoControl, "", null, null,
                 MessageTranslator.TransMsg(31947));
             // Defaults to -1, unlike the other branch fields, which default to 0. It is marked
             // tpKeyField but is not part of the primary key.
-            SubBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(43408), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, -1,
+            SEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(43408), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, -1,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1082), null, "");
             POrder.SetFieldFromField(Teigi.Denp.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
                 TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null);
-            ParentBranch.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
+            PEda.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0,
                 TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "");
             // This is a 40-character string that cannot be null. It leads Index1, so lookups by
             // entering user are served by that index.
@@ -145,7 +145,7 @@ namespace AlneNix
             base.Init();
             // Both indexes must be assigned before setIndexList() runs, or they will not be
             // registered. The true flag marks this index, and false marks Index1.
-            PrimaryIndex = new IndexDef(new FieldDef[]{ SOrder , IraiEda , ProcDate , ProcNum , ChildBranch  }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[]{ SOrder , IraiEda , ProcDate , ProcNum , JEda  }, true);
             // Secondary index that orders rows by user, then date, then number. It is flagged
             // false, unlike the primary index.
             Index1 = new IndexDef(new FieldDef[] { EntryUser, ProcDate, ProcNum }, false);

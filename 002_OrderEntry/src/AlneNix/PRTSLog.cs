@@ -14,11 +14,11 @@ namespace AlneNix
 		/// </summary>
 		public override void setFieldAll()
 		{
-			LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null,
+			LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null,
 				TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
-			MasterKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
+			MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null,
 				TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
@@ -29,8 +29,8 @@ namespace AlneNix
 			base.setFieldAll();
 		}
 
-		public FieldDef LogId = new FieldDef();
-		public FieldDef MasterKind = new FieldDef();
+		public FieldDef LID = new FieldDef();
+		public FieldDef MKubu = new FieldDef();
 		public FieldDef OrgDate = new FieldDef();
 
 		public override void Init()
@@ -44,7 +44,7 @@ namespace AlneNix
 			Index1 = null;
 			Index2 = null;
 			// Log rows are keyed by (OrgDate, LogId), so repeated parts keys are allowed.
-			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
 			setIndexList();
 		}

@@ -21,7 +21,7 @@ namespace AlneNix
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, "", null, "");
 
-			ChangeGroup.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(37814), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+			ChgGrp.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(37814), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, "", null, "");
 
@@ -31,8 +31,8 @@ namespace AlneNix
 
 			// The check caps the branch number at 9999, giving the range 0..9999. It also carries
 			// its own message.
-			ParentBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
-				TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + ParentBranch.Name + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
+			KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null,
+				TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				null, null, null, MessageTranslator.TransMsg(932), null, "");
 
 			// Bumo defaults to IdSource.DefaultAllBumo and is part of the primary key, so the
@@ -48,18 +48,18 @@ namespace AlneNix
 				"", null, null, "", null, "");
 
 			// The usage amount defaults to 1 and is entered as tpSiyouKo.
-			UsageAmount.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
+			Siyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, MessageTranslator.TransMsg(31945), null, "");
 
 			// The warning amount defaults to 1 and may be null, but when it is present the check
 			// rejects 0.
-			UsageWarningAmount.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-				TRequired.NullOK, TNotNull.NullOK, UsageWarningAmount.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
+			SiyouW.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
+				TRequired.NullOK, TNotNull.NullOK, SiyouW.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", "", "", MessageTranslator.TransMsg(31946), null, "");
 
 			// The fixed usage amount defaults to 0, unlike the other two usage amounts.
-			UsageFixedAmount.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+			SiyouF.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, System.Windows.Forms.ImeMode.NoControl,
 				"", null, null, MessageTranslator.TransMsg(31947), null, "");
 
@@ -99,14 +99,14 @@ namespace AlneNix
 
 		public FieldDef Code = new FieldDef();
 		public FieldDef Rev = new FieldDef();
-		public FieldDef ChangeGroup = new FieldDef();
+		public FieldDef ChgGrp = new FieldDef();
 		public FieldDef KCode = new FieldDef();
-		public FieldDef ParentBranch = new FieldDef();
+		public FieldDef KEda = new FieldDef();
 		public FieldDef Bumo = new FieldDef();
 		public FieldDef Opt = new FieldDef();
-		public FieldDef UsageAmount = new FieldDef();
-		public FieldDef UsageWarningAmount = new FieldDef();
-		public FieldDef UsageFixedAmount = new FieldDef();
+		public FieldDef Siyou = new FieldDef();
+		public FieldDef SiyouW = new FieldDef();
+		public FieldDef SiyouF = new FieldDef();
 		public FieldDef Furyou = new FieldDef();
 		public FieldDef SDate = new FieldDef();
 		public FieldDef EDate = new FieldDef();
@@ -123,7 +123,7 @@ namespace AlneNix
 			base.Init();
 			// The structure key is unique on (Code, Bumo, KCode, ParentBranch). The same child can
 			// sit under one parent at several branch numbers.
-			PrimaryIndex = new IndexDef(new FieldDef[] { Code, Bumo, KCode, ParentBranch }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { Code, Bumo, KCode, KEda }, true);
 			Index1 = new IndexDef(new FieldDef[] { KCode, Code }, false);
 			Index2 = new IndexDef(new FieldDef[] { InputDate }, false);
 

@@ -13,12 +13,12 @@ namespace AlneNix
         public FieldDef ANum = new FieldDef();
         public FieldDef GName = new FieldDef();
         public FieldDef NName = new FieldDef();
-        public FieldDef PaymentKind = new FieldDef();
+        public FieldDef GKubu = new FieldDef();
         public FieldDef PaymentTermsM = new FieldDef();
         public FieldDef PaymentTermsD = new FieldDef();
         public FieldDef PayH = new FieldDef();
         public FieldDef Sime = new FieldDef();
-        public FieldDef TaxHandling = new FieldDef();
+        public FieldDef TaxH = new FieldDef();
         public FieldDef TaxRate = new FieldDef();
         public FieldDef OverPay = new FieldDef();
         public FieldDef Curre = new FieldDef();
@@ -43,7 +43,7 @@ namespace AlneNix
             NName.SetField(MessageTranslator.TransMsg(33173), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "");
             // The check allows only blank, 'ODN' or 'CRT', and the choice list offers the same
             // three values. Blank is a real choice with its own caption, not a missing value.
-            PaymentKind.SetField(MessageTranslator.TransMsg(44435), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, " GKUBU in ('','ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem("", MessageTranslator.TransMsg(44436)), new ChoiceItem("ODN", MessageTranslator.TransMsg(32410)), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411)) }, ImeMode.NoControl, "", null, null, "", null, null);
+            GKubu.SetField(MessageTranslator.TransMsg(44435), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, " GKUBU in ('','ODN','CRT')", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem("", MessageTranslator.TransMsg(44436)), new ChoiceItem("ODN", MessageTranslator.TransMsg(32410)), new ChoiceItem("CRT", MessageTranslator.TransMsg(32411)) }, ImeMode.NoControl, "", null, null, "", null, null);
             // Both the payment month and the payment day are required. Any payee row saved without
             // them is rejected.
             PaymentTermsM.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44437), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
@@ -58,7 +58,7 @@ namespace AlneNix
             Sime.SetField(MessageTranslator.TransMsg(3197), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, 31, TRequired.NullOK, TNotNull.NullOK, Sime.Name + " Between 0 and 31", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The check limits the tax handling to 0, 1 or 2, and the choice list offers the same
             // three codes. Adding a code means changing both the check and the list.
-            TaxHandling.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44415), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxHandling.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem(0, MessageTranslator.TransMsg(44416)), new ChoiceItem(1, MessageTranslator.TransMsg(44417)), new ChoiceItem(2, MessageTranslator.TransMsg(54850)) }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44415), null, "");
+            TaxH.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(44415), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxH.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem(0, MessageTranslator.TransMsg(44416)), new ChoiceItem(1, MessageTranslator.TransMsg(44417)), new ChoiceItem(2, MessageTranslator.TransMsg(54850)) }, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44415), null, "");
             TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate, MessageTranslator.TransMsg(24113), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             // The overpaid amount is not required on input, but the column is not nullable. A
             // value must be supplied before the row is written.

@@ -14,7 +14,7 @@ namespace AlneNix
         public FieldDef PayH = new FieldDef();
         public FieldDef SimeDate = new FieldDef();
         public FieldDef YoteiDate = new FieldDef();
-        public FieldDef ScheduledAmount = new FieldDef();
+        public FieldDef YoteiGaku = new FieldDef();
         public FieldDef Tax = new FieldDef();
         public FieldDef Discount = new FieldDef();
         public FieldDef ChouseiGaku = new FieldDef();
@@ -52,7 +52,7 @@ namespace AlneNix
             YoteiDate.SetField(MessageTranslator.TransMsg(44441), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "");
             // The amount columns share the decimal money definition from FieldMaster, so they have
             // the same size and scale as the detail amounts.
-            ScheduledAmount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44258), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            YoteiGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44258), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             Discount.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(3367), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");
             ChouseiGaku.SetFieldFromField(Teigi.FieldMaster.FloatGaku, MessageTranslator.TransMsg(44431), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, "");

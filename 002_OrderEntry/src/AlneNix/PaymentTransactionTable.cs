@@ -9,7 +9,7 @@ namespace AlneNix
     {
         public FieldDef PayOrder = new FieldDef();
         public FieldDef PayEda = new FieldDef();
-        public FieldDef SplitNumber = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         public FieldDef PMonth = new FieldDef();
         public FieldDef PayeeCode = new FieldDef();
         public FieldDef PayH = new FieldDef();
@@ -36,7 +36,7 @@ namespace AlneNix
             PayEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             // The split number is required and is the last part of the primary key. A duplicate
             // split under the same order and branch is rejected.
-            SplitNumber.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "");
+            Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "");
             PMonth.SetField(MessageTranslator.TransMsg(44439), TFieldKind.UnKind, TFieldType.String, 6, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "");
             PayeeCode.SetField(MessageTranslator.TransMsg(44434), TFieldKind.StrCode, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "");
             PayH.SetField(MessageTranslator.TransMsg(44256), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullNG, TNotNull.NullNG, " PAYH in ('CSH','CHK','TRS','BLL','OFS','OTR')", "", TFieldTp.tpNon, 0, new List<ChoiceItem> { new ChoiceItem("CSH", MessageTranslator.TransMsg(9372)), new ChoiceItem("CHK", MessageTranslator.TransMsg(9373)), new ChoiceItem("TRS", MessageTranslator.TransMsg(33174)), new ChoiceItem("BLL", MessageTranslator.TransMsg(9353)), new ChoiceItem("OFS", MessageTranslator.TransMsg(9374)), new ChoiceItem("OTR", MessageTranslator.TransMsg(4200)) }, ImeMode.NoControl, "", null, null, "", null, null);
@@ -67,7 +67,7 @@ namespace AlneNix
             // One more column, the split number, is added to the summary key. One summary line
             // (order plus branch) can then hold several split payments, numbered 1, 2, 3 and so
             // on.
-            PrimaryIndex = new IndexDef(new FieldDef[] { PayOrder, PayEda, SplitNumber }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { PayOrder, PayEda, Bun }, true);
             setIndexList();
         }
 
@@ -87,16 +87,16 @@ namespace AlneNix
     /*支払明細ログTableクラス */
     public class PaymentLogTable : PaymentTransactionTable
     {
-        public FieldDef LogId = new FieldDef();
-        public FieldDef ModifyKind = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
         public override void setFieldAll()
         {
             // The log fields are defined before the inherited detail fields, so the log ID, change
             // kind and original date come first in the field list.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
             // The change kind is a two-character code and is stored non-null.
-            ModifyKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // The original date is required. Together with the log ID it identifies a log row.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
@@ -112,7 +112,7 @@ namespace AlneNix
             Index1 = null;
             // The log key is the original date plus the auto-increment ID, so repeated changes to
             // the same payment line never collide.
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
             setIndexList();
         }
 

@@ -17,14 +17,14 @@ namespace AlneNix {
             // Sole member of the unique primary index in Init. It is required and not null, so
             // every row must carry its own serial number.
             SlNo.SetField(MessageTranslator.TransMsg(23706), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
-            ReferenceCode.SetField(MessageTranslator.TransMsg(23904), TFieldKind.UnKind, TFieldType.String, 12, tp: TFieldTp.tpKeyField);
+            Yurai.SetField(MessageTranslator.TransMsg(23904), TFieldKind.UnKind, TFieldType.String, 12, tp: TFieldTp.tpKeyField);
             // Takes its definition from the shared item code master field. Type and length are
             // left as Unknown/0 here, which leaves them to the master field rather than this call.
             Code.SetFieldFromField(Teigi.FieldMaster.ItemCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, description: MessageTranslator.TransMsg(23831));
             // Borrows the shared floating volume definition but fixes the type as Decimal with a
             // default of 0. It may be left null.
-            ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            Jitu0.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.Off, "", "", "", "", null, "");
             LotName.SetField(MessageTranslator.TransMsg(3261), TFieldKind.UnKind, TFieldType.String, 25, description: MessageTranslator.TransMsg(1052));
             KSumi.SetField(MessageTranslator.TransMsg(16074), TFieldKind.UnKind, TFieldType.String, 8, description: MessageTranslator.TransMsg(21994));
             Hito.SetField(MessageTranslator.TransMsg(3194), TFieldKind.UnKind, TFieldType.String, 25, imeMode: ImeMode.On);
@@ -38,11 +38,11 @@ namespace AlneNix {
             // This and the next three fields form Index1, in the order POrder, PurchaseLine,
             // RevisionNo, Division. All four are required and not null.
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-            PurchaseLine.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
+            PEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // The check expression makes the database reject a negative revision number, so 0 is
             // the lowest value allowed.
-            RevisionNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, RevisionNo.Name + ">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
-            Division.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, KBan.Name + ">=0", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
+            Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, "", "", "", "", null, "");
             VCode.SetField(MessageTranslator.TransMsg(8760), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen);
 
             // Optional, unlike the required Bumo column in the delivery request table.
@@ -51,8 +51,8 @@ namespace AlneNix {
             Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, tp: TFieldTp.tpChkCode);
             VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, description: MessageTranslator.TransMsg(23831));
 
-            Category.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
-            SecondaryCategory.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+            AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+            AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
 
             Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, imeMode: ImeMode.On);
             SysNote.SetField(MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.String, 1000, imeMode: ImeMode.On);
@@ -60,10 +60,10 @@ namespace AlneNix {
         }
 
         public FieldDef SlNo = new FieldDef();
-        public FieldDef ReferenceCode = new FieldDef();
+        public FieldDef Yurai = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Name = new FieldDef();
-        public FieldDef ActualVolume = new FieldDef();
+        public FieldDef Jitu0 = new FieldDef();
         public FieldDef LotName = new FieldDef();
         public FieldDef KSumi = new FieldDef();
         public FieldDef Hito = new FieldDef();
@@ -71,17 +71,17 @@ namespace AlneNix {
         public FieldDef KTime = new FieldDef();
 
         public FieldDef POrder = new FieldDef();
-        public FieldDef PurchaseLine = new FieldDef();
-        public FieldDef RevisionNo = new FieldDef();
-        public FieldDef Division = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef KBan = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         public FieldDef VCode = new FieldDef();
 
         public FieldDef Bumo = new FieldDef();
         public FieldDef BumoName = new FieldDef();
         public FieldDef Vendor = new FieldDef();
         public FieldDef VendorName = new FieldDef();
-        public FieldDef Category = new FieldDef();
-        public FieldDef SecondaryCategory = new FieldDef();
+        public FieldDef AKubu = new FieldDef();
+        public FieldDef AKubu2 = new FieldDef();
 
         public FieldDef Note = new FieldDef();
         public FieldDef SysNote = new FieldDef();
@@ -96,7 +96,7 @@ namespace AlneNix {
             PrimaryIndex = new IndexDef(new FieldDef[] { SlNo }, true);
             // Not unique. Several pending lines may share the same order, line, revision and
             // division.
-            Index1 = new IndexDef(new FieldDef[] { POrder, PurchaseLine, RevisionNo, Division }, false);
+            Index1 = new IndexDef(new FieldDef[] { POrder, PEda, KBan, Bun }, false);
             Index2 = new IndexDef(new FieldDef[] { Code }, false);
             setIndexList();
         }

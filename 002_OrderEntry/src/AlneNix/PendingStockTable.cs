@@ -44,13 +44,13 @@ namespace AlneNix
                 // All the volume columns come from FieldMaster.FloatVol as decimals with tpVol
                 // input, default 0, and null allowed. A missing volume may therefore be either
                 // null or 0.
-                Stock.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(4246), TFieldKind.UnKind,
+                Zaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(4246), TFieldKind.UnKind,
                                         TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                         TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
 
             {
-                StandardStock.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind,
+                StZaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind,
                                                 TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                 TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -65,7 +65,7 @@ namespace AlneNix
             }
 
             {
-                ReservedBalance.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(7644), TFieldKind.UnKind,
+                HZan.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(7644), TFieldKind.UnKind,
                                                   TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                   TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -83,13 +83,13 @@ namespace AlneNix
             }
 
             {
-                ShippedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(2920), TFieldKind.UnKind,
+                SVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(2920), TFieldKind.UnKind,
                                                 TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                 TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
 
             {
-                CarryVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6533), TFieldKind.UnKind,
+                KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6533), TFieldKind.UnKind,
                                               TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                               TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -136,14 +136,14 @@ namespace AlneNix
         public AlneNix.FieldDef MID = new AlneNix.FieldDef();
         public AlneNix.FieldDef Code = new AlneNix.FieldDef();
         public AlneNix.FieldDef Bumo = new AlneNix.FieldDef();
-        public AlneNix.FieldDef Stock = new AlneNix.FieldDef();
-        public AlneNix.FieldDef StandardStock = new AlneNix.FieldDef();
+        public AlneNix.FieldDef Zaik = new AlneNix.FieldDef();
+        public AlneNix.FieldDef StZaik = new AlneNix.FieldDef();
         public AlneNix.FieldDef Furyou = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ReservedBalance = new AlneNix.FieldDef();
+        public AlneNix.FieldDef HZan = new AlneNix.FieldDef();
         public AlneNix.FieldDef Need = new AlneNix.FieldDef();
         public AlneNix.FieldDef MiOrikomi = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ShippedVolume = new AlneNix.FieldDef();
-        public AlneNix.FieldDef CarryVolume = new AlneNix.FieldDef();
+        public AlneNix.FieldDef SVol = new AlneNix.FieldDef();
+        public AlneNix.FieldDef KVol = new AlneNix.FieldDef();
         public AlneNix.FieldDef NDate = new AlneNix.FieldDef();
         public AlneNix.FieldDef Note = new AlneNix.FieldDef();
         public AlneNix.FieldDef SysNote = new AlneNix.FieldDef();
@@ -188,13 +188,13 @@ namespace AlneNix
             }
 
             {
-                Stock.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(4246), TFieldKind.UnKind,
+                Zaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(4246), TFieldKind.UnKind,
                                         TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                         TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
 
             {
-                StandardStock.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind,
+                StZaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind,
                                                 TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                 TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -208,7 +208,7 @@ namespace AlneNix
 
             {
                 // Caption 6766 here, against 7644 for the same field name in PendingStockTable.
-                ReservedBalance.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6766), TFieldKind.UnKind,
+                HZan.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6766), TFieldKind.UnKind,
                                                   TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                   TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -220,20 +220,20 @@ namespace AlneNix
             }
 
             {
-                HeldVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind,
+                HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(6768), TFieldKind.UnKind,
                                              TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                              TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
 
             {
-                ShippedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(2920), TFieldKind.UnKind,
+                SVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(2920), TFieldKind.UnKind,
                                                 TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                                 TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
 
             {
                 // Caption 3227 here, against 6533 for the same field name in PendingStockTable.
-                CarryVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind,
+                KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind,
                                               TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "",
                                               TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, "");
             }
@@ -261,14 +261,14 @@ namespace AlneNix
         }
         public AlneNix.FieldDef Code = new AlneNix.FieldDef();
         public AlneNix.FieldDef Bumo = new AlneNix.FieldDef();
-        public AlneNix.FieldDef Stock = new AlneNix.FieldDef();
-        public AlneNix.FieldDef StandardStock = new AlneNix.FieldDef();
+        public AlneNix.FieldDef Zaik = new AlneNix.FieldDef();
+        public AlneNix.FieldDef StZaik = new AlneNix.FieldDef();
         public AlneNix.FieldDef Furyou = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ReservedBalance = new AlneNix.FieldDef();
+        public AlneNix.FieldDef HZan = new AlneNix.FieldDef();
         public AlneNix.FieldDef Hiki = new AlneNix.FieldDef();
-        public AlneNix.FieldDef HeldVolume = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ShippedVolume = new AlneNix.FieldDef();
-        public AlneNix.FieldDef CarryVolume = new AlneNix.FieldDef();
+        public AlneNix.FieldDef HVol = new AlneNix.FieldDef();
+        public AlneNix.FieldDef SVol = new AlneNix.FieldDef();
+        public AlneNix.FieldDef KVol = new AlneNix.FieldDef();
         public AlneNix.FieldDef NDate = new AlneNix.FieldDef();
 
         public StockBalanceTable(SqlBuilder dbLib)
@@ -309,13 +309,13 @@ namespace AlneNix
             {
                 // OrderBranch and Portion are required ints with default 0, so together with
                 // POrder they are always filled for Index1.
-                OrderBranch.SetField(MessageTranslator.TransMsg(3311), TFieldKind.UnKind, TFieldType.Int,
+                PEda.SetField(MessageTranslator.TransMsg(3311), TFieldKind.UnKind, TFieldType.Int,
                                      0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "",
                                      TFieldTp.tpNon, 0, null, ImeMode.Off);
             }
 
             {
-                Portion.SetField(MessageTranslator.TransMsg(3312), TFieldKind.UnKind, TFieldType.Int,
+                Bun.SetField(MessageTranslator.TransMsg(3312), TFieldKind.UnKind, TFieldType.Int,
                                  0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "",
                                  TFieldTp.tpNon, 0, null, ImeMode.Off);
             }
@@ -342,14 +342,14 @@ namespace AlneNix
 
             {
                 // LinkedBranch is required even though iPOrder is optional.
-                LinkedBranch.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind,
+                iEda.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind,
                                                TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "",
                                                TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             }
 
             {
                 // LinkedPortion is required with default 0, matching Portion.
-                LinkedPortion.SetField(MessageTranslator.TransMsg(33704), TFieldKind.UnKind, TFieldType.Int,
+                iBun.SetField(MessageTranslator.TransMsg(33704), TFieldKind.UnKind, TFieldType.Int,
                                        0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "",
                                        TFieldTp.tpNon, 0, null, ImeMode.Off);
             }
@@ -429,25 +429,25 @@ namespace AlneNix
             {
                 // ClassA, ClassB, Actual and ActualZero pass Misettei for both required and
                 // not-null, unlike the NullOK or NullNG used elsewhere.
-                ClassA.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind,
+                AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind,
                                          TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",
                                          TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             }
 
             {
-                ClassB.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind,
+                AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind,
                                          TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",
                                          TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             }
 
             {
-                Actual.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(3302), TFieldKind.UnKind,
+                Jitu.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg(3302), TFieldKind.UnKind,
                                          TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",
                                          TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             }
 
             {
-                ActualZero.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg(3303), TFieldKind.UnKind,
+                Jitu0.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg(3303), TFieldKind.UnKind,
                                              TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "",
                                              TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             }
@@ -542,24 +542,24 @@ namespace AlneNix
             PrimaryIndex = new IndexDef(new FieldDef[] { RID }, true);
             // Index1 is non-unique, so the same order number, branch and portion may appear on
             // more than one row. Only RID is guaranteed unique.
-            Index1 = new IndexDef(new FieldDef[] { POrder, OrderBranch, Portion }, false);
+            Index1 = new IndexDef(new FieldDef[] { POrder, PEda, Bun }, false);
             // Index2 finds lines by their link to another order line. iPOrder is declared NullOK
             // while LinkedBranch and LinkedPortion are NullNG, so unlinked rows may still carry
             // values in the last two columns. Lookups through this index should not assume that
             // every key part is filled.
-            Index2 = new IndexDef(new FieldDef[] { iPOrder, LinkedBranch, LinkedPortion }, false);
+            Index2 = new IndexDef(new FieldDef[] { iPOrder, iEda, iBun }, false);
             // Called last so that all three index definitions above are already set.
             setIndexList();
         }
         public AlneNix.FieldDef RID = new AlneNix.FieldDef();
         public AlneNix.FieldDef POrder = new AlneNix.FieldDef();
-        public AlneNix.FieldDef OrderBranch = new AlneNix.FieldDef();
-        public AlneNix.FieldDef Portion = new AlneNix.FieldDef();
+        public AlneNix.FieldDef PEda = new AlneNix.FieldDef();
+        public AlneNix.FieldDef Bun = new AlneNix.FieldDef();
         public AlneNix.FieldDef OyaCode = new AlneNix.FieldDef();
         public AlneNix.FieldDef OyaName = new AlneNix.FieldDef();
         public AlneNix.FieldDef iPOrder = new AlneNix.FieldDef();
-        public AlneNix.FieldDef LinkedBranch = new AlneNix.FieldDef();
-        public AlneNix.FieldDef LinkedPortion = new AlneNix.FieldDef();
+        public AlneNix.FieldDef iEda = new AlneNix.FieldDef();
+        public AlneNix.FieldDef iBun = new AlneNix.FieldDef();
         public AlneNix.FieldDef Code = new AlneNix.FieldDef();
         public AlneNix.FieldDef Name = new AlneNix.FieldDef();
         public AlneNix.FieldDef VCode = new AlneNix.FieldDef();
@@ -571,10 +571,10 @@ namespace AlneNix
         public AlneNix.FieldDef HokanName = new AlneNix.FieldDef();
         public AlneNix.FieldDef Nouba = new AlneNix.FieldDef();
         public AlneNix.FieldDef NoubaName = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ClassA = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ClassB = new AlneNix.FieldDef();
-        public AlneNix.FieldDef Actual = new AlneNix.FieldDef();
-        public AlneNix.FieldDef ActualZero = new AlneNix.FieldDef();
+        public AlneNix.FieldDef AKubu = new AlneNix.FieldDef();
+        public AlneNix.FieldDef AKubu2 = new AlneNix.FieldDef();
+        public AlneNix.FieldDef Jitu = new AlneNix.FieldDef();
+        public AlneNix.FieldDef Jitu0 = new AlneNix.FieldDef();
         public AlneNix.FieldDef IDate = new AlneNix.FieldDef();
         public AlneNix.FieldDef FDate = new AlneNix.FieldDef();
         public AlneNix.FieldDef HPrice = new AlneNix.FieldDef();

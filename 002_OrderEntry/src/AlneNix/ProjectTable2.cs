@@ -22,16 +22,16 @@ namespace AlneNix {
 		/// <summary>
 		/// ブランチ枝番
 		/// </summary>
-		public FieldDef BranchNo = new FieldDef();
+		public FieldDef BEda = new FieldDef();
 		/// <summary>
 		/// 実数枝番
 		/// </summary>
-		public FieldDef ItemBranchNo = new FieldDef();
+		public FieldDef JEda = new FieldDef();
 		/// <summary>
 		/// 次工程枝番
 		/// </summary>
 		public FieldDef NextEda = new FieldDef();
-		public FieldDef RowNo = new FieldDef();
+		public FieldDef RBan = new FieldDef();
 		/// <summary>
         /// 品目コード
 		/// </summary>
@@ -39,7 +39,7 @@ namespace AlneNix {
 		/// <summary>
         /// 仮品目区分
 		/// </summary>
-		public FieldDef ProcessCode = new FieldDef();
+		public FieldDef Kahi = new FieldDef();
 		/// <summary>
         /// 次工程品目
 		/// </summary>
@@ -80,17 +80,17 @@ namespace AlneNix {
 		/// 納期
 		/// </summary>
 		public FieldDef NDate = new FieldDef();
-        public FieldDef OrderVolume = new FieldDef();
+        public FieldDef KVol = new FieldDef();
 		public FieldDef Himoku = new FieldDef();
 		public FieldDef DTime = new FieldDef();
 		public FieldDef STime = new FieldDef();
 		public FieldDef MTime = new FieldDef();
 		public FieldDef Price = new FieldDef();
-		public FieldDef TaxAmount = new FieldDef();
+		public FieldDef Tax = new FieldDef();
 		public FieldDef MPrice = new FieldDef();
-		public FieldDef MaterialAmount = new FieldDef();
+		public FieldDef MGaku = new FieldDef();
 		public FieldDef POrder = new FieldDef();
-		public FieldDef PurchaseBranchNo = new FieldDef();
+		public FieldDef PEda = new FieldDef();
 		public FieldDef DoSeiban = new FieldDef();
 		public FieldDef ItemKubu = new FieldDef();
 		public FieldDef TID = new FieldDef();
@@ -140,21 +140,21 @@ namespace AlneNix {
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            BranchNo.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+            BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // The check expression keeps ItemBranchNo from ever being 0 even though its default is
             // 0, so a new row must get a real value before it is saved.
-            ItemBranchNo.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
-                0, TRequired.NullNG, TNotNull.NullNG, ItemBranchNo.Name + "<>0", "", TFieldTp.tpKeyField, 0,
+            JEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+                0, TRequired.NullNG, TNotNull.NullNG, JEda.Name + "<>0", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             NextEda.SetField(MessageTranslator.TransMsg(18208), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-            RowNo.SetField(MessageTranslator.TransMsg(19111), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+            RBan.SetField(MessageTranslator.TransMsg(19111), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -164,7 +164,7 @@ namespace AlneNix {
                 null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-            ProcessCode.SetField(MessageTranslator.TransMsg(18697), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+            Kahi.SetField(MessageTranslator.TransMsg(18697), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 new List<ChoiceItem>() {new ChoiceItem(0,MessageTranslator.TransMsg(32162),""), 
 					new ChoiceItem(1,MessageTranslator.TransMsg(18696),""), 
@@ -218,7 +218,7 @@ namespace AlneNix {
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             // Quantities, times and prices copy their precision from the float field master
             // entries, so their scale follows those masters.
-            OrderVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
+            KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
@@ -242,7 +242,7 @@ namespace AlneNix {
                 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
-            TaxAmount.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
+            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
                 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
@@ -250,7 +250,7 @@ namespace AlneNix {
                 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
-            MaterialAmount.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
+            MGaku.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(18668), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false,
                 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNTank, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1019), null, "");
@@ -260,7 +260,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
-            PurchaseBranchNo.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
+            PEda.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false,
                 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0,
                 null, 
   System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -308,13 +308,13 @@ namespace AlneNix {
 		public override void Init() {
 			base.Init();
 			//Indexの初期化
-			PrimaryIndex = new IndexDef(new FieldDef[] { Seiban, BranchNo, ItemBranchNo, RowNo }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { Seiban, BEda, JEda, RBan }, true);
 			// The primary key is unique over Seiban, BranchNo, ItemBranchNo and RowNo; NextEda is
 			// marked as a key field but is not part of it.
 			Index1 = new IndexDef(new FieldDef[] { Vendor }, false);
 			// Index2 is not unique, so one order and purchase branch may map to several rows, told
 			// apart by RowNo.
-			Index2 = new IndexDef(new FieldDef[] { POrder, PurchaseBranchNo, RowNo }, false);
+			Index2 = new IndexDef(new FieldDef[] { POrder, PEda, RBan }, false);
 			setIndexList();
 		}
 	}

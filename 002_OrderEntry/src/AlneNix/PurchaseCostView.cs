@@ -12,15 +12,15 @@ namespace AlneNix
     public FieldDef Code = new FieldDef();
     public FieldDef Name = new FieldDef();
     public FieldDef Kansei = new FieldDef();
-    public FieldDef ProcessingCost = new FieldDef();
+    public FieldDef Kakouhi = new FieldDef();
     public FieldDef Hiki = new FieldDef();
     public FieldDef HikiGaku = new FieldDef();
     public FieldDef APrice = new FieldDef();
     public FieldDef STPrice = new FieldDef();
     public FieldDef SAPrice = new FieldDef();
     public FieldDef POrder = new FieldDef();
-    public FieldDef LineNumber = new FieldDef();
-    public FieldDef BranchNumber = new FieldDef();
+    public FieldDef PEda = new FieldDef();
+    public FieldDef KBan = new FieldDef();
     public FieldDef Himoku = new FieldDef();
     public FieldDef ActVendor = new FieldDef();
     public FieldDef PlnVendor = new FieldDef();
@@ -28,8 +28,8 @@ namespace AlneNix
     public FieldDef KoName = new FieldDef();
     public FieldDef WCode = new FieldDef();
     public FieldDef Hokan = new FieldDef();
-    public FieldDef Division = new FieldDef();
-    public FieldDef SecondDivision = new FieldDef();
+    public FieldDef AKubu = new FieldDef();
+    public FieldDef AKubu2 = new FieldDef();
     public FieldDef Note = new FieldDef();
     public FieldDef FDate = new FieldDef();
 
@@ -46,7 +46,7 @@ namespace AlneNix
       // The quantity fields use the stock kind, the amount fields use the amount kinds and the
       // price fields use the unit-price kind. The SELECT casts each to its matching period scale.
       Kansei.SetField(MessageTranslator.TransMsg(15636), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      ProcessingCost.SetField(MessageTranslator.TransMsg(15637), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      Kakouhi.SetField(MessageTranslator.TransMsg(15637), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
       Hiki.SetField(MessageTranslator.TransMsg(3274), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off, "", "", "", "", null, null);
       HikiGaku.SetField(MessageTranslator.TransMsg(21408), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);
       APrice.SetField(MessageTranslator.TransMsg(3157), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpCTank, 0, null, ImeMode.Off, "", "", "", "", null, null);
@@ -55,8 +55,8 @@ namespace AlneNix
       // POrder, Himoku, WCode and both division fields take their base definition from existing
       // table fields and override only the caption and rules passed here.
       POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
-      LineNumber.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
-      BranchNumber.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      PEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+      KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
       ActVendor.SetField(MessageTranslator.TransMsg(34649), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
       PlnVendor.SetField(MessageTranslator.TransMsg(34650), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
@@ -68,8 +68,8 @@ namespace AlneNix
       Hokan.SetField(MessageTranslator.TransMsg(3216), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
       // The two division fields leave the required and not-null rules unset and carry an extra
       // translated text.
-      Division.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1076), null, "");
-      SecondDivision.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1071), null, "");
+      AKubu.SetFieldFromField(Teigi.SAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1076), null, "");
+      AKubu2.SetFieldFromField(Teigi.SAct.AKubu2, MessageTranslator.TransMsg(3105), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", MessageTranslator.TransMsg(1071), null, "");
       Note.SetField(MessageTranslator.TransMsg(3209), TFieldKind.UnKind, TFieldType.String, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
       // FDate is held as a string of length 9 with the date kind, and it is required.
       FDate.SetField(MessageTranslator.TransMsg(8758), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32089), null, null);

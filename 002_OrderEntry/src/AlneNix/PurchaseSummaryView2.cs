@@ -21,25 +21,25 @@ namespace AlneNix
             // emitted by ViewSelect.
             Mark.SetField("MK", TFieldKind.UnKind, TFieldType.String, 1 ,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon);
             Seiban.SetField(MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.String, IdSource.SeibanLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField);
-            BranchNumber.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField);
+            BEda.SetField(MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField);
             // Defect quantity is summed from actuals and reported only when the total is positive;
             // a zero or negative total shows 0.
             FuryouVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32094), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1060));
             Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
             Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon);
             Himoku.SetFieldFromField(Teigi.Item.Himoku, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null,null,"");
-            OrderVolume.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "",null,"");
+            KVol.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(6163), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "",null,"");
             // Unlike its neighbours, this column is typed Decimal with input enabled and IME off,
             // taking its other settings from the FloatVol master field.
-            ReceivedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836));
-            TotalActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "");
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15177), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836));
+            TJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "");
             // JITU and JITU0 leave out rows with AKUBU 'G' on slip lines, so those rows add
             // nothing to the quantities or to the unit-price divisors.
-            ActualVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3283), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087));
+            Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3283), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087));
             ActualVolumeAlt.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(34661), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087));
             POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,null,null,"");
-            PurchaseBranch.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon);
-            LineNumber.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon);
+            PEda.SetField(MessageTranslator.TransMsg(12881), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon);
+            KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon);
             Vendor.SetField(MessageTranslator.TransMsg(1741), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode);
             VendorName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon);
             // Dates are 9-character strings. ViewSelect fills a missing PDATE with '999999999' and
@@ -47,10 +47,10 @@ namespace AlneNix
             // and a missing NDATE sorts first.
             PDate.SetField(MessageTranslator.TransMsg(3231), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
             NDate.SetField(MessageTranslator.TransMsg(19266), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate);
-            Revision.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon);
+            Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon);
             Price.SetField(MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
             VmSTime.SetFieldFromField(Teigi.SAct.ATime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(14115));
-            StandardOverhead.SetField(MessageTranslator.TransMsg(3022), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
+            SKakouhi.SetField(MessageTranslator.TransMsg(3022), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
             // Standard unit price in ViewSelect is (price × KVOL + (DTIME + STIME × KVOL) × RATE)
             // / KVOL, returning 0 when KVOL is 0 to avoid dividing by zero. Example: price 100,
             // KVOL 10, DTIME 2, STIME 0.5, RATE 30 gives (1000 + 7 × 30) / 10 = 121.
@@ -64,9 +64,9 @@ namespace AlneNix
             // that leaves out AKUBU 'G' rows. It is 0 when that sum is null or 0. Example: 5 units
             // at 100 and 15 at 120 give 2300 / 20 = 115.
             APrice.SetField(MessageTranslator.TransMsg(33720), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
-            PurchaseAmount.SetField(MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(37537));
+            KounyuuGaku.SetField(MessageTranslator.TransMsg(3272), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNGaku, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(37537));
             VmTime.SetFieldFromField(Teigi.SAct.ATime, MessageTranslator.TransMsg(3168), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(14115));
-            ActualOverhead.SetField(MessageTranslator.TransMsg(34663), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
+            AKakouhi.SetField(MessageTranslator.TransMsg(34663), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpFTank);
             // Actual total unit price is (purchase amount + VMTIME × RATE) divided by the non-'G'
             // JITU0 total, and 0 when that total is 0. Example: purchase 2000, 10 h at 30, JITU0
             // 20 give 2300 / 20 = 115.
@@ -90,34 +90,34 @@ namespace AlneNix
         //フィールド名
         public FieldDef Mark = new FieldDef();              //手配区分
         public FieldDef Seiban = new FieldDef();
-        public FieldDef BranchNumber = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         public FieldDef FuryouVol = new FieldDef();
         public FieldDef Code = new FieldDef();             //コード
         public FieldDef Name = new FieldDef();             //品名
         public FieldDef Himoku = new FieldDef();           //費目
         public FieldDef POrder = new FieldDef();
-        public FieldDef PurchaseBranch = new FieldDef();
-        public FieldDef LineNumber = new FieldDef();
-        public FieldDef OrderVolume = new FieldDef();
-        public FieldDef ReceivedVolume = new FieldDef();
-        public FieldDef TotalActualVolume = new FieldDef();
-        public FieldDef ActualVolume = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef KBan = new FieldDef();
+        public FieldDef KVol = new FieldDef();
+        public FieldDef HVol = new FieldDef();
+        public FieldDef TJitu = new FieldDef();
+        public FieldDef Jitu = new FieldDef();
         public FieldDef ActualVolumeAlt = new FieldDef();
         public FieldDef Vendor = new FieldDef();
         public FieldDef VendorName = new FieldDef();
         public FieldDef PDate = new FieldDef();
         public FieldDef NDate = new FieldDef();
-        public FieldDef Revision = new FieldDef();
+        public FieldDef Rev = new FieldDef();
         public FieldDef Price = new FieldDef();             //見積価格
         public FieldDef VmSTime = new FieldDef();
-        public FieldDef StandardOverhead = new FieldDef();
+        public FieldDef SKakouhi = new FieldDef();
         public FieldDef STank = new FieldDef();
         public FieldDef Rate = new FieldDef();
         public FieldDef CRate = new FieldDef();
         public FieldDef APrice = new FieldDef();             //実績単価
-        public FieldDef PurchaseAmount = new FieldDef();
+        public FieldDef KounyuuGaku = new FieldDef();
         public FieldDef VmTime = new FieldDef();
-        public FieldDef ActualOverhead = new FieldDef();
+        public FieldDef AKakouhi = new FieldDef();
         public FieldDef ATank = new FieldDef();
         public FieldDef SHPrice = new FieldDef();
         public FieldDef AHPrice = new FieldDef();

@@ -279,7 +279,7 @@ namespace AlneNix
             UriageGaku = rc.UriageGaku;
             CRate = rc.CRate;
             Tax = rc.Tax;
-            NyukinJyogai = rc.NyukinJyogai;
+            PaymentExclusion = rc.NyukinJyogai;
             HPrice = rc.HPrice;
             IDate = rc.IDate;
             FDate = rc.FDate;

@@ -11,14 +11,14 @@ namespace AlneNix {
             TableType = TTableType.Table;
             TableKind = TTableKind.TransactionLog;
         }
-        public FieldDef LogId = new FieldDef();
-        public FieldDef ItemKind = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
         public override void setFieldAll() {
             // Auto-increment id; together with OrgDate it forms the log key, which keeps repeated
             // logging of the same receipt row from colliding.
-            LogId.SetField(   "LID",   TFieldKind.UnKind, TFieldType.AutoIncLong,       0,  0, false, null,  TRequired.NullOK, TNotNull.NullNG,                 "", "", TFieldTp.tpId, 000, null, System.Windows.Forms.ImeMode.Off,       "", "", "", MessageTranslator.TransMsg(21867), null, null);
-            ItemKind.SetField(MessageTranslator.TransMsg(33183),  TFieldKind.UnKind, TFieldType.String,                2, 0, false, null,  TRequired.NullOK, TNotNull.NullNG,                 "", "", TFieldTp.tpNon,000,  null, System.Windows.Forms.ImeMode.Off,       "", "", "",MessageTranslator.TransMsg(33184), null, null);
+            LID.SetField(   "LID",   TFieldKind.UnKind, TFieldType.AutoIncLong,       0,  0, false, null,  TRequired.NullOK, TNotNull.NullNG,                 "", "", TFieldTp.tpId, 000, null, System.Windows.Forms.ImeMode.Off,       "", "", "", MessageTranslator.TransMsg(21867), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183),  TFieldKind.UnKind, TFieldType.String,                2, 0, false, null,  TRequired.NullOK, TNotNull.NullNG,                 "", "", TFieldTp.tpNon,000,  null, System.Windows.Forms.ImeMode.Off,       "", "", "",MessageTranslator.TransMsg(33184), null, null);
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000,  null, System.Windows.Forms.ImeMode.NoControl, "", null,null, MessageTranslator.TransMsg(33186), null, "");
             // The log columns are defined before the inherited ones, so they come first in field
             // order.
@@ -30,7 +30,7 @@ namespace AlneNix {
             // holds many rows for the same receipt.
             Indexs.Clear();
             Index1 = null;
-            PrimaryIndex = new IndexDef(new FieldDef[]{OrgDate,LogId},true);
+            PrimaryIndex = new IndexDef(new FieldDef[]{OrgDate,LID},true);
             setIndexList();
         }
     }

@@ -25,7 +25,7 @@ namespace AlneNix
 
             DState.SetField(MessageTranslator.TransMsg(16834), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32117), null, null);
             ComState.SetField(MessageTranslator.TransMsg(16535), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(32118), null, null);
-            Command.SetField(MessageTranslator.TransMsg(4500), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17139), null, null);
+            Cmmd.SetField(MessageTranslator.TransMsg(4500), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17139), null, null);
 
             // The item code takes its type and length from the shared item code master (Unknown
             // and 0 here), and NullNG makes it mandatory on every receipt.
@@ -36,8 +36,8 @@ namespace AlneNix
 
             // Three quantity fields share the float volume master. Only the converted quantity
             // uses tpPlusMinusVol; the received and last received quantities use tpNoKanzanVol.
-            KanzanVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16215), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpPlusMinusVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17140), null, "");
-            ReceivedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16934), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17141), null, "");
+            KVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16215), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpPlusMinusVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17140), null, "");
+            RCVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16934), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17141), null, "");
             LastRCVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(16935), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNoKanzanVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(17142), null, "");
 
             // The date fields are strings of length 9 checked as dates, while the receipt date and
@@ -54,7 +54,7 @@ namespace AlneNix
 
             // The order number copies the host order field and is mandatory. Init makes it the
             // unique primary key, so it must never be left empty.
-            POrder.SetFieldFromField(Host.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(17143), null, "");
+            POrder.SetFieldFromField(Teigi.Host.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(17143), null, "");
             Hokan.SetField(MessageTranslator.TransMsg(3238), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off, "", "", "", "", null, null);
             // The department copies the department master, with an empty string as its default
             // instead of null.
@@ -89,11 +89,11 @@ namespace AlneNix
         #region Field
         public FieldDef DState = new FieldDef();
         public FieldDef ComState = new FieldDef();
-        public FieldDef Command = new FieldDef();
+        public FieldDef Cmmd = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef VCode = new FieldDef();
-        public FieldDef KanzanVolume = new FieldDef();
-        public FieldDef ReceivedVolume = new FieldDef();
+        public FieldDef KVol = new FieldDef();
+        public FieldDef RCVol = new FieldDef();
         public FieldDef LastRCVol = new FieldDef();
         public FieldDef RNDate = new FieldDef();
         public FieldDef LastRNDate = new FieldDef();

@@ -5,13 +5,13 @@ namespace AlneNix {
     ///<summary>入出金残テーブル</summary>
     public class ReceiptTable3 : TransactionTable {
         public FieldDef NNum = new FieldDef();
-        public FieldDef ReceiptBranch = new FieldDef();
+        public FieldDef NEda = new FieldDef();
         public FieldDef SkyOrder = new FieldDef();
-        public FieldDef SkyBranch = new FieldDef();
+        public FieldDef SkyEda = new FieldDef();
         public FieldDef PDate = new FieldDef();
         public FieldDef Cust = new FieldDef();
         public FieldDef Hito = new FieldDef();
-        public FieldDef ReceiptKind = new FieldDef();
+        public FieldDef NKubu = new FieldDef();
         public FieldDef Bank = new FieldDef();
         public FieldDef Bill = new FieldDef();
         public FieldDef BDate = new FieldDef();
@@ -43,16 +43,16 @@ namespace AlneNix {
             NNum.SetField(MessageTranslator.TransMsg(45427),        TFieldKind.UnKind, TFieldType.String,     IdSource.OrderLen, 0, false,   null,       TRequired.NullNG, TNotNull.NullNG, "",""                         , TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.Off,    "","","",MessageTranslator.TransMsg(11669),null,null); 
             // Second half of the primary key, taken from the shared branch field definition, so
             // its type and length follow that definition rather than a value given here.
-            ReceiptBranch.SetFieldFromField(Teigi.FieldMaster.PEda,  MessageTranslator.TransMsg(45428), TFieldKind.UnKind, TFieldType.Unknown, 0, 0,  false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11669), null, "");
+            NEda.SetFieldFromField(Teigi.FieldMaster.PEda,  MessageTranslator.TransMsg(45428), TFieldKind.UnKind, TFieldType.Unknown, 0, 0,  false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11669), null, "");
             SkyOrder.SetField(MessageTranslator.TransMsg(44428),TFieldKind.UnKind, TFieldType.String,      IdSource.OrderLen, 0, false,  null,        TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,   "", "", "", "", null, null);
-            SkyBranch.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int,         0,             0, false,   0,       TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,   "", "", "", "", null, null);
+            SkyEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int,         0,             0, false,   0,       TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,   "", "", "", "", null, null);
             PDate.SetField(MessageTranslator.TransMsg(9365),      TFieldKind.UnKind, TFieldType.String,      9, 0, false,   null,      TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 000, null, System.Windows.Forms.ImeMode.Off,   "", "", "", "", null, null);
             Cust.SetFieldFromField(Teigi.FieldMaster.Cust, MessageTranslator.TransMsg(3316), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
             Hito.SetField(MessageTranslator.TransMsg(3194),        TFieldKind.UnKind, TFieldType.String,      25, 0, false,  null,       TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.On,    "", "", "", MessageTranslator.TransMsg(32159), null, null);
             // The check constraint and the choice list must hold the same seven codes; a code
             // added to only one of them is either rejected by the database or cannot be picked on
             // screen.
-            ReceiptKind.SetField(MessageTranslator.TransMsg(9366),      TFieldKind.UnKind, TFieldType.String,       4, 0, false,  null,       TRequired.NullNG, TNotNull.NullNG, " NKUBU in ('CSH','CHK','TRS','BLL','OFS','DSC','OTR')", "", TFieldTp.tpNon, 000,
+            NKubu.SetField(MessageTranslator.TransMsg(9366),      TFieldKind.UnKind, TFieldType.String,       4, 0, false,  null,       TRequired.NullNG, TNotNull.NullNG, " NKUBU in ('CSH','CHK','TRS','BLL','OFS','DSC','OTR')", "", TFieldTp.tpNon, 000,
                 new List<ChoiceItem> {
                     new ChoiceItem("CSH",MessageTranslator.TransMsg(9372),""), new ChoiceItem("CHK",MessageTranslator.TransMsg(9373),""), new ChoiceItem("TRS",MessageTranslator.TransMsg(33174),""), new ChoiceItem("BLL",MessageTranslator.TransMsg(9353),""),
                     new ChoiceItem("OFS",MessageTranslator.TransMsg(9374),""), new ChoiceItem("DSC",MessageTranslator.TransMsg(33175),""), new ChoiceItem("OTR",MessageTranslator.TransMsg(4200),"")
@@ -81,7 +81,7 @@ namespace AlneNix {
             base.Init();
             // Unique key on number plus branch, so one number may hold several branch rows but
             // each pair only once.
-            PrimaryIndex = new IndexDef(new FieldDef[] { NNum, ReceiptBranch }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { NNum, NEda }, true);
             setIndexList();
         }
     }

@@ -16,18 +16,18 @@ namespace AlneNix {
         public FieldDef Cust = new FieldDef();
         public FieldDef Nouba = new FieldDef();
         public FieldDef SOrder = new FieldDef();
-        public FieldDef SalesBranch = new FieldDef();
+        public FieldDef SEda = new FieldDef();
         public FieldDef FDate = new FieldDef();
-        public FieldDef SalesRep = new FieldDef();
+        public FieldDef Eigyou = new FieldDef();
         public FieldDef Tantou = new FieldDef();
         public FieldDef CRate = new FieldDef();
 
         public FieldDef UriageGaku = new FieldDef();
-        public FieldDef ShippedAmount = new FieldDef();
-        public FieldDef BillingAmount = new FieldDef();
-        public FieldDef AdvanceAmount = new FieldDef();
-        public FieldDef Balance = new FieldDef();
-        public FieldDef TaxAmount = new FieldDef();
+        public FieldDef SGaku = new FieldDef();
+        public FieldDef MGaku = new FieldDef();
+        public FieldDef AGaku = new FieldDef();
+        public FieldDef Zan = new FieldDef();
+        public FieldDef Tax = new FieldDef();
         public FieldDef Note = new FieldDef();
         public FieldDef SysNote = new FieldDef();
 
@@ -85,10 +85,10 @@ namespace AlneNix {
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", "", null, null);
             //[客先参考枝番～@SalesBranch]
-            SalesBranch.SetField(MessageTranslator.TransMsg(11233), TFieldKind.UnKind, TFieldType.Int, 0,
+            SEda.SetField(MessageTranslator.TransMsg(11233), TFieldKind.UnKind, TFieldType.Int, 0,
                 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.Off, "", "", "", "", null, null);
-            SalesRep.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen,
+            Eigyou.SetField(MessageTranslator.TransMsg(34644), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen,
                 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 
                 0, null, ImeMode.On, "", "", "", "", null, null);
             Tantou.SetField(MessageTranslator.TransMsg(34648), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen,
@@ -102,20 +102,20 @@ namespace AlneNix {
             UriageGaku.SetField(MessageTranslator.TransMsg(30990), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
                 IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku,
                 16, null, ImeMode.Off, "", null, null, "", null, null);
-            ShippedAmount.SetField(MessageTranslator.TransMsg(33176), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
+            SGaku.SetField(MessageTranslator.TransMsg(33176), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
                 IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku,
                 16, null, ImeMode.Off, "", null, null, "", null, null);
-            BillingAmount.SetField(MessageTranslator.TransMsg(34638), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
+            MGaku.SetField(MessageTranslator.TransMsg(34638), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
                 IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku,
                 16, null, ImeMode.Off, "", null, null, "", null, null);
-            AdvanceAmount.SetField(MessageTranslator.TransMsg(3325), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
+            AGaku.SetField(MessageTranslator.TransMsg(3325), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
                 IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku,
                 16, null, ImeMode.Off, "", null, null, "", null, null);
-            Balance.SetField(MessageTranslator.TransMsg(33177), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
+            Zan.SetField(MessageTranslator.TransMsg(33177), TFieldKind.FloatGaku, TFieldType.Decimal, IdSource.NumKeta,
                 IdSource.PeriodGaku, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku,
                 16, null, ImeMode.Off, "", null, null, "", null, null);
             //外貨合計税額
-            TaxAmount.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal,
+            Tax.SetFieldFromField(Teigi.FieldMaster.FloatTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Decimal,
                 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku,
                 0, null, ImeMode.Off, "", "", "", "", null, "");
             //[備考～@Note]

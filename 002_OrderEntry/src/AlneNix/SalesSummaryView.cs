@@ -9,21 +9,21 @@ namespace AlneNix {
     public class SalesSummaryView : SelectView {
         public FieldDef SkyOrder = new FieldDef();
         public FieldDef SOrder = new FieldDef();
-        public FieldDef BranchNo = new FieldDef();
-        public FieldDef ItemPart = new FieldDef();
+        public FieldDef SEda = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Name = new FieldDef();
         public FieldDef Hokan = new FieldDef();
         public FieldDef CCode = new FieldDef();
         public FieldDef Cust = new FieldDef();
-        public FieldDef AccountKind = new FieldDef();
-        public FieldDef AccountKindSecond = new FieldDef();
+        public FieldDef AKubu = new FieldDef();
+        public FieldDef AKubu2 = new FieldDef();
         public FieldDef FDate = new FieldDef();
         public FieldDef APrice = new FieldDef();
         public FieldDef CRate = new FieldDef();
         public FieldDef Discount = new FieldDef();
-        public FieldDef ActualQuantity = new FieldDef();
-        public FieldDef ActualQuantityRaw = new FieldDef();
+        public FieldDef Jitu = new FieldDef();
+        public FieldDef Jitu0 = new FieldDef();
         public FieldDef UriageGaku = new FieldDef();
         public FieldDef Tax = new FieldDef();
         public FieldDef Nouba = new FieldDef();
@@ -34,7 +34,7 @@ namespace AlneNix {
         public FieldDef Keiri = new FieldDef();
         public FieldDef Sime = new FieldDef();
         public FieldDef Himoku = new FieldDef();
-        public FieldDef LocalAmount = new FieldDef();
+        public FieldDef GakuJ = new FieldDef();
         public FieldDef TaxRate = new FieldDef();
         public FieldDef Note = new FieldDef();
         public SalesSummaryView(SqlBuilder dbLib) : base(dbLib) {
@@ -46,21 +46,21 @@ namespace AlneNix {
             base.setFieldAll();
             SkyOrder.SetField(  MessageTranslator.TransMsg(44428), TFieldKind.UnKind, TFieldType.String,       IdSource.OrderLen, 0, false,   null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"", "", "", "", null, null);
             SOrder.SetField(    MessageTranslator.TransMsg(3226),  "r",TFieldKind.UnKind, TFieldType.String,       IdSource.OrderLen, 0, false,   null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"", "", "", "");
-            BranchNo.SetFieldFromField(Teigi.Rece.SEda,     MessageTranslator.TransMsg(2278),TFieldKind.UnKind, TFieldType.Unknown,    0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
-            ItemPart.SetField(       MessageTranslator.TransMsg(3255),     "r",TFieldKind.UnKind, TFieldType.Int,          0, 0, false,      0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"", "", "", "");
+            SEda.SetFieldFromField(Teigi.Rece.SEda,     MessageTranslator.TransMsg(2278),TFieldKind.UnKind, TFieldType.Unknown,    0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
+            Bun.SetField(       MessageTranslator.TransMsg(3255),     "r",TFieldKind.UnKind, TFieldType.Int,          0, 0, false,      0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"", "", "", "");
             Code.SetField(      MessageTranslator.TransMsg(1739),    "r",TFieldKind.UnKind, TFieldType.String,       IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 000, null, System.Windows.Forms.ImeMode.Off,"", "","","");
             Name.SetField(      MessageTranslator.TransMsg(1740),    "h",TFieldKind.UnKind, TFieldType.String,       IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"","","","");
             Hokan.SetField(     MessageTranslator.TransMsg(3361),   "r",TFieldKind.UnKind, TFieldType.String,       IdSource.BumoLen, 0,  false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 000, null, System.Windows.Forms.ImeMode.Off,"","","","");
             CCode.SetField(     MessageTranslator.TransMsg(3343),   "r",TFieldKind.UnKind, TFieldType.String,       IdSource.CodeLen, 0,  false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off,"","","","");
             Cust.SetField(      MessageTranslator.TransMsg(3316),    "r",TFieldKind.UnKind, TFieldType.String,       IdSource.BumoLen, 0,  false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 000, null, System.Windows.Forms.ImeMode.Off,"","","","");
-            AccountKind.SetFieldFromField(Teigi.RAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown,0,0,false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl,"", "","","",null,"r");
-            AccountKindSecond.SetFieldFromField(Teigi.RAct.AKubu2,MessageTranslator.TransMsg(3105),TFieldKind.UnKind, TFieldType.Unknown,0,0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl,"","","","",null,"r");
+            AKubu.SetFieldFromField(Teigi.RAct.AKubu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown,0,0,false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl,"", "","","",null,"r");
+            AKubu2.SetFieldFromField(Teigi.RAct.AKubu2,MessageTranslator.TransMsg(3105),TFieldKind.UnKind, TFieldType.Unknown,0,0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl,"","","","",null,"r");
             FDate.SetField(     MessageTranslator.TransMsg(3369),   "r",TFieldKind.UnKind, TFieldType.String,       9, 0, false,      null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 000, null, System.Windows.Forms.ImeMode.Off,"", "", "", "");
             APrice.SetField(    MessageTranslator.TransMsg(3366),  "r",TFieldKind.UnKind, TFieldType.Decimal,      IdSource.NumKeta, 0, false,   0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFTank, 000, null, System.Windows.Forms.ImeMode.Off,"", "","","");
             CRate.SetFieldFromField(Teigi.RAct.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0,0,false,    null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
             Discount.SetField(  MessageTranslator.TransMsg(3367),"r",TFieldKind.UnKind, TFieldType.Decimal,      IdSource.NumKeta, 0,  false,    0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
-            ActualQuantity.SetFieldFromField(Teigi.RAct.Jitu, MessageTranslator.TransMsg(3283), TFieldKind.UnKind, TFieldType.Unknown,0,0,false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
-            ActualQuantityRaw.SetFieldFromField(Teigi.RAct.Jitu0, MessageTranslator.TransMsg(3380), TFieldKind.UnKind, TFieldType.Unknown,0,0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
+            Jitu.SetFieldFromField(Teigi.RAct.Jitu, MessageTranslator.TransMsg(3283), TFieldKind.UnKind, TFieldType.Unknown,0,0,false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
+            Jitu0.SetFieldFromField(Teigi.RAct.Jitu0, MessageTranslator.TransMsg(3380), TFieldKind.UnKind, TFieldType.Unknown,0,0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"r");
             UriageGaku.SetField(MessageTranslator.TransMsg(17275),"r",TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,    0,false,    0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFGaku, 000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
             Tax.SetField(       MessageTranslator.TransMsg(3286),     "r",TFieldKind.UnKind, TFieldType.Decimal,     IdSource.NumKeta,  0,false,  0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpJFTax,000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
             Nouba.SetField(     MessageTranslator.TransMsg(3238),   "r",TFieldKind.UnKind, TFieldType.String,       IdSource.BumoLen, 0,  false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 000, null, System.Windows.Forms.ImeMode.Off, "", "","","");
@@ -70,7 +70,7 @@ namespace AlneNix {
             // Integer parameter defaulting to 31, constrained to 0 through 31.
             Sime.SetField(      MessageTranslator.TransMsg(3197),    TFieldKind.IntParam, TFieldType.Int,          0, 0,  false,31, TRequired.NullOK, TNotNull.NullOK,   Sime.Name+" Between 0 and 31", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
             Himoku.SetFieldFromField( Teigi.Item.Himoku,MessageTranslator.TransMsg(2248),TFieldKind.UnKind, TFieldType.Unknown,0,   0,false, null, TRequired.NullOK, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"i");
-            LocalAmount.SetFieldFromField( Teigi.Item.GakuJ, MessageTranslator.TransMsg(32121),TFieldKind.UnKind, TFieldType.Unknown,0,    0,false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"i");
+            GakuJ.SetFieldFromField( Teigi.Item.GakuJ, MessageTranslator.TransMsg(32121),TFieldKind.UnKind, TFieldType.Unknown,0,    0,false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 000, null, System.Windows.Forms.ImeMode.NoControl, "", "", "","",null,"i");
             // Filled in the select as tax divided by sales amount times 100, so it is a
             // percentage; the constraint allows no negatives.
             TaxRate.SetFieldFromField(Teigi.FieldMaster.FloatTaxRate,MessageTranslator.TransMsg(24113), TFieldKind.FloatRitu,TFieldType.Decimal,0,0,false,0,TRequired.NullOK, TNotNull.NullOK, TaxRate.Name + ">=0", "", TFieldTp.tpTaxRate, 000, null, System.Windows.Forms.ImeMode.Off,      "", "", "","",null,"");
@@ -107,8 +107,8 @@ namespace AlneNix {
                            $"cast(r.DISCOUNT{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Discount.Name},"   +
                                  $"cast({amountPrefix}r.URIAGEGAKU{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {UriageGaku.Name}," +
                                  $"cast({amountPrefix}r.TAX{Database.DecimalTypeSuffix(IdSource.PeriodGaku)} as {Tax.Name},"               +
-                                 $"cast({amountPrefix}r.JITU{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantity.Name},"              +
-                                 $"cast({amountPrefix}r.JITU0{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {ActualQuantityRaw.Name},"            +
+                                 $"cast({amountPrefix}r.JITU{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {Jitu.Name},"              +
+                                 $"cast({amountPrefix}r.JITU0{Database.DecimalTypeSuffix(IdSource.PeriodVol)} as {Jitu0.Name},"            +
                            $"cast(case when r.URIAGEGAKU<>0 then ROUND(r.TAX / r.URIAGEGAKU * 100," + IdSource.PeriodTaxRate + ") else 0 end" + Database.DecimalTypeSuffix(IdSource.PeriodTaxRate) +
                                  $" as {TaxRate.Name}," +
                            $"r.NOUBA,r.KEIRI,c.SIME,i.HIMOKU,i.GAKUJ,r.NOTE"

@@ -10,12 +10,12 @@ namespace AlneNix
         {
             base.setFieldAll();
             // KbFlag holds KB, where 0 and 1 come from slip rows and 2 from component rows.
-            KbFlag.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, "", null, "");
+            KB.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, "", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, "", null, "");
             POrder.SetFieldFromField(Teigi.Denp.POrder, MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1033), null, "");
-            ParentBranch.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1033), null, "");
+            PEda.SetFieldFromField(Teigi.Denp.PEda, MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(1033), null, "");
             // SubNumber reads the KBAN column. Its check rejects negative values, and the default
             // is 0.
-            SubNumber.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, SubNumber.Name + ">=0", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, MessageTranslator.TransMsg(32079), null, "");
+            KBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullNG, TNotNull.NullNG, null, KBan.Name + ">=0", TFieldTp.tpKeyField, 0, null, ImeMode.Off, null, null, null, MessageTranslator.TransMsg(32079), null, "");
             Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Bumo.SetFieldFromField(Teigi.Item.Bumo, MessageTranslator.TransMsg(1916), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             // WCode defaults to "NONE" and may be left out on entry (NullOK), but it may not be
@@ -23,40 +23,40 @@ namespace AlneNix
             WCode.SetFieldFromField(Teigi.Kout.WCode, MessageTranslator.TransMsg(3065), TFieldKind.UnKind, TFieldType.Unknown, IdSource.WCodeLen, 0, false, "NONE", TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(13777), null, "");
             Vendor.SetFieldFromField(Teigi.Item.Vendor, MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             Seiban.SetFieldFromField(Teigi.Seib.Seiban, MessageTranslator.TransMsg(2277), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
-            OrderBranch.SetFieldFromField(Teigi.Seib.BEda, MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
+            BEda.SetFieldFromField(Teigi.Seib.BEda, MessageTranslator.TransMsg(12880), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             Name.SetFieldFromField(Teigi.Head.Name, MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899), null, null);
             VendorName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.On, "", "", "", "", null, null);
-            BundleNo.SetFieldFromField(Teigi.FieldMaster.Bun, MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(9958), null, "");
+            Bun.SetFieldFromField(Teigi.FieldMaster.Bun, MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(9958), null, "");
             FDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(3259), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32089), null, "");
             KCode.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
             KoName.SetField(MessageTranslator.TransMsg(18259), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(899), null, null);
             NDate.SetFieldFromField(Teigi.Denp.NDate, MessageTranslator.TransMsg(3249), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-            KeyVolume.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
+            KVol.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
             // The *Zero fields read the ...0 columns (KVOL0, JITU0, HIKIKVOL0), which sit beside
             // the plain quantity columns in both branches.
-            KeyVolumeZero.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(34632), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
+            KVol0.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(34632), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
             // HeadVolume is the only field here declared as a decimal volume (FloatVol kind,
             // tpVol). It reads HVOL, which only slip rows fill.
-            HeadVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15211), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
+            HVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(15211), TFieldKind.FloatVol, TFieldType.Decimal, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(39836), null, "");
             // HikiKVol and HikiKVol0 read the component quantities that the second branch casts
             // from XHIKI's KVOL and KVOL0. Slip rows leave them null.
             HikiKVol.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(35022), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
             HikiKVol0.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(44421), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1034), null, "");
-            ActualQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(34633), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
-            ActualQtyZero.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+            Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(34633), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+            Jitu0.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
             // The HJITU columns are null in the first branch.
-            HeadActualQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(33700), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
-            HeadActualQtyZero.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(33701), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
-            TotalVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35023), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+            HJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(33700), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+            HJitu0.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(33701), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+            TUVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35023), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
             KariUVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(35024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
-            AreaCategory.SetFieldFromField(Teigi.Item.dfAKu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, null, null, null, "", null, "");
+            AKubu.SetFieldFromField(Teigi.Item.dfAKu, MessageTranslator.TransMsg(3103), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, null, null, null, "", null, "");
             // The iPOrder, ItemBranch, ItemBundle and fromPS columns are filled only on component
             // rows.
             iPOrder.SetFieldFromField(Teigi.TempFieldDefs.iPOrder, MessageTranslator.TransMsg(33702), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(14051), null, "");
-            ItemBranch.SetFieldFromField(Teigi.TempFieldDefs.iEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
+            iEda.SetFieldFromField(Teigi.TempFieldDefs.iEda, MessageTranslator.TransMsg(33703), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
             // ItemBundle is NullNG, yet the first branch supplies null for IBUN.
-            ItemBundle.SetFieldFromField(Teigi.Hiki.iEda, MessageTranslator.TransMsg(33704), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1079), null, "");
+            iBun.SetFieldFromField(Teigi.Hiki.iEda, MessageTranslator.TransMsg(33704), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1079), null, "");
             fromPS.SetFieldFromField(Teigi.TempFieldDefs.fromPS, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(15187), null, "");
             // PickVol uses the tpZaik field kind, unlike the other quantities.
             PickVol.SetFieldFromField(Teigi.TempFieldDefs.PickVol, MessageTranslator.TransMsg(24519), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, ImeMode.NoControl, "", null, null, "", null, "");
@@ -67,14 +67,14 @@ namespace AlneNix
             // LINKSLIP only allows 0 or 1. Choice 0 has an empty caption, so only linked rows show
             // text. Component rows always give 0.
             LINKSLIP.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(33167), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, LINKSLIP.Name + " in (0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>() { new ChoiceItem(0, "", ""), new ChoiceItem(1, MessageTranslator.TransMsg(7829), MessageTranslator.TransMsg(33168)) }, ImeMode.NoControl, "", null, null, "", null, "");
-            DoMultiple.SetFieldFromField(Teigi.Denp.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+            DoFukusuu.SetFieldFromField(Teigi.Denp.DoFukusuu, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             Price.SetFieldFromField(Teigi.Denp.Price, MessageTranslator.TransMsg(3176), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             DTime.SetFieldFromField(Teigi.Denp.DTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             STime.SetFieldFromField(Teigi.Denp.STime, MessageTranslator.TransMsg(3185), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
-            TaxAmount.SetFieldFromField(Teigi.Denp.Tax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
+            Tax.SetFieldFromField(Teigi.Denp.Tax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
             // AdjustedTax reads the ATAX column, which comes from XSACT's TAX. It shares caption
             // 3286 with TaxAmount, which comes from the slip's TAX.
-            AdjustedTax.SetFieldFromField(Teigi.FieldMaster.FloatFTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
+            ATax.SetFieldFromField(Teigi.FieldMaster.FloatFTax, MessageTranslator.TransMsg(3286), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             // Rate takes the actual's rate first, then the slip's. Component rows give null.
             Rate.SetFieldFromField(Teigi.Sect.Rate, MessageTranslator.TransMsg(1182), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(950), null, "");
             CRate.SetFieldFromField(Teigi.Denp.CRate, MessageTranslator.TransMsg(5843), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, true, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null, null, "");
@@ -87,44 +87,44 @@ namespace AlneNix
             Himoku.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(2248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(16450), null, "");
             // HeadId's caption is the literal "HID" rather than a translated message. Slip rows
             // always give 0, and component rows carry k.HID, which is also a join key with XHACT.
-            HeadId.SetFieldFromField(Teigi.FieldMaster.ID, "HID", TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20551), null, "");
+            HID.SetFieldFromField(Teigi.FieldMaster.ID, "HID", TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(20551), null, "");
             // KeyBranch must lie between 0 and 9999. On component rows it comes from k and then b.
             // Slip rows give null, and the field is NullNG.
-            KeyBranch.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KeyBranch.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
+            KEda.SetFieldFromField(Teigi.FieldMaster.PEda, MessageTranslator.TransMsg(44761), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(44760), null, "");
         }
-        public FieldDef KbFlag = new FieldDef();
+        public FieldDef KB = new FieldDef();
         public FieldDef POrder = new FieldDef();
-        public FieldDef ParentBranch = new FieldDef();
-        public FieldDef SubNumber = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef KBan = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef Bumo = new FieldDef();
         public FieldDef WCode = new FieldDef();
         public FieldDef Vendor = new FieldDef();
         public FieldDef Seiban = new FieldDef();
-        public FieldDef OrderBranch = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         public FieldDef Name = new FieldDef();
         public FieldDef BumoName = new FieldDef();
         public FieldDef VendorName = new FieldDef();
-        public FieldDef BundleNo = new FieldDef();
+        public FieldDef Bun = new FieldDef();
         public FieldDef FDate = new FieldDef();
         public FieldDef KCode = new FieldDef();
         public FieldDef KoName = new FieldDef();
         public FieldDef NDate = new FieldDef();
-        public FieldDef KeyVolume = new FieldDef();
-        public FieldDef KeyVolumeZero = new FieldDef();
-        public FieldDef HeadVolume = new FieldDef();
+        public FieldDef KVol = new FieldDef();
+        public FieldDef KVol0 = new FieldDef();
+        public FieldDef HVol = new FieldDef();
         public FieldDef HikiKVol = new FieldDef();
         public FieldDef HikiKVol0 = new FieldDef();
-        public FieldDef ActualQty = new FieldDef();
-        public FieldDef ActualQtyZero = new FieldDef();
-        public FieldDef HeadActualQty = new FieldDef();
-        public FieldDef HeadActualQtyZero = new FieldDef();
-        public FieldDef TotalVolume = new FieldDef();
+        public FieldDef Jitu = new FieldDef();
+        public FieldDef Jitu0 = new FieldDef();
+        public FieldDef HJitu = new FieldDef();
+        public FieldDef HJitu0 = new FieldDef();
+        public FieldDef TUVol = new FieldDef();
         public FieldDef KariUVol = new FieldDef();
-        public FieldDef AreaCategory = new FieldDef();
+        public FieldDef AKubu = new FieldDef();
         public FieldDef iPOrder = new FieldDef();
-        public FieldDef ItemBranch = new FieldDef();
-        public FieldDef ItemBundle = new FieldDef();
+        public FieldDef iEda = new FieldDef();
+        public FieldDef iBun = new FieldDef();
         public FieldDef fromPS = new FieldDef();
         public FieldDef PickVol = new FieldDef();
         public FieldDef Bunr = new FieldDef();
@@ -132,12 +132,12 @@ namespace AlneNix
         public FieldDef DoRirekiKo = new FieldDef();
         public FieldDef DoRirekiOya = new FieldDef();
         public FieldDef LINKSLIP = new FieldDef();
-        public FieldDef DoMultiple = new FieldDef();
+        public FieldDef DoFukusuu = new FieldDef();
         public FieldDef Price = new FieldDef();
         public FieldDef DTime = new FieldDef();
         public FieldDef STime = new FieldDef();
-        public FieldDef TaxAmount = new FieldDef();
-        public FieldDef AdjustedTax = new FieldDef();
+        public FieldDef Tax = new FieldDef();
+        public FieldDef ATax = new FieldDef();
         public FieldDef Rate = new FieldDef();
         public FieldDef CRate = new FieldDef();
         public FieldDef APrice = new FieldDef();
@@ -146,9 +146,9 @@ namespace AlneNix
         public FieldDef VMTime = new FieldDef();
         public FieldDef HPrice = new FieldDef();
         public FieldDef Himoku = new FieldDef();
-        public FieldDef HeadId = new FieldDef();
+        public FieldDef HID = new FieldDef();
 
-        public FieldDef KeyBranch = new FieldDef();
+        public FieldDef KEda = new FieldDef();
         public SlipHistoryView(SqlBuilder dbLib)
             : base(dbLib)
         {
@@ -164,7 +164,7 @@ namespace AlneNix
             // Order number, parent branch and SubNumber (the KBAN column) together form the unique
             // key of the view. SubNumber's check keeps it at 0 or above, and component rows give
             // null for it.
-            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, ParentBranch, SubNumber }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { POrder, PEda, KBan }, true);
             // Called after PrimaryIndex is set, so the index list includes it.
             setIndexList();
         }

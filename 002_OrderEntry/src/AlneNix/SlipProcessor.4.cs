@@ -175,7 +175,7 @@ namespace AlneNix
 						// master. The lookup uses a copy with the vendor cleared so that it is not
 						// constrained by the current vendor.
 						if (ItemRc.TankaH == 0) {
-							TSlipRc TmpSlipRec = SlipTable.GetAll(AllData);
+							TSlipRc TmpSlipRec = SlipTable.GetAll(AllData, false);
 							TmpSlipRec.Vendor = "";
 							decimal tmptorikesiritu = 0;
 							decimal TmpKesiritu = 0;
@@ -259,13 +259,13 @@ namespace AlneNix
 				}
 			}
 			if ((TextExtensions.isNotNull(AllData.Code) && TextExtensions.In(FName, "PRICE"))){
-				TSlipRc tmprec = SlipTable.GetAll(AllData);
+				TSlipRc tmprec = SlipTable.GetAll(AllData, false);
 				Db.GetTaxByGaku(tmprec.Code, tmprec.KBan, tmprec.Bumo, tmprec.Price, tmprec.Vendor, tmprec.WCode, tmprec.VCode, tmprec.Hokan, tmprec.NDate, tmprec.YDate, tmprec.KVol, tmprec.Ema, out tmprec.Tax, TUseVCodeMode.cNoUseVCode, tmprec.KVol * tmprec.Price, DoCheckJikaTank);
 				AllData.Tax = tmprec.Tax;
 			}
 			if ((TextExtensions.isNotNull(AllData.Code) && TextExtensions.In(FName, "CODE", "BUMO", "VENDOR", "KVOL", "NDATE", "PDATE", "NEXTBUMO", "HAND", "YDATE") || (FName == "WCODE" && AllData.BatchNumber > 0))){
 				if ((TextExtensions.isNotNull(AllData.Code))){
-					TSlipRc SlipRc2= SlipTable.GetAll(AllData);
+					TSlipRc SlipRc2= SlipTable.GetAll(AllData, false);
 					SectionTable TmpRec2 = new SectionTable();
 					bool UpdatedPrice = false;
 					// Item-level slips use the work code NONE for the price lookup, so that a

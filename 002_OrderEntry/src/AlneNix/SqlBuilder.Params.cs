@@ -48,5 +48,20 @@ namespace AlneNix
         {
             return ExistsByCommand(MakeParamCommand(SQLStr, Values));
         }
+
+        /// <summary>
+        /// GetDataTable with Values passed as parameters (see MakeParamCommand). A local table
+        /// gets the same user filter as in GetDataTable; the query names the table without an
+        /// alias.
+        /// </summary>
+        public int GetDataTableParams(out DbDataAdapter _dbAdp, out DbCommandBuilder _dbCmdBld, bool _keepDataTbl, ref System.Data.DataTable _dataTbl, string selectStr, params object[] Values)
+        {
+            string tgtTableName = SQL.GetTgtTableName(selectStr);
+            if (TextExtensions.In(tgtTableName, AppGlobals.LocalTblSet) && tgtTableName != AppStartup.LTmpTbl)
+            {
+                selectStr = this.AddUserWhere(selectStr, "", true);
+            }
+            return this.CreateAdapterAndFill(out _dbAdp, out _dbCmdBld, _keepDataTbl, ref _dataTbl, this.DBConnType, MakeParamCommand(selectStr, Values));
+        }
     }
 }

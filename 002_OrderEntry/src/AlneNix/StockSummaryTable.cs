@@ -13,32 +13,32 @@ namespace AlneNix
 			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			BumoName.SetField(MessageTranslator.TransMsg(3225), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
 			VendorName.SetField(MessageTranslator.TransMsg(3067), TFieldKind.UnKind, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
-			StockQuantity.SetField(MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			StockValue.SetField(MessageTranslator.TransMsg(42775), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			BaseSkuVolume.SetField(MessageTranslator.TransMsg(47226), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			SkuGroupVolume.SetField(MessageTranslator.TransMsg(47227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			Zaik.SetField(MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			ZaikGaku.SetField(MessageTranslator.TransMsg(42775), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			PV_0.SetField(MessageTranslator.TransMsg(47226), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			PV_36.SetField(MessageTranslator.TransMsg(47227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			Out_Day.SetField(MessageTranslator.TransMsg(42755), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			InboundPlanned.SetField(MessageTranslator.TransMsg(47228), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			InboundOutstanding.SetField(MessageTranslator.TransMsg(47229), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			OutboundPlanned.SetField(MessageTranslator.TransMsg(47230), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			OutboundOutstanding.SetField(MessageTranslator.TransMsg(47231), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			Nyuuko_P.SetField(MessageTranslator.TransMsg(47228), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			Nyuuko_OS.SetField(MessageTranslator.TransMsg(47229), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			Shukka_P.SetField(MessageTranslator.TransMsg(47230), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			Shukka_OS.SetField(MessageTranslator.TransMsg(47231), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			Hiki_P.SetField(MessageTranslator.TransMsg(47232), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			Hiki_Os.SetField(MessageTranslator.TransMsg(47233), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			RironZaik.SetField(MessageTranslator.TransMsg(47234), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			PlanZaik.SetField(MessageTranslator.TransMsg(42781), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-			ScheduledStock.SetField(MessageTranslator.TransMsg(42783), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+			YoteiZaik.SetField(MessageTranslator.TransMsg(42783), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaik, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 			// The check string is built from the field's own column name; the value must be zero
 			// or more.
-			StandardStock.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StandardStock.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
+			StZaik.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3054), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, StZaik.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(892), null, "");
 			// A lot size must be strictly positive, with a default of 1, because it is used as a
 			// divisor or multiple elsewhere.
-			LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotSize.Name + ">0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
+			LotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(3075), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, LotS.Name + ">0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909), null, "");
 			Lead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(11116), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Lead.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(23648), null, "");
 			Lead2.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(47235), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
 			// The check uses Lead2's column name rather than SumLead's. SumLead is computed as
 			// LEAD + LEAD2 in the query.
 			SumLead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(42757), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Lead2.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(896), null, "");
-			DecimalPlaces.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(13373), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(894), null, "");
+			DKaku.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(13373), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(894), null, "");
 			EmaCount.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(11399), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11523), null, "");
 			StdCount.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(11398), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(11522), null, "");
 			// The default 999999999999m is the "no minimum" marker. The query turns values at or
@@ -49,10 +49,10 @@ namespace AlneNix
 			FinalOutDate.SetFieldFromField(Teigi.FieldMaster.Date, MessageTranslator.TransMsg(45413), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(45414), null, "");
 			// ParentCode is an integer parameter field with a default of "2", not a database
 			// column of this view.
-			ParentCode.SetField(MessageTranslator.TransMsg(3121), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, "2", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(936), null, null);
+			Oyak.SetField(MessageTranslator.TransMsg(3121), TFieldKind.IntParam, TFieldType.Int, 0, 0, false, "2", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(936), null, null);
 			// The allowed values 0 to 5 in the check must stay in step with the ChoiceItem list
 			// below.
-			MultiDivision.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, MultiDivision.Name + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>
+			DoFukusuu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13377), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, DoFukusuu.Name + " in (0,1,2,3,4,5)", "", TFieldTp.tpNon, 0, new List<ChoiceItem>
 			{
 				new ChoiceItem(0, MessageTranslator.TransMsg(31808), ""),
 				new ChoiceItem(1, MessageTranslator.TransMsg(31809), ""),
@@ -73,34 +73,34 @@ namespace AlneNix
 		public FieldDef Name = new FieldDef();
 		public FieldDef BumoName = new FieldDef();
 		public FieldDef VendorName = new FieldDef();
-		public FieldDef StockQuantity = new FieldDef();
-		public FieldDef StockValue = new FieldDef();
-		public FieldDef BaseSkuVolume = new FieldDef();
-		public FieldDef SkuGroupVolume = new FieldDef();
+		public FieldDef Zaik = new FieldDef();
+		public FieldDef ZaikGaku = new FieldDef();
+		public FieldDef PV_0 = new FieldDef();
+		public FieldDef PV_36 = new FieldDef();
 		public FieldDef Out_Day = new FieldDef();
-		public FieldDef InboundPlanned = new FieldDef();
-		public FieldDef InboundOutstanding = new FieldDef();
-		public FieldDef OutboundPlanned = new FieldDef();
-		public FieldDef OutboundOutstanding = new FieldDef();
+		public FieldDef Nyuuko_P = new FieldDef();
+		public FieldDef Nyuuko_OS = new FieldDef();
+		public FieldDef Shukka_P = new FieldDef();
+		public FieldDef Shukka_OS = new FieldDef();
 		public FieldDef Hiki_P = new FieldDef();
 		public FieldDef Hiki_Os = new FieldDef();
 		public FieldDef RironZaik = new FieldDef();
 		public FieldDef PlanZaik = new FieldDef();
-		public FieldDef ScheduledStock = new FieldDef();
-		public FieldDef StandardStock = new FieldDef();
-		public FieldDef LotSize = new FieldDef();
+		public FieldDef YoteiZaik = new FieldDef();
+		public FieldDef StZaik = new FieldDef();
+		public FieldDef LotS = new FieldDef();
 		public FieldDef Lead = new FieldDef();
 		public FieldDef Lead2 = new FieldDef();
 		public FieldDef SumLead = new FieldDef();
-		public FieldDef DecimalPlaces = new FieldDef();
+		public FieldDef DKaku = new FieldDef();
 		public FieldDef EmaCount = new FieldDef();
 		public FieldDef StdCount = new FieldDef();
 		public FieldDef ZaikMin = new FieldDef();
 		public FieldDef FinalInDate = new FieldDef();
 		public FieldDef Saigo = new FieldDef();
 		public FieldDef FinalOutDate = new FieldDef();
-		public FieldDef ParentCode = new FieldDef();
-		public FieldDef MultiDivision = new FieldDef();
+		public FieldDef Oyak = new FieldDef();
+		public FieldDef DoFukusuu = new FieldDef();
 		public FieldDef DesName = new FieldDef();
 		public StockSummaryTable(SqlBuilder dbLib)
 			: base(dbLib)

@@ -14,17 +14,17 @@ namespace AlneNix
 		public FieldDef Hokan = new FieldDef();
 		public FieldDef HokanName = new FieldDef();
 		public FieldDef POrder = new FieldDef();
-		public FieldDef ProductionBranch = new FieldDef();
-		public FieldDef KeyUnit = new FieldDef();
-		public FieldDef Division = new FieldDef();
+		public FieldDef PEda = new FieldDef();
+		public FieldDef KBan = new FieldDef();
+		public FieldDef Bun = new FieldDef();
 		public FieldDef VCode = new FieldDef();
-		public FieldDef Balance = new FieldDef();
-		public FieldDef ActualQuantity = new FieldDef();
-		public FieldDef ActualQuantityZero = new FieldDef();
+		public FieldDef Zan = new FieldDef();
+		public FieldDef Jitu = new FieldDef();
+		public FieldDef Jitu0 = new FieldDef();
 		public FieldDef FDate = new FieldDef();
 		public FieldDef GDate = new FieldDef();
 		public FieldDef Haiki = new FieldDef();
-		public FieldDef ShippedVolume = new FieldDef();
+		public FieldDef TUVol = new FieldDef();
 		public FieldDef KariUVol = new FieldDef();
 		public FieldDef ADTime = new FieldDef();
 		public FieldDef ATime = new FieldDef();
@@ -62,19 +62,19 @@ namespace AlneNix
 			// These definitions take their type and size from the SAct definitions, so a change
 			// there changes this view as well.
 			this.POrder.SetFieldFromField(Teigi.SAct.POrder, MessageTranslator.TransMsg("工番"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
-			this.ProductionBranch.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg("工程"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
-			this.KeyUnit.SetFieldFromField(Teigi.SAct.KBan, MessageTranslator.TransMsg("管理区分"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
-			this.Division.SetField(MessageTranslator.TransMsg("分納回数"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970));
+			this.PEda.SetFieldFromField(Teigi.SAct.PEda, MessageTranslator.TransMsg("工程"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
+			this.KBan.SetFieldFromField(Teigi.SAct.KBan, MessageTranslator.TransMsg("管理区分"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, null);
+			this.Bun.SetField(MessageTranslator.TransMsg("分納回数"), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(9970));
 			this.VCode.SetField(MessageTranslator.TransMsg("商品番号"), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off);
 			// Balance is the ZAN column, JITU0 minus TUVOL, so it goes negative when more is used
 			// than was put in.
-			this.Balance.SetField(MessageTranslator.TransMsg("残数"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
-			this.ActualQuantity.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg("実数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
-			this.ActualQuantityZero.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg("自投数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "");
+			this.Zan.SetField(MessageTranslator.TransMsg("残数"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
+			this.Jitu.SetFieldFromField(Teigi.SAct.Jitu, MessageTranslator.TransMsg("実数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
+			this.Jitu0.SetFieldFromField(Teigi.SAct.Jitu0, MessageTranslator.TransMsg("自投数"), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, ImeMode.NoControl, "", "", "", "");
 			this.FDate.SetField(MessageTranslator.TransMsg("入庫日付"), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off);
 			this.GDate.SetField(MessageTranslator.TransMsg("出庫日付"), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off);
 			this.Haiki.SetField(MessageTranslator.TransMsg("発生拍数"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
-			this.ShippedVolume.SetField(MessageTranslator.TransMsg("当累計材料使用量"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
+			this.TUVol.SetField(MessageTranslator.TransMsg("当累計材料使用量"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
 			this.KariUVol.SetField(MessageTranslator.TransMsg("下期繰越使用量"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off);
 			this.ADTime.SetField(MessageTranslator.TransMsg("累計標時間"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
 			this.ATime.SetField(MessageTranslator.TransMsg("累計時間"), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTime, 0, null, ImeMode.Off);
@@ -153,10 +153,10 @@ namespace AlneNix
 				// TUVOL = 3 give ZAN 7 at PeriodVol scale, and the inner ZAN is not read.
 				string sel = "Select s.CODE,n.NAME,s.LOTNAME,s.HOKAN,sh.BNAME as HOKANNAME,s.PORDER,s.PEDA,s.KBAN,s.BUN,s.VCODE,"
 							+ "cast(s.JITU0-s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as ZAN"
-							+ ",cast(s.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantity.Name
-							+ ",cast(s.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ActualQuantityZero.Name
+							+ ",cast(s.JITU" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Jitu.Name
+							+ ",cast(s.JITU0" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + Jitu0.Name
 							+ ",s.FDATE,s.GDATE,s.HAIKI"
-							+ ",cast(s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + ShippedVolume.Name
+							+ ",cast(s.TUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + TUVol.Name
 							+ ",cast(s.KARIUVOL" + Database.DecimalTypeSuffix(IdSource.PeriodVol) + " as " + KariUVol.Name
 							+ ",cast(s.ADTIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ADTime.Name
 							+ ",cast(s.ATIME" + Database.DecimalTypeSuffix(IdSource.PeriodTime) + " as " + ATime.Name

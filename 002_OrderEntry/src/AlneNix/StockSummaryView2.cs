@@ -10,10 +10,10 @@ namespace AlneNix
 		{
 			base.setFieldAll();
 			Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, 			/*コード*/MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, null, 		TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null,null,null, "", null, "");
-			Revision.SetFieldFromField(Teigi.FieldMaster.StrKubun, 				/*赤ブ  */MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, null,		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",null,null, "", null, "");
+			Rev.SetFieldFromField(Teigi.FieldMaster.StrKubun, 				/*赤ブ  */MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, null,		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",null,null, "", null, "");
 			// Exclusion accepts only 0 or 1, and the check expression and the two choice items
 			// both enforce this range. Its default is 0.
-			Exclusion.SetFieldFromField(Teigi.FieldMaster.IntKubun, 				/*除外ス*/MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, 0,		TRequired.NullOK,TNotNull.NullOK, Exclusion.Name+" in (0,1)","", TFieldTp.tpNon, 0,
+			Jyogai.SetFieldFromField(Teigi.FieldMaster.IntKubun, 				/*除外ス*/MessageTranslator.TransMsg(6416), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, 0,		TRequired.NullOK,TNotNull.NullOK, Jyogai.Name+" in (0,1)","", TFieldTp.tpNon, 0,
                 new List<ChoiceItem> 
 				{
                     new ChoiceItem(0, /*含む*/MessageTranslator.TransMsg(31972), MessageTranslator.TransMsg(31973)),
@@ -24,15 +24,15 @@ namespace AlneNix
 			Hokan.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*倉庫  */MessageTranslator.TransMsg(3068), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, IdSource.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0, null, ImeMode.NoControl,  null,null ,null,  /*０：無効　１：有効が処理対象*/MessageTranslator.TransMsg(3216), null, "");
 			// Stock is typed as a stock quantity. Its help text says it is shown but cannot be
 			// entered.
-			Stock.SetFieldFromField(Teigi.FieldMaster.FloatVol, 				/*数量  */MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpZaik , 0, null, ImeMode.NoControl,"",null,null,/*表示されますが、入力できません*/MessageTranslator.TransMsg(31976), null, "");
-			StockKeep.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*健全棚*/MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*棚卸・検収で実績が登録されると減ります*/MessageTranslator.TransMsg(968), null, "");
-			StockMeasure.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*不良狙*/MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null, "", null, "");
+			Zaik.SetFieldFromField(Teigi.FieldMaster.FloatVol, 				/*数量  */MessageTranslator.TransMsg(3126), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpZaik , 0, null, ImeMode.NoControl,"",null,null,/*表示されますが、入力できません*/MessageTranslator.TransMsg(31976), null, "");
+			ZaikK.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*健全棚*/MessageTranslator.TransMsg(3130), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*棚卸・検収で実績が登録されると減ります*/MessageTranslator.TransMsg(968), null, "");
+			ZaikM.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*不良狙*/MessageTranslator.TransMsg(3132), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null, "", null, "");
 			MinasiZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 						/*みなし*/MessageTranslator.TransMsg(20473), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*みなし在庫数　不良狙は入りません*/MessageTranslator.TransMsg(20474), null, "");
-			TransferIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*入数  */MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*仕入明細から見積貸検収で登録された数量*/MessageTranslator.TransMsg(13763), null, "");
+			TMIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*入数  */MessageTranslator.TransMsg(3136), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*仕入明細から見積貸検収で登録された数量*/MessageTranslator.TransMsg(13763), null, "");
 			TMOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*出数  */MessageTranslator.TransMsg(3138), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*出荷伝票で登録された数量*/MessageTranslator.TransMsg(964), null, "");
-			TransferOrderIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*在庫訂正入*/MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*在庫訂正伝票で登録された数量*/MessageTranslator.TransMsg(970), null, "");
+			TMOIn.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 								/*在庫訂正入*/MessageTranslator.TransMsg(3140), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*在庫訂正伝票で登録された数量*/MessageTranslator.TransMsg(970), null, "");
 			TMOOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 							/*往返出  */MessageTranslator.TransMsg(3142), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*斡旋出荷伝票で登録された数量*/MessageTranslator.TransMsg(18661), null, "");
-			TransferDeduction.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 							/*引当数*/MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*出荷伝票で動荷基準も成立で登録された数量*/MessageTranslator.TransMsg(971), null, "");
+			TMHiki.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 							/*引当数*/MessageTranslator.TransMsg(3144), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*出荷伝票で動荷基準も成立で登録された数量*/MessageTranslator.TransMsg(971), null, "");
 			TMOHiki.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 							/*往引数*/MessageTranslator.TransMsg(3146), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*斡旋出荷伝票で消費の引当数登録された数量*/MessageTranslator.TransMsg(974), null, "");
 			TMKigenOut.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 					/*賞味切れ*/MessageTranslator.TransMsg(23703), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*期限切れ数量*/MessageTranslator.TransMsg(23704), null, "");
 			ChakushuZaik.SetFieldFromField(Teigi.StockFieldDefinitions.Zaik, 				/*着手在庫*/MessageTranslator.TransMsg(21515), TFieldKind.UnKind, TFieldType.Unknown, 0,0, true, 0, 		TRequired.NullOK,TNotNull.NullOK, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null,  /*作業実績で登録された着手在庫数量*/MessageTranslator.TransMsg(21516), null, "");
@@ -80,18 +80,18 @@ namespace AlneNix
 		}
 		//自動生成後に修正
 		public FieldDef Code = new FieldDef();
-		public FieldDef Revision = new FieldDef();
-		public FieldDef Exclusion = new FieldDef();
+		public FieldDef Rev = new FieldDef();
+		public FieldDef Jyogai = new FieldDef();
 		public FieldDef Hokan = new FieldDef();
-		public FieldDef Stock = new FieldDef();
-		public FieldDef StockKeep = new FieldDef();
-		public FieldDef StockMeasure = new FieldDef();
+		public FieldDef Zaik = new FieldDef();
+		public FieldDef ZaikK = new FieldDef();
+		public FieldDef ZaikM = new FieldDef();
 		public FieldDef MinasiZaik = new FieldDef();
-		public FieldDef TransferIn = new FieldDef();
+		public FieldDef TMIn = new FieldDef();
 		public FieldDef TMOut = new FieldDef();
-		public FieldDef TransferOrderIn = new FieldDef();
+		public FieldDef TMOIn = new FieldDef();
 		public FieldDef TMOOut = new FieldDef();
-		public FieldDef TransferDeduction = new FieldDef();
+		public FieldDef TMHiki = new FieldDef();
 		public FieldDef TMOHiki = new FieldDef();
 		public FieldDef TMKigenOut = new FieldDef();
 		public FieldDef ChakushuZaik = new FieldDef();

@@ -19,12 +19,12 @@ namespace AlneNix
         {
             // LogId is auto-increment and not null. It becomes the second part of the primary key,
             // so rows that share a setting date are still told apart.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong,
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong,
                          0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "",
                          TFieldTp.tpId, 0, null, ImeMode.Off,
                          "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
-            MasterKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String,
                          2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "",
                          TFieldTp.tpNon, 0, null, ImeMode.Off,
                          "", "", "", MessageTranslator.TransMsg(33184), null, null);
@@ -36,8 +36,8 @@ namespace AlneNix
             base.setFieldAll();
         }
 
-        public FieldDef LogId = new FieldDef();   //LID
-        public FieldDef MasterKind = new FieldDef();
+        public FieldDef LID = new FieldDef();   //LID
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();  // 設定日
 
         public ItemMasterLog( SqlBuilder dbLib ) : base( dbLib )
@@ -59,7 +59,7 @@ namespace AlneNix
             Indexs.Clear();
             Index1 = null;
             Index2 = null;
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
             this.setIndexList();
         }
 

@@ -16,7 +16,7 @@ namespace AlneNix
         public FieldDef BName = new FieldDef();              //略称
         public FieldDef DesName = new FieldDef();            //摘要名
         public FieldDef DesNameGenp = new FieldDef();        //摘要名（原紙摘要ＮＧ用）
-        public FieldDef IntKind = new FieldDef();            //区分
+        public FieldDef Gku = new FieldDef();            //区分
         public FieldDef CaleN = new FieldDef();              //金額計算方法
         public FieldDef CalePowerN = new FieldDef();         //パワー計算区分
         public FieldDef SortOrder = new FieldDef();          //並び順
@@ -38,8 +38,8 @@ namespace AlneNix
         public FieldDef MailTerm = new FieldDef();           //未発送期間
         public FieldDef DenpPattern = new FieldDef();        //定型伝票の実行
         public FieldDef TankSearchKu = new FieldDef();       //タンク検索区分
-        public FieldDef FractionAmount = new FieldDef();     //端数権限(通貨)
-        public FieldDef FractionTax = new FieldDef();        //端数権限(消費税)
+        public FieldDef HasuuGaku = new FieldDef();     //端数権限(通貨)
+        public FieldDef HasuuTax = new FieldDef();        //端数権限(消費税)
         public FieldDef LastSimeDate = new FieldDef();       //最終締日
         public FieldDef Hito = new FieldDef();               //担当者
         public FieldDef Tel = new FieldDef();                //電話
@@ -89,7 +89,7 @@ namespace AlneNix
 
             // The check rule limits IntKind to 0 through 3, the same values as the choice list.
             // Adding a choice means widening the "in" list too.
-            IntKind.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13994), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, IntKind.Name + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            Gku.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(13994), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, Gku.Name + " in(0,1,2,3)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(0, MessageTranslator.TransMsg(19227), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(19231), "")
                         ,new ChoiceItem(2, MessageTranslator.TransMsg(4200), "")
@@ -179,13 +179,13 @@ namespace AlneNix
 
             // FractionAmount and FractionTax share one three-value choice list of -1, 0 and 1,
             // which the check rule matches. Both default to 0.
-            FractionAmount.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24356), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionAmount.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            HasuuGaku.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24356), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HasuuGaku.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
                         ,new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")
                 }, ImeMode.NoControl, "", null, null, "", null, "");      //端数権限(通貨)
 
-            FractionTax.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24357), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, FractionTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
+            HasuuTax.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(24357), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, HasuuTax.Name + " in (-1,0,1)", "", TFieldTp.tpNon, 0, new List<ChoiceItem> {
                         new ChoiceItem(-1, MessageTranslator.TransMsg(4798), "")
                         ,new ChoiceItem(0, MessageTranslator.TransMsg(4799), "")
                         ,new ChoiceItem(1, MessageTranslator.TransMsg(4800), "")
@@ -290,13 +290,13 @@ namespace AlneNix
         {
             // LogId is auto-increment and not null. It is the second part of the log primary key
             // after OrgDate.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong,
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong,
                          0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "",
                          TFieldTp.tpId, 0, null, ImeMode.Off,
                          "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
             // MasterKind is a 2-character, not-null string.
-            MasterKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String,
                          2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "",
                          TFieldTp.tpNon, 0, null, ImeMode.Off,
                          "", "", "", MessageTranslator.TransMsg(33184), null, null);
@@ -307,8 +307,8 @@ namespace AlneNix
             base.setFieldAll();
         }
 
-        public FieldDef LogId = new FieldDef();   //LID
-        public FieldDef MasterKind = new FieldDef();
+        public FieldDef LID = new FieldDef();   //LID
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();  // 設定日
 
         public SectionLog(SqlBuilder dbLib) : base(dbLib)
@@ -328,7 +328,7 @@ namespace AlneNix
 
             Indexs.Clear();
             Index1 = null;
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
             this.setIndexList();
         }
     }

@@ -120,10 +120,10 @@ namespace AlneNix
 
         public override void setFieldAll()
         {
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
 
-            MarkKubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown,
@@ -142,14 +142,14 @@ namespace AlneNix
             Index1 = null; Index2 = null;
 
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { OrgDate, LogId }, true);
+                new FieldDef[] { OrgDate, LID }, true);
 
             setIndexList();
         }
 
         // Fields
-        public FieldDef LogId = new FieldDef();
-        public FieldDef MarkKubun = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public XchngLog(SqlBuilder dbLib) : base(dbLib)
@@ -256,9 +256,9 @@ namespace AlneNix
 
         public override void setFieldAll()
         {
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-            MarkKubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown,
@@ -276,14 +276,14 @@ namespace AlneNix
             Indexs.Clear();
 
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { OrgDate, LogId }, true);
+                new FieldDef[] { OrgDate, LID }, true);
 
             setIndexList();
         }
 
         // Fields
-        public FieldDef LogId = new FieldDef();
-        public FieldDef MarkKubun = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public KoutLog(SqlBuilder dbLib) : base(dbLib)
@@ -428,9 +428,9 @@ namespace AlneNix
 
         public override void setFieldAll()
         {
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-            MarkKubun.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
 
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown,
@@ -448,14 +448,14 @@ namespace AlneNix
             Indexs.Clear();
 
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { OrgDate, LogId }, true);
+                new FieldDef[] { OrgDate, LID }, true);
 
             setIndexList();
         }
 
         // Fields
-        public FieldDef LogId = new FieldDef();
-        public FieldDef MarkKubun = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public WorkLog(SqlBuilder dbLib) : base(dbLib)
@@ -507,8 +507,8 @@ namespace AlneNix
                 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null);
 
             // 時間計算種類番
-            TimeKubun.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, TimeKubun.Name + " BETWEEN 0 AND 4", "", TFieldTp.tpTimeKubu, 0,
+            TKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown,
+                0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, TKubu.Name + " BETWEEN 0 AND 4", "", TFieldTp.tpTimeKubu, 0,
                 new List<ChoiceItem>
                 {
                     new ChoiceItem(0,MessageTranslator.TransMsg(5581),""),
@@ -539,7 +539,7 @@ namespace AlneNix
 
             // *** Primary Index no Tekiyou
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { Bumo, TimeKubun }, true);
+                new FieldDef[] { Bumo, TKubu }, true);
 
             setIndexList();
         }
@@ -547,7 +547,7 @@ namespace AlneNix
         // Fields
 
         public FieldDef Bumo = new FieldDef();  // 部署の構成員
-        public FieldDef TimeKubun = new FieldDef(); // 時間区分
+        public FieldDef TKubu = new FieldDef(); // 時間区分
 
         public List<FieldDef> TimeMarks = new List<FieldDef>();
 
@@ -586,8 +586,8 @@ namespace AlneNix
                 0, 0, false, IdSource.DefaultBumo, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null);
 
             // 管理番号～
-            KubunBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
-                0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, KubunBan.Name + ">=0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44760));
+            KBan.SetFieldFromField(Teigi.FieldMaster.KBan, MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Unknown,
+                0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, KBan.Name + ">=0", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(44760));
 
             // 開始合計時間
             DTime.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(3184), TFieldKind.UnKind, TFieldType.Unknown,
@@ -602,7 +602,7 @@ namespace AlneNix
                 0, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12031));
 
             // 段数
-            UnitCount.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(4742), TFieldKind.UnKind, TFieldType.Decimal,
+            DanSuu.SetFieldFromField(Teigi.FieldMaster.IntCount, MessageTranslator.TransMsg(4742), TFieldKind.UnKind, TFieldType.Decimal,
                 IdSource.NumKeta, 0, true, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(12032));
 
             // ADTime 合計開始時間
@@ -638,7 +638,7 @@ namespace AlneNix
 
             // *** Primary Index no Tekiyou
             PrimaryIndex = new IndexDef(
-                new FieldDef[] { Code, Vendor, WCode, KubunBan }, true);
+                new FieldDef[] { Code, Vendor, WCode, KBan }, true);
 
             setIndexList();
         }
@@ -648,11 +648,11 @@ namespace AlneNix
         public FieldDef Code = new FieldDef();          // 品番
         public FieldDef WCode = new FieldDef();         // 作業工程
         public FieldDef Vendor = new FieldDef();        // 外注先
-        public FieldDef KubunBan = new FieldDef();      // 管理番号
+        public FieldDef KBan = new FieldDef();      // 管理番号
         public FieldDef DTime = new FieldDef();         // 累積時間
         public FieldDef STime = new FieldDef();         // 中断開始
         public FieldDef DTSum = new FieldDef();         // 累積時間
-        public FieldDef UnitCount = new FieldDef();        // 段数
+        public FieldDef DanSuu = new FieldDef();        // 段数
         public FieldDef ADTime = new FieldDef();        // 合計開始時間
         public FieldDef SouTime = new FieldDef();       // 中断開始時刻
         public FieldDef SousuuIn = new FieldDef();      // 総数

@@ -16,9 +16,9 @@ namespace AlneNix
         {
             // LogId is an auto-incrementing long, so the database assigns it and inserts must not
             // supply a value.
-            this.LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(0x556b), null, null);
+            this.LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(0x556b), null, null);
             // MovementKind is a two-character code that must not be null.
-            this.MovementKind.SetField(MessageTranslator.TransMsg(0x819f), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(0x81a0), null, null);
+            this.MKubu.SetField(MessageTranslator.TransMsg(0x819f), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(0x81a0), null, null);
             this.OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(0x8eb4), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(0x81a2), null, "");
             base.setFieldAll();
         }
@@ -35,12 +35,12 @@ namespace AlneNix
             this.Index2 = null;
             // A log entry is identified by its original date together with its log number, so the
             // same LogId may occur under different dates.
-            this.PrimaryIndex = new IndexDef(new FieldDef[] { this.OrgDate, this.LogId }, true);
+            this.PrimaryIndex = new IndexDef(new FieldDef[] { this.OrgDate, this.LID }, true);
             this.setIndexList();
         }
 
-        public FieldDef LogId = new FieldDef();
-        public FieldDef MovementKind = new FieldDef();
+        public FieldDef LID = new FieldDef();
+        public FieldDef MKubu = new FieldDef();
         public FieldDef OrgDate = new FieldDef();
 
         public TransactionLogTable(SqlBuilder dbLib)

@@ -11,7 +11,7 @@ namespace AlneNix {
         public FieldDef DState = new FieldDef();
         public FieldDef ComState = new FieldDef();
         public FieldDef RefState = new FieldDef();
-        public FieldDef Command = new FieldDef();
+        public FieldDef Cmmd = new FieldDef();
         public FieldDef RStatus = new FieldDef();
         public FieldDef Code = new FieldDef();
         public FieldDef CCode = new FieldDef();
@@ -19,8 +19,8 @@ namespace AlneNix {
         public FieldDef JCode = new FieldDef();
         public FieldDef WCode = new FieldDef();
         public FieldDef WName = new FieldDef();
-        public FieldDef ReceivedVolume = new FieldDef();
-        public FieldDef AcceptedVolume = new FieldDef();
+        public FieldDef RCVol = new FieldDef();
+        public FieldDef ACVol = new FieldDef();
         public FieldDef RNDate = new FieldDef();
         public FieldDef ANDate = new FieldDef();
         public FieldDef APrice = new FieldDef();
@@ -29,10 +29,10 @@ namespace AlneNix {
         public FieldDef Cust = new FieldDef();
         public FieldDef CustName = new FieldDef();
         public FieldDef POrder = new FieldDef();
-        public FieldDef PurchaseLine = new FieldDef();
-        public FieldDef KanbanNo = new FieldDef();
-        public FieldDef IssueNo = new FieldDef();
-        public FieldDef WorkId = new FieldDef();
+        public FieldDef PEda = new FieldDef();
+        public FieldDef KBan = new FieldDef();
+        public FieldDef IBan = new FieldDef();
+        public FieldDef Wid = new FieldDef();
         public FieldDef OrgNum = new FieldDef();
         public FieldDef Bumo = new FieldDef();
         public FieldDef BumoName = new FieldDef();
@@ -42,15 +42,15 @@ namespace AlneNix {
         public FieldDef Vendor = new FieldDef();
         public FieldDef VendorName = new FieldDef();
         public FieldDef AHito = new FieldDef();
-        public FieldDef EntryMethod = new FieldDef();
+        public FieldDef Ema = new FieldDef();
         public FieldDef IDate = new FieldDef();
-        public FieldDef ActualQuantity = new FieldDef();
-        public FieldDef ActualQuantityMeasure = new FieldDef();
+        public FieldDef TJitu = new FieldDef();
+        public FieldDef TJituM = new FieldDef();
         public FieldDef YDate = new FieldDef();
-        public FieldDef Revision = new FieldDef();
+        public FieldDef Rev = new FieldDef();
         public FieldDef Opt = new FieldDef();
         public FieldDef Seiban = new FieldDef();
-        public FieldDef BomLine = new FieldDef();
+        public FieldDef BEda = new FieldDef();
         public FieldDef Price = new FieldDef();
         public FieldDef HachuuGaku = new FieldDef();
         public FieldDef Curre = new FieldDef();
@@ -95,7 +95,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", MessageTranslator.TransMsg(16537));	// 参照ステータス
-            Command.SetField(MessageTranslator.TransMsg(4500), 
+            Cmmd.SetField(MessageTranslator.TransMsg(4500), 
                 TFieldKind.UnKind, TFieldType.String, 4, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
@@ -148,13 +148,13 @@ namespace AlneNix {
                 System.Windows.Forms.ImeMode.NoControl, null, null, null, "");
             // Requested quantity; it shares the decimal shape of FieldMaster.FloatVol with the
             // other quantity columns and is marked tpNoKanzanVol.
-            ReceivedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
+            RCVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
                 MessageTranslator.TransMsg(15537), TFieldKind.UnKind, 
                 TFieldType.Decimal, 0, 0, false, 0, 
                 TRequired.NullOK, TNotNull.NullOK, "",
                 "", TFieldTp.tpNoKanzanVol, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1034));	// 請求数量
-            AcceptedVolume.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
+            ACVol.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
                 MessageTranslator.TransMsg(15538), TFieldKind.UnKind, 
                 TFieldType.Decimal, 0, 0, false, 0, 
                 TRequired.NullOK, TNotNull.NullOK, "",
@@ -217,7 +217,7 @@ namespace AlneNix {
                 System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541));	// 伝票番号
             // Key member and not nullable; the column shape is copied from Teigi.Host.PEda, so
             // changing that source field also changes this column.
-            PurchaseLine.SetFieldFromField(Teigi.Host.PEda, 
+            PEda.SetFieldFromField(Teigi.Host.PEda, 
                 MessageTranslator.TransMsg(2278), TFieldKind.UnKind, 
                 TFieldType.Unknown, 0, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "",
@@ -225,7 +225,7 @@ namespace AlneNix {
                 System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541));	// 伝票番号枝番
             // Key member copied from Teigi.Host.KBan; nulls are refused because every key column
             // must carry a value.
-            KanbanNo.SetFieldFromField(Teigi.Host.KBan, 
+            KBan.SetFieldFromField(Teigi.Host.KBan, 
                 MessageTranslator.TransMsg(31799), TFieldKind.UnKind, 
                 TFieldType.Unknown, 0, 0, false, null,
                 TRequired.NullNG, TNotNull.NullNG, "", "",
@@ -233,14 +233,14 @@ namespace AlneNix {
                 System.Windows.Forms.ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(16541));
             // Integer key member with a default of 0 and nulls refused, so rows that never set it
             // all share 0 and must differ in another key column.
-            IssueNo.SetField(MessageTranslator.TransMsg(43401), 
+            IBan.SetField(MessageTranslator.TransMsg(43401), 
                 TFieldKind.UnKind, TFieldType.Int, 0, 0,false,
                 0, TRequired.NullNG, TNotNull.NullNG,
                 "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off,
                 "", "", "", "");
             // Integer key member defaulting to 0, like the issue number; two rows for the same
             // voucher, branch and kanban with both left at 0 collide on the key.
-            WorkId.SetField(MessageTranslator.TransMsg(16213), 
+            Wid.SetField(MessageTranslator.TransMsg(16213), 
                 TFieldKind.UnKind, TFieldType.Int, 0, 0,false,
                 0, TRequired.NullNG, TNotNull.NullNG,
                 "", "", TFieldTp.tpKeyField, 0, null, ImeMode.Off,
@@ -296,7 +296,7 @@ namespace AlneNix {
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.On,
                 "", "", "", "");	// 支給担当者
             // Integer with default 0 that may be null, so reading code must handle both.
-            EntryMethod.SetField(MessageTranslator.TransMsg(3233), 
+            Ema.SetField(MessageTranslator.TransMsg(3233), 
                 TFieldKind.UnKind, TFieldType.Int, 0, 0,false,
                 0, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
@@ -306,13 +306,13 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpDate, 0, null, ImeMode.Off,
                 "", "", "", MessageTranslator.TransMsg(32081));	// 工数日付
-            ActualQuantity.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
+            TJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
                 MessageTranslator.TransMsg(16412), TFieldKind.UnKind, 
                 TFieldType.Decimal, 0, 0, false, 0, 
                 TRequired.NullOK, TNotNull.NullOK, "",
                 "", TFieldTp.tpNoKanzanVol, 0, null,
                 System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(1037));
-            ActualQuantityMeasure.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
+            TJituM.SetFieldFromField(Teigi.FieldMaster.FloatVol, 
                 MessageTranslator.TransMsg(16411), TFieldKind.UnKind, 
                 TFieldType.Decimal, 0, 0, false, 0, 
                 TRequired.NullOK, TNotNull.NullOK, "",
@@ -323,7 +323,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpDate, 0, null, ImeMode.Off,
                 "", "", "", "");
-            Revision.SetField(MessageTranslator.TransMsg(15174), 
+            Rev.SetField(MessageTranslator.TransMsg(15174), 
                 TFieldKind.UnKind, TFieldType.String, 4, 0,false,
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
@@ -341,7 +341,7 @@ namespace AlneNix {
                 null, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
                 "", "", "", "");
-            BomLine.SetField(MessageTranslator.TransMsg(12880), 
+            BEda.SetField(MessageTranslator.TransMsg(12880), 
                 TFieldKind.UnKind, TFieldType.Int, 0, 0,false,
                 0, TRequired.NullOK, TNotNull.NullOK,
                 "", "", TFieldTp.tpNon, 0, null, ImeMode.Off,
@@ -421,7 +421,7 @@ namespace AlneNix {
             // branch, kanban number, issue number, work ID and request marker together, so the
             // same voucher line can hold several rows that differ in issue, work or request
             // marker.
-            PrimaryIndex = new IndexDef(new FieldDef[]{POrder,PurchaseLine,KanbanNo,IssueNo,WorkId,RequestAgain},true);
+            PrimaryIndex = new IndexDef(new FieldDef[]{POrder,PEda,KBan,IBan,Wid,RequestAgain},true);
             // Must follow the assignment above; called earlier, the index list would be built
             // without this table's primary key.
             setIndexList();

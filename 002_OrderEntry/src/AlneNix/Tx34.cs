@@ -10,15 +10,15 @@ namespace AlneNix {
 
     public FieldDef Vendor = new FieldDef();
     public FieldDef BName = new FieldDef();
-    public FieldDef WorkManCode = new FieldDef();
+    public FieldDef WMan = new FieldDef();
     public FieldDef MName = new FieldDef();
     public FieldDef FDate = new FieldDef();
 
-    public FieldDef ActualQty = new FieldDef();
-    public FieldDef ActualBaseQty = new FieldDef();
-    public FieldDef BalanceQty = new FieldDef();
+    public FieldDef Jitu = new FieldDef();
+    public FieldDef Jitu0 = new FieldDef();
+    public FieldDef Sa = new FieldDef();
     public FieldDef Haiki = new FieldDef();
-    public FieldDef ActualAfterDisposal = new FieldDef();
+    public FieldDef Jitu2 = new FieldDef();
     public FieldDef Budomari = new FieldDef();
 
     public VendorBudgetBoard(SqlBuilder dbLib): base(dbLib) {
@@ -32,15 +32,15 @@ namespace AlneNix {
       base.setFieldAll();
       Vendor.SetField(MessageTranslator.TransMsg(13968), TFieldKind.UnKind, TFieldType.String, IdSource.BumoLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
-      WorkManCode.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
+      WMan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(33060), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
       MName.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(42831), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, null, null, null, "", null, "");
       FDate.SetField(MessageTranslator.TransMsg(8758), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 
-      ActualQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
-      ActualBaseQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
-      BalanceQty.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
+      Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32086), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(32087), null, "");
+      Jitu0.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
+      Sa.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(2920), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
       Haiki.SetField(MessageTranslator.TransMsg(3276), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      ActualAfterDisposal.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
+      Jitu2.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(32088), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZaiTai, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(1048), null, "");
       Budomari.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(42718), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
     }
 
@@ -79,9 +79,9 @@ namespace AlneNix {
   public class ShipmentPlanBoard: SelectView {
 
     public FieldDef BName = new FieldDef();
-    public FieldDef DateKey = new FieldDef();
+    public FieldDef Y4mmdd = new FieldDef();
     public FieldDef Okure = new FieldDef();
-    public FieldDef PlannedQty = new FieldDef();
+    public FieldDef Keikaku = new FieldDef();
     public FieldDef Jisseki = new FieldDef();
 
     public ShipmentPlanBoard(SqlBuilder dbLib): base(dbLib) {
@@ -95,9 +95,9 @@ namespace AlneNix {
 
       base.setFieldAll();
       BName.SetField(MessageTranslator.TransMsg(13969), TFieldKind.StrName, TFieldType.String, IdSource.CompLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.On, "", "", "", "", null, null);
-      DateKey.SetField(MessageTranslator.TransMsg(1914), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Y4mmdd.SetField(MessageTranslator.TransMsg(1914), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       Okure.SetField(MessageTranslator.TransMsg(47236), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      PlannedQty.SetField(MessageTranslator.TransMsg(47237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Keikaku.SetField(MessageTranslator.TransMsg(47237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       Jisseki.SetField(MessageTranslator.TransMsg(47238), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpZGaku, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
 
     }
@@ -138,7 +138,7 @@ namespace AlneNix {
   public class UserMaster: TransactionTable {
 
     public FieldDef QID = new FieldDef();
-    public FieldDef SystemFlag = new FieldDef();
+    public FieldDef Sys = new FieldDef();
     public FieldDef Func = new FieldDef();
     public FieldDef IDate = new FieldDef();
     public FieldDef Note = new FieldDef();
@@ -156,7 +156,7 @@ namespace AlneNix {
 
       base.setFieldAll();
       QID.SetField("QID", TFieldKind.UnKind, TFieldType.String, 12, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      SystemFlag.SetField(MessageTranslator.TransMsg(3395), TFieldKind.UnKind, TFieldType.String, 20, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Sys.SetField(MessageTranslator.TransMsg(3395), TFieldKind.UnKind, TFieldType.String, 20, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       Func.SetField(MessageTranslator.TransMsg(40226), TFieldKind.UnKind, TFieldType.String, 40, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       IDate.SetField(MessageTranslator.TransMsg(3397), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       Note.SetField(MessageTranslator.TransMsg(2332), TFieldKind.UnKind, TFieldType.UniMemo, 1000, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
@@ -179,8 +179,8 @@ namespace AlneNix {
 
     public FieldDef Code = new FieldDef();
     public FieldDef NewCode = new FieldDef();
-    public FieldDef ParentCode = new FieldDef();
-    public FieldDef Durability = new FieldDef();
+    public FieldDef Oya = new FieldDef();
+    public FieldDef Taiyou = new FieldDef();
     public FieldDef TehaiLead = new FieldDef();
     public FieldDef Price = new FieldDef();
     public FieldDef HPrice = new FieldDef();
@@ -203,8 +203,8 @@ namespace AlneNix {
       Code.SetFieldFromField(Teigi.FieldMaster.HeadCode, MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "", TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", "", "", "", null, "");
       NewCode.SetField(MessageTranslator.TransMsg(40434), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
       // ParentCode defaults to "ALL" and must not be null, because it is part of the primary key.
-      ParentCode.SetField(MessageTranslator.TransMsg(4768), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, "ALL", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
-      Durability.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(40435), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
+      Oya.SetField(MessageTranslator.TransMsg(4768), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, "ALL", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, null);
+      Taiyou.SetFieldFromField(Teigi.FieldMaster.IntParam, MessageTranslator.TransMsg(40435), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, "", null, "");
       // Lead time defaults to 1 and must not be negative.
       TehaiLead.SetFieldFromField(Teigi.FieldMaster.FloatLead, MessageTranslator.TransMsg(40436), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, TehaiLead.Name + ">=0", null, TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, null, null, null, "", null, "");
       Price.SetFieldFromField(Teigi.FieldMaster.FloatTank, MessageTranslator.TransMsg(40437), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", "", null, "");
@@ -220,7 +220,7 @@ namespace AlneNix {
 
       base.Init();
       // Code plus ParentCode is unique, so one code may map differently under several parents.
-      PrimaryIndex = new IndexDef(new FieldDef[] { Code, ParentCode }, true);
+      PrimaryIndex = new IndexDef(new FieldDef[] { Code, Oya }, true);
       setIndexList();
 
     }
@@ -234,7 +234,7 @@ namespace AlneNix {
   public class ServiceLogTable: ServiceProductTable {
 
     public FieldDef LID = new FieldDef();
-    public FieldDef DivisionKind = new FieldDef();
+    public FieldDef MKubu = new FieldDef();
     public FieldDef OrgDate = new FieldDef();
 
     public ServiceLogTable(SqlBuilder dbLib): base(dbLib) {
@@ -252,7 +252,7 @@ namespace AlneNix {
     public override void setFieldAll() {
 
       LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
-      DivisionKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+      MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
       OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
       base.setFieldAll();
     }

@@ -133,9 +133,9 @@ namespace AlneNix
         public override void setFieldAll()
         {
             // AutoIncLong, so log numbers are assigned by the database on insert.
-            LogId.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
+            LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null);
             // Two-character string that holds the kind of change recorded in the log row.
-            MasterKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null);
             // Required and not-null; together with LID it forms the log's primary key.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
 
@@ -154,14 +154,14 @@ namespace AlneNix
             Index2 = null;
             // The log is keyed by change time and log number rather than HID, because one HID can
             // appear in many log rows, one per change.
-            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LogId }, true);
+            PrimaryIndex = new IndexDef(new FieldDef[] { OrgDate, LID }, true);
 
             /* 索引をリストにまとめる */
             setIndexList();
         }
         #endregion
-        public FieldDef LogId = new FieldDef();      //ログID(Int64, Primary, AutoIncriment)
-        public FieldDef MasterKind = new FieldDef();   //処理区分(String 2)
+        public FieldDef LID = new FieldDef();      //ログID(Int64, Primary, AutoIncriment)
+        public FieldDef MKubu = new FieldDef();   //処理区分(String 2)
         public FieldDef OrgDate = new FieldDef();   //処理日時(Required)
 
         public HikiLogTable(SqlBuilder dbLib) : base(dbLib)

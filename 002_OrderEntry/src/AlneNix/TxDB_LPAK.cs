@@ -28,8 +28,8 @@ namespace AlneNix
         TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
       // The check LotSize > 0 rejects zero and negative lot sizes. The default is 1, so a new row
       // passes the check without input.
-      LotSize.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38303), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
-        TRequired.NullOK, TNotNull.NullOK, LotSize.Name + ">0",
+      LotS.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38303), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
+        TRequired.NullOK, TNotNull.NullOK, LotS.Name + ">0",
         null, TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, MessageTranslator.TransMsg(909));
       // The quantity class only takes 0 or 1 and defaults to 0. Widening the set means editing
       // this check expression as well.
@@ -69,7 +69,7 @@ namespace AlneNix
     public FieldDef Code = new FieldDef();			// 梱包コード
     public FieldDef Cust = new FieldDef();			// 仕向地
     public FieldDef Style = new FieldDef();			// 内容                    
-    public FieldDef LotSize = new FieldDef();			// ロットサイズ
+    public FieldDef LotS = new FieldDef();			// ロットサイズ
     public FieldDef CanBara = new FieldDef();		// 数量区分
     public FieldDef Volume = new FieldDef();		// 容積
     public FieldDef Weight = new FieldDef();		// 重量
@@ -106,7 +106,7 @@ namespace AlneNix
       // フィールドを作成:データベース上は連番だがシステム上でも存在しても良い;
       LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867));
       // 登録モード;
-      Category.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184));
+      MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184));
       // 本日日付;
       OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186));
 
@@ -136,7 +136,7 @@ namespace AlneNix
 
     // フィールドを宣言
     public FieldDef LID = new FieldDef();
-    public FieldDef Category = new FieldDef();
+    public FieldDef MKubu = new FieldDef();
     public FieldDef OrgDate = new FieldDef();
 
     /// <summary>

@@ -28,8 +28,8 @@ namespace AlneNix
       Carrier.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(38311), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, "ALL",
         TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl);
       // The vehicle class takes only 0, 1 or 2 and defaults to 0.
-      VehicleCategory.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
-        TRequired.NullOK, TNotNull.NullOK, VehicleCategory.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
+      VKubu.SetFieldFromField(Teigi.FieldMaster.IntKubun, MessageTranslator.TransMsg(3024), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0,
+        TRequired.NullOK, TNotNull.NullOK, VKubu.Name + " in (0,1,2)", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "");
       // Capacity, payload and the rate below all allow zero and default to 1. Negative values are
       // rejected by their checks.
       Capacity.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(38312), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 1,
@@ -70,7 +70,7 @@ namespace AlneNix
     public FieldDef Vehicle = new FieldDef();		// 車両コード
     public FieldDef VName = new FieldDef();			// 略名
     public FieldDef Carrier = new FieldDef();		// 配車会社
-    public FieldDef VehicleCategory = new FieldDef();		  // 配車区分
+    public FieldDef VKubu = new FieldDef();		  // 配車区分
     public FieldDef Capacity = new FieldDef();	// 容積
     public FieldDef Payload = new FieldDef();   // 積載量
     public FieldDef Area = new FieldDef();      // 荷役地区
@@ -106,7 +106,7 @@ namespace AlneNix
       // フィールドを作成:データベース上は連番だがシステム上でも存在しても良い;
       LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867));
       // 登録モード;
-      Category.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184));
+      MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184));
       // 本日日付;
       OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186));
 
@@ -135,7 +135,7 @@ namespace AlneNix
 
     // フィールドを宣言
     public FieldDef LID = new FieldDef();
-    public FieldDef Category = new FieldDef();
+    public FieldDef MKubu = new FieldDef();
     public FieldDef OrgDate = new FieldDef();
 
     /// <summary>

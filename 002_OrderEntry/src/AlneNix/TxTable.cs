@@ -536,7 +536,7 @@ namespace AlneNix
 
                         foreach (FieldDef fld in indexfield.Fields)
                         {
-                            if (fld.NotNull == TNotNull.NotNullOFF)
+                            if (fld.NotNull == TNotNull.NullOK)
                             {
                                 if (errs == "")
                                 {
@@ -575,26 +575,26 @@ namespace AlneNix
 
             fld.SetFieldFromField(masterFiled,
                 Caption: Caption,
-                FieldKind: TFieldKind.User,
+                kind: TFieldKind.User,
                 type: type,
-                Length: length,
-                DecimalPoint: decimalPoint,
-                SystemAutoSet: false,
+                length: length,
+                decimalPoint: decimalPoint,
+                systemAutoSet: false,
                 defVal: defVal,
                 required: TRequired.Misettei,
-                NotNull: TNotNull.Misettei,
-                CheckContstraint: "",
-                ForeignKey: "",
+                notNull: TNotNull.Misettei,
+                checkConstraint: "",
+                foreignKey: "",
                 tp: tp,
-                DefWidth: 0,
-                PullDownList: null,
+                defWidth: 0,
+                pullDowmList: null,
                 imeMode: imeMode,
-                Hint: "",
-                Lang: "",
-                Roll: "",
-                Description: description,
-                XMLName: name,
-                Group: ""
+                hint: "",
+                lang: "",
+                roll: "",
+                description: description,
+                name: name,
+                tablebetu: ""
                 );
 
             if (!_fields.ContainsKey(fld.Name))

@@ -149,7 +149,8 @@ namespace AlneNix
         IntBun,
         IntKBan,
         ID,
-        UnKind
+        UnKind,
+        User
     }
 
     public enum TFieldTp

@@ -161,7 +161,7 @@ namespace AlneNix {
       POrder = record.POrder;
       ProcessBranch = record.PEda;
       BatchNumber = record.KBan;
-      PBun = record.PBun;
+      PartIndex = record.PBun;
       Keiri = record.Keiri;
       Himoku = record.Himoku;
       AmountJ = record.GakuJ;

@@ -27,7 +27,7 @@ namespace AlneNix
 			// DDate is six characters, matching the year-month substring produced by ViewSelect,
 			// and it is required.
 			DDate.SetField(MessageTranslator.TransMsg(42801), TFieldKind.UnKind, TFieldType.String, 6, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "");
-			Amount.SetField(MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
+			Gaku.SetField(MessageTranslator.TransMsg(3237), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "");
 			STPrice.SetField(MessageTranslator.TransMsg(43461), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
 			ODPrice.SetField(MessageTranslator.TransMsg(43462), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpTank, 0, null, ImeMode.Off, "", "", "", "");
 			// Choice value 0 gives a labelled display for a zero rate. The precision argument of 1
@@ -53,7 +53,7 @@ namespace AlneNix
 		public FieldDef BName = new FieldDef();		///<summary>仕入先名</summary>
 		public FieldDef Gakusum = new FieldDef();					///<summary>年間支払額</summary>
 		public FieldDef DDate = new FieldDef();						///<summary>データ日付</summary>
-		public FieldDef Amount = new FieldDef();						///<summary>支払額</summary>		
+		public FieldDef Gaku = new FieldDef();						///<summary>支払額</summary>		
 		public FieldDef STPrice = new FieldDef();					///<summary>基準タンク単価</summary>
 		public FieldDef ODPrice = new FieldDef();					///<summary>支払単価</summary>
 		public FieldDef Od_St_Rate = new FieldDef();				///<summary>単価低下率率</summary>

@@ -18,7 +18,7 @@ namespace AlneNix
 
 			// WorkerCode takes its shape from the Bumo master field. Together with Vendor it forms
 			// the unique primary key set in Init, so both fields are required and non-null.
-			WorkerCode.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(18416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+			WMan.SetFieldFromField(Teigi.FieldMaster.Bumo, MessageTranslator.TransMsg(18416), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
 				"", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
@@ -34,13 +34,13 @@ namespace AlneNix
 				"", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			VendorName.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false,
+			Han.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false,
 				"", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
 			// This is a plain string field defined with SetField rather than copied from a
 			// template field, so its kind, type and length are all given here.
-			OccupationName.SetField(MessageTranslator.TransMsg(33144), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null,
+			Occ.SetField(MessageTranslator.TransMsg(33144), TFieldKind.StrName, TFieldType.String, IdSource.NameLen, 0, false, null,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, "", "", "", "", null, null);
 
@@ -74,7 +74,7 @@ namespace AlneNix
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null,
 				ImeMode.Off, "", "", "", "", null, "");
 
-			TotalSa.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(33150), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
+			TSa.SetFieldFromField(Teigi.FieldMaster.FloatTime, MessageTranslator.TransMsg(33150), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0,
 				TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null,
 				ImeMode.Off, "", "", "", "", null, "");
 
@@ -95,18 +95,18 @@ namespace AlneNix
 				ImeMode.NoControl, "", "", "", "", null, "");
 		}
 
-		public FieldDef WorkerCode = new FieldDef();
+		public FieldDef WMan = new FieldDef();
 		public FieldDef MName = new FieldDef();
 		public FieldDef Vendor = new FieldDef();
-		public FieldDef VendorName = new FieldDef();
-		public FieldDef OccupationName = new FieldDef();
+		public FieldDef Han = new FieldDef();
+		public FieldDef Occ = new FieldDef();
 		public FieldDef Num = new FieldDef();
 		public FieldDef StartTime = new FieldDef();
 		public FieldDef LastTime = new FieldDef();
 		public FieldDef TNoTime = new FieldDef();
 		public FieldDef TWorkTime = new FieldDef();
 		public FieldDef TSdTime = new FieldDef();
-		public FieldDef TotalSa = new FieldDef();
+		public FieldDef TSa = new FieldDef();
 		public FieldDef TRatio = new FieldDef();
 		public FieldDef Note = new FieldDef();
 		public FieldDef SysNote = new FieldDef();
@@ -119,7 +119,7 @@ namespace AlneNix
 		{
 			base.Init();
 			// The key is unique on (WorkerCode, Vendor). Inserting a duplicate pair violates it.
-			PrimaryIndex = new IndexDef(new FieldDef[] { WorkerCode, Vendor }, true);
+			PrimaryIndex = new IndexDef(new FieldDef[] { WMan, Vendor }, true);
 			setIndexList();
 		}
 

@@ -148,7 +148,7 @@ namespace AlneNix
     {
         //フィールド
         public FieldDef LID = new FieldDef();                   //論理削除要素
-        public FieldDef MarkKind = new FieldDef();              //処理区分
+        public FieldDef MKubu = new FieldDef();              //処理区分
         public FieldDef OrgDate = new FieldDef();               //障害検知用：論理削除要素
 
         //プロパティ
@@ -169,7 +169,7 @@ namespace AlneNix
             // these fields matters.
             LID.SetField("LID", TFieldKind.UnKind, TFieldType.AutoIncLong, 0, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpId, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21867), null, null); //"Auto increment";
             // This is a two-character code and is never null.
-            MarkKind.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null); //処理区分（新規登録・変更・取消）
+            MKubu.SetField(MessageTranslator.TransMsg(33183), TFieldKind.UnKind, TFieldType.String, 2, 0, false, null, TRequired.NullOK, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.Off, "", "", "", MessageTranslator.TransMsg(33184), null, null); //処理区分（新規登録・変更・取消）
             // OrgDate is the first part of the log's primary key, so it is NullNG.
             OrgDate.SetFieldFromField(Teigi.FieldMaster.OrgDate, MessageTranslator.TransMsg(36532), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, System.Windows.Forms.ImeMode.NoControl, "", null, null, MessageTranslator.TransMsg(33186), null, "");
             base.setFieldAll();

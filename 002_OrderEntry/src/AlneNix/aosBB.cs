@@ -12,17 +12,17 @@ namespace AlneNix {
 		/// </summary>
 		public FieldDef EStatus = new FieldDef();
 		public FieldDef Zuban = new FieldDef();
-		public FieldDef ZubanRevision = new FieldDef();
+		public FieldDef ZRev = new FieldDef();
 		public FieldDef KZuban = new FieldDef();
 		public FieldDef Code = new FieldDef();
-		public FieldDef Revision = new FieldDef();
+		public FieldDef Rev = new FieldDef();
 		public FieldDef KCode = new FieldDef();
-		public FieldDef Edition = new FieldDef();
+		public FieldDef KEda = new FieldDef();
 		public FieldDef SDate = new FieldDef();
 		public FieldDef EDate = new FieldDef();
-		public FieldDef Usage = new FieldDef();
-		public FieldDef UsageWork = new FieldDef();
-		public FieldDef UsageFlag = new FieldDef();
+		public FieldDef Siyou = new FieldDef();
+		public FieldDef SiyouW = new FieldDef();
+		public FieldDef SiyouF = new FieldDef();
 		public FieldDef ItemKubu = new FieldDef();
 		public FieldDef Bumo = new FieldDef();
 		public FieldDef Opt = new FieldDef();
@@ -40,7 +40,7 @@ namespace AlneNix {
 		/// Previous defect rate shares the FloatSiyou definition and default 1 with UsageWork, but
 		/// carries no nonzero check.
 		/// </summary>
-		public FieldDef PreviousUsageWork = new FieldDef();
+		public FieldDef OldSiyouW = new FieldDef();
 		public FieldDef OldSiyouF = new FieldDef();
 		public FieldDef OldSDate = new FieldDef();
 		public FieldDef OldEDate = new FieldDef();
@@ -71,7 +71,7 @@ namespace AlneNix {
 			Zuban.SetField(MessageTranslator.TransMsg(18050), TFieldKind.UnKind, TFieldType.String, 100, 0, false, "", TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
 
 			//最上位改定符号
-			ZubanRevision.SetField(MessageTranslator.TransMsg(18257), TFieldKind.UnKind, TFieldType.String, 4, 0, false, IdSource.DefaultZRev, TRequired.NullNG, TNotNull.NullNG, "");
+			ZRev.SetField(MessageTranslator.TransMsg(18257), TFieldKind.UnKind, TFieldType.String, 4, 0, false, IdSource.DefaultZRev, TRequired.NullNG, TNotNull.NullNG, "");
 
 			//構成品目最上位コード
 			KZuban.SetField(MessageTranslator.TransMsg(18051), TFieldKind.UnKind, TFieldType.String, 100, 0, false, IdSource.ZubanHead, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpChkCodeKeyField, 0, null, ImeMode.Off);
@@ -80,13 +80,13 @@ namespace AlneNix {
 			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//構成品目改定符号
-			Revision.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "");
+			Rev.SetField(MessageTranslator.TransMsg(15174), TFieldKind.UnKind, TFieldType.String, 4, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "");
 
 			//構成品目親品目コード
 			KCode.SetField(MessageTranslator.TransMsg(1808), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpChkCode, 0, null, ImeMode.Off);
 
 			//構成品目親枝番
-			Edition.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + Edition.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(932));
+			KEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "KEDA>=0 and " + KEda.Name + "<=9999", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(932));
 
 			//使用開始日
 			SDate.SetField(MessageTranslator.TransMsg(34667), TFieldKind.UnKind, TFieldType.String, 9, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(939));
@@ -95,14 +95,14 @@ namespace AlneNix {
 			EDate.SetField(MessageTranslator.TransMsg(34668), TFieldKind.UnKind, TFieldType.String, 9, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpEDate, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(942));
 
 			//使用数
-			Usage.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Usage.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759));
+			Siyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(1809), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, Siyou.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13759));
 
 			//不良発生率(\%)
-			UsageWork.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, UsageWork.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13760));
+			SiyouW.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(3177), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, SiyouW.Name + "<>0", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(13760));
 
 			// Unlike Usage and UsageWork, this field defaults to 0 and has no check expression, so
 			// zero is an accepted stored value.
-			UsageFlag.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21746));
+			SiyouF.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21737), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off, "", "", "", MessageTranslator.TransMsg(21746));
 
 			//項目区分
 			ItemKubu.SetField(MessageTranslator.TransMsg(18537), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0,
@@ -134,7 +134,7 @@ namespace AlneNix {
 			OldSiyou.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18263), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
 
 			//変更前項目不良率
-			PreviousUsageWork.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18264), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
+			OldSiyouW.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(18264), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 1, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
 
 			//変更前項目不良数
 			OldSiyouF.SetFieldFromField(Teigi.FieldMaster.FloatSiyou, MessageTranslator.TransMsg(21747), TFieldKind.UnKind, TFieldType.Decimal, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpSiyouKo, 0, null, ImeMode.Off);
@@ -160,7 +160,7 @@ namespace AlneNix {
 			// The unique key is the top drawing, the component's top drawing and the top revision,
 			// so each such triple may hold only one row; rows that differ only in component code,
 			// parent code, edition or dates collide here.
-			PrimaryIndex = new IndexDef(new FieldDef[] { this.Zuban, this.KZuban, this.ZubanRevision }, true); //最上位品目コード, 構成品目最上位コード, 最上位改訂符号
+			PrimaryIndex = new IndexDef(new FieldDef[] { this.Zuban, this.KZuban, this.ZRev }, true); //最上位品目コード, 構成品目最上位コード, 最上位改訂符号
 			// This non-unique index serves lookups by component code and parent code, where one
 			// pair may appear under many drawings.
 			Index1 = new IndexDef(new FieldDef[] { this.Code, this.KCode }, false); //構成品目品目コード, 構成品目親品目コード

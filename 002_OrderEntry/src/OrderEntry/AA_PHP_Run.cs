@@ -33,6 +33,15 @@ namespace OrderEntry
                     new global::AlneNix.WhenThenPair(SqlHelper.IsNull0(prefix + code), "0"),
                     prefix + code) + " as KOUT" + code + index.ToString() + "\r\n";
 		}
+
+		/// <summary>
+		/// The string counterpart of BuildCaseColumn: a string column of process kouteinum is
+		/// selected as it is, nulls included, e.g. ",k2.WCODE as KOUTWCODE2" (as BomMasterForm does).
+		/// </summary>
+		string 工程番号文字列付加(ref int kouteinum, ref string betumei, string hyoumei)
+		{
+			return "," + hyoumei + betumei + " as KOUT" + betumei + kouteinum.ToString() + "\r\n";
+		}
 		
 	}
 	

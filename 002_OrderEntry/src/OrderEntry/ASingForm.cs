@@ -77,11 +77,11 @@ namespace OrderEntry {
             MyVendorNameSet();
 
             /* 着手可能数表示 開始 ----- */
-            SetAllDh(ref StockDataHandler, null, BUBeFrom.On_FrmTBase_Load_ZaikDh, null, false, null, null, null, false, true);
+            SetAllDh(ref StockDataHandler, null, 6, null, false, null, null, null, false, true);
             StockDataHandler.Navigator.Visible = true;
             StockDataHandler.DelNaviButton(new MacroButton[] { StockDataHandler.nvAdd });
 
-            SetAllDh(ref PreOutDataHandler, null, BUBeFrom.On_FrmTBase_Load_MaeKoutDh, null, false, null, null, null, false, true);
+            SetAllDh(ref PreOutDataHandler, null, 7, null, false, null, null, null, false, true);
             StockDataHandler.Navigator.Visible = false;
 
             ClickInvoker.SetFill(StockDataHandler.Grid, DblPanelMaeKout.topPanel);
@@ -378,7 +378,7 @@ namespace OrderEntry {
             ClickInvoker.GetSQLStr(Frm, out Sel, out From, out Whr);
 
             /* 印刷用の項目 始 ----- */
-            From = SqlHelper.SQL.GetFromStr(From);
+            From = SqlHelper.SQL.GetFromStr(From, false);
             Whr = SqlHelper.SQL.GetWhereStr(Whr);
             /* 印刷用の項目 終 ----- */
 
@@ -740,7 +740,7 @@ namespace OrderEntry {
                         // For the Diff and SInput process types the check covers every WCODE of
                         // the order. This matches the fallback update below, which drops the WCODE
                         // filter.
-                        if (TextExtensions.NotIn(SystemSettings.KouteiType, KType.Diff, KType.SInput)) {
+                        if (TextExtensions.NotIn(SystemSettings.KouteiType, 3, 4)) {
                             whrPORDER = " and h.WCODE=" + SqlHelper.MojiIns(MainData.WCode);
                         }
 
@@ -902,7 +902,7 @@ namespace OrderEntry {
 
                             // For Diff and SInput, when the WCODE filter matched no stock row, the
                             // update is repeated over all pick rows of the order.
-                            if (TextExtensions.In(SystemSettings.KouteiType, KType.Diff, KType.SInput) && AffRU == 0) {
+                            if (TextExtensions.In(SystemSettings.KouteiType, 3, 4) && AffRU == 0) {
                                 SqlHelper.ExeSQL(
                                   "update " + AppStartup.ZaikTbl + " set" +
                                   " CHAKUSHUZAIK=CHAKUSHUZAIK" + Hugou +

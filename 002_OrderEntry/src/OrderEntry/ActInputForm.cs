@@ -780,7 +780,7 @@ namespace OrderEntry
                 // 入力モード
                 if (TextExtensions.isNull(cmbBxAKubu.Text))
                 {
-                    SubDh.Grid.AKubu = cmbBxAKubuMain.Text;
+                    SubDh.Grid.RowAKubu = cmbBxAKubuMain.Text;
                 }
                 if (cmbBxAKubu.Text == "C")
                 {
@@ -1180,7 +1180,7 @@ namespace OrderEntry
                 // copied into the detail grid.
                 if (SubDh.Grid.Columns.Contains(sField) && !HActDh.OrgFieldList.Contains(sField))
                 {
-                    SubDh.Grid[DgvC.Name, SubDh.Grid.Crnt].Value = HActDh.Grid[DgvC.Name, HActDh.Grid.Crnt].Value;
+                    SubDh.Grid[DgvC.Name, SubDh.Grid.CurrentRowIndex].Value = HActDh.Grid[DgvC.Name, HActDh.Grid.CurrentRowIndex].Value;
                 }
             }
 

@@ -637,13 +637,13 @@ namespace OrderEntry
                 return;
             }
 			// Validation runs only after base registration reported no error, and skip flags are
-			// set before saving. They are reset and the grid redisplayed only on PutErr.
+			// set before saving. They are reset and the grid redisplayed only when the save failed.
 			if(!Validate()) return;
 			SetBtnAndSkipFlg(true);
 			ActiveDh.On_nvPut_Click(sender,e);
 			ActiveDh.Database.AcceptChanges();
 
-			if(ActiveDh.result == TLREE.PutErr)
+			if(ActiveDh.result == AppGlobals.KoushinResult.Failed)
 			{
 				SetBtnAndSkipFlg(false);
 				Redisplay(0);

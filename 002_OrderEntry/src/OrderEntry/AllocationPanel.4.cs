@@ -285,7 +285,7 @@ namespace OrderEntry
                         else
                         {
                             MainDh.Grid.POrder = UiMessages.GetSetLastOrder(9, SystemSettings.MultiSetTuikaOrder);
-                            MainDh.Grid.PEda = 0;
+                            MainDh.Grid.RowPEda = 0;
                         }
                     }
                 }
@@ -1037,7 +1037,7 @@ namespace OrderEntry
                     string ret_ErrStr2 = "";
                     // |= keeps isInitialized true if MentSlip already reported a change. The last argument
                     // tells whether the original actual quantity equals the new quantity.
-                    isInitialized |= AllocationHandler.MentSeibAllPOrder(OrgSlipRc, NewSlipRc, null, ref ret_ErrStr2, false, true, true, false, asv.Checked, OrgSlipRc.TJitu == NewSlipRc.KVol);
+                    isInitialized |= AllocationHandler.MentSeibAllPOrder(OrgSlipRc, NewSlipRc, null, ref ret_ErrStr2, false, true, true, false, btnAutoSeiban.Checked, OrgSlipRc.TJitu == NewSlipRc.KVol);
                 }
             }
             // A vendor change on a row whose PSumi is "I" stops the update. The & operator

@@ -48,7 +48,7 @@ namespace OrderEntry
 					}
 					//手動以外はそのまま引当を開始
 					if (TextExtensions.NotIn(MakeSeibanMode, TMakeSeibanMode.ManualHikiate))
-						hikiateEngine.MakeSeibanFromRece(seibanChecker, ledger, seibanTable, orderDh.Database, ref itemMemory, MakeSeibanMode, false, -1);
+						hikiateEngine.MakeSeibanFromRece(seibanChecker, ledger, seibanTable, (ReceiptTableAccess)orderDh.Database, ref itemMemory, MakeSeibanMode, false, -1);
 					else {//更新前に確認
 						if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(39741) + "\r\n" + SqlHelper.MakeSeibEStr(MainData.Seiban, MainData.BEda), null))
 							continue;

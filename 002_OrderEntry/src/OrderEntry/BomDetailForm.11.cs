@@ -616,7 +616,7 @@ namespace OrderEntry
                 // import. The next import creates it again.
                 if (TextReadForm.Instance != null)
                 {
-                    ((Component)TextReadForm.Instance).Dispose();
+                    ((System.ComponentModel.Component)TextReadForm.Instance).Dispose();
                 }
                 TextReadForm.Instance = null;
                 // The counter is stopped only if it is still showing, which covers the error path

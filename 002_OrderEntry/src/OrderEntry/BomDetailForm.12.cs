@@ -255,8 +255,8 @@ namespace OrderEntry
 				string fromSql;
 				string whereSql;
 				ClickInvoker.GetSQLStr(this, out selectSql, out fromSql, out whereSql);
-				selectSql = SqlHelper.SQL.GetSelectStr(selectSql);
-				fromSql = SqlHelper.SQL.GetFromStr(fromSql);
+				selectSql = SqlHelper.SQL.GetSelectStr(selectSql, false);
+				fromSql = SqlHelper.SQL.GetFromStr(fromSql, false);
 
 				// 構成表示用に改めて作成したWhere文を取得
 				string withSql;

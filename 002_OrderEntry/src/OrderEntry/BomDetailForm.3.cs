@@ -373,13 +373,13 @@ namespace OrderEntry {
 			}
 			// The rounding value only ever rises here; a smaller DKAKU leaves it as it was.
 			if (FName=="DKAKU" && AppStartup.Ui.ConvD(FVal) > AllData.Rounding) {
-				MessageInput.InpVal("KAKU",FVal);
+				LegacyMenuManager.InpVal("KAKU",FVal);
 				AllData.Rounding = AppStartup.Ui.ConvD(FVal);
 			}
 			// A positive SPRICE becomes the default PRICE only while PRICE is still zero, so a
 			// price already entered is kept.
 			if (FName == "SPRICE" && Convert.ToDecimal(FVal) > 0 && AllData.Price == 0) {
-				MessageInput.SetVal("PRICE",FVal);
+				LegacyMenuManager.SetVal("PRICE",FVal);
 				AllData.Price = AppStartup.Ui.ConvD(FVal);
 			}
 			return ShowTextEditorWindow;

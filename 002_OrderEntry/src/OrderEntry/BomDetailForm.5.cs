@@ -80,7 +80,7 @@ namespace OrderEntry {
                 string strtk = "";
                 string strjk = "";
 
-                Func<int, string, string, string> str_ref = (n, nm, k) => HZt.ReferC4(n, nm, k);
+                Func<int, string, string, string> str_ref = (n, nm, k) => 工程番号文字列付加(ref n, ref nm, k);
                 Func<int, string, string, string> val_ref = BuildCaseColumn;
 
                 // Three lists are built in step here: the window expressions, the insert column

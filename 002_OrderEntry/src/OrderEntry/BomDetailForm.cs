@@ -187,7 +187,7 @@ namespace OrderEntry
 
             //***サブメニュー領域の初期化***
             #region サブメニュー領域の初期化
-            SetAllDh(ref SubDh, nxmSub: 1, ControlHdr: SPnlSyousai.Panel2, UseBtnCnt: false, UseBsCnt: true);
+            SetAllDh(ref SubDh, null, gNum: 1, PnlG: SPnlSyousai.Panel2, UseBtnAll: false, DoLoad: true);
             // SubData has to be taken after SetAllDh, because SetAllDh creates SubDh.
             SubData = SubDh.Database;
             // The default row validation of the detail grid is replaced with SaveKouteiRows. If

@@ -386,7 +386,7 @@ namespace OrderEntry {
     private void SendTestMail_Click(Object sender, EventArgs e) {
       if (!messenger.MsgDlg(MessageTranslator.TransMsg(41027)+ "\r\n\r\n"+
         MessageTranslator.TransMsg(41028)+
-        DbHelperA.mailer.SMTPRc.MsgSendFromAdr+ "\r\n"+ MessageTranslator.TransMsg(41029)+
+        DbHelperA.mailer.Smtp.MsgSendFromAdr+ "\r\n"+ MessageTranslator.TransMsg(41029)+
         DbHelperA.mailer.POP3Rc.POPReceivAdr)) {
         return;
       }
@@ -479,7 +479,7 @@ namespace OrderEntry {
       PBumoValueC.EditorWidth=         819;
       // The sender and receive addresses come from the active mail settings and are read only
       // here.
-      PBumoValueA._StrVal=          DbHelperA.mailer.SMTPRc.MsgSendFromAdr;
+      PBumoValueA._StrVal=          DbHelperA.mailer.Smtp.MsgSendFromAdr;
       PBumoValueD._StrVal=          DbHelperA.mailer.POP3Rc.POPReceivAdr;
       PBumoValueA.ReadOnly= true;
       PBumoValueD.ReadOnly= true;

@@ -83,7 +83,7 @@ namespace OrderEntry
 
             // Only a positive return triggers a redisplay; zero or negative leaves the grid as it
             // was.
-            int iRet = DbAdder.AddSrvcBaik("");
+            int iRet = MasterChecker.AddSrvcBaik("");
             if (iRet > 0)
             {
                 Redisplay(0);
@@ -103,7 +103,7 @@ namespace OrderEntry
             }
 
             // Same flow as the service add, with a second argument of false.
-            int iRet = DbAdder.AddProdBaik("", false);
+            int iRet = MasterChecker.AddProdBaik("", false);
             if (iRet > 0)
             {
                 Redisplay(0);

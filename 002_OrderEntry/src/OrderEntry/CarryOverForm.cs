@@ -265,7 +265,7 @@ namespace OrderEntry {
 				}
 			} else if (OwnerFrm == ReceiptEntryForm.Instance && LinkedEdt.dataHost == ReceiptEntryForm.Instance.SubDh) {
 				//Link受注エントリー
-				if (ReceiptEntryForm.Instance.SelectedDMode != ReceiptEntryForm.Instance.DMode_AddNew) {
+				if (ReceiptEntryForm.Instance.SelectedDMode != TDMode.New) {
 					if(SelectedRecAry.Count == 1) {
 						ReceiptEntryForm.Instance.SubRActData.SetVal("HOKAN", MainData.Hokan);
 						ReceiptEntryForm.Instance.SubRActData.SetVal("HPRICE", SqlHelper.GetDcm("select ATUMIPRICE from " + AppStartup.ZaikTbl + " where CODE=" + SqlHelper.MojiIns(MainData.Code) + " and HOKAN=" + SqlHelper.MojiIns(MainData.Hokan)));
@@ -457,7 +457,7 @@ namespace OrderEntry {
 
 				// Spreading over several lines is allowed only in add-new mode, and the entry must
 				// have a quantity and a location.
-				if (OrderEntryForm.Instance.SelectedDMode != OrderEntryForm.Instance.DMode_AddNew) {
+				if (OrderEntryForm.Instance.SelectedDMode != TDMode.New) {
 					UiMessages.MsgS(MessageTranslator.TransMsg(39367));
 					return;
 				}

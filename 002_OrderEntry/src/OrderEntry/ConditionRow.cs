@@ -17,6 +17,13 @@ namespace OrderEntry
 
         private DataHouseControl _Dh;
 
+        /// <summary>
+        /// Flags of the row that FormManager.ClearSiboriPnl resets when it clears the conditions
+        /// (the row changed; its value list is to be looked up again). Nothing in the code reads them.
+        /// </summary>
+        public bool isChangeFlg;
+        public bool refindDrop;
+
         public ConditionRow()
         {
             InitializeComponent();

@@ -338,7 +338,7 @@ public class CostForm : DataEntryForm
 	    string dateStr;
 	    string currJoin;
 	    string dateCond = "";
-	    if (TextExtensions.isNotNull(edtDate.Text) && UiMessages.IsDate(edtDate.Text, replaceDiv: false, clearblank: true))
+	    if (TextExtensions.isNotNull(edtDate.Text) && UiMessages.IsDate(edtDate.Text))
 	    {
 		    dateStr = UiMessages.SetDateFormat(edtDate.Text);
 		    if (SystemSettings.UseFukusuuCurre)
@@ -479,7 +479,7 @@ public class CostForm : DataEntryForm
 	{
 		if (e.KeyCode == Keys.Return)
 		{
-			ClickInvoker.Click(btnShuukei, writeLog: true);
+			ClickInvoker.Click(btnShuukei);
 		}
 	}
 
@@ -502,7 +502,7 @@ public class CostForm : DataEntryForm
 				return;
 			}
 
-			if (!UiMessages.IsDate(edtDate.Text, replaceDiv: true, clearblank: true))
+			if (!UiMessages.IsDate(edtDate.Text))
 			{
 				return;
 			}
@@ -556,10 +556,10 @@ public class CostForm : DataEntryForm
 
 	private void BtnSeihin_Click(object sender, EventArgs e)
 	{
-		ClickInvoker.FormCreate(CostForms.CostSiboriForm.FormType);
+		ClickInvoker.FormCreate(CostForms.CostSiboriForm.FormType, null, null);
 
 		CostForms.CostSiboriForm.CurrentForm.DisplaySettings = SystemSettings;
-		ClickInvoker.EnvPnlShow(CostForms.CostSiboriForm.CurrentForm.DblPanelSiboriRen, MainForm2.Instance, DoLog: false);
+		ClickInvoker.EnvPnlShow(CostForms.CostSiboriForm.CurrentForm.DblPanelSiboriRen, MainForm2.Instance);
 		CostForms.CostSiboriForm.CurrentForm.DblPanelSiboriRen.SetFocus();
 		Func<int, string> getHimokuName = GetHimokuName;
 		try
@@ -595,7 +595,7 @@ public class CostForm : DataEntryForm
 			}
 			string dateStr;
 			string dateCond = "";
-			if (TextExtensions.isNotNull(edtDate.Text) && UiMessages.IsDate(edtDate.Text, replaceDiv: false, clearblank: true))
+			if (TextExtensions.isNotNull(edtDate.Text) && UiMessages.IsDate(edtDate.Text))
 			{
 				dateStr = UiMessages.SetDateFormat(edtDate.Text);
 				if (SystemSettings.UseFukusuuCurre)
@@ -831,7 +831,7 @@ public class CostForm : DataEntryForm
 			AppStartup.Counter.Start("Doing...", 0, "");
 			if (SystemSettings.Search255NoFMRP)
 			{
-				AppStartup.Log.Write(LogOption.TXTxOnly, MessageTranslator.TransMsg(26068));
+				AppStartup.Log.Write(1, MessageTranslator.TransMsg(26068));
 			}
 
 			SqlHelper.DelTableWhereRecord(AppStartup.CostTbl, "USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID));
@@ -1049,7 +1049,7 @@ public class CostForm : DataEntryForm
 
 		// The parent's date is moved by its Kouki plus Kouki2 to give the calendar position at
 		// which components are needed.
-		int oiageCale = UiMessages.CaleOiage(CaleP, dItemRc.Kouki + dItemRc.Kouki2, 0, replaceDiv: true, doLog: false, doUse255NoFMRP: false);
+		int oiageCale = UiMessages.CaleOiage(CaleP, dItemRc.Kouki + dItemRc.Kouki2, 0);
 		string searchDate = "";
 		// The SearchPrtsByNDate setting chooses which date decides whether a component link is in
 		// effect: the parent's own date, or the date moved back by the lead time.
@@ -1077,7 +1077,7 @@ public class CostForm : DataEntryForm
 				if (SqlHelper.OyakYuukMemory(searchDate, parts))
 				{
 					itemTable.FindCodeBumo(parts.KCode, "", true);
-					CaleP = UiMessages.CaleOiage(oiageCale, itemTable.Lead + itemTable.Lead2, 0, replaceDiv: true, doLog: false, doUse255NoFMRP: false);
+					CaleP = UiMessages.CaleOiage(oiageCale, itemTable.Lead + itemTable.Lead2, 0);
 					// The child's parent volume is this row's computed Vol, so the quantities
 					// multiply down the tree. The walk stops early when the counter is cancelled.
 					SonsNew(PartsSearcher.MagoLevel + 1, itemTable.All, costRc.Vol, SiteiVol, parts, CaleP, Opt);

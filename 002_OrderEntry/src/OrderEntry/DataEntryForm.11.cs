@@ -207,6 +207,18 @@ namespace OrderEntry
             b.Click += new System.EventHandler(BtnYobidasiButton_Click);
         }
         /// <summary>
+        /// 外部プログラムを起動する。FileName が空ならば Arguments を起動する
+        /// </summary>
+        private void HelpStart(string FileName, string Arguments)
+        {
+            if (TextExtensions.isNotNull(FileName))
+            {
+                Process.Start(FileName, Arguments);
+                return;
+            }
+            Process.Start(Arguments);
+        }
+        /// <summary>
         /// 外部プログラムを呼出す
         /// </summary>
         public void BtnYobidasiButton_Click(object sender, EventArgs e)

@@ -503,8 +503,8 @@ namespace OrderEntry
 						foreach (TFld_Type fli in userFld.OkikaeList)
 						{
 							// Each [Fld] placeholder is replaced with the value from the current
-							// grid row. Type C is always quoted; numbers and dates go in bare.
-							if (fli.fType == FFilter_Type.C) Val = SqlHelper.MojiIns(Dh.Grid.GetGridStr(fli.Fld, i));
+							// grid row. Strings are always quoted; numbers and dates go in bare.
+							if (fli.fType == AppGlobals.TFieldType.ftString) Val = SqlHelper.MojiIns(Dh.Grid.GetGridStr(fli.Fld, i));
 							else Val = NumOrDateSqlVal(Dh.Grid.GetGridStr(fli.Fld, i));
 							SQLStr = SQLStr.Replace("[" + fli.Fld + "]", Val);
 						}
@@ -723,5 +723,13 @@ namespace OrderEntry
                 }
             }
         }
+	}
+	/// <summary>
+	/// The top offset DataEntryForm hands to FormManager.SortEditDb when it lays out an edit panel.
+	/// Nothing in the code gives its value; it is 0, as every other caller of SortEditDb passes.
+	/// </summary>
+	internal static class NNNSM
+	{
+		internal const int bOmg = 0;
 	}
 }

@@ -320,7 +320,7 @@ namespace OrderEntry
                     // Without write rights the screen is read-only. A few screens are also
                     // read-only when their system switch disallows editing. Outside the main
                     // program's mode, the screen is never read-only.
-                    ThisReadOnly = !(PermissionChecker.MyKengenRW(ThisFunc)) || (this.In(AtActForm.Current) && !SystemSettings.UseATAct) ||
+                    ThisReadOnly = !(PermissionChecker.MyKengenRW(ThisFunc)) || (this.In(UDbub.Current) && !SystemSettings.UseATAct) ||
                         (this.In(ZoldStockForm.Current) && !SystemSettings.CanModifyZOld) || (this.In(ContentView.Instance) && !SystemSettings.CanModifyXCont);
                 }
                 else
@@ -507,7 +507,7 @@ namespace OrderEntry
                 {
                     // The saved size is applied only in the Normal window state, so a maximised or
                     // minimised window keeps its state.
-                    ClickInvoker.Setxywh(this, FrmCnt.OrgFormSize);
+                    ClickInvoker.SetPositionAndSize(this, FrmCnt.OrgFormSize);
                 }
 
                 // The saved record is read in a fixed order from cc.TextVal, with each Cut call

@@ -903,7 +903,7 @@ namespace OrderEntry
 			
 			tp = SetTpFromList(FldName, out listPos, tp);
 
-			if (tp == TFieldTp.tpDash)
+			if (tp == TFieldTp.tpNon)
 			{
 				if (!AppStartup.Teigi.GetField(Database.tName, FldName).isUserField)
 				{
@@ -1099,7 +1099,7 @@ namespace OrderEntry
 		}
 		#endregion
 		
-		public void DelNaviButton(MacroButton[] btns)
+		public void DelNaviButton(params MacroButton[] btns)
 		{
 			foreach (MacroButton btn in btns)
 			{

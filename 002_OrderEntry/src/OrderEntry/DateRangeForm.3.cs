@@ -327,7 +327,7 @@ namespace OrderEntry
                     "from " + sTable + " z," + AppStartup.HeadTbl + " h," + AppStartup.SectTbl + " sh," + AppStartup.SectTbl + " sg \r\n" +
                     "where " + AppStartup.LedgerDb.NotEqOrNull("z.ATUMIPRICE", "z.TEIKATUMI") + " and h.CODE=z.CODE and sh.BUMO=z.HOKAN and sg.BUMO=z.GENKA" + Database.AndPlus(Database.AddBetumei("z.", sExtWhere))))
                 {
-                    MC.WriteCSV(fName);
+                    MC.WriteCSV(fName, false, true, Dialogs.GetEncodingFromName(DisplaySettings.PrintCSVFileEncode));
                 }
                 else
                 {

@@ -335,7 +335,7 @@ namespace OrderEntry
                                 bool DoHikiate;
                                 string HikiMsg;
                                 JmReceItemLib.MentRece(DlgKind, RReceTo, ref RReceFrom, RItem, ref RSect, HikiateMode, false, out DoHikiate, out HikiMsg, null, false);
-                                CReceFrom.SetAll(RReceFrom);
+                                CReceFrom.SetAll(RReceFrom, 0);
 
                                 // Production numbers are handled only for items in the
                                 // production-number set and only when MentRece did not already

@@ -411,7 +411,7 @@ namespace OrderEntry
 										TextExtensions.isNotNull(AppStartup.LedgerDb.GetStr("select " + AppGlobals.colBUMO + " from " + AppStartup.SeikTbl + " where " + AppGlobals.col_CODE + "=" + AppStartup.LedgerDb.MojiIns(dCode) + " and " + AppGlobals.colBUMO + "=" + AppStartup.LedgerDb.MojiIns(NewBumo)))
 										))
 									{
-										AppStartup.Log.Write(電算システム.LogKind.手動記録, MessageTranslator.TransMsg(33225) +
+										AppStartup.Log.Write(1, MessageTranslator.TransMsg(33225) +
 											"\r\n" + MessageTranslator.TransMsg(1612) + AppStartup.LedgerDb.MojiIns(dCode) + MessageTranslator.TransMsg(145) + AppStartup.LedgerDb.MojiIns(NewBumo) +
 											"\r\n" + MessageTranslator.TransMsg(20083) +
 											"\r\n" + MessageTranslator.TransMsg(20084) +
@@ -453,7 +453,7 @@ namespace OrderEntry
 										TextExtensions.isNotNull(AppStartup.LedgerDb.GetStr("select " + AppGlobals.col_CODE + " from " + AppStartup.PrtsTbl + " where " + AppGlobals.col_CODE + "=" + AppStartup.LedgerDb.MojiIns(dCode) + " and " + AppGlobals.colBUMO + "=" + AppStartup.LedgerDb.MojiIns(NewBumo)))
 										))
 									{
-										AppStartup.Log.Write(電算システム.LogKind.手動記録, MessageTranslator.TransMsg(33226) +
+										AppStartup.Log.Write(1, MessageTranslator.TransMsg(33226) +
 											"\r\n" + MessageTranslator.TransMsg(1612) + AppStartup.LedgerDb.MojiIns(dCode) + MessageTranslator.TransMsg(145) + AppStartup.LedgerDb.MojiIns(NewBumo) +
 											"\r\n" + MessageTranslator.TransMsg(20087));
 									}

@@ -119,7 +119,7 @@ namespace OrderEntry
       // The timestamp comes either from the database clock or from the local input date, as the
       // global setting chooses.
       if (AppGlobals.UseDbDate)
-      { SDate = AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(LLc.DBTimeKind.yyyymmddhhmmss));
+      { SDate = AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(12));
       }
       else
       { SDate = AppStartup.LedgerDb.KakkoF(AppStartup.LedgerDb.TodayInputDate(false,false));

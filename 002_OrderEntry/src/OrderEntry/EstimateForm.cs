@@ -1122,8 +1122,8 @@ namespace OrderEntry
                     Row["NAME"] = (Row["NAME"].ToString()
                         + " (" + this.SystemSettings.Tax.ToString() + "%)");
                     // Example: MGAKU 50000 with Tax 10 becomes 5000 after Taxf45.
-                    Row[fldName] = (Row[fldName].ConvD()
-                         * new Decimal(1, 0, 0, false, 2) * this.SystemSettings.Tax).Taxf45();
+                    Row[fldName] = UiMessages.Taxf45(Row[fldName].ConvD()
+                         * new Decimal(1, 0, 0, false, 2) * this.SystemSettings.Tax);
                 }
                 this.MainData.AcceptChanges();
             }

@@ -741,7 +741,7 @@ namespace OrderEntry
 
             {
                 string[] tempVar = new string[] { msg, name, caple };
-                Dialogs.MsgS(otherMsg, tempVar);
+                Dialogs.MsgS(string.Format(otherMsg, tempVar));
             }
         }
 

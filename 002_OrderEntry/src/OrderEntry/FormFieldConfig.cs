@@ -27,7 +27,54 @@ namespace OrderEntry
         /// <returns></returns>
         public static string EachDataHouse(DataEntryForm Frm, DataHouseControl Dh, int gNum)
         {
-            return EachDataHouse(Frm, Dh, gNum);
+            return EachDataHouse(Frm.Name, Dh, gNum, true, 0, AppStartup.LedgerDb, false);
+        }
+
+        /// <summary>
+        /// Reads the stored settings of data panel gNum of screen FrmName into Dh, each through
+        /// GetEach (so a missing setting falls back to its default, which is empty here), and
+        /// returns the panel's query (select, from, where and order by joined). _DisplayMode 1
+        /// reads only the tab title and returns "". ForPanel and FromFieldList are taken as the
+        /// callers pass them; nothing in the reading depends on them.
+        /// </summary>
+        public static string EachDataHouse(string FrmName, DataHouseControl Dh, int gNum, bool ForPanel, int _DisplayMode, InventoryCalculator Db, bool FromFieldList)
+        {
+            CurrentFormName = FrmName;
+            _DhName = Db.DhName(FrmName, gNum);
+            _MainTbl = "";
+            DisplayMode = _DisplayMode;
+            currentSession = Dh;
+            try
+            {
+                Dh.FrmTitleStr = GetEach(0, "", gNum);
+                Dh.TabTitleStr = GetEach(1, "", gNum);
+                // Key 7 must come before the field keys, which read _MainTbl.
+                Dh.MainTblStr = GetEach(7, "", gNum);
+                Dh.GrdWidthStr = GetEach(2, "", gNum);
+                Dh.OrgFieldList.Clear();
+                Dh.GrdFieldStr = GetEach(3, "", gNum, Dh.OrgFieldList);
+                Dh.GrdCaptnStr = GetEach(4, "", gNum);
+                Dh.SelectOrgStr = GetEach(5, "", gNum);
+                Dh.FromOrgStr = GetEach(6, "", gNum);
+                Dh.WhereOrgStr = GetEach(8, "", gNum);
+                Dh.OrderByOrgStr = GetEach(9, "", gNum);
+                Dh.EditSizeStr = GetEach(10, "", gNum);
+                Dh.GrdPullDownStr = GetEach(11, "", gNum);
+                Dh.DropDownStr = GetEach(12, "", gNum);
+                Dh.ZokuseiStr = GetEach(13, "", gNum);
+                Dh.TabOrderStr = GetEach(14, "", gNum);
+                Dh.UserSQLStr = GetEach(15, "", gNum);
+                Dh.NoDispStr = GetEach(16, "", gNum);
+                Dh.OrderByPrintStr = GetEach(17, "", gNum);
+                Dh.RequiredFieldStr = GetEach(18, "", gNum);
+                Dh.GroupByOrgStr = GetEach(19, "", gNum);
+                Dh.UnionOrgStr = GetEach(20, "", gNum);
+            }
+            finally
+            {
+                DisplayMode = 0;
+            }
+            return (Dh.SelectOrgStr + " " + Dh.FromOrgStr + " " + Dh.WhereOrgStr + " " + Dh.OrderByOrgStr).Trim();
         }
 
         #region "PgIDBef setText&GetText"

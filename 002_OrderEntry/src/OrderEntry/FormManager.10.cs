@@ -15,7 +15,7 @@ namespace OrderEntry
 {
     public partial class FormManager
     {
-        public DataRowEditor DbFilter(DataHouseControl Dh, string job, bool AllowOneSelect)
+        public DataRowEditor DbFilter(DataHouseControl Dh, string job = "", bool AllowOneSelect = true)
         {
             DataRowEditor Result = null;
             List<int> Lst;
@@ -296,7 +296,7 @@ namespace OrderEntry
         /// <param name="Dh">ＦトラＤＨを指定する</param>
         /// <param name="job">メッセージの中に埋め込む文字を指定する</param>
         /// <param name="AllowOneSelect">選択がされていない場合にOKボタンを押下した場合の状態を指定する</param>
-        public List<int> MsgDlgDh(DataHouseControl Dh, string job, bool AllowOneSelect, bool DelMode)
+        public List<int> MsgDlgDh(DataHouseControl Dh, string job, bool AllowOneSelect, bool DelMode = false)
         {
             return MsgDlgGrid(Dh.Grid, job, AllowOneSelect, DelMode);
         }
@@ -565,8 +565,8 @@ namespace OrderEntry
                 // pending-changes check, so a value still being typed is included.
                 dh.Grid.EndEdit();
                 dh.bSrc.EndEdit();
-                // Any dialog result other than None makes this return false, and the caller stops.
-                if (dh.DataKoushin() != DialogResult.None)
+                // Any update result other than Succeed makes this return false, and the caller stops.
+                if (dh.DataKoushin() != AppGlobals.KoushinResult.Succeed)
                 {
                     bl = false; //中止
                 }

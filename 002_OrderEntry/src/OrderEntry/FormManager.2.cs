@@ -141,7 +141,7 @@ namespace OrderEntry {
                 WhereStr = Frm.ActiveDh.WhereActStr;
                 // A handler whose previous record count was zero drops its filter, so the whole
                 // table is used.
-                if (Frm.ActiveDh.Db.RecordCount_Old == 0) WhereStr = "";
+                if (Frm.ActiveDh.Database.RecordCount_Old == 0) WhereStr = "";
                 // A where clause containing "1=2" matches nothing, so it is cleared instead of
                 // being passed on. Any other non-empty clause gets " where " put in front unless
                 // it already has it, e.g. "CODE='A'" becomes " where CODE='A'".
@@ -172,7 +172,7 @@ namespace OrderEntry {
             string FromStr;
             string WhereStr;
             GetSQLStr(Frm, out SelectStr, out FromStr, out WhereStr);
-            FromStr = sqlHelper.SQL.GetFromStr(FromStr);
+            FromStr = sqlHelper.SQL.GetFromStr(FromStr, false);
             WhereStr = sqlHelper.SQL.GetWhereStr(WhereStr);
             // The selection filter is qualified with the vht alias so PORDER and PEDA are not
             // ambiguous once other tables join in.

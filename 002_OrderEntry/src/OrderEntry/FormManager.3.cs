@@ -373,7 +373,7 @@ namespace OrderEntry
                 Func<SortedList<string, string>, string, string> RepHenkanList = (dic, key) => { if (dic != null && dic.ContainsKey(key)) return dic[key]; else return key; };
                 Func<DataRowEditor, bool> okCheckNoSeiban = (BUB) =>
                 {
-                    return (NFUjMKSFn.GetKouseiCV(null, BUB, AppStartup.ItemTbl).FieldValues == "");
+                    return BUB.CheckCanPrintNoSeiban();
                 };
                 Func<DataEntryForm, Dictionary<string, string>> fldCaptionListFunc = frm =>
                 {
@@ -554,7 +554,7 @@ namespace OrderEntry
                                     }
 
                                     TFieldTp fldtp = tf.Tp;
-                                    if (fldtp == TFieldTp.tpNone && UserSQLList != null)
+                                    if (fldtp == TFieldTp.tpNon && UserSQLList != null)
                                     {
                                         if (UserSQLList.ContainsKey(fldNm))
                                         {
@@ -596,7 +596,7 @@ namespace OrderEntry
 
                                         foreach (TFld_Type IK in UserSQL.OkikaeList)
                                         {
-                                            if (IK.fType == TFType.Normal)
+                                            if (IK.fType == AppGlobals.TFieldType.ftString)
                                                 retstr = sqlHelper.MojiIns(BUB.GetStr(IK.Fld));
                                             else
                                                 retstr = BUB.GetStr(IK.Fld);

@@ -393,9 +393,9 @@ namespace OrderEntry {
         }
         public void ClearSiboriPnl(Panel pnl, bool ClrField) {
             Action<ConditionRow> LK = (a) => {
-                a.NVuText = "";
+                a._ValText = "";
                 if (ClrField) {
-                    a.NVfText = "";
+                    a._FieldText = "";
                 }
                 a.isChangeFlg = false;
                 a.refindDrop = false;

@@ -62,7 +62,7 @@ namespace OrderEntry
 		}
 		//'##########################################################################################
 
-		private bool IsKeyChanged(TSActRc savedRc, ActTable2 table)
+		private bool IsKeyChanged(TSActRc savedRc, DataRowEditor table)
 		{
 			bool changed = false;
 

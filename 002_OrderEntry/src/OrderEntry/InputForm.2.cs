@@ -509,7 +509,7 @@ namespace OrderEntry
 					+ MessageTranslator.TransMsg(6) + MeiSubData.POrder + MessageTranslator.TransMsg(2) + MeiSubData.ProcessBranch.ToString() + MessageTranslator.TransMsg(29915) + MeiSubData.BatchNumber.ToString()
 					+ MessageTranslator.TransMsg(3) + MeiSubData.Portion.ToString() + MessageTranslator.TransMsg(118) + MeiSubData.Code + MessageTranslator.TransMsg(8509) + MeiSubData.AccountClass
 					+ MessageTranslator.TransMsg(30442) + MeiSubData.UnitPrice.ToString() + MessageTranslator.TransMsg(30443) + MeiSubData.OriginalUnitPrice.ToString();
-				AppStartup.Log.Write(LogMode.Mouse, s);
+				AppStartup.Log.Write(1, s);
 			}
 
 			if (IsConfirmMode && !NewActCheckMaesyori(MeiSubData.Code, MeiSubData.Hokan, MeiSubData.POrder, MeiSubData.ProcessBranch, Context.MotoRc.Hand))

@@ -32,7 +32,7 @@ namespace OrderEntry
             PActData = new AlneNix.PActBusiness();
 
             //アクチュアルのデータセットコントロールを作成する。
-            SetAllDh(ref SActDh, /*pnl1:*/null, Tx.COpenState.AllCheckBtn, null, false, /*pnl2:*/null, null, null, true, true, null);
+            SetAllDh(ref SActDh, /*pnl1:*/null, 3, null, false, /*pnl2:*/null, null, null, true, true, null);
             // The cast assumes SetAllDh produced an ActTable2 as SActDh.Database. Any other type
             // throws InvalidCastException here.
             GridSActData = (AlneNix.ActTable2)SActDh.Database;
@@ -66,7 +66,7 @@ namespace OrderEntry
             actionBar.topPanel.Dock = DockStyle.Fill;
             // KoutDh is built inside actionBar.pnl1, which is docked to fill after pnl2 and the
             // splitter are hidden.
-            SetAllDh(ref KoutDh, /*pnl1:*/null, Tx.COpenState.NaviBtn, null, true, actionBar.topPanel, null, null, false, true, null);
+            SetAllDh(ref KoutDh, /*pnl1:*/null, 4, null, true, actionBar.topPanel, null, null, false, true, null);
 
             actionBar.topPanel.SizeChanged += delegate(object dah, System.EventArgs dai)
             {
@@ -159,7 +159,7 @@ namespace OrderEntry
                             {
                                 // ShinkiHikiMsg receives any message from the check, but nothing
                                 // here reads it afterwards.
-                                td.NewActCheck(td1, ref Context.NewRc, td2, /*ShinkiKoushinFlg:*/false, /*ErrMsg:*/ref ShinkiHikiMsg);
+                                Context.NewActCheck(td1, ref Context.NewRc, td2, /*ShinkiKoushinFlg:*/false, /*ErrMsg:*/ref ShinkiHikiMsg);
                                 if (UserAccess.MakeHAct(Context.Footer, Context.NewRc, td1.KeyVolume, td1.ActualQuantity, true, /*MoveFlg:*/false,
                                     ref _DetailMoto_Reduce, ref _DetailMoto_Reduce_Sagyou, Context.OrgRc, Context.NewRc, td2, Context.OrgRc, _ShowHikiPnl))
                                 {
@@ -496,7 +496,7 @@ namespace OrderEntry
             ActivePnl.Panel1 = PnlBaseSub.Panel1;
 
             //追加 2004/10/07
-            SetAllDh(ref HActDh, /*pnl1:*/null, Tx.COpenState.Nai, null, false, /*pnl2:*/null, null, null, false, true, null);
+            SetAllDh(ref HActDh, /*pnl1:*/null, 2, null, false, /*pnl2:*/null, null, null, false, true, null);
             HActDh.Navigator.Visible = true;
             HActDh.DelNaviButton(HActDh.nvAdd);
             HActDh.Grid.KeyUp += OnHikiGridKeyDown;
@@ -539,7 +539,7 @@ namespace OrderEntry
             CanInptGai = KgGai == AlneNix.TKengen.ReadWrite2;
             CanInptShikyu = KgShikyu == AlneNix.TKengen.ReadWrite2;
 
-            System.Action<MacroButton, bool> setButton = HandlerCache.Instance.ApplyButtonState;
+            System.Action<MacroButton, bool> setButton = HandlerCache.Instance.HideButton;
             setButton(BtnHatu, KgHatu != AlneNix.TKengen.None);
             setButton(BtnSagyou, KgSagyou != AlneNix.TKengen.None);
             setButton(BtnGai, KgGai != AlneNix.TKengen.None);
@@ -727,10 +727,10 @@ namespace OrderEntry
                 }
             }
             //ツールバーボタンイベント
-            BtnAdd00.Click += new System.EventHandler(this.BtnAdd00_Click);
+            BtnAdd00.Click += new System.EventHandler(this.BtnADD_Click);
             // Adds one blank row so that the navigator fields bound to CurrentDetail have a row to
             // show from the start.
-            SetAllDh(ref itemHandler, null, Tx.COpenState.OnlyNaBtn, null, FrmCnt.UseSubMei, PnlNaviMeisai, null, null, false, true, null);
+            SetAllDh(ref itemHandler, null, 5, null, FrmCnt.UseSubMei, PnlNaviMeisai, null, null, false, true, null);
             CurrentDetail = itemHandler.Database;
             itemHandler.SkipDataKoushinFlg = true;
             CurrentDetail.AddRow(true);
@@ -863,7 +863,7 @@ namespace OrderEntry
                 PrintMenu.Visible = false;
                 PrintMenu.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
                 PrintMenu.FlatAppearance.BorderSize = 0;
-                PrintMenu.Click += OnPOrderButtonClick;
+                PrintMenu.Click += ToolNew_Click;
             }
 
             if (SystemSettings.UseRemoteAct)

@@ -304,6 +304,14 @@ namespace OrderEntry
             }
         }
 
+        /// <summary>
+        /// Leaving a cell of the allocation grid (HActDh). Nothing in the files tells of any work
+        /// here (ReceiptEntryForm's link grid handler is empty too), so it does none.
+        /// </summary>
+        void OnHikiGridCellLeave(object sender, DataGridViewCellEventArgs e)
+        {
+        }
+
         void EditDbGrdJitu_MouseClick(object sender, MouseEventArgs e)
         {
             if (HActDh.Grid.CurrentCell != null && HActDh.Grid.CurrentCell.OwningColumn.DataPropertyName == "IPORDER")
@@ -503,10 +511,10 @@ namespace OrderEntry
         {
             Color c = Color.White;
 
-            // The lot field is marked unless lot length is Dcm, or a rule lets an M-class or batch
+            // The lot field is marked unless the item keeps no lot (DOLOT 0), or a rule lets an M-class or batch
             // entry omit the lot name; the colour shows whether it is already filled
             // (RequiredColor) or still empty (NeedColor).
-            if (MeiSubData.LotCount != (int)EDoLotLen.Dcm)
+            if (MeiSubData.LotCount != 0)
             {
                 if (MeiSubData.AccountClass != "M" || !SystemSettings.CanOmitLotNameOnAKubuM)
                 {

@@ -93,7 +93,7 @@ namespace OrderEntry
         }
         // Work time is only recalculated on the ASingForm screen, outside minute units, and only
         // once all four begin/finish date and time fields are filled.
-        if (ReferenceEquals(this, ASingForm.Instance) && SystemSettings.UnitOfTime != Context.UnitOfTime.min && TextExtensions.In(FName, "BDATE", "BTIME", "FDATE", "FTIME") && TextExtensions.isNotNull(AllData.BDate) && TextExtensions.isNotNull(AllData.BTime) && TextExtensions.isNotNull(AllData.FDate) && TextExtensions.isNotNull(AllData.FTime))
+        if (ReferenceEquals(this, ASingForm.Instance) && SystemSettings.UnitOfTime != 2 && TextExtensions.In(FName, "BDATE", "BTIME", "FDATE", "FTIME") && TextExtensions.isNotNull(AllData.BDate) && TextExtensions.isNotNull(AllData.BTime) && TextExtensions.isNotNull(AllData.FDate) && TextExtensions.isNotNull(AllData.FTime))
         {
           TimeSpan? Vtime = Context.CalcWorkTime(AllData.BDate, AllData.BTime, AllData.FDate, AllData.FTime);
           // CalcWorkTime can return null. In that case VMTime and ATime keep their old values.
@@ -404,7 +404,7 @@ namespace OrderEntry
     /// </summary>
     private MacroButton FindButton(string name)
     {
-      Func<SingleButtonToolBar, MacroButton> fx = bar => bar.SearchControl(name) as MacroButton;
+      Func<SingleButtonToolBar, MacroButton> fx = bar => bar.Items[name] as MacroButton;
       MacroButton btn = fx(this.aKubuGroupPrimary);
       if (btn == null)
         btn = fx(this.aKubuGroupSecondary);
@@ -520,7 +520,7 @@ namespace OrderEntry
         if (IsAKubuButton(button))
         {
           this.ModeSelector.Items.Add(button.Tag);
-          TextExtensions.Add(ref ssCanInputAKubu, button.Code, true);
+          TextExtensions.Add(ref ssCanInputAKubu, GetAKubu(button), true);
         }
       };
       // Both lists are cleared first, so repeated calls rebuild them without duplicates.

@@ -627,12 +627,12 @@ namespace OrderEntry {
         private void OnAKubuComboChanged(object sender, EventArgs e) {
             if (SelectedDMode == TDMode.New) {
                 if (CharKubu().In(AppGlobals.SeikiKubuSet)) {
-                    SubDh.Grid.AKubu = ModeSelector.Text;
+                    SubDh.Grid.RowAKubu = ModeSelector.Text;
                     MCAKubuChange(sender);
                 }
             }
             if (SelectedDMode == TDMode.Modi) {
-                SubDh.Grid.AKubu = ModeSelector.Text;
+                SubDh.Grid.RowAKubu = ModeSelector.Text;
                 MCAKubuChange(sender);
             }
         }

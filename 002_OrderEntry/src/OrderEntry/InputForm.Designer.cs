@@ -22,7 +22,7 @@ namespace OrderEntry
 			if (SelectedDMode == TDMode.New && BtnTouroku00.Text == MessageTranslator.TransMsg(35))
 			{   // 追加を続ける場合
 				MeiSubData.AddMode = true;
-				ClickInvoker.BtnCaptionSet(this.BarMode, ((ToolStripItem)BtnTouroku00));
+				ClickInvoker.BtnCaptionSet(this.BarMode, BtnTouroku00);
 				return;
 			}
 

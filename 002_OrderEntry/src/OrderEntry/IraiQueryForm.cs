@@ -1146,7 +1146,7 @@ namespace OrderEntry
 
 											mtRc = ment.All;
 
-											slipProc.MentSlip(ment, null, mentData, ref mtRc, ref ru, AlneNix.TMentHost.Yes, true, false, false, false, false, false, false, false, false, true, true, null, false, false);
+											slipProc.MentSlip(ment, null, mentData, ref mtRc, ref ru, AlneNix.TMentHost.Yes, true, false, false, false, false, false, false, false, true, true, null, false, false);
 
 											ment.Update(false, "", false, true);
 
@@ -1252,7 +1252,7 @@ namespace OrderEntry
 									mtRc = ment.All;
 									mtRc.Tax = w_ZouchouGaku;
 									mtRc.TID = TaxUpdated;
-									slipProc.MentSlip(null, ment, mentData, ref mtRc, ref ru, AlneNix.TMentHost.Yes, true, false, false, false, false, false, false, false, false, true, true, null, false, false);
+									slipProc.MentSlip(null, ment, mentData, ref mtRc, ref ru, AlneNix.TMentHost.Yes, true, false, false, false, false, false, false, false, true, true, null, false, false);
 								} while (ment.Next());
 
 								// Requests sent through the host ("SS") also get a host answer

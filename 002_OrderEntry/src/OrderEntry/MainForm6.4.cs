@@ -925,7 +925,7 @@ namespace OrderEntry
             // user-button setting, not here.
             if (button.Tag is string)
             {
-                messageService.MsgS(messageService.MakeSetteiMsg(MessageTranslator.TransMsg(28979), Commands.envUserButton, true) + MessageTranslator.TransMsg(28980));
+                messageService.MsgS(messageService.MakeSetteiMsg(MessageTranslator.TransMsg(28979), Commands.envUserButton.Text) + MessageTranslator.TransMsg(28980));
                 return;
             }
             boardStore.DelCnt(cThisName, button.Name, AppGlobals.AttribType.prv);

@@ -230,7 +230,7 @@ namespace OrderEntry
                         SlipProcessor processor = new SlipProcessor(Config);
                         SlipTable bt = new SlipTable();
                         bt.GetSQL("select * from " + AppStartup.SlipTbl);
-                        processor.Kousin(bt, "P");
+                        processor.Kousin(bt, "P", null);
                     }
                 }
             }
@@ -463,7 +463,7 @@ namespace OrderEntry
                         {
                             sRows = TextExtensions.RemoveStart(sRows, 1);
                             sRows = TextExtensions.RemoveLast(sRows, 1);
-                            SelectGridRows((EnhancedGrid)fm.MainDh.lrh, sRows);
+                            SelectGridRows((EnhancedGrid)fm.MainDh.Grid, sRows);
                             autoLog.AddAutoLog(MessageTranslator.TransMsg(42408) + sRows);
                             break;
                         }

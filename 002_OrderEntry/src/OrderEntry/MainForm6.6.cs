@@ -62,7 +62,7 @@ namespace OrderEntry
                         if (TextExtensions.isNotNull(field))
                         {
                             textBox.DataPropertyName = field;
-                            entryForm.ECValue.SetEdt(entryForm.ActiveDh.lrh.Columns[field]);
+                            entryForm.ECValue.SetEdt(entryForm.ActiveDh.Grid.Columns[field]);
                         }
                     }
                     textBox.Text = value;

@@ -1293,7 +1293,7 @@ namespace OrderEntry
         /// NavTree uses index 0 for its default and selected images, so reordering these keys
         /// changes every node icon set by index.
         /// </summary>
-        private ImageList ImageForMenu;
+        public ImageList ImageForMenu;
         /// <summary>
         /// Ticks only after Enabled is set and an interval is chosen; neither is set here.
         /// </summary>

@@ -158,12 +158,12 @@ namespace OrderEntry
 						// colour, and its saved entry is deleted.
 						if (page == this.owner.tabMy && control.BackColor != SystemColors.ButtonFace)
 						{
-							this.owner.contentRecord.UserID = AppGlobals.MyUserID.ToUpper();
-							this.owner.contentRecord.Section = "TXMENU";
-							this.owner.contentRecord.Entry = "COLOR" + control.Name;
-							this.owner.contentRecord.TextVal = control.Name;
-							this.owner.contentRecord.StrVal = this.lastColor;
-							this.owner.boardStore.WriteCntRc(this.owner.contentRecord, AlneNix.AppGlobals.AttribType.prv);
+							this.owner.CurrentContainer.UserID = AppGlobals.MyUserID.ToUpper();
+							this.owner.CurrentContainer.Section = "TXMENU";
+							this.owner.CurrentContainer.Entry = "COLOR" + control.Name;
+							this.owner.CurrentContainer.TextVal = control.Name;
+							this.owner.CurrentContainer.StrVal = this.lastColor;
+							this.owner.boardStore.WriteCntRc(this.owner.CurrentContainer, AlneNix.AppGlobals.AttribType.prv);
 						}
 						else
 						{

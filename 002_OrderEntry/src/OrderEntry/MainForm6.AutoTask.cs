@@ -167,7 +167,7 @@ namespace OrderEntry
                                     // stops, and in mode 0 the script also exits.
                                     if (ken != TKengen.ReadWrite2)
                                     {
-                                        if (Commands.fcPBumo.Text.ToUpper() != s3.ToUpper() || ken == TKengen.Refnai)
+                                        if (Commands.fcPBumo.Text.ToUpper() != s3.ToUpper() || ken == TKengen.None)
                                         {
                                             string mErrMsgc = MessageTranslator.TransMsg(29007) + s3;
                                             if (this.Config.ErrDousaInAutoTask == 0)
@@ -452,7 +452,7 @@ namespace OrderEntry
                                                 // "ALL".
                                                 if (TextExtensions.isNull(tanname))
                                                 {
-                                                    if (O.Attribute == TFkv.user)
+                                                    if (O.Attribute == AppGlobals.AttribType.prv)
                                                     {
                                                         tanname = AppGlobals.MyUserID;
                                                     }

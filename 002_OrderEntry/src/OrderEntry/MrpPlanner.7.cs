@@ -25,7 +25,7 @@ namespace OrderEntry
         /// before today. Returns true only when every step runs and EndTrans is reached. It returns
         /// false on cancel or on any exception, and an exception is rolled back through RBTransErr.
         /// </summary>
-        public bool CalcRecoverNew(string CodeInStr, bool ddOkureoMinai)
+        public bool CalcRecoverNew(string CodeInStr, bool ddOkureoMinai = true)
         {
             SeikUpsert seikUpsert;
             seikUpsert = new SeikUpsert();

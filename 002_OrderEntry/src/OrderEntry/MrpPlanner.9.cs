@@ -45,12 +45,24 @@ namespace OrderEntry {
       StockEntity SumZaikQ = new StockEntity(); //安全在庫を含む倉庫全てを合計したテーブルを参照
       StockEntity ZaikQ = new StockEntity();
 
+      // Categolize: the stock of an item at a storage place, read from OyakItemQ below (in mode 1
+      // a missing stock row of a real place is added); see ZaikEnsurer.
+      ZaikEnsurer zaikEnsurer = new ZaikEnsurer();
+      zaikEnsurer.Owner = this;
+      zaikEnsurer.ZaikReader = OyakItemQ;
+      zaikEnsurer.ZaikWriter = new StockEntity();
+      Func<string, string, int, decimal> Categolize = (code, hokan, mode) => {
+        zaikEnsurer.ItemRec = ItemMem;
+        zaikEnsurer.GenkaKey = hokan;
+        return zaikEnsurer.EnsureZaik(code, hokan, mode);
+      };
+
       Func<string, string, int, decimal> MakeRecover;
       MakeRecover = (p1, p2, p3) => {
         // The recoverable stock for an item and storage place is the smaller of two values: the
         // open GAKT-GAKR balance of transactions with WORK0 below 3, and what Categolize returns
         // for the same code, place and mode.
-        return Min(database.GetDcm("select sum(GAKT-GAKR) from " + AppStartup.TranTbl + " where CODE=" + database.QuoteValue(p1) + " and HOKAN=" + database.QuoteValue(p2) + " and WORK0<3"), Categolize(p1, p2, p3));
+        return Calendar.Small(database.GetDcm("select sum(GAKT-GAKR) from " + AppStartup.TranTbl + " where CODE=" + database.QuoteValue(p1) + " and HOKAN=" + database.QuoteValue(p2) + " and WORK0<3"), Categolize(p1, p2, p3));
       };
 
       AppStartup.Log.Write(1, MessageTranslator.TransMsg(2540), true);
@@ -156,8 +168,8 @@ namespace OrderEntry {
             }
             // 987 from the group change step ends the run without closing the level.
             if (Gyaku == 987) { return; }
-            //現状庫を非ロールバック出力する
-            NoRollBack(Level);
+            //先取りを行う
+            Sakitori(Level);
             if (Options.DoFlat) {
               if (TextExtensions.isNotNull(Bumos)) {
                 AppStartup.Counter.CMsg("Calculating Load ...");
@@ -504,8 +516,8 @@ ClaseUp:
         if (TextExtensions.isNull(SiteiCode)) {
           ApplyChangeGroups(FMRPFixLevel, Level, StopItem, ref Gyaku, Level);
         }
-        //現状庫を非ロールバック出力する
-        NoRollBack(Level);
+        //先取りを行う
+        Sakitori(Level);
         if (TextExtensions.isNotNull(Bumos)) {
           if (!ttDoFlatPar) {
             AppStartup.Counter.CMsg("Calculating Load ...");
@@ -529,7 +541,7 @@ ClaseUp:
 
         if (Options.DoCalcStock) {
           // Stock results are written only once all items are processed.
-          SetCalcStock(StockTaisyoRecAry, StockTaisyoGosaAry);
+          CalcAllStockSeries(StockTaisyoRecAry, StockTaisyoGosaAry);
         }
       }
     }

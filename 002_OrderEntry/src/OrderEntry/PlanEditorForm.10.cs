@@ -620,9 +620,8 @@ namespace OrderEntry
                         // 検索条件に存在しない伝票Noの行数
                         if (this.activeGrid == this.VendorGrid)
                         {
-                            // The slip number is read from column NSVd here, while the lists above
-                            // were built from column 0.
-                            if (!vendorValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
+                            // The slip number is read from the vendor column, as the lists above.
+                            if (!vendorValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[gridRowIndexSummary, i].Value)))
                             {
                                 // 伝票(V)を非表示
                                 activeGrid.Rows[i].Visible = false;
@@ -643,7 +642,7 @@ namespace OrderEntry
                         {
                             // This is the same rule as for the vendor grid, checked against the
                             // values collected for BumoGrid.
-                            if (!bumoValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[AppSettings.NSVd, i].Value)))
+                            if (!bumoValues.ContainsValue(AppStartup.Ui.ConvS(activeGrid[bumoColumn, i].Value)))
                             {
                                 // 伝票(V)を非表示
                                 activeGrid.Rows[i].Visible = false;

@@ -290,7 +290,7 @@ namespace OrderEntry
             }
 
 
-            AppStartup.Log.Write(LogAccRc.DBFunc, MessageTranslator.TransMsg(22797), true);
+            AppStartup.Log.Write(2, MessageTranslator.TransMsg(22797), true);
 
 
             // An empty Seiban checks every SEIBAN. Beda narrows the scope only when a Seiban is
@@ -337,7 +337,7 @@ namespace OrderEntry
                 UiMessages.MsgS(MessageTranslator.TransMsg(46250) + "\r\n" + MessageTranslator.TransMsg(46251) + "\r\n\r\n" + MessageTranslator.TransMsg(44207), null);
                 // Logs the allowed calendar range together with every offending row collected in
                 // calMsg.
-                AppStartup.Log.Write(LogAccRc.Warning, "｢" + MessageTranslator.TransMsg(46252) + "｣ → " + MessageTranslator.TransMsg(45903) + "=" + UiMessages.ShowDateFormat(UiMessages.GetDate(AppGlobals.WideCaleP1)) + " " + MessageTranslator.TransMsg(46253) + " =" + UiMessages.ShowDateFormat(UiMessages.GetDate(AppGlobals.WideCalePEnd)) + calMsg, true);
+                AppStartup.Log.Write(1, "｢" + MessageTranslator.TransMsg(46252) + "｣ → " + MessageTranslator.TransMsg(45903) + "=" + UiMessages.ShowDateFormat(UiMessages.GetDate(AppGlobals.WideCaleP1)) + " " + MessageTranslator.TransMsg(46253) + " =" + UiMessages.ShowDateFormat(UiMessages.GetDate(AppGlobals.WideCalePEnd)) + calMsg, true);
                 return false;
             }
 
@@ -397,7 +397,7 @@ namespace OrderEntry
                 {
                     tag2 = tag2 + "\r\n" + MessageTranslator.TransMsg(2277) + "=" + SqlHelper.QuoteValue(ds.Seiban); //作番=
                 } while (ds.Next());
-                AppStartup.Log.Write(LogAccRc.Warning, MessageTranslator.TransMsg(34117) + tag2, true);
+                AppStartup.Log.Write(1, MessageTranslator.TransMsg(34117) + tag2, true);
                 ReturnToMainTab();
             }
 

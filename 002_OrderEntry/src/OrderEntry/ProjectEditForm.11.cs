@@ -90,9 +90,9 @@ namespace OrderEntry
 							}
 						}
 					}
-					// Only rows whose status is in targetStatuses are reallocated. Other rows
+					// Only rows whose status is in statusFilterValues are reallocated. Other rows
 					// still reach the recursive call below, so their children are visited.
-					if (!TextExtensions.NotIn(ctx.ProjectRow.PStatus, targetStatuses))
+					if (!TextExtensions.NotIn(ctx.ProjectRow.PStatus, statusFilterValues))
 					{
 						projRc.PStatus = ctx.ProjectRow.PStatus;
 						projRc.Seiban = ctx.ProjectRow.Seiban;

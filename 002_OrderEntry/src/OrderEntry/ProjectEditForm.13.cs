@@ -1031,5 +1031,88 @@ namespace OrderEntry
             }
         }
 
+        /// <summary>
+        /// ツリーノードのドラッグ中: only a node accepted by OnTreeItemDrag can be dropped, and the
+        /// node under the cursor is selected to show the new parent.
+        /// </summary>
+        private void OnProjectTreeDragOver(object sender, DragEventArgs e)
+        {
+            if (dragParentPosition != -1 && e.Data.GetDataPresent(typeof(TreeNode)))
+            {
+                e.Effect = DragDropEffects.All;
+                projectTree.Focus();
+            }
+            else
+            {
+                e.Effect = DragDropEffects.None;
+            }
+
+            if (e.Effect != DragDropEffects.None)
+            {
+                TreeNode overNode = projectTree.FindNodeAt(e.X, e.Y);
+                if (overNode != null) { projectTree.SelectedNode = overNode; }
+            }
+        }
+
+        /// <summary>
+        /// ツリーノードのドロップ: the dragged step (JEDA dragNodePosition under the parent step
+        /// dragParentPosition) gets the dropped-on step as its NEXTEDA, saved through MainDh so the
+        /// usual update checks run; the tree node moves only after the save.
+        /// </summary>
+        private void OnProjectTreeDragDrop(object sender, DragEventArgs e)
+        {
+            try
+            {
+                SqlHelper.BeginTrans("Drop");
+
+                if (e.Data.GetDataPresent(typeof(TreeNode)))
+                {
+                    TreeNode targetNode = projectTree.FindNodeAt(e.X, e.Y);
+
+                    if (targetNode != null)
+                    {
+                        if (dragParentPosition != -1 && dragNodePosition != -1 && targetNode.Tag is ProjectKey)
+                        {
+                            ProjectKey target = (ProjectKey)targetNode.Tag;
+                            int newNextEda = target.BEda;
+                            SqlHelper.CheckKouseiLoop(AppStartup.ProjTbl, dragNodePosition, newNextEda, target.Code, target.Eda2, 0);
+                            if (newNextEda == dragNodePosition)
+                            {
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(34072));
+                            }
+                            if (MainData.LFindSeibanJEdaNextEda(target.Code, dragNodePosition, newNextEda))
+                            {
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(34099));
+                            }
+
+                            if (MainData.LFindSeibanJEdaNextEda(target.Code, dragNodePosition, dragParentPosition))
+                            {
+                                MainData.NextEda = newNextEda;
+                                MainDh.DataKoushin();
+                            }
+                            else
+                            {
+                                AppStartup.Err.Exit(MessageTranslator.TransMsg(34074));
+                            }
+
+                            draggedNode.Remove();
+                            targetNode.Nodes.Add(draggedNode);
+                            targetNode.Expand();
+                        }
+                    }
+                    else
+                    {
+                        UiMessages.MsgS(MessageTranslator.TransMsg(12519) + "\r\n" + MessageTranslator.TransMsg(12520));
+                    }
+                }
+                dragParentPosition = -1;
+                SqlHelper.EndTrans("Drop");
+            }
+            catch (Exception ex)
+            {
+                SqlHelper.RBTransShowErrOldStyle(MessageTranslator.TransMsg(30655), ex, "Drop");
+            }
+        }
+
     }
 }

@@ -9,6 +9,14 @@ namespace OrderEntry
 {
     public partial class ProjectEditForm
     {
+        // Each_Load sets these, but no InitializeComponent of this form creates them and nothing
+        // places them: they only keep the lines below running. panelBackColor is the colour
+        // the designer gives listPanel.
+        private SingleButtonToolBar BarPnlFlow = new SingleButtonToolBar();
+        private MacroMenuItem ToolStripMenuCaption = new MacroMenuItem();
+        private SingleButtonToolBar BarDataKanri = new SingleButtonToolBar();
+        private Color panelBackColor = SystemColors.Control;
+
         public override void Each_Load(object sender, EventArgs e)
         {
             //複数工程
@@ -366,9 +374,9 @@ namespace OrderEntry
             EditEda00.BackColor = AppGlobals.Gray2;
             EditTreeBEda.BackColor = AppGlobals.Gray2;
             EditJEda.ToolTipText = MessageTranslator.TransMsg(34113);
-            MenuDataKanri.DropDownItems.Insert(0, BarDataArchive);
-            MenuDataKanri.DropDownItems.Insert(0, BarDataBackup);
-            MenuDataKanri.DropDownItems.Insert(0, BarDataUntenJouhou);
+            MenuDataKanri.DropDownItems.Insert(0, menuCheckExistSlip);
+            MenuDataKanri.DropDownItems.Insert(0, menuCheckSeibMeis);
+            MenuDataKanri.DropDownItems.Insert(0, menuMentBySlip);
             funcSelector.Image = BRABERIO.Properties.Resources.TreeView;
             BtnAdd00.ToolTipText = MessageTranslator.TransMsg(34502);
             BarDataKanri.BtnV.Image = BRABERIO.Properties.Resources.Sonota;
@@ -395,7 +403,7 @@ namespace OrderEntry
             dialogPanel.Header.BtnTitle.Click += OnCancelClick;
             BtnLRRight.Visible = false;
             BtnLeftRightLeft.Visible = false;
-            BarDousa.Items.Insert(3, MenuKouteiTanka);
+            BarDousa.Items.Insert(3, BtnKahi);
             BarDousa.Items.Insert(4, modeComboBox);
             barProj.Items.Insert(3, BtnFukushaNavi);
             // Builds the lists of built-in fields for the project and step tables, leaving out
@@ -423,9 +431,9 @@ namespace OrderEntry
             }
 
             removeItemMenu.ToolTipText = MessageTranslator.TransMsg(47178) + "\r\n" + MessageTranslator.TransMsg(47179);
-            BtnInsertTree.ToolTipText = MessageTranslator.TransMsg(47180) + "\r\n" + MessageTranslator.TransMsg(47179);
-            MenuTreeInsert.ToolTipText = MessageTranslator.TransMsg(47181) + "\r\n" + MessageTranslator.TransMsg(47179);
-            MenuTreeNextInsert.ToolTipText = MessageTranslator.TransMsg(47182) + "\r\n" + MessageTranslator.TransMsg(47183);
+            menuStatusToKaijo.ToolTipText = MessageTranslator.TransMsg(47180) + "\r\n" + MessageTranslator.TransMsg(47179);
+            menuStatusToHikitori.ToolTipText = MessageTranslator.TransMsg(47181) + "\r\n" + MessageTranslator.TransMsg(47179);
+            menuStatusRollback.ToolTipText = MessageTranslator.TransMsg(47182) + "\r\n" + MessageTranslator.TransMsg(47183);
         }
 
         /// <summary>
@@ -544,13 +552,13 @@ namespace OrderEntry
                 }
                 if (!AppStartup.Opt.BMInfo)
                 {
-                    MenuBMInfo.Enabled = false;
-                    MenuBMInfo.ToolTipText = MessageTranslator.TransMsg(35620);
+                    btnInfo.Enabled = false;
+                    btnInfo.ToolTipText = MessageTranslator.TransMsg(35620);
                 }
                 else if (!PermissionChecker.MyKengenRW(AppStartup.FileLib.fcMInfo))
                 {
-                    MenuBMInfo.Enabled = false;
-                    MenuBMInfo.ToolTipText = MessageTranslator.TransMsg(35621);
+                    btnInfo.Enabled = false;
+                    btnInfo.ToolTipText = MessageTranslator.TransMsg(35621);
                 }
                 if (!AppStartup.Opt.Proj || !PermissionChecker.MyKengenRW(AppStartup.FileLib.fcProje))
                 {
@@ -643,12 +651,12 @@ namespace OrderEntry
                     // cancels a step copy. Any other sender leaves the values unchanged.
                     DelStatusValue = 8;
                 }
-                else if ((object)sender == BtnInsertTree)
+                else if ((object)sender == menuStatusToKaijo)
                 {
                     DelStatusDisp = MessageTranslator.TransMsg(3404); //"確定取消";
                     DelStatusValue = 7;
                 }
-                else if ((object)sender == MenuTreeInsert)
+                else if ((object)sender == menuStatusToHikitori)
                 {
                     DelStatusDisp = MessageTranslator.TransMsg(47184);//"工程複写";
                     DelStatusValue = 6;

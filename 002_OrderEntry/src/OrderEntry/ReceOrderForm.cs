@@ -477,9 +477,9 @@ namespace OrderEntry {
 
       TKengen Kkg;
       Kkg = AppStartup.Sessions.MyKengen(Fields.envJRece);
-      // Only ReadWrite2 may change the option, and NKN does not see it.
+      // Only ReadWrite2 may change the option, and None does not see it.
       MenuCalcCDateFromHDate.Enabled = (Kkg == TKengen.ReadWrite2);
-      MenuCalcCDateFromHDate.Visible = (Kkg != TKengen.NKN);
+      MenuCalcCDateFromHDate.Visible = (Kkg != TKengen.None);
       MenuCalcCDateFromHDate.CheckedChanged += new EventHandler(MenuCalcCDateFromHDate_CheckedChanged);
 
       MainDh.Grid.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(Grid_EditingControlShowing);

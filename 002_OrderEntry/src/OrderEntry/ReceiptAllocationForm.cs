@@ -484,11 +484,11 @@ namespace OrderEntry {
                                     if(TextExtensions.In(stage, 2, 3) && dispatch.Capacity >= loadedVolume + pack.Volume && dispatch.Payload >= loadedWeight + pack.Weight &&
                                         this.CanLoadToDispatch(stage, dispatch, this.MainData.Nouba, out route)) {
                                         AlneNix.AppStartup.Log.Write(
-                                            AlneNix.AppStartup.LogGrp.Pr5Dep,
+                                            5,
                                             "capa=" + dispatch.Capacity.ToString() + " lodege=" + loadedVolume.ToString() + " Vol=" + pack.Volume.ToString(),
                                             true);
                                         AlneNix.AppStartup.Log.Write(
-                                            AlneNix.AppStartup.LogGrp.Pr5Dep,
+                                            5,
                                             "Payload=" + dispatch.Payload.ToString() + " lodege=" + loadedWeight.ToString() + " Weight=" + pack.Weight.ToString(),
                                             true);
                                         var nextDispatch = false;

@@ -350,7 +350,7 @@ namespace OrderEntry
             {
                 string WkHokan;
                 WkHokan = "";
-                if (Records.ZaikData.FindOneZaikHokan(Records.NewRc.Code, ref WkHokan))
+                if (Records.ZaikData.FindOneZaikHokan(Records.NewRc.Code, ref WkHokan, 9))
                 {
                     Records.NewRc.Hokan = WkHokan;
                 }
@@ -360,7 +360,7 @@ namespace OrderEntry
                 }
             }
 
-            if (!Records.ZaikData.FindZaik(Records.NewRc.Code, Records.NewRc.Hokan))
+            if (!Records.ZaikData.FindZaik(Records.NewRc.Code, Records.NewRc.Hokan, 9))
             {
                 // A missing stock location is created only when AutoAddNouba is on and the class
                 // is not "P". If the user declines, the method returns false and nothing is
@@ -425,7 +425,7 @@ namespace OrderEntry
 
             // Stock is reversed (direction -1) before the row is deleted. If there is no stock
             // record, the delete is abandoned with a message.
-            if (Records.ZaikData.FindZaik(Records.OrgRc.Code, Records.OrgRc.Hokan))
+            if (Records.ZaikData.FindZaik(Records.OrgRc.Code, Records.OrgRc.Hokan, 9))
             {
                 if (!Records.ZaikMentJ_New(itemResolver, Records.OrgRc, -1, Footer, batchMode, DMode == TDMode.Del, ListCache))
                 {
@@ -615,7 +615,7 @@ namespace OrderEntry
                 {
                     // A new seiban row with a positive quantity needs an existing stock record, or
                     // processing stops.
-                    if (!Records.ZaikData.FindZaik(AllData.Code, AllData.Hokan))
+                    if (!Records.ZaikData.FindZaik(AllData.Code, AllData.Hokan, 9))
                     {
                         AppStartup.Err.Exit(MessageTranslator.TransMsg(34049));
                     }

@@ -352,7 +352,7 @@ namespace OrderEntry
                         + ",saiki as (Select bs.*,(Select Sum(KVOL-TJITU) as KSUM from base where ROW<=bs.ROW and CODE=bs.CODE) as KVOLSUM from base bs)\r\n"
                         + "Select r.* ";
                 }
-                SelectStr += " ,"+AppStartup.Teigi.Rece.GetFieldStrWithOut("r1", AppStartup.Teigi.ReceiptView.GetFieldStrWithOut(), false, true)+ ",sk.ZAIK ";
+                SelectStr += " ,"+AppStartup.Teigi.Rece.GetFieldStrWithOut("r1", AppStartup.Teigi.ReceiptView.GetFieldStrWithOut("", "", false, false), false, true)+ ",sk.ZAIK ";
                 FromStr = " from saiki sk," + AppStartup.VRceTbl + " r left join " + AppStartup.ReceTbl + " r1 on r.SORDER=r1.SORDER and r.SEDA=r1.SEDA ";
                 WhereStr += " and ZAIK>=KVOLSUM and sk.SORDER=r.SORDER and sk.SEDA=r.SEDA";
                 // The select now uses alias r instead of v, so the sort reference is rewritten to

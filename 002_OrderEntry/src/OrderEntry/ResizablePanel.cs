@@ -18,6 +18,13 @@ namespace OrderEntry
         private readonly AppUtilities UL = AppStartup.Ui;
         private bool firstPaint = true;
 
+        // Modes handed to Switch(int). The one caller closes a visible panel and leaves the
+        // toolbar where it is; Switch(int) hides the panel on -1.
+        public enum EVisible
+        {
+            NoChangeToolbarY = -1,
+        }
+
         public ResizablePanel()
         {
             this.InitializeComponent();

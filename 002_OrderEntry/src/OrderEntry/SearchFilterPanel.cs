@@ -109,7 +109,7 @@ namespace OrderEntry
     /// A first AND/OR item (index 0) means AND, anything else OR; the filter-on flag is passed so
     /// the clause can reflect a switched-off filter.
     /// </summary>
-    public string WhereStr(DataHouseControl Dh, string Betu)
+    public string WhereStr(DataHouseControl Dh, string Betu = "")
     {
       return Dh.SiboriWhereBun(PnlSibori, BtnSibori.Checked, RdoAndOr._ItemIndex == 0, Betu);
     }

@@ -60,7 +60,7 @@ namespace OrderEntry
                 WhereStr = Logger.PlusAnd(WhereStr) + " POWER>0 ";
                 WhereStr = Logger.PlusWhere(WhereStr);
 
-                if (tb == DialogButton.LOAD)
+                if (tb == DialogButton.OK)
                 {
                     // On LOAD the current NORMA is kept in BFNORMA before being zeroed, so the
                     // previous figure stays available.

@@ -703,7 +703,7 @@ namespace OrderEntry
                                 // and Cancel stops the whole save.
                                 if (PubName == AlneNix.AppGlobals.MyGroupID || (AlneNix.TextExtensions.isNull(AlneNix.AppGlobals.MyGroupID) && PubName != AlneNix.AppGlobals.MyUserID))
                                 {
-                                    bool based = Logic.ExistsSQL("select * from " + AlneNix.AppStartup.ContTbl + " where  " + ConfigStore.MakeGetWhere(AlneNix.AppGlobals.MyUserID,set.Section,set.Entry,set.CKey,set.Attribute));
+                                    bool based = Logic.ExistsSQL("select * from " + AlneNix.AppStartup.ContTbl + " where  " + ConfigStore.MakeGetWhere(AlneNix.AppGlobals.MyUserID,set.Section,set.Entry,set.CKey,set.Attribute,false));
                                     if (based)
                                     {
                                         res = Utility.MsgBtns(AlneNix.MessageTranslator.TransMsg(35657) + Utility.crlf + AlneNix.MessageTranslator.TransMsg(35658) + Utility.crlf + AlneNix.MessageTranslator.TransMsg(35659), new AlneNix.DialogButton[] { AlneNix.DialogButton.Jikkou, AlneNix.DialogButton.Yes, AlneNix.DialogButton.No, AlneNix.DialogButton.Cancel });

@@ -281,7 +281,7 @@ namespace OrderEntry
                     // An empty setting falls back to the default list of kubun codes, so the
                     // header condition is never built from an empty list.
                     if (TextExtensions.isNull(CalcSikaJituKubun)) CalcSikaJituKubun = "I,J,K,L,T,Z";
-                    string CalcSikaJituKubun_Head = SqlHelper.MakeAKubuJyokenStr(CalcSikaJituKubun);
+                    string CalcSikaJituKubun_Head = SqlHelper.MakeAKubuJyokenStr(CalcSikaJituKubun, "");
 
                     CalcSikaJituKubun = "";
                     CalcSikaJituKubun = SystemSettings.SikaJituKubuHojyo;

@@ -285,7 +285,7 @@ public string SikaStr()
 public bool ZLotDataSai(String FDate, ref ProgressStatusStrip Footer, bool JizenCheck)
 {
     bool OkFlg = true;
-    DataRowEditor sqlTmp = new StockLotTable();
+    DataRowEditor sqlTmp = new ZLotRecordTable();
 
     try {
         // Error results of every lot are cleared first, so after a run ERESULT holds only this

@@ -50,7 +50,7 @@ namespace OrderEntry {
             } else if (tbl == AlneNix.AppStartup.WManTbl) {
                 o = new WManForm(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.TActTbl) {
-                o = new TActEntryForm(); o.MainDh = dh;
+                o = new UDbub(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.DelvTbl) {
                 o = new DeliveryForm2(); o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.DlvMTbl) {
@@ -183,7 +183,7 @@ namespace OrderEntry {
                 // ZaikTbl and ZLotTbl use the same setting to choose the stock screen, so toggling
                 // UseAlternateStockForm changes both together.
                 if (!UseAlternateStockForm) {
-                    o = new StockForm();
+                    o = new QZaikForm();
                 } else {
                     o = new StockTakeForm();
                 }
@@ -191,7 +191,7 @@ namespace OrderEntry {
                 o.MainDh = dh;
             } else if (tbl == AlneNix.AppStartup.ZLotTbl) {
                 if (!UseAlternateStockForm) {
-                    o = new StockForm();
+                    o = new QZaikForm();
                 } else {
                     o = new StockTakeForm();
                 }
