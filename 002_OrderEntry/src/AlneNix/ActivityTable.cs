@@ -54,7 +54,7 @@ namespace AlneNix {
         /// <summary>
         /// ExFld 
         /// </summary>
-        public void SetOrgData(string[] ExFld) {
+        public void SetOrgData(params string[] ExFld) {
             DataColumn clmN;
             foreach (DataColumn clm in Table.Columns) {
                 clmN = clm;

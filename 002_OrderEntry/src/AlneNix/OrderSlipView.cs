@@ -6,13 +6,13 @@ namespace AlneNix {
 	/// ViewSelect, and TableName and TableKind are set in the constructor.
 	/// </summary>
 	public class OrderSlipView : SelectView {
-		public FieldDef Division =new FieldDef();														//◆XJ05_AUTO 1 , 3236など
+		public FieldDef Kubu =new FieldDef();														//◆XJ05_AUTO 1 , 3236など
 		public FieldDef Code =new FieldDef();															//◆XJ01_PORDER 6 0, 品目番号
 		public FieldDef Name =new FieldDef();															//◆XJ07_BUMO 24 0, 部材名称
 		public FieldDef POrder =new FieldDef();															//◆XJ01_PORDER 11 0, 製造番号
-		public FieldDef PurchaseBranch =new FieldDef();													//◆XJ02_PEDA 0 0, 親枝番
-		public FieldDef BatchNo =new FieldDef();														//◆XJ03_KBAN 0 0, 子番
-		public FieldDef ItemCategory =new FieldDef();													//◆XJ04_BUN 0 0, 分割
+		public FieldDef PEda =new FieldDef();													//◆XJ02_PEDA 0 0, 親枝番
+		public FieldDef KBan =new FieldDef();														//◆XJ03_KBAN 0 0, 子番
+		public FieldDef Bun =new FieldDef();													//◆XJ04_BUN 0 0, 分割
 		public FieldDef NDate =new FieldDef();															//◆XJ18_N_DATE 9 0, 納品予定日
 		public FieldDef ODate =new FieldDef();															//◆XJ19_O_DATE 9 0, 納品予定日
 		public FieldDef FDate =new FieldDef();															//◆XJ28_F_DATE 9 0, 完了日
@@ -24,13 +24,13 @@ namespace AlneNix {
 		public FieldDef Vendor =new FieldDef();															//◆XJ07_BUMO 4 0, 発注先
 		public FieldDef BName =new FieldDef();															//◆XJ25_BNAME 12 0, 職場名称
 		public FieldDef DesName =new FieldDef();														//◆XJ26_DES_NAME 4 0, 仕入先(Ｖ)／外注加工先(Ａ)／他職場(Ｗ／Ｗ)／出庫先(ＯＫ)
-		public FieldDef EmaCode =new FieldDef();														//◆XJ12_EMA 0 0, 指示先(1=自工程, 2=自社, 3=外製, 4=直送外製, 5=他工程, 8=物売)
+		public FieldDef Ema =new FieldDef();														//◆XJ12_EMA 0 0, 指示先(1=自工程, 2=自社, 3=外製, 4=直送外製, 5=他工程, 8=物売)
 		public FieldDef MaxFDate =new FieldDef();														//◆XJ28_F_DATE 9 0, 最大完了日
 		public FieldDef AMaxFDate =new FieldDef();														//MaxFDate
-		public FieldDef Amount =new FieldDef();															//◆XJ15_KINGAKU 16 0, 金額
-		public FieldDef Volume =new FieldDef();															//◆XJ10_KVOL 10 0, 注残
-		public FieldDef ActualQtyTotal =new FieldDef();													//TJitu
-        public FieldDef ActualQty = new FieldDef();                                                     //Jitu
+		public FieldDef KinGaku =new FieldDef();															//◆XJ15_KINGAKU 16 0, 金額
+		public FieldDef KVol =new FieldDef();															//◆XJ10_KVOL 10 0, 注残
+		public FieldDef TJitu =new FieldDef();													//TJitu
+        public FieldDef Jitu = new FieldDef();                                                     //Jitu
 		public FieldDef Defo_N =new FieldDef();															//DefO_N
 		public FieldDef Defn_F =new FieldDef();															//DefN_F
 		public FieldDef Defn_Mf =new FieldDef();														//DefN_Mf
@@ -47,13 +47,13 @@ namespace AlneNix {
 		/// </summary>
 		public override void setFieldAll() {
 			base.setFieldAll();
-			Division.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
+			Kubu.SetField("kubu", TFieldKind.UnKind, TFieldType.Int, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);
 			Code.SetField(MessageTranslator.TransMsg(1739), TFieldKind.UnKind, TFieldType.String, IdSource.CodeLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目番号
 			Name.SetField(MessageTranslator.TransMsg(1740), TFieldKind.UnKind, TFieldType.String, IdSource.NameLen, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);							//品目名称
 			POrder.SetField(MessageTranslator.TransMsg(3226), TFieldKind.UnKind, TFieldType.String, IdSource.OrderLen, 0, false, null, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);					//製造番号
-			PurchaseBranch.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);									//親枝番
-			BatchNo.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);								//子番
-			ItemCategory.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);										//分割
+			PEda.SetField(MessageTranslator.TransMsg(2278), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);									//親枝番
+			KBan.SetField(MessageTranslator.TransMsg(31799), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);								//子番
+			Bun.SetField(MessageTranslator.TransMsg(3255), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);										//分割
 			NDate.SetField(MessageTranslator.TransMsg(3249), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);							//納品予定日
 			ODate.SetField(MessageTranslator.TransMsg(47205), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);						//納品予定日
 			FDate.SetField(MessageTranslator.TransMsg(8758), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);								//完了日
@@ -65,7 +65,7 @@ namespace AlneNix {
 			// DesName is the first 4 characters of the section's DESNAME, which is what the
 			// 'WORK', 'KOUT', 'SLIP', 'GAIC' and 'CONS' comparisons in ViewSelect match against.
 			DesName.SetField(MessageTranslator.TransMsg(47208), TFieldKind.StrBunr, TFieldType.String, 12, 0, false, "", TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 10, null, ImeMode.NoControl, "", "", "", "", null, null);					//仕入先(Ｖ)／外注加工先(Ａ)／他職場(Ｗ／Ｗ)／出庫先(ＯＫ)
-			EmaCode.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);									//指示先(1=自工程, 2=自社, 3=外製, 4=直送外製, 5=他工程, 8=物売)
+			Ema.SetField(MessageTranslator.TransMsg(3233), TFieldKind.UnKind, TFieldType.Int, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.Off, "", "", "", "", null, null);									//指示先(1=自工程, 2=自社, 3=外製, 4=直送外製, 5=他工程, 8=物売)
 			MaxFDate.SetField(MessageTranslator.TransMsg(47209), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);					//最大完了日
 			AMaxFDate.SetField(MessageTranslator.TransMsg(47210), TFieldKind.UnKind, TFieldType.String, 9, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpDate, 0, null, ImeMode.Off, "", "", "", "", null, null);					//最大完了日
 			// The amount is GAKU + VMTIME * RATE. While no actual row exists, GAKU uses the open
@@ -73,12 +73,12 @@ namespace AlneNix {
 			// DTIME. Once one exists, both come from the actual row. RATE, BName and DesName are
 			// read from the sav section (actual vendor) once FDATE is set, otherwise from sv (slip
 			// vendor).
-			Amount.SetField(MessageTranslator.TransMsg(47211), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);					//金額
-			Volume.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, null);									//注残
+			KinGaku.SetField(MessageTranslator.TransMsg(47211), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpGaku, 0, null, ImeMode.Off, "", "", "", "", null, null);					//金額
+			KVol.SetField(MessageTranslator.TransMsg(3227), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.Off, "", "", "", "", null, null);									//注残
             // TJitu and Jitu reuse the FloatVol master field definition instead of a fixed type
             // and length, so their precision follows that master.
-            ActualQtyTotal.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.NoControl, "", null, null, "", null, "");											//TJitu
-            ActualQty.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");											//Jitu
+            TJitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpVol, 0, null, ImeMode.NoControl, "", null, null, "", null, "");											//TJitu
+            Jitu.SetFieldFromField(Teigi.FieldMaster.FloatVol, MessageTranslator.TransMsg(12990), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, 0, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", null, null, "", null, "");											//Jitu
             // These are whole-day differences from SQL.DateSa, produced by the query and only read
             // here. DefO_N comes from NDATE against ODATE, DefN_F from AFDATE against NDATE, and
             // DefN_Mf from AMAXFDATE against NDATE.

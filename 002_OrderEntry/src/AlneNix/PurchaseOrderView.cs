@@ -122,7 +122,7 @@ namespace AlneNix
             A_GDate.SetFieldFromField(Teigi.SAct.GDate, MessageTranslator.TransMsg(32077), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.Misettei, TNotNull.Misettei, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, "", "", "", "", null, "");
             // Balance is a computed decimal field with NumKeta digits and no decimals. It defaults
             // to 0, is not null, and has IME off.
-            Balance.SetField(MessageTranslator.TransMsg(39329), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
+            Zan.SetField(MessageTranslator.TransMsg(39329), TFieldKind.UnKind, TFieldType.Decimal, IdSource.NumKeta, 0, false, 0, TRequired.NullNG, TNotNull.NullNG, "", "", TFieldTp.tpZaik, 0, null, ImeMode.Off);
             // SysNote reuses the FieldMaster.Note definition with its own caption, and it is read
             // from hk.SYSNOTE.
             SysNote.SetFieldFromField(Teigi.FieldMaster.Note, MessageTranslator.TransMsg(45037), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, null, TRequired.NullOK, TNotNull.NullOK, "", "", TFieldTp.tpNon, 0, null, ImeMode.NoControl, null, null, null, "", null, "");
@@ -217,7 +217,7 @@ namespace AlneNix
         public FieldDef A_DoRirekiOya = new FieldDef();
         public FieldDef A_DoRirekiKo = new FieldDef();
         public FieldDef A_GDate = new FieldDef();
-        public FieldDef Balance = new FieldDef();
+        public FieldDef Zan = new FieldDef();
         public FieldDef SysNote = new FieldDef();
 
         #endregion

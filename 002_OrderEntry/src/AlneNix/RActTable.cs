@@ -31,6 +31,24 @@ namespace AlneNix
             SetDefValInTeigi();
         }
 
+        /// <summary>
+        /// A copy on the same connection holding a copy of the loaded rows (and of the pending new
+        /// row in add mode) at the same position, so changing the copy leaves this one as it is.
+        /// </summary>
+        public RActTable Clone()
+        {
+            RActTable copy = new RActTable(DbControl, AutoCommit);
+            copy.Table = Table.Copy();
+            copy.NewAddRow = copy.Table.NewRow();
+            if (NewAddRow != null && NewAddRow.Table.Columns.Count == copy.Table.Columns.Count)
+            {
+                copy.NewAddRow.ItemArray = NewAddRow.ItemArray;
+            }
+            copy.AddMode = AddMode;
+            copy.CurrentIndex = CurrentIndex;
+            return copy;
+        }
+
         public bool Add(TRActRc rc)
         {
             if (Table.Columns.Count == 0)

@@ -115,7 +115,8 @@ namespace AlneNix
         private bool _UseManageConn;
 
         public string _ServiceWorkFolder; //20181109 Serviceが作業する枠、顧客データ格納先とか＋F426対応
-        private string def_ServiceWorkFolder = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Windows)) + MessageTranslator.TransMsg(44391);
+        // Where there is no Windows folder (Mono on Linux), the root of the current folder stands in, as GetHardDiskSerial does.
+        private string def_ServiceWorkFolder = Path.GetPathRoot(TextExtensions.isNull(Environment.GetFolderPath(Environment.SpecialFolder.Windows)) ? Environment.CurrentDirectory : Environment.GetFolderPath(Environment.SpecialFolder.Windows)) + MessageTranslator.TransMsg(44391);
 
         public string ServiceWorkFolder 
         {
