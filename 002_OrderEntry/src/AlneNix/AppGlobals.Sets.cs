@@ -216,9 +216,10 @@ namespace AlneNix
 
         /// <remarks>DB 接続種類の文字列（TDBConnType の順）</remarks>
         public static string[] TDBConnTypeStrs = new string[] { "MSSQL", "ORACLE", "ORACLE_ODP", "POSTGRESQL", "MDB", "DB2", "" };
-        public static string[] DBConnTypeStrsAry = new string[] { "MSSQL", "ORACLE", "ORACLE_ODP" };
-        public static string[] DBConnTypeMngeStrsAry = new string[] { "MSSQL", "ORACLE", "ORACLE_ODP" };
-        public static string[] DBAuthStrsAry = new string[] { "DBServerAuth", "WindowsAuth" };
+        /// <remarks>接続種類の選択肢（表示名 Key と値 Value）</remarks>
+        public static KeyValuePair<string, TDBConnType>[] DBConnTypeStrsAry = new KeyValuePair<string, TDBConnType>[] { new KeyValuePair<string, TDBConnType>("MSSQL", TDBConnType.MSSQLType), new KeyValuePair<string, TDBConnType>("ORACLE", TDBConnType.OracleType), new KeyValuePair<string, TDBConnType>("ORACLE_ODP", TDBConnType.OracleODPType) };
+        public static KeyValuePair<string, TDBConnType>[] DBConnTypeMngeStrsAry = new KeyValuePair<string, TDBConnType>[] { new KeyValuePair<string, TDBConnType>("MSSQL", TDBConnType.MSSQLType), new KeyValuePair<string, TDBConnType>("ORACLE", TDBConnType.OracleType), new KeyValuePair<string, TDBConnType>("ORACLE_ODP", TDBConnType.OracleODPType) };
+        public static KeyValuePair<string, TDBAuth>[] DBAuthStrsAry = new KeyValuePair<string, TDBAuth>[] { new KeyValuePair<string, TDBAuth>("DBServerAuth", TDBAuth.DBServerAuth), new KeyValuePair<string, TDBAuth>("WindowsAuth", TDBAuth.WindowsAuth) };
         public static DBType WideType = DBType.DBSQLServer;
         /// <remarks>小数桁数ごとの最小単位（これ未満はゼロとみなす）</remarks>
         public static decimal[] MinasiGosa = new decimal[] { 1m, 0.1m, 0.01m, 0.001m, 0.0001m, 0.00001m, 0.000001m, 0.0000001m, 0.00000001m, 0.000000001m, 0.0000000001m };

@@ -1067,6 +1067,19 @@ namespace AlneNix
         }
 
 
+        /// <summary>
+        /// The transaction table XTRNS (no table definition stands for it, so the name is the
+        /// constant as it is)
+        /// </summary>
+        static public string TranTbl
+        {
+            get
+            {
+                return _TrnsTbl;
+            }
+        }
+
+
         static public string DelvTbl
         {
             get

@@ -804,6 +804,14 @@ namespace AlneNix
       return TextExtensions.Substr(ymd, 0, 8);
     }
 
+    /// <summary>
+    /// The date ymd moved by d calendar days (see CalcYYMMDD), cut to yyyyMMdd.
+    /// </summary>
+    public string CutYMD8(string ymd, int d)
+    {
+      return CutYMD8(CalcYYMMDD(ymd, d));
+    }
+
     public string CutYYMMDD(string ymd)
     {
       return TextExtensions.Substr(SetYMD19S(ymd), 2, AppGlobals.YMDlen);

@@ -813,10 +813,24 @@ namespace AlneNix
             return list;
         }
 
+        /// <summary>
+        /// Kugiri で区切った要素を Ary の先頭から入れ、入れた数を返す。呼び出し側が用意した配列の大きさは変えない
+        /// （余りは null、入りきらない要素は捨てる）。Ary が null のときは要素数の配列を作る
+        /// </summary>
         public int SetElementOfArrayCutAtKugiri(string Str, string Kugiri, ref string[] Ary)
         {
-            Ary = GetListSQLCutAtKugiri(Str, Kugiri).ToArray();
-            return Ary.Length;
+            List<string> list = GetListSQLCutAtKugiri(Str, Kugiri);
+            if (Ary == null)
+            {
+                Ary = list.ToArray();
+                return Ary.Length;
+            }
+            int n = Math.Min(list.Count, Ary.Length);
+            for (int i = 0; i < Ary.Length; i++)
+            {
+                Ary[i] = i < n ? list[i] : null;
+            }
+            return n;
         }
 
         /// <summary>

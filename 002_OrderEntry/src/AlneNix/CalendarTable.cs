@@ -186,6 +186,7 @@ namespace AlneNix {
             TCaleRc Ret;//default
             Ret = new TCaleRc();
             Ret.WdayNum = new decimal[32];
+            Ret.WPwrNum = new int[8];
             Ret.CaleName = ad.GetStr("CALENAME", Org);
             Ret.CaleType = ad.GetInt("CALETYPE", Org);
             Ret.CaleNo = ad.GetInt("CALENO", Org);

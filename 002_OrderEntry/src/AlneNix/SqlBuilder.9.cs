@@ -831,7 +831,7 @@ identify1 + "="+ KZUBAN+" and "+ identify35  +")\r\n"+
 		#endregion
 				#region subフィールド
 		/// <summary>Err等を使いやすくしたクラス</summary>
-		public static AppUtilities Util = AppStartup.Ui;
+		public static AppUtilities Util { get { return AppStartup.Ui; } }
 		public static bool nnMadeXCont = false; //XMLからControlをつくったときのトップコントロール
 		public static bool nn_LogXCont = false; //XMLのタグが出ているlogか
 		public static string ssTableSubName="";  //一時テーブルのsub layer名か、アルファベットの一文字

@@ -17,6 +17,11 @@ namespace AlneNix
         public int CaleS;
         public int DayN;
         public decimal[] WdayNum;
+        /// <summary>
+        /// Power calendar number (CaleNo of the CALETYPE 3 row) per day-of-week key 1..7
+        /// (Sunday=1); element 0 is unused.
+        /// </summary>
+        public int[] WPwrNum;
         public decimal InputDate;
         public string InputUser;
 
@@ -33,6 +38,7 @@ namespace AlneNix
 			// Each Clear allocates a new 32-slot array, so a cleared record never shares WdayNum
 			// with another record.
 			WdayNum = new decimal[32];
+			WPwrNum = new int[8];
 			// Clear leaves InputUser unchanged.
 			InputDate = 0;
 		}
@@ -48,6 +54,7 @@ namespace AlneNix
 				// Cloning WdayNum keeps the copy independent. A plain struct copy would share the
 				// array, and an edit through either record would show in both.
 				copy.WdayNum = (decimal[])WdayNum.Clone();
+				if (WPwrNum != null) copy.WPwrNum = (int[])WPwrNum.Clone();
 				return copy;
 			}
 		}

@@ -307,7 +307,7 @@ namespace OrderEntry
 					string columnName = export.Grid.Columns[i].DataPropertyName;
 					TFieldTp fieldType = AppStartup.Teigi.GetField(export.Database.tName, columnName).Tp;
 
-					if (fieldType.In(TFieldTp.CALC))
+					if (fieldType.In(TFieldTp.tpNon))
 					{
 						AppStartup.Transactions.ReSetTpWhenCalcField(export.Database, ref fieldType, columnName);
 					}
@@ -360,7 +360,7 @@ namespace OrderEntry
 
 							foreach (TFld_Type placeholder in userSqlDef.OkikaeList)
 							{
-								if (placeholder.fType == TFld_Type.Type.Str)
+								if (placeholder.fType == AppGlobals.TFieldType.ftString)
 								{
 									value = SqlHelper.MojiIns(export.Database.GetStr(placeholder.Fld));
 								}
@@ -378,7 +378,7 @@ namespace OrderEntry
 								// is typed string or decimal from the placeholder type.
 								if (!export.Database.Table.Columns.Contains(key))
 								{
-									if (placeholder.fType == TFld_Type.Type.Str)
+									if (placeholder.fType == AppGlobals.TFieldType.ftString)
 									{
 										export.Database.Table.Columns.Add(key, typeof(string));
 									}

@@ -289,6 +289,27 @@ namespace OrderEntry
         }
 
         /// <summary>
+        /// カレンダーテーブルから指定日の月の指定タイプのレコードを取得する（最小のカレンダー番号）。
+        /// 見つからなければクリアしたレコード
+        /// </summary>
+        /// <param name="YMD8">yyyyMMdd</param>
+        /// <param name="CaleType">CALETYPE</param>
+        /// <returns></returns>
+        public TCaleRc GetCaleRowRc(string YMD8, int CaleType)
+        {
+            var In = new CalendarTable();
+            TCaleRc Rc = new TCaleRc();
+            Rc.Clear();
+            if (In.GetSQLParams("SELECT * FROM " + AppStartup.CaleTbl + " WHERE CALENAME={0} AND CALETYPE={1} ORDER BY CALENO",
+                YMD8.Substr(0, 6), CaleType))
+            {
+                Rc = In.All;
+            }
+            In.Free();
+            return Rc;
+        }
+
+        /// <summary>
         /// カレンダーテーブル必要レコード分をインサートする
         /// </summary>
         /// <param name="CaleRowRc"></param>
@@ -318,7 +339,7 @@ namespace OrderEntry
                     // the 1st, minus one. Key 1 gives the 1st and key 7 gives the 7th, so the
                     // seven days cover each weekday exactly once. Each type 3 row found for that
                     // date has its CaleNo stored in WPwrNum under the weekday key.
-                    wPowerCaleRc = GetCaleRowRc(AppStartup.Ui.CutYMD8(wCaleRowRc.CaleName + "1", PowerCale.Key - 1), 3);
+                    wPowerCaleRc = GetCaleRowRc(AppStartup.Ui.CutYMD8(wCaleRowRc.CaleName + "01", PowerCale.Key - 1), 3);
                     // The wCaleRowRc update writes into the same record instance passed in as
                     // CaleRowRc, because TCaleRc is assigned by reference here.
                     wCaleRowRc.WPwrNum[PowerCale.Key] = wPowerCaleRc.CaleNo;

@@ -445,7 +445,7 @@ namespace OrderEntry {
 		/// </summary>
 		private void x入庫数量修正(string kyoiku_Y4MMDD) {
 			StockEntity MyVb=new StockEntity();
-			ClosingStockRecord VOrd=new ClosingStockRecord();
+			ZoldTable VOrd=new ZoldTable();
 			Action<string,string,string,decimal> LogNegative=delegate(string Y4MMDD_,string Code,string Hokan,decimal Zaik) {
 				AppStartup.Err.Log(TransMsg(39517)+"\r\n"
 						+TransMsg(35905)+Y4MMDD_+TransMsg(118)+Code+TransMsg(11)+Hokan+TransMsg(39518)+Zaik.ToString());

@@ -197,7 +197,7 @@ namespace OrderEntry
             {
                 // Input mode works on MainDh. Modify, delete and MinusJitu work on SubDh,
                 // read-only, inside the main panel.
-                if (this.SelectedDMode == TDMode.Inpt)
+                if (this.SelectedDMode == TDMode.New)
                 {
                     this.ActiveDh = this.MainDh;
                     this.ActivePnl = this.PnlBaseMain;

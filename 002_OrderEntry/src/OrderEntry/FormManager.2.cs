@@ -496,7 +496,7 @@ namespace OrderEntry {
                             appHelper.MakeSetteiMsg("", AppStartup.Network.PP.DoRemakeHikiKoSeiban1, true, true) + "\r\n\r\n" +
                             MessageTranslator.TransMsg(45949) + "\r\n" + MessageTranslator.TransMsg(45948));
                         if (r == DialogButton.Yes) {
-                            var abj = new SlipProcessor(AppStartup.Network);
+                            var abj = new AlneNix.SlipProcessor(AppStartup.Network);
                             abj.MentHikiByPrtsCls(AllocationLine.MentHikiList);
                         } else if (r == DialogButton.No) {
                             e.Cancel = true;

@@ -51,7 +51,7 @@ namespace OrderEntry
                 SessionState.LastInputAKubu_AExpt = aKubu;
             }
 
-            if (SelectedDMode == TDMode.ProcTran)
+            if (SelectedDMode == TDMode.New)
             {
                 if (ModeSelector.Text != aKubu)
                 {
@@ -106,7 +106,7 @@ namespace OrderEntry
 
             ApplyReadOnlyRules();
             // Adding is only possible in processing mode while an export class is active.
-            BtnAdd00.Enabled = (SelectedDMode == TDMode.ProcTran) && ((InptMode == InptType.aexpt) | (InptMode == InptType.kexpt));
+            BtnAdd00.Enabled = (SelectedDMode == TDMode.New) && ((InptMode == InptType.aexpt) | (InptMode == InptType.kexpt));
         }
 
         public override void Each_Shown(object sender, EventArgs e)

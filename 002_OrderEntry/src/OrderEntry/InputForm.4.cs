@@ -148,7 +148,7 @@ namespace OrderEntry
             try
             {
 
-                if (this.SelectedDMode != AlneNix.TDMode.Add)
+                if (this.SelectedDMode != AlneNix.TDMode.New)
                 {
 
                     // The form is switched to add mode, because each generated record is added as
@@ -560,7 +560,7 @@ namespace OrderEntry
 
         public void MCAHokanEnter(object sender, System.EventArgs e)
         {
-            if (this.SelectedDMode == AlneNix.TDMode.Add 
+            if (this.SelectedDMode == AlneNix.TDMode.New 
                 || this.SelectedDMode == AlneNix.TDMode.Modi)
             {
                 // The storage list is filled only once per record, and GQFNewRecord clears it for

@@ -157,7 +157,7 @@ namespace OrderEntry {
                         if (TextExtensions.In(this.UserAccess.UAct_ItemData.KigenKubu, AppGlobals.KigenAutoCalcSet)) {
                             // Expiry is recalculated on add. On modify it is recalculated only
                             // when DoKigenFixedOnModi is off.
-                            if ((this.SelectedDMode == TDMode.Pls) || !this.SystemSettings.DoKigenFixedOnModi) {
+                            if ((this.SelectedDMode == TDMode.New) || !this.SystemSettings.DoKigenFixedOnModi) {
                                 this.MeiSubData.GDate = this.UiMessages.CalcYYMMDD(this.MeiSubData.FDate, this.UserAccess.UAct_ItemData.Kigen, "");
                             }
                         }
@@ -372,12 +372,12 @@ namespace OrderEntry {
                                 && TextExtensions.isNotNull(this.MeiSubData.FDate))
                                 && this.UserAccess.UAct_ItemData.FindCodeBumoH(this.MeiSubData.Code, this.MeiSubData.Bumo, false))
                                 && TextExtensions.In(this.UserAccess.UAct_ItemData.KigenKubu, AppGlobals.KigenAutoCalcSet))) {
-                    if ((this.SelectedDMode == TDMode.Pls) || !this.SystemSettings.DoKigenFixedOnModi) {
+                    if ((this.SelectedDMode == TDMode.New) || !this.SystemSettings.DoKigenFixedOnModi) {
                         this.MeiSubData.GDate = this.UiMessages.CalcYYMMDD(this.MeiSubData.FDate, this.UserAccess.UAct_ItemData.Kigen, "");
                     }
                 }
 
-                if ((this.SelectedDMode == TDMode.Pls) || ((this.SelectedDMode == TDMode.Modi) && this.SystemSettings.GetCRateForSAct)) {
+                if ((this.SelectedDMode == TDMode.New) || ((this.SelectedDMode == TDMode.Modi) && this.SystemSettings.GetCRateForSAct)) {
                     // The exchange rate is reloaded on a date change only when CRATE is not in
                     // FieldValueStore.FVList.
                     if (!FieldValueStore.FVList.ContainsKey("CRATE")) {
@@ -461,7 +461,7 @@ namespace OrderEntry {
                 // record.
                 if (TextExtensions.In(this, new Form[] { InputForm.Current }) && !UseRemoteAct) {
                     if (flag) {
-                        if ((this.SelectedDMode == TDMode.Pls)
+                        if ((this.SelectedDMode == TDMode.New)
                                     && (this.Context.NewRc.POrder == this.UiMessages.GetSetLastOrder(12, this.SystemSettings.MultiSetHandOrder))) {
                             AppGlobals.LastNumOrderSonota = this.dumLastOrder;
                             this.SystemSettings.LastNumOrderSonota = AppGlobals.LastNumOrderSonota;
@@ -504,7 +504,7 @@ namespace OrderEntry {
                         this.UiMessages.MsgF(Footer, (MessageTranslator.TransMsg(406) + aTourokuNo + (MessageTranslator.TransMsg(118) + this.Context.NewRc.Code)
                                         + (MessageTranslator.TransMsg(8752) + this.UiMessages.ConvS(this.Context.NewRc.Jitu, false))
                                         + (MessageTranslator.TransMsg(8753) + this.UiMessages.ConvS(this.Context.NewRc.Jitu0, false))));
-                        if (this.SelectedDMode == TDMode.Pls) {
+                        if (this.SelectedDMode == TDMode.New) {
                             BtnTouroku00.Text = MessageTranslator.TransMsg(35);
                         }
 
@@ -514,7 +514,7 @@ namespace OrderEntry {
                     }
                 }
 
-                if (flag && (this.SelectedDMode == TDMode.Pls)) {
+                if (flag && (this.SelectedDMode == TDMode.New)) {
                     this.LastInputFDate = this.Context.NewRc.FDate;
                 }
 

@@ -113,7 +113,7 @@ namespace OrderEntry
 
                     // Add mode. Any other TDMode (modify, designate or bulk) goes to the else
                     // branch.
-                    if (td2 == AlneNix.TDMode.Add)
+                    if (td2 == AlneNix.TDMode.New)
                     {
                         #region 追加
 

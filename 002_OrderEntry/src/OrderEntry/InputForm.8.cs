@@ -32,7 +32,7 @@ namespace OrderEntry
         {
           if (FName == "CODE" || FName == "VENDOR")
           {
-            if (SelectedDMode == TDMode.Normal && TextExtensions.In(InptMode, InptType.aexpt, InptType.kexpt))
+            if (SelectedDMode == TDMode.New && TextExtensions.In(InptMode, InptType.aexpt, InptType.kexpt))
             {
               if (FName == "VENDOR")
               {
@@ -547,7 +547,7 @@ namespace OrderEntry
     }
     public override void SetActiveDh()
     {
-      if (this.SelectedDMode == TDMode.Normal)
+      if (this.SelectedDMode == TDMode.New)
       {
         ActiveDh = MainDh;
         ActivePnl = this.PnlBaseMain;
@@ -575,7 +575,7 @@ namespace OrderEntry
     private string BuildMainFilter(DataHouseControl dh)
     {
       string Filtar = "";
-      if (SelectedDMode == TDMode.Normal)
+      if (SelectedDMode == TDMode.New)
       {
         string s1TJITUFilter = "";
         string HyoujiFilter = "";

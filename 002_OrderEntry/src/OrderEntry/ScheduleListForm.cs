@@ -443,7 +443,7 @@ namespace OrderEntry
                         {
                             // String fields are quoted before they are put into the per-row SQL.
                             // Other fields are inserted as they are.
-                            if (fld.fType == TFld_Type.FUNC.FTString)
+                            if (fld.fType == AppGlobals.TFieldType.ftString)
                                 TmpStr = TmpStr.Replace("[" + fld.Fld + "]", SqlHelper.QuoteValue(MailGrid.GetGridStr(fld.Fld, p, true)));
                             else
                                 TmpStr = TmpStr.Replace("[" + fld.Fld + "]", MailGrid.GetGridStr(fld.Fld, p, true));

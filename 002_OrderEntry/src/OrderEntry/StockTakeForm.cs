@@ -512,7 +512,7 @@ namespace OrderEntry
                     string fld = TmpDh.Grid.Columns[i].DataPropertyName;
                     AlneNix.TFieldTp Tp = AlneNix.AppStartup.Teigi.GetField(TmpDh.Database.tName, fld).Tp;
                     if (TextExtensions.In(Tp,
-                        AlneNix.TFieldTp.W
+                        AlneNix.TFieldTp.tpNon
                         ))
                     {
                         AlneNix.AppStartup.Transactions.ReSetTpWhenCalcField(TmpDh.Database, ref Tp, fld);
@@ -564,7 +564,7 @@ namespace OrderEntry
                             foreach (TFld_Type flds in userSQL.OkikaeList)
                             {
                                 string fldName = "";
-                                if (flds.fType == TFld_Type.FldType.fSec)
+                                if (flds.fType == AppGlobals.TFieldType.ftString)
                                 {
                                     fldName = SqlHelper.QuoteValue(TmpDh.Database.GetStr(flds.Fld));
                                 }
@@ -575,7 +575,7 @@ namespace OrderEntry
                                 exeSQL = exeSQL.Replace("[" + flds.Fld + "]", fldName);
                                 if (!TmpDh.Database.Table.Columns.Contains(colName))
                                 {
-                                    if (flds.fType == TFld_Type.FldType.fSec)
+                                    if (flds.fType == AppGlobals.TFieldType.ftString)
                                         TmpDh.Database.Table.Columns.Add(colName, typeof(string));
                                     else
                                         TmpDh.Database.Table.Columns.Add(colName, System.Type.GetType("System.Decimal"));
@@ -707,7 +707,7 @@ namespace OrderEntry
                     string fld = TmpDh.Grid.Columns[i].DataPropertyName;
                     AlneNix.TFieldTp Tp = AlneNix.AppStartup.Teigi.GetField(TmpDh.Database.tName, fld).Tp;
                     if (TextExtensions.In(Tp,
-                        AlneNix.TFieldTp.W
+                        AlneNix.TFieldTp.tpNon
                         ))
                     {
                         AlneNix.AppStartup.Transactions.ReSetTpWhenCalcField(TmpDh.Database, ref Tp, fld);
@@ -752,7 +752,7 @@ namespace OrderEntry
                             foreach (TFld_Type flds in userSQL.OkikaeList)
                             {
                                 string fldName = "";
-                                if (flds.fType == TFld_Type.FldType.fSec)
+                                if (flds.fType == AppGlobals.TFieldType.ftString)
                                 {
                                     fldName = SqlHelper.QuoteValue(TmpDh.Database.GetStr(flds.Fld));
                                 }
@@ -763,7 +763,7 @@ namespace OrderEntry
                                 exeSQL = exeSQL.Replace("[" + flds.Fld + "]", fldName);
                                 if (!TmpDh.Database.Table.Columns.Contains(colName))
                                 {
-                                    if (flds.fType == TFld_Type.FldType.fSec)
+                                    if (flds.fType == AppGlobals.TFieldType.ftString)
                                         TmpDh.Database.Table.Columns.Add(colName, typeof(string));
                                     else
                                         TmpDh.Database.Table.Columns.Add(colName, System.Type.GetType("System.Decimal"));
@@ -2245,7 +2245,7 @@ namespace OrderEntry
                     string fld = TmpDh.Grid.Columns[i].DataPropertyName;
                     AlneNix.TFieldTp Tp = AlneNix.AppStartup.Teigi.GetField(TmpDh.Database.tName, fld).Tp;
                     if (TextExtensions.In(Tp,
-                        AlneNix.TFieldTp.W
+                        AlneNix.TFieldTp.tpNon
                         ))
                     {
                         AlneNix.AppStartup.Transactions.ReSetTpWhenCalcField(TmpDh.Database, ref Tp, fld);
@@ -2316,7 +2316,7 @@ namespace OrderEntry
                             foreach (TFld_Type flds in userSQL.OkikaeList)
                             {
                                 string fldName = "";
-                                if (flds.fType == TFld_Type.FldType.fSec)
+                                if (flds.fType == AppGlobals.TFieldType.ftString)
                                 {
                                     fldName = SqlHelper.QuoteValue(CsvDb.GetStr(flds.Fld));
                                 }
@@ -2327,7 +2327,7 @@ namespace OrderEntry
                                 exeSQL = exeSQL.Replace("[" + flds.Fld + "]", fldName);
                                 if (!CsvDb.Table.Columns.Contains(colName))
                                 {
-                                    if (flds.fType == TFld_Type.FldType.fSec)
+                                    if (flds.fType == AppGlobals.TFieldType.ftString)
                                         CsvDb.Table.Columns.Add(colName, typeof(string));
                                     else
                                         CsvDb.Table.Columns.Add(colName, System.Type.GetType("System.Decimal"));

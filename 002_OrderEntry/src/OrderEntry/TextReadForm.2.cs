@@ -948,7 +948,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                                                 } else if (TextExtensions.In(tp, new[] { TFieldTp.tpDate, TFieldTp.tpDate19,
                                                     TFieldTp.tpSDate, TFieldTp.tpEDate, TFieldTp.tpNoChkDate})
                                                 ||
-(tp == TFieldTp.tpString && TextExtensions.Substr(fld, fld.Length - 4, 4) == "DATE" && TextExtensions.NotIn(fld, new string[] {
+(tp == TFieldTp.tpNon && TextExtensions.Substr(fld, fld.Length - 4, 4) == "DATE" && TextExtensions.NotIn(fld, new string[] {
     "APPROVEDATE","P_DATE","N_DATE","D_DATE","O_DATE","Y_DATE"})
     //固定日付は tpNoChkDate扱い
     && tableName != AlneNix.AppStartup.UserTbl //IUSERの日付フィールドは自由設定

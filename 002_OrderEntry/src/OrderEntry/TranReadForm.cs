@@ -1253,7 +1253,7 @@ namespace OrderEntry
                                                 // count as dates, apart from the listed exceptions
                                                 // whose contents are not plain dates.
                                                 if (TextExtensions.In(eFieldTp, TFieldTp.tpDate, TFieldTp.tpDate19, TFieldTp.tpSDate, TFieldTp.tpEDate, TFieldTp.tpNoChkDate)
-                                                    || (eFieldTp == TFieldTp.tpString
+                                                    || (eFieldTp == TFieldTp.tpNon
                                                         && TextExtensions.Substr(WkDC.ColumnName, WkDC.ColumnName.Length - 4, 4) == "DATE"
                                                         && TextExtensions.NotIn(WkDC.ColumnName, "APPROVEDATE", "P_DATE", "N_DATE", "D_DATE", "O_DATE", "Y_DATE"))) // *DATE項目というだけでは日付扱いできない項目があるので除外
                                                 {

@@ -204,9 +204,9 @@ public class LoadForm2 : OrderEntry.DataEntryForm
 	{
 		// A pending database error stops the registration. The message shows the error text, and
 		// confirming the dialog cancels the current edit; either way nothing is loaded.
-		if( ActiveDh.Db.Err_Have ) 
+		if( ActiveDh.Database.Err_Have ) 
 		{
-			if( UiMessages.MsgDlg( AlneNix.MessageTranslator.TransMsg( 30017 ) + "\r\n" + AlneNix.MessageTranslator.TransMsg( 30018 ) + ActiveDh.Db.Err_Naiyou ) ) { ActiveDh.On_nvCancel_Click( null, null ); }
+			if( UiMessages.MsgDlg( AlneNix.MessageTranslator.TransMsg( 30017 ) + "\r\n" + AlneNix.MessageTranslator.TransMsg( 30018 ) + ActiveDh.Database.Err_Naiyou ) ) { ActiveDh.On_nvCancel_Click( null, null ); }
 			return;
 		}
 		
