@@ -68,6 +68,7 @@ static class Functions
         F("tsql_log", a => Null(a[0]) ? DBNull.Value : (object)(a.Length > 1 ? Math.Log(Values.ToDouble(a[0]), Values.ToDouble(a[1])) : Math.Log(Values.ToDouble(a[0]))));
         F("tsql_add", a => Add(a[0], a[1]));
         F("serverproperty", a => Server.Property(Values.ToText(a[0])));
+        F("databasepropertyex", a => session.DatabaseProperty(Values.ToText(a[0]), Values.ToText(a[1])), false);
         F("typepart", a => TypePart(Values.ToText(a[0]), Values.ToText(a[1])));
         F("session_info", a => session.Info(Values.ToText(a[0])), false);
     }

@@ -276,4 +276,11 @@ partial class Session : ITranslationContext
         "database_id" => Db.Scalar("SELECT database_id FROM \"sys.databases\" WHERE name = @n", ("@n", Database)),
         _ => DBNull.Value
     };
+
+    /// <summary>DATABASEPROPERTYEX(name, property): what sys.databases holds for it; NULL for a database or property it does not know.</summary>
+    public object DatabaseProperty(string name, string property) => property.ToLowerInvariant() switch
+    {
+        "collation" => Db.Scalar("SELECT collation_name FROM \"sys.databases\" WHERE name = @n", ("@n", name)) ?? DBNull.Value,
+        _ => DBNull.Value
+    };
 }

@@ -362,7 +362,7 @@ static class Translator
             case "COUNT_BIG": return new SqlType("bigint");
             case "SCOPE_IDENTITY": return new SqlType("numeric", 0, 38, 0);
             case "NEWID": return new SqlType("uniqueidentifier");
-            case "SERVERPROPERTY": case "DB_NAME": case "SUSER_SNAME": case "USER_NAME": case "DATENAME": return new SqlType("nvarchar", 128);
+            case "SERVERPROPERTY": case "DATABASEPROPERTYEX": case "DB_NAME": case "SUSER_SNAME": case "USER_NAME": case "DATENAME": return new SqlType("nvarchar", 128);
         }
         return null;
     }

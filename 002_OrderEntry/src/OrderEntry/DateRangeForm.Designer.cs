@@ -16,6 +16,8 @@ namespace OrderEntry
         {
             this.components = new System.ComponentModel.Container();
             this.ContentPanel = new LockOverlay();
+            this.MainTabs = new System.Windows.Forms.TabControl();
+            this.DetailTab = new System.Windows.Forms.TabPage();
             this.StartDateBoxA = new MacroButton2();
             this.StartDateBoxB = new MacroButton2();
             this.StartDateBoxC = new MacroButton2();
@@ -26,7 +28,6 @@ namespace OrderEntry
             this.HeaderBox = new MacroButton2();
             this.InfoBoxD = new MacroButton2();
             this.InternalTouBox = new MacroButton2();
-            this.MainTabs = new System.Windows.Forms.TabControl();
             this.SummaryTab = new System.Windows.Forms.TabPage();
             this.MainRadioGroup = new RadioButtonGroup();
             this.SubRadioGroup = new RadioButtonGroup();
@@ -113,6 +114,7 @@ namespace OrderEntry
             this.ContextActionD = new MacroMenuItem();
             this.ContentPanel.SuspendLayout();
             this.MainTabs.SuspendLayout();
+            this.DetailTab.SuspendLayout();
             this.SummaryTab.SuspendLayout();
             this.SettingsTab.SuspendLayout();
             this.dPnlTogetu.SuspendLayout();
@@ -135,16 +137,6 @@ namespace OrderEntry
             this.ContentPanel._DPnlStyle = AlneNix.AppGlobals.DPnlStyle.NoBtn;
             this.ContentPanel._HeaderText = Caption;
             this.ContentPanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.ContentPanel.Controls.Add(this.StartDateBoxA);
-            this.ContentPanel.Controls.Add(this.StartDateBoxB);
-            this.ContentPanel.Controls.Add(this.StartDateBoxC);
-            this.ContentPanel.Controls.Add(this.StartDateBoxD);
-            this.ContentPanel.Controls.Add(this.StartDateBoxE);
-            this.ContentPanel.Controls.Add(this.ActionBoxA);
-            this.ContentPanel.Controls.Add(this.ActionBoxB);
-            this.ContentPanel.Controls.Add(this.HeaderBox);
-            this.ContentPanel.Controls.Add(this.InfoBoxD);
-            this.ContentPanel.Controls.Add(this.InternalTouBox);
             this.ContentPanel.Controls.Add(this.MainTabs);
             this.ContentPanel.Location = new System.Drawing.Point(0, 0);
             this.ContentPanel.MinimumSize = new System.Drawing.Size(100, 100);
@@ -153,9 +145,40 @@ namespace OrderEntry
             this.ContentPanel.TabIndex = 0;
             this.ContentPanel.Visible = false;
             // 
+            // MainTabs
+            // 
+            this.MainTabs.Controls.Add(this.DetailTab);
+            this.MainTabs.Controls.Add(this.SummaryTab);
+            this.MainTabs.Controls.Add(this.SettingsTab);
+            this.MainTabs.Location = new System.Drawing.Point(2, 30);
+            this.MainTabs.Name = "MainTabs";
+            this.MainTabs.SelectedIndex = 0;
+            this.MainTabs.Size = new System.Drawing.Size(634, 445);
+            this.MainTabs.TabIndex = 0;
+            this.MainTabs.SelectedIndexChanged += new System.EventHandler(this.SetButtonHints);
+            // 
+            // DetailTab
+            // 
+            this.DetailTab.Controls.Add(this.StartDateBoxA);
+            this.DetailTab.Controls.Add(this.StartDateBoxB);
+            this.DetailTab.Controls.Add(this.StartDateBoxC);
+            this.DetailTab.Controls.Add(this.StartDateBoxD);
+            this.DetailTab.Controls.Add(this.StartDateBoxE);
+            this.DetailTab.Controls.Add(this.ActionBoxA);
+            this.DetailTab.Controls.Add(this.ActionBoxB);
+            this.DetailTab.Controls.Add(this.HeaderBox);
+            this.DetailTab.Controls.Add(this.InfoBoxD);
+            this.DetailTab.Controls.Add(this.InternalTouBox);
+            this.DetailTab.Location = new System.Drawing.Point(4, 22);
+            this.DetailTab.Name = "DetailTab";
+            this.DetailTab.Padding = new System.Windows.Forms.Padding(3);
+            this.DetailTab.Size = new System.Drawing.Size(626, 419);
+            this.DetailTab.TabIndex = 0;
+            this.DetailTab.UseVisualStyleBackColor = true;
+            // 
             // StartDateBoxA
             // 
-            this.StartDateBoxA.Location = new System.Drawing.Point(20, 40);
+            this.StartDateBoxA.Location = new System.Drawing.Point(20, 20);
             this.StartDateBoxA.Name = "StartDateBoxA";
             this.StartDateBoxA.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxA.TabIndex = 0;
@@ -165,7 +188,7 @@ namespace OrderEntry
             // 
             // StartDateBoxB
             // 
-            this.StartDateBoxB.Location = new System.Drawing.Point(20, 70);
+            this.StartDateBoxB.Location = new System.Drawing.Point(20, 50);
             this.StartDateBoxB.Name = "StartDateBoxB";
             this.StartDateBoxB.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxB.TabIndex = 1;
@@ -175,7 +198,7 @@ namespace OrderEntry
             // 
             // StartDateBoxC
             // 
-            this.StartDateBoxC.Location = new System.Drawing.Point(20, 100);
+            this.StartDateBoxC.Location = new System.Drawing.Point(20, 80);
             this.StartDateBoxC.Name = "StartDateBoxC";
             this.StartDateBoxC.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxC.TabIndex = 2;
@@ -185,7 +208,7 @@ namespace OrderEntry
             // 
             // StartDateBoxD
             // 
-            this.StartDateBoxD.Location = new System.Drawing.Point(20, 130);
+            this.StartDateBoxD.Location = new System.Drawing.Point(20, 110);
             this.StartDateBoxD.Name = "StartDateBoxD";
             this.StartDateBoxD.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxD.TabIndex = 3;
@@ -195,7 +218,7 @@ namespace OrderEntry
             // 
             // StartDateBoxE
             // 
-            this.StartDateBoxE.Location = new System.Drawing.Point(20, 160);
+            this.StartDateBoxE.Location = new System.Drawing.Point(20, 140);
             this.StartDateBoxE.Name = "StartDateBoxE";
             this.StartDateBoxE.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxE.TabIndex = 4;
@@ -205,7 +228,7 @@ namespace OrderEntry
             // 
             // ActionBoxA
             // 
-            this.ActionBoxA.Location = new System.Drawing.Point(230, 40);
+            this.ActionBoxA.Location = new System.Drawing.Point(230, 20);
             this.ActionBoxA.Name = "ActionBoxA";
             this.ActionBoxA.Size = new System.Drawing.Size(150, 23);
             this.ActionBoxA.TabIndex = 5;
@@ -215,7 +238,7 @@ namespace OrderEntry
             // 
             // ActionBoxB
             // 
-            this.ActionBoxB.Location = new System.Drawing.Point(230, 70);
+            this.ActionBoxB.Location = new System.Drawing.Point(230, 50);
             this.ActionBoxB.Name = "ActionBoxB";
             this.ActionBoxB.Size = new System.Drawing.Size(150, 23);
             this.ActionBoxB.TabIndex = 6;
@@ -225,7 +248,7 @@ namespace OrderEntry
             // 
             // HeaderBox
             // 
-            this.HeaderBox.Location = new System.Drawing.Point(230, 100);
+            this.HeaderBox.Location = new System.Drawing.Point(230, 80);
             this.HeaderBox.Name = "HeaderBox";
             this.HeaderBox.Size = new System.Drawing.Size(150, 23);
             this.HeaderBox.TabIndex = 7;
@@ -235,7 +258,7 @@ namespace OrderEntry
             // 
             // InfoBoxD
             // 
-            this.InfoBoxD.Location = new System.Drawing.Point(230, 130);
+            this.InfoBoxD.Location = new System.Drawing.Point(230, 110);
             this.InfoBoxD.Name = "InfoBoxD";
             this.InfoBoxD.Size = new System.Drawing.Size(150, 23);
             this.InfoBoxD.TabIndex = 8;
@@ -245,23 +268,13 @@ namespace OrderEntry
             // 
             // InternalTouBox
             // 
-            this.InternalTouBox.Location = new System.Drawing.Point(230, 160);
+            this.InternalTouBox.Location = new System.Drawing.Point(230, 140);
             this.InternalTouBox.Name = "InternalTouBox";
             this.InternalTouBox.Size = new System.Drawing.Size(150, 23);
             this.InternalTouBox.TabIndex = 9;
             this.InternalTouBox.Text = "";
             this.InternalTouBox.UseVisualStyleBackColor = true;
             this.InternalTouBox.Click += new System.EventHandler(this.OpenDeleteLogPanel);
-            // 
-            // MainTabs
-            // 
-            this.MainTabs.Controls.Add(this.SummaryTab);
-            this.MainTabs.Controls.Add(this.SettingsTab);
-            this.MainTabs.Location = new System.Drawing.Point(20, 200);
-            this.MainTabs.Name = "MainTabs";
-            this.MainTabs.SelectedIndex = 0;
-            this.MainTabs.Size = new System.Drawing.Size(600, 260);
-            this.MainTabs.TabIndex = 10;
             // 
             // SummaryTab
             // 
@@ -273,8 +286,8 @@ namespace OrderEntry
             this.SummaryTab.Location = new System.Drawing.Point(4, 22);
             this.SummaryTab.Name = "SummaryTab";
             this.SummaryTab.Padding = new System.Windows.Forms.Padding(3);
-            this.SummaryTab.Size = new System.Drawing.Size(592, 234);
-            this.SummaryTab.TabIndex = 0;
+            this.SummaryTab.Size = new System.Drawing.Size(626, 419);
+            this.SummaryTab.TabIndex = 1;
             this.SummaryTab.UseVisualStyleBackColor = true;
             // 
             // MainRadioGroup
@@ -341,8 +354,8 @@ namespace OrderEntry
             this.SettingsTab.Location = new System.Drawing.Point(4, 22);
             this.SettingsTab.Name = "SettingsTab";
             this.SettingsTab.Padding = new System.Windows.Forms.Padding(3);
-            this.SettingsTab.Size = new System.Drawing.Size(592, 234);
-            this.SettingsTab.TabIndex = 1;
+            this.SettingsTab.Size = new System.Drawing.Size(626, 419);
+            this.SettingsTab.TabIndex = 2;
             this.SettingsTab.UseVisualStyleBackColor = true;
             // 
             // TimeRadioGroup
@@ -1209,11 +1222,12 @@ namespace OrderEntry
             this.Name = "DateRangeForm";
             this.Text = Caption;
             this.Load += new System.EventHandler(this.BindControls);
-            this.Shown += new System.EventHandler(this.SetButtonHints);
             this.ContentPanel.ResumeLayout(false);
             this.ContentPanel.PerformLayout();
             this.MainTabs.ResumeLayout(false);
             this.MainTabs.PerformLayout();
+            this.DetailTab.ResumeLayout(false);
+            this.DetailTab.PerformLayout();
             this.SummaryTab.ResumeLayout(false);
             this.SummaryTab.PerformLayout();
             this.SettingsTab.ResumeLayout(false);
