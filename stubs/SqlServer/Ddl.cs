@@ -16,7 +16,10 @@ partial class Session
                     int asAt = Translator.TopLevelIndex(st, x => x.Is("AS"), start: next);
                     if (asAt < 0) throw Untranslated(st);
                     var columns = st.GetRange(next, asAt - next);
-                    Run($"CREATE VIEW {Q(name)} {Lexer.Render(columns)} AS {Sql(st.Skip(asAt + 1).ToList())}");
+                    var body = st.Skip(asAt + 1).ToList();
+                    // AS (SELECT ...): SQL Server takes the query in parentheses, SQLite only without them
+                    while (body.Count > 2 && body[0].Is("(") && Translator.MatchParen(body, 0) == body.Count - 1) body = body.GetRange(1, body.Count - 2);
+                    Run($"CREATE VIEW {Q(name)} {Lexer.Render(columns)} AS {Sql(body)}");
                     Db.Run("INSERT OR REPLACE INTO __ss_tables VALUES (@t, @s)", ("@t", name), ("@s", schema));
                     return;
                 }

@@ -93,6 +93,9 @@ partial class Session
                 }
                 break;
             case "SELECT": case "WITH": Select(st, w, done); return;
+            case "(":   // (SELECT ...): a query in parentheses runs as the query
+                if (Translator.MatchParen(st, 0) == st.Count - 1 && st.Count > 2) { Execute(st.GetRange(1, st.Count - 2), w, done); return; }
+                break;
             case "INSERT": case "UPDATE": case "DELETE": Dml(st, w, done); return;
         }
         throw Untranslated(st);

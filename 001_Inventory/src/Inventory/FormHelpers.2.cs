@@ -72,6 +72,8 @@ namespace Inventory
             }
             else
             {
+                // Undocked first, as the Anchor below implies, so the bounds set here are kept.
+                cnt.Dock = DockStyle.None;
                 cnt.Location = new System.Drawing.Point(_Left + Mawari, _top + Mawari);
                 int _width = parent.ClientSize.Width - _Right - _Left - Mawari * 2;
                 cnt.Size = new System.Drawing.Size(_width, parent.ClientSize.Height - _top - _BottomHeight - Mawari * 2);

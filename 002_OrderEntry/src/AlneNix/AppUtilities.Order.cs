@@ -93,12 +93,12 @@ namespace AlneNix
 
         #region 文字列の位置
         /// <summary>
-        /// StartPos からの SearchStr の位置（無ければ -1）
+        /// StartPos からの SearchStr の位置（無ければ -1）。StartPos が負なら先頭から（SQLExceptSubQueryPos は -1 から探す）
         /// </summary>
         private int PosFromStartPos(string SearchStr, string Str, int StartPos)
         {
-            if (TextExtensions.isNull(Str) || TextExtensions.isNull(SearchStr) || StartPos < 0 || StartPos >= Str.Length) return -1;
-            return Str.IndexOf(SearchStr, StartPos, StringComparison.Ordinal);
+            if (TextExtensions.isNull(Str) || TextExtensions.isNull(SearchStr) || StartPos >= Str.Length) return -1;
+            return Str.IndexOf(SearchStr, Math.Max(0, StartPos), StringComparison.Ordinal);
         }
 
         /// <summary>

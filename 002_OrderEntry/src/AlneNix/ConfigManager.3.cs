@@ -1355,7 +1355,8 @@ namespace AlneNix
             LNykTblHokanNissuu = new ConfigItem(fc.envMentLog, "LNykTblHokanNissuu", "", 0, AppGlobals.AttribType.pub);
             LSkyTblHokanNissuu = new ConfigItem(fc.envMentLog, "LSkyTblHokanNissuu", "", 0, AppGlobals.AttribType.pub);
             LTblDelDate = new ConfigItem(fc.envMentLog, "LTblDelDate", "", "", AppGlobals.AttribType.pub);
-            MaxLID = new ConfigItem(fc.envDousa, "MaxLID", "", "", AppGlobals.AttribType.pub);
+            // LID of the current rows in the log views (TxTable.MakeLogViewSQL): a number above every logged LID
+            MaxLID = new ConfigItem(fc.envDousa, "MaxLID", "", "2147483647", AppGlobals.AttribType.pub);
             WriteJrnlToEditor = new ConfigItem(fc.envDousa, "WriteJrnlToEditor", "", false, AppGlobals.AttribType.pub);
             JrnlPrintDirectory = new ConfigItem(fc.envDousa, "JrnlPrintDirectory", "", "", AppGlobals.AttribType.pub);
             WriteZaikMin = new ConfigItem(fc.envDousa, "WriteZaikMin", "", false, AppGlobals.AttribType.pub);

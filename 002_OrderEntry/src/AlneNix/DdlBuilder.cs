@@ -26,7 +26,8 @@ namespace AlneNix
                 this.dbInfo = value;
             }
         }
-        private AppUtilities sqlSearch = AppStartup.Ui;
+        // Read on use: the four stores of AppStartup build their DdlBuilder before AppStartup.Ui is set.
+        private AppUtilities sqlSearch => AppStartup.Ui;
 
         public DdlBuilder.QueryAnalyzer Query = new DdlBuilder.QueryAnalyzer();
 

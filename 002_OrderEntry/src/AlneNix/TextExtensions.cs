@@ -1279,10 +1279,10 @@ namespace AlneNix
         /// <summary>空白（半角・全角）</summary>
         public static string[] SPList = new string[] { " ", "　" };
         /// <summary>
-        /// This value is taken once when the class is first used, so the AppStartup.Ui it reads
-        /// must already be set by then.
+        /// AppStartup.Ui, read on each use (a runtime may run this class's initialiser while
+        /// AppStartup's own is still under way).
         /// </summary>
-        private static AppUtilities util = AppStartup.Ui;
+        private static AppUtilities util { get { return AppStartup.Ui; } }
         //日本語検索
         private static Regex hiraganaRegex = new Regex(@"\b\p{IsHiragana}+\b");
         private static Regex katakanaRegex = new Regex(@"\p{IsKatakana}");

@@ -183,16 +183,15 @@ namespace AlneNix
             int xw, yw;
             int Cx = 0, Cy = 0;
 
-            // Cx and Cy are always set to 0, so both centring formulas reduce to minus half the
-            // size.
-            Action SetCx_Cy = () => { Cx = 0; Cy = 0; };
+            // Cx and Cy are the size of the primary screen's working area, so both formulas centre
+            // the control on it.
+            Action SetCx_Cy = () => { Cx = Screen.PrimaryScreen.WorkingArea.Width; Cy = Screen.PrimaryScreen.WorkingArea.Height; };
 
             string txtOrg = txt;
             if (TextExtensions.isNull(txt))
             {
                 SetCx_Cy();
-                // For a 401×300 control this builds "-200,-150,400,300": the negative position is
-                // ignored below, and only width 400 and height 300 are applied.
+                // With no text the control is centred on the screen at its own size.
                 int w = cnt.Width-1;
                 int h = cnt.Height;
                 int x = (Cx - w) / 2;

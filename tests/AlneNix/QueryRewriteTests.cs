@@ -1,0 +1,40 @@
+using AlneNix;
+using Xunit;
+
+namespace Suite.Tests.AlneNix
+{
+    // SQL Server has no "update/delete <table> <alias>" form: the query analyzer rewrites the
+    // statements that the slip and receivable screens send (SlipProcessor, ReceivableSlipForm,
+    // DenpBatchProcessor) into the "update <alias> ... from <table> <alias>" form.
+    public class QueryRewriteTests
+    {
+        private static DdlBuilder.QueryAnalyzer SqlServerQuery()
+        {
+            SqlBuilder db = new SqlBuilder("TQ");
+            db.DBConnType = TDBConnType.MSSQLType;
+            db.Info.DBConnType = TDBConnType.MSSQLType;
+            db.SQL.Info = db.Info;
+            return db.SQL.Query;
+        }
+
+        [Fact]
+        public void Update_with_an_alias_becomes_update_from()
+        {
+            Assert.Equal("update ss set PSUMI='Z' from XSLIP ss where ss.KBAN=0",
+                SqlServerQuery().ReSetUpdateBetu("update XSLIP ss set PSUMI='Z' where ss.KBAN=0"));
+        }
+
+        [Fact]
+        public void Update_without_an_alias_stays_as_it_is()
+        {
+            Assert.Equal("update XSLIP set PSUMI='Z'", SqlServerQuery().ReSetUpdateBetu("update XSLIP set PSUMI='Z'"));
+        }
+
+        [Fact]
+        public void Delete_with_an_alias_names_the_alias_before_from()
+        {
+            Assert.Equal("delete d from XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)",
+                SqlServerQuery().ReMakeDeleteStr("delete From XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)"));
+        }
+    }
+}
