@@ -28,17 +28,15 @@ class Database : IDisposable
             Directory.CreateDirectory(Settings.DataDir);
             bool isNew = !File.Exists(FileOf(name));
             Conn = Open(FileOf(name));
-            Exec(Conn, CatalogDdl);
-            if (!name.Equals("master", StringComparison.OrdinalIgnoreCase))
-            {
-                Exec(Conn, $"ATTACH DATABASE '{FileOf("master").Replace("'", "''")}' AS __master");
-                Exec(Conn, MasterDdl.Replace("main.", "__master."));
-            }
-            else Exec(Conn, MasterDdl);
+            // A login writes only what is not there yet: a write would wait on another session's open transaction.
+            if (!Has("SELECT 1 FROM main.sqlite_master WHERE name = '__ss_schemas'")) Exec(Conn, CatalogDdl);
             var master = name.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master";
-            Exec(Conn, $"INSERT OR IGNORE INTO {master}.databases(name, database_id, compatibility_level, collation_name, create_date) " +
-                       $"VALUES ('master', 1, {Server.CompatibilityLevel}, '{Server.CollationName}', getdate())");
-            if (isNew || name != "master")
+            if (master != "main") Exec(Conn, $"ATTACH DATABASE '{FileOf("master").Replace("'", "''")}' AS __master");
+            if (!Has($"SELECT 1 FROM {master}.sqlite_master WHERE name = 'databases'")) Exec(Conn, MasterDdl.Replace("main.", master + "."));
+            if (!Has($"SELECT 1 FROM {master}.databases WHERE name = 'master'"))
+                Exec(Conn, $"INSERT OR IGNORE INTO {master}.databases(name, database_id, compatibility_level, collation_name, create_date) " +
+                           $"VALUES ('master', 1, {Server.CompatibilityLevel}, '{Server.CollationName}', getdate())");
+            if (!Has($"SELECT 1 FROM {master}.databases WHERE name = '{name.Replace("'", "''")}'"))
                 Exec(Conn, $"INSERT OR IGNORE INTO {master}.databases(name, database_id, compatibility_level, collation_name, create_date) " +
                            $"SELECT '{name.Replace("'", "''")}', (SELECT max(database_id) FROM {master}.databases) + 1, {Server.CompatibilityLevel}, '{Server.CollationName}', getdate()");
             if (isNew) Console.WriteLine($"[sqlserver] created database {name} in {FileOf(name)}");
@@ -46,6 +44,8 @@ class Database : IDisposable
         Functions.Register(Conn, session);
         Exec(Conn, CatalogViews.Replace("{db}", name.Replace("'", "''")).Replace("{master}", name.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master"));
     }
+
+    bool Has(string sql) => Scalar(sql) != null;
 
     SqliteConnection Open(string file)
     {

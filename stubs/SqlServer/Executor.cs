@@ -148,7 +148,7 @@ partial class Session
             case "FMTONLY": fmtOnly = value == "ON"; return;
             case "NO_BROWSETABLE": browseMode = value == "ON"; return;
             case "LOCK_TIMEOUT":
-                long ms = long.Parse(st[2].Is("-") ? "-" + st[3].Text : st[2].Text, CultureInfo.InvariantCulture);
+                long ms = LockTimeout = long.Parse(st[2].Is("-") ? "-" + st[3].Text : st[2].Text, CultureInfo.InvariantCulture);
                 SqlServerStandIn.Database.Exec(Db.Conn, $"PRAGMA busy_timeout = {(ms < 0 ? int.MaxValue : ms)}"); return;
             case "ROWCOUNT": if (st[2].Text == "0") return; break;
             case "IMPLICIT_TRANSACTIONS": if (value == "OFF") return; break;

@@ -23,6 +23,7 @@ partial class Session : ITranslationContext
     int isolation = 2;                      // 1 read uncommitted .. 5 snapshot, as sys.dm_exec_sessions shows it
     bool noCount, fmtOnly, browseMode;
     public long LastRowCount { get; private set; }
+    public long LockTimeout { get; private set; } = -1;
     readonly Dictionary<string, object> variables = new();
     readonly Dictionary<string, string> attached = new(StringComparer.OrdinalIgnoreCase);
 
@@ -232,7 +233,8 @@ partial class Session : ITranslationContext
     {
         if (TranCount == 0)
         {
-            Db.Run("BEGIN IMMEDIATE");
+            // Deferred, as SQL Server's snapshot and read-committed transactions: reading takes no lock, the first write takes the writer's.
+            Db.Run("BEGIN");
             transactionId = Interlocked.Increment(ref lastTransaction);
             w.EnvChangeBytes(8, BitConverter.GetBytes(transactionId), Array.Empty<byte>());
         }

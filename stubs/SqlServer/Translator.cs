@@ -9,6 +9,7 @@ interface ITranslationContext
     int Spid { get; }
     int TranCount { get; }
     long LastRowCount { get; }
+    long LockTimeout { get; }
     bool IsSchema(string name);
     /// <summary>Makes another database reachable (ATTACH) and returns the SQLite schema name for it.</summary>
     string Attach(string database);
@@ -181,6 +182,7 @@ static class Translator
                     case "@@SPID": r.Add(new Tok(K.Number, ctx.Spid.ToString())); continue;
                     case "@@TRANCOUNT": r.Add(new Tok(K.Number, ctx.TranCount.ToString())); continue;
                     case "@@ROWCOUNT": r.Add(new Tok(K.Number, ctx.LastRowCount.ToString())); continue;
+                    case "@@LOCK_TIMEOUT": r.Add(new Tok(K.Number, ctx.LockTimeout.ToString())); continue;
                     case "@@IDENTITY": r.AddRange(Lexer.Tokenize("last_insert_rowid()")); continue;
                     case "@@ERROR": r.Add(new Tok(K.Number, "0")); continue;
                     case "@@SERVERNAME": r.Add(Str(Environment.MachineName)); continue;
@@ -348,7 +350,7 @@ static class Translator
         if (f.Is("CURRENT_TIMESTAMP") && e.Count == 1) return new SqlType("datetime");
         if (f.Is("@@VERSION") && e.Count == 1) return new SqlType("nvarchar", 300);
         if (f.Is("@@IDENTITY") && e.Count == 1) return new SqlType("numeric", 0, 38, 0);
-        if (f.IsAny("@@SPID", "@@TRANCOUNT", "@@ROWCOUNT", "@@ERROR") && e.Count == 1) return new SqlType(f.Is("@@SPID") ? "smallint" : "int");
+        if (f.IsAny("@@SPID", "@@TRANCOUNT", "@@ROWCOUNT", "@@ERROR", "@@LOCK_TIMEOUT") && e.Count == 1) return new SqlType(f.Is("@@SPID") ? "smallint" : "int");
         if (!whole) return null;
         var args = e.GetRange(2, e.Count - 3);
         switch (f.Upper)

@@ -704,7 +704,8 @@ namespace AlneNix
 				if (cnt is TextBox)
 				{
 					float tmpFloat;
-					var lines = ((TextBox) cnt).Lines;
+					// Split as TextBox.Lines does: Mono's Lines throws once word wrap parts a CR from its LF.
+					var lines = cnt.Text.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 					foreach (var S in lines)
 					{
 						// A new Graphics object is created for each line and never disposed. max

@@ -46,8 +46,9 @@ namespace AlneNix
             LineWidthOfGnt = new ConfigItem(fc.envHyouji, "LineWidthOfGnt", "", 0, AppGlobals.AttribType.prv);
             ViewStyle = new ConfigItem(fc.envHyouji, "ViewStyle", "", 0, AppGlobals.AttribType.prv);
             DefaultFormSize = new ConfigItem(fc.envHyouji, "DefaultFormSize", "", 0, AppGlobals.AttribType.prv);
-            ButtonHeight = new ConfigItem(fc.envHyouji, "ButtonHeight", "", 0, AppGlobals.AttribType.prv);
-            ButtonWidth = new ConfigItem(fc.envHyouji, "ButtonWidth", "", 0, AppGlobals.AttribType.prv);
+            // Menu button size before the user sets one: the designer size of MenuButton.Btn (170 x 23).
+            ButtonHeight = new ConfigItem(fc.envHyouji, "ButtonHeight", "", 23, AppGlobals.AttribType.prv);
+            ButtonWidth = new ConfigItem(fc.envHyouji, "ButtonWidth", "", 170, AppGlobals.AttribType.prv);
             EditHeight = new ConfigItem(fc.envHyouji, "EditHeight", "", 0, AppGlobals.AttribType.prv);
             EditWidth = new ConfigItem(fc.envHyouji, "EditWidth", "", 0, AppGlobals.AttribType.prv);
             EditBxLeft = new ConfigItem(fc.envHyouji, "EditBxLeft", "", 0, AppGlobals.AttribType.prv);

@@ -86,8 +86,9 @@ namespace AlneNix {
         HintTextBox.Text = str;
         HintTextBox.Multiline = true;
         // Height is the preferred height times the line count, e.g. 3 lines at 12px gives 36px.
-        if (HintTextBox.Lines.Length != 0) {
-          HintTextBox.Height = HintTextBox.PreferredHeight * (HintTextBox.Lines.Length);
+        // The lines are split from Text as TextBox.Lines does: Mono's Lines throws once word wrap parts a CR from its LF.
+        if (HintTextBox.Text.Length != 0) {
+          HintTextBox.Height = HintTextBox.PreferredHeight * (HintTextBox.Text.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None).Length);
         }
         HintTextBox.Top = 0;
         // An empty hint is hidden and the edit box moves to the top of the panel.

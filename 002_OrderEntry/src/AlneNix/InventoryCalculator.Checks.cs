@@ -76,12 +76,13 @@ namespace AlneNix
 
         /// <summary>
         /// The largest ID now in the table, from the ID column that IDTbls names for it (0 for an
-        /// empty table or one without an ID column).
+        /// empty table, one without an ID column, or one not created, such as the Mikan kinds that
+        /// the DB tool builds only in develop mode).
         /// </summary>
         public int RestMaxID_fromTbl(string Tbl)
         {
             string idField;
-            if (!IDTbls.TryGetValue(Tbl, out idField)) return 0;
+            if (!IDTbls.TryGetValue(Tbl, out idField) || !AppStartup.Teigi.GetTable(Tbl).IsCreated) return 0;
             return GetInt("select max(" + idField + ") from " + Tbl);
         }
     }

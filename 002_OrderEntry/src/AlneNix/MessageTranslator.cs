@@ -126,30 +126,18 @@ namespace AlneNix
 	        try
 	        {
 	            Dictionary<int, string> dct = new Dictionary<int, string>();
-	            using (System.Data.Common.DbCommand cmd = db.OOPdce.CreateCommand())
+	            System.Data.Common.DbDataAdapter adp;
+	            System.Data.Common.DbCommandBuilder bld;
+	            System.Data.DataTable tbl = null;
+	            // The store opens and closes its connection around the fill, as for every other read.
+	            db.GetDataTableParams(out adp, out bld, false, ref tbl, "select LNG,DID,TXTVAL from " + AppStartup.DictTbl + " where LNG={0} or LNG={1} order by LNG", code, code + "U");
+	            // LNG順なので、"U"付きの行が後から上書きする
+	            foreach (System.Data.DataRow row in tbl.Rows)
 	            {
-	                string p = db.DBConnType == TDBConnType.MSSQLType ? "@" : ":";
-	                cmd.Transaction = db.DBTran;
-	                cmd.CommandText = "select LNG,DID,TXTVAL from " + AppStartup.DictTbl + " where LNG=" + p + "LNG or LNG=" + p + "LNGU order by LNG";
-	                System.Data.Common.DbParameter prm = cmd.CreateParameter();
-	                prm.ParameterName = p + "LNG";
-	                prm.Value = code;
-	                cmd.Parameters.Add(prm);
-	                prm = cmd.CreateParameter();
-	                prm.ParameterName = p + "LNGU";
-	                prm.Value = code + "U";
-	                cmd.Parameters.Add(prm);
-	                using (System.Data.Common.DbDataReader rd = cmd.ExecuteReader())
+	                string txt = row.IsNull(2) ? "" : row[2].ToString();
+	                if (txt != "")
 	                {
-	                    // LNG順なので、"U"付きの行が後から上書きする
-	                    while (rd.Read())
-	                    {
-	                        string txt = rd.IsDBNull(2) ? "" : rd.GetValue(2).ToString();
-	                        if (txt != "")
-	                        {
-	                            dct[Convert.ToInt32(rd.GetValue(1))] = txt.Replace("\\r\\n", "\r\n");
-	                        }
-	                    }
+	                    dct[Convert.ToInt32(row[1])] = txt.Replace("\\r\\n", "\r\n");
 	                }
 	            }
 	            TransMessages = dct;

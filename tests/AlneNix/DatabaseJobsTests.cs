@@ -1,0 +1,98 @@
+using System.IO;
+using AlneNix;
+using Suite.Tests.Support;
+using Xunit;
+
+namespace Suite.Tests.AlneNix
+{
+    // What the programs do first on a new database, as they join it: the DB tool opens the stores
+    // (quiet mode 4 of the service tool) and creates the system tables from the table classes,
+    // then a program starts with mode 0 and finds the database ready.
+    public sealed class NewDatabase : System.IDisposable
+    {
+        public readonly SqlServerStandIn Server = new SqlServerStandIn();
+        public readonly string ConfigPath;
+
+        public NewDatabase()
+        {
+            ConfigPath = Path.Combine(Server.Folder, "Tx41.cfg");
+            AppStartup.Config.Load(ConfigPath, null);
+            AppStartup.Config.DataConn.Server = "localhost," + Server.Port;
+            AppStartup.Config.Save();
+            new AppStartup(4, ConfigPath);
+            foreach (string table in new[] { "XCONT", "XMNGE", "XDICT" })
+            {
+                if (AppStartup.Teigi.GetTable(table).IsCreated) AppStartup.Teigi.GetTable(table).Drop();
+                AppStartup.Teigi.GetTable(table).Create();
+            }
+            new AppStartup(0, ConfigPath);
+        }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+
+    [CollectionDefinition("database")]
+    public class DatabaseCollection : ICollectionFixture<NewDatabase> { }
+
+    [Collection("database")]
+    public class DatabaseJobsTests
+    {
+        private readonly NewDatabase database;
+
+        public DatabaseJobsTests(NewDatabase database)
+        {
+            this.database = database;
+        }
+
+        [Fact]
+        public void A_program_starting_after_the_DB_tool_made_the_system_tables_finds_them_ready()
+        {
+            Assert.True(AppStartup.IsLoaded);
+            Assert.True(AppStartup.Network.IsReady);
+            Assert.True(AppStartup.Teigi.Cont.UserID.IsCreated);
+        }
+
+        [Fact]
+        public void TransMsg_gives_the_XDICT_text_and_the_users_own_row_wins()
+        {
+            DictionaryDataAccess dict = new DictionaryDataAccess(AppStartup.LedgerDb);
+            TDictRc rc = new TDictRc();
+            rc.Lng = "JPN"; rc.DID = 7001; rc.TxtVal = "base"; rc.Chng = "";
+            Assert.True(dict.Insert(rc));
+            rc.Lng = "JPNU"; rc.TxtVal = "user";
+            Assert.True(dict.Insert(rc));
+            rc.Lng = "JPN"; rc.DID = 7002; rc.TxtVal = "two";
+            Assert.True(dict.Insert(rc));
+
+            MessageTranslator.SetLang("English");
+            MessageTranslator.SetLang("Japanese");
+
+            Assert.Equal("user", MessageTranslator.TransMsg(7001));
+            Assert.Equal("two", MessageTranslator.TransMsg(7002));
+            Assert.Equal("#7003", MessageTranslator.TransMsg(7003));
+        }
+
+        [Fact]
+        public void A_setting_written_to_XCONT_reads_back()
+        {
+            Assert.True(AppStartup.ClientDb.SetTxt("ALL", "TESTSEC", "TESTENT", "hello", AppGlobals.AttribType.pub));
+            Assert.Equal("hello", AppStartup.ClientDb.GetTxt("TESTSEC", "TESTENT", "", AppGlobals.AttribType.pub));
+        }
+
+        [Fact]
+        public void A_row_written_inside_a_transaction_is_gone_after_rollback()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            Assert.True(db.BeginTrans("TEST"));
+            TDictRc rc = new TDictRc();
+            rc.Lng = "ENG"; rc.DID = 7100; rc.TxtVal = "rolled back"; rc.Chng = "";
+            Assert.True(new DictionaryDataAccess(db).Insert(rc));
+            Assert.Equal(1, db.GetIntParams("select count(*) from " + AppStartup.DictTbl + " where DID={0}", 7100));
+            db.RBTrans("TEST");
+            Assert.Equal(0, db.GetIntParams("select count(*) from " + AppStartup.DictTbl + " where DID={0}", 7100));
+        }
+    }
+}
