@@ -107,7 +107,7 @@ static class Lexer
         switch (t.Upper)
         {
             case "SELECT":
-                if (first.Is("WITH") && prev.Is(")")) return false;
+                if (prev.Is(")") && InCommonTableExpressions(cur)) return false;
                 if (first.IsAny("INSERT", "WITH") && !cur.Skip(1).Any(x => x.Is("SELECT") || x.Is("VALUES"))) return false;
                 return true;
             case "SET":
@@ -122,6 +122,20 @@ static class Lexer
             case "GO": return true;
             default: return true;
         }
+    }
+
+    /// <summary>WITH a AS (...), b AS (...) at the outer level (first, or after CREATE VIEW v AS) not yet followed by its SELECT.</summary>
+    static bool InCommonTableExpressions(List<Tok> cur)
+    {
+        int depth = 0; bool open = false;
+        for (int i = 0; i < cur.Count; i++)
+        {
+            var x = cur[i];
+            if (x.Is("(")) depth++; else if (x.Is(")")) depth--;
+            else if (depth == 0 && x.Is("WITH") && i + 1 < cur.Count && !cur[i + 1].Is("(")) open = true;   // not the table hint WITH (...)
+            else if (depth == 0 && x.Is("SELECT")) open = false;
+        }
+        return open;
     }
 
     public static string Render(IEnumerable<Tok> tokens) => string.Join(" ", tokens.Select(t => t.Render()));

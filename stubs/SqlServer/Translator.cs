@@ -25,7 +25,41 @@ static class Translator
         t = Functions(t, ctx);
         t = Top(t);
         t = StringPlus(t);
+        t = SetOperands(t);
+        t = Quantified(t);
         return t;
+    }
+
+    /// <summary>x &lt;&gt; ALL (subquery) is x NOT IN (subquery), x = ANY|SOME (subquery) is x IN (subquery), NULLs alike;
+    /// SQLite has neither quantifier, and the other comparisons with one are not translated.</summary>
+    static List<Tok> Quantified(List<Tok> t)
+    {
+        var r = new List<Tok>(t);
+        for (int i = 1; i + 1 < r.Count; i++)
+        {
+            if (!r[i].IsAny("ALL", "ANY", "SOME") || !r[i + 1].Is("(") || r[i - 1].Kind != K.Op || r[i - 1].Is("(") || r[i - 1].Is(",")) continue;
+            if (r[i].Is("ALL") && r[i - 1].IsAny("<>", "!=")) { r[i - 1] = W("NOT"); r[i] = W("IN"); }
+            else if (!r[i].Is("ALL") && r[i - 1].Is("=")) { r.RemoveAt(i - 1); r[i - 1] = W("IN"); }
+            else throw new TdsError(50000, "The SQL Server stand-in does not translate " + r[i - 1].Text + " " + r[i].Text + ": " + Lexer.Original(t));
+        }
+        return r;
+    }
+
+    /// <summary>(SELECT ...) UNION (SELECT ...): SQLite takes no parentheses around the parts of a compound query,
+    /// so each part in parentheses becomes SELECT * FROM (part), which keeps its columns, its order and its limit.</summary>
+    static List<Tok> SetOperands(List<Tok> t)
+    {
+        var r = new List<Tok>(t);
+        static bool SetOp(Tok x) => x.IsAny("UNION", "EXCEPT", "INTERSECT");
+        for (int i = 0; i < r.Count; i++)
+        {
+            if (!r[i].Is("(") || i + 1 >= r.Count || !r[i + 1].IsAny("SELECT", "(")) continue;
+            int close = MatchParen(r, i);
+            bool before = i > 0 && (SetOp(r[i - 1]) || r[i - 1].Is("ALL") && i > 1 && r[i - 2].Is("UNION"));
+            bool after = close + 1 < r.Count && SetOp(r[close + 1]) && (i == 0 || r[i - 1].IsAny("(", "AS"));
+            if (before || after) r.InsertRange(i, new[] { W("SELECT"), Op("*"), W("FROM") });
+        }
+        return r;
     }
 
     public static int MatchParen(List<Tok> t, int open)

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using AlneNix;
 using Suite.Tests.Support;
 using Xunit;
@@ -80,6 +82,23 @@ namespace Suite.Tests.AlneNix
         {
             Assert.True(AppStartup.ClientDb.SetTxt("ALL", "TESTSEC", "TESTENT", "hello", AppGlobals.AttribType.pub));
             Assert.Equal("hello", AppStartup.ClientDb.GetTxt("TESTSEC", "TESTENT", "", AppGlobals.AttribType.pub));
+        }
+
+        // The DB tool's rebuild (ExecuteTableChanges): every table of the definitions, then every
+        // view over them, for the kinds a normal run lists.
+        [Fact]
+        public void The_DB_tools_rebuild_creates_every_table_and_then_every_view()
+        {
+            AppStartup.Teigi.InitTables(true);
+            List<TxTable> tables = AppStartup.Teigi.Tables.Where(t => !t.TableKind.ToString().StartsWith("Mikan")).ToList();
+            foreach (bool views in new[] { false, true })
+            {
+                foreach (TxTable table in tables.Where(t => TextExtensions.In(t.TableType, TTableType.View, TTableType.TempView) == views))
+                {
+                    if (!table.IsCreated) table.Create();
+                }
+            }
+            Assert.Empty(tables.Where(t => !t.IsCreated).Select(t => t.SchemaTable));
         }
 
         [Fact]

@@ -1583,7 +1583,7 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// Only Table and View get check constraints. TempTable and TempView are skipped.
+        /// Only Table gets check constraints: Alter Table cannot add one to a view. TempTable and TempView are skipped.
         /// </summary>
         public void AddCheckConstraintS()
         {
@@ -1596,7 +1596,7 @@ namespace AlneNix
 
                 case TTableType.View:
                     {
-                        break;
+                        return;
                     }
 
                 default:
@@ -1665,7 +1665,7 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// Returns false for types other than Table and View. Otherwise it tries every index even
+        /// Returns false for types other than Table: a view, not schema bound, takes no index. Otherwise it tries every index even
         /// after a failure, and returns false if any one of them failed. Indexs is empty unless
         /// setIndexList has run.
         /// </summary>
@@ -1676,8 +1676,6 @@ namespace AlneNix
             switch (TableType)
             {
                 case TTableType.Table:
-
-                case TTableType.View:
 
                     {
                         break;
