@@ -101,6 +101,25 @@ namespace Suite.Tests.AlneNix
             Assert.Empty(tables.Where(t => !t.IsCreated).Select(t => t.SchemaTable));
         }
 
+        // A data-entry screen's required fields (DataHouseControl): the definitions for ALL first,
+        // then the user's own, which may take a field back out.
+        [Fact]
+        public void A_screens_required_fields_come_from_XEFLD_with_the_users_rows_last()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            if (!AppStartup.Teigi.GetTable(AppStartup.EfldTbl).IsCreated) AppStartup.Teigi.GetTable(AppStartup.EfldTbl).Create();
+            string lang = MessageTranslator.ReadLanguage.ToUpper();
+            string me = AppGlobals.MyUserID ?? "";
+            foreach (string[] row in new[] { new[] { "ALL", "A", "1" }, new[] { "ALL", "B", "1" }, new[] { me, "B", "0" }, new[] { me, "C", "1" } })
+            {
+                db.ExeSQL("insert into " + AppStartup.EfldTbl + " (USERID,FORM,DATANUM,LANG,FIELD,REQUIRED) values ("
+                    + db.MojiIns(row[0]) + ",'TESTFORM',1," + db.MojiIns(lang) + "," + db.MojiIns(row[1]) + "," + row[2] + ")");
+            }
+            List<string> required = new List<string> { "D" };
+            AppStartup.Ui.GetFieldRequiredOfEfld(ref required, "TestForm");
+            Assert.Equal(new[] { "D", "A", "C" }, required);
+        }
+
         [Fact]
         public void A_row_written_inside_a_transaction_is_gone_after_rollback()
         {

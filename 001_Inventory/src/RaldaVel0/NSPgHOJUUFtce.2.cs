@@ -557,7 +557,7 @@ namespace RaldaVel0
                 userRec.Entry = record.Entry;
                 userRec.CKey = "NONE";
                 // The user's TEXTVAL is stored encrypted.
-                userRec.TextVal = StringUtility.EncryptString(record.TextVal, "ENCRYPTION_KEY_PLACEHOLDER");
+                userRec.TextVal = StringUtility.EncryptString(record.TextVal, "PASSWORD_KEY_PLACEHOLDER");
                 userRec.StrVal = record.StrVal;
                 userRec.IntVal = record.IntVal;
                 // ロール

@@ -244,19 +244,11 @@ namespace AlneNix
             DataTable dt = new DataTable();
             SqlBuilder db = LicenseManager.ClientManager == null ? null : LicenseManager.ClientManager.LicenseDb;
             if (db == null || db.OOPdce == null || !db.HasConnected) return dt;
-            using (DbCommand cmd = db.OOPdce.CreateCommand())
-            {
-                string p = db.DBConnType == TDBConnType.MSSQLType ? "@" : ":";
-                cmd.Transaction = db.DBTran;
-                cmd.CommandText = "select TEXTVAL from " + AppStartup.MngeTbl + " where USERID=" + p + "USERID and SECTION=" + p + "SECTION"
-                    + (InUse ? " and STRVAL is not null" : "");
-                AddParam(cmd, p + "USERID", "ALL");
-                AddParam(cmd, p + "SECTION", LicenseManager.ToEncrypt(LicenseManager.cSe_Client));
-                using (DbDataReader rd = cmd.ExecuteReader())
-                {
-                    dt.Load(rd);
-                }
-            }
+            DbDataAdapter adp;
+            DbCommandBuilder bld;
+            // The store opens and closes its connection around the fill, as for every other read.
+            db.GetDataTableParams(out adp, out bld, false, ref dt, "select TEXTVAL from " + AppStartup.MngeTbl + " where USERID={0} and SECTION={1}"
+                + (InUse ? " and STRVAL is not null" : ""), "ALL", LicenseManager.ToEncrypt(LicenseManager.cSe_Client));
             return dt;
         }
 
@@ -309,23 +301,13 @@ namespace AlneNix
         {
             if (List == null) List = new List<string>();
             if (Db == null || Db.OOPdce == null || !Db.HasConnected) return;
-            DataTable dt = new DataTable();
-            using (DbCommand cmd = Db.OOPdce.CreateCommand())
-            {
-                string p = Db.DBConnType == TDBConnType.MSSQLType ? "@" : ":";
-                cmd.Transaction = Db.DBTran;
-                cmd.CommandText = "select USERID,FIELD,REQUIRED from " + AppStartup.EfldTbl
-                    + " where FORM=" + p + "FORM and DATANUM=" + p + "DATANUM and LANG=" + p + "LANG and (USERID=" + p + "ALLUSER or USERID=" + p + "USERID)";
-                AddParam(cmd, p + "FORM", Form.ToUpper());
-                AddParam(cmd, p + "DATANUM", DataNum);
-                AddParam(cmd, p + "LANG", MessageTranslator.ReadLanguage.ToUpper());
-                AddParam(cmd, p + "ALLUSER", "ALL");
-                AddParam(cmd, p + "USERID", AppGlobals.MyUserID ?? "");
-                using (DbDataReader rd = cmd.ExecuteReader())
-                {
-                    dt.Load(rd);
-                }
-            }
+            DataTable dt = null;
+            DbDataAdapter adp;
+            DbCommandBuilder bld;
+            // The store opens and closes its connection around the fill, as for every other read.
+            Db.GetDataTableParams(out adp, out bld, false, ref dt, "select USERID,FIELD,REQUIRED from " + AppStartup.EfldTbl
+                + " where FORM={0} and DATANUM={1} and LANG={2} and (USERID={3} or USERID={4})",
+                Form.ToUpper(), DataNum, MessageTranslator.ReadLanguage.ToUpper(), "ALL", AppGlobals.MyUserID ?? "");
             foreach (DataRow r in dt.Rows.Cast<DataRow>().OrderBy(r => ConvS(r["USERID"]) == "ALL" ? 0 : 1))
             {
                 string fld = ConvS(r["FIELD"]);
@@ -333,14 +315,6 @@ namespace AlneNix
                 if (req == 1 && !List.Contains(fld)) List.Add(fld);
                 else if (req == 0) List.Remove(fld);
             }
-        }
-
-        private static void AddParam(DbCommand cmd, string Name, object Value)
-        {
-            DbParameter prm = cmd.CreateParameter();
-            prm.ParameterName = Name;
-            prm.Value = Value;
-            cmd.Parameters.Add(prm);
         }
         #endregion
 

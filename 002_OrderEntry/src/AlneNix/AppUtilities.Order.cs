@@ -30,7 +30,7 @@ namespace AlneNix
             if (TextExtensions.isNull(tbl) || TextExtensions.isNull(eda)) return 0;
             string sql = "select max(" + eda + ") from " + tbl + " where " + OrdKindToOrderField(OrdKind) + "={0}"
                 + (TextExtensions.isNull(AddWhere) ? "" : " and " + AddWhere);
-            return ConvI(ParamScalar(Db, sql, TargetOrder)) + 1;
+            return Db.GetIntParams(sql, TargetOrder) + 1;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace AlneNix
                 + (TextExtensions.isNull(eda) ? "" : " and " + eda + "={1}")
                 + (TextExtensions.isNull(bun) ? "" : " and " + bun + "={2}")
                 + (CheckKBan == -999 ? "" : " and KBAN={3}");
-            if (ConvI(ParamScalar(Db, sql, CheckOrder, CheckEda, CheckBun, CheckKBan)) > 0)
+            if (Db.GetIntParams(sql, CheckOrder, CheckEda, CheckBun, CheckKBan) > 0)
             {
                 GotOrder = CheckOrder;
                 return true;
@@ -66,29 +66,6 @@ namespace AlneNix
             return false;
         }
 
-        /// <summary>
-        /// sql の {0},{1}... を引数のパラメータにして、最初の値を返す
-        /// </summary>
-        private static object ParamScalar(SqlBuilder db, string sql, params object[] Vals)
-        {
-            using (DbCommand cmd = db.OOPdce.CreateCommand())
-            {
-                string p = db.DBConnType == TDBConnType.MSSQLType ? "@" : ":";
-                string[] names = new string[Vals.Length];
-                for (int i = 0; i < Vals.Length; i++)
-                {
-                    names[i] = p + "P" + i.ToString();
-                    if (sql.Contains("{" + i.ToString() + "}"))
-                    {
-                        AddParam(cmd, names[i], Vals[i]);
-                    }
-                }
-                cmd.Transaction = db.DBTran;
-                cmd.CommandText = string.Format(sql, names);
-                object v = cmd.ExecuteScalar();
-                return v is DBNull ? null : v;
-            }
-        }
         #endregion
 
         #region 文字列の位置

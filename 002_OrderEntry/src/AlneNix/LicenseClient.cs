@@ -64,7 +64,7 @@ namespace AlneNix
             {
                 if (pp != "" || !AppStartup.Network.PermitBlankPassword)
                 {
-                    pp = StringUtility.DecryptString(pp, "<PASSWORD_KEY>"); // 平文に変える
+                    pp = StringUtility.DecryptString(pp, "PASSWORD_KEY_PLACEHOLDER"); // 平文に変える
                     if (upperCase)
                     {
                         pp = pp.ToUpper();

@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlneNix;
+using RaldaVel0;
+using Suite.Tests.AlneNix;
+using Xunit;
+
+namespace Suite.Tests.DbTool
+{
+    // The DB tool's one window, joined from five class names, opened as Main runs it: the
+    // constructor builds the designer's controls, Load connects through the config file and
+    // Shown picks the default table list.
+    [Collection("database")]
+    public class DbToolWindowTests : System.IDisposable
+    {
+        private readonly NewDatabase database;
+        private readonly FormWatch watch = new FormWatch();
+        private NSPgHOJUUFtce window;
+
+        public DbToolWindowTests(NewDatabase database)
+        {
+            this.database = database;
+        }
+
+        // Load reads "<folder of the current config>\Tx41.Cfg"; Windows finds the client's
+        // Tx41.cfg under that name, Mono needs the name as written.
+        private NSPgHOJUUFtce Open()
+        {
+            File.Copy(database.ConfigPath, Path.Combine(database.Server.Folder, "Tx41.Cfg"), true);
+            window = new NSPgHOJUUFtce();
+            window.Show();
+            Application.DoEvents();
+            Assert.Empty(watch.Shown);
+            return window;
+        }
+
+        public void Dispose()
+        {
+            window?.Dispose();
+            watch.Dispose();
+            new AppStartup(0, database.ConfigPath);
+        }
+
+        // The designer wires most buttons; Load wires the rebuild button.
+        [Fact]
+        public void The_opened_window_has_the_designers_controls_and_its_buttons_wired_to_their_jobs()
+        {
+            NSPgHOJUUFtce tool = Open();
+            Assert.NotEmpty(tool.TabContDB.TabPages);
+            Assert.Contains("InitializeForm", FormWatch.Handlers(tool, "Load"));
+            Assert.Equal(new[] { "OnRefreshTablesClick" }, FormWatch.Handlers(FormWatch.Field<ToolStripItem>(tool, "CreateSaveButton"), "Click"));
+            Assert.Equal(new[] { "OnCreateTablesClick" }, FormWatch.Handlers(FormWatch.Field<ToolStripItem>(tool, "FieldToolButton2"), "Click"));
+            Assert.Equal(new[] { "ApplyDataConnection" }, FormWatch.Handlers(FormWatch.Field<ToolStripItem>(tool, "DbConnSaveButton"), "Click"));
+            Assert.Equal(new[] { "OnDropTablesClick" }, FormWatch.Handlers(FormWatch.Field<ToolStripItem>(tool, "FieldToolButton4"), "Click"));
+        }
+
+        // Rebuilding drops and recreates a table, so the list the window opens with must pick
+        // the tables the database lacks and leave every existing one out.
+        [Fact]
+        public void The_table_list_opens_with_exactly_the_missing_tables_selected()
+        {
+            List<TxTable> masters = AppStartup.Teigi.Tables.Where(t => t.TableKind == TTableKind.Master && t.TableType == TTableType.Table).Take(2).ToList();
+            TxTable missing = masters[0], existing = masters[1];
+            if (missing.IsCreated) missing.Drop();
+            if (!existing.IsCreated) existing.Create();
+
+            NSPgHOJUUFtce tool = Open();
+            List<NSPgHOJUUFtce.TableCheckItem> list = FormWatch.Field<List<NSPgHOJUUFtce.TableCheckItem>>(tool, "FieldItemList");
+
+            Assert.Contains(list, i => i.Name == missing.SchemaTable && i.Check);
+            Assert.Contains(list, i => i.Name == existing.SchemaTable && i.IsExist);
+            Assert.All(list, i => Assert.NotEqual(i.IsExist, i.Check));
+        }
+
+        [Fact]
+        public void The_SQL_box_runs_its_script_and_shows_the_answer()
+        {
+            NSPgHOJUUFtce tool = Open();
+            FormWatch.Field<Control>(tool, "MngScriptBox").Text = "select 6*7";
+            FormWatch.Field<ToolStripItem>(tool, "CheckTablesButton").PerformClick();
+            Assert.Equal("42", FormWatch.Field<Control>(tool, "MngOutputBox").Text);
+            Assert.Empty(watch.Shown);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using Suite.Tests.AlneNix;
+using Suite.Tests.DbTool;
+using TxServiceTool40;
+using Xunit;
+
+namespace Suite.Tests.Service
+{
+    // The settings tool's window as Main creates it. Its Load asks shell32 whether the user is an
+    // administrator, which Mono can't answer (the error goes to a message box), so these tests
+    // leave Load out.
+    [Collection("database")]
+    public class ServiceToolTests
+    {
+        private readonly NewDatabase database;
+
+        public ServiceToolTests(NewDatabase database)
+        {
+            this.database = database;
+        }
+
+        [Fact]
+        public void Choosing_the_Cfg_tab_shows_the_connection_of_the_config_file()
+        {
+            string iam = AppGlobals.Iam;
+            using (FormWatch watch = new FormWatch())
+            using (ServiceSettingForm tool = new ServiceSettingForm())
+            {
+                try
+                {
+                    TabControl tabs = FormWatch.Field<TabControl>(tool, "TabMain");
+                    // The tab control reports a change only once it has a window, as when shown.
+                    _ = tabs.Handle;
+                    tabs.SelectedTab = FormWatch.Field<TabPage>(tool, "TabCfg");
+
+                    Assert.Empty(watch.Shown);
+                    Assert.Equal("localhost," + database.Server.Port, FormWatch.Field<Control>(tool, "txtServer").Text);
+                    Assert.Equal(AppGlobals.FF.DataConn.Database, FormWatch.Field<Control>(tool, "txtDatabase").Text);
+                    Assert.True(FormWatch.Field<Control>(tool, "txtDatabase").Enabled);
+                }
+                finally
+                {
+                    AppGlobals.Iam = iam;
+                }
+            }
+        }
+
+        // Creating the system tables (BtnCreateTable, behind a confirmation) seeds an ADMIN user,
+        // role and group where no admin role exists yet.
+        [Fact]
+        public void EnsureAdminUser_adds_the_admin_user_role_and_group_once()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            db.ExeSQL("delete from " + AppStartup.MngeTbl + " where USERID='ADMIN' or (SECTION='USERS' and ENTRY='ADMIN')");
+            string iam = AppGlobals.Iam;
+            using (ServiceSettingForm tool = new ServiceSettingForm())
+            {
+                MethodInfo ensure = typeof(ServiceSettingForm).GetMethod("EnsureAdminUser", BindingFlags.NonPublic | BindingFlags.Instance);
+                ensure.Invoke(tool, null);
+                ensure.Invoke(tool, null);
+            }
+            AppGlobals.Iam = iam;
+
+            string count = "select count(*) from " + AppStartup.MngeTbl + " where USERID={0} and SECTION={1} and ENTRY={2}";
+            Assert.Equal(1, db.GetIntParams(count, "ALL", "USERS", "ADMIN"));
+            Assert.Equal(1, db.GetIntParams(count, "ADMIN", "ROLES", "MYROLENAME"));
+            Assert.Equal(1, db.GetIntParams(count, "ADMIN", "GROUPS", "MYGROUPID"));
+        }
+    }
+}
