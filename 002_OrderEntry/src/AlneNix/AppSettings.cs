@@ -262,8 +262,8 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// Sets every item back to its default value without reading the store; the next
-        /// ResetSetAll makes them read it again.
+        /// Puts every item back to its default: the cached value is dropped, so the next read takes
+        /// the stored value where there is one and DefVal otherwise.
         /// </summary>
         public void SetTSetVal_to_def()
         {
@@ -271,7 +271,7 @@ namespace AlneNix
             {
                 foreach (ConfigItem item in group.Items)
                 {
-                    item.Value = item.DefVal;
+                    item.Value = null;
                 }
             }
         }
