@@ -19,6 +19,61 @@ class Database : IDisposable
 
     public static bool Exists(string name) => name.Equals("master", StringComparison.OrdinalIgnoreCase) || File.Exists(FileOf(name));
 
+    // Connections that a session gave back, by database: opening one costs SQLite a read of the whole schema, so a login
+    // or a pooled client's reset takes one of these instead.
+    static readonly Dictionary<string, Stack<Database>> idle = new(StringComparer.OrdinalIgnoreCase);
+
+    /// <summary>A connection to the database: one given back earlier (bound to this session), else a new one.</summary>
+    public static Database Open(string name, Session session)
+    {
+        lock (idle)
+            if (idle.TryGetValue(name, out var stack) && stack.Count > 0)
+            {
+                var db = stack.Pop();
+                Functions.Register(db.Conn, session);
+                return db;
+            }
+        return new Database(name, session);
+    }
+
+    /// <summary>Gives the connection back for the next session, without this session's temp tables and attached databases.</summary>
+    public void Release()
+    {
+        try
+        {
+            Clean();
+            lock (idle)
+            {
+                if (!idle.TryGetValue(Name, out var stack)) idle[Name] = stack = new Stack<Database>();
+                if (stack.Count < 16) { stack.Push(this); return; }
+            }
+        }
+        catch (SqliteException) { }
+        Dispose();
+    }
+
+    /// <summary>Drops the temp tables and detaches the databases a session added (sp_reset_connection keeps the rest).</summary>
+    public void Clean()
+    {
+        var drop = new List<string>();
+        using (var cmd = Conn.CreateCommand())
+        {
+            cmd.CommandText = "SELECT 'DROP TABLE temp.\"' || replace(name, '\"', '\"\"') || '\"' FROM temp.sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%' " +
+                              "UNION ALL SELECT 'DETACH DATABASE \"' || name || '\"' FROM pragma_database_list WHERE name NOT IN ('main', 'temp', '__master')";
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) drop.Add(r.GetString(0));
+        }
+        foreach (var sql in drop) Exec(Conn, sql);
+    }
+
+    /// <summary>Closes the given-back connections of a database that is dropped.</summary>
+    public static void Forget(string name)
+    {
+        lock (idle)
+            if (idle.Remove(name, out var stack))
+                foreach (var db in stack) db.Dispose();
+    }
+
     /// <summary>Opens a database, creating its file (and its row in master's list) on first use.</summary>
     public Database(string name, Session session)
     {
@@ -42,6 +97,7 @@ class Database : IDisposable
             if (isNew) Console.WriteLine($"[sqlserver] created database {name} in {FileOf(name)}");
         }
         Functions.Register(Conn, session);
+        Exec(Conn, "PRAGMA busy_timeout=50"); // a write that finds the file taken fails soon; the session decides how long to wait (Transactions.cs)
         Exec(Conn, CatalogViews.Replace("{db}", name.Replace("'", "''")).Replace("{master}", name.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master"));
     }
 
@@ -52,7 +108,7 @@ class Database : IDisposable
         var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
         c.Open();
         Functions.Register(c, null); // getdate() is used while creating the catalog
-        Exec(c, "PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000; PRAGMA recursive_triggers=0;");
+        Exec(c, "PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=5000; PRAGMA recursive_triggers=0;");
         return c;
     }
 
@@ -109,7 +165,7 @@ CREATE TEMP VIEW __ss_objects AS
   SELECT m.name, m.rowid + 1000 AS object_id, m.type AS sqlite_type, m.tbl_name, ifnull(t.schema_name, 'dbo') AS schema_name
   FROM main.sqlite_master m LEFT JOIN main.__ss_tables t ON t.table_name = m.tbl_name
   WHERE m.name NOT LIKE '\_\_ss\_%' ESCAPE '\' AND m.name NOT LIKE 'sqlite\_%' ESCAPE '\' AND m.type IN ('table', 'view', 'trigger', 'index');
-CREATE TEMP VIEW ""sys.objects"" AS
+CREATE TEMP VIEW __ss_named AS
   SELECT o.name COLLATE NOCASE AS name, o.object_id, CASE o.sqlite_type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' ELSE 'TR' END AS type,
     CASE o.sqlite_type WHEN 'table' THEN 'USER_TABLE' WHEN 'view' THEN 'VIEW' ELSE 'SQL_TRIGGER' END AS type_desc,
     (SELECT schema_id FROM main.__ss_schemas s WHERE s.name = o.schema_name) AS schema_id,
@@ -119,9 +175,17 @@ CREATE TEMP VIEW ""sys.objects"" AS
   SELECT c.constraint_name, 100000 + c.rowid, c.kind, CASE c.kind WHEN 'PK' THEN 'PRIMARY_KEY_CONSTRAINT' WHEN 'UQ' THEN 'UNIQUE_CONSTRAINT' ELSE 'CHECK_CONSTRAINT' END,
     (SELECT schema_id FROM main.__ss_schemas s WHERE s.name = p.schema_name), p.object_id
   FROM main.__ss_constraints c JOIN __ss_objects p ON p.name = c.table_name AND p.sqlite_type = 'table';
+CREATE TEMP VIEW ""sys.objects"" AS
+  SELECT * FROM __ss_named
+  UNION ALL
+  SELECT dfname(table_name, column_name), dfid(table_name, column_name), 'D', 'DEFAULT_CONSTRAINT',
+    (SELECT schema_id FROM main.__ss_schemas s WHERE s.name = a.schema_name), object_id
+  FROM __ss_allcolumns a WHERE sqlite_type = 'table' AND dflt_value IS NOT NULL;
 CREATE TEMP VIEW ""sys.tables"" AS SELECT * FROM ""sys.objects"" WHERE type = 'U';
 CREATE TEMP VIEW ""sys.views"" AS SELECT * FROM ""sys.objects"" WHERE type = 'V';
 CREATE TEMP VIEW sysobjects AS SELECT name, object_id AS id, type AS xtype, type, schema_id AS uid, parent_object_id AS parent_obj FROM ""sys.objects"";
+CREATE TEMP VIEW ""sys.sysobjects"" AS SELECT * FROM sysobjects;
+CREATE TEMP VIEW ""sys.sysusers"" AS SELECT * FROM sysusers;
 CREATE TEMP VIEW ""sys.indexes"" AS
   SELECT t.object_id, i.name COLLATE NOCASE AS name, i.object_id - t.object_id AS index_id,
     (SELECT count(*) FROM main.__ss_constraints c WHERE c.constraint_name = i.name AND c.kind = 'PK') AS is_primary_key,
@@ -133,10 +197,17 @@ CREATE TEMP VIEW __ss_allcolumns AS
   SELECT o.name AS table_name, o.schema_name, o.object_id, o.sqlite_type, p.cid, p.name AS column_name, coalesce(c.type_name, p.type) AS type_name,
     p.""notnull"" OR ifnull(c.is_identity, 0) AS not_null, p.dflt_value, ifnull(c.is_identity, 0) AS is_identity
   FROM __ss_objects o JOIN pragma_table_info(o.name, 'main') p LEFT JOIN main.__ss_columns c ON c.table_name = o.name AND c.column_name = p.name
-  WHERE o.sqlite_type IN ('table', 'view');
+  WHERE o.sqlite_type = 'table' OR o.sqlite_type = 'view' AND viewok(o.name, (SELECT sql FROM main.sqlite_master m WHERE m.name = o.name));
 CREATE TEMP VIEW ""sys.columns"" AS
-  SELECT object_id, column_name COLLATE NOCASE AS name, cid + 1 AS column_id, typepart(type_name, 'name') AS type_name, 0 AS default_object_id,
+  SELECT object_id, column_name COLLATE NOCASE AS name, cid + 1 AS column_id, typepart(type_name, 'name') AS type_name,
+    CASE WHEN dflt_value IS NULL OR sqlite_type <> 'table' THEN 0 ELSE dfid(table_name, column_name) END AS default_object_id,
     CASE WHEN not_null THEN 0 ELSE 1 END AS is_nullable, is_identity FROM __ss_allcolumns;
+CREATE TEMP VIEW ""sys.sysconstraints"" AS
+  SELECT 100000 + c.rowid AS constid, p.object_id AS id, ifnull((SELECT t.cid + 1 FROM pragma_table_info(c.table_name, 'main') t
+      WHERE c.kind = 'C' AND t.name = c.columns), 0) AS colid, 0 AS status
+  FROM main.__ss_constraints c JOIN __ss_objects p ON p.name = c.table_name AND p.sqlite_type = 'table'
+  UNION ALL
+  SELECT dfid(table_name, column_name), object_id, cid + 1, 0 FROM __ss_allcolumns WHERE sqlite_type = 'table' AND dflt_value IS NOT NULL;
 CREATE TEMP VIEW syscolumns AS SELECT object_id AS id, name, column_id AS colid FROM ""sys.columns"";
 CREATE TEMP VIEW ""INFORMATION_SCHEMA.TABLES"" AS
   SELECT '{db}' AS TABLE_CATALOG, schema_name COLLATE NOCASE AS TABLE_SCHEMA, name COLLATE NOCASE AS TABLE_NAME,

@@ -142,7 +142,8 @@ partial class Session
         if (typeEnd < def.Count && def[typeEnd].Is("(")) typeEnd = Translator.MatchParen(def, typeEnd) + 1;
         var type = SqlType.Parse(Lexer.Original(def.GetRange(i, typeEnd - i))) ?? throw Untranslated(st, "data type " + def[i].Text);
         i = typeEnd;
-        bool notNull = inKey, identity = false, caseSensitive = false;
+        bool notNull = inKey, identity = false;
+        string collation = null;
         List<Tok> defaultExpr = null; var constraints = new List<Constraint>(); string constraintName = null;
         while (i < def.Count)
         {
@@ -170,7 +171,7 @@ partial class Session
                 defaultExpr = def.GetRange(start, i - start);
                 constraintName = null;
             }
-            else if (x.Is("COLLATE")) { caseSensitive = def[i + 1].Text.Contains("_CS", StringComparison.OrdinalIgnoreCase) || def[i + 1].Text.Contains("BIN", StringComparison.OrdinalIgnoreCase); i += 2; }
+            else if (x.Is("COLLATE")) { collation = def[i + 1].Text; i += 2; }
             else if (x.Is("CONSTRAINT")) { constraintName = def[i + 1].Text; i += 2; }
             else if (x.IsAny("PRIMARY", "UNIQUE", "CHECK"))
             {
@@ -185,7 +186,7 @@ partial class Session
             else throw Untranslated(st, "column option " + x.Text);
         }
         var sql = Q(col) + " " + (identity ? "INTEGER PRIMARY KEY AUTOINCREMENT" : type.ToString());
-        if (type.IsString && !caseSensitive) sql += " COLLATE NOCASE";   // the server collation is case-insensitive
+        if (type.IsString && !CaseSensitive(collation)) sql += " COLLATE NOCASE";   // a _CI_ collation, the column's or the database's
         if (notNull && !identity) sql += " NOT NULL";
         if (defaultExpr != null && !identity) sql += $" DEFAULT ({Sql(defaultExpr)})";
         if ((type.IsString || type.IsBinary) && type.Length > 0 && type.Name is not ("text" or "ntext" or "image"))
@@ -251,6 +252,7 @@ partial class Session
                     if (name.Equals(Database, StringComparison.OrdinalIgnoreCase) || name.Equals("master", StringComparison.OrdinalIgnoreCase))
                         throw new TdsError(3702, $"Cannot drop database \"{name}\" because it is currently in use.");
                     if (!SqlServerStandIn.Database.Exists(name)) { if (ifExists) return; throw new TdsError(3701, $"Cannot drop the database '{name}', because it does not exist or you do not have permission."); }
+                    SqlServerStandIn.Database.Forget(name);
                     foreach (var suffix in new[] { "", "-wal", "-shm" }) File.Delete(SqlServerStandIn.Database.FileOf(name) + suffix);
                     Db.Run($"DELETE FROM {(Database.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master")}.databases WHERE name = @n", ("@n", name));
                     return;
@@ -265,13 +267,18 @@ partial class Session
         if (st[1].Is("DATABASE")) { AlterDatabase(st); return; }
         if (!st[1].Is("TABLE")) throw Untranslated(st);
         var (_, table, i) = ObjectName(st, 2);
+        if (i >= st.Count) throw Untranslated(st);
         if (st[i].Is("WITH") && st[i + 1].IsAny("CHECK", "NOCHECK")) i += 2;
+        if (st[i].Is("ALTER") && i + 2 < st.Count && st[i + 1].Is("COLUMN")) { AlterColumn(table, st.Skip(i + 2).ToList(), st); return; }
         if (st[i].Is("ADD"))
         {
             var body = st.Skip(i + 1).ToList();
             if (body.Count > 0 && body[0].Is("COLUMN")) body.RemoveAt(0);
             foreach (var def in Translator.SplitTopLevel(body))
             {
+                int dflt = def[0].Is("DEFAULT") ? 0 : def.Count > 2 && def[0].Is("CONSTRAINT") && def[2].Is("DEFAULT") ? 2 : -1;
+                int forAt = Translator.TopLevelIndex(def, x => x.Is("FOR"));
+                if (dflt >= 0 && forAt > dflt + 1 && forAt + 1 < def.Count) { AddDefault(table, def[forAt + 1].Text, def.GetRange(dflt + 1, forAt - dflt - 1), st); continue; }
                 if (def[0].IsAny("CONSTRAINT", "PRIMARY", "UNIQUE", "CHECK", "FOREIGN")) { AddConstraint(ParseConstraint(def, table, null, st), table); continue; }
                 var (sql, _, identity, extra) = ColumnDefinition(def, table, st, false);
                 if (identity || extra.Count > 0) throw Untranslated(st, "ADD column with IDENTITY or constraints");
@@ -287,11 +294,17 @@ partial class Session
                 foreach (var part in Translator.SplitTopLevel(body.Skip(1).ToList()))
                 {
                     string name = part[0].Text;
+                    if (Db.Scalar("SELECT name FROM pragma_table_info(@t) WHERE dflt_value IS NOT NULL AND dfname(@t, name) = @n COLLATE NOCASE",
+                                  ("@n", name), ("@t", table)) is string column)
+                    {   // a default: the column keeps no DEFAULT
+                        Rebuild(table, defs => defs.Select(d => Named(d, column) ? WithoutDefault(d) : d).ToList());
+                        continue;
+                    }
                     string kind = Db.Scalar("SELECT kind FROM __ss_constraints WHERE constraint_name = @n AND table_name = @t", ("@n", name), ("@t", table)) as string
                         ?? throw new TdsError(3728, $"'{name}' is not a constraint.");
                     if (kind == "C" && Db.Scalar("SELECT count(*) FROM sqlite_master WHERE type = 'trigger' AND name = @n", ("@n", "__ss_ck_" + name + "_i")) is 0L)
-                        throw Untranslated(st, "dropping a CHECK constraint declared in CREATE TABLE");
-                    if (kind == "C") { Run($"DROP TRIGGER {Q("__ss_ck_" + name + "_i")}"); Run($"DROP TRIGGER {Q("__ss_ck_" + name + "_u")}"); }
+                        Rebuild(table, defs => defs.Where(d => !(d.Count > 1 && d[0].Is("CONSTRAINT") && d[1].Text.Equals(name, StringComparison.OrdinalIgnoreCase))).ToList());
+                    else if (kind == "C") { Run($"DROP TRIGGER {Q("__ss_ck_" + name + "_i")}"); Run($"DROP TRIGGER {Q("__ss_ck_" + name + "_u")}"); }
                     else Run($"DROP INDEX IF EXISTS {Q(name)}");
                     Db.Run("DELETE FROM __ss_constraints WHERE constraint_name = @n", ("@n", name));
                 }
@@ -349,11 +362,21 @@ partial class Session
         RecordConstraint(c, table);
     }
 
-    /// <summary>ALTER DATABASE name SET option: the options the suite reads back from sys.databases.</summary>
+    /// <summary>ALTER DATABASE name SET option: the options the suite reads back from sys.databases;
+    /// ALTER DATABASE name COLLATE c: the database's collation, which the character columns created after it take.</summary>
     void AlterDatabase(List<Tok> st)
     {
         string name = st[2].Is("CURRENT") ? Database : st[2].Text;
         if (!SqlServerStandIn.Database.Exists(name)) throw new TdsError(5011, $"User does not have permission to alter database '{name}', the database does not exist, or the database is not in a state that allows access checks.");
+        string master = Database.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master";
+        if (st[3].Is("COLLATE") && st.Count == 5)
+        {
+            string collation = st[4].Text;
+            if (!System.Text.RegularExpressions.Regex.IsMatch(collation, "^[A-Za-z0-9]+(_[A-Za-z0-9]+)*_(CI|CS|BIN2?)(_[A-Za-z0-9]+)*$"))
+                throw new TdsError(448, $"Invalid collation '{collation}'.");
+            Db.Run($"UPDATE {master}.databases SET collation_name = @c WHERE name = @n", ("@c", collation), ("@n", name));
+            return;
+        }
         if (!st[3].Is("SET") || st.Count < 6 && !(st.Count == 5)) throw Untranslated(st);
         string option = st[4].Upper; var value = st.Count > 5 ? st[5] : null;
         if (value != null && value.Is("=")) value = st[6];
@@ -366,7 +389,78 @@ partial class Session
             _ => throw Untranslated(st, "database option " + option)
         };
         object v = option == "COMPATIBILITY_LEVEL" ? long.Parse(value.Text) : value.Is("ON") ? 1L : value.Is("OFF") ? 0L : throw Untranslated(st);
-        string master = Database.Equals("master", StringComparison.OrdinalIgnoreCase) ? "main" : "__master";
         Db.Run($"UPDATE {master}.databases SET {column} = @v WHERE name = @n", ("@v", v), ("@n", name));
+    }
+
+    /// <summary>Whether a character column of this COLLATE clause compares case-sensitively; none, or database_default, is the database's collation.</summary>
+    public bool CaseSensitive(string collation)
+    {
+        if (collation == null || collation.Equals("database_default", StringComparison.OrdinalIgnoreCase))
+            collation = Db.Scalar("SELECT collation_name FROM \"sys.databases\" WHERE name = @n", ("@n", Database)) as string ?? Server.CollationName;
+        return collation.Contains("_CS", StringComparison.OrdinalIgnoreCase) || collation.Contains("_BIN", StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>ALTER TABLE t ALTER COLUMN c type [NULL | NOT NULL] [COLLATE x]: the column gets the new type, nullability and
+    /// collation (the database's when none is named), keeps its default, and its rows are converted to the new type.</summary>
+    void AlterColumn(string table, List<Tok> def, List<Tok> st)
+    {
+        string column = def[0].Text;
+        if (Db.Scalar("SELECT count(*) FROM pragma_table_info(@t) WHERE name = @c", ("@t", table), ("@c", column)) is 0L)
+            throw new TdsError(4924, $"ALTER TABLE ALTER COLUMN failed because column '{column}' does not exist in table '{table}'.");
+        if (Db.Scalar("SELECT is_identity FROM __ss_columns WHERE table_name = @t AND column_name = @c", ("@t", table), ("@c", column)) is 1L)
+            throw Untranslated(st, "ALTER COLUMN of an identity column");
+        var (sql, _, identity, extra) = ColumnDefinition(def, table, st, false);
+        if (identity || extra.Count > 0) throw Untranslated(st, "ALTER COLUMN with IDENTITY or constraints");
+        var replaced = Lexer.Tokenize(sql);
+        Rebuild(table, defs => defs.Select(d =>
+        {
+            if (!Named(d, column)) return d;
+            int at = Translator.TopLevelIndex(d, x => x.Is("DEFAULT"));
+            return at < 0 ? replaced : replaced.Concat(d.Skip(at).Take(2 + Translator.MatchParen(d, at + 1) - at - 1)).ToList();
+        }).ToList());
+    }
+
+    /// <summary>ALTER TABLE t ADD [CONSTRAINT n] DEFAULT expr FOR c: the rows there keep their values, new rows take expr.</summary>
+    void AddDefault(string table, string column, List<Tok> expr, List<Tok> st)
+    {
+        var dflt = Db.Scalar("SELECT dflt_value IS NOT NULL FROM pragma_table_info(@t) WHERE name = @c", ("@t", table), ("@c", column))
+            ?? throw new TdsError(1752, $"Column '{column}' in table '{table}' is invalid for creating a default constraint.");
+        if (dflt is 1L) throw new TdsError(1781, $"Column already has a DEFAULT bound to it. Could not create constraint or index. See previous errors.");
+        var add = Lexer.Tokenize($"DEFAULT ({Sql(expr)})");
+        Rebuild(table, defs => defs.Select(d => Named(d, column) ? d.Concat(add).ToList() : d).ToList());
+    }
+
+    static bool Named(List<Tok> def, string column) => def.Count > 0 && def[0].Kind == K.Quoted && def[0].Text.Equals(column, StringComparison.OrdinalIgnoreCase);
+
+    static List<Tok> WithoutDefault(List<Tok> def)
+    {
+        int at = Translator.TopLevelIndex(def, x => x.Is("DEFAULT"));
+        return at < 0 ? def : def.Take(at).Concat(def.Skip(Translator.MatchParen(def, at + 1) + 1)).ToList();
+    }
+
+    /// <summary>Makes a table anew from its definition as edited (SQLite changes no column in place): the new table takes the
+    /// rows, then the old one's name, indexes and triggers.</summary>
+    void Rebuild(string table, Func<List<List<Tok>>, List<List<Tok>>> edit)
+    {
+        string create = Db.Scalar("SELECT sql FROM sqlite_master WHERE type = 'table' AND name = @t", ("@t", table)) as string
+            ?? throw new TdsError(4902, $"Cannot find the object \"{table}\" because it does not exist or you do not have permissions.");
+        var tokens = Lexer.Tokenize(create);
+        int open = tokens.FindIndex(x => x.Is("("));
+        var defs = edit(Translator.SplitTopLevel(tokens.GetRange(open + 1, Translator.MatchParen(tokens, open) - open - 1)));
+        var dependents = new List<string>();
+        using (var cmd = Db.Conn.CreateCommand())
+        {
+            cmd.CommandText = "SELECT sql FROM sqlite_master WHERE tbl_name = @t AND type IN ('index', 'trigger') AND sql IS NOT NULL";
+            cmd.Parameters.AddWithValue("@t", table);
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) dependents.Add(r.GetString(0));
+        }
+        Run($"CREATE TABLE \"__ss_rebuild\" ({string.Join(", ", defs.Select(Lexer.Render))})");
+        Run($"INSERT INTO \"__ss_rebuild\" SELECT * FROM {Q(table)}");
+        Run($"DROP TABLE {Q(table)}");
+        Run("PRAGMA legacy_alter_table = ON");   // views on the table stay as they are written
+        try { Run($"ALTER TABLE \"__ss_rebuild\" RENAME TO {Q(table)}"); }
+        finally { Run("PRAGMA legacy_alter_table = OFF"); }
+        foreach (var sql in dependents) Run(sql);
     }
 }

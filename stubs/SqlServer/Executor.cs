@@ -58,7 +58,7 @@ partial class Session
 
     SqliteCommand Command(string sql)
     {
-        var cmd = Db.Conn.CreateCommand(); cmd.CommandText = sql;
+        var cmd = Db.Conn.CreateCommand(); cmd.CommandText = sql; cmd.CommandTimeout = commandTimeout;
         foreach (var (name, value) in variables) cmd.Parameters.AddWithValue(name, value ?? DBNull.Value);
         return cmd;
     }
@@ -66,6 +66,11 @@ partial class Session
     void Execute(List<Tok> st, TokenWriter w, int done)
     {
         void Done() => w.Done(done, More, 0, 0);
+        // DDL: the names it mentions (a write waits for parked transactions that wrote one of them); temp objects are the session's own
+        HashSet<string> Names() => st.Any(x => x.Text.StartsWith('#')) ? null : st.Where(x => x.IsName).Select(x => x.Text).ToHashSet(StringComparer.OrdinalIgnoreCase);
+        void Ddl(Action run) => Guarded(w, Names(), sw => { run(); sw.Done(done, More, 0, 0); return (null, null, false); });
+        if (parked && !st[0].IsAny("COMMIT", "ROLLBACK", "BEGIN", "SAVE") && !(st[0].Is("SET") && st.Count > 1 && st[1].Kind != K.Var))
+            Resume(Deadline());   // this transaction's rows back first
         switch (st[0].Upper)
         {
             case "SET": Set(st); Done(); return;
@@ -81,15 +86,16 @@ partial class Session
             case "DECLARE": Declare(st); Done(); return;
             case "PRINT": w.Message(false, 0, 1, 0, Values.ToText(Eval(st.Skip(1).ToList())), Environment.MachineName, 1); Done(); return;
             case "IF": If(st, w, done); return;
-            case "CREATE": Create(st); Done(); return;
-            case "DROP": Drop(st); Done(); return;
-            case "ALTER": Alter(st); Done(); return;
+            case "CREATE": Ddl(() => Create(st)); return;
+            case "DROP": Ddl(() => Drop(st)); return;
+            case "ALTER": Ddl(() => Alter(st)); return;
             case "TRUNCATE":
                 if (st.Count >= 3 && st[1].Is("TABLE"))
                 {
                     var (_, name, _) = ObjectName(st, 2);
-                    if (!fmtOnly) using (var cmd = Command($"DELETE FROM {Q(name)}")) cmd.ExecuteNonQuery();
-                    Done(); return;
+                    if (fmtOnly) Done();
+                    else Tracked(Lexer.Tokenize($"DELETE FROM {Q(name)}"), w, false, (sw, _) => sw.Done(done, More, 0, 0));
+                    return;
                 }
                 break;
             case "SELECT": case "WITH": Select(st, w, done); return;
@@ -149,7 +155,7 @@ partial class Session
             case "NO_BROWSETABLE": browseMode = value == "ON"; return;
             case "LOCK_TIMEOUT":
                 long ms = LockTimeout = long.Parse(st[2].Is("-") ? "-" + st[3].Text : st[2].Text, CultureInfo.InvariantCulture);
-                SqlServerStandIn.Database.Exec(Db.Conn, $"PRAGMA busy_timeout = {(ms < 0 ? int.MaxValue : ms)}"); return;
+                lockWaitMs = ms < 0 ? int.MaxValue : (int)Math.Min(ms, int.MaxValue); return;
             case "ROWCOUNT": if (st[2].Text == "0") return; break;
             case "IMPLICIT_TRANSACTIONS": if (value == "OFF") return; break;
             default:
@@ -222,8 +228,8 @@ partial class Session
         if (!SqlServerStandIn.Database.Exists(name)) throw new TdsError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
         if (TranCount > 0) throw new TdsError(50000, "The SQL Server stand-in cannot change database inside a transaction.");
         string old = Database;
-        Db.Dispose(); attached.Clear();
-        Db = new Database(name, this);
+        Db.Release(); attached.Clear();
+        Db = SqlServerStandIn.Database.Open(name, this);
         w.EnvChange(1, name, old);
         w.Message(false, 5701, 1, 0, $"Changed database context to '{name}'.", Environment.MachineName, 1);
     }
@@ -264,12 +270,20 @@ partial class Session
     {
         var (schema, name, next) = ObjectName(st, into + 1);
         var select = st.Take(into).Concat(st.Skip(next)).ToList();
-        var result = Query(Sql(select), Translator.SelectHints(select));
-        if (fmtOnly) { w.Done(done, More, 0, 0); return; }
+        string sql = Sql(select);   // before the write begins: another database is attached outside a transaction
+        if (fmtOnly) { Query(sql, Translator.SelectHints(select)); w.Done(done, More, 0, 0); return; }
+        Guarded(w, name.StartsWith('#') ? null : new HashSet<string>(StringComparer.OrdinalIgnoreCase) { name }, sw => { SelectInto(sql, select, schema, name, sw, done); return (null, null, false); });
+    }
+
+    void SelectInto(string sql, List<Tok> select, string schema, string name, TokenWriter w, int done)
+    {
+        var result = Query(sql, Translator.SelectHints(select));
         if (result.Columns.Any(c => string.IsNullOrEmpty(c.Name)))
             throw new TdsError(1038, "An object or column name is missing or empty. For SELECT INTO statements, verify each column has a name.");
         bool temp = name.StartsWith('#');
-        var defs = result.Columns.Select(c => Q(c.Name) + " " + c.Type + (c.Type.IsString ? " COLLATE NOCASE" : ""));
+        foreach (var c in result.Columns.Where(c => c.Type.Length == 0 && (c.Type.IsString || c.Type.IsBinary))) c.Type.Length = 1;  // a column of '' is varchar(1)
+        bool cs = CaseSensitive(null);
+        var defs = result.Columns.Select(c => Q(c.Name) + " " + c.Type + (c.Type.IsString && !cs ? " COLLATE NOCASE" : ""));
         using (var cmd = Command($"CREATE {(temp ? "TEMP " : "")}TABLE {Q(name)} ({string.Join(", ", defs)})")) cmd.ExecuteNonQuery();
         if (!temp) Db.Run("INSERT OR REPLACE INTO __ss_tables VALUES (@t, @s)", ("@t", name), ("@s", schema));
         using (var ins = Db.Conn.CreateCommand())
@@ -304,10 +318,28 @@ partial class Session
                 break;
         }
         if (fmtOnly) { w.Done(done, More, 0, 0); return; }
-        using var cmd = Command(Sql(t));
-        int n = cmd.ExecuteNonQuery();
-        LastRowCount = n;
-        w.Done(done, More | (noCount ? 0 : Count), t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5, n);
+        int kind = t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5;
+        Tracked(t, w, t[0].Is("INSERT"), (sw, n) => sw.Done(done, More | (noCount ? 0 : Count), kind, n));
+    }
+
+    /// <summary>INSERT, UPDATE or DELETE with RETURNING rowid, so the transaction knows its rows (Transactions.cs).</summary>
+    void Tracked(List<Tok> t, TokenWriter w, bool insert, Action<TokenWriter, int> answer)
+    {
+        var tr = Translator.Translate(t, this);   // before the write begins: another database is attached outside a transaction
+        int at = tr[0].Is("UPDATE") ? 1 : 2;
+        string table = at + 1 < tr.Count && tr[at + 1].Is(".") ? null : tr[at].Text;   // a table of another database is not tracked
+        string sql = Lexer.Render(tr) + " RETURNING rowid";
+        if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}]   -> {sql}");
+        Guarded(w, null, sw =>
+        {
+            var rows = new List<long>();
+            using (var cmd = Command(sql))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) rows.Add(r.GetInt64(0));
+            LastRowCount = rows.Count;
+            answer(sw, rows.Count);
+            return (table, rows, insert);
+        });
     }
 
     /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type
@@ -350,12 +382,23 @@ partial class Session
                 if (s["AllowDBNull"] is bool allow) c.Nullable = (allow && !c.Identity) || result.Rows.Any(r => r[i] is DBNull); // an outer join can bring NULLs
                 if (s["IsKey"] is true) c.Key = true;
             }
-            c.Type ??= i < hints.Count ? hints[i] : null;
+            c.Type ??= i < hints.Count ? Fit(hints[i], result.Rows, i) : null;
             c.Type ??= Infer(result.Rows, i);
             if (c.BaseTable == null && i < hints.Count && hints[i] != null && c.Name.Contains('(')) c.Name = "";
             result.Columns.Add(c);
         }
         return result;
+    }
+
+    /// <summary>The type the expression calls for, where the values fit it: a string column widens to its longest value
+    /// (a UNION's later parts), an integer column takes no other values.</summary>
+    static SqlType Fit(SqlType hint, List<object[]> rows, int i)
+    {
+        if (hint == null) return null;
+        if (hint.Name is "tinyint" or "smallint" or "int" or "bigint" && rows.Any(r => r[i] is not (long or DBNull))) return null;
+        if (!hint.IsString || hint.Length < 0 || hint.Name is "text" or "ntext") return hint;
+        int max = rows.Select(r => r[i] is string s ? (hint.IsUnicode ? s.Length : Encodings.Default.GetByteCount(s)) : 0).DefaultIfEmpty(0).Max();
+        return max <= hint.Length ? hint : new SqlType(hint.Name, max > (hint.IsUnicode ? 4000 : 8000) ? -1 : max);
     }
 
     static SqlType Infer(List<object[]> rows, int i)

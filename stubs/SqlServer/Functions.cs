@@ -70,10 +70,30 @@ static class Functions
         F("serverproperty", a => Server.Property(Values.ToText(a[0])));
         F("databasepropertyex", a => session.DatabaseProperty(Values.ToText(a[0]), Values.ToText(a[1])), false);
         F("typepart", a => TypePart(Values.ToText(a[0]), Values.ToText(a[1])));
+        F("dfid", a => (long)DefaultId(Values.ToText(a[0]), Values.ToText(a[1])));
+        F("dfname", a => $"DF__{Left(Values.ToText(a[0]), 9)}__{Left(Values.ToText(a[1]), 5)}__{DefaultId(Values.ToText(a[0]), Values.ToText(a[1])):X8}");
         F("session_info", a => session.Info(Values.ToText(a[0])), false);
+        F("viewok", a => Compiles.GetOrAdd(c.DataSource + "\n" + Values.ToText(a[0]) + "\n" + Values.ToText(a[1]), _ =>
+        {
+            try { using var cmd = c.CreateCommand(); cmd.CommandText = $"SELECT * FROM \"{Values.ToText(a[0]).Replace("\"", "\"\"")}\" LIMIT 0"; cmd.ExecuteReader().Dispose(); return true; }
+            catch (SqliteException) { return false; }
+        }) ? 1L : 0L, false);
     }
 
+    /// <summary>Whether SQLite can run a view (by file, name and definition): one it cannot is left out of the column catalog,
+    /// which would fail as a whole otherwise.</summary>
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<string, bool> Compiles = new();
+
     static string Left(string s, int n) => s[..Math.Min(s.Length, Math.Max(0, n))];
+
+    /// <summary>The object id of a column's default constraint, which SQL Server names after it: the same for the same column
+    /// however often its table is made anew, and above the ids of tables and other constraints.</summary>
+    static int DefaultId(string table, string column)
+    {
+        uint h = 2166136261;
+        foreach (char ch in (table + "." + column).ToUpperInvariant()) h = (h ^ ch) * 16777619;
+        return 1_000_000_000 + (int)(h % 1_000_000_000);
+    }
 
     /// <summary>T-SQL '+': strings are joined, numbers added; a string meeting a number is read as a number (as SQL Server converts it), a date plus a number adds days.</summary>
     static object Add(object a, object b)

@@ -118,7 +118,7 @@ static class Lexer
                 return !(first.IsAny("BEGIN", "COMMIT", "ROLLBACK", "SAVE") && cur.Count == 1);
             case "UPDATE": case "DELETE": case "INSERT":
                 return !prev.Is("ON") && !prev.Is("FOR") && !prev.Is(",");
-            case "DROP": return !first.Is("ALTER");   // ALTER TABLE t DROP ...
+            case "DROP": case "ALTER": return !first.Is("ALTER");   // ALTER TABLE t DROP ... / ALTER COLUMN ...
             case "GO": return true;
             default: return true;
         }

@@ -40,10 +40,11 @@ partial class Session : ITranslationContext
                 if (message == null) break;
                 var (type, status, data) = message.Value;
                 if (Settings.Trace) Console.WriteLine($"[sqlserver {Spid}] <- type {type} status {status} {data.Length} bytes\n{Convert.ToHexString(data.AsSpan(0, Math.Min(data.Length, 512)))}");
-                if ((status & 0x18) != 0 && Db != null) ResetConnection(keepTransaction: (status & 0x10) != 0);
                 var w = new TokenWriter();
+                lock (gate)
                 try
                 {
+                    if ((status & 0x18) != 0 && Db != null) ResetConnection(keepTransaction: (status & 0x10) != 0);
                     switch (type)
                     {
                         case PacketType.PreLogin: tds.WriteMessage(PacketType.Reply, PreLoginReply()); continue;
@@ -63,14 +64,21 @@ partial class Session : ITranslationContext
                 }
                 tds.WriteMessage(PacketType.Reply, w.ToArray());
                 if (type == PacketType.Login7 && Db == null) break; // failed login: the server closes the connection
+                if (type == PacketType.Login7) lock (registry) live.Add(this);
             }
         }
         catch (Exception e) when (e is IOException or SocketException or ObjectDisposedException) { }
         catch (Exception e) { Console.WriteLine($"[sqlserver {Spid}] session ended by error: {e}"); }
         finally
         {
-            try { if (TranCount > 0) SqlServerStandIn.Database.Exec(Db.Conn, "ROLLBACK"); } catch { }
-            Db?.Dispose();
+            lock (gate)
+            {
+                bool clean = true;
+                try { if (physical) SqlServerStandIn.Database.Exec(Db.Conn, "ROLLBACK"); } catch { clean = false; }
+                Finished();
+                lock (registry) live.Remove(this);
+                if (clean) Db?.Release(); else Db?.Dispose();
+            }
             client.Close();
         }
     }
@@ -112,7 +120,7 @@ partial class Session : ITranslationContext
             throw new TdsError(18456, $"Login failed for user '{Login}'.", 14);
         if (string.IsNullOrEmpty(database)) database = "master";
         loginDatabase = database;
-        Db = new Database(database, this);
+        Db = SqlServerStandIn.Database.Open(database, this);
         if (packetSize >= 512 && packetSize <= 32767) tds.PacketSize = packetSize;
 
         w.EnvChange(1, database, "master");
@@ -128,13 +136,15 @@ partial class Session : ITranslationContext
     /// <summary>sp_reset_connection, as a pooled connection asks for it: transaction, options, temp tables and database go back to the login's.</summary>
     void ResetConnection(bool keepTransaction)
     {
-        if (!keepTransaction && TranCount > 0) { try { SqlServerStandIn.Database.Exec(Db.Conn, "ROLLBACK"); } catch { } TranCount = 0; }
+        if (!keepTransaction && TranCount > 0) { try { if (physical) SqlServerStandIn.Database.Exec(Db.Conn, "ROLLBACK"); } catch { } Finished(); }
         if (TranCount == 0)
         {
-            Db.Dispose(); attached.Clear();
-            Db = new Database(loginDatabase, this);
+            attached.Clear();
+            if (Db.Name.Equals(loginDatabase, StringComparison.OrdinalIgnoreCase)) Db.Clean();
+            else { Db.Release(); Db = SqlServerStandIn.Database.Open(loginDatabase, this); }
         }
         isolation = 2; noCount = fmtOnly = browseMode = false;
+        LockTimeout = -1; lockWaitMs = 30000;
     }
 
     void DoBatch(byte[] data, TokenWriter w)
@@ -233,8 +243,7 @@ partial class Session : ITranslationContext
     {
         if (TranCount == 0)
         {
-            // Deferred, as SQL Server's snapshot and read-committed transactions: reading takes no lock, the first write takes the writer's.
-            Db.Run("BEGIN");
+            // The SQLite transaction begins at the first write (Transactions.cs): reads before it see the latest committed rows.
             transactionId = Interlocked.Increment(ref lastTransaction);
             w.EnvChangeBytes(8, BitConverter.GetBytes(transactionId), Array.Empty<byte>());
         }
@@ -247,14 +256,18 @@ partial class Session : ITranslationContext
             throw new TdsError(commit ? 3902 : 3903, commit ? "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION."
                                                             : "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
         if (commit && !all && TranCount > 1) { TranCount--; return; }
-        Db.Run(commit ? "COMMIT" : "ROLLBACK");
-        TranCount = 0; savepoints.Clear();
+        if (commit && parked) Resume(Deadline());
+        if (physical) Db.Run(commit ? "COMMIT" : "ROLLBACK");
+        Finished();
         w.EnvChangeBytes(commit ? 9 : 10, Array.Empty<byte>(), BitConverter.GetBytes(transactionId));
     }
 
     void Savepoint(string name)
     {
         if (TranCount == 0) throw new TdsError(628, "Cannot issue SAVE TRANSACTION when there is no active transaction.");
+        if (parked) Resume(Deadline());
+        if (!physical) { ClearWay(Deadline(), null); Db.Run("BEGIN"); physical = true; }
+        pinned = true;   // a transaction with savepoints cannot be parked
         Db.Run($"SAVEPOINT \"{name.Replace("\"", "\"\"")}\""); savepoints.Add(name);
     }
 

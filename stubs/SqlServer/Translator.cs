@@ -11,6 +11,8 @@ interface ITranslationContext
     long LastRowCount { get; }
     long LockTimeout { get; }
     bool IsSchema(string name);
+    /// <summary>Whether a COLLATE name (database_default: the database's) compares case-sensitively.</summary>
+    bool CaseSensitive(string collation);
     /// <summary>Makes another database reachable (ATTACH) and returns the SQLite schema name for it.</summary>
     string Attach(string database);
 }
@@ -27,7 +29,18 @@ static class Translator
         t = StringPlus(t);
         t = SetOperands(t);
         t = Quantified(t);
+        t = Collations(t, ctx);
         return t;
+    }
+
+    /// <summary>COLLATE name: SQLite's BINARY for a case-sensitive collation, NOCASE for a case-insensitive one.</summary>
+    static List<Tok> Collations(List<Tok> t, ITranslationContext ctx)
+    {
+        if (!t.Any(x => x.Is("COLLATE"))) return t;
+        var r = new List<Tok>(t);
+        for (int i = 1; i < r.Count; i++)
+            if (r[i - 1].Is("COLLATE") && r[i].IsName) r[i] = W(ctx.CaseSensitive(r[i].Text) ? "BINARY" : "NOCASE");
+        return r;
     }
 
     /// <summary>x &lt;&gt; ALL (subquery) is x NOT IN (subquery), x = ANY|SOME (subquery) is x IN (subquery), NULLs alike;
@@ -190,7 +203,7 @@ static class Translator
                         if (args.Count >= 1 && args[0].Kind == K.String)
                         {
                             string name = args[0].Text.Split('.').Last().Trim('[', ']');
-                            var sub = $"(SELECT object_id FROM \"sys.objects\" WHERE name = '{name.Replace("'", "''")}'" + (name.StartsWith('#') ? " OR name = '" + name.Replace("'", "''") + "'" : "") + ")";
+                            var sub = $"(SELECT object_id FROM __ss_named WHERE name = '{name.Replace("'", "''")}'" + (name.StartsWith('#') ? " OR name = '" + name.Replace("'", "''") + "'" : "") + ")";
                             r.AddRange(Lexer.Tokenize(sub)); i = close; continue;
                         }
                         break;
@@ -380,6 +393,20 @@ static class Translator
     {
         if (e.Count == 0) return null;
         var f = e[0];
+        // a literal has its SQL Server type, rows or not: 'ab' varchar(2), N'ab' nvarchar(2), 0 int, 1.50 numeric(3,2), 1e3 float, NULL int
+        var literal = e.Count == 1 ? f : e.Count == 2 && f.IsAny("-", "+") && f.Kind == K.Op ? e[1] : null;
+        if (literal?.Kind == K.String)
+            return new SqlType(literal.Unicode ? "nvarchar" : "varchar") { Length = literal.Unicode ? literal.Text.Length : Encodings.Default.GetByteCount(literal.Text) };
+        if (literal?.Kind == K.Number)
+        {
+            string n = literal.Text;
+            if (n.Contains('e') || n.Contains('E')) return new SqlType("float");
+            int dot = n.IndexOf('.');
+            if (dot < 0 && long.TryParse(n, out var v) && v <= int.MaxValue) return new SqlType("int");
+            int scale = dot < 0 ? 0 : n.Length - dot - 1, digits = n.Replace(".", "").TrimStart('0').Length;
+            return new SqlType("numeric", 0, (byte)Math.Min(38, Math.Max(Math.Max(digits, scale), 1)), (byte)scale);
+        }
+        if (e.Count == 1 && f.Is("NULL")) return new SqlType("int");
         bool whole = e.Count >= 3 && e[1].Is("(") && MatchParen(e, 1) == e.Count - 1;
         if (f.Is("CURRENT_TIMESTAMP") && e.Count == 1) return new SqlType("datetime");
         if (f.Is("@@VERSION") && e.Count == 1) return new SqlType("nvarchar", 300);
