@@ -90,7 +90,7 @@ namespace TxService40
             {
                 AppGlobals.UL.WriteEventLog_New(MessageTranslator.TransMsg(32230) + "\r\n" + ex.Message, EventLogEntryType.Information, ".", "");
 
-                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32230), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager?.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32230), true);
             }
             
         }
@@ -103,7 +103,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32231), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager?.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32231), true);
             }
         }
 
@@ -117,7 +117,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32232), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager?.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32232), true);
             }
         }
 
@@ -131,7 +131,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32233), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager?.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32233), true);
             }
         }
 
@@ -143,7 +143,7 @@ namespace TxService40
             }
             catch (Exception)
             {
-                LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32234), true);
+                LicenseManager.LogWrite_Static(LicenseManager.ServerManager?.MngeData, LicenseManager.cService, 0, MessageTranslator.TransMsg(32234), true);
             }
         }
         protected override void Dispose(bool disposing)

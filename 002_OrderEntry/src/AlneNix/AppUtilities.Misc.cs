@@ -17,9 +17,9 @@ namespace AlneNix
     public partial class AppUtilities
     {
         /// <summary>
-        /// サービス設定ツールが開いた管理DB。未接続は null
+        /// サービス設定ツールが開いた管理DB: 起動処理(AppStartup)が済んで置いた Db。未接続は null
         /// </summary>
-        public InventoryCalculator LL;
+        public InventoryCalculator LL { get { return AppStartup.IsLoaded ? Db : null; } set { Db = value; } }
 
         #region 通貨
         /// <summary>

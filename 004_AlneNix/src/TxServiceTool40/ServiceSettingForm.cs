@@ -917,8 +917,8 @@ namespace TxServiceTool40
                 return false;
             }
 
-            // installutil is taken from the running runtime's folder, not from PATH.
-            string installUtilPath = System.IO.Path.Combine(System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory(), "installutil.exe");
+            // installutil is the service manager stand-in's, beside its ServiceController (README).
+            string installUtilPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(ServiceController).Assembly.Location), "ServiceManager.exe");
             if (System.IO.File.Exists(installUtilPath) == false)
             {
                 EditStatus.Text = AlneNix.MessageTranslator.TransMsg(32274);
@@ -1700,10 +1700,12 @@ namespace TxServiceTool40
                 record.Section = "LOGINFO";
                 record.Entry = "LOGKEY";
                 record.CKey = "NONE";
-                // Saves the current highest log id together with the period.
+                // Saves the current highest log id and the log level together with the period:
+                // the row is the service's own, as LogLevelMent writes it.
                 record.IntVal = AlneNix.LicenseManager.GetMaxLogID(manageLib);
                 record.FloatVal = AlneNix.AppGlobals.UL.ConvD(keepPeriodText);
-                this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.sys);
+                record.TextVal = AlneNix.LicenseManager.LogLevel.ToString();
+                this.manageLib.WriteMngRc(record, AlneNix.AppGlobals.AttribType.pub);
                 AlneNix.LicenseManager.LogWrite_Static(AlneNix.LicenseManager.ServerManager.MngeData, this.Name, 0, AlneNix.MessageTranslator.TransMsg(32297) + keepPeriodText, true);
                 BtnLogHyouji.PerformClick();
             }
@@ -1935,6 +1937,13 @@ namespace TxServiceTool40
                 AlneNix.AppGlobals.Teigi.Mnge.Create();
                 // Must follow Mnge.Create, since it reads and inserts rows in MngeTbl.
                 EnsureAdminUser();
+                // The log counter row (LOGINFO/LOGKEY) is written again as a licence manager's
+                // start writes it, so a running service's next log finds it.
+                if (AlneNix.LicenseManager.ServerManager == null)
+                {
+                    AlneNix.LicenseManager.MakeInstance(AlneNix.ApplicationRole.SettingTool, "");
+                }
+                AlneNix.LicenseManager.ServerManager.LogLevelMent(AlneNix.LicenseManager.LogLevel);
 
                 if (AlneNix.AppGlobals.Teigi.Dict.IsCreated == true)
                 {
