@@ -190,5 +190,54 @@ namespace Suite.Tests.Service
                 AppGlobals.Iam = iam;
             }
         }
+
+        // The Log tab: the retention is stored in the log counter row, which keeps the log level,
+        // and two selected log rows are deleted.
+        [Fact]
+        public void The_Log_tab_keeps_the_level_with_the_retention_and_deletes_the_selected_rows()
+        {
+            string iam = AppGlobals.Iam;
+            string row = "select count(*) from " + AppStartup.MngeTbl + " where SECTION={0} and " + AppStartup.LedgerDb.SQL.Cast("TEXTVAL", true) + "={1}";
+            try
+            {
+                using (FormWatch watch = new FormWatch())
+                using (ServiceSettingForm tool = new ServiceSettingForm())
+                {
+                    TabControl tabs = FormWatch.Field<TabControl>(tool, "TabMain");
+                    _ = tabs.Handle;
+                    tabs.SelectedTab = FormWatch.Field<TabPage>(tool, "TabLog");
+                    LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, "first");
+                    LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, "second");
+                    FormWatch.Field<ToolStripItem>(tool, "EditLogLevel").Text = "1";
+                    FormWatch.Field<ToolStripItem>(tool, "BtnLogLevel").PerformClick();
+
+                    // The retention asked, answered with its default by the tool's auto mode.
+                    AppGlobals.AutoTask.Start();
+                    try
+                    {
+                        FormWatch.Field<ToolStripItem>(tool, "BtnLogKikan").PerformClick();
+                    }
+                    finally
+                    {
+                        AppGlobals.AutoTask.End();
+                    }
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams(row, "LOGINFO", "1"));
+
+                    DataGridView grid = FormWatch.Field<DataGridView>(tool, "GridLog");
+                    foreach (DataGridViewRow logRow in grid.Rows)
+                    {
+                        logRow.Selected = "first".Equals(logRow.Cells[3].Value) || "second".Equals(logRow.Cells[3].Value);
+                    }
+                    FormWatch.Field<ToolStripItem>(tool, "DDBtnDelSelected").PerformClick();
+                    Assert.Empty(watch.Shown);
+                }
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams(row, "LOG", "first"));
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams(row, "LOG", "second"));
+            }
+            finally
+            {
+                AppGlobals.Iam = iam;
+            }
+        }
     }
 }

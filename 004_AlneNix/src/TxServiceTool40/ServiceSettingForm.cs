@@ -1348,7 +1348,7 @@ namespace TxServiceTool40
                 return;
             }
 
-            // Walks from the last row down, so RemoveAt does not shift rows not yet visited.
+            // Walks from the last row down, so a deletion does not shift rows not yet visited.
             for (int row = this.GridLog.Rows.Count - 1; row >= 0; row--)
             {
                 // Column 2 is bound to ENTRY, so rows whose ENTRY is "LOGKEY" or "SERVERERRMSG"
@@ -1361,11 +1361,11 @@ namespace TxServiceTool40
                     && GridLog[2, row].Value.ToString() != "SERVERERRMSG"
                 )
                 {
-                    this.GridLog.Rows.RemoveAt(row);
+                    ((DataRowView)this.GridLog.Rows[row].DataBoundItem).Delete();
                 }
             }
-            // Removing rows from the grid only changes the bound table. Post is what writes those
-            // deletions to the database.
+            // Deleting the bound rows only changes the table. Post is what writes those deletions
+            // to the database.
             this.logTable.Post(true, false, true);
             LoadLog();
         }
