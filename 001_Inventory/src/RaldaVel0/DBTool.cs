@@ -943,12 +943,13 @@ namespace RaldaVel0
                 EdtPassword.DataBindings.Add("_StrVal", ConfigFile.DataConn, "Password");
 
                 // マネージメント設定
-                ManageConnCheck.DataBindings.Add("Checked", ConfigFile, "UseManageConn");
-
                 MngConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeMngeStrsAry;
                 MngConnTypeCombo.ValueMember = "Value";
                 MngConnTypeCombo.DisplayMember = "Key";
                 MngConnTypeCombo.SelectedIndex = 0;
+                // The check box's change handler reads the type combo's value: it is bound once
+                // the combo has its data source.
+                ManageConnCheck.DataBindings.Add("Checked", ConfigFile, "UseManageConn");
                 MngConnTypeCombo.DataBindings.Add("SelectedValue", ConfigFile.MngeConn, "DBConnType");
 
                 MngDbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;

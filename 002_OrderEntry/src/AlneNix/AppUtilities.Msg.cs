@@ -24,11 +24,11 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// メッセージをログに残す（WriteLog が null なら設定 MsgSLog に従う）
+        /// メッセージをログに残す（WriteLog が null なら設定 MsgSLog に従う。設定がまだ読めていなければ残さない）
         /// </summary>
         private void MsgToLog(string Msg, bool? WriteLog)
         {
-            if (WriteLog ?? AppStartup.Network.MsgSLog)
+            if (WriteLog ?? (AppStartup.Network.PP != null && AppStartup.Network.MsgSLog))
             {
                 AppStartup.Log.Write(1, Msg, true);
             }

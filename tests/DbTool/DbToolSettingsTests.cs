@@ -1,0 +1,75 @@
+using System.IO;
+using System.Windows.Forms;
+using AlneNix;
+using RaldaVel0;
+using Suite.Tests.AlneNix;
+using Xunit;
+
+namespace Suite.Tests.DbTool
+{
+    // The DB tool's settings jobs, each through the window as Main opens it on a config file of
+    // the test's own (Load reads "<folder of the current config>\Tx41.Cfg").
+    [Collection("database")]
+    public class DbToolSettingsTests : System.IDisposable
+    {
+        private readonly NewDatabase database;
+        private readonly FormWatch watch = new FormWatch();
+        private NSPgHOJUUFtce window;
+
+        public DbToolSettingsTests(NewDatabase database)
+        {
+            this.database = database;
+        }
+
+        public void Dispose()
+        {
+            window?.Dispose();
+            watch.Dispose();
+            new AppStartup(0, database.ConfigPath);
+        }
+
+        // Writes the tool's Tx41.Cfg from the test database's config, changed by edit.
+        private void WriteToolConfig(System.Action<ServiceConfig> edit)
+        {
+            string toolConfig = Path.Combine(database.Server.Folder, "Tx41.Cfg");
+            AppStartup.Config.Load(database.ConfigPath, null);
+            edit(AppStartup.Config);
+            AppStartup.Config.ConfigFilePath = toolConfig;
+            AppStartup.Config.Save();
+        }
+
+        private NSPgHOJUUFtce Open()
+        {
+            window = new NSPgHOJUUFtce();
+            window.Show();
+            Application.DoEvents();
+            Assert.False(window.IsDisposed);
+            Assert.Empty(watch.Shown);
+            return window;
+        }
+
+        [Fact]
+        public void The_tool_starts_with_a_saved_management_connection()
+        {
+            WriteToolConfig(c =>
+            {
+                c.UseManageConn = true;
+                c.MngeConn.Server = c.DataConn.Server;
+                c.MngeConn.Database = "TxMnge41";
+                c.MngeConn.User = c.DataConn.User;
+                c.MngeConn.Password = c.DataConn.Password;
+                c.MngeConn.Schema = c.DataConn.Schema;
+            });
+            // The management database gets its system tables as the tool's management tab makes them.
+            new AppStartup(4, AppStartup.Config.ConfigFilePath);
+            foreach (string table in new[] { "XCONT", "XMNGE", "XDICT" })
+            {
+                if (!AppStartup.Teigi.GetTable(table).IsCreated) AppStartup.Teigi.GetTable(table).Create();
+            }
+            NSPgHOJUUFtce tool = Open();
+            Assert.True(AppStartup.Config.UseManageConn && AppStartup.Network.IsReadyMnge);
+            Assert.Equal("TxMnge41", AppStartup.Config.MngeConn.Database);
+            Assert.True(FormWatch.Field<TabPage>(tool, "CreateTab").Enabled);
+        }
+    }
+}
