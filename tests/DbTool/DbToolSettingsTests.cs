@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using Inventory;
 using System.Windows.Forms;
 using AlneNix;
 using RaldaVel0;
@@ -70,6 +72,39 @@ namespace Suite.Tests.DbTool
             Assert.True(AppStartup.Config.UseManageConn && AppStartup.Network.IsReadyMnge);
             Assert.Equal("TxMnge41", AppStartup.Config.MngeConn.Database);
             Assert.True(FormWatch.Field<TabPage>(tool, "CreateTab").Enabled);
+        }
+
+        // The environment tab's digits list (#38486) shows the digit settings of the definitions;
+        // a value entered in a row and saved with the tab's save button is what a restart reads.
+        [Fact]
+        public void A_settings_grid_fills_from_the_definitions_and_its_save_is_read_back()
+        {
+            WriteToolConfig(c => { });
+            NSPgHOJUUFtce tool = Open();
+            tool.TabContDB.SelectedTab = FormWatch.Field<TabPage>(tool, "TabPageOptions");
+            Application.DoEvents();
+            FormWatch.Field<ToolStripButton>(tool, "MojiKetaButton").PerformClick();
+            SettingGrid grid = tool.Grid;
+            Assert.Empty(watch.Shown);
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as ConfigItem)?.Name == "CodeLen");
+
+            grid.CurrentCell = row.Cells[grid.ValCol];
+            grid.BeginEdit(false);
+            ((ComboBox)grid.EditingControl).Text = "25";
+            grid.EndEdit();
+            // Leaving the cell puts the typed value in its list; the grid counts a row as changed
+            // when a value is chosen in that list.
+            grid.BeginEdit(false);
+            ComboBox list = (ComboBox)grid.EditingControl;
+            list.SelectedIndex = list.Items.IndexOf(AppGlobals.cMiteigi);
+            list.SelectedIndex = list.Items.IndexOf("25");
+            grid.EndEdit();
+            FormWatch.Field<ToolStripButton>(tool, "CheckOtherButton").PerformClick();
+            Assert.Empty(watch.Shown);
+
+            new AppStartup(0, database.ConfigPath);
+            Assert.Equal(25, AppStartup.Pipeline.CodeLen.IntVal);
+            AppStartup.Pipeline.CodeLen.Delete("ALL");
         }
     }
 }

@@ -884,6 +884,10 @@ public class SettingGrid:ExtendedDataGrid {
 			if ((this.PublicSettings == null)) {
 				this.PublicSettings = AppGlobals.PP;
 			};
+			// The grid is built before the DB tool's Load makes the permission manager.
+			if ((this.Permissions == null)) {
+				this.Permissions = AppGlobals.RR;
+			};
 			this.Update_Clear(PubUser, DoUpdate);
 			currentFunc = fc;
 			this.WriteGrid(fc, PubUser, atr);
@@ -1058,6 +1062,9 @@ public class SettingGrid:ExtendedDataGrid {
 		dataGridViewComboBoxColumn.HeaderText = HederText; //;見出し
 		dataGridViewComboBoxColumn.HeaderCell.Style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
 		dataGridViewComboBoxColumn.FlatStyle = FlatStyle.Flat; //；見た目の表示
+		// Mono does not hand the column's style on to its cells: the template gets it, so a row not
+		// built from a fixed list takes typed text (the rows from a list set Standard).
+		((DataGridViewComboBoxCell)dataGridViewComboBoxColumn.CellTemplate).FlatStyle = FlatStyle.Flat;
 		dataGridViewComboBoxColumn.Width = Width; //;列の幅
 		dataGridViewComboBoxColumn.SortMode = DataGridViewColumnSortMode.NotSortable; //;並び替え無効。
 		dataGridViewComboBoxColumn.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
