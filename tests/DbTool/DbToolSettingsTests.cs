@@ -106,5 +106,18 @@ namespace Suite.Tests.DbTool
             Assert.Equal(25, AppStartup.Pipeline.CodeLen.IntVal);
             AppStartup.Pipeline.CodeLen.Delete("ALL");
         }
+
+        // The UI language list on the first tab: a choice asks whether the language goes into the
+        // config (#36126), saves the config and says so (#35290).
+        [Fact]
+        public void Choosing_a_UI_language_runs_its_save()
+        {
+            WriteToolConfig(c => { });
+            NSPgHOJUUFtce tool = Open();
+            FormWatch.Field<DbTypeComboBox>(tool, "FieldTypeCombo").ComboCbx0.SelectedItem = "English";
+            Application.DoEvents();
+            Assert.Equal(2, watch.Shown.Count);
+            Assert.EndsWith("#35290", watch.Shown[1]);
+        }
     }
 }

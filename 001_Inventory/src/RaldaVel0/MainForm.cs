@@ -505,10 +505,11 @@ namespace RaldaVel0
 
 		    // <--No.340
 		    FieldTypeCombo.ComboCbx0.Items.AddRange(AlneNix.AppGlobals.LangStrList);
-		    // The current language is set before the TextChanged handler is attached. Otherwise
-		    // this assignment would already save the config and show a message.
+		    // The current language is set before the handler is attached. Otherwise this assignment
+		    // would already save the config and show a message. A choice in the drop-down list runs
+		    // it (Mono raises no TextChanged for a choice there).
 		    FieldTypeCombo._StrVal = MessageTranslator.ReadLanguage;
-		    FieldTypeCombo.ComboCbx0.TextChanged += this.SaveLanguageSettings;
+		    FieldTypeCombo.ComboCbx0.SelectedIndexChanged += this.SaveLanguageSettings;
 		    FieldTypeCombo.ComboCbx0.DropDownStyle = ComboBoxStyle.DropDownList;
 		    FieldAddTypeRadio.SetRButton();
 
