@@ -119,5 +119,25 @@ namespace Suite.Tests.DbTool
             Assert.Equal(2, watch.Shown.Count);
             Assert.EndsWith("#35290", watch.Shown[1]);
         }
+
+        // The secondary connection's tab (#32225): what its boxes hold reaches the connect that
+        // its test button (#4116) runs; a server that does not answer gets the connect's failure
+        // message (#31744).
+        [Fact]
+        public void The_secondary_connection_test_connects_with_what_its_tab_stored()
+        {
+            WriteToolConfig(c => { });
+            NSPgHOJUUFtce tool = Open();
+            tool.TabContDB.SelectedTab = tool.TabPageFuku;
+            Application.DoEvents();
+            FormWatch.Field<LabeledEditControl>(tool, "FukuUserBox")._StrVal = "TxFuku41";
+            FormWatch.Field<LabeledEditControl>(tool, "FukuPasswordBox")._StrVal = "dbo";
+            FormWatch.Field<LabeledEditControl>(tool, "FukuSchemaBox")._StrVal = "sa";
+            AppStartup.Network.ServerFuku = "localhost,1";
+            FormWatch.Field<ToolStripItem>(tool, "FukuSaveButton").PerformClick();
+            Application.DoEvents();
+            Assert.Equal("TxFuku41", AppStartup.ClientDb.GetTxtPP("Database", "DatabaseFuku", "NONE", "", AppGlobals.AttribType.pub));
+            Assert.StartsWith("#31744", Assert.Single(watch.Shown));
+        }
     }
 }

@@ -43,7 +43,15 @@ namespace Inventory
             EdtiEdCb0.EdCbCmb0.KeyPress += new KeyPressEventHandler(this.On_KeyPress);
             EdtiEdCb0.EdCbEdt0.KeyUp += new KeyEventHandler(this.On_KeyUp);
             EdtiEdCb0.EdCbCmb0.KeyUp += new KeyEventHandler(this.On_KeyUp);
+            EdtiEdCb0.EdCbEdt0.TextChanged += (s, e) => _StrValChanged?.Invoke(this, e);
+            EdtiEdCb0.EdCbCmb0.SelectedValueChanged += (s, e) => _StrValChanged?.Invoke(this, e);
         }
+
+        /// <summary>
+        /// Raised when _StrVal changes: the OnPropertyChanged binding of Do_UseBinding writes the
+        /// source back on it (Mono's binding has no other trigger in that mode).
+        /// </summary>
+        public event EventHandler _StrValChanged;
 
         private BindingSource bindingSource;
 
