@@ -321,11 +321,15 @@ namespace RaldaVel0
                 AppGlobals.Counter.Stop();
             }
 
+            // The linked source is registered and removed by ExportWorker, with this method's
+            // server name, provider and file; a drop comes before each create.
             void DropServer()
             {
+                new ExportWorker { mainForm = this, serverName = serverName }.DropServer();
             }
             void CreateServer()
             {
+                new ExportWorker { mainForm = this, serverName = serverName, beforeCreate = DropServer, providerName = dsn, dataSource = mdbname }.CreateServer();
             }
         }
 
