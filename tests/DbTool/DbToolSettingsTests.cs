@@ -139,5 +139,18 @@ namespace Suite.Tests.DbTool
             Assert.Equal("TxFuku41", AppStartup.ClientDb.GetTxtPP("Database", "DatabaseFuku", "NONE", "", AppGlobals.AttribType.pub));
             Assert.StartsWith("#31744", Assert.Single(watch.Shown));
         }
+
+        // The tool's Load starts the library with mode 1; a config that can't be read (here not a
+        // gzip file) gets the missing-config message at a program's start, before any settings
+        // exist, instead of an exception from the message's own log check.
+        [Fact]
+        public void A_config_that_cannot_be_read_gets_the_missing_config_message()
+        {
+            string path = Path.Combine(database.Server.Folder, "Broken.cfg");
+            File.WriteAllText(path, "not a config");
+            AppStartup.Network.PP = null;
+            new AppStartup(1, path);
+            Assert.Contains("#31225", Assert.Single(watch.Shown));
+        }
     }
 }
