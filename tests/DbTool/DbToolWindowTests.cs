@@ -74,6 +74,21 @@ namespace Suite.Tests.DbTool
             Assert.All(list, i => Assert.NotEqual(i.IsExist, i.Check));
         }
 
+        // Repair mode and a partial rebuild are chosen by ticking rows of the table list (#3909).
+        [Fact]
+        public void A_row_of_the_table_list_can_be_ticked()
+        {
+            NSPgHOJUUFtce tool = Open();
+            DataGridView grid = FormWatch.Field<DataGridView>(tool, "CreateGrid");
+            NSPgHOJUUFtce.TableCheckItem item = (NSPgHOJUUFtce.TableCheckItem)grid.Rows[0].DataBoundItem;
+            bool was = item.Check;
+            grid.CurrentCell = grid[0, 0];
+            Assert.True(grid.BeginEdit(false));
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = !was;
+            grid.EndEdit();
+            Assert.Equal(!was, item.Check);
+        }
+
         [Fact]
         public void The_SQL_box_runs_its_script_and_shows_the_answer()
         {

@@ -191,7 +191,8 @@ namespace RaldaVel0
                         // The table list is reloaded only after loading has finished. The last
                         // argument is true here and false in RefreshGrid.
                         ReloadTableList(FieldItemList, false, false, LicenseButton.Checked, true);
-                        CreateGrid.DataSource = FieldItemList;
+                        // A BindingSource: Mono's grid takes a bare list for read-only (no tick box would tick).
+                        CreateGrid.DataSource = new BindingSource(FieldItemList, null);
                         ResizeGridColumns();
                     }
                     // The dropdown is built once, on the first visit with the management tables

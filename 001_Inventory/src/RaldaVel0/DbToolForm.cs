@@ -106,7 +106,8 @@ namespace RaldaVel0 {
 
             //--------------
 
-            CreateGrid.DataSource = tableList;
+            // A BindingSource: Mono's grid takes a bare list for read-only (no tick box would tick).
+            CreateGrid.DataSource = new BindingSource(tableList, null);
         }
 
         private void ReloadTableList(List<TableCheckItem> tableList, bool checkTable, bool checkView, bool checkNotCreated, bool doInit) {
