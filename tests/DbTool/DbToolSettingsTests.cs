@@ -148,8 +148,12 @@ namespace Suite.Tests.DbTool
         {
             string path = Path.Combine(database.Server.Folder, "Broken.cfg");
             File.WriteAllText(path, "not a config");
+            ConfigManager settings = AppStartup.Network.PP;
             AppStartup.Network.PP = null;
             new AppStartup(1, path);
+            // A program stops there; the next tests go on with the settings and no kept error.
+            AppStartup.Network.PP = settings;
+            AppStartup.Err.Clear();
             Assert.Contains("#31225", Assert.Single(watch.Shown));
         }
     }
