@@ -191,7 +191,8 @@ namespace RaldaVel0
                         // The table list is reloaded only after loading has finished. The last
                         // argument is true here and false in RefreshGrid.
                         ReloadTableList(FieldItemList, false, false, LicenseButton.Checked, true);
-                        CreateGrid.DataSource = FieldItemList;
+                        // A BindingSource: Mono's grid takes a bare list for read-only (no tick box would tick).
+                        CreateGrid.DataSource = new BindingSource(FieldItemList, null);
                         ResizeGridColumns();
                     }
                     // The dropdown is built once, on the first visit with the management tables
@@ -943,12 +944,13 @@ namespace RaldaVel0
                 EdtPassword.DataBindings.Add("_StrVal", ConfigFile.DataConn, "Password");
 
                 // マネージメント設定
-                ManageConnCheck.DataBindings.Add("Checked", ConfigFile, "UseManageConn");
-
                 MngConnTypeCombo.DataSource = AlneNix.AppGlobals.DBConnTypeMngeStrsAry;
                 MngConnTypeCombo.ValueMember = "Value";
                 MngConnTypeCombo.DisplayMember = "Key";
                 MngConnTypeCombo.SelectedIndex = 0;
+                // The check box's change handler reads the type combo's value: it is bound once
+                // the combo has its data source.
+                ManageConnCheck.DataBindings.Add("Checked", ConfigFile, "UseManageConn");
                 MngConnTypeCombo.DataBindings.Add("SelectedValue", ConfigFile.MngeConn, "DBConnType");
 
                 MngDbTypeCombo.DataSource = AlneNix.AppGlobals.DBAuthStrsAry;
