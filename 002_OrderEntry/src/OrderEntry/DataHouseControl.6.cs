@@ -327,6 +327,9 @@ namespace OrderEntry
         {
             bool ret = Database.GetSQL(SQL, SetDef, isLocal);
             bSrc.DataSource = Database.Table;
+            // Mono's grid makes its columns only when its own DataSource is set, not when the
+            // binding source's changes, so a grid that generates its columns is bound again.
+            if (Grid.AutoGenerateColumns) { Grid.DataSource = null; Grid.DataSource = bSrc; }
             CallCalcFields(false);
             if (OwnerFrm != null) OwnerFrm.AfterGetData(this);
             return ret;

@@ -812,6 +812,8 @@ namespace OrderEntry {
                     }
                     else {
                         colW = col.GetPreferredWidth(DataGridViewAutoSizeColumnMode.DisplayedCells, true);
+                        // Mono leaves the header cell out of the displayed cells; .NET counts it.
+                        colW = Math.Max(colW, col.HeaderCell.PreferredSize.Width);
                     }
                     colW = (int)(colW * sr);
                     // Filter header columns are kept at least 40 pixels wide so the filter button
