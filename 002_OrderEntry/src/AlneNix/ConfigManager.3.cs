@@ -15,6 +15,9 @@ namespace AlneNix
         /// </summary>
         public ConfigManager()
         {
+            // A new manager (each AppStartup makes one) replaces the items of the one before it in
+            // the shared registry; otherwise ResetSetAll would clear only the first manager's items.
+            AppStartup.SetList.Clear();
             SetList = AppStartup.SetList;
             FunctionCatalog fc = AppStartup.FileLib;
 

@@ -77,7 +77,7 @@ namespace AlneNix {
   /// <summary>
   /// Builds the WHERE for reads. With an explicit UserID only that owner's row matches. With an
   /// empty UserID, sys reads only the ALL row, while other attributes pick the highest-priority row
-  /// among ALL, the caller's group and, for pub, the caller's own user.
+  /// among ALL, the caller's group and the caller's own user.
   /// </summary>
   public string MakeGetWhere (string UserID, string Section, string Entry, string CKey, AppGlobals.AttribType atr, bool AddWhere) {
    string CND;
@@ -93,13 +93,11 @@ namespace AlneNix {
     if (atr == AppGlobals.AttribType.sys) {
      CNDUID = "USERID=" + this.QuoteValue ("ALL");
     } else {
-     if (atr == AppGlobals.AttribType.pub) {
-      // Only pub settings may be overridden per user. For other non-sys attributes the user's own
-      // row is never a candidate.
-      CSS = " or USERID=" + this.QuoteValue (AppGlobals.MyUserID.ToUpper ());
-     }
-     // When the caller has no group, or the group is ALL, only the ALL row (plus the user's own
-     // row for pub) is considered, so no group row is added.
+     // The user's own row is a candidate for pub and prv alike: prv settings are written under
+     // MyUserID (SetUserID, MakeSetWhere), and its GROUPLEVEL puts it above the group and ALL rows.
+     CSS = " or USERID=" + this.QuoteValue (AppGlobals.MyUserID.ToUpper ());
+     // When the caller has no group, or the group is ALL, only the ALL row and the user's own row
+     // are considered, so no group row is added.
      if (AppGlobals.MyGroupID == "ALL" || AppGlobals.MyGroupID.isNull ()) {//M.ADMIN
       CNDUID = "(USERID=" + this.QuoteValue ("ALL") + CSS + ")";
      } else {
