@@ -1168,10 +1168,14 @@ namespace AlneNix
             Shift11Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift11Start", "", "", AppGlobals.AttribType.pub);
             Shift12Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift12Start", "", "", AppGlobals.AttribType.pub);
             Maxb = new ConfigItem(fc.envDousa, "Maxb", "", 100, AppGlobals.AttribType.pub);
-            CaleCnt = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CaleCnt", "", 0, AppGlobals.AttribType.pub);
-            CalePowerCnt = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CalePowerCnt", "", 0, AppGlobals.AttribType.pub);
+            // Calendar 1 and power calendar 1: the numbers a department falls back to, and the ones the
+            // schedule calendar (SeikCalendarSync) and CaleCheck require.
+            CaleCnt = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CaleCnt", "", 1, AppGlobals.AttribType.pub);
+            CalePowerCnt = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CalePowerCnt", "", 1, AppGlobals.AttribType.pub);
             CaleSentouYoyuu = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CaleSentouYoyuu", "", 0, AppGlobals.AttribType.pub);
-            IncludeHoliday = new ConfigItem(fc.envDousa, "IncludeHoliday", "", false, AppGlobals.AttribType.pub);
+            // The calendar master's bulk range (CalendarRange, in days) covers the schedule calendar
+            // only when every day is a slot (CaleMakeForm.SetEnabledLblNowNeedMCaleRange).
+            IncludeHoliday = new ConfigItem(fc.envDousa, "IncludeHoliday", "", true, AppGlobals.AttribType.pub);
             UseDbDate = new ConfigItem(fc.envDousa, "UseDbDate", "", false, AppGlobals.AttribType.pub);
             CostJituKubu = new ConfigItem(fc.envDousa, "CostJituKubu", "", "", AppGlobals.AttribType.pub);
             CostHojyoNoKubu = new ConfigItem(fc.envDousa, "CostHojyoNoKubu", "", "", AppGlobals.AttribType.pub);

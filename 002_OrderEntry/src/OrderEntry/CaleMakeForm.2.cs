@@ -348,6 +348,16 @@ namespace OrderEntry
             // This must run before the loops below. It also leaves wPowerCaleRc set to the row for
             // the seventh key, and the power loop then reuses that record as its template.
             OffWorkDayPower(WorkDayList, WorkDayPowerList);
+            // Both templates take the month row's name and days: each day gets the value of its
+            // weekday (Sunday=1), which the working-hours rows keep on the work days only.
+            wCaleRc.CaleName = wPowerCaleRc.CaleName = wCaleRowRc.CaleName;
+            wCaleRc.DayN = wPowerCaleRc.DayN = wCaleRowRc.DayN;
+            for (int ii = 1; ii <= wCaleRowRc.DayN; ii++)
+            {
+                int wWeek = AppStartup.Ui.GetWeek(AppStartup.Ui.ConvS(wCaleRowRc.WdayNum[ii], false));
+                wPowerCaleRc.WdayNum[ii] = WorkDayPowerList[wWeek];
+                wCaleRc.WdayNum[ii] = WorkDayList.Contains(wWeek) ? WorkDayPowerList[wWeek] : 0;
+            }
 
             //存在フラグチェック用
             var CaleChkRc = new CalendarTable();

@@ -32,10 +32,10 @@ namespace OrderEntry
 
         /// <summary>
         /// Reads the stored settings of data panel gNum of screen FrmName into Dh, each through
-        /// GetEach (so a missing setting falls back to its default, which is empty here), and
-        /// returns the panel's query (select, from, where and order by joined). _DisplayMode 1
-        /// reads only the tab title and returns "". ForPanel and FromFieldList are taken as the
-        /// callers pass them; nothing in the reading depends on them.
+        /// GetEach (so a missing setting falls back to the program's own definition of the panel,
+        /// ProgramDefault), and returns the panel's query (select, from, where and order by
+        /// joined). _DisplayMode 1 reads only the tab title and returns "". ForPanel and
+        /// FromFieldList are taken as the callers pass them; nothing in the reading depends on them.
         /// </summary>
         public static string EachDataHouse(string FrmName, DataHouseControl Dh, int gNum, bool ForPanel, int _DisplayMode, InventoryCalculator Db, bool FromFieldList)
         {
@@ -44,37 +44,63 @@ namespace OrderEntry
             _MainTbl = "";
             DisplayMode = _DisplayMode;
             currentSession = Dh;
+            string[] def = ProgramDefault(FrmName, gNum);
             try
             {
-                Dh.FrmTitleStr = GetEach(0, "", gNum);
-                Dh.TabTitleStr = GetEach(1, "", gNum);
+                Dh.FrmTitleStr = GetEach(0, def[0], gNum);
+                Dh.TabTitleStr = GetEach(1, def[1], gNum);
                 // Key 7 must come before the field keys, which read _MainTbl.
-                Dh.MainTblStr = GetEach(7, "", gNum);
-                Dh.GrdWidthStr = GetEach(2, "", gNum);
+                Dh.MainTblStr = GetEach(7, def[7], gNum);
+                Dh.GrdWidthStr = GetEach(2, def[2], gNum);
                 Dh.OrgFieldList.Clear();
-                Dh.GrdFieldStr = GetEach(3, "", gNum, Dh.OrgFieldList);
-                Dh.GrdCaptnStr = GetEach(4, "", gNum);
-                Dh.SelectOrgStr = GetEach(5, "", gNum);
-                Dh.FromOrgStr = GetEach(6, "", gNum);
-                Dh.WhereOrgStr = GetEach(8, "", gNum);
-                Dh.OrderByOrgStr = GetEach(9, "", gNum);
-                Dh.EditSizeStr = GetEach(10, "", gNum);
-                Dh.GrdPullDownStr = GetEach(11, "", gNum);
-                Dh.DropDownStr = GetEach(12, "", gNum);
-                Dh.ZokuseiStr = GetEach(13, "", gNum);
-                Dh.TabOrderStr = GetEach(14, "", gNum);
-                Dh.UserSQLStr = GetEach(15, "", gNum);
-                Dh.NoDispStr = GetEach(16, "", gNum);
-                Dh.OrderByPrintStr = GetEach(17, "", gNum);
-                Dh.RequiredFieldStr = GetEach(18, "", gNum);
-                Dh.GroupByOrgStr = GetEach(19, "", gNum);
-                Dh.UnionOrgStr = GetEach(20, "", gNum);
+                Dh.GrdFieldStr = GetEach(3, def[3], gNum, Dh.OrgFieldList);
+                Dh.GrdCaptnStr = GetEach(4, def[4], gNum);
+                Dh.SelectOrgStr = GetEach(5, def[5], gNum);
+                Dh.FromOrgStr = GetEach(6, def[6], gNum);
+                Dh.WhereOrgStr = GetEach(8, def[8], gNum);
+                Dh.OrderByOrgStr = GetEach(9, def[9], gNum);
+                Dh.EditSizeStr = GetEach(10, def[10], gNum);
+                Dh.GrdPullDownStr = GetEach(11, def[11], gNum);
+                Dh.DropDownStr = GetEach(12, def[12], gNum);
+                Dh.ZokuseiStr = GetEach(13, def[13], gNum);
+                Dh.TabOrderStr = GetEach(14, def[14], gNum);
+                Dh.UserSQLStr = GetEach(15, def[15], gNum);
+                Dh.NoDispStr = GetEach(16, def[16], gNum);
+                Dh.OrderByPrintStr = GetEach(17, def[17], gNum);
+                Dh.RequiredFieldStr = GetEach(18, def[18], gNum);
+                Dh.GroupByOrgStr = GetEach(19, def[19], gNum);
+                Dh.UnionOrgStr = GetEach(20, def[20], gNum);
             }
             finally
             {
                 DisplayMode = 0;
             }
             return (Dh.SelectOrgStr + " " + Dh.FromOrgStr + " " + Dh.WhereOrgStr + " " + Dh.OrderByOrgStr).Trim();
+        }
+
+        /// <summary>
+        /// The program's own definition of data panel gNum of a screen, by GetEach key (0 title ..
+        /// 20 union), for the keys that XEFLD and XCONT don't hold; "" where the program gives none.
+        /// The calendar master (MCale) lays out its grid as its code reads it (CaleMakeForm: four
+        /// key columns, day d in column d + 3, DAYN after the days; PrepareSQL fills [CALETYPE]).
+        /// </summary>
+        static string[] ProgramDefault(string FrmName, int gNum)
+        {
+            string[] def = Enumerable.Repeat("", 21).ToArray();
+            if (FrmName == "MCale" && gNum == 0)
+            {
+                IEnumerable<int> days = Enumerable.Range(1, 31);
+                def[2] = "60,40,40,40," + string.Join(",", days.Select(d => "40")) + ",40";
+                def[3] = "CALENAME,CALETYPE,CALENO,CALES," + string.Join(",", days.Select(d => "WDAYNUM" + d)) + ",DAYN";
+                def[4] = string.Join(",", new[] { 42801, 44407, 3190, 3212 }.Select(id => MessageTranslator.TransMsg(id))
+                    .Concat(days.Select(d => d.ToString())).Concat(new[] { MessageTranslator.TransMsg(3213) }));
+                def[5] = "select c.*";
+                def[6] = " from XCALE c";
+                def[7] = "XCALE c CALENAME";
+                def[8] = " where [CALETYPE]";
+                def[9] = " order by c.CALENAME, c.CALETYPE, c.CALENO, c.CALES";
+            }
+            return def;
         }
 
         #region "PgIDBef setText&GetText"
