@@ -11,7 +11,8 @@ namespace AlneNix
         /// value is stored and which typed getter of AppSettings reads it. Titles are the field
         /// names; the settings screens show them as they are. A default is the empty value of its
         /// type (OFF, 0, empty text), except the column lengths, decimal digits, ranges and steps
-        /// that the table definitions, the planning arrays and the numbering divide or size by.
+        /// that the table definitions, the planning arrays and the numbering divide or size by, and
+        /// the values noted beside their items, which their callers can't do without.
         /// </summary>
         public ConfigManager()
         {
@@ -52,10 +53,12 @@ namespace AlneNix
             // Menu button size before the user sets one: the designer size of MenuButton.Btn (170 x 23).
             ButtonHeight = new ConfigItem(fc.envHyouji, "ButtonHeight", "", 23, AppGlobals.AttribType.prv);
             ButtonWidth = new ConfigItem(fc.envHyouji, "ButtonWidth", "", 170, AppGlobals.AttribType.prv);
-            EditHeight = new ConfigItem(fc.envHyouji, "EditHeight", "", 0, AppGlobals.AttribType.prv);
-            EditWidth = new ConfigItem(fc.envHyouji, "EditWidth", "", 0, AppGlobals.AttribType.prv);
-            EditBxLeft = new ConfigItem(fc.envHyouji, "EditBxLeft", "", 0, AppGlobals.AttribType.prv);
-            EditSearchWidth = new ConfigItem(fc.envHyouji, "EditSearchWidth", "", 0, AppGlobals.AttribType.prv);
+            // Edit fields before the user sizes them: EditDbControl's DefLcBxHeight, DefEditWidth and
+            // DefEditBxLeft; the search box keeps its designer width (DataHouseControl EditVal, 130).
+            EditHeight = new ConfigItem(fc.envHyouji, "EditHeight", "", 20, AppGlobals.AttribType.prv);
+            EditWidth = new ConfigItem(fc.envHyouji, "EditWidth", "", 300, AppGlobals.AttribType.prv);
+            EditBxLeft = new ConfigItem(fc.envHyouji, "EditBxLeft", "", 150, AppGlobals.AttribType.prv);
+            EditSearchWidth = new ConfigItem(fc.envHyouji, "EditSearchWidth", "", 130, AppGlobals.AttribType.prv);
             FixEditDB = new ConfigItem(fc.envDousa, "FixEditDB", "", false, AppGlobals.AttribType.pub);
             ColoringGrid = new ConfigItem(fc.envHyouji, "ColoringGrid", "", 0, AppGlobals.AttribType.prv);
             ColoringEdit = new ConfigItem(fc.envHyouji, "ColoringEdit", "", 0, AppGlobals.AttribType.prv);
@@ -378,7 +381,9 @@ namespace AlneNix
             WriteSeib = new ConfigItem(fc.envTeikTranOpt, "WriteSeib", "", false, AppGlobals.AttribType.pub);
             WriteRPac = new ConfigItem(fc.envTeikTranOpt, "WriteRPac", "", false, AppGlobals.AttribType.pub);
             ATrnInterval = new ConfigItem(fc.envDousa, "ATrnInterval", "", 0, AppGlobals.AttribType.pub);
-            AActFloatDefVal = new ConfigItem(fc.envDousa, "AActFloatDefVal", "", 0m, AppGlobals.AttribType.pub);
+            // The mark of a transaction-import number left out: a value no caller means, since a field
+            // holding it counts as not supplied and a supplied zero must not (ActivityValidator).
+            AActFloatDefVal = new ConfigItem(fc.envDousa, "AActFloatDefVal", "", -999999999m, AppGlobals.AttribType.pub);
             AActNullVal = new ConfigItem(fc.envDousa, "AActNullVal", "", "", AppGlobals.AttribType.pub);
             AllowModToDefault = new ConfigItem(fc.envDousa, "AllowModToDefault", "", false, AppGlobals.AttribType.pub);
             DelSeibTrn = new ConfigItem(fc.envDousa, "DelSeibTrn", "", false, AppGlobals.AttribType.pub);
@@ -453,9 +458,11 @@ namespace AlneNix
             ChangeCRLF = new ConfigItem(fc.envDousa, "ChangeCRLF", "", "", AppGlobals.AttribType.pub);
             ChangeCR = new ConfigItem(fc.envDousa, "ChangeCR", "", false, AppGlobals.AttribType.pub);
             ChangeLF = new ConfigItem(fc.envDousa, "ChangeLF", "", false, AppGlobals.AttribType.pub);
-            ChangeComma = new ConfigItem(fc.envDousa, "ChangeComma", "", "", AppGlobals.AttribType.pub);
-            ChangeColon = new ConfigItem(fc.envTextFile_Set, "ChangeColon", "", "", AppGlobals.AttribType.pub);
-            ChangeSemicolon = new ConfigItem(fc.envTextFile_Set, "ChangeSemicolon", "", "", AppGlobals.AttribType.pub);
+            // What stands for a comma, colon and semicolon inside text values of the text files: the
+            // marks TextReadForm writes when the setting is empty, so RestoreCommas has one to replace.
+            ChangeComma = new ConfigItem(fc.envDousa, "ChangeComma", "", "{#}", AppGlobals.AttribType.pub);
+            ChangeColon = new ConfigItem(fc.envTextFile_Set, "ChangeColon", "", "{$}", AppGlobals.AttribType.pub);
+            ChangeSemicolon = new ConfigItem(fc.envTextFile_Set, "ChangeSemicolon", "", "{%}", AppGlobals.AttribType.pub);
             WriteNoOptField = new ConfigItem(fc.envTextFile_Set, "WriteNoOptField", "", false, AppGlobals.AttribType.pub);
             DoHeader = new ConfigItem(fc.envTextFile_Set, "DoHeader", "", false, AppGlobals.AttribType.pub);
             UserHeaderTitle = new ConfigItem(fc.envTextFile_Set, "UserHeaderTitle", "", "", AppGlobals.AttribType.pub);
@@ -569,7 +576,9 @@ namespace AlneNix
             ChgVendorToJikaTank = new ConfigItem(fc.envDousa, "ChgVendorToJikaTank", "", false, AppGlobals.AttribType.pub);
             NoAddMasterInReading = new ConfigItem(fc.envDousa, "NoAddMasterInReading", "", false, AppGlobals.AttribType.pub);
             MentBumoUwagaki = new ConfigItem(fc.envDousa, "MentBumoUwagaki", "", 0, AppGlobals.AttribType.pub);
-            UDCode = new ConfigItem(fc.envDousa, "UDCode", "", "", AppGlobals.AttribType.pub);
+            // Head of the placeholder codes given to new lines (KCODE, BUMO, vendor); key fields that
+            // don't start with it stay protected from edits (DataHouseControl).
+            UDCode = new ConfigItem(fc.envDousa, "UDCode", "", "UD", AppGlobals.AttribType.pub);
             GetOptByChar = new ConfigItem(fc.envDousa, "GetOptByChar", "", false, AppGlobals.AttribType.pub);
             MaxLevel = new ConfigItem(fc.envDousa, "MaxLevel", "", 20, AppGlobals.AttribType.pub);
             DefaultBumo = new ConfigItem(fc.envDousa, "DefaultBumo", "", "", AppGlobals.AttribType.pub);
@@ -663,7 +672,8 @@ namespace AlneNix
             HenkyakuChng = new ConfigItem(fc.envDousa, "HenkyakuChng", "", false, AppGlobals.AttribType.pub);
             CalcFlat = new ConfigItem(fc.envDousa, "CalcFlat", "", 0, AppGlobals.AttribType.pub);
             FlatBackWard = new ConfigItem(fc.envDousa, "FlatBackWard", "", 0, AppGlobals.AttribType.pub);
-            NoFlatJyun = new ConfigItem(fc.envDousa, "NoFlatJyun", "", "", AppGlobals.AttribType.pub);
+            // FLATJYUN at or above which an item is not levelled (MrpPlanner): none by default.
+            NoFlatJyun = new ConfigItem(fc.envDousa, "NoFlatJyun", "", "9999", AppGlobals.AttribType.pub);
             DoFlatBackWard = new ConfigItem(fc.envDousa, "DoFlatBackWard", "", false, AppGlobals.AttribType.pub);
             FlatMaedume = new ConfigItem(fc.envDousa, "FlatMaedume", "", false, AppGlobals.AttribType.pub);
             FlatMaedumeAll = new ConfigItem(fc.envDousa, "FlatMaedumeAll", "", false, AppGlobals.AttribType.pub);
@@ -708,11 +718,13 @@ namespace AlneNix
             NoDispZero = new ConfigItem(fc.envDousa, "NoDispZero", "", false, AppGlobals.AttribType.pub);
             KeikakuKikan = new ConfigItem(fc.envDousa, "KeikakuKikan", "", 0, AppGlobals.AttribType.pub);
             PBumoOpenMeisai = new ConfigItem(fc.envDousa, "PBumoOpenMeisai", "", false, AppGlobals.AttribType.pub);
-            PBumoDataRowHeight = new ConfigItem(fc.envDousa, "PBumoDataRowHeight", "", 0, AppGlobals.AttribType.pub);
-            PBumoDataFontSize = new ConfigItem(fc.envDousa, "PBumoDataFontSize", "", 0, AppGlobals.AttribType.pub);
-            PBumoFukaRowHeight = new ConfigItem(fc.envDousa, "PBumoFukaRowHeight", "", 0, AppGlobals.AttribType.pub);
-            PBumoFukaFontSize = new ConfigItem(fc.envDousa, "PBumoFukaFontSize", "", 0, AppGlobals.AttribType.pub);
-            PBumoColumnWidth = new ConfigItem(fc.envDousa, "PBumoColumnWidth", "", "", AppGlobals.AttribType.pub);
+            // The department plan grids' designer row height and font size (PlanEditorForm), and the
+            // plan column, highlighted and normal widths it starts with (80, 30, 30).
+            PBumoDataRowHeight = new ConfigItem(fc.envDousa, "PBumoDataRowHeight", "", 21, AppGlobals.AttribType.pub);
+            PBumoDataFontSize = new ConfigItem(fc.envDousa, "PBumoDataFontSize", "", 9, AppGlobals.AttribType.pub);
+            PBumoFukaRowHeight = new ConfigItem(fc.envDousa, "PBumoFukaRowHeight", "", 21, AppGlobals.AttribType.pub);
+            PBumoFukaFontSize = new ConfigItem(fc.envDousa, "PBumoFukaFontSize", "", 9, AppGlobals.AttribType.pub);
+            PBumoColumnWidth = new ConfigItem(fc.envDousa, "PBumoColumnWidth", "", "80,30,30", AppGlobals.AttribType.pub);
             DispNoZan = new ConfigItem(fc.envDousa, "DispNoZan", "", false, AppGlobals.AttribType.pub);
             PBumoKikan = new ConfigItem(fc.envDousa, "PBumoKikan", "", 0, AppGlobals.AttribType.pub);
             MaxFukaritu = new ConfigItem(fc.envDousa, "MaxFukaritu", "", 0, AppGlobals.AttribType.pub);
@@ -722,8 +734,10 @@ namespace AlneNix
             ColorBySeiban = new ConfigItem(fc.envDousa, "ColorBySeiban", "", false, AppGlobals.AttribType.pub);
             ColorByBunr = new ConfigItem(fc.envDousa, "ColorByBunr", "", false, AppGlobals.AttribType.pub);
             SetMouseSeiban = new ConfigItem(fc.envDousa, "SetMouseSeiban", "", false, AppGlobals.AttribType.pub);
-            PBumoMeisaiChange = new ConfigItem(fc.envDousa, "PBumoMeisaiChange", "", "", AppGlobals.AttribType.pub);
-            PBumoHintChange = new ConfigItem(fc.envDousa, "PBumoHintChange", "", "", AppGlobals.AttribType.pub);
+            // Templates of a plan cell and its hint (fields in brackets); PlanEditorForm and ButtonBarPanel
+            // use DefVal when the setting is empty.
+            PBumoMeisaiChange = new ConfigItem(fc.envDousa, "PBumoMeisaiChange", "", "[CODE] [KVOL]", AppGlobals.AttribType.pub);
+            PBumoHintChange = new ConfigItem(fc.envDousa, "PBumoHintChange", "", "[CODE]\r\n[NAME]\r\n[PDATE] - [NDATE]", AppGlobals.AttribType.pub);
             UseNewLogicBGant = new ConfigItem(fc.envDousa, "UseNewLogicBGant", "", false, AppGlobals.AttribType.pub);
             SerchTankByTvol = new ConfigItem(fc.envDousa, "SerchTankByTvol", "", false, AppGlobals.AttribType.pub);
             MakeDenpByPDate = new ConfigItem(fc.envDousa, "MakeDenpByPDate", "", false, AppGlobals.AttribType.pub);
@@ -749,7 +763,9 @@ namespace AlneNix
             MultiSetHaisoOrder = new ConfigItem(fc.envOrders_All, "MultiSetHaisoOrder", "", false, AppGlobals.AttribType.pub);
             MultiSetDelvOrder = new ConfigItem(fc.envOrders_All, "MultiSetDelvOrder", "", false, AppGlobals.AttribType.pub);
             MakeTokkyuuCancelDenp = new ConfigItem(fc.envDousa, "MakeTokkyuuCancelDenp", "", false, AppGlobals.AttribType.pub);
-            PEda9000 = new ConfigItem(fc.envDousa, "PEda9000", "", 0, AppGlobals.AttribType.pub);
+            // Branch offsets that move a closed or replaced line off its order/branch key (SlipProcessor,
+            // PlanItem, ReceManager).
+            PEda9000 = new ConfigItem(fc.envDousa, "PEda9000", "", 9000, AppGlobals.AttribType.pub);
             DelZeroRecord = new ConfigItem(fc.envDousa, "DelZeroRecord", "", false, AppGlobals.AttribType.pub);
             SetPriceDType = new ConfigItem(fc.envDousa, "SetPriceDType", "", 0, AppGlobals.AttribType.pub);
             SearchTankByWcode = new ConfigItem(fc.envDousa, "SearchTankByWcode", "", false, AppGlobals.AttribType.pub);
@@ -965,15 +981,17 @@ namespace AlneNix
             MakeSOrderAut = new ConfigItem(fc.envDousa, "MakeSOrderAut", "", false, AppGlobals.AttribType.pub);
             UseNewSorder = new ConfigItem(fc.envDousa, "UseNewSorder", "", false, AppGlobals.AttribType.pub);
             MultiSetSOrder = new ConfigItem(fc.envOrders_All, "MultiSetSOrder", "", false, AppGlobals.AttribType.pub);
-            AkaDefEdaRece = new ConfigItem(fc.envDousa, "AkaDefEdaRece", "", "", AppGlobals.AttribType.pub);
+            AkaDefEdaRece = new ConfigItem(fc.envDousa, "AkaDefEdaRece", "", "9000", AppGlobals.AttribType.pub);
             CanHikiateOtherCode = new ConfigItem(fc.envDousa, "CanHikiateOtherCode", "", false, AppGlobals.AttribType.pub);
             CanHikiateLargeVol = new ConfigItem(fc.envDousa, "CanHikiateLargeVol", "", false, AppGlobals.AttribType.pub);
             CanHikiateLinkSlip = new ConfigItem(fc.envDousa, "CanHikiateLinkSlip", "", false, AppGlobals.AttribType.pub);
             MemoMotoOrder = new ConfigItem(fc.envDousa, "MemoMotoOrder", "", false, AppGlobals.AttribType.pub);
             NaijiKesikomiCodeOnly = new ConfigItem(fc.envDousa, "NaijiKesikomiCodeOnly", "", false, AppGlobals.AttribType.pub);
-            NaijiStatus = new ConfigItem(fc.envDousa, "NaijiStatus", "", 0, AppGlobals.AttribType.pub);
-            NaijiKesikomiStatus = new ConfigItem(fc.envDousa, "NaijiKesikomiStatus", "", "", AppGlobals.AttribType.pub);
-            NaijiKesikomi = new ConfigItem(fc.envDousa, "NaijiKesikomi", "", 0, AppGlobals.AttribType.pub);
+            // Forecast orders: status 1 (RSTATUS 0 is a firm order), consumed at NaijiStatus + 1;
+            // orders of status 1 to NaijiKesikomiStatus can be consumed (ReceManager).
+            NaijiStatus = new ConfigItem(fc.envDousa, "NaijiStatus", "", 1, AppGlobals.AttribType.pub);
+            NaijiKesikomiStatus = new ConfigItem(fc.envDousa, "NaijiKesikomiStatus", "", "1", AppGlobals.AttribType.pub);
+            NaijiKesikomi = new ConfigItem(fc.envDousa, "NaijiKesikomi", "", 2, AppGlobals.AttribType.pub);
             NaijiSakujo = new ConfigItem(fc.envDousa, "NaijiSakujo", "", 0, AppGlobals.AttribType.pub);
             ReTakeBaikZero = new ConfigItem(fc.envDousa, "ReTakeBaikZero", "", false, AppGlobals.AttribType.pub);
             DoJituMsgJMinZaik = new ConfigItem(fc.envDousa, "DoJituMsgJMinZaik", "", false, AppGlobals.AttribType.pub);
@@ -1142,7 +1160,9 @@ namespace AlneNix
             Gosa = new ConfigItem(fc.envDousa, "Gosa", "", 0m, AppGlobals.AttribType.pub);
             UsePrevDay = new ConfigItem(fc.envDousa, "UsePrevDay", "", false, AppGlobals.AttribType.pub);
             CalendarRange = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "CalendarRange", "", "31, 400", AppGlobals.AttribType.pub);
-            DateSeparator = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "DateSeparator", "", "", AppGlobals.AttribType.pub);
+            // Shown between year, month and day where DispDateSL/PrnDateSL ask for it, and removed by the
+            // callers that build file names (Replace needs a separator).
+            DateSeparator = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "DateSeparator", "", "/", AppGlobals.AttribType.pub);
             Year2 = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "Year2", "", false, AppGlobals.AttribType.pub);
             DispDateSL = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "DispDateSL", "", false, AppGlobals.AttribType.pub);
             PrnDateSL = new ConfigItem(fc.envDirectPrint, "PrnDateSL", "", false, AppGlobals.AttribType.pub);
@@ -1380,7 +1400,8 @@ namespace AlneNix
             OffdayCaleNo = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "OffdayCaleNo", "", 0, AppGlobals.AttribType.pub);
             OpenReadOnlyMode = new ConfigItem(fc.envDousa, "OpenReadOnlyMode", "", false, AppGlobals.AttribType.pub);
             ReadOnlyGridOnly = new ConfigItem(fc.envDousa, "ReadOnlyGridOnly", "", false, AppGlobals.AttribType.pub);
-            PullDownCount = new ConfigItem(fc.envDousa, "PullDownCount", "", 0, AppGlobals.AttribType.pub);
+            // Entries kept in a history drop-down (FormManager.9).
+            PullDownCount = new ConfigItem(fc.envDousa, "PullDownCount", "", 10, AppGlobals.AttribType.pub);
             MaxErr = new ConfigItem(fc.envDousa, "MaxErr", "", 0, AppGlobals.AttribType.pub);
             SystemMsgDisPlayMode = new ConfigItem(fc.envDousa, "SystemMsgDisPlayMode", "", 0, AppGlobals.AttribType.pub);
             MainMenuColor = new ConfigItem(fc.envHyouji, "MainMenuColor", "", "", AppGlobals.AttribType.prv);
@@ -1495,7 +1516,8 @@ namespace AlneNix
             CanModifyXCont = new ConfigItem(fc.envDousa, "CanModifyXCont", "", false, AppGlobals.AttribType.pub);
             HaisoSakuseiKikan = new ConfigItem(fc.envDousa, "HaisoSakuseiKikan", "", 0, AppGlobals.AttribType.pub);
             HaisoStartDays = new ConfigItem(fc.envDousa, "HaisoStartDays", "", 0, AppGlobals.AttribType.pub);
-            MaxNouba = new ConfigItem(fc.envDousa, "MaxNouba", "", 0, AppGlobals.AttribType.pub);
+            // Delivery points NOUBA0.. of an area; the code needs at least one (DeliveryForm.MakeNoubaStr).
+            MaxNouba = new ConfigItem(fc.envDousa, "MaxNouba", "", 1, AppGlobals.AttribType.pub);
             HaisAKubu2 = new ConfigItem(fc.envDousa, "HaisAKubu2", "", "", AppGlobals.AttribType.pub);
             PrintShukkaDenpWithLoadDenp = new ConfigItem(fc.envDirectPrint, "PrintShukkaDenpWithLoadDenp", "", false, AppGlobals.AttribType.pub);
             MakeHaisAuto = new ConfigItem(fc.envDousa, "MakeHaisAuto", "", false, AppGlobals.AttribType.pub);
@@ -1507,24 +1529,26 @@ namespace AlneNix
             CopyDisplayValue = new ConfigItem(fc.envDousa, "CopyDisplayValue", "", false, AppGlobals.AttribType.pub);
             ClickThroughMode = new ConfigItem(fc.envDousa, "ClickThroughMode", "", false, AppGlobals.AttribType.pub);
             NotCommitOnGridRowChng = new ConfigItem(fc.envDousa, "NotCommitOnGridRowChng", "", false, AppGlobals.AttribType.pub);
-            PrintMargin = new ConfigItem(fc.envDirectPrint, "PrintMargin", "", "", AppGlobals.AttribType.pub);
-            MaxPrintLine = new ConfigItem(fc.envDirectPrint, "MaxPrintLine", "", 0, AppGlobals.AttribType.pub);
-            PrintFontSize = new ConfigItem(fc.envDirectPrint, "PrintFontSize", "", 0, AppGlobals.AttribType.pub);
+            // Direct printing: TreePrinter's own margins, lines per item, indent and column positions;
+            // a font size of 0 can't make a Font.
+            PrintMargin = new ConfigItem(fc.envDirectPrint, "PrintMargin", "", "10,10,10,10", AppGlobals.AttribType.pub);
+            MaxPrintLine = new ConfigItem(fc.envDirectPrint, "MaxPrintLine", "", 2, AppGlobals.AttribType.pub);
+            PrintFontSize = new ConfigItem(fc.envDirectPrint, "PrintFontSize", "", 9, AppGlobals.AttribType.pub);
             DoChouseiPrintWidth = new ConfigItem(fc.envDirectPrint, "DoChouseiPrintWidth", "", false, AppGlobals.AttribType.pub);
             SetPrintDirection = new ConfigItem(fc.envDousa, "SetPrintDirection", "", false, AppGlobals.AttribType.pub);
-            MaxPrintLineBGant = new ConfigItem(fc.envDirectPrint, "MaxPrintLineBGant", "", 0, AppGlobals.AttribType.pub);
+            MaxPrintLineBGant = new ConfigItem(fc.envDirectPrint, "MaxPrintLineBGant", "", 2, AppGlobals.AttribType.pub);
             SetPrintDirectionBGant = new ConfigItem(fc.envDousa, "SetPrintDirectionBGant", "", false, AppGlobals.AttribType.pub);
-            PrintFontSizeBGant = new ConfigItem(fc.envDirectPrint, "PrintFontSizeBGant", "", 0, AppGlobals.AttribType.pub);
+            PrintFontSizeBGant = new ConfigItem(fc.envDirectPrint, "PrintFontSizeBGant", "", 9, AppGlobals.AttribType.pub);
             PrintTreeklPos = new ConfigItem(fc.envDirectPrint, "PrintTreeklPos", "", 0, AppGlobals.AttribType.pub);
             PrintTreeDatePos = new ConfigItem(fc.envDirectPrint, "PrintTreeDatePos", "", 0, AppGlobals.AttribType.pub);
-            PrintFontSizeBGantBody = new ConfigItem(fc.envDirectPrint, "PrintFontSizeBGantBody", "", 0, AppGlobals.AttribType.pub);
+            PrintFontSizeBGantBody = new ConfigItem(fc.envDirectPrint, "PrintFontSizeBGantBody", "", 9, AppGlobals.AttribType.pub);
             DoChouseiPrintWidthBGant = new ConfigItem(fc.envDirectPrint, "DoChouseiPrintWidthBGant", "", false, AppGlobals.AttribType.pub);
             PrintDaysBGant = new ConfigItem(fc.envDirectPrint, "PrintDaysBGant", "", 0, AppGlobals.AttribType.pub);
-            NodeIndent = new ConfigItem(fc.envDousa, "NodeIndent", "", 0, AppGlobals.AttribType.pub);
-            PrintTreeNamePos = new ConfigItem(fc.envDirectPrint, "PrintTreeNamePos", "", 0, AppGlobals.AttribType.pub);
-            PrintTreeVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeVolPos", "", 0, AppGlobals.AttribType.pub);
-            PrintTreePOrderPos = new ConfigItem(fc.envDirectPrint, "PrintTreePOrderPos", "", 0, AppGlobals.AttribType.pub);
-            PrintTreeSeibVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeSeibVolPos", "", 0, AppGlobals.AttribType.pub);
+            NodeIndent = new ConfigItem(fc.envDousa, "NodeIndent", "", 20, AppGlobals.AttribType.pub);
+            PrintTreeNamePos = new ConfigItem(fc.envDirectPrint, "PrintTreeNamePos", "", 250, AppGlobals.AttribType.pub);
+            PrintTreeVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeVolPos", "", 450, AppGlobals.AttribType.pub);
+            PrintTreePOrderPos = new ConfigItem(fc.envDirectPrint, "PrintTreePOrderPos", "", 300, AppGlobals.AttribType.pub);
+            PrintTreeSeibVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeSeibVolPos", "", 450, AppGlobals.AttribType.pub);
             DayNumOnView = new ConfigItem(fc.envDousa, "DayNumOnView", "", 0, AppGlobals.AttribType.pub);
             MonthNumOnView = new ConfigItem(fc.envDousa, "MonthNumOnView", "", 0, AppGlobals.AttribType.pub);
             LineNumOnChart = new ConfigItem(fc.envDousa, "LineNumOnChart", "", 0, AppGlobals.AttribType.pub);
