@@ -118,14 +118,14 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// 画面方式（0 がフロート）
+        /// 画面方式（設定値 0：ドック（MDI、MainForm2） 1：フロート（SDI））
         /// </summary>
         public enum TViewStyle
         {
-            FloatStyle,
             DockStyle,
-            StandardStyle,
-            SDIStyle
+            FloatStyle,
+            StandardStyle = FloatStyle,
+            SDIStyle = FloatStyle
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace AlneNix
             FontNameData = new ConfigItem(fc.envHyouji, "FontNameData", "", "", AppGlobals.AttribType.prv);
             FontSizeOfKaFuka = new ConfigItem(fc.envHyouji, "FontSizeOfKaFuka", "", 0, AppGlobals.AttribType.prv);
             LineWidthOfGnt = new ConfigItem(fc.envHyouji, "LineWidthOfGnt", "", 0, AppGlobals.AttribType.prv);
-            ViewStyle = new ConfigItem(fc.envHyouji, "ViewStyle", "", 0, AppGlobals.AttribType.prv);
+            ViewStyle = new ConfigItem(fc.envHyouji, "ViewStyle", "", 1, AppGlobals.AttribType.prv);
             DefaultFormSize = new ConfigItem(fc.envHyouji, "DefaultFormSize", "", 0, AppGlobals.AttribType.prv);
             // Menu button size before the user sets one: the designer size of MenuButton.Btn (170 x 23).
             ButtonHeight = new ConfigItem(fc.envHyouji, "ButtonHeight", "", 23, AppGlobals.AttribType.prv);

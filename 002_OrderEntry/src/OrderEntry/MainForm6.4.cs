@@ -585,7 +585,7 @@ namespace OrderEntry
                         else
                             boardStore.SetDefTime();
                         database.TodaySet("");
-                        if (AppGlobals.ViewStyle == 0)
+                        if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.FloatStyle)
                             SetHeaderDate(messageService.ShowDateFormatSura(AppGlobals.Today19S));
                         else
                         Instance.Text = "  " + AppStartup.Ui.ShowDateFormatSura(AppGlobals.Today19S);
