@@ -189,6 +189,7 @@ public class MainForm2 : Form
     dockPaneStripSkin.ToolWindowGradient = dockPaneStripToolWindowGradient;
     dockPanelSkin.DockPaneStripSkin = dockPaneStripSkin;
     dockPanel1.TabIndex = 1;
+    dockPanel1.Theme = new VS2005Theme();
     base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 12f);
     base.AutoScaleMode = AutoScaleMode.Font;
     base.ClientSize = new System.Drawing.Size(593, 389);
