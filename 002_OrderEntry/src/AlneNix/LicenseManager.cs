@@ -171,6 +171,9 @@ namespace AlneNix
 				ClientManager = new LicenseClient();
 
 				ClientManager.TimerClient = new System.Timers.Timer();
+				// The client's ticks show messages and read the settings through the screens'
+				// connection, so they are raised on the thread that runs the client's windows.
+				ClientManager.TimerClient.SynchronizingObject = UiThreadInvoker();
 				ClientManager.TimerClient.Elapsed += new System.Timers.ElapsedEventHandler(ClientManager.Elapsed_TimerClient);
 
 				if (!ClientManager.Connect(AppStartup.Config.MngeConn, HowConnect))
@@ -197,6 +200,9 @@ namespace AlneNix
 			ServerManager = new LicenseTimerServer();
 
 			ServerManager.TimerServer = new System.Timers.Timer();
+			// In the client, the seats are kept on the same thread as its own ticks.
+			if (CurrentRole == ApplicationRole.Tx)
+				ServerManager.TimerServer.SynchronizingObject = ClientManager.TimerClient.SynchronizingObject;
 			ServerManager.TimerServer.Elapsed += new System.Timers.ElapsedEventHandler(ServerManager.Elapsed_TimerServer);
 
 			if (!ServerManager.Connect(AppStartup.Config.MngeConn, HowConnect))
@@ -283,6 +289,17 @@ namespace AlneNix
 			}
 
 			return ret;
+		}
+
+		/// <summary>
+		/// A control of the calling thread with its window made, so that a timer's ticks are posted
+		/// to that thread's message loop.
+		/// </summary>
+		private static System.ComponentModel.ISynchronizeInvoke UiThreadInvoker()
+		{
+			Control invoker = new Control();
+			invoker.CreateControl();
+			return invoker;
 		}
 
 		//==============================================
