@@ -150,10 +150,11 @@ namespace AlneNix
 					, string AddStr)
 		{
 			// Returns true when the name already contains AddStr, so an object already renamed is
-			// not prefixed twice. A negative answer to the dialog throws.
+			// not prefixed twice. A data panel's bars carry the form name from the start, so the
+			// check asks, as its neighbours do, only in develop mode; a negative answer throws.
 			Func<string, bool> is2ndPowerName = arg => {
 				bool hg = TextExtensions.Pos(arg, AddStr, false) >= 0;
-				if (hg && !lib.MsgDlg("<!!!Exception for Developper!!!>\r\nAddStr is already include in OrgName!!!\r\nOrgName= " + arg
+				if (hg && AppStartup.Network.DevelopMode && !lib.MsgDlg("<!!!Exception for Developper!!!>\r\nAddStr is already include in OrgName!!!\r\nOrgName= " + arg
 					+ "\r\n AddStr= "+AddStr)) {
 					throw new Exception("AddStr is already include in OrgName!!!");
 				}

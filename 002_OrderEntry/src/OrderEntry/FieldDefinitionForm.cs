@@ -254,11 +254,12 @@ namespace OrderEntry{
             fieldGrid.Columns[18].Width = 50;
             fieldGrid.Columns[19].Width = MinDropDownWidth;
             WidthColumnIndex = 19;
-            // Columns 20 and 21 stay bound but are hidden with zero width, so their values travel
-            // with each row without being shown.
-            fieldGrid.Columns[20].Width = 0;
+            // Columns 20 and 21 stay bound but are hidden at their narrowest, so their values
+            // travel with each row without being shown. Width 0 is what .NET turns into the
+            // minimum width; Mono refuses it.
+            fieldGrid.Columns[20].Width = fieldGrid.Columns[20].MinimumWidth;
             fieldGrid.Columns[20].Visible = false;
-            fieldGrid.Columns[21].Width = 0;
+            fieldGrid.Columns[21].Width = fieldGrid.Columns[21].MinimumWidth;
             fieldGrid.Columns[21].Visible = false;
 
             // Each combo column gets its item list from a translated message; swapping a column to

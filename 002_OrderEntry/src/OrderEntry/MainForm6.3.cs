@@ -245,7 +245,7 @@ namespace OrderEntry
                 PendingCount = EdtDate.Height;
 
                 this.MaximizeBox = false;
-                this.EditBoard.Text = boardStore.GetTxt(this.Name, "Board", "NONE");
+                this.EditBoard.Text = boardStore.GetTxt(this.Name, "Board", "NONE", "", AppGlobals.AttribType.pub);
 
                 if (LicenseClient.IsSiyouKigenTuutiKikan_Static(LicenseManager.ServerManager.LicenseDb, DateTime.Today, out AppGlobals.HkeySiyouKigen))
                 {
@@ -259,7 +259,7 @@ namespace OrderEntry
 
                 if (Config.TanaStartDate.isNotNull())
                 {
-                    this.EditBoard.Tag += boardStore.GetTxt(this.Name, "BoardTana", "NONE") + "\r\n\r\n";
+                    this.EditBoard.Tag += boardStore.GetTxt(this.Name, "BoardTana", "NONE", "", AppGlobals.AttribType.pub) + "\r\n\r\n";
                     this.EditBoard.Text = this.EditBoard.Tag.ToString() + this.EditBoard.Text;
                     this.EditBoard.ForeColor = Color.Red;
                     this.EditBoard.Visible = true;

@@ -228,10 +228,9 @@ namespace OrderEntry
             }
 
             // メニューの操作元を記録して色を変える
-            editor.MenuControl = (System.Windows.Forms.Control)menuControl;
-            // The cast throws when menuControl is not a Control, which happens after the slot is
-            // already filled, leaving an editor registered but never shown.
-            formManager.SetMenuControlOpendColor((System.Windows.Forms.Control)menuControl);
+            // A script presses the item with its FuncItem as the sender, which has no colour.
+            editor.MenuControl = menuControl;
+            formManager.SetMenuControlOpendColor(menuControl);
 
             // フォントサイズ
             if (Config.FontSizeSys > 1 || Config.FontSizeData > 1 || TextExtensions.isNotNull(AlneNix.AppGlobals.FontNameSys))

@@ -590,6 +590,9 @@ namespace OrderEntry {
 		}
 		public override void On_TabCntMain_SelectedIndexChanged(object sender,EventArgs e){
 			if(TextExtensions.isNull(TabCntMain.SelectedTab)){return;}
+			// Each_Load moves the tabs before it makes the user grid's columns; under Mono adding a
+			// tab page raises the change already, with no grid to fill yet.
+			if(GridUser.Columns.Count==0){return;}
 			btnAddDel_Click(bSrvWin.nvCancel,null);
 			if(IsUserTab){
 				GridUser.DataSource=null;
