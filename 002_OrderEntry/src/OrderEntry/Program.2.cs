@@ -582,10 +582,11 @@ namespace OrderEntry
 
                     case AppGlobals.TViewStyle.DockStyle:
                         MainForm2.Instance = new MainForm2();
-                        MainForm2.Instance.Show();
 
                         // ダッシュボード開始
                         MainForm6.Instance = new MainForm6();
+                        // MainForm2's Shown reads MainForm6's menu; Mono raises Shown inside Show.
+                        MainForm2.Instance.Show();
                         MainForm6.Instance.tabMain.AutoScroll = true;
                         MainForm6.Instance.tabMy.AutoScroll = true;
                         MainForm6.Instance.tabTrVw.AutoScroll = true;
