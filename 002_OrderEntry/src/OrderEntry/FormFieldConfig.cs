@@ -100,8 +100,23 @@ namespace OrderEntry
                 def[8] = " where [CALETYPE]";
                 def[9] = " order by c.CALENAME, c.CALETYPE, c.CALENO, c.CALES";
             }
+            MasterDefaults(FrmName, gNum, def);
+            SalesDefaults(FrmName, gNum, def);
+            PlanDefaults(FrmName, gNum, def);
+            MateDefaults(FrmName, gNum, def);
+            InquiryDefaults(FrmName, gNum, def);
+            MaintenanceDefaults(FrmName, gNum, def);
             return def;
         }
+
+        // The program's definitions of the other screens' panels, by menu family, each in its
+        // FormFieldConfig.<family>.cs; they fill def as ProgramDefault does.
+        static partial void MasterDefaults(string FrmName, int gNum, string[] def);
+        static partial void SalesDefaults(string FrmName, int gNum, string[] def);
+        static partial void PlanDefaults(string FrmName, int gNum, string[] def);
+        static partial void MateDefaults(string FrmName, int gNum, string[] def);
+        static partial void InquiryDefaults(string FrmName, int gNum, string[] def);
+        static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def);
 
         #region "PgIDBef setText&GetText"
         public static string GetEach(int i, string defstr, int gNum, List<string> OrgList = null)
