@@ -945,6 +945,7 @@ namespace OrderEntry
                 {
                     return;
                 }
+                DataRow added = Database.Table.NewRow();
 
                 if (sender is MacroButton || sender is DataEntryForm || Grid.SortOrder != SortOrder.None)
                 /* MultiSelectがtrueのときGridRowEnterが発生しない->Validatingが発生しスクロールしない */
@@ -959,7 +960,7 @@ namespace OrderEntry
                     if (this.Grid.SortOrder == SortOrder.Ascending)
                     {
                         FocusNewRow = true;
-                        Database.Table.Rows.InsertAt(Database.Table.NewRow(), 0);
+                        Database.Table.Rows.InsertAt(added, 0);
                         int k;
                         // k becomes the first visible column, found from row 0. That column
                         // receives the selection, because a hidden cell cannot be selected.
@@ -977,7 +978,7 @@ namespace OrderEntry
                     else if (this.Grid.SortOrder == SortOrder.Descending)
                     {
                         FocusNewRow = true;
-                        Database.Table.Rows.Add(Database.Table.NewRow());
+                        Database.Table.Rows.Add(added);
                         int k;
                         for (k = 0; k < Grid.Columns.Count; k++)
                         {
@@ -993,12 +994,12 @@ namespace OrderEntry
                         // pushes the current row down.
                         if (Database is TogoTable && Grid.RowCount > 0)
                         {
-                            Database.Table.Rows.InsertAt(Database.Table.NewRow(), Database.CurrentIndex + 1);
+                            Database.Table.Rows.InsertAt(added, Database.CurrentIndex + 1);
                             Database.CurrentIndex = Database.CurrentIndex + 1;
                         }
                         else
                         {
-                            Database.Table.Rows.InsertAt(Database.Table.NewRow(), Database.CurrentIndex);
+                            Database.Table.Rows.InsertAt(added, Database.CurrentIndex);
                         }
 
                         /* 追加した行を選択する */
@@ -1054,7 +1055,7 @@ namespace OrderEntry
                 else
                 {
                     /* 最終行に追加行を加える */
-                    Database.Table.Rows.Add(Database.Table.NewRow());
+                    Database.Table.Rows.Add(added);
 
                     int k;
                     for (k = 0; k < Grid.Columns.Count; k++)
@@ -1081,6 +1082,13 @@ namespace OrderEntry
                 // Showing the details and moving focus can fire row validation. The flag stops an
                 // empty new row from being saved or deleted at this point.
                 this.SkipValidateFlg = true;
+                // The added row becomes the current one, which the details show and take what is
+                // typed into; the grid keeps the row it was on current when one is inserted above.
+                for (int r = 0; r < Grid.RowCount; r++)
+                {
+                    if (Grid.CurrentCell != null && Grid.CurrentCell.RowIndex != r && ((DataRowView)Grid.Rows[r].DataBoundItem).Row == added)
+                        Grid.CurrentCell = Grid[Grid.CurrentCell.ColumnIndex, r];
+                }
                 OwnerFrm.EachCheckAfterAddRecord(this);
 
                 /* 明細表示 */

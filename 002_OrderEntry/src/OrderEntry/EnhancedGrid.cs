@@ -155,6 +155,28 @@ namespace OrderEntry
 
             return;
         }
+
+        /// <summary>
+        /// Mono moves a bound grid's current cell to the binding position before it adds the row
+        /// there, so a grid that had no rows is left with no current cell when its first row comes;
+        /// .NET makes that row's first visible cell current, which the screens read.
+        /// </summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            if (boundList != null) boundList.ListChanged -= OnBoundListChanged;
+            boundList = DataSource as IBindingList;
+            if (boundList != null) boundList.ListChanged += OnBoundListChanged;
+            base.OnDataSourceChanged(e);
+        }
+
+        private IBindingList boundList;
+
+        private void OnBoundListChanged(object sender, ListChangedEventArgs e)
+        {
+            DataGridViewColumn first = Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible);
+            if (e.ListChangedType == ListChangedType.ItemAdded && CurrentCell == null && e.NewIndex < RowCount && first != null)
+                CurrentCell = this[first.Index, e.NewIndex];
+        }
         #endregion
 
         #region 特殊

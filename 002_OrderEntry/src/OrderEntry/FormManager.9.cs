@@ -60,6 +60,9 @@ namespace OrderEntry {
                 int yMax = 0;
                 int y_Down = 0;
                 foreach (Control vIT in srtCntl.Values) {
+                    // Mono fits an auto-sized strip to its items only when AutoSize is switched on,
+                    // not when items are shown or hidden, so it is switched off first.
+                    ((ToolStrip)vIT).AutoSize = false;
                     ((ToolStrip)vIT).AutoSize = true;
                     // Wraps to a new row when the strip would pass the right edge, but only if
                     // something is already on this row; a strip wider than the panel on an empty
