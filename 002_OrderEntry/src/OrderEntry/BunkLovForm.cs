@@ -43,7 +43,7 @@ namespace OrderEntry {
 		/// <summary>タンク車横持マスターメンテ：ロード直後</summary>
 		public override void Each_Load(object sender,EventArgs e) { 
 			LblUeTitle.Text=MessageTranslator.TransMsg(30547);
-			DataHouseControl mainDh=new DataHouseControl(this,true,PnlNaviMeisai,null,null);
+			DataHouseControl mainDh=new DataHouseControl(this,true,PnlNaviMeisai,null,null,false,1);
 			mainDh.Database.AddRow(true);
 			mainDh.AddSearchFieldList(false);
 			mainDh.MakeEditDbAll(PnlNaviMeisai,Hint00,mainDh.GrdFieldStr,"",mainDh.GrdCaptnStr,mainDh.ZokuseiStr);

@@ -45,7 +45,7 @@ namespace OrderEntry {
         public override void Each_Load(object sender, EventArgs e) {//------------------------Each
 
             LblUeTitle.Text = MessageTranslator.TransMsg(30547);
-            DataHouseControl Dh = new DataHouseControl(this, true, PnlNaviMeisai);
+            DataHouseControl Dh = new DataHouseControl(this, true, PnlNaviMeisai, null, null, false, 1);
             Dh.Database.AddRow(true);
             Dh.AddSearchFieldList(false);
 

@@ -11,42 +11,103 @@ namespace OrderEntry
         /// <summary>
         /// The program's own definitions of the master screens' panels (menu family I) and of the
         /// search windows that look those masters up, as ProgramDefault gives them: the main
-        /// table "TABLE alias KEYFIELD" (key 7), the query over it under that alias (5, 6), its
-        /// order (9), and the table's fields with the table's own captions (3, 4), from which
-        /// the grid and the detail panel's edit fields are laid out. Panels that borrow another
-        /// panel's query (an AlterDh) get none.
+        /// table "TABLE alias KEYFIELD" (key 7), the query over it under that alias (5, 6) and
+        /// its order (9); for a panel with edit fields, the fields with the table's own captions
+        /// (3, 4), from which the grid and the edit fields are laid out. Panels that borrow
+        /// another panel's query (an AlterDh) get none.
+        /// The item master and the item search read the item (XITEM i) with its header
+        /// (XHEAD h), whose filters name both; the item search's vendor filter names its
+        /// department (XSECT v). A navigation panel (the code to show and the one to copy from)
+        /// lists its own fields over the screen's table.
         /// </summary>
         static partial void MasterDefaults(string FrmName, int gNum, string[] def)
         {
-            string[] table = null;
             switch (FrmName + gNum)
             {
-                case "MSect0": table = new[] { "XSECT", "s", "BUMO", "s.BUMO" }; break;
-                case "MWMan0": table = new[] { "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR" }; break;
-                case "MCurr0": table = new[] { "XCURR", "c", "CURRE", "c.CURRE, c.TDATE" }; break;
-                case "MBank0": table = new[] { "XBANK", "b", "BANK", "b.BANK" }; break;
-                case "MCust0": table = new[] { "XCUST", "c", "CUST", "c.CUST" }; break;
-                case "MPay0": table = new[] { "XPAYM", "m", "PAYEECODE", "m.PAYEECODE" }; break;
-                case "MWork0": table = new[] { "XWORK", "w", "WCODE", "w.WCODE" }; break;
-                case "MArea0": table = new[] { "XAREA", "a", "AREA", "a.AREA" }; break;
-                case "MVhcl0": table = new[] { "XVHCL", "v", "VEHICLE", "v.VEHICLE" }; break;
-            }
-            if (table != null)
-            {
-                TablePanel(def, table[0], table[1], table[2], table[3]);
+                case "MSect0": TablePanel(def, "XSECT", "s", "BUMO", "s.BUMO"); break;
+                case "MWMan0": TablePanel(def, "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR"); break;
+                case "MItem0":
+                    TablePanel(def, "XHEAD", "h", "CODE", "h.CODE");
+                    def[6] = " from XHEAD h left join XITEM i on i.CODE=h.CODE and i.BUMO=h.MAINBUMO";
+                    break;
+                case "MItem1":
+                    TablePanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
+                    def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE";
+                    break;
+                case "MPrts0": TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE"); break;
+                case "MPrts2": NaviPanel(def, "XPRTS", "p", "CODE", "MOTOCODE"); break;
+                case "MWork0": TablePanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
+                case "MKout0": TablePanel(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
+                case "MKout1": NaviPanel(def, "XKOUT", "k", "NEWJCODE", "MOTOJCODE"); break;
+                case "MTeik0": TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
+                case "MTeik3": TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
+                case "MTank0": TablePanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
+                case "MJika0": TablePanel(def, "XJIKA", "j", "CODE", "j.CODE, j.VENDOR, j.WCODE, j.KBAN"); break;
+                case "MBunk0": TablePanel(def, "XBUNK", "b", "CODE", "b.CODE, b.BKUBU, b.SDATE"); break;
+                case "MBunk1": NaviPanel(def, "XBUNK", "b", "CODE", "MOTOCODE"); break;
+                case "MDivi0": TablePanel(def, "XDIVI", "d", "CODE", "d.CODE, d.SDATE, d.BUMO"); break;
+                case "MDivi1": NaviPanel(def, "XDIVI", "d", "CODE", "MOTOCODE"); break;
+                case "MChng0": TablePanel(def, "XCHNG", "c", "CODE", "c.CODE, c.BUMO, c.NEXTBUMO"); break;
+                case "MCust0": TablePanel(def, "XCUST", "c", "CUST", "c.CUST"); break;
+                case "MBaik0": TablePanel(def, "XBAIK", "b", "CODE", "b.CODE, b.CCODE, b.CUST, b.TDATE"); break;
+                case "MCurr0": TablePanel(def, "XCURR", "c", "CURRE", "c.CURRE, c.TDATE"); break;
+                case "MBank0": TablePanel(def, "XBANK", "b", "BANK", "b.BANK"); break;
+                case "MPack0": TablePanel(def, "XPACK", "p", "CODE", "p.CODE, p.CUST"); break;
+                case "MVhcl0": TablePanel(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
+                case "MArea0": TablePanel(def, "XAREA", "a", "AREA", "a.AREA"); break;
+                case "MSPrt0": TablePanel(def, "XSPRT", "s", "CODE", "s.CODE, s.OYA"); break;
+                case "MPay0": TablePanel(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
+
+                case "SSect0": SearchPanel(def, "XSECT", "v", "BUMO", "v.BUMO"); break;
+                case "SWMan0": SearchPanel(def, "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR"); break;
+                case "SItem0":
+                    SearchPanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
+                    def[5] = "select i.*, h.NAME, h.MAINBUMO, h.DOFUKUSUU, h.DOSEIBAN, h.SEIBHKU, h.DORIREKIOYA, h.DORIREKIKO, h.DOLOT, h.PROJONLY, h.TANI1, h.OYAK, v.BNAME as VENDORNAME";
+                    def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE left join XSECT v on v.BUMO=i.VENDOR";
+                    break;
+                case "SWork0": SearchPanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
+                case "SKout0": SearchPanel(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
+                case "STeik0": SearchPanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
+                case "STank0": SearchPanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
+                case "SCust0": SearchPanel(def, "XCUST", "c", "CUST", "c.CUST"); break;
+                case "SBaik0": SearchPanel(def, "XBAIK", "b", "CODE", "b.CODE, b.CCODE, b.CUST, b.TDATE"); break;
+                case "SCurr0": SearchPanel(def, "XCURR", "c", "CURRE", "c.CURRE, c.TDATE"); break;
+                case "SBank0": SearchPanel(def, "XBANK", "b", "BANK", "b.BANK"); break;
+                case "SVhcl0": SearchPanel(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
+                case "SPayM0": SearchPanel(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
             }
         }
 
-        static void TablePanel(string[] def, string tbl, string alias, string key, string order)
+        /// <summary>A search window's panel: its table's query, with no edit fields.</summary>
+        static void SearchPanel(string[] def, string tbl, string alias, string key, string order)
         {
-            TxTable t = AppStartup.Teigi.GetTable(tbl);
-            List<string> fields = t.GetFieldNameList;
-            def[3] = string.Join(",", fields);
-            def[4] = string.Join(",", fields.Select(f => t.GetField(f).Caption));
             def[5] = "select " + alias + ".*";
             def[6] = " from " + tbl + " " + alias;
             def[7] = tbl + " " + alias + " " + key;
             def[9] = " order by " + order;
+        }
+
+        /// <summary>A master's panel: its table's query, and every field of the table to edit.</summary>
+        static void TablePanel(string[] def, string tbl, string alias, string key, string order)
+        {
+            SearchPanel(def, tbl, alias, key, order);
+            Fields(def, tbl, AppStartup.Teigi.GetTable(tbl).GetFieldNameList);
+        }
+
+        /// <summary>A navigation panel: the given fields over the table, and no query.</summary>
+        static void NaviPanel(string[] def, string tbl, string alias, params string[] fields)
+        {
+            def[7] = tbl + " " + alias + " " + fields[0];
+            Fields(def, tbl, fields);
+        }
+
+        /// <summary>Fields (key 3) with their captions (key 4) from the table's definition; a
+        /// field the table doesn't hold is captioned by its name.</summary>
+        static void Fields(string[] def, string tbl, IEnumerable<string> fields)
+        {
+            TxTable t = AppStartup.Teigi.GetTable(tbl);
+            def[3] = string.Join(",", fields);
+            def[4] = string.Join(",", fields.Select(f => t.GetField(f).Caption ?? f));
         }
     }
 }
