@@ -6,7 +6,7 @@ namespace AlneNix
     public partial class SqlBuilder
     {
         /// <summary>
-        /// A command on this store's connection and current transaction whose values go as
+        /// A command on this store's open connection and current transaction whose values go as
         /// parameters: {0}, {1}... in SQLStr stand for Values in order, written in the marker
         /// form of the connection's client (@p0 for SQL Server, :p0 for Oracle, ? for OleDb).
         /// </summary>
@@ -37,6 +37,9 @@ namespace AlneNix
                 dbCmd.Parameters.Add(p);
             }
             PrepareCommand(dbCmd, OOPdce, DBTran, string.Format(SQLStr, markers));
+            // Callers also run the command themselves (ExecuteReader), so its connection is open;
+            // the executors reopen and close it around their own runs.
+            if (!IsOpenedConnection(OOPdce)) OpenConnection(OOPdce, true);
             return dbCmd;
         }
 

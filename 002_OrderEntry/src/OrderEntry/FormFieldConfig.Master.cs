@@ -17,7 +17,7 @@ namespace OrderEntry
         /// another panel's query (an AlterDh) get none.
         /// The item master and the item search read the item (XITEM i) with its header
         /// (XHEAD h), whose filters name both; the item search's vendor filter names its
-        /// department (XSECT v). A navigation panel (the code to show and the one to copy from)
+        /// department (XSECT v). The parts structure shows each row's parent name (OYANAME). A navigation panel (the code to show and the one to copy from)
         /// lists its own fields over the screen's table.
         /// </summary>
         static partial void MasterDefaults(string FrmName, int gNum, string[] def)
@@ -34,7 +34,12 @@ namespace OrderEntry
                     TablePanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
                     def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE";
                     break;
-                case "MPrts0": TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE"); break;
+                case "MPrts0":
+                    TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE");
+                    def[5] = "select p.*, h.NAME as OYANAME";
+                    def[6] = " from XPRTS p left join XHEAD h on h.CODE=p.CODE";
+                    Fields(def, "XPRTS", new[] { "CODE", "OYANAME" }.Concat(AppStartup.Teigi.GetTable("XPRTS").GetFieldNameList.Skip(1)));
+                    break;
                 case "MPrts2": NaviPanel(def, "XPRTS", "p", "CODE", "MOTOCODE"); break;
                 case "MWork0": TablePanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
                 case "MKout0": TablePanel(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
