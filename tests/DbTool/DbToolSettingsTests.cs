@@ -140,6 +140,77 @@ namespace Suite.Tests.DbTool
             Assert.StartsWith("#31744", Assert.Single(watch.Shown));
         }
 
+        // The secondary and FMRP connections' type and authentication, as their tabs store them,
+        // are what the connect that tests them opens with (here Oracle ODP, Windows authentication).
+        [Fact]
+        public void The_secondary_and_FMRP_connections_type_and_authentication_reach_their_connect()
+        {
+            AppSettings settings = AppStartup.Network;
+            settings.ServerFuku = "localhost";
+            settings.DatabaseFuku = "TxFuku41";
+            settings.SchemaFuku = "dbo";
+            settings.DBTypeFuku = TDBConnType.OracleODPType;
+            settings.ServerFMRP = "localhost,1";
+            settings.DatabaseFMRP = "TxFMRP41";
+            settings.SchemaFMRP = "dbo";
+            settings.DBAuthFMRP = TDBAuth.WindowsAuth;
+            try
+            {
+                InventoryCalculator fuku = new InventoryCalculator("tmp");
+                Assert.False(fuku.ConnectDB("Fuku", ""));
+                Assert.IsType<Oracle.ManagedDataAccess.Client.OracleConnection>(fuku.OOPdce);
+                InventoryCalculator fmrp = new InventoryCalculator("tmp");
+                Assert.False(fmrp.ConnectDB("FMRP", ""));
+                Assert.True(new System.Data.SqlClient.SqlConnectionStringBuilder(fmrp.OOPdce.ConnectionString).IntegratedSecurity);
+            }
+            finally
+            {
+                settings.DBTypeFuku = TDBConnType.MSSQLType;
+                settings.DBAuthFMRP = TDBAuth.DBServerAuth;
+            }
+        }
+
+        // The views list (#34558) shows the view settings of the definitions, among them the
+        // work-in-process ones, stored where the client's version update keeps them.
+        [Fact]
+        public void The_views_list_shows_the_view_settings()
+        {
+            WriteToolConfig(c => { });
+            NSPgHOJUUFtce tool = Open();
+            tool.TabContDB.SelectedTab = FormWatch.Field<TabPage>(tool, "TabPageOptions");
+            Application.DoEvents();
+            FormWatch.Field<ToolStripButton>(tool, "MngeRefreshButton").PerformClick();
+            Assert.Empty(watch.Shown);
+            Assert.Contains(tool.Grid.Rows.Cast<DataGridViewRow>(), r => (r.Tag as ConfigItem)?.Name == "SikaJituKubu");
+        }
+
+        // At a first start (no settings made yet) with a Tx41.Cfg that can't be read, the tool
+        // shows the missing-config message and goes on with its connection tab, where a server can
+        // be entered and saved.
+        [Fact]
+        public void The_tool_goes_on_with_its_connection_tab_after_the_missing_config_message()
+        {
+            File.WriteAllText(Path.Combine(database.Server.Folder, "Tx41.Cfg"), "not a config");
+            ConfigManager settings = AppStartup.Network.PP;
+            AppStartup.Network.PP = null;
+            AppStartup.Network.IsReady = AppStartup.Network.IsReadyMnge = false;
+            try
+            {
+                window = new NSPgHOJUUFtce();
+                window.Show();
+                Application.DoEvents();
+                Assert.False(window.IsDisposed);
+                Assert.Contains("#31225", Assert.Single(watch.Shown));
+                Assert.True(FormWatch.Field<TabPage>(window, "TabPageDbConn").Enabled);
+                Assert.False(window.TabPageFuku.Enabled);
+            }
+            finally
+            {
+                AppStartup.Network.PP = settings;
+                AppStartup.Err.Clear();
+            }
+        }
+
         // The tool's Load starts the library with mode 1; a config that can't be read (here not a
         // gzip file) gets the missing-config message at a program's start, before any settings
         // exist, instead of an exception from the message's own log check.

@@ -12,9 +12,16 @@ namespace AlneNix
     {
         /// <summary>
         /// The item registry. The AppStartup constructor assigns it; an instance made later takes
-        /// the registry that exists by then.
+        /// the registry that exists by then. Read before any start has made one (a config that
+        /// can't be read ends the start first), it is made here and its items give their defaults
+        /// (ContStore.GetDefault) until a start assigns its own.
         /// </summary>
-        public ConfigManager PP = AppStartup.Pipeline;
+        public ConfigManager PP
+        {
+            get { if (pp == null) { AppStartup.ClientDb.GetDefault = true; pp = new ConfigManager(); } return pp; }
+            set { pp = value; AppStartup.ClientDb.GetDefault = false; }
+        }
+        private ConfigManager pp = AppStartup.Pipeline;
 
         /// <summary>
         /// Set by the AppStartup constructor once the tables (and the UserID column) are found.
@@ -83,10 +90,10 @@ namespace AlneNix
             set { PP.IMEOn.BoolVal = value == System.Windows.Forms.ImeMode.On; }
         }
 
-        public TDBConnType DBTypeFuku { get { return (TDBConnType)PP.DBTypeFuku.IntVal; } set { PP.DBTypeFuku.IntVal = (int)value; } }
-        public TDBAuth DBAuthFuku { get { return (TDBAuth)PP.DBAuthFuku.IntVal; } set { PP.DBAuthFuku.IntVal = (int)value; } }
-        public TDBConnType DBTypeFMRP { get { return (TDBConnType)PP.DBTypeFMRP.IntVal; } set { PP.DBTypeFMRP.IntVal = (int)value; } }
-        public TDBAuth DBAuthFMRP { get { return (TDBAuth)PP.DBAuthFMRP.IntVal; } set { PP.DBAuthFMRP.IntVal = (int)value; } }
+        public TDBConnType DBTypeFuku { get { return AppGlobals.CL.StrToTDBConnType(PP.DBTypeFuku.TxtVal); } set { PP.DBTypeFuku.TxtVal = AppGlobals.CL.TDBConnTypeToStr(value); } }
+        public TDBAuth DBAuthFuku { get { return AppGlobals.CL.StrToTDBAuth(PP.DBAuthFuku.TxtVal); } set { PP.DBAuthFuku.TxtVal = AppGlobals.CL.TDBAuthToStr(value); } }
+        public TDBConnType DBTypeFMRP { get { return AppGlobals.CL.StrToTDBConnType(PP.DBTypeFMRP.TxtVal); } set { PP.DBTypeFMRP.TxtVal = AppGlobals.CL.TDBConnTypeToStr(value); } }
+        public TDBAuth DBAuthFMRP { get { return AppGlobals.CL.StrToTDBAuth(PP.DBAuthFMRP.TxtVal); } set { PP.DBAuthFMRP.TxtVal = AppGlobals.CL.TDBAuthToStr(value); } }
 
         /// <summary>
         /// The right a user has on a function that no role of the user names.

@@ -1176,8 +1176,9 @@ namespace AlneNix
             CostEHojyoNoKubu = new ConfigItem(fc.envDousa, "CostEHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
             CostJituKubuR = new ConfigItem(fc.envDousa, "CostJituKubuR", "", "", AppGlobals.AttribType.pub);
             CostHojyoNoKubuR = new ConfigItem(fc.envDousa, "CostHojyoNoKubuR", "", "", AppGlobals.AttribType.pub);
-            SikaJituKubu = new ConfigItem(fc.envDousa, "SikaJituKubu", "", "", AppGlobals.AttribType.pub);
-            SikaJituKubuHojyo = new ConfigItem(fc.envDousa, "SikaJituKubuHojyo", "", "", AppGlobals.AttribType.pub);
+            // The client's version update (Update_ContToMnge) moves these two to section ENVDB_VIEWGENKA, CKey TNET.
+            SikaJituKubu = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubu", "", "TNet", "", AppGlobals.AttribType.pub);
+            SikaJituKubuHojyo = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubuHojyo", "", "TNet", "", AppGlobals.AttribType.pub);
             KaikJituKubu = new ConfigItem(fc.envDousa, "KaikJituKubu", "", "", AppGlobals.AttribType.pub);
             KaikJituKubuHojyo = new ConfigItem(fc.envDousa, "KaikJituKubuHojyo", "", "", AppGlobals.AttribType.pub);
             UrikJituKubu = new ConfigItem(fc.envDousa, "UrikJituKubu", "", "", AppGlobals.AttribType.pub);
@@ -1556,15 +1557,15 @@ namespace AlneNix
             ErrExitOnPool = new ConfigItem(fc.envFlgs, "ErrExitOnPool", "", false, AppGlobals.AttribType.sys);
             ManualMode = new ConfigItem(fc.envFlgs, "ManualMode", "", false, AppGlobals.AttribType.sys);
             NoTransForDebug = new ConfigItem(fc.envFlgs, "NoTransForDebug", "", false, AppGlobals.AttribType.sys);
-            // The secondary ("Fuku") and FMRP connections are read from section Database (SqlBuilder.ConnectDB).
-            DBTypeFuku = new ConfigItem(fc.envBetuDB, "DBTypeFuku", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
-            DBAuthFuku = new ConfigItem(fc.envBetuDB, "DBAuthFuku", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
+            // The secondary ("Fuku") and FMRP connections are read from section Database as text, the type under CKey TNet (SqlBuilder.ConnectDB).
+            DBTypeFuku = new ConfigItem(fc.envBetuDB, "DBTypeFuku", "", "TNet", "MSSQL", AppGlobals.AttribType.sys) { Section = "Database" };
+            DBAuthFuku = new ConfigItem(fc.envBetuDB, "DBAuthFuku", "", "DBServerAuth", AppGlobals.AttribType.sys) { Section = "Database" };
             ServerFuku = new ConfigItem(fc.envBetuDB, "ServerFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             DatabaseFuku = new ConfigItem(fc.envBetuDB, "DatabaseFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             SchemaFuku = new ConfigItem(fc.envBetuDB, "SchemaFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             UserFuku = new ConfigItem(fc.envBetuDB, "UserFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
-            DBTypeFMRP = new ConfigItem(fc.envBetuDB, "DBTypeFMRP", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
-            DBAuthFMRP = new ConfigItem(fc.envBetuDB, "DBAuthFMRP", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
+            DBTypeFMRP = new ConfigItem(fc.envBetuDB, "DBTypeFMRP", "", "TNet", "MSSQL", AppGlobals.AttribType.sys) { Section = "Database" };
+            DBAuthFMRP = new ConfigItem(fc.envBetuDB, "DBAuthFMRP", "", "DBServerAuth", AppGlobals.AttribType.sys) { Section = "Database" };
             ServerFMRP = new ConfigItem(fc.envBetuDB, "ServerFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             DatabaseFMRP = new ConfigItem(fc.envBetuDB, "DatabaseFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             SchemaFMRP = new ConfigItem(fc.envBetuDB, "SchemaFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
