@@ -89,6 +89,21 @@ namespace Suite.Tests.DbTool
             Assert.Equal(!was, item.Check);
         }
 
+        // Rebuilding the management table (XMNGE) drops the log counter row (LOGINFO/LOGKEY) that
+        // each log write counts up; the rebuild leaves it again, as a program's start makes it.
+        [Fact]
+        public void A_rebuild_of_the_management_table_leaves_the_log_counter_row()
+        {
+            NSPgHOJUUFtce tool = Open();
+            watch.Dispose();
+            foreach (NSPgHOJUUFtce.TableCheckItem item in FormWatch.Field<List<NSPgHOJUUFtce.TableCheckItem>>(tool, "FieldItemList"))
+            {
+                item.Check = item.Name == AppStartup.MngeTbl;
+            }
+            FormWatch.AnsweringYes(() => FormWatch.Field<ToolStripItem>(tool, "CreateSaveButton").PerformClick());
+            Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from " + AppStartup.MngeTbl + " where SECTION={0} and ENTRY={1}", "LOGINFO", "LOGKEY"));
+        }
+
         [Fact]
         public void The_SQL_box_runs_its_script_and_shows_the_answer()
         {

@@ -35,6 +35,32 @@ namespace Suite.Tests.DbTool
             timer.Dispose();
         }
 
+        // Runs a job whose confirmations (modal windows) are each answered Yes, as a user answers
+        // them, with the suite's auto mode on for the messages that it skips.
+        public static void AnsweringYes(Action job)
+        {
+            using (Timer yes = new Timer { Interval = 300 })
+            {
+                yes.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        form.DialogResult = DialogResult.Yes;
+                    }
+                };
+                yes.Start();
+                global::AlneNix.AppGlobals.AutoTask.Start();
+                try
+                {
+                    job();
+                }
+                finally
+                {
+                    global::AlneNix.AppGlobals.AutoTask.End();
+                }
+            }
+        }
+
         // A private field of a form, as the designer declares it.
         public static T Field<T>(object form, string name)
         {

@@ -82,32 +82,6 @@ namespace Suite.Tests.Service
             }
         }
 
-        // The tool's confirmations answered Yes: its own auto mode for its message windows, and
-        // a Yes for a MessageBox, as the user gives it.
-        private static void AnsweringYes(Action job)
-        {
-            using (System.Windows.Forms.Timer yes = new System.Windows.Forms.Timer { Interval = 300 })
-            {
-                yes.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        form.DialogResult = DialogResult.Yes;
-                    }
-                };
-                yes.Start();
-                AppGlobals.AutoTask.Start();
-                try
-                {
-                    job();
-                }
-                finally
-                {
-                    AppGlobals.AutoTask.End();
-                }
-            }
-        }
-
         [Fact]
         public void A_seat_the_client_took_is_listed_on_the_User_tab_and_cleared_when_ticked()
         {
@@ -176,7 +150,7 @@ namespace Suite.Tests.Service
                 {
                     // The licence manager that logs, as the tool's Log tab or the service makes it.
                     LicenseManager.MakeInstance(ApplicationRole.SettingTool, "");
-                    AnsweringYes(() => FormWatch.Field<ToolStripItem>(tool, "BtnCreateTable").PerformClick());
+                    FormWatch.AnsweringYes(() => FormWatch.Field<ToolStripItem>(tool, "BtnCreateTable").PerformClick());
                 }
                 AppGlobals.Iam = AppGlobals.cService;
                 LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, "one");

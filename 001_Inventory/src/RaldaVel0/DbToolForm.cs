@@ -304,6 +304,10 @@ namespace RaldaVel0 {
                     new AppStartup(0, ConfigPathBox.Text);
 
                     LicenseManager.MakeInstance(ApplicationRole.DBSetting, AlneNix.AppGlobals.HowConnect);
+                    // The log counter row (LOGINFO/LOGKEY), which the other programs' licence
+                    // manager writes at its start, is left on the rebuilt database too, so a
+                    // running service's next log finds it.
+                    LicenseManager.ClientManager.LogLevelMent(LicenseManager.LogLevel);
                     AlneNix.AppGlobals.FL.MakeFunctionList(LicenseManager.ClientManager.LicenseDb, AppGlobals.Teigi.Mnge.IsCreated);
                     AlneNix.AppGlobals.RR = new FuncPermissionManager(LicenseManager.ClientManager.LicenseDb, false);
                     foreach (TabPage tabPage in TabContDB.TabPages) {
