@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -8,9 +11,7 @@ using Xunit;
 
 namespace Suite.Tests.Service
 {
-    // The settings tool's window as Main creates it. Its Load asks shell32 whether the user is an
-    // administrator, which Mono can't answer (the error goes to a message box), so these tests
-    // leave Load out.
+    // The settings tool's window as Main creates it.
     [Collection("database")]
     public class ServiceToolTests
     {
@@ -19,6 +20,32 @@ namespace Suite.Tests.Service
         public ServiceToolTests(NewDatabase database)
         {
             this.database = database;
+        }
+
+        // Load asks shell32 whether the user is an administrator (through the stand-in,
+        // stubs/Shell32) and goes on: the service status, start mode and the hidden Mnge tab.
+        [Fact]
+        public void The_tools_Load_runs_through()
+        {
+            // The build puts libshell32.so beside the tool; xunit runs a shadow copy of the tool.
+            string shadow = Path.GetDirectoryName(typeof(ServiceSettingForm).Assembly.Location);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libshell32.so"), Path.Combine(shadow, "libshell32.so"), true);
+            string iam = AppGlobals.Iam;
+            using (FormWatch watch = new FormWatch())
+            using (ServiceSettingForm tool = new ServiceSettingForm())
+            {
+                try
+                {
+                    tool.Show();
+                    Application.DoEvents();
+                    Assert.Empty(watch.Shown);
+                    Assert.DoesNotContain(FormWatch.Field<TabPage>(tool, "TabMnge"), FormWatch.Field<TabControl>(tool, "TabMain").TabPages.Cast<TabPage>());
+                }
+                finally
+                {
+                    AppGlobals.Iam = iam;
+                }
+            }
         }
 
         [Fact]
