@@ -90,6 +90,7 @@ namespace Suite.Tests.AlneNix
         public void The_DB_tools_rebuild_creates_every_table_and_then_every_view()
         {
             AppStartup.Teigi.InitTables(true);
+            AppStartup.LedgerDb.InitializeFldDefVal(); // the plan horizon (Maxb) that views sum over, as the tool's Load sets it
             List<TxTable> tables = AppStartup.Teigi.Tables.Where(t => !t.TableKind.ToString().StartsWith("Mikan")).ToList();
             foreach (bool views in new[] { false, true })
             {
