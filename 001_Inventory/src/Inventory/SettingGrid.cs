@@ -184,7 +184,7 @@ public class SettingGrid:ExtendedDataGrid {
 				ddc.Items.Add(AppGlobals.cMiteigi);
 			} else {
 				//;リストの文字列
-				ddc.Items.Add(set.GetVal(PubName));
+				ddc.Items.Add(set.GetVal(PubName).ToString());
 			}
 		}
 		if (set.DefVal is bool) {
@@ -207,7 +207,8 @@ public class SettingGrid:ExtendedDataGrid {
 				} else {
 					//;文字列リスト追加
 					ddc.Items.Add(AppGlobals.cMiteigi);
-					SetGrid(ValCol, rowIndex, set.GetVal(PubName));
+					// Text, as in the list and ON/OFF rows: Mono's grid parses a typed edit to the type of the value the cell holds.
+					SetGrid(ValCol, rowIndex, set.GetVal(PubName).ToString());
 				}
 			} else {
 				SetGrid(ValCol, rowIndex, AppGlobals.cMiteigi);//"値"
