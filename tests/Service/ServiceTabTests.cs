@@ -51,6 +51,9 @@ namespace Suite.Tests.Service
                 // The tool looks for the service beside its own exe, here the test runner.
                 typeof(ServiceSettingForm).GetField("serviceExePath", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(tool, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TxService41.exe"));
+                // The tool's first connect opens its own store too; here the start already ran, so
+                // EnsureConnection skips it (else Start's read leaves a kept error in AppStartup.Err).
+                FormWatch.Field<SettingStore>(tool, "manageLib").SetOpenConnection(AppGlobals.FF.DataConn);
                 try
                 {
                     Click(tool, "MenuInstall");
