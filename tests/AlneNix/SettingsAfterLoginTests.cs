@@ -14,14 +14,14 @@ namespace Suite.Tests.AlneNix
         {
             string before = AppGlobals.MyUserID;
             ConfigItem item = AppStartup.Pipeline.ViewStyle; // a user's own (prv) setting
-            Assert.Equal(0, AppStartup.Network.ViewStyle);   // cached at its default before login
+            Assert.Equal(1, AppStartup.Network.ViewStyle);   // cached at its default (float) before login
             // Stored by another session, behind this one's cache.
-            Assert.True(AppStartup.ClientDb.SetInt("ADMIN", item.Section, item.Entry, "", 1, AppGlobals.AttribType.prv));
+            Assert.True(AppStartup.ClientDb.SetInt("ADMIN", item.Section, item.Entry, "", 0, AppGlobals.AttribType.prv));
             LicenseManager.MakeInstance(ApplicationRole.Tx, "");
             try
             {
                 LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-                Assert.Equal(1, AppStartup.Network.ViewStyle);
+                Assert.Equal(0, AppStartup.Network.ViewStyle);
             }
             finally
             {
