@@ -697,12 +697,12 @@ namespace AlneNix
             KugiriEnd = " ";
             int searchStart = StartPos;// 検索スタート位置・・・反復からの処理のため必要になる変数で。
             WordMode = TWordSearchChkMode.ChkBoth;
-            // For join keywords with a trailing space, the trimmed length is used to read the last
-            // real character, not the space.
+            // For join keywords with a trailing space, the character read is that space (at the
+            // trimmed length), so they are checked on the left only: "LEFT " is followed by JOIN.
             if (TextExtensions.In(SearchStr, new string[]{
                 "LEFT ","RIGHT ","FULL ","CROSS ","INNER ","JOIN "}))
             {
-                if (TextExtensions.In(TextExtensions.Substr(SearchStr, SearchStr.Trim().Length - 1, 1), DdlBuilder.KigouChar))
+                if (TextExtensions.In(TextExtensions.Substr(SearchStr, SearchStr.Trim().Length, 1), DdlBuilder.KigouChar))
                 {
                     WordMode = TWordSearchChkMode.ChkLeft;
                 }

@@ -750,7 +750,8 @@ namespace AlneNix
         /// <summary>
         /// Key で前後に分ける。Key の位置は SQLSearchPos で探す。
         /// OpDivideBeforeKey: 後ろに Key を含める、OpDivideAfterKey: 前に Key を含める、OpExceptKey: どちらにも含めない。
-        /// Key が無ければ全体が Before
+        /// Key が無ければ全体が Before、OpGetLastPos（後ろから探す）なら全体が After
+        /// （"tbl" を "." で分けると、データベース名なしのテーブル名 tbl になる）
         /// </summary>
         public void DivideStrAtKeyStr(string Key, string Str, out string Before, out string After, TSQLSearchPosOptions[] Options, TDivideStrOpt DivideOpt)
         {
@@ -758,6 +759,7 @@ namespace AlneNix
             After = "";
             if (TextExtensions.isNull(Str)) return;
             int p = SQLSearchPos(Key, Str, 0, Options);
+            if (p < 0 && Options != null && Array.IndexOf(Options, TSQLSearchPosOptions.OpGetLastPos) >= 0) { After = Before.Trim(); Before = ""; }
             if (p < 0) return;
             int cut = DivideOpt == TDivideStrOpt.OpDivideAfterKey ? p + Key.Length : p;
             Before = Str.Substring(0, cut).Trim();
@@ -791,7 +793,7 @@ namespace AlneNix
         {
             string b, a;
             DivideStrAtKeyStr("as", FieldStr, out b, out a,
-                new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko, TSQLSearchPosOptions.OpGetLastPos }, TDivideStrOpt.OpExceptKey);
+                new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, TDivideStrOpt.OpExceptKey);
             TblFieldName = b;
             BetuFieldName = a;
             DivideFieldTableBatuName(TblFieldName, out TableBetuName, out FieldName);

@@ -140,6 +140,26 @@ namespace OrderEntry
         #region メソッド
 
         #region オーバーライド
+        // Mono's grid doesn't make the row at the binding position current when an empty bound
+        // list gets its first row, as .NET's grid does; screens read CurrentRow right after adding.
+        private IBindingList boundList;
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            if (boundList != null) boundList.ListChanged -= BoundList_ListChanged;
+            boundList = DataSource as IBindingList;
+            if (boundList != null) boundList.ListChanged += BoundList_ListChanged;
+        }
+        private void BoundList_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.ItemAdded || CurrentCell != null || BindingContext == null) return;
+            int pos = BindingContext[DataSource, DataMember].Position;
+            if (pos >= 0 && pos < RowCount)
+            {
+                foreach (DataGridViewCell cell in Rows[pos].Cells) { if (cell.Visible) { CurrentCell = cell; break; } }
+            }
+        }
+
         /// <summary>
         /// A NullReferenceException during painting is swallowed, so a paint failure does not crash
         /// the form.
