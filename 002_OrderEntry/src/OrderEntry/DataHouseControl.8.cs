@@ -1081,6 +1081,14 @@ namespace OrderEntry
                 // Showing the details and moving focus can fire row validation. The flag stops an
                 // empty new row from being saved or deleted at this point.
                 this.SkipValidateFlg = true;
+                // The new row is made current, as the selection above means and the detail panel
+                // needs; Mono's grid keeps the row that was current before the insert.
+                for (int i = 0; i < bSrc.Count && i < Grid.RowCount; i++)
+                {
+                    if (!(bSrc[i] is DataRowView) || ((DataRowView)bSrc[i]).Row.RowState != DataRowState.Added) continue;
+                    foreach (DataGridViewCell cell in Grid.Rows[i].Cells) { if (cell.Visible) { if (Grid.CurrentCell != cell) Grid.CurrentCell = cell; break; } }
+                    break;
+                }
                 OwnerFrm.EachCheckAfterAddRecord(this);
 
                 /* 明細表示 */
