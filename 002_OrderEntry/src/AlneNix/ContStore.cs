@@ -46,7 +46,7 @@ namespace AlneNix {
   /// neither is returned as given, so a code can be passed directly.
   /// </summary>
   public string GetGroupCode (SettingStore RL, string gname) {
-   if (GroupList.Count == 0 || UserList.Count == 0) MakeGroupList (RL);
+   if (GroupList.Count == 0 && UserList.Count == 0) MakeGroupList (RL);
    if (GroupList.ContainsValue (gname)) {
     int Index = GroupList.IndexOfValue (gname);
     return GroupList.Keys[Index].ToString ();
@@ -62,7 +62,7 @@ namespace AlneNix {
   /// The higher value wins when reading.
   /// </summary>
   public int GetGroupLevel (SettingStore RL, string ui) {
-   if (GroupList.Count == 0 || UserList.Count == 0) MakeGroupList (RL);
+   if (GroupList.Count == 0 && UserList.Count == 0) MakeGroupList (RL);
    //グループリストUSERリストにもないのは99
    int lv = AppGlobals.MaxDataCount99;
    if (ui == "ALL") {
