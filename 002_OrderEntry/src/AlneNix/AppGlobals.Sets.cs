@@ -55,7 +55,9 @@ namespace AlneNix
 
         #region 実績区分(AKUBU)の組合せ
         public static string[] SeikiKubuSet = new string[] { "I", "J", "K", "L", "M", "N" };
-        public static string[] SeikiHaneiSet = new string[] { "I", "J", "K", "L", "M", "N" };
+        /// <remarks>Kinds a result adds to the slip's TJITU. M (carry-in) adds to TJITUM instead, and the
+        /// K result that follows may take up to TJITUM-TJITU (ActivityValidator.NewAct, NewActCheck).</remarks>
+        public static string[] SeikiHaneiSet = new string[] { "I", "J", "K", "L", "N" };
         public static string[] ExceptKubuSet = new string[] { "C", "H" };
         public static string[] jSeikiKubuSet = new string[] { "S", "V", "X" };
         public static string[] jSeikiHaneiSet = new string[] { "S", "V", "X" };

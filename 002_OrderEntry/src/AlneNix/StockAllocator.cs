@@ -157,9 +157,9 @@ namespace AlneNix
                     Func<bool,string> MSqL=(DateVcodeCheckValid)=>{
                         string WSqlSLast="";
                         if (!TextExtensions.isNull(WJoken)) {
-                            WSqlSLast=Komoku + Joken + " and " + WJoken + OrderByBasho;
+                            WSqlSLast=Komoku + Sql.AndPlus(Joken) + " and " + WJoken + OrderByBasho;
                         }else{
-                            WSqlSLast=Komoku + Joken + OrderByBasho;
+                            WSqlSLast=Komoku + Sql.AndPlus(Joken) + OrderByBasho;
                         }
                         return WSqlSLast;
                     };

@@ -515,14 +515,7 @@ namespace OrderEntry
     }
     public void SetCanInptAKubu()
     {
-      Action<MacroButton> ch = button =>
-      {
-        if (IsAKubuButton(button))
-        {
-          this.ModeSelector.Items.Add(button.Tag);
-          TextExtensions.Add(ref ssCanInputAKubu, GetAKubu(button), true);
-        }
-      };
+      Action<MacroButton> ch = AddSubjectItem;
       // Both lists are cleared first, so repeated calls rebuild them without duplicates.
       this.ModeSelector.Items.Clear();
       this.ssCanInputAKubu = new string[0];

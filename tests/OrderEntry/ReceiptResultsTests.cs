@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // Materials and purchasing (menu family C): a supplier's delivery of a purchase order is
+    // entered on the receipt results screen (InputMainForm), which stores the result, books it
+    // against the order and moves the stock.
+    [Collection("database")]
+    public class ReceiptResultsTests
+    {
+        private static void Exe(string sql, params object[] values)
+        {
+            System.Data.Common.DbCommand command = AppStartup.LedgerDb.MakeParamCommand(sql, values);
+            bool open = command.Connection.State == System.Data.ConnectionState.Open;
+            if (!open) command.Connection.Open();
+            command.ExecuteNonQuery();
+            if (!open) command.Connection.Close();
+        }
+
+        // Every table and log table (no views), the calendar made by the calendar master's code,
+        // and the masters the purchase order needs (another family's screens make them).
+        private static void PrepareDatabase()
+        {
+            foreach (TxTable table in AppStartup.Teigi.Tables.Where(t => t.TableType == TTableType.Table))
+            {
+                if (!table.IsCreated) table.Create();
+            }
+            new Bootstrapper();
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppStartup.Opt = new OptionFlags();
+            AppStartup.ClientDb.SetDefTime();
+            AppStartup.LedgerDb.TodaySet("");
+            AppStartup.LedgerDb.InitializeFldDefVal();
+            AppGlobals.AutoTask.On = true;
+            if (!SharedState.Vocabulary.CaleCheck(false))
+            {
+                CaleMakeForm.Instance.Show();
+                Application.DoEvents();
+                ((TransactionPanel)typeof(CaleMakeForm).GetField("editPanel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(CaleMakeForm.Instance)).BtnDo.PerformClick();
+                CaleMakeForm.Instance.Dispose();
+            }
+            Exe("delete from XSECT where BUMO in ({0},{1})", "RB01", "RV01");
+            Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RB01", "Plant", "WORK", 1, "");
+            Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RV01", "Supplier", "SLIP", 0, "RP01");
+            Exe("delete from XHEAD where CODE={0}", "RM01");
+            Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "RM01", "Steel plate", "RB01");
+            Exe("delete from XITEM where CODE={0}", "RM01");
+            Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN) values ({0},{1},{2},{3})", "RM01", "RB01", "RV01", "RB01");
+            Exe("delete from XZAIK where CODE={0}", "RM01");
+            Exe("insert into XZAIK (CODE,HOKAN) values ({0},{1})", "RM01", "RB01");
+            Exe("delete from XTANK where CODE={0}", "RM01");
+            Exe("insert into XTANK (TID,CODE,VENDOR,PRICE) values ({0},{1},{2},{3})", 901, "RM01", "RV01", 100);
+        }
+
+        [Fact]
+        public void A_delivery_entered_on_the_receipt_results_screen_is_stored_and_moves_the_stock()
+        {
+            PrepareDatabase();
+            string today = AppGlobals.Today19S;
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{3},10,10,100,{4},{4},{5},{2})",
+                "RH01", "RM01", "RB01", "RV01", today, "P");
+            try
+            {
+                // The carry-in (M) on the receipt results screen puts the delivery into inspection stock.
+                Enter(InputMainForm.FormType, AppStartup.FileLib.fcAInptM, () => InputMainForm.Instance, f => f.BtnAKubu_M, 10m);
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where PORDER={0} and AKUBU={1}", "RH01", "M"));
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select TJITUM from XSLIP where PORDER={0}", "RH01"));
+                Assert.Equal(0m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XSLIP where PORDER={0}", "RH01"));
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select ZAIKK from XZAIK where CODE={0}", "RM01"));
+                // Its acceptance (K) on the inspection screen moves it into stock and fills the order.
+                Enter(InputForm2.FormType, AppStartup.FileLib.fcAInptK, () => InputForm2.Instance, f => f.BtnAKubu_K, 10m);
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XSLIP where PORDER={0}", "RH01"));
+                Assert.Equal(0m, AppStartup.LedgerDb.GetDcmParams("select ZAIKK from XZAIK where CODE={0}", "RM01"));
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // Opens the screen from the menu, picks the order in new mode with the kind's button, and
+        // registers the quantity as delivered.
+        private static void Enter(Type screen, FuncItem func, Func<InputForm> opened, Func<InputForm, MacroButton> kind, decimal quantity)
+        {
+            SharedState.Vocabulary.FormShow(screen, null, "", func);
+            InputForm form = opened();
+            try
+            {
+                Application.DoEvents();
+                form.BtnNew000.PerformClick();
+                kind(form).PerformClick();
+                form.MainDh.GetSiboriData("s.PORDER='RH01'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                form.MainDh_g_Click(null, null);
+                Assert.Equal("RH01", form.MeiSubData.POrder);
+                form.MeiSubData.UnitPrice = quantity;
+                form.BtnTouroku00.PerformClick();
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+    }
+}
