@@ -14,7 +14,7 @@ namespace Suite.Tests.OrderEntry
     [Collection("database")]
     public class ReceiptResultsTests
     {
-        private static void Exe(string sql, params object[] values)
+        internal static void Exe(string sql, params object[] values)
         {
             System.Data.Common.DbCommand command = AppStartup.LedgerDb.MakeParamCommand(sql, values);
             bool open = command.Connection.State == System.Data.ConnectionState.Open;
@@ -25,7 +25,7 @@ namespace Suite.Tests.OrderEntry
 
         // Every table and log table (no views), the calendar made by the calendar master's code,
         // and the masters the purchase order needs (another family's screens make them).
-        private static void PrepareDatabase()
+        internal static void PrepareDatabase()
         {
             foreach (TxTable table in AppStartup.Teigi.Tables.Where(t => t.TableType == TTableType.Table))
             {
