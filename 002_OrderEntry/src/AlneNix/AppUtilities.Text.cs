@@ -586,16 +586,23 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// 改行・カンマ・コロン・セミコロンを設定の置き換え文字にする
+        /// 改行・カンマ・コロン・セミコロンを設定の置き換え文字にする。The callers split the line at
+        /// its separators afterwards, so only the signs inside double-quoted values are replaced.
         /// </summary>
         public string ExchangeSigns(string str)
         {
             if (str == null) return str;
-            foreach (var p in SignPairs())
+            StringBuilder sb = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < str.Length; i++)
             {
-                if (TextExtensions.isNotNull(p.Value)) str = str.Replace(p.Key, p.Value);
+                if (str[i] == '"') quoted = !quoted;
+                KeyValuePair<string, string> sign = quoted ? SignPairs().FirstOrDefault(p => TextExtensions.isNotNull(p.Value) && string.CompareOrdinal(str, i, p.Key, 0, p.Key.Length) == 0) : default(KeyValuePair<string, string>);
+                if (sign.Key == null) { sb.Append(str[i]); continue; }
+                sb.Append(sign.Value);
+                i += sign.Key.Length - 1;
             }
-            return str;
+            return sb.ToString();
         }
 
         /// <summary>

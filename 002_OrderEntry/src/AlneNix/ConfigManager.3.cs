@@ -1551,9 +1551,9 @@ namespace AlneNix
             PrintTreeSeibVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeSeibVolPos", "", 450, AppGlobals.AttribType.pub);
             DayNumOnView = new ConfigItem(fc.envDousa, "DayNumOnView", "", 0, AppGlobals.AttribType.pub);
             MonthNumOnView = new ConfigItem(fc.envDousa, "MonthNumOnView", "", 0, AppGlobals.AttribType.pub);
-            LineNumOnChart = new ConfigItem(fc.envDousa, "LineNumOnChart", "", 0, AppGlobals.AttribType.pub);
-            ColumnNumOnChart = new ConfigItem(fc.envDousa, "ColumnNumOnChart", "", 0, AppGlobals.AttribType.pub);
-            BarNumOnChart = new ConfigItem(fc.envDousa, "BarNumOnChart", "", 0, AppGlobals.AttribType.pub);
+            LineNumOnChart = new ConfigItem(fc.envDousa, "LineNumOnChart", "", 10, AppGlobals.AttribType.pub);
+            ColumnNumOnChart = new ConfigItem(fc.envDousa, "ColumnNumOnChart", "", 10, AppGlobals.AttribType.pub);
+            BarNumOnChart = new ConfigItem(fc.envDousa, "BarNumOnChart", "", 20, AppGlobals.AttribType.pub);
             OtherSeiban = new ConfigItem(fc.envDousa, "OtherSeiban", "", 0, AppGlobals.AttribType.pub);
             AddFMRPSlip = new ConfigItem(fc.envDousa, "AddFMRPSlip", "", false, AppGlobals.AttribType.pub);
             SeibDDMode = new ConfigItem(fc.envSeib, "SeibDDMode", "", 0, AppGlobals.AttribType.pub);

@@ -113,7 +113,7 @@ namespace OrderEntry
 		/// its Checked set and is compared to BtnAll and BtnDo. A string that contains "LinkSQL"
 		/// counts as a call that keeps LinkSQL.
 		/// </summary>
-		public virtual void MentBtnsChecked(object obj, bool SelectChecked = false, bool OnClick = false, DataHouseControl MyDh = null)
+		public virtual void MentBtnsChecked(object obj, bool SelectChecked = true, bool OnClick = false, DataHouseControl MyDh = null)
 		{
 			// ToolStrip だったら、さしあたって、true,falseだけでボタンをbackupOrgから更新
 			// string とか、Dh の場合は 変更しません。

@@ -226,7 +226,7 @@ namespace OrderEntry
                             => s switch
                             {
                                 "" => s,
-                                _ => s.ReplaceOnce("where", "where " + EveryDgtStr + " ", RegexOptions.IgnoreCase),
+                                _ => s.ReplaceOnce("select", "select" + EveryDgtStr, RegexOptions.IgnoreCase),
                             };
                         Func<string, string> tTrueずRer = (s) =>
                         {
