@@ -66,12 +66,13 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// The name of a form's data panel number gNum, under which its settings are stored:
-        /// the form name, the number and "Dh" (e.g. "PBumo", 1 gives "PBumo1Dh").
+        /// The name of a form's data panel number gNum, under which its settings are stored
+        /// with the form's name: "Data" and the number, as DataHouseControl reads its main panel's
+        /// name ("Data0").
         /// </summary>
         public string DhName(string FrmName, int gNum)
         {
-            return FrmName + gNum.ToString() + "Dh";
+            return "Data" + gNum.ToString();
         }
 
         /// <summary>
