@@ -314,12 +314,60 @@ partial class Session
                 if (Translator.TopLevelIndex(t, x => x.IsAny("OUTPUT", "EXEC", "EXECUTE")) > 0) throw Untranslated(st, "INSERT ... OUTPUT/EXEC");
                 break;
             case "UPDATE":
-                if (Translator.TopLevelIndex(t, x => x.IsAny("FROM", "OUTPUT")) > 0) throw Untranslated(st, "UPDATE ... FROM/OUTPUT");
+                if (Translator.TopLevelIndex(t, x => x.Is("OUTPUT")) > 0) throw Untranslated(st, "UPDATE ... OUTPUT");
+                int from = Translator.TopLevelIndex(t, x => x.Is("FROM"));
+                if (from > 0) t = UpdateFrom(t, from);
                 break;
         }
         if (fmtOnly) { w.Done(done, More, 0, 0); return; }
         int kind = t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5;
         Tracked(t, w, t[0].Is("INSERT"), (sw, n) => sw.Done(done, More | (noCount ? 0 : Count), kind, n));
+    }
+
+    /// <summary>UPDATE t SET c = x, ... FROM f [WHERE w]: each value becomes (SELECT x FROM f WHERE ...) at the row to
+    /// update, and the rows are those that f and w find. Where f names t (by its name or alias), that entry is the row
+    /// itself (same rowid); else each row of t goes with what f and w find beside it.</summary>
+    static List<Tok> UpdateFrom(List<Tok> t, int from)
+    {
+        int set = Translator.TopLevelIndex(t, x => x.Is("SET")), where = Translator.TopLevelIndex(t, x => x.Is("WHERE"), start: from);
+        var target = t.GetRange(1, set - 1);
+        var source = t.GetRange(from, (where < 0 ? t.Count : where) - from);
+        var cond = where < 0 ? new List<Tok>() : t.GetRange(where + 1, t.Count - where - 1);
+        string self = null;
+        for (int i = 1, depth = 0; i < source.Count && self == null; i++)
+        {
+            if (source[i - 1].Is("(")) depth++; else if (source[i - 1].Is(")")) depth--;
+            if (depth != 0 || !(source[i - 1].IsAny("FROM", "JOIN", ",")) || !source[i].IsName) continue;
+            int j = i; while (j + 2 < source.Count && source[j + 1].Is(".")) j += 2;
+            int a = j + 1 < source.Count && source[j + 1].Is("AS") ? j + 2 : j + 1;
+            string alias = a < source.Count && source[a].IsName && !source[a].IsAny("ON", "LEFT", "RIGHT", "INNER", "OUTER", "FULL", "CROSS", "JOIN", "WHERE", "WITH") ? source[a].Text : null;
+            if (source[j].Text.Equals(target[^1].Text, StringComparison.OrdinalIgnoreCase) || target[^1].Text.Equals(alias, StringComparison.OrdinalIgnoreCase))
+                self = alias ?? source[j].Text;
+        }
+        var at = new List<Tok>(cond.Count > 0 ? cond.Prepend(new Tok(K.Op, "(")).Append(new Tok(K.Op, ")")) : cond);
+        if (self != null)
+        {
+            if (at.Count > 0) at.Add(new Tok(K.Word, "AND"));
+            at.AddRange(new[] { new Tok(K.Word, self), new Tok(K.Op, "."), new Tok(K.Word, "rowid"), new Tok(K.Op, "="), new Tok(K.Word, "__ss_u"), new Tok(K.Op, "."), new Tok(K.Word, "rowid") });
+        }
+        List<Tok> Sub(IEnumerable<Tok> value) => new[] { new Tok(K.Op, "("), new Tok(K.Word, "SELECT") }.Concat(value).Concat(source)
+            .Concat(at.Count > 0 ? at.Prepend(new Tok(K.Word, "WHERE")) : at).Append(new Tok(K.Op, ")")).ToList();
+        var r = new List<Tok> { t[0] };
+        r.AddRange(target);
+        if (self != null) r.AddRange(new[] { new Tok(K.Word, "AS"), new Tok(K.Word, "__ss_u") });
+        r.Add(t[set]);
+        var items = Translator.SplitTopLevel(t.GetRange(set + 1, from - set - 1));
+        for (int i = 0; i < items.Count; i++)
+        {
+            int eq = items[i].FindIndex(x => x.Is("="));
+            if (i > 0) r.Add(new Tok(K.Op, ","));
+            r.Add(items[i][eq - 1]);
+            r.Add(items[i][eq]);
+            r.AddRange(Sub(items[i].Skip(eq + 1)));
+        }
+        r.AddRange(new[] { new Tok(K.Word, "WHERE"), new Tok(K.Word, "EXISTS") });
+        r.AddRange(Sub(new[] { new Tok(K.Number, "1") }));
+        return r;
     }
 
     /// <summary>INSERT, UPDATE or DELETE with RETURNING rowid, so the transaction knows its rows (Transactions.cs).</summary>

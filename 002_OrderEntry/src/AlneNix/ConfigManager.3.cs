@@ -1119,10 +1119,12 @@ namespace AlneNix
             MsgSendBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgSendBodyText_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranSubject_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranSubject_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranBodyText_Trml", "", "", AppGlobals.AttribType.pub);
-            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "", AppGlobals.AttribType.pub);
-            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "", AppGlobals.AttribType.pub);
+            // No month closed yet: the open bounds that the month closing (CalcTogetuDate), the stock
+            // take and the start's date repair (MainForm6.TempTNetRead) read as "no period".
+            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
+            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
             ToukiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ToukiStartDate", "", "", AppGlobals.AttribType.pub);
             ZenkiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZenkiStartDate", "", "", AppGlobals.AttribType.pub);
             TeikaSaFName = new ConfigItem(fc.envDousa, "TeikaSaFName", "", "", AppGlobals.AttribType.pub);

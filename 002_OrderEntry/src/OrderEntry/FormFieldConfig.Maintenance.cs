@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using AlneNix;
+
+
+namespace OrderEntry
+{
+    public partial class FormFieldConfig
+    {
+        /// <summary>
+        /// The program's own definitions of the maintenance, data-exchange, operation-log and
+        /// user-admin screens' panels (keys as in ProgramDefault).
+        /// Stock take (EnvTana): the items' stock rows, whose MakeFilter reads the item header as h;
+        /// the lot rows beside the lot stock they were taken from (s, as StartTanaorosiLot joins it).
+        /// User admin (EnvUser): its main panel holds the user groups (XMNGE rows of ALL/GROUPS, as
+        /// EachCheckUpdateRecord writes them); Each_Load inserts the plant column at position 2.
+        /// </summary>
+        static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def)
+        {
+            if (FrmName == "EnvTana" && gNum == 0)
+            {
+                def[5] = "select z.*,h.NAME";
+                def[6] = " from XZAIK z left join XHEAD h on z.CODE=h.CODE";
+                def[7] = "XZAIK z CODE";
+                def[9] = " order by z.CODE,z.HOKAN";
+            }
+            if (FrmName == "EnvTana" && gNum == 1)
+            {
+                def[5] = "select z.*,h.NAME,s.LOTNAME,s.ZAN,s.JITU0,s.FDATE";
+                def[6] = " from XZLOT z left join VSIKA s on z.PORDER=s.PORDER and z.PEDA=s.PEDA and z.BUN=s.BUN and z.FROMPS=s.FROMPS and z.CODE=s.CODE"
+                    + " left join XHEAD h on z.CODE=h.CODE";
+                def[7] = "XZLOT z CODE";
+                def[9] = " order by z.CODE,z.HOKAN,z.PORDER,z.PEDA,z.BUN";
+            }
+            if (FrmName == "EnvUser" && gNum == 0)
+            {
+                def[3] = "ENTRY,TEXTVAL";
+                def[4] = "ENTRY,TEXTVAL";
+                def[5] = "select m.*";
+                def[6] = " from XMNGE m";
+                def[7] = "XMNGE m ENTRY";
+                def[8] = " where m.USERID='ALL' and m.SECTION='GROUPS'";
+                def[9] = " order by m.ENTRY";
+            }
+        }
+    }
+}
