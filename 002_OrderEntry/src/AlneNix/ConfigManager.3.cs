@@ -1243,9 +1243,11 @@ namespace AlneNix
             CanDelMikanSeiban = new ConfigItem(fc.envDousa, "CanDelMikanSeiban", "", false, AppGlobals.AttribType.pub);
             CanDelMikanJ = new ConfigItem(fc.envDousa, "CanDelMikanJ", "", false, AppGlobals.AttribType.pub);
             DoCommitTana = new ConfigItem(fc.envDousa, "DoCommitTana", "", false, AppGlobals.AttribType.pub);
-            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub);
-            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub);
-            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub);
+            // The stock take's choices (StockTakeForm.Tanaoroshi switches on 0-3, 0-2 and 0-1; its start
+            // shows the chosen one from ddList), listed by their numbers.
+            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2", "3" });
+            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2" });
+            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1" });
             ChkZenZanTanaZen = new ConfigItem(fc.envTana, "ChkZenZanTanaZen", "", false, AppGlobals.AttribType.pub);
             SetDefaultATumiPrice = new ConfigItem(fc.envDousa, "SetDefaultATumiPrice", "", false, AppGlobals.AttribType.pub);
             CanInputZaikTana = new ConfigItem(fc.envDousa, "CanInputZaikTana", "", false, AppGlobals.AttribType.pub);

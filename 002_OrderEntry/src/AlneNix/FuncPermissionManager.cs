@@ -515,14 +515,14 @@ namespace AlneNix
 			else
 			{
 				// Columns in NoDispList keep their visibility. Every column without write access
-				// is still made zero-width, read-only and painted grey on grey, and is added to
-				// hti.
+				// is still made narrowest (width 0 is what .NET turns into the minimum width; Mono
+				// refuses it), read-only and painted grey on grey, and is added to hti.
 				if (!htj.Contains(hth.DataPropertyName))
 				{
 					hth.Visible = AppStartup.Network.DispNoOptField;
 				}
 				hth.ReadOnly = true;
-				hth.Width = 0;
+				hth.Width = hth.MinimumWidth;
 				hth.DefaultCellStyle.BackColor = Color.DarkGray;
 				hth.DefaultCellStyle.ForeColor = hth.DefaultCellStyle.BackColor;
 				hti.Add(hth.DataPropertyName);

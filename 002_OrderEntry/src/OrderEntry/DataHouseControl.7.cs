@@ -583,12 +583,13 @@ namespace OrderEntry
         /// <returns></returns>
         public string MakeWhereStr(DataRow ChangedRow, bool DelMode)
         {
-            // This builds one condition for column s, with the value taken from ChangedRow and
-            // passed through CONVSqlIn. Every condition starts with " and ", which the code below
-            // depends on when it strips the first five characters.
+            // This builds one condition for column s, with the value ChangedRow was read with (its
+            // original version, which a changed or deleted row still has) passed through CONVSqlIn.
+            // Every condition starts with " and ", which the code below depends on when it strips
+            // the first five characters.
             Func<string, string> s2 = (s) =>
             {
-                string s1 = ConfigSettings.CONVSqlIn(ChangedRow[s].ToString(), true);          /// SQL受け渡し用文字列に変換
+                string s1 = ConfigSettings.CONVSqlIn(ChangedRow[s, ChangedRow.HasVersion(DataRowVersion.Original) ? DataRowVersion.Original : DataRowVersion.Default].ToString(), true);          /// SQL受け渡し用文字列に変換
                 if (ConfigSettings.SqlCompatibilityMode)
                 {
                     s1 = s + "=" + s1;
@@ -633,8 +634,9 @@ namespace OrderEntry
                 else
                 {
                     sMD1 = Database.Table.Columns[j].ColumnName;
-                    // KVOL0, HVOL and INPUTDATE are never used to identify the row.
-                    if (TextExtensions.In(sMD1, "KVOL0", "HVOL", "INPUTDATE"))
+                    // KVOL0, HVOL, INPUTDATE and INPUTUSER (which the save marks UPDATING while it
+                    // writes) are never used to identify the row.
+                    if (TextExtensions.In(sMD1, "KVOL0", "HVOL", "INPUTDATE", "INPUTUSER"))
                     {
                         /// NOP
                     }

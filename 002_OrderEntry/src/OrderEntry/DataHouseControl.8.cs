@@ -400,6 +400,7 @@ namespace OrderEntry
                                     Sql.ExeSQLNoInputDate(TmpSql);
                                 }
                                 WstrOther = " and INPUTUSER=" + Sql.QuoteValue("UPDATING");
+                                TmpSql = ""; // the marker's statement ran; the SET terms below start the update anew
                             }
                             Sql.SetTodayInputDate(row, isLocal);
                             try

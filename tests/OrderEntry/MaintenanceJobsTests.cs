@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // The maintenance menu's jobs (family K) and the user admin (family L), each through its
+    // screen's own code as the menu opens it, on the database the DB tool made (every table and
+    // view) with a calendar the calendar master made.
+    [Collection("database")]
+    public class MaintenanceJobsTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Run(Action job)
+        {
+            AppStartup.Teigi.InitTables(false);
+            foreach (bool views in new[] { false, true })
+            {
+                foreach (TxTable table in AppStartup.Teigi.Tables.Where(t => !t.TableKind.ToString().StartsWith("Mikan")
+                    && TextExtensions.In(t.TableType, TTableType.View, TTableType.TempView) == views && !t.IsCreated))
+                {
+                    table.Create();
+                }
+            }
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            new Bootstrapper();
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppStartup.Opt = new OptionFlags();
+            AppStartup.ClientDb.SetDefTime();
+            AppStartup.LedgerDb.TodaySet("");
+            AppStartup.LedgerDb.InitializeFldDefVal();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6();
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            try
+            {
+                if (!SharedState.Vocabulary.CaleCheck(false))
+                {
+                    CaleMakeForm.Instance.Show();
+                    Application.DoEvents();
+                    Field<TransactionPanel>(CaleMakeForm.Instance, "editPanel").BtnDo.PerformClick();
+                    CaleMakeForm.Instance.Dispose();
+                }
+                job();
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is DataEntryForm || form is BaseDockForm || form is BaseDockForm2) form.Dispose();
+                }
+            }
+        }
+
+        // Two items in one store, with their stock rows (the item master's rows, written here).
+        private static void TwoItemsInStock(string a, decimal stockA, string b, decimal stockB)
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            if (db.GetIntParams("select count(*) from XSECT where BUMO={0}", "WH1") == 0) db.ExeSQL("insert into XSECT (BUMO,BNAME) values ('WH1','WH1')");
+            foreach (var item in new[] { Tuple.Create(a, stockA), Tuple.Create(b, stockB) })
+            {
+                db.ExeSQL("insert into XHEAD (CODE,NAME,MAINBUMO) values (" + db.MojiIns(item.Item1) + "," + db.MojiIns(item.Item1) + ",'WH1')");
+                db.ExeSQL("insert into XITEM (CODE,BUMO,HOKAN) values (" + db.MojiIns(item.Item1) + ",'WH1','WH1')");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values (" + db.MojiIns(item.Item1) + ",'WH1','WH1'," + item.Item2 + ")");
+            }
+        }
+
+        // Stock take: start copies the stock into the counted quantity, the count of one item is
+        // entered in the item grid and saved, and the finish posts the difference to the stock.
+        [Fact]
+        public void A_stock_take_posts_the_counted_difference_to_the_stock()
+        {
+            Run(() =>
+            {
+                TwoItemsInStock("TANA-A", 10, "TANA-B", 5);
+                StockTakeForm screen = (StockTakeForm)SharedState.Vocabulary.FormShow(StockTakeForm.FormType, null, "", AppStartup.FileLib.fcEnvTana, null);
+                Assert.NotNull(screen);
+
+                screen.BtnTanaStart_Click(null, EventArgs.Empty);
+                Assert.NotEqual("", AppStartup.Network.TanaStartDate);
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select ZAIKTANA from XZAIK where CODE={0}", "TANA-A"));
+
+                screen.MainDh.BtnAll.PerformClick();
+                int row = screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => (string)r["CODE"] == "TANA-A");
+                screen.MainDh.Grid.CurrentCell = screen.MainDh.Grid["ZAIKTANA", row];
+                screen.MainDh.Grid.CurrentCell.Value = 12m;
+                screen.MainDh.On_nvPut_Click(null, EventArgs.Empty);
+                Assert.Equal(12m, AppStartup.LedgerDb.GetDcmParams("select ZAIKTANA from XZAIK where CODE={0}", "TANA-A"));
+
+                screen.BtnTanaEnd_Click(null, EventArgs.Empty);
+                Assert.Equal("", AppStartup.Network.TanaStartDate);
+                Assert.Equal(12m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "TANA-A"));
+                Assert.Equal(5m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "TANA-B"));
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where CODE={0}", "TANA-A"));
+            });
+        }
+
+        // Month closing (ecUpdate): on a database that never closed a month, its panel proposes
+        // this month as the new one; running it keeps the month before in the monthly stock and
+        // moves the periods.
+        [Fact]
+        public void A_month_closing_keeps_the_stock_of_the_month_before_and_moves_the_periods()
+        {
+            Run(() =>
+            {
+                TwoItemsInStock("GETU-A", 7, "GETU-B", 3);
+                SharedState.Vocabulary.FormCreate(DateRangeForm.SelfType, null, AppStartup.FileLib.ecUpdate, false);
+                SharedState.Vocabulary.EnvPnlShow(DateRangeForm.Instance.ContentPanel, null, false);
+                Field<Button>(DateRangeForm.Instance, "StartDateBoxA").PerformClick();
+                DateRangeForm.Instance.dPnlTogetu.BtnDo.PerformClick();
+
+                string month = AppGlobals.Today19S.Substring(0, 6);
+                Assert.Equal(month + "011", AppStartup.Network.TogetuStartDate);
+                string before = AppStartup.LedgerDb.GetY4MM99(AppStartup.Ui.CalcYYMMDD(month + "011", -1, ""));
+                Assert.Equal(7m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-A", before));
+                Assert.Equal(3m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-B", before));
+            });
+        }
+    }
+}
