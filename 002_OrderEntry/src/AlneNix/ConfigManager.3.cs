@@ -1119,10 +1119,12 @@ namespace AlneNix
             MsgSendBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgSendBodyText_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranSubject_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranSubject_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranBodyText_Trml", "", "", AppGlobals.AttribType.pub);
-            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "", AppGlobals.AttribType.pub);
-            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "", AppGlobals.AttribType.pub);
+            // No month closed yet: the open bounds that the month closing (CalcTogetuDate), the stock
+            // take and the start's date repair (MainForm6.TempTNetRead) read as "no period".
+            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
+            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
             ToukiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ToukiStartDate", "", "", AppGlobals.AttribType.pub);
             ZenkiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZenkiStartDate", "", "", AppGlobals.AttribType.pub);
             TeikaSaFName = new ConfigItem(fc.envDousa, "TeikaSaFName", "", "", AppGlobals.AttribType.pub);
@@ -1242,9 +1244,11 @@ namespace AlneNix
             CanDelMikanSeiban = new ConfigItem(fc.envDousa, "CanDelMikanSeiban", "", false, AppGlobals.AttribType.pub);
             CanDelMikanJ = new ConfigItem(fc.envDousa, "CanDelMikanJ", "", false, AppGlobals.AttribType.pub);
             DoCommitTana = new ConfigItem(fc.envDousa, "DoCommitTana", "", false, AppGlobals.AttribType.pub);
-            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub);
-            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub);
-            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub);
+            // The stock take's choices (StockTakeForm.Tanaoroshi switches on 0-3, 0-2 and 0-1; its start
+            // shows the chosen one from ddList), listed by their numbers.
+            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2", "3" });
+            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2" });
+            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1" });
             ChkZenZanTanaZen = new ConfigItem(fc.envTana, "ChkZenZanTanaZen", "", false, AppGlobals.AttribType.pub);
             SetDefaultATumiPrice = new ConfigItem(fc.envDousa, "SetDefaultATumiPrice", "", false, AppGlobals.AttribType.pub);
             CanInputZaikTana = new ConfigItem(fc.envDousa, "CanInputZaikTana", "", false, AppGlobals.AttribType.pub);
