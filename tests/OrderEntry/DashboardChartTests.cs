@@ -23,7 +23,7 @@ namespace Suite.Tests.OrderEntry
             AppStartup.ClientDb.SetDefTime();
             AppStartup.LedgerDb.TodaySet("");
             InventoryCalculator db = AppStartup.LedgerDb;
-            foreach (string name in new[] { AppStartup.ZaikTbl, AppStartup.SectTbl, AppStartup.ZOldTbl, AppStartup.JrnlTbl, AppStartup.EfldTbl, AppStartup.VZSuiTbl })
+            foreach (string name in new[] { AppStartup.ZaikTbl, AppStartup.SectTbl, AppStartup.ZOldTbl, AppStartup.JrnlTbl, AppStartup.EfldTbl, AppStartup.ETabTbl, AppStartup.VZSuiTbl })
             {
                 if (!AppStartup.Teigi.GetTable(name).IsCreated) AppStartup.Teigi.GetTable(name).Create();
             }

@@ -757,8 +757,8 @@ namespace AlneNix
         /// <summary>
         /// Key で前後に分ける。Key の位置は SQLSearchPos で探す。
         /// OpDivideBeforeKey: 後ろに Key を含める、OpDivideAfterKey: 前に Key を含める、OpExceptKey: どちらにも含めない。
-        /// Key が無ければ全体が Before、OpGetLastPos（後ろから探す）なら全体が After
-        /// （"tbl" を "." で分けると、データベース名なしのテーブル名 tbl になる）
+        /// Key が無ければ全体が Before（"tbl" を " " で分けると別名なしのテーブル名 tbl）、
+        /// ただし "." を OpGetLastPos（後ろから探す）で探すときは全体が After（データベース名なしのテーブル名 tbl）
         /// </summary>
         public void DivideStrAtKeyStr(string Key, string Str, out string Before, out string After, TSQLSearchPosOptions[] Options, TDivideStrOpt DivideOpt)
         {
@@ -766,7 +766,7 @@ namespace AlneNix
             After = "";
             if (TextExtensions.isNull(Str)) return;
             int p = SQLSearchPos(Key, Str, 0, Options);
-            if (p < 0 && Options != null && Array.IndexOf(Options, TSQLSearchPosOptions.OpGetLastPos) >= 0) { After = Before.Trim(); Before = ""; }
+            if (p < 0 && Key == "." && Options != null && Array.IndexOf(Options, TSQLSearchPosOptions.OpGetLastPos) >= 0) { After = Before.Trim(); Before = ""; }
             if (p < 0) return;
             int cut = DivideOpt == TDivideStrOpt.OpDivideAfterKey ? p + Key.Length : p;
             Before = Str.Substring(0, cut).Trim();
