@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // The masters (menu family I) as the menu opens them: rows entered on a master are stored,
+    // one with its required code left empty is refused, and a master's field looks another
+    // master up through its search window (family Q), which writes the picked code back.
+    [Collection("database")]
+    public class MasterJobsTests
+    {
+        private static int Count(string sql, params object[] values)
+        {
+            return AppStartup.LedgerDb.GetIntParams(sql, values);
+        }
+
+        // Adds a row on the screen's main panel, fills it, and stores it as the put button does.
+        private static void Add(DataHouseControl dh, params string[] fieldsAndValues)
+        {
+            dh.On_nvAdd_Click(null, EventArgs.Empty);
+            for (int i = 0; i < fieldsAndValues.Length; i += 2)
+            {
+                dh.Grid.CurrentCell = dh.Grid[fieldsAndValues[i], dh.Grid.CurrentRow.Index];
+                dh.Grid.CurrentCell.Value = fieldsAndValues[i + 1];
+            }
+            dh.On_nvPut_Click(null, EventArgs.Empty);
+        }
+
+        private static EditDbControl Edit(Control owner, string field)
+        {
+            foreach (Control c in owner.Controls)
+            {
+                EditDbControl found = c is EditDbControl e && e._DataField == field ? e : Edit(c, field);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Departments_and_an_item_entered_on_the_masters_are_stored_and_found_by_the_search_windows()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            try
+            {
+                ReceiptResultsTests.Exe("delete from XSECT where BUMO in ({0},{1})", "MS01", "MS02");
+                ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "MI01");
+                ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "MI01");
+                SharedState.Vocabulary.FormShow(SectionForm.FormType, null, "", AppStartup.FileLib.fcMSect);
+                DataHouseControl sect = SectionForm.Instance.MainDh;
+                Add(sect, "BUMO", "MS01", "BNAME", "Assembly");
+                Add(sect, "BUMO", "MS02", "BNAME", "Painting");
+                Assert.Equal(2, Count("select count(*) from XSECT where BUMO in ({0},{1})", "MS01", "MS02"));
+                int before = Count("select count(*) from XSECT");
+                Add(sect, "BNAME", "No code");
+                Assert.Equal(before, Count("select count(*) from XSECT"));
+                sect.On_nvCancel_Click(null, EventArgs.Empty);
+
+                SharedState.Vocabulary.FormShow(ItemMasterForm2.formType, null, "", AppStartup.FileLib.fcMItem);
+                DataHouseControl item = ItemMasterForm2.Instance.MainDh;
+                item.On_nvAdd_Click(null, EventArgs.Empty);
+                item.Grid.CurrentCell = item.Grid["CODE", item.Grid.CurrentRow.Index];
+                item.Grid.CurrentCell.Value = "MI01";
+                item.Grid.CurrentCell = item.Grid["NAME", item.Grid.CurrentRow.Index];
+                item.Grid.CurrentCell.Value = "Bolt";
+                // The main department's search window lists the departments; the second is picked.
+                Edit(ItemMasterForm2.Instance, "MAINBUMO").On_btn0_Click(null, EventArgs.Empty);
+                SectionForm2 search = SectionForm2.Frm;
+                search.MainDh.BtnAll.PerformClick();
+                int row = search.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => (string)r["BUMO"] == "MS02");
+                search.MainDh.Grid.CurrentCell = search.MainDh.Grid[0, row];
+                search.BtnTekiyou01.PerformClick();
+                item.On_nvPut_Click(null, EventArgs.Empty);
+                Assert.Equal(1, Count("select count(*) from XHEAD where CODE={0} and NAME={1} and MAINBUMO={2}", "MI01", "Bolt", "MS02"));
+                Assert.Equal(1, Count("select count(*) from XITEM where CODE={0} and BUMO={1}", "MI01", "MS02"));
+
+                // The item search finds the item with its name.
+                SharedState.Vocabulary.FormShow(SItemForm.FormType, null, "", AppStartup.FileLib.fcSItem);
+                SItemForm.Instance.MainDh.BtnAll.PerformClick();
+                Assert.Contains(SItemForm.Instance.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>(), r => (string)r["CODE"] == "MI01" && (string)r["NAME"] == "Bolt");
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is DataEntryForm) form.Dispose();
+                }
+            }
+        }
+    }
+}
