@@ -240,7 +240,7 @@ partial class Session
     {
         int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
         if (into > 0) { SelectInto(st, into, w, done); return; }
-        var hints = Translator.SelectHints(st);
+        var hints = Translator.SelectHints(st, FromColumns(st));
         int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
         if (st.Count > firstItem + 1 && st[firstItem].Kind == K.Var && st[firstItem + 1].Is("=")) { AssignSelect(st, w, done); return; }
         var result = Query(Sql(st), hints);
@@ -271,13 +271,13 @@ partial class Session
         var (schema, name, next) = ObjectName(st, into + 1);
         var select = st.Take(into).Concat(st.Skip(next)).ToList();
         string sql = Sql(select);   // before the write begins: another database is attached outside a transaction
-        if (fmtOnly) { Query(sql, Translator.SelectHints(select)); w.Done(done, More, 0, 0); return; }
+        if (fmtOnly) { Query(sql, Translator.SelectHints(select, FromColumns(select))); w.Done(done, More, 0, 0); return; }
         Guarded(w, name.StartsWith('#') ? null : new HashSet<string>(StringComparer.OrdinalIgnoreCase) { name }, sw => { SelectInto(sql, select, schema, name, sw, done); return (null, null, false); });
     }
 
     void SelectInto(string sql, List<Tok> select, string schema, string name, TokenWriter w, int done)
     {
-        var result = Query(sql, Translator.SelectHints(select));
+        var result = Query(sql, Translator.SelectHints(select, FromColumns(select)));
         if (result.Columns.Any(c => string.IsNullOrEmpty(c.Name)))
             throw new TdsError(1038, "An object or column name is missing or empty. For SELECT INTO statements, verify each column has a name.");
         bool temp = name.StartsWith('#');
@@ -340,6 +340,38 @@ partial class Session
             answer(sw, rows.Count);
             return (table, rows, insert);
         });
+    }
+
+    static readonly string[] NotAlias = { "ON", "INNER", "LEFT", "RIGHT", "FULL", "OUTER", "CROSS", "JOIN", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "WITH" };
+
+    /// <summary>The declared type of a column of a table the outer FROM names, by alias or table name (any of them when
+    /// the column has no qualifier); null for other names.</summary>
+    Func<string, string, SqlType> FromColumns(List<Tok> st)
+    {
+        var tables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        int from = Translator.TopLevelIndex(st, x => x.Is("FROM"));
+        for (int i = from + 1, depth = 0; from > 0 && i < st.Count; i++)
+        {
+            if (st[i].Is("(")) depth++; else if (st[i].Is(")")) depth--;
+            if (depth > 0 || st[i].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "OPTION")) { if (depth > 0) continue; break; }
+            if (!st[i].IsName || !(i == from + 1 || st[i - 1].Is(",") || st[i - 1].Is("JOIN"))) continue;
+            int j = i; while (j + 2 < st.Count && st[j + 1].Is(".") && st[j + 2].IsName) j += 2;
+            int k = j + 1 < st.Count && st[j + 1].Is("AS") ? j + 2 : j + 1;
+            tables[k < st.Count && st[k].IsName && !st[k].IsAny(NotAlias) ? st[k].Text : st[j].Text] = st[j].Text;
+            i = j;
+        }
+        if (tables.Count == 0) return null;
+        return (qualifier, name) =>
+        {
+            foreach (var table in qualifier == null ? tables.Values.Distinct() : tables.TryGetValue(qualifier, out var t) ? new[] { t } : Array.Empty<string>())
+            {
+                using var look = Db.Conn.CreateCommand();
+                look.CommandText = "SELECT type FROM pragma_table_info(@t) WHERE name = @c";
+                look.Parameters.AddWithValue("@t", table); look.Parameters.AddWithValue("@c", name);
+                if (look.ExecuteScalar() is string type && SqlType.Parse(type) is SqlType found) return found;
+            }
+            return null;
+        };
     }
 
     /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type

@@ -364,7 +364,7 @@ static class Translator
     }
 
     /// <summary>Types of the outer SELECT's columns where the expression alone tells them (CAST, CONVERT, GETDATE(), COUNT(), ...); null where it doesn't.</summary>
-    public static List<SqlType> SelectHints(List<Tok> t)
+    public static List<SqlType> SelectHints(List<Tok> t, Func<string, string, SqlType> column = null)
     {
         var hints = new List<SqlType>();
         int sel = TopLevelIndex(t, x => x.Is("SELECT"));
@@ -384,12 +384,14 @@ static class Translator
             if (asAt > 0) e = e.Take(asAt).ToList();
             else if (e.Count >= 2 && e[^1].IsName && !e[^2].Is(".") && !e[^2].Kind.Equals(K.Op)) e = e.Take(e.Count - 1).ToList();
             if (e.Count >= 2 && e[0].Kind == K.Var && e[1].Is("=")) e = e.Skip(2).ToList();
-            hints.Add(HintOf(e));
+            hints.Add(HintOf(e, column));
         }
         return hints;
     }
 
-    static SqlType HintOf(List<Tok> e)
+    /// <summary>column gives the declared type of a column of the FROM tables (qualifier or null, name), for a column,
+    /// an aggregate of it (SUM and AVG of a decimal are decimal(38,s)) and arithmetic on such values.</summary>
+    static SqlType HintOf(List<Tok> e, Func<string, string, SqlType> column = null)
     {
         if (e.Count == 0) return null;
         var f = e[0];
@@ -412,10 +414,20 @@ static class Translator
         if (f.Is("@@VERSION") && e.Count == 1) return new SqlType("nvarchar", 300);
         if (f.Is("@@IDENTITY") && e.Count == 1) return new SqlType("numeric", 0, 38, 0);
         if (f.IsAny("@@SPID", "@@TRANCOUNT", "@@ROWCOUNT", "@@ERROR", "@@LOCK_TIMEOUT") && e.Count == 1) return new SqlType(f.Is("@@SPID") ? "smallint" : "int");
-        if (!whole) return null;
+        if (column != null && f.IsName && (e.Count == 1 || e.Count == 3 && e[1].Is(".") && e[2].IsName)) return column(e.Count == 3 ? f.Text : null, e[^1].Text);
+        if (!whole) return column == null ? null : Arithmetic(e, column);
         var args = e.GetRange(2, e.Count - 3);
         switch (f.Upper)
         {
+            case "SUM": case "AVG": case "MIN": case "MAX": case "ISNULL": case "COALESCE": case "ABS": case "ROUND":
+            {
+                var first = SplitTopLevel(args)[0];
+                if (first.Count > 0 && first[0].IsAny("DISTINCT", "ALL")) first = first.Skip(1).ToList();
+                var a = HintOf(first, column);
+                if (a == null || !f.IsAny("SUM", "AVG")) return a;
+                if (a.Name is "decimal" or "numeric" or "money" or "smallmoney") return new SqlType("numeric", 0, 38, f.Is("AVG") ? Math.Max(a.Scale, (byte)6) : a.Scale);
+                return a.Name is "bit" or "tinyint" or "smallint" ? new SqlType("int") : a;
+            }
             case "CAST": { int a = TopLevelIndex(args, x => x.Is("AS"), fromEnd: true); return a < 0 ? null : SqlType.Parse(Lexer.Original(args.Skip(a + 1))); }
             case "CONVERT": { int c = TopLevelIndex(args, x => x.Is(",")); return c < 0 ? null : SqlType.Parse(Lexer.Original(args.Take(c))); }
             case "GETDATE": case "GETUTCDATE": case "DATEADD": return new SqlType("datetime");
@@ -428,6 +440,24 @@ static class Translator
             case "SERVERPROPERTY": case "DATABASEPROPERTYEX": case "DB_NAME": case "SUSER_SNAME": case "USER_NAME": case "DATENAME": return new SqlType("nvarchar", 128);
         }
         return null;
+    }
+
+    /// <summary>+ - * / on numbers: float if a part is, else decimal(38, the largest scale; at least 6 for a division), else int.</summary>
+    static SqlType Arithmetic(List<Tok> e, Func<string, string, SqlType> column)
+    {
+        var parts = new List<List<Tok>> { new List<Tok>() }; int depth = 0; bool divides = false;
+        foreach (var x in e)
+        {
+            if (x.Is("(")) depth++; else if (x.Is(")")) depth--;
+            if (depth == 0 && x.Kind == K.Op && x.IsAny("+", "-", "*", "/")) { divides |= x.Is("/"); parts.Add(new List<Tok>()); continue; }
+            parts[^1].Add(x);
+        }
+        if (parts.Count < 2 || parts.Any(p => p.Count == 0)) return null;
+        var types = parts.Select(p => p[0].Is("(") && MatchParen(p, 0) == p.Count - 1 ? HintOf(p.GetRange(1, p.Count - 2), column) : HintOf(p, column)).ToList();
+        if (types.Any(t => t == null || t.Name is not ("tinyint" or "smallint" or "int" or "bigint" or "decimal" or "numeric" or "money" or "float" or "real"))) return null;
+        if (types.Any(t => t.Name is "float" or "real")) return new SqlType("float");
+        if (types.Any(t => t.Name is "decimal" or "numeric" or "money")) return new SqlType("numeric", 0, 38, (byte)Math.Max(types.Max(t => t.Scale), divides ? 6 : 0));
+        return new SqlType(types.Any(t => t.Name == "bigint") ? "bigint" : "int");
     }
 
     public static List<List<Tok>> SplitTopLevel(List<Tok> t, string sep = ",")

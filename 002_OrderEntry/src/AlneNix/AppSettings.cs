@@ -1402,7 +1402,7 @@ namespace AlneNix
         public string StopBumo { get { return PP.StopBumo.TxtVal; } set { PP.StopBumo.TxtVal = value; } }
         public string StopCode { get { return PP.StopCode.TxtVal; } set { PP.StopCode.TxtVal = value; } }
         public int StopFixLevel { get { return PP.StopFixLevel.IntVal; } set { PP.StopFixLevel.IntVal = value; } }
-        public bool StopOyak { get { return PP.StopOyak.BoolVal; } set { PP.StopOyak.BoolVal = value; } }
+        public int StopOyak { get { return PP.StopOyak.IntVal; } set { PP.StopOyak.IntVal = value; } }
         public bool SumByCust_Urik { get { return PP.SumByCust_Urik.BoolVal; } set { PP.SumByCust_Urik.BoolVal = value; } }
         public bool SumByVendor_Kaik { get { return PP.SumByVendor_Kaik.BoolVal; } set { PP.SumByVendor_Kaik.BoolVal = value; } }
         public bool SumSyousaiPrice { get { return PP.SumSyousaiPrice.BoolVal; } set { PP.SumSyousaiPrice.BoolVal = value; } }

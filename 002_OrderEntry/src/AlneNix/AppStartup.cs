@@ -18,11 +18,12 @@ namespace AlneNix
         public static SettingStore ReportDb = new SettingStore("RLX");
         public static ContStore ClientDb = new ContStore("CL");
         public static InventoryCalculator LedgerDb = new InventoryCalculator("LL");
+        // Before the timer and the caches, which keep it as their formatter when they are made.
+        public static AppUtilities Ui = new AppUtilities();
         public static StepTimer RapTimeLib = new StepTimer();
         public static MemoryCache MonitorLib = new MemoryCache();
         public static FieldValueStore MasterLib = new FieldValueStore();
         public static JournalLogger Log = new JournalLogger();
-        public static AppUtilities Ui = new AppUtilities();
         /// <summary>
         /// Static field initialisers run in text order, so Log must stay declared above this line.
         /// Otherwise ErrorHandler would receive a null logger.

@@ -1267,7 +1267,8 @@ namespace AlneNix
             EditorFontNum = new ConfigItem(fc.envDousa, "EditorFontNum", "", 0, AppGlobals.AttribType.pub);
             JounaltBoxContWidth = new ConfigItem(fc.envDousa, "JounaltBoxContWidth", "", 0, AppGlobals.AttribType.pub);
             FixLevel = new ConfigItem(fc.envDousa, "FixLevel", "", 0, AppGlobals.AttribType.pub);
-            PSeikColumnWidth = new ConfigItem(fc.envDousa, "PSeikColumnWidth", "", "", AppGlobals.AttribType.pub);
+            // The plan grids' weekday and holiday day-column widths before the user sets them (MrpForm 40, 20).
+            PSeikColumnWidth = new ConfigItem(fc.envDousa, "PSeikColumnWidth", "", "40,20", AppGlobals.AttribType.pub);
             PrtsDataChanged = new ConfigItem(fc.envDousa, "PrtsDataChanged", "", false, AppGlobals.AttribType.pub);
             SortFieldOfTreeView = new ConfigItem(fc.envDousa, "SortFieldOfTreeView", "", "", AppGlobals.AttribType.pub);
             Search255NoFMRP = new ConfigItem(fc.envDousa, "Search255NoFMRP", "", false, AppGlobals.AttribType.pub);
@@ -1283,8 +1284,9 @@ namespace AlneNix
             StandardWorkTime = new ConfigItem(fc.envDousa, "StandardWorkTime", "", 0, AppGlobals.AttribType.pub);
             StopBumo = new ConfigItem(fc.envDousa, "StopBumo", "", "", AppGlobals.AttribType.pub);
             StopCode = new ConfigItem(fc.envDousa, "StopCode", "", "", AppGlobals.AttribType.pub);
-            StopOyak = new ConfigItem(fc.envDousa, "StopOyak", "", false, AppGlobals.AttribType.pub);
-            StopFixLevel = new ConfigItem(fc.envDousa, "StopFixLevel", "", 0, AppGlobals.AttribType.pub);
+            StopOyak = new ConfigItem(fc.envDousa, "StopOyak", "", 0, AppGlobals.AttribType.pub);
+            // The MRP run stops at no fix level before one is set: 99 (MrpForm, MrpPlanner).
+            StopFixLevel = new ConfigItem(fc.envDousa, "StopFixLevel", "", 99, AppGlobals.AttribType.pub);
             DoSeibanTenkai = new ConfigItem(fc.envDousa, "DoSeibanTenkai", "", false, AppGlobals.AttribType.pub);
             DSyounin = new ConfigItem(fc.envDousa, "DSyounin", "", false, AppGlobals.AttribType.pub);
             DSyouninSikyu = new ConfigItem(fc.envDousa, "DSyouninSikyu", "", false, AppGlobals.AttribType.pub);

@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using AlneNix;
+
+
+namespace OrderEntry
+{
+    public partial class FormFieldConfig
+    {
+        /// <summary>
+        /// The program's own definitions of the planning and production screens' panels (menu
+        /// families B and D), by form name and panel number, filled into def as ProgramDefault does.
+        /// </summary>
+        static partial void PlanDefaults(string FrmName, int gNum, string[] def)
+        {
+            // MRP (MrpForm): the plan rows of each item, route and row kind. Each_Load puts the day
+            // columns PV1..Maxb in after the fixed columns; the grid reads SKUBU, SKAKU, SDKAKU and
+            // FIXLEVEL by name and writes the month sums into TOUGETU and RAIGETU; the filter buttons
+            // name the item as i; the row's name, kind flags, lead time, stock bounds and the
+            // calendar of its department come with it.
+            if (FrmName == "PSeik" && gNum == 0)
+            {
+                PlanGrid(def, "XSEIK.CODE,XHEAD.NAME,XSEIK.BUMO,XSEIK.NEXTBUMO,XSEIK.SKUBU,XSEIK.HOKAN,XSEIK.SKAKU,XSEIK.SDKAKU,XSEIK.RECOVER,XITEM.FIXLEVEL,TOUGETU,RAIGETU");
+                def[5] = "select s.*, h.NAME, h.DOSEIBAN, h.DOFUKUSUU, i.FIXLEVEL, i.LEAD, i.MINZAIK, i.MAXZAIK, c.CALEN, 0 as TOUGETU, 0 as RAIGETU";
+                def[6] = " from XSEIK s inner join XHEAD h on s.CODE=h.CODE left join XITEM i on s.CODE=i.CODE and s.BUMO=i.BUMO left join XSECT c on s.BUMO=c.BUMO";
+                def[7] = "XSEIK s,CODE";
+                def[9] = " order by s.CODE, s.BUMO, s.NEXTBUMO, s.SKUBU";
+            }
+            // Its load rows by department (levelling option): the day columns TM1..Maxb follow.
+            else if (FrmName == "PSeik" && gNum == 1)
+            {
+                PlanGrid(def, "XTIME.BUMO,XTIME.TKUBU");
+                def[5] = "select t.*";
+                def[6] = " from XTIME t";
+                def[7] = "XTIME t,BUMO";
+                def[9] = " order by t.BUMO, t.TKUBU";
+            }
+            // The item beside the grid, and the detail tabs of a day cell: orders (slips), issue
+            // instructions, customer orders, stock and production numbers. The form adds the where.
+            else if (FrmName == "PSeik" && gNum == 2)
+            {
+                def[5] = "select i.*";
+                def[6] = " from XITEM i";
+                def[7] = "XITEM i,CODE";
+            }
+            else if (FrmName == "PSeik" && gNum == 3)
+            {
+                def[5] = "select s.*";
+                def[6] = " from XSLIP s";
+                def[7] = "XSLIP s,PORDER";
+                def[9] = " order by s.NDATE, s.PORDER, s.PEDA";
+            }
+            else if (FrmName == "PSeik" && gNum == 4)
+            {
+                def[5] = "select k.*";
+                def[6] = " from XHIKI k";
+                def[7] = "XHIKI k,HID";
+                def[9] = " order by k.PDATE, k.PORDER, k.PEDA";
+            }
+            else if (FrmName == "PSeik" && gNum == 5)
+            {
+                def[5] = "select r.*";
+                def[6] = " from XRECE r";
+                def[7] = "XRECE r,SORDER";
+                def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
+            }
+            else if (FrmName == "PSeik" && gNum == 6)
+            {
+                def[5] = "select z.*";
+                def[6] = " from XZAIK z";
+                def[7] = "XZAIK z,CODE";
+                def[9] = " order by z.CODE, z.HOKAN";
+            }
+            else if (FrmName == "PSeik" && gNum == 7)
+            {
+                def[7] = "XSEIK s,CODE";
+            }
+            else if (FrmName == "PSeik" && gNum == 8)
+            {
+                def[5] = "select s.*";
+                def[6] = " from XSEIB s";
+                def[7] = "XSEIB s,SEIBAN";
+                def[9] = " order by s.NDATE, s.SEIBAN, s.BEDA";
+            }
+        }
+
+        /// <summary>
+        /// A grid laid out as its screen's code reads it: def[3] the fields and def[4] their
+        /// captions as the table definitions give them (a field of no table keeps its name), from
+        /// "TABLE.FIELD" or "FIELD" items.
+        /// </summary>
+        static void PlanGrid(string[] def, string columns)
+        {
+            string[] items = columns.Split(',');
+            def[3] = string.Join(",", items.Select(c => c.Substring(c.IndexOf('.') + 1)));
+            def[4] = string.Join(",", items.Select(c =>
+            {
+                string field = c.Substring(c.IndexOf('.') + 1);
+                string caption = c.Contains('.') ? AppStartup.Teigi.GetField(c.Substring(0, c.IndexOf('.')), field).Caption : "";
+                return TextExtensions.isNull(caption) ? field : caption;
+            }));
+        }
+    }
+}
