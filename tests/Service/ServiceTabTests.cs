@@ -51,6 +51,9 @@ namespace Suite.Tests.Service
                 // The tool looks for the service beside its own exe, here the test runner.
                 typeof(ServiceSettingForm).GetField("serviceExePath", BindingFlags.NonPublic | BindingFlags.Instance)
                     .SetValue(tool, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TxService41.exe"));
+                // The tool's first connect opens its own store too; here the start already ran, so
+                // EnsureConnection skips it (else Start's read leaves a kept error in AppStartup.Err).
+                FormWatch.Field<SettingStore>(tool, "manageLib").SetOpenConnection(AppGlobals.FF.DataConn);
                 try
                 {
                     Click(tool, "MenuInstall");
@@ -79,32 +82,6 @@ namespace Suite.Tests.Service
                     AppGlobals.Iam = iam;
                 }
                 Assert.Equal("#32285", Status(tool));
-            }
-        }
-
-        // The tool's confirmations answered Yes: its own auto mode for its message windows, and
-        // a Yes for a MessageBox, as the user gives it.
-        private static void AnsweringYes(Action job)
-        {
-            using (System.Windows.Forms.Timer yes = new System.Windows.Forms.Timer { Interval = 300 })
-            {
-                yes.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        form.DialogResult = DialogResult.Yes;
-                    }
-                };
-                yes.Start();
-                AppGlobals.AutoTask.Start();
-                try
-                {
-                    job();
-                }
-                finally
-                {
-                    AppGlobals.AutoTask.End();
-                }
             }
         }
 
@@ -176,7 +153,7 @@ namespace Suite.Tests.Service
                 {
                     // The licence manager that logs, as the tool's Log tab or the service makes it.
                     LicenseManager.MakeInstance(ApplicationRole.SettingTool, "");
-                    AnsweringYes(() => FormWatch.Field<ToolStripItem>(tool, "BtnCreateTable").PerformClick());
+                    FormWatch.AnsweringYes(() => FormWatch.Field<ToolStripItem>(tool, "BtnCreateTable").PerformClick());
                 }
                 AppGlobals.Iam = AppGlobals.cService;
                 LicenseManager.LogWrite_Static(LicenseManager.ServerManager.MngeData, LicenseManager.cService, 0, "one");

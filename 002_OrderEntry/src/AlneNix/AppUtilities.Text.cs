@@ -586,16 +586,23 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// 改行・カンマ・コロン・セミコロンを設定の置き換え文字にする
+        /// 改行・カンマ・コロン・セミコロンを設定の置き換え文字にする。The callers split the line at
+        /// its separators afterwards, so only the signs inside double-quoted values are replaced.
         /// </summary>
         public string ExchangeSigns(string str)
         {
             if (str == null) return str;
-            foreach (var p in SignPairs())
+            StringBuilder sb = new StringBuilder();
+            bool quoted = false;
+            for (int i = 0; i < str.Length; i++)
             {
-                if (TextExtensions.isNotNull(p.Value)) str = str.Replace(p.Key, p.Value);
+                if (str[i] == '"') quoted = !quoted;
+                KeyValuePair<string, string> sign = quoted ? SignPairs().FirstOrDefault(p => TextExtensions.isNotNull(p.Value) && string.CompareOrdinal(str, i, p.Key, 0, p.Key.Length) == 0) : default(KeyValuePair<string, string>);
+                if (sign.Key == null) { sb.Append(str[i]); continue; }
+                sb.Append(sign.Value);
+                i += sign.Key.Length - 1;
             }
-            return str;
+            return sb.ToString();
         }
 
         /// <summary>
@@ -750,7 +757,8 @@ namespace AlneNix
         /// <summary>
         /// Key で前後に分ける。Key の位置は SQLSearchPos で探す。
         /// OpDivideBeforeKey: 後ろに Key を含める、OpDivideAfterKey: 前に Key を含める、OpExceptKey: どちらにも含めない。
-        /// Key が無ければ全体が Before
+        /// Key が無ければ全体が Before（"tbl" を " " で分けると別名なしのテーブル名 tbl）、
+        /// ただし "." を OpGetLastPos（後ろから探す）で探すときは全体が After（データベース名なしのテーブル名 tbl）
         /// </summary>
         public void DivideStrAtKeyStr(string Key, string Str, out string Before, out string After, TSQLSearchPosOptions[] Options, TDivideStrOpt DivideOpt)
         {
@@ -758,6 +766,7 @@ namespace AlneNix
             After = "";
             if (TextExtensions.isNull(Str)) return;
             int p = SQLSearchPos(Key, Str, 0, Options);
+            if (p < 0 && Key == "." && Options != null && Array.IndexOf(Options, TSQLSearchPosOptions.OpGetLastPos) >= 0) { After = Before.Trim(); Before = ""; }
             if (p < 0) return;
             int cut = DivideOpt == TDivideStrOpt.OpDivideAfterKey ? p + Key.Length : p;
             Before = Str.Substring(0, cut).Trim();
@@ -791,7 +800,7 @@ namespace AlneNix
         {
             string b, a;
             DivideStrAtKeyStr("as", FieldStr, out b, out a,
-                new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko, TSQLSearchPosOptions.OpGetLastPos }, TDivideStrOpt.OpExceptKey);
+                new TSQLSearchPosOptions[] { TSQLSearchPosOptions.OpWordSearch, TSQLSearchPosOptions.OpExceptKakko }, TDivideStrOpt.OpExceptKey);
             TblFieldName = b;
             BetuFieldName = a;
             DivideFieldTableBatuName(TblFieldName, out TableBetuName, out FieldName);

@@ -1119,10 +1119,12 @@ namespace AlneNix
             MsgSendBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgSendBodyText_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranSubject_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranSubject_Trml", "", "", AppGlobals.AttribType.pub);
             MsgTranBodyText_Trml = new ConfigItem(fc.envSCMTrml, "MsgTranBodyText_Trml", "", "", AppGlobals.AttribType.pub);
-            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "", AppGlobals.AttribType.pub);
-            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "", AppGlobals.AttribType.pub);
-            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "", AppGlobals.AttribType.pub);
+            // No month closed yet: the open bounds that the month closing (CalcTogetuDate), the stock
+            // take and the start's date repair (MainForm6.TempTNetRead) read as "no period".
+            TogetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            TogetuEndDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "TogetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
+            ZengetuStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZengetuStartDate", "", "000000011", AppGlobals.AttribType.pub);
+            ZengetuEndDate = new ConfigItem(fc.envDousa, "ZengetuEndDate", "", "999999991", AppGlobals.AttribType.pub);
             ToukiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ToukiStartDate", "", "", AppGlobals.AttribType.pub);
             ZenkiStartDate = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "ZenkiStartDate", "", "", AppGlobals.AttribType.pub);
             TeikaSaFName = new ConfigItem(fc.envDousa, "TeikaSaFName", "", "", AppGlobals.AttribType.pub);
@@ -1203,8 +1205,9 @@ namespace AlneNix
             CostEHojyoNoKubu = new ConfigItem(fc.envDousa, "CostEHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
             CostJituKubuR = new ConfigItem(fc.envDousa, "CostJituKubuR", "", "", AppGlobals.AttribType.pub);
             CostHojyoNoKubuR = new ConfigItem(fc.envDousa, "CostHojyoNoKubuR", "", "", AppGlobals.AttribType.pub);
-            SikaJituKubu = new ConfigItem(fc.envDousa, "SikaJituKubu", "", "", AppGlobals.AttribType.pub);
-            SikaJituKubuHojyo = new ConfigItem(fc.envDousa, "SikaJituKubuHojyo", "", "", AppGlobals.AttribType.pub);
+            // The client's version update (Update_ContToMnge) moves these two to section ENVDB_VIEWGENKA, CKey TNET.
+            SikaJituKubu = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubu", "", "TNet", "", AppGlobals.AttribType.pub);
+            SikaJituKubuHojyo = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubuHojyo", "", "TNet", "", AppGlobals.AttribType.pub);
             KaikJituKubu = new ConfigItem(fc.envDousa, "KaikJituKubu", "", "", AppGlobals.AttribType.pub);
             KaikJituKubuHojyo = new ConfigItem(fc.envDousa, "KaikJituKubuHojyo", "", "", AppGlobals.AttribType.pub);
             UrikJituKubu = new ConfigItem(fc.envDousa, "UrikJituKubu", "", "", AppGlobals.AttribType.pub);
@@ -1241,9 +1244,11 @@ namespace AlneNix
             CanDelMikanSeiban = new ConfigItem(fc.envDousa, "CanDelMikanSeiban", "", false, AppGlobals.AttribType.pub);
             CanDelMikanJ = new ConfigItem(fc.envDousa, "CanDelMikanJ", "", false, AppGlobals.AttribType.pub);
             DoCommitTana = new ConfigItem(fc.envDousa, "DoCommitTana", "", false, AppGlobals.AttribType.pub);
-            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub);
-            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub);
-            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub);
+            // The stock take's choices (StockTakeForm.Tanaoroshi switches on 0-3, 0-2 and 0-1; its start
+            // shows the chosen one from ddList), listed by their numbers.
+            SetZaikTana = new ConfigItem(fc.envTana, "SetZaikTana", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2", "3" });
+            SetTanaZen = new ConfigItem(fc.envTana, "SetTanaZen", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1", "2" });
+            SetZaikTanaLot = new ConfigItem(fc.envTana, "SetZaikTanaLot", "", 0, AppGlobals.AttribType.pub, new List<string> { "0", "1" });
             ChkZenZanTanaZen = new ConfigItem(fc.envTana, "ChkZenZanTanaZen", "", false, AppGlobals.AttribType.pub);
             SetDefaultATumiPrice = new ConfigItem(fc.envDousa, "SetDefaultATumiPrice", "", false, AppGlobals.AttribType.pub);
             CanInputZaikTana = new ConfigItem(fc.envDousa, "CanInputZaikTana", "", false, AppGlobals.AttribType.pub);
@@ -1553,9 +1558,9 @@ namespace AlneNix
             PrintTreeSeibVolPos = new ConfigItem(fc.envDirectPrint, "PrintTreeSeibVolPos", "", 450, AppGlobals.AttribType.pub);
             DayNumOnView = new ConfigItem(fc.envDousa, "DayNumOnView", "", 0, AppGlobals.AttribType.pub);
             MonthNumOnView = new ConfigItem(fc.envDousa, "MonthNumOnView", "", 0, AppGlobals.AttribType.pub);
-            LineNumOnChart = new ConfigItem(fc.envDousa, "LineNumOnChart", "", 0, AppGlobals.AttribType.pub);
-            ColumnNumOnChart = new ConfigItem(fc.envDousa, "ColumnNumOnChart", "", 0, AppGlobals.AttribType.pub);
-            BarNumOnChart = new ConfigItem(fc.envDousa, "BarNumOnChart", "", 0, AppGlobals.AttribType.pub);
+            LineNumOnChart = new ConfigItem(fc.envDousa, "LineNumOnChart", "", 10, AppGlobals.AttribType.pub);
+            ColumnNumOnChart = new ConfigItem(fc.envDousa, "ColumnNumOnChart", "", 10, AppGlobals.AttribType.pub);
+            BarNumOnChart = new ConfigItem(fc.envDousa, "BarNumOnChart", "", 20, AppGlobals.AttribType.pub);
             OtherSeiban = new ConfigItem(fc.envDousa, "OtherSeiban", "", 0, AppGlobals.AttribType.pub);
             AddFMRPSlip = new ConfigItem(fc.envDousa, "AddFMRPSlip", "", false, AppGlobals.AttribType.pub);
             SeibDDMode = new ConfigItem(fc.envSeib, "SeibDDMode", "", 0, AppGlobals.AttribType.pub);
@@ -1589,15 +1594,15 @@ namespace AlneNix
             ErrExitOnPool = new ConfigItem(fc.envFlgs, "ErrExitOnPool", "", false, AppGlobals.AttribType.sys);
             ManualMode = new ConfigItem(fc.envFlgs, "ManualMode", "", false, AppGlobals.AttribType.sys);
             NoTransForDebug = new ConfigItem(fc.envFlgs, "NoTransForDebug", "", false, AppGlobals.AttribType.sys);
-            // The secondary ("Fuku") and FMRP connections are read from section Database (SqlBuilder.ConnectDB).
-            DBTypeFuku = new ConfigItem(fc.envBetuDB, "DBTypeFuku", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
-            DBAuthFuku = new ConfigItem(fc.envBetuDB, "DBAuthFuku", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
+            // The secondary ("Fuku") and FMRP connections are read from section Database as text, the type under CKey TNet (SqlBuilder.ConnectDB).
+            DBTypeFuku = new ConfigItem(fc.envBetuDB, "DBTypeFuku", "", "TNet", "MSSQL", AppGlobals.AttribType.sys) { Section = "Database" };
+            DBAuthFuku = new ConfigItem(fc.envBetuDB, "DBAuthFuku", "", "DBServerAuth", AppGlobals.AttribType.sys) { Section = "Database" };
             ServerFuku = new ConfigItem(fc.envBetuDB, "ServerFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             DatabaseFuku = new ConfigItem(fc.envBetuDB, "DatabaseFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             SchemaFuku = new ConfigItem(fc.envBetuDB, "SchemaFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             UserFuku = new ConfigItem(fc.envBetuDB, "UserFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
-            DBTypeFMRP = new ConfigItem(fc.envBetuDB, "DBTypeFMRP", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
-            DBAuthFMRP = new ConfigItem(fc.envBetuDB, "DBAuthFMRP", "", 0, AppGlobals.AttribType.sys) { Section = "Database" };
+            DBTypeFMRP = new ConfigItem(fc.envBetuDB, "DBTypeFMRP", "", "TNet", "MSSQL", AppGlobals.AttribType.sys) { Section = "Database" };
+            DBAuthFMRP = new ConfigItem(fc.envBetuDB, "DBAuthFMRP", "", "DBServerAuth", AppGlobals.AttribType.sys) { Section = "Database" };
             ServerFMRP = new ConfigItem(fc.envBetuDB, "ServerFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             DatabaseFMRP = new ConfigItem(fc.envBetuDB, "DatabaseFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             SchemaFMRP = new ConfigItem(fc.envBetuDB, "SchemaFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
