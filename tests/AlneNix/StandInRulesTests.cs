@@ -181,5 +181,28 @@ namespace Suite.Tests.AlneNix
             Assert.Equal(1, client.ExeSQLNoCheck("select 1 as A into #LEFTOVER"));
             Assert.Equal(1, client.ExeSQLNoCheck("select 1 as A into #LEFTOVER"));
         }
+
+        // The MRP run's stock totals: a sum of a decimal column, and arithmetic on it, come back
+        // decimal as SQL Server has them (a whole-number sum came back as an integer, and the
+        // planner's reading of it failed its cast: "Specified cast is not valid").
+        [Fact]
+        public void A_sum_of_a_decimal_column_comes_back_decimal()
+        {
+            MakeTable("XZAIK");
+            SqlBuilder db = AppStartup.LedgerDb;
+            db.ExeSQL("insert into " + AppStartup.ZaikTbl + " (CODE,HOKAN,ZAIK) values (N'SUMT',N'H1',5)");
+            try
+            {
+                System.Data.DataTable t = new System.Data.DataTable();
+                db.GetDataTableParams(out _, out _, false, ref t, "select z.CODE,sum(z.ZAIK) as ZAIKSUM,sum(z.ZAIK)*2 as TWICE from " + AppStartup.ZaikTbl + " z where z.CODE={0} group by z.CODE", "SUMT");
+                Assert.Equal(typeof(decimal), t.Columns["ZAIKSUM"].DataType);
+                Assert.Equal(typeof(decimal), t.Columns["TWICE"].DataType);
+                Assert.Equal(10m, t.Rows[0]["TWICE"]);
+            }
+            finally
+            {
+                db.ExeSQL("delete from " + AppStartup.ZaikTbl + " where CODE=N'SUMT'");
+            }
+        }
     }
 }
