@@ -82,6 +82,45 @@ namespace OrderEntry
                 def[7] = "XSEIB s,SEIBAN";
                 def[9] = " order by s.NDATE, s.SEIBAN, s.BEDA";
             }
+            // Results entry (InputForm, AInpt) and the signal board over it (ASingForm) lay out
+            // their panels as the receipt results screen that shares their code.
+            else if (FrmName == "AInpt" || FrmName == "ASing")
+            {
+                MateDefaults("AInptM", gNum, def);
+                // Its navigator's slips are coloured by what is left and when (On_CalcFields).
+                if (gNum == 5) def[5] += ", s.KVOL, s.TJITU, s.PDATE";
+            }
+            // Arrangement (AllocationPanel): the slips, the header and the product, material and
+            // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise.
+            else if ((FrmName == "PInpt" && gNum <= 4) || (FrmName == "PChng" && gNum <= 1))
+            {
+                PlanTable(def, "XSLIP", "s", "PORDER");
+            }
+            // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
+            else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
+            {
+                PlanTable(def, "XHACT", "h", "AID");
+            }
+            // Picking results (PickActForm): the picking lines, the result entered and its list
+            // (PActBusiness), the navigator's header.
+            else if (FrmName == "APick" && gNum <= 3)
+            {
+                PlanTable(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
+            }
+            // Projects (ProjectEditForm): each panel but the first-process one (1) is a ProjectTable,
+            // the list of production numbers (6) a SeibanTable.
+            else if (FrmName == "Proje" && gNum <= 6 && gNum != 1)
+            {
+                PlanTable(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
+            }
+        }
+
+        /// <summary>One table's rows: def[5], def[6] and def[7] over table with alias and key field.</summary>
+        static void PlanTable(string[] def, string table, string alias, string key)
+        {
+            def[5] = "select " + alias + ".*";
+            def[6] = " from " + table + " " + alias;
+            def[7] = table + " " + alias + " " + key;
         }
 
         /// <summary>
