@@ -82,6 +82,18 @@ namespace OrderEntry
                 def[7] = "XSEIB s,SEIBAN";
                 def[9] = " order by s.NDATE, s.SEIBAN, s.BEDA";
             }
+            // Manufacturing orders (OrderEntryForm2): the order (ManufactureOrderLedger) and its
+            // part rows by production number (SeibanTable).
+            else if (FrmName == "PMfct" && gNum <= 1)
+            {
+                PlanTable(def, gNum == 0 ? "XMFCT" : "XSEIB", "m", "SEIBAN");
+                if (gNum == 1) def[9] = " order by m.SEIBAN, m.BEDA";
+            }
+            // The Gantt chart (DispForm) hides the input columns of its slips.
+            else if (FrmName == "PGntCrt" && gNum == 0)
+            {
+                PlanTable(def, "XSLIP", "s", "PORDER");
+            }
             // Results entry (InputForm, AInpt) and the signal board over it (ASingForm) lay out
             // their panels as the receipt results screen that shares their code.
             else if (FrmName == "AInpt" || FrmName == "ASing")
