@@ -18,7 +18,8 @@ namespace OrderEntry
 
             // Receipt results (InputMainForm) and its outside-work twin (InputForm2): 0 the plan
             // slips, 1 the result being entered, 2 the allocations it draws, 3 the stored results,
-            // 4 the process source, 5 the navigator's search fields.
+            // 4 the process source, 5 the navigator's search fields (the slips' colours read KVOL,
+            // TJITU and PDATE).
             if (FrmName == "AInptM" || FrmName == "AInptK")
             {
                 switch (gNum)
@@ -55,7 +56,7 @@ namespace OrderEntry
                         break;
                     case 5:
                         Fields(def, "PORDER,PEDA,KBAN,CODE,NAME,VENDOR,VENDORNAME,NDATE,SEIBAN,BEDA");
-                        def[5] = "select s.PORDER, s.PEDA, s.KBAN, s.CODE, h.NAME, s.VENDOR, c2.BNAME as VENDORNAME, s.NDATE, s.SEIBAN, s.BEDA";
+                        def[5] = "select s.*, h.NAME, c2.BNAME as VENDORNAME";
                         def[6] = slipFrom;
                         def[7] = "XSLIP s PORDER";
                         break;
