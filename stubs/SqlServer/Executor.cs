@@ -342,7 +342,10 @@ partial class Session
             int a = j + 1 < source.Count && source[j + 1].Is("AS") ? j + 2 : j + 1;
             string alias = a < source.Count && source[a].IsName && !source[a].IsAny("ON", "LEFT", "RIGHT", "INNER", "OUTER", "FULL", "CROSS", "JOIN", "WHERE", "WITH") ? source[a].Text : null;
             if (source[j].Text.Equals(target[^1].Text, StringComparison.OrdinalIgnoreCase) || target[^1].Text.Equals(alias, StringComparison.OrdinalIgnoreCase))
+            {
                 self = alias ?? source[j].Text;
+                if (target.Count == 1 && target[0].Text.Equals(alias, StringComparison.OrdinalIgnoreCase)) target = source.GetRange(i, j - i + 1); // UPDATE a ... FROM t a: a's table
+            }
         }
         var at = new List<Tok>(cond.Count > 0 ? cond.Prepend(new Tok(K.Op, "(")).Append(new Tok(K.Op, ")")) : cond);
         if (self != null)
