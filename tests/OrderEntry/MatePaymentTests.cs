@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
+using Suite.Tests.DbTool;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
@@ -12,8 +13,10 @@ namespace Suite.Tests.OrderEntry
     {
         // On a new database the view is empty: its date columns (CASE expressions) are still
         // strings, so the screen's new-row defaults ('' for FDATE and KDATE) take and its Load ends.
+        // Then an accepted delivery is planned for payment by the closing day of its payee: the
+        // schedule is stored and the delivery's result carries its payment order.
         [Fact]
-        public void The_payment_plan_opens_with_no_purchases_yet()
+        public void The_payment_plan_opens_with_no_purchases_yet_and_plans_an_accepted_delivery()
         {
             ReceiptResultsTests.PrepareDatabase();
             foreach (TxTable view in AppStartup.Teigi.Tables)
@@ -27,6 +30,21 @@ namespace Suite.Tests.OrderEntry
                 Application.DoEvents();
                 Assert.Equal(0, form.MainDh.Database.RecordCount);
                 Assert.Equal("", form.MainDh.Database.Table.Columns["FDATE"].DefaultValue);
+
+                ReceiptResultsTests.Exe("delete from XPAYM where PAYEECODE={0}", "RP01");
+                ReceiptResultsTests.Exe("insert into XPAYM (PAYEECODE,PNAME,PAYMENTTERMSM,PAYMENTTERMSD,PAYH,SIME,TAXH,TAXRATE) values ({0},{1},1,31,{2},31,0,10)", "RP01", "Payee", "TRS");
+                ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,APRICE,KOUNYUUGAKU,FDATE,HOKAN,RATE,CRATE) values ({0},0,0,1,{1},{2},{3},{4},10,10,100,1000,{5},{2},1,1)",
+                    "RP01", "RM01", "RB01", "RV01", "K", AppGlobals.Today19S);
+                FormWatch.Field<MacroButton>(form, "BtnSimebi").PerformClick();
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                FormWatch.Field<MacroButton>(form, "TBtnMakePayData").PerformClick();
+                string month = AppGlobals.Today19S.Substring(0, 6);
+                FormWatch.Field<EditDbControl>(form, "EdtStart")._StrVal = month + "01";
+                FormWatch.Field<EditDbControl>(form, "EdtLast")._StrVal = month + "31";
+                FormWatch.Field<TextBoxWithLabel>(form, "EdtTuki")._StrVal = month;
+                FormWatch.AnsweringYes(() => FormWatch.Field<TransactionPanel>(form, "DPnlCalc").BtnDo.PerformClick());
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XPAYS where PAYEECODE={0} and PMONTH={1} and YOTEIGAKU={2}", "RP01", month, 1000));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XSACT s join XPAYS p on p.PAYORDER=s.PAYORDER where s.PORDER={0} and p.PAYEECODE={1}", "RP01", "RP01"));
                 form.Dispose();
             }
             finally
