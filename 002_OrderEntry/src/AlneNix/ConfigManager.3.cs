@@ -113,7 +113,9 @@ namespace AlneNix
             WriteTSV = new ConfigItem(fc.envExcelPrint, "WriteTSV", "", false, AppGlobals.AttribType.pub);
             ReadCSVDataAsStr = new ConfigItem(fc.envExcelPrint, "ReadCSVDataAsStr", "", "", AppGlobals.AttribType.pub);
             ExcelPrintDirection = new ConfigItem(fc.envExcelPrint, "ExcelPrintDirection", "", 0, AppGlobals.AttribType.pub);
-            ExcelPrintMargin = new ConfigItem(fc.envExcelPrint, "ExcelPrintMargin", "", "", AppGlobals.AttribType.pub);
+            // Left, top, right and bottom margins in cm, four numbers as SaveByCXML parses them (Excel's own
+            // normal margins).
+            ExcelPrintMargin = new ConfigItem(fc.envExcelPrint, "ExcelPrintMargin", "", "1.8,1.9,1.8,1.9", AppGlobals.AttribType.pub);
             ExcelPrintScaling = new ConfigItem(fc.envExcelPrint, "ExcelPrintScaling", "", 0, AppGlobals.AttribType.pub);
             ExcelPrintPeperSize = new ConfigItem(fc.envExcelPrint, "ExcelPrintPeperSize", "", 0, AppGlobals.AttribType.pub);
             DoCommitIkkatu = new ConfigItem(fc.envDousa, "DoCommitIkkatu", "", false, AppGlobals.AttribType.pub);
