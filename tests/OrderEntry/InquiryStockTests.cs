@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // Inquiries (menu family J): the stock inquiry (fcQZaik, QZaikForm) as the menu opens it lists
+    // the stock of each item and location; its shipments panel reads the empty WIP view.
+    [Collection("database")]
+    public class InquiryStockTests
+    {
+        [Fact]
+        public void The_stock_inquiry_lists_each_items_stock_and_loads_its_panels_over_an_empty_view()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VSIKA").IsCreated) AppStartup.Teigi.GetTable("VSIKA").Create();
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE in ({0},{1})", "ZQ01", "ZQ02");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,REV,HOKAN,ZAIK,ATUMIPRICE,GENKA) values ({0},'',{1},12,100,{1})", "ZQ01", "RB01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,REV,HOKAN,ZAIK,ATUMIPRICE,GENKA) values ({0},'',{1},7,250,{1})", "ZQ02", "RB01");
+            QZaikForm form = null;
+            try
+            {
+                form = (QZaikForm)SharedState.Vocabulary.FormShow(QZaikForm.FormType, null, "", AppStartup.FileLib.fcQZaik);
+                Application.DoEvents();
+                // The Load ran to its end: the WIP grid (an empty view's columns) sits in its panel.
+                Assert.Same(form.PurchasePanel, form.SikaDh.Grid.Parent);
+                Assert.Equal(0, form.SikaDh.Database.RecordCount);
+
+                form.MainDh.GetSiboriData("z.CODE in ('ZQ01','ZQ02')");
+                Assert.Equal(new[] { "ZQ01", "ZQ02" }, Enumerable.Range(0, form.MainDh.Database.RecordCount).Select(i => Convert.ToString(form.MainDh.Database.GetVal("CODE", i))));
+                Assert.Equal(new[] { 12m, 7m }, Enumerable.Range(0, form.MainDh.Database.RecordCount).Select(i => Convert.ToDecimal(form.MainDh.Database.GetVal("ZAIK", i))));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+            }
+        }
+    }
+}
