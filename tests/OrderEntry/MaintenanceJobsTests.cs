@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -122,6 +123,35 @@ namespace Suite.Tests.OrderEntry
                 string before = AppStartup.LedgerDb.GetY4MM99(AppStartup.Ui.CalcYYMMDD(month + "011", -1, ""));
                 Assert.Equal(7m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-A", before));
                 Assert.Equal(3m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-B", before));
+            });
+        }
+
+        // Text import (fcETxtRead) of a CSV into the section master, then the text export
+        // (fcETxtWrite) of that master back to a CSV file.
+        [Fact]
+        public void A_text_import_stores_a_csv_in_a_master_and_the_export_writes_it_back()
+        {
+            Run(() =>
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "txtio-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "BUMO,BNAME,CALEN,CALEPOWERN\r\nS01,Assembly,1,1\r\nS02,Painting,1,1\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                Field<MacroButton>(read, "DoButton").PerformClick();
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XSECT where BUMO in ({0},{1}) and CALEN=1", "S01", "S02"));
+
+                File.Delete(Path.Combine(dir, "TXSECT.csv"));
+                TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                write.EdtFolder._StrVal = dir;
+                write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                write.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                write.BtnDo.PerformClick();
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "TXSECT.csv"));
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith(",S01,Assembly,", lines[1]);
             });
         }
     }
