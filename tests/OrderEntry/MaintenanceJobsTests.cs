@@ -154,5 +154,44 @@ namespace Suite.Tests.OrderEntry
                 Assert.StartsWith(",S01,Assembly,", lines[1]);
             });
         }
+
+        // User admin (fcEUser): a user added in its grid with a role is refused with an empty
+        // password, then stored with its role, which the rights of a start under that user read.
+        [Fact]
+        public void A_user_added_in_the_user_admin_is_stored_with_its_role_and_read_at_its_login()
+        {
+            Run(() =>
+            {
+                LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+                UserAdminForm screen = (UserAdminForm)SharedState.Vocabulary.FormShow(UserAdminForm.ThisType5, null, "", AppStartup.FileLib.fcEUser, null);
+                RecordNavigator nav = Field<RecordNavigator>(screen, "bSrvWin");
+                nav.nvAdd.PerformClick();
+                DataGridViewRow row = screen.GridUser.CurrentRow;
+                row.Cells["ENTRY"].Value = "CLERK1";
+                row.Cells["STRVAL"].Value = "Clerk one";
+                row.Cells["UserKanri"].Value = true;
+                nav.nvPut.PerformClick();
+                string user = "select count(*) from XMNGE where USERID='ALL' and SECTION='USERS' and ENTRY={0}";
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams(user, "CLERK1"));
+
+                row.Cells["TEXTVAL"].Value = "pw1";
+                nav.nvPut.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams(user, "CLERK1"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMNGE where USERID={0} and SECTION='ROLES' and ENTRY='MYROLENAME' and TEXTVAL like {1}", "CLERK1", "%UserKanri%"));
+
+                string before = AppGlobals.MyUserID;
+                try
+                {
+                    LicenseManager.ClientManager.LogIn("CLERK1", null, MessageTranslator.ReadLanguage);
+                    Assert.Equal(",UserKanri", AppStartup.Network.MyRoleName);
+                }
+                finally
+                {
+                    LicenseManager.ClientManager.LogOut();
+                    AppStartup.Network.ResetSetAll();
+                    AppGlobals.MyUserID = before;
+                }
+            });
+        }
     }
 }

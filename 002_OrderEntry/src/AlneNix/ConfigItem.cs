@@ -14,7 +14,7 @@ namespace AlneNix
 	public class ConfigItem
     {
         private List<FuncGroup> setList = AppStartup.SetList;
-        private ContStore contStore = AppStartup.ClientDb;
+        internal ContStore contStore = AppStartup.ClientDb;
         private AppUtilities utilities = AppStartup.Ui;
         private AppSettings settings = AppStartup.Network;
         private string title;

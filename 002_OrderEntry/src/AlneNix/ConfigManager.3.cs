@@ -1607,8 +1607,8 @@ namespace AlneNix
             UserFMRP = new ConfigItem(fc.envBetuDB, "UserFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             PasswordFuku = new ConfigItem(fc.envBetuDB, "PasswordFuku", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
             PasswordFMRP = new ConfigItem(fc.envBetuDB, "PasswordFMRP", "", "", AppGlobals.AttribType.sys) { Section = "Database" };
-            MyGroupID = new ConfigItem(fc.envLogIn, "MyGroupID", "", "", AppGlobals.AttribType.prv);
-            MyRoleName = new ConfigItem(fc.envLogIn, "MyRoleName", "", "", AppGlobals.AttribType.prv);
+            MyGroupID = new ConfigItem(fc.envLogIn, "MyGroupID", "", "", AppGlobals.AttribType.prv) { contStore = AppStartup.ReportDb, Section = "GROUPS", Entry = "MYGROUPID", CKey = "NONE" };
+            MyRoleName = new ConfigItem(fc.envLogIn, "MyRoleName", "", "", AppGlobals.AttribType.prv) { contStore = AppStartup.ReportDb, Section = "ROLES", Entry = "MYROLENAME", CKey = "NONE" };
             DefaultKengen = new ConfigItem(fc.envLogIn, "DefaultKengen", "", 0, AppGlobals.AttribType.pub);
             MultiSetPOrder = new ConfigItem(fc.envOrders_All, "MultiSetPOrder", "", false, AppGlobals.AttribType.pub);
             NoDeleteJPick = new ConfigItem(fc.envDousa, "NoDeleteJPick", "", false, AppGlobals.AttribType.pub);
