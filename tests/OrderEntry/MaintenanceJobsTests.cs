@@ -150,8 +150,9 @@ namespace Suite.Tests.OrderEntry
                 write.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
                 write.BtnDo.PerformClick();
                 string[] lines = File.ReadAllLines(Path.Combine(dir, "TXSECT.csv"));
-                Assert.Equal(3, lines.Length);
-                Assert.StartsWith(",S01,Assembly,", lines[1]);
+                Assert.StartsWith("DKUBU,BUMO,BNAME,", lines[0].TrimStart('\uFEFF'));
+                Assert.Contains(lines, l => l.StartsWith(",S01,Assembly,"));
+                Assert.Contains(lines, l => l.StartsWith(",S02,Painting,"));
             });
         }
 
