@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -122,6 +123,75 @@ namespace Suite.Tests.OrderEntry
                 string before = AppStartup.LedgerDb.GetY4MM99(AppStartup.Ui.CalcYYMMDD(month + "011", -1, ""));
                 Assert.Equal(7m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-A", before));
                 Assert.Equal(3m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZOLD where CODE={0} and Y4MMDD={1}", "GETU-B", before));
+            });
+        }
+
+        // Text import (fcETxtRead) of a CSV into the section master, then the text export
+        // (fcETxtWrite) of that master back to a CSV file.
+        [Fact]
+        public void A_text_import_stores_a_csv_in_a_master_and_the_export_writes_it_back()
+        {
+            Run(() =>
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "txtio-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "BUMO,BNAME,CALEN,CALEPOWERN\r\nS01,Assembly,1,1\r\nS02,Painting,1,1\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                Field<MacroButton>(read, "DoButton").PerformClick();
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XSECT where BUMO in ({0},{1}) and CALEN=1", "S01", "S02"));
+
+                File.Delete(Path.Combine(dir, "TXSECT.csv"));
+                TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                write.EdtFolder._StrVal = dir;
+                write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                write.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                write.BtnDo.PerformClick();
+                string[] lines = File.ReadAllLines(Path.Combine(dir, "TXSECT.csv"));
+                Assert.StartsWith("DKUBU,BUMO,BNAME,", lines[0].TrimStart('\uFEFF'));
+                Assert.Contains(lines, l => l.StartsWith(",S01,Assembly,"));
+                Assert.Contains(lines, l => l.StartsWith(",S02,Painting,"));
+            });
+        }
+
+        // User admin (fcEUser): a user added in its grid with a role is refused with an empty
+        // password, then stored with its role, which the rights of a start under that user read.
+        [Fact]
+        public void A_user_added_in_the_user_admin_is_stored_with_its_role_and_read_at_its_login()
+        {
+            Run(() =>
+            {
+                LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+                UserAdminForm screen = (UserAdminForm)SharedState.Vocabulary.FormShow(UserAdminForm.ThisType5, null, "", AppStartup.FileLib.fcEUser, null);
+                RecordNavigator nav = Field<RecordNavigator>(screen, "bSrvWin");
+                nav.nvAdd.PerformClick();
+                DataGridViewRow row = screen.GridUser.CurrentRow;
+                row.Cells["ENTRY"].Value = "CLERK1";
+                row.Cells["STRVAL"].Value = "Clerk one";
+                row.Cells["UserKanri"].Value = true;
+                nav.nvPut.PerformClick();
+                string user = "select count(*) from XMNGE where USERID='ALL' and SECTION='USERS' and ENTRY={0}";
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams(user, "CLERK1"));
+
+                row.Cells["TEXTVAL"].Value = "pw1";
+                nav.nvPut.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams(user, "CLERK1"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMNGE where USERID={0} and SECTION='ROLES' and ENTRY='MYROLENAME' and TEXTVAL like {1}", "CLERK1", "%UserKanri%"));
+
+                string before = AppGlobals.MyUserID;
+                try
+                {
+                    LicenseManager.ClientManager.LogIn("CLERK1", null, MessageTranslator.ReadLanguage);
+                    Assert.Equal(",UserKanri", AppStartup.Network.MyRoleName);
+                }
+                finally
+                {
+                    LicenseManager.ClientManager.LogOut();
+                    AppStartup.Network.ResetSetAll();
+                    AppGlobals.MyUserID = before;
+                }
             });
         }
     }
