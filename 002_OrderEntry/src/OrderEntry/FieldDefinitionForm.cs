@@ -192,7 +192,7 @@ namespace OrderEntry{
             fieldGrid.Columns[7].HeaderText = AlneNix.MessageTranslator.TransMsg(36030);
             // Column 7 gets no header colour here; it is coloured later by name through imeColumn,
             // after it has been turned into a combo column.
-            fieldGrid.Columns[7].DataPropertyName = "ImeMode";
+            fieldGrid.Columns[7].DataPropertyName = "IMEMode";
             fieldGrid.Columns[8].HeaderText = AlneNix.MessageTranslator.TransMsg(29194);
             fieldGrid.Columns[8].HeaderCell.Style.ForeColor = HeaderForeColor;
             fieldGrid.Columns[9].HeaderText = AlneNix.MessageTranslator.TransMsg(29195);
@@ -266,7 +266,7 @@ namespace OrderEntry{
             // a combo must happen after DataSource is set, since it looks the column up by
             // property name.
             string imeItems = AlneNix.MessageTranslator.TransMsg(36031);
-            string imeColumn = "ImeMode";
+            string imeColumn = "IMEMode";
             FormEnvironment.ChngGridColumnToCombo(fieldGrid, imeColumn, imeItems);
             string typeItems = AlneNix.MessageTranslator.TransMsg(41396);
             string typeColumn = "FieldType";

@@ -626,6 +626,8 @@ namespace OrderEntry {
             while (TextExtensions.isNotNull(nokori)) {
                 string st = appHelper.CutStr(";", ref nokori, false);
                 string wp = appHelper.CutStr(":", ref st, false);
+                // A list text missing from XDICT comes as its placeholder "#id": no value to list.
+                if (tp == typeof(int) && !appHelper.IsInt(wp)) continue;
                 DataRow dr = dt.NewRow();
                 if (tp == typeof(int)) {
                     dr["VV"] = appHelper.ConvI(wp);
