@@ -146,5 +146,20 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(Thread.CurrentThread.ManagedThreadId, tickThread);
             });
         }
+
+        // The field definitions screen builds its field grid: the IME column, bound to the
+        // definitions' IMEMode, becomes a drop-down while its list text is missing from XDICT.
+        [Fact]
+        public void The_field_definitions_screen_loads_its_field_grid()
+        {
+            Run(() =>
+            {
+                if (!AppStartup.Teigi.GetTable(AppStartup.EFrmTbl).IsCreated) AppStartup.Teigi.GetTable(AppStartup.EFrmTbl).Create();
+                Form screen = SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+
+                DataGridViewComboBoxColumn ime = Assert.IsType<DataGridViewComboBoxColumn>(Field<EnhancedGrid>(screen, "fieldGrid").Columns["IMEMode"]);
+                Assert.Equal("IMEMode", ime.DataPropertyName);
+            });
+        }
     }
 }
