@@ -15,6 +15,7 @@ namespace OrderEntry
         /// the lot rows beside the lot stock they were taken from (s, as StartTanaorosiLot joins it).
         /// User admin (EnvUser): its main panel holds the user groups (XMNGE rows of ALL/GROUPS, as
         /// EachCheckUpdateRecord writes them); Each_Load inserts the plant column at position 2.
+        /// Management viewer (XMngeVw): the management table's rows, whose log sections its Each_Load picks.
         /// </summary>
         static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def)
         {
@@ -42,6 +43,12 @@ namespace OrderEntry
                 def[7] = "XMNGE m ENTRY";
                 def[8] = " where m.USERID='ALL' and m.SECTION='GROUPS'";
                 def[9] = " order by m.ENTRY";
+            }
+            if (FrmName == "XMngeVw" && gNum == 0)
+            {
+                def[5] = "select m.*";
+                def[6] = " from XMNGE m";
+                def[7] = "XMNGE m ENTRY";
             }
         }
     }
