@@ -499,6 +499,9 @@ partial class Session
         if (text) return new SqlType("nvarchar", max <= 4000 ? 4000 : -1);
         if (blob) return new SqlType("varbinary", max <= 8000 ? 8000 : -1);
         if (real) return new SqlType("float");
+        // no value to tell (an empty view or a column of NULLs, whose expression SQLite can't type): a string
+        // column takes the table default of either kind, as the suite's new rows set it
+        if (!rows.Any(r => r[i] is long)) return new SqlType("nvarchar", 4000);
         return new SqlType(big ? "bigint" : "int");
     }
 
