@@ -486,7 +486,6 @@ partial class Session
 
     static SqlType Infer(List<object[]> rows, int i)
     {
-        if (rows.Count == 0) return new SqlType("nvarchar", 4000); // no values to tell: a view's CASE column of strings
         bool text = false, blob = false, real = false, big = false; int max = 0;
         foreach (var row in rows)
             switch (row[i])

@@ -28,6 +28,7 @@ namespace Suite.Tests.AlneNix
                 AppStartup.Teigi.GetTable(table).Create();
             }
             new AppStartup(0, ConfigPath);
+            AppGlobals.MaxLevel = AppStartup.Network.MaxLevel; // as the main window's start (TempTNetRead) sets it before any screen sizes its BOM levels
         }
 
         public void Dispose()

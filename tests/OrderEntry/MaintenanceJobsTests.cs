@@ -191,6 +191,8 @@ namespace Suite.Tests.OrderEntry
                     LicenseManager.ClientManager.LogOut();
                     AppStartup.Network.ResetSetAll();
                     AppGlobals.MyUserID = before;
+                    LicenseManager.ClientManager.TimerClient.Stop();
+                    LicenseManager.ClientManager = null; // the next tests run with no licence client, as before
                 }
             });
         }
