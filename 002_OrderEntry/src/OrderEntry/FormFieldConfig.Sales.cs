@@ -42,6 +42,25 @@ namespace OrderEntry
                 def[7] = "XSEIB f SEIBAN";
                 def[9] = " order by f.NDATE, f.SEIBAN, f.BEDA";
             }
+            // Shipment entry, receipt of payment and picking results: the main panel lists what is
+            // worked on (orders, bills, picking plans), the sub panel holds the results that the
+            // screens' code reads as their own table classes (RActTable, ReceiptAccess, PActBusiness).
+            else if ((FrmName == "JInpt" || FrmName == "JNyuk" || FrmName == "JPAct") && gNum <= 1)
+            {
+                string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK a NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
+                def[5] = "select " + table[1] + ".*";
+                def[6] = " from " + table[0] + " " + table[1];
+                def[7] = string.Join(" ", table);
+            }
+            // The title panels of shipment entry and picking results: one blank row (an order, a
+            // picked part) that the title fields bind to.
+            else if (FrmName == "JInpt" && gNum == 4 || FrmName == "JPAct" && gNum == 3)
+            {
+                string table = FrmName == "JInpt" ? "XRECE" : "XPICK";
+                def[5] = "select t.*";
+                def[6] = " from " + table + " t";
+                def[7] = table + " t " + (FrmName == "JInpt" ? "SORDER" : "PORDER");
+            }
         }
 
         /// <summary>
