@@ -101,6 +101,8 @@ namespace OrderEntry
                 MateDefaults("AInptM", gNum, def);
                 // Its navigator's slips are coloured by what is left and when (On_CalcFields).
                 if (gNum == 5) def[5] += ", s.KVOL, s.TJITU, s.PDATE";
+                // Its result carries the worker's name (MName) into the next entry.
+                if (gNum == 1) { def[5] += ", w.MNAME"; def[6] += " left join XWMAN w on w.WMAN=s.WMAN"; }
             }
             // Arrangement (AllocationPanel): the slips, the header and the product, material and
             // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise.
