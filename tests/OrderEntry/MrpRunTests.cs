@@ -89,7 +89,6 @@ namespace Suite.Tests.OrderEntry
             {
                 AppGlobals.AutoTask.On = false;
                 if (MrpForm.Instance != null) MrpForm.Instance.Dispose();
-                LicenseManager.ClientManager.LogOut();
             }
         }
     }
