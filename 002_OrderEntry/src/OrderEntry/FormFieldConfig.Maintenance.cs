@@ -50,6 +50,16 @@ namespace OrderEntry
                 def[6] = " from XMNGE m";
                 def[7] = "XMNGE m ENTRY";
             }
+            // Operation-log screens (fcMentLog, QLSct, QLItm, ..): each lists the history table of its
+            // name (XLSCT, XLITM, ..) that a save writes while its DoLogWrite setting is 1.
+            if (FrmName.Length == 5 && FrmName.StartsWith("QL") && char.IsUpper(FrmName[2]) && gNum == 0)
+            {
+                string table = "XL" + FrmName.Substring(2).ToUpper();
+                def[5] = "select l.*";
+                def[6] = " from " + table + " l";
+                def[7] = table + " l LID";
+                def[9] = " order by l.LID";
+            }
         }
     }
 }
