@@ -19,6 +19,21 @@ namespace OrderEntry
         /// </summary>
         static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def)
         {
+            // Copy to the secondary DB (QFuku): the items of the main (0) and the secondary (1)
+            // database, whose selected CODE its search puts in the search table (2, read as s).
+            if (FrmName == "QFuku" && gNum <= 1)
+            {
+                def[5] = "select h.*";
+                def[6] = " from XHEAD h";
+                def[7] = "XHEAD h CODE";
+                def[9] = " order by h.CODE";
+            }
+            if (FrmName == "QFuku" && gNum == 2)
+            {
+                def[5] = "select s.*";
+                def[6] = " from XSRCH s";
+                def[7] = "XSRCH s CODE";
+            }
             if (FrmName == "EnvTana" && gNum == 0)
             {
                 def[5] = "select z.*,h.NAME";

@@ -167,11 +167,11 @@ namespace OrderEntry
                 {
                     if (1 == SqlHelper.ExeSQL("Insert into " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) +
                         " (CODE" +
-                        SqlHelper.DateUserStr() +
+                        SqlHelper.DateUserStr(true) +
                         ") " +
                         "VALUES (" +
                         SqlHelper.MojiIns(code) +
-                        SqlHelper.DateUserVal() +
+                        SqlHelper.DateUserVal(true) +
                         ")"))
                     {
                         insertCount++;
@@ -189,8 +189,8 @@ namespace OrderEntry
                 // Adds the component codes (KCODE) of every code already present in the search
                 // table. The NOT IN filter skips codes that are already there, so each pass adds
                 // only new rows.
-                sql = "Insert into " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " (CODE" + SqlHelper.DateUserStr() + ") " +
-                        "Select Distinct p.KCODE" + SqlHelper.DateUserVal() + " " +
+                sql = "Insert into " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " (CODE" + SqlHelper.DateUserStr(true) + ") " +
+                        "Select Distinct p.KCODE" + SqlHelper.DateUserVal(true) + " " +
                         "From " + _SchemaSet(AppStartup.PrtsTbl, Main2FukuMode) + " p," + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " t " +
                         "Where t.CODE=p.CODE " +
                         "and " + SqlHelper.NotInOrNull("p.KCODE", "(Select CODE From " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + ")");
@@ -205,8 +205,8 @@ namespace OrderEntry
 
                 // Adds the direct parents of the collected codes and marks them with FLAG 'A'.
                 // This runs once, not in a loop, and the 'A' rows are deleted at the end.
-                sql = "Insert into " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " (CODE,FLAG" + SqlHelper.DateUserStr() + ") " +
-                        "Select Distinct p.CODE," + SqlHelper.MojiIns("A") + SqlHelper.DateUserVal() + " " +
+                sql = "Insert into " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " (CODE,FLAG" + SqlHelper.DateUserStr(true) + ") " +
+                        "Select Distinct p.CODE," + SqlHelper.MojiIns("A") + SqlHelper.DateUserVal(true) + " " +
                         "From " + _SchemaSet(AppStartup.PrtsTbl, Main2FukuMode) + " p," + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + " t " +
                         "Where p.KCODE=t.CODE " +
                         "and " + SqlHelper.NotInOrNull("p.CODE", "(Select CODE From " + _SchemaSet(AppStartup.SrchTbl, Main2FukuMode) + ")");
