@@ -20,7 +20,7 @@ namespace Suite.Tests.OrderEntry
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
         }
 
-        private static void Run(Action job)
+        internal static void Run(Action job)
         {
             AppStartup.Teigi.InitTables(false);
             foreach (bool views in new[] { false, true })
