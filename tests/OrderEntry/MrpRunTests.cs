@@ -43,14 +43,7 @@ namespace Suite.Tests.OrderEntry
             LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
             typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
             AppStartup.Opt = new OptionFlags();
-            int maxLevel = AppGlobals.MaxLevel;
             AppGlobals.MaxLevel = AppStartup.Network.MaxLevel; // as the main window's start (TempTNetRead): the BOM's depth
-            // The start sets it before any screen sizes the parts search's level tables by it; an
-            // earlier test of this process may have made them.
-            foreach (FieldInfo level in typeof(PartsSearcher).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            {
-                if (level.GetValue(null) is Array a && a.Length == maxLevel + 1) level.SetValue(null, Array.CreateInstance(a.GetType().GetElementType(), AppGlobals.MaxLevel + 1));
-            }
             AppStartup.ClientDb.SetDefTime();
             AppStartup.LedgerDb.TodaySet("");
             AppStartup.LedgerDb.InitializeFldDefVal();
@@ -96,7 +89,6 @@ namespace Suite.Tests.OrderEntry
             {
                 AppGlobals.AutoTask.On = false;
                 if (MrpForm.Instance != null) MrpForm.Instance.Dispose();
-                AppGlobals.MaxLevel = maxLevel;
             }
         }
     }
