@@ -46,6 +46,7 @@ namespace Suite.Tests.OrderEntry
                 settings.DatabaseFuku = "TxFukuT";
                 settings.SchemaFuku = "dbo";
                 settings.UserFuku = "sa";
+                string user = AppGlobals.MyUserID;
                 AppGlobals.MyUserID = "ADMIN"; // the logged-in user, whose search rows the copy reads
                 try
                 {
@@ -59,9 +60,11 @@ namespace Suite.Tests.OrderEntry
                 }
                 finally
                 {
-                    AppGlobals.MyUserID = "";
+                    AppGlobals.MyUserID = user;
                     settings.DatabaseFuku = "";
                     settings.ServerFuku = "";
+                    db.ExeSQL("delete from XPRTS where CODE='FUKU-A'"); // the later tests' BOMs are their own
+                    db.ExeSQL("delete from XHEAD where CODE in ('FUKU-A','FUKU-B')");
                 }
             });
         }

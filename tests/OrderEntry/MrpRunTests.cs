@@ -89,6 +89,9 @@ namespace Suite.Tests.OrderEntry
             {
                 AppGlobals.AutoTask.On = false;
                 if (MrpForm.Instance != null) MrpForm.Instance.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
     }

@@ -61,6 +61,8 @@ namespace Suite.Tests.OrderEntry
                 AppGlobals.AutoTask.On = false;
                 if (screen != null) screen.Dispose();
                 LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
     }
