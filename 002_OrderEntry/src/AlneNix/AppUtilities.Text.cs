@@ -592,12 +592,13 @@ namespace AlneNix
         public string ExchangeSigns(string str)
         {
             if (str == null) return str;
+            KeyValuePair<string, string>[] signs = SignPairs().Where(p => TextExtensions.isNotNull(p.Value)).ToArray();
             StringBuilder sb = new StringBuilder();
             bool quoted = false;
             for (int i = 0; i < str.Length; i++)
             {
                 if (str[i] == '"') quoted = !quoted;
-                KeyValuePair<string, string> sign = quoted ? SignPairs().FirstOrDefault(p => TextExtensions.isNotNull(p.Value) && string.CompareOrdinal(str, i, p.Key, 0, p.Key.Length) == 0) : default(KeyValuePair<string, string>);
+                KeyValuePair<string, string> sign = quoted ? signs.FirstOrDefault(p => string.CompareOrdinal(str, i, p.Key, 0, p.Key.Length) == 0) : default(KeyValuePair<string, string>);
                 if (sign.Key == null) { sb.Append(str[i]); continue; }
                 sb.Append(sign.Value);
                 i += sign.Key.Length - 1;
