@@ -412,14 +412,21 @@ partial class Session
             i = j;
         }
         if (tables.Count == 0) return null;
+        var declared = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);   // each table's columns, read once
         return (qualifier, name) =>
         {
             foreach (var table in qualifier == null ? tables.Values.Distinct() : tables.TryGetValue(qualifier, out var t) ? new[] { t } : Array.Empty<string>())
             {
-                using var look = Db.Conn.CreateCommand();
-                look.CommandText = "SELECT type FROM pragma_table_info(@t) WHERE name = @c";
-                look.Parameters.AddWithValue("@t", table); look.Parameters.AddWithValue("@c", name);
-                if (look.ExecuteScalar() is string type && SqlType.Parse(type) is SqlType found) return found;
+                if (!declared.TryGetValue(table, out var columns))
+                {
+                    declared[table] = columns = new Dictionary<string, string>(StringComparer.Ordinal);
+                    using var look = Db.Conn.CreateCommand();
+                    look.CommandText = "SELECT name, type FROM pragma_table_info(@t)";
+                    look.Parameters.AddWithValue("@t", table);
+                    using var r = look.ExecuteReader();
+                    while (r.Read()) if (r.GetValue(1) is string declaredType) columns[r.GetString(0)] = declaredType;
+                }
+                if (columns.TryGetValue(name, out var type) && SqlType.Parse(type) is SqlType found) return found;
             }
             return null;
         };
