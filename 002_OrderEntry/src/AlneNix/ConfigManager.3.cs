@@ -1568,7 +1568,7 @@ namespace AlneNix
             SeibDDMode = new ConfigItem(fc.envSeib, "SeibDDMode", "", 0, AppGlobals.AttribType.pub);
             SetProjNavi2 = new ConfigItem(fc.envDousa, "SetProjNavi2", "", false, AppGlobals.AttribType.pub);
             SrvcPrtsMailLeadMonth = new ConfigItem(fc.envDousa, "SrvcPrtsMailLeadMonth", "", 0, AppGlobals.AttribType.pub);
-            SrvcPrtsTeahaiDate = new ConfigItem(fc.envDousa, "SrvcPrtsTeahaiDate", "", "", AppGlobals.AttribType.pub);
+            SrvcPrtsTeahaiDate = new ConfigItem(fc.envDousa, "SrvcPrtsTeahaiDate", "", "01", AppGlobals.AttribType.pub);
             CanKakuteiSrvcNoNaiji = new ConfigItem(fc.envDousa, "CanKakuteiSrvcNoNaiji", "", false, AppGlobals.AttribType.pub);
             CanMakeNewSrvc = new ConfigItem(fc.envDousa, "CanMakeNewSrvc", "", false, AppGlobals.AttribType.pub);
             MaxNoukiB = new ConfigItem(fc.envDousa, "MaxNoukiB", "", 0, AppGlobals.AttribType.pub);

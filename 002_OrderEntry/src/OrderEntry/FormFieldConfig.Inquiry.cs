@@ -34,7 +34,7 @@ namespace OrderEntry
             }
             else if (FrmName == "VRsrv" && gNum == 0)
             {
-                def[5] = "select r.*,h.NAME,ct.CNAME as CNTCTNAME,ct.MAIL";
+                def[5] = "select r.*,h.NAME,s.CUST,s.NOUBA,ct.CNAME as CNTCTNAME,ct.MAIL";
                 def[6] = " from XRSRV r left join XSRVC s on r.SID=s.SID left join XHEAD h on r.CODE=h.CODE left join XCUST ct on s.CNTCT=ct.CUST";
                 def[7] = "XRSRV r RID";
                 def[9] = " order by r.SORDER,r.SEDA,r.BUN,r.RID";
