@@ -1,0 +1,92 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // Service (menu family G): with new services allowed, service orders are entered on the service
+    // order screen (ServiceOrderForm) as the menu opens it: one without its customer and contact is
+    // refused; its reservation button issues the spare parts' reservations, whose arrangement date
+    // (HDATE) is a whole date, and the reservation screen (ReservationForm) lists them with the
+    // service's customer, which a provisional order takes.
+    [Collection("database")]
+    public class ServiceOrderTests
+    {
+        [Fact]
+        public void Service_orders_entered_on_the_service_screen_are_stored_and_issue_their_reservations()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "VC01", "Customer");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME) values ({0},{1})", "VI01", "Unit");
+            ReceiptResultsTests.Exe("insert into XSPRT (CODE,NEWCODE,OYA,TAIYOU,TEHAILEAD,PRICE,HPRICE,TAXRATE) values ({0},{1},{2},1,1,100,120,10)", "VP01", "", "VI01");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppStartup.Network.CanMakeNewSrvc = true; // the setting that shows the screen's add and save buttons
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            ServiceOrderForm screen = null;
+            ReservationForm reservations = null;
+            try
+            {
+                screen = (ServiceOrderForm)SharedState.Vocabulary.FormShow(ServiceOrderForm.FormType, null, "", AppStartup.FileLib.fcVSrvc, null);
+                Application.DoEvents();
+                int refusals = AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
+                foreach (string order in new[] { "VS01", "VS02" })
+                {
+                    screen.BtnAdd00.PerformClick();
+                    screen.MainDh.Grid.SetGrid("SORDER", order);
+                    screen.MainDh.Grid.SetGrid("CODE", "VI01");
+                    if (order == "VS01")
+                    {
+                        screen.BtnTouroku00.PerformClick(); // no customer nor contact yet
+                        Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XSRVC where SORDER={0}", order));
+                        Assert.Equal(refusals + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                    }
+                    screen.MainDh.Grid.SetGrid("CUST", "VC01");
+                    screen.MainDh.Grid.SetGrid("CNTCT", "VC01");
+                    screen.MainDh.Grid.SetGrid("NOUBA", "VC01");
+                    screen.BtnTouroku00.PerformClick();
+                }
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(distinct SID) from XSRVC where SORDER in ({0},{1}) and CUST={2}", "VS01", "VS02", "VC01"));
+
+                screen.MainDh.BtnAll.PerformClick(); // the list button, as the user lists them
+                Assert.Equal(2, screen.MainData.Table.Rows.Count);
+                ((ToolStripItem)typeof(ServiceOrderForm).GetField("BtnRsrv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XRSRV where CODE={0} and OYA={1}", "VP01", "VI01"));
+
+                reservations = (ReservationForm)SharedState.Vocabulary.FormShow(ReservationForm.FormType, null, "", AppStartup.FileLib.fcVRsrv, null);
+                Application.DoEvents();
+                reservations.MainDh.BtnAll.PerformClick();
+                Assert.Equal(2, reservations.MainData.Table.Rows.Count);
+                Assert.Equal("VC01", reservations.MainData.Cust);
+                Assert.Equal(9, reservations.MainData.HDate.Length);
+                Assert.True(AppStartup.Ui.IsInCale(reservations.MainData.HDate));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                AppStartup.Network.CanMakeNewSrvc = false;
+                if (reservations != null) reservations.Dispose();
+                if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+                Clean();
+            }
+        }
+
+        private static void Clean()
+        {
+            ReceiptResultsTests.Exe("delete from XRSRV where CODE={0}", "VP01");
+            ReceiptResultsTests.Exe("delete from XSRVC where SORDER in ({0},{1})", "VS01", "VS02");
+            ReceiptResultsTests.Exe("delete from XSPRT where CODE={0}", "VP01");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "VI01");
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "VC01");
+        }
+    }
+}
