@@ -48,7 +48,7 @@ namespace OrderEntry
             else if ((FrmName == "JInpt" || FrmName == "JNyuk" || FrmName == "JPAct") && gNum <= 1)
             {
                 string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK a NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
-                def[5] = "select " + table[1] + ".*";
+                def[5] = "select " + table[1] + ".*" + (FrmName == "JInpt" && gNum == 1 ? ", a.URIAGEGAKU+a.TAX as TURIAGE" : "");
                 def[6] = " from " + table[0] + " " + table[1];
                 def[7] = string.Join(" ", table);
             }
@@ -60,6 +60,47 @@ namespace OrderEntry
                 def[5] = "select t.*";
                 def[6] = " from " + table + " t";
                 def[7] = table + " t " + (FrmName == "JInpt" ? "SORDER" : "PORDER");
+            }
+            // Shipment entry's allocation list (ListHandler): the open remainder ZAN of purchase (S)
+            // and production (P) results of the item, with their lots, as AllocateToOrders and
+            // CalcHikiateKanou read it (s. results, se. lots; PrepareSQL fills [SERCHDATAS/P]).
+            else if (FrmName == "JInpt" && gNum == 3)
+            {
+                const string lots = " left join XLNKP lp on lp.PORDER=s.PORDER and lp.PEDA=s.PEDA left join XSEIB se on se.SEIBAN=lp.SEIBAN and se.BEDA=lp.BEDA";
+                const string open = " where s.JITU0>s.TUVOL+s.KARIUVOL and (s.DORIREKIKO<>0 or s.DOSEIBAN in (1,2,4))";
+                def[5] = "select '{0}' as FROMPS, s.PORDER, s.PEDA, s.BUN, s.CODE, s.HOKAN, s.LOTNAME, se.SEIBAN, se.BEDA, s.JITU0-(s.TUVOL+s.KARIUVOL) as ZAN";
+                def[20] = " union " + string.Format(def[5], "P") + " from XPACT s" + lots + open + " [SERCHDATAP]";
+                def[5] = string.Format(def[5], "S");
+                def[6] = " from XSACT s" + lots;
+                def[7] = "XSACT s PORDER";
+                def[8] = open + " and s.KBAN=0 and s.AKUBU in ('I','J','K','L','T','Z','Q') [SERCHDATAS]";
+                def[9] = " order by FROMPS, PORDER, PEDA, BUN";
+            }
+            // Shipment entry's links of a shipment to what it was allocated from (LnkATable), and
+            // the shipment results that modify, delete and negative entry pick from (r. results,
+            // h. items, as MakeFilter's negative entry filter reads them).
+            else if (FrmName == "JInpt" && gNum == 5)
+            {
+                def[5] = "select a.*";
+                def[6] = " from XLNKA a";
+                def[7] = "XLNKA a SORDER";
+                def[9] = " order by a.SORDER, a.SEDA, a.BUN, a.REID";
+            }
+            else if (FrmName == "JInpt" && gNum == 6)
+            {
+                def[5] = "select h.NAME, r.*, r.URIAGEGAKU+r.TAX as TURIAGE";
+                def[6] = " from XRACT r left join XHEAD h on h.CODE=r.CODE";
+                def[7] = "XRACT r SORDER";
+                def[9] = " order by r.SORDER, r.SEDA, r.BUN";
+            }
+            // Shipment confirmation: the orders by shipping state, which the screen's buttons filter
+            // by their delivery date and shipped quantities.
+            else if (FrmName == "JOkur" && gNum == 0)
+            {
+                def[5] = "select r.*";
+                def[6] = " from XRECE r";
+                def[7] = "XRECE r SORDER";
+                def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
             }
         }
 

@@ -697,7 +697,7 @@ namespace OrderEntry
 			{
 				ClickInvoker.Click(BtnList_S, true);
 			}
-			if (SelectedDMode == TDMode.err)
+			if (TextExtensions.In(SelectedDMode, TDMode.New, TDMode.err))
 			{
 				Records.OrgRc.Clear();
 				isSearchMode = true;
