@@ -44,10 +44,11 @@ namespace OrderEntry
             }
             // Shipment entry, receipt of payment and picking results: the main panel lists what is
             // worked on (orders, bills, picking plans), the sub panel holds the results that the
-            // screens' code reads as their own table classes (RActTable, ReceiptAccess, PActBusiness).
-            else if ((FrmName == "JInpt" || FrmName == "JNyuk" || FrmName == "JPAct") && gNum <= 1)
+            // screens' code reads as their own table classes (RActTable, ReceiptAccess, PActBusiness);
+            // receipt of payment lists its payments for modify, delete and negative entry (n.).
+            else if ((FrmName == "JInpt" || FrmName == "JPAct") && gNum <= 1 || FrmName == "JNyuk" && gNum <= 2)
             {
-                string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK a NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
+                string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK n NNUM,XNYUK n NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
                 def[5] = "select " + table[1] + ".*" + (FrmName == "JInpt" && gNum == 1 ? ", a.URIAGEGAKU+a.TAX as TURIAGE" : "");
                 def[6] = " from " + table[0] + " " + table[1];
                 def[7] = string.Join(" ", table);
@@ -92,6 +93,32 @@ namespace OrderEntry
                 def[6] = " from XRACT r left join XHEAD h on h.CODE=r.CODE";
                 def[7] = "XRACT r SORDER";
                 def[9] = " order by r.SORDER, r.SEDA, r.BUN";
+            }
+            // Billing: the deliveries not yet billed (k., with the customer c. whose closing day
+            // the bill takes), and the bills (s.) with their customer's tax rules (c.) that the
+            // [INVOICETAX] columns read.
+            else if (FrmName == "JSkyu" && gNum == 0)
+            {
+                def[5] = "select k.*, c.CNAME";
+                def[6] = " from VURIK k left join XCUST c on c.CUST=k.CUST";
+                def[7] = "VURIK k SORDER";
+                def[8] = " (k.SKYORDER is null or k.SKYORDER='')";
+                def[9] = " order by k.CUST, k.FDATE, k.SORDER, k.SEDA, k.BUN";
+            }
+            else if (FrmName == "JSkyu" && gNum == 1)
+            {
+                def[5] = "select s.*, c.CNAME, [INVOICETAX]";
+                def[6] = " from XSKYU s left join XCUST c on c.CUST=s.CUST";
+                def[7] = "XSKYU s SKYORDER";
+                def[9] = " order by s.SMONTH, s.CUST, s.SKYORDER, s.SKYEDA";
+            }
+            // Delivery-note print: the orders whose notes are printed (PrepareSQL filters r.).
+            else if (FrmName == "JPrin" && gNum == 0)
+            {
+                def[5] = "select r.*";
+                def[6] = " from XRECE r";
+                def[7] = "XRECE r SORDER";
+                def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
             }
             // Shipment confirmation: the orders by shipping state, which the screen's buttons filter
             // by their delivery date and shipped quantities.
