@@ -65,5 +65,66 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
+
+        // Shipping (menu family F): an order line is shipped on the shipment entry screen
+        // (ReceiptEntryForm) in new mode with the shipment class, picked from its order list; a
+        // shipment of nothing is refused, a part shipment is stored, fills the order and takes the
+        // stock, and the shipment confirmation screen (OkurForm) lists the order under today's
+        // plan with its rest.
+        [Fact]
+        public void An_order_shipped_on_shipment_entry_is_stored_and_listed_for_confirmation()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO02");
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,HOKAN,KVOL,PRICE,JDATE,CDATE,HDATE,NDATE,RSTATUS) values ({0},1,{1},{2},{2},{3},5,1200,{4},{4},{4},{4},0)", "SO02", "RM01", "SC01", "RB01", AppGlobals.Today19S);
+            decimal stock = AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            ReceiptEntryForm shipping = null;
+            OkurForm confirmation = null;
+            try
+            {
+                shipping = (ReceiptEntryForm)SharedState.Vocabulary.FormShow(ReceiptEntryForm.FormType, null, "", AppStartup.FileLib.fcJInpt, null);
+                Application.DoEvents();
+                Assert.True(shipping.BtnNew000.Checked && shipping.BtnAKubu_S.Checked);
+                int refusals = AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
+                foreach (decimal quantity in new[] { 0m, 3m })
+                {
+                    shipping.MainDh.GetSiboriData("r.SORDER='SO02'");
+                    shipping.MainDh_g_Click(shipping.MainDh.Grid, null); // the order fills the shipment
+                    Assert.Equal("RM01", shipping.SubRActData.Code);
+                    shipping.SubDh.Grid.SetGrid("JITU", quantity);
+                    string error = "";
+                    shipping.On_ValidatingChk00(shipping.SubDh, "JITU", quantity, ref error, shipping.SubRActData);
+                    shipping.BtnTouroku00.PerformClick();
+                }
+                Assert.Equal(refusals + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XRACT where SORDER={0} and AKUBU={1} and JITU=3 and URIAGEGAKU=3600", "SO02", "S"));
+                Assert.Equal(3m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XRECE where SORDER={0}", "SO02"));
+                Assert.Equal(stock - 3m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01"));
+
+                confirmation = (OkurForm)SharedState.Vocabulary.FormShow(OkurForm.FormType, null, "", AppStartup.FileLib.fcJOkur, null);
+                Application.DoEvents();
+                confirmation.BtnYotei.PerformClick(); // today's plan: due orders not yet shipped in full
+                Assert.Single(confirmation.MainDh.Database.Table.Select("SORDER='SO02' and KVOL=5 and TJITU=3"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (shipping != null) shipping.Dispose();
+                if (confirmation != null) confirmation.Dispose();
+                ReceiptResultsTests.Exe("delete from XRACT where SORDER={0}", "SO02");
+                ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO02");
+                ReceiptResultsTests.Exe("update XZAIK set ZAIK={0} where CODE={1} and HOKAN={2}", stock, "RM01", "RB01");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }

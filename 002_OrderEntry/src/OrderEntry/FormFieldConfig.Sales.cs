@@ -112,13 +112,15 @@ namespace OrderEntry
                 def[7] = "XSKYU s SKYORDER";
                 def[9] = " order by s.SMONTH, s.CUST, s.SKYORDER, s.SKYEDA";
             }
-            // Delivery-note print: the orders whose notes are printed (PrepareSQL filters r.).
+            // Delivery-note print: the orders whose notes are printed, as the order view gives them
+            // with their open quantity, pack capacity and customer names (PrepareSQL filters r.,
+            // the note's pack lines read KVOLZAN, PCAPA and DESNAMEGENP).
             else if (FrmName == "JPrin" && gNum == 0)
             {
                 def[5] = "select r.*";
-                def[6] = " from XRECE r";
-                def[7] = "XRECE r SORDER";
-                def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
+                def[6] = " from VRECE r";
+                def[7] = "VRECE r SORDER";
+                def[9] = " order by r.HDATE, r.SORDER, r.SEDA, r.REID";
             }
             // Shipment confirmation: the orders by shipping state, which the screen's buttons filter
             // by their delivery date and shipped quantities.
