@@ -32,7 +32,7 @@ namespace AlneNix
         public int ErrCount = -1;
         public int LoopCount = -1;
         public bool IsRenzoku;
-        public static DbOperationException CancelException;
+        public static DbOperationException CancelException = new DbOperationException();
         public string CancelTitle = MessageTranslator.TransMsg(31611);
 
         AppUtilities U = AppStartup.Ui;

@@ -1,0 +1,73 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // Planning (menu family B): manufacturing orders (production numbers) are entered on the
+    // manufacturing-order screen (OrderEntryForm2, fcPMfct) as the menu opens it; its next-slip
+    // button makes an order's part row, which is refused without its item and department and
+    // stored once they are given.
+    [Collection("database")]
+    public class PlanOrderTests
+    {
+        private static int Count(string sql, params object[] values)
+        {
+            return AppStartup.LedgerDb.GetIntParams(sql, values);
+        }
+
+        [Fact]
+        public void Manufacturing_orders_entered_on_their_screen_are_stored_with_a_part_row()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "MC01", "Customer");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
+            try
+            {
+                Assert.NotNull(screen);
+                Application.DoEvents();
+                foreach (string seiban in new[] { "MF01", "MF02" })
+                {
+                    screen.BtnAdd00.PerformClick();
+                    screen.MainDh.Grid.SetGrid("SEIBAN", seiban);
+                    screen.MainDh.Grid.SetGrid("CUST", "MC01");
+                    screen.MainDh.Grid.SetGrid("CDATE", AppGlobals.Today19S);
+                    screen.BtnTouroku00.PerformClick();
+                }
+                Assert.Equal(2, Count("select count(*) from XMFCT where SEIBAN in ({0},{1}) and CUST={2}", "MF01", "MF02", "MC01"));
+
+                screen.BtnTuika00.PerformClick(); // one empty part row of MF02, on the part tab
+                Assert.Same(screen.SubDh, screen.ActiveDh);
+                int refusals = Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
+                screen.SubDh.Grid.SetGrid("KVOL", 3m);
+                screen.BtnTouroku00.PerformClick(); // no item and department yet
+                Assert.Equal(refusals + 1, Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                screen.SubDh.Grid.SetGrid("KVOL", 3m);
+                screen.SubDh.Grid.SetGrid("CODE", "RM01");
+                screen.SubDh.Grid.SetGrid("BUMO", "RB01");
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XSEIB where SEIBAN={0} and CODE={1} and BUMO={2} and KVOL=3 and CUST={3}", "MF02", "RM01", "RB01", "MC01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MF01", "MF02");
+                ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MF01", "MF02");
+                ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC01");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
+            }
+        }
+    }
+}
