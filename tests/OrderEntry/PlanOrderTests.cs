@@ -69,5 +69,49 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
+
+        // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused; two
+        // slips entered with it are stored with their item, supplier and quantity.
+        [Fact]
+        public void Arrangements_entered_on_their_screen_are_stored_as_slips()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            AllocationPanel screen = (AllocationPanel)SharedState.Vocabulary.FormShow(AllocationPanel.PanelType, null, "", AppStartup.FileLib.fcPInpt, null);
+            try
+            {
+                Assert.NotNull(screen);
+                Application.DoEvents();
+                int refusals = Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
+                foreach (string porder in new[] { "", "PA01", "PA02" })
+                {
+                    if (porder != "PA01") screen.BtnAdd00.PerformClick(); // PA01 is the refused slip, given its number
+                    screen.MainDh.Grid.SetGrid("PORDER", porder);
+                    screen.MainDh.Grid.SetGrid("PDATE", AppGlobals.Today19S);
+                    screen.MainDh.Grid.SetGrid("NDATE", AppGlobals.Today19S);
+                    screen.MainDh.Grid.SetGrid("CODE", "RM01");
+                    screen.MainDh.Grid.SetGrid("BUMO", "RB01");
+                    screen.MainDh.Grid.SetGrid("VENDOR", "RV01");
+                    screen.MainDh.Grid.SetGrid("KVOL", porder == "PA02" ? 6m : 4m);
+                    screen.BtnTouroku00.PerformClick();
+                    if (porder == "") Assert.Equal(refusals + 1, Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                }
+                Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(KVOL) from XSLIP where PORDER in ({0},{1}) and CODE={2} and VENDOR={3}", "PA01", "PA02", "RM01", "RV01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "PA01", "PA02");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER in ({0},{1})", "PA01", "PA02");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }
