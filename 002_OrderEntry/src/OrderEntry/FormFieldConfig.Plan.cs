@@ -13,6 +13,14 @@ namespace OrderEntry
         /// </summary>
         static partial void PlanDefaults(string FrmName, int gNum, string[] def)
         {
+            // Delivery dates (DeliveryForm2): the delivery instructions of customer orders
+            // (DeliveryTable) and, below them, the dates worked out for each level of their bill of
+            // materials (DeliveryDetailTable), by order number and branch.
+            if (FrmName == "PDelv" && gNum <= 1)
+            {
+                PlanTable(def, gNum == 0 ? "XDELV" : "XDLVM", "d", "SORDER");
+                def[9] = gNum == 0 ? " order by d.SORDER, d.IRAIEDA" : " order by d.SORDER, d.IRAIEDA, d.PROCDATE, d.PROCNUM, d.JEDA";
+            }
             // MRP (MrpForm): the plan rows of each item, route and row kind. Each_Load puts the day
             // columns PV1..Maxb in after the fixed columns; the grid reads SKUBU, SKAKU, SDKAKU and
             // FIXLEVEL by name and writes the month sums into TOUGETU and RAIGETU; the filter buttons
