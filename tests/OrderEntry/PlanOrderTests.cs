@@ -113,5 +113,30 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // The production-number allocation tree (AllocationTreeForm, fcPSeib) loads its eight
+        // panels from the program's definitions; its Load fails on any panel without a table.
+        [Fact]
+        public void The_allocation_tree_loads_its_panels()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            int errors = Count("select count(*) from XJRNL where KUBU={0}", "ERR");
+            AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
+            try
+            {
+                Assert.NotNull(screen);
+                Application.DoEvents();
+                Assert.Equal(errors, Count("select count(*) from XJRNL where KUBU={0}", "ERR"));
+                Assert.Equal("XMFCT", screen.ManufactureDataHandler.Database.tName.Split('.')[2]);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+            }
+        }
     }
 }

@@ -21,6 +21,27 @@ namespace OrderEntry
                 PlanTable(def, gNum == 0 ? "XDELV" : "XDLVM", "d", "SORDER");
                 def[9] = gNum == 0 ? " order by d.SORDER, d.IRAIEDA" : " order by d.SORDER, d.IRAIEDA, d.PROCDATE, d.PROCNUM, d.JEDA";
             }
+            // The production-number allocation tree (AllocationTreeForm): the part rows as f (its
+            // filters), their links to slips (2) and customer orders (3), the order header under
+            // the navigator (4, ManufactureOrderLedger), the free slips with the production number
+            // they are linked to as SSEIBAN/SBEDA ([SSEIB] is the link join PrepareSQL puts in; se
+            // is the linked part row the deeper levels compare), the chosen slips (6) and the
+            // customer orders (7).
+            else if (FrmName == "PSeib" && gNum == 0)
+            {
+                PlanTable(def, "XSEIB", "f", "SEIBAN");
+                def[9] = " order by f.SEIBAN, f.BEDA";
+            }
+            else if (FrmName == "PSeib" && gNum >= 2 && gNum <= 7)
+            {
+                string[] tables = { "XLNKP", "XLNKS", "XMFCT", "XSLIP", "XSLIP", "XRECE" };
+                PlanTable(def, tables[gNum - 2], "s", gNum == 7 ? "SORDER" : gNum >= 5 ? "PORDER" : "SEIBAN");
+                if (gNum == 5)
+                {
+                    def[5] = "select s.*, h.NAME, lp.SEIBAN as SSEIBAN, lp.BEDA as SBEDA";
+                    def[6] = " from XSLIP s inner join XHEAD h on s.CODE=h.CODE [SSEIB] left join XSEIB se on se.SEIBAN=lp.SEIBAN and se.BEDA=lp.BEDA";
+                }
+            }
             // MRP (MrpForm): the plan rows of each item, route and row kind. Each_Load puts the day
             // columns PV1..Maxb in after the fixed columns; the grid reads SKUBU, SKAKU, SDKAKU and
             // FIXLEVEL by name and writes the month sums into TOUGETU and RAIGETU; the filter buttons
