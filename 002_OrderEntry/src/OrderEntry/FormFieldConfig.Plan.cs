@@ -127,6 +127,24 @@ namespace OrderEntry
             {
                 PlanTable(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
             }
+            // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
+            // to inspect (with the FDATE that its daily filter reads) and, on its second tab,
+            // enters inspection records (PendingOrderTable). Every field of the table is an edit
+            // field; picking adds the item's name and the PICKLOTS that On_CalcFields fills.
+            string[] entry = FrmName == "PPick" && gNum == 0 ? new[] { "XPICK", "p", "PORDER", ",XHEAD.NAME,PICKLOTS" }
+                : FrmName == "AKens" && gNum <= 1 ? new[] { gNum == 0 ? "XSACT" : "XKENS", "k", gNum == 0 ? "PORDER" : "SLNO", "" } : null;
+            if (entry != null)
+            {
+                PlanTable(def, entry[0], entry[1], entry[2]);
+                PlanGrid(def, string.Join(",", AppStartup.Teigi.GetTable(entry[0]).GetFieldNameList.Select(f => entry[0] + "." + f)) + entry[3]);
+            }
+            // The picking lines of picking and of picking results carry PICKLOTS, and the item
+            // head h that their designation filters read.
+            if ((FrmName == "PPick" || FrmName == "APick") && gNum == 0)
+            {
+                def[5] = "select p.*, h.NAME, 0 as PICKLOTS";
+                def[6] = " from XPICK p left join XHEAD h on h.CODE=p.CODE";
+            }
         }
 
         /// <summary>One table's rows: def[5], def[6] and def[7] over table with alias and key field.</summary>
