@@ -277,7 +277,7 @@ namespace OrderEntry
                 }
                 else if (i == 11)
                 {
-                    gz.TextVal = GetCommaSeparatedValuesFromEfld(FrmCnt, CurrentFormName, gNum, "FIELD", gy, drw => CJm.Al(drw["GROUPZOKUSEI"], "GRDPULLDOWN"), "GRDPULLDOWN");
+                    gz.TextVal = GetCommaSeparatedValuesFromEfld(FrmCnt, CurrentFormName, gNum, "FIELD", gy, drw => CJm.IsYes(drw["GRDPULLDOWN"]), "GRDPULLDOWN");
                 }
                 else if (i == 12)
                 {
@@ -301,7 +301,7 @@ namespace OrderEntry
                 }
                 else if (i == 18)
                 {
-                    gz.TextVal = GetCommaSeparatedValuesFromEfld(FrmCnt, CurrentFormName, gNum, "FIELD", gy, drw => CJm.IsYes(drw["NEEDED"]), "");
+                    gz.TextVal = GetCommaSeparatedValuesFromEfld(FrmCnt, CurrentFormName, gNum, "FIELD", gy, drw => CJm.IsYes(drw["REQUIRED"]), "");
                 }
                 else if (i == 8)
                 {
