@@ -15,17 +15,5 @@ namespace OrderEntry
         {
             return AppStartup.Ui.ConvI(Val) == 1;
         }
-
-        /// <summary>
-        /// The comma-separated attribute list Val names Item.
-        /// </summary>
-        public static bool Al(object Val, string Item)
-        {
-            if (Val == null || Val is System.DBNull)
-            {
-                return false;
-            }
-            return TextExtensions.CommaTextToList(Val.ToString()).Contains(Item);
-        }
     }
 }
