@@ -52,6 +52,12 @@ namespace OrderEntry
                 def[5] = "select " + table[1] + ".*" + (FrmName == "JInpt" && gNum == 1 ? ", a.URIAGEGAKU+a.TAX as TURIAGE" : "");
                 def[6] = " from " + table[0] + " " + table[1];
                 def[7] = string.Join(" ", table);
+                if (FrmName == "JInpt" && gNum == 1)
+                {
+                    // the shipment's detail edits, which the screen reads and locks by name
+                    def[3] = "SORDER,SEDA,BUN,CODE,HOKAN,CUST,NOUBA,CCODE,AKUBU,AKUBU2,JITU,JITU0,APRICE,DISCOUNT,URIAGEGAKU,TAX,TURIAGE,CRATE,NYUKINJYOGAI,HPRICE,IDATE,FDATE,FTIME,KEIRI,DORIREKIKO,DDATE,NOTE";
+                    def[4] = SalesCaptions(def[3], "XRACT");
+                }
             }
             // The title panels of shipment entry and picking results: one blank row (an order, a
             // picked part) that the title fields bind to.
