@@ -629,7 +629,7 @@ namespace OrderEntry
             // field editor has no record.
             if (EditDB2.dataHost == null || EditDB2.ErrOccurred || (EditDB2.cell == null && !Dh.Database.ExistRecord)) return;
             string FName;
-            if (EditDB2.cell != null) FName = EditDB2.cell.OwningColumn.Name;
+            if (EditDB2.cell != null && EditDB2.cell.OwningColumn != null) FName = EditDB2.cell.OwningColumn.Name;
             else FName = EditDB2._DataField;
             string fOldValStr = "";
             try
