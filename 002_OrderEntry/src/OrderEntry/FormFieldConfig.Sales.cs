@@ -58,6 +58,12 @@ namespace OrderEntry
                     def[3] = "SORDER,SEDA,BUN,CODE,HOKAN,CUST,NOUBA,CCODE,AKUBU,AKUBU2,JITU,JITU0,APRICE,DISCOUNT,URIAGEGAKU,TAX,TURIAGE,CRATE,NYUKINJYOGAI,HPRICE,IDATE,FDATE,FTIME,KEIRI,DORIREKIKO,DDATE,NOTE";
                     def[4] = SalesCaptions(def[3], "XRACT");
                 }
+                else if (FrmName == "JNyuk" && gNum == 1)
+                {
+                    // the payment's detail edits (number, kind, bank and bill fields the screen finds by name)
+                    def[3] = "NNUM,NEDA,SKYORDER,SKYEDA,CUST,SMONTH,PDATE,NKUBU,AMOUNT,CHARGE,BANK,BILL,BDATE,HITO,KEIRI,NOTE";
+                    def[4] = SalesCaptions(def[3], "XNYUK");
+                }
             }
             // The title panels of shipment entry and picking results: one blank row (an order, a
             // picked part) that the title fields bind to.
