@@ -1087,7 +1087,7 @@ namespace OrderEntry
                 // typed into; the grid keeps the row it was on current when one is inserted above.
                 for (int r = 0; r < Grid.RowCount; r++)
                 {
-                    if (Grid.CurrentCell != null && Grid.CurrentCell.RowIndex != r && ((DataRowView)Grid.Rows[r].DataBoundItem).Row == added)
+                    if (Grid.CurrentCell != null && Grid.CurrentCell.RowIndex != r && Grid.Rows[r].DataBoundItem is DataRowView view && view.Row == added)
                         Grid.CurrentCell = Grid[Grid.CurrentCell.ColumnIndex, r];
                 }
                 OwnerFrm.EachCheckAfterAddRecord(this);
