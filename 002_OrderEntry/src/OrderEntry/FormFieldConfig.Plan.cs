@@ -30,6 +30,7 @@ namespace OrderEntry
             else if (FrmName == "PSeib" && gNum == 0)
             {
                 PlanTable(def, "XSEIB", "f", "SEIBAN");
+                def[5] += ", 0 as JYUCHUGAKU"; // the order amount its grid writes into each row
                 def[9] = " order by f.SEIBAN, f.BEDA";
             }
             else if (FrmName == "PSeib" && gNum >= 2 && gNum <= 7)
