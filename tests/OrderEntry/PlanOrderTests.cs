@@ -121,6 +121,8 @@ namespace Suite.Tests.OrderEntry
         {
             ReceiptResultsTests.PrepareDatabase();
             AppStartup.LedgerDb.LateInit();
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
             AppGlobals.AutoTask.On = true;
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
             int errors = Count("select count(*) from XJRNL where KUBU={0}", "ERR");
@@ -136,6 +138,9 @@ namespace Suite.Tests.OrderEntry
             {
                 AppGlobals.AutoTask.On = false;
                 if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
             }
         }
     }
