@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -65,6 +66,78 @@ namespace Suite.Tests.OrderEntry
                     settings.ServerFuku = "";
                     db.ExeSQL("delete from XPRTS where CODE='FUKU-A'"); // the later tests' BOMs are their own
                     db.ExeSQL("delete from XHEAD where CODE in ('FUKU-A','FUKU-B')");
+                }
+            });
+        }
+
+        // Transfer export and import: a completion entered on the results screen, while the results
+        // are written to the outgoing transfer table (WriteSAct, the rows fcETranWrite lists), goes
+        // out to a text file; that file, read in as incoming transfer rows, is applied by the
+        // transfer read (fcETranRead) as a second result of the order. The transfer read parses the
+        // incoming dates as shown, so the dates are shown with their shift digit (DispDateShift).
+        [Fact]
+        public void A_result_goes_out_to_the_transfer_file_and_comes_back_in_as_a_result()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tran-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                ReceiptResultsTests.PrepareDatabase();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RT01");
+                ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{2},10,10,0,{3},{3},{4},{2})",
+                    "RT01", "RM01", "RB01", AppGlobals.Today19S, "P");
+                ReceiptResultsTests.Exe("delete from XJIKA where CODE={0}", "RM01");
+                ReceiptResultsTests.Exe("insert into XJIKA (CODE,VENDOR) values ({0},{1})", "RM01", "RB01");
+                Directory.CreateDirectory(dir);
+                string user = AppGlobals.MyUserID, readFiles = settings.ReadTextFiles, writeFiles = settings.WriteTextFiles;
+                AppGlobals.MyUserID = "ADMIN"; // the logged-in user, whom the rows carry as their input user
+                settings.WriteSAct = true;
+                settings.DispDateShift = true;
+                settings.AddShiftPoint = 1;
+                settings.CanSagyInptFromTranWithoutPSumi = true; // the order is not issued
+                try
+                {
+                    InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+                    form.BtnNew000.PerformClick();
+                    form.BtnAKubu_J.PerformClick();
+                    form.MainDh.GetSiboriData("s.PORDER='RT01'");
+                    form.MainDh_g_Click(null, null);
+                    form.MeiSubData.UnitPrice = 4m;
+                    form.BtnTouroku00.PerformClick();
+                    form.Dispose();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XATRN where PORDER={0} and AKUBU={1} and JITU=4", "RT01", "J"));
+
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = dir;
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.tableTxtList.Single(t => t.Name == "XATRN").Checked = true;
+                    write.BtnDo.PerformClick();
+
+                    TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                    read.EdtFolder._StrVal = dir;
+                    read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    FileItem incoming = read.tableTxtList.Single(t => t.Name == "XAACT");
+                    incoming.FileName = "TXATRN.csv";
+                    incoming.Checked = true;
+                    ((MacroButton)typeof(TextReadForm).GetField("DoButton", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(read)).PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=0", "RT01", "J"));
+
+                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
+                    apply.BtnStart.PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=1", "RT01"));
+                    Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where PORDER={0} and AKUBU={1}", "RT01", "J"));
+                }
+                finally
+                {
+                    settings.WriteSAct = false;
+                    settings.DispDateShift = false;
+                    settings.AddShiftPoint = 0;
+                    settings.CanSagyInptFromTranWithoutPSumi = false;
+                    settings.ReadTextFiles = readFiles;
+                    settings.WriteTextFiles = writeFiles;
+                    AppGlobals.MyUserID = user;
+                    foreach (string table in new[] { "XSACT", "XATRN", "XAACT", "XSLIP" }) ReceiptResultsTests.Exe("delete from " + table + " where PORDER={0}", "RT01");
+                    Directory.Delete(dir, true);
                 }
             });
         }

@@ -587,7 +587,7 @@ namespace AlneNix
 
         /// <summary>
         /// 改行・カンマ・コロン・セミコロンを設定の置き換え文字にする。The callers split the line at
-        /// its separators afterwards, so only the signs inside double-quoted values are replaced.
+        /// its separators afterwards, so only the signs inside double-quoted values are replaced, and the quotes are dropped.
         /// </summary>
         public string ExchangeSigns(string str)
         {
@@ -597,7 +597,13 @@ namespace AlneNix
             bool quoted = false;
             for (int i = 0; i < str.Length; i++)
             {
-                if (str[i] == '"') quoted = !quoted;
+                if (str[i] == '"')
+                {
+                    // The quotes only enclose a value (a doubled one inside stands for itself).
+                    if (quoted && i + 1 < str.Length && str[i + 1] == '"') { sb.Append('"'); i++; }
+                    else quoted = !quoted;
+                    continue;
+                }
                 KeyValuePair<string, string> sign = quoted ? signs.FirstOrDefault(p => string.CompareOrdinal(str, i, p.Key, 0, p.Key.Length) == 0) : default(KeyValuePair<string, string>);
                 if (sign.Key == null) { sb.Append(str[i]); continue; }
                 sb.Append(sign.Value);

@@ -395,6 +395,7 @@ namespace AlneNix
               AppStartup.Transactions.InitializeKanzan(this, false);
               // With Append true, the header lines are written again after existing content.
               XW = new StreamWriter(FileName, Append, EncodeType);
+              XW.NewLine = "\r\n"; // the readers split lines at CR LF, the line end of the files on Windows
 
               string line = "", a = "", bufSub = "",buf12 = "";
               for (int i = 0; i < Table.Columns.Count; i++)

@@ -59,6 +59,16 @@ namespace OrderEntry
                 def[8] = " where m.USERID='ALL' and m.SECTION='GROUPS'";
                 def[9] = " order by m.ENTRY";
             }
+            // Transfer read (ETranRead) and write (ETranWrite): every tab lists the incoming (XAACT)
+            // or outgoing (XATRN) transfer rows as a, whose DKUBU and ASTATUS the tabs' filters read.
+            if (FrmName == "ETranRead" || FrmName == "ETranWrite")
+            {
+                string table = FrmName == "ETranRead" ? AppStartup.AActTbl : AppStartup.ATrnTbl;
+                def[5] = "select a.*";
+                def[6] = " from " + table + " a";
+                def[7] = table + " a PORDER";
+                def[9] = " order by a.ZID";
+            }
             if (FrmName == "XMngeVw" && gNum == 0)
             {
                 def[5] = "select m.*";
