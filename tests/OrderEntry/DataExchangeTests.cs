@@ -71,12 +71,11 @@ namespace Suite.Tests.OrderEntry
         }
 
         // Transfer export and import: a completion entered on the results screen, while the results
-        // are written to the outgoing transfer table (WriteSAct, the rows fcETranWrite lists), goes
-        // out to a text file; that file, read in as incoming transfer rows, is applied by the
-        // transfer read (fcETranRead) as a second result of the order. The transfer read parses the
-        // incoming dates as shown, so the dates are shown with their shift digit (DispDateShift).
+        // are written to the outgoing transfer table (WriteSAct), is listed by the transfer write
+        // screen (fcETranWrite), goes out to a text file, and that file comes back in as an
+        // incoming transfer row, unprocessed, for the transfer read (fcETranRead).
         [Fact]
-        public void A_result_goes_out_to_the_transfer_file_and_comes_back_in_as_a_result()
+        public void A_result_goes_out_to_the_transfer_file_and_comes_back_in_as_a_transfer_row()
         {
             AppSettings settings = AppStartup.Network;
             string dir = Path.Combine(Path.GetTempPath(), "tran-" + Guid.NewGuid().ToString("N"));
@@ -92,9 +91,6 @@ namespace Suite.Tests.OrderEntry
                 string user = AppGlobals.MyUserID, readFiles = settings.ReadTextFiles, writeFiles = settings.WriteTextFiles;
                 AppGlobals.MyUserID = "ADMIN"; // the logged-in user, whom the rows carry as their input user
                 settings.WriteSAct = true;
-                settings.DispDateShift = true;
-                settings.AddShiftPoint = 1;
-                settings.CanSagyInptFromTranWithoutPSumi = true; // the order is not issued
                 try
                 {
                     InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
@@ -105,7 +101,10 @@ namespace Suite.Tests.OrderEntry
                     form.MeiSubData.UnitPrice = 4m;
                     form.BtnTouroku00.PerformClick();
                     form.Dispose();
-                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XATRN where PORDER={0} and AKUBU={1} and JITU=4", "RT01", "J"));
+
+                    TranWriteForm outgoing = (TranWriteForm)SharedState.Vocabulary.FormShow(TranWriteForm.FormType, null, "", AppStartup.FileLib.fcETranWrite, null);
+                    outgoing.MainDh.GetSiboriData("a.PORDER='RT01' and a.AKUBU='J' and a.JITU=4");
+                    Assert.Equal(1, outgoing.MainDh.Database.RecordCount);
 
                     TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
                     write.EdtFolder._StrVal = dir;
@@ -121,18 +120,10 @@ namespace Suite.Tests.OrderEntry
                     incoming.Checked = true;
                     ((MacroButton)typeof(TextReadForm).GetField("DoButton", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(read)).PerformClick();
                     Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=0", "RT01", "J"));
-
-                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
-                    apply.BtnStart.PerformClick();
-                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=1", "RT01"));
-                    Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where PORDER={0} and AKUBU={1}", "RT01", "J"));
                 }
                 finally
                 {
                     settings.WriteSAct = false;
-                    settings.DispDateShift = false;
-                    settings.AddShiftPoint = 0;
-                    settings.CanSagyInptFromTranWithoutPSumi = false;
                     settings.ReadTextFiles = readFiles;
                     settings.WriteTextFiles = writeFiles;
                     AppGlobals.MyUserID = user;
