@@ -73,7 +73,7 @@ namespace Suite.Tests.OrderEntry
         // Transfer export and import: a completion entered on the results screen, while the results
         // are written to the outgoing transfer table (WriteSAct), is listed by the transfer write
         // screen (fcETranWrite), goes out to a text file, and that file comes back in as an
-        // incoming transfer row, unprocessed, for the transfer read (fcETranRead).
+        // incoming transfer row; the transfer read (fcETranRead) applies incoming rows as results.
         [Fact]
         public void A_result_goes_out_to_the_transfer_file_and_comes_back_in_as_a_transfer_row()
         {
@@ -120,10 +120,26 @@ namespace Suite.Tests.OrderEntry
                     incoming.Checked = true;
                     ((MacroButton)typeof(TextReadForm).GetField("DoButton", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(read)).PerformClick();
                     Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=0", "RT01", "J"));
+
+                    // The transfer read applies an incoming row as the interface writes it (dates as
+                    // shown) as a result of the order; a row with no kind and no quantity is refused.
+                    ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT01");
+                    foreach (string kind in new[] { "J", "" })
+                    {
+                        ReceiptResultsTests.Exe("insert into XAACT (DKUBU,ASTATUS,PORDER,PEDA,KBAN,BUN,CODE,AKUBU,JITU,KVOL,BUMO,VENDOR,HOKAN,FDATE,IDATE,INPUTUSER) values ('SA-N',0,{0},0,0,1,{1},{2},{3},0,{4},{4},{4},{5},{5},'ADMIN')",
+                            "RT01", "RM01", kind, kind == "" ? 0 : 4, "RB01", AppGlobals.Today19S.Substring(0, 8));
+                    }
+                    settings.CanSagyInptFromTranWithoutPSumi = true; // the order is not issued
+                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
+                    apply.BtnStart.PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=1", "RT01", "J"));
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=9 and ERESULT={1}", "RT01", "#23455"));
+                    Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where PORDER={0} and AKUBU={1}", "RT01", "J"));
                 }
                 finally
                 {
                     settings.WriteSAct = false;
+                    settings.CanSagyInptFromTranWithoutPSumi = false;
                     settings.ReadTextFiles = readFiles;
                     settings.WriteTextFiles = writeFiles;
                     AppGlobals.MyUserID = user;
