@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -65,6 +66,85 @@ namespace Suite.Tests.OrderEntry
                     settings.ServerFuku = "";
                     db.ExeSQL("delete from XPRTS where CODE='FUKU-A'"); // the later tests' BOMs are their own
                     db.ExeSQL("delete from XHEAD where CODE in ('FUKU-A','FUKU-B')");
+                }
+            });
+        }
+
+        // Transfer export and import: a completion entered on the results screen, while the results
+        // are written to the outgoing transfer table (WriteSAct), is listed by the transfer write
+        // screen (fcETranWrite), goes out to a text file, and that file comes back in as an
+        // incoming transfer row; the transfer read (fcETranRead) applies incoming rows as results.
+        [Fact]
+        public void A_result_goes_out_to_the_transfer_file_and_comes_back_in_as_a_transfer_row()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tran-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                ReceiptResultsTests.PrepareDatabase();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RT01");
+                ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{2},10,10,0,{3},{3},{4},{2})",
+                    "RT01", "RM01", "RB01", AppGlobals.Today19S, "P");
+                ReceiptResultsTests.Exe("delete from XJIKA where CODE={0}", "RM01");
+                ReceiptResultsTests.Exe("insert into XJIKA (CODE,VENDOR) values ({0},{1})", "RM01", "RB01");
+                Directory.CreateDirectory(dir);
+                string user = AppGlobals.MyUserID, readFiles = settings.ReadTextFiles, writeFiles = settings.WriteTextFiles;
+                AppGlobals.MyUserID = "ADMIN"; // the logged-in user, whom the rows carry as their input user
+                settings.WriteSAct = true;
+                try
+                {
+                    InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+                    form.BtnNew000.PerformClick();
+                    form.BtnAKubu_J.PerformClick();
+                    form.MainDh.GetSiboriData("s.PORDER='RT01'");
+                    form.MainDh_g_Click(null, null);
+                    form.MeiSubData.UnitPrice = 4m;
+                    form.BtnTouroku00.PerformClick();
+                    form.Dispose();
+
+                    TranWriteForm outgoing = (TranWriteForm)SharedState.Vocabulary.FormShow(TranWriteForm.FormType, null, "", AppStartup.FileLib.fcETranWrite, null);
+                    outgoing.MainDh.GetSiboriData("a.PORDER='RT01' and a.AKUBU='J' and a.JITU=4");
+                    Assert.Equal(1, outgoing.MainDh.Database.RecordCount);
+
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = dir;
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.tableTxtList.Single(t => t.Name == "XATRN").Checked = true;
+                    write.BtnDo.PerformClick();
+
+                    TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                    read.EdtFolder._StrVal = dir;
+                    read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    FileItem incoming = read.tableTxtList.Single(t => t.Name == "XAACT");
+                    incoming.FileName = "TXATRN.csv";
+                    incoming.Checked = true;
+                    ((MacroButton)typeof(TextReadForm).GetField("DoButton", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(read)).PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=0", "RT01", "J"));
+
+                    // The transfer read applies an incoming row as the interface writes it (dates as
+                    // shown) as a result of the order; a row with no kind and no quantity is refused.
+                    ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT01");
+                    foreach (string kind in new[] { "J", "" })
+                    {
+                        ReceiptResultsTests.Exe("insert into XAACT (DKUBU,ASTATUS,PORDER,PEDA,KBAN,BUN,CODE,AKUBU,JITU,KVOL,BUMO,VENDOR,HOKAN,FDATE,IDATE,INPUTUSER) values ('SA-N',0,{0},0,0,1,{1},{2},{3},0,{4},{4},{4},{5},{5},'ADMIN')",
+                            "RT01", "RM01", kind, kind == "" ? 0 : 4, "RB01", AppGlobals.Today19S.Substring(0, 8));
+                    }
+                    settings.CanSagyInptFromTranWithoutPSumi = true; // the order is not issued
+                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
+                    apply.BtnStart.PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and AKUBU={1} and ASTATUS=1", "RT01", "J"));
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=9 and ERESULT={1}", "RT01", "#23455"));
+                    Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where PORDER={0} and AKUBU={1}", "RT01", "J"));
+                }
+                finally
+                {
+                    settings.WriteSAct = false;
+                    settings.CanSagyInptFromTranWithoutPSumi = false;
+                    settings.ReadTextFiles = readFiles;
+                    settings.WriteTextFiles = writeFiles;
+                    AppGlobals.MyUserID = user;
+                    foreach (string table in new[] { "XSACT", "XATRN", "XAACT", "XSLIP" }) ReceiptResultsTests.Exe("delete from " + table + " where PORDER={0}", "RT01");
+                    Directory.Delete(dir, true);
                 }
             });
         }
