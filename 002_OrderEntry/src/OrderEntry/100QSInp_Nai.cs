@@ -697,6 +697,15 @@ namespace OrderEntry
     public class TToolStripTextBox : ToolStripTextBox
     {
         public DataHouseControl Host;
+        // The width the code gives the box. Mono's ToolStripTextBox asks its text box for a preferred
+        // width of 0, so a shown box would get no room; it keeps the given width, as on .NET.
+        private int givenWidth;
+        public override System.Drawing.Size Size { get { return base.Size; } set { givenWidth = value.Width; base.Size = value; } }
+        public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
+        {
+            System.Drawing.Size size = base.GetPreferredSize(constrainingSize);
+            return new System.Drawing.Size(givenWidth > 0 ? givenWidth : size.Width, size.Height);
+        }
         public TToolStripTextBox()
         {
             InitializeEvents();
