@@ -697,14 +697,19 @@ namespace OrderEntry
     public class TToolStripTextBox : ToolStripTextBox
     {
         public DataHouseControl Host;
-        // The width the code gives the box. Mono's ToolStripTextBox asks its text box for a preferred
-        // width of 0, so a shown box would get no room; it keeps the given width, as on .NET.
-        private int givenWidth;
-        public override System.Drawing.Size Size { get { return base.Size; } set { givenWidth = value.Width; base.Size = value; } }
+        // The size the code gives the box. Mono's ToolStripTextBox asks its text box for a preferred
+        // width of 0, so a shown box would get no room; it keeps the given size, as on .NET.
+        private System.Drawing.Size givenSize;
+        public override System.Drawing.Size Size { get { return base.Size; } set { givenSize = value; base.Size = value; } }
         public override System.Drawing.Size GetPreferredSize(System.Drawing.Size constrainingSize)
         {
-            System.Drawing.Size size = base.GetPreferredSize(constrainingSize);
-            return new System.Drawing.Size(givenWidth > 0 ? givenWidth : size.Width, size.Height);
+            return givenSize.Width > 0 ? givenSize : base.GetPreferredSize(constrainingSize);
+        }
+        // Mono's ToolStripControlHost disposes its text box from the finalizer too, whose layout then
+        // reaches a window system that is gone; as on .NET, only Dispose does that.
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) base.Dispose(disposing);
         }
         public TToolStripTextBox()
         {
