@@ -240,10 +240,11 @@ partial class Session
     {
         int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
         if (into > 0) { SelectInto(st, into, w, done); return; }
-        var hints = Translator.SelectHints(st, FromColumns(st));
+        var from = FromColumns(st);
+        var hints = Translator.SelectHints(st, from);
         int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
         if (st.Count > firstItem + 1 && st[firstItem].Kind == K.Var && st[firstItem + 1].Is("=")) { AssignSelect(st, w, done); return; }
-        var result = Query(Sql(st), hints);
+        var result = Query(Sql(st), hints, from);
         SendResult(w, result, done, rows: !fmtOnly);
         LastRowCount = result.Rows.Count;
     }
@@ -396,13 +397,21 @@ partial class Session
     static readonly string[] NotAlias = { "ON", "INNER", "LEFT", "RIGHT", "FULL", "OUTER", "CROSS", "JOIN", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "WITH" };
 
     /// <summary>The declared type of a column of a table the outer FROM names, by alias or table name (any of them when
-    /// the column has no qualifier); null for other names.</summary>
+    /// the column has no qualifier), or the type a derived table's first SELECT gives it; null for other names.</summary>
     Func<string, string, SqlType> FromColumns(List<Tok> st)
     {
         var tables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        var derived = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
         int from = Translator.TopLevelIndex(st, x => x.Is("FROM"));
         for (int i = from + 1, depth = 0; from > 0 && i < st.Count; i++)
         {
+            if (depth == 0 && st[i].Is("(") && (i == from + 1 || st[i - 1].Is(",") || st[i - 1].Is("JOIN")))
+            {
+                // (SELECT ...) alias
+                int close = Translator.MatchParen(st, i), at = close + 1 < st.Count && st[close + 1].Is("AS") ? close + 2 : close + 1;
+                bool alias = at < st.Count && st[at].IsName && !st[at].IsAny(NotAlias);
+                if (close > 0) { derived[alias ? st[at].Text : "(" + i] = st.GetRange(i + 1, close - i - 1); i = alias ? at : close; continue; }
+            }
             if (st[i].Is("(")) depth++; else if (st[i].Is(")")) depth--;
             if (depth > 0 || st[i].IsAny("WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "OPTION")) { if (depth > 0) continue; break; }
             if (!st[i].IsName || !(i == from + 1 || st[i - 1].Is(",") || st[i - 1].Is("JOIN"))) continue;
@@ -411,8 +420,9 @@ partial class Session
             tables[k < st.Count && st[k].IsName && !st[k].IsAny(NotAlias) ? st[k].Text : st[j].Text] = st[j].Text;
             i = j;
         }
-        if (tables.Count == 0) return null;
+        if (tables.Count == 0 && derived.Count == 0) return null;
         var declared = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);   // each table's columns, read once
+        var firstSelects = derived.ToDictionary(x => x.Key, x => new Lazy<Func<string, SqlType>>(() => FirstSelect(x.Value)), StringComparer.OrdinalIgnoreCase);
         return (qualifier, name) =>
         {
             foreach (var table in qualifier == null ? tables.Values.Distinct() : tables.TryGetValue(qualifier, out var t) ? new[] { t } : Array.Empty<string>())
@@ -424,17 +434,59 @@ partial class Session
                     look.CommandText = "SELECT name, type FROM pragma_table_info(@t)";
                     look.Parameters.AddWithValue("@t", table);
                     using var r = look.ExecuteReader();
-                    while (r.Read()) if (r.GetValue(1) is string declaredType) columns[r.GetString(0)] = declaredType;
+                    while (r.Read()) if (r.GetValue(1) is string declaredType) columns[r.GetString(0)] = declaredType == "BLOB" ? "" : declaredType;   // BLOB: a view's expression through a subquery
+                    r.Close();
+                    if (columns.ContainsValue("")) ViewColumns(table, columns);
                 }
                 if (columns.TryGetValue(name, out var type) && SqlType.Parse(type) is SqlType found) return found;
             }
+            foreach (var sub in qualifier == null ? firstSelects.Values.ToList() : firstSelects.TryGetValue(qualifier, out var d) ? new List<Lazy<Func<string, SqlType>>> { d } : new List<Lazy<Func<string, SqlType>>>())
+                if (sub.Value(name) is SqlType found) return found;
             return null;
         };
     }
 
+    /// <summary>The types that a derived table's first SELECT (the first part of a UNION) gives its columns, by name; an
+    /// empty string literal leaves its column to its values.</summary>
+    Func<string, SqlType> FirstSelect(List<Tok> query)
+    {
+        while (query.Count > 2 && query[0].Is("(")) query = query.GetRange(1, Translator.MatchParen(query, 0) - 1);
+        int sel = Translator.TopLevelIndex(query, x => x.Is("SELECT")), end = Translator.TopLevelIndex(query, x => x.IsAny("FROM", "UNION"));
+        if (sel < 0) return name => null;
+        var items = Translator.SplitTopLevel(query.GetRange(sel + 1, (end < 0 ? query.Count : end) - sel - 1));
+        var from = FromColumns(query);
+        if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*")) return name => from?.Invoke(null, name);   // SELECT * FROM (...)
+        var hints = Translator.SelectHints(query, from);
+        return name =>
+        {
+            for (int i = 0; i < items.Count && i < hints.Count; i++)
+                if (items[i].Count > 0 && items[i][^1].IsName && string.Equals(items[i][^1].Text, name, StringComparison.OrdinalIgnoreCase))
+                    return hints[i] is { IsString: true, Length: 0 } ? null : hints[i];
+            return null;
+        };
+    }
+
+    /// <summary>A view's expression columns, which SQLite leaves untyped, take the number type that their expression in the
+    /// view's first SELECT calls for (0 as X is an int), as SQL Server types a view's columns, rows or not.</summary>
+    void ViewColumns(string view, Dictionary<string, string> columns)
+    {
+        using var look = Db.Conn.CreateCommand();
+        look.CommandText = "SELECT sql FROM sqlite_master WHERE type = 'view' AND name = @t";
+        look.Parameters.AddWithValue("@t", view);
+        if (look.ExecuteScalar() is not string sql) return;
+        var t = Lexer.Tokenize(sql);
+        var body = t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList();
+        while (body.Count > 2 && body[0].Is("(")) body = body.GetRange(1, Translator.MatchParen(body, 0) - 1);
+        var hints = Translator.SelectHints(body, FromColumns(body));
+        var names = columns.Keys.ToList();   // pragma_table_info's order, the view's column order
+        for (int i = 0; i < names.Count && i < hints.Count; i++)
+            if (columns[names[i]] == "" && hints[i] is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();
+    }
+
     /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type
-    /// its CAST/CONVERT/function names, anything else the type its values call for.</summary>
-    Result Query(string sql, List<SqlType> hints)
+    /// its CAST/CONVERT/function names, a column that a * brings the type its FROM table declares for that name, anything
+    /// else the type its values call for.</summary>
+    Result Query(string sql, List<SqlType> hints, Func<string, string, SqlType> from = null)
     {
         var result = new Result();
         using var cmd = Command(sql);
@@ -473,6 +525,7 @@ partial class Session
                 if (s["IsKey"] is true) c.Key = true;
             }
             c.Type ??= i < hints.Count ? Fit(hints[i], result.Rows, i) : null;
+            if (i >= hints.Count && from != null) c.Type ??= Fit(from(null, c.Name), result.Rows, i);
             c.Type ??= Infer(result.Rows, i);
             if (c.BaseTable == null && i < hints.Count && hints[i] != null && c.Name.Contains('(')) c.Name = "";
             result.Columns.Add(c);

@@ -430,6 +430,7 @@ static class Translator
             }
             case "CAST": { int a = TopLevelIndex(args, x => x.Is("AS"), fromEnd: true); return a < 0 ? null : SqlType.Parse(Lexer.Original(args.Skip(a + 1))); }
             case "CONVERT": { int c = TopLevelIndex(args, x => x.Is(",")); return c < 0 ? null : SqlType.Parse(Lexer.Original(args.Take(c))); }
+            case "TSQL_CONVERT": return args.Count > 0 && args[0].Kind == K.String ? SqlType.Parse(args[0].Text) : null;   // a CAST/CONVERT as a view keeps it
             case "GETDATE": case "GETUTCDATE": case "DATEADD": return new SqlType("datetime");
             case "SYSDATETIME": return new SqlType("datetime2");
             case "COUNT": case "LEN": case "CHARINDEX": case "DATALENGTH": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "ISNUMERIC": case "OBJECT_ID": case "DB_ID":
