@@ -1,0 +1,98 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // Cost (menu family H): the cost inquiry (fcQCost, CostForm) costs an item's parts from the code
+    // typed in its item bar; the cost-by-seiban inquiry (fcQGnkB, SeibanTotalForm) lists its view.
+    [Collection("database")]
+    public class CostInquiryTests
+    {
+        [Fact]
+        public void The_cost_run_costs_each_part_of_the_item_typed_in_its_bar_at_standard_and_actual_price()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            Clean();
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,OYAK) values ({0},{1},{2},0)", "QC01", "Pump", "RB01");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,OYAK) values ({0},{1},{2},1)", "QC02", "Casing", "RV01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,LOTS,HIMOKU) values ({0},{1},{1},{1},1,1)", "QC01", "RB01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,LOTS,HIMOKU,SSUMPRICE) values ({0},{1},{1},{2},1,2,150)", "QC02", "RV01", "RB01");
+            ReceiptResultsTests.Exe("insert into XPRTS (CODE,REV,KCODE,KEDA,BUMO,SIYOU,SIYOUW,SIYOUF,FURYOU) values ({0},'',{1},0,{2},2,1,0,0)", "QC01", "QC02", "RB01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,REV,HOKAN,ZAIK,ASUMPRICE,GENKA) values ({0},'',{1},50,160,{2})", "QC02", "RB01", "RV01");
+            bool itemMaster = ItemMasterForm2.Instance != null;
+            CostForm form = null;
+            try
+            {
+                form = (CostForm)SharedState.Vocabulary.FormShow(CostForm.FormType, null, "", AppStartup.FileLib.fcQCost);
+                Application.DoEvents();
+                ToolStripTextBox code = Field<ToolStripTextBox>(form, "edtCode");
+                // Under Mono the bar's code box gets the width the form gives it, so it can be typed in.
+                Assert.Equal(120, code.Bounds.Width);
+                code.Text = "QC01";
+                Field<MacroButton>(form, "btnShuukei").PerformClick();
+                // The part: 2 per pump at the standard price 150 and the stock's actual price 160.
+                Assert.Equal(300m, AppStartup.LedgerDb.GetDcmParams("select SGAKU from XCOST where CODE={0} and USERID={1}", "QC02", AppGlobals.MyUserID));
+                Assert.Equal(320m, AppStartup.LedgerDb.GetDcmParams("select AGAKU from XCOST where CODE={0} and USERID={1}", "QC02", AppGlobals.MyUserID));
+                Assert.Equal(320m, AppStartup.LedgerDb.GetDcmParams("select AGAKU from XCOST where CODE={0} and USERID={1}", "GrandTotal", AppGlobals.MyUserID));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                if (!itemMaster && ItemMasterForm2.Instance != null) ItemMasterForm2.Instance.Dispose();
+                Clean();
+            }
+        }
+
+        // A view's literal column (VGNKB's "0 as HID", a withdrawal's id in its other part) is an int
+        // as SQL Server types it, also when the screen first reads the view's columns with no rows,
+        // so the table default it takes there fits the rows that show all brings.
+        [Fact]
+        public void The_cost_by_seiban_inquiry_shows_all_of_its_view_whose_literal_columns_are_numbers()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VGNKB").IsCreated) AppStartup.Teigi.GetTable("VGNKB").Create();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,KBAN,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU) values (9101,{0},1,0,{1},{2},{3},{3},10,10,8)", "QB01", "RM01", "QC01", "RB01");
+            ReceiptResultsTests.Exe("insert into XHACT (AID,HID,PORDER,PEDA,KBAN,BUN,CODE,OYACODE,BUMO,HOKAN,AKUBU,JITU,JITU0) values (9101,9101,{0},1,0,1,{1},{2},{3},{3},'H',8,8)", "QB01", "RM01", "QC01", "RB01");
+            SeibanTotalForm form = null;
+            try
+            {
+                form = (SeibanTotalForm)SharedState.Vocabulary.FormShow(SeibanTotalForm.FormType, null, "", AppStartup.FileLib.fcQGnkB);
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                // The rows reach the grid: the table defaults that the first read set fit them.
+                Assert.Equal(1, form.MainDh.Grid.Rows.Count);
+                Assert.Equal(9101, Convert.ToInt32(form.MainDh.Database.GetVal("HID", 0)));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                Clean();
+            }
+        }
+
+        private static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Clean()
+        {
+            ReceiptResultsTests.Exe("delete from XPRTS where CODE={0}", "QC01");
+            // with the stock row that PrepareDatabase makes (a department-less stock, which the stock chart would count)
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE in ({0},{1})", "QC02", "RM01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE in ({0},{1})", "QC01", "QC02");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE in ({0},{1})", "QC01", "QC02");
+            ReceiptResultsTests.Exe("delete from XCOST where USERID={0}", AppGlobals.MyUserID);
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "QB01");
+            ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "QB01");
+        }
+    }
+}
