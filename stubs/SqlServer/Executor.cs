@@ -240,6 +240,7 @@ partial class Session
     {
         int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
         if (into > 0) { SelectInto(st, into, w, done); return; }
+        if (st[0].Is("WITH")) st = RecursiveWith(st) ?? st;
         var from = FromColumns(st);
         var hints = Translator.SelectHints(st, from);
         int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
@@ -247,6 +248,52 @@ partial class Session
         var result = Query(Sql(st), hints, from);
         SendResult(w, result, done, rows: !fmtOnly);
         LastRowCount = result.Rows.Count;
+    }
+
+    /// <summary>WITH ..., r AS (anchor UNION ALL step ...) SELECT ...: SQLite runs no window function (ROW_NUMBER() OVER) in
+    /// a recursive step, SQL Server does, over each step's rows. Such a CTE is run step by step into a temp table (at most
+    /// 100 steps, SQL Server's default MAXRECURSION), and the statement reads that table under the CTE's name.</summary>
+    List<Tok> RecursiveWith(List<Tok> st)
+    {
+        var defs = new List<(string Name, List<Tok> Def, List<Tok> Body)>();
+        int i = 1;
+        while (i + 2 < st.Count && st[i].IsName && st[i + 1].Is("AS") && st[i + 2].Is("("))
+        {
+            int close = Translator.MatchParen(st, i + 2);
+            if (close < 0) return null;
+            defs.Add((st[i].Text, st.GetRange(i, close - i + 1), st.GetRange(i + 3, close - i - 3)));
+            i = close + 1;
+            if (i < st.Count && st[i].Is(",")) i++; else break;
+        }
+        int r = defs.FindIndex(d => d.Body.Any(x => x.IsName && string.Equals(x.Text, d.Name, StringComparison.OrdinalIgnoreCase)) && d.Body.Any(x => x.Is("OVER")));
+        if (r < 0) return null;
+        var main = st.Skip(i).ToList();
+        var parts = Translator.SplitTopLevel(defs[r].Body, "UNION").Select(p => p.Count > 0 && p[0].Is("ALL") ? p.Skip(1).ToList() : p).ToList();
+        List<Tok> With(IEnumerable<List<Tok>> before, List<Tok> query)
+        {
+            var t = new List<Tok>();
+            foreach (var d in before) { t.Add(new Tok(K.Op, t.Count == 0 ? "" : ",")); t.AddRange(d); }
+            if (t.Count > 0) t[0] = new Tok(K.Word, "WITH");
+            t.AddRange(query);
+            return t;
+        }
+        List<Tok> Table(string name) => Lexer.Tokenize($"{defs[r].Name} AS (SELECT * FROM {name})");
+        var earlier = defs.Take(r).Select(d => d.Def).ToList();
+        void Run(string sql) { using var cmd = Command(sql); cmd.ExecuteNonQuery(); }
+        Run("DROP TABLE IF EXISTS temp.__ss_cte"); Run("DROP TABLE IF EXISTS temp.__ss_step"); Run("DROP TABLE IF EXISTS temp.__ss_next");
+        Run("CREATE TEMP TABLE __ss_cte AS " + Sql(With(earlier, parts[0])));
+        Run("CREATE TEMP TABLE __ss_step AS SELECT * FROM __ss_cte");
+        var steps = new List<Tok>();
+        foreach (var p in parts.Skip(1)) { if (steps.Count > 0) steps.AddRange(new[] { new Tok(K.Word, "UNION"), new Tok(K.Word, "ALL") }); steps.AddRange(p); }
+        for (int level = 0; level < 100 && steps.Count > 0; level++)
+        {
+            Run("CREATE TEMP TABLE __ss_next AS SELECT * FROM __ss_cte WHERE 0");   // the anchor's column names
+            Run("INSERT INTO __ss_next " + Sql(With(earlier.Append(Table("__ss_step")), steps)));
+            using (var count = Command("SELECT count(*) FROM __ss_next"))
+                if (Convert.ToInt64(count.ExecuteScalar()) == 0) { Run("DROP TABLE __ss_next"); break; }
+            Run("INSERT INTO __ss_cte SELECT * FROM __ss_next"); Run("DROP TABLE __ss_step"); Run("ALTER TABLE __ss_next RENAME TO __ss_step");
+        }
+        return With(earlier.Append(Table("__ss_cte")).Concat(defs.Skip(r + 1).Select(d => d.Def)), main);
     }
 
     /// <summary>SELECT @a = x, @b = y FROM ...: the last row's values go into the variables.</summary>
