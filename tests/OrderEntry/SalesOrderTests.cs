@@ -79,7 +79,8 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
             ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
             ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO02");
-            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,HOKAN,KVOL,PRICE,JDATE,CDATE,HDATE,NDATE,RSTATUS) values ({0},1,{1},{2},{2},{3},5,1200,{4},{4},{4},{4},0)", "SO02", "RM01", "SC01", "RB01", AppGlobals.Today19S);
+            // line 0: the order screen numbers an order's first line 0 (GetMaxSEda1)
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,HOKAN,KVOL,PRICE,JDATE,CDATE,HDATE,NDATE,RSTATUS) values ({0},0,{1},{2},{2},{3},5,1200,{4},{4},{4},{4},0)", "SO02", "RM01", "SC01", "RB01", AppGlobals.Today19S);
             decimal stock = AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01");
             LicenseManager.MakeInstance(ApplicationRole.Tx, "");
             LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);

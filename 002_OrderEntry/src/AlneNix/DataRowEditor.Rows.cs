@@ -10,8 +10,9 @@ namespace AlneNix
     {
         /// <summary>
         /// Checks the row being edited (the pending new row in add mode) before it is written.
-        /// Every column of RequiredList must hold a value; with NullErr a number column holding 0
-        /// counts as empty too, as in the required-field colouring of the screens. Every date
+        /// Every column of RequiredList must hold a value; with NullErr a decimal column holding 0
+        /// counts as empty too, as in the required-field colouring of the screens, which leaves
+        /// integer fields (a first line numbered 0) alone. Every date
         /// column of tName that holds a value must hold a valid date. A failure ends through
         /// Err.Exit with the captions of the columns concerned.
         /// </summary>
@@ -32,7 +33,7 @@ namespace AlneNix
                 if (!FieldExist(fld)) continue;
                 object vl = row[fld];
                 bool empty = vl == null || vl is DBNull || vl.ToString().Trim() == "";
-                if (!empty && NullErr && TextExtensions.In(Table.Columns[fld].DataType.Name, "Decimal", "Double", "Int32") && converter.ConvD(vl) == 0)
+                if (!empty && NullErr && TextExtensions.In(Table.Columns[fld].DataType.Name, "Decimal", "Double") && converter.ConvD(vl) == 0)
                 {
                     empty = true;
                 }
