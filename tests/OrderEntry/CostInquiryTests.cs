@@ -78,6 +78,35 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The cost-by-section view (VGNKI), rebuilt as the DB tool rebuilds it (drop, create) with the
+        // settings' default result kinds, holds a result that the results entry writes (kind J).
+        [Fact]
+        public void The_cost_by_section_inquiry_lists_a_result_after_its_view_is_rebuilt_with_the_default_kinds()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            TxTable view = AppStartup.Teigi.GetTable("VGNKI");
+            if (view.IsCreated) view.Drop();
+            view.Create();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,APRICE,FDATE,HOKAN,RATE,CRATE) values ({0},0,0,1,{1},{2},{2},'J',5,5,100,{3},{2},1,1)",
+                "QI01", "RM01", "RB01", AppGlobals.Today19S);
+            SectionBreakdownForm form = null;
+            try
+            {
+                form = (SectionBreakdownForm)SharedState.Vocabulary.FormShow(SectionBreakdownForm.FormType, null, "", AppStartup.FileLib.fcQGnkI);
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Equal(1, form.MainDh.Grid.Rows.Count);
+                Assert.Equal("QI01", form.MainDh.Database.GetVal("PORDER", 0).ToString());
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                Clean();
+            }
+        }
+
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -93,6 +122,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XCOST where USERID={0}", AppGlobals.MyUserID);
             ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "QB01");
             ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "QB01");
+            ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "QI01");
         }
     }
 }

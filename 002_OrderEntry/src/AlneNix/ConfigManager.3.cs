@@ -1202,7 +1202,9 @@ namespace AlneNix
             // only when every day is a slot (CaleMakeForm.SetEnabledLblNowNeedMCaleRange).
             IncludeHoliday = new ConfigItem(fc.envDousa, "IncludeHoliday", "", true, AppGlobals.AttribType.pub);
             UseDbDate = new ConfigItem(fc.envDousa, "UseDbDate", "", false, AppGlobals.AttribType.pub);
-            CostJituKubu = new ConfigItem(fc.envDousa, "CostJituKubu", "", "", AppGlobals.AttribType.pub);
+            // The result kinds a cost counts (cost by section VGNKI, cost by stock VGNKS): those the cost
+            // by seiban (VGNKB) counts, AppGlobals.SeikiHaneiSet.
+            CostJituKubu = new ConfigItem(fc.envDousa, "CostJituKubu", "", "I,J,K,L,N", AppGlobals.AttribType.pub);
             CostHojyoNoKubu = new ConfigItem(fc.envDousa, "CostHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
             CostEJituKubu = new ConfigItem(fc.envDousa, "CostEJituKubu", "", "", AppGlobals.AttribType.pub);
             CostEHojyoNoKubu = new ConfigItem(fc.envDousa, "CostEHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
