@@ -1504,7 +1504,8 @@ namespace AlneNix
             SeibanRedRitu = new ConfigItem(fc.envSeib, "SeibanRedRitu", "", 0, AppGlobals.AttribType.pub);
             ChangeOtherSeiban = new ConfigItem(fc.envDousa, "ChangeOtherSeiban", "", false, AppGlobals.AttribType.pub);
             MakeSummaryGnkL = new ConfigItem(fc.envDousa, "MakeSummaryGnkL", "", false, AppGlobals.AttribType.pub);
-            GnkLTitle = new ConfigItem(fc.envDousa, "GnkLTitle", "", "", AppGlobals.AttribType.pub);
+            // The cost ledger's (CostLedgerForm) labels of its target and plan lines, "target,plan", as its own fields start.
+            GnkLTitle = new ConfigItem(fc.envDousa, "GnkLTitle", "", MessageTranslator.TransMsg(33524) + "," + MessageTranslator.TransMsg(21505), AppGlobals.AttribType.pub);
             ReadFolderForInfo = new ConfigItem(fc.envDousa, "ReadFolderForInfo", "", "", AppGlobals.AttribType.pub);
             ReadFileForInfo = new ConfigItem(fc.envDousa, "ReadFileForInfo", "", "", AppGlobals.AttribType.pub);
             ReadFolderForTaihi = new ConfigItem(fc.envDousa, "ReadFolderForTaihi", "", "", AppGlobals.AttribType.pub);
