@@ -1202,7 +1202,9 @@ namespace AlneNix
             // only when every day is a slot (CaleMakeForm.SetEnabledLblNowNeedMCaleRange).
             IncludeHoliday = new ConfigItem(fc.envDousa, "IncludeHoliday", "", true, AppGlobals.AttribType.pub);
             UseDbDate = new ConfigItem(fc.envDousa, "UseDbDate", "", false, AppGlobals.AttribType.pub);
-            CostJituKubu = new ConfigItem(fc.envDousa, "CostJituKubu", "", "", AppGlobals.AttribType.pub);
+            // The result kinds a cost counts (cost by section VGNKI, cost by stock VGNKS): those the cost
+            // by seiban (VGNKB) counts, AppGlobals.SeikiHaneiSet.
+            CostJituKubu = new ConfigItem(fc.envDousa, "CostJituKubu", "", "I,J,K,L,N", AppGlobals.AttribType.pub);
             CostHojyoNoKubu = new ConfigItem(fc.envDousa, "CostHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
             CostEJituKubu = new ConfigItem(fc.envDousa, "CostEJituKubu", "", "", AppGlobals.AttribType.pub);
             CostEHojyoNoKubu = new ConfigItem(fc.envDousa, "CostEHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
@@ -1502,7 +1504,8 @@ namespace AlneNix
             SeibanRedRitu = new ConfigItem(fc.envSeib, "SeibanRedRitu", "", 0, AppGlobals.AttribType.pub);
             ChangeOtherSeiban = new ConfigItem(fc.envDousa, "ChangeOtherSeiban", "", false, AppGlobals.AttribType.pub);
             MakeSummaryGnkL = new ConfigItem(fc.envDousa, "MakeSummaryGnkL", "", false, AppGlobals.AttribType.pub);
-            GnkLTitle = new ConfigItem(fc.envDousa, "GnkLTitle", "", "", AppGlobals.AttribType.pub);
+            // The cost ledger's (CostLedgerForm) labels of its target and plan lines, "target,plan", as its own fields start.
+            GnkLTitle = new ConfigItem(fc.envDousa, "GnkLTitle", "", MessageTranslator.TransMsg(33524) + "," + MessageTranslator.TransMsg(21505), AppGlobals.AttribType.pub);
             ReadFolderForInfo = new ConfigItem(fc.envDousa, "ReadFolderForInfo", "", "", AppGlobals.AttribType.pub);
             ReadFileForInfo = new ConfigItem(fc.envDousa, "ReadFileForInfo", "", "", AppGlobals.AttribType.pub);
             ReadFolderForTaihi = new ConfigItem(fc.envDousa, "ReadFolderForTaihi", "", "", AppGlobals.AttribType.pub);
