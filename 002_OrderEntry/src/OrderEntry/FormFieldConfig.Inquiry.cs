@@ -27,10 +27,7 @@ namespace OrderEntry
             }
             else if (FrmName == "VSrvc" && gNum == 1)
             {
-                def[5] = "select r.*";
-                def[6] = " from XRACT r";
-                def[7] = "XRACT r SORDER";
-                def[9] = " order by r.SORDER,r.SEDA,r.BUN";
+                TableQuery(def, "XRACT", "r", "SORDER", "r.SORDER,r.SEDA,r.BUN");
             }
             else if (FrmName == "VRsrv" && gNum == 0)
             {
@@ -49,10 +46,7 @@ namespace OrderEntry
             }
             else if (FrmName == "QCost" && gNum == 1)
             {
-                def[5] = "select x.*";
-                def[6] = " from XCST2 x";
-                def[7] = "XCST2 x CODE";
-                def[9] = " order by x.CODE,x.CKUBU";
+                TableQuery(def, "XCST2", "x", "CODE", "x.CODE,x.CKUBU");
             }
             else if (FrmName == "QGnkS" && gNum == 0)
             {
@@ -63,10 +57,7 @@ namespace OrderEntry
             }
             else if (FrmName == "QGnkI" && gNum == 0)
             {
-                def[5] = "select g.*";
-                def[6] = " from VGNKI g";
-                def[7] = "VGNKI g PORDER";
-                def[9] = " order by g.CODE,g.PORDER,g.PEDA,g.KBAN,g.BUN";
+                TableQuery(def, "VGNKI", "g", "PORDER", "g.CODE,g.PORDER,g.PEDA,g.KBAN,g.BUN");
             }
             else if (FrmName == "QGnkB" && gNum == 0)
             {
@@ -88,39 +79,24 @@ namespace OrderEntry
             }
             else if (FrmName == "QGnkL" && gNum == 1)
             {
-                def[5] = "select g.*";
-                def[6] = " from XGNKL g";
-                def[7] = "XGNKL g LID";
-                def[9] = " order by g.OYAORDER,g.OYAEDA,g.LID";
+                TableQuery(def, "XGNKL", "g", "LID", "g.OYAORDER,g.OYAEDA,g.LID");
             }
             // Inquiries and reports (family J).
             else if (FrmName == "QZaik" && gNum == 0)
             {
-                def[5] = "select z.*";
-                def[6] = " from XZAIK z";
-                def[7] = "XZAIK z CODE";
-                def[9] = " order by z.CODE,z.HOKAN";
+                TableQuery(def, "XZAIK", "z", "CODE", "z.CODE,z.HOKAN");
             }
             else if (FrmName == "QZaik" && gNum == 4)
             {
-                def[5] = "select s.*";
-                def[6] = " from VSIKA s";
-                def[7] = "VSIKA s PORDER";
-                def[9] = " order by s.FDATE,s.PORDER,s.PEDA,s.BUN";
+                TableQuery(def, "VSIKA", "s", "PORDER", "s.FDATE,s.PORDER,s.PEDA,s.BUN");
             }
             else if (FrmName == "QZold" && gNum == 0)
             {
-                def[5] = "select z.*";
-                def[6] = " from XZOLD z";
-                def[7] = "XZOLD z Y4MMDD";
-                def[9] = " order by z.Y4MMDD desc,z.CODE,z.HOKAN";
+                TableQuery(def, "XZOLD", "z", "Y4MMDD", "z.Y4MMDD desc,z.CODE,z.HOKAN");
             }
             else if (FrmName == "QSika" && gNum == 0)
             {
-                def[5] = "select s.*";
-                def[6] = " from VSIKA s";
-                def[7] = "VSIKA s PORDER";
-                def[9] = " order by s.CODE,s.HOKAN,s.FDATE";
+                TableQuery(def, "VSIKA", "s", "PORDER", "s.CODE,s.HOKAN,s.FDATE");
             }
             else if (FrmName == "QList" && gNum == 0)
             {
@@ -168,10 +144,7 @@ namespace OrderEntry
             else if (FrmName == "QMMst" && (gNum == 0 || gNum == 1))
             {
                 string a = gNum == 0 ? "t1" : "t2";
-                def[5] = "select " + a + ".*";
-                def[6] = " from XMMST " + a;
-                def[7] = "XMMST " + a + " CID";
-                def[9] = " order by " + a + ".TREE";
+                TableQuery(def, "XMMST", a, "CID", a + ".TREE");
             }
             else if (FrmName == "JList" && gNum == 0)
             {
@@ -198,10 +171,7 @@ namespace OrderEntry
             }
             else if (FrmName == "QRire" && gNum == 0)
             {
-                def[5] = "select t.*";
-                def[6] = " from XTRCE t";
-                def[7] = "XTRCE t RID";
-                def[9] = " order by t.PORDER,t.PEDA,t.BUN,t.RID";
+                TableQuery(def, "XTRCE", "t", "RID", "t.PORDER,t.PEDA,t.BUN,t.RID");
             }
             // Dashboards: each screen rewrites select, where, group and order by over its view's alias.
             else if (gNum == 0 && FrmName.StartsWith("DD_"))
@@ -221,9 +191,7 @@ namespace OrderEntry
                     case "DD_Teit": view = "XZAIK"; a = "z"; key = "CODE"; break;
                 }
                 if (view == null) return;
-                def[5] = "select " + a + ".*";
-                def[6] = " from " + view + " " + a;
-                def[7] = view + " " + a + " " + key;
+                TableQuery(def, view, a, key);
                 if (FrmName == "DD_Master")
                 {
                     // The screen puts its days-of-stock columns in place of [_DAY].

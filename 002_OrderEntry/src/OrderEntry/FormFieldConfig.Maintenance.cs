@@ -23,16 +23,11 @@ namespace OrderEntry
             // database, whose selected CODE its search puts in the search table (2, read as s).
             if (FrmName == "QFuku" && gNum <= 1)
             {
-                def[5] = "select h.*";
-                def[6] = " from XHEAD h";
-                def[7] = "XHEAD h CODE";
-                def[9] = " order by h.CODE";
+                TableQuery(def, "XHEAD", "h", "CODE", "h.CODE");
             }
             if (FrmName == "QFuku" && gNum == 2)
             {
-                def[5] = "select s.*";
-                def[6] = " from XSRCH s";
-                def[7] = "XSRCH s CODE";
+                TableQuery(def, "XSRCH", "s", "CODE");
             }
             if (FrmName == "EnvTana" && gNum == 0)
             {
@@ -51,23 +46,16 @@ namespace OrderEntry
             }
             if (FrmName == "EnvUser" && gNum == 0)
             {
-                def[3] = "ENTRY,TEXTVAL";
-                def[4] = "ENTRY,TEXTVAL";
-                def[5] = "select m.*";
-                def[6] = " from XMNGE m";
-                def[7] = "XMNGE m ENTRY";
+                Fields(def, "ENTRY,TEXTVAL", "XMNGE");
+                TableQuery(def, "XMNGE", "m", "ENTRY", "m.ENTRY");
                 def[8] = " where m.USERID='ALL' and m.SECTION='GROUPS'";
-                def[9] = " order by m.ENTRY";
             }
             // Transfer read (ETranRead) and write (ETranWrite): every tab lists the incoming (XAACT)
             // or outgoing (XATRN) transfer rows as a, whose DKUBU and ASTATUS the tabs' filters read.
             if (FrmName == "ETranRead" || FrmName == "ETranWrite")
             {
                 string table = FrmName == "ETranRead" ? AppStartup.AActTbl : AppStartup.ATrnTbl;
-                def[5] = "select a.*";
-                def[6] = " from " + table + " a";
-                def[7] = table + " a PORDER";
-                def[9] = " order by a.ZID";
+                TableQuery(def, table, "a", "PORDER", "a.ZID");
             }
             // History vs stock (EnvRirekiZaikoDiff): each stock row beside what its history leaves in
             // that store, the results' lots (S: JITU0 less TUVOL) and the moves into it (P: JITU0 less
@@ -87,19 +75,14 @@ namespace OrderEntry
             }
             if (FrmName == "XMngeVw" && gNum == 0)
             {
-                def[5] = "select m.*";
-                def[6] = " from XMNGE m";
-                def[7] = "XMNGE m ENTRY";
+                TableQuery(def, "XMNGE", "m", "ENTRY");
             }
             // Operation-log screens (fcMentLog, QLSct, QLItm, ..): each lists the history table of its
             // name (XLSCT, XLITM, ..) that a save writes while its DoLogWrite setting is 1.
             if (FrmName.Length == 5 && FrmName.StartsWith("QL") && char.IsUpper(FrmName[2]) && gNum == 0)
             {
                 string table = "XL" + FrmName.Substring(2).ToUpper();
-                def[5] = "select l.*";
-                def[6] = " from " + table + " l";
-                def[7] = table + " l LID";
-                def[9] = " order by l.LID";
+                TableQuery(def, table, "l", "LID", "l.LID");
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using AlneNix;
 
@@ -38,7 +37,7 @@ namespace OrderEntry
                     TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE");
                     def[5] = "select p.*, h.NAME as OYANAME";
                     def[6] = " from XPRTS p left join XHEAD h on h.CODE=p.CODE";
-                    Fields(def, "XPRTS", new[] { "CODE", "OYANAME" }.Concat(AppStartup.Teigi.GetTable("XPRTS").GetFieldNameList.Skip(1)));
+                    Fields(def, "CODE,OYANAME," + string.Join(",", AppStartup.Teigi.GetTable("XPRTS").GetFieldNameList.Skip(1)), "XPRTS");
                     break;
                 case "MPrts2": NaviPanel(def, "XPRTS", "p", "CODE", "MOTOCODE"); break;
                 case "MWork0": TablePanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
@@ -63,56 +62,38 @@ namespace OrderEntry
                 case "MSPrt0": TablePanel(def, "XSPRT", "s", "CODE", "s.CODE, s.OYA"); break;
                 case "MPay0": TablePanel(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
 
-                case "SSect0": SearchPanel(def, "XSECT", "v", "BUMO", "v.BUMO"); break;
-                case "SWMan0": SearchPanel(def, "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR"); break;
+                case "SSect0": TableQuery(def, "XSECT", "v", "BUMO", "v.BUMO"); break;
+                case "SWMan0": TableQuery(def, "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR"); break;
                 case "SItem0":
-                    SearchPanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
+                    TableQuery(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
                     def[5] = "select i.*, h.NAME, h.MAINBUMO, h.DOFUKUSUU, h.DOSEIBAN, h.SEIBHKU, h.DORIREKIOYA, h.DORIREKIKO, h.DOLOT, h.PROJONLY, h.TANI1, h.OYAK, v.BNAME as VENDORNAME";
                     def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE left join XSECT v on v.BUMO=i.VENDOR";
                     break;
-                case "SWork0": SearchPanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
-                case "SKout0": SearchPanel(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
-                case "STeik0": SearchPanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
-                case "STank0": SearchPanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
-                case "SCust0": SearchPanel(def, "XCUST", "c", "CUST", "c.CUST"); break;
-                case "SBaik0": SearchPanel(def, "XBAIK", "b", "CODE", "b.CODE, b.CCODE, b.CUST, b.TDATE"); break;
-                case "SCurr0": SearchPanel(def, "XCURR", "c", "CURRE", "c.CURRE, c.TDATE"); break;
-                case "SBank0": SearchPanel(def, "XBANK", "b", "BANK", "b.BANK"); break;
-                case "SVhcl0": SearchPanel(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
-                case "SPayM0": SearchPanel(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
+                case "SWork0": TableQuery(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
+                case "SKout0": TableQuery(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
+                case "STeik0": TableQuery(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
+                case "STank0": TableQuery(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
+                case "SCust0": TableQuery(def, "XCUST", "c", "CUST", "c.CUST"); break;
+                case "SBaik0": TableQuery(def, "XBAIK", "b", "CODE", "b.CODE, b.CCODE, b.CUST, b.TDATE"); break;
+                case "SCurr0": TableQuery(def, "XCURR", "c", "CURRE", "c.CURRE, c.TDATE"); break;
+                case "SBank0": TableQuery(def, "XBANK", "b", "BANK", "b.BANK"); break;
+                case "SVhcl0": TableQuery(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
+                case "SPayM0": TableQuery(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
             }
-        }
-
-        /// <summary>A search window's panel: its table's query, with no edit fields.</summary>
-        static void SearchPanel(string[] def, string tbl, string alias, string key, string order)
-        {
-            def[5] = "select " + alias + ".*";
-            def[6] = " from " + tbl + " " + alias;
-            def[7] = tbl + " " + alias + " " + key;
-            def[9] = " order by " + order;
         }
 
         /// <summary>A master's panel: its table's query, and every field of the table to edit.</summary>
         static void TablePanel(string[] def, string tbl, string alias, string key, string order)
         {
-            SearchPanel(def, tbl, alias, key, order);
-            Fields(def, tbl, AppStartup.Teigi.GetTable(tbl).GetFieldNameList);
+            TableQuery(def, tbl, alias, key, order);
+            Fields(def, string.Join(",", AppStartup.Teigi.GetTable(tbl).GetFieldNameList), tbl);
         }
 
         /// <summary>A navigation panel: the given fields over the table, and no query.</summary>
         static void NaviPanel(string[] def, string tbl, string alias, params string[] fields)
         {
             def[7] = tbl + " " + alias + " " + fields[0];
-            Fields(def, tbl, fields);
-        }
-
-        /// <summary>Fields (key 3) with their captions (key 4) from the table's definition; a
-        /// field the table doesn't hold is captioned by its name.</summary>
-        static void Fields(string[] def, string tbl, IEnumerable<string> fields)
-        {
-            TxTable t = AppStartup.Teigi.GetTable(tbl);
-            def[3] = string.Join(",", fields);
-            def[4] = string.Join(",", fields.Select(f => t.GetField(f).Caption ?? f));
+            Fields(def, string.Join(",", fields), tbl);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace OrderEntry
     {
         /// <summary>
         /// The program's own definitions of the materials and purchasing screens (menu family C),
-        /// laid out as each screen's code reads them. Captions are the column names.
+        /// laid out as each screen's code reads them.
         /// </summary>
         static partial void MateDefaults(string FrmName, int gNum, string[] def)
         {
@@ -31,7 +31,7 @@ namespace OrderEntry
                         def[9] = " order by s.NDATE, s.PORDER, s.PEDA, s.KBAN";
                         break;
                     case 1:
-                        Fields(def, "PORDER,PEDA,KBAN,BUN,CODE,AKUBU,FDATE,JITU,JITU0,FURYOUVOL,HOKAN,VENDOR,APRICE,KOUNYUUGAKU,TAX,LOTNAME,GDATE,WMAN,NOTE");
+                        Fields(def, "PORDER,PEDA,KBAN,BUN,CODE,AKUBU,FDATE,JITU,JITU0,FURYOUVOL,HOKAN,VENDOR,APRICE,KOUNYUUGAKU,TAX,LOTNAME,GDATE,WMAN,NOTE", "XSACT");
                         // The lot and expiry fields are marked by the item's DOLOT and KIGENKUBU.
                         def[5] = "select s.*, h.DOLOT, i.KIGENKUBU";
                         def[6] = " from XSACT s left join XHEAD h on h.CODE=s.CODE left join XITEM i on i.CODE=s.CODE and i.BUMO=s.BUMO";
@@ -49,13 +49,13 @@ namespace OrderEntry
                         def[9] = " order by s.FDATE desc, s.PORDER, s.PEDA, s.KBAN, s.BUN";
                         break;
                     case 4:
-                        Fields(def, "PORDER,PEDA,KBAN,BUN,CODE,WCODE,AKUBU,FDATE,JITU");
+                        Fields(def, "PORDER,PEDA,KBAN,BUN,CODE,WCODE,AKUBU,FDATE,JITU", "XSACT");
                         def[5] = "select s.*";
                         def[6] = " from XSACT s";
                         def[7] = "XSACT s PORDER";
                         break;
                     case 5:
-                        Fields(def, "PORDER,PEDA,KBAN,CODE,NAME,VENDOR,VENDORNAME,NDATE,SEIBAN,BEDA");
+                        Fields(def, "PORDER,PEDA,KBAN,CODE,NAME,VENDOR,VENDORNAME,NDATE,SEIBAN,BEDA", "XSLIP", "XHEAD");
                         def[5] = "select s.*, h.NAME, c2.BNAME as VENDORNAME";
                         def[6] = slipFrom;
                         def[7] = "XSLIP s PORDER";
@@ -70,14 +70,14 @@ namespace OrderEntry
                 switch (gNum)
                 {
                     case 0:
-                        Fields(def, "PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,PDATE,NDATE,WCODE,OPT,NOTE");
+                        Fields(def, "PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,PDATE,NDATE,WCODE,OPT,NOTE", "XHIKI");
                         def[5] = "select k.*";
                         def[6] = " from XHIKI k";
                         def[7] = "XHIKI k HID";
                         def[9] = " order by k.PORDER, k.PEDA, k.HID";
                         break;
                     case 1:
-                        Fields(def, "PORDER,PEDA,KBAN,CODE,WCODE,OPT,KVOL,PDATE,NDATE,HVOL,DDATE,PSUMI");
+                        Fields(def, "PORDER,PEDA,KBAN,CODE,WCODE,OPT,KVOL,PDATE,NDATE,HVOL,DDATE,PSUMI", "XSLIP");
                         def[5] = "select s.*";
                         def[6] = " from XSLIP s";
                         def[7] = "XSLIP s PORDER";
@@ -110,7 +110,7 @@ namespace OrderEntry
                         def[9] = " order by k.PAYEECODE, k.FDATE, k.PORDER";
                         break;
                     case 1:
-                        Fields(def, "PMONTH,PAYORDER,PAYEDA,PAYEECODE,PNAME,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,CURRE,BANK,NOTE");
+                        Fields(def, "PMONTH,PAYORDER,PAYEDA,PAYEECODE,PNAME,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,CURRE,BANK,NOTE", "XPAYS", "XPAYM");
                         def[5] = "select p.*, m.PNAME";
                         def[6] = " from XPAYS p left join XPAYM m on m.PAYEECODE=p.PAYEECODE";
                         def[7] = "XPAYS p PAYORDER";
@@ -132,7 +132,7 @@ namespace OrderEntry
                         def[9] = " order by s.YOTEIDATE, s.PAYORDER, s.PAYEDA";
                         break;
                     case 1:
-                        Fields(def, "PAYORDER,PAYEDA,BUN,PMONTH,PAYEECODE,PNAME,PAYH,SIMEDATE,PDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,PAYGAKU,CURRE,BILL,BANK,CHARGE,KEIRI,NOTE");
+                        Fields(def, "PAYORDER,PAYEDA,BUN,PMONTH,PAYEECODE,PNAME,PAYH,SIMEDATE,PDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,PAYGAKU,CURRE,BILL,BANK,CHARGE,KEIRI,NOTE", "XPAYA", "XPAYS", "XPAYM");
                         def[5] = "select a.*, s.DISCOUNT, s.CHOUSEIGAKU, s.PAYSUMIGAKU, s.HIKIATEGAKU, b.ANUM, b.GNAME, b.NNAME, b.GKUBU, p2.PNAME";
                         def[6] = " from XPAYA a left join XPAYS s on a.PAYORDER=s.PAYORDER and a.PAYEDA=s.PAYEDA left join XBANK b on a.BANK=b.BANK left join XPAYM p2 on p2.PAYEECODE=s.PAYEECODE";
                         def[7] = "XPAYA a PAYORDER";
@@ -199,13 +199,6 @@ namespace OrderEntry
                 def[7] = "XHOST h PORDER";
                 def[9] = " order by h.RDATETIME desc, h.PORDER, h.PEDA, h.KBAN";
             }
-        }
-
-        /// <summary>The field list (key 3) and, as captions (key 4), the same column names.</summary>
-        static void Fields(string[] def, string fields)
-        {
-            def[3] = fields;
-            def[4] = fields;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using AlneNix;
 
 
@@ -18,7 +17,7 @@ namespace OrderEntry
             // materials (DeliveryDetailTable), by order number and branch.
             if (FrmName == "PDelv" && gNum <= 1)
             {
-                PlanTable(def, gNum == 0 ? "XDELV" : "XDLVM", "d", "SORDER");
+                TableQuery(def, gNum == 0 ? "XDELV" : "XDLVM", "d", "SORDER");
                 def[9] = gNum == 0 ? " order by d.SORDER, d.IRAIEDA" : " order by d.SORDER, d.IRAIEDA, d.PROCDATE, d.PROCNUM, d.JEDA";
             }
             // The production-number allocation tree (AllocationTreeForm): the part rows as f (its
@@ -29,14 +28,14 @@ namespace OrderEntry
             // customer orders (7).
             else if (FrmName == "PSeib" && gNum == 0)
             {
-                PlanTable(def, "XSEIB", "f", "SEIBAN");
+                TableQuery(def, "XSEIB", "f", "SEIBAN");
                 def[5] += ", 0 as JYUCHUGAKU"; // the order amount its grid writes into each row
                 def[9] = " order by f.SEIBAN, f.BEDA";
             }
             else if (FrmName == "PSeib" && gNum >= 2 && gNum <= 7)
             {
                 string[] tables = { "XLNKP", "XLNKS", "XMFCT", "XSLIP", "XSLIP", "XRECE" };
-                PlanTable(def, tables[gNum - 2], "s", gNum == 7 ? "SORDER" : gNum >= 5 ? "PORDER" : "SEIBAN");
+                TableQuery(def, tables[gNum - 2], "s", gNum == 7 ? "SORDER" : gNum >= 5 ? "PORDER" : "SEIBAN");
                 if (gNum == 5)
                 {
                     def[5] = "select s.*, h.NAME, lp.SEIBAN as SSEIBAN, lp.BEDA as SBEDA";
@@ -50,7 +49,7 @@ namespace OrderEntry
             // calendar of its department come with it.
             if (FrmName == "PSeik" && gNum == 0)
             {
-                PlanGrid(def, "XSEIK.CODE,XHEAD.NAME,XSEIK.BUMO,XSEIK.NEXTBUMO,XSEIK.SKUBU,XSEIK.HOKAN,XSEIK.SKAKU,XSEIK.SDKAKU,XSEIK.RECOVER,XITEM.FIXLEVEL,TOUGETU,RAIGETU");
+                Fields(def, "CODE,NAME,BUMO,NEXTBUMO,SKUBU,HOKAN,SKAKU,SDKAKU,RECOVER,FIXLEVEL,TOUGETU,RAIGETU", "XSEIK", "XHEAD", "XITEM");
                 def[5] = "select s.*, h.NAME, h.DOSEIBAN, h.DOFUKUSUU, i.FIXLEVEL, i.LEAD, i.MINZAIK, i.MAXZAIK, c.CALEN, 0 as TOUGETU, 0 as RAIGETU";
                 def[6] = " from XSEIK s inner join XHEAD h on s.CODE=h.CODE left join XITEM i on s.CODE=i.CODE and s.BUMO=i.BUMO left join XSECT c on s.BUMO=c.BUMO";
                 def[7] = "XSEIK s,CODE";
@@ -59,7 +58,7 @@ namespace OrderEntry
             // Its load rows by department (levelling option): the day columns TM1..Maxb follow.
             else if (FrmName == "PSeik" && gNum == 1)
             {
-                PlanGrid(def, "XTIME.BUMO,XTIME.TKUBU");
+                Fields(def, "BUMO,TKUBU", "XTIME");
                 def[5] = "select t.*";
                 def[6] = " from XTIME t";
                 def[7] = "XTIME t,BUMO";
@@ -116,13 +115,13 @@ namespace OrderEntry
             // part rows by production number (SeibanTable).
             else if (FrmName == "PMfct" && gNum <= 1)
             {
-                PlanTable(def, gNum == 0 ? "XMFCT" : "XSEIB", "m", "SEIBAN");
+                TableQuery(def, gNum == 0 ? "XMFCT" : "XSEIB", "m", "SEIBAN");
                 if (gNum == 1) def[9] = " order by m.SEIBAN, m.BEDA";
             }
             // The Gantt chart (DispForm) hides the input columns of its slips.
             else if (FrmName == "PGntCrt" && gNum == 0)
             {
-                PlanTable(def, "XSLIP", "s", "PORDER");
+                TableQuery(def, "XSLIP", "s", "PORDER");
             }
             // Results entry (InputForm, AInpt) and the signal board over it (ASingForm) lay out
             // their panels as the receipt results screen that shares their code.
@@ -138,35 +137,35 @@ namespace OrderEntry
             // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise.
             else if ((FrmName == "PInpt" && gNum <= 4) || (FrmName == "PChng" && gNum <= 1))
             {
-                PlanTable(def, "XSLIP", "s", "PORDER");
+                TableQuery(def, "XSLIP", "s", "PORDER");
             }
             // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
             else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
             {
-                PlanTable(def, "XHACT", "h", "AID");
+                TableQuery(def, "XHACT", "h", "AID");
             }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
             else if (FrmName == "APick" && gNum <= 3)
             {
-                PlanTable(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
+                TableQuery(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
             }
             // Projects (ProjectEditForm): each panel but the first-process one (1) is a ProjectTable,
             // the list of production numbers (6) a SeibanTable.
             else if (FrmName == "Proje" && gNum <= 6 && gNum != 1)
             {
-                PlanTable(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
+                TableQuery(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
             }
             // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
             // to inspect (with the FDATE that its daily filter reads) and, on its second tab,
             // enters inspection records (PendingOrderTable). Every field of the table is an edit
             // field; picking adds the item's name and the PICKLOTS that On_CalcFields fills.
-            string[] entry = FrmName == "PPick" && gNum == 0 ? new[] { "XPICK", "p", "PORDER", ",XHEAD.NAME,PICKLOTS" }
+            string[] entry = FrmName == "PPick" && gNum == 0 ? new[] { "XPICK", "p", "PORDER", ",NAME,PICKLOTS" }
                 : FrmName == "AKens" && gNum <= 1 ? new[] { gNum == 0 ? "XSACT" : "XKENS", "k", gNum == 0 ? "PORDER" : "SLNO", "" } : null;
             if (entry != null)
             {
-                PlanTable(def, entry[0], entry[1], entry[2]);
-                PlanGrid(def, string.Join(",", AppStartup.Teigi.GetTable(entry[0]).GetFieldNameList.Select(f => entry[0] + "." + f)) + entry[3]);
+                TableQuery(def, entry[0], entry[1], entry[2]);
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable(entry[0]).GetFieldNameList) + entry[3], entry[0], "XHEAD");
             }
             // The picking lines of picking and of picking results carry PICKLOTS, and the item
             // head h that their designation filters read.
@@ -175,31 +174,6 @@ namespace OrderEntry
                 def[5] = "select p.*, h.NAME, 0 as PICKLOTS";
                 def[6] = " from XPICK p left join XHEAD h on h.CODE=p.CODE";
             }
-        }
-
-        /// <summary>One table's rows: def[5], def[6] and def[7] over table with alias and key field.</summary>
-        static void PlanTable(string[] def, string table, string alias, string key)
-        {
-            def[5] = "select " + alias + ".*";
-            def[6] = " from " + table + " " + alias;
-            def[7] = table + " " + alias + " " + key;
-        }
-
-        /// <summary>
-        /// A grid laid out as its screen's code reads it: def[3] the fields and def[4] their
-        /// captions as the table definitions give them (a field of no table keeps its name), from
-        /// "TABLE.FIELD" or "FIELD" items.
-        /// </summary>
-        static void PlanGrid(string[] def, string columns)
-        {
-            string[] items = columns.Split(',');
-            def[3] = string.Join(",", items.Select(c => c.Substring(c.IndexOf('.') + 1)));
-            def[4] = string.Join(",", items.Select(c =>
-            {
-                string field = c.Substring(c.IndexOf('.') + 1);
-                string caption = c.Contains('.') ? AppStartup.Teigi.GetField(c.Substring(0, c.IndexOf('.')), field).Caption : "";
-                return TextExtensions.isNull(caption) ? field : caption;
-            }));
         }
     }
 }

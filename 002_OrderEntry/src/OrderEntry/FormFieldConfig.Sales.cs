@@ -1,6 +1,4 @@
 using System;
-using System.Linq;
-using AlneNix;
 
 
 namespace OrderEntry
@@ -11,7 +9,7 @@ namespace OrderEntry
         /// The program's own definitions of the sales and shipping screens' panels (menu families
         /// E and F), by GetEach key as ProgramDefault fills them. Where a screen's code reads its
         /// detail edits by name, the panel gets its field list, with the table definitions' own
-        /// captions (SalesCaptions).
+        /// captions (Fields).
         /// </summary>
         static partial void SalesDefaults(string FrmName, int gNum, string[] def)
         {
@@ -22,7 +20,7 @@ namespace OrderEntry
             if (FrmName == "JRece" && gNum == 0)
             {
                 def[3] = "SORDER,SEDA,CODE,NAME,CUST,NOUBA,CCODE,RSTATUS,SLEVEL,JDATE,CDATE,HDATE,NDATE,KVOL,CVOL,PRICE,JYUCHUGAKU,TAX,HOKAN,EIGYOU,DOSEIBAN,LINKSLIP,HVOL,TJITU,NOTE";
-                def[4] = SalesCaptions(def[3], "XRECE", "VRECE");
+                Fields(def, def[3], "XRECE", "VRECE");
                 def[5] = "select cast(r.KVOL*r.PRICE as decimal(18,2)) as JYUCHUGAKU, h.NAME, r.*";
                 def[6] = " from XRECE r left join XHEAD h on h.CODE=r.CODE";
                 def[7] = "XRECE r SORDER";
@@ -56,13 +54,13 @@ namespace OrderEntry
                 {
                     // the shipment's detail edits, which the screen reads and locks by name
                     def[3] = "SORDER,SEDA,BUN,CODE,HOKAN,CUST,NOUBA,CCODE,AKUBU,AKUBU2,JITU,JITU0,APRICE,DISCOUNT,URIAGEGAKU,TAX,TURIAGE,CRATE,NYUKINJYOGAI,HPRICE,IDATE,FDATE,FTIME,KEIRI,DORIREKIKO,DDATE,NOTE";
-                    def[4] = SalesCaptions(def[3], "XRACT");
+                    Fields(def, def[3], "XRACT");
                 }
                 else if (FrmName == "JNyuk" && gNum == 1)
                 {
                     // the payment's detail edits (number, kind, bank and bill fields the screen finds by name)
                     def[3] = "NNUM,NEDA,SKYORDER,SKYEDA,CUST,SMONTH,PDATE,NKUBU,AMOUNT,CHARGE,BANK,BILL,BDATE,HITO,KEIRI,NOTE";
-                    def[4] = SalesCaptions(def[3], "XNYUK");
+                    Fields(def, def[3], "XNYUK");
                 }
             }
             // The title panels of shipment entry and picking results: one blank row (an order, a
@@ -143,16 +141,6 @@ namespace OrderEntry
                 def[7] = "XRECE r SORDER";
                 def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
             }
-        }
-
-        /// <summary>
-        /// The captions of a field list, each the caption that the first of the tables defining the
-        /// field gives it.
-        /// </summary>
-        static string SalesCaptions(string fields, params string[] tables)
-        {
-            return string.Join(",", fields.Split(',').Select(f => tables.Select(t => AppStartup.Teigi.GetTable(t))
-                .Where(t => t.GetFieldNameList.Contains(f)).Select(t => t.GetField(f).Caption).DefaultIfEmpty(f).First()));
         }
     }
 }

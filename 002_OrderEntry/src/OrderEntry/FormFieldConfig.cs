@@ -94,11 +94,8 @@ namespace OrderEntry
                 def[3] = "CALENAME,CALETYPE,CALENO,CALES," + string.Join(",", days.Select(d => "WDAYNUM" + d)) + ",DAYN";
                 def[4] = string.Join(",", new[] { 42801, 44407, 3190, 3212 }.Select(id => MessageTranslator.TransMsg(id))
                     .Concat(days.Select(d => d.ToString())).Concat(new[] { MessageTranslator.TransMsg(3213) }));
-                def[5] = "select c.*";
-                def[6] = " from XCALE c";
-                def[7] = "XCALE c CALENAME";
+                TableQuery(def, "XCALE", "c", "CALENAME", "c.CALENAME, c.CALETYPE, c.CALENO, c.CALES");
                 def[8] = " where [CALETYPE]";
-                def[9] = " order by c.CALENAME, c.CALETYPE, c.CALENO, c.CALES";
             }
             MasterDefaults(FrmName, gNum, def);
             SalesDefaults(FrmName, gNum, def);
@@ -117,6 +114,25 @@ namespace OrderEntry
         static partial void MateDefaults(string FrmName, int gNum, string[] def);
         static partial void InquiryDefaults(string FrmName, int gNum, string[] def);
         static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def);
+
+        /// <summary>A table's query: def[5] and def[6] its rows under alias, def[7] the table, alias
+        /// and key field, def[9] the order by when one is given.</summary>
+        static void TableQuery(string[] def, string table, string alias, string key, string order = null)
+        {
+            def[5] = "select " + alias + ".*";
+            def[6] = " from " + table + " " + alias;
+            def[7] = table + " " + alias + " " + key;
+            if (order != null) def[9] = " order by " + order;
+        }
+
+        /// <summary>Fields (def[3], "F1,F2,..") with their captions (def[4]): each the caption that the
+        /// first of the tables defining the field gives it, else the field's name.</summary>
+        static void Fields(string[] def, string fields, params string[] tables)
+        {
+            def[3] = fields;
+            def[4] = string.Join(",", fields.Split(',').Select(f => tables.Select(t => AppStartup.Teigi.GetTable(t))
+                .Where(t => t.GetFieldNameList.Contains(f)).Select(t => t.GetField(f).Caption).DefaultIfEmpty(f).First()));
+        }
 
         #region "PgIDBef setText&GetText"
         public static string GetEach(int i, string defstr, int gNum, List<string> OrgList = null)
