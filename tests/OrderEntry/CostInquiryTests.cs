@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -107,6 +108,37 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The cost summary's view (VGNKS), rebuilt with the settings' default kinds, counts a shipment
+        // (kind S, as the shipment entry writes it) as sold.
+        [Fact]
+        public void The_cost_summary_lists_a_shipment_as_sold_after_its_view_is_rebuilt_with_the_default_kinds()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            TxTable view = AppStartup.Teigi.GetTable("VGNKS");
+            if (view.IsCreated) view.Drop();
+            view.Create();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,GENKA) values ({0},{1},{1})", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XRACT (SORDER,SEDA,BUN,CODE,HOKAN,AKUBU,JITU,JITU0,FDATE) values ({0},0,1,{1},{2},'S',3,3,{3})",
+                "QS01", "RM01", "RB01", AppGlobals.Today19S);
+            CostSummaryForm form = null;
+            try
+            {
+                form = (CostSummaryForm)SharedState.Vocabulary.FormShow(CostSummaryForm.FormType, null, "", AppStartup.FileLib.fcQGnkS);
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                int row = Enumerable.Range(0, form.MainDh.Grid.Rows.Count).Single(i => form.MainDh.Database.GetVal("PORDER", i).ToString() == "QS01");
+                Assert.Equal(9999, Convert.ToInt32(form.MainDh.Database.GetVal("HIMOKU", row)));
+                Assert.Equal(3m, Convert.ToDecimal(form.MainDh.Database.GetVal("URI", row)));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                Clean();
+            }
+        }
+
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -123,6 +155,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "QB01");
             ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "QB01");
             ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "QI01");
+            ReceiptResultsTests.Exe("delete from XRACT where SORDER={0}", "QS01");
         }
     }
 }

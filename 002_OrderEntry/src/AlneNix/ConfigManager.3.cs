@@ -1208,7 +1208,9 @@ namespace AlneNix
             CostHojyoNoKubu = new ConfigItem(fc.envDousa, "CostHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
             CostEJituKubu = new ConfigItem(fc.envDousa, "CostEJituKubu", "", "", AppGlobals.AttribType.pub);
             CostEHojyoNoKubu = new ConfigItem(fc.envDousa, "CostEHojyoNoKubu", "", "", AppGlobals.AttribType.pub);
-            CostJituKubuR = new ConfigItem(fc.envDousa, "CostJituKubuR", "", "", AppGlobals.AttribType.pub);
+            // The shipment (XRACT) kinds VGNKS counts as sold: those the month closing and the order's TJITU
+            // count, AppGlobals.jSeikiHaneiSet (the shipment screen's on-plan kinds). "" made VGNKS "r.AKUBU in ()".
+            CostJituKubuR = new ConfigItem(fc.envDousa, "CostJituKubuR", "", "S,V,X", AppGlobals.AttribType.pub);
             CostHojyoNoKubuR = new ConfigItem(fc.envDousa, "CostHojyoNoKubuR", "", "", AppGlobals.AttribType.pub);
             // The client's version update (Update_ContToMnge) moves these two to section ENVDB_VIEWGENKA, CKey TNET.
             SikaJituKubu = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubu", "", "TNet", "", AppGlobals.AttribType.pub);
