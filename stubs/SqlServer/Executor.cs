@@ -241,11 +241,9 @@ partial class Session
         int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
         if (into > 0) { SelectInto(st, into, w, done); return; }
         if (st[0].Is("WITH")) st = RecursiveWith(st) ?? st;
-        var from = FromColumns(st);
-        var hints = Translator.SelectHints(st, from);
         int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
         if (st.Count > firstItem + 1 && st[firstItem].Kind == K.Var && st[firstItem + 1].Is("=")) { AssignSelect(st, w, done); return; }
-        var result = Query(Sql(st), hints, from);
+        var result = Query(Sql(st), st);
         SendResult(w, result, done, rows: !fmtOnly);
         LastRowCount = result.Rows.Count;
     }
@@ -319,13 +317,13 @@ partial class Session
         var (schema, name, next) = ObjectName(st, into + 1);
         var select = st.Take(into).Concat(st.Skip(next)).ToList();
         string sql = Sql(select);   // before the write begins: another database is attached outside a transaction
-        if (fmtOnly) { Query(sql, Translator.SelectHints(select, FromColumns(select))); w.Done(done, More, 0, 0); return; }
+        if (fmtOnly) { Query(sql, select); w.Done(done, More, 0, 0); return; }
         Guarded(w, name.StartsWith('#') ? null : new HashSet<string>(StringComparer.OrdinalIgnoreCase) { name }, sw => { SelectInto(sql, select, schema, name, sw, done); return (null, null, false); });
     }
 
     void SelectInto(string sql, List<Tok> select, string schema, string name, TokenWriter w, int done)
     {
-        var result = Query(sql, Translator.SelectHints(select, FromColumns(select)));
+        var result = Query(sql, select);
         if (result.Columns.Any(c => string.IsNullOrEmpty(c.Name)))
             throw new TdsError(1038, "An object or column name is missing or empty. For SELECT INTO statements, verify each column has a name.");
         bool temp = name.StartsWith('#');
@@ -497,7 +495,7 @@ partial class Session
     /// empty string literal leaves its column to its values.</summary>
     Func<string, SqlType> FirstSelect(List<Tok> query)
     {
-        while (query.Count > 2 && query[0].Is("(")) query = query.GetRange(1, Translator.MatchParen(query, 0) - 1);
+        query = Unwrap(query);
         int sel = Translator.TopLevelIndex(query, x => x.Is("SELECT")), end = Translator.TopLevelIndex(query, x => x.IsAny("FROM", "UNION"));
         if (sel < 0) return name => null;
         var items = Translator.SplitTopLevel(query.GetRange(sel + 1, (end < 0 ? query.Count : end) - sel - 1));
@@ -513,6 +511,12 @@ partial class Session
         };
     }
 
+    static List<Tok> Unwrap(List<Tok> query)
+    {
+        while (query.Count > 2 && query[0].Is("(")) query = query.GetRange(1, Translator.MatchParen(query, 0) - 1);
+        return query;
+    }
+
     /// <summary>A view's expression columns, which SQLite leaves untyped, take the number type that their expression in the
     /// view's first SELECT calls for (0 as X is an int), as SQL Server types a view's columns, rows or not.</summary>
     void ViewColumns(string view, Dictionary<string, string> columns)
@@ -522,12 +526,17 @@ partial class Session
         look.Parameters.AddWithValue("@t", view);
         if (look.ExecuteScalar() is not string sql) return;
         var t = Lexer.Tokenize(sql);
-        var body = t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList();
-        while (body.Count > 2 && body[0].Is("(")) body = body.GetRange(1, Translator.MatchParen(body, 0) - 1);
+        var body = Unwrap(t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList());
         var hints = Translator.SelectHints(body, FromColumns(body));
         var names = columns.Keys.ToList();   // pragma_table_info's order, the view's column order
         for (int i = 0; i < names.Count && i < hints.Count; i++)
             if (columns[names[i]] == "" && hints[i] is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();
+    }
+
+    Result Query(string sql, List<Tok> select)
+    {
+        var from = FromColumns(select);
+        return Query(sql, Translator.SelectHints(select, from), from);
     }
 
     /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type
