@@ -780,7 +780,9 @@ namespace AlneNix
             DDListSActPrintName = new ConfigItem(fc.envDropDownList, "DDListSActPrintName", "", "", AppGlobals.AttribType.pub);
             DDListRActPrintName = new ConfigItem(fc.envDropDownList, "DDListRActPrintName", "", "", AppGlobals.AttribType.pub);
             LengthOrder = new ConfigItem(fc.envOrders_All, "LengthOrder", "", 10, AppGlobals.AttribType.pub);
-            // The number heads default to each order kind's own default head (AppUtilities.OrdKindToDefHead).
+            // The number heads default to each order kind's own default head, as AppUtilities.OrdKindParams holds it
+            // (index 7). It can't be called here: its rows read the table names, which Teigi.SetLibrary makes after
+            // the settings are built, and the service kinds also read the licence options, set only after login.
             HeadOrderSlip = new ConfigItem(fc.envOrders_All, "HeadOrderSlip", "", "XX", AppGlobals.AttribType.pub);
             LastNumOrderSlip = new ConfigItem(fc.envOrders_All, "LastNumOrderSlip", "", 0, AppGlobals.AttribType.pub);
             HeadOrderWork = new ConfigItem(fc.envOrders_All, "HeadOrderWork", "", "WW", AppGlobals.AttribType.pub);
