@@ -45,6 +45,8 @@ namespace Suite.Tests.AlneNix
         public void DelSQLSpc_turns_tabs_and_line_breaks_into_spaces_outside_quotes_only()
         {
             Assert.Equal("select a, b from t where c='x\ty'", ui.DelSQLSpc("select\ta,\r\n b from t where c='x\ty'"));
+            // MakeJoinSQLStr's call: the head is trimmed (so its leading "Where" comes off), the tail kept.
+            Assert.Equal("Where a=1 ", ui.DelSQLSpc("\r\nWhere a=1 ", true, false));
         }
 
         [Fact]

@@ -726,9 +726,9 @@ namespace AlneNix
         #region SQL文の文字列
         /// <summary>
         /// クォートの外の改行・タブ・連続空白を1つの空白にし、前後の空白を除く。
-        /// DelCrLf が偽なら改行は残す。DoTrim が偽なら前後の空白は残す
+        /// DelHead が偽なら先頭の空白を、DelTail が偽なら末尾の空白を残す
         /// </summary>
-        public string DelSQLSpc(string str, bool DelCrLf = true, bool DoTrim = true)
+        public string DelSQLSpc(string str, bool DelHead = true, bool DelTail = true)
         {
             if (str == null) return "";
             StringBuilder sb = new StringBuilder();
@@ -738,7 +738,7 @@ namespace AlneNix
             {
                 if (c == '\'') inQuote = !inQuote;
                 char w = c;
-                if (!inQuote && (c == '\t' || (DelCrLf && (c == '\r' || c == '\n')))) w = ' ';
+                if (!inQuote && (c == '\t' || c == '\r' || c == '\n')) w = ' ';
                 if (!inQuote && w == ' ')
                 {
                     if (lastSpc) continue;
@@ -750,7 +750,8 @@ namespace AlneNix
                 }
                 sb.Append(w);
             }
-            return DoTrim ? sb.ToString().Trim() : sb.ToString();
+            string ret = DelHead ? sb.ToString().TrimStart() : sb.ToString();
+            return DelTail ? ret.TrimEnd() : ret;
         }
 
         /// <summary>
