@@ -33,6 +33,7 @@ namespace Suite.Tests.OrderEntry
             {
                 Assert.NotNull(screen);
                 Application.DoEvents();
+                Assert.Equal(4, screen.EditSLevel.EditDbCmb0.Items.Count); // the four levels, which the order functions' rights lock
                 int refusals = AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
                 screen.EditSOrder._StrVal = "SO01"; // the order number in the header: each line added takes it
                 foreach (decimal quantity in new[] { 5m, 7m })

@@ -301,6 +301,8 @@ namespace OrderEntry
             // AutoGenerateColumns is not changed in this path, any stored value of it still
             // applies.
             Grid.DataSource = bSrc;
+            // Mono leaves a bound column's ValueType empty where .NET takes it from the bound field.
+            foreach (DataGridViewColumn c in Grid.Columns) if (c.ValueType == null && Database.Table.Columns.Contains(c.DataPropertyName)) c.ValueType = Database.Table.Columns[c.DataPropertyName].DataType;
         }
 
         /// <summary>
