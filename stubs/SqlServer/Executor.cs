@@ -51,7 +51,7 @@ partial class Session
 
     string Sql(List<Tok> t)
     {
-        var sql = Lexer.Render(Translator.Translate(t, this));
+        var sql = Lexer.Render(Translator.Translate(Translator.Divisions(t, FromColumns), this));
         if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}]   -> {sql}");
         return sql;
     }
@@ -424,7 +424,7 @@ partial class Session
     /// <summary>INSERT, UPDATE or DELETE with RETURNING rowid, so the transaction knows its rows (Transactions.cs).</summary>
     void Tracked(List<Tok> t, TokenWriter w, bool insert, Action<TokenWriter, int> answer)
     {
-        var tr = Translator.Translate(t, this);   // before the write begins: another database is attached outside a transaction
+        var tr = Translator.Translate(Translator.Divisions(t, FromColumns), this);   // before the write begins: another database is attached outside a transaction
         int at = tr[0].Is("UPDATE") ? 1 : 2;
         string table = at + 1 < tr.Count && tr[at + 1].Is(".") ? null : tr[at].Text;   // a table of another database is not tracked
         string sql = Lexer.Render(tr) + " RETURNING rowid";

@@ -461,6 +461,63 @@ static class Translator
         return new SqlType(types.Any(t => t.Name == "bigint") ? "bigint" : "int");
     }
 
+    /// <summary>'/' divides as on SQL Server: where its left operand (the * / % chain before it) or its right one is decimal,
+    /// numeric, money or float (HintOf; from gives the declared types of a query's FROM tables), the left side is made a
+    /// real (* 1.0), since SQLite keeps a whole decimal as an integer and divides integers as integers; int / int stays so.
+    /// A subquery and each part of a UNION look their columns up in their own FROM tables first, then in the outer ones.</summary>
+    public static List<Tok> Divisions(List<Tok> t, Func<List<Tok>, Func<string, string, SqlType>> from, Func<string, string, SqlType> outer = null)
+    {
+        if (!t.Any(x => x.Kind == K.Op && x.Is("/"))) return t;
+        int set = TopLevelIndex(t, x => x.IsAny("UNION", "EXCEPT", "INTERSECT"));
+        if (set > 0)
+        {
+            int next = set + (set + 1 < t.Count && t[set + 1].Is("ALL") ? 2 : 1);
+            return Divisions(t.Take(set).ToList(), from, outer).Concat(t.GetRange(set, next - set)).Concat(Divisions(t.Skip(next).ToList(), from, outer)).ToList();
+        }
+        var own = from(t);
+        Func<string, string, SqlType> column = (q, n) => own?.Invoke(q, n) ?? outer?.Invoke(q, n);
+        var r = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT"))
+            {
+                int close = MatchParen(t, i);
+                r.Add(t[i]); r.AddRange(Divisions(t.GetRange(i + 1, close - i - 1), from, column)); r.Add(t[close]); i = close; continue;
+            }
+            if (t[i].Kind == K.Op && t[i].Is("/") && HintOf(Division(t, i), column) is { Name: "decimal" or "numeric" or "money" or "smallmoney" or "float" or "real" })
+                r.AddRange(new[] { Op("*"), new Tok(K.Number, "1.0") });
+            r.Add(t[i]);
+        }
+        return r;
+    }
+
+    /// <summary>The division at t[at] with its operands: the * / % chain of factors before it and the factor after it (a
+    /// name, literal, variable, function call or group); empty where one is not of those.</summary>
+    static List<Tok> Division(List<Tok> t, int at)
+    {
+        static bool Name(Tok x) => x.Kind == K.Quoted || x.Kind == K.Word && !Boundaries.Contains(x.Text);
+        int begin = at;
+        for (int k = at - 1; k >= 0; k = begin - 2)
+        {
+            if (t[k].Is(")"))
+            {
+                for (int depth = 0; k >= 0; k--) if (t[k].Is(")")) depth++; else if (t[k].Is("(") && --depth == 0) break;
+                if (k > 0 && Name(t[k - 1])) k--;
+            }
+            else if (Name(t[k])) { while (k >= 2 && t[k - 1].Is(".") && t[k - 2].IsName) k -= 2; }
+            else if (t[k].Kind is not (K.Number or K.String or K.Var)) break;
+            begin = k;
+            if (k == 0 || t[k - 1].Kind != K.Op || !t[k - 1].IsAny("*", "/", "%")) break;
+        }
+        int end = at + 1;
+        if (begin == at || end >= t.Count) return new List<Tok>();
+        if (t[end].Is("(")) end = MatchParen(t, end);
+        else if (Name(t[end]) && end + 1 < t.Count && t[end + 1].Is("(")) end = MatchParen(t, end + 1);
+        else if (Name(t[end])) { while (end + 2 < t.Count && t[end + 1].Is(".") && t[end + 2].IsName) end += 2; }
+        else if (t[end].Kind is not (K.Number or K.String or K.Var)) return new List<Tok>();
+        return t.GetRange(begin, end - begin + 1);
+    }
+
     public static List<List<Tok>> SplitTopLevel(List<Tok> t, string sep = ",")
     {
         var r = new List<List<Tok>>(); var cur = new List<Tok>(); int depth = 0;
