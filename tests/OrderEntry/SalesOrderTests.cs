@@ -127,5 +127,47 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // Billing (menu family E): the closing-day run of the billing screen (SkyuForm) bills the
+        // month's deliveries of the customers with that closing day, taking the tax per tax rate of
+        // the sales view (VURIK: TAXRATE is TAX / URIAGEGAKU * 100, decimals), so a delivery of 4000
+        // with tax 400 is billed 4000 with tax 400.
+        [Fact]
+        public void The_closing_day_run_bills_a_delivery_with_its_tax()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            if (!AppStartup.Teigi.GetTable("VURIK").IsCreated) AppStartup.Teigi.GetTable("VURIK").Create();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC03");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME,SIME) values ({0},{1},31)", "SC03", "Billed customer");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true; // the run's confirmation answers Yes
+            SkyuForm billing = null;
+            try
+            {
+                billing = (SkyuForm)SharedState.Vocabulary.FormShow(SkyuForm.FormType, null, "", AppStartup.FileLib.fcJSkyu, null);
+                Application.DoEvents();
+                object Field(string name) => typeof(SkyuForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(billing);
+                ((ToolStripTextBox)Field("EtSimebi")).Text = "31";
+                ((MacroButton)Field("BtnSimebi")).Checked = true;
+                billing.BtnCalc_Click(null, null); // the dialog proposes the period up to the last closing date
+                ReceiptResultsTests.Exe("insert into XRACT (SORDER,SEDA,BUN,CODE,CUST,NOUBA,HOKAN,AKUBU,JITU,URIAGEGAKU,TAX,FDATE) values ({0},0,0,{1},{2},{2},{3},{4},4,4000,400,{5})", "SO03", "RM01", "SC03", "RB01", "S", AppGlobals.Shime);
+                ((TransactionPanel)Field("DPnlCalc")).BtnDo.PerformClick();
+                Assert.Equal(4000m, AppStartup.LedgerDb.GetDcmParams("select URIAGEGAKU from XSKYU where CUST={0}", "SC03"));
+                Assert.Equal(400m, AppStartup.LedgerDb.GetDcmParams("select TAX from XSKYU where CUST={0}", "SC03"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (billing != null) billing.Dispose();
+                ReceiptResultsTests.Exe("delete from XSKYU where CUST in (select CUST from XCUST where SIME={0})", 31); // the run bills each customer of that closing day
+                ReceiptResultsTests.Exe("delete from XRACT where SORDER={0}", "SO03");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }
