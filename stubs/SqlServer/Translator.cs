@@ -461,8 +461,8 @@ static class Translator
         return new SqlType(types.Any(t => t.Name == "bigint") ? "bigint" : "int");
     }
 
-    /// <summary>'/' divides as on SQL Server: where its left operand (the * / % chain before it) or its right one is decimal,
-    /// numeric, money or float (HintOf; from gives the declared types of a query's FROM tables), the left side is made a
+    /// <summary>'/' divides as on SQL Server: where a factor of its left operand (the * / % chain before it) or its right one is
+    /// decimal, numeric, money or float (HintOf; from gives the declared types of a query's FROM tables), the left side is made a
     /// real (* 1.0), since SQLite keeps a whole decimal as an integer and divides integers as integers; int / int stays so.
     /// A subquery and each part of a UNION look their columns up in their own FROM tables first, then in the outer ones.</summary>
     public static List<Tok> Divisions(List<Tok> t, Func<List<Tok>, Func<string, string, SqlType>> from, Func<string, string, SqlType> outer = null)
@@ -484,20 +484,29 @@ static class Translator
                 int close = MatchParen(t, i);
                 r.Add(t[i]); r.AddRange(Divisions(t.GetRange(i + 1, close - i - 1), from, column)); r.Add(t[close]); i = close; continue;
             }
-            if (t[i].Kind == K.Op && t[i].Is("/") && HintOf(Division(t, i), column) is { Name: "decimal" or "numeric" or "money" or "smallmoney" or "float" or "real" })
+            if (t[i].Kind == K.Op && t[i].Is("/") && Factors(t, i).Any(f => HintOf(f, column) is { Name: "decimal" or "numeric" or "money" or "smallmoney" or "float" or "real" }))
                 r.AddRange(new[] { Op("*"), new Tok(K.Number, "1.0") });
             r.Add(t[i]);
         }
         return r;
     }
 
-    /// <summary>The division at t[at] with its operands: the * / % chain of factors before it and the factor after it (a
-    /// name, literal, variable, function call or group); empty where one is not of those.</summary>
-    static List<Tok> Division(List<Tok> t, int at)
+    /// <summary>The factors of the division at t[at]: the one after it and those of the * / % chain before it, each a name,
+    /// literal, variable, function call or group (a group as its content); the chain stops at anything else.</summary>
+    static List<List<Tok>> Factors(List<Tok> t, int at)
     {
         static bool Name(Tok x) => x.Kind == K.Quoted || x.Kind == K.Word && !Boundaries.Contains(x.Text);
-        int begin = at;
-        for (int k = at - 1; k >= 0; k = begin - 2)
+        var factors = new List<List<Tok>>();
+        void Add(int from, int to) => factors.Add(t[from].Is("(") ? t.GetRange(from + 1, to - from - 1) : t.GetRange(from, to - from + 1));
+        int end = at + 1;
+        if (end < t.Count && t[end].Is("(")) Add(at + 1, MatchParen(t, end));
+        else if (end + 1 < t.Count && Name(t[end]) && t[end + 1].Is("(")) Add(at + 1, MatchParen(t, end + 1));
+        else if (end < t.Count && (Name(t[end]) || t[end].Kind is K.Number or K.String or K.Var))
+        {
+            while (end + 2 < t.Count && t[end + 1].Is(".") && t[end + 2].IsName) end += 2;
+            Add(at + 1, end);
+        }
+        for (int k = at - 1, last = k; k >= 0; k -= 2, last = k)
         {
             if (t[k].Is(")"))
             {
@@ -506,16 +515,10 @@ static class Translator
             }
             else if (Name(t[k])) { while (k >= 2 && t[k - 1].Is(".") && t[k - 2].IsName) k -= 2; }
             else if (t[k].Kind is not (K.Number or K.String or K.Var)) break;
-            begin = k;
+            Add(k, last);
             if (k == 0 || t[k - 1].Kind != K.Op || !t[k - 1].IsAny("*", "/", "%")) break;
         }
-        int end = at + 1;
-        if (begin == at || end >= t.Count) return new List<Tok>();
-        if (t[end].Is("(")) end = MatchParen(t, end);
-        else if (Name(t[end]) && end + 1 < t.Count && t[end + 1].Is("(")) end = MatchParen(t, end + 1);
-        else if (Name(t[end])) { while (end + 2 < t.Count && t[end + 1].Is(".") && t[end + 2].IsName) end += 2; }
-        else if (t[end].Kind is not (K.Number or K.String or K.Var)) return new List<Tok>();
-        return t.GetRange(begin, end - begin + 1);
+        return factors;
     }
 
     public static List<List<Tok>> SplitTopLevel(List<Tok> t, string sep = ",")
