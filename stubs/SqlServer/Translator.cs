@@ -492,12 +492,16 @@ static class Translator
     }
 
     /// <summary>The factors of the division at t[at]: the one after it and those of the * / % chain before it, each a name,
-    /// literal, variable, function call or group (a group as its content); the chain stops at anything else.</summary>
+    /// literal, variable, function call or group (a group as its content, less a sign); the chain stops at anything else.</summary>
     static List<List<Tok>> Factors(List<Tok> t, int at)
     {
         static bool Name(Tok x) => x.Kind == K.Quoted || x.Kind == K.Word && !Boundaries.Contains(x.Text);
         var factors = new List<List<Tok>>();
-        void Add(int from, int to) => factors.Add(t[from].Is("(") ? t.GetRange(from + 1, to - from - 1) : t.GetRange(from, to - from + 1));
+        void Add(int from, int to)
+        {
+            var f = t[from].Is("(") ? t.GetRange(from + 1, to - from - 1) : t.GetRange(from, to - from + 1);
+            factors.Add(f.Count > 1 && f[0].Kind == K.Op && f[0].IsAny("-", "+") ? f.Skip(1).ToList() : f);   // (-x) is of x's type
+        }
         int end = at + 1;
         if (end < t.Count && t[end].Is("(")) Add(at + 1, MatchParen(t, end));
         else if (end + 1 < t.Count && Name(t[end]) && t[end + 1].Is("(")) Add(at + 1, MatchParen(t, end + 1));
