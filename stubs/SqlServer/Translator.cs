@@ -461,6 +461,70 @@ static class Translator
         return new SqlType(types.Any(t => t.Name == "bigint") ? "bigint" : "int");
     }
 
+    /// <summary>'/' divides as on SQL Server: where a factor of its left operand (the * / % chain before it) or its right one is
+    /// decimal, numeric, money or float (HintOf; from gives the declared types of a query's FROM tables), the left side is made a
+    /// real (* 1.0), since SQLite keeps a whole decimal as an integer and divides integers as integers; int / int stays so.
+    /// A subquery and each part of a UNION look their columns up in their own FROM tables first, then in the outer ones.</summary>
+    public static List<Tok> Divisions(List<Tok> t, Func<List<Tok>, Func<string, string, SqlType>> from, Func<string, string, SqlType> outer = null)
+    {
+        if (!t.Any(x => x.Kind == K.Op && x.Is("/"))) return t;
+        int set = TopLevelIndex(t, x => x.IsAny("UNION", "EXCEPT", "INTERSECT"));
+        if (set > 0)
+        {
+            int next = set + (set + 1 < t.Count && t[set + 1].Is("ALL") ? 2 : 1);
+            return Divisions(t.Take(set).ToList(), from, outer).Concat(t.GetRange(set, next - set)).Concat(Divisions(t.Skip(next).ToList(), from, outer)).ToList();
+        }
+        var own = from(t);
+        Func<string, string, SqlType> column = (q, n) => own?.Invoke(q, n) ?? outer?.Invoke(q, n);
+        var r = new List<Tok>();
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT"))
+            {
+                int close = MatchParen(t, i);
+                r.Add(t[i]); r.AddRange(Divisions(t.GetRange(i + 1, close - i - 1), from, column)); r.Add(t[close]); i = close; continue;
+            }
+            if (t[i].Kind == K.Op && t[i].Is("/") && Factors(t, i).Any(f => HintOf(f, column) is { Name: "decimal" or "numeric" or "money" or "smallmoney" or "float" or "real" }))
+                r.AddRange(new[] { Op("*"), new Tok(K.Number, "1.0") });
+            r.Add(t[i]);
+        }
+        return r;
+    }
+
+    /// <summary>The factors of the division at t[at]: the one after it and those of the * / % chain before it, each a name,
+    /// literal, variable, function call or group (a group as its content, less a sign); the chain stops at anything else.</summary>
+    static List<List<Tok>> Factors(List<Tok> t, int at)
+    {
+        static bool Name(Tok x) => x.Kind == K.Quoted || x.Kind == K.Word && !Boundaries.Contains(x.Text);
+        var factors = new List<List<Tok>>();
+        void Add(int from, int to)
+        {
+            var f = t[from].Is("(") ? t.GetRange(from + 1, to - from - 1) : t.GetRange(from, to - from + 1);
+            factors.Add(f.Count > 1 && f[0].Kind == K.Op && f[0].IsAny("-", "+") ? f.Skip(1).ToList() : f);   // (-x) is of x's type
+        }
+        int end = at + 1;
+        if (end < t.Count && t[end].Is("(")) Add(at + 1, MatchParen(t, end));
+        else if (end + 1 < t.Count && Name(t[end]) && t[end + 1].Is("(")) Add(at + 1, MatchParen(t, end + 1));
+        else if (end < t.Count && (Name(t[end]) || t[end].Kind is K.Number or K.String or K.Var))
+        {
+            while (end + 2 < t.Count && t[end + 1].Is(".") && t[end + 2].IsName) end += 2;
+            Add(at + 1, end);
+        }
+        for (int k = at - 1, last = k; k >= 0; k -= 2, last = k)
+        {
+            if (t[k].Is(")"))
+            {
+                for (int depth = 0; k >= 0; k--) if (t[k].Is(")")) depth++; else if (t[k].Is("(") && --depth == 0) break;
+                if (k > 0 && Name(t[k - 1])) k--;
+            }
+            else if (Name(t[k])) { while (k >= 2 && t[k - 1].Is(".") && t[k - 2].IsName) k -= 2; }
+            else if (t[k].Kind is not (K.Number or K.String or K.Var)) break;
+            Add(k, last);
+            if (k == 0 || t[k - 1].Kind != K.Op || !t[k - 1].IsAny("*", "/", "%")) break;
+        }
+        return factors;
+    }
+
     public static List<List<Tok>> SplitTopLevel(List<Tok> t, string sep = ",")
     {
         var r = new List<List<Tok>>(); var cur = new List<Tok>(); int depth = 0;
