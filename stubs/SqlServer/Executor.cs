@@ -238,6 +238,7 @@ partial class Session
 
     void Select(List<Tok> st, TokenWriter w, int done)
     {
+        st = RecursiveViews(st);
         int into = st[0].Is("SELECT") ? Translator.TopLevelIndex(st, x => x.Is("INTO")) : -1;
         if (into > 0) { SelectInto(st, into, w, done); return; }
         if (st[0].Is("WITH")) st = RecursiveWith(st) ?? st;
@@ -251,8 +252,9 @@ partial class Session
     /// <summary>WITH ..., r AS (anchor UNION ALL step ...) SELECT ...: SQLite runs no window function (ROW_NUMBER() OVER) in
     /// a recursive step, SQL Server does, over each step's rows. Such a CTE is run step by step into a temp table (at most
     /// 100 steps, SQL Server's default MAXRECURSION), and the statement reads that table under the CTE's name.</summary>
-    List<Tok> RecursiveWith(List<Tok> st)
+    List<Tok> RecursiveWith(List<Tok> st, bool translated = false)
     {
+        string Text(List<Tok> t) => translated ? Lexer.Render(t) : Sql(t);
         var defs = new List<(string Name, List<Tok> Def, List<Tok> Body)>();
         int i = 1;
         while (i + 2 < st.Count && st[i].IsName && st[i + 1].Is("AS") && st[i + 2].Is("("))
@@ -279,19 +281,39 @@ partial class Session
         var earlier = defs.Take(r).Select(d => d.Def).ToList();
         void Run(string sql) { using var cmd = Command(sql); cmd.ExecuteNonQuery(); }
         Run("DROP TABLE IF EXISTS temp.__ss_cte"); Run("DROP TABLE IF EXISTS temp.__ss_step"); Run("DROP TABLE IF EXISTS temp.__ss_next");
-        Run("CREATE TEMP TABLE __ss_cte AS " + Sql(With(earlier, parts[0])));
+        Run("CREATE TEMP TABLE __ss_cte AS " + Text(With(earlier, parts[0])));
         Run("CREATE TEMP TABLE __ss_step AS SELECT * FROM __ss_cte");
         var steps = new List<Tok>();
         foreach (var p in parts.Skip(1)) { if (steps.Count > 0) steps.AddRange(new[] { new Tok(K.Word, "UNION"), new Tok(K.Word, "ALL") }); steps.AddRange(p); }
         for (int level = 0; level < 100 && steps.Count > 0; level++)
         {
             Run("CREATE TEMP TABLE __ss_next AS SELECT * FROM __ss_cte WHERE 0");   // the anchor's column names
-            Run("INSERT INTO __ss_next " + Sql(With(earlier.Append(Table("__ss_step")), steps)));
+            Run("INSERT INTO __ss_next " + Text(With(earlier.Append(Table("__ss_step")), steps)));
             using (var count = Command("SELECT count(*) FROM __ss_next"))
                 if (Convert.ToInt64(count.ExecuteScalar()) == 0) { Run("DROP TABLE __ss_next"); break; }
             Run("INSERT INTO __ss_cte SELECT * FROM __ss_next"); Run("DROP TABLE __ss_step"); Run("ALTER TABLE __ss_next RENAME TO __ss_step");
         }
         return With(earlier.Append(Table("__ss_cte")).Concat(defs.Skip(r + 1).Select(d => d.Def)), main);
+    }
+
+    /// <summary>A view whose body is such a recursive WITH, which SQLite refuses when the view is read, is run the same way
+    /// into a temp table, and the statement reads that table in the view's place.</summary>
+    List<Tok> RecursiveViews(List<Tok> st)
+    {
+        var views = new List<(string Name, string Sql)>();
+        using (var look = Command("SELECT name, sql FROM sqlite_master WHERE type = 'view' AND sql LIKE '%over (%'"))
+        using (var r = look.ExecuteReader())
+            while (r.Read()) views.Add((r.GetString(0), r.GetString(1)));
+        foreach (var (name, sql) in views.Where(v => st.Any(x => x.IsName && x.Text.Equals(v.Name, StringComparison.OrdinalIgnoreCase))))
+        {
+            var t = Lexer.Tokenize(sql);
+            var body = t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList();
+            if (!body[0].Is("WITH") || RecursiveWith(body, translated: true) is not List<Tok> steps) continue;
+            using (var fill = Command($"DROP TABLE IF EXISTS temp.{Q("__ss_view_" + name)}")) fill.ExecuteNonQuery();
+            using (var fill = Command($"CREATE TEMP TABLE {Q("__ss_view_" + name)} AS {Lexer.Render(steps)}")) fill.ExecuteNonQuery();
+            st = st.Select(x => x.IsName && x.Text.Equals(name, StringComparison.OrdinalIgnoreCase) ? new Tok(K.Quoted, "__ss_view_" + name) : x).ToList();
+        }
+        return st;
     }
 
     /// <summary>SELECT @a = x, @b = y FROM ...: the last row's values go into the variables.</summary>
@@ -358,6 +380,10 @@ partial class Session
             case "INSERT":
                 if (t.Count > 1 && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
                 if (Translator.TopLevelIndex(t, x => x.IsAny("OUTPUT", "EXEC", "EXECUTE")) > 0) throw Untranslated(st, "INSERT ... OUTPUT/EXEC");
+                int src = 3;   // past the table's name and column list: SQL Server takes a SELECT in parentheses as the rows, SQLite a bare one
+                while (src < t.Count && (t[src].Is(".") || t[src - 1].Is("."))) src++;
+                if (src + 1 < t.Count && t[src].Is("(") && !t[src + 1].IsAny("SELECT", "WITH")) src = Translator.MatchParen(t, src) + 1;
+                if (src + 1 < t.Count && t[src].Is("(") && t[src + 1].IsAny("SELECT", "WITH") && Translator.MatchParen(t, src) == t.Count - 1) t = t.Take(src).Concat(Unwrap(t.Skip(src).ToList())).ToList();
                 break;
             case "UPDATE":
                 if (Translator.TopLevelIndex(t, x => x.Is("OUTPUT")) > 0) throw Untranslated(st, "UPDATE ... OUTPUT");
