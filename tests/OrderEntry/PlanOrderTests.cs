@@ -71,7 +71,8 @@ namespace Suite.Tests.OrderEntry
         }
 
         // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused; two
-        // slips entered with it are stored with their item, supplier and quantity.
+        // slips entered with it are stored with their item, supplier and quantity, and a date
+        // typed in display form with its stored form.
         [Fact]
         public void Arrangements_entered_on_their_screen_are_stored_as_slips()
         {
@@ -93,6 +94,12 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("PORDER", porder);
                     screen.MainDh.Grid.SetGrid("PDATE", AppGlobals.Today19S);
                     screen.MainDh.Grid.SetGrid("NDATE", AppGlobals.Today19S);
+                    if (porder == "PA02") // its date typed as the screen shows it, parsed as the grid hands it on
+                    {
+                        var typed = new DataGridViewCellParsingEventArgs(screen.MainDh.Grid.CurrentRow.Index, screen.MainDh.Grid.Columns["PDATE"].Index, AppStartup.Ui.ShowDateFormat(AppGlobals.Today19S), typeof(string), null);
+                        screen.On_CellParsing(screen.MainDh.Grid, typed);
+                        screen.MainDh.Grid.SetGrid("PDATE", typed.Value);
+                    }
                     screen.MainDh.Grid.SetGrid("CODE", "RM01");
                     screen.MainDh.Grid.SetGrid("BUMO", "RB01");
                     screen.MainDh.Grid.SetGrid("VENDOR", "RV01");
@@ -101,6 +108,7 @@ namespace Suite.Tests.OrderEntry
                     if (porder == "") Assert.Equal(refusals + 1, Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
                 }
                 Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(KVOL) from XSLIP where PORDER in ({0},{1}) and CODE={2} and VENDOR={3}", "PA01", "PA02", "RM01", "RV01"));
+                Assert.Equal(1, Count("select count(*) from XSLIP where PORDER={0} and PDATE={1}", "PA02", AppGlobals.Today19S));
             }
             finally
             {

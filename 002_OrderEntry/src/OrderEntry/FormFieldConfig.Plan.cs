@@ -139,6 +139,8 @@ namespace OrderEntry
             else if ((FrmName == "PInpt" && gNum <= 4) || (FrmName == "PChng" && gNum <= 1))
             {
                 PlanTable(def, "XSLIP", "s", "PORDER");
+                // Its own field list, so that its date fields are dates (SetTpFromList).
+                PlanGrid(def, string.Join(",", AppStartup.Teigi.GetTable("XSLIP").GetFieldNameList.Select(f => "XSLIP." + f)));
             }
             // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
             else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
