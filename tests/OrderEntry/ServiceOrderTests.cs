@@ -50,9 +50,16 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("CUST", "VC01");
                     screen.MainDh.Grid.SetGrid("CNTCT", "VC01");
                     screen.MainDh.Grid.SetGrid("NOUBA", "VC01");
+                    if (order == "VS02") // its date typed as the screen shows it, parsed as the grid hands it on
+                    {
+                        var typed = new DataGridViewCellParsingEventArgs(screen.MainDh.Grid.CurrentRow.Index, screen.MainDh.Grid.Columns["FDATE"].Index, AppStartup.Ui.ShowDateFormat(AppGlobals.Today19S), typeof(string), null);
+                        screen.On_CellParsing(screen.MainDh.Grid, typed);
+                        screen.MainDh.Grid.SetGrid("FDATE", typed.Value);
+                    }
                     screen.BtnTouroku00.PerformClick();
                 }
                 Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(distinct SID) from XSRVC where SORDER in ({0},{1}) and CUST={2}", "VS01", "VS02", "VC01"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XSRVC where SORDER={0} and FDATE={1}", "VS02", AppGlobals.Today19S));
 
                 screen.MainDh.BtnAll.PerformClick(); // the list button, as the user lists them
                 Assert.Equal(2, screen.MainData.Table.Rows.Count);

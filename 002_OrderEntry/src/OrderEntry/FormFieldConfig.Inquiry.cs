@@ -24,10 +24,12 @@ namespace OrderEntry
                 def[6] = " from XSRVC s left join XCUST c on s.CUST=c.CUST left join XCUST ct on s.CNTCT=ct.CUST left join XCUST n on s.NOUBA=n.CUST";
                 def[7] = "XSRVC s SID";
                 def[9] = " order by s.SORDER,s.SEDA,s.BUN,s.SID";
+                Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XSRVC").GetFieldNameList) + ",CUSTNAME,CNTCTNAME,BUSHO,HITO,TEL,MAIL,NOUBANAME", "XSRVC", "XCUST");
             }
             else if (FrmName == "VSrvc" && gNum == 1)
             {
                 TableQuery(def, "XRACT", "r", "SORDER", "r.SORDER,r.SEDA,r.BUN");
+                Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XRACT").GetFieldNameList), "XRACT");
             }
             else if (FrmName == "VRsrv" && gNum == 0)
             {
@@ -35,6 +37,7 @@ namespace OrderEntry
                 def[6] = " from XRSRV r left join XSRVC s on r.SID=s.SID left join XHEAD h on r.CODE=h.CODE left join XCUST ct on s.CNTCT=ct.CUST";
                 def[7] = "XRSRV r RID";
                 def[9] = " order by r.SORDER,r.SEDA,r.BUN,r.RID";
+                Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XRSRV").GetFieldNameList) + ",NAME,CUST,NOUBA,CNTCTNAME,MAIL", "XRSRV", "XHEAD", "XSRVC", "XCUST");
             }
             // Cost (family H).
             else if (FrmName == "QCost" && gNum == 0)
