@@ -360,6 +360,10 @@ partial class Session
             case "INSERT":
                 if (t.Count > 1 && !t[1].Is("INTO")) t.Insert(1, new Tok(K.Word, "INTO"));
                 if (Translator.TopLevelIndex(t, x => x.IsAny("OUTPUT", "EXEC", "EXECUTE")) > 0) throw Untranslated(st, "INSERT ... OUTPUT/EXEC");
+                // INSERT INTO t (cols) (SELECT ...): SQLite takes the SELECT without its parentheses
+                int open = t.FindIndex(2, x => x.Is("("));
+                if (open > 0 && open + 1 < t.Count && !t[open + 1].Is("SELECT")) open = Translator.MatchParen(t, open) + 1;
+                if (open > 0 && open + 1 < t.Count && t[open].Is("(") && t[open + 1].Is("SELECT") && Translator.MatchParen(t, open) == t.Count - 1) { t.RemoveAt(t.Count - 1); t.RemoveAt(open); }
                 break;
             case "UPDATE":
                 if (Translator.TopLevelIndex(t, x => x.Is("OUTPUT")) > 0) throw Untranslated(st, "UPDATE ... OUTPUT");
