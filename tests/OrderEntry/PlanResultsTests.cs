@@ -44,5 +44,35 @@ namespace Suite.Tests.OrderEntry
                 AppGlobals.AutoTask.On = false;
             }
         }
+
+        [Fact]
+        public void An_off_plan_receipt_entered_in_exception_mode_is_stored_and_moves_the_stock()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+            try
+            {
+                Application.DoEvents();
+                form.BtnNew000.PerformClick();
+                // An off-plan kind (T, a receipt) puts the screen in exception mode: no order, the item is typed in.
+                form.BtnAKubu_T.PerformClick();
+                decimal stock = AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01");
+                form.MeiSubData.Code = "RM01";
+                form.MeiSubData.Vendor = "RB01";
+                form.MeiSubData.Hokan = "RB01";
+                form.MeiSubData.UnitPrice = 4m;
+                string error = "";
+                form.EachValidatingChk(form.MeiSubData, "JITU", 4m, ref error);
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(4m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where CODE={0} and AKUBU={1}", "RM01", "T"));
+                Assert.Equal(stock + 4m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01"));
+            }
+            finally
+            {
+                form.Dispose();
+                ReceiptResultsTests.Exe("delete from XSACT where CODE={0} and AKUBU={1}", "RM01", "T");
+                AppGlobals.AutoTask.On = false;
+            }
+        }
     }
 }

@@ -58,7 +58,9 @@ namespace AlneNix
         /// <remarks>Kinds a result adds to the slip's TJITU. M (carry-in) adds to TJITUM instead, and the
         /// K result that follows may take up to TJITUM-TJITU (ActivityValidator.NewAct, NewActCheck).</remarks>
         public static string[] SeikiHaneiSet = new string[] { "I", "J", "K", "L", "N" };
-        public static string[] ExceptKubuSet = new string[] { "C", "H" };
+        /// <remarks>Kinds of the exception (off-plan) results, the results screen's off-plan bar (InputForm BarAKubuOffPlan);
+        /// C and H are the withdrawal screen's kinds.</remarks>
+        public static string[] ExceptKubuSet = new string[] { "F", "T", "B", "D", "G", "Z", "Q", "U" };
         public static string[] jSeikiKubuSet = new string[] { "S", "V", "X" };
         public static string[] jSeikiHaneiSet = new string[] { "S", "V", "X" };
         public static string[] jExceptKubuSet = new string[] { "R" };
