@@ -432,6 +432,24 @@ namespace OrderEntry
             // An edit control counts as active even when it sits two split panels deep.
             return ActiveControl is EditDbControl || (ActiveControl is SplitPanelControl && ((SplitPanelControl)ActiveControl).ActiveControl is SplitPanelControl && ((SplitPanelControl)((SplitPanelControl)ActiveControl).ActiveControl).ActiveControl is EditDbControl);
         }
+        // Mono's ContainerControl.Validate does nothing; .NET's validates the focused control and
+        // its containers, so a typed edit's Validating (TEditDB_Validating) writes it to the row.
+        public new bool Validate()
+        {
+            if (Type.GetType("Mono.Runtime") == null) return base.Validate();
+            Control c = ActiveControl;
+            while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            for (; c != null && c != this; c = c.Parent)
+            {
+                if (!c.CausesValidation) continue;
+                var e = new System.ComponentModel.CancelEventArgs();
+                typeof(Control).GetMethod("OnValidating", flags).Invoke(c, new object[] { e });
+                if (e.Cancel) return false;
+                typeof(Control).GetMethod("OnValidated", flags).Invoke(c, new object[] { EventArgs.Empty });
+            }
+            return true;
+        }
         //--------------------------------------------------------
         public void SetAllDh(ref DataHouseControl Dh,DataHouseControl aDh, int gNum, Panel Tab = null, Boolean UseMei = false, Panel PnlM = null, Panel PnlG = null, SplitPanelControl PnlBase = null,Boolean UseBtnAll = false, Boolean DoLoad = true,InventoryCalculator LL_Dh=null)
         {
