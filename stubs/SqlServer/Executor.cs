@@ -242,7 +242,7 @@ partial class Session
         if (into > 0) { SelectInto(st, into, w, done); return; }
         if (st[0].Is("WITH")) st = RecursiveWith(st) ?? st;
         var from = FromColumns(st);
-        var hints = Translator.SelectHints(st, from);
+        var hints = Translator.SelectHints(st, from, FromColumns);
         int firstItem = 1 + (st.Count > 1 && st[1].IsAny("DISTINCT", "ALL") ? 1 : 0);
         if (st.Count > firstItem + 1 && st[firstItem].Kind == K.Var && st[firstItem + 1].Is("=")) { AssignSelect(st, w, done); return; }
         var result = Query(Sql(st), hints, from);
@@ -503,7 +503,7 @@ partial class Session
         var items = Translator.SplitTopLevel(query.GetRange(sel + 1, (end < 0 ? query.Count : end) - sel - 1));
         var from = FromColumns(query);
         if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*")) return name => from?.Invoke(null, name);   // SELECT * FROM (...)
-        var hints = Translator.SelectHints(query, from);
+        var hints = Translator.SelectHints(query, from, FromColumns);
         return name =>
         {
             for (int i = 0; i < items.Count && i < hints.Count; i++)
@@ -524,7 +524,7 @@ partial class Session
         var t = Lexer.Tokenize(sql);
         var body = t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList();
         while (body.Count > 2 && body[0].Is("(")) body = body.GetRange(1, Translator.MatchParen(body, 0) - 1);
-        var hints = Translator.SelectHints(body, FromColumns(body));
+        var hints = Translator.SelectHints(body, FromColumns(body), FromColumns);
         var names = columns.Keys.ToList();   // pragma_table_info's order, the view's column order
         for (int i = 0; i < names.Count && i < hints.Count; i++)
             if (columns[names[i]] == "" && hints[i] is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();

@@ -363,11 +363,14 @@ static class Translator
         return r;
     }
 
-    /// <summary>Types of the outer SELECT's columns where the expression alone tells them (CAST, CONVERT, GETDATE(), COUNT(), ...); null where it doesn't.</summary>
-    public static List<SqlType> SelectHints(List<Tok> t, Func<string, string, SqlType> column = null)
+    /// <summary>Types of the outer SELECT's columns where the expression alone tells them (CAST, CONVERT, GETDATE(), COUNT(), ...); null where it doesn't.
+    /// A UNION's column takes the type of highest precedence over its parts (Wider), each part's columns looked up by from.</summary>
+    public static List<SqlType> SelectHints(List<Tok> t, Func<string, string, SqlType> column = null, Func<List<Tok>, Func<string, string, SqlType>> from = null)
     {
         var hints = new List<SqlType>();
-        int sel = TopLevelIndex(t, x => x.Is("SELECT"));
+        int sel = TopLevelIndex(t, x => x.Is("SELECT")), set = from == null ? -1 : TopLevelIndex(t, x => x.IsAny("UNION", "EXCEPT", "INTERSECT"));
+        if (set > 0 && t.Skip(set + 1).SkipWhile(x => x.Is("ALL")).ToList() is var rest && SelectHints(rest, from(rest), from) is { Count: > 0 } others)
+            return SelectHints(t.Take(set).ToList(), column).Select((h, i) => Wider(h, i < others.Count ? others[i] : null)).ToList();
         if (sel < 0) return hints;
         int i = sel + 1;
         if (i < t.Count && t[i].IsAny("DISTINCT", "ALL")) i++;
@@ -408,7 +411,19 @@ static class Translator
             int scale = dot < 0 ? 0 : n.Length - dot - 1, digits = n.Replace(".", "").TrimStart('0').Length;
             return new SqlType("numeric", 0, (byte)Math.Min(38, Math.Max(Math.Max(digits, scale), 1)), (byte)scale);
         }
-        if (e.Count == 1 && f.Is("NULL")) return new SqlType("int");
+        if (e.Count == 1 && f.Is("NULL")) return Null;
+        if (f.Is("(") && MatchParen(e, 0) == e.Count - 1 || f.Kind == K.Op && f.IsAny("-", "+")) return HintOf(e.GetRange(1, e.Count - (f.Is("(") ? 2 : 1)), column);
+        if (f.Is("CASE") && MatchEnd(e, 0) == e.Count - 1)
+        {
+            var results = new List<List<Tok>>(); List<Tok> result = null;   // the expressions after THEN and ELSE
+            for (int i = 1, depth = 0; i < e.Count - 1; i++)
+            {
+                if (depth == 0 && e[i].IsAny("WHEN", "THEN", "ELSE")) { result = e[i].Is("WHEN") ? null : new List<Tok>(); if (result != null) results.Add(result); continue; }
+                if (e[i].IsAny("(", "CASE")) depth++; else if (e[i].IsAny(")", "END")) depth--;
+                result?.Add(e[i]);
+            }
+            return results.Select(r => HintOf(r, column)).Aggregate(Null, Wider);
+        }
         bool whole = e.Count >= 3 && e[1].Is("(") && MatchParen(e, 1) == e.Count - 1;
         if (f.Is("CURRENT_TIMESTAMP") && e.Count == 1) return new SqlType("datetime");
         if (f.Is("@@VERSION") && e.Count == 1) return new SqlType("nvarchar", 300);
@@ -430,6 +445,7 @@ static class Translator
             }
             case "CAST": { int a = TopLevelIndex(args, x => x.Is("AS"), fromEnd: true); return a < 0 ? null : SqlType.Parse(Lexer.Original(args.Skip(a + 1))); }
             case "CONVERT": { int c = TopLevelIndex(args, x => x.Is(",")); return c < 0 ? null : SqlType.Parse(Lexer.Original(args.Take(c))); }
+            case "TSQL_ADD": { var p = SplitTopLevel(args); return p.Count == 2 ? Arithmetic(p[0].Append(Op("+")).Concat(p[1]).ToList(), column) : null; }   // a + b as a view keeps it
             case "TSQL_CONVERT": return args.Count > 0 && args[0].Kind == K.String ? SqlType.Parse(args[0].Text) : null;   // a CAST/CONVERT as a view keeps it
             case "GETDATE": case "GETUTCDATE": case "DATEADD": return new SqlType("datetime");
             case "SYSDATETIME": return new SqlType("datetime2");
@@ -441,6 +457,28 @@ static class Translator
             case "SERVERPROPERTY": case "DATABASEPROPERTYEX": case "DB_NAME": case "SUSER_SNAME": case "USER_NAME": case "DATENAME": return new SqlType("nvarchar", 128);
         }
         return null;
+    }
+
+    static readonly SqlType Null = new SqlType("int");   // NULL's type, which gives way to any other in a CASE or UNION
+    static readonly string[] Precedence = { "binary", "varbinary", "char", "varchar", "nchar", "nvarchar", "uniqueidentifier", "image", "text", "ntext", "bit", "tinyint",
+        "smallint", "int", "bigint", "smallmoney", "money", "decimal", "real", "float", "time", "date", "smalldatetime", "datetime", "datetime2" };
+
+    /// <summary>The type of two CASE results or UNION parts, as SQL Server's precedence gives it: the higher type (NULL gives
+    /// way), a decimal wide enough for both numbers' digits and scales, the longer string; unknown where either is.</summary>
+    static SqlType Wider(SqlType a, SqlType b)
+    {
+        if (ReferenceEquals(a, Null) || ReferenceEquals(b, Null)) return ReferenceEquals(a, Null) ? b : a;
+        if (a == null || b == null) return null;
+        int Rank(SqlType x) => Array.IndexOf(Precedence, x.Name == "numeric" ? "decimal" : x.Name);
+        var (low, high) = Rank(a) > Rank(b) ? (b, a) : (a, b);
+        (int, int) Digits(SqlType x) => x.Name switch { "decimal" or "numeric" => (x.Precision - x.Scale, x.Scale), "money" => (15, 4), "smallmoney" => (6, 4), "bigint" => (19, 0), "int" => (10, 0), "smallint" => (5, 0), "tinyint" => (3, 0), _ => (1, 0) };
+        if (high.Name is "decimal" or "numeric" && Rank(low) >= Array.IndexOf(Precedence, "bit"))
+        {
+            var (l, h) = (Digits(low), Digits(high));
+            int scale = Math.Max(l.Item2, h.Item2);
+            return new SqlType(high.Name, 0, (byte)Math.Min(38, Math.Max(l.Item1, h.Item1) + scale), (byte)scale);
+        }
+        return high.IsString && low.IsString || high.IsBinary && low.IsBinary ? new SqlType(high.Name) { Length = a.Length < 0 || b.Length < 0 ? -1 : Math.Max(a.Length, b.Length) } : high;
     }
 
     /// <summary>+ - * / on numbers: float if a part is, else decimal(38, the largest scale; at least 6 for a division), else int.</summary>

@@ -39,5 +39,32 @@ namespace Suite.Tests.OrderEntry
                 if (form != null) form.Dispose();
             }
         }
+
+        [Fact]
+        public void The_movement_list_loads_over_the_slip_history_view_and_lists_a_slip()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VSLHI").IsCreated) AppStartup.Teigi.GetTable("VSLHI").Create();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SH01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE) values ({0},3,0,{1},{2},{2},10,10,100)", "SH01", "SHM1", "RB01");
+            BatchListForm form = null;
+            try
+            {
+                form = (BatchListForm)SharedState.Vocabulary.FormShow(BatchListForm.FormType, null, "", AppStartup.FileLib.fcQListSH);
+                Application.DoEvents();
+                // The Load ran to its end: the view's columns take their types from both parts of its UNION
+                // (FROMPS is text), so the list's defaults fit them, and a slip lists with its numbers.
+                form.MainDh.GetSiboriData("s.PORDER='SH01'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                Assert.Equal(3, Convert.ToInt32(form.MainDh.Database.GetVal("PEDA", 0)));
+                Assert.Equal(10m, Convert.ToDecimal(form.MainDh.Database.GetVal("KVOL", 0)));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SH01");
+            }
+        }
     }
 }
