@@ -527,7 +527,7 @@ partial class Session
         var items = Translator.SplitTopLevel(query.GetRange(sel + 1, (end < 0 ? query.Count : end) - sel - 1));
         var from = FromColumns(query);
         if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*")) return name => from?.Invoke(null, name);   // SELECT * FROM (...)
-        var hints = Translator.SelectHints(query, from);
+        var hints = Translator.SelectHints(query, from, FromColumns);
         return name =>
         {
             for (int i = 0; i < items.Count && i < hints.Count; i++)
@@ -553,7 +553,7 @@ partial class Session
         if (look.ExecuteScalar() is not string sql) return;
         var t = Lexer.Tokenize(sql);
         var body = Unwrap(t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList());
-        var hints = Translator.SelectHints(body, FromColumns(body));
+        var hints = Translator.SelectHints(body, FromColumns(body), FromColumns);
         var names = columns.Keys.ToList();   // pragma_table_info's order, the view's column order
         for (int i = 0; i < names.Count && i < hints.Count; i++)
             if (columns[names[i]] == "" && hints[i] is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();
@@ -562,7 +562,7 @@ partial class Session
     Result Query(string sql, List<Tok> select)
     {
         var from = FromColumns(select);
-        return Query(sql, Translator.SelectHints(select, from), from);
+        return Query(sql, Translator.SelectHints(select, from, FromColumns), from);
     }
 
     /// <summary>Runs a query and types its columns: a column of a table gets its declared type, an expression the type
