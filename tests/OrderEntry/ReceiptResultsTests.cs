@@ -86,7 +86,8 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
-        // Opens the screen from the menu, picks the order in new mode with the kind's button, and
+        // Opens the screen from the menu, opens its collapsed mode and kind bars with their own
+        // toggle (BtnV) as the user does, picks the order in new mode with the kind's button, and
         // registers the quantity as delivered.
         private static void Enter(Type screen, FuncItem func, Func<InputForm> opened, Func<InputForm, MacroButton> kind, decimal quantity)
         {
@@ -95,7 +96,11 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
+                form.BarMode.BtnV.PerformClick();
+                Assert.True(form.BtnNew000.Available);
                 form.BtnNew000.PerformClick();
+                ((SingleButtonToolBar)kind(form).Owner).BtnV.PerformClick();
+                Assert.True(kind(form).Available);
                 kind(form).PerformClick();
                 form.MainDh.GetSiboriData("s.PORDER='RH01'");
                 Assert.Equal(1, form.MainDh.Database.RecordCount);
