@@ -228,7 +228,7 @@ partial class Session
                 {
                     var (_, name, _) = ObjectName(part, 0);
                     Run($"DROP {st[1].Upper} {(ifExists ? "IF EXISTS " : "")}{(name.StartsWith('#') ? "temp." : "")}{Q(name)}");
-                    foreach (var catalog in new[] { "__ss_tables", "__ss_columns", "__ss_constraints" })
+                    foreach (var catalog in name.StartsWith('#') ? Array.Empty<string>() : new[] { "__ss_tables", "__ss_columns", "__ss_constraints" })
                         Db.Run($"DELETE FROM {catalog} WHERE table_name = @t", ("@t", name));
                 }
                 return;

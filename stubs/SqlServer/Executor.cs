@@ -68,7 +68,7 @@ partial class Session
         void Done() => w.Done(done, More, 0, 0);
         // DDL: the names it mentions (a write waits for parked transactions that wrote one of them); temp objects are the session's own
         HashSet<string> Names() => st.Any(x => x.Text.StartsWith('#')) ? null : st.Where(x => x.IsName).Select(x => x.Text).ToHashSet(StringComparer.OrdinalIgnoreCase);
-        void Ddl(Action run) => Guarded(w, Names(), sw => { run(); sw.Done(done, More, 0, 0); return (null, null, false); });
+        void Ddl(Action run) => Guarded(w, Names(), sw => { run(); sw.Done(done, More, 0, 0); return (null, null, false); }, st.Any(x => x.IsName && x.Text.StartsWith('#')));
         if (parked && !st[0].IsAny("COMMIT", "ROLLBACK", "BEGIN", "SAVE") && !(st[0].Is("SET") && st.Count > 1 && st[1].Kind != K.Var))
             Resume(Deadline());   // this transaction's rows back first
         switch (st[0].Upper)
@@ -340,7 +340,7 @@ partial class Session
         var select = st.Take(into).Concat(st.Skip(next)).ToList();
         string sql = Sql(select);   // before the write begins: another database is attached outside a transaction
         if (fmtOnly) { Query(sql, select); w.Done(done, More, 0, 0); return; }
-        Guarded(w, name.StartsWith('#') ? null : new HashSet<string>(StringComparer.OrdinalIgnoreCase) { name }, sw => { SelectInto(sql, select, schema, name, sw, done); return (null, null, false); });
+        Guarded(w, name.StartsWith('#') ? null : new HashSet<string>(StringComparer.OrdinalIgnoreCase) { name }, sw => { SelectInto(sql, select, schema, name, sw, done); return (null, null, false); }, name.StartsWith('#'));
     }
 
     void SelectInto(string sql, List<Tok> select, string schema, string name, TokenWriter w, int done)
@@ -462,7 +462,7 @@ partial class Session
             LastRowCount = rows.Count;
             answer(sw, rows.Count);
             return (table, rows, insert);
-        });
+        }, table?.StartsWith('#') == true);
     }
 
     static readonly string[] NotAlias = { "ON", "INNER", "LEFT", "RIGHT", "FULL", "OUTER", "CROSS", "JOIN", "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "WITH" };
