@@ -20,8 +20,8 @@ class Written
 // this one: it keeps the changed rows as they now stand and rolls the SQLite transaction back (no reader ever saw
 // them); this session puts them back before its next statement. A write that touches a row a parked transaction
 // changed, or that would clash with one of its rows on a unique key, is undone and waits for that transaction to end,
-// up to LOCK_TIMEOUT, then fails with 1222. A transaction that ran DDL on a real table, set a savepoint or wrote to
-// another database cannot be parked (it is pinned): other writers wait for it to end.
+// up to LOCK_TIMEOUT, then fails with 1222. A transaction that ran DDL, set a savepoint or wrote to another database
+// cannot be parked (it is pinned): other writers wait for it to end.
 partial class Session
 {
     static readonly List<Session> live = new();     // logged-in sessions; guarded by registry, as is each one's parked flag
@@ -38,16 +38,16 @@ partial class Session
 
     /// <summary>Runs one write statement. The body writes its answer and names the table and rows it wrote
     /// (a null table: rows not tracked, which pins a transaction). ddlNames: the names a DDL statement mentions.
-    /// temp: it writes only the session's own #temp tables, which hold no other writer back: it runs on its own, outside
-    /// the transaction (whose real rows are parked first), so it neither clears the way nor pins.</summary>
+    /// temp: it writes only the session's own #temp tables, which hold no other writer back: before the transaction's
+    /// first real write it runs on its own, outside it, so it neither clears the way nor pins; after that it joins it.</summary>
     void Guarded(TokenWriter w, HashSet<string> ddlNames, Func<TokenWriter, (string Table, List<long> Rows, bool Insert)> body, bool temp = false)
     {
         var deadline = Deadline();
         while (true)
         {
-            if (temp) { if (physical && !pinned) Park(); }
-            else { if (parked) Resume(deadline); ClearWay(deadline, ddlNames); }
-            bool own = TranCount == 0 || temp && !physical;
+            bool alone = temp && !physical && !parked;
+            if (!alone) { if (parked) Resume(deadline); ClearWay(deadline, ddlNames); }
+            bool own = TranCount == 0 || alone;
             if (!physical) { Db.Run("BEGIN"); physical = true; }
             Db.Run("SAVEPOINT __ss_stmt");
             var sw = new TokenWriter();
