@@ -37,15 +37,17 @@ partial class Session
     static TdsError LockTimeout1222() => new(1222, "Lock request time out period exceeded.");
 
     /// <summary>Runs one write statement. The body writes its answer and names the table and rows it wrote
-    /// (a null table: rows not tracked, which pins a transaction). ddlNames: the names a DDL statement mentions.</summary>
-    void Guarded(TokenWriter w, HashSet<string> ddlNames, Func<TokenWriter, (string Table, List<long> Rows, bool Insert)> body)
+    /// (a null table: rows not tracked, which pins a transaction). ddlNames: the names a DDL statement mentions.
+    /// temp: it writes only the session's own #temp tables, which hold no other writer back: before the transaction's
+    /// first real write it runs on its own, outside it, so it neither clears the way nor pins; after that it joins it.</summary>
+    void Guarded(TokenWriter w, HashSet<string> ddlNames, Func<TokenWriter, (string Table, List<long> Rows, bool Insert)> body, bool temp = false)
     {
         var deadline = Deadline();
         while (true)
         {
-            if (parked) Resume(deadline);
-            ClearWay(deadline, ddlNames);
-            bool own = TranCount == 0;
+            bool alone = temp && !physical && !parked;
+            if (!alone) { if (parked) Resume(deadline); ClearWay(deadline, ddlNames); }
+            bool own = TranCount == 0 || alone;
             if (!physical) { Db.Run("BEGIN"); physical = true; }
             Db.Run("SAVEPOINT __ss_stmt");
             var sw = new TokenWriter();
@@ -55,7 +57,7 @@ partial class Session
                 commandTimeout = 1;
                 var (table, rows, insert) = body(sw);
                 if (table != null) conflict = Conflict(table, rows);
-                if (conflict == null && TranCount > 0)
+                if (conflict == null && !own)
                 {
                     if (table == null || ddlNames != null) pinned = true;
                     else if (rows.Count > 0)
