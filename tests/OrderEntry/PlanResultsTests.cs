@@ -26,7 +26,7 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
-                form.BtnNew000.PerformClick();
+                Assert.True(form.BtnNew000.Checked); // a results screen opens in new mode (AppGlobals.ActFrm)
                 form.BtnAKubu_J.PerformClick();
                 form.MainDh.GetSiboriData("s.PORDER='RW01'");
                 Assert.Equal(1, form.MainDh.Database.RecordCount);

@@ -95,7 +95,7 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
-                form.BtnNew000.PerformClick();
+                Assert.True(form.BtnNew000.Checked); // a results screen opens in new mode (AppGlobals.ActFrm)
                 kind(form).PerformClick();
                 form.MainDh.GetSiboriData("s.PORDER='RH01'");
                 Assert.Equal(1, form.MainDh.Database.RecordCount);

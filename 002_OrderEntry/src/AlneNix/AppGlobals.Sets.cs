@@ -168,7 +168,7 @@ namespace AlneNix
         public static List<string> TranInptFrmList = new List<string>();
         public static List<string> ViewFrmList = new List<string>();
         public static List<string> MultiTblFrm = new List<string>();
-        public static List<string> ActFrm = new List<string>();
+        public static List<string> ActFrm = new List<string> { "AInpt", "AInptM", "AInptK", "ASing", "AInptH" };
         public static List<string> TranFrm = new List<string>();
         public static List<string> TranReadOnlyList = new List<string>();
         public static List<string> KeyNumReadOnlyList = new List<string>();
