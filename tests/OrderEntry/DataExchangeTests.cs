@@ -94,7 +94,7 @@ namespace Suite.Tests.OrderEntry
                 try
                 {
                     InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
-                    form.BtnNew000.PerformClick();
+                    Assert.True(form.BtnNew000.Checked);
                     form.BtnAKubu_J.PerformClick();
                     form.MainDh.GetSiboriData("s.PORDER='RT01'");
                     form.MainDh_g_Click(null, null);
