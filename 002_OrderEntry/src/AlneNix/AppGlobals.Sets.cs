@@ -164,7 +164,7 @@ namespace AlneNix
         #endregion
 
         #region 画面・表・項目の一覧
-        public static List<string> InptFrm = new List<string>();
+        public static List<string> InptFrm = new List<string> { "AInpt", "AInptK", "AInptM", "ASing", "APick", "JNyuk", "JRece", "PInpt", "PInptH", "PSeib", "PDelv", "ETranRead", "ETranWrite" };
         public static List<string> TranInptFrmList = new List<string>();
         public static List<string> ViewFrmList = new List<string>();
         public static List<string> MultiTblFrm = new List<string>();
