@@ -96,9 +96,7 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
-                form.BarMode.BtnV.PerformClick();
-                Assert.True(form.BtnNew000.Available);
-                form.BtnNew000.PerformClick();
+                Assert.True(form.BtnNew000.Checked); // a results screen opens in new mode (AppGlobals.ActFrm)
                 ((SingleButtonToolBar)kind(form).Owner).BtnV.PerformClick();
                 Assert.True(kind(form).Available);
                 kind(form).PerformClick();

@@ -166,11 +166,11 @@ namespace AlneNix
         #endregion
 
         #region 画面・表・項目の一覧
-        public static List<string> InptFrm = new List<string>();
+        public static List<string> InptFrm = new List<string> { "AInpt", "AInptK", "AInptM", "ASing", "APick", "JNyuk", "JRece", "PInpt", "PInptH", "PSeib", "PDelv", "ETranRead", "ETranWrite" };
         public static List<string> TranInptFrmList = new List<string>();
         public static List<string> ViewFrmList = new List<string>();
         public static List<string> MultiTblFrm = new List<string>();
-        public static List<string> ActFrm = new List<string>();
+        public static List<string> ActFrm = new List<string> { "AInpt", "AInptM", "AInptK", "ASing", "AInptH" };
         public static List<string> TranFrm = new List<string>();
         public static List<string> TranReadOnlyList = new List<string>();
         public static List<string> KeyNumReadOnlyList = new List<string>();
