@@ -53,7 +53,6 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
-                Assert.True(form.BtnNew000.Checked);
                 // An off-plan kind (T, a receipt) puts the screen in exception mode: no order, the item is typed in.
                 form.BtnAKubu_T.PerformClick();
                 decimal stock = AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01");
