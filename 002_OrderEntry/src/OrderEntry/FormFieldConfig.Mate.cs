@@ -38,9 +38,7 @@ namespace OrderEntry
                         def[7] = "XSACT s PORDER";
                         break;
                     case 2:
-                        def[5] = "select h.*";
-                        def[6] = " from XHACT h";
-                        def[7] = "XHACT h AID";
+                        TableQuery(def, "XHACT", "h", "AID");
                         break;
                     case 3:
                         def[5] = "select s.*, h.NAME";
@@ -50,9 +48,7 @@ namespace OrderEntry
                         break;
                     case 4:
                         Fields(def, "PORDER,PEDA,KBAN,BUN,CODE,WCODE,AKUBU,FDATE,JITU", "XSACT");
-                        def[5] = "select s.*";
-                        def[6] = " from XSACT s";
-                        def[7] = "XSACT s PORDER";
+                        TableQuery(def, "XSACT", "s", "PORDER");
                         break;
                     case 5:
                         Fields(def, "PORDER,PEDA,KBAN,CODE,NAME,VENDOR,VENDORNAME,NDATE,SEIBAN,BEDA", "XSLIP", "XHEAD");
@@ -71,16 +67,11 @@ namespace OrderEntry
                 {
                     case 0:
                         Fields(def, "PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,PDATE,NDATE,WCODE,OPT,NOTE", "XHIKI");
-                        def[5] = "select k.*";
-                        def[6] = " from XHIKI k";
-                        def[7] = "XHIKI k HID";
-                        def[9] = " order by k.PORDER, k.PEDA, k.HID";
+                        TableQuery(def, "XHIKI", "k", "HID", "k.PORDER, k.PEDA, k.HID");
                         break;
                     case 1:
                         Fields(def, "PORDER,PEDA,KBAN,CODE,WCODE,OPT,KVOL,PDATE,NDATE,HVOL,DDATE,PSUMI", "XSLIP");
-                        def[5] = "select s.*";
-                        def[6] = " from XSLIP s";
-                        def[7] = "XSLIP s PORDER";
+                        TableQuery(def, "XSLIP", "s", "PORDER");
                         break;
                 }
             }
@@ -138,10 +129,7 @@ namespace OrderEntry
                         def[7] = "XPAYA a PAYORDER";
                         break;
                     case 2:
-                        def[5] = "select a.*";
-                        def[6] = " from XPAYA a";
-                        def[7] = "XPAYA a PAYORDER";
-                        def[9] = " order by a.PDATE desc, a.PAYORDER, a.PAYEDA, a.BUN";
+                        TableQuery(def, "XPAYA", "a", "PAYORDER", "a.PDATE desc, a.PAYORDER, a.PAYEDA, a.BUN");
                         break;
                 }
             }
@@ -150,9 +138,7 @@ namespace OrderEntry
             // [YDATE] and [SELECT] PrepareSQL fills. Panels 2 to 4 show the same query (AlterDh).
             if (FrmName == "PrinMate" && gNum == 0)
             {
-                def[5] = "select s.*";
-                def[6] = " from VDENP s";
-                def[7] = "VDENP s PORDER";
+                TableQuery(def, "VDENP", "s", "PORDER");
                 def[8] = " where [YDATE] [SELECT]";
                 def[9] = " order by s.NDATE, s.PORDER, s.PEDA, s.KBAN";
             }
@@ -185,19 +171,13 @@ namespace OrderEntry
             // sheet.
             if (FrmName == "QIrai" && gNum <= 2)
             {
-                def[5] = "select r.*";
-                def[6] = " from XIRAI r";
-                def[7] = "XIRAI r PORDER";
-                def[9] = " order by r.PORDER, r.PEDA, r.IBAN";
+                TableQuery(def, "XIRAI", "r", "PORDER", "r.PORDER, r.PEDA, r.IBAN");
             }
 
             // SCM host messages (HostWindow).
             if (FrmName == "WHost" && gNum == 0)
             {
-                def[5] = "select h.*";
-                def[6] = " from XHOST h";
-                def[7] = "XHOST h PORDER";
-                def[9] = " order by h.RDATETIME desc, h.PORDER, h.PEDA, h.KBAN";
+                TableQuery(def, "XHOST", "h", "PORDER", "h.RDATETIME desc, h.PORDER, h.PEDA, h.KBAN");
             }
         }
     }

@@ -28,17 +28,11 @@ namespace OrderEntry
             }
             else if (FrmName == "JRece" && gNum == 1)
             {
-                def[5] = "select c.*";
-                def[6] = " from XCUST c";
-                def[7] = "XCUST c CUST";
-                def[9] = " order by c.CUST";
+                TableQuery(def, "XCUST", "c", "CUST", "c.CUST");
             }
             else if (FrmName == "JRece" && gNum == 3)
             {
-                def[5] = "select f.*";
-                def[6] = " from XSEIB f";
-                def[7] = "XSEIB f SEIBAN";
-                def[9] = " order by f.NDATE, f.SEIBAN, f.BEDA";
+                TableQuery(def, "XSEIB", "f", "SEIBAN", "f.NDATE, f.SEIBAN, f.BEDA");
             }
             // Shipment entry, receipt of payment and picking results: the main panel lists what is
             // worked on (orders, bills, picking plans), the sub panel holds the results that the
@@ -68,9 +62,7 @@ namespace OrderEntry
             else if (FrmName == "JInpt" && gNum == 4 || FrmName == "JPAct" && gNum == 3)
             {
                 string table = FrmName == "JInpt" ? "XRECE" : "XPICK";
-                def[5] = "select t.*";
-                def[6] = " from " + table + " t";
-                def[7] = table + " t " + (FrmName == "JInpt" ? "SORDER" : "PORDER");
+                TableQuery(def, table, "t", FrmName == "JInpt" ? "SORDER" : "PORDER");
             }
             // Shipment entry's allocation list (ListHandler): the open remainder ZAN of purchase (S)
             // and production (P) results of the item, with their lots, as AllocateToOrders and
@@ -92,10 +84,7 @@ namespace OrderEntry
             // h. items, as MakeFilter's negative entry filter reads them).
             else if (FrmName == "JInpt" && gNum == 5)
             {
-                def[5] = "select a.*";
-                def[6] = " from XLNKA a";
-                def[7] = "XLNKA a SORDER";
-                def[9] = " order by a.SORDER, a.SEDA, a.BUN, a.REID";
+                TableQuery(def, "XLNKA", "a", "SORDER", "a.SORDER, a.SEDA, a.BUN, a.REID");
             }
             else if (FrmName == "JInpt" && gNum == 6)
             {
@@ -127,19 +116,13 @@ namespace OrderEntry
             // the note's pack lines read KVOLZAN, PCAPA and DESNAMEGENP).
             else if (FrmName == "JPrin" && gNum == 0)
             {
-                def[5] = "select r.*";
-                def[6] = " from VRECE r";
-                def[7] = "VRECE r SORDER";
-                def[9] = " order by r.HDATE, r.SORDER, r.SEDA, r.REID";
+                TableQuery(def, "VRECE", "r", "SORDER", "r.HDATE, r.SORDER, r.SEDA, r.REID");
             }
             // Shipment confirmation: the orders by shipping state, which the screen's buttons filter
             // by their delivery date and shipped quantities.
             else if (FrmName == "JOkur" && gNum == 0)
             {
-                def[5] = "select r.*";
-                def[6] = " from XRECE r";
-                def[7] = "XRECE r SORDER";
-                def[9] = " order by r.HDATE, r.SORDER, r.SEDA";
+                TableQuery(def, "XRECE", "r", "SORDER", "r.HDATE, r.SORDER, r.SEDA");
             }
         }
     }
