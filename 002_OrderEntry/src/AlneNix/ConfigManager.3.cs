@@ -851,7 +851,9 @@ namespace AlneNix
             UseMemorySeiban_Item = new ConfigItem(fc.envDousa, "UseMemorySeiban_Item", "", false, AppGlobals.AttribType.pub);
             UseMemorySeiban_Sect = new ConfigItem(fc.envDousa, "UseMemorySeiban_Sect", "", false, AppGlobals.AttribType.pub);
             UseMemorySeiban_Prts = new ConfigItem(fc.envDousa, "UseMemorySeiban_Prts", "", false, AppGlobals.AttribType.pub);
-            PGntCrtRange = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "PGntCrtRange", "", "31, 400", AppGlobals.AttribType.pub);
+            // The Gantt chart's days (DispForm) run CaleAddCount days past its future part, so its
+            // range stays inside the loaded calendar's (CalendarRange "31, 400") with room for them.
+            PGntCrtRange = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "PGntCrtRange", "", "31, 365", AppGlobals.AttribType.pub);
             MarkNewItem = new ConfigItem(fc.envDousa, "MarkNewItem", "", false, AppGlobals.AttribType.pub);
             WriteSeikProjOnly = new ConfigItem(fc.envDousa, "WriteSeikProjOnly", "", false, AppGlobals.AttribType.pub);
             CanAddProjToActItem = new ConfigItem(fc.envDousa, "CanAddProjToActItem", "", false, AppGlobals.AttribType.pub);

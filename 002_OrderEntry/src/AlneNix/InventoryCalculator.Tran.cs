@@ -236,10 +236,12 @@ namespace AlneNix
 
 		/// <summary>
 		/// True when the item Code is divided among vendors (DOFUKUSUU in BunkSet); otherwise the
-		/// names of the allowed kinds (MultiHikiMsg, the same set) are added to ErrStr.
+		/// names of the allowed kinds (MultiHikiMsg, the same set) are added to ErrStr. An empty
+		/// code names no item and passes, as in the master checks (InventoryCalculator.Checks.cs).
 		/// </summary>
 		public bool CheckDoFukusuu(string Code, ref string ErrStr)
 		{
+			if (TextExtensions.isNull(Code)) return true;
 			if (TextExtensions.In(GetDoFukusuu(Code), AppGlobals.BunkSet))
 			{
 				return true;

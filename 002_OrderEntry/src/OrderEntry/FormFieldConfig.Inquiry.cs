@@ -22,7 +22,7 @@ namespace OrderEntry
             {
                 def[5] = "select s.*,c.CNAME as CUSTNAME,ct.CNAME as CNTCTNAME,ct.BUSHO,ct.HITO,ct.TEL,ct.MAIL,n.CNAME as NOUBANAME";
                 def[6] = " from XSRVC s left join XCUST c on s.CUST=c.CUST left join XCUST ct on s.CNTCT=ct.CUST left join XCUST n on s.NOUBA=n.CUST";
-                def[7] = "XSRVC s SID";
+                def[7] = "XSRVC s,SID";
                 def[9] = " order by s.SORDER,s.SEDA,s.BUN,s.SID";
                 Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XSRVC").GetFieldNameList) + ",CUSTNAME,CNTCTNAME,BUSHO,HITO,TEL,MAIL,NOUBANAME", "XSRVC", "XCUST");
             }
@@ -35,7 +35,7 @@ namespace OrderEntry
             {
                 def[5] = "select r.*,h.NAME,s.CUST,s.NOUBA,ct.CNAME as CNTCTNAME,ct.MAIL";
                 def[6] = " from XRSRV r left join XSRVC s on r.SID=s.SID left join XHEAD h on r.CODE=h.CODE left join XCUST ct on s.CNTCT=ct.CUST";
-                def[7] = "XRSRV r RID";
+                def[7] = "XRSRV r,RID";
                 def[9] = " order by r.SORDER,r.SEDA,r.BUN,r.RID";
                 Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XRSRV").GetFieldNameList) + ",NAME,CUST,NOUBA,CNTCTNAME,MAIL", "XRSRV", "XHEAD", "XSRVC", "XCUST");
             }
@@ -44,7 +44,7 @@ namespace OrderEntry
             {
                 def[5] = "select c.*,s.BNAME as BUMONAME,w.WNAME";
                 def[6] = " from XCOST c" + sect + "s on c.BUMO=s.BUMO left join XWORK w on c.WCODE=w.WCODE";
-                def[7] = "XCOST c RCNO";
+                def[7] = "XCOST c,RCNO";
                 def[9] = " order by c.RCNO,c.HIMOKU";
             }
             else if (FrmName == "QCost" && gNum == 1)
@@ -55,7 +55,7 @@ namespace OrderEntry
             {
                 def[5] = "select g.*,v.BNAME as GENKANAME";
                 def[6] = " from VGNKS g" + sect + "v on g.GENKA=v.BUMO";
-                def[7] = "VGNKS g PORDER";
+                def[7] = "VGNKS g,PORDER";
                 def[9] = " order by g.GENKA,g.PORDER,g.PEDA,g.KBAN,g.HIMOKU";
             }
             else if (FrmName == "QGnkI" && gNum == 0)
@@ -68,7 +68,7 @@ namespace OrderEntry
                     + ",g.PDATE,g.NDATE,g.REV,g.KVOL,g.HVOL,g.TJITU,g.JITU,g.JITU0,g.PRICE,g.VMSTIME,g.SKAKOUHI,g.STANK,g.RATE,g.CRATE,g.APRICE,g.VMTIME"
                     + ",g.AKAKOUHI,g.KOUNYUUGAKU,g.ATANK,g.SHPRICE,g.AHPRICE,g.HIMOKU,g.DOSEIBAN,g.JCODE,0 as MRITU,0 as GVOL,0 as AGAKU,0 as VOL,0 as SGAKU,0 as MGAKU";
                 def[6] = " from VGNKB g left join XHEAD h on g.CODE=h.CODE";
-                def[7] = "VGNKB g PORDER";
+                def[7] = "VGNKB g,PORDER";
                 def[9] = " order by g.SEIBAN,g.BEDA,g.PORDER,g.PEDA,g.KBAN";
             }
             else if (FrmName == "QGnkL" && gNum == 0)
@@ -77,7 +77,7 @@ namespace OrderEntry
                     + ",g.VMTIME,g.KAKOUHI,g.ARATE,g.RATE,g.CRATE,g.KOUNYUUGAKU,g.STANK,g.ATANK,g.HIMOKU,g.DORIREKIKO,g.LOTNAME,g.NOTE,g.DTIME,g.STIME,g.WCODE"
                     + ",g.IPORDER,g.IEDA,g.IBUN,g.FROMPS,g.JCODE,MK,0 as AGAKU,JITU0 as VOL,0 as SGAKU";
                 def[6] = " from VGNKL g";
-                def[7] = "VGNKL g PORDER";
+                def[7] = "VGNKL g,PORDER";
                 def[9] = " order by g.PORDER,g.PEDA,g.BUN,g.KBAN";
             }
             else if (FrmName == "QGnkL" && gNum == 1)
@@ -109,7 +109,7 @@ namespace OrderEntry
                     + ",a.ATIME as AATIME,a.KOUNYUUGAKU as AKOUNYUUGAKU,a.APRICE as AAPRICE,a.FDATE as AFDATE"
                     + " from XSLIP x left join XSACT a on x.PORDER=a.PORDER and x.PEDA=a.PEDA and x.KBAN=a.KBAN) s"
                     + " left join XHEAD h on s.CODE=h.CODE" + sect + "v on s.VENDOR=v.BUMO" + sect + "sav on s.AVENDOR=sav.BUMO";
-                def[7] = "XSLIP s PORDER";
+                def[7] = "XSLIP s,PORDER";
                 def[9] = " order by s.PORDER,s.PEDA,s.KBAN,s.ABUN";
             }
             else if (FrmName == "QListH" && gNum == 0)
@@ -117,14 +117,14 @@ namespace OrderEntry
                 def[5] = "select k.*,h.NAME,ha.NAME as OYANAME,sb.BNAME as BUMONAME";
                 def[6] = " from XHIKI k left join XHEAD h on k.CODE=h.CODE left join XHEAD ha on k.OYACODE=ha.CODE"
                     + sect + "sb on k.BUMO=sb.BUMO" + sect + "sba on k.NEXTBUMO=sba.BUMO" + sect + "sev on k.HOKAN=sev.BUMO";
-                def[7] = "XHIKI k HID";
+                def[7] = "XHIKI k,HID";
                 def[9] = " order by k.PORDER,k.PEDA,k.KBAN,k.HID";
             }
             else if (FrmName == "QListP" && gNum == 0)
             {
                 def[5] = "select p.*,h.NAME,m.BNAME as MOTONAME,k.BNAME as HOKANNAME";
                 def[6] = " from XPACT p left join XHEAD h on p.CODE=h.CODE" + sect + "m on p.MOTO=m.BUMO" + sect + "k on p.HOKAN=k.BUMO";
-                def[7] = "XPACT p PORDER";
+                def[7] = "XPACT p,PORDER";
                 def[9] = " order by p.PORDER,p.PEDA,p.BUN";
             }
             else if (FrmName == "QListSH" && gNum == 0)
@@ -133,7 +133,7 @@ namespace OrderEntry
                 def[6] = " from VSLHI s left join XHEAD h on s.CODE=h.CODE left join XHEAD ha on s.KCODE=ha.CODE"
                     + " left join XSACT a on s.PORDER=a.PORDER and s.PEDA=a.PEDA and s.KBAN=a.KBAN and s.BUN=a.BUN"
                     + sect + "v on s.VENDOR=v.BUMO" + sect + "sav on a.VENDOR=sav.BUMO";
-                def[7] = "VSLHI s PORDER";
+                def[7] = "VSLHI s,PORDER";
                 def[9] = " order by s.PORDER,s.PEDA,s.KBAN,s.BUN";
             }
             else if (FrmName == "QUkeb" && gNum == 0)
@@ -141,7 +141,7 @@ namespace OrderEntry
                 // ZAIK, ZAIKK, ZAIKS and ZAIKM are the running balances that the screen computes.
                 def[5] = "select u.*,0.0 as ZAIK,0.0 as ZAIKK,0.0 as ZAIKS,0.0 as ZAIKM,'' as NOTE";
                 def[6] = " from VUKEB u";
-                def[7] = "VUKEB u CODE";
+                def[7] = "VUKEB u,CODE";
                 def[9] = " order by u.CODE,u.HOKAN,u.kubu,u.FDATE,u.FTIME";
             }
             else if (FrmName == "QMMst" && (gNum == 0 || gNum == 1))
@@ -155,21 +155,21 @@ namespace OrderEntry
                 def[5] = "select r.*";
                 def[6] = " from (select x.*,a.BUN,a.CUST as ACUST,a.JITU,a.FDATE,a.URIAGEGAKU from XRECE x"
                     + " left join XRACT a on x.SORDER=a.SORDER and x.SEDA=a.SEDA) r";
-                def[7] = "XRECE r SORDER";
+                def[7] = "XRECE r,SORDER";
                 def[9] = " order by r.SORDER,r.SEDA,r.BUN";
             }
             else if (FrmName == "QKaik" && gNum == 0)
             {
                 def[5] = "select k.*";
                 def[6] = " from VKAIK k" + sect + "s on k.VENDOR=s.BUMO" + sect + "s2 on k.BUMO=s2.BUMO" + sect + "s3 on k.HOKAN=s3.BUMO";
-                def[7] = "VKAIK k PORDER";
+                def[7] = "VKAIK k,PORDER";
                 def[9] = " order by k.VENDOR,k.FDATE,k.PORDER,k.PEDA,k.BUN";
             }
             else if (FrmName == "JUrik" && gNum == 0)
             {
                 def[5] = "select k.*";
                 def[6] = " from VURIK k left join XCUST c on k.NOUBA=c.CUST left join XCUST c2 on k.CUST=c2.CUST" + sect + "s on k.HOKAN=s.BUMO";
-                def[7] = "VURIK k SORDER";
+                def[7] = "VURIK k,SORDER";
                 def[9] = " order by k.CUST,k.FDATE,k.SORDER,k.SEDA,k.BUN";
             }
             else if (FrmName == "QRire" && gNum == 0)

@@ -33,7 +33,7 @@ namespace OrderEntry
             {
                 def[5] = "select z.*,h.NAME";
                 def[6] = " from XZAIK z left join XHEAD h on z.CODE=h.CODE";
-                def[7] = "XZAIK z CODE";
+                def[7] = "XZAIK z,CODE";
                 def[9] = " order by z.CODE,z.HOKAN";
             }
             if (FrmName == "EnvTana" && gNum == 1)
@@ -41,7 +41,7 @@ namespace OrderEntry
                 def[5] = "select z.*,h.NAME,s.LOTNAME,s.ZAN,s.JITU0,s.FDATE";
                 def[6] = " from XZLOT z left join VSIKA s on z.PORDER=s.PORDER and z.PEDA=s.PEDA and z.BUN=s.BUN and z.FROMPS=s.FROMPS and z.CODE=s.CODE"
                     + " left join XHEAD h on z.CODE=h.CODE";
-                def[7] = "XZLOT z CODE";
+                def[7] = "XZLOT z,CODE";
                 def[9] = " order by z.CODE,z.HOKAN,z.PORDER,z.PEDA,z.BUN";
             }
             if (FrmName == "EnvUser" && gNum == 0)
@@ -51,8 +51,9 @@ namespace OrderEntry
                 def[8] = " where m.USERID='ALL' and m.SECTION='GROUPS'";
             }
             // Transfer read (ETranRead) and write (ETranWrite): every tab lists the incoming (XAACT)
-            // or outgoing (XATRN) transfer rows as a, whose DKUBU and ASTATUS the tabs' filters read.
-            if (FrmName == "ETranRead" || FrmName == "ETranWrite")
+            // or outgoing (XATRN) transfer rows as a, whose DKUBU and ASTATUS the tabs' filters read;
+            // the other tabs borrow the first one's query (their AlterDh), so only it has one.
+            if ((FrmName == "ETranRead" || FrmName == "ETranWrite") && gNum == 0)
             {
                 string table = FrmName == "ETranRead" ? AppStartup.AActTbl : AppStartup.ATrnTbl;
                 TableQuery(def, table, "a", "PORDER", "a.ZID");
@@ -70,7 +71,7 @@ namespace OrderEntry
                 def[6] = " from XZAIK z left join XHEAD h on z.CODE=h.CODE"
                     + " left join (select CODE,HOKAN,sum(JITU0) as S_SUM_JITU0,sum(TUVOL) as S_SUM_TUVOL from XSACT group by CODE,HOKAN) s on s.CODE=z.CODE and s.HOKAN=z.HOKAN"
                     + " left join (select CODE,HOKAN,sum(JITU0) as P_SAKI_SUM_JITU,sum(TUVOL) as P_SUM_TUVOL from XPACT group by CODE,HOKAN) p on p.CODE=z.CODE and p.HOKAN=z.HOKAN";
-                def[7] = "XZAIK z CODE";
+                def[7] = "XZAIK z,CODE";
                 def[9] = " order by z.CODE,z.HOKAN";
             }
             if (FrmName == "XMngeVw" && gNum == 0)

@@ -10,12 +10,13 @@ namespace OrderEntry
         /// <summary>
         /// The program's own definitions of the master screens' panels (menu family I) and of the
         /// search windows that look those masters up, as ProgramDefault gives them: the main
-        /// table "TABLE alias KEYFIELD" (key 7), the query over it under that alias (5, 6) and
+        /// table "TABLE alias,KEYFIELD" (key 7), the query over it under that alias (5, 6) and
         /// its order (9); for a panel with edit fields, the fields with the table's own captions
         /// (3, 4), from which the grid and the edit fields are laid out. Panels that borrow
         /// another panel's query (an AlterDh) get none.
         /// The item master and the item search read the item (XITEM i) with its header
-        /// (XHEAD h), whose filters name both; the item search's vendor filter names its
+        /// (XHEAD h), whose filters name both (the cost run's product filter the head's OYAK,
+        /// CostSiboriForm); the item search's vendor filter names its
         /// department (XSECT v). The parts structure shows each row's parent name (OYANAME). A navigation panel (the code to show and the one to copy from)
         /// lists its own fields over the screen's table.
         /// </summary>
@@ -31,7 +32,9 @@ namespace OrderEntry
                     break;
                 case "MItem1":
                     TablePanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
+                    def[5] += ", h.OYAK";
                     def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE";
+                    Fields(def, def[3] + ",OYAK", "XITEM", "XHEAD");
                     break;
                 case "MPrts0":
                     TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE");
@@ -92,7 +95,7 @@ namespace OrderEntry
         /// <summary>A navigation panel: the given fields over the table, and no query.</summary>
         static void NaviPanel(string[] def, string tbl, string alias, params string[] fields)
         {
-            def[7] = tbl + " " + alias + " " + fields[0];
+            def[7] = tbl + " " + alias + "," + fields[0];
             Fields(def, string.Join(",", fields), tbl);
         }
     }

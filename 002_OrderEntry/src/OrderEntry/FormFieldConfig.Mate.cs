@@ -27,7 +27,7 @@ namespace OrderEntry
                     case 0:
                         def[5] = "select s.*, h.NAME";
                         def[6] = slipFrom;
-                        def[7] = "XSLIP s PORDER";
+                        def[7] = "XSLIP s,PORDER";
                         def[9] = " order by s.NDATE, s.PORDER, s.PEDA, s.KBAN";
                         break;
                     case 1:
@@ -35,7 +35,7 @@ namespace OrderEntry
                         // The lot and expiry fields are marked by the item's DOLOT and KIGENKUBU.
                         def[5] = "select s.*, h.DOLOT, i.KIGENKUBU";
                         def[6] = " from XSACT s left join XHEAD h on h.CODE=s.CODE left join XITEM i on i.CODE=s.CODE and i.BUMO=s.BUMO";
-                        def[7] = "XSACT s PORDER";
+                        def[7] = "XSACT s,PORDER";
                         break;
                     case 2:
                         TableQuery(def, "XHACT", "h", "AID");
@@ -43,7 +43,7 @@ namespace OrderEntry
                     case 3:
                         def[5] = "select s.*, h.NAME";
                         def[6] = sactFrom;
-                        def[7] = "XSACT s PORDER";
+                        def[7] = "XSACT s,PORDER";
                         def[9] = " order by s.FDATE desc, s.PORDER, s.PEDA, s.KBAN, s.BUN";
                         break;
                     case 4:
@@ -54,7 +54,7 @@ namespace OrderEntry
                         Fields(def, "PORDER,PEDA,KBAN,CODE,NAME,VENDOR,VENDORNAME,NDATE,SEIBAN,BEDA", "XSLIP", "XHEAD");
                         def[5] = "select s.*, h.NAME, c2.BNAME as VENDORNAME";
                         def[6] = slipFrom;
-                        def[7] = "XSLIP s PORDER";
+                        def[7] = "XSLIP s,PORDER";
                         break;
                 }
             }
@@ -83,7 +83,7 @@ namespace OrderEntry
             {
                 def[5] = "select s.*, h.NAME, s.KVOL*s.PRICE as HACHUUGAKU";
                 def[6] = " from XSLIP s left join XHEAD h on h.CODE=s.CODE left join XSECT v on v.BUMO=s.VENDOR left join XITEM i on i.CODE=s.CODE and i.BUMO=s.BUMO";
-                def[7] = "XSLIP s PORDER";
+                def[7] = "XSLIP s,PORDER";
                 def[9] = " order by s.NDATE, s.PORDER, s.PEDA, s.KBAN";
             }
 
@@ -96,7 +96,7 @@ namespace OrderEntry
                     case 0:
                         def[5] = "select k.*, s.BNAME as VENDORNAME";
                         def[6] = " from VKAIK k left join XSECT s on k.VENDOR=s.BUMO";
-                        def[7] = "VKAIK k PORDER";
+                        def[7] = "VKAIK k,PORDER";
                         def[8] = " where (k.PAYORDER is null or k.PAYORDER='')";
                         def[9] = " order by k.PAYEECODE, k.FDATE, k.PORDER";
                         break;
@@ -104,7 +104,7 @@ namespace OrderEntry
                         Fields(def, "PMONTH,PAYORDER,PAYEDA,PAYEECODE,PNAME,PAYH,SIMEDATE,YOTEIDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,CURRE,BANK,NOTE", "XPAYS", "XPAYM");
                         def[5] = "select p.*, m.PNAME";
                         def[6] = " from XPAYS p left join XPAYM m on m.PAYEECODE=p.PAYEECODE";
-                        def[7] = "XPAYS p PAYORDER";
+                        def[7] = "XPAYS p,PAYORDER";
                         def[9] = " order by p.PMONTH desc, p.PAYORDER, p.PAYEDA";
                         break;
                 }
@@ -119,14 +119,14 @@ namespace OrderEntry
                     case 0:
                         def[5] = "select s.*, m.PNAME";
                         def[6] = " from XPAYS s left join XPAYM m on m.PAYEECODE=s.PAYEECODE";
-                        def[7] = "XPAYS s PAYORDER";
+                        def[7] = "XPAYS s,PAYORDER";
                         def[9] = " order by s.YOTEIDATE, s.PAYORDER, s.PAYEDA";
                         break;
                     case 1:
                         Fields(def, "PAYORDER,PAYEDA,BUN,PMONTH,PAYEECODE,PNAME,PAYH,SIMEDATE,PDATE,YOTEIGAKU,TAX,DISCOUNT,CHOUSEIGAKU,PAYSUMIGAKU,HIKIATEGAKU,PAYGAKU,CURRE,BILL,BANK,CHARGE,KEIRI,NOTE", "XPAYA", "XPAYS", "XPAYM");
                         def[5] = "select a.*, s.DISCOUNT, s.CHOUSEIGAKU, s.PAYSUMIGAKU, s.HIKIATEGAKU, b.ANUM, b.GNAME, b.NNAME, b.GKUBU, p2.PNAME";
                         def[6] = " from XPAYA a left join XPAYS s on a.PAYORDER=s.PAYORDER and a.PAYEDA=s.PAYEDA left join XBANK b on a.BANK=b.BANK left join XPAYM p2 on p2.PAYEECODE=s.PAYEECODE";
-                        def[7] = "XPAYA a PAYORDER";
+                        def[7] = "XPAYA a,PAYORDER";
                         break;
                     case 2:
                         TableQuery(def, "XPAYA", "a", "PAYORDER", "a.PDATE desc, a.PAYORDER, a.PAYEDA, a.BUN");
@@ -155,13 +155,13 @@ namespace OrderEntry
                     case 3:
                         def[5] = "select s.*, h.NAME";
                         def[6] = sactFrom;
-                        def[7] = "XSACT s PORDER";
+                        def[7] = "XSACT s,PORDER";
                         def[9] = " order by s.FDATE, s.PORDER, s.PEDA, s.KBAN, s.BUN";
                         break;
                     case 1:
                         def[5] = "select a.*";
                         def[6] = " from XHACT a left join XSACT s on s.PORDER=a.PORDER and s.PEDA=a.PEDA and s.BUN=a.BUN left join XHEAD oh on oh.CODE=a.OYACODE left join XSECT c2 on c2.BUMO=s.VENDOR";
-                        def[7] = "XHACT a AID";
+                        def[7] = "XHACT a,AID";
                         def[9] = " order by a.FDATE, a.PORDER, a.PEDA, a.BUN";
                         break;
                 }

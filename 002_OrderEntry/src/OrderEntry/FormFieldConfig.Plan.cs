@@ -19,6 +19,8 @@ namespace OrderEntry
             {
                 TableQuery(def, gNum == 0 ? "XDELV" : "XDLVM", "d", "SORDER");
                 def[9] = gNum == 0 ? " order by d.SORDER, d.IRAIEDA" : " order by d.SORDER, d.IRAIEDA, d.PROCDATE, d.PROCNUM, d.JEDA";
+                // the instruction's detail edits, of which the screen finds SORDER and CODE by name
+                if (gNum == 0) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XDELV").GetFieldNameList), "XDELV");
             }
             // The production-number allocation tree (AllocationTreeForm): the part rows as f (its
             // filters), their links to slips (2) and customer orders (3), the order header under
@@ -134,10 +136,11 @@ namespace OrderEntry
                 if (gNum == 1) { def[5] += ", w.MNAME"; def[6] += " left join XWMAN w on w.WMAN=s.WMAN"; }
             }
             // Arrangement (AllocationPanel): the slips, the header and the product, material and
-            // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise.
+            // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise. The
+            // three tabs (2-4) borrow the slips' query (their AlterDh), so they get none of their own.
             else if ((FrmName == "PInpt" && gNum <= 4) || (FrmName == "PChng" && gNum <= 1))
             {
-                TableQuery(def, "XSLIP", "s", "PORDER");
+                if (FrmName != "PInpt" || gNum <= 1) TableQuery(def, "XSLIP", "s", "PORDER");
                 // Its own field list, so that its date fields are dates (SetTpFromList).
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XSLIP").GetFieldNameList), "XSLIP");
             }
@@ -153,8 +156,9 @@ namespace OrderEntry
                 TableQuery(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
             }
             // Projects (ProjectEditForm): each panel but the first-process one (1) is a ProjectTable,
-            // the list of production numbers (6) a SeibanTable.
-            else if (FrmName == "Proje" && gNum <= 6 && gNum != 1)
+            // the list of production numbers (6) a SeibanTable; the tabs 2-4 borrow the main panel's
+            // query (their AlterDh), so they get none of their own.
+            else if (FrmName == "Proje" && gNum <= 6 && (gNum == 0 || gNum >= 5))
             {
                 TableQuery(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
             }

@@ -1,4 +1,5 @@
 using System;
+using AlneNix;
 
 
 namespace OrderEntry
@@ -23,7 +24,7 @@ namespace OrderEntry
                 Fields(def, def[3], "XRECE", "VRECE");
                 def[5] = "select cast(r.KVOL*r.PRICE as decimal(18,2)) as JYUCHUGAKU, h.NAME, r.*";
                 def[6] = " from XRECE r left join XHEAD h on h.CODE=r.CODE";
-                def[7] = "XRECE r SORDER";
+                def[7] = "XRECE r,SORDER";
                 def[9] = " order by r.SORDER, r.SEDA";
             }
             else if (FrmName == "JRece" && gNum == 1)
@@ -43,7 +44,7 @@ namespace OrderEntry
                 string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK n NNUM,XNYUK n NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
                 def[5] = "select " + table[1] + ".*" + (FrmName == "JInpt" && gNum == 1 ? ", a.URIAGEGAKU+a.TAX as TURIAGE" : "");
                 def[6] = " from " + table[0] + " " + table[1];
-                def[7] = string.Join(" ", table);
+                def[7] = table[0] + " " + table[1] + "," + table[2];
                 if (FrmName == "JInpt" && gNum == 1)
                 {
                     // the shipment's detail edits, which the screen reads and locks by name
@@ -75,7 +76,7 @@ namespace OrderEntry
                 def[20] = " union " + string.Format(def[5], "P") + " from XPACT s" + lots + open + " [SERCHDATAP]";
                 def[5] = string.Format(def[5], "S");
                 def[6] = " from XSACT s" + lots;
-                def[7] = "XSACT s PORDER";
+                def[7] = "XSACT s,PORDER";
                 def[8] = open + " and s.KBAN=0 and s.AKUBU in ('I','J','K','L','T','Z','Q') [SERCHDATAS]";
                 def[9] = " order by FROMPS, PORDER, PEDA, BUN";
             }
@@ -90,7 +91,7 @@ namespace OrderEntry
             {
                 def[5] = "select h.NAME, r.*, r.URIAGEGAKU+r.TAX as TURIAGE";
                 def[6] = " from XRACT r left join XHEAD h on h.CODE=r.CODE";
-                def[7] = "XRACT r SORDER";
+                def[7] = "XRACT r,SORDER";
                 def[9] = " order by r.SORDER, r.SEDA, r.BUN";
             }
             // Billing: the deliveries not yet billed (k., with the customer c. whose closing day
@@ -100,7 +101,7 @@ namespace OrderEntry
             {
                 def[5] = "select k.*, c.CNAME";
                 def[6] = " from VURIK k left join XCUST c on c.CUST=k.CUST";
-                def[7] = "VURIK k SORDER";
+                def[7] = "VURIK k,SORDER";
                 def[8] = " (k.SKYORDER is null or k.SKYORDER='')";
                 def[9] = " order by k.CUST, k.FDATE, k.SORDER, k.SEDA, k.BUN";
             }
@@ -108,7 +109,7 @@ namespace OrderEntry
             {
                 def[5] = "select s.*, c.CNAME, [INVOICETAX]";
                 def[6] = " from XSKYU s left join XCUST c on c.CUST=s.CUST";
-                def[7] = "XSKYU s SKYORDER";
+                def[7] = "XSKYU s,SKYORDER";
                 def[9] = " order by s.SMONTH, s.CUST, s.SKYORDER, s.SKYEDA";
             }
             // Delivery-note print: the orders whose notes are printed, as the order view gives them
@@ -123,6 +124,30 @@ namespace OrderEntry
             else if (FrmName == "JOkur" && gNum == 0)
             {
                 TableQuery(def, "XRECE", "r", "SORDER", "r.HDATE, r.SORDER, r.SEDA");
+            }
+            // Estimates (EstimateForm): the project lines (ProjectTable) whose MTIME and MPRICE edits
+            // the screen opens for editing, filtered by their SEIBAN and BEDA.
+            else if (FrmName == "JMitu" && gNum == 0)
+            {
+                TableQuery(def, "XPROJ", "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPROJ").GetFieldNameList), "XPROJ");
+            }
+            // Daily allocations (AllocationForm2; picking's second panel, JPickForm) of the customer
+            // orders (RHikTable): the screens find the IPORDER and MOTO edits by name and filter
+            // on the allocation (h. or l.) and its order's item and delivery date (r.); picking's
+            // first panel lists its picking lines p (MakeFilter).
+            else if ((FrmName == "JRire" && gNum == 0) || (FrmName == "JPick" && gNum == 1))
+            {
+                string a = FrmName == "JRire" ? "h" : "l";
+                TableQuery(def, "XRHIK", a, "REID", a + ".SORDER, " + a + ".SEDA, " + a + ".REID");
+                def[5] += ", r.CODE, r.HDATE";
+                def[6] += " left join XRECE r on r.SORDER=" + a + ".SORDER and r.SEDA=" + a + ".SEDA";
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XRHIK").GetFieldNameList), "XRHIK");
+            }
+            else if (FrmName == "JPick" && gNum == 0)
+            {
+                TableQuery(def, "XPICK", "p", "PORDER", "p.PORDER, p.PEDA");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPICK").GetFieldNameList), "XPICK");
             }
         }
     }

@@ -116,12 +116,13 @@ namespace OrderEntry
         static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def);
 
         /// <summary>A table's query: def[5] and def[6] its rows under alias, def[7] the table, alias
-        /// and key field, def[9] the order by when one is given.</summary>
+        /// and key field ("TABLE alias,KEY", as DataHouseControl parses it), def[9] the order by
+        /// when one is given.</summary>
         static void TableQuery(string[] def, string table, string alias, string key, string order = null)
         {
             def[5] = "select " + alias + ".*";
             def[6] = " from " + table + " " + alias;
-            def[7] = table + " " + alias + " " + key;
+            def[7] = table + " " + alias + "," + key;
             if (order != null) def[9] = " order by " + order;
         }
 
