@@ -574,6 +574,7 @@ namespace OrderEntry
                 else
                 {
                     TabCntMain.TabPages.Remove(TabSub);
+                    TabCntMain.SelectedTab.Show(); // Mono leaves hidden the page that takes a removed selected page's place
                 }
 
                 // The up/down toggle only moves between detail grids, so it is dropped when

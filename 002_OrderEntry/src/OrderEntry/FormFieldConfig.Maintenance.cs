@@ -77,6 +77,12 @@ namespace OrderEntry
             {
                 TableQuery(def, "XMNGE", "m", "ENTRY");
             }
+            // Log viewer (XLogVw): the journal's rows, whose KUBU, PROCNUM, INPUTUSER and INPUTDATE
+            // its MakeFilter reads.
+            if (FrmName == "XLogVw" && gNum == 0)
+            {
+                TableQuery(def, "XJRNL", "j", "JID", "j.JID");
+            }
             // Operation-log screens (fcMentLog, QLSct, QLItm, ..): each lists the history table of its
             // name (XLSCT, XLITM, ..) that a save writes while its DoLogWrite setting is 1.
             if (FrmName.Length == 5 && FrmName.StartsWith("QL") && char.IsUpper(FrmName[2]) && gNum == 0)
