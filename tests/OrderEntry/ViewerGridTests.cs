@@ -44,5 +44,25 @@ namespace Suite.Tests.OrderEntry
                 Assert.NotEqual(0, screen.MainDh.Grid.Rows.Count);
             });
         }
+
+        // Field definitions (envFields): the tree lists the MRP screen's panel, and picking it fills
+        // the grid with the panel's fields.
+        [Fact]
+        public void Picking_a_screens_panel_in_the_field_definitions_lists_its_fields()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                FieldDefinitionForm screen = (FieldDefinitionForm)SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+                Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
+                all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+                TreeView tree = Field<TreeView>(screen, "formTree");
+                TreeNode panel = all(tree.Nodes).FirstOrDefault(n => n.Tag is FieldDefinitionForm.TTblGNum
+                    && ((FieldDefinitionForm.TTblGNum)n.Tag).FieldConfig == AppStartup.FileLib.fcPSeik && ((FieldDefinitionForm.TTblGNum)n.Tag).gnum == 0);
+                Assert.NotNull(panel);
+                tree.SelectedNode = panel;
+                DataGridView grid = Field<DataGridView>(screen, "fieldGrid");
+                Assert.Contains("CODE", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Field"].Value));
+            });
+        }
     }
 }

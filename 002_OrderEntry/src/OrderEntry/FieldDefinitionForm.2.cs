@@ -717,6 +717,7 @@ namespace OrderEntry {
 
             //表にフィールドを表示する
             fieldGrid.DataSource = null;
+            fieldGrid.Columns.Clear(); // Mono, unlike .NET, leaves the combo columns in front of the ones a rebind makes
             fieldGrid.DataSource = fieldDefs;
             // The snapshot is taken right after loading, so later edits can be compared against
             // what was read.

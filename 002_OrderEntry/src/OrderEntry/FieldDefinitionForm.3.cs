@@ -31,6 +31,7 @@ namespace OrderEntry
                 LoadFields(formTree.SelectedNode, ref fieldDefs, ref nam);
 
                 fieldGrid.DataSource = null;
+                fieldGrid.Columns.Clear(); // Mono, unlike .NET, leaves the combo columns in front of the ones a rebind makes
                 fieldGrid.DataSource = fieldDefs;
 
                 // The backup is taken right after binding, as the baseline for later comparison.

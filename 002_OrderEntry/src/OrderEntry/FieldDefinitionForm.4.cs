@@ -499,6 +499,7 @@ namespace OrderEntry {
             // The grid is rebound to show the changed list, so headers and cell styles must be
             // applied again afterwards.
             fieldGrid.DataSource = null;
+            fieldGrid.Columns.Clear(); // Mono, unlike .NET, leaves the combo columns in front of the ones a rebind makes
             fieldGrid.DataSource = fieldDefs;
 
             this.ApplyGridHeaders();

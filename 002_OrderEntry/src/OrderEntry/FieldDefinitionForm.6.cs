@@ -411,6 +411,7 @@ namespace OrderEntry
             // The data source is reset to null first so the grid rebinds to the changed list and
             // drops stale rows.
             this.fieldGrid.DataSource = null;
+            this.fieldGrid.Columns.Clear(); // Mono, unlike .NET, leaves the combo columns in front of the ones a rebind makes
             this.fieldGrid.DataSource = this.fieldDefs;
             this.ApplyGridHeaders();
             // Rebinding loses cell styles, so rows whose field comes from the original table, or

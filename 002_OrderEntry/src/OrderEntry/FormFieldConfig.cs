@@ -87,6 +87,10 @@ namespace OrderEntry
         static string[] ProgramDefault(string FrmName, int gNum)
         {
             string[] def = Enumerable.Repeat("", 21).ToArray();
+            // The field editor names a screen by its function's name, upper-cased by the catalog
+            // (FunctionCatalog.ClearFuncList), as SQL Server's lookups ignore case: so do these.
+            FrmName = typeof(FunctionCatalog).GetFields().Where(f => f.FieldType == typeof(FuncItem)).Select(f => f.Name.Remove(0, 2))
+                .FirstOrDefault(n => string.Equals(n, FrmName, StringComparison.OrdinalIgnoreCase)) ?? FrmName;
             if (FrmName == "MCale" && gNum == 0)
             {
                 IEnumerable<int> days = Enumerable.Range(1, 31);
@@ -103,6 +107,9 @@ namespace OrderEntry
             MateDefaults(FrmName, gNum, def);
             InquiryDefaults(FrmName, gNum, def);
             MaintenanceDefaults(FrmName, gNum, def);
+            // The field editor lists a screen's panels by their titles, read alone (DisplayMode 1,
+            // which only it asks for): a defined panel with none goes by its main table's caption.
+            if (DisplayMode == 1 && def[1] == "" && def[7] != "") def[1] = AppStartup.Teigi.GetTable(def[7].Split(' ')[0])?.TableCaption ?? "";
             return def;
         }
 
