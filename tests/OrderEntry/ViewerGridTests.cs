@@ -64,5 +64,28 @@ namespace Suite.Tests.OrderEntry
                 Assert.Contains("CODE", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Field"].Value));
             });
         }
+
+        // Text import (fcETxtRead) and export (fcETxtWrite): a space on a file's tick cell ticks it.
+        [Fact]
+        public void A_space_on_a_files_tick_cell_ticks_it_for_import_and_export()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead);
+                TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                foreach (Form screen in new Form[] { read, write })
+                {
+                    DataGridView grid = Field<DataGridView>(screen, "GridTxt");
+                    grid.CurrentCell = grid[0, 1];
+                    foreach (string key in new[] { "OnKeyDown", "OnKeyUp" })
+                    {
+                        typeof(Control).GetMethod(key, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Space) });
+                    }
+                    grid.EndEdit();
+                }
+                Assert.True(read.tableTxtList[1].Checked);
+                Assert.True(write.tableTxtList[1].Checked);
+            });
+        }
     }
 }

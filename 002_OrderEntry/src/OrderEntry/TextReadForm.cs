@@ -292,7 +292,7 @@ namespace OrderEntry
             }
             this.tableTxtList.Clear();
             this.CreateTableList(this.tableTxtList, ReadTextFiles);           
-            GridTxt.DataSource = this.tableTxtList;
+            GridTxt.DataSource = new BindingList<FileItem>(this.tableTxtList); // over the same list; Mono's grid edits only an IBindingList's columns
             this.ApplyGridColumns();
 
             AlneNix.AppGlobals.TextNoKanzan = AppConfig.TextNoKanzan;

@@ -210,7 +210,7 @@ namespace OrderEntry
             }
                                                                    
             CreateTabelList(tableTxtList, wTextFiles);                                 // テーブルリストの作成
-			GridTxt.DataSource = tableTxtList;
+			GridTxt.DataSource = new BindingList<ExportTask>(tableTxtList); // over the same list; Mono's grid edits only an IBindingList's columns
 			SetGridColumns();
 			#endregion
 			Grid.RowHeadersVisible = false;
