@@ -87,5 +87,44 @@ namespace Suite.Tests.OrderEntry
                 Assert.True(write.tableTxtList[1].Checked);
             });
         }
+
+        // Manufacturing orders (fcPMfct): a date typed in the order grid's cell is stored in its
+        // stored form, so the order is stored.
+        [Fact]
+        public void A_date_typed_in_the_manufacturing_order_grid_is_stored_in_its_stored_form()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC09");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "MC09", "Customer");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
+            try
+            {
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("SEIBAN", "MF09");
+                screen.MainDh.Grid.SetGrid("CUST", "MC09");
+                DataGridView grid = screen.MainDh.Grid;
+                grid.CurrentCell = grid.CurrentRow.Cells["CDATE"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = AppGlobals.Today19S.Substring(0, 8); // typed as yyyymmdd
+                grid.EndEdit();
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMFCT where SEIBAN={0} and CDATE={1}", "MF09", AppGlobals.Today19S));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN={0}", "MF09");
+                ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC09");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
+            }
+        }
     }
 }

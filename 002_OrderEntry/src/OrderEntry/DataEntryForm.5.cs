@@ -561,6 +561,14 @@ namespace OrderEntry
         /// </summary>
         public void On_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono's grid commits a typed value with no CellParsing (still in edit mode): the typed text takes it here
+            DataGridViewCell cell = ((OrderGrid)sender).CurrentCell;
+            if (Type.GetType("Mono.Runtime") != null && cell != null && cell.IsInEditMode && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex)
+            {
+                DataGridViewCellParsingEventArgs typed = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, cell.EditedFormattedValue, cell.ValueType, cell.InheritedStyle);
+                On_CellParsing(sender, typed);
+                if (typed.ParsingApplied && !Equals(typed.Value, cell.Value)) cell.Value = typed.Value;
+            }
             ((OrderGrid)sender).OwnerDh.MeisaiHyouji(e.RowIndex);
         }
 

@@ -117,6 +117,8 @@ namespace OrderEntry
             {
                 TableQuery(def, gNum == 0 ? "XMFCT" : "XSEIB", "m", "SEIBAN");
                 if (gNum == 1) def[9] = " order by m.SEIBAN, m.BEDA";
+                // Its own field list, so that its date fields are dates (SetTpFromList).
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable(gNum == 0 ? "XMFCT" : "XSEIB").GetFieldNameList), gNum == 0 ? "XMFCT" : "XSEIB");
             }
             // The Gantt chart (DispForm) hides the input columns of its slips.
             else if (FrmName == "PGntCrt" && gNum == 0)
