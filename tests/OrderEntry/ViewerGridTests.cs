@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // System viewers and grids that showed nothing, or took no tick or typed value, under Mono,
+    // each through its screen as the menu opens it.
+    [Collection("database")]
+    public class ViewerGridTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // Table viewer (fcTableVw): a table picked and opened shows its rows in the grid.
+        [Fact]
+        public void The_table_viewer_shows_the_rows_of_the_table_it_opens()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                TableViewForm screen = (TableViewForm)SharedState.Vocabulary.FormShow(TableViewForm.FormType, null, "", AppStartup.FileLib.fcTableVw, null);
+                screen.CBoxTestTbl.Text = "XCALE";
+                screen.BtnOpenTbl.PerformClick();
+                Assert.True(screen.MainDh.Grid.Visible);
+                Assert.Equal(AppStartup.LedgerDb.GetIntParams("select count(*) from XCALE where 1={0}", 1), screen.MainDh.Grid.Rows.Count);
+            });
+        }
+
+        // Log viewer (fcXLogVw): it opens on today's journal rows, in its grid.
+        [Fact]
+        public void The_log_viewer_lists_todays_journal_rows()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                LogViewForm screen = (LogViewForm)SharedState.Vocabulary.FormShow(LogViewForm.ViewType, null, "", AppStartup.FileLib.fcXLogVw, null);
+                Assert.True(screen.MainDh.Grid.Visible);
+                Assert.NotEqual(0, screen.MainDh.Grid.Rows.Count);
+            });
+        }
+
+        // Field definitions (envFields): the tree lists the MRP screen's panel, and picking it fills
+        // the grid with the panel's fields.
+        [Fact]
+        public void Picking_a_screens_panel_in_the_field_definitions_lists_its_fields()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                FieldDefinitionForm screen = (FieldDefinitionForm)SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+                Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
+                all = nodes => nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+                TreeView tree = Field<TreeView>(screen, "formTree");
+                TreeNode panel = all(tree.Nodes).FirstOrDefault(n => n.Tag is FieldDefinitionForm.TTblGNum
+                    && ((FieldDefinitionForm.TTblGNum)n.Tag).FieldConfig == AppStartup.FileLib.fcPSeik && ((FieldDefinitionForm.TTblGNum)n.Tag).gnum == 0);
+                Assert.NotNull(panel);
+                tree.SelectedNode = panel;
+                DataGridView grid = Field<DataGridView>(screen, "fieldGrid");
+                Assert.Contains("CODE", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Field"].Value));
+            });
+        }
+
+        // Text import (fcETxtRead) and export (fcETxtWrite): a space on a file's tick cell ticks it.
+        [Fact]
+        public void A_space_on_a_files_tick_cell_ticks_it_for_import_and_export()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead);
+                TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                foreach (Form screen in new Form[] { read, write })
+                {
+                    DataGridView grid = Field<DataGridView>(screen, "GridTxt");
+                    grid.CurrentCell = grid[0, 1];
+                    foreach (string key in new[] { "OnKeyDown", "OnKeyUp" })
+                    {
+                        typeof(Control).GetMethod(key, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Space) });
+                    }
+                    grid.EndEdit();
+                }
+                Assert.True(read.tableTxtList[1].Checked);
+                Assert.True(write.tableTxtList[1].Checked);
+            });
+        }
+
+        // Manufacturing orders (fcPMfct): a date typed in the order grid's cell is stored in its
+        // stored form, so the order is stored.
+        [Fact]
+        public void A_date_typed_in_the_manufacturing_order_grid_is_stored_in_its_stored_form()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC09");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "MC09", "Customer");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
+            try
+            {
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("SEIBAN", "MF09");
+                screen.MainDh.Grid.SetGrid("CUST", "MC09");
+                DataGridView grid = screen.MainDh.Grid;
+                grid.CurrentCell = grid.CurrentRow.Cells["CDATE"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = AppGlobals.Today19S.Substring(0, 8); // typed as yyyymmdd
+                grid.EndEdit();
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMFCT where SEIBAN={0} and CDATE={1}", "MF09", AppGlobals.Today19S));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN={0}", "MF09");
+                ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC09");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
+            }
+        }
+    }
+}
