@@ -1426,7 +1426,7 @@ namespace AlneNix
             UseDropDownList = new ConfigItem(fc.envDousa, "UseDropDownList", "", false, AppGlobals.AttribType.pub);
             DordaVoClose = new ConfigItem(fc.envDousa, "DordaVoClose", "", false, AppGlobals.AttribType.pub);
             ShutDownTime = new ConfigItem(fc.envDousa, "ShutDownTime", "", 0, AppGlobals.AttribType.pub);
-            AbortMsg = new ConfigItem(fc.envDousa, "AbortMsg", "", "", AppGlobals.AttribType.pub);
+            AbortMsg = new ConfigItem(fc.envDousa, "AbortMsg", "", "TNet", "", AppGlobals.AttribType.sys);
             UseTaskOnGetObj = new ConfigItem(fc.envDousa, "UseTaskOnGetObj", "", false, AppGlobals.AttribType.pub);
             UseWinUserID = new ConfigItem(fc.envLogIn, "UseWinUserID", "", false, AppGlobals.AttribType.pub);
             LDAPServerName = new ConfigItem(fc.envLogIn, "LDAPServerName", "", "", AppGlobals.AttribType.pub);
