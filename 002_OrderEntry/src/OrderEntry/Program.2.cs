@@ -655,6 +655,9 @@ namespace OrderEntry
                         dc0.Visible = false;
                         dc0.Close();
                         dc0.Dispose();
+                        // The auto-hide strip spans the whole panel, shown only where its Region lies;
+                        // Mono doesn't cut a child window to its Region, so the strip goes behind the panes.
+                        MainForm2.Instance.dockPanel1.Controls.OfType<AutoHideStripBase>().First().SendToBack();
 
                         MainForm2.Instance.dockPanel1.Theme.Extender.FloatWindowFactory = new DockFloatWindowFactory();
                         break;
