@@ -83,6 +83,14 @@ namespace AlneNix
         }
 
         /// <summary>
+        /// The item as its messages name it, e.g. the missing folders of ClearMailFolder: its Title.
+        /// </summary>
+        public override string ToString()
+        {
+            return this.Title;
+        }
+
+        /// <summary>
         /// Uses the same "●&lt;...&gt;●" hiding rule as Title.
         /// </summary>
         public string Comment

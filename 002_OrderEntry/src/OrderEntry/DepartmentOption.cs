@@ -51,6 +51,9 @@ namespace OrderEntry
                 
             }
         }
+        // A combo whose master had no rows gets no DisplayMember (TextExportForm.SetBMNCombo), so
+        // its "ALL" entry shows this.
+        public override string ToString() { return DropDownStr; }
         #endregion
         public DepartmentOption(string _bumo, string _bName) {
             Bumo = _bumo;
