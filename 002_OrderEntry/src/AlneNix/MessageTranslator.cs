@@ -37,18 +37,30 @@ namespace AlneNix
 	    public const string CrLfm = "\r\n";
 
 	    /// <summary>
-	    /// 読み込んだ言語。読むと、まだ辞書が読めていなければ、設定の言語（無ければ前の言語、それも無ければ Japanese）で読み込む（SetLang）
+	    /// 読み込んだ言語。読むと、まだ辞書が読めていなければ、設定の言語（無ければログインで選ばれた言語、前の言語、それも無ければ Japanese）で読み込む（SetLang）
 	    /// </summary>
 	    public static string ReadLanguage
 	    {
 	        get
 	        {
-	            if (!dctReady) SetLang(!string.IsNullOrEmpty(CfgLanguage) ? CfgLanguage : (string.IsNullOrEmpty(_ReadLanguage) ? "Japanese" : _ReadLanguage));
+	            if (!dctReady) SetLang(!string.IsNullOrEmpty(CfgLanguage) ? CfgLanguage : !string.IsNullOrEmpty(ChosenLanguage) ? ChosenLanguage : (string.IsNullOrEmpty(_ReadLanguage) ? "Japanese" : _ReadLanguage));
 	            return _ReadLanguage;
 	        }
 	        set { _ReadLanguage = value; }
 	    }
 	    private static string _ReadLanguage = "";
+
+	    /// <summary>
+	    /// ログインで選ばれ、設定 MyLanguage に保存された言語。データベースに未接続なら null
+	    /// </summary>
+	    private static string ChosenLanguage
+	    {
+	        get
+	        {
+	            SqlBuilder db = AppStartup.LedgerDb;
+	            return db == null || db.OOPdce == null || !db.HasConnected ? null : AppStartup.Network.MyLanguage;
+	        }
+	    }
 	    #endregion
 
 	    #region Public
