@@ -8,8 +8,7 @@ using Xunit;
 
 namespace Suite.Tests.OrderEntry
 {
-    // The main window's session matters: the forced stop that the menu sets and the next start
-    // shows.
+    // The main window's session: the forced stop that its menu sets and that the next start shows.
     [Collection("database")]
     public class UserAndSeatTests
     {
