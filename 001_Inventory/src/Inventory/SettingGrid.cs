@@ -97,7 +97,8 @@ public class SettingGrid:ExtendedDataGrid {
 		WidthSet();
 		this.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
 		Padding padding = new Padding(left: 1, top: 2, right: 1, bottom: 2);
-		this.DefaultCellStyle.Padding = padding;
+		// Mono draws no text in a top-aligned cell of this padding: its row is not made taller for it.
+		if (Type.GetType("Mono.Runtime") == null) this.DefaultCellStyle.Padding = padding;
 		this.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
 		if (TaishouAtr == AppGlobals.AttribType.prv) {
 			//;プライベートなら
@@ -911,6 +912,8 @@ public class SettingGrid:ExtendedDataGrid {
 				if (((System.Windows.Forms.DataGridViewComboBoxCell)CurrentCell).FlatStyle != System.Windows.Forms.FlatStyle.Standard) {
 					//;リストの編集
 					cmb.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
+					// Mono readies the list for typing before this handler, so under the new style a typed value went in front of the old text.
+					if (Type.GetType("Mono.Runtime") != null) cmb.SelectAll();
 				}
 				//;ドロップダウンリストの幅を自動サイズ変更
 				editingCombo = (System.Windows.Forms.DataGridViewComboBoxEditingControl)e.Control;
@@ -952,6 +955,8 @@ public class SettingGrid:ExtendedDataGrid {
 				// Typed text becomes the only list item, followed by the "undefined" marker, so
 				// the cell keeps a legal value. A failed check only warns; the value is still
 				// accepted and is checked again on save.
+				// .NET re-texts the open list when the items change, which counts a typed value as a change; Mono's list does not follow.
+				if (Type.GetType("Mono.Runtime") != null && editingCombo != null && !Equals(c.FormattedValue, e.FormattedValue)) On_dataGridViewComboBox_SelectedIndexChanged(sender, e);
 				c.Items.Insert(0, e.FormattedValue);
 				c.Value = e.FormattedValue;
 				while (c.Items.Count >= 2) {

@@ -754,13 +754,15 @@ namespace RaldaVel0
             try
             {
                 ConfigFile.ConfigFilePath = ConfigPathBox.Text;
-                ConfigFile.Save();
 
                 // Focus is moved across the controls so the bindings commit before Validate.
                 ManageConnCheck.Focus();
                 ManageConnCheck.Checked = false;
                 MngServerNameBox.Focus();
                 this.Validate();
+                // Mono's Validate does nothing (and the boxes the focus would move to are now disabled): the box's binding is written here.
+                if (Type.GetType("Mono.Runtime") != null) ManageConnCheck.DataBindings["Checked"].WriteValue();
+                ConfigFile.Save();
                 Dialogs.MsgBox(MessageTranslator.TransMsg(32207), null);
             }
             catch (Exception ex)

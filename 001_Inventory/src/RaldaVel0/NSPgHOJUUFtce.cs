@@ -353,11 +353,15 @@ namespace RaldaVel0
 
                 // The grid is bound only when the query succeeds. Otherwise the previous binding
                 // stays.
+                // Mono's grid shows no columns or rows for a data source its BindingSource gets later, and adds a row
+                // when the table under it is refilled: under Mono it is unbound for the load and bound again after it.
+                if (Type.GetType("Mono.Runtime") != null) this.DictDetailGrid.DataSource = null;
                 if (this.ConnectionSettings.GetSQL("select * from " + AppGlobals.DictTbl))
                 {
                     this.DictBindingSource.DataSource = ConnectionSettings.Table;
                     this.DictDetailGrid.RowHeadersWidth = 21;
                 }
+                if (Type.GetType("Mono.Runtime") != null) this.DictDetailGrid.DataSource = this.DictBindingSource;
 
                 AppGlobals.Err.End(MessageTranslator.TransMsg(35321));
             }
