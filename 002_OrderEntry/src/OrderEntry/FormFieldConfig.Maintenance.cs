@@ -16,6 +16,7 @@ namespace OrderEntry
         /// User admin (EnvUser): its main panel holds the user groups (XMNGE rows of ALL/GROUPS, as
         /// EachCheckUpdateRecord writes them); Each_Load inserts the plant column at position 2.
         /// Management viewer (XMngeVw): the management table's rows, whose log sections its Each_Load picks.
+        /// Control-table viewer (XContVw): the control table's rows, which its buttons narrow by SECTION and ENTRY.
         /// </summary>
         static partial void MaintenanceDefaults(string FrmName, int gNum, string[] def)
         {
@@ -76,6 +77,10 @@ namespace OrderEntry
             if (FrmName == "XMngeVw" && gNum == 0)
             {
                 TableQuery(def, "XMNGE", "m", "ENTRY");
+            }
+            if (FrmName == "XContVw" && gNum == 0)
+            {
+                TableQuery(def, "XCONT", "c", "ENTRY");
             }
             // Operation-log screens (fcMentLog, QLSct, QLItm, ..): each lists the history table of its
             // name (XLSCT, XLITM, ..) that a save writes while its DoLogWrite setting is 1.

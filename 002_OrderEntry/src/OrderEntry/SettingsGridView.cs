@@ -84,7 +84,8 @@ namespace OrderEntry
             WidthSet();
             this.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             System.Windows.Forms.Padding p = new System.Windows.Forms.Padding(1, 2, 1, 2);
-            this.DefaultCellStyle.Padding = p;
+            // Mono draws no text in a top-aligned cell of this padding: its row is not made taller for it.
+            if (System.Type.GetType("Mono.Runtime") == null) this.DefaultCellStyle.Padding = p;
             this.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             if (TaishouAtr == AlneNix.AppGlobals.AttribType.sys)
             {
@@ -1145,6 +1146,8 @@ namespace OrderEntry
                     if (((System.Windows.Forms.DataGridViewComboBoxCell)CurrentCell).FlatStyle != System.Windows.Forms.FlatStyle.Standard)
                     {
                         dgComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
+                        // Mono readies the list for typing before this handler, so under the new style a typed value went in front of the old text.
+                        if (System.Type.GetType("Mono.Runtime") != null) dgComboBox.SelectAll();
                     }
                     ComboEditor = (System.Windows.Forms.DataGridViewComboBoxEditingControl)e.Control;
                     System.Windows.Forms.Label olabel = new System.Windows.Forms.Label();
@@ -1195,6 +1198,8 @@ namespace OrderEntry
                             Utility.MsgS(AlneNix.MessageTranslator.TransMsg(29107) + ErrStrArray[0] + ErrStrArray[1], System.Drawing.SystemIcons.Exclamation);
                         }
 
+                        // .NET re-texts the open list when the items change, which counts a typed value as a change; Mono's list does not follow.
+                        if (System.Type.GetType("Mono.Runtime") != null && ComboEditor != null && !Equals(item.FormattedValue, e.FormattedValue)) On_dataGridViewComboBox_SelectedIndexChanged(sender, e);
                         item.Items.Insert(0, e.FormattedValue);
                         item.Value = e.FormattedValue;
                         while (item.Items.Count >= 2)
@@ -1314,6 +1319,9 @@ namespace OrderEntry
             newColumn.HeaderText = DispName;
             newColumn.HeaderCell.Style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             newColumn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            // Mono's column does not pass this style to the template its cells are made from: set there, a
+            // row not built from a fixed list takes typed text (the rows from a list set Standard).
+            ((System.Windows.Forms.DataGridViewComboBoxCell)newColumn.CellTemplate).FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             newColumn.Width = Width;
             newColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             newColumn.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
