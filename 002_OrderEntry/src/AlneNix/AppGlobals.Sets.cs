@@ -202,6 +202,9 @@ namespace AlneNix
             add(AppStartup.SActTbl, AppStartup.LSAcTbl);
             add(AppStartup.SlipTbl, AppStartup.LSlpTbl);
             add(AppStartup.TogoTbl, AppStartup.LTogTbl);
+            // The users' work tables: their definitions (LocalTable) key them by USERID, and their callers
+            // delete and read a user's own rows by it.
+            LocalTblSet = new string[] { AppStartup.CostTbl, AppStartup.SrchTbl, AppStartup.DenpTbl, AppStartup.HTmpTbl };
         }
         public static string[] MojiChkFldList = new string[] { };
         public static string[] MailHeaderList = new string[] { "TO", "CC", "BCC", "FROM", "SUBJECT" };

@@ -171,14 +171,14 @@ namespace AlneNix
 
         #region 付け足し・取り除き
         /// <summary>
-        /// 空でない文字列だけを Delim でつなぐ
+        /// 空でない文字列だけを Delim でつなぐ（空白だけのものも空とみなす: DataHouseControl の WhereOrgStr は " "）
         /// </summary>
         public string BetweenAddStr(string Delim, params string[] Strs)
         {
             string result = "";
             foreach (string s in Strs)
             {
-                if (TextExtensions.isNull(s)) continue;
+                if (TextExtensions.isNull(s) || s.Trim() == "") continue;
                 result = TextExtensions.isNull(result) ? s : result + Delim + s;
             }
             return result;

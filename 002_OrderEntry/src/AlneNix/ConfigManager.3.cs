@@ -1183,17 +1183,18 @@ namespace AlneNix
             UseItemPeriodVolInpt = new ConfigItem(fc.envDousa, "UseItemPeriodVolInpt", "", false, AppGlobals.AttribType.pub);
             DispDateText = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "DispDateText", "", false, AppGlobals.AttribType.pub);
             Shift1Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift1Start", "", "", AppGlobals.AttribType.pub);
-            Shift2Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift2Start", "", "", AppGlobals.AttribType.pub);
-            Shift3Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift3Start", "", "", AppGlobals.AttribType.pub);
-            Shift4Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift4Start", "", "", AppGlobals.AttribType.pub);
-            Shift5Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift5Start", "", "", AppGlobals.AttribType.pub);
-            Shift6Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift6Start", "", "", AppGlobals.AttribType.pub);
-            Shift7Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift7Start", "", "", AppGlobals.AttribType.pub);
-            Shift8Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift8Start", "", "", AppGlobals.AttribType.pub);
-            Shift9Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift9Start", "", "", AppGlobals.AttribType.pub);
-            Shift10Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift10Start", "", "", AppGlobals.AttribType.pub);
-            Shift11Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift11Start", "", "", AppGlobals.AttribType.pub);
-            Shift12Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift12Start", "", "", AppGlobals.AttribType.pub);
+            // SetShift (InventoryCalculator.3.cs) parses each start from Shift2Start on as a time of day.
+            Shift2Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift2Start", "", "02:00", AppGlobals.AttribType.pub);
+            Shift3Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift3Start", "", "04:00", AppGlobals.AttribType.pub);
+            Shift4Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift4Start", "", "06:00", AppGlobals.AttribType.pub);
+            Shift5Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift5Start", "", "08:00", AppGlobals.AttribType.pub);
+            Shift6Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift6Start", "", "10:00", AppGlobals.AttribType.pub);
+            Shift7Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift7Start", "", "12:00", AppGlobals.AttribType.pub);
+            Shift8Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift8Start", "", "14:00", AppGlobals.AttribType.pub);
+            Shift9Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift9Start", "", "16:00", AppGlobals.AttribType.pub);
+            Shift10Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift10Start", "", "18:00", AppGlobals.AttribType.pub);
+            Shift11Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift11Start", "", "20:00", AppGlobals.AttribType.pub);
+            Shift12Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift12Start", "", "22:00", AppGlobals.AttribType.pub);
             Maxb = new ConfigItem(fc.envDousa, "Maxb", "", 100, AppGlobals.AttribType.pub);
             // Calendar 1 and power calendar 1: the numbers a department falls back to, and the ones the
             // schedule calendar (SeikCalendarSync) and CaleCheck require.

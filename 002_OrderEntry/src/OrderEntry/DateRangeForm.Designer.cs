@@ -174,6 +174,7 @@ namespace OrderEntry
             this.DetailTab.Padding = new System.Windows.Forms.Padding(3);
             this.DetailTab.Size = new System.Drawing.Size(626, 419);
             this.DetailTab.TabIndex = 0;
+            this.DetailTab.Text = AlneNix.MessageTranslator.TransMsg(29473);
             this.DetailTab.UseVisualStyleBackColor = true;
             // 
             // StartDateBoxA
@@ -182,7 +183,7 @@ namespace OrderEntry
             this.StartDateBoxA.Name = "StartDateBoxA";
             this.StartDateBoxA.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxA.TabIndex = 0;
-            this.StartDateBoxA.Text = "";
+            this.StartDateBoxA.Text = AlneNix.MessageTranslator.TransMsg(25046);
             this.StartDateBoxA.UseVisualStyleBackColor = true;
             this.StartDateBoxA.Click += new System.EventHandler(this.ToggleTogetuPanel);
             // 
@@ -232,7 +233,7 @@ namespace OrderEntry
             this.ActionBoxA.Name = "ActionBoxA";
             this.ActionBoxA.Size = new System.Drawing.Size(150, 23);
             this.ActionBoxA.TabIndex = 5;
-            this.ActionBoxA.Text = "";
+            this.ActionBoxA.Text = AlneNix.MessageTranslator.TransMsg(29472);
             this.ActionBoxA.UseVisualStyleBackColor = true;
             this.ActionBoxA.Click += new System.EventHandler(this.RunMonthEndProcess);
             // 
@@ -252,7 +253,7 @@ namespace OrderEntry
             this.HeaderBox.Name = "HeaderBox";
             this.HeaderBox.Size = new System.Drawing.Size(150, 23);
             this.HeaderBox.TabIndex = 7;
-            this.HeaderBox.Text = "";
+            this.HeaderBox.Text = AlneNix.MessageTranslator.TransMsg(23891);
             this.HeaderBox.UseVisualStyleBackColor = true;
             this.HeaderBox.Click += new System.EventHandler(this.SnapshotButtonClick);
             // 
@@ -262,7 +263,7 @@ namespace OrderEntry
             this.InfoBoxD.Name = "InfoBoxD";
             this.InfoBoxD.Size = new System.Drawing.Size(150, 23);
             this.InfoBoxD.TabIndex = 8;
-            this.InfoBoxD.Text = "";
+            this.InfoBoxD.Text = AlneNix.MessageTranslator.TransMsg(25047);
             this.InfoBoxD.UseVisualStyleBackColor = true;
             this.InfoBoxD.Click += new System.EventHandler(this.OnClearTotalClick);
             // 

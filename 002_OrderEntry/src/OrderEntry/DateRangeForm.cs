@@ -786,6 +786,7 @@ namespace OrderEntry
                 if (!Dialogs.IsDate(startDate, false, true) || !Dialogs.IsDate(endDate, false, true)
                     || AlneNix.TextExtensions.isNull(startDate) || AlneNix.TextExtensions.isNull(endDate))
                 {
+                    if (!useTransaction) AlneNix.AppStartup.Err.Exit(AlneNix.MessageTranslator.TransMsg(39410));
                     Dialogs.MsgS(AlneNix.MessageTranslator.TransMsg(39410), null, null);
                     return;
                 }
@@ -810,7 +811,7 @@ namespace OrderEntry
                     Database.EndTrans(AlneNix.MessageTranslator.TransMsg(35062));
                 }
             }
-            catch (System.Exception ex)
+            catch (System.Exception ex) when (useTransaction)
             {
                 if (useTransaction)
                 {

@@ -44,7 +44,7 @@ namespace OrderEntry
             {
                 def[5] = "select c.*,s.BNAME as BUMONAME,w.WNAME";
                 def[6] = " from XCOST c" + sect + "s on c.BUMO=s.BUMO left join XWORK w on c.WCODE=w.WCODE";
-                def[7] = "XCOST c RCNO";
+                def[7] = "XCOST c,RCNO";
                 def[9] = " order by c.RCNO,c.HIMOKU";
             }
             else if (FrmName == "QCost" && gNum == 1)
