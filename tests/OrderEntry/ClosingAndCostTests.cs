@@ -100,5 +100,53 @@ namespace Suite.Tests.OrderEntry
                 db.ExeSQL("delete from XCOST where CODE in ('QX01','QX02')");
             }
         }
+
+        // The product run (CostSiboriForm's run, #9710) stores each cost category into the column of
+        // the cost table (XCST2) titled with the category's name in the settings' cost list.
+        [Fact]
+        public void The_product_cost_run_stores_a_category_in_its_named_column()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            SqlBuilder db = AppStartup.LedgerDb;
+            AppSettings settings = AppStartup.Network;
+            string himoku = settings.HimokuStr;
+            db.ExeSQL("delete from XPRTS where CODE='QH01'");
+            db.ExeSQL("delete from XITEM where CODE in ('QH01','QH02')");
+            db.ExeSQL("delete from XHEAD where CODE in ('QH01','QH02')");
+            db.ExeSQL("delete from XZAIK where CODE='QH02'");
+            db.ExeSQL("insert into XHEAD (CODE,NAME,MAINBUMO,OYAK) values ('QH01','Pump','RB01',0)");
+            db.ExeSQL("insert into XHEAD (CODE,NAME,MAINBUMO,OYAK) values ('QH02','Casing','RV01',1)");
+            db.ExeSQL("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,LOTS,HIMOKU) values ('QH01','RB01','RB01','RB01',1,1)");
+            db.ExeSQL("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,LOTS,HIMOKU,SSUMPRICE) values ('QH02','RV01','RV01','RB01',1,2,150)");
+            db.ExeSQL("insert into XPRTS (CODE,REV,KCODE,KEDA,BUMO,SIYOU,SIYOUW,SIYOUF,FURYOU) values ('QH01','','QH02',0,'RB01',2,1,0,0)");
+            db.ExeSQL("insert into XZAIK (CODE,REV,HOKAN,ZAIK,ASUMPRICE,GENKA) values ('QH02','','RB01',50,160,'RV01')");
+            bool itemMaster = ItemMasterForm2.Instance != null;
+            CostForm form = null;
+            try
+            {
+                settings._HimokuList.Clear();
+                settings.HimokuStr = "2:Parts";
+                form = (CostForm)SharedState.Vocabulary.FormShow(CostForm.FormType, null, "", AppStartup.FileLib.fcQCost);
+                Application.DoEvents();
+                Suite.Tests.DbTool.FormWatch.AnsweringYes(() => Field<MacroButton>(form, "btnSeihin").PerformClick());
+                // The part's category 2, the list's first name, goes to HIMOKU1: 2 at 150, and at 160.
+                Assert.Equal(300m, db.GetDcmParams("select HIMOKU1 from XCST2 where CODE={0} and CKUBU=0", "QH01"));
+                Assert.Equal(320m, db.GetDcmParams("select HIMOKU1 from XCST2 where CODE={0} and CKUBU=1", "QH01"));
+            }
+            finally
+            {
+                settings.HimokuStr = himoku;
+                settings._HimokuList.Clear();
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                if (!itemMaster && ItemMasterForm2.Instance != null) ItemMasterForm2.Instance.Dispose();
+                db.ExeSQL("delete from XPRTS where CODE='QH01'");
+                db.ExeSQL("delete from XITEM where CODE in ('QH01','QH02')");
+                db.ExeSQL("delete from XHEAD where CODE in ('QH01','QH02')");
+                db.ExeSQL("delete from XZAIK where CODE='QH02'");
+                db.ExeSQL("delete from XCST2 where CODE='QH01'");
+            }
+        }
     }
 }

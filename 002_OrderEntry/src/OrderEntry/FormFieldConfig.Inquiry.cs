@@ -50,6 +50,18 @@ namespace OrderEntry
             else if (FrmName == "QCost" && gNum == 1)
             {
                 TableQuery(def, "XCST2", "x", "CODE", "x.CODE,x.CKUBU");
+                // The cost categories' columns HIMOKU1.. are titled with the names of the settings' cost
+                // list (HimokuStr) in its order: the product run fills the column whose title is a
+                // category's name (CostForm.cs:646), and saving the list rebuilds this layout.
+                Fields(def, string.Join(",", AlneNix.AppStartup.Teigi.GetTable("XCST2").GetFieldNameList), "XCST2");
+                string[] fields = def[3].Split(','), captions = def[4].Split(',');
+                var names = new System.Collections.Generic.List<string>(AlneNix.AppStartup.Network.HimokuList.Values);
+                for (int i = 0; i < fields.Length; i++)
+                {
+                    int k;
+                    if (fields[i].StartsWith("HIMOKU") && int.TryParse(fields[i].Substring(6), out k) && k <= names.Count) captions[i] = names[k - 1];
+                }
+                def[4] = string.Join(",", captions);
             }
             else if (FrmName == "QGnkS" && gNum == 0)
             {
