@@ -29,9 +29,6 @@ namespace OrderEntry
             if (FrmName == "QFuku" && gNum == 2)
             {
                 TableQuery(def, "XSRCH", "s", "CODE");
-                // A user's work table (AppGlobals.LocalTblSet): its alias and key as DataHouseControl.3.cs
-                // parses them (table, space, alias, comma, key), so the alias prefixes its USERID condition.
-                def[7] = "XSRCH s,CODE";
             }
             if (FrmName == "EnvTana" && gNum == 0)
             {
