@@ -1277,7 +1277,8 @@ namespace AlneNix
             InputDate = new ConfigItem(fc.envDousa, "InputDate", "", false, AppGlobals.AttribType.pub);
             DoFlat = new ConfigItem(fc.envDousa, "DoFlat", "", false, AppGlobals.AttribType.pub);
             DoDenpMakeCheck = new ConfigItem(fc.envDousa, "DoDenpMakeCheck", "", false, AppGlobals.AttribType.pub);
-            DoSeikDenpMake = new ConfigItem(fc.envDousa, "DoSeikDenpMake", "", false, AppGlobals.AttribType.pub);
+            // On: the make-slips run (MakeSlipForm.MakeSlip) makes its slips from the plan's rows only with it.
+            DoSeikDenpMake = new ConfigItem(fc.envDousa, "DoSeikDenpMake", "", true, AppGlobals.AttribType.pub);
             EditorFontNum = new ConfigItem(fc.envDousa, "EditorFontNum", "", 0, AppGlobals.AttribType.pub);
             JounaltBoxContWidth = new ConfigItem(fc.envDousa, "JounaltBoxContWidth", "", 0, AppGlobals.AttribType.pub);
             FixLevel = new ConfigItem(fc.envDousa, "FixLevel", "", 0, AppGlobals.AttribType.pub);

@@ -371,10 +371,9 @@ namespace OrderEntry
                         }
                         else if (i == 4)
                         {
-                            // The caption list gets a translated message appended directly, with
-                            // no comma added here. The new item stays in line with the added
-                            // USERNOTE field only if that text starts with its own separator.
-                            gz.TextVal = defstr + MessageTranslator.TransMsg(30045);
+                            // The caption list gets the added USERNOTE field's caption, message
+                            // 30045, after one separator (the message may start with its own).
+                            gz.TextVal = defstr + "," + MessageTranslator.TransMsg(30045).TrimStart(',');
                         }
                     }
                     else
