@@ -66,7 +66,9 @@ namespace AlneNix
             ColorRequiredField = new ConfigItem(fc.envDousa, "ColorRequiredField", "", false, AppGlobals.AttribType.pub);
             RequiredColorChange = new ConfigItem(fc.envHyouji, "RequiredColorChange", "", "", AppGlobals.AttribType.prv);
             NeedColorChange = new ConfigItem(fc.envHyouji, "NeedColorChange", "", "", AppGlobals.AttribType.prv);
-            ExcelPrintDirectory = new ConfigItem(fc.envExcelPrint, "ExcelPrintDirectory", "", "", AppGlobals.AttribType.pub);
+            // The print files' folder before the user sets one: the working folder, where the code's other files go
+            // by default (StockTakeForm, TextWriteForm); the prints add "\" and their file names to it.
+            ExcelPrintDirectory = new ConfigItem(fc.envExcelPrint, "ExcelPrintDirectory", "", System.Environment.CurrentDirectory, AppGlobals.AttribType.pub);
             ExcelPrintFileNameDenp = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameDenp", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNameHiki = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHiki", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNameGenpS = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpS", "", "", AppGlobals.AttribType.pub);
@@ -76,8 +78,9 @@ namespace AlneNix
             ExcelPrintFileNameLnkA = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameLnkA", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNameIrai = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameIrai", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNameMitu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameMitu", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameRece = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRece", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameGenpJ = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpJ", "", "", AppGlobals.AttribType.pub);
+            // The delivery note's two files, named as the print control file names them (ReceFileName, ReceGenpFileName).
+            ExcelPrintFileNameRece = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRece", "", "Rece.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameGenpJ = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpJ", "", "ReceGenp.csv", AppGlobals.AttribType.pub);
             ExcelPrintFileNameSkyu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameSkyu", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNameRact = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRact", "", "", AppGlobals.AttribType.pub);
             ExcelPrintFileNamePick = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNamePick", "", "", AppGlobals.AttribType.pub);
