@@ -62,6 +62,21 @@ namespace OrderEntry
         }
         #endregion
 
+        // Mono's DataGridView raises no RowValidating/RowValidated; .NET raises them for the row being
+        // left before the current cell moves to another row, and a cancel keeps it (the data panel saves
+        // the row there, DataHouseControl.On_g_RowValidating).
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex)
+            {
+                DataGridViewCellCancelEventArgs e = new DataGridViewCellCancelEventArgs(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
+                OnRowValidating(e);
+                if (e.Cancel) return false;
+                OnRowValidated(new DataGridViewCellEventArgs(e.ColumnIndex, e.RowIndex));
+            }
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
         #region PV(DGCの値取得)
 
         /// <summary>
