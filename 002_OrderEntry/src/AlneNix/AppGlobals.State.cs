@@ -68,7 +68,9 @@ namespace AlneNix
         public static bool LogWritten = false;
         public static bool ErrWritten = false;
         public static bool ErrExitOnPool = false;
-        public static bool WriteChangedTime = false;
+        // On: a master's save stamps its change time and drops its cached row (ContStore.WriteKeyChangedTime);
+        // the text read turns it off for its rows and back on after them (TextReadForm).
+        public static bool WriteChangedTime = true;
         public static bool WriteLog = true;
         public static bool OutPutJournal = false;
         public static bool OutPutHeader = false;
