@@ -64,10 +64,12 @@ namespace OrderEntry
 
         // Mono's DataGridView raises no RowValidating/RowValidated; .NET raises them for the row being
         // left before the current cell moves to another row, and a cancel keeps it (the data panel saves
-        // the row there, DataHouseControl.On_g_RowValidating).
+        // the row there, DataHouseControl.On_g_RowValidating). A move that follows the list's own
+        // position (its data reloaded) validates nothing, as under .NET.
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
-            if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex)
+            if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex
+                && (DataSource == null || BindingContext[DataSource, DataMember].Position != rowIndex))
             {
                 DataGridViewCellCancelEventArgs e = new DataGridViewCellCancelEventArgs(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
                 OnRowValidating(e);
