@@ -498,6 +498,15 @@ namespace OrderEntry
 
         }
       }
+      // Mono's Available skips SetVisibleCore, so a hosted box (text, combo) stayed hidden with no
+      // window of its own; its control follows its item here, as SetVisibleCore does on .NET.
+      if (Type.GetType("Mono.Runtime") != null)
+      {
+        foreach (ToolStripItem cnt in Ts.Items)
+        {
+          if (cnt is ToolStripControlHost) { ((ToolStripControlHost)cnt).Control.Visible = cnt.Available; }
+        }
+      }
       if (Aches != null) { BV.Checked = (bool)Aches; }
     }
 
