@@ -122,6 +122,39 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Arrangements (fcPInpt): a vendor typed in the slip grid is checked as its cell is left,
+        // so one that no department holds is refused and the cell stays on it.
+        [Fact]
+        public void A_vendor_typed_in_the_arrangement_grid_is_checked_as_its_cell_is_left()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6();
+            AllocationPanel screen = (AllocationPanel)SharedState.Vocabulary.FormShow(AllocationPanel.PanelType, null, "", AppStartup.FileLib.fcPInpt, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                DataGridView grid = screen.MainDh.Grid;
+                grid.CurrentCell = grid.CurrentRow.Cells["VENDOR"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "ZZ99";
+                grid.CurrentCell = grid.CurrentRow.Cells["KVOL"]; // as Tab leaves it
+                Assert.Equal("VENDOR", grid.CurrentCell.OwningColumn.DataPropertyName);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+
         // The production-number allocation tree (AllocationTreeForm, fcPSeib) loads its eight
         // panels from the program's definitions; its Load fails on any panel without a table.
         [Fact]

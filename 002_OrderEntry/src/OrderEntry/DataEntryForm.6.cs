@@ -551,8 +551,9 @@ namespace OrderEntry
                 if (!SystemSettings.CheckTableVw && this == TableViewForm.Frm) return;
                 checkCellFormatting = true;
                 // Only cells the user actually edited are checked. Leaving a cell without changing
-                // it is never blocked.
-                if (!((DataGridView)sender).IsCurrentCellDirty) return;
+                // it is never blocked. Mono's grid never marks a typed cell dirty: there a cell whose
+                // typed text differs from its value's is checked.
+                if (!((DataGridView)sender).IsCurrentCellDirty && (Type.GetType("Mono.Runtime") == null || Equals(e.FormattedValue, ((DataGridView)sender).CurrentCell.FormattedValue))) return;
                 Err.Begin(MessageTranslator.TransMsg(31154));
                 if (WindowState == FormWindowState.Minimized) WindowState = FormWindowState.Normal;
                 // The grid gets focus before any message is shown, so the user lands back on the
