@@ -19,6 +19,8 @@ namespace OrderEntry
 
         #region "Private変数"
         private static int DisplayMode;
+        // The catalog's function names (its fcXxx fields less "fc"), read once: ProgramDefault matches a screen name to them.
+        private static readonly string[] FuncNames = typeof(FunctionCatalog).GetFields().Where(f => f.FieldType == typeof(FuncItem)).Select(f => f.Name.Remove(0, 2)).ToArray();
         #endregion
 
         /// <summary>
@@ -89,8 +91,7 @@ namespace OrderEntry
             string[] def = Enumerable.Repeat("", 21).ToArray();
             // The field editor names a screen by its function's name, upper-cased by the catalog
             // (FunctionCatalog.ClearFuncList), as SQL Server's lookups ignore case: so do these.
-            FrmName = typeof(FunctionCatalog).GetFields().Where(f => f.FieldType == typeof(FuncItem)).Select(f => f.Name.Remove(0, 2))
-                .FirstOrDefault(n => string.Equals(n, FrmName, StringComparison.OrdinalIgnoreCase)) ?? FrmName;
+            FrmName = FuncNames.FirstOrDefault(n => string.Equals(n, FrmName, StringComparison.OrdinalIgnoreCase)) ?? FrmName;
             if (FrmName == "MCale" && gNum == 0)
             {
                 IEnumerable<int> days = Enumerable.Range(1, 31);
