@@ -21,6 +21,108 @@ namespace Suite.Tests.OrderEntry
             this.database = database;
         }
 
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        // The transfer text export (fcETranTxtWrite) of today's sale to a customer closing on the
+        // 31st (this month, #4608), with its sales file (VURIK) ticked.
+        private static TextExportForm TransferExportOfASale()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            if (db.GetIntParams("select count(*) from XCUST where CUST={0}", "URIK-C") == 0) db.ExeSQL("insert into XCUST (CUST,CNAME,SIME) values ('URIK-C','C',31)");
+            if (db.GetIntParams("select count(*) from XHEAD where CODE={0}", "URIK-A") == 0) db.ExeSQL("insert into XHEAD (CODE,NAME,MAINBUMO) values ('URIK-A','A','WH1')");
+            db.ExeSQL("delete from XRACT where SORDER='URIK-S'");
+            db.ExeSQL("insert into XRACT (SORDER,SEDA,BUN,CODE,CUST,FDATE,JITU,URIAGEGAKU,KEIRI) values ('URIK-S',0,0,'URIK-A','URIK-C'," + db.MojiIns(AppGlobals.Today19S) + ",1,100,0)");
+            TextExportForm screen = (TextExportForm)SharedState.Vocabulary.FormShow(TextExportForm.FormType, null, "", AppStartup.FileLib.fcETranTxtWrite, null);
+            Field<TextBoxWithLabel>(screen, "EdtSimebi")._StrVal = "31";
+            Field<RadioButton>(screen, "RBtnTouget").Checked = true;
+            screen.tableTxtList.Single(t => t.Name == "VURIK").Checked = true;
+            return screen;
+        }
+
+        // Transfer text export with dates shown with their shift (DispDateShift): the sales file
+        // holds the date as with no shift shown, 8 digits (the callers' NoShiftMode).
+        [Fact]
+        public void The_transfer_export_with_shifts_shown_writes_dates_with_no_shift()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tshift-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                settings.UseSameFolder = false;
+                settings.UseSameFolderTextWrite = true; // the plain export's folder
+                settings.WriteFolder = dir;
+                settings.DispDateShift = true;
+                try
+                {
+                    TransferExportOfASale().BtnDo.PerformClick();
+                    Assert.Contains(AppGlobals.Today19S.Substring(0, 8), File.ReadAllLines(Path.Combine(dir, "TVURIK.csv")).Last().Split(',', '\t'));
+                }
+                finally
+                {
+                    settings.DispDateShift = false;
+                    settings.UseSameFolderTextWrite = false;
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        // Transfer text export with its own folder (the default): a file ticked by hand is written
+        // into the folder its box shows, which is not the plain export's.
+        [Fact]
+        public void The_transfer_export_with_its_own_folder_writes_a_ticked_file_there()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tfold-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                settings.UseSameFolder = false;
+                settings.UseSameFolderTextWrite = false;
+                settings.WriteFolder = Path.GetTempPath();
+                settings.TranTextWriteFolder = dir;
+                settings.WriteTransTextFiles = ""; // none ticked when the screen was last closed
+                try
+                {
+                    TransferExportOfASale().BtnDo.PerformClick();
+                    Assert.True(File.Exists(Path.Combine(dir, "TVURIK.csv")));
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        // Text import (fcETxtRead): a line deleted in the result grid (#29383) is not written
+        // when the grid is written (#29694).
+        [Fact]
+        public void A_line_deleted_in_the_import_grid_is_not_written()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tdel-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "BUMO,BNAME,CALEN,CALEPOWERN\r\nD51,One,1,1\r\nD52,Two,1,1\r\nD53,Three,1,1\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                Field<MacroButton>(read, "ShowGridButton").PerformClick();
+                DataGridView grid = Field<DataGridView>(read, "resultGrid");
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                Field<MacroButton>(read, "DelGridButton").PerformClick();
+                Field<MacroButton>(read, "FromGridButton").PerformClick();
+                Directory.Delete(dir, true);
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XSECT where BUMO in ({0},{1})", "D51", "D52"));
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XSECT where BUMO={0}", "D53"));
+            });
+        }
+
         // Copy to the secondary DB (fcQFuku): two items selected on the main tab, with the part
         // structure between them, reach the secondary database (a copy of the new database's tables).
         [Fact]

@@ -82,9 +82,9 @@ namespace AlneNix
         /// 保存値の文字列 Text を表示文字列にする。
         /// コンボボックス列は値を表示名に、tpSeikKubu は選択肢の表示名に、日付は ShowDateFormat で、tpTeis（入力日時）は日付と時刻に、
         /// 数値の項目（IntDcmTpSet）は品目の換算（数量）の後、項目の小数桁でカンマ付きにする。
-        /// テキスト入出力中（TextReadWrite）で TextNoKanzan の時は、数値は換算も書式もしない。
+        /// テキスト入出力中（TextReadWrite）で TextNoKanzan の時は、数値は換算も書式もしない。NoShiftMode の時は、日付にシフトを付けない。
         /// </summary>
-        public void EachGetText(DataRowEditor db, TFieldTp tp, string colName, ref string Text, DataGridViewColumn Column = null)
+        public void EachGetText(DataRowEditor db, TFieldTp tp, string colName, ref string Text, DataGridViewColumn Column = null, bool NoShiftMode = false)
         {
             if (TextExtensions.isNull(Text) || tp == TFieldTp.tpNoSetEvent) return;
 
@@ -122,7 +122,7 @@ namespace AlneNix
                 // 保存形式（6～9桁）のものだけ表示形式にする
                 if (Text.Length >= 6 && Text.Length <= 9)
                 {
-                    Text = AppStartup.Ui.ShowDateFormat(Text);
+                    Text = NoShiftMode ? AppStartup.Ui.ShowDateFormatYMD(Text) : AppStartup.Ui.ShowDateFormat(Text);
                 }
             }
             else if (tp == TFieldTp.tpTeis)

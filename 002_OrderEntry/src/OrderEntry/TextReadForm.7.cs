@@ -793,7 +793,7 @@ namespace OrderEntry
             // to be visited.
             for (int i = resultGrid.Rows.Count - 1; i >= 0; i--) {
                 if (resultGrid.Rows[i].Selected) {
-                    resultGrid.Rows.Remove(resultGrid.Rows[i]);
+                    ((DataRowView)resultGrid.Rows[i].DataBoundItem).Delete(); // as .NET's Rows.Remove of a bound row does; Mono's removes only the grid's row
                 }
             }
             resultGrid.Refresh();

@@ -1291,7 +1291,8 @@ namespace OrderEntry
 		public virtual void BtnDo_Click(object sender, EventArgs e)
 		{
             // テキストフォルダはエディットボックスからも取れるようにしているため更新時は設定に保存しておく
-			if ((AppConfig.UseSameFolder && AppConfig.ReadFolder != EdtFolder._StrVal) ||
+			if ((this is TextExportForm && !AppConfig.UseSameFolderTextWrite) ? AppConfig.TranTextWriteFolder != EdtFolder._StrVal :
+                (AppConfig.UseSameFolder && AppConfig.ReadFolder != EdtFolder._StrVal) ||
                 (!AppConfig.UseSameFolder && AppConfig.WriteFolder != EdtFolder._StrVal))
 			{
 				EdtFolder_KeyDown(sender, new KeyEventArgs(Keys.Return));
