@@ -193,7 +193,7 @@ namespace OrderEntry
             this.StartDateBoxB.Name = "StartDateBoxB";
             this.StartDateBoxB.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxB.TabIndex = 1;
-            this.StartDateBoxB.Text = "";
+            this.StartDateBoxB.Text = AlneNix.MessageTranslator.TransMsg(24274);
             this.StartDateBoxB.UseVisualStyleBackColor = true;
             this.StartDateBoxB.Click += new System.EventHandler(this.ToggleTeikaHouPanel);
             // 
@@ -203,7 +203,7 @@ namespace OrderEntry
             this.StartDateBoxC.Name = "StartDateBoxC";
             this.StartDateBoxC.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxC.TabIndex = 2;
-            this.StartDateBoxC.Text = "";
+            this.StartDateBoxC.Text = AlneNix.MessageTranslator.TransMsg(45134);
             this.StartDateBoxC.UseVisualStyleBackColor = true;
             this.StartDateBoxC.Click += new System.EventHandler(this.OpenSummaryPanel);
             // 
@@ -213,7 +213,7 @@ namespace OrderEntry
             this.StartDateBoxD.Name = "StartDateBoxD";
             this.StartDateBoxD.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxD.TabIndex = 3;
-            this.StartDateBoxD.Text = "";
+            this.StartDateBoxD.Text = AlneNix.MessageTranslator.TransMsg(45202);
             this.StartDateBoxD.UseVisualStyleBackColor = true;
             this.StartDateBoxD.Click += new System.EventHandler(this.OpenExchangePanel);
             // 
@@ -223,7 +223,7 @@ namespace OrderEntry
             this.StartDateBoxE.Name = "StartDateBoxE";
             this.StartDateBoxE.Size = new System.Drawing.Size(150, 23);
             this.StartDateBoxE.TabIndex = 4;
-            this.StartDateBoxE.Text = "";
+            this.StartDateBoxE.Text = AlneNix.MessageTranslator.TransMsg(25055);
             this.StartDateBoxE.UseVisualStyleBackColor = true;
             this.StartDateBoxE.Click += new System.EventHandler(this.OnShowSettingsClick);
             // 
@@ -243,7 +243,7 @@ namespace OrderEntry
             this.ActionBoxB.Name = "ActionBoxB";
             this.ActionBoxB.Size = new System.Drawing.Size(150, 23);
             this.ActionBoxB.TabIndex = 6;
-            this.ActionBoxB.Text = "";
+            this.ActionBoxB.Text = AlneNix.MessageTranslator.TransMsg(33735);
             this.ActionBoxB.UseVisualStyleBackColor = true;
             this.ActionBoxB.Click += new System.EventHandler(this.RunNewCalendarProcess);
             // 
@@ -273,7 +273,7 @@ namespace OrderEntry
             this.InternalTouBox.Name = "InternalTouBox";
             this.InternalTouBox.Size = new System.Drawing.Size(150, 23);
             this.InternalTouBox.TabIndex = 9;
-            this.InternalTouBox.Text = "";
+            this.InternalTouBox.Text = AlneNix.MessageTranslator.TransMsg(39163);
             this.InternalTouBox.UseVisualStyleBackColor = true;
             this.InternalTouBox.Click += new System.EventHandler(this.OpenDeleteLogPanel);
             // 
@@ -343,7 +343,7 @@ namespace OrderEntry
             this.SummaryBoxB.Name = "SummaryBoxB";
             this.SummaryBoxB.Size = new System.Drawing.Size(150, 23);
             this.SummaryBoxB.TabIndex = 4;
-            this.SummaryBoxB.Text = "";
+            this.SummaryBoxB.Text = AlneNix.MessageTranslator.TransMsg(3852);
             this.SummaryBoxB.UseVisualStyleBackColor = true;
             this.SummaryBoxB.Click += new System.EventHandler(this.OnApplyPriceClick);
             // 
@@ -377,7 +377,7 @@ namespace OrderEntry
             this.SettingsBoxA.Name = "SettingsBoxA";
             this.SettingsBoxA.Size = new System.Drawing.Size(150, 23);
             this.SettingsBoxA.TabIndex = 1;
-            this.SettingsBoxA.Text = "";
+            this.SettingsBoxA.Text = AlneNix.MessageTranslator.TransMsg(13056);
             this.SettingsBoxA.UseVisualStyleBackColor = true;
             this.SettingsBoxA.Click += new System.EventHandler(this.OnOpenCostFormClick);
             // 
@@ -387,7 +387,7 @@ namespace OrderEntry
             this.SettingsBoxB.Name = "SettingsBoxB";
             this.SettingsBoxB.Size = new System.Drawing.Size(150, 23);
             this.SettingsBoxB.TabIndex = 2;
-            this.SettingsBoxB.Text = "";
+            this.SettingsBoxB.Text = AlneNix.MessageTranslator.TransMsg(3852);
             this.SettingsBoxB.UseVisualStyleBackColor = true;
             this.SettingsBoxB.Click += new System.EventHandler(this.OnApplyCostClick);
             // 
@@ -543,7 +543,7 @@ namespace OrderEntry
             this.InfoBox.Name = "InfoBox";
             this.InfoBox.Size = new System.Drawing.Size(150, 23);
             this.InfoBox.TabIndex = 0;
-            this.InfoBox.Text = "";
+            this.InfoBox.Text = AlneNix.MessageTranslator.TransMsg(39416);
             this.InfoBox.UseVisualStyleBackColor = true;
             this.InfoBox.Click += new System.EventHandler(this.OnCloseMonthClick);
             // 
@@ -553,7 +553,7 @@ namespace OrderEntry
             this.InfoBoxB.Name = "InfoBoxB";
             this.InfoBoxB.Size = new System.Drawing.Size(150, 23);
             this.InfoBoxB.TabIndex = 1;
-            this.InfoBoxB.Text = "";
+            this.InfoBoxB.Text = AlneNix.MessageTranslator.TransMsg(39417);
             this.InfoBoxB.UseVisualStyleBackColor = true;
             this.InfoBoxB.Click += new System.EventHandler(this.OnKishoRebuildClick);
             // 
@@ -642,7 +642,7 @@ namespace OrderEntry
             this.TeikaHouStartBox.Name = "TeikaHouStartBox";
             this.TeikaHouStartBox.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouStartBox.TabIndex = 1;
-            this.TeikaHouStartBox.Text = "";
+            this.TeikaHouStartBox.Text = AlneNix.MessageTranslator.TransMsg(3159);
             this.TeikaHouStartBox.UseVisualStyleBackColor = true;
             this.TeikaHouStartBox.Click += new System.EventHandler(this.OnAtumiPriceCheckClick);
             // 
@@ -652,7 +652,7 @@ namespace OrderEntry
             this.TeikaHouEndBox.Name = "TeikaHouEndBox";
             this.TeikaHouEndBox.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouEndBox.TabIndex = 2;
-            this.TeikaHouEndBox.Text = "";
+            this.TeikaHouEndBox.Text = AlneNix.MessageTranslator.TransMsg(23965);
             this.TeikaHouEndBox.UseVisualStyleBackColor = true;
             this.TeikaHouEndBox.Click += new System.EventHandler(this.OnClearTeikaClick);
             // 
@@ -662,7 +662,7 @@ namespace OrderEntry
             this.TeikaHouMonthBox.Name = "TeikaHouMonthBox";
             this.TeikaHouMonthBox.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouMonthBox.TabIndex = 3;
-            this.TeikaHouMonthBox.Text = "";
+            this.TeikaHouMonthBox.Text = AlneNix.MessageTranslator.TransMsg(24094);
             this.TeikaHouMonthBox.UseVisualStyleBackColor = true;
             this.TeikaHouMonthBox.Click += new System.EventHandler(this.OnFromRActClick);
             // 
@@ -672,7 +672,7 @@ namespace OrderEntry
             this.TeikaHouAmountBoxA.Name = "TeikaHouAmountBoxA";
             this.TeikaHouAmountBoxA.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouAmountBoxA.TabIndex = 4;
-            this.TeikaHouAmountBoxA.Text = "";
+            this.TeikaHouAmountBoxA.Text = AlneNix.MessageTranslator.TransMsg(23956);
             this.TeikaHouAmountBoxA.UseVisualStyleBackColor = true;
             this.TeikaHouAmountBoxA.Click += new System.EventHandler(this.OnFromBaikClick);
             // 
@@ -682,7 +682,7 @@ namespace OrderEntry
             this.TeikaHouAmountBoxB.Name = "TeikaHouAmountBoxB";
             this.TeikaHouAmountBoxB.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouAmountBoxB.TabIndex = 5;
-            this.TeikaHouAmountBoxB.Text = "";
+            this.TeikaHouAmountBoxB.Text = AlneNix.MessageTranslator.TransMsg(36720);
             this.TeikaHouAmountBoxB.UseVisualStyleBackColor = true;
             this.TeikaHouAmountBoxB.Click += new System.EventHandler(this.OnSetTeikaTumiClick);
             // 
@@ -692,7 +692,7 @@ namespace OrderEntry
             this.TeikaHouValueBoxA.Name = "TeikaHouValueBoxA";
             this.TeikaHouValueBoxA.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouValueBoxA.TabIndex = 6;
-            this.TeikaHouValueBoxA.Text = "";
+            this.TeikaHouValueBoxA.Text = AlneNix.MessageTranslator.TransMsg(24275);
             this.TeikaHouValueBoxA.UseVisualStyleBackColor = true;
             this.TeikaHouValueBoxA.Click += new System.EventHandler(this.OnWriteTeikaSaClick);
             // 
@@ -702,7 +702,7 @@ namespace OrderEntry
             this.TeikaHouValueBoxB.Name = "TeikaHouValueBoxB";
             this.TeikaHouValueBoxB.Size = new System.Drawing.Size(150, 23);
             this.TeikaHouValueBoxB.TabIndex = 7;
-            this.TeikaHouValueBoxB.Text = "";
+            this.TeikaHouValueBoxB.Text = AlneNix.MessageTranslator.TransMsg(24271);
             this.TeikaHouValueBoxB.UseVisualStyleBackColor = true;
             this.TeikaHouValueBoxB.Click += new System.EventHandler(this.OnSetLowPriceClick);
             // 
@@ -735,7 +735,7 @@ namespace OrderEntry
             this.LeftValueBoxA.Name = "LeftValueBoxA";
             this.LeftValueBoxA.Size = new System.Drawing.Size(150, 23);
             this.LeftValueBoxA.TabIndex = 1;
-            this.LeftValueBoxA.Text = "";
+            this.LeftValueBoxA.Text = AlneNix.MessageTranslator.TransMsg(45986);
             this.LeftValueBoxA.UseVisualStyleBackColor = true;
             this.LeftValueBoxA.Click += new System.EventHandler(this.OnFromJikaClick);
             // 
@@ -757,7 +757,7 @@ namespace OrderEntry
             this.LeftValueBoxB.Name = "LeftValueBoxB";
             this.LeftValueBoxB.Size = new System.Drawing.Size(150, 23);
             this.LeftValueBoxB.TabIndex = 3;
-            this.LeftValueBoxB.Text = "";
+            this.LeftValueBoxB.Text = AlneNix.MessageTranslator.TransMsg(25102);
             this.LeftValueBoxB.UseVisualStyleBackColor = true;
             this.LeftValueBoxB.Click += new System.EventHandler(this.OnFromSActAverageClick);
             // 
@@ -790,7 +790,7 @@ namespace OrderEntry
             this.RightValueBoxA.Name = "RightValueBoxA";
             this.RightValueBoxA.Size = new System.Drawing.Size(150, 23);
             this.RightValueBoxA.TabIndex = 1;
-            this.RightValueBoxA.Text = "";
+            this.RightValueBoxA.Text = AlneNix.MessageTranslator.TransMsg(23954);
             this.RightValueBoxA.UseVisualStyleBackColor = true;
             this.RightValueBoxA.Click += new System.EventHandler(this.OnFromTankClick);
             // 
@@ -812,7 +812,7 @@ namespace OrderEntry
             this.RightValueBoxB.Name = "RightValueBoxB";
             this.RightValueBoxB.Size = new System.Drawing.Size(150, 23);
             this.RightValueBoxB.TabIndex = 3;
-            this.RightValueBoxB.Text = "";
+            this.RightValueBoxB.Text = AlneNix.MessageTranslator.TransMsg(25102);
             this.RightValueBoxB.UseVisualStyleBackColor = true;
             this.RightValueBoxB.Click += new System.EventHandler(this.OnSActPriceApplyClick);
             // 
@@ -831,7 +831,7 @@ namespace OrderEntry
             this.PeriodBoxA.Name = "PeriodBoxA";
             this.PeriodBoxA.Size = new System.Drawing.Size(150, 23);
             this.PeriodBoxA.TabIndex = 0;
-            this.PeriodBoxA.Text = "";
+            this.PeriodBoxA.Text = AlneNix.MessageTranslator.TransMsg(24273);
             this.PeriodBoxA.UseVisualStyleBackColor = true;
             this.PeriodBoxA.Click += new System.EventHandler(this.OnSwapTeikaClick);
             // 
@@ -841,7 +841,7 @@ namespace OrderEntry
             this.PeriodBoxB.Name = "PeriodBoxB";
             this.PeriodBoxB.Size = new System.Drawing.Size(150, 23);
             this.PeriodBoxB.TabIndex = 1;
-            this.PeriodBoxB.Text = "";
+            this.PeriodBoxB.Text = AlneNix.MessageTranslator.TransMsg(24272);
             this.PeriodBoxB.UseVisualStyleBackColor = true;
             this.PeriodBoxB.Click += new System.EventHandler(this.OnCopyAtumiClick);
             // 
@@ -884,7 +884,7 @@ namespace OrderEntry
             this.DeleteAllCheck.Name = "DeleteAllCheck";
             this.DeleteAllCheck.Size = new System.Drawing.Size(150, 23);
             this.DeleteAllCheck.TabIndex = 2;
-            this.DeleteAllCheck.Text = "";
+            this.DeleteAllCheck.Text = AlneNix.MessageTranslator.TransMsg(39163);
             this.DeleteAllCheck.UseVisualStyleBackColor = true;
             this.DeleteAllCheck.Click += new System.EventHandler(this.DeleteOldLogs);
             // 
@@ -894,7 +894,7 @@ namespace OrderEntry
             this.DeleteLogBoxA.Name = "DeleteLogBoxA";
             this.DeleteLogBoxA.Size = new System.Drawing.Size(150, 23);
             this.DeleteLogBoxA.TabIndex = 3;
-            this.DeleteLogBoxA.Text = "";
+            this.DeleteLogBoxA.Text = AlneNix.MessageTranslator.TransMsg(39163);
             this.DeleteLogBoxA.UseVisualStyleBackColor = true;
             this.DeleteLogBoxA.Click += new System.EventHandler(this.DeleteOldLogs);
             // 
@@ -904,7 +904,7 @@ namespace OrderEntry
             this.DeleteLogBoxB.Name = "DeleteLogBoxB";
             this.DeleteLogBoxB.Size = new System.Drawing.Size(150, 23);
             this.DeleteLogBoxB.TabIndex = 4;
-            this.DeleteLogBoxB.Text = "";
+            this.DeleteLogBoxB.Text = AlneNix.MessageTranslator.TransMsg(39163);
             this.DeleteLogBoxB.UseVisualStyleBackColor = true;
             this.DeleteLogBoxB.Click += new System.EventHandler(this.DeleteOldLogs);
             // 
@@ -992,7 +992,7 @@ namespace OrderEntry
             this.InfoBoxC.Name = "InfoBoxC";
             this.InfoBoxC.Size = new System.Drawing.Size(150, 23);
             this.InfoBoxC.TabIndex = 5;
-            this.InfoBoxC.Text = "";
+            this.InfoBoxC.Text = AlneNix.MessageTranslator.TransMsg(45134);
             this.InfoBoxC.UseVisualStyleBackColor = true;
             this.InfoBoxC.Click += new System.EventHandler(this.UpdateSlipRates);
             // 
@@ -1067,7 +1067,7 @@ namespace OrderEntry
             this.InfoBoxE.Name = "InfoBoxE";
             this.InfoBoxE.Size = new System.Drawing.Size(150, 23);
             this.InfoBoxE.TabIndex = 4;
-            this.InfoBoxE.Text = "";
+            this.InfoBoxE.Text = AlneNix.MessageTranslator.TransMsg(45202);
             this.InfoBoxE.UseVisualStyleBackColor = true;
             this.InfoBoxE.Click += new System.EventHandler(this.UpdateExchangeRates);
             // 
@@ -1184,21 +1184,21 @@ namespace OrderEntry
             // 
             this.ContextActionA.Name = "ContextActionA";
             this.ContextActionA.Size = new System.Drawing.Size(180, 22);
-            this.ContextActionA.Text = "";
+            this.ContextActionA.Text = AlneNix.MessageTranslator.TransMsg(39412);
             this.ContextActionA.Click += new System.EventHandler(this.OnSaveRangeClick);
             // 
             // ContextActionB
             // 
             this.ContextActionB.Name = "ContextActionB";
             this.ContextActionB.Size = new System.Drawing.Size(180, 22);
-            this.ContextActionB.Text = "";
+            this.ContextActionB.Text = AlneNix.MessageTranslator.TransMsg(39413);
             this.ContextActionB.Click += new System.EventHandler(this.OnMakeOldClick);
             // 
             // ContextActionC
             // 
             this.ContextActionC.Name = "ContextActionC";
             this.ContextActionC.Size = new System.Drawing.Size(180, 22);
-            this.ContextActionC.Text = "";
+            this.ContextActionC.Text = AlneNix.MessageTranslator.TransMsg(39444);
             this.ContextActionC.Click += new System.EventHandler(this.OnDeleteStockClick);
             // 
             // ContextActionD
