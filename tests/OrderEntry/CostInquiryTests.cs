@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
+using BRABERIO.CostForms;
 using OrderEntry;
 using Xunit;
 
@@ -44,6 +45,42 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                if (!itemMaster && ItemMasterForm2.Instance != null) ItemMasterForm2.Instance.Dispose();
+                Clean();
+            }
+        }
+
+        // The product run's filter (CostSiboriForm) is built over the data holders that the screen
+        // borrows from the item master; the item master opened from the menu and closed again
+        // (which disposes them with it) leaves the filter on a code costing that product alone.
+        [Fact]
+        public void The_product_run_filtered_on_a_code_costs_that_product_alone_after_the_item_master_was_opened_and_closed()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,OYAK) values ({0},{1},{2},0),({3},{4},{2},0)", "QC01", "Pump", "RB01", "QC02", "Fan");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,LOTS,HIMOKU) values ({0},{1},{1},{1},1,1),({2},{1},{1},{1},1,1)", "QC01", "RB01", "QC02");
+            bool itemMaster = ItemMasterForm2.Instance != null;
+            CostForm form = null;
+            try
+            {
+                form = (CostForm)SharedState.Vocabulary.FormShow(CostForm.FormType, null, "", AppStartup.FileLib.fcQCost);
+                SharedState.Vocabulary.FormShow(ItemMasterForm2.formType, null, "", AppStartup.FileLib.fcMItem).Close();
+                Application.DoEvents();
+                SharedState.Vocabulary.FormCreate(CostSiboriForm.FormType, null, null);
+                SearchFilterPanel filter = CostSiboriForm.CurrentForm.DblPanelSiboriRen;
+                filter.Select1.EditVal.Text = "QC01";
+                filter.Select1.ComboOpe.Text = AppGlobals.cEQStr;
+                filter.BtnSibori.Checked = true;
+                Field<ToolStripItem>(form, "btnSeihin").PerformClick();
+                Assert.Equal(new[] { "QC01" }, new[] { "QC01", "QC02" }.Where(c => AppStartup.LedgerDb.GetIntParams("select count(*) from XCST2 where CODE={0}", c) > 0).ToArray());
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (CostSiboriForm.CurrentForm != null) CostSiboriForm.CurrentForm.Dispose();
                 if (form != null) form.Dispose();
                 if (!itemMaster && ItemMasterForm2.Instance != null) ItemMasterForm2.Instance.Dispose();
                 Clean();
@@ -152,6 +189,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XITEM where CODE in ({0},{1})", "QC01", "QC02");
             ReceiptResultsTests.Exe("delete from XHEAD where CODE in ({0},{1})", "QC01", "QC02");
             ReceiptResultsTests.Exe("delete from XCOST where USERID={0}", AppGlobals.MyUserID);
+            ReceiptResultsTests.Exe("delete from XCST2 where CODE in ({0},{1})", "QC01", "QC02");
             ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "QB01");
             ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "QB01");
             ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "QI01");

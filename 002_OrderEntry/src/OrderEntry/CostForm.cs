@@ -556,6 +556,15 @@ public class CostForm : DataEntryForm
 
 	private void BtnSeihin_Click(object sender, EventArgs e)
 	{
+		// Closing the item master disposes the grids of the data holders borrowed from it, which
+		// lose their columns (so the filter below finds none of its fields): they are borrowed again.
+		if (dItemDh.Grid.IsDisposed)
+		{
+			if (!ClickInvoker.Appeared(ItemMasterForm2.Instance)) ClickInvoker.FormCreate(ItemMasterForm2.formType, null, Fields.fcMItem, false);
+			ItemMasterForm2.Instance.SetAllDh(ref dItemDh, null, 1);
+			ItemMasterForm2.Instance.SetAllDh(ref dItem1Dh, dItemDh, 2);
+			ItemMasterForm2.Instance.SetAllDh(ref dItem2Dh, dItemDh, 3);
+		}
 		ClickInvoker.FormCreate(CostForms.CostSiboriForm.FormType, null, null);
 
 		CostForms.CostSiboriForm.CurrentForm.DisplaySettings = SystemSettings;
