@@ -67,6 +67,43 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A quantity typed in the order screen's panel box is taken by one Tab (the box's ten-key
+        // button is no tab stop, so the Tab leaves the box): the line gets the quantity and amount.
+        [Fact]
+        public void A_quantity_typed_in_the_order_panel_is_taken_by_one_Tab()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU) values (901,{0},{1},{2},1200,10,1)", "RM01", "000000011", "999999991");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("CODE", "RM01");
+                EditDbControl box = screen.MainDh.Dict["KVOL"];
+                box.EditDbEdt0.Focus();
+                Application.DoEvents();
+                box.EditDbEdt0.Text = "5";
+                typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box.EditDbEdt0, new object[] { Keys.Tab }); // the Tab key
+                Assert.Equal(5m, screen.MainDh.Database.Table.Rows[screen.MainDh.Database.CurrentIndex]["KVOL"]);
+                Assert.Equal(6000m, screen.MainDh.Database.Table.Rows[screen.MainDh.Database.CurrentIndex]["JYUCHUGAKU"]);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+
         // Shipping (menu family F): an order line is shipped on the shipment entry screen
         // (ReceiptEntryForm) in new mode with the shipment class, picked from its order list; a
         // shipment of nothing is refused, a part shipment is stored, fills the order and takes the
