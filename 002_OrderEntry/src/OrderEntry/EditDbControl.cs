@@ -1949,7 +1949,7 @@ namespace OrderEntry {
             this.EditDbBtn0.Name = "EditDbBtn0";
             this.EditDbBtn0.Size = new System.Drawing.Size(20, 21);
             this.EditDbBtn0.TabIndex = 3;
-            this.EditDbBtn0.TabStop = false;
+            this.EditDbBtn0.TabStop = Type.GetType("Mono.Runtime") == null; // under Mono the button shows no focus: Tab leaves the box (and validates it) at once
             this.EditDbBtn0.UseVisualStyleBackColor = false;
             this.EditDbBtn0.Visible = false;
             // 
