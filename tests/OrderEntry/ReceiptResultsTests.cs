@@ -86,6 +86,34 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The order list redisplayed under a list cell in edit (under Mono a click on the current
+        // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
+        [Fact]
+        public void The_order_list_redisplayed_under_a_cell_in_edit_refuses_nothing()
+        {
+            PrepareDatabase();
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{3},10,10,100,{4},{4},{5},{2})",
+                "RH01", "RM01", "RB01", "RV01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(InputMainForm.FormType, null, "", AppStartup.FileLib.fcAInptM);
+            InputForm form = InputMainForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("s.PORDER='RH01'");
+                bool refused = false;
+                form.MainDh.Grid.CellValidating += (s, e) => refused |= e.Cancel;
+                form.MainDh.Grid.BeginEdit(true);
+                form.MainDh.GetSiboriData("s.PORDER='RH01'");
+                Assert.False(refused);
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // Opens the screen from the menu, opens its collapsed mode and kind bars with their own
         // toggle (BtnV) as the user does, picks the order in new mode with the kind's button, and
         // registers the quantity as delivered.

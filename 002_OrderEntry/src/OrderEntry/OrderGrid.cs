@@ -65,9 +65,11 @@ namespace OrderEntry
         // Mono's DataGridView raises no RowValidating/RowValidated; .NET raises them for the row being
         // left before the current cell moves to another row, and a cancel keeps it (the data panel saves
         // the row there, DataHouseControl.On_g_RowValidating). A move that follows the list's own
-        // position (its data reloaded) validates nothing, as under .NET.
+        // position (its data reloaded) validates nothing, as under .NET; there a cell left in edit whose
+        // list row is gone is dropped, as under .NET (Mono would commit and check it into no row: #31155).
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
+            if (Type.GetType("Mono.Runtime") != null && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem == null) CancelEdit();
             if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex
                 && (DataSource == null || BindingContext[DataSource, DataMember].Position != rowIndex))
             {
