@@ -155,6 +155,49 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Arrangements (fcPInpt): a vendor refused in the grid and dropped (#31155, Yes) leaves the
+        // slip's row as it was when the screen closes: its old vendor, nothing changed.
+        [Fact]
+        public void A_refused_vendor_dropped_in_the_arrangement_grid_leaves_its_row_as_it_was()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6();
+            AllocationPanel screen = (AllocationPanel)SharedState.Vocabulary.FormShow(AllocationPanel.PanelType, null, "", AppStartup.FileLib.fcPInpt, null);
+            try
+            {
+                Application.DoEvents();
+                DataGridView grid = screen.MainDh.Grid;
+                screen.BtnAdd00.PerformClick(); // a slip entered and registered
+                foreach (string[] f in new[] { new[] { "PORDER", "PA03" }, new[] { "PDATE", AppGlobals.Today19S }, new[] { "NDATE", AppGlobals.Today19S }, new[] { "CODE", "RM01" }, new[] { "BUMO", "RB01" }, new[] { "VENDOR", "RV01" } })
+                    screen.MainDh.Grid.SetGrid(f[0], f[1]);
+                screen.MainDh.Grid.SetGrid("KVOL", 4m);
+                screen.BtnTouroku00.PerformClick();
+                System.Data.DataRow row = ((System.Data.DataRowView)grid.CurrentRow.DataBoundItem).Row;
+                grid.CurrentCell = grid.CurrentRow.Cells["VENDOR"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "ZZ99";
+                grid.CurrentCell = grid.CurrentRow.Cells["KVOL"]; // refused, the edit dropped
+                string closing = null;
+                screen.FormClosing += (s, e) => closing = row["VENDOR"] + " " + row.RowState;
+                screen.Close();
+                Assert.Equal("RV01 Unchanged", closing);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "PA03");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "PA03");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+
         // The production-number allocation tree (AllocationTreeForm, fcPSeib) loads its eight
         // panels from the program's definitions; its Load fails on any panel without a table.
         [Fact]

@@ -450,6 +450,21 @@ namespace OrderEntry
             }
             return true;
         }
+        // A closing form validates its focused control under .NET (Form.WmClose: Validate) but every box
+        // under Mono (ValidateChildren), where a box never typed in (USERNOTE) was checked and its master
+        // check wrote back a refused grid value (TEditDB_Validating). A closing screen validates as under .NET.
+        private bool closeValidating;
+        protected override void WndProc(ref Message m)
+        {
+            closeValidating = m.Msg == 0x0010 && Type.GetType("Mono.Runtime") != null; // WM_CLOSE
+            base.WndProc(ref m);
+        }
+        public override bool ValidateChildren()
+        {
+            if (!closeValidating) return base.ValidateChildren();
+            closeValidating = false;
+            return Validate();
+        }
         //--------------------------------------------------------
         public void SetAllDh(ref DataHouseControl Dh,DataHouseControl aDh, int gNum, Panel Tab = null, Boolean UseMei = false, Panel PnlM = null, Panel PnlG = null, SplitPanelControl PnlBase = null,Boolean UseBtnAll = false, Boolean DoLoad = true,InventoryCalculator LL_Dh=null)
         {
