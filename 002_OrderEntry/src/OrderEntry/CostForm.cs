@@ -232,16 +232,7 @@ public class CostForm : DataEntryForm
 
 		edtVol.Text = "1";
 		partsSearcher = new PartsSearcher(SystemSettings.Search255NoFMRP);
-		if (!ClickInvoker.Appeared(ItemMasterForm2.Instance))
-		{
-			ClickInvoker.FormCreate(ItemMasterForm2.formType, null, Fields.fcMItem, false);
-		}
-
-		// The item master form must exist before its data holders can be borrowed, so it is
-		// created without being shown if it is not already open.
-		ItemMasterForm2.Instance.SetAllDh(ref dItemDh, null, 1);
-		ItemMasterForm2.Instance.SetAllDh(ref dItem1Dh, dItemDh, 2);
-		ItemMasterForm2.Instance.SetAllDh(ref dItem2Dh, dItemDh, 3);
+		BorrowItemDh();
 		// PCODE goes first in the export grid so each row carries the product it belongs to. The
 		// rest of the columns copy MainDh's layout.
 		DataGridViewTextBoxColumn pcodeColumn = new DataGridViewTextBoxColumn();
@@ -554,17 +545,25 @@ public class CostForm : DataEntryForm
 		}
 	}
 
+	private void BorrowItemDh()
+	{
+		if (!ClickInvoker.Appeared(ItemMasterForm2.Instance))
+		{
+			ClickInvoker.FormCreate(ItemMasterForm2.formType, null, Fields.fcMItem, false);
+		}
+
+		// The item master form must exist before its data holders can be borrowed, so it is
+		// created without being shown if it is not already open.
+		ItemMasterForm2.Instance.SetAllDh(ref dItemDh, null, 1);
+		ItemMasterForm2.Instance.SetAllDh(ref dItem1Dh, dItemDh, 2);
+		ItemMasterForm2.Instance.SetAllDh(ref dItem2Dh, dItemDh, 3);
+	}
+
 	private void BtnSeihin_Click(object sender, EventArgs e)
 	{
 		// Closing the item master disposes the grids of the data holders borrowed from it, which
 		// lose their columns (so the filter below finds none of its fields): they are borrowed again.
-		if (dItemDh.Grid.IsDisposed)
-		{
-			if (!ClickInvoker.Appeared(ItemMasterForm2.Instance)) ClickInvoker.FormCreate(ItemMasterForm2.formType, null, Fields.fcMItem, false);
-			ItemMasterForm2.Instance.SetAllDh(ref dItemDh, null, 1);
-			ItemMasterForm2.Instance.SetAllDh(ref dItem1Dh, dItemDh, 2);
-			ItemMasterForm2.Instance.SetAllDh(ref dItem2Dh, dItemDh, 3);
-		}
+		if (dItemDh.Grid.IsDisposed) BorrowItemDh();
 		ClickInvoker.FormCreate(CostForms.CostSiboriForm.FormType, null, null);
 
 		CostForms.CostSiboriForm.CurrentForm.DisplaySettings = SystemSettings;
