@@ -294,7 +294,7 @@ namespace OrderEntry
             // MainRadioGroup
             // 
             this.MainRadioGroup._Caption = "";
-            this.MainRadioGroup._Items = "1,2,3,4,5";
+            this.MainRadioGroup._Items = AlneNix.MessageTranslator.TransMsg(29447) + "," + AlneNix.MessageTranslator.TransMsg(29449) + "," + AlneNix.MessageTranslator.TransMsg(29451) + "," + AlneNix.MessageTranslator.TransMsg(29452) + "," + AlneNix.MessageTranslator.TransMsg(29455);
             this.MainRadioGroup._PropertyName = "";
             this.MainRadioGroup._UseSSBinding = false;
             this.MainRadioGroup.Location = new System.Drawing.Point(10, 10);
@@ -306,7 +306,7 @@ namespace OrderEntry
             // SubRadioGroup
             // 
             this.SubRadioGroup._Caption = "";
-            this.SubRadioGroup._Items = "1,2,3";
+            this.SubRadioGroup._Items = AlneNix.MessageTranslator.TransMsg(29457) + "," + AlneNix.MessageTranslator.TransMsg(29460) + "," + AlneNix.MessageTranslator.TransMsg(29457) + AlneNix.MessageTranslator.TransMsg(29460);
             this.SubRadioGroup._PropertyName = "";
             this.SubRadioGroup._UseSSBinding = false;
             this.SubRadioGroup.Location = new System.Drawing.Point(200, 10);
@@ -318,7 +318,7 @@ namespace OrderEntry
             // FourthChoice
             // 
             this.FourthChoice._Caption = "";
-            this.FourthChoice._Items = "1,2,3";
+            this.FourthChoice._Items = AlneNix.MessageTranslator.TransMsg(42607) + "," + AlneNix.MessageTranslator.TransMsg(42608) + "," + AlneNix.MessageTranslator.TransMsg(42607) + AlneNix.MessageTranslator.TransMsg(42608);
             this.FourthChoice._PropertyName = "";
             this.FourthChoice._UseSSBinding = false;
             this.FourthChoice.Location = new System.Drawing.Point(390, 10);
@@ -333,7 +333,7 @@ namespace OrderEntry
             this.SummaryBoxA.Name = "SummaryBoxA";
             this.SummaryBoxA.Size = new System.Drawing.Size(150, 23);
             this.SummaryBoxA.TabIndex = 3;
-            this.SummaryBoxA.Text = "";
+            this.SummaryBoxA.Text = AlneNix.MessageTranslator.TransMsg(30041);
             this.SummaryBoxA.UseVisualStyleBackColor = true;
             this.SummaryBoxA.Click += new System.EventHandler(this.OnOpenSelectedItemClick);
             // 
@@ -362,7 +362,7 @@ namespace OrderEntry
             // TimeRadioGroup
             // 
             this.TimeRadioGroup._Caption = "";
-            this.TimeRadioGroup._Items = "1,2";
+            this.TimeRadioGroup._Items = AlneNix.MessageTranslator.TransMsg(35078) + "," + AlneNix.MessageTranslator.TransMsg(35080);
             this.TimeRadioGroup._PropertyName = "";
             this.TimeRadioGroup._UseSSBinding = false;
             this.TimeRadioGroup.Location = new System.Drawing.Point(10, 10);
@@ -1177,7 +1177,7 @@ namespace OrderEntry
             // 
             this.InfoActionButton.Name = "InfoActionButton";
             this.InfoActionButton.Size = new System.Drawing.Size(180, 22);
-            this.InfoActionButton.Text = "";
+            this.InfoActionButton.Text = AlneNix.MessageTranslator.TransMsg(32513);
             this.InfoActionButton.Click += new System.EventHandler(this.OnToggleLogClick);
             // 
             // ContextActionA
@@ -1205,7 +1205,7 @@ namespace OrderEntry
             // 
             this.ContextActionD.Name = "ContextActionD";
             this.ContextActionD.Size = new System.Drawing.Size(180, 22);
-            this.ContextActionD.Text = "";
+            this.ContextActionD.Text = AlneNix.MessageTranslator.TransMsg(3988);
             this.ContextActionD.Click += new System.EventHandler(this.SetDateToTwoMonthsAgo);
             // 
             // DateRangeForm
