@@ -148,5 +148,42 @@ namespace Suite.Tests.OrderEntry
                 db.ExeSQL("delete from XCST2 where CODE='QH01'");
             }
         }
+
+        // SummaryBoxA with the stock snapshot item (FourthChoice) opens the snapshot screen and its
+        // filter panel. Cancelling the calendar question that screen's load asks leaves it unloaded
+        // and closing; the button ends without an error and the screen closes.
+        [Fact]
+        public void Cancelling_the_snapshot_screens_calendar_question_ends_its_open_button_without_an_error()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("update XSEIK set CODE=' CaleX' where CODE=' Cale' and SKUBU=-1");
+                try
+                {
+                    SharedState.Vocabulary.FormCreate(DateRangeForm.SelfType, null, AppStartup.FileLib.ecUpdate, false);
+                    SharedState.Vocabulary.EnvPnlShow(DateRangeForm.Instance.ContentPanel, null, false);
+                    Field<TabControl>(DateRangeForm.Instance, "MainTabs").SelectedIndex = 1;
+                    Application.DoEvents(); // its first paint builds the radio items
+                    Field<global::OrderEntry.RadioButtonGroup>(DateRangeForm.Instance, "FourthChoice").RadioButtons[0].PerformClick();
+                    AppGlobals.AutoTask.On = false;
+                    using (Timer cancel = new Timer { Interval = 300 })
+                    {
+                        cancel.Tick += (s, e) =>
+                        {
+                            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) form.DialogResult = DialogResult.Cancel;
+                        };
+                        cancel.Start();
+                        Field<Button>(DateRangeForm.Instance, "SummaryBoxA").PerformClick();
+                        Application.DoEvents();
+                    }
+                    Assert.True(ZoldStockForm.Current.IsDisposed);
+                }
+                finally
+                {
+                    db.ExeSQL("update XSEIK set CODE=' Cale' where CODE=' CaleX' and SKUBU=-1");
+                }
+            });
+        }
     }
 }

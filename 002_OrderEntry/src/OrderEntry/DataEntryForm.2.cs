@@ -199,6 +199,9 @@ namespace OrderEntry
                 // the Shown setup is left for a later pass.
                 if (!CaleOpened)
                 {
+                    // Mono raises Shown inside Show; .NET posts it, so the code that opened the screen
+                    // finishes on it before it closes. Under Mono the close is posted likewise.
+                    if (Type.GetType("Mono.Runtime") != null) { BeginInvoke(new MethodInvoker(delegate { ClickInvoker.Click(BtnTitle00, true); })); return; }
                     ClickInvoker.Click(BtnTitle00, true);
                     return;
                 }
