@@ -114,6 +114,41 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The order list redisplayed with its second slip current finds that slip again; redisplayed once
+        // more with a list cell typed in (still in edit), it lists the slips and finds it again, with no
+        // #42334 "Index was out of range" box.
+        [Fact]
+        public void The_order_list_redisplayed_again_on_its_second_slip_under_a_typed_cell_shows_no_box()
+        {
+            PrepareDatabase();
+            Exe("delete from XSLIP where PORDER in ({0},{1})", "RH01", "RH02");
+            foreach (string porder in new[] { "RH01", "RH02" })
+                Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{3},10,10,100,{4},{4},{5},{2})",
+                    porder, "RM01", "RB01", "RV01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(InputMainForm.FormType, null, "", AppStartup.FileLib.fcAInptM);
+            InputForm form = InputMainForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                DataGridView grid = form.MainDh.Grid;
+                int errors = AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0}", "ERR");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells["PORDER"].Value, "RH02")).Cells["KARIVOL"];
+                form.BtnRedisplay.PerformClick();
+                grid.CurrentCell = grid.CurrentRow.Cells["KARIVOL"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "3";
+                form.BtnRedisplay.PerformClick();
+                Assert.Equal(errors, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0}", "ERR"));
+                Assert.Equal("RH02", grid.CurrentRow.Cells["PORDER"].Value);
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // Opens the screen from the menu, opens its collapsed mode and kind bars with their own
         // toggle (BtnV) as the user does, picks the order in new mode with the kind's button, and
         // registers the quantity as delivered.

@@ -81,6 +81,16 @@ namespace OrderEntry
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
 
+        // Mono's DataGridView gives back the FirstDisplayedScrollingRowIndex last set (it neither scrolls
+        // there nor follows the rows), while its DisplayedRowCount counts from the row it shows first; .NET
+        // gives the row shown first. Under Mono the row shown first is given, as under .NET, so CallCalcFields
+        // stays within the list (a redisplay set it to the found slip's row: #42334 "Index was out of range").
+        public new int FirstDisplayedScrollingRowIndex
+        {
+            get { return Type.GetType("Mono.Runtime") != null ? (int)typeof(DataGridView).GetField("first_row_index", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(this) : base.FirstDisplayedScrollingRowIndex; }
+            set { base.FirstDisplayedScrollingRowIndex = value; }
+        }
+
         #region PV(DGCの値取得)
 
         /// <summary>
