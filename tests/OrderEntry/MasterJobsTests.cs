@@ -91,5 +91,43 @@ namespace Suite.Tests.OrderEntry
                 }
             }
         }
+
+        // Of two departments put on the section master, the one on top (the one put last) deleted by
+        // the delete button (answered Yes) is gone from XSECT, and the detail shows the one that takes
+        // its place with no error box (under Mono: #31630 "There is no row at position 1." from
+        // MeisaiHyouji, journalled as ERR).
+        [Fact]
+        public void A_department_deleted_on_the_master_leaves_the_detail_on_the_row_that_takes_its_place()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            try
+            {
+                ReceiptResultsTests.Exe("delete from XSECT where BUMO in ({0},{1})", "MD01", "MD02");
+                SharedState.Vocabulary.FormShow(SectionForm.FormType, null, "", AppStartup.FileLib.fcMSect);
+                DataHouseControl sect = SectionForm.Instance.MainDh;
+                foreach (string code in new[] { "MD01", "MD02" })
+                {
+                    sect.nvAdd.PerformClick();
+                    sect.Grid.CurrentCell = sect.Grid["BUMO", sect.Grid.CurrentRow.Index];
+                    sect.Grid.CurrentCell.Value = code;
+                    sect.Grid.CurrentCell = sect.Grid["BNAME", sect.Grid.CurrentRow.Index];
+                    sect.Grid.CurrentCell.Value = "Section";
+                    sect.nvPut.PerformClick();
+                }
+                int errors = Count("select count(*) from XJRNL where KUBU={0}", "ERR");
+                sect.nvDel.PerformClick();
+                Assert.Equal(0, Count("select count(*) from XSECT where BUMO={0}", "MD02"));
+                Assert.Equal(errors, Count("select count(*) from XJRNL where KUBU={0}", "ERR"));
+                Assert.Equal("MD01", Edit(SectionForm.Instance, "BUMO")._StrVal);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is DataEntryForm) form.Dispose();
+                }
+            }
+        }
     }
 }

@@ -62,6 +62,22 @@ namespace OrderEntry
         }
         #endregion
 
+        // A row its list has dropped (a master row deleted, a pending line dropped) is still in Mono's grid
+        // when Mono moves the current cell off it, onto the next row by its grid index, an index the list
+        // already gives to the row after that: On_g_RowEnter read past the list, DataView swallowed the
+        // exception with the rest of the removal, and the row stayed in the grid as current (#31630 "There
+        // is no row at position 1." in MeisaiHyouji). As under .NET, the row is left first and the row
+        // that takes its place is entered once it is out of the grid.
+        private int removedRowColumn = -1, removedRowNext = -1;
+
+        protected override void OnRowsRemoved(DataGridViewRowsRemovedEventArgs e)
+        {
+            base.OnRowsRemoved(e);
+            int row = removedRowNext > e.RowIndex ? removedRowNext - 1 : removedRowNext;
+            removedRowNext = -1;
+            if (row != -1 && CurrentCell == null && row < Rows.Count) SetCurrentCellAddressCore(removedRowColumn, row, true, false, false);
+        }
+
         // Mono's DataGridView raises no RowValidating/RowValidated; .NET raises them for the row being
         // left before the current cell moves to another row, and a cancel keeps it (the data panel saves
         // the row there, DataHouseControl.On_g_RowValidating). A move that follows the list's own
@@ -69,6 +85,14 @@ namespace OrderEntry
         // list row is gone is dropped, as under .NET (Mono would commit and check it into no row: #31155).
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
+            if (Type.GetType("Mono.Runtime") != null && DataSource != null && CurrentCell != null && rowIndex != -1
+                && Rows.Count - (NewRowIndex == -1 ? 0 : 1) > BindingContext[DataSource, DataMember].Count)
+            {
+                removedRowColumn = columnIndex;
+                removedRowNext = rowIndex;
+                SetCurrentCellAddressCore(-1, -1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                return false;
+            }
             if (Type.GetType("Mono.Runtime") != null && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem == null) CancelEdit();
             if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex
                 && (DataSource == null || BindingContext[DataSource, DataMember].Position != rowIndex))
