@@ -207,5 +207,51 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // A quantity refused in the order panel (not a number, #29056) is refused once for one Tab,
+        // and the next quantity typed is taken by one Tab with no box (#42934).
+        [Fact]
+        public void A_quantity_refused_in_the_order_panel_is_refused_once_and_the_next_is_taken()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU) values (901,{0},{1},{2},1200,10,1)", "RM01", "000000011", "999999991");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("CODE", "RM01");
+                EditDbControl box = screen.MainDh.Dict["KVOL"];
+                int refusals = 0;
+                box.Validating += (s, e) => refusals += e.Cancel ? 1 : 0;
+                box.EditDbEdt0.Focus();
+                Application.DoEvents();
+                MethodInfo key = typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                box.EditDbEdt0.Text = "abc";
+                key.Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
+                Assert.Equal(1, refusals);
+                box.EditDbEdt0.Focus();
+                Application.DoEvents();
+                box.EditDbEdt0.Text = "4";
+                key.Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
+                Application.DoEvents();
+                Assert.Equal(4m, screen.MainDh.Database.Table.Rows[screen.MainDh.Database.CurrentIndex]["KVOL"]);
+                Assert.Equal(4800m, screen.MainDh.Database.Table.Rows[screen.MainDh.Database.CurrentIndex]["JYUCHUGAKU"]);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }

@@ -748,6 +748,22 @@ namespace OrderEntry {
             }
         }
 
+        // Tab onto a box: Mono's ContainerControl.Select selects the box's child even when the box
+        // left refused its value (its Validating cancelled), so the refusal ran again and this box kept
+        // the refused box as its active control (#42934 at its next focus). As .NET, only a box taken
+        // by its container selects its child.
+        protected override void Select(bool directed, bool forward) {
+            IContainerControl c = Parent == null || Type.GetType("Mono.Runtime") == null ? null : Parent.GetContainerControl();
+            if(c == null) {
+                base.Select(directed, forward);
+                return;
+            }
+            c.ActiveControl = this;
+            if(directed && c.ActiveControl == this) {
+                SelectNextControl(null, forward, true, true, false);
+            }
+        }
+
         /// <summary>ポジション情報を保存
         /// </summary>
         public void WritePos() {
