@@ -250,5 +250,72 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // Plain text export (fcETxtWrite) with dates shown with their shift (DispDateShift), read
+        // back by the text import (fcETxtRead) into an empty table: the dates come back as they
+        // were stored (a part's start date).
+        [Fact]
+        public void The_plain_export_with_shifts_shown_reads_back_to_the_stored_dates()
+        {
+            AppSettings settings = AppStartup.Network;
+            SqlBuilder db = AppStartup.LedgerDb;
+            string dir = Path.Combine(Path.GetTempPath(), "pshift-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('PSH-A','A')");
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('PSH-B','B')");
+                db.ExeSQL("insert into XPRTS (CODE,KCODE,KEDA,SDATE) values ('PSH-A','PSH-B',1,'202612201')");
+                settings.DispDateShift = true;
+                try
+                {
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = dir;
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.tableTxtList.Single(t => t.Name == "XPRTS").Checked = true;
+                    write.BtnDo.PerformClick();
+                    db.ExeSQL("delete from XPRTS");
+
+                    TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                    read.EdtFolder._StrVal = dir;
+                    read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    read.tableTxtList.Single(t => t.Name == "XPRTS").Checked = true;
+                    Field<MacroButton>(read, "DoButton").PerformClick();
+                    Assert.Equal(1, db.GetIntParams("select count(*) from XPRTS where CODE={0} and SDATE={1}", "PSH-A", "202612201"));
+                }
+                finally
+                {
+                    settings.DispDateShift = false;
+                    db.ExeSQL("delete from XPRTS where CODE='PSH-A'");
+                    db.ExeSQL("delete from XHEAD where CODE in ('PSH-A','PSH-B')");
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        // Text import (fcETxtRead), overwrite (#32443) off: a line whose key is already stored
+        // leaves the stored row as it was; a new line beside it is inserted.
+        [Fact]
+        public void An_import_line_for_a_stored_key_leaves_the_stored_row()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            string dir = Path.Combine(Path.GetTempPath(), "tkeep-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                db.ExeSQL("delete from XSECT where BUMO in ('D61','D62')");
+                db.ExeSQL("insert into XSECT (BUMO,BNAME,CALEN,CALEPOWERN) values ('D61','Old',1,1)");
+                File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "BUMO,BNAME,CALEN,CALEPOWERN\r\nD61,New,1,1\r\nD62,Two,1,1\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                Field<MacroButton>(read, "ShowGridButton").PerformClick();
+                Field<MacroButton>(read, "FromGridButton").PerformClick();
+                Directory.Delete(dir, true);
+                Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0} and BNAME={1}", "D61", "Old"));
+                Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D62"));
+            });
+        }
     }
 }

@@ -552,7 +552,7 @@ namespace AlneNix
                         }
                         if (DoKanzan || TextExtensions.In(tEFldTp, TFieldTp.tpDate, TFieldTp.tpSDate, TFieldTp.tpEDate)) // TX-26 V120 delegate化対応 tpEDate追加
                         {
-                            AppStartup.Transactions.EachGetText(this, tEFldTp, fldNm, ref a, null, NoShiftMode);
+                            AppStartup.Transactions.EachGetText(this, tEFldTp, fldNm, ref a, null, NoShiftMode, !ForPrint);
                         }
 
                         if (TextExtensions.In(Table.Columns[i].DataType.ToString(), "System.String", "System.DateTime"))

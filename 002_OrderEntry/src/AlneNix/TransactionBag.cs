@@ -83,8 +83,9 @@ namespace AlneNix
         /// コンボボックス列は値を表示名に、tpSeikKubu は選択肢の表示名に、日付は ShowDateFormat で、tpTeis（入力日時）は日付と時刻に、
         /// 数値の項目（IntDcmTpSet）は品目の換算（数量）の後、項目の小数桁でカンマ付きにする。
         /// テキスト入出力中（TextReadWrite）で TextNoKanzan の時は、数値は換算も書式もしない。NoShiftMode の時は、日付にシフトを付けない。
+        /// ReadBack（取込みで読み戻すテキスト）の時は、表示形式が 9 桁になる日付は保存形式のままにする：取込み（SetDateFormat）は 9 桁の日付を保存形式として読む。
         /// </summary>
-        public void EachGetText(DataRowEditor db, TFieldTp tp, string colName, ref string Text, DataGridViewColumn Column = null, bool NoShiftMode = false)
+        public void EachGetText(DataRowEditor db, TFieldTp tp, string colName, ref string Text, DataGridViewColumn Column = null, bool NoShiftMode = false, bool ReadBack = false)
         {
             if (TextExtensions.isNull(Text) || tp == TFieldTp.tpNoSetEvent) return;
 
@@ -122,7 +123,8 @@ namespace AlneNix
                 // 保存形式（6～9桁）のものだけ表示形式にする
                 if (Text.Length >= 6 && Text.Length <= 9)
                 {
-                    Text = NoShiftMode ? AppStartup.Ui.ShowDateFormatYMD(Text) : AppStartup.Ui.ShowDateFormat(Text);
+                    string shown = NoShiftMode ? AppStartup.Ui.ShowDateFormatYMD(Text) : AppStartup.Ui.ShowDateFormat(Text);
+                    if (!ReadBack || shown.Length != 9) Text = shown;
                 }
             }
             else if (tp == TFieldTp.tpTeis)

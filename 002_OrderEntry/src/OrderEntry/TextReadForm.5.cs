@@ -553,8 +553,10 @@ namespace OrderEntry
                                 }
                             }
                             // Each matched import row is removed from insertData; only rows
-                            // without a stored match stay in it as inserts.
-                            insertData.Delete();
+                            // without a stored match stay in it as inserts; the stored row stays.
+                            DataRow fileLine = insertData.Table.Rows[insertData.CurrentIndex];
+                            insertData.Delete(false);
+                            if (fileLine.RowState == DataRowState.Deleted) fileLine.AcceptChanges(); // already accepted by a delete line's Delete(): only marked, and Post would delete the stored row
                         }
                     }
                     else
