@@ -227,5 +227,51 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // Arrangements (fcPInpt): an item refused in the slip panel (no routing row, #31507) is
+        // refused once for one click into another box, as for one Tab.
+        [Fact]
+        public void An_item_refused_in_the_arrangement_panel_is_refused_once_for_a_click_into_another_box()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RM03");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,DOFUKUSUU) values ({0},{1},{2},3)", "RM03", "Bar", "RB01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RM03");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,NEXTBUMO) values ({0},{1},{2},{1},{2})", "RM03", "RB01", "RV01");
+            ReceiptResultsTests.Exe("delete from XSEIK where CODE={0}", "RM03");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6();
+            AllocationPanel screen = (AllocationPanel)SharedState.Vocabulary.FormShow(AllocationPanel.PanelType, null, "", AppStartup.FileLib.fcPInpt, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("PORDER", "PA01");
+                screen.MainDh.Grid.SetGrid("BUMO", "RB01");
+                EditDbControl box = screen.MainDh.Dict["CODE"];
+                int refusals = 0;
+                box.Validating += (s, e) => refusals += e.Cancel ? 1 : 0;
+                box.EditDbEdt0.Focus();
+                Application.DoEvents();
+                box.EditDbEdt0.Text = "RM03";
+                TextBox to = screen.MainDh.Dict["KVOL"].EditDbEdt0; // a click into the quantity box, as Mono delivers it
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(to, new object[] { Message.Create(to.Handle, 0x0201, (IntPtr)1, (IntPtr)((5 << 16) | 5)) });
+                Application.DoEvents();
+                Assert.Equal(1, refusals);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RM03");
+                ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RM03");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }

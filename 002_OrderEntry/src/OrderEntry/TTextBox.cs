@@ -16,6 +16,25 @@ namespace OrderEntry
             this.KeyPress += new KeyPressEventHandler(TTextBox_KeyPress);
         }
 
+        // A click into a panel box: Mono's TextBox selects itself at the mouse-down and Mono's Control
+        // selects it again, each validating the box left, so a value refused there was refused twice
+        // for one click and the box clicked kept the refused box as its active control. As .NET, the
+        // box is taken by its container first, and a click its container refused goes no further.
+        protected override void WndProc(ref Message m)
+        {
+            EditDbControl box = this.Parent as EditDbControl;
+            IContainerControl c = m.Msg != 0x0201 || box == null || box.Parent == null || System.Type.GetType("Mono.Runtime") == null ? null : box.Parent.GetContainerControl(); // WM_LBUTTONDOWN
+            if (c != null && c.ActiveControl != box)
+            {
+                c.ActiveControl = box;
+                if (c.ActiveControl != box)
+                {
+                    return;
+                }
+            }
+            base.WndProc(ref m);
+        }
+
         private void TTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // The && binds before the ||, so Enter counts only in single-line boxes, while Esc
