@@ -317,5 +317,28 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D62"));
             });
         }
+
+        [Fact]
+        public void A_delete_line_deletes_its_row_and_leaves_the_new_lines_inserted()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            string dir = Path.Combine(Path.GetTempPath(), "tdel-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                db.ExeSQL("delete from XSECT where BUMO in ('D71','D72')");
+                db.ExeSQL("insert into XSECT (BUMO,BNAME,CALEN,CALEPOWERN) values ('D71','Old',1,1)");
+                File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "DKUBU,BUMO,BNAME,CALEN,CALEPOWERN\r\nD,D71,Old,1,1\r\n,D72,Two,1,1\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                Field<MacroButton>(read, "ShowGridButton").PerformClick();
+                Field<MacroButton>(read, "FromGridButton").PerformClick();
+                Directory.Delete(dir, true);
+                Assert.Equal(0, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D71"));
+                Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D72"));
+            });
+        }
     }
 }

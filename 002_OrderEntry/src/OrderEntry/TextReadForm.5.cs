@@ -440,7 +440,7 @@ namespace OrderEntry
                                             dbErrors.Pool(MessageTranslator.TransMsg(29676) + " → " + s);
                                             break;
                                         }
-                                        else insertData.Delete();
+                                        else insertData.Delete(false);
                                         break;
                                     }
                                 }
@@ -453,7 +453,7 @@ namespace OrderEntry
                             else if (1 == Database.ExeSQL("delete from " + _tableOnlyName + " where " + sql))
                             {
                                 drs[0].Delete();
-                                insertData.Delete();
+                                insertData.Delete(false);
                             }
                             else
                             {
@@ -554,9 +554,7 @@ namespace OrderEntry
                             }
                             // Each matched import row is removed from insertData; only rows
                             // without a stored match stay in it as inserts; the stored row stays.
-                            DataRow fileLine = insertData.Table.Rows[insertData.CurrentIndex];
                             insertData.Delete(false);
-                            if (fileLine.RowState == DataRowState.Deleted) fileLine.AcceptChanges(); // already accepted by a delete line's Delete(): only marked, and Post would delete the stored row
                         }
                     }
                     else
