@@ -85,7 +85,8 @@ namespace OrderEntry
         // list row is gone is dropped, as under .NET (Mono would commit and check it into no row: #31155).
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
-            if (Type.GetType("Mono.Runtime") != null && DataSource != null && CurrentCell != null && rowIndex != -1
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            if (mono && DataSource != null && CurrentCell != null && rowIndex != -1
                 && Rows.Count - (NewRowIndex == -1 ? 0 : 1) > BindingContext[DataSource, DataMember].Count)
             {
                 removedRowColumn = columnIndex;
@@ -93,8 +94,8 @@ namespace OrderEntry
                 SetCurrentCellAddressCore(-1, -1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
                 return false;
             }
-            if (Type.GetType("Mono.Runtime") != null && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem == null) CancelEdit();
-            if (Type.GetType("Mono.Runtime") != null && CurrentCell != null && rowIndex != CurrentCell.RowIndex
+            if (mono && DataSource != null && IsCurrentCellInEditMode && CurrentRow.DataBoundItem == null) CancelEdit();
+            if (mono && CurrentCell != null && rowIndex != CurrentCell.RowIndex
                 && (DataSource == null || BindingContext[DataSource, DataMember].Position != rowIndex))
             {
                 DataGridViewCellCancelEventArgs e = new DataGridViewCellCancelEventArgs(CurrentCell.ColumnIndex, CurrentCell.RowIndex);
