@@ -229,7 +229,7 @@ namespace Suite.Tests.OrderEntry
         }
 
         // Arrangements (fcPInpt): an item refused in the slip panel (no routing row, #31507) is
-        // refused once for one click into another box, as for one Tab.
+        // refused once for one click into another box, as for one Tab, and keeps the focus.
         [Fact]
         public void An_item_refused_in_the_arrangement_panel_is_refused_once_for_a_click_into_another_box()
         {
@@ -253,7 +253,12 @@ namespace Suite.Tests.OrderEntry
                 screen.MainDh.Grid.SetGrid("BUMO", "RB01");
                 EditDbControl box = screen.MainDh.Dict["CODE"];
                 int refusals = 0;
-                box.Validating += (s, e) => refusals += e.Cancel ? 1 : 0;
+                box.Validating += (s, e) =>
+                {
+                    if (!e.Cancel) return;
+                    refusals++;
+                    using (Form message = new Form()) { message.Show(); Application.DoEvents(); } // the refusal's box, answered by itself
+                };
                 box.EditDbEdt0.Focus();
                 Application.DoEvents();
                 box.EditDbEdt0.Text = "RM03";
@@ -261,6 +266,7 @@ namespace Suite.Tests.OrderEntry
                 typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(to, new object[] { Message.Create(to.Handle, 0x0201, (IntPtr)1, (IntPtr)((5 << 16) | 5)) });
                 Application.DoEvents();
                 Assert.Equal(1, refusals);
+                Assert.True(box.EditDbEdt0.Focused);
             }
             finally
             {

@@ -208,10 +208,11 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
-        // A quantity refused in the order panel (not a number, #29056) is refused once for one Tab,
-        // and the next quantity typed is taken by one Tab with no box (#42934).
+        // A quantity refused in the order panel (not a number, #29056) is refused once for one Tab and
+        // keeps the focus; the screen activated again (a window manager's focus) checks nothing more;
+        // the next quantity typed is taken by one Tab with no box (#42934).
         [Fact]
-        public void A_quantity_refused_in_the_order_panel_is_refused_once_and_the_next_is_taken()
+        public void A_quantity_refused_in_the_order_panel_is_refused_once_keeps_the_focus_and_the_next_is_taken()
         {
             ReceiptResultsTests.PrepareDatabase();
             AppStartup.LedgerDb.LateInit();
@@ -229,15 +230,22 @@ namespace Suite.Tests.OrderEntry
                 screen.MainDh.Grid.SetGrid("CODE", "RM01");
                 EditDbControl box = screen.MainDh.Dict["KVOL"];
                 int refusals = 0;
-                box.Validating += (s, e) => refusals += e.Cancel ? 1 : 0;
+                box.Validating += (s, e) =>
+                {
+                    if (!e.Cancel) return;
+                    refusals++;
+                    using (Form message = new Form()) { message.Show(); Application.DoEvents(); } // the refusal's box, answered by itself
+                };
                 box.EditDbEdt0.Focus();
                 Application.DoEvents();
                 MethodInfo key = typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
                 box.EditDbEdt0.Text = "abc";
                 key.Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
                 Assert.Equal(1, refusals);
-                box.EditDbEdt0.Focus();
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { Message.Create(screen.Handle, 0x0006, (IntPtr)1, IntPtr.Zero) }); // WM_ACTIVATE
                 Application.DoEvents();
+                Assert.Equal(1, refusals);
+                Assert.True(box.EditDbEdt0.Focused);
                 box.EditDbEdt0.Text = "4";
                 key.Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
                 Application.DoEvents();

@@ -453,10 +453,21 @@ namespace OrderEntry
         // A closing form validates its focused control under .NET (Form.WmClose: Validate) but every box
         // under Mono (ValidateChildren), where a box never typed in (USERNOTE) was checked and its master
         // check wrote back a refused grid value (TEditDB_Validating). A closing screen validates as under .NET.
+        // An activated form (a window manager's focus, a box closed) gives the focus back to its control
+        // under .NET and checks nothing; Mono's Form.WmActivate selects the form's ActiveControl, a
+        // container above the focused box, and so leaves and validates that box again: a refused value
+        // was refused again at each activation, endlessly. Under Mono the form's ActiveControl is first
+        // the focused control itself, which Mono then selects without leaving it.
         private bool closeValidating;
         protected override void WndProc(ref Message m)
         {
             closeValidating = m.Msg == 0x0010 && Type.GetType("Mono.Runtime") != null; // WM_CLOSE
+            if (m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && Type.GetType("Mono.Runtime") != null) // WM_ACTIVATE
+            {
+                Control active = ActiveControl;
+                while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null) active = ((ContainerControl)active).ActiveControl;
+                if (active != null) ActiveControl = active;
+            }
             base.WndProc(ref m);
         }
         public override bool ValidateChildren()

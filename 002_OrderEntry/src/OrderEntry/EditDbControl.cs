@@ -751,7 +751,8 @@ namespace OrderEntry {
         // Tab onto a box: Mono's ContainerControl.Select selects the box's child even when the box
         // left refused its value (its Validating cancelled), so the refusal ran again and this box kept
         // the refused box as its active control (#42934 at its next focus). As .NET, only a box taken
-        // by its container selects its child.
+        // by its container selects its child, and a refused box keeps the focus (Mono left it on no
+        // control once the refusal's message was closed, so typed keys reached no box).
         protected override void Select(bool directed, bool forward) {
             IContainerControl c = Parent == null || Type.GetType("Mono.Runtime") == null ? null : Parent.GetContainerControl();
             if(c == null) {
@@ -761,6 +762,8 @@ namespace OrderEntry {
             c.ActiveControl = this;
             if(directed && c.ActiveControl == this) {
                 SelectNextControl(null, forward, true, true, false);
+            } else if(c.ActiveControl is EditDbControl) {
+                ((EditDbControl)c.ActiveControl).SetFocus();
             }
         }
 

@@ -19,7 +19,8 @@ namespace OrderEntry
         // A click into a panel box: Mono's TextBox selects itself at the mouse-down and Mono's Control
         // selects it again, each validating the box left, so a value refused there was refused twice
         // for one click and the box clicked kept the refused box as its active control. As .NET, the
-        // box is taken by its container first, and a click its container refused goes no further.
+        // box is taken by its container first, and a click its container refused goes no further and
+        // leaves the focus in the refused box.
         protected override void WndProc(ref Message m)
         {
             EditDbControl box = this.Parent as EditDbControl;
@@ -29,6 +30,7 @@ namespace OrderEntry
                 c.ActiveControl = box;
                 if (c.ActiveControl != box)
                 {
+                    if (c.ActiveControl is EditDbControl) ((EditDbControl)c.ActiveControl).SetFocus();
                     return;
                 }
             }
