@@ -544,7 +544,9 @@ partial class Session
     }
 
     /// <summary>A view's expression columns, which SQLite leaves untyped, take the number type that their expression in the
-    /// view's first SELECT calls for (0 as X is an int), as SQL Server types a view's columns, rows or not.</summary>
+    /// view's first SELECT calls for (0 as X is an int), as SQL Server types a view's columns, rows or not; where that
+    /// SELECT is a * over a derived table (a UNION of parenthesized parts is made so), by name from that table's first
+    /// SELECT.</summary>
     void ViewColumns(string view, Dictionary<string, string> columns)
     {
         using var look = Db.Conn.CreateCommand();
@@ -554,9 +556,10 @@ partial class Session
         var t = Lexer.Tokenize(sql);
         var body = Unwrap(t.Skip(Translator.TopLevelIndex(t, x => x.Is("AS")) + 1).ToList());
         var hints = Translator.SelectHints(body, FromColumns(body), FromColumns);
+        var byName = FirstSelect(body);
         var names = columns.Keys.ToList();   // pragma_table_info's order, the view's column order
-        for (int i = 0; i < names.Count && i < hints.Count; i++)
-            if (columns[names[i]] == "" && hints[i] is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();
+        for (int i = 0; i < names.Count; i++)
+            if (columns[names[i]] == "" && ((i < hints.Count ? hints[i] : null) ?? byName(names[i])) is SqlType hint && !hint.IsString && !hint.IsBinary) columns[names[i]] = hint.ToString();
     }
 
     Result Query(string sql, List<Tok> select)
