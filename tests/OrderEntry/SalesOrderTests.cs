@@ -208,6 +208,42 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Estimates (EstimateForm): a seiban typed into its box and Return list that seiban's lines
+        // as the estimate view (VMITU) gives them, with their item names and the subtotal rows on
+        // branch 9999, with no box (AfterGetData reads NAME).
+        [Fact]
+        public void A_seiban_typed_on_the_estimates_screen_lists_its_lines_with_names_and_subtotals()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            if (!AppStartup.Teigi.GetTable("VMITU").IsCreated) AppStartup.Teigi.GetTable("VMITU").Create();
+            ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S1");
+            ReceiptResultsTests.Exe("insert into XPROJ (SEIBAN,BEDA,JEDA,NEXTEDA,RBAN,CODE,BUMO,VENDOR,KVOL,PSTATUS,ITEMKUBU,INPUTDATE) values ({0},1,1,0,0,{1},{2},{2},2,0,0,1)", "S1", "RM01", "RB01");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            EstimateForm screen = (EstimateForm)SharedState.Vocabulary.FormShow(EstimateForm.FormType, null, "", AppStartup.FileLib.fcJMitu, null);
+            try
+            {
+                Application.DoEvents();
+                screen.CmbSeibanMitu.Text = "S1";
+                typeof(EstimateForm).GetMethod("SeibanMitu_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { screen.CmbSeibanMitu, new KeyPressEventArgs('\r') }); // Return
+                System.Data.DataTable lines = screen.MainDh.Database.Table;
+                Assert.Single(lines.Select("SEIBAN='S1' and BEDA=1 and JEDA=1 and NAME='Steel plate' and KVOL=2"));
+                Assert.NotEmpty(lines.Select("SEIBAN='S1' and BEDA=1 and JEDA=9999"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S1");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+
         // A quantity refused in the order panel (not a number, #29056) is refused once for one Tab,
         // and the next quantity typed is taken by one Tab with no box (#42934).
         [Fact]

@@ -125,12 +125,15 @@ namespace OrderEntry
             {
                 TableQuery(def, "XRECE", "r", "SORDER", "r.HDATE, r.SORDER, r.SEDA");
             }
-            // Estimates (EstimateForm): the project lines (ProjectTable) whose MTIME and MPRICE edits
-            // the screen opens for editing, filtered by their SEIBAN and BEDA.
+            // Estimates (EstimateForm): the estimate view (VMITU, QuoteLedger) that the screen's code
+            // reads: the project lines with their item NAME and the subtotal rows on branch 9999,
+            // filtered by SEIBAN and BEDA; its MTIME and MPRICE edits are opened for editing and
+            // written back to the project lines (EachCheckUpdateRecord). The view's columns, with the
+            // project table's captions (NAME and TANI the view's).
             else if (FrmName == "JMitu" && gNum == 0)
             {
-                TableQuery(def, "XPROJ", "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA");
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPROJ").GetFieldNameList), "XPROJ");
+                TableQuery(def, "VMITU", "m", "SEIBAN", "m.SEIBAN, m.BEDA, m.NEXTEDA, m.JEDA");
+                Fields(def, "SEIBAN,BEDA,JEDA,NEXTEDA,NAME,KVOL,TANI,MTIME,MPRICE,MGAKU,VENDOR", "XPROJ", "VMITU");
             }
             // Daily allocations (AllocationForm2; picking's second panel, JPickForm) of the customer
             // orders (RHikTable): the screens find the IPORDER and MOTO edits by name and filter
