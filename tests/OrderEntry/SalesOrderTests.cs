@@ -282,6 +282,7 @@ namespace Suite.Tests.OrderEntry
                 Application.DoEvents();
                 Assert.Equal(1, refusals);
                 Assert.True(box.EditDbEdt0.Focused);
+                Assert.True(screen.ActiveControlIsTEditDB()); // the put is put off while a box has the focus
                 box.EditDbEdt0.Text = "4";
                 key.Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
                 Application.DoEvents();

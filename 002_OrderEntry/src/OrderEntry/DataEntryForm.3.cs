@@ -456,19 +456,19 @@ namespace OrderEntry
         // An activated form (a window manager's focus, a box closed) gives the focus back to its control
         // under .NET and checks nothing; Mono's Form.WmActivate selects the form's ActiveControl, a
         // container above the focused box, and so leaves and validates that box again: a refused value
-        // was refused again at each activation, endlessly. Under Mono the form's ActiveControl is first
-        // the focused control itself, which Mono then selects without leaving it.
+        // was refused again at each activation, endlessly. Under Mono the form's active control is the
+        // focused control itself while Mono activates the form (it selects it without leaving it), and
+        // the container again afterwards, as ActiveControlIsTEditDB reads it.
         private bool closeValidating;
+        private static readonly System.Reflection.FieldInfo monoActiveControl = Type.GetType("Mono.Runtime") == null ? null : typeof(ContainerControl).GetField("active_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         protected override void WndProc(ref Message m)
         {
             closeValidating = m.Msg == 0x0010 && Type.GetType("Mono.Runtime") != null; // WM_CLOSE
-            if (m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && Type.GetType("Mono.Runtime") != null) // WM_ACTIVATE
-            {
-                Control active = ActiveControl;
-                while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null) active = ((ContainerControl)active).ActiveControl;
-                if (active != null) ActiveControl = active;
-            }
+            Control top = m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && monoActiveControl != null ? ActiveControl : null, focused = top; // WM_ACTIVATE
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
+            if (top != null) monoActiveControl.SetValue(this, focused);
             base.WndProc(ref m);
+            if (top != null && ActiveControl == focused) monoActiveControl.SetValue(this, top);
         }
         public override bool ValidateChildren()
         {
