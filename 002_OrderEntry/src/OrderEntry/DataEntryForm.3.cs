@@ -437,8 +437,7 @@ namespace OrderEntry
         public new bool Validate()
         {
             if (Type.GetType("Mono.Runtime") == null) return base.Validate();
-            Control c = ActiveControl;
-            while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+            Control c = InnermostActiveControl();
             var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             for (; c != null && c != this; c = c.Parent)
             {
@@ -449,6 +448,14 @@ namespace OrderEntry
                 typeof(Control).GetMethod("OnValidated", flags).Invoke(c, new object[] { EventArgs.Empty });
             }
             return true;
+        }
+        // The control that has the focus: the form's ActiveControl, through the ActiveControl of each
+        // container below it.
+        private Control InnermostActiveControl()
+        {
+            Control c = ActiveControl;
+            while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+            return c;
         }
         // A closing form validates its focused control under .NET (Form.WmClose: Validate) but every box
         // under Mono (ValidateChildren), where a box never typed in (USERNOTE) was checked and its master
@@ -464,8 +471,8 @@ namespace OrderEntry
         protected override void WndProc(ref Message m)
         {
             closeValidating = m.Msg == 0x0010 && Type.GetType("Mono.Runtime") != null; // WM_CLOSE
-            Control top = m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && monoActiveControl != null ? ActiveControl : null, focused = top; // WM_ACTIVATE
-            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null) focused = ((ContainerControl)focused).ActiveControl;
+            Control top = m.Msg == 0x0006 && ((int)m.WParam & 0xFFFF) != 0 && monoActiveControl != null ? ActiveControl : null; // WM_ACTIVATE
+            Control focused = top == null ? null : InnermostActiveControl();
             if (top != null) monoActiveControl.SetValue(this, focused);
             base.WndProc(ref m);
             if (top != null && ActiveControl == focused) monoActiveControl.SetValue(this, top);
