@@ -152,6 +152,15 @@ namespace OrderEntry
                 TableQuery(def, "XPICK", "p", "PORDER", "p.PORDER, p.PEDA");
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPICK").GetFieldNameList), "XPICK");
             }
+            // Shipment-allocation links (LinkForm, LoadForm.cs:228-292): the links of shipments to
+            // what they were allocated from (XLNKA); On_CalcFields greys each shipment's follow-on
+            // rows by comparing SORDER, SEDA and BUN with the row above (:263-275), so they come in
+            // that order, and dims the link columns JITU .. INPUTUSER that it finds by name (:281-291).
+            else if (FrmName == "JLnkA" && gNum == 0)
+            {
+                TableQuery(def, "XLNKA", "a", "SORDER", "a.SORDER, a.SEDA, a.BUN, a.REID");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLNKA").GetFieldNameList), "XLNKA");
+            }
         }
     }
 }
