@@ -298,5 +298,32 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // Shipment-allocation links (fcJLnkA, LinkForm): a shipment's links to the lots it took are
+        // listed in shipment order, its follow-on link greyed.
+        [Fact]
+        public void The_shipment_allocation_links_list_a_shipments_links_with_the_follow_on_one_greyed()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XLNKA where SORDER={0}", "LK01");
+            foreach (int raid in new[] { 9901, 9902 })
+                ReceiptResultsTests.Exe("insert into XLNKA (SORDER,SEDA,BUN,JITU,JITU0,IPORDER,IEDA,IBUN,FROMPS,LOTNAME,HOKAN,REID,RAID) values ({0},1,1,2,2,{1},1,1,'S',{1},{2},{3},{3})",
+                    "LK01", "PL" + raid, "RB01", raid);
+            LinkForm form = (LinkForm)SharedState.Vocabulary.FormShow(LinkForm.FormType, null, "", AppStartup.FileLib.fcJLnkA);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("a.SORDER='LK01'");
+                Assert.Equal(2, form.MainDh.Database.RecordCount);
+                Assert.Equal("PL9902", form.MainDh.Grid["LOTNAME", 1].Value);
+                Assert.Equal(AppGlobals.ReadOnlyColor, form.MainDh.Grid.Rows[1].DefaultCellStyle.BackColor);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                form.Dispose();
+                ReceiptResultsTests.Exe("delete from XLNKA where SORDER={0}", "LK01");
+            }
+        }
     }
 }
