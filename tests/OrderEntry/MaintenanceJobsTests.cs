@@ -196,5 +196,30 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // Lot allocations (fcARire, AllocationForm): an issue result of today is listed with the lot
+        // edit its code finds by name, and its allocation on the second tab. (Under the Demo
+        // licence the screen is read-only: its option OptRireki is not bought.)
+        [Fact]
+        public void The_lot_allocations_list_an_issue_result_of_today_and_its_allocation()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                string today = db.MojiIns(AppGlobals.Today19S);
+                db.ExeSQL("delete from XHIKI where HID=9901");
+                db.ExeSQL("delete from XHACT where AID=9901");
+                db.ExeSQL("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE) values (9901,'RP01',1,'RIRE-A','RIRE-A','WH1','WH1',4,4," + today + "," + today + ",'NONE')");
+                db.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE) values (9901,'RP01',1,1,'RIRE-A','WH1','WH1','J',4,4," + today + ",9901,'RIRE-A','NONE')");
+                AllocationForm screen = (AllocationForm)SharedState.Vocabulary.FormShow(AllocationForm.FormType, null, "", AppStartup.FileLib.fcARire);
+                Application.DoEvents();
+                screen.MainDh.GetSiboriData("h.AID=9901");
+                Assert.Equal(1, screen.MainDh.Database.RecordCount);
+                Assert.Equal(4m, screen.MainDh.Database.OriginalUnitPrice);
+                Assert.NotNull(screen.MainDh.FindEditDb("IPORDER"));
+                screen.SubDh.GetSiboriData("h.HID=9901");
+                Assert.Equal(4m, screen.SubDh.Database.KeyVolume);
+            });
+        }
     }
 }

@@ -164,6 +164,18 @@ namespace OrderEntry
             {
                 TableQuery(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
             }
+            // Lot allocations (AllocationForm, ARire): the issue results (XHACT, whose HID, AKUBU,
+            // JITU0 and FDATE MentHikiZaikFromARire reads, AllocationForm.cs:290-410) and the
+            // allocations (XHIKI, which EachCheckUpdateRecord and the make button read as HikiTable,
+            // :443, :604), both as h (MakeFilter :161-176, the make button's lock :585). The
+            // screen finds the IPORDER edit of either panel and the KVOL edit of the allocations
+            // by name (:101, :740-745).
+            else if (FrmName == "ARire" && gNum <= 1)
+            {
+                string table = gNum == 0 ? "XHACT" : "XHIKI";
+                TableQuery(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList), table);
+            }
             // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
             // to inspect (with the FDATE that its daily filter reads) and, on its second tab,
             // enters inspection records (PendingOrderTable). Every field of the table is an edit
