@@ -221,5 +221,27 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(4m, screen.SubDh.Database.KeyVolume);
             });
         }
+
+        // Team results (fcATAct, UDbub), with the setting that turns them on: the make button makes
+        // the team of the day's results (their section, as worker) and lists it.
+        [Fact]
+        public void The_team_results_make_the_days_team_from_its_results_and_list_it()
+        {
+            bool setting = AppStartup.Network.UseATAct;
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XSECT where BUMO='TM1'");
+                db.ExeSQL("insert into XSECT (BUMO,BNAME,GKU) values ('TM1','Team',1)");
+                db.ExeSQL("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE,HOKAN,WCODE,ADTIME,ATIME,VMTIME) values ('TA01',1,0,1,'TACT','TM1','TM1','T',5,5," + db.MojiIns(AppGlobals.Today19S) + ",'TM1','NONE',10,20,30)");
+                AppStartup.Network.UseATAct = true;
+                UDbub screen = (UDbub)SharedState.Vocabulary.FormShow(UDbub.FormType, null, "", AppStartup.FileLib.fcATAct);
+                Application.DoEvents();
+                screen.TBtnMakeMoto_Click(null, EventArgs.Empty);
+                Assert.Equal(1, db.GetIntParams("select count(*) from XTACT where YMD={0} and WMAN={1} and VENDOR={1}", AppGlobals.Today19S, "TM1"));
+                Assert.Contains(screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>(), r => Equals(r["WMAN"], "TM1") && Equals(r["VENDOR"], "TM1"));
+            });
+            AppStartup.Network.UseATAct = setting;
+        }
     }
 }

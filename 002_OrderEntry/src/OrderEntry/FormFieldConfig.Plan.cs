@@ -176,6 +176,22 @@ namespace OrderEntry
                 TableQuery(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList), table);
             }
+            // Team results (UDbub, ATAct): the day's teams t (XTACT, filtered on t.YMD, UDbub.cs:189;
+            // its STARTTIME and LASTTIME edits checked by name, :435) and the results s of the day
+            // (XSACT, read as ActTable2, :1062; filtered on s.FDATE, :201) with the section c2 whose
+            // GKU the show button filters (:248); the results' WMAN, ADTIME, ATIME, VMTIME and
+            // SETTACT edits are opened by name (:94-108).
+            else if (FrmName == "ATAct" && gNum == 0)
+            {
+                TableQuery(def, "XTACT", "t", "YMD", "t.YMD, t.VENDOR, t.WMAN");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XTACT").GetFieldNameList), "XTACT");
+            }
+            else if (FrmName == "ATAct" && gNum == 1)
+            {
+                TableQuery(def, "XSACT", "s", "PORDER", "s.FDATE, s.WMAN, s.PORDER, s.PEDA, s.KBAN, s.BUN");
+                def[6] += " left join XSECT c2 on c2.BUMO=s.VENDOR";
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XSACT").GetFieldNameList), "XSACT");
+            }
             // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
             // to inspect (with the FDATE that its daily filter reads) and, on its second tab,
             // enters inspection records (PendingOrderTable). Every field of the table is an edit
