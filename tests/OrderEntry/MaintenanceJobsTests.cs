@@ -243,5 +243,24 @@ namespace Suite.Tests.OrderEntry
             });
             AppStartup.Network.UseATAct = setting;
         }
+
+        // Item information (fcMInfo, InfoForm): a drawing structure row is listed, and its fields
+        // are the screen's boxes. (Under the Demo licence the screen is read-only: its option
+        // OptMInfo is not bought.)
+        [Fact]
+        public void The_item_information_lists_a_drawing_structure_row_in_its_boxes()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XEPBM where ZUBAN='IZ-P1'");
+                db.ExeSQL("insert into XEPBM (ESTATUS,ZUBAN,ZREV,KZUBAN,CODE,KCODE,KEDA,SIYOU,SIYOUW,SIYOUF,ITEMKUBU) values (0,'IZ-P1','0','IZ-K1','IZ-P1','IZ-K1',1,2,1,1,10)");
+                InfoForm screen = (InfoForm)SharedState.Vocabulary.FormShow(InfoForm.FormType, null, "", AppStartup.FileLib.fcMInfo);
+                Application.DoEvents();
+                screen.MainDh.GetSiboriData("e.ZUBAN='IZ-P1'");
+                Assert.Equal(1, screen.MainDh.Database.RecordCount);
+                Assert.Equal("IZ-K1", screen.MainDh.FindEditDb("KZUBAN")._StrVal);
+            });
+        }
     }
 }

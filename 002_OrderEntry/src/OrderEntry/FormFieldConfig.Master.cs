@@ -64,6 +64,12 @@ namespace OrderEntry
                 case "MArea0": TablePanel(def, "XAREA", "a", "AREA", "a.AREA"); break;
                 case "MSPrt0": TablePanel(def, "XSPRT", "s", "CODE", "s.CODE, s.OYA"); break;
                 case "MPay0": TablePanel(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
+                // Item information (InfoForm, MInfo): the drawing structure rows e (XEPBM, read as
+                // EpbmTable by EachCheckUpdateRecord, InfoForm.cs:169-182; its filters and grid read
+                // e.KZUBAN, SIYOU, SDATE .., :292-377) and the drawing numbers (XZUCD, whose new row
+                // gets ZUBAN and MAINBUMO, :103-107).
+                case "MInfo0": TablePanel(def, "XEPBM", "e", "ZUBAN", "e.ZUBAN, e.KZUBAN, e.ZREV"); break;
+                case "MInfo1": TablePanel(def, "XZUCD", "z", "ZUBAN", "z.ZUBAN"); break;
 
                 case "SSect0": TableQuery(def, "XSECT", "v", "BUMO", "v.BUMO"); break;
                 case "SWMan0": TableQuery(def, "XWMAN", "w", "WMAN", "w.WMAN, w.VENDOR"); break;
