@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
@@ -64,6 +65,44 @@ namespace Suite.Tests.OrderEntry
                 AppGlobals.AutoTask.On = false;
                 if (form != null) form.Dispose();
                 ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SH01");
+            }
+        }
+
+        // Stock adjustment (fcQZaikAct, InventoryAdjustmentForm): a stock row lists beside what its
+        // results leave in that store, and the make button (#34539) books the difference as an
+        // adjustment result with its slip, which the second panel lists.
+        [Fact]
+        public void The_stock_adjustment_lists_the_difference_to_the_results_and_books_it()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE={0}", "ZA01");
+            ReceiptResultsTests.Exe("delete from XSACT where CODE={0}", "ZA01");
+            ReceiptResultsTests.Exe("delete from XSLIP where CODE={0}", "ZA01");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "ZA01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "ZA01");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{0},{1})", "ZA01", "RB01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN) values ({0},{1},{1},{1})", "ZA01", "RB01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,REV,HOKAN,ZAIK,ATUMIPRICE,GENKA,INPUTDATE) values ({0},'',{1},12,100,{1},{2})", "ZA01", "RB01", AppStartup.LedgerDb.TodayInputDate(false, false));
+            ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE,HOKAN,WCODE) values ({0},1,0,1,{1},{2},{2},'I',10,10,{3},{2},'NONE')", "ZL01", "ZA01", "RB01", AppGlobals.Today19S);
+            string period = AppStartup.Network.TogetuStartDate;
+            AppStartup.Network.TogetuStartDate = AppGlobals.Today19S.Substring(0, 6) + "011"; // a month closed, as the month closing leaves it
+            InventoryAdjustmentForm form = (InventoryAdjustmentForm)SharedState.Vocabulary.FormShow(InventoryAdjustmentForm.FormType, null, "", AppStartup.FileLib.fcQZaikAct);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("z.CODE='ZA01'");
+                Assert.Equal(2m, form.MainDh.Database.Sa);
+                ((ToolStripItem)typeof(InventoryAdjustmentForm).GetField("BtnMakeSlip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select sum(JITU) from XSACT where CODE={0} and AKUBU={1}", "ZA01", "Q"));
+                form.SubDh.GetSiboriData("s.CODE='ZA01'");
+                Assert.Equal(1, form.SubDh.Database.RecordCount);
+                Assert.Equal(2m, form.SubDh.Database.KeyVolume);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                form.Dispose();
+                AppStartup.Network.TogetuStartDate = period;
             }
         }
     }

@@ -105,6 +105,27 @@ namespace OrderEntry
             {
                 TableQuery(def, "VSIKA", "s", "PORDER", "s.FDATE,s.PORDER,s.PEDA,s.BUN");
             }
+            // Stock adjustment (InventoryAdjustmentForm, QZaikAct): each stock row z beside what
+            // its results leave in that store (s.JITU0: JITU0 less TUVOL of the results and moves,
+            // as the adjustment it makes is one, KBAN 0), their difference SA, which the make button
+            // books (InventoryAdjustmentForm.cs:120-170, row.Sa, row.ATumiPrice) and its filters
+            // compare (z.ZAIK-s.JITU0, :99-104), and which the grid colours (DataHouseControl.2.cs:294,
+            // read as a decimal: cast, and before z.*);
+            // its second panel lists the adjustment slips s (PSUMI Q, StockAllocator.8.cs:778),
+            // filtered on s.HVOL (:110) and deleted by number (:247-253).
+            else if (FrmName == "QZaikAct" && gNum == 0)
+            {
+                def[5] = "select cast(z.ZAIK-isnull(s.JITU0,0) as decimal(18,2)) as SA,cast(s.JITU0 as decimal(18,2)) as JITU0,z.*";
+                def[6] = " from XZAIK z left join (select CODE,HOKAN,sum(JITU0-TUVOL) as JITU0 from (select CODE,HOKAN,JITU0,TUVOL from XSACT where KBAN=0"
+                    + " union all select CODE,HOKAN,JITU0,TUVOL from XPACT) r group by CODE,HOKAN) s on s.CODE=z.CODE and s.HOKAN=z.HOKAN";
+                def[7] = "XZAIK z,CODE";
+                def[9] = " order by z.CODE,z.HOKAN";
+            }
+            else if (FrmName == "QZaikAct" && gNum == 1)
+            {
+                TableQuery(def, "XSLIP", "s", "PORDER", "s.PORDER,s.PEDA");
+                def[8] = " where s.PSUMI='Q'";
+            }
             else if (FrmName == "QZold" && gNum == 0)
             {
                 TableQuery(def, "XZOLD", "z", "Y4MMDD", "z.Y4MMDD desc,z.CODE,z.HOKAN");
