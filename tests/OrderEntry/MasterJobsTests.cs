@@ -92,6 +92,47 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A route (regular-order routes, TeikiTreeForm) added under the route code typed into its
+        // navigator is stored with the item's vendor from the item look-up: the add sets the new
+        // row's vendor name and kind (VENDORNAME, DESNAME), which the screen's definition joins
+        // (before: #40822 "Column 'VENDORNAME' does not belong to table", the add cancelled).
+        [Fact]
+        public void A_route_added_on_the_regular_order_routes_master_is_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "RT01");
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its tree takes the main window's images
+            // logged in as the start does, so that the master's option is in force (else it is read only)
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { true });
+            TeikiTreeForm form = (TeikiTreeForm)SharedState.Vocabulary.FormShow(TeikiTreeForm.FormType, null, "", AppStartup.FileLib.fcMTeik);
+            try
+            {
+                DataHouseControl route = form.MainDh;
+                // the route code typed into the navigator's box, with no branch (Eval_KoumokuCode)
+                form.TeikNaviData.PCode = "RT01";
+                form.TeikNaviData.JobBranch = 0;
+                route.nvAdd.PerformClick();
+                route.Grid.CurrentCell = route.Grid["CODE", route.Grid.CurrentRow.Index];
+                route.Grid.CurrentCell.Value = "RM01";
+                string error = "";
+                form.EachValidatingChk(route.Database, "CODE", "RM01", ref error); // the item look-up of a typed code
+                route.Grid.CurrentCell = route.Grid["NAME", route.Grid.CurrentRow.Index];
+                route.Grid.CurrentCell.Value = "Cutting";
+                route.nvPut.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XTEIK where PCODE={0} and CODE={1} and NAME={2} and VENDOR={3}", "RT01", "RM01", "Cutting", "RV01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+
         // Of two departments put on the section master, the one on top (the one put last) deleted by
         // the delete button (answered Yes) is gone from XSECT, and the detail shows the one that takes
         // its place with no error box (under Mono: #31630 "There is no row at position 1." from

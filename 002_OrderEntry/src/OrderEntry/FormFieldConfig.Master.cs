@@ -46,7 +46,16 @@ namespace OrderEntry
                 case "MWork0": TablePanel(def, "XWORK", "w", "WCODE", "w.WCODE"); break;
                 case "MKout0": TablePanel(def, "XKOUT", "k", "JCODE", "k.JCODE, k.KBAN"); break;
                 case "MKout1": NaviPanel(def, "XKOUT", "k", "NEWJCODE", "MOTOJCODE"); break;
-                case "MTeik0": TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
+                case "MTeik0":
+                    // Regular-order routes (TeikiTreeForm): a new row's vendor name and its kind
+                    // (VendorName, DesName: On_BtnAdd_Click), the names its item look-up brings
+                    // (EachValidatingChk: VENDORNAME, BUMONAME, HOKANNAME, the vendor's DESNAME), and
+                    // the kind filters' v.DESNAME (DesNameFilter), from the sections of the vendor,
+                    // department and storage.
+                    TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA");
+                    def[5] += ", v.BNAME as VENDORNAME, v.DESNAME, b.BNAME as BUMONAME, k.BNAME as HOKANNAME";
+                    def[6] += " left join XSECT v on v.BUMO=t.VENDOR left join XSECT b on b.BUMO=t.BUMO left join XSECT k on k.BUMO=t.HOKAN";
+                    break;
                 case "MTeik3": TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
                 case "MTank0": TablePanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
                 case "MJika0": TablePanel(def, "XJIKA", "j", "CODE", "j.CODE, j.VENDOR, j.WCODE, j.KBAN"); break;
