@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
@@ -71,6 +73,52 @@ namespace Suite.Tests.OrderEntry
                 form.Dispose();
                 ReceiptResultsTests.Exe("delete from XSACT where CODE={0} and AKUBU={1}", "RM01", "T");
                 AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // A substitute (ReplacementForm, fcPChng) chosen for the listed issue instruction of a slip
+        // is stored on it: the substitute button reads the instruction's KEDA and KVOL, which the
+        // screen's panel gives as the issue instructions (XHIKI) its code reads (before: #42934 at
+        // DataRowEditor.get_KBranchNumber, "Column 'KEDA' does not belong to table", on the slips).
+        [Fact]
+        public void A_substitute_chosen_for_a_listed_slip_is_stored_on_its_issue_instruction()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RC01");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RC01");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RM02");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RM02");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "RM02", "Steel bar", "RB01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN) values ({0},{1},{2},{1})", "RM02", "RB01", "RV01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,INPUTDATE) values ({0},0,0,{1},{2},{2},5,5,0,{3},{3},{4},{2},{5},1)",
+                "RC01", "RM01", "RB01", AppGlobals.Today19S, "P", "");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9901,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,0,1)",
+                "RC01", "RM01", "RB01", AppGlobals.Today19S, "");
+            // logged in as the start does, so that the screen's option is in force
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            ReplacementForm form = (ReplacementForm)SharedState.Vocabulary.FormShow(ReplacementForm.FormType, null, "", AppStartup.FileLib.fcPChng);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                form.MainDh.Grid.CurrentCell = form.MainDh.Grid[0, form.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["PORDER"].ToString() == "RC01")];
+                ((ToolStripItem)typeof(ReplacementForm).GetField("BtnDaitai", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                form.EditDaitaiCode._StrVal = "RM02";
+                form.EditHokan._StrVal = "RB01";
+                form.DPnlDaitai_BtnDo_Click(null, EventArgs.Empty);
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHIKI where HID={0} and CODE={1}", 9901, "RM02"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
             }
         }
     }

@@ -138,13 +138,30 @@ namespace OrderEntry
                 if (gNum == 1) { def[5] += ", w.MNAME"; def[6] += " left join XWMAN w on w.WMAN=s.WMAN"; }
             }
             // Arrangement (AllocationPanel): the slips, the header and the product, material and
-            // information tabs, each read as SlipTable. Substitutes (ReplacementForm) likewise. The
-            // three tabs (2-4) borrow the slips' query (their AlterDh), so they get none of their own.
-            else if ((FrmName == "PInpt" && gNum <= 4) || (FrmName == "PChng" && gNum <= 1))
+            // information tabs, each read as SlipTable. The three tabs (2-4) borrow the slips' query
+            // (their AlterDh), so they get none of their own.
+            else if (FrmName == "PInpt" && gNum <= 4)
             {
-                if (FrmName != "PInpt" || gNum <= 1) TableQuery(def, "XSLIP", "s", "PORDER");
+                if (gNum <= 1) TableQuery(def, "XSLIP", "s", "PORDER");
                 // Its own field list, so that its date fields are dates (SetTpFromList).
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XSLIP").GetFieldNameList), "XSLIP");
+            }
+            // Substitutes (ReplacementForm): the issue instructions k of the slips (XHIKI, a
+            // HikiTable: the substitute reads each one's KEDA and KVOL, :875-877 and :917-919, checks
+            // it by HID, :803, and puts it back as THikiRc; its filters name k.KVOL, k.TJITU,
+            // k.PICKVOL, k.IPORDER), every field an edit field with its own type. Its navigator (1)
+            // gives the boxes it finds by name (CODE, NDATE, PDATE, PORDER, PEDA, OYACODE, KEDA,
+            // :132-229, filtering k by them) and the names it fills (NAME, OYANAME, :660-680).
+            else if (FrmName == "PChng" && gNum <= 1)
+            {
+                TableQuery(def, "XHIKI", "k", "HID");
+                if (gNum == 0) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XHIKI").GetFieldNameList), "XHIKI");
+                else
+                {
+                    def[5] += ", h.NAME, o.NAME as OYANAME";
+                    def[6] += " left join XHEAD h on h.CODE=k.CODE left join XHEAD o on o.CODE=k.OYACODE";
+                    Fields(def, "CODE,NAME,NDATE,PDATE,PORDER,PEDA,OYACODE,OYANAME,KEDA", "XHIKI", "XHEAD");
+                }
             }
             // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
             else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
