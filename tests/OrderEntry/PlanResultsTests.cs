@@ -121,5 +121,59 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // The signal board (ASingForm, fcASing) lists the slips with their start signal and starts
+        // a slip's first process step: its redisplay writes each listed slip's signal (the marks set
+        // for a startable and a blocked step) into the grid column SIGNAL (CalcCanStart), which the
+        // screen's panel gives (before: ArgumentException "Index was out of range" at
+        // EnhancedGrid.SetGrid), and the start stores the step's start and reserves its parts.
+        [Fact]
+        public void The_signal_board_lists_the_signals_of_the_process_steps_and_starts_the_first()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG01");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG01");
+            foreach (int step in new[] { 1, 2 })
+                ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,JCODE,INPUTDATE) values ({0},0,{1},{2},{3},{3},5,5,0,{4},{4},{5},{3},{6},{7},1)",
+                    "RG01", step, "RM01", "RB01", AppGlobals.Today19S, "P", "W" + step, "J" + step);
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9902,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,1,1)",
+                "RG01", "RM01", "RB01", AppGlobals.Today19S, "W1");
+            ReceiptResultsTests.Exe("update XZAIK set ZAIK=10, CHAKUSHUZAIK=0 where CODE={0}", "RM01");
+            // logged in as the start does, so that the board's option is in force
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppStartup.Opt = new OptionFlags();
+            AppStartup.Network.ChakushuMaru = "GO"; // the marks of the settings (empty as shipped)
+            AppStartup.Network.ChakushuBatu = "NO";
+            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            ASingForm form = (ASingForm)SharedState.Vocabulary.FormShow(ASingForm.FormType, null, "", AppStartup.FileLib.fcASing);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                form.MainDh.CallCalcFields(true); // as its shown grid does for the rows it displays
+                var rows = form.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList();
+                int first = rows.FindIndex(r => r["PORDER"].ToString() == "RG01" && Convert.ToInt32(r["KBAN"]) == 1);
+                int second = rows.FindIndex(r => r["PORDER"].ToString() == "RG01" && Convert.ToInt32(r["KBAN"]) == 2);
+                Assert.Equal("GO", form.MainDh.Grid["SIGNAL", first].Value);
+                Assert.Equal("NO", form.MainDh.Grid["SIGNAL", second].Value);
+                form.MainDh.Grid.CurrentCell = form.MainDh.Grid[0, first];
+                ((ToolStripItem)typeof(ASingForm).GetField("BtnChakushu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XSLIP where PORDER={0} and KBAN=1 and BDATE={1}", "RG01", AppGlobals.Today19S));
+                Assert.Equal(5m, AppStartup.LedgerDb.GetDcmParams("select CHAKUSHUZAIK from XZAIK where CODE={0}", "RM01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppStartup.Network.ChakushuMaru = "";
+                AppStartup.Network.ChakushuBatu = "";
+                AppGlobals.AutoTask.On = false;
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }

@@ -136,6 +136,11 @@ namespace OrderEntry
                 if (gNum == 5) def[5] += ", s.KVOL, s.TJITU, s.PDATE";
                 // Its result carries the worker's name (MName) into the next entry.
                 if (gNum == 1) { def[5] += ", w.MNAME"; def[6] += " left join XWMAN w on w.WMAN=s.WMAN"; }
+                // The signal board's slips carry their start signal, SIGNAL, which CalcCanStart
+                // writes into the grid column of that name (FormManager.11.cs:150) and On_CalcFields
+                // colours by it (ASingForm.cs:645-662); its quantity fill leaves it out of the
+                // slip's update (MainData.Update(..., "SIGNAL"), ASingForm.cs:1222, 1239).
+                if (FrmName == "ASing" && gNum == 0) def[5] += ", '' as SIGNAL";
             }
             // Arrangement (AllocationPanel): the slips, the header and the product, material and
             // information tabs, each read as SlipTable. The three tabs (2-4) borrow the slips' query
