@@ -93,7 +93,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN) values ({0},{1},{2},{1})", "RM02", "RB01", "RV01");
             ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,INPUTDATE) values ({0},0,0,{1},{2},{2},5,5,0,{3},{3},{4},{2},{5},1)",
                 "RC01", "RM01", "RB01", AppGlobals.Today19S, "P", "");
-            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9901,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,0,1)",
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9903,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,0,1)",
                 "RC01", "RM01", "RB01", AppGlobals.Today19S, "");
             // logged in as the start does, so that the screen's option is in force
             LicenseManager.MakeInstance(ApplicationRole.Tx, "");
@@ -110,7 +110,7 @@ namespace Suite.Tests.OrderEntry
                 form.EditDaitaiCode._StrVal = "RM02";
                 form.EditHokan._StrVal = "RB01";
                 form.DPnlDaitai_BtnDo_Click(null, EventArgs.Empty);
-                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHIKI where HID={0} and CODE={1}", 9901, "RM02"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHIKI where HID={0} and CODE={1}", 9903, "RM02"));
             }
             finally
             {
