@@ -157,12 +157,49 @@ namespace OrderEntry
             {
                 TableQuery(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
             }
-            // Projects (ProjectEditForm): each panel but the first-process one (1) is a ProjectTable,
-            // the list of production numbers (6) a SeibanTable; the tabs 2-4 borrow the main panel's
-            // query (their AlterDh), so they get none of their own.
-            else if (FrmName == "Proje" && gNum <= 6 && (gNum == 0 || gNum >= 5))
+            // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
+            // and of the navigator's first-process row (5), with the item's NAME from h as the code's
+            // own queries join it (ProjectEditForm.11.cs:73; .10.cs:440-445 filters the panel by
+            // h.DOSEIBAN; MainData.Name .4.cs:512, .2.cs:60, .3.cs:41/152, ProjNaviData.Name
+            // .3.cs:460). Panel 0 also carries the item's DKAKU (DisplayRounding .3.cs:404-406,
+            // .5.cs:72), LEAD and PICKKU and the vendor's name (VendorName .5.cs:37/55) and details,
+            // the boxes ApplyRequiredColors finds (.3.cs:40-141); its where is the [RBAN] that
+            // PrepareSQL fills (.8.cs:163-165). Every line field is a box: the code finds SEIBAN,
+            // PSTATUS, CODE, NAME and HOKAN (.2.cs:74-127, Partial.cs:144-155, .5.cs:97,
+            // .8.cs:72-74). The tabs 2-4 borrow panel 0's query (their AlterDh) and list and edit
+            // the same fields. The templates (1, SubDh) are route rows t (XTEIK: PCODE and JEDA
+            // .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened Partial.cs:368). The navigator
+            // opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
+            // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:494, Partial.cs:89-134),
+            // with the department's BUMONAME (.5.cs:55).
+            else if (FrmName == "Proje" && gNum <= 6)
             {
-                TableQuery(def, gNum == 6 ? "XSEIB" : "XPROJ", "p", "SEIBAN");
+                string table = gNum == 1 ? "XTEIK" : gNum == 6 ? "XSEIB" : "XPROJ";
+                if (gNum == 0 || gNum == 5) TableQuery(def, table, "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA");
+                if (gNum == 1) TableQuery(def, table, "t", "PCODE", "t.PCODE, t.JEDA");
+                if (gNum == 6) TableQuery(def, table, "s", "SEIBAN");
+                string fields = string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList);
+                if (gNum == 0)
+                {
+                    def[5] = "select p.*, h.NAME, i.DKAKU, i.LEAD, i.PICKKU, v.BNAME as VENDORNAME, v.DESNAME, v.BUSHO, v.HITO, v.TEL, v.ZIP, v.ADR1, v.ADR2, v.MAIL, v.WEB";
+                    def[6] = " from XPROJ p left join XHEAD h on h.CODE=p.CODE left join XITEM i on i.CODE=p.CODE and i.BUMO=p.BUMO left join XSECT v on v.BUMO=p.VENDOR";
+                    def[8] = " where [RBAN]";
+                }
+                if (gNum == 0 || gNum >= 2 && gNum <= 4)
+                    fields = fields.Replace(",CODE,", ",CODE,NAME,").Replace(",VENDOR,", ",VENDOR,VENDORNAME,") + ",DKAKU,LEAD,PICKKU,DESNAME,BUSHO,HITO,TEL,ZIP,ADR1,ADR2,MAIL,WEB";
+                if (gNum == 5)
+                {
+                    def[5] = "select p.*, h.NAME";
+                    def[6] = " from XPROJ p left join XHEAD h on h.CODE=p.CODE";
+                    fields = "SEIBAN,BEDA,JEDA,CODE,NAME";
+                }
+                if (gNum == 6)
+                {
+                    def[5] = "select s.*, h.NAME, b.BNAME as BUMONAME";
+                    def[6] = " from XSEIB s left join XHEAD h on h.CODE=s.CODE left join XSECT b on b.BUMO=s.BUMO";
+                    fields = "SEIBAN,BEDA,CODE,NAME,BUMO,KVOL,PDATE,NDATE";
+                }
+                Fields(def, fields, table, "XHEAD", "XITEM", "XSECT");
             }
             // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
             // to inspect (with the FDATE that its daily filter reads) and, on its second tab,
