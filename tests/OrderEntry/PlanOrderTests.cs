@@ -279,5 +279,44 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // Projects (ProjectEditForm, fcProje): a line entered under a production number is stored
+        // with its item, as the program's definition joins the item's name that the screen reads.
+        [Fact]
+        public void A_project_line_entered_on_its_screen_is_stored_with_its_item()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S1");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,NDATE,HLEVEL) values ({0},0,{1},{2},1,{3},3)", "S1", "RM01", "RB01", AppGlobals.Today19S);
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick(); // a new number's line comes as JEDA 1 under NEXTEDA 1: made JEDA 2
+                screen.MainDh.Grid.SetGrid("SEIBAN", "S1");
+                screen.MainDh.Grid.SetGrid("JEDA", 2);
+                foreach (string[] f in new[] { new[] { "CODE", "RM01" }, new[] { "BUMO", "RB01" }, new[] { "VENDOR", "RB01" }, new[] { "HOKAN", "RB01" }, new[] { "PDATE", AppGlobals.Today19S }, new[] { "NDATE", AppGlobals.Today19S } })
+                    screen.MainDh.Grid.SetGrid(f[0], f[1]);
+                screen.MainDh.Grid.SetGrid("KVOL", 2m);
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XPROJ where SEIBAN={0} and JEDA=2 and NEXTEDA=1 and CODE={1} and BUMO={2} and KVOL=2", "S1", "RM01", "RB01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (screen != null) screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S1");
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S1");
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
     }
 }
