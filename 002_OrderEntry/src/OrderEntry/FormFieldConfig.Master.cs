@@ -82,6 +82,8 @@ namespace OrderEntry
                 case "SBank0": TableQuery(def, "XBANK", "b", "BANK", "b.BANK"); break;
                 case "SVhcl0": TableQuery(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
                 case "SPayM0": TableQuery(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
+                case "SProj0": TableQuery(def, "XPROJ", "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA"); break; // the project row ProjectForm.cs:46-97 reads
+                case "SInfo0": TableQuery(def, "XEPBM", "e", "CODE", "e.CODE, e.KCODE"); break; // the information rows (InfoForm's table) whose CODE SearchForm hands back
             }
         }
 
