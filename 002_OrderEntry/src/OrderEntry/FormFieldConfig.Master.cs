@@ -83,7 +83,11 @@ namespace OrderEntry
                 case "SVhcl0": TableQuery(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
                 case "SPayM0": TableQuery(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
                 case "SProj0": TableQuery(def, "XPROJ", "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA"); break; // the project row ProjectForm.cs:46-97 reads
-                case "SInfo0": TableQuery(def, "XEPBM", "e", "CODE", "e.CODE, e.KCODE"); break; // the information rows (InfoForm's table) whose CODE SearchForm hands back
+                case "SInfo0": // the information rows (InfoForm's table): SearchForm hands back CODE and, to the projects screen, OYANAME (SearchForm.cs:319-325, 597-598), named as InfoForm names it (InfoForm.cs:599-603)
+                    TableQuery(def, "XEPBM", "e", "CODE", "e.CODE, e.KCODE");
+                    def[5] = "select e.*, coalesce((select min(z.NAME) from XZUCD z where z.CODE=e.CODE), h.NAME) as OYANAME";
+                    def[6] = " from XEPBM e left join XHEAD h on h.CODE=e.CODE";
+                    break;
             }
         }
 
