@@ -170,7 +170,7 @@ namespace OrderEntry
             // the same fields. The templates (1, SubDh) are route rows t (XTEIK: PCODE and JEDA
             // .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened Partial.cs:368). The navigator
             // opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
-            // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:494, Partial.cs:89-134),
+            // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:499, Partial.cs:89-134),
             // with the department's BUMONAME (.5.cs:55).
             else if (FrmName == "Proje" && gNum <= 6)
             {
