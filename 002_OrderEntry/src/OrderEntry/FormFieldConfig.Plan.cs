@@ -171,12 +171,17 @@ namespace OrderEntry
             // .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened Partial.cs:368). The navigator
             // opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
             // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:499, Partial.cs:89-134),
-            // with the department's BUMONAME (.5.cs:55).
+            // with the department's BUMONAME (.5.cs:55). The tabs (0-4) are titled as the designers
+            // title them (DataEntryForm.2.Designer.cs:1239/1254, Proje.xx.cs:506/526/546), which
+            // SetAllDh overwrites with the panel's title (DataEntryForm.3.cs:513): untitled, the
+            // tabs were a few pixels high, and a box's check recalculated every panel whose title
+            // is a tab's (DataEntryForm.6.cs:441-444), the untitled seiban list too (RowRBanAt).
             else if (FrmName == "Proje" && gNum <= 6)
             {
                 string table = gNum == 1 ? "XTEIK" : gNum == 6 ? "XSEIB" : "XPROJ";
                 if (gNum == 0 || gNum == 5) TableQuery(def, table, "p", "SEIBAN", "p.SEIBAN, p.BEDA, p.JEDA");
                 if (gNum == 1) TableQuery(def, table, "t", "PCODE", "t.PCODE, t.JEDA");
+                if (gNum <= 4) def[1] = MessageTranslator.TransMsg(new[] { 28328, 28329, 33331, 30143, 30141 }[gNum]);
                 if (gNum == 6) TableQuery(def, table, "s", "SEIBAN");
                 string fields = string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList);
                 if (gNum == 0)
