@@ -86,6 +86,43 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A stock move (OrderEntryForm, ASoko): a line added, its order box entered, the item and
+        // both places given, stored with the screen's own store button.
+        [Fact]
+        public void A_stock_move_entered_on_the_stock_move_screen_is_stored_and_moves_the_stock()
+        {
+            PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            Exe("delete from XSECT where BUMO={0}", "RB02");
+            Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RB02", "Store", "WORK", 1, "");
+            Exe("delete from XPACT where CODE={0}", "RM01");
+            Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            Exe("delete from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02");
+            Exe("insert into XZAIK (CODE,HOKAN) values ({0},{1})", "RM01", "RB02");
+            SharedState.Vocabulary.FormShow(OrderEntryForm.FormType, null, "", AppStartup.FileLib.fcASoko);
+            OrderEntryForm form = OrderEntryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.BtnAdd00.PerformClick();
+                form.MECOrderEnter(null, null); // the order box's Enter
+                form.MainDh.Database.Code = "RM01";
+                form.MECodeExit(null, null);
+                form.MainDh.Database.Moto = "RB01";
+                form.MainDh.Database.Hokan = "RB02";
+                form.MainDh.Database.OriginalUnitPrice = 4m;
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(4m, AppStartup.LedgerDb.GetDcmParams("select JITU0 from XPACT where CODE={0} and MOTO={1} and HOKAN={2}", "RM01", "RB01", "RB02"));
+                Assert.Equal(6m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01"));
+                Assert.Equal(4m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

@@ -151,6 +151,16 @@ namespace OrderEntry
             {
                 TableQuery(def, "XHACT", "h", "AID");
             }
+            // Stock moves (OrderEntryForm): the move entered and its list are PActBusiness (XPACT),
+            // which GQFNewRecord (OrderEntryForm.cs:446-451), MECodeExit and the store fill by
+            // name and hand to MentPAct_ASoko (:898); the store's repeat check names it p (:896).
+            // Its boxes are the table's fields, of which Each_Load and SetTEditDBValidatedEvent
+            // find PORDER, CODE, MOTO, HOKAN and IPORDER by name (:81, :165-195).
+            else if (FrmName == "ASoko" && gNum == 0)
+            {
+                TableQuery(def, "XPACT", "p", "PORDER");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
+            }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
             else if (FrmName == "APick" && gNum <= 3)
