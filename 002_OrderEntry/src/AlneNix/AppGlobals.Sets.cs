@@ -66,7 +66,9 @@ namespace AlneNix
         public static string[] jExceptKubuSet = new string[] { "R" };
         public static string[] jKubuSet = new string[] { "S", "V", "X", "R" };
         public static string[] KubuSet = new string[] { "I", "J", "K", "L", "M", "N", "C", "H" };
-        public static string[] HikiKubuSet = new string[] { "I", "J", "K", "L", "N", "T", "Z", "Q" };
+        /// <remarks>Kinds of the issue results (XHACT): those the slips' results issue, and H and C, the
+        /// issue results screen's own (WithdrawalForm.NewActCheck and DelAct refuse any other kind).</remarks>
+        public static string[] HikiKubuSet = new string[] { "I", "J", "K", "L", "N", "T", "Z", "Q", "H", "C" };
         public static string[] ExceptHikiAriKubuSet = new string[] { "H" };
         public static string[] SeibanExceptKubuSet = new string[] { "C", "H" };
         public static string[] ZaikInKubuSetch = new string[] { "I", "L", "T", "Z" };
