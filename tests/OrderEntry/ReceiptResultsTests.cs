@@ -123,6 +123,43 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // An issue result (ActInputForm, AInptH): the issue instruction listed in new mode, taken
+        // into the entry with Insert, its quantity given, stored with the screen's store button.
+        [Fact]
+        public void An_issue_result_entered_on_the_issue_results_screen_is_stored_and_books_the_instruction()
+        {
+            PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            Exe("delete from XHEAD where CODE={0}", "RP01");
+            Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "RP01", "Frame", "RB01");
+            Exe("delete from XHACT where CODE={0}", "RM01");
+            Exe("delete from XHIKI where HID={0}", 901);
+            Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,TJITU,PSUMI) values ({0},{1},0,{2},{3},{4},{4},3,3,{5},{5},0,{6})",
+                901, "RK01", "RM01", "RP01", "RB01", AppGlobals.Today19S, "P");
+            Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            SharedState.Vocabulary.FormShow(ActInputForm.FormType, null, "", AppStartup.FileLib.fcAInptH);
+            ActInputForm form = ActInputForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("k.PORDER='RK01'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                form.TX00_KeyDown(null, new KeyEventArgs(Keys.Insert));
+                Assert.Equal("RK01", form.MeiSubData.POrder);
+                form.MeiSubData.UnitPrice = 2m;
+                form.MeiSubData.OriginalUnitPrice = 2m;
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select JITU from XHACT where HID={0} and AKUBU={1}", 901, "H"));
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XHIKI where HID={0}", 901));
+                Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

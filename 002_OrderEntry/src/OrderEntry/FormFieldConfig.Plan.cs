@@ -146,10 +146,25 @@ namespace OrderEntry
                 // Its own field list, so that its date fields are dates (SetTpFromList).
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XSLIP").GetFieldNameList), "XSLIP");
             }
-            // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
+            // Issue results (ActInputForm): 0 the issue instructions (HikiTable, XHIKI k), which its
+            // new-mode filter reads with their section se (KVOL, TJITU, PSUMI, se.GKU:
+            // ActInputForm.cs:240-259); 1 the entry and 2 its result list, ActTable (XHACT a), which
+            // the result filter, the slip's link and the daily report name a (:287, :1057, and
+            // DataEntryForm.9.cs:561-565), with the instruction's SEIBAN and BEDA that
+            // GQFMeiSubNewRecord writes into the entry (:871-872), joined as GridSubMeisaiSet joins
+            // them (:1164). The entry's boxes are the table's fields, of which
+            // SetTEditDBValidatedEvent and Each_Load find PORDER, PEDA, CODE, JITU and HOKAN.
+            else if (FrmName == "AInptH" && gNum == 0)
+            {
+                TableQuery(def, "XHIKI", "k", "HID");
+                def[6] += " left join XSECT se on se.BUMO=k.BUMO";
+            }
             else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
             {
-                TableQuery(def, "XHACT", "h", "AID");
+                TableQuery(def, "XHACT", "a", "AID");
+                def[5] += ", hi.SEIBAN, hi.BEDA";
+                def[6] += " left join XHIKI hi on a.HID=hi.HID";
+                if (gNum == 1) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XHACT").GetFieldNameList), "XHACT");
             }
             // Stock moves (OrderEntryForm): the move entered and its list are PActBusiness (XPACT),
             // which GQFNewRecord (OrderEntryForm.cs:446-451), MECodeExit and the store fill by
