@@ -160,6 +160,78 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The schedule list (ScheduleListForm, AOkur) lists the open slips its filters read.
+        [Fact]
+        public void The_schedule_list_lists_the_open_slips()
+        {
+            PrepareDatabase();
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{3},10,10,100,{4},{4},{5},{2})",
+                "RH01", "RM01", "RB01", "RV01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(ScheduleListForm.FormType, null, "", AppStartup.FileLib.fcAOkur);
+            ScheduleListForm form = ScheduleListForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["PORDER"].Value, "RH01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The work documents print (PrinSagyForm, PrinSagy) lists the documents of the slips made
+        // in a work section.
+        [Fact]
+        public void The_work_documents_print_lists_a_work_slip()
+        {
+            PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VDENP").IsCreated) AppStartup.Teigi.GetTable("VDENP").Create();
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{2},10,10,100,{3},{3},{4},{2})",
+                "RH01", "RM01", "RB01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(PrinSagyForm.FormType, null, "", AppStartup.FileLib.fcPrinSagy);
+            PrinSagyForm form = PrinSagyForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("s.PORDER='RH01'");
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["PORDER"].Value, "RH01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The production number summary (SeibanSummaryForm, QSeib) lists the production numbers
+        // with the order amount its code writes into each row.
+        [Fact]
+        public void The_production_number_summary_lists_a_production_number()
+        {
+            PrepareDatabase();
+            Exe("delete from XSEIB where SEIBAN={0}", "RS01");
+            Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,NDATE,CUST) values ({0},1,{1},{2},2,{3},{4})", "RS01", "RM01", "RB01", AppGlobals.Today19S, "");
+            SharedState.Vocabulary.FormShow(SeibanSummaryForm.FormType, null, "", AppStartup.FileLib.fcQSeib);
+            SeibanSummaryForm form = SeibanSummaryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.TabCntMain.SelectedTab = form.TabMain;
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["SEIBAN"].Value, "RS01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

@@ -176,6 +176,38 @@ namespace OrderEntry
                 TableQuery(def, "XPACT", "p", "PORDER");
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
             }
+            // The schedule list (ScheduleListForm, AOkur): its filters and its mail read the slips
+            // as s (NDATE, KVOL, TJITU, TJITUM, s.DOFUKUSUU, s.VENDOR: ScheduleListForm.cs:210-213,
+            // :240-275, :537-540) and its cancel reads them as SlipTable (:658-664); the mail's
+            // sheet (2) takes its columns from the same slips (:163, :420-428).
+            else if (FrmName == "AOkur" && (gNum == 0 || gNum == 2))
+            {
+                TableQuery(def, "XSLIP", "s", "PORDER");
+            }
+            // Work documents print (PrinSagyForm, the class of the material documents print): its
+            // documents as the material one's; the issue instructions' tab (1, PrinSagyForm.cs:121)
+            // is read as the issue view s, whose PSUMI, DESNAME and YDATE its PrepareSQL puts in
+            // ([YDATE], [SELECT]: :339-396) and which it names among its tables (:386, :405).
+            else if (FrmName == "PrinSagy" && gNum <= 1)
+            {
+                if (gNum == 0) MateDefaults("PrinMate", gNum, def);
+                if (gNum == 1) TableQuery(def, "VHTMP", "s", "HID");
+                def[8] = " where [YDATE] [SELECT]";
+            }
+            // Work results print (PrinSagyJituForm) is the results print's code (ActualPrintForm)
+            // under its own name, so it lays out its panels as the material results print.
+            else if (FrmName == "PrinSagyJitu")
+            {
+                MateDefaults("PrinMateJitu", gNum, def);
+            }
+            // Production number summary (SeibanSummaryForm, QSeib): the production numbers, whose
+            // SEIBAN, BEDA and CUST its On_CalcFields reads to write the order amount JYUCHUGAKU
+            // into each row (SeibanSummaryForm.cs:183-187).
+            else if (FrmName == "QSeib" && gNum == 0)
+            {
+                TableQuery(def, "XSEIB", "s", "SEIBAN");
+                def[5] += ", 0 as JYUCHUGAKU";
+            }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
             else if (FrmName == "APick" && gNum <= 3)
