@@ -214,17 +214,17 @@ namespace Suite.Tests.OrderEntry
         public void The_work_results_print_lists_the_issues_of_a_work_result()
         {
             PrepareDatabase();
-            Exe("delete from XSACT where PORDER={0}", "RH01");
-            Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE) values ({0},0,0,1,{1},{2},{2},{3},1,1,{4})", "RH01", "RM01", "RB01", "I", AppGlobals.Today19S);
+            Exe("delete from XSACT where PORDER={0}", "RJ01");
+            Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE) values ({0},0,0,1,{1},{2},{2},{3},1,1,{4})", "RJ01", "RM01", "RB01", "I", AppGlobals.Today19S);
             Exe("delete from XHACT where AID={0}", 901);
-            Exe("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE) values ({0},{1},0,1,{2},{3},{3},{4},1,1,{5})", 901, "RH01", "RM01", "RB01", "I", AppGlobals.Today19S);
+            Exe("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE) values ({0},{1},0,1,{2},{3},{3},{4},1,1,{5})", 901, "RJ01", "RM01", "RB01", "I", AppGlobals.Today19S);
             SharedState.Vocabulary.FormShow(PrinSagyJituForm.FormType, null, "", AppStartup.FileLib.fcPrinSagyJitu);
             PrinSagyJituForm form = PrinSagyJituForm.Current;
             try
             {
                 Application.DoEvents();
                 form.BtnSagyou.Checked = true; // the work kind, as the user leaves it on
-                form.HActDh.GetSiboriData("a.PORDER='RH01'");
+                form.HActDh.GetSiboriData("a.PORDER='RJ01'");
                 Assert.Contains(form.HActDh.Grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToInt32(r.Cells["AID"].Value) == 901);
             }
             finally
