@@ -86,6 +86,178 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A stock move (OrderEntryForm, ASoko): a line added, its order box entered, the item and
+        // both places given, stored with the screen's own store button.
+        [Fact]
+        public void A_stock_move_entered_on_the_stock_move_screen_is_stored_and_moves_the_stock()
+        {
+            PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            Exe("delete from XSECT where BUMO={0}", "RB02");
+            Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RB02", "Store", "WORK", 1, "");
+            Exe("delete from XPACT where CODE={0}", "RM01");
+            Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            Exe("delete from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02");
+            Exe("insert into XZAIK (CODE,HOKAN) values ({0},{1})", "RM01", "RB02");
+            SharedState.Vocabulary.FormShow(OrderEntryForm.FormType, null, "", AppStartup.FileLib.fcASoko);
+            OrderEntryForm form = OrderEntryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.BtnAdd00.PerformClick();
+                form.MECOrderEnter(null, null); // the order box's Enter
+                form.MainDh.Database.Code = "RM01";
+                form.MECodeExit(null, null);
+                form.MainDh.Database.Moto = "RB01";
+                form.MainDh.Database.Hokan = "RB02";
+                form.MainDh.Database.OriginalUnitPrice = 4m;
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(4m, AppStartup.LedgerDb.GetDcmParams("select JITU0 from XPACT where CODE={0} and MOTO={1} and HOKAN={2}", "RM01", "RB01", "RB02"));
+                Assert.Equal(6m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01"));
+                Assert.Equal(4m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // An issue result (ActInputForm, AInptH): the issue instruction listed in new mode, taken
+        // into the entry with Insert, its quantity given, stored with the screen's store button.
+        [Fact]
+        public void An_issue_result_entered_on_the_issue_results_screen_is_stored_and_books_the_instruction()
+        {
+            PrepareDatabase();
+            AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
+            Exe("delete from XHEAD where CODE={0}", "RP01");
+            Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "RP01", "Frame", "RB01");
+            Exe("delete from XHACT where CODE={0}", "RM01");
+            Exe("delete from XHIKI where HID={0}", 901);
+            Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,TJITU,PSUMI) values ({0},{1},0,{2},{3},{4},{4},3,3,{5},{5},0,{6})",
+                901, "RK01", "RM01", "RP01", "RB01", AppGlobals.Today19S, "P");
+            Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            SharedState.Vocabulary.FormShow(ActInputForm.FormType, null, "", AppStartup.FileLib.fcAInptH);
+            ActInputForm form = ActInputForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("k.PORDER='RK01'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                form.TX00_KeyDown(null, new KeyEventArgs(Keys.Insert));
+                Assert.Equal("RK01", form.MeiSubData.POrder);
+                form.MeiSubData.UnitPrice = 2m;
+                form.MeiSubData.OriginalUnitPrice = 2m;
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select JITU from XHACT where HID={0} and AKUBU={1}", 901, "H"));
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XHIKI where HID={0}", 901));
+                Assert.Equal(8m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The schedule list (ScheduleListForm, AOkur) lists the open slips its filters read.
+        [Fact]
+        public void The_schedule_list_lists_the_open_slips()
+        {
+            PrepareDatabase();
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{3},10,10,100,{4},{4},{5},{2})",
+                "RH01", "RM01", "RB01", "RV01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(ScheduleListForm.FormType, null, "", AppStartup.FileLib.fcAOkur);
+            ScheduleListForm form = ScheduleListForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["PORDER"].Value, "RH01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The work documents print (PrinSagyForm, PrinSagy) lists the documents of the slips made
+        // in a work section.
+        [Fact]
+        public void The_work_documents_print_lists_a_work_slip()
+        {
+            PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VDENP").IsCreated) AppStartup.Teigi.GetTable("VDENP").Create();
+            Exe("delete from XSLIP where PORDER={0}", "RH01");
+            Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{2},10,10,100,{3},{3},{4},{2})",
+                "RH01", "RM01", "RB01", AppGlobals.Today19S, "P");
+            SharedState.Vocabulary.FormShow(PrinSagyForm.FormType, null, "", AppStartup.FileLib.fcPrinSagy);
+            PrinSagyForm form = PrinSagyForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("s.PORDER='RH01'");
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["PORDER"].Value, "RH01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The work results print (PrinSagyJituForm) lists on its issue tab the issue results drawn
+        // by a work slip's result.
+        [Fact]
+        public void The_work_results_print_lists_the_issues_of_a_work_result()
+        {
+            PrepareDatabase();
+            Exe("delete from XSACT where PORDER={0}", "RJ01");
+            Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE) values ({0},0,0,1,{1},{2},{2},{3},1,1,{4})", "RJ01", "RM01", "RB01", "I", AppGlobals.Today19S);
+            Exe("delete from XHACT where AID={0}", 901);
+            Exe("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE) values ({0},{1},0,1,{2},{3},{3},{4},1,1,{5})", 901, "RJ01", "RM01", "RB01", "I", AppGlobals.Today19S);
+            SharedState.Vocabulary.FormShow(PrinSagyJituForm.FormType, null, "", AppStartup.FileLib.fcPrinSagyJitu);
+            PrinSagyJituForm form = PrinSagyJituForm.Current;
+            try
+            {
+                Application.DoEvents();
+                form.BtnSagyou.Checked = true; // the work kind, as the user leaves it on
+                form.HActDh.GetSiboriData("a.PORDER='RJ01'");
+                Assert.Contains(form.HActDh.Grid.Rows.Cast<DataGridViewRow>(), r => Convert.ToInt32(r.Cells["AID"].Value) == 901);
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The production number summary (SeibanSummaryForm, QSeib) lists the production numbers
+        // with the order amount its code writes into each row.
+        [Fact]
+        public void The_production_number_summary_lists_a_production_number()
+        {
+            PrepareDatabase();
+            Exe("delete from XSEIB where SEIBAN={0}", "RS01");
+            Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,NDATE,CUST) values ({0},1,{1},{2},2,{3},{4})", "RS01", "RM01", "RB01", AppGlobals.Today19S, "");
+            SharedState.Vocabulary.FormShow(SeibanSummaryForm.FormType, null, "", AppStartup.FileLib.fcQSeib);
+            SeibanSummaryForm form = SeibanSummaryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.TabCntMain.SelectedTab = form.TabMain;
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["SEIBAN"].Value, "RS01"));
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

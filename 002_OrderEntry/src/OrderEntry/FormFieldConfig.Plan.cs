@@ -168,10 +168,67 @@ namespace OrderEntry
                     Fields(def, "CODE,NAME,NDATE,PDATE,PORDER,PEDA,OYACODE,OYANAME,KEDA", "XHIKI", "XHEAD");
                 }
             }
-            // Issue results (ActInputForm): the entry and its result list are ActTable (XHACT).
+            // Issue results (ActInputForm): 0 the issue instructions (HikiTable, XHIKI k), which its
+            // new-mode filter reads with their section se (KVOL, TJITU, PSUMI, se.GKU:
+            // ActInputForm.cs:240-259); 1 the entry and 2 its result list, ActTable (XHACT a), which
+            // the result filter, the slip's link and the daily report name a (:287, :1057, and
+            // DataEntryForm.9.cs:561-565), with the instruction's SEIBAN and BEDA that
+            // GQFMeiSubNewRecord writes into the entry (:871-872), joined as GridSubMeisaiSet joins
+            // them (:1164). The entry's boxes are the table's fields, of which
+            // SetTEditDBValidatedEvent and Each_Load find PORDER, PEDA, CODE, JITU and HOKAN.
+            else if (FrmName == "AInptH" && gNum == 0)
+            {
+                TableQuery(def, "XHIKI", "k", "HID");
+                def[6] += " left join XSECT se on se.BUMO=k.BUMO";
+            }
             else if (FrmName == "AInptH" && (gNum == 1 || gNum == 2))
             {
-                TableQuery(def, "XHACT", "h", "AID");
+                TableQuery(def, "XHACT", "a", "AID");
+                def[5] += ", hi.SEIBAN, hi.BEDA";
+                def[6] += " left join XHIKI hi on a.HID=hi.HID";
+                if (gNum == 1) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XHACT").GetFieldNameList), "XHACT");
+            }
+            // Stock moves (OrderEntryForm): the move entered and its list are PActBusiness (XPACT),
+            // which GQFNewRecord (OrderEntryForm.cs:446-451), MECodeExit and the store fill by
+            // name and hand to MentPAct_ASoko (:898); the store's repeat check names it p (:896).
+            // Its boxes are the table's fields, of which Each_Load and SetTEditDBValidatedEvent
+            // find PORDER, CODE, MOTO, HOKAN and IPORDER by name (:81, :165-195).
+            else if (FrmName == "ASoko" && gNum == 0)
+            {
+                TableQuery(def, "XPACT", "p", "PORDER");
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
+            }
+            // The schedule list (ScheduleListForm, AOkur): its filters and its mail read the slips
+            // as s (NDATE, KVOL, TJITU, TJITUM, s.DOFUKUSUU, s.VENDOR: ScheduleListForm.cs:210-213,
+            // :240-275, :537-540) and its cancel reads them as SlipTable (:658-664); the mail's
+            // sheet (2) takes its columns from the same slips (:163, :420-428).
+            else if (FrmName == "AOkur" && (gNum == 0 || gNum == 2))
+            {
+                TableQuery(def, "XSLIP", "s", "PORDER");
+            }
+            // Work documents print (PrinSagyForm, the class of the material documents print): its
+            // documents as the material one's; the issue instructions' tab (1, PrinSagyForm.cs:121)
+            // is read as the issue view s, whose PSUMI, DESNAME and YDATE its PrepareSQL puts in
+            // ([YDATE], [SELECT]: :339-396) and which it names among its tables (:386, :405).
+            else if (FrmName == "PrinSagy" && gNum <= 1)
+            {
+                if (gNum == 0) MateDefaults("PrinMate", gNum, def);
+                if (gNum == 1) TableQuery(def, "VHTMP", "s", "HID");
+                def[8] = " where [YDATE] [SELECT]";
+            }
+            // Work results print (PrinSagyJituForm) is the results print's code (ActualPrintForm)
+            // under its own name, so it lays out its panels as the material results print.
+            else if (FrmName == "PrinSagyJitu")
+            {
+                MateDefaults("PrinMateJitu", gNum, def);
+            }
+            // Production number summary (SeibanSummaryForm, QSeib): the production numbers, whose
+            // SEIBAN, BEDA and CUST its On_CalcFields reads to write the order amount JYUCHUGAKU
+            // into each row (SeibanSummaryForm.cs:183-187).
+            else if (FrmName == "QSeib" && gNum == 0)
+            {
+                TableQuery(def, "XSEIB", "s", "SEIBAN");
+                def[5] += ", 0 as JYUCHUGAKU";
             }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
