@@ -82,6 +82,49 @@ namespace OrderEntry
                 case "SBank0": TableQuery(def, "XBANK", "b", "BANK", "b.BANK"); break;
                 case "SVhcl0": TableQuery(def, "XVHCL", "v", "VEHICLE", "v.VEHICLE"); break;
                 case "SPayM0": TableQuery(def, "XPAYM", "m", "PAYEECODE", "m.PAYEECODE"); break;
+                // The seibans (SeibanSearchForm): filtered on f (AllocationTreeForm.5.cs:655),
+                // handing back SEIBAN and, to the projects screen, BEDA, CODE and NAME (SearchForm.cs:584-594).
+                case "SSeib0":
+                    TableQuery(def, "XSEIB", "f", "SEIBAN", "f.SEIBAN, f.BEDA");
+                    def[5] = "select f.*, h.NAME";
+                    def[6] = " from XSEIB f left join XHEAD h on h.CODE=f.CODE";
+                    break;
+                // The stock places (InventoryForm): filtered on z.CODE (EditDbControl.cs:1383-1484), handing back HOKAN.
+                case "SZaik0": TableQuery(def, "XZAIK", "z", "CODE", "z.CODE, z.HOKAN"); break;
+                // The slips (SlipTreeForm): filtered on s, h.DOFUKUSUU and the vendor's section v
+                // (EditDbControl.cs:1560-1573, InputForm.9.cs), handing back PORDER (KZJFtn.cs:571-636).
+                case "SSlip0":
+                    TableQuery(def, "XSLIP", "s", "PORDER", "s.PORDER, s.PEDA, s.KBAN");
+                    def[6] = " from XSLIP s left join XHEAD h on h.CODE=s.CODE left join XSECT v on v.BUMO=s.VENDOR";
+                    break;
+                // The customer orders (ReceiptAllocationForm): filtered on r (EditDbControl.cs:1546, ReceiptAllocationForm.cs:70-78), handing back SORDER.
+                case "SRece0": TableQuery(def, "XRECE", "r", "SORDER", "r.SORDER, r.SEDA"); break;
+                // The results to carry over (CarryOverForm): filtered on s (EditDbControl.cs:1581-1680);
+                // SearchForm.cs:476-560 reads the result, its source FROMPS and its rest ZAN (CarryOverForm.cs:123).
+                case "SSAct0":
+                    TableQuery(def, "XSACT", "s", "PORDER", "s.PORDER, s.PEDA, s.KBAN, s.BUN");
+                    def[5] = "select s.*, 'S' as FROMPS, (s.JITU0-s.HAIKI)-(s.TUVOL+s.KARIUVOL) as ZAN";
+                    break;
+                // The structures (TogoSearchForm): filtered on OYACODE (EditDbControl.cs:1363), handing back CODE (TW840_000.cs:273).
+                case "STogo0": TableQuery(def, "XTOGO", "t", "CID", "t.SAIKILVL"); break;
+                // The production numbers (BatchForm): handing back SEIBAN (SearchForm.cs:448).
+                case "SMfct0": TableQuery(def, "XMFCT", "m", "SEIBAN", "m.SEIBAN"); break;
+                // The in-house times (ApplyOrderForm): filtered on h.DOSEIBAN (AllocationTreeForm.cs:531);
+                // its apply reads the item's BUMO, lead times and DKAKU, DOFUKUSUU, DOSEIBAN and DESNAME (ApplyOrderForm.cs:127-155).
+                case "SJika0":
+                    TableQuery(def, "XJIKA", "j", "CODE", "j.CODE, j.VENDOR, j.WCODE, j.KBAN");
+                    def[5] = "select j.*, i.BUMO, i.LEAD, i.LEAD2, i.KOUKI, i.TANIKOUKI, i.DKAKU, h.DOFUKUSUU, h.DOSEIBAN, v.DESNAME";
+                    def[6] = " from XJIKA j left join XHEAD h on h.CODE=j.CODE left join XITEM i on i.CODE=j.CODE and i.BUMO=h.MAINBUMO left join XSECT v on v.BUMO=j.VENDOR";
+                    break;
+                // The results to allocate (AllocationForm4): its where's [SERCHDATAS] takes the
+                // order's item (SJExcept.cs:67-94), its order by stands outside the derived table it wraps (:76-97);
+                // the apply reads ZAN, FROMPS and SEIBAN, in FDATE and SEIBAN order (SJExcept.cs:158-201).
+                case "SJExcept0":
+                    TableQuery(def, "XSACT", "s", "PORDER", "FDATE, SEIBAN");
+                    def[5] = "select s.*, 'S' as FROMPS, (s.JITU0-s.HAIKI)-(s.TUVOL+s.KARIUVOL) as ZAN, lp.SEIBAN";
+                    def[6] = " from XSACT s left join XLNKP lp on lp.PORDER=s.PORDER and lp.PEDA=s.PEDA";
+                    def[8] = " where (s.JITU0-s.HAIKI)-(s.TUVOL+s.KARIUVOL)>0 [SERCHDATAS]";
+                    break;
             }
         }
 

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlneNix;
+using OrderEntry;
+using Xunit;
+
+namespace Suite.Tests.OrderEntry
+{
+    // The search windows (the fcS* items) as a code box's button opens them: the window lists its
+    // rows, and the row picked fills the box.
+    [Collection("database")]
+    public class SearchWindowTests
+    {
+        private static EditDbControl Edit(Control owner, string field)
+        {
+            foreach (Control c in owner.Controls)
+            {
+                EditDbControl found = c is EditDbControl e && e._DataField == field ? e : Edit(c, field);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        // The stock-place box of a customer order line opens the stock search (SZaik) on the
+        // line's item; the place picked is stored with the line (before: "Err in Load", an
+        // IndexOutOfRange at SearchForm's Columns[0], as the window had no definition).
+        [Fact]
+        public void The_stock_place_picked_in_the_stock_search_is_stored_with_the_order_line()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01"); // a customer, a price and two stock places of the item
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU) values (901,{0},{1},{2},1200,10,1)", "RM01", "000000011", "999999991");
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},5)", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},7)", "RM01", "RV01");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SZ01");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+            ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
+            try
+            {
+                Application.DoEvents();
+                screen.EditSOrder._StrVal = "SZ01";
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("CUST", "SC01");
+                screen.MainDh.Grid.SetGrid("NOUBA", "SC01");
+                screen.MainDh.Grid.SetGrid("CODE", "RM01");
+                screen.MainDh.Grid.SetGrid("CDATE", AppGlobals.Today19S);
+                screen.MainDh.Grid.SetGrid("HDATE", AppGlobals.Today19S);
+                screen.MainDh.Grid.SetGrid("KVOL", 3m);
+                Edit(screen, "HOKAN").On_btn0_Click(null, EventArgs.Empty);
+                InventoryForm search = InventoryForm.Instance;
+                search.MainDh.BtnAll.PerformClick();
+                int row = search.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => (string)r["HOKAN"] == "RV01");
+                search.MainDh.Grid.CurrentCell = search.MainDh.Grid[0, row];
+                search.BtnTekiyou01.PerformClick();
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XRECE where SORDER={0} and CODE={1} and HOKAN={2}", "SZ01", "RM01", "RV01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is DataEntryForm) form.Dispose();
+                }
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+            }
+        }
+    }
+}
