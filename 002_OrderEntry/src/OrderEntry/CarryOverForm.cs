@@ -50,7 +50,7 @@ namespace OrderEntry {
 
 			// The location toggle is disabled for the yearly link grid, and multi-select is
 			// disabled for AllocationForm2.
-			if (OwnerFrm == ReceiptEntryForm.Instance) {
+			if (OwnerFrm != null && OwnerFrm == ReceiptEntryForm.Instance) {
 				if (LinkedEdt.dataHost == ReceiptEntryForm.Instance.LinkAHandle) {
 					BtnHokan.Enabled = false;
 				}
