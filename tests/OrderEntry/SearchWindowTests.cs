@@ -23,6 +23,35 @@ namespace Suite.Tests.OrderEntry
             return null;
         }
 
+        private static void LogIn()
+        {
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppGlobals.AutoTask.On = true;
+        }
+
+        private static void LogOut()
+        {
+            AppGlobals.AutoTask.On = false;
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form is DataEntryForm) form.Dispose();
+            }
+            LicenseManager.ClientManager.LogOut();
+            LicenseManager.ClientManager.TimerClient.Stop();
+            LicenseManager.ClientManager = null;
+        }
+
+        // The search window lists every row, and the row whose field holds value is chosen.
+        private static void Pick(SearchForm search, string field, string value)
+        {
+            search.MainDh.BtnAll.PerformClick();
+            int row = search.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => (string)r[field] == value);
+            search.MainDh.Grid.CurrentCell = search.MainDh.Grid[0, row];
+            search.BtnTekiyou01.PerformClick();
+        }
+
         // The stock-place box of a customer order line opens the stock search (SZaik) on the
         // line's item; the place picked is stored with the line (before: "Err in Load", an
         // IndexOutOfRange at SearchForm's Columns[0], as the window had no definition).
@@ -39,10 +68,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},5)", "RM01", "RB01");
             ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},7)", "RM01", "RV01");
             ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SZ01");
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
-            AppGlobals.AutoTask.On = true;
+            LogIn();
             ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
             try
             {
@@ -56,24 +82,43 @@ namespace Suite.Tests.OrderEntry
                 screen.MainDh.Grid.SetGrid("HDATE", AppGlobals.Today19S);
                 screen.MainDh.Grid.SetGrid("KVOL", 3m);
                 Edit(screen, "HOKAN").On_btn0_Click(null, EventArgs.Empty);
-                InventoryForm search = InventoryForm.Instance;
-                search.MainDh.BtnAll.PerformClick();
-                int row = search.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => (string)r["HOKAN"] == "RV01");
-                search.MainDh.Grid.CurrentCell = search.MainDh.Grid[0, row];
-                search.BtnTekiyou01.PerformClick();
+                Pick(InventoryForm.Instance, "HOKAN", "RV01");
                 screen.BtnTouroku00.PerformClick();
                 Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XRECE where SORDER={0} and CODE={1} and HOKAN={2}", "SZ01", "RM01", "RV01"));
             }
             finally
             {
-                AppGlobals.AutoTask.On = false;
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (form is DataEntryForm) form.Dispose();
-                }
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null;
+                LogOut();
+            }
+        }
+
+        // The customer order box of a manufacturing order opens the customer order search (SRece);
+        // the order picked is stored with the manufacturing order (before: "Column 'NOUBANAME' does
+        // not belong to table" on XMFCT at the pick, and the new order was dropped).
+        [Fact]
+        public void The_customer_order_picked_in_the_order_search_is_stored_with_the_manufacturing_order()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SR01");
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,KVOL,CDATE,HDATE,INPUTDATE) values ({0},1,{1},{2},{2},3,{3},{3},1)", "SR01", "RM01", "SC01", AppGlobals.Today19S);
+            ReceiptResultsTests.Exe("delete from XMFCT where SORDER={0}", "SR01");
+            LogIn();
+            OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                Edit(screen, "SORDER").On_btn0_Click(null, EventArgs.Empty);
+                Pick(ReceiptAllocationForm.Instance, "SORDER", "SR01");
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMFCT where SORDER={0} and CUST={1} and NOUBA={1}", "SR01", "SC01"));
+            }
+            finally
+            {
+                LogOut();
             }
         }
     }

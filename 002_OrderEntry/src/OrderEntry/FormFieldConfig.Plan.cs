@@ -119,6 +119,13 @@ namespace OrderEntry
             {
                 TableQuery(def, gNum == 0 ? "XMFCT" : "XSEIB", "m", "SEIBAN");
                 if (gNum == 1) def[9] = " order by m.SEIBAN, m.BEDA";
+                // The order's check writes the delivery place's name, NOUBANAME, once the customer
+                // order picked (SORDER) or the delivery place changes it (AllocationManager_Seib.cs:626-646, 709-715).
+                if (gNum == 0)
+                {
+                    def[5] = "select m.*, n.CNAME as NOUBANAME";
+                    def[6] = " from XMFCT m left join XCUST n on n.CUST=m.NOUBA";
+                }
                 // Its own field list, so that its date fields are dates (SetTpFromList).
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable(gNum == 0 ? "XMFCT" : "XSEIB").GetFieldNameList), gNum == 0 ? "XMFCT" : "XSEIB");
             }
