@@ -121,5 +121,35 @@ namespace Suite.Tests.OrderEntry
                 LogOut();
             }
         }
+
+        // The order box of the allocation tree's order header opens the production-number search
+        // (SMfct); the order picked fills the header and lists its part rows (before: the header had
+        // no boxes, so there was no box to open the search from).
+        [Fact]
+        public void The_order_picked_in_the_production_number_search_lists_its_part_rows_in_the_tree()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN={0}", "SM01");
+            ReceiptResultsTests.Exe("insert into XMFCT (SEIBAN,CUST,NOUBA,INPUTDATE) values ({0},{1},{1},1)", "SM01", "SC01");
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SM01");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,NDATE,INPUTDATE) values ({0},1,{1},1,{2},1)", "SM01", "RM01", AppGlobals.Today19S);
+            LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
+            try
+            {
+                Application.DoEvents();
+                Edit(screen, "SEIBAN").On_btn0_Click(null, EventArgs.Empty);
+                Pick(BatchForm.Current, "SEIBAN", "SM01");
+                Assert.Equal(new[] { "SM01" }, screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["SEIBAN"]));
+            }
+            finally
+            {
+                LogOut();
+            }
+        }
     }
 }

@@ -43,6 +43,16 @@ namespace OrderEntry
                     def[5] = "select s.*, h.NAME, lp.SEIBAN as SSEIBAN, lp.BEDA as SBEDA";
                     def[6] = " from XSLIP s inner join XHEAD h on s.CODE=h.CODE [SSEIB] left join XSEIB se on se.SEIBAN=lp.SEIBAN and se.BEDA=lp.BEDA";
                 }
+                // The order header's SEIBAN box opens the production-number search (SMfct,
+                // EditDbControl.cs:1680-1685); the order picked fills the header, with its customer's
+                // name CUSTNAME, and lists its part rows (AllocationTreeForm.4.cs:15-29, 286-289); a
+                // new part row takes the header's SEIBAN and NDATE (AllocationTreeForm.3.cs:944-951).
+                if (gNum == 4)
+                {
+                    def[5] = "select s.*, c.CNAME as CUSTNAME";
+                    def[6] = " from XMFCT s left join XCUST c on c.CUST=s.CUST";
+                    Fields(def, "SEIBAN,CUST,CUSTNAME,NDATE", "XMFCT");
+                }
             }
             // MRP (MrpForm): the plan rows of each item, route and row kind. Each_Load puts the day
             // columns PV1..Maxb in after the fixed columns; the grid reads SKUBU, SKAKU, SDKAKU and
