@@ -258,6 +258,37 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The delivery runs (DeliveryForm, Haiso) list a run, and the
+        // loads (LoadForm, HLoad) opened on it as the runs' load button opens them list its load
+        // with the item's name.
+        [Fact]
+        public void The_delivery_runs_list_a_run_and_its_loads()
+        {
+            PrepareDatabase();
+            Exe("delete from XHAIS where VORDER={0}", "RV001");
+            Exe("insert into XHAIS (VORDER,VEHICLE,CAPACITY,PAYLOAD,HDATE) values ({0},{1},10,1000,{2})", "RV001", "", AppGlobals.Today19S);
+            Exe("delete from XLOAD where VORDER={0}", "RV001");
+            Exe("insert into XLOAD (VORDER,CODE,CUST,NOUBA,SORDER,SEDA,KVOL,LOTS,PVOL,BARA,VOLUME,WEIGHT) values ({0},{1},{2},{3},{4},0,24,12,2,0,0.5,10)", "RV001", "RM01", "", "N01", "RS01");
+            SharedState.Vocabulary.FormShow(DeliveryForm.ThisType4, null, "", AppStartup.FileLib.fcHaiso);
+            DeliveryForm form = DeliveryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                SharedState.Vocabulary.FormShow(LoadForm.FormType, null, " d.VORDER='RV001'", AppStartup.FileLib.fcHLoad, form);
+                Application.DoEvents();
+                DataGridViewRow load = LoadForm.Current.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                Assert.Equal("Steel plate", load.Cells["NAME"].Value);
+            }
+            finally
+            {
+                if (LoadForm.Current != null) LoadForm.Current.Dispose();
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

@@ -208,6 +208,29 @@ namespace OrderEntry
                 TableQuery(def, "XSEIB", "s", "SEIBAN");
                 def[5] += ", 0 as JYUCHUGAKU";
             }
+            // Delivery runs (DeliveryForm, Haiso): the runs h (DispatchDataAccess, XHAIS), which its
+            // filters read as h.DDATE, h.CAPACITY, h.PAYLOAD, h.HDATE, h.FDATE (DeliveryForm.cs:124-150)
+            // and whose VORDER box Each_Load finds by name (:80); On_CalcFields writes CLoadage,
+            // WLoadage, CPCNT and WPCNT into each row (:224-230), and the load's move reads the
+            // run's vehicle and area names VNAME and AName (:1271).
+            else if (FrmName == "Haiso" && gNum == 0)
+            {
+                TableQuery(def, "XHAIS", "h", "VORDER");
+                def[5] += ", v.VNAME, ar.ANAME, 0 as CLoadage, 0 as WLoadage, 0 as CPCNT, 0 as WPCNT";
+                def[6] += " left join XVHCL v on v.VEHICLE=h.VEHICLE left join XAREA ar on ar.AREA=h.AREA";
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XHAIS").GetFieldNameList) + ",VNAME,ANAME,CLoadage,WLoadage,CPCNT,WPCNT", "XHAIS", "XVHCL", "XAREA");
+            }
+            // Loads (LoadForm, HLoad): the loads d (LoadTable, XLOAD), filtered on d.VORDER by the
+            // delivery screen (DeliveryForm.cs:466-469, :829); its code reads their VORDER and NOUBA
+            // (LoadForm.cs:85, :67), writes YOURYOU and JYUURYOU into each row (:146-147), and the
+            // load's move reads the item's NAME and the CUSTNAME (DeliveryForm.cs:1270).
+            else if (FrmName == "HLoad" && gNum == 0)
+            {
+                TableQuery(def, "XLOAD", "d", "VORDER");
+                def[5] += ", i.NAME, c.CNAME as CUSTNAME, 0 as YOURYOU, 0 as JYUURYOU";
+                def[6] += " left join XHEAD i on i.CODE=d.CODE left join XCUST c on c.CUST=d.CUST";
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLOAD").GetFieldNameList) + ",NAME,CUSTNAME,YOURYOU,JYUURYOU", "XLOAD", "XHEAD");
+            }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
             else if (FrmName == "APick" && gNum <= 3)
