@@ -289,6 +289,32 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The item templates (ItemMasterForm, MTmpl) list a template, and its sub panel, filtered
+        // on t2.CID as the list's row moves, shows its process columns by their unnumbered names.
+        [Fact]
+        public void The_item_templates_list_a_template_and_its_process()
+        {
+            PrepareDatabase();
+            Exe("delete from XTMPL where CID={0}", 901);
+            Exe("insert into XTMPL (CID,TREE,CODE,NAME,ENDITEM,KOUTKBAN1,KOUTWCODE1) values ({0},{1},{1},{2},{1},10,{3})", 901, "RT01", "Template", "RB01");
+            SharedState.Vocabulary.FormShow(ItemMasterForm.FormType, null, "", AppStartup.FileLib.fcMTmpl);
+            ItemMasterForm form = ItemMasterForm.Current;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                DataGridViewRow row = form.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["CODE"].Value, "RT01"));
+                form.MainDh.Grid.CurrentCell = row.Cells["CODE"];
+                form.On_AfterScroll(form.MainDh, null);
+                Assert.Equal("RB01", form.SubDh.Database.Table.Rows[0]["KOUTWCODE"]);
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]

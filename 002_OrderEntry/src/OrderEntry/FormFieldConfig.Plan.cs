@@ -231,6 +231,20 @@ namespace OrderEntry
                 def[6] += " left join XHEAD i on i.CODE=d.CODE left join XCUST c on c.CUST=d.CUST";
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLOAD").GetFieldNameList) + ",NAME,CUSTNAME,YOURYOU,JYUURYOU", "XLOAD", "XHEAD");
             }
+            // Item templates (ItemMasterForm, MTmpl): the templates (XTMPL), read as the tree
+            // master QMMst reads XMMST, the list as t1 and its sub panel (1, ItemMasterForm.cs:81)
+            // as t2, which GetSubData filters on t2.CID (:231); the sub panel's process columns
+            // KOUTKBAN .. KOUTTAXKUBU, which the code copies into the template's numbered slots
+            // (:273-296), are the first slot's columns under the names the field definitions give
+            // them for XTMPL (FieldDefinitionForm.3.cs:444-449).
+            else if (FrmName == "MTmpl" && gNum <= 1)
+            {
+                string a = gNum == 0 ? "t1" : "t2";
+                TableQuery(def, "XTMPL", a, "CID", a + ".TREE");
+                if (gNum == 1)
+                    foreach (string k in "KBAN,WCODE,WNAME,VENDOR,LEAD,KOUKI,TANIKOUKI,FURYOU,DTIME,STIME,TID,VCODE,TDATE,EDATE,TVOL,SPRICE,PRICE,TAXRATE,TAXKUBU".Split(','))
+                        def[5] += ", t2.KOUT" + k + "1 as KOUT" + k;
+            }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header.
             else if (FrmName == "APick" && gNum <= 3)
