@@ -258,7 +258,7 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
-        // The delivery runs (DeliveryForm, Haiso) list a run, and the
+        // The delivery runs (DeliveryForm, Haiso) list a run with its fill rate, and the
         // loads (LoadForm, HLoad) opened on it as the runs' load button opens them list its load
         // with the item's name.
         [Fact]
@@ -275,7 +275,9 @@ namespace Suite.Tests.OrderEntry
             {
                 Application.DoEvents();
                 form.MainDh.BtnAll.PerformClick();
-                Assert.Contains(form.MainDh.Grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                DataGridViewRow run = form.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                form.On_CalcFields(form.MainDh.Grid, run.Index, run.Index + 1, form.MainData);
+                Assert.Equal(10m, Convert.ToDecimal(run.Cells["CPCNT"].Value));
                 SharedState.Vocabulary.FormShow(LoadForm.FormType, null, " d.VORDER='RV001'", AppStartup.FileLib.fcHLoad, form);
                 Application.DoEvents();
                 DataGridViewRow load = LoadForm.Current.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["VORDER"].Value, "RV001"));

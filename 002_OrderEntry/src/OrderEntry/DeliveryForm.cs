@@ -221,13 +221,13 @@ namespace OrderEntry
                         g["CARRIER", VRow].Style.BackColor = AppGlobals.NeedColor;
                     decimal CLoadage, WLoadage;
                     GetLoadage(VOrder, out CLoadage, out WLoadage);
-                    g["CLoadage", VRow].Value = CLoadage;
-                    g["WLoadage", VRow].Value = WLoadage;
+                    g["CLOADAGE", VRow].Value = CLoadage;
+                    g["WLOADAGE", VRow].Value = WLoadage;
                     // This is a percentage rounded to a whole number. For example, 2.0 loaded
                     // against 2.5 capacity gives 80. Waru is used for the division, so a zero
                     // capacity goes through it rather than through a raw divide.
-                    g["CPCNT", VRow].Value = UiMessages.f45(UiMessages.Waru(UiMessages.ConvD(g["CLoadage", VRow].Value), UiMessages.ConvD(g["Capacity", VRow].Value)) * 100, 0, 0);
-                    g["WPCNT", VRow].Value = UiMessages.f45(UiMessages.Waru(UiMessages.ConvD(g["WLoadage", VRow].Value), UiMessages.ConvD(g["Payload", VRow].Value)) * 100, 0, 0);
+                    g["CPCNT", VRow].Value = UiMessages.f45(UiMessages.Waru(UiMessages.ConvD(g["CLOADAGE", VRow].Value), UiMessages.ConvD(g["CAPACITY", VRow].Value)) * 100, 0, 0);
+                    g["WPCNT", VRow].Value = UiMessages.f45(UiMessages.Waru(UiMessages.ConvD(g["WLOADAGE", VRow].Value), UiMessages.ConvD(g["PAYLOAD", VRow].Value)) * 100, 0, 0);
                     if (UiMessages.ConvD(g["CPCNT", VRow].Value) > 100) g["CPCNT", VRow].Style.BackColor = Color.Red;
                     else g["CPCNT", VRow].Style.BackColor = AppGlobals.NoFixReadOnlyColor;
                     if (UiMessages.ConvD(g["WPCNT", VRow].Value) > 100) g["WPCNT", VRow].Style.BackColor = Color.Red;
