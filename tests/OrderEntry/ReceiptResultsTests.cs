@@ -258,6 +258,65 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The delivery runs (DeliveryForm, Haiso) list a run with its fill rate, and the
+        // loads (LoadForm, HLoad) opened on it as the runs' load button opens them list its load
+        // with the item's name.
+        [Fact]
+        public void The_delivery_runs_list_a_run_and_its_loads()
+        {
+            PrepareDatabase();
+            Exe("delete from XHAIS where VORDER={0}", "RV001");
+            Exe("insert into XHAIS (VORDER,VEHICLE,CAPACITY,PAYLOAD,HDATE) values ({0},{1},10,1000,{2})", "RV001", "", AppGlobals.Today19S);
+            Exe("delete from XLOAD where VORDER={0}", "RV001");
+            Exe("insert into XLOAD (VORDER,CODE,CUST,NOUBA,SORDER,SEDA,KVOL,LOTS,PVOL,BARA,VOLUME,WEIGHT) values ({0},{1},{2},{3},{4},0,24,12,2,0,0.5,10)", "RV001", "RM01", "", "N01", "RS01");
+            SharedState.Vocabulary.FormShow(DeliveryForm.ThisType4, null, "", AppStartup.FileLib.fcHaiso);
+            DeliveryForm form = DeliveryForm.Instance;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                DataGridViewRow run = form.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                form.On_CalcFields(form.MainDh.Grid, run.Index, run.Index + 1, form.MainData);
+                Assert.Equal(10m, Convert.ToDecimal(run.Cells["CPCNT"].Value));
+                SharedState.Vocabulary.FormShow(LoadForm.FormType, null, " d.VORDER='RV001'", AppStartup.FileLib.fcHLoad, form);
+                Application.DoEvents();
+                DataGridViewRow load = LoadForm.Current.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["VORDER"].Value, "RV001"));
+                Assert.Equal("Steel plate", load.Cells["NAME"].Value);
+            }
+            finally
+            {
+                if (LoadForm.Current != null) LoadForm.Current.Dispose();
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // The item templates (ItemMasterForm, MTmpl) list a template, and its sub panel, filtered
+        // on t2.CID as the list's row moves, shows its process columns by their unnumbered names.
+        [Fact]
+        public void The_item_templates_list_a_template_and_its_process()
+        {
+            PrepareDatabase();
+            Exe("delete from XTMPL where CID={0}", 901);
+            Exe("insert into XTMPL (CID,TREE,CODE,NAME,ENDITEM,KOUTKBAN1,KOUTWCODE1) values ({0},{1},{1},{2},{1},10,{3})", 901, "RT01", "Template", "RB01");
+            SharedState.Vocabulary.FormShow(ItemMasterForm.FormType, null, "", AppStartup.FileLib.fcMTmpl);
+            ItemMasterForm form = ItemMasterForm.Current;
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                DataGridViewRow row = form.MainDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["CODE"].Value, "RT01"));
+                form.MainDh.Grid.CurrentCell = row.Cells["CODE"];
+                form.On_AfterScroll(form.MainDh, null);
+                Assert.Equal("RB01", form.SubDh.Database.Table.Rows[0]["KOUTWCODE"]);
+            }
+            finally
+            {
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // The order list redisplayed under a list cell in edit (under Mono a click on the current
         // cell begins one) ends that edit as nothing typed: no #31155 box refuses it.
         [Fact]
