@@ -212,8 +212,7 @@ namespace OrderEntry
             // find PORDER, CODE, MOTO, HOKAN and IPORDER by name (:81, :165-195).
             else if (FrmName == "ASoko" && gNum == 0)
             {
-                TableQuery(def, "XPACT", "p", "PORDER");
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
+                TablePanel(def, "XPACT", "p", "PORDER", null);
             }
             // The schedule list (ScheduleListForm, AOkur): its filters and its mail read the slips
             // as s (NDATE, KVOL, TJITU, TJITUM, s.DOFUKUSUU, s.VENDOR: ScheduleListForm.cs:210-213,
@@ -348,8 +347,7 @@ namespace OrderEntry
             else if (FrmName == "ARire" && gNum <= 1)
             {
                 string table = gNum == 0 ? "XHACT" : "XHIKI";
-                TableQuery(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList), table);
+                TablePanel(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
             }
             // Team results (UDbub, ATAct): the day's teams t (XTACT, filtered on t.YMD, UDbub.cs:189;
             // its STARTTIME and LASTTIME edits checked by name, :435) and the results s of the day
@@ -358,14 +356,12 @@ namespace OrderEntry
             // SETTACT edits are opened by name (:94-108).
             else if (FrmName == "ATAct" && gNum == 0)
             {
-                TableQuery(def, "XTACT", "t", "YMD", "t.YMD, t.VENDOR, t.WMAN");
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XTACT").GetFieldNameList), "XTACT");
+                TablePanel(def, "XTACT", "t", "YMD", "t.YMD, t.VENDOR, t.WMAN");
             }
             else if (FrmName == "ATAct" && gNum == 1)
             {
-                TableQuery(def, "XSACT", "s", "PORDER", "s.FDATE, s.WMAN, s.PORDER, s.PEDA, s.KBAN, s.BUN");
+                TablePanel(def, "XSACT", "s", "PORDER", "s.FDATE, s.WMAN, s.PORDER, s.PEDA, s.KBAN, s.BUN");
                 def[6] += " left join XSECT c2 on c2.BUMO=s.VENDOR";
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XSACT").GetFieldNameList), "XSACT");
             }
             // Picking (PickForm) enters picking lines p; inspection (MainForm4) lists the results
             // to inspect (with the FDATE that its daily filter reads) and, on its second tab,

@@ -158,8 +158,7 @@ namespace OrderEntry
             // that order, and dims the link columns JITU .. INPUTUSER that it finds by name (:281-291).
             else if (FrmName == "JLnkA" && gNum == 0)
             {
-                TableQuery(def, "XLNKA", "a", "SORDER", "a.SORDER, a.SEDA, a.BUN, a.REID");
-                Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLNKA").GetFieldNameList), "XLNKA");
+                TablePanel(def, "XLNKA", "a", "SORDER", "a.SORDER, a.SEDA, a.BUN, a.REID");
             }
         }
     }
