@@ -17,7 +17,7 @@ namespace Suite.Tests.OrderEntry
     {
         private static string user;
 
-        private static void LogIn()
+        internal static void LogIn()
         {
             user = AppGlobals.MyUserID;
             LicenseManager.MakeInstance(ApplicationRole.Tx, "");
@@ -26,7 +26,7 @@ namespace Suite.Tests.OrderEntry
             AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
         }
 
-        private static void LogOut()
+        internal static void LogOut()
         {
             AppGlobals.AutoTask.On = false;
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -39,7 +39,7 @@ namespace Suite.Tests.OrderEntry
             AppGlobals.MyUserID = user; // and with the user they started with
         }
 
-        private static EditDbControl Edit(Control owner, string field)
+        internal static EditDbControl Edit(Control owner, string field)
         {
             foreach (Control c in owner.Controls)
             {

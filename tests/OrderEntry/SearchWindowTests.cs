@@ -13,36 +13,6 @@ namespace Suite.Tests.OrderEntry
     [Collection("database")]
     public class SearchWindowTests
     {
-        private static EditDbControl Edit(Control owner, string field)
-        {
-            foreach (Control c in owner.Controls)
-            {
-                EditDbControl found = c is EditDbControl e && e._DataField == field ? e : Edit(c, field);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        private static void LogIn()
-        {
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
-            AppGlobals.AutoTask.On = true;
-        }
-
-        private static void LogOut()
-        {
-            AppGlobals.AutoTask.On = false;
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (form is DataEntryForm) form.Dispose();
-            }
-            LicenseManager.ClientManager.LogOut();
-            LicenseManager.ClientManager.TimerClient.Stop();
-            LicenseManager.ClientManager = null;
-        }
-
         // The search window lists every row, and the row whose field holds value is chosen.
         private static void Pick(SearchForm search, string field, string value)
         {
@@ -68,7 +38,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},5)", "RM01", "RB01");
             ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,ZAIK) values ({0},{1},7)", "RM01", "RV01");
             ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SZ01");
-            LogIn();
+            BusinessJobsTests.LogIn();
             ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
             try
             {
@@ -81,14 +51,14 @@ namespace Suite.Tests.OrderEntry
                 screen.MainDh.Grid.SetGrid("CDATE", AppGlobals.Today19S);
                 screen.MainDh.Grid.SetGrid("HDATE", AppGlobals.Today19S);
                 screen.MainDh.Grid.SetGrid("KVOL", 3m);
-                Edit(screen, "HOKAN").On_btn0_Click(null, EventArgs.Empty);
+                BusinessJobsTests.Edit(screen, "HOKAN").On_btn0_Click(null, EventArgs.Empty);
                 Pick(InventoryForm.Instance, "HOKAN", "RV01");
                 screen.BtnTouroku00.PerformClick();
                 Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XRECE where SORDER={0} and CODE={1} and HOKAN={2}", "SZ01", "RM01", "RV01"));
             }
             finally
             {
-                LogOut();
+                BusinessJobsTests.LogOut();
             }
         }
 
@@ -105,20 +75,20 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SR01");
             ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,KVOL,CDATE,HDATE,INPUTDATE) values ({0},1,{1},{2},{2},3,{3},{3},1)", "SR01", "RM01", "SC01", AppGlobals.Today19S);
             ReceiptResultsTests.Exe("delete from XMFCT where SORDER={0}", "SR01");
-            LogIn();
+            BusinessJobsTests.LogIn();
             OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
             try
             {
                 Application.DoEvents();
                 screen.BtnAdd00.PerformClick();
-                Edit(screen, "SORDER").On_btn0_Click(null, EventArgs.Empty);
+                BusinessJobsTests.Edit(screen, "SORDER").On_btn0_Click(null, EventArgs.Empty);
                 Pick(ReceiptAllocationForm.Instance, "SORDER", "SR01");
                 screen.BtnTouroku00.PerformClick();
                 Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XMFCT where SORDER={0} and CUST={1} and NOUBA={1}", "SR01", "SC01"));
             }
             finally
             {
-                LogOut();
+                BusinessJobsTests.LogOut();
             }
         }
 
@@ -136,19 +106,19 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XMFCT (SEIBAN,CUST,NOUBA,INPUTDATE) values ({0},{1},{1},1)", "SM01", "SC01");
             ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SM01");
             ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,NDATE,INPUTDATE) values ({0},1,{1},1,{2},1)", "SM01", "RM01", AppGlobals.Today19S);
-            LogIn();
+            BusinessJobsTests.LogIn();
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
             AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
             try
             {
                 Application.DoEvents();
-                Edit(screen, "SEIBAN").On_btn0_Click(null, EventArgs.Empty);
+                BusinessJobsTests.Edit(screen, "SEIBAN").On_btn0_Click(null, EventArgs.Empty);
                 Pick(BatchForm.Current, "SEIBAN", "SM01");
                 Assert.Equal(new[] { "SM01" }, screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["SEIBAN"]));
             }
             finally
             {
-                LogOut();
+                BusinessJobsTests.LogOut();
             }
         }
     }
