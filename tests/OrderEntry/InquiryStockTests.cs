@@ -105,5 +105,35 @@ namespace Suite.Tests.OrderEntry
                 AppStartup.Network.TogetuStartDate = period;
             }
         }
+
+        // Order links (fcQAtok, JituPlanForm): with both toggles on (as it opens), the lines whose
+        // results have not passed their quantity (a.TJITU<=a.KVOL) list with the parent order each
+        // is allocated to (before: no query; then "Invalid column name 'a.KVOL'", the view's column
+        // being QUANTITY).
+        [Fact]
+        public void The_order_links_list_a_line_under_its_parent_order_by_the_toggles_filter()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VATOK").IsCreated) AppStartup.Teigi.GetTable("VATOK").Create();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "AK01", "AK02");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "AK01");
+            foreach (object[] slip in new[] { new object[] { "AK01", 0 }, new object[] { "AK02", 4 } })
+                ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,TJITU,DOSEIBAN) values ({0},0,0,{1},{2},{2},10,{3},1)", slip[0], "RM01", "RB01", slip[1]);
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,KVOL,IPORDER,IEDA,DOSEIBAN) values (9801,{0},0,{1},10,{2},0,1)", "AK01", "RM01", "AK02");
+            JituPlanForm form = (JituPlanForm)SharedState.Vocabulary.FormShow(JituPlanForm.FormType, null, "", AppStartup.FileLib.fcQAtok);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("a.PORDER='AK02'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                Assert.Equal("AK01", Convert.ToString(form.MainDh.Database.GetVal("OYAORDER", 0)));
+                Assert.Equal(10m, Convert.ToDecimal(form.MainDh.Database.GetVal("NHVOL", 0)));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                form.Dispose();
+            }
+        }
     }
 }

@@ -17,15 +17,15 @@ namespace AlneNix{
 			KBan.SetField(MessageTranslator.TransMsg(31799),TFieldKind.UnKind,TFieldType.Int,0,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
 			Code.SetField(MessageTranslator.TransMsg(1739),TFieldKind.UnKind,TFieldType.String,IdSource.CodeLen,0,false,null,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			Name.SetField(MessageTranslator.TransMsg(1740),TFieldKind.StrName,TFieldType.String,IdSource.NameLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			Quantity.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
+			KVol.SetField(MessageTranslator.TransMsg(3227),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","","",null,null);
 			// The "(TJITU<=KVOL)" expression ties the actual quantity to the planned quantity. The
 			// message passed after it goes with that check.
-			ActualQuantity.SetFieldFromField(Teigi.SAct.Jitu,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,true,0,TRequired.NullOK,TNotNull.NullOK,"(TJITU<=KVOL)","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"",null,null,MessageTranslator.TransMsg(1037),null,"");
+			TJitu.SetFieldFromField(Teigi.SAct.Jitu,MessageTranslator.TransMsg(3248),TFieldKind.UnKind,TFieldType.Unknown,0,0,true,0,TRequired.NullOK,TNotNull.NullOK,"(TJITU<=KVOL)","",TFieldTp.tpNon,0,null,ImeMode.NoControl,"",null,null,MessageTranslator.TransMsg(1037),null,"");
 			Bumo.SetField(MessageTranslator.TransMsg(1916),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			BumoName.SetField(MessageTranslator.TransMsg(3066),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
 			Vendor.SetField(MessageTranslator.TransMsg(13968),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpChkCode,0,null,ImeMode.Off,"","","","",null,null);
 			VendorName.SetField(MessageTranslator.TransMsg(13969),TFieldKind.StrName,TFieldType.String,IdSource.CompLen,0,false,null,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.On,"","","","",null,null);
-			// Allocated quantity is NullNG, unlike Quantity. Its value comes from sp1.HVOL in
+			// Allocated quantity is NullNG, unlike KVol. Its value comes from sp1.HVOL in
 			// ViewSelect.
 			HVol.SetField(MessageTranslator.TransMsg(3308),TFieldKind.UnKind,TFieldType.Decimal,IdSource.NumKeta,0,false,0,TRequired.NullNG,TNotNull.NullNG,"","",TFieldTp.tpVol,0,null,ImeMode.Off,"","","",MessageTranslator.TransMsg(15212),null,null);
 			OyaBumo.SetField(MessageTranslator.TransMsg(18204),TFieldKind.UnKind,TFieldType.String,IdSource.BumoLen,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpNon,0,null,ImeMode.Off,"","","","",null,null);
@@ -42,7 +42,7 @@ namespace AlneNix{
 			NDate.SetField(MessageTranslator.TransMsg(3249),TFieldKind.UnKind,TFieldType.String,9,0,false,null,TRequired.NullOK,TNotNull.NullOK,"","",TFieldTp.tpDate,0,null,ImeMode.Off,"","","","",null,null);
 			// This field takes its type from TempFieldDefs.KVol. In ViewSelect it lines up with
 			// NHVOL, which is 0 when a line has no parent allocation.
-			NewAllocatedQuantity.SetFieldFromField(Teigi.TempFieldDefs.KVol,MessageTranslator.TransMsg(39334),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpZaik,0,null,ImeMode.NoControl,"",null,null,"",null,"");
+			NHVol.SetFieldFromField(Teigi.TempFieldDefs.KVol,MessageTranslator.TransMsg(39334),TFieldKind.UnKind,TFieldType.Unknown,0,0,false,0,TRequired.NullNG,TNotNull.NullOK,"","",TFieldTp.tpZaik,0,null,ImeMode.NoControl,"",null,null,"",null,"");
 		}
 		/// <summary>
 		/// A view gets no primary index here, unlike JournalTable.Init.
@@ -55,8 +55,8 @@ namespace AlneNix{
 		public FieldDef KBan=new FieldDef();
 		public FieldDef Code=new FieldDef();
 		public FieldDef Name=new FieldDef();
-		public FieldDef Quantity=new FieldDef();
-		public FieldDef ActualQuantity=new FieldDef();
+		public FieldDef KVol=new FieldDef();
+		public FieldDef TJitu=new FieldDef();
 		public FieldDef Bumo=new FieldDef();
 		public FieldDef BumoName=new FieldDef();
 		public FieldDef Vendor=new FieldDef();
@@ -73,7 +73,7 @@ namespace AlneNix{
 		public FieldDef OyaCode=new FieldDef();
 		public FieldDef OyaName=new FieldDef();
 		public FieldDef NDate=new FieldDef();
-		public FieldDef NewAllocatedQuantity=new FieldDef();
+		public FieldDef NHVol=new FieldDef();
 		/// <summary>
 		/// TableName must match the view name the database layer builds from ViewSelect.
 		/// </summary>
@@ -92,7 +92,7 @@ namespace AlneNix{
 		/// </summary>
 		public override string ViewSelect{
 			get{
-				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as "+Quantity.Name+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+"as TJITU,sp1.NDATE" +
+				return "Select sp1.PORDER,sp1.PEDA,sp1.KBAN,sp1.CODE,hd.NAME,sp1.BUMO,sb.BNAME as BUMONAME,sp1.VENDOR,sv.BNAME as VENDORNAME,cast(sp1.KVOL"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+" as "+KVol.Name+",cast(sp1.TJITU"+Database.DecimalTypeSuffix(IdSource.PeriodVol)+"as TJITU,sp1.NDATE" +
 				"\r\n,h.SEIBAN as NSEIBAN,h.BEDA as NBEDA" +
 				"\r\n,sp1.SEIBAN,sp1.BEDA" +
 				"\r\n,h.PORDER as OYAORDER,h.PEDA as OYAEDA,sp2.CODE as OYACODE,hd2.NAME as OYANAME,sp2.BUMO as OYABUMO,ob.BNAME as OYABUMONAME,sp2.VENDOR as OYAVENDOR ,ov.BNAME as OYAVENDORNAME " +

@@ -209,6 +209,12 @@ namespace OrderEntry
             {
                 TableQuery(def, "XTRCE", "t", "RID", "t.PORDER,t.PEDA,t.BUN,t.RID");
             }
+            // Order links (JituPlanForm): each order line with the parent order it is allocated
+            // to (the view VATOK as a), whose two toggles filter on a.TJITU and a.KVOL.
+            else if (FrmName == "QAtok" && gNum == 0)
+            {
+                TableQuery(def, "VATOK", "a", "PORDER", "a.PORDER,a.PEDA,a.OYAORDER,a.OYAEDA");
+            }
             // Dashboards: each screen rewrites select, where, group and order by over its view's alias.
             else if (gNum == 0 && FrmName.StartsWith("DD_"))
             {
