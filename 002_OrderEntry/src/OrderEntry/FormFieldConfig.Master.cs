@@ -32,14 +32,14 @@ namespace OrderEntry
                     break;
                 case "MItem1":
                     TablePanel(def, "XITEM", "i", "CODE", "i.CODE, i.BUMO");
-                    def[5] += ", h.OYAK";
+                    def[5] += ", h.OYAK, h.NAME"; // NAME: the copy takes it (CopyRow)
                     def[6] = " from XITEM i left join XHEAD h on h.CODE=i.CODE";
                     Fields(def, def[3] + ",OYAK", "XITEM", "XHEAD");
                     break;
                 case "MPrts0":
                     TablePanel(def, "XPRTS", "p", "CODE", "p.CODE, p.BUMO, p.KEDA, p.KCODE");
-                    def[5] = "select p.*, h.NAME as OYANAME";
-                    def[6] = " from XPRTS p left join XHEAD h on h.CODE=p.CODE";
+                    def[5] = "select p.*, h.NAME as OYANAME, i.BUNR"; // BUNR: the copy takes it (CopyRow)
+                    def[6] = " from XPRTS p left join XHEAD h on h.CODE=p.CODE left join XITEM i on i.CODE=p.CODE and i.BUMO=p.BUMO";
                     Fields(def, "CODE,OYANAME," + string.Join(",", AppStartup.Teigi.GetTable("XPRTS").GetFieldNameList.Skip(1)), "XPRTS");
                     break;
                 case "MPrts2": NaviPanel(def, "XPRTS", "p", "CODE", "MOTOCODE"); break;
@@ -55,10 +55,21 @@ namespace OrderEntry
                     TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA");
                     def[5] += ", v.BNAME as VENDORNAME, v.DESNAME, b.BNAME as BUMONAME, k.BNAME as HOKANNAME";
                     def[6] += " left join XSECT v on v.BUMO=t.VENDOR left join XSECT b on b.BUMO=t.BUMO left join XSECT k on k.BUMO=t.HOKAN";
+                    Fields(def, def[3] + ",VENDORNAME,BUMONAME,HOKANNAME", "XTEIK"); // the three names shown in the grid and the panel
                     break;
                 case "MTeik3": TablePanel(def, "XTEIK", "t", "PCODE", "t.PCODE, t.JEDA"); break;
-                case "MTank0": TablePanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE"); break;
-                case "MJika0": TablePanel(def, "XJIKA", "j", "CODE", "j.CODE, j.VENDOR, j.WCODE, j.KBAN"); break;
+                // The unit prices and standard times: a row's copy (the navigator's, DataHouseControl.CopyRow)
+                // takes the item's NAME and BUNR with it, from its head and its main department's item.
+                case "MTank0":
+                    TablePanel(def, "XTANK", "t", "CODE", "t.CODE, t.VENDOR, t.WCODE, t.TDATE");
+                    def[5] += ", h.NAME, i.BUNR";
+                    def[6] += " left join XHEAD h on h.CODE=t.CODE left join XITEM i on i.CODE=t.CODE and i.BUMO=h.MAINBUMO";
+                    break;
+                case "MJika0":
+                    TablePanel(def, "XJIKA", "j", "CODE", "j.CODE, j.VENDOR, j.WCODE, j.KBAN");
+                    def[5] += ", h.NAME, i.BUNR";
+                    def[6] += " left join XHEAD h on h.CODE=j.CODE left join XITEM i on i.CODE=j.CODE and i.BUMO=h.MAINBUMO";
+                    break;
                 case "MBunk0": TablePanel(def, "XBUNK", "b", "CODE", "b.CODE, b.BKUBU, b.SDATE"); break;
                 case "MBunk1": NaviPanel(def, "XBUNK", "b", "CODE", "MOTOCODE"); break;
                 case "MDivi0": TablePanel(def, "XDIVI", "d", "CODE", "d.CODE, d.SDATE, d.BUMO"); break;
