@@ -32,5 +32,49 @@ namespace Suite.Tests.OrderEntry
                 AppGlobals.AutoTask.On = false;
             }
         }
+
+        // Picking results (fcAPick, PickActForm): a pick listed and chosen fills the result panel;
+        // a quantity and a place typed into its boxes are what is stored and moved (before: the
+        // panel had no boxes, so only the pick's provisional quantity could be taken).
+        [Fact]
+        public void A_picking_result_typed_into_its_panel_is_stored_with_its_quantity_and_place()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSECT where BUMO={0}", "RB02");
+            ReceiptResultsTests.Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RB02", "Store", "WORK", 1, "");
+            ReceiptResultsTests.Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN) values ({0},{1})", "RM01", "RB02");
+            ReceiptResultsTests.Exe("delete from XPICK where PORDER={0}", "PK01");
+            ReceiptResultsTests.Exe("insert into XPICK (PORDER,PEDA,CODE,MOTO,HOKAN,NEED,KVOL,KARIVOL,PACTVOL,PICKDATE,HID,INPUTDATE) values ({0},0,{1},{2},{3},5,5,5,0,{4},0,1)", "PK01", "RM01", "RB01", "RB02", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            PickActForm screen = (PickActForm)SharedState.Vocabulary.FormShow(PickActForm.FormType, null, "", AppStartup.FileLib.fcAPick, null);
+            try
+            {
+                System.Windows.Forms.Application.DoEvents();
+                screen.MainDh.GetSiboriData("p.PORDER='PK01'");
+                screen.MainDh.Grid.Rows[0].Selected = true; // the pick chosen
+                screen.GridMainMeisaiSet();
+                System.Reflection.MethodInfo key = typeof(System.Windows.Forms.Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                foreach (string[] typed in new[] { new[] { "JITU0", "3" }, new[] { "HOKAN", "RB02" } })
+                {
+                    EditDbControl box = screen.SubDh.Dict[typed[0]];
+                    System.Windows.Forms.Control input = box.EditDbCmb0.Visible ? (System.Windows.Forms.Control)box.EditDbCmb0 : box.EditDbEdt0;
+                    input.Focus();
+                    box._StrVal = typed[1];
+                    key.Invoke(input, new object[] { System.Windows.Forms.Keys.Tab }); // the box left by Tab
+                }
+                screen.BtnTouroku00.PerformClick();
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XPACT where PORDER={0} and JITU0=3 and MOTO={1} and HOKAN={2}", "PK01", "RB01", "RB02"));
+                Assert.Equal(3m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPACT where PORDER={0}", "PK01");
+                ReceiptResultsTests.Exe("delete from XPICK where PORDER={0}", "PK01");
+                ReceiptResultsTests.Exe("delete from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RB02");
+            }
+        }
     }
 }

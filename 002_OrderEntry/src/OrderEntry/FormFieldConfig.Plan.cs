@@ -284,10 +284,12 @@ namespace OrderEntry
                         def[5] += ", t2.KOUT" + k + "1 as KOUT" + k;
             }
             // Picking results (PickActForm): the picking lines, the result entered and its list
-            // (PActBusiness), the navigator's header.
+            // (PActBusiness), the navigator's header. The result's boxes are the table's fields, of
+            // which SetTEditDBValidatedEvent finds MOTO and HOKAN (PickActForm.cs:1505-1521).
             else if (FrmName == "APick" && gNum <= 3)
             {
                 TableQuery(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
+                if (gNum == 1) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
             }
             // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
             // and of the navigator's first-process row (5), with the item's NAME from h as the code's

@@ -57,6 +57,11 @@ namespace OrderEntry
                     def[3] = "NNUM,NEDA,SKYORDER,SKYEDA,CUST,SMONTH,PDATE,NKUBU,AMOUNT,CHARGE,BANK,BILL,BDATE,HITO,KEIRI,NOTE";
                     Fields(def, def[3], "XNYUK");
                 }
+                else if (FrmName == "JPAct" && gNum == 1)
+                {
+                    // the picking result's boxes, of which the screen finds MOTO and HOKAN by name
+                    Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
+                }
             }
             // The title panels of shipment entry and picking results: one blank row (an order, a
             // picked part) that the title fields bind to.
@@ -138,13 +143,20 @@ namespace OrderEntry
             // Daily allocations (AllocationForm2; picking's second panel, JPickForm) of the customer
             // orders (RHikTable): the screens find the IPORDER and MOTO edits by name and filter
             // on the allocation (h. or l.) and its order's item and delivery date (r.); picking's
-            // first panel lists its picking lines p (MakeFilter).
+            // first panel lists its picking lines p (MakeFilter). A lot linked on AllocationForm2
+            // reads the item's DORIREKIKO and DOSEIBAN (StockAllocator.11.cs:43,
+            // FormManager.6.cs:173) and the order's quantity as RECEVOL (AllocationForm2.cs:398-405).
             else if ((FrmName == "JRire" && gNum == 0) || (FrmName == "JPick" && gNum == 1))
             {
                 string a = FrmName == "JRire" ? "h" : "l";
                 TableQuery(def, "XRHIK", a, "REID", a + ".SORDER, " + a + ".SEDA, " + a + ".REID");
                 def[5] += ", r.CODE, r.HDATE";
                 def[6] += " left join XRECE r on r.SORDER=" + a + ".SORDER and r.SEDA=" + a + ".SEDA";
+                if (FrmName == "JRire")
+                {
+                    def[5] += ", r.KVOL as RECEVOL, i.DORIREKIKO, i.DOSEIBAN";
+                    def[6] += " left join XHEAD i on i.CODE=r.CODE";
+                }
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XRHIK").GetFieldNameList), "XRHIK");
             }
             else if (FrmName == "JPick" && gNum == 0)
