@@ -116,6 +116,7 @@ static class Functions
         switch (type.Name)
         {
             case "tinyint": case "smallint": case "int": case "bigint":
+                if (v is string b && b.Trim() == "") return 0L; // SQL Server reads a blank string as 0
                 if (v is string s && !long.TryParse(s.Trim(), NumberStyles.Integer, Inv, out _))
                     throw new TdsError(245, $"Conversion failed when converting the varchar value '{s}' to data type {type.Name}.");
                 return Values.ToLong(v);
