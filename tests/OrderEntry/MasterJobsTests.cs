@@ -170,5 +170,87 @@ namespace Suite.Tests.OrderEntry
                 }
             }
         }
+
+        // A template added on the item templates (ItemMasterForm, MTmpl) through the CODE box,
+        // which the add focuses, is stored with the item's name that the box's check fills in
+        // (before: no box, #38730, nothing to type the code into).
+        [Fact]
+        public void A_template_added_through_its_code_box_is_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XTMPL where CODE={0}", "RM01");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                ItemMasterForm form = (ItemMasterForm)SharedState.Vocabulary.FormShow(ItemMasterForm.FormType, null, "", AppStartup.FileLib.fcMTmpl);
+                form.MainDh.nvAdd.PerformClick();
+                Type(BusinessJobsTests.Edit(form, "CODE"), "RM01");
+                form.MainDh.nvPut.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XTMPL where CODE={0} and NAME={1} and TREE={2}", "RM01", "Steel plate", "━"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
+
+        // A child template added under a template is numbered one past its level's highest number,
+        // which the add reads as MAX(CAST(LVL02 as int)) over the tree's rows, the parent's LVL02
+        // blank as the screen stores it, and is stored under its parent (before: the stand-in
+        // refused CAST('' as int), #42934, the child got no number nor path).
+        [Fact]
+        public void A_child_template_added_under_a_template_is_numbered_and_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XTMPL where CODE in ({0},{1})", "RT05", "RM01");
+            ReceiptResultsTests.Exe("insert into XTMPL (TREE,LVL01,LVL02,SAIKILVL,CODE,NAME,ENDITEM) values ({0},{1},{2},{3},{4},{5},{4})", "━", "90", "", "00090", "RT05", "Product");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                ItemMasterForm form = (ItemMasterForm)SharedState.Vocabulary.FormShow(ItemMasterForm.FormType, null, "", AppStartup.FileLib.fcMTmpl);
+                form.MainDh.GetSiboriData("t1.CODE='RT05'");
+                form.MainDh.nvAdd.PerformClick();
+                Type(BusinessJobsTests.Edit(form, "CODE"), "RM01");
+                form.MainDh.nvPut.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XTMPL where CODE={0} and OYACODE={1} and LVL02={2} and SAIKILVL={3}", "RM01", "RT05", "1", "00090:001"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
+
+        // A structure added on the structures screen (BomDetailForm, MTogo) through the CODE box,
+        // which the add focuses, is stored as a top structure with the item's name: the screen's
+        // panels are the structures XTOGO (before: no table, #42934 "Column 'Tree' does not belong
+        // to table" at the add), and the store's own insert lists their columns with no trailing
+        // comma (before: "a, , b", refused, the row rolled back).
+        [Fact]
+        public void A_structure_added_through_its_code_box_is_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XTOGO where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XTORG where CODE={0}", "RM01");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                BomDetailForm form = (BomDetailForm)SharedState.Vocabulary.FormShow(BomDetailForm.PivotQueryType, null, "", AppStartup.FileLib.fcMTogo);
+                form.MainDh.nvAdd.PerformClick();
+                Type(BusinessJobsTests.Edit(form, "CODE"), "RM01");
+                form.MainDh.nvPut.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XTOGO where CODE={0} and NAME={1} and ENDITEM={0} and TREE={2}", "RM01", "Steel plate", "━"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
+
+        // Types a value into a box and leaves it by the Tab key.
+        private static void Type(EditDbControl box, string value)
+        {
+            box.SetStrVal(value);
+            typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box.EditDbEdt0, new object[] { Keys.Tab });
+        }
     }
 }

@@ -37,11 +37,11 @@ namespace OrderEntry
             // clause.
             if (!isEq)
             {
-                return AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut(betumei, prtsWithoutItem);
+                return AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut(betumei, prtsWithoutItem, false);
             }
             // The list is taken unqualified here because each name is needed twice, once bare and
             // once after the alias.
-            ss = AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut("", prtsWithoutItem);
+            ss = AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut("", prtsWithoutItem, false);
             string aa = "";
             string bb;
             // Builds "COL=alias.COL" pairs for an update set clause; with alias "b" and columns

@@ -269,16 +269,24 @@ namespace OrderEntry
                 def[6] += " left join XHEAD i on i.CODE=d.CODE left join XCUST c on c.CUST=d.CUST";
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLOAD").GetFieldNameList) + ",NAME,CUSTNAME,YOURYOU,JYUURYOU", "XLOAD", "XHEAD");
             }
-            // Item templates (ItemMasterForm, MTmpl): the templates (XTMPL), read as the tree
-            // master QMMst reads XMMST, the list as t1 and its sub panel (1, ItemMasterForm.cs:81)
-            // as t2, which GetSubData filters on t2.CID (:231); the sub panel's process columns
-            // KOUTKBAN .. KOUTTAXKUBU, which the code copies into the template's numbered slots
-            // (:273-296), are the first slot's columns under the names the field definitions give
-            // them for XTMPL (FieldDefinitionForm.3.cs:444-449).
-            else if (FrmName == "MTmpl" && gNum <= 1)
+            // Item templates (ItemMasterForm, MTmpl) and structures (BomDetailForm, MTogo), one
+            // code over two tables: the templates (XTMPL) and the structures (XTOGO), read as the
+            // tree master QMMst reads XMMST, the list as t1 and its sub panel (1,
+            // ItemMasterForm.cs:81, BomDetailForm.cs:190) as t2, which GetSubData and
+            // RefreshSubData filter on t2.CID (:231, BomDetailForm.13.cs:394), in the order of
+            // the rows' paths SAIKILVL (:1094-1106), as the structure search (STogo) lists them:
+            // a child under its parent. The list's boxes are the table's fields: the add focuses
+            // CODE (:1120, BomDetailForm.4.cs:217), whose check fills the row from the item's
+            // masters, and a numbered slot's KOUTWCODEn refills that slot (:997-1040,
+            // BomDetailForm.3.cs:342). The sub panel's process columns KOUTKBAN .. KOUTTAXKUBU,
+            // which the code copies into the numbered slots (:273-296, BomDetailForm.4.cs:34-95),
+            // are the first slot's columns under the names the field definitions give them for
+            // XTMPL and XTOGO (FieldDefinitionForm.3.cs:444-449).
+            else if ((FrmName == "MTmpl" || FrmName == "MTogo") && gNum <= 1)
             {
-                string a = gNum == 0 ? "t1" : "t2";
-                TableQuery(def, "XTMPL", a, "CID", a + ".TREE");
+                string a = gNum == 0 ? "t1" : "t2", table = FrmName == "MTmpl" ? "XTMPL" : "XTOGO";
+                if (gNum == 0) TablePanel(def, table, a, "CID", a + ".SAIKILVL");
+                else TableQuery(def, table, a, "CID", a + ".SAIKILVL");
                 if (gNum == 1)
                     foreach (string k in "KBAN,WCODE,WNAME,VENDOR,LEAD,KOUKI,TANIKOUKI,FURYOU,DTIME,STIME,TID,VCODE,TDATE,EDATE,TVOL,SPRICE,PRICE,TAXRATE,TAXKUBU".Split(','))
                         def[5] += ", t2.KOUT" + k + "1 as KOUT" + k;
