@@ -25,6 +25,7 @@ static class Translator
         t = Names(t, ctx);
         t = LockHints(t);
         t = Functions(t, ctx);
+        t = UnionOrderBy(t);
         t = Top(t);
         t = StringPlus(t);
         t = SetOperands(t);
@@ -59,7 +60,9 @@ static class Translator
     }
 
     /// <summary>(SELECT ...) UNION (SELECT ...): SQLite takes no parentheses around the parts of a compound query,
-    /// so each part in parentheses becomes SELECT * FROM (part), which keeps its columns, its order and its limit.</summary>
+    /// so a part in parentheses loses them (a recursive CTE's step so still names the CTE in its own FROM), or, where it
+    /// has an ORDER BY or LIMIT of its own or is a compound itself, becomes SELECT * FROM (part), which keeps its columns,
+    /// its order and its limit.</summary>
     static List<Tok> SetOperands(List<Tok> t)
     {
         var r = new List<Tok>(t);
@@ -70,9 +73,32 @@ static class Translator
             int close = MatchParen(r, i);
             bool before = i > 0 && (SetOp(r[i - 1]) || r[i - 1].Is("ALL") && i > 1 && r[i - 2].Is("UNION"));
             bool after = close + 1 < r.Count && SetOp(r[close + 1]) && (i == 0 || r[i - 1].IsAny("(", "AS"));
-            if (before || after) r.InsertRange(i, new[] { W("SELECT"), Op("*"), W("FROM") });
+            if (!before && !after) continue;
+            if (r[i + 1].Is("SELECT") && TopLevelIndex(r.GetRange(i + 1, close - i - 1), x => SetOp(x) || x.IsAny("ORDER", "LIMIT")) < 0) { r.RemoveAt(close); r.RemoveAt(i); }
+            else r.InsertRange(i, new[] { W("SELECT"), Op("*"), W("FROM") });
         }
         return r;
+    }
+
+    /// <summary>An ORDER BY after a UNION (EXCEPT, INTERSECT) names columns of its first part as SQL Server names them (h.CODE is
+    /// CODE); SQLite matches such a name only to a column given AS it, so the first part's qualified columns are given AS their names.</summary>
+    static List<Tok> UnionOrderBy(List<Tok> t)
+    {
+        static bool SetOp(Tok x) => x.IsAny("UNION", "EXCEPT", "INTERSECT");
+        int sel = TopLevelIndex(t, x => x.Is("SELECT")), set = TopLevelIndex(t, SetOp);
+        if (sel < 0 || set < sel || TopLevelIndex(t, x => x.Is("ORDER"), start: TopLevelIndex(t, SetOp, fromEnd: true)) < 0) return t;
+        int i = sel + 1;
+        if (t[i].IsAny("DISTINCT", "ALL")) i++;
+        if (t[i].Is("TOP")) i += t[i + 1].Is("(") ? MatchParen(t, i + 1) - i + 1 : 2;
+        int end = TopLevelIndex(t, x => x.Is("FROM") || SetOp(x), start: i);
+        var r = t.Take(i).ToList();
+        foreach (var item in SplitTopLevel(t.GetRange(i, end - i)))
+        {
+            if (r.Count > i) r.Add(Op(","));
+            r.AddRange(item);
+            if (item.Count == 3 && item[0].IsName && item[1].Is(".") && item[2].IsName) { r.Add(W("AS")); r.Add(item[2]); }
+        }
+        return r.Concat(t.Skip(end)).ToList();
     }
 
     public static int MatchParen(List<Tok> t, int open)
@@ -256,7 +282,9 @@ static class Translator
         return found;
     }
 
-    /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT ... LIMIT n, the LIMIT going at the end of that SELECT's own parenthesis level.</summary>
+    /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT ... LIMIT n, the LIMIT going at the end of that SELECT's own parenthesis level;
+    /// a part of a UNION (EXCEPT, INTERSECT) becomes SELECT * FROM (part LIMIT n), so its TOP takes its own rows (an ORDER BY after
+    /// the last part orders the whole).</summary>
     static List<Tok> Top(List<Tok> t)
     {
         for (int i = 0; i < t.Count; i++)
@@ -270,15 +298,26 @@ static class Translator
             else { end = i + 1; count = new List<Tok> { t[i + 1] }; }
             if (end + 1 < t.Count && t[end + 1].IsAny("PERCENT", "WITH"))
                 throw new TdsError(50000, "The SQL Server stand-in does not translate TOP ... PERCENT / WITH TIES: " + Lexer.Original(t));
-            // end of this SELECT: the ')' closing the group it stands in, or the end of the statement
-            int depth = 0, stop = t.Count;
-            for (int k = end + 1; k < t.Count; k++)
+            // a part of a compound query: a UNION, EXCEPT or INTERSECT before it at its level
+            bool part = false;
+            for (int k = sel - 1, depth = 0; k >= 0 && !part; k--)
+            {
+                if (t[k].Is(")")) depth++;
+                else if (t[k].Is("(")) { if (depth-- == 0) break; }
+                else part = depth == 0 && t[k].IsAny("UNION", "EXCEPT", "INTERSECT");
+            }
+            // end of this SELECT: the ')' closing the group it stands in, the end of the statement, or the end of its part
+            int stop = t.Count;
+            for (int k = end + 1, depth = 0; k < t.Count; k++)
             {
                 if (t[k].Is("(")) depth++;
                 else if (t[k].Is(")")) { if (depth == 0) { stop = k; break; } depth--; }
+                else if (depth == 0 && (t[k].IsAny("UNION", "EXCEPT", "INTERSECT") || part && t[k].Is("ORDER"))) { part = true; stop = k; break; }
             }
             var limit = new List<Tok> { W("LIMIT"), Op("(") }; limit.AddRange(count); limit.Add(Op(")"));
-            t = t.Take(i).Concat(t.Skip(end + 1).Take(stop - end - 1)).Concat(limit).Concat(t.Skip(stop)).ToList();
+            var rest = t.Skip(end + 1).Take(stop - end - 1).Concat(limit);
+            if (part) rest = new[] { W("SELECT"), Op("*"), W("FROM"), Op("(") }.Concat(t.GetRange(sel, i - sel)).Concat(rest).Append(Op(")"));
+            t = t.Take(part ? sel : i).Concat(rest).Concat(t.Skip(stop)).ToList();
         }
         return t;
     }

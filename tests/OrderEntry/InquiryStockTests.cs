@@ -68,6 +68,40 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Seiban results (fcQSeib, SeibanSummaryForm): the recalculation (its question #33548,
+        // answered yes) totals an open seiban's slips down its allocations (the recursive saiki
+        // query): its slip QP01 (2 at 100) and, through an allocation of 3, the child slip QP02 (3 at 50);
+        // the seiban grid lists it.
+        [Fact]
+        public void The_seiban_results_recalculation_totals_a_seibans_slips_down_its_allocations()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VGNKB").IsCreated) AppStartup.Teigi.GetTable("VGNKB").Create();
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "QS01");
+            ReceiptResultsTests.Exe("delete from XLNKP where SEIBAN={0}", "QS01");
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "QP01", "QP02");
+            ReceiptResultsTests.Exe("delete from XHIKI where HID={0}", 9911);
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,NDATE,KVOL) values ({0},0,{1},{2},1)", "QS01", "RM01", AppGlobals.Today19S);
+            ReceiptResultsTests.Exe("insert into XLNKP (PORDER,PEDA,SEIBAN,BEDA,HVOL) values ({0},1,{1},0,2)", "QP01", "QS01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,CRATE,SEIBAN,DOSEIBAN) values ({0},1,0,{2},{3},{3},2,2,100,1,{1},1),({4},1,0,{2},{3},{3},3,3,50,1,{1},1)",
+                "QP01", "QS01", "RM01", "RB01", "QP02");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,IPORDER,IEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,WCODE) values ({0},{1},1,{2},1,{3},{3},{4},{4},3,3,'NONE')", 9911, "QP01", "QP02", "RM01", "RB01");
+            SeibanSummaryForm form = (SeibanSummaryForm)SharedState.Vocabulary.FormShow(SeibanSummaryForm.FormType, null, "", AppStartup.FileLib.fcQSeib);
+            try
+            {
+                Application.DoEvents();
+                form.BtnAll_Click(null, EventArgs.Empty);
+                Assert.Equal(350m, AppStartup.LedgerDb.GetDcmParams("select SGAKU from XSEIB where SEIBAN={0}", "QS01"));
+                DataGridView grid = (DataGridView)typeof(SeibanSummaryForm).GetField("SubGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells[0].Value, "QS01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                form.Dispose();
+            }
+        }
+
         // Stock adjustment (fcQZaikAct, InventoryAdjustmentForm): a stock row lists beside what its
         // results leave in that store, and the make button (#34539) books the difference as an
         // adjustment result with its slip, which the second panel lists.

@@ -222,6 +222,23 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Lot allocations (fcARire): selecting a row reads the lots of its code, the first ten of the
+        // results (XSACT) and of the receipts (XPACT) each, in the order of their dates (none here:
+        // the screen has no LOTNAME box to offer them in, #38730).
+        [Fact]
+        public void Selecting_a_lot_allocation_reads_the_lots_of_its_code()
+        {
+            Run(() =>
+            {
+                AllocationForm screen = (AllocationForm)SharedState.Vocabulary.FormShow(AllocationForm.FormType, null, "", AppStartup.FileLib.fcARire);
+                Application.DoEvents();
+                AppStartup.LedgerDb.ExeSQL("delete from XHACT where AID=9902");
+                AppStartup.LedgerDb.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE) values (9902,'RP02',1,1,'RIRE-B','WH1','WH1','J',4,4," + AppStartup.LedgerDb.MojiIns(AppGlobals.Today19S) + ",9902,'RIRE-B','NONE')");
+                screen.MainDh.GetSiboriData("h.AID=9902");
+                Assert.Null(Record.Exception(() => screen.On_AfterScroll(screen.MainDh, null)));
+            });
+        }
+
         // Team results (fcATAct, UDbub), with the setting that turns them on: the make button makes
         // the team of the day's results (their section, as worker) and lists it.
         [Fact]

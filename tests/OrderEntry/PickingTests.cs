@@ -1,11 +1,14 @@
+using System.Reflection;
+using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
 {
-    // Stored panel layouts (XEFLD) of the picking screens: a user's layout gives a panel its fields.
-    // Entering picking lines needs the licence's picking option, which stays in force here.
+    // The picking screens: a user's stored panel layout (XEFLD) gives a panel its fields, and the
+    // make buttons make the picks. Entering picking lines needs the licence's picking option, which
+    // stays in force here.
     [Collection("database")]
     public class PickingTests
     {
@@ -30,6 +33,33 @@ namespace Suite.Tests.OrderEntry
             {
                 ReceiptResultsTests.Exe("delete from XEFLD where FORM={0}", "APICK");
                 AppGlobals.AutoTask.On = false;
+            }
+        }
+
+        // Shipment picking (fcJPick, JPickForm): the make button (#44543) and its panel's start
+        // (#4127) make a customer order's pick from its allocation's store to the order's store.
+        [Fact]
+        public void The_shipment_picking_makes_a_customer_orders_pick()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "PS01");
+            ReceiptResultsTests.Exe("delete from XRHIK where SORDER={0}", "PS01");
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE={0} and HOKAN={1}", "RM01", "RV01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,GENKA) values ({0},{1},{1})", "RM01", "RV01");
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,HOKAN,KVOL,CDATE,HDATE,NDATE,SPICKKU) values ({0},0,{1},'','',{2},5,{3},{3},{3},1)", "PS01", "RM01", "RV01", AppGlobals.Today19S);
+            ReceiptResultsTests.Exe("insert into XRHIK (SORDER,SEDA,KVOL,MOTO,REID) values ({0},0,5,{1},{2})", "PS01", "RB01", 9921);
+            BusinessJobsTests.LogIn();
+            try
+            {
+                JPickForm form = (JPickForm)SharedState.Vocabulary.FormShow(JPickForm.FormType, null, "", AppStartup.FileLib.fcJPick, null);
+                Application.DoEvents();
+                form.TBtnMake.PerformClick();
+                ((Button)typeof(JPickForm).GetField("SBtnPickSakusei", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(5m, AppStartup.LedgerDb.GetDcmParams("select NEED from XPICK where PORDER={0} and MOTO={1} and HOKAN={2}", "PS01", "RB01", "RV01"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
             }
         }
     }
