@@ -318,5 +318,33 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null;
             }
         }
+
+        // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
+        // go, with no box (before: the close's disposal of the grid moved the focus to the status
+        // box, whose pull-down handler read the stored status of no line, "There is no row at
+        // position 0", and the window stayed half closed).
+        [Fact]
+        public void The_projects_screen_opened_with_nothing_listed_closes_in_one_go()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                using (Suite.Tests.DbTool.FormWatch boxes = new Suite.Tests.DbTool.FormWatch())
+                {
+                    screen.Close();
+                    Assert.Empty(boxes.Shown);
+                }
+                Assert.True(screen.IsDisposed);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
     }
 }

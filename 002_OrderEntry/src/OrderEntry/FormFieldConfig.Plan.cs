@@ -298,10 +298,14 @@ namespace OrderEntry
             // the boxes ApplyRequiredColors finds (.3.cs:40-141); its where is the [RBAN] that
             // PrepareSQL fills (.8.cs:163-165). Every line field is a box: the code finds SEIBAN,
             // PSTATUS, CODE, NAME and HOKAN (.2.cs:74-127, Partial.cs:144-155, .5.cs:97,
-            // .8.cs:72-74). The tabs 2-4 borrow panel 0's query (their AlterDh) and list and edit
-            // the same fields. The templates (1, SubDh) are route rows t (XTEIK: PCODE and JEDA
-            // .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened Partial.cs:368). The navigator
-            // opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
+            // .8.cs:72-74); PSTATUS follows the line's keys, not before them: the panel's first box
+            // takes the focus when the close disposes the grid (DataEntryForm.2.cs:867; .NET's and
+            // Mono's containers both select their first tab stop then), and the status box's Enter
+            // reads the stored status of the current line (.4.cs:135, Partial.cs:569-570), which a
+            // screen with nothing listed has not. The tabs 2-4 borrow panel 0's query (their
+            // AlterDh) and list and edit the same fields. The templates (1, SubDh) are route rows t
+            // (XTEIK: PCODE and JEDA .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened
+            // Partial.cs:368). The navigator opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
             // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:499, Partial.cs:89-134),
             // with the department's BUMONAME (.5.cs:55). The tabs (0-4) are titled as the designers
             // title them (DataEntryForm.2.Designer.cs:1239/1254, Proje.xx.cs:506/526/546), which
@@ -323,7 +327,7 @@ namespace OrderEntry
                     def[8] = " where [RBAN]";
                 }
                 if (gNum == 0 || gNum >= 2 && gNum <= 4)
-                    fields = fields.Replace(",CODE,", ",CODE,NAME,").Replace(",VENDOR,", ",VENDOR,VENDORNAME,") + ",DKAKU,LEAD,PICKKU,DESNAME,BUSHO,HITO,TEL,ZIP,ADR1,ADR2,MAIL,WEB";
+                    fields = fields.Replace("PSTATUS,", "").Replace(",RBAN,", ",RBAN,PSTATUS,").Replace(",CODE,", ",CODE,NAME,").Replace(",VENDOR,", ",VENDOR,VENDORNAME,") + ",DKAKU,LEAD,PICKKU,DESNAME,BUSHO,HITO,TEL,ZIP,ADR1,ADR2,MAIL,WEB";
                 if (gNum == 5)
                 {
                     def[5] = "select p.*, h.NAME";
