@@ -121,5 +121,39 @@ namespace Suite.Tests.OrderEntry
                 BusinessJobsTests.LogOut();
             }
         }
+
+        // The order header's boxes (panel 4 of the allocation tree) stand in its navigator, which one
+        // click of the navigator toggle (#31138) opens; the production-number search (SMfct) opened
+        // from the header's SEIBAN box lists the order and fills the box (before, under Mono, the
+        // navigator closed at load was high again behind the tabs, so the click closed it and the
+        // boxes stayed hidden).
+        [Fact]
+        public void The_production_number_search_opens_from_the_order_headers_box_in_the_navigator()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN={0}", "SM02");
+            ReceiptResultsTests.Exe("insert into XMFCT (SEIBAN,CUST,NOUBA,INPUTDATE) values ({0},{1},{1},1)", "SM02", "SC01");
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
+            try
+            {
+                Application.DoEvents();
+                screen.BarNaviPnl.BtnV.PerformClick();
+                Application.DoEvents();
+                EditDbControl box = BusinessJobsTests.Edit(screen, "SEIBAN");
+                Assert.False(box.RectangleToScreen(box.ClientRectangle).IntersectsWith(screen.TabCntMain.RectangleToScreen(screen.TabCntMain.ClientRectangle)));
+                box.EditDbBtn0.PerformClick();
+                Pick(BatchForm.Current, "SEIBAN", "SM02");
+                Assert.Equal("SM02", box._StrVal);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
     }
 }
