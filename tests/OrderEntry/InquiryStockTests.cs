@@ -71,7 +71,7 @@ namespace Suite.Tests.OrderEntry
         // Seiban results (fcQSeib, SeibanSummaryForm): the recalculation (its question #33548,
         // answered yes) totals an open seiban's slips down its allocations (the recursive saiki
         // query): its slip QP01 (2 at 100) and, through an allocation of 3, the child slip QP02 (3 at 50);
-        // the seiban grid lists it.
+        // the seiban grid, on the page on show, lists it.
         [Fact]
         public void The_seiban_results_recalculation_totals_a_seibans_slips_down_its_allocations()
         {
@@ -94,6 +94,7 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(350m, AppStartup.LedgerDb.GetDcmParams("select SGAKU from XSEIB where SEIBAN={0}", "QS01"));
                 DataGridView grid = (DataGridView)typeof(SeibanSummaryForm).GetField("SubGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => Equals(r.Cells[0].Value, "QS01"));
+                Assert.True(grid.Visible);
             }
             finally
             {

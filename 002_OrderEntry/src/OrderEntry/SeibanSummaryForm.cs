@@ -87,8 +87,9 @@ namespace OrderEntry {
 
 			{
 				TabCntMain.TabPages.Insert(0,TabSub);
-				TabSub.Visible = true;
+				TabSub.Show(); // Mono's TabPage.Visible sets nothing
 				TabCntMain.SelectedTab = TabSub;
+				TabMain.Hide(); // Mono keeps the selected index (0) for the page inserted there, so selecting it hid nothing
 				SubGrid.Parent = TabSub;
 				#pragma warning disable 612, 618
 				PnlBaseSub.Visible = false;
