@@ -222,9 +222,8 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
-        // Lot allocations (fcARire): selecting a row reads the lots of its code, the first ten of the
-        // results (XSACT) and of the receipts (XPACT) each, in the order of their dates (none here:
-        // the screen has no LOTNAME box to offer them in, #38730).
+        // Lot allocations (fcARire): selecting a row lists the lots of its code in its LOTNAME box,
+        // the first ten of the results (XSACT) and of the receipts (XPACT) each, by their dates.
         [Fact]
         public void Selecting_a_lot_allocation_reads_the_lots_of_its_code()
         {
@@ -232,10 +231,16 @@ namespace Suite.Tests.OrderEntry
             {
                 AllocationForm screen = (AllocationForm)SharedState.Vocabulary.FormShow(AllocationForm.FormType, null, "", AppStartup.FileLib.fcARire);
                 Application.DoEvents();
-                AppStartup.LedgerDb.ExeSQL("delete from XHACT where AID=9902");
-                AppStartup.LedgerDb.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE) values (9902,'RP02',1,1,'RIRE-B','WH1','WH1','J',4,4," + AppStartup.LedgerDb.MojiIns(AppGlobals.Today19S) + ",9902,'RIRE-B','NONE')");
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XHACT where AID=9902");
+                db.ExeSQL("delete from XSACT where CODE='RIRE-B'");
+                db.ExeSQL("delete from XPACT where CODE='RIRE-B'");
+                db.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE) values (9902,'RP02',1,1,'RIRE-B','WH1','WH1','J',4,4," + db.MojiIns(AppGlobals.Today19S) + ",9902,'RIRE-B','NONE')");
+                db.ExeSQL("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE,HOKAN,LOTNAME) values ('RS02',1,0,1,'RIRE-B','WH1','WH1','J',6,6,'202601011','WH1','LOT-A')");
+                db.ExeSQL("insert into XPACT (PORDER,PEDA,CODE,BUN,HOKAN,JITU0,FDATE,LOTNAME) values ('RQ02',1,'RIRE-B',1,'WH1',3,'202601021','LOT-B')");
                 screen.MainDh.GetSiboriData("h.AID=9902");
-                Assert.Null(Record.Exception(() => screen.On_AfterScroll(screen.MainDh, null)));
+                screen.On_AfterScroll(screen.MainDh, null);
+                Assert.Equal("LOT-A,LOT-B", screen.MainDh.FindEditDb("LOTNAME")._PullDownList);
             });
         }
 

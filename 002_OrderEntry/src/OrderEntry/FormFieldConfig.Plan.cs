@@ -353,11 +353,16 @@ namespace OrderEntry
             // allocations (XHIKI, which EachCheckUpdateRecord and the make button read as HikiTable,
             // :443, :604), both as h (MakeFilter :161-176, the make button's lock :585). The
             // screen finds the IPORDER edit of either panel and the KVOL edit of the allocations
-            // by name (:101, :740-745).
+            // by name (:101, :740-745). A row's selection offers the lots of its code in the LOTNAME
+            // box of either panel (:239-277), which shows the lot of the result s the row is
+            // allocated from (IPORDER, IEDA, IBUN, FROMPS).
             else if (FrmName == "ARire" && gNum <= 1)
             {
                 string table = gNum == 0 ? "XHACT" : "XHIKI";
-                TablePanel(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
+                TableQuery(def, table, "h", gNum == 0 ? "AID" : "HID", gNum == 0 ? "h.FDATE, h.AID" : "h.PDATE, h.HID");
+                def[5] += ", s.LOTNAME";
+                def[6] += " left join VSIKA s on s.PORDER=h.IPORDER and s.PEDA=h.IEDA and s.BUN=h.IBUN and s.FROMPS=h.FROMPS";
+                Fields(def, string.Join(",", AppStartup.Teigi.GetTable(table).GetFieldNameList) + ",LOTNAME", table, "XSACT");
             }
             // Team results (UDbub, ATAct): the day's teams t (XTACT, filtered on t.YMD, UDbub.cs:189;
             // its STARTTIME and LASTTIME edits checked by name, :435) and the results s of the day
