@@ -223,7 +223,8 @@ namespace Suite.Tests.OrderEntry
         }
 
         // Lot allocations (fcARire): selecting a row lists the lots of its code in its LOTNAME box,
-        // the first ten of the results (XSACT) and of the receipts (XPACT) each, by their dates.
+        // one entry each, the first ten of the results (XSACT) and of the receipts (XPACT) each,
+        // by their dates.
         [Fact]
         public void Selecting_a_lot_allocation_reads_the_lots_of_its_code()
         {
@@ -240,7 +241,7 @@ namespace Suite.Tests.OrderEntry
                 db.ExeSQL("insert into XPACT (PORDER,PEDA,CODE,BUN,HOKAN,JITU0,FDATE,LOTNAME) values ('RQ02',1,'RIRE-B',1,'WH1',3,'202601021','LOT-B')");
                 screen.MainDh.GetSiboriData("h.AID=9902");
                 screen.On_AfterScroll(screen.MainDh, null);
-                Assert.Equal("LOT-A,LOT-B", screen.MainDh.FindEditDb("LOTNAME")._PullDownList);
+                Assert.Equal(new object[] { "LOT-A", "LOT-B" }, screen.MainDh.FindEditDb("LOTNAME").EditDbCmb0.Items.Cast<object>());
             });
         }
 

@@ -257,7 +257,7 @@ namespace OrderEntry
 						_pulldownlist = _pulldownlist + ";" + RIT_HIKI.POrder + ":"
 							+ RIT_HIKI.POrder + " / " + UiMessages.ConvS(RIT_HIKI.ProcessBranch) + " / " + UiMessages.ConvS(RIT_HIKI.Portion)+" / "+RIT_HIKI.fromPS;
 					}
-					_lotname = _lotname + "," + RIT_HIKI.LotName;
+					_lotname = _lotname + ";" + RIT_HIKI.LotName;
 				} while(RIT_HIKI.Next());
 
 				if(TextExtensions.isNotNull(_pulldownlist))
