@@ -63,7 +63,7 @@ namespace AlneNix
 
         #region 処理中の状態
         public static bool NowPrinting = false;
-        public static bool DoLock = false;
+        public static bool DoLock = true;
         public static bool SuccessLock = true;
         public static bool LogWritten = false;
         public static bool ErrWritten = false;
