@@ -27,7 +27,8 @@ partial class Session
     static readonly List<Session> live = new();     // logged-in sessions; guarded by registry, as is each one's parked flag
     static readonly object registry = new();
     readonly object gate = new();                   // held while this session runs a request: another session parks it only while it is idle
-    bool physical, pinned, parked;                  // physical: a SQLite transaction is open on this session's connection
+    bool physical, pinned, parked, temps;           // physical: a SQLite transaction is open on this session's connection; temps: it wrote #temp tables
+    List<(string Sql, string Table, List<object[]> Rows, object Seq)> tempImages;   // a parked transaction's #temp tables as it left them
     long ended;                                     // transactions ended, for the sessions that wait on this one
     readonly Dictionary<string, Written> written = new(StringComparer.OrdinalIgnoreCase);
     int lockWaitMs = 30000, commandTimeout = 30;
@@ -39,7 +40,8 @@ partial class Session
     /// <summary>Runs one write statement. The body writes its answer and names the table and rows it wrote
     /// (a null table: rows not tracked, which pins a transaction). ddlNames: the names a DDL statement mentions.
     /// temp: it writes only the session's own #temp tables, which hold no other writer back: before the transaction's
-    /// first real write it runs on its own, outside it, so it neither clears the way nor pins; after that it joins it.</summary>
+    /// first real write it runs on its own, outside it, so it neither clears the way nor pins; after that it joins it, and a
+    /// park keeps the #temp tables as they stand.</summary>
     void Guarded(TokenWriter w, HashSet<string> ddlNames, Func<TokenWriter, (string Table, List<long> Rows, bool Insert)> body, bool temp = false)
     {
         var deadline = Deadline();
@@ -59,7 +61,8 @@ partial class Session
                 if (table != null) conflict = Conflict(table, rows);
                 if (conflict == null && !own)
                 {
-                    if (table == null || ddlNames != null) pinned = true;
+                    if (temp) temps = true;
+                    else if (table == null || ddlNames != null) pinned = true;
                     else if (rows.Count > 0)
                     {
                         if (!written.TryGetValue(table, out var wr)) written[table] = wr = new Written();
@@ -79,7 +82,7 @@ partial class Session
                 return;
             }
             UndoStatement(own);
-            if (!own && !pinned && written.Count > 0) Park();   // its own rows aside while it waits, so the other transaction can go on
+            if (!own && !pinned && (written.Count > 0 || temps)) Park();   // its own rows aside while it waits, so the other transaction can go on
             if (conflict != this) WaitFor(conflict, deadline);
         }
     }
@@ -88,7 +91,7 @@ partial class Session
     {
         try { Db.Run("ROLLBACK TO __ss_stmt"); Db.Run("RELEASE __ss_stmt"); } catch (SqliteException) { }
         physical = SQLitePCL.raw.sqlite3_get_autocommit(Db.Conn.Handle) == 0;
-        if (physical && (own || (written.Count == 0 && !pinned))) { Db.Run("ROLLBACK"); physical = false; }
+        if (physical && (own || (written.Count == 0 && !temps && !pinned))) { Db.Run("ROLLBACK"); physical = false; }
     }
 
     /// <summary>Parks the idle transactions that hold the file (and, before DDL, waits for parked ones that wrote a table it names).</summary>
@@ -136,6 +139,7 @@ partial class Session
                 }
             }
         }
+        if (temps) tempImages = TempImages();
         Db.Run("ROLLBACK");
         physical = false;
         // identity values are not given back by a rollback in SQL Server: the ones this transaction took stay taken
@@ -163,12 +167,14 @@ partial class Session
             try
             {
                 commandTimeout = 1;
+                if (tempImages != null) PutTemps();
                 var moved = written.ToDictionary(x => x.Key, x => Apply(x.Key, x.Value, true), StringComparer.OrdinalIgnoreCase);
                 lock (registry)
                 {
                     foreach (var (table, wr) in moved) written[table] = wr;
                     parked = false;
                 }
+                tempImages = null;
                 if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}] transaction resumed");
                 return;
             }
@@ -176,6 +182,53 @@ partial class Session
             catch (SqliteException e) when (e.SqliteErrorCode is 5 or 6) { Db.Run("ROLLBACK"); physical = false; throw LockTimeout1222(); }
             catch { Db.Run("ROLLBACK"); physical = false; throw; }
             finally { commandTimeout = 30; }
+        }
+    }
+
+    /// <summary>The session's #temp tables as they stand (definition, indexes, rows, identity counter): the rollback of a park
+    /// takes back what the transaction did to them, and PutTemps makes them so again when it resumes.</summary>
+    List<(string Sql, string Table, List<object[]> Rows, object Seq)> TempImages()
+    {
+        var images = new List<(string Sql, string Table, List<object[]> Rows, object Seq)>();
+        using (var cmd = Db.Conn.CreateCommand())
+        {
+            cmd.CommandText = "SELECT sql, CASE type WHEN 'table' THEN name END FROM temp.sqlite_master WHERE tbl_name LIKE '#%' AND sql IS NOT NULL ORDER BY type = 'index'";
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) images.Add((r.GetString(0), r.IsDBNull(1) ? null : r.GetString(1), new(), null));
+        }
+        bool seqs = Convert.ToInt64(Db.Scalar("SELECT count(*) FROM temp.sqlite_master WHERE name = 'sqlite_sequence'")) > 0;
+        for (int i = 0; i < images.Count && images[i].Table != null; i++)
+        {
+            using var cmd = Db.Conn.CreateCommand();
+            cmd.CommandText = $"SELECT * FROM temp.{Q(images[i].Table)}";
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) { var values = new object[r.FieldCount]; r.GetValues(values); images[i].Rows.Add(values); }
+            if (seqs) images[i] = images[i] with { Seq = Db.Scalar("SELECT seq FROM temp.sqlite_sequence WHERE name = @t", ("@t", images[i].Table)) };
+        }
+        return images;
+    }
+
+    void PutTemps()
+    {
+        var now = new List<string>();
+        using (var cmd = Db.Conn.CreateCommand())
+        {
+            cmd.CommandText = "SELECT name FROM temp.sqlite_master WHERE type = 'table' AND name LIKE '#%'";
+            using var r = cmd.ExecuteReader();
+            while (r.Read()) now.Add(r.GetString(0));
+        }
+        foreach (var name in now) Db.Run($"DROP TABLE temp.{Q(name)}");
+        foreach (var (sql, table, rows, seq) in tempImages)
+        {
+            Db.Run(table == null ? sql : "CREATE TEMP " + sql["CREATE ".Length..]);
+            if (table == null) continue;
+            using var insert = Db.Conn.CreateCommand();
+            foreach (var values in rows)
+            {
+                insert.CommandText = $"INSERT INTO temp.{Q(table)} VALUES ({string.Join(", ", values.Select((_, i) => "@p" + i))})";
+                Bind(insert, null, values); insert.ExecuteNonQuery();
+            }
+            if (seq != null) Db.Run("DELETE FROM temp.sqlite_sequence WHERE name = @t; INSERT INTO temp.sqlite_sequence VALUES (@t, @s)", ("@t", table), ("@s", seq));
         }
     }
 
@@ -249,7 +302,8 @@ partial class Session
     /// <summary>The end of a transaction, committed or not: its rows and locks go.</summary>
     void Finished()
     {
-        lock (registry) { written.Clear(); parked = pinned = false; ended++; }
+        lock (registry) { written.Clear(); parked = pinned = temps = false; ended++; }
+        tempImages = null;
         physical = false;
         TranCount = 0; savepoints.Clear();
     }
