@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
+using Suite.Tests.AlneNix;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
@@ -14,6 +16,13 @@ namespace Suite.Tests.OrderEntry
     [Collection("database")]
     public class PlanResultsTests
     {
+        private readonly NewDatabase database;
+
+        public PlanResultsTests(NewDatabase database)
+        {
+            this.database = database;
+        }
+
         [Fact]
         public void A_completion_entered_on_the_results_entry_screen_is_stored_and_moves_the_stock()
         {
@@ -83,6 +92,57 @@ namespace Suite.Tests.OrderEntry
         [Fact]
         public void A_substitute_chosen_for_a_listed_slip_is_stored_on_its_issue_instruction()
         {
+            Assert.Equal(1, StoreASubstitute(() => { }));
+        }
+
+        // The same after a text import of one section (TXSECT) with its screen closed, as a user
+        // imports first: the substitute's transaction locks its items, then drops its #temp table,
+        // while the client's other connection writes the journal (before: that write waited for the
+        // transaction, 1222, box #42332 GetMaxID, and the substitute was rolled back).
+        [Fact]
+        public void A_substitute_is_stored_after_a_text_import()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "tsub-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "TXSECT.csv"), "BUMO,BNAME,CALEN,CALEPOWERN\r\nD81,One,1,1\r\n", new System.Text.UTF8Encoding(true));
+            Assert.Equal(1, StoreASubstitute(() =>
+            {
+                if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // the import colours its menu button
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                foreach (string button in new[] { "ShowGridButton", "FromGridButton" })
+                    ((MacroButton)typeof(TextReadForm).GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(read)).PerformClick();
+                read.Close();
+                Directory.Delete(dir, true);
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XSECT where BUMO={0}", "D81"));
+            }));
+        }
+
+        // Item locking is on from the start: a substitute for an item that another user is changing
+        // (an open transaction on its item row) stores nothing (before: locking was off until a
+        // text import turned it on, and the substitute went through).
+        [Fact]
+        public void A_substitute_for_an_item_another_user_is_changing_stores_nothing()
+        {
+            using (var other = new System.Data.SqlClient.SqlConnection("Server=localhost," + database.Server.Port + ";Database=TxDemoData41;User ID=sa;Password=x"))
+            {
+                other.Open();
+                using (var change = other.BeginTransaction())
+                using (var item = new System.Data.SqlClient.SqlCommand("update XHEAD set NAME=NAME where CODE=@code", other, change))
+                {
+                    item.Parameters.AddWithValue("@code", "RM02");
+                    Assert.Equal(0, StoreASubstitute(() => item.ExecuteNonQuery()));
+                }
+            }
+        }
+
+        // RM02 chosen on the substitute screen for slip RC01's issue instruction (HID 9903) and stored
+        // by its button; then gives how many of that instruction's rows hold RM02. meanwhile runs
+        // between choosing the substitute and storing it.
+        private static int StoreASubstitute(Action meanwhile)
+        {
             ReceiptResultsTests.PrepareDatabase();
             AppStartup.LedgerDb.LateInit(); // as the start does once the tables are there
             ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RC01");
@@ -95,30 +155,23 @@ namespace Suite.Tests.OrderEntry
                 "RC01", "RM01", "RB01", AppGlobals.Today19S, "P", "");
             ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9903,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,0,1)",
                 "RC01", "RM01", "RB01", AppGlobals.Today19S, "");
-            // logged in as the start does, so that the screen's option is in force
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
-            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
-            ReplacementForm form = (ReplacementForm)SharedState.Vocabulary.FormShow(ReplacementForm.FormType, null, "", AppStartup.FileLib.fcPChng);
+            BusinessJobsTests.LogIn(); // as the start does, so that the screen's option is in force
             try
             {
+                ReplacementForm form = (ReplacementForm)SharedState.Vocabulary.FormShow(ReplacementForm.FormType, null, "", AppStartup.FileLib.fcPChng);
                 Application.DoEvents();
                 form.MainDh.BtnAll.PerformClick();
                 form.MainDh.Grid.CurrentCell = form.MainDh.Grid[0, form.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().ToList().FindIndex(r => r["PORDER"].ToString() == "RC01")];
                 ((ToolStripItem)typeof(ReplacementForm).GetField("BtnDaitai", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
                 form.EditDaitaiCode._StrVal = "RM02";
                 form.EditHokan._StrVal = "RB01";
+                meanwhile();
                 form.DPnlDaitai_BtnDo_Click(null, EventArgs.Empty);
-                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHIKI where HID={0} and CODE={1}", 9903, "RM02"));
+                return AppStartup.LedgerDb.GetIntParams("select count(*) from XHIKI where HID={0} and CODE={1}", 9903, "RM02");
             }
             finally
             {
-                form.Dispose();
-                AppGlobals.AutoTask.On = false;
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null;
+                BusinessJobsTests.LogOut();
             }
         }
 
@@ -140,14 +193,10 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9902,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,1,1)",
                 "RG01", "RM01", "RB01", AppGlobals.Today19S, "W1");
             ReceiptResultsTests.Exe("update XZAIK set ZAIK=10, CHAKUSHUZAIK=0 where CODE={0}", "RM01");
-            // logged in as the start does, so that the board's option is in force
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            BusinessJobsTests.LogIn(); // as the start does, so that the board's option is in force
             AppStartup.Opt = new OptionFlags();
             AppStartup.Network.ChakushuMaru = "GO"; // the marks of the settings (empty as shipped)
             AppStartup.Network.ChakushuBatu = "NO";
-            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
             ASingForm form = (ASingForm)SharedState.Vocabulary.FormShow(ASingForm.FormType, null, "", AppStartup.FileLib.fcASing);
             try
             {
@@ -166,13 +215,9 @@ namespace Suite.Tests.OrderEntry
             }
             finally
             {
-                form.Dispose();
                 AppStartup.Network.ChakushuMaru = "";
                 AppStartup.Network.ChakushuBatu = "";
-                AppGlobals.AutoTask.On = false;
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null;
+                BusinessJobsTests.LogOut();
             }
         }
     }
