@@ -102,10 +102,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.PrepareDatabase();
             ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "RT01");
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its tree takes the main window's images
-            // logged in as the start does, so that the master's option is in force (else it is read only)
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { true });
+            BusinessJobsTests.LogIn(); // as the start does, so that the master's option is in force (else it is read only)
             TeikiTreeForm form = (TeikiTreeForm)SharedState.Vocabulary.FormShow(TeikiTreeForm.FormType, null, "", AppStartup.FileLib.fcMTeik);
             try
             {
@@ -125,11 +122,7 @@ namespace Suite.Tests.OrderEntry
             }
             finally
             {
-                form.Dispose();
-                AppGlobals.AutoTask.On = false;
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null;
+                BusinessJobsTests.LogOut();
             }
         }
 

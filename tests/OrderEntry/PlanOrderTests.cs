@@ -26,10 +26,7 @@ namespace Suite.Tests.OrderEntry
             AppStartup.LedgerDb.LateInit();
             ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC01");
             ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "MC01", "Customer");
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
-            AppGlobals.AutoTask.On = true; // messages close by themselves, questions answer yes
+            BusinessJobsTests.LogIn();
             OrderEntryForm2 screen = (OrderEntryForm2)SharedState.Vocabulary.FormShow(OrderEntryForm2.FormType, null, "", AppStartup.FileLib.fcPMfct, null);
             try
             {
@@ -59,14 +56,10 @@ namespace Suite.Tests.OrderEntry
             }
             finally
             {
-                AppGlobals.AutoTask.On = false;
-                if (screen != null) screen.Dispose();
+                BusinessJobsTests.LogOut();
                 ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MF01", "MF02");
                 ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MF01", "MF02");
                 ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "MC01");
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
 
@@ -289,10 +282,7 @@ namespace Suite.Tests.OrderEntry
             AppStartup.LedgerDb.LateInit();
             ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S1");
             ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,NDATE,HLEVEL) values ({0},0,{1},{2},1,{3},3)", "S1", "RM01", "RB01", AppGlobals.Today19S);
-            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
-            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
-            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
-            AppGlobals.AutoTask.On = true;
+            BusinessJobsTests.LogIn();
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
             ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
             try
@@ -309,13 +299,9 @@ namespace Suite.Tests.OrderEntry
             }
             finally
             {
-                AppGlobals.AutoTask.On = false;
-                if (screen != null) screen.Dispose();
+                BusinessJobsTests.LogOut();
                 ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S1");
                 ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S1");
-                LicenseManager.ClientManager.LogOut();
-                LicenseManager.ClientManager.TimerClient.Stop();
-                LicenseManager.ClientManager = null;
             }
         }
     }
