@@ -59,6 +59,8 @@ static class Translator
         return r;
     }
 
+    static bool SetOp(Tok x) => x.IsAny("UNION", "EXCEPT", "INTERSECT");
+
     /// <summary>(SELECT ...) UNION (SELECT ...): SQLite takes no parentheses around the parts of a compound query,
     /// so a part in parentheses loses them (a recursive CTE's step so still names the CTE in its own FROM), or, where it
     /// has an ORDER BY or LIMIT of its own or is a compound itself, becomes SELECT * FROM (part), which keeps its columns,
@@ -66,7 +68,6 @@ static class Translator
     static List<Tok> SetOperands(List<Tok> t)
     {
         var r = new List<Tok>(t);
-        static bool SetOp(Tok x) => x.IsAny("UNION", "EXCEPT", "INTERSECT");
         for (int i = 0; i < r.Count; i++)
         {
             if (!r[i].Is("(") || i + 1 >= r.Count || !r[i + 1].IsAny("SELECT", "(")) continue;
@@ -84,7 +85,6 @@ static class Translator
     /// CODE); SQLite matches such a name only to a column given AS it, so the first part's qualified columns are given AS their names.</summary>
     static List<Tok> UnionOrderBy(List<Tok> t)
     {
-        static bool SetOp(Tok x) => x.IsAny("UNION", "EXCEPT", "INTERSECT");
         int sel = TopLevelIndex(t, x => x.Is("SELECT")), set = TopLevelIndex(t, SetOp);
         if (sel < 0 || set < sel || TopLevelIndex(t, x => x.Is("ORDER"), start: TopLevelIndex(t, SetOp, fromEnd: true)) < 0) return t;
         int i = sel + 1;
@@ -304,7 +304,7 @@ static class Translator
             {
                 if (t[k].Is(")")) depth++;
                 else if (t[k].Is("(")) { if (depth-- == 0) break; }
-                else part = depth == 0 && t[k].IsAny("UNION", "EXCEPT", "INTERSECT");
+                else part = depth == 0 && SetOp(t[k]);
             }
             // end of this SELECT: the ')' closing the group it stands in, the end of the statement, or the end of its part
             int stop = t.Count;
@@ -312,7 +312,7 @@ static class Translator
             {
                 if (t[k].Is("(")) depth++;
                 else if (t[k].Is(")")) { if (depth == 0) { stop = k; break; } depth--; }
-                else if (depth == 0 && (t[k].IsAny("UNION", "EXCEPT", "INTERSECT") || part && t[k].Is("ORDER"))) { part = true; stop = k; break; }
+                else if (depth == 0 && (SetOp(t[k]) || part && t[k].Is("ORDER"))) { part = true; stop = k; break; }
             }
             var limit = new List<Tok> { W("LIMIT"), Op("(") }; limit.AddRange(count); limit.Add(Op(")"));
             var rest = t.Skip(end + 1).Take(stop - end - 1).Concat(limit);

@@ -296,8 +296,8 @@ namespace OrderEntry
             // which SetTEditDBValidatedEvent finds MOTO and HOKAN (PickActForm.cs:1505-1521).
             else if (FrmName == "APick" && gNum <= 3)
             {
-                TableQuery(def, gNum == 1 || gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
-                if (gNum == 1) Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPACT").GetFieldNameList), "XPACT");
+                if (gNum == 1) TablePanel(def, "XPACT", "p", "HID", null);
+                else TableQuery(def, gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
             }
             // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
             // and of the navigator's first-process row (5), with the item's NAME from h as the code's
