@@ -98,6 +98,7 @@ partial class Session
                     return;
                 }
                 break;
+            case "WITH" when Translator.TopLevelIndex(st, x => x.IsAny("INSERT", "UPDATE", "DELETE")) > 0: Dml(st, w, done); return;   // WITH a AS (...) UPDATE ...
             case "SELECT": case "WITH": Select(st, w, done); return;
             case "(":   // (SELECT ...): a query in parentheses runs as the query
                 if (Translator.MatchParen(st, 0) == st.Count - 1 && st.Count > 2) { Execute(st.GetRange(1, st.Count - 2), w, done); return; }
@@ -370,7 +371,8 @@ partial class Session
 
     void Dml(List<Tok> st, TokenWriter w, int done)
     {
-        var t = st.ToList();
+        int with = DmlAt(st);   // past WITH a AS (...): the statement after its common table expressions
+        var t = st.Skip(with).ToList();
         switch (t[0].Upper)
         {
             case "DELETE":
@@ -393,8 +395,10 @@ partial class Session
         }
         if (fmtOnly) { w.Done(done, More, 0, 0); return; }
         int kind = t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5;
-        Tracked(t, w, t[0].Is("INSERT"), (sw, n) => sw.Done(done, More | (noCount ? 0 : Count), kind, n));
+        Tracked(st.Take(with).Concat(t).ToList(), w, t[0].Is("INSERT"), (sw, n) => sw.Done(done, More | (noCount ? 0 : Count), kind, n));
     }
+
+    static int DmlAt(List<Tok> t) => t[0].Is("WITH") ? Translator.TopLevelIndex(t, x => x.IsAny("INSERT", "UPDATE", "DELETE")) : 0;
 
     /// <summary>UPDATE t SET c = x, ... FROM f [WHERE w]: each value becomes (SELECT x FROM f WHERE ...) at the row to
     /// update, and the rows are those that f and w find. Where f names t (by its name or alias), that entry is the row
@@ -449,7 +453,7 @@ partial class Session
     void Tracked(List<Tok> t, TokenWriter w, bool insert, Action<TokenWriter, int> answer)
     {
         var tr = Translator.Translate(Translator.Divisions(t, FromColumns), this);   // before the write begins: another database is attached outside a transaction
-        int at = tr[0].Is("UPDATE") ? 1 : 2;
+        int at = DmlAt(tr) + (tr[DmlAt(tr)].Is("UPDATE") ? 1 : 2);
         string table = at + 1 < tr.Count && tr[at + 1].Is(".") ? null : tr[at].Text;   // a table of another database is not tracked
         string sql = Lexer.Render(tr) + " RETURNING rowid";
         if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}]   -> {sql}");

@@ -111,12 +111,13 @@ static class Lexer
                 if (first.IsAny("INSERT", "WITH") && !cur.Skip(1).Any(x => x.Is("SELECT") || x.Is("VALUES"))) return false;
                 return true;
             case "SET":
-                return !first.IsAny("UPDATE", "ALTER");
+                return !first.IsAny("UPDATE", "ALTER") && !(first.Is("WITH") && cur.Any(x => x.Is("UPDATE")));   // WITH ... UPDATE t SET
             case "WITH":
                 return !first.IsAny("SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "MERGE", "SET") && !prev.Is(")");
             case "BEGIN": case "COMMIT": case "ROLLBACK": case "SAVE":
                 return !(first.IsAny("BEGIN", "COMMIT", "ROLLBACK", "SAVE") && cur.Count == 1);
             case "UPDATE": case "DELETE": case "INSERT":
+                if (prev.Is(")") && InCommonTableExpressions(cur)) return false;   // WITH a AS (...) UPDATE ...
                 return !prev.Is("ON") && !prev.Is("FOR") && !prev.Is(",");
             case "DROP": case "ALTER": return !first.Is("ALTER");   // ALTER TABLE t DROP ... / ALTER COLUMN ...
             case "GO": return true;
@@ -124,7 +125,7 @@ static class Lexer
         }
     }
 
-    /// <summary>WITH a AS (...), b AS (...) at the outer level (first, or after CREATE VIEW v AS) not yet followed by its SELECT.</summary>
+    /// <summary>WITH a AS (...), b AS (...) at the outer level (first, or after CREATE VIEW v AS) not yet followed by its SELECT (or UPDATE, DELETE, INSERT).</summary>
     static bool InCommonTableExpressions(List<Tok> cur)
     {
         int depth = 0; bool open = false;
