@@ -69,27 +69,27 @@ namespace AlneNix
             // The print files' folder before the user sets one: the working folder, where the code's other files go
             // by default (StockTakeForm, TextWriteForm); the prints add "\" and their file names to it.
             ExcelPrintDirectory = new ConfigItem(fc.envExcelPrint, "ExcelPrintDirectory", "", System.Environment.CurrentDirectory, AppGlobals.AttribType.pub);
-            ExcelPrintFileNameDenp = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameDenp", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameHiki = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHiki", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameGenpS = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpS", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameJituS = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameJituS", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameHAct = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHAct", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameJituR = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameJituR", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameLnkA = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameLnkA", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameIrai = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameIrai", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameMitu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameMitu", "", "", AppGlobals.AttribType.pub);
-            // The delivery note's two files, named as the print control file names them (ReceFileName, ReceGenpFileName).
+            // Each print file under a name of its own, named as the print control file names it (DenpFileName, HikiFileName, ...).
+            ExcelPrintFileNameDenp = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameDenp", "", "Denp.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameHiki = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHiki", "", "Hiki.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameGenpS = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpS", "", "DenpGenp.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameJituS = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameJituS", "", "JituS.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameHAct = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHAct", "", "HAct.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameJituR = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameJituR", "", "JituR.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameLnkA = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameLnkA", "", "LnkA.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameIrai = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameIrai", "", "Irai.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameMitu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameMitu", "", "Mitu.csv", AppGlobals.AttribType.pub);
             ExcelPrintFileNameRece = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRece", "", "Rece.csv", AppGlobals.AttribType.pub);
             ExcelPrintFileNameGenpJ = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpJ", "", "ReceGenp.csv", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameSkyu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameSkyu", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameRact = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRact", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNamePick = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNamePick", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameGenpP = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpP", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNamePList = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNamePList", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameHais = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHais", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameRoute = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRoute", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameLoad = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameLoad", "", "", AppGlobals.AttribType.pub);
-            ExcelPrintFileNameSrvc = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameSrvc", "", "", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameSkyu = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameSkyu", "", "Skyu.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameRact = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRact", "", "Ract.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNamePick = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNamePick", "", "PPick.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameGenpP = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameGenpP", "", "PickGenp.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNamePList = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNamePList", "", "PList.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameHais = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameHais", "", "Hais.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameRoute = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameRoute", "", "Route.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameLoad = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameLoad", "", "Load.csv", AppGlobals.AttribType.pub);
+            ExcelPrintFileNameSrvc = new ConfigItem(fc.envExcelPrint, "ExcelPrintFileNameSrvc", "", "Srvc.csv", AppGlobals.AttribType.pub);
             ReadPrintCtrlVal = new ConfigItem(fc.envExcelPrint, "ReadPrintCtrlVal", "", "", AppGlobals.AttribType.pub);
             ExcelPrintDesignDirectory = new ConfigItem(fc.envExcelPrint, "ExcelPrintDesignDirectory", "", "", AppGlobals.AttribType.pub);
             ExcelDesignName = new ConfigItem(fc.envExcelPrint, "ExcelDesignName", "", "", AppGlobals.AttribType.pub);
