@@ -65,7 +65,7 @@ namespace Suite.Tests.OrderEntry
 
         // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused; two
         // slips entered with it are stored with their item, supplier and quantity, and a date
-        // typed in display form with its stored form.
+        // typed in display form with its stored form; with locking on, each takes its item lock.
         [Fact]
         public void Arrangements_entered_on_their_screen_are_stored_as_slips()
         {
@@ -81,6 +81,7 @@ namespace Suite.Tests.OrderEntry
                 Assert.NotNull(screen);
                 Application.DoEvents();
                 int refusals = Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%");
+                int errors = Count("select count(*) from XJRNL where KUBU={0}", "ERR");
                 foreach (string porder in new[] { "", "PA01", "PA02" })
                 {
                     if (porder != "PA01") screen.BtnAdd00.PerformClick(); // PA01 is the refused slip, given its number
@@ -102,6 +103,7 @@ namespace Suite.Tests.OrderEntry
                 }
                 Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(KVOL) from XSLIP where PORDER in ({0},{1}) and CODE={2} and VENDOR={3}", "PA01", "PA02", "RM01", "RV01"));
                 Assert.Equal(1, Count("select count(*) from XSLIP where PORDER={0} and PDATE={1}", "PA02", AppGlobals.Today19S));
+                Assert.Equal(errors + 1, Count("select count(*) from XJRNL where KUBU={0}", "ERR")); // the refusal alone: each slip's item lock is taken
             }
             finally
             {
