@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -364,6 +366,39 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO06");
                 ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "LT06");
                 ReceiptResultsTests.Exe("update XHEAD set DORIREKIKO=0 where CODE={0}", "RM01");
+            }
+        }
+
+        // Delivery runs print (fcHaiso, DeliveryForm, #38602) with a run that has a load: the runs,
+        // their points and the loads are each written under their own name (before: "Index was
+        // outside the bounds of the array" as the loads screen showed the print's own select, and
+        // no load file).
+        [Fact]
+        public void The_delivery_runs_print_writes_the_runs_points_and_loads_files()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHAIS where VORDER={0}", "RV049");
+            ReceiptResultsTests.Exe("insert into XHAIS (VORDER,VEHICLE,CAPACITY,PAYLOAD,HDATE,DDATE,NOUBA0,ROUTE0,INPUTDATE) values ({0},{1},10,1000,{2},{1},{3},1,1)", "RV049", "", AppGlobals.Today19S, "SC01");
+            ReceiptResultsTests.Exe("delete from XLOAD where VORDER={0}", "RV049");
+            ReceiptResultsTests.Exe("insert into XLOAD (VORDER,CODE,CUST,NOUBA,SORDER,SEDA,KVOL,LOTS,PVOL,BARA,VOLUME,WEIGHT,INPUTDATE) values ({0},{1},{2},{2},{3},0,24,12,2,0,0.5,10,1)", "RV049", "RM01", "SC01", "SO49");
+            BusinessJobsTests.LogIn();
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameHais, AppStartup.Network.ExcelPrintFileNameRoute, AppStartup.Network.ExcelPrintFileNameLoad }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            try
+            {
+                DeliveryForm form = (DeliveryForm)SharedState.Vocabulary.FormShow(DeliveryForm.ThisType4, null, "", AppStartup.FileLib.fcHaiso, null);
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("h.VORDER='RV049'");
+                ((ToolStripItem)typeof(DeliveryForm).GetField("BtnDenp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.All(files, f => Assert.Contains("RV049", File.ReadAllText(f)));
+                Assert.Contains("SO49", File.ReadAllText(files[2]));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                foreach (string f in files.Append(Path.Combine(AppStartup.Network.ExcelPrintDirectory, "TxPrintControl.csv")).Where(File.Exists)) File.Delete(f);
+                ReceiptResultsTests.Exe("delete from XLOAD where VORDER={0}", "RV049");
+                ReceiptResultsTests.Exe("delete from XHAIS where VORDER={0}", "RV049");
             }
         }
     }

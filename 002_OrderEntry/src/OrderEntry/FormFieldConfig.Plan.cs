@@ -260,12 +260,15 @@ namespace OrderEntry
             }
             // Loads (LoadForm, HLoad): the loads d (LoadTable, XLOAD), filtered on d.VORDER by the
             // delivery screen (DeliveryForm.cs:466-469, :829); its code reads their VORDER and NOUBA
-            // (LoadForm.cs:85, :67), writes YOURYOU and JYUURYOU into each row (:146-147), and the
-            // load's move reads the item's NAME and the CUSTNAME (DeliveryForm.cs:1270).
+            // (LoadForm.cs:85, :67), writes YOURYOU and JYUURYOU into each row's grid cells
+            // (:146-147), and the load's move reads the item's NAME and the CUSTNAME
+            // (DeliveryForm.cs:1270). The delivery runs' print fills it with its own select (d.*,
+            // OD, i.NAME: DeliveryForm.cs:814-824), and Mono's grid keeps the column positions of
+            // the first query: YOURYOU and JYUURYOU are the grid's own columns, not selected.
             else if (FrmName == "HLoad" && gNum == 0)
             {
                 TableQuery(def, "XLOAD", "d", "VORDER");
-                def[5] += ", i.NAME, c.CNAME as CUSTNAME, 0 as YOURYOU, 0 as JYUURYOU";
+                def[5] += ", i.NAME, c.CNAME as CUSTNAME";
                 def[6] += " left join XHEAD i on i.CODE=d.CODE left join XCUST c on c.CUST=d.CUST";
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XLOAD").GetFieldNameList) + ",NAME,CUSTNAME,YOURYOU,JYUURYOU", "XLOAD", "XHEAD");
             }
