@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -404,6 +405,44 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 form.Dispose();
+            }
+        }
+
+        // The receipt results print (ReceiptActPrintForm, PrinRAct): its search (#10521) lists a
+        // shipment result, and its item tags print (#37026) on that row writes it, one row per
+        // box of the item's pack capacity, into the results' print file beside the links' file
+        // and the print control file.
+        [Fact]
+        public void The_receipt_results_print_lists_a_shipment_result_and_prints_its_item_tags()
+        {
+            PrepareDatabase();
+            Exe("update XITEM set PCAPA=2 where CODE={0}", "RM01");
+            Exe("delete from XCUST where CUST={0}", "RC01");
+            Exe("insert into XCUST (CUST,CNAME,DESNAMEGENP) values ({0},{1},{2})", "RC01", "Customer", "TAG");
+            Exe("delete from XRACT where SORDER={0}", "RR01");
+            Exe("insert into XRACT (SORDER,SEDA,BUN,CODE,CUST,NOUBA,HOKAN,AKUBU,JITU,JITU0,FDATE,INPUTDATE) values ({0},0,1,{1},{2},{2},{3},{4},3,3,{5},{6})",
+                "RR01", "RM01", "RC01", "RB01", "S", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
+            BusinessJobsTests.LogIn();
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameJituR, AppStartup.Network.ExcelPrintFileNameLnkA, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            try
+            {
+                ReceiptActPrintForm form = (ReceiptActPrintForm)SharedState.Vocabulary.FormShow(ReceiptActPrintForm.FormType, null, "", AppStartup.FileLib.fcPrinRAct, null);
+                Application.DoEvents();
+                form.TabCntMain.SelectedTab = form.TabCntMain.TabPages["TabGenp"];
+                form.GenpDh.BtnAll.PerformClick();
+                DataGridViewRow row = form.GenpDh.Grid.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells["SORDER"].Value, "RR01"));
+                form.GenpDh.Grid.ClearSelection();
+                row.Selected = true;
+                form.BtnPrintGenp.PerformClick();
+                Assert.All(files, f => Assert.True(File.Exists(f), f));
+                Assert.Equal(2, File.ReadAllLines(files[0]).Count(l => l.Contains("RR01")));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                foreach (string f in files.Where(File.Exists)) File.Delete(f);
+                Exe("delete from XRACT where SORDER={0}", "RR01");
+                Exe("delete from XCUST where CUST={0}", "RC01");
             }
         }
     }

@@ -124,6 +124,23 @@ namespace OrderEntry
             {
                 TableQuery(def, "VRECE", "r", "SORDER", "r.HDATE, r.SORDER, r.SEDA, r.REID");
             }
+            // Receipt results print (ReceiptActPrintForm, PrinRAct): the shipment results r of its
+            // list (0), item tags (2), red slips (3) and delivery notes (4), which its filters read
+            // as r.FDATE, r.AKUBU, r.GDDATE and r.DDATE (ReceiptActPrintForm.cs:212-375) and
+            // On_CalcFields greys by the SORDER, SEDA and BUN of the row above (:151-170); the item
+            // tags split by the item's PCAPA and print where the delivery place has a tag design
+            // DESNAMEGENP (:824-852). The links (1, LnkATable) are read as l (:808-810) and
+            // filtered as their results r.
+            else if (FrmName == "PrinRAct" && gNum <= 4)
+            {
+                TableQuery(def, gNum == 1 ? "XLNKA" : "XRACT", gNum == 1 ? "l" : "r", "SORDER", gNum == 1 ? "l.SORDER, l.SEDA, l.BUN, l.RAID" : "r.SORDER, r.SEDA, r.BUN");
+                if (gNum == 1) def[6] += " left join XRACT r on r.SORDER=l.SORDER and r.SEDA=l.SEDA and r.BUN=l.BUN";
+                if (gNum == 2)
+                {
+                    def[5] += ", i.PCAPA, c2.DESNAMEGENP";
+                    def[6] += " left join XHEAD h on h.CODE=r.CODE left join XITEM i on i.CODE=r.CODE and i.BUMO=h.MAINBUMO left join XCUST c2 on c2.CUST=r.NOUBA";
+                }
+            }
             // Shipment confirmation: the orders by shipping state, which the screen's buttons filter
             // by their delivery date and shipped quantities.
             else if (FrmName == "JOkur" && gNum == 0)
