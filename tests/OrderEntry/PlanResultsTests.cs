@@ -220,5 +220,38 @@ namespace Suite.Tests.OrderEntry
                 BusinessJobsTests.LogOut();
             }
         }
+
+        // The signal board's print (#3846, auto print off): a listed slip with an open issue
+        // instruction of its step is written to its file (PList.csv) beside the print control
+        // file, read with the section names of its department and store, c1 and c4 (before:
+        // DbOperationException, "Invalid column name 'c1.BNAME'", and no file).
+        [Fact]
+        public void The_signal_board_print_writes_a_listed_slip_and_its_open_instruction_to_its_file()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG02");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG02");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,INPUTDATE) values ({0},0,1,{1},{2},{2},5,5,0,{3},{3},{4},{2},{5},1)",
+                "RG02", "RM01", "RB01", AppGlobals.Today19S, "P", "W1");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9904,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,1,1)",
+                "RG02", "RM01", "RB01", AppGlobals.Today19S, "W1");
+            BusinessJobsTests.LogIn();
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNamePList, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            ASingForm form = (ASingForm)SharedState.Vocabulary.FormShow(ASingForm.FormType, null, "", AppStartup.FileLib.fcASing);
+            try
+            {
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("s.PORDER='RG02'");
+                ((ToolStripItem)typeof(ASingForm).GetField("BtnOneSlip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.All(files, f => Assert.True(File.Exists(f), f));
+                Assert.Contains("RG02", File.ReadAllText(files[0]));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                foreach (string f in files.Where(File.Exists)) File.Delete(f);
+            }
+        }
     }
 }

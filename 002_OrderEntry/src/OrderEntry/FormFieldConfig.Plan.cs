@@ -158,6 +158,9 @@ namespace OrderEntry
                 // colours by it (ASingForm.cs:645-662); its quantity fill leaves it out of the
                 // slip's update (MainData.Update(..., "SIGNAL"), ASingForm.cs:1222, 1239).
                 if (FrmName == "ASing" && gNum == 0) def[5] += ", '' as SIGNAL";
+                // Its print reads the sections of the slip's department and store as c1 and c4
+                // (MakePickListData, ASingForm.cs:390).
+                if (FrmName == "ASing" && gNum == 0) def[6] += " left join XSECT c1 on c1.BUMO=s.BUMO left join XSECT c4 on c4.BUMO=s.HOKAN";
             }
             // Arrangement (AllocationPanel): the slips, the header and the product, material and
             // information tabs, each read as SlipTable. The three tabs (2-4) borrow the slips' query
