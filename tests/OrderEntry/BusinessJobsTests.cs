@@ -10,8 +10,8 @@ using Xunit;
 namespace Suite.Tests.OrderEntry
 {
     // Business jobs run as a user runs them, by the screens the menu opens after the login: the
-    // MRP screen's slips from its plan, the delivery note's print files, a master's edits on two
-    // rows, and a master's saved row as the other screens' checks then read it.
+    // MRP screen's slips from its plan, the delivery note's and the slip print's files, a master's
+    // edits on two rows, and a master's saved row as the other screens' checks then read it.
     [Collection("database")]
     public class BusinessJobsTests
     {
@@ -112,6 +112,38 @@ namespace Suite.Tests.OrderEntry
                 LogOut();
                 foreach (string f in files.Where(File.Exists)) File.Delete(f);
                 ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO04");
+            }
+        }
+
+        // Work slip print (fcPrinSagy, its print button): the slips, their allocations and their
+        // materials are each written under a name of its own beside the print control file.
+        [Fact]
+        public void The_slip_print_writes_each_of_its_files_under_its_own_name()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            foreach (TxTable view in new[] { "VDENP", "VHTMP" }.Select(AppStartup.Teigi.GetTable).Where(t => !t.IsCreated)) view.Create();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SP01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,HOKAN,INPUTDATE) values ({0},0,0,{1},{2},{2},10,10,100,{3},{3},{2},{4})",
+                "SP01", "RM01", "RB01", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
+            LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameDenp, AppStartup.Network.ExcelPrintFileNameHiki, AppStartup.Network.ExcelPrintFileNameGenpS, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            try
+            {
+                PrinSagyForm print = (PrinSagyForm)SharedState.Vocabulary.FormShow(PrinSagyForm.FormType, null, "", AppStartup.FileLib.fcPrinSagy, null);
+                Application.DoEvents();
+                print.BtnSagyou.Checked = true; // the work kind, as the user leaves it on
+                print.MainDh.GetSiboriData("s.PORDER='SP01'");
+                print.BtnPrint.PerformClick();
+                Assert.All(files, f => Assert.True(File.Exists(f), f));
+                Assert.Contains("SP01", File.ReadAllText(files[0]));
+            }
+            finally
+            {
+                LogOut();
+                foreach (string f in files.Where(File.Exists)) File.Delete(f);
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SP01");
             }
         }
 
