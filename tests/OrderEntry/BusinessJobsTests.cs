@@ -10,8 +10,9 @@ using Xunit;
 namespace Suite.Tests.OrderEntry
 {
     // Business jobs run as a user runs them, by the screens the menu opens after the login: the
-    // MRP screen's slips from its plan, the delivery note's and the slip print's files, a master's
-    // edits on two rows, and a master's saved row as the other screens' checks then read it.
+    // MRP screen's slips from its plan, the delivery note's, the slip print's and the results
+    // pallet print's files, a master's edits on two rows, and a master's saved row as the other
+    // screens' checks then read it.
     [Collection("database")]
     public class BusinessJobsTests
     {
@@ -144,6 +145,37 @@ namespace Suite.Tests.OrderEntry
                 LogOut();
                 foreach (string f in files.Where(File.Exists)) File.Delete(f);
                 ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "SP01");
+            }
+        }
+
+        // Work results print (fcPrinSagyJitu), its pallet print: a result of 10 of an item packed
+        // 4 to a pallet, for a section with a pallet design, is written as its three pallets.
+        [Fact]
+        public void The_work_results_pallet_print_writes_a_result_by_its_pallets()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("update XSECT set DESNAMEGENP={0} where BUMO={1}", "GENP", "RB01");
+            ReceiptResultsTests.Exe("update XITEM set PCAPA=4 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "SP02");
+            ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,FDATE,INPUTDATE) values ({0},0,0,1,{1},{2},{2},{3},10,10,{4},{5})",
+                "SP02", "RM01", "RB01", "I", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
+            LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameJituS, AppStartup.Network.ExcelPrintFileNameHAct, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            try
+            {
+                PrinSagyJituForm print = (PrinSagyJituForm)SharedState.Vocabulary.FormShow(PrinSagyJituForm.FormType, null, "", AppStartup.FileLib.fcPrinSagyJitu, null);
+                Application.DoEvents();
+                print.BtnSagyou.Checked = true; // the work kind, as the user leaves it on
+                print.BtnPrintGenp.PerformClick();
+                Assert.Equal(3, File.ReadAllLines(files[0]).Count(l => l.Contains("SP02")));
+            }
+            finally
+            {
+                LogOut();
+                foreach (string f in files.Where(File.Exists)) File.Delete(f);
+                ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "SP02");
             }
         }
 

@@ -145,7 +145,9 @@ namespace OrderEntry
 
             // Results print (ActualPrintForm): 0, 2 and 3 the results with item head (h) and
             // vendor section (c2); 1 the allocations drawn, with the result (s), the parent item's
-            // head (oh) and the result's vendor section.
+            // head (oh) and the result's vendor section. The pallet tab (2) splits each result by
+            // its item's pallet capacity PCAPA (i, of its department) for a vendor with a pallet
+            // design DESNAMEGENP (ActualPrintForm.cs:860, :886).
             if (FrmName == "PrinMateJitu")
             {
                 switch (gNum)
@@ -157,6 +159,11 @@ namespace OrderEntry
                         def[6] = sactFrom;
                         def[7] = "XSACT s,PORDER";
                         def[9] = " order by s.FDATE, s.PORDER, s.PEDA, s.KBAN, s.BUN";
+                        if (gNum == 2)
+                        {
+                            def[5] += ", i.PCAPA, c2.DESNAMEGENP";
+                            def[6] += " left join XITEM i on i.CODE=s.CODE and i.BUMO=s.BUMO";
+                        }
                         break;
                     case 1:
                         def[5] = "select a.*";
