@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -104,6 +106,37 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 BusinessJobsTests.LogOut();
+            }
+        }
+
+        // Shipment picking's print (#1936, auto print off): a listed pick is written to the pick
+        // list's file and its split file beside the print control file, read with the contact of
+        // the store picked to (s2) and the item's pack capacity (before: DbOperationException
+        // "Invalid column name 's2.BUSHO'" and no files; then a null split table and no split file).
+        [Fact]
+        public void The_shipment_pick_list_print_writes_a_listed_pick_to_its_files()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XPICK where PORDER={0}", "PS02");
+            ReceiptResultsTests.Exe("insert into XPICK (PORDER,PEDA,CODE,MOTO,HOKAN,NEED,KVOL,KARIVOL,PACTVOL,PICKDATE,HID,INPUTDATE) values ({0},0,{1},{2},{3},5,5,5,0,{4},0,1)", "PS02", "RM01", "RB01", "RV01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            AppGlobals.AutoTask.InqStrs = "Inq=" + MessageTranslator.TransMsg(45287) + ";rdo:0;btn:Jikkou"; // the print's layout choice
+            string[] files = new[] { AppStartup.Network.ExcelPrintFileNamePick, AppStartup.Network.ExcelPrintFileNameGenpP, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            try
+            {
+                JPickForm form = (JPickForm)SharedState.Vocabulary.FormShow(JPickForm.FormType, null, "", AppStartup.FileLib.fcJPick, null);
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("p.PORDER='PS02'");
+                form.TBtnPrintPick.PerformClick();
+                Assert.All(files, f => Assert.True(File.Exists(f), f));
+                Assert.Contains("PS02", File.ReadAllText(files[0]));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.InqStrs = "";
+                BusinessJobsTests.LogOut();
+                foreach (string f in files.Where(File.Exists)) File.Delete(f);
+                ReceiptResultsTests.Exe("delete from XPICK where PORDER={0}", "PS02");
             }
         }
     }

@@ -394,11 +394,18 @@ namespace OrderEntry
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable(entry[0]).GetFieldNameList) + entry[3], entry[0], "XHEAD");
             }
             // The picking lines of picking and of picking results carry PICKLOTS, and the item
-            // head h that their designation filters read.
+            // head h that their designation filters read; picking's print (MakePickData) reads the
+            // store picked to as s2, and its split file (SplitByCapacity) the item's pack capacity
+            // PCAPA, of its main department as the order view (VRECE) gives it.
             if ((FrmName == "PPick" || FrmName == "APick") && gNum == 0)
             {
                 def[5] = "select p.*, h.NAME, 0 as PICKLOTS";
                 def[6] = " from XPICK p left join XHEAD h on h.CODE=p.CODE";
+                if (FrmName == "PPick")
+                {
+                    def[5] += ", i.PCAPA";
+                    def[6] += " left join XITEM i on i.CODE=p.CODE and i.BUMO=h.MAINBUMO left join XSECT s2 on s2.BUMO=p.HOKAN";
+                }
             }
         }
     }

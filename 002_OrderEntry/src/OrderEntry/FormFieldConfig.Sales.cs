@@ -162,6 +162,11 @@ namespace OrderEntry
             else if (FrmName == "JPick" && gNum == 0)
             {
                 TableQuery(def, "XPICK", "p", "PORDER", "p.PORDER, p.PEDA");
+                // The pick list's print (MakePickData) reads the store picked to as s2, and its split
+                // file (DesDivideTblMk) the item's pack capacity PCAPA, of its main department as the
+                // order view (VRECE) gives it.
+                def[5] += ", i.PCAPA";
+                def[6] += " left join XHEAD h on h.CODE=p.CODE left join XITEM i on i.CODE=p.CODE and i.BUMO=h.MAINBUMO left join XSECT s2 on s2.BUMO=p.HOKAN";
                 Fields(def, string.Join(",", AppStartup.Teigi.GetTable("XPICK").GetFieldNameList), "XPICK");
             }
             // Shipment-allocation links (LinkForm, LoadForm.cs:228-292): the links of shipments to
