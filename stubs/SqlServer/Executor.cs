@@ -98,7 +98,7 @@ partial class Session
                     return;
                 }
                 break;
-            case "WITH" when Translator.TopLevelIndex(st, x => x.IsAny("INSERT", "UPDATE", "DELETE")) > 0: Dml(st, w, done); return;   // WITH a AS (...) UPDATE ...
+            case "WITH" when DmlAt(st) > 0: Dml(st, w, done); return;   // WITH a AS (...) UPDATE ...
             case "SELECT": case "WITH": Select(st, w, done); return;
             case "(":   // (SELECT ...): a query in parentheses runs as the query
                 if (Translator.MatchParen(st, 0) == st.Count - 1 && st.Count > 2) { Execute(st.GetRange(1, st.Count - 2), w, done); return; }
@@ -453,7 +453,7 @@ partial class Session
     void Tracked(List<Tok> t, TokenWriter w, bool insert, Action<TokenWriter, int> answer)
     {
         var tr = Translator.Translate(Translator.Divisions(t, FromColumns), this);   // before the write begins: another database is attached outside a transaction
-        int at = DmlAt(tr) + (tr[DmlAt(tr)].Is("UPDATE") ? 1 : 2);
+        int dml = DmlAt(tr), at = dml + (tr[dml].Is("UPDATE") ? 1 : 2);
         string table = at + 1 < tr.Count && tr[at + 1].Is(".") ? null : tr[at].Text;   // a table of another database is not tracked
         string sql = Lexer.Render(tr) + " RETURNING rowid";
         if (Settings.Log) Console.WriteLine($"[sqlserver {Spid}]   -> {sql}");
