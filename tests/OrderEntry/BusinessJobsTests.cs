@@ -40,6 +40,12 @@ namespace Suite.Tests.OrderEntry
             AppGlobals.MyUserID = user; // and with the user they started with
         }
 
+        // The files of these names in the print folder, where the prints write them.
+        internal static string[] PrintFiles(params string[] names)
+        {
+            return names.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+        }
+
         internal static EditDbControl Edit(Control owner, string field)
         {
             foreach (Control c in owner.Controls)
@@ -98,7 +104,7 @@ namespace Suite.Tests.OrderEntry
                 "SO04", "RM01", "SC01", "RB01", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
             LogIn();
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameRece, AppStartup.Network.ExcelPrintFileNameGenpJ, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = PrintFiles(AppStartup.Network.ExcelPrintFileNameRece, AppStartup.Network.ExcelPrintFileNameGenpJ, "TxPrintControl.csv");
             try
             {
                 ReceivableSlipForm print = (ReceivableSlipForm)SharedState.Vocabulary.FormShow(ReceivableSlipForm.FormType, null, "", AppStartup.FileLib.fcJPrin, null);
@@ -129,7 +135,7 @@ namespace Suite.Tests.OrderEntry
                 "SP01", "RM01", "RB01", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
             LogIn();
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameDenp, AppStartup.Network.ExcelPrintFileNameHiki, AppStartup.Network.ExcelPrintFileNameGenpS, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = PrintFiles(AppStartup.Network.ExcelPrintFileNameDenp, AppStartup.Network.ExcelPrintFileNameHiki, AppStartup.Network.ExcelPrintFileNameGenpS, "TxPrintControl.csv");
             try
             {
                 PrinSagyForm print = (PrinSagyForm)SharedState.Vocabulary.FormShow(PrinSagyForm.FormType, null, "", AppStartup.FileLib.fcPrinSagy, null);
@@ -162,7 +168,7 @@ namespace Suite.Tests.OrderEntry
                 "SP02", "RM01", "RB01", "I", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
             LogIn();
             if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameJituS, AppStartup.Network.ExcelPrintFileNameHAct, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = PrintFiles(AppStartup.Network.ExcelPrintFileNameJituS, AppStartup.Network.ExcelPrintFileNameHAct, "TxPrintControl.csv");
             try
             {
                 PrinSagyJituForm print = (PrinSagyJituForm)SharedState.Vocabulary.FormShow(PrinSagyJituForm.FormType, null, "", AppStartup.FileLib.fcPrinSagyJitu, null);

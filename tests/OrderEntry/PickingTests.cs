@@ -121,7 +121,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XPICK (PORDER,PEDA,CODE,MOTO,HOKAN,NEED,KVOL,KARIVOL,PACTVOL,PICKDATE,HID,INPUTDATE) values ({0},0,{1},{2},{3},5,5,5,0,{4},0,1)", "PS02", "RM01", "RB01", "RV01", AppGlobals.Today19S);
             BusinessJobsTests.LogIn();
             AppGlobals.AutoTask.InqStrs = "Inq=" + MessageTranslator.TransMsg(45287) + ";rdo:0;btn:Jikkou"; // the print's layout choice
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNamePick, AppStartup.Network.ExcelPrintFileNameGenpP, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = BusinessJobsTests.PrintFiles(AppStartup.Network.ExcelPrintFileNamePick, AppStartup.Network.ExcelPrintFileNameGenpP, "TxPrintControl.csv");
             try
             {
                 JPickForm form = (JPickForm)SharedState.Vocabulary.FormShow(JPickForm.FormType, null, "", AppStartup.FileLib.fcJPick, null);

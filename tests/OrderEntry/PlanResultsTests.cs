@@ -237,7 +237,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9904,{0},0,{1},{1},{2},{2},5,5,{3},{3},{4},1,1,1)",
                 "RG02", "RM01", "RB01", AppGlobals.Today19S, "W1");
             BusinessJobsTests.LogIn();
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNamePList, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = BusinessJobsTests.PrintFiles(AppStartup.Network.ExcelPrintFileNamePList, "TxPrintControl.csv");
             ASingForm form = (ASingForm)SharedState.Vocabulary.FormShow(ASingForm.FormType, null, "", AppStartup.FileLib.fcASing);
             try
             {

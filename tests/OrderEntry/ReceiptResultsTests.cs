@@ -423,7 +423,7 @@ namespace Suite.Tests.OrderEntry
             Exe("insert into XRACT (SORDER,SEDA,BUN,CODE,CUST,NOUBA,HOKAN,AKUBU,JITU,JITU0,FDATE,INPUTDATE) values ({0},0,1,{1},{2},{2},{3},{4},3,3,{5},{6})",
                 "RR01", "RM01", "RC01", "RB01", "S", AppGlobals.Today19S, AppStartup.LedgerDb.TodayInputDate());
             BusinessJobsTests.LogIn();
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameJituR, AppStartup.Network.ExcelPrintFileNameLnkA, "TxPrintControl.csv" }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = BusinessJobsTests.PrintFiles(AppStartup.Network.ExcelPrintFileNameJituR, AppStartup.Network.ExcelPrintFileNameLnkA, "TxPrintControl.csv");
             try
             {
                 ReceiptActPrintForm form = (ReceiptActPrintForm)SharedState.Vocabulary.FormShow(ReceiptActPrintForm.FormType, null, "", AppStartup.FileLib.fcPrinRAct, null);

@@ -383,7 +383,7 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("delete from XLOAD where VORDER={0}", "RV049");
             ReceiptResultsTests.Exe("insert into XLOAD (VORDER,CODE,CUST,NOUBA,SORDER,SEDA,KVOL,LOTS,PVOL,BARA,VOLUME,WEIGHT,INPUTDATE) values ({0},{1},{2},{2},{3},0,24,12,2,0,0.5,10,1)", "RV049", "RM01", "SC01", "SO49");
             BusinessJobsTests.LogIn();
-            string[] files = new[] { AppStartup.Network.ExcelPrintFileNameHais, AppStartup.Network.ExcelPrintFileNameRoute, AppStartup.Network.ExcelPrintFileNameLoad }.Select(f => Path.Combine(AppStartup.Network.ExcelPrintDirectory, f)).ToArray();
+            string[] files = BusinessJobsTests.PrintFiles(AppStartup.Network.ExcelPrintFileNameHais, AppStartup.Network.ExcelPrintFileNameRoute, AppStartup.Network.ExcelPrintFileNameLoad);
             try
             {
                 DeliveryForm form = (DeliveryForm)SharedState.Vocabulary.FormShow(DeliveryForm.ThisType4, null, "", AppStartup.FileLib.fcHaiso, null);
@@ -396,7 +396,7 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 BusinessJobsTests.LogOut();
-                foreach (string f in files.Append(Path.Combine(AppStartup.Network.ExcelPrintDirectory, "TxPrintControl.csv")).Where(File.Exists)) File.Delete(f);
+                foreach (string f in files.Concat(BusinessJobsTests.PrintFiles("TxPrintControl.csv")).Where(File.Exists)) File.Delete(f);
                 ReceiptResultsTests.Exe("delete from XLOAD where VORDER={0}", "RV049");
                 ReceiptResultsTests.Exe("delete from XHAIS where VORDER={0}", "RV049");
             }
