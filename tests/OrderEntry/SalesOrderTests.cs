@@ -331,7 +331,8 @@ namespace Suite.Tests.OrderEntry
         // Lot links of shipments (fcJRire, AllocationForm2): the order line of a lot-tracked item
         // linked to a lot found by its lot search (#3299, CarryOverForm) and stored keeps the link
         // (before: "Column 'DORIREKIKO' does not belong to table" at the link, nothing stored). The
-        // lot is a receipt (K), of the result kinds that the setting SikaJituKubu lets be linked.
+        // lot is a receipt (K), of the result kinds that the setting SikaJituKubu lets be linked as
+        // it ships (before: "", so no lot qualified, #38732 and nothing stored).
         [Fact]
         public void A_lot_linked_to_a_shipment_line_on_the_lot_links_screen_is_stored()
         {
@@ -344,8 +345,6 @@ namespace Suite.Tests.OrderEntry
             ReceiptResultsTests.Exe("insert into XRHIK (SORDER,SEDA,KVOL,MOTO,REID,INPUTDATE) values ({0},0,3,{1},9906,1)", "SO06", "RB01");
             ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "LT06");
             ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,AKUBU,JITU,JITU0,TUVOL,KARIUVOL,FDATE,HOKAN,LOTNAME,DORIREKIKO,INPUTDATE) values ({0},0,0,1,{1},{2},{3},10,10,0,0,{4},{2},{0},1,1)", "LT06", "RM01", "RB01", "K", AppGlobals.Today19S);
-            string kinds = AppStartup.Network.SikaJituKubu;
-            AppStartup.Network.SikaJituKubu = "K";
             BusinessJobsTests.LogIn();
             AllocationForm2 screen = (AllocationForm2)SharedState.Vocabulary.FormShow(AllocationForm2.FormType, null, "", AppStartup.FileLib.fcJRire, null);
             try
@@ -361,7 +360,6 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 BusinessJobsTests.LogOut();
-                AppStartup.Network.SikaJituKubu = kinds;
                 ReceiptResultsTests.Exe("delete from XRHIK where SORDER={0}", "SO06");
                 ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO06");
                 ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "LT06");

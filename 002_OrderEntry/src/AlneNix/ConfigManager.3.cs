@@ -1221,7 +1221,9 @@ namespace AlneNix
             CostJituKubuR = new ConfigItem(fc.envDousa, "CostJituKubuR", "", "S,V,X", AppGlobals.AttribType.pub);
             CostHojyoNoKubuR = new ConfigItem(fc.envDousa, "CostHojyoNoKubuR", "", "", AppGlobals.AttribType.pub);
             // The client's version update (Update_ContToMnge) moves these two to section ENVDB_VIEWGENKA, CKey TNET.
-            SikaJituKubu = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubu", "", "TNet", "", AppGlobals.AttribType.pub);
+            // The lot kinds that the stock take and the stock view take when it is empty (StockTakeForm, StockSummaryView);
+            // "" made the lot reads "(AKUBU = '')", so no lot could be linked.
+            SikaJituKubu = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubu", "", "TNet", "I,J,K,L,T,Z", AppGlobals.AttribType.pub);
             SikaJituKubuHojyo = new ConfigItem(fc.envDB_ViewGenka, "SikaJituKubuHojyo", "", "TNet", "", AppGlobals.AttribType.pub);
             KaikJituKubu = new ConfigItem(fc.envDousa, "KaikJituKubu", "", "", AppGlobals.AttribType.pub);
             KaikJituKubuHojyo = new ConfigItem(fc.envDousa, "KaikJituKubuHojyo", "", "", AppGlobals.AttribType.pub);
