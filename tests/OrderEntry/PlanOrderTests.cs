@@ -307,6 +307,36 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): the requests of a production number's decided lines
+        // (#20690, its panel's #3988) are made, the line without an order number given one by its
+        // item's use (before: "Column 'DOFUKUSUU' does not belong to table", all rolled back).
+        [Fact]
+        public void Requests_are_made_from_a_production_numbers_decided_lines()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XIRAI where SEIBAN={0}", "S7");
+            ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S7");
+            ReceiptResultsTests.Exe("insert into XPROJ (SEIBAN,BEDA,JEDA,NEXTEDA,CODE,BUMO,VENDOR,HOKAN,KVOL,PDATE,NDATE,PSTATUS,RBAN) values ({0},0,1,0,{1},{2},{3},{2},2,{4},{4},5,0)", "S7", "RM01", "RB01", "RV01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                ((ToolStripItem)typeof(ProjectEditForm).GetField("btnIrai", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
+                ((EditDbControl)typeof(ProjectEditForm).GetField("seibanInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen))._StrVal = "S7";
+                ((Button)typeof(ProjectEditForm).GetField("btnIraiData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
+                Assert.Equal(1, Count("select count(*) from XIRAI i join XPROJ p on p.PORDER=i.PORDER where i.SEIBAN={0} and p.SEIBAN={0}", "S7"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XIRAI where SEIBAN={0}", "S7");
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S7");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
         // go, with no box (before: the close's disposal of the grid moved the focus to the status
         // box, whose pull-down handler read the stored status of no line, "There is no row at

@@ -762,7 +762,7 @@ namespace OrderEntry
             RequestTable request = new RequestTable();
 
             if (project.GetSQL(
-                "select p.*,s.DESNAME from " + AppStartup.ProjTbl + " p left join " + AppStartup.SectTbl + " s on p.VENDOR=s.BUMO " + condition))
+                "select p.*,s.DESNAME,h.DOFUKUSUU from " + AppStartup.ProjTbl + " p left join " + AppStartup.SectTbl + " s on p.VENDOR=s.BUMO left join " + AppStartup.HeadTbl + " h on p.CODE=h.CODE " + condition))
             {
                 do
                 {
