@@ -52,5 +52,32 @@ namespace Suite.Tests.OrderEntry
                 AppGlobals.AutoTask.On = false;
             }
         }
+
+        // Requests (IraiQueryForm, fcQIrai): with its update panel (#4807) open, the list is read
+        // again under the panel's seiban-kind filter on the item head (before: "Invalid column name
+        // 'h.DOSEIBAN'", nothing listed).
+        [Fact]
+        public void The_requests_list_is_read_again_with_its_update_panel_open()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("update XHEAD set DOSEIBAN=0 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XIRAI where PORDER={0}", "IR08");
+            ReceiptResultsTests.Exe("insert into XIRAI (PORDER,PEDA,IBAN,CODE,VENDOR,KVOL,ISTATUS,ZENTEI) values ({0},0,1,{1},{2},2,0,0)", "IR08", "RM01", "RV01");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                IraiQueryForm form = (IraiQueryForm)SharedState.Vocabulary.FormShow(IraiQueryForm.FormType, null, "", AppStartup.FileLib.fcQIrai, null);
+                Application.DoEvents();
+                FormWatch.Field<MacroButton>(form, "BtnKoushin").PerformClick();
+                form.MainDh.GetSiboriData("r.PORDER='IR08'");
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XIRAI where PORDER={0}", "IR08");
+            }
+        }
     }
 }

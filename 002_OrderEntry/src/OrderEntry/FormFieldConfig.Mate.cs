@@ -175,10 +175,12 @@ namespace OrderEntry
             }
 
             // Requests (IraiQueryForm): the requests, in the list, its second tab and the mail
-            // sheet.
+            // sheet, with the item head h that the update panel's seiban-kind filter names
+            // (IraiQueryForm.MakeFilter).
             if (FrmName == "QIrai" && gNum <= 2)
             {
                 TableQuery(def, "XIRAI", "r", "PORDER", "r.PORDER, r.PEDA, r.IBAN");
+                def[6] += " left join XHEAD h on h.CODE=r.CODE";
             }
 
             // SCM host messages (HostWindow).
