@@ -56,6 +56,32 @@ namespace Suite.Tests.OrderEntry
             AppStartup.Pipeline.HintTime.Delete(AppGlobals.MyUserID);
         }
 
+        // The all-level settings (#45039 → #45122), drop-down lists node (#33574), the results
+        // prints' design list (DDListSActPrintName) while it is empty: the kind's radio (text 46810,
+        // its first kind NIPPO) proposes NIPPO0 and the add button stores it as the first entry.
+        [Fact]
+        public void The_drop_down_lists_editor_adds_the_first_design_of_an_empty_print_list()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                AppStartup.Pipeline.SetFuncHave(); // as the main window's start does
+                typeof(MainForm6).GetMethod("OpenFunctionForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MainForm6.Instance,
+                    new object[] { AppStartup.FileLib.fcSettei, AppGlobals.AttribType.pub, new FlatButton { _Func = AppStartup.FileLib.fcSettei, Attribute = AppGlobals.AttribType.pub } });
+                SettingsEditForm editor = SettingsEditForm.EditorInstances.First(f => f != null && f.Visible);
+                editor.TrVw.SelectedNode = editor.TrVw.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag == AppStartup.FileLib.envDropDownList);
+                Application.DoEvents();
+                SettingsGridView grid = editor.Grid;
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as ConfigItem)?.Name == "DDListSActPrintName").Cells[grid.ValCol];
+                Application.DoEvents();
+                Func<string, Control> part = name => (Control)typeof(ButtonBarPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ButtonBarPanel.Instance);
+                ((RadioButton)part("UserBtnHost").Controls[0]).PerformClick();
+                Assert.Equal("NIPPO0:#29760", part("UserBtnNameBox").Text);
+                ((Button)part("BtnUserBtnAdd")).PerformClick();
+            });
+            Assert.Equal("=NIPPO0:#29760", AppStartup.Network.DDListSActPrintName);
+            AppStartup.Network.DDListSActPrintName = "";
+        }
+
         // The control-table view (fcXContVw): its list button (#10521) lists the control table.
         [Fact]
         public void The_control_table_view_lists_the_control_table()

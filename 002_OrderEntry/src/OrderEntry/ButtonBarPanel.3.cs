@@ -86,10 +86,11 @@ namespace OrderEntry {
                     return;
                 }
                 // ca is the index of the highest existing entry with this prefix. The new name
-                // goes directly after it, so entries sharing a prefix stay together in the list.
+                // goes directly after it, so entries sharing a prefix stay together in the list
+                // (an empty list takes it as its first entry).
                 FindMaxSequence(stv, out ca);
 
-                ScratchNames.Insert(ca + 1, UserBtnNameBox.Text);
+                ScratchNames.Insert(Math.Min(ca + 1, ScratchNames.Count), UserBtnNameBox.Text);
             }
             UpdateDropDownList();
             FillDDListItems();
