@@ -82,6 +82,70 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Shipment picking results (fcJPAct, ActEntryForm): Enter in the navigator's order box and
+        // in its item box lists the pick of that order, of that item (before: the navigator had no
+        // boxes, and the list, XPICK r, had no p. that the search names).
+        [Fact]
+        public void The_shipment_picking_results_navigator_finds_a_pick_by_order_and_by_item()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XPICK where PORDER in ({0},{1})", "PN01", "PN02");
+            foreach (string[] pick in new[] { new[] { "PN01", "RM01" }, new[] { "PN02", "RM02" } })
+                ReceiptResultsTests.Exe("insert into XPICK (PORDER,PEDA,CODE,MOTO,HOKAN,NEED,KVOL,KARIVOL,PACTVOL,PICKDATE,HID,INPUTDATE) values ({0},0,{1},{2},{3},5,5,5,0,{4},0,1)", pick[0], pick[1], "RB01", "RV01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            try
+            {
+                ActEntryForm screen = (ActEntryForm)SharedState.Vocabulary.FormShow(ActEntryForm.FormType, null, "", AppStartup.FileLib.fcJPAct, null);
+                Application.DoEvents();
+                MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                foreach (var typed in new[] { new { Box = screen.EditNvPorder, Value = "PN02", Found = "PN02", Other = "PN01" }, new { Box = screen.EditNvCode, Value = "RM01", Found = "PN01", Other = "PN02" } })
+                {
+                    typed.Box._StrVal = typed.Value;
+                    keyDown.Invoke(typed.Box.EditDbEdt0, new object[] { new KeyEventArgs(Keys.Return) });
+                    string[] listed = screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().Select(r => r["PORDER"].ToString()).ToArray();
+                    Assert.Contains(typed.Found, listed);
+                    Assert.DoesNotContain(typed.Other, listed);
+                }
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPICK where PORDER in ({0},{1})", "PN01", "PN02");
+            }
+        }
+
+        // Shipment picking results' modify mode (#3773) lists the stored results (PActDh, panel 2)
+        // and opens the one chosen in the result panel, which it reads as p. (before: the results
+        // list had no definition and listed nothing, and the result panel was a.).
+        [Fact]
+        public void The_shipment_picking_results_modify_mode_lists_a_stored_result_and_opens_it()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XPACT where PORDER={0}", "PN03");
+            ReceiptResultsTests.Exe("insert into XPACT (PORDER,PEDA,CODE,BUN,MOTO,HOKAN,JITU0,HID,FROMHR) values ({0},0,{1},1,{2},{3},3,3,{4})", "PN03", "RM01", "RB01", "RV01", "R");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                ActEntryForm screen = (ActEntryForm)SharedState.Vocabulary.FormShow(ActEntryForm.FormType, null, "", AppStartup.FileLib.fcJPAct, null);
+                Application.DoEvents();
+                screen.BarMode.BtnV.PerformClick(); // the mode bar unfolded, and its modify clicked:
+                typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen.BarMode, new object[] { new ToolStripItemClickedEventArgs(screen.BtnModi000) });
+                screen.BtnModi000.PerformClick();
+                screen.PActDh.BtnAll.PerformClick(); // the list button, as the user lists them
+                Assert.Contains("PN03", screen.PActDh.Database.Table.Rows.Cast<System.Data.DataRow>().Select(r => r["PORDER"].ToString()));
+                screen.PActDh.Grid.CurrentCell = screen.PActDh.Grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["PORDER"].Value.ToString() == "PN03").Cells["PORDER"];
+                screen.GridPActMeisaiSet();
+                Assert.Equal(3m, screen.SubDh.Database.Table.Rows.Cast<System.Data.DataRow>().Single()["JITU0"]);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPACT where PORDER={0}", "PN03");
+            }
+        }
+
         // Shipment picking (fcJPick, JPickForm): the make button (#44543) and its panel's start
         // (#4127) make a customer order's pick from its allocation's store to the order's store.
         [Fact]

@@ -299,11 +299,18 @@ namespace OrderEntry
             }
             // Picking results (PickActForm): the picking lines, the result entered and its list
             // (PActBusiness), the navigator's header. The result's boxes are the table's fields, of
-            // which SetTEditDBValidatedEvent finds MOTO and HOKAN (PickActForm.cs:1505-1521).
+            // which SetTEditDBValidatedEvent finds MOTO and HOKAN (PickActForm.cs:1505-1521); the
+            // navigator's boxes are the ones it finds by name (:165-280).
             else if (FrmName == "APick" && gNum <= 3)
             {
                 if (gNum == 1) TablePanel(def, "XPACT", "p", "HID", null);
                 else TableQuery(def, gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
+                if (gNum == 3)
+                {
+                    def[5] += ", h.NAME, m.BNAME as MOTONAME, k.BNAME as HOKANNAME";
+                    def[6] += " left join XHEAD h on h.CODE=p.CODE left join XSECT m on m.BUMO=p.MOTO left join XSECT k on k.BUMO=p.HOKAN";
+                    Fields(def, "PORDER,PEDA,CODE,NAME,MOTO,MOTONAME,HOKAN,HOKANNAME,SEIBAN,BEDA,LOTNAME,HID", "XPICK", "XHEAD");
+                }
             }
             // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
             // and of the navigator's first-process row (5), with the item's NAME from h as the code's
@@ -402,7 +409,8 @@ namespace OrderEntry
             // The picking lines of picking and of picking results carry PICKLOTS, and the item
             // head h that their designation filters read; picking's print (MakePickData) reads the
             // store picked to as s2, and its split file (SplitByCapacity) the item's pack capacity
-            // PCAPA, of its main department as the order view (VRECE) gives it.
+            // PCAPA, of its main department as the order view (VRECE) gives it. Picking results
+            // read the store too: without a section the design bar is hidden (DataEntryForm.6.cs:225).
             if ((FrmName == "PPick" || FrmName == "APick") && gNum == 0)
             {
                 def[5] = "select p.*, h.NAME, 0 as PICKLOTS";
@@ -412,6 +420,7 @@ namespace OrderEntry
                     def[5] += ", i.PCAPA";
                     def[6] += " left join XITEM i on i.CODE=p.CODE and i.BUMO=h.MAINBUMO left join XSECT s2 on s2.BUMO=p.HOKAN";
                 }
+                else def[6] += " left join XSECT s2 on s2.BUMO=p.HOKAN";
             }
         }
     }

@@ -38,12 +38,14 @@ namespace OrderEntry
             // Shipment entry, receipt of payment and picking results: the main panel lists what is
             // worked on (orders, bills, picking plans), the sub panel holds the results that the
             // screens' code reads as their own table classes (RActTable, ReceiptAccess, PActBusiness);
-            // receipt of payment lists its payments for modify, delete and negative entry (n.).
-            else if ((FrmName == "JInpt" || FrmName == "JPAct") && gNum <= 1 || FrmName == "JNyuk" && gNum <= 2)
+            // receipt of payment lists its payments for modify, delete and negative entry (n.), and
+            // picking results its results (p., ActEntryForm.cs:157, :434); its picks are read as p.
+            // with their item h. and store, as its navigator, filters and design bar name them.
+            else if (FrmName == "JInpt" && gNum <= 1 || (FrmName == "JNyuk" || FrmName == "JPAct") && gNum <= 2)
             {
-                string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK n NNUM,XNYUK n NNUM" : "XPICK r PORDER,XPACT a PORDER").Split(',')[gNum].Split(' ');
+                string[] table = (FrmName == "JInpt" ? "XRECE r SORDER,XRACT a SORDER" : FrmName == "JNyuk" ? "XSKYU r SKYORDER,XNYUK n NNUM,XNYUK n NNUM" : "XPICK p PORDER,XPACT p PORDER,XPACT p PORDER").Split(',')[gNum].Split(' ');
                 def[5] = "select " + table[1] + ".*" + (FrmName == "JInpt" && gNum == 1 ? ", a.URIAGEGAKU+a.TAX as TURIAGE" : "");
-                def[6] = " from " + table[0] + " " + table[1];
+                def[6] = " from " + table[0] + " " + table[1] + (FrmName == "JPAct" && gNum == 0 ? " left join XHEAD h on h.CODE=p.CODE left join XSECT s2 on s2.BUMO=p.HOKAN" : "");
                 def[7] = table[0] + " " + table[1] + "," + table[2];
                 if (FrmName == "JInpt" && gNum == 1)
                 {
@@ -64,11 +66,18 @@ namespace OrderEntry
                 }
             }
             // The title panels of shipment entry and picking results: one blank row (an order, a
-            // picked part) that the title fields bind to.
+            // picked part) that the title fields bind to; picking results' is its navigator, whose
+            // boxes it finds by name (ActEntryForm.cs:175-290).
             else if (FrmName == "JInpt" && gNum == 4 || FrmName == "JPAct" && gNum == 3)
             {
                 string table = FrmName == "JInpt" ? "XRECE" : "XPICK";
                 TableQuery(def, table, "t", FrmName == "JInpt" ? "SORDER" : "PORDER");
+                if (FrmName == "JPAct")
+                {
+                    def[5] += ", h.NAME, m.BNAME as MOTONAME, k.BNAME as HOKANNAME";
+                    def[6] += " left join XHEAD h on h.CODE=t.CODE left join XSECT m on m.BUMO=t.MOTO left join XSECT k on k.BUMO=t.HOKAN";
+                    Fields(def, "PORDER,PEDA,CODE,NAME,MOTO,MOTONAME,HOKAN,HOKANNAME,SEIBAN,BEDA,LOTNAME,HID", "XPICK", "XHEAD");
+                }
             }
             // Shipment entry's allocation list (ListHandler): the open remainder ZAN of purchase (S)
             // and production (P) results of the item, with their lots, as AllocateToOrders and
