@@ -239,6 +239,25 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The item master's four tabs (the item, its departments and two more pages of them) each
+        // show a caption, their panels' tables' (before: none, each tab a few pixels high).
+        [Fact]
+        public void The_item_masters_tabs_each_show_a_caption()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            BusinessJobsTests.LogIn();
+            try
+            {
+                ItemMasterForm2 form = (ItemMasterForm2)SharedState.Vocabulary.FormShow(ItemMasterForm2.formType, null, "", AppStartup.FileLib.fcMItem);
+                Assert.Equal(4, form.TabCntMain.TabPages.Count);
+                Assert.All(form.TabCntMain.TabPages.Cast<TabPage>(), p => Assert.NotEmpty(p.Text));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
+
         // Types a value into a box and leaves it by the Tab key.
         private static void Type(EditDbControl box, string value)
         {

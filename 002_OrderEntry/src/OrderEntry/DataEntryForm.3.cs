@@ -510,7 +510,9 @@ namespace OrderEntry
             if (PnlBase != null) { basePanelDevide = PnlBase.SplitterDistance; }
             if (FrmCnt.UseTabCnt && Tab != null)
             {
-                Tab.Text = Dh.TabTitleStr;
+                // A panel with no title goes by its table's caption, as the field editor lists it: an
+                // empty tab text is drawn a few pixels high under Mono.
+                Tab.Text = Dh.TabTitleStr = TextExtensions.isNotNull(Dh.TabTitleStr) ? Dh.TabTitleStr : AppStartup.Teigi.GetTable(Dh.MainTblStr)?.TableCaption ?? "";
                 if (PnlBase != null)
                 {
                     ClickInvoker.SetFill(PnlBase, Tab);
