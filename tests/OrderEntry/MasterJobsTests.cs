@@ -239,6 +239,47 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A structure and its child, added on the structures screen and applied (#7098) for its end
+        // item with DefaultAllBumo given, keep their parts link in XPRTS and their rows in the
+        // revision log XLTOG (before: the log's insert listed "SAIKILVL, ,INPUTDATE", and the
+        // date stamp that follows it took "XLTOG(REVNUM,..." for its table: SQL error 102 each,
+        // everything rolled back).
+        [Fact]
+        public void A_structure_applied_keeps_its_parts_link_and_its_revision_log()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            foreach (string table in new[] { "XTOGO", "XTORG", "XLTOG", "XPRTS" })
+                ReceiptResultsTests.Exe("delete from " + table + " where CODE in ({0},{1})", "RM01", "RC01");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RC01");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "RC01", "Bolt", "RB01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RC01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN) values ({0},{1},{2},{1})", "RC01", "RB01", "RV01");
+            string allBumo = AppStartup.Network.DefaultAllBumo;
+            AppStartup.Network.DefaultAllBumo = "ALL";
+            BusinessJobsTests.LogIn();
+            try
+            {
+                BomDetailForm form = (BomDetailForm)SharedState.Vocabulary.FormShow(BomDetailForm.PivotQueryType, null, "", AppStartup.FileLib.fcMTogo);
+                foreach (string code in new[] { "RM01", "RC01" }) // the second under the first
+                {
+                    form.MainDh.nvAdd.PerformClick();
+                    Type(BusinessJobsTests.Edit(form, "CODE"), code);
+                    form.MainDh.nvPut.PerformClick();
+                    form.MainDh.GetSiboriData("t1.CODE='RM01'"); // listed, as the store leaves it on screen
+                }
+                // #44292 opens the apply panel with the current row's end item in its box.
+                ((ToolStripItem)typeof(BomDetailForm).GetField("secondButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                ((Button)typeof(BomDetailForm).GetField("detailComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Equal(1, Count("select count(*) from XPRTS where CODE={0} and KCODE={1}", "RM01", "RC01"));
+                Assert.Equal(2, Count("select count(*) from XLTOG where ENDITEM={0}", "RM01"));
+            }
+            finally
+            {
+                AppStartup.Network.DefaultAllBumo = allBumo;
+                BusinessJobsTests.LogOut();
+            }
+        }
+
         // Types a value into a box and leaves it by the Tab key.
         private static void Type(EditDbControl box, string value)
         {

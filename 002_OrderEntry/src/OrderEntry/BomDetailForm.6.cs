@@ -651,11 +651,11 @@ UiMessages.MsgS(MessageTranslator.TransMsg(22929));
 if(TextExtensions.isNotNull(endItemFilter)){
 // The applied staging rows are copied into the revision log with a blank REVNUM and the database
 // time. This must run before the staging data is cleared.
-SqlHelper.ExeSQL("insert into "+AppStartup.LTogTbl+"(REVNUM,ORGDATE,"+togoFieldList+",INPUTDATE,INPUTUSER)\r\n(select "+SqlHelper.QuoteValue("")+","+AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(12))+","+togoFieldList+SqlHelper.DateUserVal(false)+" from "+
+SqlHelper.ExeSQL("insert into "+AppStartup.LTogTbl+" (REVNUM,ORGDATE,"+togoFieldList+",INPUTDATE,INPUTUSER)\r\n(select "+SqlHelper.QuoteValue("")+","+AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(12))+","+togoFieldList+SqlHelper.DateUserVal(false)+" from "+
 AppStartup.TogoTbl+" where "+endItemFilter+")");
 }else{
 SqlHelper.ExeSQL("insert into "+AppStartup.LTogTbl+
-"(REVNUM,ORGDATE,"+togoFieldList+",INPUTDATE,INPUTUSER)\r\n(select "+SqlHelper.QuoteValue("")+","+AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(12))+","+togoFieldList+SqlHelper.DateUserVal(false)+" from "+AppStartup.TogoTbl+")");
+" (REVNUM,ORGDATE,"+togoFieldList+",INPUTDATE,INPUTUSER)\r\n(select "+SqlHelper.QuoteValue("")+","+AppStartup.LedgerDb.SetKakko(AppStartup.LedgerDb.GetDBTimeSQL(12))+","+togoFieldList+SqlHelper.DateUserVal(false)+" from "+AppStartup.TogoTbl+")");
 }
 // Parent levels are recalculated only when the parts structure changed.
 if(prtsChangeCount>0){

@@ -399,7 +399,7 @@ namespace OrderEntry
             SubDh.LstMainTblField.Add("KOUTSPRICE"); SubDh.LstMainTblField.Add("KOUTPRICE"); SubDh.LstMainTblField.Add("KOUTTAXRATE"); SubDh.LstMainTblField.Add("KOUTTAXKUBU");
 
             // INPUTDATE and INPUTUSER are left out of the field list of the combined table.
-            togoFieldList = AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut("", "INPUTDATE,INPUTUSER");
+            togoFieldList = AppStartup.Teigi.GetTable(AppStartup.TogoTbl).GetFieldStrWithOut("", "INPUTDATE,INPUTUSER", false);
 
             validateToolBar.BtnV.DisplayStyle = ToolStripItemDisplayStyle.Text;
             validateToolBar.BtnV.Text = MessageTranslator.TransMsg(44713);
