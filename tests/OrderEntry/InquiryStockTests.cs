@@ -170,5 +170,55 @@ namespace Suite.Tests.OrderEntry
                 form.Dispose();
             }
         }
+
+        // Copy (#376, answered yes) on the MRP plan (fcPSeik), the stock inquiry (fcQZaik) and the
+        // history vs stock (fcEnvRirekiZaikoDiff): a listed row is copied with the columns CopyRow
+        // takes (XSEIK: CODE, NAME, BUMO, BUMONAME, BUNR, NEXTBUMO; XZAIK: CODE, NAME, GENKA,
+        // GENKANAME) and the copy, given a key of its own, is stored (before: "Column 'BUMONAME',
+        // 'NAME', 'GENKA' does not belong to table", no copy).
+        [Fact]
+        public void A_row_copied_on_the_plan_and_stock_screens_is_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VSIKA").IsCreated) AppStartup.Teigi.GetTable("VSIKA").Create();
+            ReceiptResultsTests.Exe("delete from XSEIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XSEIK (CODE,BUMO,SKUBU,HOKAN) values ({0},{1},1,{1})", "RM01", "RB01");
+            ReceiptResultsTests.Exe("update XZAIK set GENKA={1} where CODE={0}", "RM01", "RB01");
+            ReceiptResultsTests.Exe("delete from XSECT where BUMO={0}", "RB02");
+            ReceiptResultsTests.Exe("insert into XSECT (BUMO,BNAME,DESNAME,GKU,PAYEECODE) values ({0},{1},{2},{3},{4})", "RB02", "Store", "WORK", 1, "");
+            AppStartup.LedgerDb.LateInit();
+            BusinessJobsTests.LogIn();
+            try
+            {
+                foreach (var screen in new[] {
+                    new { Type = MrpForm.FormType, Job = AppStartup.FileLib.fcPSeik, Filter = "s.CODE='RM01'", Key = "SKUBU", Value = (object)2, Count = "select count(*) from XSEIK where CODE={0} and SKUBU=2" },
+                    new { Type = QZaikForm.FormType, Job = AppStartup.FileLib.fcQZaik, Filter = "z.CODE='RM01'", Key = "HOKAN", Value = (object)"RV01", Count = "select count(*) from XZAIK where CODE={0} and HOKAN='RV01' and GENKA='RB01'" },
+                    new { Type = StockHistoryDiffForm.FormType, Job = AppStartup.FileLib.fcEnvRirekiZaikoDiff, Filter = "z.CODE='RM01'", Key = "HOKAN", Value = (object)"RB02", Count = "select count(*) from XZAIK where CODE={0} and HOKAN='RB02' and GENKA='RB01'" } })
+                {
+                    DataEntryForm form = (DataEntryForm)SharedState.Vocabulary.FormShow(screen.Type, null, "", screen.Job, null);
+                    try
+                    {
+                        Application.DoEvents();
+                        DataHouseControl dh = form.MainDh;
+                        dh.GetSiboriData(screen.Filter);
+                        dh.nvCopy.PerformClick();
+                        dh.Grid.CurrentCell = dh.Grid[screen.Key, dh.NewRowNum]; // the copy's row
+                        dh.Grid.CurrentCell.Value = screen.Value;
+                        dh.nvPut.PerformClick();
+                        Assert.Equal(1, AppStartup.LedgerDb.GetIntParams(screen.Count, "RM01"));
+                    }
+                    finally
+                    {
+                        form.Dispose();
+                    }
+                }
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XSEIK where CODE={0}", "RM01");
+                ReceiptResultsTests.Exe("delete from XZAIK where CODE={0} and HOKAN<>{1}", "RM01", "RB01");
+            }
+        }
     }
 }

@@ -97,9 +97,13 @@ namespace OrderEntry
                 TableQuery(def, "XGNKL", "g", "LID", "g.OYAORDER,g.OYAEDA,g.LID");
             }
             // Inquiries and reports (family J).
+            // The stock rows with the item's NAME and the cost department's GENKANAME, which the
+            // copy (#376) takes (DataHouseControl.9.cs:454-459).
             else if (FrmName == "QZaik" && gNum == 0)
             {
                 TableQuery(def, "XZAIK", "z", "CODE", "z.CODE,z.HOKAN");
+                def[5] += ",h.NAME,g.BNAME as GENKANAME";
+                def[6] += " left join XHEAD h on z.CODE=h.CODE" + sect + "g on z.GENKA=g.BUMO";
             }
             else if (FrmName == "QZaik" && gNum == 4)
             {

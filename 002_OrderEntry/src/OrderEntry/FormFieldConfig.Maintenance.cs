@@ -62,14 +62,16 @@ namespace OrderEntry
             // History vs stock (EnvRirekiZaikoDiff): each stock row beside what its history leaves in
             // that store, the results' lots (S: JITU0 less TUVOL) and the moves into it (P: JITU0 less
             // TUVOL); ZAIK_SPSUMCALCDIFF, what the make button adds to ZAIK, is their sum less ZAIK.
+            // The row's cost department GENKA and its name GENKANAME are what the copy (#376) takes
+            // beside CODE and NAME (DataHouseControl.9.cs:454-459).
             if (FrmName == "EnvRirekiZaikoDiff" && gNum == 0)
             {
                 string s = "isnull(s.S_SUM_JITU0,0)-isnull(s.S_SUM_TUVOL,0)", p = "isnull(p.P_SAKI_SUM_JITU,0)-isnull(p.P_SUM_TUVOL,0)";
                 Func<string, string, string> dcm = (value, name) => ",cast(" + value + " as decimal(18,2)) as " + name;
-                def[5] = "select z.CODE,z.HOKAN,h.NAME,z.ZAIK" + dcm("isnull(s.S_SUM_JITU0,0)", "S_SUM_JITU0") + dcm("isnull(s.S_SUM_TUVOL,0)", "S_SUM_TUVOL") + dcm(s, "S_SUM_CALC")
+                def[5] = "select z.CODE,z.HOKAN,h.NAME,z.GENKA,g.BNAME as GENKANAME,z.ZAIK" + dcm("isnull(s.S_SUM_JITU0,0)", "S_SUM_JITU0") + dcm("isnull(s.S_SUM_TUVOL,0)", "S_SUM_TUVOL") + dcm(s, "S_SUM_CALC")
                     + dcm("isnull(p.P_SAKI_SUM_JITU,0)", "P_SAKI_SUM_JITU") + dcm("isnull(p.P_SUM_TUVOL,0)", "P_SUM_TUVOL") + dcm(p, "P_SUM_CALC")
                     + dcm(s + "+" + p, "SP_SUM_CALC") + dcm(s + "+" + p + "-z.ZAIK", "ZAIK_SPSUMCALCDIFF");
-                def[6] = " from XZAIK z left join XHEAD h on z.CODE=h.CODE"
+                def[6] = " from XZAIK z left join XHEAD h on z.CODE=h.CODE left join XSECT g on z.GENKA=g.BUMO"
                     + " left join (select CODE,HOKAN,sum(JITU0) as S_SUM_JITU0,sum(TUVOL) as S_SUM_TUVOL from XSACT group by CODE,HOKAN) s on s.CODE=z.CODE and s.HOKAN=z.HOKAN"
                     + " left join (select CODE,HOKAN,sum(JITU0) as P_SAKI_SUM_JITU,sum(TUVOL) as P_SUM_TUVOL from XPACT group by CODE,HOKAN) p on p.CODE=z.CODE and p.HOKAN=z.HOKAN";
                 def[7] = "XZAIK z,CODE";

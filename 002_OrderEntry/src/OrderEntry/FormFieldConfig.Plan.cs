@@ -58,11 +58,12 @@ namespace OrderEntry
             // columns PV1..Maxb in after the fixed columns; the grid reads SKUBU, SKAKU, SDKAKU and
             // FIXLEVEL by name and writes the month sums into TOUGETU and RAIGETU; the filter buttons
             // name the item as i; the row's name, kind flags, lead time, stock bounds and the
-            // calendar of its department come with it.
+            // calendar of its department come with it, and the item's BUNR and the department's
+            // name BUMONAME, which the copy (#376) takes (DataHouseControl.9.cs:413-420).
             if (FrmName == "PSeik" && gNum == 0)
             {
                 Fields(def, "CODE,NAME,BUMO,NEXTBUMO,SKUBU,HOKAN,SKAKU,SDKAKU,RECOVER,FIXLEVEL,TOUGETU,RAIGETU", "XSEIK", "XHEAD", "XITEM");
-                def[5] = "select s.*, h.NAME, h.DOSEIBAN, h.DOFUKUSUU, i.FIXLEVEL, i.LEAD, i.MINZAIK, i.MAXZAIK, c.CALEN, 0 as TOUGETU, 0 as RAIGETU";
+                def[5] = "select s.*, h.NAME, h.DOSEIBAN, h.DOFUKUSUU, i.FIXLEVEL, i.LEAD, i.MINZAIK, i.MAXZAIK, i.BUNR, c.CALEN, c.BNAME as BUMONAME, 0 as TOUGETU, 0 as RAIGETU";
                 def[6] = " from XSEIK s inner join XHEAD h on s.CODE=h.CODE left join XITEM i on s.CODE=i.CODE and s.BUMO=i.BUMO left join XSECT c on s.BUMO=c.BUMO";
                 def[7] = "XSEIK s,CODE";
                 def[9] = " order by s.CODE, s.BUMO, s.NEXTBUMO, s.SKUBU";
