@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
+using Suite.Tests.DbTool;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
@@ -287,8 +288,8 @@ namespace Suite.Tests.OrderEntry
                     form.MainDh.GetSiboriData("t1.CODE='RM01'"); // listed, as the store leaves it on screen
                 }
                 // #44292 opens the apply panel with the current row's end item in its box.
-                ((ToolStripItem)typeof(BomDetailForm).GetField("secondButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
-                ((Button)typeof(BomDetailForm).GetField("detailComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+                FormWatch.Field<ToolStripItem>(form, "secondButton").PerformClick();
+                FormWatch.Field<Button>(form, "detailComboBox").PerformClick();
                 Assert.Equal(1, Count("select count(*) from XPRTS where CODE={0} and KCODE={1}", "RM01", "RC01"));
                 Assert.Equal(2, Count("select count(*) from XLTOG where ENDITEM={0}", "RM01"));
             }

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
+using Suite.Tests.DbTool;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
@@ -324,9 +325,9 @@ namespace Suite.Tests.OrderEntry
             try
             {
                 Application.DoEvents();
-                ((ToolStripItem)typeof(ProjectEditForm).GetField("btnIrai", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
-                ((EditDbControl)typeof(ProjectEditForm).GetField("seibanInput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen))._StrVal = "S7";
-                ((Button)typeof(ProjectEditForm).GetField("btnIraiData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
+                FormWatch.Field<ToolStripItem>(screen, "btnIrai").PerformClick();
+                FormWatch.Field<EditDbControl>(screen, "seibanInput")._StrVal = "S7";
+                FormWatch.Field<Button>(screen, "btnIraiData").PerformClick();
                 Assert.Equal(1, Count("select count(*) from XIRAI i join XPROJ p on p.PORDER=i.PORDER where i.SEIBAN={0} and p.SEIBAN={0}", "S7"));
             }
             finally

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AlneNix;
 using OrderEntry;
 using Suite.Tests.AlneNix;
+using Suite.Tests.DbTool;
 using Xunit;
 
 namespace Suite.Tests.OrderEntry
@@ -73,7 +74,7 @@ namespace Suite.Tests.OrderEntry
                 SettingsGridView grid = editor.Grid;
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as ConfigItem)?.Name == "DDListSActPrintName").Cells[grid.ValCol];
                 Application.DoEvents();
-                Func<string, Control> part = name => (Control)typeof(ButtonBarPanel).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ButtonBarPanel.Instance);
+                Func<string, Control> part = name => FormWatch.Field<Control>(ButtonBarPanel.Instance, name);
                 ((RadioButton)part("UserBtnHost").Controls[0]).PerformClick();
                 Assert.Equal("NIPPO0:#29760", part("UserBtnNameBox").Text);
                 ((Button)part("BtnUserBtnAdd")).PerformClick();

@@ -306,12 +306,7 @@ namespace OrderEntry
             {
                 if (gNum == 1) TablePanel(def, "XPACT", "p", "HID", null);
                 else TableQuery(def, gNum == 2 ? "XPACT" : "XPICK", "p", "HID");
-                if (gNum == 3)
-                {
-                    def[5] += ", h.NAME, m.BNAME as MOTONAME, k.BNAME as HOKANNAME";
-                    def[6] += " left join XHEAD h on h.CODE=p.CODE left join XSECT m on m.BUMO=p.MOTO left join XSECT k on k.BUMO=p.HOKAN";
-                    Fields(def, "PORDER,PEDA,CODE,NAME,MOTO,MOTONAME,HOKAN,HOKANNAME,SEIBAN,BEDA,LOTNAME,HID", "XPICK", "XHEAD");
-                }
+                if (gNum == 3) PickNavigator(def, "p");
             }
             // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
             // and of the navigator's first-process row (5), with the item's NAME from h as the code's
@@ -415,13 +410,12 @@ namespace OrderEntry
             if ((FrmName == "PPick" || FrmName == "APick") && gNum == 0)
             {
                 def[5] = "select p.*, h.NAME, 0 as PICKLOTS";
-                def[6] = " from XPICK p left join XHEAD h on h.CODE=p.CODE";
+                def[6] = " from XPICK p left join XHEAD h on h.CODE=p.CODE left join XSECT s2 on s2.BUMO=p.HOKAN";
                 if (FrmName == "PPick")
                 {
                     def[5] += ", i.PCAPA";
-                    def[6] += " left join XITEM i on i.CODE=p.CODE and i.BUMO=h.MAINBUMO left join XSECT s2 on s2.BUMO=p.HOKAN";
+                    def[6] += " left join XITEM i on i.CODE=p.CODE and i.BUMO=h.MAINBUMO";
                 }
-                else def[6] += " left join XSECT s2 on s2.BUMO=p.HOKAN";
             }
         }
     }

@@ -72,12 +72,7 @@ namespace OrderEntry
             {
                 string table = FrmName == "JInpt" ? "XRECE" : "XPICK";
                 TableQuery(def, table, "t", FrmName == "JInpt" ? "SORDER" : "PORDER");
-                if (FrmName == "JPAct")
-                {
-                    def[5] += ", h.NAME, m.BNAME as MOTONAME, k.BNAME as HOKANNAME";
-                    def[6] += " left join XHEAD h on h.CODE=t.CODE left join XSECT m on m.BUMO=t.MOTO left join XSECT k on k.BUMO=t.HOKAN";
-                    Fields(def, "PORDER,PEDA,CODE,NAME,MOTO,MOTONAME,HOKAN,HOKANNAME,SEIBAN,BEDA,LOTNAME,HID", "XPICK", "XHEAD");
-                }
+                if (FrmName == "JPAct") PickNavigator(def, "t");
             }
             // Shipment entry's allocation list (ListHandler): the open remainder ZAN of purchase (S)
             // and production (P) results of the item, with their lots, as AllocateToOrders and

@@ -143,6 +143,15 @@ namespace OrderEntry
                 .Where(t => t.GetFieldNameList.Contains(f)).Select(t => t.GetField(f).Caption).DefaultIfEmpty(f).First()));
         }
 
+        /// <summary>The navigator of the picking results (ActEntryForm, PickActForm) over the picks under
+        /// alias: the boxes the forms find by name, with the item's NAME and the stores' names.</summary>
+        static void PickNavigator(string[] def, string alias)
+        {
+            def[5] += ", h.NAME, m.BNAME as MOTONAME, k.BNAME as HOKANNAME";
+            def[6] += " left join XHEAD h on h.CODE=" + alias + ".CODE left join XSECT m on m.BUMO=" + alias + ".MOTO left join XSECT k on k.BUMO=" + alias + ".HOKAN";
+            Fields(def, "PORDER,PEDA,CODE,NAME,MOTO,MOTONAME,HOKAN,HOKANNAME,SEIBAN,BEDA,LOTNAME,HID", "XPICK", "XHEAD");
+        }
+
         #region "PgIDBef setText&GetText"
         public static string GetEach(int i, string defstr, int gNum, List<string> OrgList = null)
         {
