@@ -16,6 +16,7 @@ namespace AlneNix
         private System.Windows.Forms.PrintPreviewDialog previewDialog;
         private System.Windows.Forms.TreeView treeView;
         private System.Windows.Forms.TreeNode currentTopNode;
+        private System.Windows.Forms.TreeNode startTopNode;
         private int printedNodeCount;
         private int visitedNodeCount;
         private int iconSize;
@@ -149,6 +150,12 @@ namespace AlneNix
             this.CursorY = 0;
             this.currentRow = 0;
         }
+        private void DetachPrintPageHandlers()
+        {
+            this.printDocument.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.TreeDocument_PrintPage);
+            this.printDocument.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.ListDocument_PrintPage);
+            this.printDocument.PrintPage -= new System.Drawing.Printing.PrintPageEventHandler(this.GanttDocument_PrintPage);
+        }
         /// <summary>
         /// Reads the user margin as a list: left, top, right, bottom. The right value is subtracted
         /// from the page width. The bottom limit also removes 35 and the top margin, because
@@ -207,6 +214,7 @@ namespace AlneNix
         {
             this.treeView = tv;
             this.currentTopNode = topnode;
+            this.startTopNode = topnode;
             this.treeMode = _TreeMode;
             if (this.treeView == null || this.treeView.Nodes.Count == 0)
             {
@@ -225,8 +233,8 @@ namespace AlneNix
             }
             this.title = titlettr;
             this.ResetState();
-            // The handler is added on every call and never removed, so calling this again on the
-            // same instance adds another PrintPage handler.
+            // Any PrintPage handler from an earlier call is removed before this one is added.
+            this.DetachPrintPageHandlers();
             this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.TreeDocument_PrintPage);
             if (answer == DialogButton.Preview)
             {
@@ -259,6 +267,7 @@ namespace AlneNix
             {
                 this.printDocument.DefaultPageSettings.Landscape = true;
             }
+            this.DetachPrintPageHandlers();
             this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.ListDocument_PrintPage);
             // OminField is split into header names. Columns with these names are left out of the
             // print.
@@ -300,9 +309,17 @@ namespace AlneNix
             {
                 this.maxLoadRate = new decimal(150);
             }
+            else
+            {
+                this.maxLoadRate = AppGlobals.NN.MaxFukaritu;
+            }
             if (AppGlobals.NN.CheckFukaritu == decimal.Zero)
             {
                 this.checkLoadRate = new decimal(120);
+            }
+            else
+            {
+                this.checkLoadRate = AppGlobals.NN.CheckFukaritu;
             }
             this.planWidth = _PlnWidth;
             this.fixedColumns = FixedCol;
@@ -321,6 +338,7 @@ namespace AlneNix
                 this.startDayColumn = this.fixedColumns;
             }
             this.endDayColumn = this.startDayColumn + daynum;
+            this.DetachPrintPageHandlers();
             this.printDocument.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.GanttDocument_PrintPage);
             if (DoPreview)
             {
@@ -594,15 +612,18 @@ namespace AlneNix
             {
                 AppGlobals.Err.Exit(MessageTranslator.TransMsg(39981));
             }
-            // Column layout is worked out once on the first page and then reused. widthSpec is
-            // used up one entry per column. Omitted columns get width 0; a width of zero or less
+            // Column layout is worked out on the first page of each run and then reused. widthSpec
+            // is read one entry per column. Omitted columns get width 0; a width of zero or less
             // becomes iconSize.
-            if (this.columnWidths.Count == 0)
+            if (this.pageNo == 1)
             {
+                this.columnWidths.Clear();
+                this.columnLefts.Clear();
+                string specs = this.widthSpec;
                 int total = 0;
                 for (int col = 0; col < this.grid.ColumnCount; col++)
                 {
-                    string spec = AppGlobals.UL.CutStr(ref this.widthSpec);
+                    string spec = AppGlobals.UL.CutStr(ref specs);
                     int width;
                     if (this.omittedColumns.Contains(this.grid.Columns[col].HeaderText))
                     {
@@ -743,8 +764,10 @@ namespace AlneNix
             {
                 AppGlobals.Err.Exit(MessageTranslator.TransMsg(39981));
             }
-            if (this.columnWidths.Count == 0)
+            if (this.pageNo == 1)
             {
+                this.columnWidths.Clear();
+                this.columnLefts.Clear();
                 int total = 0;
                 for (int col = 0; col < this.fixedColumns; col++)
                 {
@@ -928,7 +951,7 @@ namespace AlneNix
                             baseValue = value;
                         }
                         // Worked case: 18 against a base of 12 gives 150%, shown as "18(150%)".
-                        decimal rate = AppGlobals.UL.f45(value / baseValue * new decimal(100), 0, 0);
+                        decimal rate = baseValue == decimal.Zero ? decimal.Zero : AppGlobals.UL.f45(value / baseValue * new decimal(100), 0, 0);
                         text = "   " + text + "(" + rate.ToString() + "%)";
                         System.Drawing.Color barColor = AppGlobals.BGray1;
                         // Above maxLoadRate the bar is red and its height is capped at the 150%
@@ -1065,6 +1088,7 @@ namespace AlneNix
             if (this.pageNo == 0)
             {
                 this.InitPageBounds(e);
+                this.currentTopNode = this.startTopNode;
                 this.lineHeight = (int)this.printFont.GetHeight(e.Graphics);
                 this.iconSize = this.lineHeight;
                 this.halfIconSize = this.iconSize / 2;
