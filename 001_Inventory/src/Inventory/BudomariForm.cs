@@ -462,12 +462,12 @@ namespace Inventory {
         }
 
         /// <summary>
-        /// Enter in either name box reruns the per-department per-day view, including from the
-        /// manager box, because both boxes share this handler.
+        /// Enter in either name box reruns the matching per-day view: the per-department view from
+        /// the department box, the per-manager view from the manager box.
         /// </summary>
         private void EditBName_KeyDown(Object sender, KeyEventArgs e) {
             if (e.KeyCode == Keys.Return) {
-                ULF.Click(BtnDate, true);
+                ULF.Click(sender == EditMName ? BtnDateMan : BtnDate, true);
             }
         }
 
