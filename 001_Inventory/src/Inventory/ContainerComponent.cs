@@ -13,9 +13,12 @@ namespace Inventory
     public partial class ContainerComponent : BindingFormC
     {
         public InventoryCalculator DefaultDb = AppStartup.LedgerDb;
+        private bool calendarResetting;
+
         # region  === OnCalendarDateChanged ===
         private void OnCalendarDateChanged(object sender, EventArgs e)
         {
+            if (calendarResetting) return;
             // The date key is compared to NDate by plain string order, so both must keep the same
             // fixed-width format for the comparison to follow date order.
             string ymd = calendar.SelectionStart.ToString("yyyyMMdd") + "1";
@@ -27,7 +30,9 @@ namespace Inventory
             if (plan.NDate.CompareTo(ymd) < 0)
             {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(41766));
-                calendar.SetDate(calendar.SelectionStart.AddDays(-1));
+                calendarResetting = true;
+                try { calendar.SetDate(calendar.SelectionStart.AddDays(-1)); }
+                finally { calendarResetting = false; }
                 return;
             }
             // Finds the first "P" row at or below the plan's cell, which is the P row of that
