@@ -295,8 +295,8 @@ namespace Inventory
         // is stale, so the panel falls back to OriginalHeight instead.
         if ((int)BtnMini.Tag <= this.Height)
         {
-          TemplatePage fm = (TemplatePage)this.FindForm();
-          if (this == fm.DPanelSQL)
+          TemplatePage fm = this.FindForm() as TemplatePage;
+          if (fm != null && this == fm.DPanelSQL)
           {
             fm.PnlSQL.SplitterDistance = OriginalHeight;
           }
