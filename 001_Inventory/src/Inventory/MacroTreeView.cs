@@ -80,14 +80,14 @@ namespace Inventory
 
 
         /// <summary>
-        /// Searches depth-first below the top node's children and returns the first caption match.
+        /// Searches depth-first from the root nodes and returns the first caption match.
         /// When nothing matches, it exits through the error handler with the caption in the
         /// message.
         /// </summary>
         public TreeNode FindNode(string node)
         {
             TreeNode GetNode = null;
-            foreach (TreeNode nd in TopNode.Nodes)
+            foreach (TreeNode nd in Nodes)
             {
                 GetNode = FindNodeIn(nd, node);
                 if (GetNode != null) break;
