@@ -41,9 +41,7 @@ namespace Inventory
                 string tbl = "select TEXTVAL from " + AlneNix.AppGlobals.ContTbl +
                              " where ENTRY=" + Database.MojiIns(name);
 
-                GetSQL(tbl);
-
-                return true;
+                return GetSQL(tbl) > 0;
             };
 
             string name = "ORDERWORK";
