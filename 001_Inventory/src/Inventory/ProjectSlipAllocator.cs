@@ -349,7 +349,7 @@ namespace Inventory
 										AlneNix.AppGlobals.ProjTorikomiHikiModCount++;
 									}
 								}
-								while (this.HikiRecord.Next() && this.Allocated < decimal.Zero);
+								while (this.HikiRecord.Next() && this.Remaining < decimal.Zero);
 								// Rows reduced to a KVol of zero are written first and then
 								// deleted by the statement below. The deleted count is added to
 								// the report totals.
