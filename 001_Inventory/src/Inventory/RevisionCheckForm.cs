@@ -132,7 +132,8 @@ namespace Inventory
             // Both edits are cancelled before closing so no half-made change is left in either row
             // set.
             this.zitm.CancelEdit(false);
-            this.aData.CancelEdit(false);
+            if (this.aData != null)
+            { this.aData.CancelEdit(false); }
             this.Close();
         }
 
