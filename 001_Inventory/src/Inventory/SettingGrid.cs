@@ -787,6 +787,9 @@ public class SettingGrid:ExtendedDataGrid {
 								if (!CheckInputVal(base[ValCol, i].FormattedValue, i, ref ErrStrArray)) {
 									continue;
 								}
+								if (OKCancel == DialogButton.Jikkou) {
+									set.SetVal(AppGlobals.MyUserID, GetGridDbl(ValCol, i));
+								}
 								set.SetVal(PubName, GetGridDbl(ValCol, i));
 								if (set.Name == PublicSettings.DefDate.Name) {
 									Teigi = Utility.ExistAnotherUser(true, $"[{set.Title}] {MessageTranslator.TransMsg(12506)}", false);
