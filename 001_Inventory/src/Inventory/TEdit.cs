@@ -616,12 +616,12 @@ namespace Inventory
         {
             get
             {
-                return this.EdtiEdCb0.ForeColor;
+                return this.EdtiEdCb0.EdCbEdt0.ForeColor;
             }
             set
             {
-                // The setter colours both inner editors, but the getter reads the container's
-                // ForeColor, so the two can differ.
+                // The setter colours both inner editors, and the getter reads the edit box's
+                // ForeColor.
                 this.EdtiEdCb0.EdCbEdt0.ForeColor = value;
                 this.EdtiEdCb0.EdCbCmb0.ForeColor = value;
             }
@@ -902,8 +902,7 @@ namespace Inventory
 
             TEditBtnBtn0.Left = this.Width - TEditBtnBtn0.Width;
 
-            // This moves the whole control to the top of its parent on every resize.
-            this.Top = 0;
+            // The caption sits at the top of the control.
             CaptionLabel.Top = 0;
 
             EdtiEdCb0.Left = 0;
