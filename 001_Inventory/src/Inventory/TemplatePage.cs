@@ -108,7 +108,7 @@ namespace Inventory
                     // returned as is, or an exception is thrown in develop mode so the mismatch
                     // shows up.
                     int num = TextExtensions.Pos(sql, "select s.PORDER, s.PEDA, s.KBAN, s.CODE, s.DENGON,", false);
-                    if (num > 0)
+                    if (num >= 0)
                     {
                         sql = sql.Insert(num + 6, injectText);
                     }
@@ -435,6 +435,11 @@ namespace Inventory
                             {
                                 num = str.LastIndexOf(",");
                             }
+                        }
+                        if (num < 0)
+                        {
+                            sql = "";
+                            return -1;
                         }
                         sql = sql.Remove(num);
                         num = sql.ToUpper().LastIndexOf(matcher.fieldName.ToUpper());
