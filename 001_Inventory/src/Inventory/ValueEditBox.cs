@@ -219,7 +219,7 @@ namespace Inventory
                     {
                         if (w.grid.Columns[j].DataPropertyName == Fld)
                         {
-                            cl = w.grid.Columns[Fld];
+                            cl = w.grid.Columns[j];
                             if (cl is DataGridViewComboBoxColumn) SetCmb((DataGridViewComboBoxColumn)cl);
                             else SetTxBx();
                             return;
