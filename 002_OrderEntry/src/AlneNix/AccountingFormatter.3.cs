@@ -181,6 +181,7 @@ namespace AlneNix
                                                  " Where not Exists(Select CODE,HOKAN from " + ZaikTbl + " Where CODE=" + AppStartup.ItemTbl + ".CODE and HOKAN=" + AppStartup.ItemTbl + ".HOKAN) and NOKANRI=9", true);
                     if (AppStartup.Counter.Canceled)
                     {
+                        AppStartup.Counter.Count_CancelExit();
                         return;
                     }
 
@@ -315,7 +316,7 @@ namespace AlneNix
                     }
                     // Methods other than 2 and 3 start from the previous month's ATUMIPRICE for
                     // the same CODE and HOKAN.
-                    Database.ExeSQLNoInputDate("update " + ZaikTbl + " set ATUMIPRICE=(select z.ATUMIPRICE from " + AppStartup.ZOldTbl + " z where Y4MMDD=" + Database.QuoteValue(wZengetu) + " and z.CODE=" + ZaikTbl + ".CODE and z.HOKAN=" + ZaikTbl + ".HOKAN) where Exists(select * from " + AppStartup.ZOldTbl + " z where Y4MMDD=" + Database.QuoteValue(wZengetu) + " and z.CODE=" + ZaikTbl + ".CODE and z.HOKAN=" + ZaikTbl + ".HOKAN)");
+                    Database.ExeSQLNoInputDate("update " + ZaikTbl + " set ATUMIPRICE=(select z.ATUMIPRICE from " + AppStartup.ZOldTbl + " z where Y4MMDD=" + Database.QuoteValue(wZengetu) + " and z.CODE=" + ZaikTbl + ".CODE and z.HOKAN=" + ZaikTbl + ".HOKAN) where Exists(select * from " + AppStartup.ZOldTbl + " z where Y4MMDD=" + Database.QuoteValue(wZengetu) + " and z.CODE=" + ZaikTbl + ".CODE and z.HOKAN=" + ZaikTbl + ".HOKAN)" + Database.AndPlus(oldW1));
                 }
                 //不稼働
                 Database.ExeSQLNoInputDate("update " + ZaikTbl + " set ATUMIPRICE=ASUMPRICE where CODE in (Select CODE from " + AppStartup.HeadTbl + " where OYAK="+255+")" + Database.AndPlus(oldW1));
@@ -531,7 +532,7 @@ namespace AlneNix
                                         // by its own roll-up keeps that value. The source price m
                                         // is copied only to transfer rows that would otherwise go
                                         // without one.
-                                        if (!SeikKey.Table.AsEnumerable().Where(dr => dr["HOKAN"].Equals(Target.Hokan)).Any())
+                                        if (!SeikKey.Table.AsEnumerable().Where(dr => dr["CODE"].Equals(SeikKey.Code) && dr["HOKAN"].Equals(Target.Hokan)).Any())
                                         {
                                             Database.ExeSQLNoInputDate("update " + ZaikTbl + " set ATUMIPRICE=" + Database.ParenthesizeNumber(m) + "where CODE=" + Database.QuoteValue(SeikKey.Code) + " and HOKAN=" + Database.QuoteValue(Target.Hokan) + Database.AndPlus(oldW1));
                                         }
@@ -542,8 +543,8 @@ namespace AlneNix
                     }
                 }
 
-                // SyuukeiOK is set before the cleanup and commit, so a failure in those steps
-                // still leaves it true after the rollback.
+                // SyuukeiOK is set before the cleanup and commit; the catch clears it again if
+                // those steps fail.
                 SyuukeiOK = true;
 
                 //---仮登録した行を除去
@@ -566,6 +567,7 @@ namespace AlneNix
             {
                 // Any exception rolls the whole transaction back, including the inserted and
                 // temporary rows.
+                SyuukeiOK = false;
                 Database.RBTransErr(MessageTranslator.TransMsg(35094), ex);
             }
             finally
