@@ -239,6 +239,7 @@ namespace AlneNix
 									if (sBaleP == 1)
 									{
 										Rece.Mihanei = 1;
+										fSkip = true;
 									}
 									else
 									{
@@ -489,11 +490,11 @@ namespace AlneNix
 						tPoint = Calendar.CaleFind(SeikSum.NDate, -1, out fRetError);
 						// Only periods that have slips are written here; the others stay at zero
 						// from Clear, which the boundary comparison relies on.
-						TmpNSeik.PV[tPoint] = SeikSum.KeyVolume;
+						TmpNSeik.PV[tPoint] += SeikSum.KeyVolume;
 
 						// チェック処理
 						if (
-							SeikSum.KeyVolume != TmpSeik.PV[tPoint]
+							Calendar.GetCaleBucket(tPoint) == Calendar.ConvD(AppUtilities.TBucketType.Day) && SeikSum.KeyVolume != TmpSeik.PV[tPoint]
 						)
 						{
 							fOldSeik = false;
@@ -681,11 +682,11 @@ namespace AlneNix
 							TmpNSeik.Clear(0);
 						}
 						tPoint = Calendar.CaleFind(SeikSum.NDate, -1, out fRetError);
-						TmpNSeik.PV[tPoint] = SeikSum.KeyVolume;
+						TmpNSeik.PV[tPoint] += SeikSum.KeyVolume;
 
 						// チェック処理
 						if (
-							SeikSum.KeyVolume != TmpSeik.PV[tPoint]
+							Calendar.GetCaleBucket(tPoint) == Calendar.ConvD(AppUtilities.TBucketType.Day) && SeikSum.KeyVolume != TmpSeik.PV[tPoint]
 						)
 						{
 							fOldSeik = false;
