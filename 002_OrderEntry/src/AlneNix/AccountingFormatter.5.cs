@@ -212,10 +212,10 @@ namespace AlneNix
                             // Maps the receipt date to its calendar bucket; the found flag is not
                             // checked, so the returned point is used as is.
                             point = Calendar.CaleFind(receipts.HDate, -1, out found);
-                            state.Row.PV[point] = receipts.KeyVolume;
+                            state.Row.PV[point] += receipts.KeyVolume;
                             // Any bucket whose summed receipt volume differs from the stored plan
                             // volume forces a rewrite of the group.
-                            if (receipts.KeyVolume != current.PV[point])
+                            if (state.Row.PV[point] != current.PV[point])
                             {
                                 unchanged = false;
                             }
