@@ -757,7 +757,7 @@ namespace AlneNix
                                     else
                                     {
                                         Database.ExeSQL("update " + AppStartup.SeibTbl +
-                                                       " set HVOL=HVOL-" + B.HVolume.ToString() +
+                                                       " set HVOL=HVOL-" + Database.ParenthesizeNumber(B.HVolume) +
                                                        Database.SetInputDate() +
                                                    " where " + Database.MakeSeibEStr(D.Seiban, D.BEda));
                                     }
