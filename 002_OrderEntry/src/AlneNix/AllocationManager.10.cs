@@ -530,7 +530,7 @@ namespace AlneNix
 							tenkaiDone = true;
 							break;
 						}
-						if (!TextExtensions.isNotNull(taishouCond))
+						if (!TextExtensions.isNotNull(taishouCond) || !(remain > new decimal(0)))
 						{
 							break;
 						}
