@@ -112,6 +112,7 @@ namespace AlneNix
                             hi.Delete(true);
                             if (FromProjForProccesCount)
                                 ++AppGlobals.ProjTorikomiHikiDelCount;
+                            break;
                         }
                     }
                 } while (hi.Next());
@@ -486,8 +487,9 @@ namespace AlneNix
                                 APaths.iEda = s.ProcessBranch;
                                 APaths.fromPS = "";
 
-                                decimal ay = remain - s.KeyVolumeOriginal;
+                                decimal ay = remain - ax;
                                 APaths.KeyVolume = ax;
+                                remain = 0;
 
                                 // The new row is inserted only when ay is positive.
                                 if (ay > 0)
@@ -542,8 +544,9 @@ namespace AlneNix
                                 APaths.iEda = s.ProcessBranch;
                                 APaths.fromPS = "";
 
-                                decimal ay = remain - s.KeyVolumeOriginal;
+                                decimal ay = remain - ax;
                                 APaths.KeyVolume = ax;
+                                remain = 0;
 
                                 // The caller's record is reduced by the quantity split off into
                                 // the new row.
