@@ -586,7 +586,7 @@ namespace AlneNix {
                                     if (dPSumi != "N") {
                                         WPrtsKCodeAndPSumi = " and " + Database.NotEqOrNull("PSUMI", Database.MojiIns("N"));
                                     } else {
-                                        WSeibanOpKey = " and PSUMI=" + Database.MojiIns("N");
+                                        WPrtsKCodeAndPSumi = " and PSUMI=" + Database.MojiIns("N");
                                     }
 
                                     // 子へ展開
@@ -655,8 +655,8 @@ namespace AlneNix {
                         // The quantity is raised for defects before lot rounding, and KVol0 is
                         // derived back without defects. A caller-supplied slip keeps its own
                         // quantities and is not inserted.
-                        OyaSlipData.KVol = Util.FuryouKomiVol(OyaSlipData.KVol, OyaData.Furyou);
                         if (JibunSlipRc.POrder.isNull()) {
+                            OyaSlipData.KVol = Util.FuryouKomiVol(OyaSlipData.KVol, OyaData.Furyou);
                             OyaSlipData.KVol = Database.LotMatomeMemory(OyaSlipData.KVol, OyaData, false);
                             OyaSlipData.KVol0 = Util.FuryouNasiVol(OyaSlipData.KVol, OyaData.Furyou);
                             if (OyaData.SerialBlockCount.In(1)) {
