@@ -53,13 +53,14 @@ namespace AlneNix
                     // KVol0 10, HVol 8 gives -3 + 2 = -1, and only one unit is released. A result
                     // of zero or more means no allocation has to be released.
                     LoHiki = NewRc.KVol - OrgRc.KVol + (OrgRc.KVol0 - OrgRc.HVol);
+                    if (LoHiki > 0) LoHiki = 0;
                 }
                 // The lot-prohibition flag is only read on the non-negative path. When LoHiki is
                 // negative it stays 0, and the decrease branch is chosen by the sign alone.
                 if (LoHiki >= 0) HikiSeibHku = Database.GetSeibHku(OrgRc.Code, OrgRc.Bumo);         //増分時に引当の製番禁止を取っておく
                 // Decreases, items flagged 1 and project imports work only on allocations already
                 // tied to this order. Increases otherwise draw from free lot allocations.
-                if (LoHiki < 0 || HikiSeibHku.In(new[] { 1 }) || FromProj)    //減らすまたは受注品番の製番禁止
+                if (LoHiki < 0 || NewRc.KVol < OrgRc.KVol || HikiSeibHku.In(new[] { 1 }) || FromProj)    //減らすまたは受注品番の製番禁止
                 {
                     HikiWhere = Database.MakeIPOrderEStr(OrgRc.POrder, OrgRc.PEda);
                 }
@@ -427,7 +428,7 @@ namespace AlneNix
                                             LnkDs.HVolume = LnkDs.HVolume + LnkDs2.HVolume;
                                             LnkDs2.Delete();
                                         }
-                                    } while (LnkDs2.Next());
+                                    } while (LoLnkP > 0 && LnkDs2.Next());
                                 }
                             }
                         }
