@@ -136,7 +136,7 @@ namespace AlneNix
 					seibanText = AllocationManager.cNull;
 					return;
 				}
-				if ((isDelete || isKaijyo) && excess >= 0m)
+				if ((isDelete || isKaijyo) && excess <= 0m)
 				{
 					slip.ClearSeib();
 					seibanText = AllocationManager.cNull;
