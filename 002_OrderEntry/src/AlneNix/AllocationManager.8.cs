@@ -361,11 +361,13 @@ namespace AlneNix
                if (ReceData.RStatus == 0 && bd.InternalNote != 0)
                {
                   Util.MsgS(MessageTranslator.TransMsg(39779));
+                  Database.EndTrans(MessageTranslator.TransMsg(14820));
                   return SinKVol;
                }
                if (ReceData.RStatus != 0 && bd.InternalNote == 0)
                {
                   Util.MsgS(MessageTranslator.TransMsg(39780));
+                  Database.EndTrans(MessageTranslator.TransMsg(14820));
                   return SinKVol;
                }
                if (TextExtensions.isNull(bd.SOrder))
