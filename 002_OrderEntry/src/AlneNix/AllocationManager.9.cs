@@ -111,7 +111,7 @@ namespace AlneNix
                     // NVol is the new quantity still to be shielded on those linked serial
                     // numbers; the main loop lowers it as each one is visited.
                     NVol = NewVol;
-                    NSeibF = @",(case when " + NSeibF + " then 1 else 2 end) ";
+                    NSeibF = @",(case when " + NSeibF + " then 2 else 1 end) ";
                 }
             }
 
