@@ -503,12 +503,12 @@ namespace AlneNix
                     else if (AppStartup.LedgerDb.DBType == TDBType.OracleType)
                     {
                         string fields = TextExtensions.CommaText( AppStartup.Teigi.GetTable(AppStartup.ProjTbl).GetFieldNameList );
-                        // On Oracle rownum numbers the copies instead, starting at IntM30aSirT1,
-                        // so the first copy again gets IntM30aSirT1.
-                        strfield = TextExtensions.ReplaceOnce(strfield,"JEDA","rownum+"+( IntM30aSirT1 - 1).ToString()+" as JEDA"      ,true);
+                        // On Oracle row_number, ordered by saiki.lvl (tree order), numbers the copies instead, from
+                        // IntM30aSirT1, so the first copy again gets IntM30aSirT1.
+                        strfield = TextExtensions.ReplaceOnce(strfield,"JEDA","(row_number() over(order by saiki.lvl,p.JEDA,p.RBAN))+"+( IntM30aSirT1 - 1).ToString()+" as JEDA"      ,true);
                         strfield = TextExtensions.ReplaceOnce(strfield,",RBAN",",JEDA as RBAN"      ,true);
                         // On Oracle the tree query and its select sit inside a subquery, and only
-                        // the plain field list is inserted, so the rownum and saiki columns stay
+                        // the plain field list is inserted, so the saiki columns stay
                         // out of the insert.
                         string strins = " insert into " + AppStartup.ProjTbl + " select " + fields+ " from ("+ strsaiki +
                             " select " + strfield;                        
