@@ -214,9 +214,9 @@ namespace AlneNix {
 						// The department passed here is always empty, so the lookup is not tied to
 						// the row's department. With CheckItem false, a failed lookup is not an
 						// error.
-						Result = Database.GetItemRc(FVal.ToString(), MsgBumo, ref dItemRc) || !CheckItem;
+						Result = Database.GetItemRc(AllData.Code, MsgBumo, ref dItemRc) || !CheckItem;
 						if (!Result & CheckItem) {
-							ErrStr += "\r\n" + MessageTranslator.TransMsg(33652) + "\r\n" + "Code=" + FVal + " Bumo=" + MsgBumo;
+							ErrStr += "\r\n" + MessageTranslator.TransMsg(33652) + "\r\n" + "Code=" + AllData.Code + " Bumo=" + MsgBumo;
 						}
 					}
 				}
