@@ -417,9 +417,8 @@ namespace AlneNix
         public bool FindPsumiFromSlip(string seiban, int BEda)
         {
 
-            // This is true only when more than one slip has PSUMI, so a single such slip counts as
-            // none.
-            return AppStartup.LedgerDb.GetInt("select count(*) from " + AppStartup.SlipTbl + " where SEIBAN=" + Database.MojiIns(seiban) + " and BEDA=" + BEda.ToString() + " and " + Database.IsNotNull("PSUMI", false)) > 1;
+            // This is true when at least one slip has PSUMI.
+            return AppStartup.LedgerDb.GetInt("select count(*) from " + AppStartup.SlipTbl + " where SEIBAN=" + Database.MojiIns(seiban) + " and BEDA=" + BEda.ToString() + " and " + Database.IsNotNull("PSUMI", false)) > 0;
         }
 
         #region 施工
@@ -590,13 +589,13 @@ namespace AlneNix
 
                         Database.GetTax("", 1, md.SubtotalAmount, 1, 0, ConfigSettings.Tax, l9, out htax);    //課税率はとりあえず1にしたけど。。。
                         md.Tax = htax;
+
+                        // Each order is posted as soon as its totals and tax are set.
+                        md.Post(true, false, true);
                     }
                 }
                 while (wd.Next())
                     ;
-
-                // Post runs only once after the loop.
-                md.Post(true, false, true);
             }
         }
         #endregion
