@@ -507,7 +507,7 @@ namespace AlneNix
     }
     public string ShowDateFormatYM(string YYYYMMDDS)
     {
-      if (YYYYMMDDS.Length < 8 && TextExtensions.isNotNull(YYYYMMDDS))
+      if (TextExtensions.isNotNull(YYYYMMDDS) && YYYYMMDDS.Length < 8)
       {
         MsgS(MessageTranslator.TransMsg(2840) + YYYYMMDDS);
       }
@@ -680,12 +680,12 @@ namespace AlneNix
       bool result;
       if (Settings.DispDateText)
       {
-        result = SetDateFormatOrg(ref dDate, Settings.YMDFormat, AppGlobals.TDateCheckMode.DateCheck, true, ShowCheckMsg, Settings.DispDateShift, Settings.AddShiftPoint);
+        result = SetDateFormatOrg(ref dDate, Settings.YMDFormat, AppGlobals.TDateCheckMode.DateCheck, ShowCheckMsg, true, Settings.DispDateShift, Settings.AddShiftPoint);
       }
       else
       {
         // With DispDateText off, entry is parsed as YMD (0) regardless of the YMDFormat setting.
-        result = SetDateFormatOrg(ref dDate, 0, AppGlobals.TDateCheckMode.DateCheck, true, ShowCheckMsg, Settings.DispDateShift, Settings.AddShiftPoint);
+        result = SetDateFormatOrg(ref dDate, 0, AppGlobals.TDateCheckMode.DateCheck, ShowCheckMsg, true, Settings.DispDateShift, Settings.AddShiftPoint);
       }
       return result;
     }
