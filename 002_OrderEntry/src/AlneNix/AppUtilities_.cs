@@ -13,16 +13,15 @@ namespace AlneNix
         public string CalcYYMMDD(string ymd, int d, string ErrMsgStr = "")
         {
             string Result = "";
+            string DateSeparatorOrg = AppGlobals.DateSeparator; string ShortDateFormatOrg = AppGlobals.ShortDateFormat;
             try
             {
                 // The global date separator and short date format are switched to "/" and
                 // "YY/MM/DD" while parsing and then restored, so FormatDateTime and the date
                 // conversion read the same layout whatever the user settings are.
-                string DateSeparatorOrg; string ShortDateFormatOrg; string Dddao_d0; double dao;
+                string Dddao_d0; double dao;
                 dao = ConvDbl(d);
-                DateSeparatorOrg = AppGlobals.DateSeparator;
                 AppGlobals.DateSeparator = "/";
-                ShortDateFormatOrg = AppGlobals.ShortDateFormat;
                 AppGlobals.ShortDateFormat = "YY/MM/DD";
                 // SetYMD19S runs before the substrings are taken, so the input has the 9 character
                 // yyyyMMdd plus shift layout that the fixed offsets below and ymd[8] depend on.
@@ -32,13 +31,15 @@ namespace AlneNix
                 // ymd[8] carries the shift character over to the result, so a shift suffix
                 // survives the day arithmetic.
                 Result = FormatDateTime("yyyyMMdd", mTDateTime.AddDays(dao)) + ymd[8];
-                // The settings are restored only on success; when an exception is thrown, the
-                // catch block runs without putting the separator and format back.
+                // The settings are restored here on success; when an exception is thrown, the
+                // catch block puts the separator and format back.
                 AppGlobals.DateSeparator = DateSeparatorOrg;
                 AppGlobals.ShortDateFormat = ShortDateFormatOrg;
             }
             catch
             {
+                AppGlobals.DateSeparator = DateSeparatorOrg;
+                AppGlobals.ShortDateFormat = ShortDateFormatOrg;
                 // During an environment upgrade a bad date is logged and "999999991" is returned
                 // so the run can go on; at any other time the program exits with the message.
                 if (AppGlobals.EnvVerUp_Upgrading == true)
@@ -153,9 +154,9 @@ namespace AlneNix
                 monthSa += 12;
             }
 
-            // When NewDate is in an earlier year, yearManthSa stays negative and is not added. The
-            // result is then only the month remainder from 0 to 11, not a negative count.
-            if (yearManthSa > 0)
+            // When NewDate is in an earlier year, yearManthSa is negative and is added as well, so
+            // the result is then a negative month count.
+            if (yearManthSa != 0)
             {
                 monthSa += yearManthSa * 12;
             }
@@ -193,9 +194,8 @@ namespace AlneNix
         public string TDateTimeToTimeStr(DateTime dTime, Boolean ShowS, Boolean ShowMS)
         {
             string result = "";
-            // "hh" is the 12 hour clock with no AM/PM marker, so 13:05 and 01:05 both come out as
-            // "01:05".
-            result = "hh:mm";
+            // "HH" is the 24 hour clock, so 13:05 comes out as "13:05" and 01:05 as "01:05".
+            result = "HH:mm";
             if(ShowS)
             {
                 result = BetweenAddStr(":", result, "ss");
