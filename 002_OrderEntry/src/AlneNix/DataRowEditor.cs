@@ -509,13 +509,13 @@ namespace AlneNix
 
 
               First();
-              // As in WriteXML, the body runs once before Next is tested, so an empty table still
-              // goes through one data-line pass.
+              // As in WriteXML, the body runs once before Next is tested; with an empty table the
+              // row-count check below skips it, so no data line is written.
               do
               {
                 // Rows rejected by the serial-number check are skipped without counting, so Result
                 // may be less than the row count.
-                if (!CheckNoSeiban || CheckCanPrintNoSeiban())
+                if (Table.Rows.Count > 0 && (!CheckNoSeiban || CheckCanPrintNoSeiban()))
                 {
                   line = "";
                   for (int i = 0; i < Table.Columns.Count; i++)
