@@ -366,8 +366,9 @@ namespace AlneNix
             private string BuildWhenThens(bool whenThenPairSw)
             {//when~thenをつなげて
                 var WTStr = "";
-                // WhenThens must not be null here. Str only calls this when the list is non-empty,
+                // A null WhenThens gives an empty string. Str calls this when the list is non-empty,
                 // or when it falls through to the Case branches with a Case or Else value.
+                if (WhenThens == null) return WTStr;
                 foreach (var pair in WhenThens)
                 {
                     if (whenThenPairSw == true)
@@ -895,7 +896,7 @@ namespace AlneNix
                 switch (Info.DBType)
                 {
                     case TDBType.OracleType:
-                        string strYYYYMMDDHH24MISSmmm = "yyyymmddhh24missFF[3]";
+                        string strYYYYMMDDHH24MISSmmm = "yyyymmddhh24missFF3";
                         RetVal = "to_char(" + TimeStamp() + "," + SQL.MojiIns(strYYYYMMDDHH24MISSmmm) + ") ";
                         break;
                     case TDBType.MSSQLType:
