@@ -104,10 +104,10 @@ namespace AlneNix
 
                 wh = SQL.GetWhereStr(SQ);
 
-                string wh1 = wh;
+                string wh1 = TextExtensions.isNotNull(wh) == true ? "(" + wh + ")" : wh;
 
-                // Example: "a>0" becomes "a>0 and 1=2", which can never be true, so the query
-                // returns the columns and no rows.
+                // Example: "a>0 or b>0" becomes "1=2 and (a>0 or b>0)", which can never be true,
+                // so the query returns the columns and no rows.
                 wh1 = AppStartup.Ui.BetweenAddStr(" and ", "1=2", wh1);
 
                 // When a WHERE part already exists it is replaced in place, and any GROUP BY or
