@@ -279,9 +279,12 @@ namespace AlneNix
                                 rtnFieldType = "double precision";
                                 break;
                             case TFieldType.Decimal:
-                                // Unlike the other engines, there is no Length 0 case here. Length
-                                // 0 with DecimalPoint 0 emits "Decimal(0,0)".
-                                rtnFieldType = "Decimal(" + Length.ToString() + "," + DecimalPoint.ToString() + ")";
+                                // As with the other engines, Length 0 leaves precision to the
+                                // engine and DecimalPoint is ignored.
+                                if (Length == 0)
+                                    rtnFieldType = "Decimal";
+                                else
+                                    rtnFieldType = "Decimal(" + Length.ToString() + "," + DecimalPoint.ToString() + ")";
                                 break;
                             case TFieldType.DateTime:
                                 rtnFieldType = "timestamp";
