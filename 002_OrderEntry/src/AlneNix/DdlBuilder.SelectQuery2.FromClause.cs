@@ -182,9 +182,9 @@ namespace AlneNix
                 {
                     
                     List<TxTable> tableList = new List<TxTable>();
-                    // Uses the field directly, so it throws before the tables have been parsed;
-                    // entries are null for tables outside the schema.
-                    foreach (SqlTable2 tbl in tables)
+                    // Reads SqlTables so the tables are parsed on first use; entries are null for
+                    // tables outside the schema.
+                    foreach (SqlTable2 tbl in this.SqlTables ?? new List<SqlTable2>())
                     {
                         tableList.Add(tbl.TeigiTable);
                     }
@@ -200,7 +200,7 @@ namespace AlneNix
                 get
                 {
                     Dictionary<string, TxTable> dict = new Dictionary<string, TxTable>();
-                    foreach (SqlTable2 tbl in tables)
+                    foreach (SqlTable2 tbl in this.SqlTables ?? new List<SqlTable2>())
                     {
                         if (!dict.ContainsKey(tbl.TableName.ToUpper()))
                         {
