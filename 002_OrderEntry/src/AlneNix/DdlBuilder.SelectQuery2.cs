@@ -73,8 +73,8 @@ namespace AlneNix
                     // word is removed.
                     string selstr = value.Trim();
                     selstr = util.DelSQLSpc(selstr);
-                    fullSelectText = selstr;
                     this.SelectClauseStr = selstr;
+                    fullSelectText = selstr;
                 }
             }
 
@@ -93,6 +93,8 @@ namespace AlneNix
                     selstr = util.DelSQLSpc(selstr);
                     selstr = util.DelHeadStr(cSelect, selstr);
                     clauseText = selstr;
+                    fullSelectText = null;
+                    fields = null;
                 }
             }
 
@@ -294,8 +296,8 @@ namespace AlneNix
                 }
                 TextExtensions.TextDelim(ls, " ");
                 jjt = util.ListToKugiriStr(ls, " ", 0, st);
-                // Keeps the words from ki on, up to the bound 8 passed to ListToKugiriStr.
-                jjk = util.ListToKugiriStr(ls, " ", ki, 8);
+                // Keeps the words from ki on, up to the last word.
+                jjk = util.ListToKugiriStr(ls, " ", ki, ls.Count - 1);
                 return jjt;
             }
 
