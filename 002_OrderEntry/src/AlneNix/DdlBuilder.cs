@@ -1424,10 +1424,9 @@ namespace AlneNix
                 int start = num;
                 if (!IncludeGroupBy)
                 {
-                    // The start skips cOrderBy.Length - 1 characters, which is 7. "Group By" and
-                    // "Order By" are both 8 characters long, so this cuts off the keyword plus one
-                    // more character. The text is trimmed afterwards.
-                    start = num + DdlBuilder.cOrderBy.Length - 1;
+                    // The start skips cGroupBy.Length characters, so the keyword itself is cut
+                    // off. The text is trimmed afterwards.
+                    start = num + DdlBuilder.cGroupBy.Length;
                 }
                 str = TextExtensions.SubstringPos(QuerySQLStr, start, num2 - 1).Trim();
                 RestStr = TextExtensions.SubstringPos(QuerySQLStr, num2, QuerySQLStr.Length).Trim();
