@@ -191,9 +191,17 @@ namespace AlneNix
                 AppStartup.Err.Exit("DelvMemory Index3 Delete Err Key=" + key);
             }
             Rc.SOrder = "deleted";
-            // RemoveAt shifts every later position down by one, while the positions already stored
-            // in the indexes are not updated here.
+            // RemoveAt shifts every later position down by one, so every index is rebuilt from the
+            // remaining records afterwards.
             AllRcList.RemoveAt(index);
+            int cur3 = mCurrent3;
+            var rest = AllRcList.Cast<WorkOrderItem>().ToList();
+            ClearMemory();
+            foreach (var r in rest)
+            {
+                AddDelvMemory(r);
+            }
+            mCurrent3 = cur3;
         }
 
         public bool GetDelvMemory1(string SOrder, int SEda, int PEda, out WorkOrderItem Rc)
