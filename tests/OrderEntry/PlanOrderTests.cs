@@ -64,9 +64,10 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
-        // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused; two
-        // slips entered with it are stored with their item, supplier and quantity, and a date
-        // typed in display form with its stored form; with locking on, each takes its item lock.
+        // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused, and
+        // kept by a No to the refusal's question whether to drop it; two slips entered with it are
+        // stored with their item, supplier and quantity, and a date typed in display form with its
+        // stored form; with locking on, each takes its item lock.
         [Fact]
         public void Arrangements_entered_on_their_screen_are_stored_as_slips()
         {
@@ -99,8 +100,10 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("BUMO", "RB01");
                     screen.MainDh.Grid.SetGrid("VENDOR", "RV01");
                     screen.MainDh.Grid.SetGrid("KVOL", porder == "PA02" ? 6m : 4m);
+                    if (porder == "") AppGlobals.AutoTask.Btn = "No"; // the refusal asks whether to drop the slip (#28266): kept
                     screen.BtnTouroku00.PerformClick();
                     if (porder == "") Assert.Equal(refusals + 1, Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                    Assert.Equal("", AppGlobals.AutoTask.Btn); // answered there, not left for a later dialog
                 }
                 Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(KVOL) from XSLIP where PORDER in ({0},{1}) and CODE={2} and VENDOR={3}", "PA01", "PA02", "RM01", "RV01"));
                 Assert.Equal(1, Count("select count(*) from XSLIP where PORDER={0} and PDATE={1}", "PA02", AppGlobals.Today19S));
@@ -109,6 +112,7 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
                 if (screen != null) screen.Dispose();
                 ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "PA01", "PA02");
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER in ({0},{1})", "PA01", "PA02");

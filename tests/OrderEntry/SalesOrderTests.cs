@@ -11,7 +11,8 @@ namespace Suite.Tests.OrderEntry
 {
     // Sales (menu family E): a customer's order is entered on the customer order screen
     // (ReceOrderForm) as the menu opens it, by the user the client logs in as: a line without its
-    // required delivery date is refused, and each new line takes the next branch when saved.
+    // required delivery date is refused, and kept by a No to the refusal's question whether to drop
+    // it, and each new line takes the next branch when saved.
     [Collection("database")]
     public class SalesOrderTests
     {
@@ -49,7 +50,9 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("KVOL", quantity);
                     if (quantity == 5m)
                     {
+                        AppGlobals.AutoTask.Btn = "No"; // the refusal asks whether to drop the line (#28266): kept
                         screen.BtnTouroku00.PerformClick(); // no delivery date (HDATE) yet
+                        Assert.Equal("", AppGlobals.AutoTask.Btn); // answered there, not left for a later dialog
                         Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XRECE where SORDER={0}", "SO01"));
                         Assert.Equal(refusals + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
                     }
@@ -62,6 +65,7 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
                 if (screen != null) screen.Dispose();
                 LicenseManager.ClientManager.LogOut();
                 LicenseManager.ClientManager.TimerClient.Stop();

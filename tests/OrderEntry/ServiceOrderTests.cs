@@ -9,9 +9,10 @@ namespace Suite.Tests.OrderEntry
 {
     // Service (menu family G): with new services allowed, service orders are entered on the service
     // order screen (ServiceOrderForm) as the menu opens it: one without its customer and contact is
-    // refused; its reservation button issues the spare parts' reservations, whose arrangement date
-    // (HDATE) is a whole date, and the reservation screen (ReservationForm) lists them with the
-    // service's customer, which a provisional order takes.
+    // refused, and kept by a No to the refusal's question whether to drop it; its reservation
+    // button issues the spare parts' reservations, whose arrangement date (HDATE) is a whole date,
+    // and the reservation screen (ReservationForm) lists them with the service's customer, which
+    // a provisional order takes.
     [Collection("database")]
     public class ServiceOrderTests
     {
@@ -43,7 +44,9 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("CODE", "VI01");
                     if (order == "VS01")
                     {
+                        AppGlobals.AutoTask.Btn = "No"; // the refusal asks whether to drop the order (#28266): kept
                         screen.BtnTouroku00.PerformClick(); // no customer nor contact yet
+                        Assert.Equal("", AppGlobals.AutoTask.Btn); // answered there, not left for a later dialog
                         Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XSRVC where SORDER={0}", order));
                         Assert.Equal(refusals + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
                     }
@@ -77,6 +80,7 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
                 AppStartup.Network.CanMakeNewSrvc = false;
                 if (reservations != null) reservations.Dispose();
                 if (screen != null) screen.Dispose();

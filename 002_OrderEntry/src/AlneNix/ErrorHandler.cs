@@ -823,11 +823,12 @@ namespace AlneNix
             LoopCount = -1;
 
             // GetErrMsg also empties ErrList.
+            int errListCount = ErrList.Count;
             msg += GetErrMsg(ErrTitle);
 
             if (msg.isNotNull())
             {
-                if (ex is DbOperationException && ErrList.Count == 1 || isCancel)
+                if (ex is DbOperationException && (errListCount == 1 || isCancel))
                 {
                     var oex = (DbOperationException)ex;
                     if (oex.MsgType == 2 || _MsgType == 2)
