@@ -27,7 +27,7 @@ namespace AlneNix {
     /// </summary>
     public bool AddSumi(TEfldRc rc) {
       if(Table.Columns.Count == 0) {    //テーブルレイアウトが必要
-        GetSQL("select * from "+ AppStartup.MngeTbl + " where 1=2");  //開いておくだけ
+        GetSQL("select * from "+ AppStartup.EfldTbl + " where 1=2");  //開いておくだけ
       }
       return (Put(rc,true));
     }
