@@ -140,6 +140,11 @@ namespace AlneNix {
                             TRequired.NullOK, TNotNull.NullOK, "", "",
                             TFieldTp.tpVol, 0, null, ImeMode.Off, "", "",
                             "", MessageTranslator.TransMsg(39836) /* "引当指示数" */, null, "");
+      TJitu.SetFieldFromField(Teigi.Denp.KVol, MessageTranslator.TransMsg(3248), TFieldKind.UnKind,
+                              TFieldType.Unknown, 0, 0,true, 0,
+                              TRequired.NullOK, TNotNull.NullOK, "", "",
+                              TFieldTp.tpNon, 0, null, ImeMode.NoControl, "",
+                              null,null, MessageTranslator.TransMsg(1034) /* "数量" */, null, "");
 
       // ----- 引当関連 -----
       iPOrder.SetFieldFromField(Teigi.TempFieldDefs.iPOrder, MessageTranslator.TransMsg(33702) /* "通し番号" */, TFieldKind.UnKind,
