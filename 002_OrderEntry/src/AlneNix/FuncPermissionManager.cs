@@ -101,6 +101,7 @@ namespace AlneNix
 				// Iterates backwards because ChangeFamily removes entries from RWFuncList; going
 				// forwards would skip the item after each removal.
 				for (int i = item.RWFuncList.Count - 1; i >= 0; i--) {
+					if (i >= item.RWFuncList.Count) continue;
 					ChangeFamily(item.RWFuncList, item.ROFuncList, item.RWFuncList[i]);
 				}
 			}
