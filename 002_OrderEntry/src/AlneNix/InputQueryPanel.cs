@@ -81,6 +81,7 @@ namespace AlneNix {
         str = StringUtility.CutStr_static(false, "//", ref tS2); if (TextExtensions.isNotNull( tS2)) { tCT.SetToolTip(this.HintTextBox, tS2); }
         CheckPanel.Visible = false;
         RadioPanel.Visible = false;
+        TextPanel.Visible = true;
         TextPanel.Location = new Point(0, iCrLfHH);
         TextPanel.Width = this.Width;
         HintTextBox.Text = str;
@@ -96,6 +97,7 @@ namespace AlneNix {
           HintTextBox.Visible = false;
           Edit0.Top = 0;
         } else {
+          HintTextBox.Visible = true;
           Edit0.Top = HintTextBox.Bottom + iCY; 
         }
         Edit0.Left = 2;
@@ -169,8 +171,8 @@ namespace AlneNix {
         Check0.Left = iCY;
         Check0.Text = str;
         if (TextExtensions.isNotNull( PropertyName)) { Check0._PropertyName = PropertyName; Check0._UseSSBinding = true; Check0.Do_UseBinding(); GFE = Check0.Checked; }
-        // Only ever sets the box to checked, so a false value leaves an earlier check in place.
-        if (lxv.ConvB(GFE)) { Check0.Checked = true; }
+        // Sets the box from the value, so a false value clears an earlier check.
+        Check0.Checked = lxv.ConvB(GFE);
         PreWidth = lxv.TextWidth(Check0, this.MaxWidth);
         if (IsFirst) { PreWidth += 34; } 
         if (IsFirst) { CheckPanel.Width = PreWidth; }
