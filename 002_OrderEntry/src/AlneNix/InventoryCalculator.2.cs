@@ -770,7 +770,7 @@ namespace AlneNix
           result = TextExtensions.In(((Oracle.ManagedDataAccess.Client.OracleException)E).Number, 54, 30006);
           break;
         case TDBConnType.PostgreSQLType:
-          result = (E.Message.IndexOf("canceling statement due to statement timeout") != 0);
+          result = (E.Message.IndexOf("canceling statement due to statement timeout") >= 0);
           break;
       }
       return result;
