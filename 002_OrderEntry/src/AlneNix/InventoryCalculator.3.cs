@@ -830,7 +830,7 @@ namespace AlneNix
 			dlShiftTime = TimeSpan.TotalHours;
 			if (dlShiftTime < 0)
 			{
-				dlShiftTime = dlShiftTime + 1;
+				dlShiftTime = dlShiftTime + 24;
 			}
 
 			//Datetimeでなく、timeと解釈している節あり
@@ -839,44 +839,45 @@ namespace AlneNix
 			// 区分00 0:00-xx:xx
 			tShiftTime[1] = 0;
 			//区分01 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[2] = TimeSpan.TotalHours;
 			//区分02 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeEndTime) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeEndTime).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[3] = TimeSpan.TotalHours;
 			//区分03 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime4) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime4).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[4] = TimeSpan.TotalHours;
 			//区分04 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeEndTime4) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeEndTime4).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[5] = TimeSpan.TotalHours;
 			//区分05 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime5) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime5).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[6] = TimeSpan.TotalHours;
 			//区分06 xx:xx-xx:xx
-			TimeSpan = Convert.ToDateTime(sDefTimeEndTime5) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeEndTime5).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[7] = TimeSpan.TotalHours;
 			//区分07 xx:xx-xx:xx 
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime6) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime6).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[8] = TimeSpan.TotalHours;
 			//区分08 xx:xx-xx:xx 
-			TimeSpan = Convert.ToDateTime(sDefTimeEndTime6) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeEndTime6).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[9] = TimeSpan.TotalHours;
 			//区分09 xx:xx-xx:xx 
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime7) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime7).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[10] = TimeSpan.TotalHours;
 			//区分10 xx:xx-xx:xx 
-			TimeSpan = Convert.ToDateTime(sDefTimeEndTime7) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeEndTime7).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[11] = TimeSpan.TotalHours;
 			//区分11 xx:xx-xx:xx 
-			TimeSpan = Convert.ToDateTime(sDefTimeStartTime8) - tStartTime;
+			TimeSpan = Convert.ToDateTime(sDefTimeStartTime8).TimeOfDay - tStartTime.TimeOfDay;
 			tShiftTime[12] = TimeSpan.TotalHours;
 
 			s = -1;
-			// The first slot whose range [start, next start) contains the elapsed hours wins.
+			// The first slot whose range [start, next start) contains the elapsed hours wins; slot 12
+			// has no next start and runs to the end of the day.
 			for (i = 1; i <= 12; i++)
 			{
-				if ((tShiftTime[i] <= dlShiftTime) && (dlShiftTime < tShiftTime[i + 1]))
+				if ((tShiftTime[i] <= dlShiftTime) && (i == 12 || dlShiftTime < tShiftTime[i + 1]))
 				{
 					s = i;
 					break;
