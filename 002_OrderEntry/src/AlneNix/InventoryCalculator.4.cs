@@ -135,7 +135,7 @@ namespace AlneNix
 					@"pbs.CODE, " +
 					@"pbs.JEDA, " +
 					@"pbs.NEXTEDA," + sql_addcondition_for_o_decode + @" as LV " +
-					@" From "+AppStartup.ProjTbl+ @" pbs " +
+					@" From PROJ_BS pbs " +
 					@" inner join "+AppStartup.HeadTbl+@" hd on hd.CODE = pbs.CODE  " +
 					@" where pbs.JEDA = 1 and pbs.NEXTEDA = 0 " +
 					"union ALL " +
