@@ -1299,8 +1299,8 @@ namespace AlneNix
                 // This query joins the header table to the item table with a left join, so a
                 // header with no item rows still returns one row. That row has an empty BUMO and
                 // is skipped by the check below, which leaves result false. This query quotes
-                // through LLWriteTrn, so it needs LateInit to have set that up first.
-                if (this.itemReader.GetSQL("select " + ItemTable.SelectStr + "from " + AppStartup.HeadTbl + " h left join " + AppStartup.ItemTbl + " i on i.CODE=h.CODE where h.CODE=" + LLWriteTrn.QuoteValue(Code), false, null))
+                // through this instance.
+                if (this.itemReader.GetSQL("select " + ItemTable.SelectStr + "from " + AppStartup.HeadTbl + " h left join " + AppStartup.ItemTbl + " i on i.CODE=h.CODE where h.CODE=" + this.QuoteValue(Code), false, null))
                 {
                     do
                     {
