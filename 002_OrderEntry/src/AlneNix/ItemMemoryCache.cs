@@ -305,10 +305,12 @@ Index0,CODE,BUMO
 			}
 			strSQL = MB.SelectSQL(strSQL1, FromFmrp);
 
-			// The timestamps are taken before the query runs, so rows changed during the read are
-			// fetched again next time rather than missed.
-			SetGottenTime();
-			SetAllGottenTime();
+			// For reads not limited to one code, the timestamps are taken before the query runs, so
+			// rows changed during the read are fetched again next time rather than missed.
+			if (!TextExtensions.isNotNull(Code)) {
+				SetGottenTime();
+				SetAllGottenTime();
+			}
 
 			int i = -1;
 			if (MB.GetSQL(strSQL)) {
@@ -341,7 +343,7 @@ Index0,CODE,BUMO
 			RTime.Lap("Set Item Memory " + i.ToString());
 			// Only a complete full read marks the item cache as loaded. Incremental refreshes
 			// leave the flag unchanged.
-			if (DoRead & NoError)
+			if (DoRead & NoError & !TextExtensions.isNotNull(Code))
             {
 				AppGlobals.GottenMemoryItem = true;
 			}
