@@ -142,10 +142,12 @@ namespace AlneNix
             HcTenKanri = 0;
             ChangeKaku = 0;
             HikiKu = 0;
+            KoutHiki = 0;
             MinasiKubu = 0;
             MinasiGendo = 0;
             PickKu = 0;
             PickLotS = 0;
+            SPickKu = 0;
             NoKanri = 0;
             Furyou = 0;
             StZaikEnd = "";
