@@ -620,7 +620,7 @@ namespace AlneNix
                     {
                         s = s + MinValue + MessageTranslator.TransMsg(29058);
                     }
-                    else if (dVal > MaxValue)
+                    else if (MaxValue != 0 && dVal > MaxValue)
                     {
                         s = s + MaxValue + MessageTranslator.TransMsg(29059);
                     }
