@@ -215,6 +215,7 @@ namespace AlneNix
             VOrder = record.VOrder;
             Code = record.Code;
             CCode = record.CCode;
+            Cust = record.Cust;
             Nouba = record.Nouba;
             Hokan = record.Hokan;
             SOrder = record.SOrder;
