@@ -96,9 +96,8 @@ namespace AlneNix
         public object getMatchObj(string requestURL)
         {
             object rtObj = null;
-            // IsMatchRequest assigns RequestUrl on each candidate it tests, so every candidate
-            // checked so far has its parameter collection replaced by the parameters of
-            // requestURL.
+            // IsMatchRequest assigns RequestUrl only on the candidate that matches, so the
+            // candidates tested before it keep their own parameter collections.
             if (Version.IsMatchRequest(requestURL))
                 rtObj = Version;
             else if (ServerList.IsMatchRequest(requestURL))
@@ -115,6 +114,7 @@ namespace AlneNix
                 // status URL taken from an earlier response.
                 CurrentOproCmd = new StatusPollingCommand();
                 CurrentOproCmd.opro = this;
+                CurrentOproCmd.RequestUrl = requestURL;
                 rtObj = CurrentOproCmd;
             }
             return rtObj;
@@ -147,11 +147,15 @@ namespace AlneNix
         /// <param name="requestURL"></param>
         public void Exec(string requestURL)
         {
-            // Exec() is virtual: polling commands also follow the status URLs, while the others
-            // send a single request.
+            // A URL that no fixed command matches is requested as it stands. Otherwise Exec() is
+            // virtual: polling commands also follow the status URLs, while the others send a
+            // single request.
             if (setCurrentOpro(requestURL))
             {
-                CurrentOproCmd.Exec();
+                if (CurrentOproCmd.GetType() == typeof(StatusPollingCommand))
+                    CurrentOproCmd.Exec(requestURL);
+                else
+                    CurrentOproCmd.Exec();
             }
         }
         /// <summary>
@@ -402,14 +406,18 @@ namespace AlneNix
                 removeNullParams(checkParams);
 
                 // URL切出し
-                RequestUrl = requestURL;
+                string reqParams = "";
+                if (requestURL.Contains("?"))
+                    reqParams = TextExtensions.After(requestURL, "?", true);
+                else if (!requestURL.Contains("http://"))
+                    reqParams = TextExtensions.DelHeadStr(requestURL, "?", true);
 
                 // 目標値（パラメータ部）が個別に一致するかどうか
                 //  →目標値以外にもパラメータをもつ場合があるので、完全一致ではなく部分一致
-                if (TextExtensions.isNotNull(ParamsStr))
+                if (TextExtensions.isNotNull(reqParams))
                 {
                     NameValueCollection paramColection = new NameValueCollection();
-                    setParam(paramColection, ParamsStr);
+                    setParam(paramColection, reqParams);
                     bool _isMatch = true;
                     for (int i = 0; i < checkParams.Count; i++)
                     {
@@ -424,6 +432,8 @@ namespace AlneNix
                     isMatch = _isMatch;
                 }
 
+                if (isMatch)
+                    RequestUrl = requestURL;
 
                 return isMatch;
             }
@@ -1577,7 +1587,7 @@ namespace AlneNix
                 StatusList.Add(new StatusRule("Error *: *Document +has +no +pages", true, TSimpleStatus.Err, "Error : Document has no pages", MessageTranslator.TransMsg("空白の文書。ファイルを印刷しようとしたとき。")));
                 StatusList.Add(new StatusRule("Error *: *File download +failed", true, TSimpleStatus.Err, "Error : File download failed", MessageTranslator.TransMsg("指定されたファイルをダウンロードすることができませんでした。")));
                 StatusList.Add(new StatusRule("Error +in +Executing +Print Application", true, TSimpleStatus.Err, "Error in Executing Print Application", MessageTranslator.TransMsg("印刷の実行プログラム（内部エラー）")));
-                StatusList.Add(new StatusRule("Print", false, TSimpleStatus.Prosessing, "Print", MessageTranslator.TransMsg("プリント要求。OXS2SPS2.exe")));
+                StatusList.Add(new StatusRule("^Print$", false, TSimpleStatus.Prosessing, "Print", MessageTranslator.TransMsg("プリント要求。OXS2SPS2.exe")));
                 StatusList.Add(new StatusRule("Queued", false, TSimpleStatus.Prosessing, "Queued", MessageTranslator.TransMsg("印刷キューに登録された。プリンタの電源が入っていない場合に発生する OXS2SPS2.exe")));
                 StatusList.Add(new StatusRule("Printing", false, TSimpleStatus.Prosessing, "Printing", MessageTranslator.TransMsg("印刷中。プリンタが正常に動作していない場合は、印刷を開始できない。 OXS2SPS2.exe")));
                 StatusList.Add(new StatusRule("^Printing Page:", true, TSimpleStatus.Prosessing, "Printing Page: n", MessageTranslator.TransMsg("印刷するページの次のページ。 OXS2SPS2.exe")));
@@ -1722,6 +1732,8 @@ namespace AlneNix
                 // Counts of 1 or less are not written, so the server receives no NC key for them.
                 if (1 < Bussu)
                     ParamColection.Set(getNC_m(ServerIndex, DeviceIndex), Bussu.ToString());
+                else
+                    ParamColection.Set(getNC_m(ServerIndex, DeviceIndex), null);
             }
             /// <summary>
             /// NCn_m
