@@ -2490,14 +2490,14 @@ namespace AlneNix
                     do
                     {
                         acVol = GetSumACVol(AppStartup.HostTbl, hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, hostData.RequestAgain, true, "SUM(t.ACVOL)");
-                        sumAcVol = GetSumACVol(AppStartup.HostTbl, hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, hostData.RequestAgain, true, "SUM(t.ACVOL)");
+                        sumAcVol = GetSumACVol(AppStartup.HostTbl, hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, hostData.RequestAgain, true, "SUM(t.MVOL)");
                         kVol = db.GetDcm("Select KVOL From " + AppStartup.SlipTbl + " Where PORDER=" + db.QuoteValue(hostData.POrder) + " and PEDA=" + hostData.ProcessBranch.ToString() + " and KBAN=" + hostData.BatchNumber.ToString() + " and CODE=" + db.QuoteValue(hostData.Code));
                         if (hostData.DState != DtSmallVol)
                             diff = sumAcVol - kVol;
                         else
                             diff = sumAcVol - HostVolKanzan(1, acVol, hostData.Code, hostData.Bumo);
                         int adjustCount = util.ConvI(Math.Round(Math.Abs(diff / minUnit)));
-                        if (diff != 0 && detailData.GetSQLw("Select * From " + AppStartup.HostTbl + " Where " + MakePEKorgWhere(hostData.Vendor, "", hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "", "") + " Order by MVOL,ANDATE DESC"))
+                        if (diff != 0 && adjustCount > 0 && detailData.GetSQLw("Select * From " + AppStartup.HostTbl + " Where " + MakePEKorgWhere(hostData.Vendor, "", hostData.POrder, hostData.ProcessBranch, hostData.BatchNumber, hostData.BankAccount, "", "") + " Order by MVOL,ANDATE DESC"))
                         {
                             int adjusted = 0;
                             do
@@ -2507,6 +2507,7 @@ namespace AlneNix
                                     detailData.MoveVolume = detailData.MoveVolume + minUnit;
                                 if (0 < diff)
                                     detailData.MoveVolume = detailData.MoveVolume - minUnit;
+                                detailData.Update(false, "", false, true);
                             } while (detailData.Next() && adjusted != adjustCount);
                         }
                     } while (hostData.Next());
@@ -2574,7 +2575,7 @@ namespace AlneNix
                 pedaOr = " or t.PEDA=" + PEda.ToString();
                 kbanOr = " or t.KBAN=" + KBan.ToString();
             }
-            string sql = "select SUM(t.ACVOL) from " + Tbl + " t \r\nwhere \r\n(t.KBAN=0 and t.PORDER=" + db.QuoteValue(POrder) + " and (t.ORGNUM=" + db.QuoteValue(PEda.ToString()) + " " + pedaOr + ") and t.IBAN=" + IBan.ToString()
+            string sql = "select " + VAL + " from " + Tbl + " t \r\nwhere \r\n(t.KBAN=0 and t.PORDER=" + db.QuoteValue(POrder) + " and (t.ORGNUM=" + db.QuoteValue(PEda.ToString()) + " " + pedaOr + ") and t.IBAN=" + IBan.ToString()
                 + "\r\nor\r\nt.KBAN>0 and t.PORDER=" + db.QuoteValue(POrder) + " and t.PEDA=" + PEda.ToString() + " and (t.ORGNUM=" + db.QuoteValue(KBan.ToString()) + " " + kbanOr + ") and t.IBAN=" + IBan.ToString()
                 + ")\r\nand t.REQUESTAGAIN=" + db.QuoteValue(RequestAgain) + " and (t.REFSTATE=" + db.QuoteValue(RfDivide) + " or " + RefStateNotInAMotSQL.Replace("REFSTATE", "t.REFSTATE") + ")";
             return db.GetDcm(sql);
@@ -2685,7 +2686,7 @@ namespace AlneNix
                         {
                             do
                             {
-                                if (slipData.KeyVolume != hostData.ReceivedVolume || slipData.NDate != hostData.RNDate)
+                                if (HostVolKanzan(0, slipData.KeyVolume, slipData.Code, slipData.Bumo) != hostData.ReceivedVolume || slipData.NDate != hostData.RNDate)
                                     SlipToHost(slipData.All, hostData.Vendor, true, "", null, false, null);
                             } while (hostData.Next());
                         }
@@ -2721,7 +2722,7 @@ namespace AlneNix
         {
             string receiveFile;
             OrderDataExchange hostExchange = new OrderDataExchange(TMailServerInfo.Host, AppStartup.Network);
-            if (hostExchange.mailer.MailSetteiCheck(false))
+            if (hostExchange.mailer.MailSetteiCheck(false) && !hostExchange.settings.CommunicationByFolder)
             {
                 while (hostExchange.ReceiveMail(out receiveFile, true))
                     Thread.Sleep(10);
@@ -2729,7 +2730,7 @@ namespace AlneNix
                     Thread.Sleep(10);
             }
             OrderDataExchange trmlExchange = new OrderDataExchange(TMailServerInfo.Trml, AppStartup.Network);
-            if (trmlExchange.mailer.MailSetteiCheck(false))
+            if (trmlExchange.mailer.MailSetteiCheck(false) && !trmlExchange.settings.CommunicationByFolder)
             {
                 while (trmlExchange.ReceiveMail(out receiveFile, true))
                     Thread.Sleep(10);
