@@ -28,7 +28,7 @@ namespace AlneNix
             };
         }
 
-        public string SelectStr = " distinct p.CODE,p.CUST,p.STYLE,p.LOTS,p.VOLUME,p.WEIGHT, ";
+        public string SelectStr = " distinct p.CODE,p.CUST,p.STYLE,p.LOTS,p.CANBARA,p.VOLUME,p.WEIGHT,p.NOTE,p.SYSNOTE,p.INPUTDATE,p.INPUTUSER ";
         public PackTable() { tName = AppStartup.PackTbl; SetDefValInTeigi(); }
         public PackTable(SqlBuilder _DBL) { DbControl = _DBL; tName = AppStartup.PackTbl; SetDefValInTeigi(); }
         public PackTable(bool _AutoCommit) : base(_AutoCommit) { tName = AppStartup.PackTbl; SetDefValInTeigi(); }
