@@ -96,7 +96,7 @@ namespace AlneNix
             }
             else if (youto == 3)
             {
-                sio = (itemNoKanri == 1 || prtsNoKanri == 1);
+                sio = !(itemNoKanri == 1 || prtsNoKanri == 1);
             }
             else if (youto == 4)
             {
@@ -194,16 +194,19 @@ namespace AlneNix
                     ui.SpcCheck(prts.KCode);
                     ui.SpcCheck(koBumo);
 
-                    // This writes to MagoLevel + 1, so MagoLevel must stay below MaxLevel here.
-                    // Otherwise the index runs past the arrays sized MaxLevel + 1.
-                    MemoryLevels[MagoLevel + 1].Tag = 0;
-                    LevelUsage[MagoLevel + 1] = 1;
-                    LevelUsageWeight[MagoLevel + 1] = 1;
-                    LevelUsageFixed[MagoLevel + 1] = 0;
-                    LevelExpiry[MagoLevel + 1] = 0;
-                    LevelExpiry2[MagoLevel + 1] = 0;
-                    SDates1[MagoLevel + 1] = MinDate1;
-                    EDates1[MagoLevel + 1] = MaxSDate;
+                    // This writes to MagoLevel + 1, so it is skipped when MagoLevel is already
+                    // at MaxLevel, as the arrays are sized MaxLevel + 1.
+                    if (MagoLevel < AppGlobals.MaxLevel)
+                    {
+                        MemoryLevels[MagoLevel + 1].Tag = 0;
+                        LevelUsage[MagoLevel + 1] = 1;
+                        LevelUsageWeight[MagoLevel + 1] = 1;
+                        LevelUsageFixed[MagoLevel + 1] = 0;
+                        LevelExpiry[MagoLevel + 1] = 0;
+                        LevelExpiry2[MagoLevel + 1] = 0;
+                        SDates1[MagoLevel + 1] = MinDate1;
+                        EDates1[MagoLevel + 1] = MaxSDate;
+                    }
 
                     sio = true;
                     return sio;
@@ -265,11 +268,11 @@ namespace AlneNix
                     {
                         LevelUsage[MagoLevel] = oyaPrts.Usage * LevelUsage[MagoLevel - 1];
                         LevelUsageWeight[MagoLevel] = oyaPrts.UsageWeight * LevelUsageWeight[MagoLevel - 1];
-                        // This line reads LevelUsage and LevelUsageWeight of the level above,
-                        // never the ones just written, so its position after the two products does
-                        // not change the result. Example: parent fixed 1, usage 4, weight 2 above
-                        // gives 1*4/2 plus the fixed total above.
-                        LevelUsageFixed[MagoLevel] = oyaPrts.UsageFixed * LevelUsage[MagoLevel - 1] / LevelUsageWeight[MagoLevel - 1] + LevelUsageFixed[MagoLevel - 1];
+                        // This line reads only the fixed total of the level above and the parent
+                        // record, never the totals just written, so its position after the two
+                        // products does not change the result. Example: fixed total 1 above,
+                        // parent usage 4, weight 2, parent fixed 1 gives 1*4/2+1.
+                        LevelUsageFixed[MagoLevel] = LevelUsageFixed[MagoLevel - 1] * oyaPrts.Usage / oyaPrts.UsageWeight + oyaPrts.UsageFixed;
                         LevelExpiry[MagoLevel] = LevelExpiry[MagoLevel - 1] + ItemMemory1.ExpiryPeriod;
                         LevelExpiry2[MagoLevel] = LevelExpiry2[MagoLevel - 1] + ItemMemory1.ExpiryPeriod2;
 
@@ -649,14 +652,17 @@ namespace AlneNix
                     ui.SpcCheck(Prts.KCode);
                     ui.SpcCheck(KoBumo);
 
-                    TableLevels[MagoLevel + 1].Tag = 0;
-                    LevelUsage[MagoLevel + 1] = 1;
-                    LevelUsageWeight[MagoLevel + 1] = 1;
-                    LevelUsageFixed[MagoLevel + 1] = 0;
-                    LevelExpiry[MagoLevel + 1] = 0;
-                    LevelExpiry2[MagoLevel + 1] = 0;
-                    SDates1[MagoLevel + 1] = MinDate1;
-                    EDates1[MagoLevel + 1] = MaxSDate;
+                    if (MagoLevel < AppGlobals.MaxLevel)
+                    {
+                        TableLevels[MagoLevel + 1].Tag = 0;
+                        LevelUsage[MagoLevel + 1] = 1;
+                        LevelUsageWeight[MagoLevel + 1] = 1;
+                        LevelUsageFixed[MagoLevel + 1] = 0;
+                        LevelExpiry[MagoLevel + 1] = 0;
+                        LevelExpiry2[MagoLevel + 1] = 0;
+                        SDates1[MagoLevel + 1] = MinDate1;
+                        EDates1[MagoLevel + 1] = MaxSDate;
+                    }
 
                     sio = true;
                     return sio;
@@ -714,9 +720,8 @@ namespace AlneNix
                     if (MagoLevel > 0 && TableLevels[MagoLevel - 1].Tag == 999)
                     {
                         // This folds the level above's fixed total with the parent's own ratio,
-                        // then adds the parent's fixed amount. That order differs from the memory
-                        // path, where the parent's fixed amount is scaled by the cumulative ratio
-                        // instead.
+                        // then adds the parent's fixed amount. The memory path folds it the same
+                        // way.
                         LevelUsageFixed[MagoLevel] = LevelUsageFixed[MagoLevel - 1] * OyaPrts.Usage / OyaPrts.UsageWeight + OyaPrts.UsageFixed;
                         LevelUsage[MagoLevel] = OyaPrts.Usage * LevelUsage[MagoLevel - 1];
                         LevelUsageWeight[MagoLevel] = OyaPrts.UsageWeight * LevelUsageWeight[MagoLevel - 1];
