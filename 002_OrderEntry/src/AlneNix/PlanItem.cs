@@ -1149,6 +1149,7 @@ namespace AlneNix
 				PlanItem m0 = m.Value;
 				m0.Bumo = m0.BumoOrg;
 				m0.Vendor = m0.VendorOrg;
+				m0.KVol = m0.KVolOrg;
 				m0.NDate = m0.NDateOrg;
 				m0.PDate = m0.PDateOrg;
 				m0.CalcVMKouki(false);
