@@ -384,8 +384,8 @@ namespace AlneNix
 				AppStartup.Err.Exit( MessageTranslator.TransMsg(43533) + "\r\n" + "On Counter.Count_as1(), \r\nMaximum no atai ga ookisugimasu!!! " );
 			}
 			lblCount.Text = "";
-			// Setting 2 then 1 forces the bar to repaint at 1 even when it already holds 1.
-			PBar.Value = 2;
+			// Setting another value then 1 forces the bar to repaint at 1 even when it already holds 1.
+			PBar.Value = PBar.Maximum >= 2 ? 2 : 0;
 			PBar.Value = 1;
 		}
 
@@ -469,6 +469,7 @@ namespace AlneNix
 
 				AppStartup.Log.Write( 1, s, MessageTranslator.TransMsg(43493), true );
 				Stop();
+				Canceled = true;
 				BtnStoped = true;
 				// Only in this mode does CancelProc abort the job; otherwise just the flags and
 				// log record the cancel.
