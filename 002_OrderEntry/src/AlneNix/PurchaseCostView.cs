@@ -313,7 +313,7 @@ namespace AlneNix
           " s.JITU0 as KANSEI,VMTIME*s.RATE+APRICE*s.JITU0 as KAKOUHI,\r\n" +
           " 0 as HIKI,0 as HIKIGAKU,\r\n" +
           " (VMTIME*s.RATE+APRICE*s.JITU0)/(s.JITU0) as APRICE,\r\n" +
-          " (p.DTIME/p.KVOL+p.STIME)*p.RATE+p.PRICE as STPRICE,\r\n" +
+          " case when p.KVOL=0 then (p.DTIME+p.STIME)*p.RATE+p.PRICE else (p.DTIME/p.KVOL+p.STIME)*p.RATE+p.PRICE end as STPRICE,\r\n" +
           " p.VENDOR as PLNVENDOR,s.VENDOR as ACTVENDOR,s.PORDER,s.PEDA,s.KBAN,\r\n" +
           " s.AKUBU,s.AKUBU2,s.NOTE,s.FDATE\r\n" +
           " from " + AppStartup.SActTbl + " s," + AppStartup.HeadTbl + " n," + AppStartup.SlipTbl + " p," + AppStartup.ItemTbl + " i\r\n" +
@@ -324,7 +324,7 @@ namespace AlneNix
           " s.JITU0 as KANSEI,VMTIME*s.RATE+APRICE*s.JITU0 as KAKOUHI,\r\n" +
           " 0 as HIKI,0 as HIKIGAKU,\r\n" +
           " (VMTIME*s.RATE+APRICE*s.JITU0) as APRICE,\r\n" +
-          " (p.DTIME/p.KVOL+p.STIME)*p.RATE+p.PRICE as STPRICE,\r\n" +
+          " case when p.KVOL=0 then (p.DTIME+p.STIME)*p.RATE+p.PRICE else (p.DTIME/p.KVOL+p.STIME)*p.RATE+p.PRICE end as STPRICE,\r\n" +
           " p.VENDOR as PLNVENDOR,s.VENDOR as ACTVENDOR,s.PORDER,s.PEDA,s.KBAN,\r\n" +
           " s.AKUBU,s.AKUBU2,s.NOTE,s.FDATE\r\n" +
           " from " + AppStartup.SActTbl + " s," + AppStartup.HeadTbl + " n," + AppStartup.SlipTbl + " p," + AppStartup.ItemTbl + " i\r\n" +
@@ -358,10 +358,10 @@ namespace AlneNix
           })+
           ") d1 left join(Select s2.BUMO,s2.CURRE,c2.CRATES,c2.COPE "+
           "from "+AppStartup.SectTbl+" s2  left Join "+AppStartup.CurrTbl+" c2 on s2.CURRE=c2.CURRE and c2.TDATE<=d1.FDATE and not exists"+
-          "(select 1 from "+AppStartup.CurrTbl+" c1 where c1.CURRE=c2.CURRE and c1.TDATE>d1.FDATE and c1.TDATE<=d1.FDATE)) d2 on d1.PLNVENDOR=d2.BUMO left join"+
+          "(select 1 from "+AppStartup.CurrTbl+" c1 where c1.CURRE=c2.CURRE and c1.TDATE>c2.TDATE and c1.TDATE<=d1.FDATE)) d2 on d1.PLNVENDOR=d2.BUMO left join"+
           "(Select s3.BUMO,s3.CURRE,c3.CRATES,c3.COPE "+
           "from "+AppStartup.SectTbl+" s3  left Join "+AppStartup.CurrTbl+" c3 on s3.CURRE=c3.CURRE and c3.TDATE<=d1.FDATE and not exists"+
-          "(select 1 from "+AppStartup.CurrTbl+" c1 where c1.CURRE=c3.CURRE and c1.TDATE>d1.FDATE and c1.TDATE<=d1.FDATE)) d3 on d1.ACTVENDOR=d3.BUMO ";
+          "(select 1 from "+AppStartup.CurrTbl+" c1 where c1.CURRE=c3.CURRE and c1.TDATE>c3.TDATE and c1.TDATE<=d1.FDATE)) d3 on d1.ACTVENDOR=d3.BUMO ";
       } // get 
     } // public string ViewSelect8 
   }//public class PurchaseCostView
