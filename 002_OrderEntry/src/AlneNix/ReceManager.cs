@@ -444,7 +444,7 @@ namespace AlneNix
                                 }
                                 if (AllData.Price == -999M)
                                 {
-                                    AllData.Price = OrgRc.CVol;
+                                    AllData.Price = OrgRc.Price;
                                 }
                             }
                             baikJT = AllData.HDate;
@@ -2306,7 +2306,7 @@ namespace AlneNix
             // A missing price on a sales actual in jSeikiKubuSet is taken from its order.
             if (AActData.APrice == settings.AActFloatDefVal && TextExtensions.In(AActData.AccountClass, AppGlobals.jSeikiKubuSet))
             {
-                AActData.APrice = database.GetInt("Select PRICE from " + AppStartup.ReceTbl + " where " +
+                AActData.APrice = database.GetDcm("Select PRICE from " + AppStartup.ReceTbl + " where " +
                    database.MakeSOrderEStr(AActData.SOrder, AActData.SlipNumber, ""));
             }
             foreach (System.Data.DataColumn col in AActData.Table.Columns)
@@ -2408,7 +2408,7 @@ namespace AlneNix
             decimal AddUVol = CloseStr - CloseRc.KVol;
             decimal AddCVol = CloseStr - CloseRc.CVol;
 
-            PL.MentSeikforRece(CloseRc.Code, ItemRc.Bumo, ItemRc.NextBumo, CloseRc.Nouba, CloseRc.SLevel,
+            PL.MentSeikforRece(CloseRc.Code, ItemRc.Bumo, ItemRc.NextBumo, ItemRc.Hokan, CloseRc.SLevel,
                 AddCVol, CloseRc.CDate, AddUVol, CloseRc.HDate, CloseRc.DoFukusuu, CloseRc.DoSeiban);
             A.Free();
             B.Free();
