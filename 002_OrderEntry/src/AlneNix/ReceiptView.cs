@@ -407,7 +407,7 @@ namespace AlneNix {
                       AppStartup.CustTbl + " c1 ON r.CUST = c1.CUST LEFT OUTER JOIN\r\n" +
                       AppStartup.CustTbl + " c2 ON r.NOUBA = c2.CUST LEFT OUTER JOIN\r\n" +
                       AppStartup.SectTbl + " s ON r.HOKAN=s.BUMO LEFT OUTER JOIN\r\n" +
-                      AppStartup.ItemTbl + " i on r.CODE=i.CODE and r.HOKAN=i.HOKAN\r\n" +
+                      AppStartup.ItemTbl + " i on r.CODE=i.CODE and h.MAINBUMO=i.BUMO\r\n" +
                       " LEFT OUTER JOIN (select re.SORDER,re.SEDA," + Database.MakeReceIDStr("re.") + " as RECEID from " + AppStartup.ReceTbl + " re) r2 on r.SORDER=r2.SORDER and r.SEDA=r2.SEDA\r\n" +
                       " LEFT OUTER JOIN " + AppStartup.RHikTbl + " rh ON r.SORDER=rh.SORDER and r.SEDA=rh.SEDA"+
                     " LEFT OUTER JOIN "+spTbl+" sp ON rh.IPORDER=sp.PORDER and rh.IEDA=sp.PEDA and rh.IBUN=sp.BUN and rh.FROMPS=sp.FROMPS\r\n" +
