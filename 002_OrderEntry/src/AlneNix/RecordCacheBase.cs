@@ -174,9 +174,9 @@ namespace AlneNix
         {
             bool ExecutedbyV;
             ExecutedbyV = NextMemory();
-            // Reads the record even at end of data, returning the last one again; after
-            // FirstMemory on an empty cache the index lookup throws.
-            obj = AllRcList[Ind2RcPos(mCurrent)];
+            // Reads the record even at end of data, returning the last one again; with no
+            // current record, as on an empty cache, obj is null.
+            obj = (mCurrent >= 0 && mCurrent < Index0.Count) ? AllRcList[Ind2RcPos(mCurrent)] : null;
             return ExecutedbyV;
         }
 
@@ -200,7 +200,7 @@ namespace AlneNix
             bool ExecutedbyV;
             ExecutedbyV = PrevMemory();
             // At the start mCurrent stays 0 and the first record is returned with false.
-            obj = AllRcList[Ind2RcPos(mCurrent)];
+            obj = (mCurrent >= 0 && mCurrent < Index0.Count) ? AllRcList[Ind2RcPos(mCurrent)] : null;
             return ExecutedbyV;
         }
 
