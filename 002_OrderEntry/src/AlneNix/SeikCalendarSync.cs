@@ -358,6 +358,7 @@ namespace AlneNix
                     newRc = oldRc;
                     // The new quantities are written into workRc's array, not into the array read
                     // from the table row.
+                    Array.Clear(workRc.PV, 0, workRc.PV.Length);
                     newRc.PV = workRc.PV;
                     for (int i = startPoint; i <= AppGlobals.Maxb; i++)
                     {
@@ -437,7 +438,7 @@ namespace AlneNix
                     }
                     AppGlobals.TextReadWrite = AttachToDate;
 
-                    updateSeik(oldRc, newRc);
+                    if (updateSeik(oldRc, newRc) == false) throw new InvalidOperationException("SeikPut Error");
                   }
                 }
                 while (seikTable.Next());
@@ -493,6 +494,7 @@ namespace AlneNix
         // half-built calendar stays loaded.
         db.RBTransErr(MessageTranslator.TransMsg(31606), e);
         util.NewWideCaleCDays();
+        util.DoingReset(AppGlobals.DoingType.dtCaleKousin, false);
         return false;
       }
       finally
@@ -1827,7 +1829,7 @@ namespace AlneNix
               {
                 for (int d = 0; d <= AppGlobals.Maxb; d++)
                 {
-                  util.SetCDays(y, d + AppGlobals.FDateCalePoint, util.GetCDays(1, d));
+                  util.SetCDays(y, d + AppGlobals.FDateCalePoint, util.GetCDays(1, d + AppGlobals.FDateCalePoint));
                 }
               }
             }
