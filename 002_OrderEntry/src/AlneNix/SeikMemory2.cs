@@ -305,7 +305,7 @@ namespace AlneNix
             else
             {
                 // '現在対象より小さい場合
-                if (mCurrent2 > 0 && SeikRc.Code.CompareTo(Index2.Keys[mCurrent2]) < 0)
+                if (mCurrent2 > 0 && mCurrent2 < Index2.Count && SeikRc.Code.CompareTo(Index2.Keys[mCurrent2]) < 0)
                 {
                     mCurrent2++;
                 }
@@ -337,7 +337,16 @@ namespace AlneNix
                 CurrentSet2.Remove(tVal);
                 // An Index2 group whose count falls to zero is removed, while Index1 groups are
                 // left in place even when empty.
-                if (CurrentSet2.Count == 0) { Index2.Remove(key2); }
+                if (CurrentSet2.Count == 0)
+                {
+                    Index2.Remove(key2);
+                    if (Loc < mCurrent2) { mCurrent2--; }
+                    else if (Loc == mCurrent2)
+                    {
+                        mmCode2 = "";
+                        mEOF2 = true;
+                    }
+                }
             }
             base.DeleteMemory(tVal);
         }
