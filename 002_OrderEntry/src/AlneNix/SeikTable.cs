@@ -31,7 +31,7 @@ namespace AlneNix
             if (TextExtensions.isNotNull(AppStartup.Network.PlantID))
             {
 
-                string.Concat(" and (h2.PLANTID=", LL_DBLib.MojiIns(AppStartup.Network.PlantID), " or s.SKUBU=6)");
+                _str01 += string.Concat(" and (h2.PLANTID=", LL_DBLib.MojiIns(AppStartup.Network.PlantID), " or s.SKUBU=6)");
             }
 
             froms = " From " + AppStartup.SeikTbl + " s," + AppStartup.ItemTbl + " i, " + AppStartup.HeadTbl + " h2";
