@@ -981,6 +981,10 @@ namespace AlneNix
                 {
                     imagePath = TextExtensions.Substr(imagePath, pos + pArgHeadConfig.Length, imagePath.Length);
                 }
+                else
+                {
+                    return "";
+                }
                 imagePath.Trim();
 
                 // Quotes are stripped only when they are at both ends.
