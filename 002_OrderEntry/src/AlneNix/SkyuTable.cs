@@ -226,6 +226,7 @@ namespace AlneNix
             Tax = rc.Tax;
             PaymentAmount = rc.NyuKin;
             ChouseiGaku = rc.ChouseiGaku;
+            HikiateGaku = rc.HikiateGaku;
             Kensuu = rc.Kensuu;
             SimeDate = rc.SimeDate;
             DDate = rc.DDate;
