@@ -100,6 +100,25 @@ namespace AlneNix
                         bool autoApproved = false;
                         do
                         {
+                            if (BNFUJU.GetSQL(
+                                "select i.BUMO,i.JCODE,i.KOUTHIKI,j.DTIME,j.STIME,i.STZAIK,i.MINZAIK,i.LEAD,i.LEAD2,i.KOUKI,i.KOUKI2,i.TANIKOUKI,i.FURYOU,i.HOKAN,n.DOFUKUSUU,i.LOTH,i.LOTS,i.LOTS2,i.VENDOR,i.NOTE,j.NOTE,b.RATE from " +
+                                AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " n," + AppStartup.JikaTbl + " j,"
+                                + AppStartup.SectTbl + " b where i.CODE=" + Db.QuoteValue(TPrts.KCode) +
+                                " and i.CODE=j.CODE and i.VENDOR=j.VENDOR and j.WCODE=" +
+                                Db.QuoteValue("NONE") + " and i.VENDOR=b.BUMO"))
+                            {
+                                bumo = BNFUJU.Bumo;
+                                TItem.LotH = BNFUJU.LotH;
+                                TItem.LotS = BNFUJU.LotS;
+                                TItem.LotS2 = BNFUJU.LotS2;
+                            }
+                            else
+                            {
+                                Calendar.MsgS(MessageTranslator.TransMsg(32662) + "\r\n" + MessageTranslator.TransMsg(10916) + "\r\nCode=" + TPrts.KCode);
+                                bumo = MessageTranslator.TransMsg(8576);
+                                return;
+                            }
+
                             if (TextExtensions.isNull(Db.GetStr("select PORDER from " + AppStartup.HikiTbl + " where PORDER=" + Db.QuoteValue(porder) + " and PEDA=" + MainData.ProcessBranch + " and CODE=" + Db.QuoteValue(TPrts.KCode))))
                             {
                                 //明細データを引当テーブルに設定
@@ -121,25 +140,6 @@ namespace AlneNix
                                 THiki.HID = IdCounter.GetMaxID(AppStartup.HikiTbl);
 
                                 if (!Torikesi) BQLJIU.Insert(THiki);
-                            }
-
-                            if (BNFUJU.GetSQL(
-                                "select i.BUMO,i.JCODE,i.KOUTHIKI,j.DTIME,j.STIME,i.STZAIK,i.MINZAIK,i.LEAD,i.LEAD2,i.KOUKI,i.KOUKI2,i.TANIKOUKI,i.FURYOU,i.HOKAN,n.DOFUKUSUU,i.LOTH,i.LOTS,i.LOTS2,i.VENDOR,i.NOTE,j.NOTE,b.RATE from " +
-                                AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " n," + AppStartup.JikaTbl + " j,"
-                                + AppStartup.SectTbl + " b where i.CODE=" + Db.QuoteValue(TPrts.KCode) +
-                                " and i.CODE=j.CODE and i.VENDOR=j.VENDOR and j.WCODE=" +
-                                Db.QuoteValue("NONE") + " and i.VENDOR=b.BUMO"))
-                            {
-                                bumo = BNFUJU.Bumo;
-                                TItem.LotH = BNFUJU.LotH;
-                                TItem.LotS = BNFUJU.LotS;
-                                TItem.LotS2 = BNFUJU.LotS2;
-                            }
-                            else
-                            {
-                                Calendar.MsgS(MessageTranslator.TransMsg(32662) + "\r\n" + MessageTranslator.TransMsg(10916) + "\r\nCode=" + TPrts.KCode);
-                                bumo = MessageTranslator.TransMsg(8576);
-                                return;
                             }
 
                             if (TSect.Bumo != bumo)
@@ -258,7 +258,7 @@ namespace AlneNix
 
                             //製造指示書からの自動ｵｰﾀﾞ･差出
 
-                            if (TextExtensions.isNotNull(TSlip.JCode))
+                            if (TSlip.KVol > 0 && TextExtensions.isNotNull(TSlip.JCode))
                             {
                                 string loginno="";
 
@@ -271,6 +271,7 @@ namespace AlneNix
                 {
                     AppStartup.Counter.Stop();
                     BQJMTU.Free();
+                    BQLJIU.Free();
                     BLJBAU.Free();
                     BNFUJU.Free();
                     BUDFTU.Free();
