@@ -77,6 +77,7 @@ namespace AlneNix
                 // both confirm markers move forward.
                 if (Gx > tk.SalesConfirm & NoUse)
                 {
+                    bool Canceled = false;
                     if (!config.PermitMoveToOverMikakuValOnSlip)
                     {
                         // Unless the setting allows it, any nonzero quantity between the old
@@ -92,6 +93,7 @@ namespace AlneNix
                                     UMsg = MessageTranslator.TransMsg(33076) + "\r\n" + MessageTranslator.TransMsg(33077);
                                 AppStartup.Err.Pool(UMsg, "", EMsg);
                                 tk.CancelEdit();
+                                Canceled = true;
                             }
                         }
                     }
@@ -103,7 +105,7 @@ namespace AlneNix
                         AppStartup.Err.Pool(MessageTranslator.TransMsg(31499), "", EMsg + MessageTranslator.TransMsg(31500) + tk.GetPV(Gx) + MessageTranslator.TransMsg(31501) + NewVol);
                         tk.CancelEdit();
                     }
-                    else
+                    else if (!Canceled)
                     {
                         // SalesConfirm is set to Gx before the detail point is derived, because
                         // that point is capped by it below.
@@ -230,6 +232,8 @@ namespace AlneNix
             if (NewPointer >= 1 && NewPointer <= AppGlobals.Maxb)
                 NewSA = "PV" + NewPointer + "=PV" + NewPointer + "+" + Db.ParenthesizeNumber(NewVol);
             string UCol = Calendar.BetweenAddStr(",", OrgSA, NewSA);
+            if (TextExtensions.isNull(UCol))
+                return;
             string UWhere = " where CODE=" + Db.QuoteValue(dCode) + " and SKUBU=" + dSKubu + " and BUMO=" + Db.QuoteValue(dBumo) + " and NEXTBUMO=" + Db.QuoteValue(dNextBumo);
             Db.ExeSQL("update " + AppStartup.SeikTbl + " set " + UCol + Db.SetInputDate(false) + UWhere);
         }
