@@ -275,6 +275,7 @@ namespace AlneNix
 					}
 					if ((TextExtensions.isNotNullBumo(AllData.Vendor))) {
 						if ((TmpRec2.GetSQL("select GKU from " + AppStartup.SectTbl + " where BUMO=" + Db.MojiIns(AllData.Vendor)))) {
+							bool aPrev = a;
 							try {
 								// Clearing the storage location on a CODE change lets the price
 								// lookup supply the new item's location instead of the previous
@@ -284,8 +285,8 @@ namespace AlneNix
 								}
 								
 								// The return value of ReadJikaTankForSlip replaces the result
-								// gathered so far, so a true here discards a false set by an
-								// earlier check in this call.
+								// for the lookup below; the result from earlier checks in this
+								// call is combined back in afterwards.
 								a = ReadJikaTankForSlip(TmpRec2.GakuCode, ref SlipRc2, DoCheckJikaTank, false, false);
 								if (a) {
 									if (TextExtensions.isNotNullBumo(SlipRc2.Vendor)) {
@@ -466,6 +467,7 @@ namespace AlneNix
 							} catch (Exception ex) {
 								AppStartup.Err.InCatch(MessageTranslator.TransMsg(33644), ex, false, false);
 							}
+							a = a && aPrev;
 						}
 						// Runs even when the section query failed or an exception was caught, so a
 						// slip with no storage location from the price lookup still gets the
