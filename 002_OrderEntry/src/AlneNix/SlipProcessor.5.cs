@@ -85,7 +85,7 @@ namespace AlneNix
 			{
 				AllData.BumoName = Db.GetBumoName(AllData.Bumo);
 			}
-			else if (FName == "NEXTBUMO" && TextExtensions.isNull(AllData.NextBumo))
+			if (FName == "NEXTBUMO" && TextExtensions.isNull(AllData.NextBumo))
 			{
 				if (TextExtensions.In(AppStartup.LedgerDb.GetDoFukusuu(AllData.Code), AppGlobals.NextBumoSet
 					) == true)
@@ -215,8 +215,9 @@ namespace AlneNix
 				 //震動工程ここまで
 				 + "left join " + AppStartup.SectTbl + " s on s.BUMO=w.VENDOR left join " + AppStartup.SlipTbl + " sl on sl.PORDER=d.PORDER and sl.PEDA=d.PEDA and sl.KBAN=k.KBAN " +
 				 ",(select k2.JCODE,min(k2.KBAN) as MINKBAN from " + AppStartup.KoutTbl + " k2 group by k2.JCODE) mk");
-			// Takes only parent rows, KBAN 0, that have a process code. It skips orders that
-			// already have step slips for a nonzero quantity.
+			// Takes only parent rows, KBAN 0, that have a process code. The not-Exists test never
+			// matches (KBAN 0 and >0), so every order gets its frame steps; MakeKoutei joins them
+			// to the existing step slips (d.KBAN=s.KBAN) to overwrite them afterwards.
 			string cWHERE =
 				(" Where " + Db.IsNotNull("d.JCODE", false) + " and d.KBAN=0 and  not Exists(Select s.PORDER from " + AppStartup.SlipTbl + " s where s.PORDER=d.PORDER and s.PEDA=d.PEDA and s.KBAN=d.KBAN and s.KBAN>0 and d.KVOL<>0 ) and k.JCODE=mk.JCODE");
 			// Steps come out last first within each order.
