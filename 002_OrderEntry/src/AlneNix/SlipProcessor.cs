@@ -86,7 +86,7 @@ namespace AlneNix
 						// Look for the slot that already holds this department, or the first empty
 						// one. Rows for the same department add to one slot instead of taking a
 						// new one.
-						while (ctx.Bumos[i] != dBRo.Bumo && TextExtensions.isNotNull(ctx.Bumos[i]) && i < 20)
+						while (i <= 20 && ctx.Bumos[i] != dBRo.Bumo && TextExtensions.isNotNull(ctx.Bumos[i]))
 							i++;
 						if (i > 20)
 						{
