@@ -804,11 +804,11 @@ namespace AlneNix
 			{
 				_dataTbl = new System.Data.DataTable();
 			}
-			else
+			else if (!_keepDatatbl)
 			{
-				// A table passed in is cleared and then replaced with a new instance, so the
-				// caller's reference always points to a fresh table. Because of that, the
-				// PrimaryKey test below is always true when _keepDatatbl is set.
+				// A table passed in without _keepDatatbl is cleared and then replaced with a new
+				// instance, so the caller's reference points to a fresh table. With _keepDatatbl
+				// set, the table and its contents are kept.
 				_dataTbl.Clear();
 				_dataTbl = new System.Data.DataTable();
 			}
