@@ -384,9 +384,8 @@ namespace AlneNix
 			if ( TextExtensions.isNotNull(WCode)) {
 				voWC = " and s.WCODE = " + QuoteValue(WCode);
 				// When a WCode is given, this takes KBAN from the slip rows joined to the Hiki
-				// rows on the same POrder, PEda and WCODE. It reads a plain column rather than
-				// min(), so the value comes from whichever joined row GetIntEx returns.
-				voMinKBan = GetIntEx("select s.KBAN from " + AppStartup.SlipTbl + " s," + AppStartup.HikiTbl+" h where "
+				// rows on the same POrder, PEda and WCODE, and returns the smallest of them.
+				voMinKBan = GetIntEx("select min(s.KBAN) from " + AppStartup.SlipTbl + " s," + AppStartup.HikiTbl+" h where "
 					+ MakePOrderEStr(POrder, PEda,"s")+ "and"+ MakePOrderEStr(POrder, PEda, "h") +voWC
 					+" and " + AppStartup.LedgerDb.NotEqOrNull("s.KBAN","0")+ " and s.WCODE=h.WCODE ");
 			} else {
