@@ -29,7 +29,7 @@ namespace AlneNix
             {
                 if ( iwp == 0)
                 {
-                    kubun = kubun.Remove(iwp,2);
+                    kubun = kubun.Remove(iwp, Math.Min(2, kubun.Length));
                 }
                 else
                 {
@@ -637,7 +637,7 @@ namespace AlneNix
                     + "        + cast(row_number() over(order by h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n"
                     + "    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed\r\n"
                     + "    ,s.KBAN as kb \r\n"
-                    + "    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + BranchMark + " else " + LastBranchMark + " end) as nvarchar(512)) as tree\r\n"
+                    + "    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + LastBranchMark + " else " + BranchMark + " end) as nvarchar(512)) as tree\r\n"
                     + "    ,saiki.usingseib\r\n"
                     + "    ,saiki.usingbeda\r\n"
                     + "    ,cast(saiki.usingvol*h.KVOL/s.KVOL " + DecimalTypeSuffix(AppStartup.Network.PeriodVol) + "as usingvol\r\n"
@@ -693,7 +693,7 @@ namespace AlneNix
                     + " select cast(saiki.lvl +':'+cast(replicate('0'," + AppGlobals.RowNumLenKoForWithku.ToString() + "-Len(cast( (row_number() over(order by h.IPORDER,h.IEDA)) as nvarchar(512)))) \r\n"
                     + "        + cast(row_number() over(order by h.IPORDER,h.IEDA) as nvarchar(512)) as nvarchar(512))as nvarchar(512)) as lvl\r\n"
                     + "    ,saiki.kai +1 as kai, cast(h.PORDER as nvarchar(512)) as oyapo, h.PEDA as oyaed, h.IPORDER as koip, h.IEDA as koed\r\n"
-                    + "    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + BranchMark + " else " + LastBranchMark + " end) as nvarchar(512)) as tree\r\n"
+                    + "    ,cast(replicate('   ',saiki.kai)+(case row_number() over(order by h.IPORDER,h.IEDA desc) when 1 then " + LastBranchMark + " else " + BranchMark + " end) as nvarchar(512)) as tree\r\n"
                     + "    ,saiki.usingseib\r\n"
                     + " from saiki," + AppStartup.HikiTbl + " h\r\n where "
                     + "saiki.koip=h.PORDER and saiki.koed=h.PEDA)\r\n\r\n";
