@@ -280,7 +280,7 @@ namespace AlneNix
                 "union all\r\n" +
 
                 "select\r\n" +
-                "cast(replicate(" + AppStartup.LedgerDb.QuoteValue("0") + ", " + AppGlobals.RowNumLenOyaForWithku.ToString() + " - Len(cast(h.ROW as nvarchar(512)))) + cast(h.ROW +" + tmpMaxNum +
+                "cast(replicate(" + AppStartup.LedgerDb.QuoteValue("0") + ", " + AppGlobals.RowNumLenOyaForWithku.ToString() + " - Len(cast(h.ROW +" + tmpMaxNum + " as nvarchar(512)))) + cast(h.ROW +" + tmpMaxNum +
                 " as nvarchar(512)) as nvarchar(512)) as lvl\r\n" +
 
                 ",1 as kai\r\n" +
