@@ -74,8 +74,8 @@ namespace AlneNix {
  			if( DBType==TDBType.OracleType ) {
  		checkok = ! ExistsSQL(
 "with saiki as"+
-"(select "+ identify1+ " from "+tbl+" where  "+ identify1+"="+ QuoteValue(Util.ConvS(oya))+" and "+ PCODE+ "= "+ QuoteValue(Util.ConvS(identify))  +"  start with "+ KZUBAN+"="+ QuoteValue(Util.ConvS(ko))+" connect by prior "+
-   identify1 + "="+ KZUBAN+")\r\n"+
+"(select "+ identify1+ " from "+tbl+" where  "+ identify1+"="+ QuoteValue(Util.ConvS(oya))+" and "+ PCODE+ "= "+ QuoteValue(Util.ConvS(identify))  +"  start with "+ KZUBAN+"="+ QuoteValue(Util.ConvS(ko))+" and "+ PCODE+ "= "+ QuoteValue(Util.ConvS(identify))+" connect by prior "+
+   identify1 + "="+ KZUBAN+" and "+ PCODE+ "= "+ QuoteValue(Util.ConvS(identify))+")\r\n"+
 "select * from saiki" 
  	); } else {
  		// PCODE is carried through the recursion, so the walk stays inside the one process code
@@ -603,15 +603,15 @@ identify1 + "="+ KZUBAN+" and "+ identify35  +")\r\n"+
 			ExeSQL("SET LOCK_TIMEOUT 5000");
 			try {
 				returnbool = false;
-				string V2="Set WITH MARK='SnapShot Lock'\r\n" ;
+				string V2="" ;
 				// When turning on, read-committed snapshot is set first and then allow-snapshot.
 				// When turning off, the order is reversed.
 				if(AlloeSnapshot) {
-					V2+="GO  ALTER DATABASE "+DatabaseName	+" SET READ_COMMITTED_SNAPSHOT ON WITH ROLLBACK IMMEDIATE  \r\n"
-						+  "GO  ALTER DATABASE "+DatabaseName	+" SET ALLOW_SNAPSHOT_ISOLATION ON WITH ROLLBACK IMMEDIATE  ";
+					V2+="ALTER DATABASE "+DatabaseName	+" SET READ_COMMITTED_SNAPSHOT ON WITH ROLLBACK IMMEDIATE;  \r\n"
+						+  "ALTER DATABASE "+DatabaseName	+" SET ALLOW_SNAPSHOT_ISOLATION ON WITH ROLLBACK IMMEDIATE  ";
 				}else {
-					V2+="GO ALTER DATABASE "+DatabaseName	+" SET ALLOW_SNAPSHOT_ISOLATION OFF WITH ROLLBACK IMMEDIATE  \r\n"
-						+ "GO ALTER DATABASE "+DatabaseName	+" SET READ_COMMITTED_SNAPSHOT OFF WITH ROLLBACK IMMEDIATE  ";
+					V2+="ALTER DATABASE "+DatabaseName	+" SET ALLOW_SNAPSHOT_ISOLATION OFF WITH ROLLBACK IMMEDIATE;  \r\n"
+						+ "ALTER DATABASE "+DatabaseName	+" SET READ_COMMITTED_SNAPSHOT OFF WITH ROLLBACK IMMEDIATE  ";
 				}                                                       
 				ExeSQL(V2);
 				returnbool = true;
