@@ -59,7 +59,7 @@ namespace AlneNix
                     "with base as " +
                     "\r\n(select top(1) cast((row_number() over(order by KBAN)) as decimal(28,0)) as ROW,PORDER,PEDA,WCODE,BUN,JITU0 as vol,CODE" +
                     "\r\nfrom "+AppStartup.SActTbl+" where PORDER=" + QuoteValue(dPOrder) + " and PEDA=" +
-                    dEda +subQ+"),"+
+                    dEda +subQ+" order by KBAN),"+
                     "\r\nsaiki as " +
                     "\r\n(select cast(replicate('0'," + AppGlobals.RowNumLenOyaForWithku + "-Len(cast(base.ROW as nvarchar(512))))+cast(base.ROW as nvarchar(512)) as nvarchar(512)) as lvl,1 as kai" +
                     "\r\n  ,cast('' as nvarchar(512)) as oyapo, 0 as oyaed"+
@@ -554,10 +554,10 @@ namespace AlneNix
                    "\r\n union all (Select cast(p.CODE as nvarchar(512)) as oyacode,cast(p.KCODE as nvarchar(512)) as kocode,saiki.lvl+1 as lvl from "+AppStartup.EPBMTbl+" p, saiki where p.CODE=saiki.kocode)) " +
                    "\r\n\r\n";
            }
-           // The Oracle form starts from a fixed CODE value and not from dCode. It adds dCode as a
+           // The Oracle form starts from dCode. It adds dCode as a
            // separate level-0 row from dual, and UNION removes duplicate rows.
            return
-               "with saiki as(\r\nselect rownum as lvl,CODE as oyacode,KCODE as kocode from "+AppStartup.EPBMTbl+"\r\nstart with CODE='PC'\r\nconnect by prior KCODE=CODE\r\nunion \r\nselect 0 as levl," + MojiIns_Cast("") + "," + MojiIns_Cast(dCode) + " from dual)" +
+               "with saiki as(\r\nselect rownum as lvl,CODE as oyacode,KCODE as kocode from "+AppStartup.EPBMTbl+"\r\nstart with CODE=" + QuoteValue(dCode) + "\r\nconnect by prior KCODE=CODE\r\nunion \r\nselect 0 as levl," + MojiIns_Cast("") + "," + MojiIns_Cast(dCode) + " from dual)" +
                "\r\n\r\n";
        }
         /// <summary>
