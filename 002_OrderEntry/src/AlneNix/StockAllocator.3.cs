@@ -318,8 +318,8 @@ public partial class StockAllocator {
 	}
 
 	/// <summary>
-	/// Releases each lot reservation of the order: the lot's KARIUVOL is lowered by the row's KVol,
-	/// a copy with no lot is added under a new ID, and the old row is deleted.
+	/// Releases each lot reservation of the order: the lot's KARIUVOL is lowered by the row's KVol
+	/// when the row added to it, a copy with no lot is added under a new ID, and the old row is deleted.
 	/// </summary>
 	public void GenrHikiateCancel(string dPOrder, int dEda, bool HtmpMode) {
 		if (! AppStartup.Opt.Rireki) {
@@ -347,7 +347,9 @@ public partial class StockAllocator {
 			if (sHikRec.GetSQLw("Select * from " + tHikTbl + " where PORDER=" + Sql.QuoteValue(dPOrder) + " and PEDA=" + dEda.ToString() + " and " + Sql.IsNotNull("IPORDER", false))) {
 				AppStartup.Counter.Start("DenpGenryouHikiateCancel", sHikRec.RecordCount, "", true);
 				do {
-					if (sHikRec.fromPS == "S") {
+					if (sHikRec.HikiKu == 9 || TextExtensions.isNull(sHikRec.fromPS)) {
+						// Kind 9 rows and rows with no lot never added to KARIUVOL.
+					} else if (sHikRec.fromPS == "S") {
 						SqlWhWk = " where " + Sql.MakePOrderEKB1Str(sHikRec.iPOrder, sHikRec.iEda, 0, sHikRec.iBun, "");
 						Sql.ExeSQLNoInputDate("update " + AppStartup.SActTbl + " set KARIUVOL=KARIUVOL-" + Sql.ParenthesizeNumber(sHikRec.KeyVolume) + SqlWhWk);
 					} else {
