@@ -163,7 +163,7 @@ public bool Hikiate(ref THActRc HActrc, string dHokan, bool MakeMode, bool dSlip
 			else{
 				if(iMyKariUVol < HActrc.Jitu0){
 					decimal TsumuF = Util.Large(0,Util.Small(
-					        HActrc.Jitu0,Sql.GetHikiZan(wP_ActData)));
+					        HActrc.Jitu0-iMyKariUVol,Sql.GetHikiZan(wP_ActData)));
 					HActrc.Jitu0 = iMyKariUVol + TsumuF;
 					if(TsumuF>0){
 						Sql.ExeSQL("update "+AppStartup.PActTbl+" set KARIUVOL=KARIUVOL+"
