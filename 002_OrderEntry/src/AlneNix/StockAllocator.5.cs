@@ -221,6 +221,9 @@ namespace AlneNix
                                     MessageTranslator.TransMsg(29915) + Mrc.KBan +
                                   MessageTranslator.TransMsg(3) + Mrc.Bun +
                                    MessageTranslator.TransMsg(118) + Mrc.Code);
+                                success = false;
+                                aborted = true;
+                                break;
                             }
                             Hikimotosikibetu = sikibetu;
                             var sikibetus = "";
@@ -825,7 +828,7 @@ namespace AlneNix
                             // In text mode, a row only counts as made when it carries a quantity.
                             // The exception is HIKIKU 7 rows when no empty, non-zero-reservation
                             // row is left pending.
-                            if (AppGlobals.TextReadWrite) MadeHAct = t.Jitu != 0 || t.Jitu0 != 0 || (HikiRc.HikiKu == 7
+                            if (AppGlobals.TextReadWrite) MadeHAct = MadeHAct || t.Jitu != 0 || t.Jitu0 != 0 || (HikiRc.HikiKu == 7
                                 && Sql.GetInt("select count(HID) from " + AppStartup.HActTbl + " where " + Sql.IsNull("IDATE")
                                 + " and JITU=0 and JITU0=0 and PORDER=" + Sql.QuoteValue(t.POrder) + " and PEDA=" + t.PEda + " and BUN=" + t.Bun + " and WCODE=" + Sql.QuoteValue(t.WCode)
                                 + " and 0<>" + "(Select KVOL from " + AppStartup.HikiTbl + " where HID=" + AppStartup.HActTbl + ".HID)") == 0);
