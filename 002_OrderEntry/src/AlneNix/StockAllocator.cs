@@ -75,7 +75,7 @@ namespace AlneNix
             // tighter than ||, the SeikiHaneiSet kinds do not need it.
             if(TextExtensions.In(ak,AppGlobals.SeikiHaneiSet) || TextExtensions.In(ak,"T","Z","G","F") && Settings.SonotaHanei){
                 if (TextExtensions.In(Settings.JituTankaH, 0,1,2,3)) {
-                    if(TextExtensions.In(ak,"G'")){
+                    if(TextExtensions.In(ak,"G")){
                         dKesuryou=sw * MRc.Jitu ;
                     }else{
                         dKesuryou=sw * MRc.Jitu0 ;
