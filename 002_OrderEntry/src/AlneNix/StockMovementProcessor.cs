@@ -392,7 +392,7 @@ namespace AlneNix
                         case 2:
                             // The average uses the SOUSUUOUT just updated above, so it includes
                             // this line. A zero total is skipped to avoid dividing by zero.
-                            JituW = ResetKanzanJ(AppStartup.LedgerDb.GetDcm("select SOUSUUOUT from " + AppStartup.BaikTbl + SQLWHR), ItemRc.KanzanJ, ItemRc.KanzanK);
+                            JituW = (ItemRc.KanzanJ == 1 && ItemRc.KanzanK == 0) ? 0 : ResetKanzanJ(AppStartup.LedgerDb.GetDcm("select SOUSUUOUT from " + AppStartup.BaikTbl + SQLWHR), ItemRc.KanzanJ, ItemRc.KanzanK);
                             if (JituW != 0)
                             {
                                 AppStartup.LedgerDb.ExeSQL("update " + AppStartup.BaikTbl + " set APRICE=SOUOUTKINGAKU/" + AppStartup.LedgerDb.KakkoF(JituW) + AppStartup.LedgerDb.SetInputDate(false) + SQLWHR);
