@@ -68,14 +68,16 @@ namespace AlneNix
 			Genka.SetFieldFromField(Teigi.FieldMaster.Bumo, 					/*原価集*/MessageTranslator.TransMsg(15628), TFieldKind.UnKind, TFieldType.Unknown, 0,0, false, IdSource.DefaultBumo,TRequired.NullNG,TNotNull.NullNG, "","", TFieldTp.tpNon, 0,  null, ImeMode.NoControl,"",null,null, /*原価集計単位*/MessageTranslator.TransMsg(15629), null, "");
 		}
 		/// <summary>
-		/// The primary index is Code plus Hokan and is marked unique. Because HOKAN is one fixed
-		/// caption for every row, the rows stay unique only when the view yields one row per CODE,
-		/// which holds when JYOGAI is not grouped.
+		/// The primary index is Code plus Hokan, with Jyogai added when JYOGAI is grouped, and
+		/// is marked unique. Because HOKAN is one fixed caption for every row, Jyogai is needed
+		/// to tell apart the rows one CODE gives per JYOGAI value.
 		/// </summary>
 		public override void Init()
 		{
 			base.Init();
-            PrimaryIndex =	new IndexDef(new[] {Code, Hokan}, true);
+            PrimaryIndex =	IdSource.MakeShoukeiViewWithJyogai
+				? new IndexDef(new[] {Code, Jyogai, Hokan}, true)
+				: new IndexDef(new[] {Code, Hokan}, true);
 			setIndexList();
 		}
 		//自動生成後に修正
