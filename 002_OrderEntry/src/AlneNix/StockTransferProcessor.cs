@@ -624,13 +624,17 @@ namespace AlneNix
                     AActData.ProcessBranch = OrgRc.PEda;
                     AActData.Code = OrgRc.Code;
                 }
-                AActData.AStatus = OrgStatus + 1;
+                AActData.AStatus = DelAct ? OrgStatus + 1 : OrgStatus + 9;
             }
 
             // Reverses the old quantity with sign -1. The third argument is true only for a real
             // delete, not for the delete half of a modify.
             if(ActionData.PActZaikMent_New(OrgRc,-1,DMode == TDMode.Del,DMode) == false)
             {
+                if (AActData != null)
+                {
+                    AActData.AStatus = OrgStatus + 9;
+                }
                 DelAct=false;
                 return DelAct;
             }
@@ -969,16 +973,14 @@ namespace AlneNix
                                     Db.OriginalUnitPrice  = Utilities.Small(dd00a.Balance,RemainingJitu) ;
 
                                     Db.iBun = dd00a.Portion;
-                                    if (TextExtensions.isNull(Db.fromPS))
-                                    {
-                                        Db.fromPS = dd00a.fromPS;
-                                    }
+                                    Db.fromPS = dd00a.fromPS;
 
                                     // NewRc is rebuilt for each receipt because NewCheck and
                                     // NewAct read it, and quantity, iBun and fromPS change on
                                     // every pass.
                                     SetMentRc(Db,ref NewRc);
 
+                                    Committed = false;
                                     if (NewCheck(AActData, Db ,1) == true)
                                     {
                                         // Items with NoKanri 2 are booked with Kubu "ZC". In split
@@ -991,6 +993,11 @@ namespace AlneNix
 
                                         Committed = NewAct(AActData, Db, DMode);
 
+                                    }
+
+                                    if (Committed == false)
+                                    {
+                                        break;
                                     }
 
 
