@@ -88,7 +88,7 @@ namespace AlneNix
                 //取り出した文字列を置き換えます
                 string decision = Substr_dct(work, iCnt, oldValue.Length);//文字列切り出し
                 //元文字列を置き換え処理
-                work = work.Replace(decision, newValue);
+                work = work.Remove(iCnt, decision.Length).Insert(iCnt, newValue);
                 //次の回（置き換え後）の元文字列は再度大文字小文字なしに変換
                 ltrWork = work.ToLower();
                 //置き換えた文字列の後ろから検索を続ける
