@@ -419,10 +419,10 @@ namespace AlneNix
             if (FVList.ContainsKey(fld))
             {
                 this.fv = FVList[fld];
-                // b is still false at this point, so the second test is true only when val is null
-                // or empty by TextExtensions.isNull. The field therefore counts as ready only when
-                // it has a query value and the supplied string is empty.
-                if ((this.fv.InpVal != null) && (b != AlneNix.TextExtensions.isNull(val)))
+                // The second test is true only when val is neither null nor empty by
+                // TextExtensions.isNotNull. The field therefore counts as ready only when
+                // it has a query value and the supplied string is not empty.
+                if ((this.fv.InpVal != null) && AlneNix.TextExtensions.isNotNull(val))
                     b = ad.FieldExist(fld);
             }
             return b;
