@@ -455,7 +455,7 @@ namespace AlneNix
         /// This reads TM.Length through Clone, so it throws NullReferenceException if TM was never
         /// set. Call Clear first on a fresh struct.
         /// </summary>
-        public TTimeRc All { get { TM = (decimal[])TM.Clone(); return this; } }
+        public TTimeRc All { get { TTimeRc c = this; c.TM = (decimal[])TM.Clone(); return c; } }
     }
 
     public struct ManufactureOrderRow
