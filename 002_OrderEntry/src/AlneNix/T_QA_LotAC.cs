@@ -398,7 +398,6 @@ namespace AlneNix
             FStr += ",PEDA"; VStr += "," + rc.PEda.ToString();
             FStr += ",KBAN"; VStr += "," + rc.KBan.ToString();
             FStr += ",BUN"; VStr += "," + rc.Bun.ToString();
-            FStr += ",KBAN"; VStr += "," + rc.KBan.ToString();
             FStr += ",VCODE"; VStr += "," + DbControl.QuoteValue(rc.VCode);
             FStr += ",BUMO"; VStr += "," + DbControl.QuoteValue(rc.Bumo);
             FStr += ",BUMONAME"; VStr += "," + DbControl.QuoteValue(rc.BumoName);
