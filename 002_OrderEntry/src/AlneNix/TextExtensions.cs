@@ -256,7 +256,7 @@ namespace AlneNix
         {
             // The delimiter is chosen in this order: CRLF by default, bare LF when there is no
             // CRLF, otherwise a comma. A comma is considered only when the text has no
-            // bare-LF-only line breaks.
+            // line breaks at all.
             string Delimi = "\r\n";
             // Text that contains CRLF keeps CRLF even if it also contains commas, so "a,b\r\nc"
             // splits into "a,b" and "c".
@@ -264,7 +264,7 @@ namespace AlneNix
             {
                 Delimi = "\n";
             }
-            else if (str.Contains(","))
+            else if (!str.Contains(Delimi) && str.Contains(","))
             {
                 Delimi = ",";
             }
@@ -281,7 +281,7 @@ namespace AlneNix
             {
                 Delimi = "\n";
             }
-            else if (str.Contains("\t"))
+            else if (!str.Contains(Delimi) && str.Contains("\t"))
             {
                 Delimi = "\t";
             }
@@ -311,7 +311,7 @@ namespace AlneNix
             {
                 Delimi = "\n";
             }
-            else if (str.Contains(","))
+            else if (!str.Contains(Delimi) && str.Contains(","))
             {
                 Delimi = ",";
             }
@@ -1051,11 +1051,10 @@ namespace AlneNix
                 {
                     break;
                 }
-                // The text actually found, with its real casing, is taken so that Replace targets
-                // exactly that spelling. Replace changes every instance of that spelling, not only
-                // the one at i.
+                // The text actually found, with its real casing, is taken so that exactly that
+                // text at i is replaced, and no other instance.
                 string old = strT.Substr(i, oldValue.Length);
-                strT = strT.Replace(old, newValue);
+                strT = strT.Remove(i, old.Length).Insert(i, newValue);
                 strD = strT.ToLower();
                 // The search resumes after the inserted text, so a newValue that contains oldValue
                 // is not replaced again.
