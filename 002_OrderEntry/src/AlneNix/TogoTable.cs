@@ -571,26 +571,26 @@ namespace AlneNix
             // Every array is sized one larger than its count, so indexes start at 1 and element 0
             // stays at its default value.
             rc.Lvl=new int[AppGlobals.KaisouSuu+1];
-            rc.KoutKBan=new int[AppGlobals.KaisouSuu+1];
-            rc.KoutWCode=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutWName=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutVendor=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutLead=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutKouki=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutTaniKouki=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutFuryou=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutTID=new int[AppGlobals.KaisouSuu+1];
-            rc.KoutVCode=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutTDate=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutEDate=new string[AppGlobals.KaisouSuu+1];
-            rc.KoutTVol=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutSPrice=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutPrice=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutTaxRate=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutTaxKubu=new int[AppGlobals.KaisouSuu+1];
-            rc.KoutDtime=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutStime=new decimal[AppGlobals.KaisouSuu+1];
-            rc.KoutHimoku=new int[AppGlobals.KaisouSuu+1];
+            rc.KoutKBan=new int[AppGlobals.KouteiSuu+1];
+            rc.KoutWCode=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutWName=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutVendor=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutLead=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutKouki=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutTaniKouki=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutFuryou=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutTID=new int[AppGlobals.KouteiSuu+1];
+            rc.KoutVCode=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutTDate=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutEDate=new string[AppGlobals.KouteiSuu+1];
+            rc.KoutTVol=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutSPrice=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutPrice=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutTaxRate=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutTaxKubu=new int[AppGlobals.KouteiSuu+1];
+            rc.KoutDtime=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutStime=new decimal[AppGlobals.KouteiSuu+1];
+            rc.KoutHimoku=new int[AppGlobals.KouteiSuu+1];
             // Level columns are read with the same two-digit naming rule that Insert and
             // AddEditSub use.
             for(int i=1;i<=AppGlobals.KaisouSuu;i++)
