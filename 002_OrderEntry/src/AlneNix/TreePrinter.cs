@@ -34,6 +34,7 @@ namespace AlneNix
         private char newLineChar = '\n'; // WriteLnの中でテキストの１行を判断するのに使用する改行コード
         private System.Windows.Forms.TreeView treeView;
         private System.Windows.Forms.TreeNode topNode;
+        private System.Windows.Forms.TreeNode startNode; // ツリー印刷時、印刷を開始したノード
         private int printedNodes = 0;    //　ツリー印刷時に、印刷した行数
         private int nodeIndex = 0;       //　ツリー印刷時に、現在処理中のノード番号
         private int nodeIndent = 20;     //　ツリー印刷時、1ノードあたりのインデント幅
@@ -144,6 +145,13 @@ namespace AlneNix
         }
 
 
+        private void DetachPrintPage()
+        {
+            this.document.PrintPage -= this.PrintTreeClas;
+            this.document.PrintPage -= this.PrintIchiranClas;
+            this.document.PrintPage -= this.PrintBGantClas;
+        }
+
         private void TovarCls(PrintPageEventArgs e)
         {
             this.originX = 0;    // 印刷領域の左端
@@ -233,6 +241,7 @@ namespace AlneNix
         {
             this.treeView = tv;
             this.topNode = topnode;
+            this.startNode = topnode;
             this.treeMode = _TreeMode;
 
             if (this.treeView == null || this.treeView.Nodes.Count == 0)
@@ -251,7 +260,8 @@ namespace AlneNix
 
             this.TovarValSet();    // クラス全体で使用する変数のセット
 
-            // The handler is added on every call and is never removed anywhere in the code shown.
+            // Handlers of earlier prints are removed before the handler is added.
+            this.DetachPrintPage();
             this.document.PrintPage += this.PrintTreeClas;
 
             if (selBtn == DialogButton.Preview)
@@ -298,7 +308,11 @@ namespace AlneNix
             if (AppStartup.Network.SetPrintDirection)
                 this.document.DefaultPageSettings.Landscape = true;   // 印刷方向の指定
 
+            this.DetachPrintPage();
             this.document.PrintPage += PrintIchiranClas;
+            this.colWidths.Clear();
+            this.colPositions.Clear();
+            this.omitFields.Clear();
 
             // Omitted field titles are taken from the comma-separated string until it is empty; a
             // repeated title is added again.
@@ -362,6 +376,7 @@ namespace AlneNix
 
 
             StartDate = AppStartup.Ui.ShowDateFormat(StartDate);      // "20120216" → "2012/02/16
+            this.planStartCol = 0;
             for (int i = 0; i < this.grid.ColumnCount; i++)
             {
                 if (this.grid.Columns[i].ToolTipText == StartDate)
@@ -378,6 +393,9 @@ namespace AlneNix
             // planEndCol is exclusive, so exactly daynum plan columns are printed.
             this.planEndCol = this.planStartCol + daynum;
 
+            this.colWidths.Clear();
+            this.colPositions.Clear();
+            this.DetachPrintPage();
             this.document.PrintPage += PrintBGantClas;
 
             if (DoPreview)
@@ -1061,9 +1079,9 @@ namespace AlneNix
                         ntext = "   " + ntext + "(" + w1.ToString() + "%)";
                         Color gry = AppGlobals.BGray1;
 
-                        // Above maxLoadRate the bar is drawn red and clamped to 150%, which keeps
+                        // Above maxLoadRate the bar is drawn red and clamped to maxLoadRate, which keeps
                         // it inside the band height.
-                        if (w1 > this.maxLoadRate) { gry = Color.Red; w1 = 150; }
+                        if (w1 > this.maxLoadRate) { gry = Color.Red; w1 = this.maxLoadRate; }
                         else if (w1 > this.checkLoadRate) { gry = Color.Pink; }
                         // The bar height scales with the rate; for example, with loadBarHeight 26
                         // a rate of 120% gives a bar 31 pixels tall.
@@ -1412,6 +1430,7 @@ namespace AlneNix
                 }
                 e.HasMorePages = false;
                 this.TovarValSet();
+                this.topNode = this.startNode;
                 return;
             }
             else
