@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace AlneNix
 {
@@ -114,8 +115,8 @@ namespace AlneNix
 			FStr += ",COMSTATE"; VStr += "," + DbControl.QuoteValue(rc.ComState);
 			FStr += ",REFSTATE"; VStr += "," + DbControl.QuoteValue(rc.RefState);
 			FStr += ",CMMD"; VStr += "," + DbControl.QuoteValue(rc.Cmmd);
-			// Numeric columns are written with ToString and no quotes, so their text follows the
-			// current culture's number format.
+			// Numeric columns are written with ToString and no quotes; decimal columns use the
+			// invariant culture so their text does not follow the current culture's number format.
 			FStr += ",RSTATUS"; VStr += "," + rc.RStatus.ToString();
 			FStr += ",CODE"; VStr += "," + DbControl.QuoteValue(rc.Code);
 			FStr += ",CCODE"; VStr += "," + DbControl.QuoteValue(rc.CCode);
@@ -123,13 +124,13 @@ namespace AlneNix
 			FStr += ",JCODE"; VStr += "," + DbControl.QuoteValue(rc.JCode);
 			FStr += ",WCODE"; VStr += "," + DbControl.QuoteValue(rc.WCode);
 			FStr += ",WNAME"; VStr += "," + DbControl.QuoteValue(rc.WName);
-			FStr += ",RCVOL"; VStr += "," + rc.RCVol.ToString();
-			FStr += ",ACVOL"; VStr += "," + rc.ACVol.ToString();
+			FStr += ",RCVOL"; VStr += "," + rc.RCVol.ToString(CultureInfo.InvariantCulture);
+			FStr += ",ACVOL"; VStr += "," + rc.ACVol.ToString(CultureInfo.InvariantCulture);
 			FStr += ",RNDATE"; VStr += "," + DbControl.QuoteValue(rc.RNDate);
 			FStr += ",ANDATE"; VStr += "," + DbControl.QuoteValue(rc.ANDate);
-			FStr += ",APRICE"; VStr += "," + rc.APrice.ToString();
-			FStr += ",RDATETIME"; VStr += "," + rc.RDateTime.ToString();
-			FStr += ",ADATETIME"; VStr += "," + rc.ADateTime.ToString();
+			FStr += ",APRICE"; VStr += "," + rc.APrice.ToString(CultureInfo.InvariantCulture);
+			FStr += ",RDATETIME"; VStr += "," + rc.RDateTime.ToString(CultureInfo.InvariantCulture);
+			FStr += ",ADATETIME"; VStr += "," + rc.ADateTime.ToString(CultureInfo.InvariantCulture);
 			FStr += ",CUST"; VStr += "," + DbControl.QuoteValue(rc.Cust);
 			FStr += ",CUSTNAME"; VStr += "," + DbControl.QuoteValue(rc.CustName);
 			FStr += ",PORDER"; VStr += "," + DbControl.QuoteValue(rc.POrder);
@@ -149,15 +150,15 @@ namespace AlneNix
 			FStr += ",AHITO"; VStr += "," + DbControl.QuoteValue(rc.AHito);
 			FStr += ",EMA"; VStr += "," + rc.Ema.ToString();
 			FStr += ",IDATE"; VStr += "," + DbControl.QuoteValue(rc.IDate);
-			FStr += ",TJITU"; VStr += "," + rc.TJitu.ToString();
-			FStr += ",TJITUM"; VStr += "," + rc.TJituM.ToString();
+			FStr += ",TJITU"; VStr += "," + rc.TJitu.ToString(CultureInfo.InvariantCulture);
+			FStr += ",TJITUM"; VStr += "," + rc.TJituM.ToString(CultureInfo.InvariantCulture);
 			FStr += ",YDATE"; VStr += "," + DbControl.QuoteValue(rc.YDate);
 			FStr += ",REV"; VStr += "," + DbControl.QuoteValue(rc.Rev);
 			FStr += ",OPT"; VStr += "," + DbControl.QuoteValue(rc.Opt);
 			FStr += ",SEIBAN"; VStr += "," + DbControl.QuoteValue(rc.Seiban);
 			FStr += ",BEDA"; VStr += "," + rc.BEda.ToString();
-			FStr += ",PRICE"; VStr += "," + rc.Price.ToString();
-			FStr += ",HACHUUGAKU"; VStr += "," + rc.HachuuGaku.ToString();
+			FStr += ",PRICE"; VStr += "," + rc.Price.ToString(CultureInfo.InvariantCulture);
+			FStr += ",HACHUUGAKU"; VStr += "," + rc.HachuuGaku.ToString(CultureInfo.InvariantCulture);
 			FStr += ",CURRE"; VStr += "," + DbControl.QuoteValue(rc.Curre);
 			FStr += ",NOTE"; VStr += "," + DbControl.QuoteValue(rc.Note);
 			FStr += ",SYSNOTE"; VStr += "," + DbControl.QuoteValue(rc.SysNote);
