@@ -376,18 +376,24 @@ namespace AlneNix
         {
           if (!System.IO.Directory.Exists(GetMailFolder()))
           {
-            // Folders are created from the settings for the Other server type, even when this
-            // instance is for Host or Trml.
-            System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory(AppStartup.Network.MailFolder);
-            AppStartup.Network.MailFolder = dir.FullName;
+            // Each folder is created at this instance's own path; only the Other server type's
+            // setting is rewritten with the full path.
+            System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory(GetMailFolder());
+            if (MailServerInfo == TMailServerInfo.Other)
+            {
+              AppStartup.Network.MailFolder = dir.FullName;
+            }
             dir.Create();
           }
 
 
           if (!System.IO.Directory.Exists(GetBackUpMailFolder()))
           {
-            System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory(AppStartup.Network.BackUpMailFolder);
-            AppStartup.Network.BackUpMailFolder = dir.FullName;
+            System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory(GetBackUpMailFolder());
+            if (MailServerInfo == TMailServerInfo.Other)
+            {
+              AppStartup.Network.BackUpMailFolder = dir.FullName;
+            }
             dir.Create();
           }
 
@@ -441,6 +447,7 @@ namespace AlneNix
       // target path at the same index in moveAttFiles.
       if (MailRc.MailFolder != MailRc.BackUpMailFolder)
       {
+        this.moveAttFiles.Clear();
         foreach (string i in MailRc.FileNames)
         {
           string path0 = System.IO.Path.GetFileName(i);
@@ -453,8 +460,8 @@ namespace AlneNix
           if (System.IO.File.Exists(i))
           {
             // A transfer file already in the backup folder is kept by renaming it with a "(n)"
-            // suffix; other existing files are deleted once the user confirms.
-            if (this.IsTransData(i))
+            // suffix; other existing files are deleted unless the user chooses to stop the send.
+            if (this.IsTransData(System.IO.Path.GetFileName(i)))
             {
               this.MvFileNoConflict(System.IO.Path.GetDirectoryName(i) + "\\" + System.IO.Path.GetFileNameWithoutExtension(i), System.IO.Path.GetExtension(i));
             }
@@ -598,12 +605,15 @@ namespace AlneNix
     {
       List<string> ret = new List<string>();
       // Semicolons and commas are both treated as separators; an empty entry, such as one from a
-      // trailing comma, is kept as "".
+      // trailing comma, is skipped.
       MailAddress = MailAddress.Replace(";", ",");
       string[] tmp = MailAddress.Split(',');
       for (int i = 0; i < tmp.Length; i++)
       {
-        ret.Add(tmp[i].Trim());
+        if (tmp[i].Trim() != "")
+        {
+          ret.Add(tmp[i].Trim());
+        }
       }
 
       return ret;
