@@ -85,8 +85,6 @@ namespace AlneNix
             VStr = VStr + ",'" + rc.KBan + "'";
             FStr = FStr + ",BUN";
             VStr = VStr + ",'" + rc.Bun + "'";
-            FStr = FStr + ",KBAN";
-            VStr = VStr + ",'" + rc.KBan + "'";
             FStr = FStr + ",CODE";
             VStr = VStr + "," + DbControl.QuoteValue(rc.Code);
             FStr = FStr + ",NAME";
