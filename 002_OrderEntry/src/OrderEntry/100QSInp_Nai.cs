@@ -77,13 +77,13 @@ namespace OrderEntry
                                 }
                                 else if (LotCount != 0 && LotAmount != 0m)
                                 {
-                                    // Rounds to a multiple of the lot via OrgF45, caps at
-                                    // availability, and drops one lot when the result exceeds
-                                    // availability by more than the Gosa tolerance.
+                                    // Rounds to a multiple of the lot via OrgF45, drops one lot
+                                    // when the result exceeds availability by more than the Gosa
+                                    // tolerance, and caps at availability.
                                     Allocation = Owner.Calendar.OrgF45(Allocation / LotAmount, 0, 1) * LotAmount;
-                                    Allocation = Owner.Calendar.Small(Allocation, Available);
                                     if (Allocation - Available > Owner.Options.Gosa)
                                         Allocation -= LotAmount;
+                                    Allocation = Owner.Calendar.Small(Allocation, Available);
                                 }
                                 else
                                 {
@@ -468,6 +468,9 @@ namespace OrderEntry
                                 }
                                 owner.memoryStore.SeikMemory.PutSeikMemory(Planner.KoSeik);
                             }
+                            TKuriRc used = kuriList[idx];
+                            used.Siyou = 0m;
+                            kuriList[idx] = used;
                             if (rest <= 0m)
                                 break;
                         }
