@@ -178,7 +178,7 @@ namespace OrderEntry {
 
             /* 自動更新 開始 */
             if (SystemSettings.ASingAutoKoushin != 0) {
-                Timer tx = new Timer();
+                Timer tx = new Timer(components);
                 // The setting is in seconds, so 30 becomes 30000 ms.
                 tx.Interval = (SystemSettings.ASingAutoKoushin * 1000);
                 tx.Tick += tx_Tick;
@@ -357,6 +357,7 @@ namespace OrderEntry {
 
                 SqlHelper.EndTrans(MessageTranslator.TransMsg(32749));
             } catch (IOException) {
+                SqlHelper.RBTrans(MessageTranslator.TransMsg(32749));
                 UiMessages.MsgS(sDir + AppGlobals.PrintControlLockedMsg + "\r\n" + MessageTranslator.TransMsg(35780));
             } catch (Exception Exc) {
                 SqlHelper.RBTransErr(MessageTranslator.TransMsg(32749), Exc);
@@ -1338,8 +1339,8 @@ namespace OrderEntry {
                     if (dgvSelect.Count > 0) {
                         foreach (int i in dgvSelect) {
                             SqlHelper.BeginTrans(MessageTranslator.TransMsg(11707));
-                            SqlHelper.LockWithHiki(MainData.Code, MainData.POrder, MainData.ProcessBranch); // ピックリスト作成でデータの状態を調べているので
                             ActiveData.CurrentIndex = i;
+                            SqlHelper.LockWithHiki(MainData.Code, MainData.POrder, MainData.ProcessBranch); // ピックリスト作成でデータの状態を調べているので
                             slipProcessor.MakePullData(false, (SlipTable)ActiveData, InputStr);
                             SqlHelper.EndTrans(MessageTranslator.TransMsg(11707));
                         }
