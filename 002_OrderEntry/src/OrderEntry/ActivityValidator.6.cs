@@ -595,13 +595,22 @@ namespace OrderEntry
                 NewActCheck(lastKoutPlanSel, ref ThisOrg, dMode, false, ref ErrMsg);
                 MentSAct(lastKoutData, dMode, fromDblPnlHikimoto, false, true);
 
+                TSActRc OrgRcBackup = OrgRc;
+                TSActRc NewRcBackup = NewRc;
                 OrgRc = orgKMotoRc;
                 NewRc = newKMotoRc;
 
                 koutMotoPlanSel.GetSQL("select * from " + AppStartup.SlipTbl + " where " +
                     Database.MakePOrderEKStr(KoutMotoData.POrder, KoutMotoData.ProcessBranch, KoutMotoData.BatchNumber, ""), false);
                 NewActCheck(koutMotoPlanSel, ref newKMotoRc, dMode, false, ref ErrMsg);
+                PlanData.GetSQL("select * from " + AppStartup.SlipTbl + " where " +
+                    Database.MakePOrderEKStr(KoutMotoData.POrder, KoutMotoData.ProcessBranch, KoutMotoData.BatchNumber, ""), false);
                 MentSAct(KoutMotoData, dMode, fromDblPnlHikimoto, false, true);
+
+                OrgRc = OrgRcBackup;
+                NewRc = NewRcBackup;
+                PlanData.GetSQL("select * from " + AppStartup.SlipTbl + " where " +
+                    Database.MakePOrderEKStr(lastKoutData.POrder, lastKoutData.ProcessBranch, lastKoutData.BatchNumber, ""), false);
             }
             else
             {
