@@ -59,6 +59,8 @@ namespace OrderEntry
                             AppStartup.Err.Pool(MessageTranslator.TransMsg(42) + NewRc.POrder + MessageTranslator.TransMsg(43) + NewRc.PEda + MessageTranslator.TransMsg(44) + NewRc.Bun + ">\r\n" + MessageTranslator.TransMsg(45) + 
                                 "\r\n" + MessageTranslator.TransMsg(20552) + "\r\n" + MessageTranslator.TransMsg(20553) + "\r\n" + MessageTranslator.TransMsg(20554) + NewRc.Code + MessageTranslator.TransMsg(8750) + NewRc.FDate);
                             ret = false;
+                            SharedState.ErrF.Return(null);
+                            return ret;
                         }
                     }
                     else
