@@ -192,10 +192,10 @@ namespace OrderEntry {
 				//入力単位調整
 				DataSet.OriginalUnitPrice = Helper.Small(PData.KariVol, remainingVol0);
 			}
-			// Unlike UnitPrice, this uses remainingVol0 instead of the KariVol-capped value, so in
-			// a later process the KariVol cap on OriginalUnitPrice does not carry over.
+			// As with UnitPrice, this cap applies on top of the KariVol-capped value, so in a
+			// later process the KariVol cap on OriginalUnitPrice carries over.
 			if (isLaterProcess) {
-				DataSet.OriginalUnitPrice = Helper.Small(priorRemaining0, remainingVol0);
+				DataSet.OriginalUnitPrice = Helper.Small(priorRemaining0, DataSet.OriginalUnitPrice);
 			}
 
 
