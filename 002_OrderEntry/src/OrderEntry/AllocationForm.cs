@@ -210,8 +210,8 @@ namespace OrderEntry
 
 			string fil;
 			string fil2 = " and HOKAN="+SqlHelper.MojiIns(ActiveData.Hokan) ;
-			string fil3="";
-			string fil4="";
+			string fil3=fil2;
+			string fil4=fil2;
 			string DoRirekiStr="";
 			Label LblWidth = new Label();
 			int IntWidth = 0;
