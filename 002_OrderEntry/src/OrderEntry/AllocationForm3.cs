@@ -142,7 +142,7 @@ namespace OrderEntry
 									// Fills Bumo, Bumo2 and PDate from the parent due date and
 									// item lead times; despite the names they are later stored as
 									// YDate, PDate and NDate.
-									akih.SetYPNDate(Bumo0, ItemData.Vendor, dh.Database.KeyVolume, 
+									akih.SetYPNDate(Bumo0, ItemData.Vendor, SlipRc.KVol, 
 									                        SlipRc.PDate, ItemData.Lead, ItemData.Lead2, ItemData.PeriodCode, ItemData.TaniKouki, ItemData.DisplayRounding,
 									                        out Bumo, out Bumo2, out PDate,
 									                        false);
@@ -151,7 +151,7 @@ namespace OrderEntry
 										dh.Database.POrder = SqlHelper.GetNewPOrder(SqlHelper.GetDesName(MainData.Bumo), MainData.DoMultiplicity);
 									else
 										dh.Database.POrder = SqlHelper.GetNewPOrder(MainData.DesName, MainData.DoMultiplicity);
-									// Quantity is taken from the parent slip, overriding the
+									// Quantity is taken from the parent slip, the same
 									// volume used for the date calculation above.
 									dh.Database.KeyVolume = SlipRc.KVol;
 									dh.Database.KeyVolumeOriginal = dh.Database.KeyVolume;
