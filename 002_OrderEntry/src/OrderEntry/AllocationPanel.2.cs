@@ -203,11 +203,11 @@ namespace OrderEntry
                                                 do
                                                 {
                                                     // When a row of the source order and branch matches
-                                                    // this allocation's code and its iPOrder/iEda pair,
-                                                    // the new allocation is pointed at the source slip
-                                                    // and the source row takes on the new slip's Seiban
-                                                    // and BEda.
-                                                    if((checkHiki.Code==ownHiki.Code)&&(checkHiki.iPOrder==ownHiki.POrder)&&(checkHiki.ProcessBranch==ownHiki.iEda))
+                                                    // this allocation's code and is issued from that same
+                                                    // order and branch, the new allocation is pointed at
+                                                    // the source slip and the source row takes on the new
+                                                    // slip's Seiban and BEda.
+                                                    if((checkHiki.Code==ownHiki.Code)&&(checkHiki.iPOrder==ownHiki.POrder)&&(checkHiki.iEda==ownHiki.ProcessBranch))
                                                     {
                                                         hikiRc.iPOrder = currentSlip.POrder;
                                                         hikiRc.iEda = currentSlip.ProcessBranch;
@@ -600,6 +600,7 @@ namespace OrderEntry
                         if (!remade)
                         {
                             failedList = failedList + "\r\n" + AlneNix.MessageTranslator.TransMsg(43959) + "  " + AlneNix.MessageTranslator.TransMsg(3226) + "=" + MainData.POrder + ", " + AlneNix.MessageTranslator.TransMsg(2278) + "=" + MainData.ProcessBranch.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(31799) + "=" + MainData.BatchNumber.ToString() + ", " + AlneNix.MessageTranslator.TransMsg(1739) + "=" + MainData.Code;
+                            SqlHelper.RBTrans(AlneNix.MessageTranslator.TransMsg(11691));
                         }
                         SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(11691));
                     }
