@@ -292,7 +292,7 @@ public partial class AllocationPanel:DataEntryForm
 		{	return;
 		}
 		try
-		{	string FilterStr=SqlHelper.IsNull("s.DDATE",false)+" and s.YDATE<="+AlneNix.AppGlobals.Today19S;
+		{	string FilterStr=SqlHelper.IsNull("s.DDATE",false)+" and s.YDATE<="+SqlHelper.QuoteValue(AlneNix.AppGlobals.Today19S);
 			FilterStr=SqlHelper.BetweenAnd(MainDh.WhereActStr,FilterStr);
 			MainDh.GetData(MainDh.SelectOrgStr,MainDh.FromOrgStr,FilterStr,MainDh.OrderByOrgStr,true);
 			if(!MainData.ExistRecord)
