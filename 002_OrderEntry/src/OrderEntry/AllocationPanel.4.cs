@@ -554,8 +554,8 @@ namespace OrderEntry
 
             }
 
-            // Runs only for the HOKAN field, and only while CannotInptNewDenpIfNoubaNG is off.
-            if ((FName == "HOKAN" & !SystemSettings.CannotInptNewDenpIfNoubaNG) && !UserAccess.UAct_ZaikData.FindZaikR(AllData.Code, AllData.Hokan, 9))
+            // Runs only for the HOKAN field, and only while CannotInptNewDenpIfNoubaNG is on.
+            if ((FName == "HOKAN" & SystemSettings.CannotInptNewDenpIfNoubaNG) && !UserAccess.UAct_ZaikData.FindZaikR(AllData.Code, AllData.Hokan, 9))
             {
                 ErrStr = TextExtensions.AddLine(ErrStr, UiMessages.MakeSetteiMsg(
                                     MessageTranslator.TransMsg(43652) + "\r\n",
