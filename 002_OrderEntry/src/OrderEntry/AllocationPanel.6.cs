@@ -210,10 +210,9 @@ order by h.CODE", false))
                                 vendor = this.MainData.Vendor;
                                 gku = SqlHelper.GetGku(vendor, true);
                             }
-                            // Vendors whose Gku is 0 get no quotation request.
+                            // Only vendors whose Gku is 0 (outside companies) get a quotation request.
                             if (!TextExtensions.NotIn(gku, 0))
                             {
-                                request.AddRow(true);
                                 bool ikkatu = SqlHelper.IkkatuMitumoriHantei(itemMemory.DoSeiban);
 
                                 // 実績無しで作成
@@ -237,16 +236,21 @@ order by h.CODE", false))
                                             "", TIQType.Lbl, "", out results);
                                     }
                                     if (answer == DialogButton.No)
+                                    {
+                                        answer = DialogButton.OK;
                                         continue;
+                                    }
                                     // The key is code plus vendor, matching the check at the top
                                     // of the loop. Later selected rows for the same pair are
                                     // skipped, because the PSUMI update below already covers all
                                     // their unpriced slips.
                                     handled.Add(slip.Code + slip.Vendor, slip.Vendor);
+                                    request.AddRow(true);
                                     SqlHelper.CopyDt2Dt(slip, request, null, false, null, true, true);
                                 }
                                 else
                                 {
+                                    request.AddRow(true);
                                     SqlHelper.CopyDt2Dt(MainData, request, null, false, null, true, true);
                                 }
                                 
