@@ -21,6 +21,7 @@ namespace OrderEntry {
 				// starts as an empty table shaped like the order query and collects only rows
 				// produced by the split.
 				lQty.GetSQL(MainDh.SelectOrgStr + MainDh.FromOrgStr + " where 1= 2 " + MainDh.GroupByOrgStr, false);
+				Dictionary<string, int> lUsedBEda = new Dictionary<string, int>();
 
 				for (int ii = 0; ii < detailGrid.Rows.Count; ii++) {
 					// Every grid row is visited by moving currentSlip's index, not just the
@@ -36,8 +37,13 @@ namespace OrderEntry {
 					}
 
 					// New branch numbers continue from the highest existing one for this
-					// production number, so each piece gets a branch not yet used.
+					// production number, including pieces made earlier in this split, so each
+					// piece gets a branch not yet used.
 					int ii2 = SqlHelper.GetMaxBEda(currentSlip.Seiban);
+					int lLastBEda;
+					if (lUsedBEda.TryGetValue(currentSlip.Seiban, out lLastBEda)) {
+						ii2 = Math.Max(ii2, lLastBEda);
+					}
 					decimal lOldVol = currentSlip.KeyVolume;
 					decimal lOldHVol = currentSlip.HVolume;
 					decimal lOldVol2 = currentSlip.HVolume;
@@ -51,8 +57,13 @@ namespace OrderEntry {
 						// as its quantity.
 						currentSlip.KeyVolume = UiMessages.ConvD(splitVolumeBox.Text);
 						currentSlip.KeyVolume = UiMessages.ConvD(splitVolumeBox.Text);
+						currentSlip.HVolume = Math.Min(lOldVol2, currentSlip.KeyVolume);
+						lOldVol2 -= currentSlip.HVolume;
 						lQty.AddRow(true);
 						SqlHelper.CopyDt2Dt(currentSlip, lQty);
+						// The second piece's H quantity is taken from what remains, as for later pieces.
+						currentSlip.HVolume = Math.Min(lOldVol2, Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text)));
+						lOldVol2 -= currentSlip.HVolume;
 						while (lNokori > 0) {
 							ii2++;
 							lQty.AddRow(true);
@@ -70,17 +81,19 @@ namespace OrderEntry {
 								lNokori = 0;
 							}
 							lQty.BEda = ii2;
-							// lOldVol2 counts down the remaining H quantity by the split size,
-							// clamped at zero by Large. currentSlip.HVolume is assigned here after
-							// the piece was already copied, so the value only reaches the next
+							// lOldVol2 counts down the remaining H quantity by the next piece's
+							// size, clamped at zero by Large. currentSlip.HVolume is assigned here
+							// after the piece was already copied, so the value is for the next
 							// copy.
-							if (lOldVol2 > currentSlip.KeyVolume) {
-								currentSlip.HVolume = currentSlip.KeyVolume;
-								lOldVol2 = UiMessages.Large(lOldVol2 - currentSlip.KeyVolume, 0);
+							if (lOldVol2 > Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text))) {
+								currentSlip.HVolume = Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text));
+								lOldVol2 = UiMessages.Large(lOldVol2 - currentSlip.HVolume, 0);
 							} else {
 								currentSlip.HVolume = lOldVol2;
+								lOldVol2 = 0;
 							}
 						}
+						lUsedBEda[currentSlip.Seiban] = ii2;
 						// The source row is put back to its original quantities, so the split
 						// changes only the new table and not currentSlip's data.
 						currentSlip.KeyVolume = lOldVol;
