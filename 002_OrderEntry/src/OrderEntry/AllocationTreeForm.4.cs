@@ -148,7 +148,8 @@ namespace OrderEntry
             // Only existing records are checked for staleness; a new record has no stored row yet.
             if (TextExtensions.isNotNull(OrgSeibRc.Seiban))
             {
-                CheckInputDateNotStale(MainData.Seiban, MainData.BEda, MainData.InputDate);
+                SqlHelper.LockWithSeibAll(OrgSeibRc.Seiban, OrgSeibRc.BEda, false);
+                CheckInputDateNotStale(OrgSeibRc.Seiban, OrgSeibRc.BEda, MainData.InputDate);
             }
             hikiateEngine.CheckNewSeib((SeibanTable)Dh.Database, false);
 
@@ -452,9 +453,10 @@ namespace OrderEntry
                             SqlHelper.BeginTrans(transName);
                             hikiateEngine.DoFHikiate = false;
 
-                            // The parts tree is locked first, then the order is checked for
-                            // staleness, and only then is it expanded.
+                            // The parts tree and the order are locked first, then the order is
+                            // checked for staleness, and only then is it expanded.
                             SqlHelper.LockWithPrtsAll(LogicMainData.Code, true, null, LogicMainData.Opt);
+                            SqlHelper.LockWithSeibAll(LogicMainData.Seiban, LogicMainData.BEda, true);
                             CheckInputDateNotStale(LogicMainData.Seiban, LogicMainData.BEda, LogicMainData.InputDate);
                             linedename = "";
                             ctr = ctr + 1;
