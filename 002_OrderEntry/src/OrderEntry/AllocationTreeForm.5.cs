@@ -675,18 +675,19 @@ namespace OrderEntry
             
         }
         /// <summary>
-        /// Called back by the slip search form. It reads allocationTree.SelectedNode, so the
-        /// selection must not change while the search is open.
+        /// Called back by the slip search form. It works on the item remembered when the search
+        /// was opened, so a later change of selection does not redirect it.
         /// </summary>
         public void ManuHikiateForTreeNode(SlipTable hikiateSlip)
         {
+            var targetNode = pendingNode ?? allocationTree.SelectedNode;
             pendingNode = null;
 
-            TreeRecord node = (TreeRecord)allocationTree.SelectedNode.Tag;
+            TreeRecord node = (TreeRecord)targetNode.Tag;
             TreeRecord parent = new TreeRecord();
-            if (allocationTree.SelectedNode.Parent != null)
+            if (targetNode.Parent != null)
             {
-                parent = (TreeRecord)allocationTree.SelectedNode.Parent.Tag;
+                parent = (TreeRecord)targetNode.Parent.Tag;
             }
 
             if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(45708) + "\r\n" + SqlHelper.MakeCodePOrderEKMsg(hikiateSlip.Code, hikiateSlip.POrder, hikiateSlip.ProcessBranch, hikiateSlip.BatchNumber)))
@@ -738,13 +739,14 @@ namespace OrderEntry
         /// </summary>
         public void ManuHikiateForTreeNodeS_Seiban(SeibanTable hikiateSeib)
         {
+            var targetNode = pendingNode ?? allocationTree.SelectedNode;
             pendingNode = null;
 
-            TreeRecord node = (TreeRecord)allocationTree.SelectedNode.Tag;
+            TreeRecord node = (TreeRecord)targetNode.Tag;
             TreeRecord parent = new TreeRecord();
-            if (allocationTree.SelectedNode.Parent != null)
+            if (targetNode.Parent != null)
             {
-                parent = (TreeRecord)allocationTree.SelectedNode.Parent.Tag;
+                parent = (TreeRecord)targetNode.Parent.Tag;
             }
 
             if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(46067) + "\r\n" + MessageTranslator.TransMsg(2312) + hikiateSeib.Seiban + "  " + MessageTranslator.TransMsg(43033) + hikiateSeib.BEda + "  " + MessageTranslator.TransMsg(1612) + hikiateSeib.Code))
