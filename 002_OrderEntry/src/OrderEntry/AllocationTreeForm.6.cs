@@ -50,8 +50,10 @@ namespace OrderEntry
 					if (TextExtensions.NotIn(MakeSeibanMode, TMakeSeibanMode.ManualHikiate))
 						hikiateEngine.MakeSeibanFromRece(seibanChecker, ledger, seibanTable, (ReceiptTableAccess)orderDh.Database, ref itemMemory, MakeSeibanMode, false, -1);
 					else {//更新前に確認
-						if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(39741) + "\r\n" + SqlHelper.MakeSeibEStr(MainData.Seiban, MainData.BEda), null))
+						if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(39741) + "\r\n" + SqlHelper.MakeSeibEStr(MainData.Seiban, MainData.BEda), null)) {
+							((SqlBuilder)SqlHelper).RBTrans(MessageTranslator.TransMsg(32583));
 							continue;
+						}
 						hikiateEngine.HikiateFromRece(orderDh.Database, MainData.Seiban, MainData.BEda, true, -1, false);//（ＤＢ上書き）
 					}
 					// The row changed by the allocation is written back inside the same
@@ -319,6 +321,8 @@ namespace OrderEntry
 				try {
 					string whereClause = "";
 					string hidCondition = "";
+					// Called only inside the drop handler's "Drop" transaction, so this begins none, and
+					// the refusals below roll back "Drop" itself.
 					SqlHelper.BeginTrans(MessageTranslator.TransMsg(40179), false);
 					// NoKanri 9 marks a set item. Its component list is expanded, and each
 					// component gets its own slip or allocation.
@@ -375,6 +379,7 @@ namespace OrderEntry
 										// the target has actual results (TJitu > 0).
 										if (context.c.TJitu > 0) {
 											UiMessages.MsgS(MessageTranslator.TransMsg(40253) + "\r\n" + MessageTranslator.TransMsg(40254) + "\r\n" + MessageTranslator.TransMsg(40255), null);//親品番に子品番を追加はできません。のメッセージを表示
+											((SqlBuilder)SqlHelper).RBTrans("Drop");
 											return;
 										}
 										if (SystemSettings.AddFMRPSlip && !useExisting) {//確認に業務手配書のオプションを追加
@@ -405,6 +410,7 @@ namespace OrderEntry
 						// Nothing would then be shown, so this ends with a message.
 						if (TextExtensions.isNull(hidCondition)) {
 							UiMessages.MsgS(MessageTranslator.TransMsg(47176), null);
+							((SqlBuilder)SqlHelper).RBTrans("Drop");
 							return;
 						}
 					} else
@@ -421,12 +427,14 @@ namespace OrderEntry
 					}else{//製造指図書追加
 						if (context.c.TJitu > 0) {
 							UiMessages.MsgS(MessageTranslator.TransMsg(40253) + "\r\n" + MessageTranslator.TransMsg(40254) + "\r\n" + MessageTranslator.TransMsg(40255), null);//親品番に子品番を追加はできません。のメッセージを表示
+							((SqlBuilder)SqlHelper).RBTrans("Drop");
 							return;
 						}
 						// Items with DoSeiban 0 have no slips to allocate, so existing-slip mode
 						// is refused for them.
 						if (item.DoSeiban == 0 && useExisting) {
 							UiMessages.MsgS(MessageTranslator.TransMsg(47287), null);
+							((SqlBuilder)SqlHelper).RBTrans("Drop");
 							return;
 						}
 						if (SystemSettings.AddFMRPSlip && !useExisting) {//確認に業務手配書のオプションを追加
@@ -464,7 +472,7 @@ namespace OrderEntry
 		/// </summary>
 		private void OnCancelHikiateClick(object sender, System.EventArgs e)//引当の解除
 		{
-			if (allocationTree.SelectedNode == null) {
+			if (allocationTree.SelectedNode == null || !(allocationTree.SelectedNode.Tag is TreeRecord)) {
 				UiMessages.MsgS(MessageTranslator.TransMsg(698), null);//指図書を選択してください。のメッセージを表示
 				return;
 			}
@@ -472,7 +480,7 @@ namespace OrderEntry
 			// it.
 			TreeRecord selected = (TreeRecord) allocationTree.SelectedNode.Tag;
 			TreeRecord parent = new TreeRecord();//親のTreeRecord
-			if (allocationTree.SelectedNode.Parent != null)
+			if (allocationTree.SelectedNode.Parent != null && allocationTree.SelectedNode.Parent.Tag is TreeRecord)
 				parent = (TreeRecord) allocationTree.SelectedNode.Parent.Tag;
 			if (selected.DoSeiban == 0) {
 				UiMessages.MsgS(MessageTranslator.TransMsg(44654), null);
