@@ -174,6 +174,7 @@ namespace OrderEntry
 					else
 					{
 						UiMessages.MsgS( MessageTranslator.TransMsg( 40259 ) );
+						SqlHelper.EndTrans( MessageTranslator.TransMsg( 55327 ) );		// "部品情報削除"
 						return;
 					}
 				}
@@ -211,7 +212,7 @@ namespace OrderEntry
 									+ " and PEDA=" + parentRec.PEda.ToString()
 									+ " and CODE=" + SqlHelper.MojiIns( rec.Code )
 									+ " and SEIBAN=" + SqlHelper.MojiIns( EditTreeSeib.Text )
-									+ " and BEDA=" + SqlHelper.MojiIns( EditTreeBEda.ToString() )
+									+ " and BEDA=" + SqlHelper.MojiIns( EditTreeBEda.Text )
 									+ " and " + SqlHelper.MakeIPOrderEStr( rec.POrder, rec.PEda, "" ), false, null ) )
 					{
 						// Actual quantity is checked before picked volume, so a received
@@ -374,6 +375,7 @@ namespace OrderEntry
 				else
 				{
 					UiMessages.MsgS( MessageTranslator.TransMsg( 40261 ) );
+					SqlHelper.EndTrans( MessageTranslator.TransMsg( 55327 ) );		// "部品情報削除"
 					return;
 				}
 
