@@ -690,10 +690,9 @@ namespace OrderEntry
                             lnkStbl.HVolume = seibRc.HVol;
                             lnkStbl.Post();
                         }
-                        // This Next moves past the rewritten row, so the code below works on the
-                        // following row. If it was the last row, the code below acts on whatever
-                        // record the cursor is left on.
-                        currentSlip.Next();
+                        // The rewritten row is finished here. The loop condition moves the cursor
+                        // on to the following row, and the code below is skipped for this row.
+                        continue;
                     }
 
                     //他は新規で登録
