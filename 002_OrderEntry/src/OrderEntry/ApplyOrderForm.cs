@@ -143,7 +143,7 @@ namespace OrderEntry
                         string str5 = "";
                         // Derives the three dates from the parent slip's PDate and the item's lead
                         // times. The output values are assigned to YDate, PDate and NDate below.
-                        this.allocationManager.SetYPNDate(base.MainData.Bumo, base.MainData.Vendor, jyu.Database.KeyVolume, rc5.PDate, base.MainData.Lead, base.MainData.Lead2, base.MainData.PeriodCode, base.MainData.TaniKouki, base.MainData.DisplayRounding, out str3, out str4, out str5, false);
+                        this.allocationManager.SetYPNDate(base.MainData.Bumo, base.MainData.Vendor, rc5.KVol, rc5.PDate, base.MainData.Lead, base.MainData.Lead2, base.MainData.PeriodCode, base.MainData.TaniKouki, base.MainData.DisplayRounding, out str3, out str4, out str5, false);
                         // When the item's DoMultiplicity is in SikyuuSet, the new order number is
                         // built from the department's name instead of the item's own name.
                         if (TextExtensions.In(base.MainData.DoMultiplicity, AppGlobals.SikyuuSet))
@@ -154,8 +154,8 @@ namespace OrderEntry
                         {
                             jyu.Database.POrder = base.SqlHelper.GetNewPOrder(base.MainData.DesName, base.MainData.DoMultiplicity);
                         }
-                        // Quantity is overwritten with the parent's KVol after SetYPNDate, which
-                        // was given the row's earlier KeyVolume.
+                        // Quantity is overwritten with the parent's KVol, the same quantity that
+                        // SetYPNDate was given.
                         jyu.Database.KeyVolume = rc5.KVol;
                         jyu.Database.KeyVolumeOriginal = jyu.Database.KeyVolume;
                         jyu.Database.YDate = str3;
