@@ -148,8 +148,14 @@ public class BindingCheckBox : CheckBox
           // Macro recording is suppressed while binding sets Checked, so loading data is not
           // recorded as a user action.
           AppGlobals.SkipWriteingMacro = true;
-          Do_UseBinding();
-          AppGlobals.SkipWriteingMacro = false;
+          try
+          {
+            Do_UseBinding();
+          }
+          finally
+          {
+            AppGlobals.SkipWriteingMacro = false;
+          }
         }
       }
     }
