@@ -86,7 +86,7 @@ namespace OrderEntry
 					+ "(select distinct CODE as KCODE, OYACODE as CODE, MAINBUMO as bumo from " + tableName + " where " + SqlHelper.IsNotNull("OYACODE", false) + "),\r\n"
 					+ "saiki as \r\n"
 					+ "(select cast(" + AppStartup.LedgerDb.MojiIns("") + " as nvarchar(512)) as lvl,1 as kai,CODE as ENDITEM, CODE as oya, CODE as kocode, cast(" + AppStartup.LedgerDb.MojiIns("") + " as nvarchar(512)) as tree,cast(" + AppStartup.LedgerDb.MojiIns("") + " as nvarchar(8)) as FLAG, MAINBUMO as BUMO from base where 1 = 2\r\n"
-					+ "union all select cast(replicate(" + AppStartup.LedgerDb.MojiIns("0") + ", 5 - Len(cast(base.ROW as nvarchar(512)))) + cast(base.ROW + " + levelOffset + " as nvarchar(512)) as nvarchar(512)) as lvl,1 as kai,CODE as ENDITEM, " + AppStartup.LedgerDb.MojiIns("") + " as oya, CODE as kocode, " + AppStartup.LedgerDb.MojiIns("━") + " as tree,cast(" + AppStartup.LedgerDb.MojiIns("") + " as nvarchar(8)) as FLAG, MAINBUMO as BUMO from base\r\n"
+					+ "union all select cast(replicate(" + AppStartup.LedgerDb.MojiIns("0") + ", 5 - Len(cast(base.ROW + " + levelOffset + " as nvarchar(512)))) + cast(base.ROW + " + levelOffset + " as nvarchar(512)) as nvarchar(512)) as lvl,1 as kai,CODE as ENDITEM, " + AppStartup.LedgerDb.MojiIns("") + " as oya, CODE as kocode, " + AppStartup.LedgerDb.MojiIns("━") + " as tree,cast(" + AppStartup.LedgerDb.MojiIns("") + " as nvarchar(8)) as FLAG, MAINBUMO as BUMO from base\r\n"
 					+ "union all select cast(saiki.lvl + " + AppStartup.LedgerDb.MojiIns(":") + " + cast(replicate(" + AppStartup.LedgerDb.MojiIns("0") + ", 3 - Len(cast((row_number() over(order by p.CODE, p.KCODE)) as nvarchar(512)))) + cast(row_number() over(order by p.CODE, p.KCODE) as nvarchar(512)) as nvarchar(512)) as nvarchar(512)) as lvl,saiki.kai + 1 as kai,saiki.ENDITEM,p.CODE as oya,p.KCODE as kocode,cast(replicate(" + SqlHelper.MojiIns("   ") + ", saiki.kai) + (case row_number() over(order by p.CODE, p.KCODE desc) when 1 then " + SqlHelper.MojiIns("┗ ") + " else " + SqlHelper.MojiIns("┣ ") + " end) as nvarchar(512)) as tree,cast((case when saiki.FLAG = " + AppStartup.LedgerDb.MojiIns("C") + " then saiki.FLAG when  exists(Select p1.CODE From " + AppStartup.PrtsTbl + " p1 Where p1.KCODE=p.KCODE and p1.CODE!=p.CODE and p1.SDATE<= " + AppGlobals.Today19S + " and p1.EDATE>= " + AppGlobals.Today19S + ")  then " + AppStartup.LedgerDb.MojiIns("C") + " else " + AppStartup.LedgerDb.MojiIns("") + " end) as nvarchar(8)) as FLAG,p.bumo as BUMO from saiki, prts p where saiki.kocode = p.CODE),\r\n"
 					+ "saikilvl as\r\n"
 					+ "(select distinct saiki.ENDITEM, oya, kocode, saiki.tree, OYACODE, saiki.FLAG, saiki.lvl as SAIKILVL ,kai\r\n"
@@ -388,6 +388,10 @@ namespace OrderEntry
 									}
 								}
 							}
+							if (!export.Database.Table.Columns.Contains(key))
+							{
+								export.Database.Table.Columns.Add(key, typeof(string));
+							}
 							// Stores the value of the resolved SQL in the computed column for this
 							// row.
 							export.Database.Table.Rows[row][key] = SqlHelper.GetStr(userSql);
@@ -412,8 +416,9 @@ namespace OrderEntry
 					Msg(MessageTranslator.TransMsg(42393));
 				}
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				Msg(ex.Message);
 			}
 		}
 
