@@ -21,7 +21,7 @@ namespace OrderEntry
                             MakeFldStr("", false) + SqlHelper.DateUserStr(false) + ")" +
                             "select LEFT(RTRIM(t2.TREE), LEN(RTRIM(t2.TREE)) - 1) " + SqlHelper.SQL.Joint() + " " + SqlHelper.MojiIns("   ┗ ") + " as TREE" +
                             ", t1.OYACODE, t2.ENDITEM" +
-                            @", (t2.SAIKILVL + (select(case when(MAX(SAIKILVL) is null) then(':001') else (':' + cast((cast(RIGHT(MAX(SAIKILVL), 3) as int) + 1) as nvarchar)) end) from " + AppStartup.TogoTbl + " where SAIKILVL LIKE(t2.SAIKILVL + '%') and LEN(SAIKILVL) = (LEN(t2.SAIKILVL) + 4))) as SAIKILVL " +
+                            @", (t2.SAIKILVL + (select(case when(MAX(SAIKILVL) is null) then(':001') else (':' + RIGHT('000' + cast((cast(RIGHT(MAX(SAIKILVL), 3) as int) + 1) as nvarchar), 3)) end) from " + AppStartup.TogoTbl + " where SAIKILVL LIKE(t2.SAIKILVL + '%') and LEN(SAIKILVL) = (LEN(t2.SAIKILVL) + 4))) as SAIKILVL " +
                             @"
 ,null as LVL01
 ,case when t2.LVL01 is null or t2.LVL01 = '' then null else (select MAX(CAST(LVL02 as int) + 1) from " + AppStartup.TogoTbl + " where ENDITEM = t2.ENDITEM) end as LVL02" +
@@ -58,7 +58,7 @@ where t1.CODE = " + SqlHelper.MojiIns(Dh.Database.Code) + " and t1.OYACODE = " +
                             MakeFldStr("", false) + SqlHelper.DateUserStr(false) + ")" +
                             "select substr(RTRIM(t2.TREE), 1, LENGTH(RTRIM(t2.TREE)) - 1) " + SqlHelper.SQL.Joint() + " " + SqlHelper.MojiIns("   ┗ ") + " as TREE" +
                             ", t1.OYACODE, t2.ENDITEM" +
-                        @", (t2.SAIKILVL " + SqlHelper.SQL.Joint() + " (select(case when(MAX(SAIKILVL) is null) then(':001') else (':' " + SqlHelper.SQL.Joint() + " to_char((cast(substr(MAX(SAIKILVL), -3) as int) + 1))) end) from " + AppStartup.TogoTbl + " where SAIKILVL LIKE(t2.SAIKILVL || '%') and LENGTH(SAIKILVL) = (LENGTH(t2.SAIKILVL) + 4))) as SAIKILVL " +
+                        @", (t2.SAIKILVL " + SqlHelper.SQL.Joint() + " (select(case when(MAX(SAIKILVL) is null) then(':001') else (':' " + SqlHelper.SQL.Joint() + " LPAD(to_char((cast(substr(MAX(SAIKILVL), -3) as int) + 1)), 3, '0')) end) from " + AppStartup.TogoTbl + " where SAIKILVL LIKE(t2.SAIKILVL || '%') and LENGTH(SAIKILVL) = (LENGTH(t2.SAIKILVL) + 4))) as SAIKILVL " +
                             @"
 ,null as LVL01
 ,case when t2.LVL01 is null or t2.LVL01 = '' then null else (select MAX(CAST(LVL02 as int) + 1) from " + AppStartup.TogoTbl + " where ENDITEM = t2.ENDITEM) end as LVL02" +
