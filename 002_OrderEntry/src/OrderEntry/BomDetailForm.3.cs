@@ -95,6 +95,7 @@ namespace OrderEntry {
 							}
 							// Route steps are numbered from 1 in KBAN order and stored in flat
 							// numbered fields plus one SubData row per step.
+							SubData.Table.Rows.Clear();
 							if(AllData.JCode.isNotNull() && prtsData.GetSQL("select * from "+AlneNix.AppStartup.KoutTbl+" where JCODE="+SqlHelper.MojiIns(AllData.JCode.ToString())+" order by KBAN")){
 								int CT = 0;
 								do{
@@ -378,7 +379,7 @@ namespace OrderEntry {
 			}
 			// A positive SPRICE becomes the default PRICE only while PRICE is still zero, so a
 			// price already entered is kept.
-			if (FName == "SPRICE" && Convert.ToDecimal(FVal) > 0 && AllData.Price == 0) {
+			if (FName == "SPRICE" && AppStartup.Ui.ConvD(FVal) > 0 && AllData.Price == 0) {
 				LegacyMenuManager.SetVal("PRICE",FVal);
 				AllData.Price = AppStartup.Ui.ConvD(FVal);
 			}
