@@ -274,6 +274,11 @@ namespace OrderEntry
             //子DBで編集中のものをすべて反映する
             SubDh.EndEditAll();
 
+            if (SubDh.Database.Table.Rows.Count == 0)
+            {
+                UiMessages.MsgS(MessageTranslator.TransMsg(35099), null);
+                return;
+            }
             int nowrow = SubDh.Database.CurrentIndex;
             // A row that was only added in the grid was never stored, so it is just removed
             // locally without a transaction.
@@ -460,6 +465,7 @@ namespace OrderEntry
                 if (SubDh.Database.Err_Have)
                 {
                     UiMessages.MsgS(MessageTranslator.TransMsg(30017) + SubDh.Database.Err_Naiyou, null);
+                    SubDh.SkipDataKoushinFlg = false;
                     return;
                 }
                 //データベースへの反映
