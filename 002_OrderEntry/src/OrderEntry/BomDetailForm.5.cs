@@ -30,7 +30,7 @@ namespace OrderEntry {
                 ENDITEM = " ENDITEM=" + SqlHelper.MojiIns(codeInput._Value);
                 Gmsg = codeInput._Value; //メッセージは指定された完成品
                 //完成品指定時には付番を終了しているため指定完成品の付番を整える
-                Alvl = SqlHelper.GetInt("select MAX(LVL01) from " + AppStartup.TogoTbl);
+                Alvl = SqlHelper.GetInt("select MAX(case when LVL01 = " + SqlHelper.MojiIns("") + " then 0 else cast(LVL01 as integer) end) from " + AppStartup.TogoTbl);
             } else { //どちらも指定なし
                 UiMessages.MsgS(MessageTranslator.TransMsg(44180), filterCheckBox.Text);
                 return;
