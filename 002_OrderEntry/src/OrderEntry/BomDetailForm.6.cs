@@ -278,7 +278,7 @@ continue;
 }
 // For the comparison, the original process fields are read from the TOrg table. KEY1 in
 // koteiNameSelect is replaced by the quoted work-centre code.
-if(koutCompare.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select "+SqlHelper.QuoteValue(wcode)+" as KOUTWCODE"+koteiNameSelect.Replace("KEY1",SqlHelper.QuoteValue(wcode))+" from "+AppStartup.TOrgTbl+" where CID="+MainData.ContractId,1),false,null)){
+if(koutCompare.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select "+SqlHelper.QuoteValue(wcode)+" as KOUTWCODE"+koteiNameSelect.Replace("KEY1",SqlHelper.QuoteValue(wcode))+" from "+AppStartup.TOrgTbl+" where CID="+subTreeData.ContractId,1),false,null)){
 HenkouChkKout(workTable,ref subTreeData,koutCompare,MessageTranslator.TransMsg(765),new Dictionary<string,string>(){{"WCODE","KOUTWCODE"},{"WNAME","KOUTWNAME"},{"VENDOR","KOUTVENDOR"},{"LEAD","KOUTLEAD"},{"KOUKI","KOUTKOUKI"},{"TANIKOUKI","KOUTTANIKOUKI"},{"FURYOU","KOUTFURYOU"}},kouteiNo);
 }
 }
@@ -349,7 +349,7 @@ continue;
 }
 // KEY1 and KEY2 in koteiTimeSelect are replaced by the quoted work-centre code and the quoted
 // vendor.
-if(koutCompare.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select "+SqlHelper.QuoteValue(subTreeData.Code)+" as CODE,"+SqlHelper.QuoteValue(wcode)+" as KOUTWCODE,"+SqlHelper.QuoteValue(vendor)+" as KOUTVENDOR"+koteiTimeSelect.Replace("KEY1",SqlHelper.QuoteValue(wcode)).Replace("KEY2",SqlHelper.QuoteValue(vendor))+" from "+AppStartup.TOrgTbl+" where CID="+MainData.ContractId,1),false,null)){
+if(koutCompare.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select "+SqlHelper.QuoteValue(subTreeData.Code)+" as CODE,"+SqlHelper.QuoteValue(wcode)+" as KOUTWCODE,"+SqlHelper.QuoteValue(vendor)+" as KOUTVENDOR"+koteiTimeSelect.Replace("KEY1",SqlHelper.QuoteValue(wcode)).Replace("KEY2",SqlHelper.QuoteValue(vendor))+" from "+AppStartup.TOrgTbl+" where CID="+subTreeData.ContractId,1),false,null)){
 HenkouChkKout(jikaTable,ref subTreeData,koutCompare,MessageTranslator.TransMsg(13056),new Dictionary<string,string>(){{"WCODE","KOUTWCODE"},{"VENDOR","KOUTVENDOR"},{"DTIME","KOUTDTIME"},{"STIME","KOUTSTIME"}},kouteiNo);
 }
 }
@@ -395,7 +395,7 @@ continue;
 }
 if(koutCompare.GetSQL(SqlHelper.SQL.Query.MakeLimitRowCount("select "+tradeId+
 " as KOUTTID,"+SqlHelper.QuoteValue(subTreeData.Code)+" as CODE"+
-koteiWcodeSelect.Replace("KEY1",tradeId.ToString())+" from "+AppStartup.TOrgTbl+" where CID="+MainData.ContractId,1),false,null)){
+koteiWcodeSelect.Replace("KEY1",tradeId.ToString())+" from "+AppStartup.TOrgTbl+" where CID="+subTreeData.ContractId,1),false,null)){
 HenkouChkKout(tankTable,ref subTreeData,koutCompare,MessageTranslator.TransMsg(759),new Dictionary<string,string>(){{"TID","KOUTTID"},{"VCODE","KOUTVCODE"},{"TDATE","KOUTTDATE"},{"EDATE","KOUTEDATE"},{"TVOL","KOUTTVOL"},{"WCODE","KOUTWCODE"},{"VENDOR","KOUTVENDOR"},{"SPRICE","KOUTSPRICE"},{"PRICE","KOUTPRICE"},{"TAXRATE","KOUTTAXRATE"},{"TAXKUBU","KOUTTAXKUBU"}},kouteiNo);
 }
 }
