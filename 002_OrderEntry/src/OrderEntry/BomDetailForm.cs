@@ -638,11 +638,11 @@ namespace OrderEntry
             if (Dh.Database.LotHT != 0 && Dh.Database.LotKikan == 0)
                 UiMessages.MsgSW(!AppGlobals.TextReadWrite, MessageTranslator.TransMsg(1767) + "\r\n" + MessageTranslator.TransMsg(1768) + S);
 
-            // LotHT 1 or 11 requires a non-zero LotH, and LotH 2 or 12 requires a non-zero LotS2.
+            // LotHT 1 or 11 requires a non-zero LotH, and LotHT 2 or 12 requires a non-zero LotS2.
             if (TextExtensions.In(Dh.Database.LotHT, new[] { 1, 11 }) && Dh.Database.LotH == 0)
                 AppStartup.Err.Pool(MessageTranslator.TransMsg(33267) + "\r\n" + MessageTranslator.TransMsg(33268) + S);
 
-            if (TextExtensions.In(Dh.Database.LotH, new[] { 2, 12 }) && Dh.Database.LotS2 == 0)
+            if (TextExtensions.In(Dh.Database.LotHT, new[] { 2, 12 }) && Dh.Database.LotS2 == 0)
                 AppStartup.Err.Pool(MessageTranslator.TransMsg(33269));
 
             if (Dh.Database.MinZaik > Dh.Database.StockQuantity)
