@@ -321,7 +321,7 @@ namespace OrderEntry
                     EE = EdtSeihinCode._Value;
                     // This is read before the delete below. So the maximum still includes the rows
                     // of the product that is about to be rebuilt.
-                    CcKaisou = SqlHelper.GetInt("select MAX(LVL01) from " + AppStartup.MMstTbl);
+                    CcKaisou = SqlHelper.GetInt("select MAX(case when LVL01 = " + SqlHelper.MojiIns("") + " then 0 else cast(LVL01 as int) end) from " + AppStartup.MMstTbl);
                 }
                 else
                 {
