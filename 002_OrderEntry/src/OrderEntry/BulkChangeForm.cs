@@ -244,9 +244,9 @@ namespace OrderEntry
 				bool bHit = false;
 
 				// With nMode 1 this builds extra conditions so that only rows without a clash are
-				// moved. Each other primary-key field must appear among the rows that already
-				// carry the new code. Old-code rows whose other key values all exist under the new
-				// code are left where they are.
+				// moved. Each other primary-key field of the row is compared with the rows that
+				// already carry the new code. Old-code rows whose other key values all match one
+				// such row are left where they are.
 				if (rTable.GetFieldNameList.Contains("CODE") && 0 < listHelper.GetInt("Select Count(CODE) from " + strTblName + " where CODE=" + listHelper.QuoteValue(rCode)))
 				{
 					bHit = true;
@@ -262,7 +262,7 @@ namespace OrderEntry
 									{
 										if (strKeyField != "CODE")
 										{
-											strKey = strKey + " and " + strKeyField + " in(select " + strKeyField + " from " + strTblName + " where CODE=" + listHelper.QuoteValue(rNewCode) + ")";
+											strKey = strKey + " and t." + strKeyField + "=" + strTblName + "." + strKeyField;
 										}
 									}
 									if (rTable.GetFieldNameList.Contains("KCODE"))
@@ -272,22 +272,22 @@ namespace OrderEntry
 										// second comes from the final ")" of the update statement
 										// below, so the two pieces must keep their parentheses
 										// balanced together.
-										strKey = strKey + ") and not exists(select CODE from " + strTblName + " where KCODE=" + listHelper.QuoteValue(rCode);
+										strKey = strKey + ") and not exists(select CODE from " + strTblName + " k where " + strTblName + ".KCODE=" + listHelper.QuoteValue(rCode) + " and k.KCODE=" + listHelper.QuoteValue(rNewCode);
 										foreach (string strKeyField in lstKey)
 										{
 											if (strKeyField != "KCODE")
 											{
-												strKey = strKey + " and " + strKeyField + " in(select " + strKeyField + " from " + strTblName + " where KCODE=" + listHelper.QuoteValue(rNewCode) + ")";
+												strKey = strKey + " and k." + strKeyField + "=" + strTblName + "." + strKeyField;
 											}
 										}
 									}
 									if (TextExtensions.isNotNull(rNewName) && rTable.GetFieldNameList.Contains("NAME"))
 									{
-										nCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set CODE=" + listHelper.QuoteValue(rNewCode) + ",NAME=" + listHelper.QuoteValue(rNewName) + " where CODE=" + listHelper.QuoteValue(rCode) + " and not exists(select CODE from " + strTblName + " where CODE=" + listHelper.QuoteValue(rCode) + strKey + ")");
+										nCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set CODE=" + listHelper.QuoteValue(rNewCode) + ",NAME=" + listHelper.QuoteValue(rNewName) + " where CODE=" + listHelper.QuoteValue(rCode) + " and not exists(select CODE from " + strTblName + " t where t.CODE=" + listHelper.QuoteValue(rNewCode) + strKey + ")");
 									}
 									else
 									{
-										nCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set CODE=" + listHelper.QuoteValue(rNewCode) + " where CODE=" + listHelper.QuoteValue(rCode) + " and not exists(select CODE from " + strTblName + " where CODE=" + listHelper.QuoteValue(rCode) + strKey + ")");
+										nCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set CODE=" + listHelper.QuoteValue(rNewCode) + " where CODE=" + listHelper.QuoteValue(rCode) + " and not exists(select CODE from " + strTblName + " t where t.CODE=" + listHelper.QuoteValue(rNewCode) + strKey + ")");
 									}
 									break;
 								// With nMode 2, rows under the new code that clash with an
@@ -382,21 +382,21 @@ namespace OrderEntry
 									{
 										if (strKeyField != "KCODE")
 										{
-											strKey = strKey + " and " + strKeyField + " in(select " + strKeyField + " from " + strTblName + " where KCODE=" + listHelper.QuoteValue(rNewCode) + ")";
+											strKey = strKey + " and t." + strKeyField + "=" + strTblName + "." + strKeyField;
 										}
 									}
 									if (rTable.GetFieldNameList.Contains("CODE"))
 									{
-										strKey = strKey + ") and not exists(select KCODE from " + strTblName + " where CODE=" + listHelper.QuoteValue(rCode);
+										strKey = strKey + ") and not exists(select KCODE from " + strTblName + " c where " + strTblName + ".CODE=" + listHelper.QuoteValue(rCode) + " and c.CODE=" + listHelper.QuoteValue(rNewCode);
 										foreach (string strKeyField in lstKey)
 										{
 											if (strKeyField != "CODE")
 											{
-												strKey = strKey + " and " + strKeyField + " in(select " + strKeyField + " from " + strTblName + " where CODE=" + listHelper.QuoteValue(rNewCode) + ")";
+												strKey = strKey + " and c." + strKeyField + "=" + strTblName + "." + strKeyField;
 											}
 										}
 									}
-									nKCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set KCODE=" + listHelper.QuoteValue(rNewCode) + " where KCODE=" + listHelper.QuoteValue(rCode) + " and not exists(select KCODE from " + strTblName + " where KCODE=" + listHelper.QuoteValue(rCode) + strKey + ")");
+									nKCode = listHelper.ExeSQLNoInputDate("update " + strTblName + " set KCODE=" + listHelper.QuoteValue(rNewCode) + " where KCODE=" + listHelper.QuoteValue(rCode) + " and not exists(select KCODE from " + strTblName + " t where t.KCODE=" + listHelper.QuoteValue(rNewCode) + strKey + ")");
 									break;
 								case 2:
 									strJoin = "";
@@ -945,6 +945,8 @@ namespace OrderEntry
 
 									ret = ToChangeCust(dCust, dNewCust, dNewName, blnHit, ChkUriki.Checked);
 
+									if (ret == -2) break;
+
 									if (0 <= ret)
 									{
 										GridCustCode[4, n].Value = MessageTranslator.TransMsg(24518) + ret.ToString();
@@ -1108,7 +1110,11 @@ namespace OrderEntry
 								{
 									AppStartup.Counter.Count();
 
-									if (AppStartup.Counter.Canceled) return;
+									if (AppStartup.Counter.Canceled)
+									{
+										((SqlBuilder)listHelper).RBTrans(MessageTranslator.TransMsg(13079));
+										return;
+									}
 
 									if ( !TextExtensions.In(Tbl.SchemaTable, new string[] { AppStartup.LTogTbl }) && TextExtensions.Substr(Tbl.TableName, 0, 1) != AppGlobals.CharV && Tbl.IsCreated && TextExtensions.NotIn(Tbl.SchemaTable, new string[] {AppStartup.TrceTbl}) )
 									{
@@ -1150,7 +1156,9 @@ namespace OrderEntry
 												// logged.
 												nBefRet = nBefRetTotal;
 
-												nBefRetTotal = nBefRetTotal + listHelper.ExeSQL("update " + strTbl + " set " + strField + "=" + listHelper.QuoteValue(strNewPOrder) + "," + strField2 + "=" + strNewEda + strInputDate + "where " + strField + "=" + listHelper.QuoteValue(strOldPOrder) + " and " + strField2 + "=" + strOldEda);
+												int nExe = listHelper.ExeSQL("update " + strTbl + " set " + strField + "=" + listHelper.QuoteValue(strNewPOrder) + "," + strField2 + "=" + strNewEda + strInputDate + "where " + strField + "=" + listHelper.QuoteValue(strOldPOrder) + " and " + strField2 + "=" + strOldEda);
+												if (nExe < 0) throw new Exception(MessageTranslator.TransMsg(12358));
+												nBefRetTotal = nBefRetTotal + nExe;
 
 												if (nBefRetTotal > nBefRet)
 												{
