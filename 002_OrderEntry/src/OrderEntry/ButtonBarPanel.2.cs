@@ -39,7 +39,9 @@ namespace OrderEntry
                     {
                         messenger.MsgS(MessageTranslator.TransMsg(29324), null, null);
                         // The cell is cleared before the database update. The update's where
-                        // clause keys on the old text held in _cVal, not on the cell.
+                        // clause keys on the row's category key, read before the cell is cleared.
+                        BunrColorData.CurrentIndex = i;
+                        string _cKey = BunrColorData.CKey;
                         GridBunrColor.Rows[i].Cells[BunrColorColIndex].Value = "";
                         // Only the STRVAL of the matching ALL/GENERAL/BUNRCOLOR row is emptied.
                         // The row itself stays, so its category key is kept and can be coloured
@@ -49,7 +51,7 @@ namespace OrderEntry
                             + " where USERID=" + DbConnection.MojiIns("ALL")
                             + " and SECTION=" + DbConnection.MojiIns("GENERAL".ToUpper())
                             + " and ENTRY=" + DbConnection.MojiIns("BUNRCOLOR")
-                            + " and CKEY=" + DbConnection.MojiIns(_cVal));
+                            + " and CKEY=" + DbConnection.MojiIns(_cKey));
                     }
                 }
             }
