@@ -649,7 +649,7 @@ namespace OrderEntry {
                     }
                 }
 
-                UserBtnChanged = false;
+                TeikUserSqlChanged = false;
                 GridTeikUserSql.EndEdit();
 
                 DbConnection.EndTrans(MessageTranslator.TransMsg(29353));
