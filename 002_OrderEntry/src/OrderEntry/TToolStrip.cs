@@ -189,9 +189,8 @@ namespace OrderEntry
         public TreeNode FindNode(string node)
         {
             TreeNode tn1 = null;
-            // Searches only under TopNode, which is the first visible node and not necessarily the
-            // root, so nodes outside it are not found.
-            foreach (TreeNode tn in this.TopNode.Nodes)
+            // Searches from the root nodes.
+            foreach (TreeNode tn in this.Nodes)
             {
                 tn1 = this.FindNode(tn, node);
                 if (tn1 != null)
