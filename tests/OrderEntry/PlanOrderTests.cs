@@ -228,6 +228,33 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The allocation tree's totals run (AllocationTreeForm, fcPSeib, after the per-order
+        // passes): each open manufacturing order gets the sum of its level-1 production numbers
+        // (before: each order's reload dropped the one before it and only the last was posted).
+        [Fact]
+        public void The_allocation_totals_run_posts_every_manufacturing_orders_sum()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MT01", "MT02");
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MT01", "MT02");
+            ReceiptResultsTests.Exe("insert into XMFCT (SEIBAN,CUST,NOUBA,INPUTDATE) values ({0},'','',1),({1},'','',1)", "MT01", "MT02");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,NDATE,HLEVEL,SGAKU,INPUTDATE) values ({0},1,{2},1,{3},1,100,1),({1},1,{2},1,{3},1,200,1)", "MT01", "MT02", "RM01", AppGlobals.Today19S);
+            try
+            {
+                AppStartup.LedgerDb.BeginTrans("MfctYoJitu", false); // as the screen runs it
+                new AllocationManager(AppStartup.Network).MfctYoJitu();
+                AppStartup.LedgerDb.EndTrans("MfctYoJitu", false);
+                Assert.Equal(1, Count("select count(*) from XMFCT where SEIBAN={0} and SGAKU=100", "MT01"));
+                Assert.Equal(1, Count("select count(*) from XMFCT where SEIBAN={0} and SGAKU=200", "MT02"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MT01", "MT02");
+                ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MT01", "MT02");
+            }
+        }
+
         // Arrangements (fcPInpt): an item refused in the slip panel (no routing row, #31507) is
         // refused once for one click into another box, as for one Tab, and keeps the focus.
         [Fact]
