@@ -59,9 +59,14 @@ namespace Suite.Tests.OrderEntry
             {
                 settings.DispDateShift = true;
                 AppGlobals.Today19S = "";
+                // The default starts are 0:00 for shift 1 and then one every two hours (02:00 for
+                // shift 2 up to 22:00 for shift C), so the shift follows the clock's hour.
+                string shifts = "123456789ABC";
+                char before = shifts[DateTime.Now.Hour / 2];
                 AppStartup.LedgerDb.TodaySet("");
+                char after = shifts[DateTime.Now.Hour / 2];
                 Assert.Equal(9, AppGlobals.Today19S.Length);
-                Assert.Equal('1', AppGlobals.Today19S[8]);
+                Assert.Contains(AppGlobals.Today19S[8], new[] { before, after });
             }
             finally
             {
@@ -69,6 +74,16 @@ namespace Suite.Tests.OrderEntry
                 AppStartup.LedgerDb.TodaySet("");
                 AppGlobals.AutoTask.On = false;
             }
+        }
+
+        // A time is given the shift whose start from the settings it has reached: 14:30 falls in
+        // shift 8 (14:00 to 16:00), and 23:00 in the last shift, C, which runs to the day's end.
+        [Fact]
+        public void A_time_gets_the_shift_whose_start_it_has_reached()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            Assert.Equal("8", AppStartup.LedgerDb.SetShift(new DateTime(2026, 3, 2, 14, 30, 0)));
+            Assert.Equal("C", AppStartup.LedgerDb.SetShift(new DateTime(2026, 3, 2, 23, 0, 0)));
         }
 
         // The cost inquiry lists its work table (XCOST) with the current user's rows only, not the
