@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AlneNix;
@@ -133,6 +134,30 @@ namespace Suite.Tests.AlneNix
             Assert.Equal(1, db.GetIntParams("select count(*) from " + AppStartup.DictTbl + " where DID={0}", 7100));
             db.RBTrans("TEST");
             Assert.Equal(0, db.GetIntParams("select count(*) from " + AppStartup.DictTbl + " where DID={0}", 7100));
+        }
+
+        // A terminal receipt row as the terminal screen stores it (TrmlTable.Insert) keeps its
+        // fractional quantity where the user's culture writes numbers with a decimal comma.
+        [Fact]
+        public void A_terminal_receipt_with_a_fractional_volume_is_stored_under_a_decimal_comma_culture()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            if (!AppStartup.Teigi.GetTable(AppStartup.TrmlTbl).IsCreated) AppStartup.Teigi.GetTable(AppStartup.TrmlTbl).Create();
+            db.ExeSQL("delete from " + AppStartup.TrmlTbl + " where PORDER='TRML-C'");
+            TerminalReceipt rc = new TerminalReceipt();
+            rc.Clear();
+            rc.POrder = "TRML-C"; rc.RCVol = 1.5m;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(new TrmlTable(db).Insert(rc));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(1.5m, db.GetDcmParams("select RCVOL from " + AppStartup.TrmlTbl + " where PORDER={0}", "TRML-C"));
         }
     }
 }
