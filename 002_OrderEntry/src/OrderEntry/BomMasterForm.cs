@@ -780,7 +780,7 @@ namespace OrderEntry
                             ",(case when t.EDATE is not null then t.EDATE else  " + SqlHelper.MojiIns_Cast("") + " end) as EDATE\r\n" +
                             ",(case when t.TVOL is not null then t.TVOL else  0 end) as TVOL\r\n" +
                             ",(case when t.SPRICE is not null then t.SPRICE else  0 end) as SPRICE\r\n" +
-                            ",(case when t.SPRICE is not null then t.PRICE else  0 end) as PRICE\r\n" +
+                            ",(case when t.PRICE is not null then t.PRICE else  0 end) as PRICE\r\n" +
                             ",(case when t.TAXRATE is not null then t.TAXRATE else  0 end) as TAXRATE\r\n" +
                             ",(case when t.TAXKUBU is not null then t.TAXKUBU else  0 end) as TAXKUBU\r\n" +
                             ",t.HOKAN\r\n" +
