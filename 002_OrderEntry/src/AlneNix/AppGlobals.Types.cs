@@ -262,7 +262,7 @@ namespace AlneNix
         }
 
         /// <summary>
-        /// 品目マスタ LOTH の値
+        /// 品目マスタ LOTHT の値
         /// </summary>
         public enum LotHKind
         {

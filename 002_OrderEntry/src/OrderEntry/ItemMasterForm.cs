@@ -495,7 +495,7 @@ namespace OrderEntry {
 				AppStartup.Err.Pool(MessageTranslator.TransMsg(33267) + "\r\n"
 										+ MessageTranslator.TransMsg(33268) + AddStr);
 			}
-			if (TextExtensions.In(Dh.Database.LotH, (int)AppGlobals.LotHKind.EqualMoneyMinute, (int)AppGlobals.LotHKind.EqualMoneyMinuteWithoutTanka)
+			if (TextExtensions.In(Dh.Database.LotHT, (int)AppGlobals.LotHKind.EqualMoneyMinute, (int)AppGlobals.LotHKind.EqualMoneyMinuteWithoutTanka)
 				&& Dh.Database.LotS2 == 0) {
 				AppStartup.Err.Pool(MessageTranslator.TransMsg(33269));
 			}
