@@ -240,6 +240,31 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A structure whose item has a fixed lot quantity of 2 (LOTH) and no lot type (LOTHT 0) is
+        // stored: the periodic-lot check asks for a periodic unit (LOTS2) only for lot types 2 and
+        // 12 (before: it tested the quantity, #33269, and the store was refused).
+        [Fact]
+        public void A_structure_whose_item_has_a_fixed_lot_of_two_is_stored()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XTOGO where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XTORG where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("update XITEM set LOTH=2,LOTHT=0,LOTS2=0 where CODE={0}", "RM01");
+            BusinessJobsTests.LogIn();
+            try
+            {
+                BomDetailForm form = (BomDetailForm)SharedState.Vocabulary.FormShow(BomDetailForm.PivotQueryType, null, "", AppStartup.FileLib.fcMTogo);
+                form.MainDh.nvAdd.PerformClick();
+                Type(BusinessJobsTests.Edit(form, "CODE"), "RM01");
+                form.MainDh.nvPut.PerformClick();
+                Assert.Equal(1, Count("select count(*) from XTOGO where CODE={0} and LOTH=2", "RM01"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+            }
+        }
+
         // The item master's four tabs (the item, its departments and two more pages of them) each
         // show a caption, their panels' tables' (before: none, each tab a few pixels high).
         [Fact]
