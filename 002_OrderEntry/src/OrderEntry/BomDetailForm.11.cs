@@ -371,7 +371,7 @@ namespace OrderEntry
                 }
 
                 /// Step 05
-                int maxLvl = SqlHelper.GetInt("select MAX(LVL01) from " + AppStartup.TogoTbl);
+                int maxLvl = SqlHelper.GetInt("select MAX(case when LVL01 = " + SqlHelper.MojiIns("") + " then 0 else cast(LVL01 as integer) end) from " + AppStartup.TogoTbl);
                 string sql1 = BuildHierarchySql(tfle, maxLvl, false);
                 string sql2 = BuildHierarchySql(tfle, maxLvl, true);
                 /// Step 06
