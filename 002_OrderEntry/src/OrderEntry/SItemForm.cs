@@ -436,7 +436,7 @@ namespace OrderEntry
 						string ODate,PDate,NDate;
 						// The date names do not line up: the P date returned by SetYPNDate goes to
 						// YDate, the O date to PDate, and ODate is then set equal to NDate.
-						allocManager.SetYPNDate(MainData.Bumo,MainData.Vendor,ownerDh.Database.KeyVolume,Oya0Slip.PDate,MainData.Lead,MainData.Lead2,MainData.PeriodCode,MainData.TaniKouki,MainData.DisplayRounding,out PDate,out ODate,out NDate);
+						allocManager.SetYPNDate(MainData.Bumo,MainData.Vendor,Oya0Slip.KVol,Oya0Slip.PDate,MainData.Lead,MainData.Lead2,MainData.PeriodCode,MainData.TaniKouki,MainData.DisplayRounding,out PDate,out ODate,out NDate);
 						// Items in SikyuuSet take their new order number from the department's
 						// name, and all other items from the item's own DesName.
 						if(TextExtensions.In(MainData.DoMultiplicity,AppGlobals.SikyuuSet))
