@@ -209,11 +209,17 @@ namespace Inventory
                     return;
                 if (_UseSSBinding)
                 {
-                    // Macro writing is off while binding; if Do_UseBinding throws, the flag is not
-                    // reset here before the catch.
+                    // Macro writing is off while binding; the flag is reset even if Do_UseBinding
+                    // throws.
                     AppGlobals.SkipWriteingMacro = true;
-                    Do_UseBinding();
-                    AppGlobals.SkipWriteingMacro = false;
+                    try
+                    {
+                        Do_UseBinding();
+                    }
+                    finally
+                    {
+                        AppGlobals.SkipWriteingMacro = false;
+                    }
                 }
             }
             catch (Exception Err)
