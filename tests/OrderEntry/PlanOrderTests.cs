@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -252,6 +253,38 @@ namespace Suite.Tests.OrderEntry
             {
                 ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MT01", "MT02");
                 ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MT01", "MT02");
+            }
+        }
+
+        // The allocation tree's split (runButton) cuts a part row of 25, 12 of them held, by 10 into
+        // rows of 10, 10 and 5 whose held quantities add up to the 12 held (before: the first two
+        // rows each copied all 12 held, and the third took 10).
+        [Fact]
+        public void A_split_part_row_shares_its_held_quantity_among_the_pieces()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SP01");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,HVOL,HLEVEL,NDATE,INPUTDATE) values ({0},1,{1},{2},25,12,0,{3},1)", "SP01", "RM01", "RB01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
+            try
+            {
+                Application.DoEvents();
+                screen.MainDh.GetSiboriData("f.SEIBAN='SP01'");
+                typeof(AllocationTreeForm).GetMethod("LoadSeibanRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                FormWatch.Field<ToolStripItem>(screen, "splitVolumeBox").Text = "10";
+                typeof(AllocationTreeForm).GetMethod("SplitOrderRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                System.Data.DataTable pieces = (System.Data.DataTable)FormWatch.Field<DataGridView>(screen, "detailGrid").DataSource;
+                Assert.Equal(new[] { 10m, 10m, 5m }, pieces.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDecimal(r["KVOL"])));
+                Assert.Equal(12m, pieces.Rows.Cast<System.Data.DataRow>().Sum(r => Convert.ToDecimal(r["HVOL"])));
+            }
+            finally
+            {
+                if (screen != null) screen.Dispose();
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SP01");
             }
         }
 
