@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AlneNix;
@@ -64,9 +65,10 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
-        // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused; two
-        // slips entered with it are stored with their item, supplier and quantity, and a date
-        // typed in display form with its stored form; with locking on, each takes its item lock.
+        // Arrangements (AllocationPanel, fcPInpt): a slip without its order number is refused, and
+        // kept by a No to the refusal's question whether to drop it; two slips entered with it are
+        // stored with their item, supplier and quantity, and a date typed in display form with its
+        // stored form; with locking on, each takes its item lock.
         [Fact]
         public void Arrangements_entered_on_their_screen_are_stored_as_slips()
         {
@@ -99,8 +101,10 @@ namespace Suite.Tests.OrderEntry
                     screen.MainDh.Grid.SetGrid("BUMO", "RB01");
                     screen.MainDh.Grid.SetGrid("VENDOR", "RV01");
                     screen.MainDh.Grid.SetGrid("KVOL", porder == "PA02" ? 6m : 4m);
+                    if (porder == "") AppGlobals.AutoTask.Btn = "No"; // the refusal asks whether to drop the slip (#28266): kept
                     screen.BtnTouroku00.PerformClick();
                     if (porder == "") Assert.Equal(refusals + 1, Count("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "ERR", "#33793%"));
+                    Assert.Equal("", AppGlobals.AutoTask.Btn); // answered there, not left for a later dialog
                 }
                 Assert.Equal(10m, AppStartup.LedgerDb.GetDcmParams("select sum(KVOL) from XSLIP where PORDER in ({0},{1}) and CODE={2} and VENDOR={3}", "PA01", "PA02", "RM01", "RV01"));
                 Assert.Equal(1, Count("select count(*) from XSLIP where PORDER={0} and PDATE={1}", "PA02", AppGlobals.Today19S));
@@ -109,6 +113,7 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
                 if (screen != null) screen.Dispose();
                 ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "PA01", "PA02");
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER in ({0},{1})", "PA01", "PA02");
@@ -221,6 +226,65 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager.LogOut();
                 LicenseManager.ClientManager.TimerClient.Stop();
                 LicenseManager.ClientManager = null;
+            }
+        }
+
+        // The allocation tree's totals run (AllocationTreeForm, fcPSeib, after the per-order
+        // passes): each open manufacturing order gets the sum of its level-1 production numbers
+        // (before: each order's reload dropped the one before it and only the last was posted).
+        [Fact]
+        public void The_allocation_totals_run_posts_every_manufacturing_orders_sum()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MT01", "MT02");
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MT01", "MT02");
+            ReceiptResultsTests.Exe("insert into XMFCT (SEIBAN,CUST,NOUBA,INPUTDATE) values ({0},'','',1),({1},'','',1)", "MT01", "MT02");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,NDATE,HLEVEL,SGAKU,INPUTDATE) values ({0},1,{2},1,{3},1,100,1),({1},1,{2},1,{3},1,200,1)", "MT01", "MT02", "RM01", AppGlobals.Today19S);
+            try
+            {
+                AppStartup.LedgerDb.BeginTrans("MfctYoJitu", false); // as the screen runs it
+                new AllocationManager(AppStartup.Network).MfctYoJitu();
+                AppStartup.LedgerDb.EndTrans("MfctYoJitu", false);
+                Assert.Equal(1, Count("select count(*) from XMFCT where SEIBAN={0} and SGAKU=100", "MT01"));
+                Assert.Equal(1, Count("select count(*) from XMFCT where SEIBAN={0} and SGAKU=200", "MT02"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN in ({0},{1})", "MT01", "MT02");
+                ReceiptResultsTests.Exe("delete from XMFCT where SEIBAN in ({0},{1})", "MT01", "MT02");
+            }
+        }
+
+        // The allocation tree's split (runButton) cuts a part row of 25, 12 of them held, by 10 into
+        // rows of 10, 10 and 5 whose held quantities add up to the 12 held (before: the first two
+        // rows each copied all 12 held, and the third took 10).
+        [Fact]
+        public void A_split_part_row_shares_its_held_quantity_among_the_pieces()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SP01");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,HVOL,HLEVEL,NDATE,INPUTDATE) values ({0},1,{1},{2},25,12,0,{3},1)", "SP01", "RM01", "RB01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            AllocationTreeForm screen = (AllocationTreeForm)SharedState.Vocabulary.FormShow(AllocationTreeForm.FormType, null, "", AppStartup.FileLib.fcPSeib, null);
+            try
+            {
+                Application.DoEvents();
+                screen.MainDh.GetSiboriData("f.SEIBAN='SP01'");
+                typeof(AllocationTreeForm).GetMethod("LoadSeibanRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                FormWatch.Field<ToolStripItem>(screen, "splitVolumeBox").Text = "10";
+                typeof(AllocationTreeForm).GetMethod("SplitOrderRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { null, EventArgs.Empty });
+                System.Data.DataTable pieces = (System.Data.DataTable)FormWatch.Field<DataGridView>(screen, "detailGrid").DataSource;
+                Assert.Equal(new[] { 10m, 10m, 5m }, pieces.Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToDecimal(r["KVOL"])));
+                Assert.Equal(12m, pieces.Rows.Cast<System.Data.DataRow>().Sum(r => Convert.ToDecimal(r["HVOL"])));
+            }
+            finally
+            {
+                if (screen != null) screen.Dispose();
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "SP01");
             }
         }
 

@@ -30,7 +30,7 @@ namespace OrderEntry {
                 ENDITEM = " ENDITEM=" + SqlHelper.MojiIns(codeInput._Value);
                 Gmsg = codeInput._Value; //メッセージは指定された完成品
                 //完成品指定時には付番を終了しているため指定完成品の付番を整える
-                Alvl = SqlHelper.GetInt("select MAX(LVL01) from " + AppStartup.TogoTbl);
+                Alvl = SqlHelper.GetInt("select MAX(case when LVL01 = " + SqlHelper.MojiIns("") + " then 0 else cast(LVL01 as integer) end) from " + AppStartup.TogoTbl);
             } else { //どちらも指定なし
                 UiMessages.MsgS(MessageTranslator.TransMsg(44180), filterCheckBox.Text);
                 return;
@@ -433,7 +433,7 @@ namespace OrderEntry {
                     ",(case when t.EDATE is not null then t.EDATE else " + SqlHelper.MojiIns_Cast("") + " end) as EDATE\r\n" +
                     ",(case when t.TVOL is not null then t.TVOL else 0 end) as TVOL\r\n" +
                     ",(case when t.SPRICE is not null then t.SPRICE else 0 end) as SPRICE\r\n" +
-                    ",(case when t.SPRICE is not null then t.PRICE else 0 end) as PRICE\r\n" +
+                    ",(case when t.PRICE is not null then t.PRICE else 0 end) as PRICE\r\n" +
                     ",(case when t.TAXRATE is not null then t.TAXRATE else 0 end) as TAXRATE\r\n" +
                     ",(case when t.TAXKUBU is not null then t.TAXKUBU else 0 end) as TAXKUBU\r\n" +
                     ",t.HOKAN\r\n" +

@@ -321,7 +321,7 @@ namespace OrderEntry
                     EE = EdtSeihinCode._Value;
                     // This is read before the delete below. So the maximum still includes the rows
                     // of the product that is about to be rebuilt.
-                    CcKaisou = SqlHelper.GetInt("select MAX(LVL01) from " + AppStartup.MMstTbl);
+                    CcKaisou = SqlHelper.GetInt("select MAX(case when LVL01 = " + SqlHelper.MojiIns("") + " then 0 else cast(LVL01 as int) end) from " + AppStartup.MMstTbl);
                 }
                 else
                 {
@@ -780,7 +780,7 @@ namespace OrderEntry
                             ",(case when t.EDATE is not null then t.EDATE else  " + SqlHelper.MojiIns_Cast("") + " end) as EDATE\r\n" +
                             ",(case when t.TVOL is not null then t.TVOL else  0 end) as TVOL\r\n" +
                             ",(case when t.SPRICE is not null then t.SPRICE else  0 end) as SPRICE\r\n" +
-                            ",(case when t.SPRICE is not null then t.PRICE else  0 end) as PRICE\r\n" +
+                            ",(case when t.PRICE is not null then t.PRICE else  0 end) as PRICE\r\n" +
                             ",(case when t.TAXRATE is not null then t.TAXRATE else  0 end) as TAXRATE\r\n" +
                             ",(case when t.TAXKUBU is not null then t.TAXKUBU else  0 end) as TAXKUBU\r\n" +
                             ",t.HOKAN\r\n" +
