@@ -410,7 +410,7 @@ namespace AlneNix
                 if (requestURL.Contains("?"))
                     reqParams = TextExtensions.After(requestURL, "?", true);
                 else if (!requestURL.Contains("http://"))
-                    reqParams = TextExtensions.DelHeadStr(requestURL, "?", true);
+                    reqParams = requestURL;
 
                 // 目標値（パラメータ部）が個別に一致するかどうか
                 //  →目標値以外にもパラメータをもつ場合があるので、完全一致ではなく部分一致

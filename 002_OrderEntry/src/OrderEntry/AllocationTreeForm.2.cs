@@ -61,11 +61,11 @@ namespace OrderEntry {
 						lOldVol2 -= currentSlip.HVolume;
 						lQty.AddRow(true);
 						SqlHelper.CopyDt2Dt(currentSlip, lQty);
-						// The second piece's H quantity is taken from what remains, as for later pieces.
-						currentSlip.HVolume = Math.Min(lOldVol2, Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text)));
-						lOldVol2 -= currentSlip.HVolume;
 						while (lNokori > 0) {
 							ii2++;
+							// Each later piece holds what remains of the H quantity, up to its own size.
+							currentSlip.HVolume = Math.Min(lOldVol2, Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text)));
+							lOldVol2 -= currentSlip.HVolume;
 							lQty.AddRow(true);
 							// Pieces after the first are copied without NOTE, so only the first
 							// piece keeps the note.
@@ -81,17 +81,6 @@ namespace OrderEntry {
 								lNokori = 0;
 							}
 							lQty.BEda = ii2;
-							// lOldVol2 counts down the remaining H quantity by the next piece's
-							// size, clamped at zero by Large. currentSlip.HVolume is assigned here
-							// after the piece was already copied, so the value is for the next
-							// copy.
-							if (lOldVol2 > Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text))) {
-								currentSlip.HVolume = Math.Min(lNokori, UiMessages.ConvD(splitVolumeBox.Text));
-								lOldVol2 = UiMessages.Large(lOldVol2 - currentSlip.HVolume, 0);
-							} else {
-								currentSlip.HVolume = lOldVol2;
-								lOldVol2 = 0;
-							}
 						}
 						lUsedBEda[currentSlip.Seiban] = ii2;
 						// The source row is put back to its original quantities, so the split
