@@ -499,15 +499,15 @@ namespace OrderEntry {
 					if (cohOKAN == MainData.Hokan) {
 						continue;
 					}
-					cSsMsg = true;
 
 					// The first used selection fills the current entry; each later one adds a new
 					// entry row before it is filled.
-					if (aRec != SelectedRecAry[0]) {
+					if (cSsMsg) {
 						OwnerFrm.ActiveDh.On_nvAdd_Click(sender, e, true);
 						OwnerFrm.ActiveDh.ClearMasterCheck();
 						OrderEntryForm.Instance.GQFNewRecord(OwnerFrm.ActiveDh.Database);
 					}
+					cSsMsg = true;
 
 					OwnerFrm.ActiveData.Code = MainData.Code;
 					if (TextExtensions.In(wDRecord.DoSeiban, AppGlobals.fbs_SeibanSet)) {
