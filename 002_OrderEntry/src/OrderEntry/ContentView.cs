@@ -191,6 +191,10 @@ namespace OrderEntry
             {
                 this.ActiveDh.LinkSQL = "USERID=" + SqlHelper.MojiIns("ALL") + " and  SECTION=" + SqlHelper.MojiIns("GENERAL") + "  and  ENTRY like " + SqlHelper.MojiIns("%_LASTID");
             }
+            else
+            {
+                this.ActiveDh.LinkSQL = "";
+            }
             this.ActiveDh.GetSiboriData();
         }
         /// <summary>
