@@ -913,7 +913,7 @@ public class CostForm : DataEntryForm
 			// Summary rows here use RCNO 99999. The single-product run uses 9999.
 			int totalRcNo = 99999;
 			resultTable.tName = AppStartup.CostTbl;
-			resultTable.GetSQL("select '' as PCODE ,c.*,0 as SA,s.BNAME as BUMONAME,w.WNAME from " + AppStartup.CostTbl + " c left join " + AppStartup.SectTbl + " s on c.BUMO = s.BUMO left join " + AppStartup.WorkTbl + " w on c.WCODE=w.WCODE");
+			resultTable.GetSQL("select '' as PCODE ,c.*,0 as SA,s.BNAME as BUMONAME,w.WNAME from " + AppStartup.CostTbl + " c left join " + AppStartup.SectTbl + " s on c.BUMO = s.BUMO left join " + AppStartup.WorkTbl + " w on c.WCODE=w.WCODE where c.USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID));
 			do
 			{
 				recordCounter = 0;
@@ -940,9 +940,9 @@ public class CostForm : DataEntryForm
 				SqlHelper.ExeSQL_for_InsertWithUserSql("Insert into " + AppStartup.CostTbl + "(" + columns + SqlHelper.DateUserStr(true) + ") Select " + totalRcNo + "," + SqlHelper.MojiIns("GrandTotal") + "," + SqlHelper.MojiIns("") + ",999," + SqlHelper.MojiIns("") + ",0," + SqlHelper.MojiIns("") + ",0,Sum(SGAKU),Sum(AGAKU),0,0,Sum(DTIME),Sum(STIME*VOL),Sum(ADTIME),Sum(ATIME*VOL)" + SqlHelper.DateUserVal(true) + " from " + AppStartup.CostTbl + " where " + AppStartup.LedgerDb.NotEqOrNull("CODE", SqlHelper.MojiIns("Total")) + " and USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID), true);
 				columns = "";
 				CostTableAccess costRows = new CostTableAccess();
-				// This reads every row in the cost table with no USERID filter, so rows left by
-				// other users would also be copied under this product's code.
-				costRows.GetSQL("select '' as PCODE ,c.*,s.BNAME as BUMONAME,w.WNAME from " + AppStartup.CostTbl + " c left join " + AppStartup.SectTbl + " s on c.BUMO = s.BUMO left join " + AppStartup.WorkTbl + " w on c.WCODE = w.WCODE");
+				// This reads only this user's rows in the cost table, which are copied under this
+				// product's code.
+				costRows.GetSQL("select '' as PCODE ,c.*,s.BNAME as BUMONAME,w.WNAME from " + AppStartup.CostTbl + " c left join " + AppStartup.SectTbl + " s on c.BUMO = s.BUMO left join " + AppStartup.WorkTbl + " w on c.WCODE = w.WCODE where c.USERID=" + SqlHelper.MojiIns(AppGlobals.MyUserID));
 				do
 				{
 					// Each row is tagged with the product code before copying, so the combined
