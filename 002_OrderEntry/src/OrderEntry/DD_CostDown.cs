@@ -320,7 +320,7 @@ namespace OrderEntry
 							MainDh.Grid.Columns["F_" + Conditions.Values[tempCountI].No.ToString()].HeaderText = Conditions.Values[tempCountI].Code;
 						}
 					}
-					DrawChart(BtnDate.Checked, EditBName.Text, Conditions);
+					DrawChart(BtnDate.Checked, BtnDate.Checked ? EditBName.Text : "", Conditions);
 				}
 				else//取引先、購入先別　ＵＰ／ＤＯＷＮ表示
 				{
