@@ -272,12 +272,12 @@ namespace OrderEntry {
                                     if(Title.Contains(MessageTranslator.TransMsg(772)) &&
                                TextExtensions.In(TextExtensions.Substr(col.DataPropertyName,0,2), "PV", "TM") &&
                                Int32.TryParse(TextExtensions.Substr(col.DataPropertyName,2), out colDateIndex)) {
-                                        dr0[ActiveDh.Grid.Columns[i].Name] = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(colDateIndex));
+                                        dr0[i] = AppStartup.Ui.ShowDateFormat(AppStartup.Ui.GetDate(colDateIndex));
                                     }
                                     else {
                                         // Line breaks in headers are flattened, so "Qty\r\nUnit"
                                         // becomes "Qty/Unit".
-                                        dr0[ActiveDh.Grid.Columns[i].Name] = col.HeaderText.Replace("\r\n", "/");
+                                        dr0[i] = col.HeaderText.Replace("\r\n", "/");
                                     }
                                 }
                             }
@@ -289,7 +289,7 @@ namespace OrderEntry {
                             for (int j = 0; j < ActiveDh.Grid.Columns.Count; j++) {
                                 var col = ActiveDh.Grid.Columns[j];
                                 string colname = col.Name;
-                                dr[colname] = ActiveDh.Grid.Rows[i].Cells[j].Value;
+                                dr[j] = ActiveDh.Grid.Rows[i].Cells[j].Value;
                             }
                             dt.Rows.Add(dr);
                         }
