@@ -391,7 +391,7 @@ namespace OrderEntry
                     }
                 }
             }
-            else if (TextExtensions.isNotNull(ActiveDh.Grid))
+            else if (ActiveDh != null && TextExtensions.isNotNull(ActiveDh.Grid))
             {
                 ActiveDh.Grid.Focus();
             }
@@ -443,6 +443,7 @@ namespace OrderEntry
                 if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(33558)))
                 { return; };
                 sqlComboBox.Items.Clear();
+                sqlComboBox.Items.Add("");
                 sqlComboBox.Text = "";
             }
         }
@@ -500,9 +501,10 @@ namespace OrderEntry
                 ActiveDh.CmbSort.Text = title;
                 if (ActiveDh.CmbSort.Items.Count > 20)
                 {
-                    title = TextExtensions.Substr(ActiveDh.CmbSort.Items[ActiveDh.CmbSort.Items.Count - 1].ToString(), 0, 40);
+                    int oldest = ActiveDh.CmbSort.Items.IndexOf("") == 0 ? 1 : 0;
+                    title = TextExtensions.Substr(ActiveDh.CmbSort.Items[oldest].ToString(), 0, 40);
                     CommonLib.DelCnt(AppGlobals.MyUserID, ActiveDh.BarSort.Name, title, "", AppGlobals.AttribType.prv);
-                    ActiveDh.CmbSort.Items.RemoveAt(ActiveDh.CmbSort.Items.Count - 1);
+                    ActiveDh.CmbSort.Items.RemoveAt(oldest);
                 }
             }
             else
