@@ -621,6 +621,8 @@ namespace OrderEntry
 			{
 				if (SystemSettings.DoCommitIkkatu)
 					SqlHelper.RBTransErr(AppGlobals.cSousa + this.Name, err);
+				else
+					AppStartup.Err.Show(AppGlobals.cSousa + this.Name, err);
 			}
 		}
 
@@ -705,8 +707,11 @@ namespace OrderEntry
 			}
 			catch (Exception err)
 			{
+				CopyCanceled = true;
 				if (SystemSettings.DoCommitIkkatu)
 					SqlHelper.RBTransErr(AppGlobals.cSousa + this.Name, err);
+				else
+					AppStartup.Err.Show(AppGlobals.cSousa + this.Name, err);
 			}
 		}
 
