@@ -413,6 +413,7 @@ namespace OrderEntry {
 
 					AppStartup.Counter.Stop();
 				} catch(Exception er) {
+					AppStartup.Counter.Stop();
 					if(SystemSettings.DoCommitIkkatu) {
 						if(this == UserAdminForm.Current) {
 							AppStartup.ReportDb.RBTransErr(AppGlobals.cHenkan + Name, er);
@@ -421,6 +422,8 @@ namespace OrderEntry {
 						} else {
 							SqlHelper.RBTransErr(AppGlobals.cHenkan + Name, er);
 						}
+					} else {
+						AppStartup.Err.Show(AppGlobals.cHenkan + Name, er);
 					}
 
 					if(this == ItemMasterForm2.Instance) {
