@@ -728,6 +728,7 @@ namespace OrderEntry
                     }
                     else
                     {
+                        iType = null;
                         if (SubDh.MainTblStr != "")
                         {
                             iType = UiMessages.GetAllDataType(SubDh.MainTblStr);
