@@ -69,6 +69,7 @@ namespace OrderEntry
                             if (TextExtensions.isNotNull(UserSQLStr))
                             {
                                 string SQLStr, ValStr; bool UpdateFlg = false;
+                                DataRowState RowStBefore = Database.Table.Rows[dtRowIndex].RowState;
 
                                 foreach (KeyValuePair<string, TUserSQL> item in UserSQLList)
                                 {
@@ -84,7 +85,7 @@ namespace OrderEntry
                                         // Each "[FIELD]" placeholder is replaced with that row's
                                         // cell text. Strings are always quoted. Numeric text stays
                                         // bare only if it parses under the invariant culture, so
-                                        // "1,234.5" is kept as is while "abc" is quoted.
+                                        // "1,234.5" is inserted as 1234.5 while "abc" is quoted.
                                         if (Tf.fType == AppGlobals.TFieldType.ftString) ValStr = Sql.QuoteValue(Grid.GetGridStr(Tf.Fld, j));  //文字列は囲む
                                         else ValStr = ToSqlNumericLiteral(Grid.GetGridStr(Tf.Fld, j));
                                         SQLStr = SQLStr.Replace("[" + Tf.Fld + "]", ValStr);
@@ -195,7 +196,7 @@ namespace OrderEntry
                                     // back while calcSuspended is set, which keeps the view still
                                     // without starting a recalculation.
                                     int FirstRow = this.Grid.FirstDisplayedScrollingRowIndex;
-                                    if (Database.Table.Rows[dtRowIndex].RowState != DataRowState.Added) Database.Table.Rows[dtRowIndex].AcceptChanges();  //追加行は除く
+                                    if (RowStBefore == DataRowState.Unchanged) Database.Table.Rows[dtRowIndex].AcceptChanges();  //追加行は除く
                                     /*フォーカス位置の保持*/
                                     calcSuspended = true;
                                     this.Grid.FirstDisplayedScrollingRowIndex = FirstRow;
@@ -343,7 +344,7 @@ namespace OrderEntry
         /// <summary>
         /// Empty or null input is returned unchanged, so an empty placeholder becomes nothing in
         /// the SQL. Text that parses as a number, including an exponent or group separators, is
-        /// returned as is. Anything else is quoted, so it still forms a single literal.
+        /// returned with its group separators removed. Anything else is quoted, so it still forms a single literal.
         /// </summary>
         private string ToSqlNumericLiteral(string value)
         {
@@ -351,7 +352,7 @@ namespace OrderEntry
             decimal num;
             if (decimal.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out num))
             {
-                return value;
+                return value.Replace(CultureInfo.InvariantCulture.NumberFormat.NumberGroupSeparator, "");
             }
             return Sql.QuoteValue(value);
         }
