@@ -508,7 +508,7 @@ namespace OrderEntry
                                     CallAfterUpdate(this, false, ref FlgA);
                                     if (FlgA == true)
                                     {
-                                        Sql.RBTrans(AppGlobals.cDhAddTransName, ErrorHandler.CancelException);
+                                        Sql.RBTrans(AppGlobals.cDhUpdateTransName, ErrorHandler.CancelException);
                                         // 正常にTransactionをロールバックしたので、例外情報をクリアする
                                         AppStartup.Err.Clear();
                                         result = AppGlobals.KoushinResult.Warn;
@@ -517,7 +517,7 @@ namespace OrderEntry
                                     CallBeforeCommit(this, false, ref FlgA);
                                     if (FlgA == true)
                                     {
-                                        Sql.RBTrans(AppGlobals.cDhAddTransName, ErrorHandler.CancelException);
+                                        Sql.RBTrans(AppGlobals.cDhUpdateTransName, ErrorHandler.CancelException);
                                         // 正常にTransactionをロールバックしたので、例外情報をクリアする
                                         AppStartup.Err.Clear();
                                         result = AppGlobals.KoushinResult.Warn;
