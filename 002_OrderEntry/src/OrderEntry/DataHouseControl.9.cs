@@ -303,7 +303,7 @@ namespace OrderEntry
 			EndEditAll();
 			Database.First();
 			while(true) {
-				if (Database.ExistRecord) {
+				if (!Database.ExistRecord) {
 					break;
 				};
 				this.DeleteRecord();
