@@ -685,19 +685,33 @@ namespace OrderEntry
                 {
                     Database.BeginTrans(MessageTranslator.TransMsg(4795));
 
+                    string sSelect, sFrom, sWhere;
+                    string sExtWhere = "";
+                    string sTWhere = "";
+                    // With State set, only the rows of the current search on TankForm are updated.
+                    if (State)
+                    {
+                        LayoutManager.GetSQLStr(TankForm.Instance, out sSelect, out sFrom, out sWhere);
+                        if (AlneNix.TextExtensions.isNotNull(sWhere))
+                        {
+                            sWhere = TankForm.Instance.ActiveDh.MakeWhereStrKouseiHyouji(sWhere, out sExtWhere, true);
+                            sTWhere = " and TID in (select t.TID " + sFrom + " " + sWhere + ")";
+                        }
+                    }
+
                     // The three updates form a fallback chain. Rows in the main section take
                     // ASUMPRICE. Other rows take the item cost for the same HOKAN. Rows still
                     // without a match take the item cost of the main section. Each later step
                     // excludes the rows an earlier step matched, so earlier results are not
                     // overwritten.
-                    Database.ExeSQLNoInputDate(
-                    "update " + AppStartup.TankTbl + " set APRICE=ASUMPRICE Where exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN)");
-                    Database.ExeSQLNoInputDate(
+                    Database.ExeSQLNoInputDate(sExtWhere +
+                    "update " + AppStartup.TankTbl + " set APRICE=ASUMPRICE Where exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN)" + sTWhere);
+                    Database.ExeSQLNoInputDate(sExtWhere +
                     "update " + AppStartup.TankTbl + " set APRICE=(Select SSUMPRICE From " + AppStartup.ItemTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and HOKAN=" + AppStartup.TankTbl + ".HOKAN) " +
-                    "Where not Exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN) and Exists(Select CODE,HOKAN From " + AppStartup.ItemTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and HOKAN=" + AppStartup.TankTbl + ".HOKAN)");
-                    Database.ExeSQLNoInputDate(
+                    "Where not Exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN) and Exists(Select CODE,HOKAN From " + AppStartup.ItemTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and HOKAN=" + AppStartup.TankTbl + ".HOKAN)" + sTWhere);
+                    Database.ExeSQLNoInputDate(sExtWhere +
                     "update " + AppStartup.TankTbl + " set APRICE=(Select SSUMPRICE From " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h Where i.CODE=h.CODE and i.BUMO=h.MAINBUMO and h.CODE=" + AppStartup.TankTbl + ".CODE) " +
-                    "Where not Exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN) and not Exists(Select CODE,HOKAN From " + AppStartup.ItemTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and HOKAN=" + AppStartup.TankTbl + ".HOKAN) and Exists(Select i.CODE From " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h Where h.CODE=" + AppStartup.TankTbl + ".CODE and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)");
+                    "Where not Exists(Select CODE From " + AppStartup.HeadTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and MAINBUMO=HOKAN) and not Exists(Select CODE,HOKAN From " + AppStartup.ItemTbl + " Where CODE=" + AppStartup.TankTbl + ".CODE and HOKAN=" + AppStartup.TankTbl + ".HOKAN) and Exists(Select i.CODE From " + AppStartup.ItemTbl + " i," + AppStartup.HeadTbl + " h Where h.CODE=" + AppStartup.TankTbl + ".CODE and i.CODE=h.CODE and i.BUMO=h.MAINBUMO)" + sTWhere);
 
                     Database.EndTrans(MessageTranslator.TransMsg(4795));
                     Dialogs.MsgEnd(AppGlobals.EndMsg);
