@@ -263,6 +263,7 @@ namespace OrderEntry{
              // ZResults[1] is the text field, the year-month input between the two labels.
              if( AlneNix.TextExtensions.isNull(ZResults[1].ResultStr) ) {
                Dialogs.MsgS(AlneNix.MessageTranslator.TransMsg(15991));
+               Database.EndTrans(AlneNix.MessageTranslator.TransMsg(23891));
                return;
              }
           BBtnPrintClick(ZResults[1].ResultStr);
