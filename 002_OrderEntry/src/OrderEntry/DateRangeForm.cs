@@ -553,6 +553,10 @@ namespace OrderEntry
                 {
                     Database.RBTransErr("Clear", ex);
                 }
+                else
+                {
+                    throw;
+                }
             }
             finally
             {
@@ -575,11 +579,13 @@ namespace OrderEntry
                 }
                 // The month must form a valid date once its first six characters are taken and
                 // "011" is appended. This is the same pattern ResetDefaultDateRange uses to build
-                // the first day of a month. An empty month is also rejected. The return happens
-                // after BeginTrans has already run.
+                // the first day of a month. An empty month is also rejected: its own transaction
+                // is ended, and inside an outer transaction the refusal is thrown.
                 if (!Dialogs.IsDate(AlneNix.TextExtensions.Substr(month, 0, 6) + "011", false, true) || AlneNix.TextExtensions.isNull(month))
                 {
+                    if (!useTransaction) AlneNix.AppStartup.Err.Exit("「" + TargetMonthInput._Caption + AlneNix.MessageTranslator.TransMsg(39409));
                     Dialogs.MsgS("「" + TargetMonthInput._Caption + AlneNix.MessageTranslator.TransMsg(39409), null, null);
+                    Database.EndTrans("MakeZOld");
                     return;
                 }
                 string oldTable = AlneNix.AppStartup.ZOldTbl;
@@ -765,6 +771,10 @@ namespace OrderEntry
                 if (useTransaction)
                 {
                     Database.RBTransErr("MakeZOld", ex);
+                }
+                else
+                {
+                    throw;
                 }
             }
             finally
