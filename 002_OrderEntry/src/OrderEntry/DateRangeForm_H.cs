@@ -26,18 +26,20 @@ namespace OrderEntry
                 //1.在庫数量計算開始--->在庫総数入=在庫
                 retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.ZaikTbl + " Set SOUSUUIN=ZAIK");
                 //1.金額計算開始
-                retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.ZaikTbl + " Set SOUKINGAKU=ZAIK*ASUMPRICE,SOUTUMIKINGAKU=ZAIK*ATUMIPRICE");
+                retcode &= 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.ZaikTbl + " Set SOUKINGAKU=ZAIK*ASUMPRICE,SOUTUMIKINGAKU=ZAIK*ATUMIPRICE");
                 //2.行に関する在庫をゼロ化する
-                retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.TankTbl + " Set SOUKINGAKU=0,SOUSUUIN=0");
+                retcode &= 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.TankTbl + " Set SOUKINGAKU=0,SOUSUUIN=0");
                 //3.時間の在庫をゼロに戻す
-                retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.JikaTbl + " Set DTSUM=0,DANSUU=0,SOUTIME=0,SOUSUUIN=0");
-                // Commit happens only if no statement threw. A thrown exception skips this line
-                // and rolls back instead, leaving retcode at its last value.
+                retcode &= 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.JikaTbl + " Set DTSUM=0,DANSUU=0,SOUTIME=0,SOUSUUIN=0");
+                if (!retcode) throw new InvalidOperationException(MessageTranslator.TransMsg(35063));
+                // Commit happens only if every statement succeeded. A thrown exception skips this line
+                // and rolls back instead, returning false.
                 Database.EndTrans(MessageTranslator.TransMsg(35063));
             }
             catch (Exception err1)
             {
-                // After a rollback the method still returns the last retcode, which may be true.
+                // After a rollback the method returns false.
+                retcode = false;
                 Database.RBTrans(MessageTranslator.TransMsg(35063), err1);
             }
             finally
@@ -61,12 +63,14 @@ namespace OrderEntry
                 // that table is untouched otherwise.
                 if (AppStartup.Opt.Jyuchuu == true)
                 {
-                    retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.BaikTbl + " Set SOUSUUOUT=0,SOUOUTKINGAKU=0");
+                    retcode &= 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.BaikTbl + " Set SOUSUUOUT=0,SOUOUTKINGAKU=0");
                 }
+                if (!retcode) throw new InvalidOperationException(MessageTranslator.TransMsg(35064));
                 Database.EndTrans(MessageTranslator.TransMsg(35064));
             }
             catch (Exception err1)
             {
+                retcode = false;
                 Database.RBTrans(MessageTranslator.TransMsg(35064), err1);
             }
             finally
@@ -122,7 +126,7 @@ namespace OrderEntry
             if (retcode == false) return retcode;
             //2.行に関する在庫をゼロ化する
             retcode = 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.JikaTbl + " Set DTSUM=0,DANSUU=0,SOUTIME=0,SOUSUUIN=0")
-                      + Database.ExeSQLNoInputDate("Update " + AppStartup.TankTbl + " Set SOUKINGAKU=0,SOUSUUIN=0");
+                      & 0 <= Database.ExeSQLNoInputDate("Update " + AppStartup.TankTbl + " Set SOUKINGAKU=0,SOUSUUIN=0");
             return retcode;
         }
         /// <summary>
