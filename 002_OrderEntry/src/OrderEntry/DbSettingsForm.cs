@@ -150,9 +150,9 @@ namespace OrderEntry {
 			//EdtDatabase is enabled only for MSSQL and Oracle ODP
 			bool isDBase = AlneNix.TextExtensions.In((AlneNix.TDBConnType)CmbDBType.ComboCbx0.SelectedValue,
 				new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType, });
-			// Unlike the main combo, this value is cast to TDBType but compared against
+			// Like the main combo, this value is cast to TDBConnType and compared against
 			// TDBConnType members.
-			bool isDBaseMnge = AlneNix.TextExtensions.In((AlneNix.TDBType)CmbDBTypeManage.ComboCbx0.SelectedValue,
+			bool isDBaseMnge = AlneNix.TextExtensions.In((AlneNix.TDBConnType)CmbDBTypeManage.ComboCbx0.SelectedValue,
 				new object[] { AlneNix.TDBConnType.MSSQLType, AlneNix.TDBConnType.OracleODPType, });
 			EdtDatabase.Enabled = isDBase; EdtDatabase.TextHidden = !isDBase;
 			// The management database field also depends on the use-management checkbox, so a type
@@ -356,9 +356,10 @@ namespace OrderEntry {
 				}
 				// Column 4 takes whatever width is left after the other columns. Example: a client
 				// width of 440 minus 30+150+100+30 = 310 leaves 130. This assumes the grid has at
-				// least five columns once ColumnCount > 0, and a narrow grid can make the result
-				// zero or negative.
-				GridCreate.Columns[resizeCol].Width = GridCreate.ClientSize.Width - width;
+				// least five columns once ColumnCount > 0; a narrow grid leaves column 4 at its
+				// minimum width.
+				GridCreate.Columns[resizeCol].Width = Math.Max(GridCreate.Columns[resizeCol].MinimumWidth,
+					GridCreate.ClientSize.Width - width);
 			}
 			GridCreate.RowHeadersVisible = false;
 		}
