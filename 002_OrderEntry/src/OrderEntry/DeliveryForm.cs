@@ -121,7 +121,7 @@ namespace OrderEntry
                 // show the runs that are marked printed but not yet departed.
                 if (listUndeparted)
                 {
-                    sWhere = SqlHelper.IsNull("h.DDATE") +                      // 出発日が空白
+                    sWhere = SqlHelper.IsNull("h.FDATE") +                      // 出発日が空白
                              " and exists(select d.VORDER" +                    // 積込がある
                              " from " + AppStartup.LoadTbl + " d" +
                              " where d.VORDER=h.VORDER )";
@@ -536,10 +536,10 @@ namespace OrderEntry
                 bool bSeikyu = false;
                 foreach (int CrntRow in ilist)
                 {
-                    SqlHelper.BeginTrans(MessageTranslator.TransMsg(38405), false);  // 出荷登録
                     MainData.CurrentIndex = CrntRow;
                     if (!MainData.FDate.isNotNull())
                     {
+                        SqlHelper.BeginTrans(MessageTranslator.TransMsg(38405), false);  // 出荷登録
                         bSeikyu = false;
                         if (load.GetSQL("select * from " + AppStartup.LoadTbl + " where VORDER=" + SqlHelper.QuoteValue(MainData.VOrder)))
                         {
@@ -888,6 +888,7 @@ namespace OrderEntry
             }
             catch (IOException)
             {
+                SqlHelper.RBTrans(MessageTranslator.TransMsg(32749));
                 UiMessages.MsgS(sDir + AppGlobals.PrintControlLockedMsg + "\r\n" +
                         MessageTranslator.TransMsg(35780));
                 return;
