@@ -544,10 +544,10 @@ namespace OrderEntry
         decimal nomi_;
         int Koudo_ = SqlHelper.GetLotH(TRc_.Code, TRc_.Bumo);
         // Splitting needs all three: the item is not in the seiban set, the required quantity
-        // exceeds the lot size, and the lot level is not zero. It then also needs mode Three, or
+        // exceeds a lot size above zero, and the lot level is not zero. It then also needs mode Three, or
         // mode Two with a nonzero GetGku result for the vendor.
         if (TextExtensions.NotIn(state.ItemMemory.DoSeiban, AppGlobals.bs_SeibanSet)
-          && HLot_ < TRc_.HVol && Koudo_ != 0)
+          && 0 < HLot_ && HLot_ < TRc_.HVol && Koudo_ != 0)
         {
           // 納入指示計算方式が、「ロットサイズ分けの場合」と「品番強制分割の場合」
           // は、ロットごとの指示を作る。
