@@ -74,7 +74,7 @@ namespace OrderEntry
 				filterKakuR	= BtnKuR.Checked;
 
 				List<object> rows = pendingList.AllRcList.FindAll( MatchesFilter );
-				count = rows.Count; if( count<=0 ) return;
+				count = rows.Count; if( count<=0 ) { kekkaGrid.Visible=true; if( counterStarted ) AppStartup.Counter.Stop(); return; }
 		    if( AppStartup.Counter.Visible )	AppStartup.Counter.ResetMax(count);
 				rows.Sort(CompareRows);
 				
@@ -95,7 +95,7 @@ namespace OrderEntry
 			}
 			else
 			{
-				count = pendingList.AllRcList.Count; if( count<=0 ) return;
+				count = pendingList.AllRcList.Count; if( count<=0 ) { kekkaGrid.Visible=true; if( counterStarted ) AppStartup.Counter.Stop(); return; }
 		    if( AppStartup.Counter.Visible )	AppStartup.Counter.ResetMax(count);
 				List<object> rows = new List<object>(pendingList.AllRcList);
 				rows.Sort(CompareRows);
@@ -292,9 +292,9 @@ namespace OrderEntry
 					int calendar = SqlHelper.GetCaleNo(child.Bumo);
           int dueShift=(int)AppStartup.Ui.IdouNissuu( child.NDate,  parent.NDate, calendar);
           int arrivalShift=(int)AppStartup.Ui.IdouNissuu(	child.ANDate, parent.ANDate, calendar);
-          // This return ends the whole walk, so the remaining children of this parent are not
-          // shifted.
-          if( arrivalShift>=dueShift )	return;
+          // A child that already arrives early enough is skipped, and the walk moves on to the
+          // remaining children of this parent.
+          if( arrivalShift>=dueShift )	continue;
           // The child keeps the same working-day gap before the parent's new arrival as it had
           // before the parent's due date.
           string	newDate = AppStartup.Ui.OiageDate( parent.ANDate , -dueShift, calendar );	
