@@ -593,7 +593,7 @@ namespace OrderEntry
                 // yyyymmdd -> mm/dd
                 if (grid[col, row].Value.ToString().Length == 9)
                 {
-                    grid[col, row].Value = UiMessages.ShowDateFormat(grid[col, row].Value.ToString());
+                    e.Value = UiMessages.ShowDateFormat(grid[col, row].Value.ToString());
                 }
 
                 // 納品数量0は薄いグレー表示
