@@ -18,8 +18,8 @@ namespace OrderEntry
             // The checks run before any dialog or update, so pooled problems are known before the
             // department move starts.
             MentHead_Check(Db, NewRecord);
-            // Cleared at the start of every call; a department move or a cancel sets it back to
-            // true below, and aligning delivery units clears it again.
+            // Cleared at the start of every call; a department move, a cancel or aligning delivery
+            // units sets it back to true below.
             NeedSaihyoujiFlg = false;
             if (NewRecord == false)
             {
@@ -221,9 +221,9 @@ namespace OrderEntry
                     // 対象商品の納期単位を揃える
                     AppStartup.LedgerDb.ExeSQL("update " + AppStartup.ItemTbl + " set DKAKU=" + DKakuInt + ",KAKU=" + DKakuInt
                       + AppStartup.LedgerDb.SetInputDate(false) + " where CODE=" + AppStartup.LedgerDb.QuoteValue(Db.Code));
-                    // Clearing the flag here cancels the redisplay request set by a department
-                    // move earlier in this call.
-                    NeedSaihyoujiFlg = false;
+                    // KAKU and DKAKU were rewritten in the database, so the screen must be
+                    // redisplayed; a request set by a department move earlier is kept.
+                    NeedSaihyoujiFlg = true;
                 }
                 // This runs only when DOFUKUSUU changes from a batch-allocation value to a
                 // non-batch one. The HOKAN default is then cleared for every department of this
