@@ -380,11 +380,10 @@ namespace OrderEntry {
                 }
                 while( S.Next() );
 
-                // If no slip matched, sWhere stays empty and the child query filters on OYACODE
-                // and open quantity only.
+                // If no slip matched, sWhere stays empty and the child query is skipped.
                 sWhere = " and " + AppStartup.LedgerDb.SetKakko(sWhere);
             }
-            if( H.GetSQL( " select HID,NDATE,PDATE,KVOL,INPUTDATE,INPUTUSER from " + AppStartup.HikiTbl +
+            if( AlneNix.TextExtensions.isNotNull( sWhere ) && H.GetSQL( " select HID,NDATE,PDATE,KVOL,INPUTDATE,INPUTUSER from " + AppStartup.HikiTbl +
                           " where OYACODE=" + AppStartup.LedgerDb.MojiIns( Db.Code ) + sWhere + " and KVOL>TJITU", false ) ) {
                 do {
                     decimal iKouki = formatHelper.CalcKouki( Db.PeriodCode, Db.Kouki2, Db.TaniKouki, H.KeyVolume );
