@@ -130,13 +130,13 @@ namespace OrderEntry
       { return AppStartup.LedgerDb.ExeSQL_for_InsertWithUserSql(
                                             "insert into " + AppStartup.PackTbl + "\r\n" +
                                             "select distinct CODE,'ALL','',1,0,1,1,'','',"+SDate+","+ AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID)+" from " + AppStartup.BaikTbl+" b"+ "\r\n" +
-                                            "where not exists(select * from XPACK p where p.CODE=b.CODE)",true);
+                                            "where not exists(select * from " + AppStartup.PackTbl + " p where p.CODE=b.CODE)",true);
       }
       else
       { return AppStartup.LedgerDb.ExeSQL_for_InsertWithUserSql(
                                             "insert into " + AppStartup.PackTbl + "\r\n" +
                                             "select distinct CODE,CUST,'',1,0,1,1,'','',"+SDate+","+ AppStartup.LedgerDb.MojiIns(AppGlobals.MyUserID)+" from " + AppStartup.BaikTbl+" b"+ "\r\n" +
-                                            "where not exists(select * from XPACK p where p.CODE=b.CODE and p.CUST=b.CUST)",true);
+                                            "where not exists(select * from " + AppStartup.PackTbl + " p where p.CODE=b.CODE and p.CUST=b.CUST)",true);
       }
     }
 
@@ -259,6 +259,7 @@ namespace OrderEntry
           { AppStartup.Counter.Count();
             if (AppStartup.Counter.Canceled == true)
             { formatHelper.MsgS(AppGlobals.cCancelMsg);
+              AppStartup.LedgerDb.EndTrans(MessageTranslator.TransMsg(40607));
               return lReturn;
             }
             // When a replacement code is set, the record is stored under it instead of the part's
