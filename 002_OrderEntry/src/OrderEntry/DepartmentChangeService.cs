@@ -333,11 +333,11 @@ namespace OrderEntry
           { if (TextExtensions.isNotNull(dVCode)) MasterRc.VCode=dVCode;
             uJikaV=1;
           }
+          else uJikaV--;
         }
         // With no price found the item code itself stands in as the vendor item code.
         if (!rc2)
         { MasterRc.VCode=dCode;
-          uJikaV--;
         }
         if (!AppGlobals.TextReadWrite && Tbl==AppStartup.SlipTbl)
         { MasterRc.Price=q;
@@ -381,17 +381,19 @@ namespace OrderEntry
          if (TextExtensions.isNotNull(dWCode)) SqlW=" and WCODE="+AppStartup.LedgerDb.MojiIns(dWCode);
          string SqlSel="";
          string SqlCon="";
+         string SqlOrd="";
          // When work times may be registered without an item code, rows with CODE "ALL" also
-         // match. jun ranks them after exact codes but is not in the ORDER BY, so which row is
-         // read first depends only on WCODE and VENDOR.
+         // match. jun ranks them after exact codes and leads the ORDER BY, so an exact code row
+         // is read first.
          if (AppStartup.Network.CanTourokuJikaNoCode) 
          { SqlSel=",case when CODE="+AppStartup.LedgerDb.MojiIns("ALL")+" then 2 else 1 end as jun";
            SqlCon=" or CODE="+AppStartup.LedgerDb.MojiIns("ALL");
+           SqlOrd="jun,";
          }
          if (AppStartup.LedgerDb.GetGku(dVendor) == 1 || AppStartup.Network.SerachJikaShagai)
          {  if (queryReader.GetSQL("Select STIME,DTIME,WCODE"+SqlSel+" from "+AppStartup.JikaTbl+
                      " where (CODE="+AppStartup.LedgerDb.MojiIns(dCode)+SqlCon+")"+
-                     SqlL+SqlW+" order by WCODE,VENDOR"))
+                     SqlL+SqlW+" order by "+SqlOrd+"WCODE,VENDOR"))
             {
              bA=false; uTime=1;
              // Result and slip records keep their own times; only the flags for the later check
@@ -568,6 +570,7 @@ namespace OrderEntry
        { if (AppStartup.Network.InputCheck && AppStartup.Network.DoNoubaCheck)
          { ErrStr = ErrStr + MessageTranslator.TransMsg(1567) + "\r\n" + dNouba + "\r\n";
            dNouba=null;
+           rc=false;
          }
        }
      }
