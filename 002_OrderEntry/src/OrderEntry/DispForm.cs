@@ -3043,6 +3043,7 @@ namespace OrderEntry
                             {
                                 changedKeys.Add(key);
                             }
+                            SqlHelper.EndTrans(MessageTranslator.TransMsg(7098));
                             continue;
                         }
 
