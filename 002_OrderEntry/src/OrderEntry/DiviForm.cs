@@ -246,7 +246,7 @@ namespace OrderEntry {
                 // The transaction opens before the delete, so the delete and the inserts are
                 // committed or rolled back together.
                 if (_inTransMode == 0) { SqlHelper.BeginTrans(AppGlobals.cSousa + Name); }
-                if (iqBtn == AlneNix.DialogButton.No) {
+                if (iqBtn == AlneNix.DialogButton.No && EditCode._StrVal != EditMoto._StrVal) {
                     //追記で無い場合は移動先を削除する。
                     SqlHelper.ExeSQL("delete from " + AppStartup.DiviTbl + " where CODE=" + SqlHelper.MojiIns(EditCode._StrVal));
                 }
