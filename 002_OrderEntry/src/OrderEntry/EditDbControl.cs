@@ -143,6 +143,7 @@ namespace OrderEntry {
             EditDbEdt0.KeyDown += new KeyEventHandler(this.On_tBx0_KeyDown);
             EditDbEdt0.TextChanged += new EventHandler(this.TBx0_TextChanged);
             EditDbCmb0.TextChanged += new EventHandler(this.TBx0_TextChanged);
+            EditDbCmb0.KeyDown -= new KeyEventHandler(this.cBx0_KeyUp);
             EditDbCmb0.KeyDown += new KeyEventHandler(this.cBx0_KeyUp);
             EditDbCmb0.KeyPress += new KeyPressEventHandler(this.cBx0_KeyPress);
             this.DoubleClick += new EventHandler(this.On_Bx0_DoubleClick);
@@ -906,8 +907,8 @@ namespace OrderEntry {
                         }
                         // Product-code existence check. It applies only when the global input
                         // check is on, the field is CODE, KCODE or NEWCODE, and the owner form is
-                        // the one compared by reference here.
-                        if((AppStartup.Network.InputCheck && TextExtensions.In(_DataField, "CODE", "KCODE", "NEWCODE")) && (this.dataHost != null && TextExtensions.NotIn(this.dataHost.OwnerFrm, ProjectEditForm.Instance, TeikiTreeForm.Current) && object.ReferenceEquals(this.dataHost.OwnerFrm, JikaForm.Instance))) {
+                        // neither of the two listed here.
+                        if((AppStartup.Network.InputCheck && TextExtensions.In(_DataField, "CODE", "KCODE", "NEWCODE")) && (this.dataHost != null && TextExtensions.NotIn(this.dataHost.OwnerFrm, ProjectEditForm.Instance, TeikiTreeForm.Current))) {
                             // SEIBAN外で「ALL」固定を許す場合は見ない
                             if(!(AppStartup.Network.CanTourokuJikaNoCode && _StrVal == "ALL")) {
                                 // 品名マスタ対応 受注画面以外は存在しないコードを入力できない
@@ -1752,7 +1753,7 @@ namespace OrderEntry {
                         FrmBak.Instance.BringToFront();
                         FrmBak.Instance.LinkedEdt = this;
                         EditDbBtn0.Tag = FrmBak.Instance;
-                    } else if(this.dataHost.SearchFieldListOfEfld.ContainsKey(_DataField)) {
+                    } else if(this.dataHost != null && this.dataHost.SearchFieldListOfEfld.ContainsKey(_DataField)) {
                         if(this.BtnType == 1) {
                             FormUtil.FormShow(SItemForm.FormType, null, "", AppStartup.FileLib.fcSItem);
                             SItemForm.Instance.BringToFront();
@@ -1874,7 +1875,7 @@ namespace OrderEntry {
                             FrmTogo.Instance.LinkedEdt = this;
                             EditDbBtn0.Tag = FrmTogo.Instance;
                         }
-                    } else if(this.dataHost.UserSearchFormFieldListOfEfld.ContainsKey(_DataField)) {
+                    } else if(this.dataHost != null && this.dataHost.UserSearchFormFieldListOfEfld.ContainsKey(_DataField)) {
                         CurrencyForm frm1 = new CurrencyForm(this.dataHost.UserSearchFormFieldListOfEfld[_DataField].FrmName);
                         frm1.ThisFunc = AppStartup.FileLib.GetTFunc(frm1.FormName);
                         // With no right to the user-defined search program, CancelProc is called.
