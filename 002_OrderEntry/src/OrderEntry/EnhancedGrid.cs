@@ -598,7 +598,10 @@ namespace OrderEntry
         /// <summary>GetGridXXX</summary>
         public string GetGridStr(int ColID, int RowID, bool Val = true)
         {
-            return util.ConvS(this[ColID, RowID].FormattedValue);
+            if (Val)
+                return util.ConvS(this[ColID, RowID].Value);
+            else
+                return util.ConvS(this[ColID, RowID].FormattedValue);
         }
 
         /// <summary>GetGridXXX</summary>
