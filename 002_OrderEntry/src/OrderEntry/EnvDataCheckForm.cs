@@ -454,7 +454,7 @@ namespace OrderEntry {
 				}
 				if (KeyField == "CODE") {
 					Where = " where (not Exists(Select " + KeyField + " from " + MotoTbl + " where CODE=" + Tbl + ".CODE)" +
-										" and " + listHelper.IsNotNull(Tbl + ".CODE") + ")";
+										" and " + listHelper.IsNotNull(Tbl + ".CODE") + (Tbl == AppStartup.JikaTbl ? " and " + Tbl + ".CODE<>" + listHelper.MojiIns("ALL") : "") + ")";
 				}
 				if (KeyField == "CODE;BUMO") {
 					Where = this.MakeItemCheckWhereStr(Tbl);
@@ -465,7 +465,7 @@ namespace OrderEntry {
 				}
 
 				if (Tbl == AppStartup.SeikTbl) {
-					ss2 = Tbl + ".SKUBU>=0";
+					ss2 = "(" + Tbl + ".SKUBU>=0 and " + Tbl + ".SKUBU<11)";
 				}
 				else {
 					ss2 = "";
