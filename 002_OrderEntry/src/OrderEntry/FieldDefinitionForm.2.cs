@@ -277,12 +277,13 @@ namespace OrderEntry {
         /// フォームノード初期化
         /// </summary>
         private void RebuildTree() {
-            // Both roots are emptied and removed before BuildTree adds fresh ones; functionNodes
-            // is not cleared here, so BuildTree appends to whatever it already holds.
+            // Both roots are emptied and removed before BuildTree adds fresh ones; their nodes
+            // (user-form tabs and search forms) leave functionNodes here, the function tabs stay.
             this.FunctionRootNode.Nodes.Clear();
             this.CurrentFunctionNode.Nodes.Clear();
             formTree.Nodes.Remove(this.FunctionRootNode);
             formTree.Nodes.Remove(this.CurrentFunctionNode);
+            functionNodes.RemoveAll(n => !(n.Tag is TTblGNum) || ((TTblGNum)n.Tag).IsUserForm);
             BuildTree();
         }
 
@@ -456,7 +457,7 @@ namespace OrderEntry {
             // or captions would shift against fields.
             if (strName.ToUpper() == "PDELV" && SelectedTag.gnum == 1) {
                 saveGflds = saveGflds.Replace(",DCDATE", "");
-                saveGcaps = saveGcaps.Replace(MessageTranslator.TransMsg(43355), "");
+                saveGcaps = saveGcaps.Replace("," + MessageTranslator.TransMsg(43355), "");
             }
 
             //デフォルトプルダウンリスト作成
