@@ -945,7 +945,7 @@ namespace OrderEntry
             // first, then the selection moves to the row's new index.
             for (int row = fieldGrid.Rows.Count - 1; row >= 0; row += -1)
             {
-                if (fieldGrid.CurrentRow.Index == row && row - MoveNum < fieldGrid.Rows.Count)
+                if (fieldGrid.CurrentRow.Index == row && row - MoveNum < fieldGrid.Rows.Count && row - MoveNum >= 0)
                 {
                     //行データを取得
                     FieldDefinition2 tlocal = fieldDefs[row];
@@ -958,6 +958,7 @@ namespace OrderEntry
                     fieldGrid.Rows[row].Selected = false;
                     //移動先の行を現在の選択位置にする
                     fieldGrid.CurrentCell = fieldGrid[fieldGrid.CurrentCell.ColumnIndex, row - MoveNum];
+                    break;
                 }
             }
             fieldGrid.Refresh();
