@@ -271,7 +271,7 @@ namespace OrderEntry {
                     EfldList.Add(Rc);
                     // Only new fields go to addList. They are the ones offered to other users
                     // below.
-                    if (addedFields.Contains(Rc.Field)) {
+                    if (addedFields.Contains(fe.Field)) {
                         addList.Add(Rc);
                     }
                 }
