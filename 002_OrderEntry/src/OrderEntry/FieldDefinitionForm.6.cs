@@ -551,10 +551,10 @@ namespace OrderEntry
                     {
                         if (this.LoadTableInfo(child, this.SelectionContext))
                         {
-                            // A child subtree that found screens ends this level's loop.
+                            // A child subtree that found screens marks this level as found.
                             if (this.CollectFunctionSql(child, lines))
                             {
-                                break;
+                                found = true;
                             }
                             // The first two characters of the name are dropped to get the screen
                             // code.
@@ -574,8 +574,14 @@ namespace OrderEntry
                                 // after, so the SQL is built for the chosen user.
                                 string savedUserId = AppGlobals.MyUserID;
                                 AppGlobals.MyUserID = this.userId;
-                                sql = FormFieldConfig.EachDataHouse(code, this.SelectionContext, dataNum, false, 0, this.Database, false);
-                                AppGlobals.MyUserID = savedUserId;
+                                try
+                                {
+                                    sql = FormFieldConfig.EachDataHouse(code, this.SelectionContext, dataNum, false, 0, this.Database, false);
+                                }
+                                finally
+                                {
+                                    AppGlobals.MyUserID = savedUserId;
+                                }
                                 if (TextExtensions.isNotNull(sql.Trim()) && TextExtensions.isNotNull(this.SelectionContext.TabTitleStr))
                                 {
                                     lines.Add("");
