@@ -646,7 +646,7 @@ namespace OrderEntry{
         /// <summary>
         /// Adds tree nodes for the child functions that have a table definition, with up to 20 tab
         /// nodes under each. Returns true once a child that is not a template or toggle has been
-        /// added. Once a nested call returns true, the remaining children are skipped.
+        /// added. A nested call that returns true also makes this call return true.
         /// </summary>
         private bool AddChildFunctionNodes(TreeNode parentNode, AlneNix.FuncItem func){
             bool added = false;
@@ -661,7 +661,7 @@ namespace OrderEntry{
                         funcNode = parentNode.Nodes.Add(child.Text);
                         funcNode.ImageIndex = 1;
                         if(AddChildFunctionNodes(funcNode, child)){
-                            break;
+                            added = true;
                         }
                         // The form name is the function name without its first two characters.
                         string formName = child.Name.Remove(0, 2);
