@@ -219,6 +219,9 @@ namespace OrderEntry {
         private void Form_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e) {
             // フォーム閉じた後」
             BaseForm.nowFloatFrmOperating = false;
+            if ((this.FormRc.Grid != null)) {
+                FormRc.Grid.ParentChanged -= new System.EventHandler(this.Grid_ParentChanged);
+            }
             return;
         }
 
