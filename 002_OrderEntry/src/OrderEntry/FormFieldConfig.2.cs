@@ -125,9 +125,9 @@ namespace OrderEntry
             {
                 foreach (string FldNam in JyogaiFields)
                 {
-                    // Only a name with a comma on both sides is removed. For example, ",B," in
-                    // "A,B,C" gives "A,C".
-                    ResStr = ResStr.Replace("," + FldNam + ",", ",");
+                    // The list is wrapped in commas so the first and last names can be removed too.
+                    // For example, ",B," in "A,B,C" gives "A,C".
+                    ResStr = ("," + ResStr + ",").Replace("," + FldNam + ",", ",").Trim(',');
                 }
             }
             if (AlneNix.TextExtensions.isNotNull(Betumei) == true)
