@@ -220,6 +220,10 @@ namespace OrderEntry
                     CopyColumnSettings(clmAt, dcAt);
                     Grid.Columns.Add(clmAt);
                 }
+                else
+                {
+                    Grid.Columns.Add((DataGridViewColumn)dcAt.Clone());
+                }
             }
             // OrderGrid may already hold a row after its columns are added, so one less row is
             // added to end up with exactly one row per selected row.
@@ -236,9 +240,8 @@ namespace OrderEntry
                 Dh.Database.CurrentIndex = dtrAt.Index;
                 for (int i = 0; i < Dh.Grid.Columns.Count; i++)
                 {
-                    // Cells are copied by column index over every source column, which assumes no
-                    // column was skipped above; a column that is neither text, combo nor check box
-                    // throws off the indexes.
+                    // Cells are copied by column index over every source column, which lines up
+                    // because every source column was added above in the same order.
                     Grid[i, RowPos].Value = Dh.Grid[i, dtrAt.Index].Value;
                 }
             }
