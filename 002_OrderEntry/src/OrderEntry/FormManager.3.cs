@@ -524,7 +524,7 @@ namespace OrderEntry
                 BUB.First();
                 do
                 {
-                    if (!CheckNoSeiban || okCheckNoSeiban(BUB))
+                    if (BUB.Table.Rows.Count > 0 && (!CheckNoSeiban || okCheckNoSeiban(BUB)))
                     {
                         line = "";
                         for (int j = 0; j < BUB.Table.Columns.Count; j++)
