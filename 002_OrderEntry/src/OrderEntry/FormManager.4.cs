@@ -40,7 +40,7 @@ namespace OrderEntry
                     {
                         AlneNix.SlipTable SlipMtu = new SlipTable();
                         string V = ""; if (AlneNix.TextExtensions.isNotNullBumo(dVendor)) { V = " and VENDOR=" + sqlHelper.QuoteValue(dVendor); }
-                        if (SlipMtu.GetSQL("Select CODE,VENDOR,sum(KVOL) as KVOL,VCODE, '' as NDATE from " + AlneNix.AppStartup.SlipTbl + " where CODE=" + sqlHelper.QuoteValue(SCode) + " and BUMO=" + sqlHelper.QuoteValue(SBumo) + " and NDATE=" + sqlHelper.QuoteValue(S1) + " and " + sqlHelper.IsNull("DDATE", false) + V + " group by CODE,VENDOR,VCODE", false))
+                        if (SlipMtu.GetSQL("Select CODE,VENDOR,sum(KVOL) as KVOL,VCODE,BUMO, '' as NDATE from " + AlneNix.AppStartup.SlipTbl + " where CODE=" + sqlHelper.QuoteValue(SCode) + " and BUMO=" + sqlHelper.QuoteValue(SBumo) + " and NDATE=" + sqlHelper.QuoteValue(S1) + " and " + sqlHelper.IsNull("DDATE", false) + V + " group by CODE,VENDOR,VCODE,BUMO", false))
                         {//--- 伝票 ---
                             
                             do
