@@ -92,7 +92,7 @@ namespace OrderEntry
                             }
                             else if (Dh.Database.fromPS == "S")  //From製品
                             {
-                                TmpVol = sqlHelper.GetDcm("Select s.KARIUVOL-(select " + sqlHelper.SQL.Case("", new WhenThenPair("sum(h.JITU0) is null ", "0"), "sum(h.JITU0)") + " from " + AppStartup.HActTbl + " h where (" + sqlHelper.NotEqOrNull("h.PORDER", sqlHelper.QuoteValue(Dh.Database.iPOrder)) + " and "
+                                TmpVol = sqlHelper.GetDcm("Select s.KARIUVOL-(select " + sqlHelper.SQL.Case("", new WhenThenPair("sum(h.JITU0) is null ", "0"), "sum(h.JITU0)") + " from " + AppStartup.HActTbl + " h where (" + sqlHelper.NotEqOrNull("h.PORDER", sqlHelper.QuoteValue(Dh.Database.iPOrder)) + " or "
                                                          + sqlHelper.NotEqOrNull("h.PEDA", Dh.Database.iEda.ToString()) + ") and h.CODE=" + sqlHelper.QuoteValue(Dh.Database.Code) + " and h.HID=" + Dh.Database.HID + " and " + sqlHelper.IsNull("h.IDATE", false) + " and "
                                                          + sqlHelper.NotEqOrNull("h.AID", Dh.Database.AccountId.ToString()) + ")"
                                                          + "-(select " + sqlHelper.SQL.Case("", new WhenThenPair("sum(h.JITU0) is null ", "0"), "sum(h.JITU0)") + " from " + AppStartup.HActTbl + " h where h.PORDER=" + sqlHelper.QuoteValue(Dh.Database.iPOrder) + " and h.PEDA=" + Dh.Database.iEda + " and h.CODE=" + sqlHelper.QuoteValue(Dh.Database.Code)
@@ -348,10 +348,11 @@ namespace OrderEntry
                 TxTable[] param = new TxTable[ParamTblS.Count()];//パラメータを読出し
                 for (int i = 0; i < ParamTblS.Count(); i++)
                 {
+                    param[i] = ParamTblS.Values[i];
                     sqlHelper.SetRecordToGeneric<TxTable>(ParamTblS.Keys[i], param[i]);//ﾚｺｰﾄﾞ読み込み
                 }
 
-                return true;
+                return false;
             };
 
             Action restoreClose = () => //エラー時の終了処理
