@@ -415,8 +415,10 @@ namespace OrderEntry
         {
             System.Drawing.Brush fontBrush;
 
-            // e.Index is -1 when there is no item to draw, and the Items lookup throws in that
+            // e.Index is -1 when there is no item to draw, and nothing is drawn in that
             // case.
+            if (e.Index < 0)
+                return;
             string tID = ((ComboBox)sender).Items[e.Index].ToString ();
             if (1 == sqlHelper.GetInt("Select JYOGAI from " + AppStartup.ZaikTbl + " where CODE=" + sqlHelper.QuoteValue(dCode) + " and HOKAN=" + sqlHelper.QuoteValue(tID)))
                 fontBrush = AppGlobals.ddJyogaiSokoColor;
