@@ -22,7 +22,7 @@ namespace OrderEntry {
             object ze = pnl.Tag;
             // A panel whose Tag is already "sorting" is mid-layout; returning here stops re-entry
             // when moving or resizing strips raises layout events that call back in.
-            if ((string)pnl.Tag == "sorting") return;
+            if ((pnl.Tag as string) == "sorting") return;
             try {
                 pnl.Tag = "sorting";
                 if (!pnl.Visible) return;
@@ -144,9 +144,10 @@ namespace OrderEntry {
                 return;
             }
 
+            var prevSkipWriteingMacro = AppGlobals.SkipWriteingMacro;
             try {
                 // SkipWriteingMacro is held true while restoring, and the finally block always
-                // clears it, even if a ReadPos throws.
+                // puts back its earlier value, even if a ReadPos throws.
                 AppGlobals.SkipWriteingMacro = true;
                 foreach (Control w in cnt.Controls) {
                     if (w is TextBoxWithLabel) {
@@ -168,7 +169,7 @@ namespace OrderEntry {
             } catch (Exception ex) {
                 AppStartup.Err.Show("●", ex);
             } finally {
-                AppGlobals.SkipWriteingMacro = false;
+                AppGlobals.SkipWriteingMacro = prevSkipWriteingMacro;
             }
             return;
         }
@@ -824,8 +825,8 @@ namespace OrderEntry {
         private void SetContextMenuPermissions(ContextMenuStrip menu) {
             AppStartup.Sessions.SetKengen(menu);
             for (int wq = menu.Items.Count - 1; wq >= 0; wq--) {
-                // Every context menu item, at any depth, is cast to MacroMenuItem.
-                SetDropDownItemPermissions((MacroMenuItem)menu.Items[wq]);
+                // Every context menu item is set, and menu items recurse into their drop-down items.
+                SetToolItemPermissions(menu.Items[wq]);
             }
         }
 
