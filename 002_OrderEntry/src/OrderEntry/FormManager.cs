@@ -1152,7 +1152,7 @@ namespace OrderEntry
                         {
                             if (El is TabPage)
                             {
-                                foreach (Control El2 in pnl.Controls)
+                                foreach (Control El2 in El.Controls)
                                 {
                                     El2.Enabled = false;
                                 }
@@ -1183,9 +1183,9 @@ namespace OrderEntry
 
                 Frm.TopMost = false;
 
-                if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle)
+                if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle && !Modal)
                 {
-                    // In dock style the form is placed as a child control of the main window,
+                    // In dock style a non-modal form is placed as a child control of the main window,
                     // which requires TopLevel to be false.
                     Frm.TopLevel = false;
 
