@@ -639,12 +639,14 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
             M += msgs[mi] + "\r\n";
           }
           UiMessages.MsgS(MessageTranslator.TransMsg(41483) + M);
+          SqlHelper.RBTrans(MessageTranslator.TransMsg(41471));
           return false;
         }
 
         // Declining the confirmation returns true, which counts as handled rather than failed.
         if (!UiMessages.MsgDlg(MessageTranslator.TransMsg(41484) + "\r\n" + MessageTranslator.TransMsg(41575)))
         {
+          SqlHelper.RBTrans(MessageTranslator.TransMsg(41471));
           return true;
         }
         foreach (int r in sels)
@@ -748,8 +750,8 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
       {
         tankRc.Code = HostData.Code;
         tankRc.Vendor = HostData.Vendor;
-        tankData.SPrice = HostData.APrice;
-        tankData.Price = HostData.APrice;
+        tankRc.SPrice = HostData.APrice;
+        tankRc.Price = HostData.APrice;
         tankData.Insert(tankRc, TDMode.err, true, false);
       }
     }
@@ -867,8 +869,8 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
           mtc.NDate = Slip.NDate;
           mtc.PDate = Slip.PDate;
           // This leaves KeyVolume equal to the new quantity. For example, 100 - (100 - 80) = 80.
-          mtc.KeyVolume = mtc.KeyVolume - (mtc.KeyVolume - Slip.KVol);
           mtc.KeyVolumeOriginal = mtc.KeyVolumeOriginal - (mtc.KeyVolume - Slip.KVol);
+          mtc.KeyVolume = mtc.KeyVolume - (mtc.KeyVolume - Slip.KVol);
           // The price is applied only for DState values in the price set, and only when the
           // answered price is non-zero. A zero price means the vendor gave no price.
           if (TextExtensions.In(HostData.DState, OrderDataExchange.DtPriceSet) && HostData.APrice != decimal.Zero)
@@ -883,9 +885,9 @@ h.PORDER=h2.PORDER and h.PEDA=h2.PEDA and (h.ORGNUM=h2.KBAN or h2.KBAN=h.KBAN) a
               mtc.Update(false, "", false, true);
             }
           }
-          // Nothing else changed, so the method returns true here before the answer row is updated
-          // through bt.
-          if (!(sl || cl)) { return true; }
+          // Nothing else changed, so the answer row is updated through bt and the method returns
+          // false here.
+          if (!(sl || cl)) { bt(Slip, sl, ErrStateCode); return false; }
           slipProcessor.MentSlip(null, mtc, SlipOld, ref Slip, ref Item, TMentHost.No, true, true, false, true, true, false, false, false, true, true, null, false, false);
 
           AppStartup.Log.Write(1,
@@ -1050,6 +1052,8 @@ left join " + AppStartup.HikiTbl + @" h2 on h1.PORDER=h2.PORDER and h1.PEDA=h2.P
         //発注状態が内示で予定納期(期日)が指定日以前で再注(代替)でないもの
         if (HostData.GetSQL("select h.*,i.KOTEIM,s.NOANSTERM,s.WEB from " + AppStartup.HostTbl + " h," + AppStartup.ItemTbl + " i, " + AppStartup.SectTbl + " s where " + WhereStr + " and i.CODE=h.CODE and i.BUMO=h.BUMO and s.BUMO=h.VENDOR"))
         {
+          do
+          {
           Host = HostData.All;
           exchange.ClearHostRc(ref Host);
           Host.RefState = "Agin";
@@ -1071,6 +1075,7 @@ left join " + AppStartup.HikiTbl + @" h2 on h1.PORDER=h2.PORDER and h1.PEDA=h2.P
           {//WEB発注先であったならば
             SqlHelper.ExeSQL("update " + AppStartup.SlipTbl + " set PSUMI=" + SqlHelper.QuoteValue("W") + ",DDATE=" + SqlHelper.QuoteValue(DeliveryLimit) + SqlHelper.SetInputDate(false) + " where " + SqlHelper.MakePOrderEKStr(HostData.POrder, HostData.ProcessBranch, HostData.BatchNumber));
           }
+          } while (HostData.Next());
         }
         SqlHelper.EndTrans(MessageTranslator.TransMsg(41576));
       }
