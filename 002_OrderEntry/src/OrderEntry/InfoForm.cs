@@ -464,6 +464,8 @@ public partial class InfoForm   : DataEntryForm
 							if(SqlHelper.GetStr("select CODE from " + AlneNix.AppStartup.EPBMTbl  + " where CODE=" + SqlHelper.QuoteValue(currentToCode) + " and KCODE=" + SqlHelper.QuoteValue(mDragTo)) == currentToCode)
 							{
 								UiMessages.MsgS(AlneNix.MessageTranslator.TransMsg(34073), null, null);
+								mDragFrom="";
+								SqlHelper.EndTrans("Drop");
 								return;
 							}
 							// Only the grid row for the old parent and the dragged child is given
