@@ -758,6 +758,7 @@ namespace OrderEntry
 			{
 				Checksumi = false;
 				ok = false;
+				if (NowRemoteActMode()) AppGlobals.TextReadWrite = false;
 				SqlHelper.RBTransErr("AInpt_BitBtnTourokuClick", ex);
 				return;
 			}
