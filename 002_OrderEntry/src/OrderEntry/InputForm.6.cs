@@ -360,6 +360,7 @@ namespace OrderEntry
                             {
                                 Context.OrgRc = Context.OrgKMotoRc;
                                 SetMentRc(cd, ref Context.NewRc);
+                                Context.PlanData = td1;
                                 Context.MentSAct(cd, td2, false, false,
                                     true,
                                     null,
@@ -387,8 +388,11 @@ namespace OrderEntry
                             }
 
                         }
-                        catch (AlneNix.DbOperationException ex)
+                        catch (Exception ex)
                         {
+                            Context.OrgRc = tsaOrg;
+                            Context.NewRc = tsaNew;
+
                             SqlHelper.RBTransErr("AInpt_BitBtnTourokuClick", ex);
                         }
                         #endregion
