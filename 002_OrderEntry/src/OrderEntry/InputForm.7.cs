@@ -322,6 +322,11 @@ namespace OrderEntry
 
         void EditDbGrdJitu_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+            {
+                return;
+            }
+
             // The combo shows "order/branch/..." text but stores only the order; the text is split
             // here so the order, branch, split number and source are written even when the user
             // never opened the list.
