@@ -187,7 +187,7 @@ namespace OrderEntry
           }
         // Allocation fields and JITU0 are locked on child-history rows when the new record's
         // DoRirekiOya is 2. Their colour follows the fixed and non-fixed column split.
-        if (TextExtensions.In(grid.Columns[Cno].DataPropertyName, "IPORDER", "IEDA", "IBUN", "JITU0") && Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvD(HActDh.Database.Table.Rows[Rno]["DORIREKIKO"]) == 1)
+        if (TextExtensions.In(grid.Columns[Cno].DataPropertyName, "IPORDER", "IEDA", "IBUN", "JITU0") && Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvD(((DataRowView)grid.Rows[Rno].DataBoundItem)["DORIREKIKO"]) == 1)
         {
           if (Cno < HActDh.FixCol)
             grid[Cno, Rno].Style.BackColor = AppGlobals.FixReadOnlyColor;
