@@ -818,8 +818,8 @@ namespace OrderEntry
 							AlneNix.AppStartup.Err.Exit(AlneNix.MessageTranslator.TransMsg(34184));
 						MainData.ADate = AlneNix.AppGlobals.Today19S;
 						MainDh.DataKoushin();
-						SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(4807));
 					}
+					SqlHelper.EndTrans(AlneNix.MessageTranslator.TransMsg(4807));
 				}
 
 				Redisplay(0);
@@ -1307,7 +1307,7 @@ namespace OrderEntry
 
 			// The answer fields and the vendor are left out of the copy, so the new branch starts
 			// blank with status 0, the next IBAN and the UDCode vendor.
-			SqlHelper.CopyDt2Dt(d1, IrRs, new List<string> { "VENDOR", "ISTATUS", "APRICE", "AKVOL", "ANDATA", "ADATE", "TAX", "NOTE" }, false, null, true, true);
+			SqlHelper.CopyDt2Dt(d1, IrRs, new List<string> { "VENDOR", "ISTATUS", "APRICE", "AKVOL", "ANDATE", "ADATE", "TAX", "NOTE" }, false, null, true, true);
 
 			IrRs.IStatus = 0;
 			IrRs.BankAccount = SqlHelper.GetMaxIBan1(d1.POrder, d1.ProcessBranch);
