@@ -1334,13 +1334,18 @@ namespace OrderEntry {
                 var Item = new ItemTable();
                 TItemRc itemRc = default(TItemRc);
                 if (Item.GetSQL("Select * from " + AppStartup.ItemTbl + " where CODE=" + SqlHelper.QuoteValue(CopyMotoCode), false, null)) {
+                  string motoBumo = SqlHelper.GetStr("select MAINBUMO from " + AppStartup.HeadTbl + " where CODE=" + SqlHelper.QuoteValue(CopyMotoCode));
                   Item.MakeUserFldList(Item);
-                  itemRc = Item.All;
-                  itemRc.Code = Dh.Database.Code;
-                  itemRc.Bumo = Dh.Database.MainBumo;
-                  itemRc.InputDate = Dh.Database.InputDate;
-                  itemRc.InputUser = Dh.Database.InputUser;
-                  Item.Insert(itemRc, TDMode.err);
+                  do {
+                    itemRc = Item.All;
+                    itemRc.Code = Dh.Database.Code;
+                    if (itemRc.Bumo == motoBumo) {
+                      itemRc.Bumo = Dh.Database.MainBumo;
+                    }
+                    itemRc.InputDate = Dh.Database.InputDate;
+                    itemRc.InputUser = Dh.Database.InputUser;
+                    Item.Insert(itemRc, TDMode.err);
+                  } while (Item.Next());
                 }
                 CopyMotoCode = "";
               } else {
@@ -2345,7 +2350,7 @@ namespace OrderEntry {
         // This warns and logs items in the current filter whose ZAIKMIN is already below MINZAIK.
         // These are only reported and are not blocked.
         if (A.GetSQL(
-            "select * from " + AppStartup.ItemTbl + " i, " + AppStartup.HeadTbl + " h where i.ZAIKMIN<i.MINZAIK and i.CODE=h.CODE and " + k, false, null)) {
+            "select * from " + AppStartup.ItemTbl + " i, " + AppStartup.HeadTbl + " h where i.ZAIKMIN<i.MINZAIK and i.CODE=h.CODE " + SqlHelper.AndPlus(k), false, null)) {
           UiMessages.MsgS(
               MessageTranslator.TransMsg(11426) + "\r\n" + MessageTranslator.TransMsg(11427) + "\r\n" + MessageTranslator.TransMsg(14958));
           A.First();
@@ -2534,14 +2539,14 @@ namespace OrderEntry {
         // item in the filter.
         SqlHelper.LockWithAllHead("", true, "", false);
 
-        // MentStZaik runs once per distinct SKAKU among SKUBU=0 rows. It returns straight away on
-        // the first failure, which leaves the transaction to the finally and the panel state.
+        // MentStZaik runs once per distinct SKAKU among SKUBU=0 rows. The loop stops on the first
+        // failure, and the transaction is then rolled back.
         if (g.GetSQL("select Distinct(SKAKU) from " + AppStartup.SeikTbl + " where SKUBU=0", false, null)) {
           string szSiborisakiWhere = SubDh.SiboriWhereBun(SubDh.SearchPanel, SubDh.SearchPanel.BtnDo.Checked, SubDh.SearchPanel.BtnAnd.Checked);
           do {
             r = MentStZaik(g.SalesConfirm, g.SalesConfirm, hiritu, szSiborisakiWhere, cBxSetZero.Checked);
             if (!r) {
-              return;
+              break;
             }
           } while (g.Next() && r);
         }
