@@ -186,6 +186,7 @@ namespace OrderEntry
 				BtnOkure.Checked=false;
 				BtnSusumi.Checked=false;
 				BtnKyakuMachi.Checked=false;
+				BtnNaiji.Checked=false;
 			}
 
 		}
