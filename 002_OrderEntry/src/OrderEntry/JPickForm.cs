@@ -260,6 +260,7 @@ namespace OrderEntry
             }
             catch (Exception ex)
             {
+                TBtnMake.Enabled = true;
                 SqlHelper.RBTransErr(MessageTranslator.TransMsg(45012), ex);
             }
         }
@@ -1880,7 +1881,7 @@ namespace OrderEntry
                                                          " and IBUN=" + lnksRc.iBun.ToString() +
                                                          " and FROMPS=" + SqlHelper.QuoteValue(lnksRc.fromPS), false, null))
                                                     {
-                                                        rhikRc.KeyVolume = rhikRc.KeyVolume + lnksRc.KeyVolume;
+                                                        rhikRc.KeyVolume = rhikRc.KeyVolume + byUKetsVl;
                                                         rhikRc.Post(true, false, true);
                                                     }
                                                     else
