@@ -622,7 +622,7 @@ namespace OrderEntry
 				// If the pallet already has a line with this number, the edit is cancelled.
 				if (mu.GetSQL("select JCODE,KBAN from " + AppStartup.KoutTbl
 					+ " where JCODE=" + SqlHelper.MojiIns(AllData.JCode)
-					+ " and KBAN=" + AllData.BatchNumber.ToString()) == true)
+					+ " and KBAN=" + AppStartup.Ui.ConvI(FVal).ToString()) == true)
 				{
 					Msg(MessageTranslator.TransMsg(32823));
 					ActiveDh.On_nvCancel_Click(null, null);
