@@ -438,7 +438,8 @@ namespace OrderEntry {
                 }
                 // Both limits at 0 means no range check; with a single non-zero limit the other
                 // still bounds at 0, so MinValue 5 alone makes every value above 0 fail.
-                if (converted && (MinValue != decimal.Zero || MaxValue != decimal.Zero)) {
+                if (converted && _FieldType == AlneNix.AppGlobals.TFieldType.ftInteger
+                        && (MinValue != decimal.Zero || MaxValue != decimal.Zero)) {
                     if (D < MinValue) {
                         S += MinValue + AlneNix.MessageTranslator.TransMsg(29058);
                     } else if (D > MaxValue) {
