@@ -142,7 +142,7 @@ namespace OrderEntry
                     // A row with loose items (Bara above zero) counts as one extra packed unit, so
                     // volume and weight are (PVOL + 1) times the unit values; PVOL 3 with VOLUME
                     // 0.5 gives 2.0.
-                    if (MainData.GetDcm("Bara", Ctr) > 0) Kont = 1; else Kont = 0;
+                    if (MainData.GetDcm("Bara", DtRowNmb) > 0) Kont = 1; else Kont = 0;
                     g["YOURYOU", Ctr].Value = (AppStartup.Ui.ConvD(g["PVOL", Ctr].Value) + Kont) * AppStartup.Ui.ConvD(g["VOLUME", Ctr].Value);
                     g["JYUURYOU", Ctr].Value = (AppStartup.Ui.ConvD(g["PVOL", Ctr].Value) + Kont) * AppStartup.Ui.ConvD(g["WEIGHT", Ctr].Value);
                 }
