@@ -118,7 +118,7 @@ namespace OrderEntry {
                 // CutStr splits at every comma, so a quoted field holding commas comes back in
                 // pieces. Pieces are joined back with the comma until one ends with the closing
                 // quote.
-                while (s0.StartsWith("\"") && !s0.EndsWith("\"")) {
+                while (s0.StartsWith("\"") && !s0.EndsWith("\"") && !string.IsNullOrEmpty(sLine)) {
                     s0 = s0 + "," + Dialogs.CutStr(ref sLine);       // フィールド中のカンマだった場合は取り出し後カンマが行末に來るので。。
                 }
                 if (s0.StartsWith("\"") && s0.EndsWith("\"")) {
