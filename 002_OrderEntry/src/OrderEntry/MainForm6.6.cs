@@ -177,12 +177,12 @@ namespace OrderEntry
                 }
                 int row = -1;
                 int col = -1;
-                value = value.ToUpper();
-                if (value.StartsWith("ROW:"))
+                if (value.ToUpper().StartsWith("ROW:"))
                 {
-                    value = value.Replace("ROW:", "");
+                    value = value.Remove(0, "ROW:".Length);
                     row = messageService.CutInt(";", ref value);
-                    value = value.Replace("COL:", "");
+                    int colPos = value.ToUpper().IndexOf("COL:");
+                    if (colPos >= 0) value = value.Remove(colPos, "COL:".Length);
                     col = messageService.CutInt(";", ref value);
                 }
                 else
@@ -312,7 +312,8 @@ namespace OrderEntry
             commandType = "";
             value = "";
             //[IdParent].[Id]_WEDT_担当部署名=である
-            int pos = line.LastIndexOf("_");
+            int eqPos = line.IndexOf("=");
+            int pos = eqPos >= 0 ? line.LastIndexOf("_", eqPos) : line.LastIndexOf("_");
             string head = TextExtensions.Substr(line, 0, pos);
             line = TextExtensions.Substr(line, pos + 1, line.Length);
             pos = head.LastIndexOf(".");
