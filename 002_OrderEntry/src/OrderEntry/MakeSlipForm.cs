@@ -1145,13 +1145,16 @@ namespace OrderEntry
                 DbAccess.BeginTrans(AlneNix.MessageTranslator.TransMsg(32848), true);
                 DbAccess.ExeSQL("delete from " + AppStartup.DenpTbl);
                 DbAccess.ExeSQL("delete from " + AppStartup.HTmpTbl);
-                Processor.MakeDenpData(AlneNix.AppGlobals.TodayS, true);
-                Processor.MakeDenpNum("", true);
-                Processor.DenpBunkatu("");
-                Processor.DenpSetVendorTanka();
-                Processor.MakeDenpNum("", false);
-                Processor.LotBunkatu();
-                Processor.MakeHtmp(1);
+                // A failing stage (false, or a negative count from MakeDenpData) stops the later
+                // ones and rolls the whole batch back.
+                if (0 > Processor.MakeDenpData(AlneNix.AppGlobals.TodayS, true)
+                    || !Processor.MakeDenpNum("", true)
+                    || !Processor.DenpBunkatu("")
+                    || !Processor.DenpSetVendorTanka()
+                    || !Processor.MakeDenpNum("", false)
+                    || !Processor.LotBunkatu()
+                    || !Processor.MakeHtmp(1))
+                { AppStartup.Counter.Stop(); DbAccess.RBTrans(AlneNix.MessageTranslator.TransMsg(32848)); return; }
                 AppStartup.Counter.Stop();
                 AlneNix.AppGlobals.MakeDenpJibunBln = false;
                 DbAccess.EndTrans(AlneNix.MessageTranslator.TransMsg(32848));
