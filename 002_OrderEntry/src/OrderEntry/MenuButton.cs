@@ -232,7 +232,9 @@ namespace OrderEntry {
                 // skipping the next one.
                 for (int I = 0; I < this.Controls.Count; I++) {
                     if (this.Controls[I] is FlatButton) {
+                        Control removed = this.Controls[I];
                         this.Controls.RemoveAt(I);
+                        removed.Dispose();
                         I = I - 1;
                     }
                 }
