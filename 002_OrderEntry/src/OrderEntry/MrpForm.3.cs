@@ -507,7 +507,7 @@ namespace OrderEntry
                                             }
                                             else {
                                                 if (seiks.GetSQLw("select CODE,BUMO,NEXTBUMO,SKUBU,PV" + Moto.PvPos.ToString() + ",PV" + Saki.PvPos.ToString() + " from " + AppStartup.SeikTbl + " where CODE=" + SqlHelper.MojiIns(items.Code) + " and BUMO=" + SqlHelper.MojiIns(items.Bumo) + " and NEXTBUMO=" + SqlHelper.MojiIns(nextBumo) + " and SKUBU=0")) {
-                                                    SqlHelper.LockWithCode(MainData.Code, true);
+                                                    SqlHelper.LockWithCode(items.Code, true);
                                                     // The grid column minus the fixed column count gives
                                                     // the PV number. The source value overwrites the
                                                     // target rather than adding to it.
