@@ -250,10 +250,10 @@ namespace OrderEntry {
 		private void RefreshTodayColumn() {
 			todayIndex = AlneNix.AppStartup.Ui.CaleFindNr(global::AlneNix.AppGlobals.Today19S, 0, out isTodayFound);
 			todayCol = todayIndex + GetSeikFixGridCol();
-            // The sub grid exists only with the Heijyun option, and its day offset is its own
-            // FixCol.
+            // The sub grid exists only with the Heijyun option, and its day offset is one less
+            // than its own FixCol.
             if (global::AlneNix.AppStartup.Opt.Heijyun) {
-                subTodayCol = todayIndex + SubDh.FixCol;
+                subTodayCol = todayIndex + SubDh.FixCol - 1;
             }
 		}
 
