@@ -353,7 +353,7 @@ namespace OrderEntry
 									catch (Exception ex)
 									{
 										this.database.RBTransErr(MessageTranslator.TransMsg(32756), ex);
-										return;
+										throw;
 									}
 								}
 								while (customers.Next());
