@@ -179,14 +179,17 @@ namespace OrderEntry
 					// or when it is a summary table other than the trace table.
 					if ((table.TableType == TTableType.Table && TextExtensions.In(table.TableKind, TTableKind.Transaction, TTableKind.TransactionLog, TTableKind.KanriLog, TTableKind.MasterLog, TTableKind.HaisTran, TTableKind.HaisLog, TTableKind.SrvcTran, TTableKind.SrvcLog, TTableKind.MikanTran, TTableKind.MikanLog) && table.IsCreated && !(table is SeibanControl)) || TextExtensions.In(table.SchemaTable, AppStartup.TActTbl) || (table.TableType == TTableType.Table && TextExtensions.In(table.TableKind, TTableKind.Shuukei, TTableKind.ShuukeiLog) && table.SchemaTable != AppStartup.TrceTbl))
 					{
-						// MSSQL and DB2 use truncate; every other database uses delete. Only the
-						// delete branch returns at once on failure, while a failed truncate just
-						// leaves flag false for the checks that follow.
+						// MSSQL and DB2 use truncate; every other database uses delete. Both
+						// branches return at once on failure.
 						switch (database.DBType)
 						{
 						case TDBType.MSSQLType:
 						case TDBType.DB2Type:
 							flag = 0 <= database.ExeSQL("truncate table " + table.SchemaTable);
+							if (!flag)
+							{
+								return flag;
+							}
 							break;
 						default:
 							flag = 0 <= database.ExeSQL("delete from " + table.SchemaTable);
