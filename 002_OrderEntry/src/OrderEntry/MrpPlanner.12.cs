@@ -64,7 +64,7 @@ namespace OrderEntry
                             // ***************
                             // 上限数超えの場合に、上へ続いた部門に割り振り
                             // ***************
-                            if (Allocation[point, div] >= 0M && Owner.DiviPV[point, div] > Allocation[point, div])
+                            if (Allocation[point, div] > 0M && Owner.DiviPV[point, div] > Allocation[point, div])
                             {
                                 // The excess above the cap is cut from this division and carried
                                 // forward, so the row total for the point stays unchanged.
@@ -135,7 +135,8 @@ namespace OrderEntry
                     {
                         // With no cap on the last division, the whole point goes to the division
                         // whose department equals the item's main department.
-                        Owner.DiviPV[point, 1] = 0.1M;
+                        for (int div = 1; div <= DivisionCount; div++)
+                            Owner.DiviPV[point, div] = 0M;
                         var loopTo6 = DivisionCount;
                         for (int div = 1; div <= loopTo6; div++)
                         {
@@ -553,6 +554,8 @@ namespace OrderEntry
                 weekday = ttStartYoubi;
                 while (true)
                 {
+                    weeks = 0;
+                    startPoint = 0;
                     var loopTo = AppGlobals.Maxb;
                     for (int point = todayPoint + 1; point <= loopTo; point++)
                     {
