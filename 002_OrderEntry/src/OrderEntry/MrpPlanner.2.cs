@@ -681,7 +681,7 @@ namespace OrderEntry
 									if (Calendar.GetCDays(caleNo, oyaIndex) == decimal.Zero) {
 										oyaIndex++;
 									}
-									if (oyaIndex == lastIndex) {
+									if (oyaIndex >= lastIndex) {
 										reachedEnd = true;
 										break;
 									}
