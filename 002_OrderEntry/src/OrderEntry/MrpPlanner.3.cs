@@ -408,7 +408,7 @@ namespace OrderEntry
                         {
                             MemRc.Clear(0);
                         }
-                        if (!BufferFour.GetDataMemoryInLoop0(OyaSeikRc.Code, MemRc.Bumo, OyaSeikRc.NextBumo, 2, out SusumiRc))
+                        if (!BufferFour.GetDataMemoryInLoop0(OyaSeikRc.Code, OyaSeikRc.Bumo, OyaSeikRc.NextBumo, 2, out SusumiRc))
                         {
                             SusumiRc.Clear(0);
                         }
