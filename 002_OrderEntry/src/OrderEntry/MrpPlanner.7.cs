@@ -312,7 +312,7 @@ namespace OrderEntry
                                         ReceRec.DoMultiplicity, out SeikPVRc.Bumo, out SeikPVRc.NextBumo);
                         }
 
-                        iNy = Calendar.CaleFindNr(ReceRec.NDate, -1, out IsKyu);
+                        iNy = Calendar.CaleFindNr(ReceRec.HDate, -1, out IsKyu);
                         if (ReceRec.ActualQuantityM == 0)
                         {
                             SeikPVRc.PV[iNy] = SeikPVRc.PV[iNy] + (decimal)ReceRec.ActualQuantity;
@@ -343,6 +343,7 @@ namespace OrderEntry
                         " group by r.CODE,r.HDATE,n.MAINBUMO" +
                         " Order by r.CODE,n.MAINBUMO"))
                     {
+                    SeikPVRc = new TSeikRc(0);
                     do
                     {
                         // Only CODE is tested. The query groups per CODE and MAINBUMO, and
