@@ -472,6 +472,7 @@ namespace OrderEntry
 						PendingCode = memoryStore.SeikMemory.All2.Code;
 						PendingDate = memoryStore.SeikMemory.All2.Bumo;
 						LastDepth = memoryStore.SeikMemory.All2.SKubu;
+						PendingBumo = memoryStore.SeikMemory.All2.NextBumo;
 					}
 					// For multi-withdrawal items a change of department or next department ends
 					// this group. The matching kind-0 plan is pulled in only if none was read yet,
