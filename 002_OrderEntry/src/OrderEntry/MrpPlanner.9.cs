@@ -271,6 +271,7 @@ UkemiRetry:
               Furyou09 = 1.0M;
             }
 
+            tmpS5 = TextExtensions.isNotNullBumo(ZaikRec.Hokan) ? ZaikRec.Hokan : "";
             if (TextExtensions.In(ItemMem.DoMultiple, AppGlobals.MultiHikiSet)) {
               if (TextExtensions.isNotNullBumo(ZaikRec.Hokan)) {
                 tmpS5 = ZaikRec.Hokan;
