@@ -467,6 +467,7 @@ namespace OrderEntry {
 				do {
 					if(seikTable.GetSQL("select " + columns + ",i.SETGRPRATIO,i.LOTS,i.LOTKIKAN,c.CALEN from " + AlneNix.AppStartup.SectTbl + " c," + AlneNix.AppStartup.HeadTbl + " h," + AlneNix.AppStartup.ItemTbl + " i" + joinClause + " where " + NoSeiban + " and c.BUMO=i.BUMO and i.CODE=h.CODE and i.SETGRP=" + database.MojiIns(groups.SetGrp) + extraWhere, false, null)) {
 						for (k = 0; k < nnSetSeisanMaxCount; k++) SetGrpSeikRc[k].Clear(0);
+						int[] memberCale = new int[nnSetSeisanMaxCount];
 						idx = -1;
 						bool missing = false;
 						do {
@@ -498,6 +499,7 @@ namespace OrderEntry {
 							SetGrpLotSAry[idx] = seikTable.LotS;
 							if(SetGrpLotSAry[idx]==0) SetGrpLotSAry[idx] = 1;
 							if(nnDoSetKikanMatome) SetGrpLotKikan[idx] = Calendar.Large(0, seikTable.LotKikan - 1);
+							memberCale[idx] = seikTable.CaleN;
 							lastIdx = idx;
 						} while (seikTable.Next());
 						if (missing) continue;
@@ -520,7 +522,7 @@ namespace OrderEntry {
 									// With period grouping, plans across the member's lot period
 									// are summed before the ratio. Example: 30 and 20 with ratio 2
 									// give 25 sets.
-									endPoint = Calendar.CaleOiageNr(ni,-SetGrpLotKikan[k],seikTable.CaleN,true);
+									endPoint = Calendar.CaleOiageNr(ni,-SetGrpLotKikan[k],memberCale[k],true);
 								} else {
 									endPoint = ni;
 								}
