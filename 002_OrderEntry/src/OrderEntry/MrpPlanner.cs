@@ -304,7 +304,7 @@ namespace OrderEntry
                               + " where (" + Calendar.BetweenAddStr(" or ", wUpdState1, wUpdState2) + ")" + wSQLstr) >= 0;
         }
         if (!result)
-          return result;
+          throw new Exception("SeikClear update Count<0");
 
         // Past slots of kind 0 are zeroed one column at a time. Slot i is cleared only where
         // SDKAKU is below i, so with SDKAKU=3 slots 1 to 3 stay. The input date is left unchanged.
@@ -315,7 +315,7 @@ namespace OrderEntry
                                 + wToday
                                 + " where (SKUBU=0 and SDKAKU<" + i.ToString() + ")" + wSQLstr) >= 0;
           if (!result)
-            return result; 
+            throw new Exception("SeikClear update Count<0");
         }
 
         database.EndTrans(MessageTranslator.TransMsg(35097));
@@ -421,6 +421,7 @@ namespace OrderEntry
           // already holds every order from that date onward.
           if (ttWriteKensuu != 0)
           {
+            string wPrevDate = LastDates.ContainsKey(linkg) ? LastDates[linkg] : dNDate;
             if (!LastDates.ContainsKey(linkg)) //まだ格納されていなければ対象の日付を代入
               LastDates.Add(linkg, dNDate);
             //格納されていれば、より前の日付を代入
@@ -434,7 +435,7 @@ namespace OrderEntry
 
               // If this parent was already queried from an equal or earlier date, its orders are
               // printed from the cache and the database is skipped.
-              if (LastDates[linkg].CompareTo(dNDate) <= 0)
+              if (wPrevDate.CompareTo(dNDate) <= 0)
               {
                 WriteReceRows(OyasArry, linkg, ttWriteKensuu);
                 continue; //処理は不要なので次へ
@@ -708,6 +709,8 @@ namespace OrderEntry
       if ((bumo == BumoCnRc.Bumo) && (TextExtensions.isNotNullBumo(BumoCnRc.Bumo)))
       {
         Result = BumoCnRc.CaleN;
+        if (Result > ttCaleCnt)
+          Result = 1;
         if (Options.DoFlat && BumoCnRc.DoFlat > 0)
           AddBumos(BumoCnRc.Bumo);
         return Result;
