@@ -419,6 +419,7 @@ namespace OrderEntry
                     } while (stock.Next());
                     if (!ColorHelper.MsgDlg(MessageTranslator.TransMsg(36937) + "\r\n" + MessageTranslator.TransMsg(36938) + codes))
                     {
+                        listHelper.RBTrans(MessageTranslator.TransMsg(11765));
                         return;
                     }
                 }
@@ -433,6 +434,7 @@ namespace OrderEntry
                         if (!DelRecord(code, false, ref total))
                         {
                             GridDelCode[2, i].Value = "Err";
+                            listHelper.RBTrans(MessageTranslator.TransMsg(11765));
                             return;
                         }
                         // total is reset inside DelRecord for each code, so each row shows only
@@ -1444,7 +1446,7 @@ namespace OrderEntry
                     // Normal mode: every activity of an order must be finished and input on or
                     // before the cutoff. The order rows go before the remaining activity rows.
                     listHelper.ExeSQL("delete from " + AppStartup.RHikTbl + " where Exists(select * from " + AppStartup.ReceTbl + " r " + "where r.SORDER=" + AppStartup.RHikTbl + ".SORDER and r.SEDA=" + AppStartup.RHikTbl + ".SEDA and HDATE<=" + listHelper.QuoteValue(date) + " and CDATE<=" + listHelper.QuoteValue(date) + " and Exists(select * from " + AppStartup.RActTbl + " a where a.SORDER=r.SORDER and a.SEDA=r.SEDA and (" + listHelper.IsNotNull("FDATE") + " and FDATE<=" + listHelper.QuoteValue(date) + " and IDATE<=" + listHelper.QuoteValue(date) + ") " + rKanCond + rSkyCond + "))");
-                    listHelper.ExeSQL("delete from " + AppStartup.LnkATbl + " where Exists(select * from " + AppStartup.RActTbl + " a where a.SORDER=" + AppStartup.LnkATbl + ".SORDER and a.SEDA=" + AppStartup.LnkATbl + ".SEDA and a.BUN=" + AppStartup.LnkATbl + ".BUN and Exists(select * from " + AppStartup.ReceTbl + " r where r.SORDER=a.SORDER and r.SEDA=a.SEDA and CDATE<=" + listHelper.QuoteValue(date) + " and HDATE<=" + listHelper.QuoteValue(date) + " and r.KVOL=r.TJITU)) and Exists(select * from " + AppStartup.RActTbl + " dum where dum.SORDER=" + AppStartup.LnkATbl + ".SORDER and dum.SEDA=" + AppStartup.LnkATbl + ".SEDA and dum.BUN=" + AppStartup.LnkATbl + ".BUN and (" + listHelper.IsNotNull("FDATE") + " and FDATE<=" + listHelper.QuoteValue(date) + ") and IDATE<=" + listHelper.QuoteValue("IDATE") + dumSkyCond + ")");
+                    listHelper.ExeSQL("delete from " + AppStartup.LnkATbl + " where Exists(select * from " + AppStartup.RActTbl + " a where a.SORDER=" + AppStartup.LnkATbl + ".SORDER and a.SEDA=" + AppStartup.LnkATbl + ".SEDA and a.BUN=" + AppStartup.LnkATbl + ".BUN and Exists(select * from " + AppStartup.ReceTbl + " r where r.SORDER=a.SORDER and r.SEDA=a.SEDA and CDATE<=" + listHelper.QuoteValue(date) + " and HDATE<=" + listHelper.QuoteValue(date) + " and r.KVOL=r.TJITU)) and Exists(select * from " + AppStartup.RActTbl + " dum where dum.SORDER=" + AppStartup.LnkATbl + ".SORDER and dum.SEDA=" + AppStartup.LnkATbl + ".SEDA and dum.BUN=" + AppStartup.LnkATbl + ".BUN and (" + listHelper.IsNotNull("FDATE") + " and FDATE<=" + listHelper.QuoteValue(date) + ") and IDATE<=" + listHelper.QuoteValue(date) + dumSkyCond + ")");
                     listHelper.ExeSQL("delete from " + AppStartup.ReceTbl + " where not Exists(Select * " + "from " + AppStartup.RActTbl + " where (SORDER=" + AppStartup.ReceTbl + ".SORDER)and(SEDA=" + AppStartup.ReceTbl + ".SEDA)and(" + listHelper.IsNull("FDATE") + " or FDATE>" + listHelper.QuoteValue(date) + " or IDATE>" + listHelper.QuoteValue(date) + ")) and(HDATE<=" + listHelper.QuoteValue(date) + ")and(CDATE<=" + listHelper.QuoteValue(date) + ")" + receKanCond + receSkyCond);
                     listHelper.ExeSQL("delete from " + AppStartup.RActTbl + " where not Exists(Select * from " + AppStartup.ReceTbl + " " + "where (SORDER=" + AppStartup.RActTbl + ".SORDER)and(SEDA=" + AppStartup.RActTbl + ".SEDA)and((CDATE>" + listHelper.QuoteValue(date) + ")or(HDATE>" + listHelper.QuoteValue(date) + ")" + "or(KVOL>TJITU))) " + "and not Exists(Select * from " + AppStartup.RActTbl + " dum " + "where (dum.SORDER=" + AppStartup.RActTbl + ".SORDER)and(dum.SEDA=" + AppStartup.RActTbl + ".SEDA)and(" + listHelper.IsNull("FDATE") + " or FDATE>" + listHelper.QuoteValue(date) + " or IDATE>" + listHelper.QuoteValue(date) + ")) " + "and " + listHelper.IsNotNull("FDATE") + " and(FDATE<=" + listHelper.QuoteValue(date) + ")and(IDATE<=" + listHelper.QuoteValue(date) + ")" + ractSkyCond);
                 }
