@@ -802,12 +802,14 @@ namespace OrderEntry
                     || (BtnModi000.Checked && !stockTransfer.DelCheck(null, stockTransfer.OrgRc, 0)))
                 {
                     MainDh.CancelEdit();
+                    SqlHelper.EndTrans(MessageTranslator.TransMsg(25736));
                     return;
                 }
                 //製造工程品が一致しなかった場合は終わり
                 if ((BtnNew000.Checked && !stockTransfer.NewCheck(null, MainData, 1))
                     || (BtnModi000.Checked && !stockTransfer.NewCheck(null, MainData, 0)))
                 {
+                    SqlHelper.EndTrans(MessageTranslator.TransMsg(25736));
                     return;
                 }
                 if (NowRemoteActMode())
@@ -867,6 +869,8 @@ namespace OrderEntry
                             AppGlobals.TextReadWrite = false;
                             AllActData.CancelEdit(false);
                             canPost = false;
+                            SqlHelper.EndTrans(MessageTranslator.TransMsg(25736));
+                            return;
                         }
                     }
                     if (canPost)
