@@ -49,8 +49,7 @@ namespace OrderEntry
 				// of the control-table query.
 				string sqlText = "select TEXTVAL from " + AppStartup.ContTbl + " where ENTRY=" + Database.MojiIns(tbl);
 
-				cntTbl(sqlText);
-				return true;
+				return cntTbl(sqlText) > 0;
 			};
 
 			// チェック
