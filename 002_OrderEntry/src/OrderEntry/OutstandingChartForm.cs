@@ -318,7 +318,7 @@ namespace OrderEntry {
                         // This drops the leading comma before the list is used in NOT IN.
                         forIn = TextExtensions.RemoveStart(forIn, 1);
                         MainDh.SelectWorkStr = sql + ",sum(OTHER) as OTHER";
-                        MainDh.FromWorkStr = from + "\r\n,case when p.VENDOR not in(" + forIn + ") then DEF_MAESA else 0 end as OTHER\r\nfrom " + AppStartup.VSncPTbl + " p) pp";
+                        MainDh.FromWorkStr = from + "\r\n,case when p.VENDOR not in(" + forIn + ") then DEF_MAESA else 0 end as OTHER\r\nfrom " + AppStartup.VSncPTbl + " p" + (TextExtensions.isNotNull(andWhere) ? " where" + andWhere : "") + ") pp";
                         MainDh.WhereWorkStr = "";
                         MainDh.GroupByWorkStr = "group by pp." + D_date;
                         MainDh.OrderByWorkStr = "order by pp." + D_date;
@@ -461,11 +461,10 @@ namespace OrderEntry {
                     // In ss, each row is one document with one 0/1 flag per bucket. The status
                     // text is appended to BNAME, so each supplier is split into two rows. kk sums
                     // each supplier's negative DEF_MAESA as okure, which is used for ordering.
-                    MainDh.FromWorkStr = "from (select s.BNAME " + SqlHelper.SQL.Joint() + number + " as BNAME,s.DESNAME\r\n" + caseStrM + "\r\nfrom " + AppStartup.VSncPTbl + " s) ss\r\n,(select s.BNAME,sum(case when s.DEF_MAESA<0 then s.DEF_MAESA else 0 end) as okure\r\nfrom " + AppStartup.VSncPTbl + " s\r\ngroup by s.BNAME\r\n) kk";
-                    // The LIKE joins ss to kk by prefix, because ss.BNAME has a status suffix
-                    // added to it in the FROM. A name that is a prefix of another name would match
-                    // both.
-                    MainDh.WhereWorkStr = "where " + wheStr + " ss.BNAME like kk.BNAME" + SqlHelper.SQL.Joint() + "'%'";
+                    MainDh.FromWorkStr = "from (select s.BNAME " + SqlHelper.SQL.Joint() + number + " as BNAME,s.BNAME as ORG_BNAME,s.DESNAME\r\n" + caseStrM + "\r\nfrom " + AppStartup.VSncPTbl + " s) ss\r\n,(select s.BNAME,sum(case when s.DEF_MAESA<0 then s.DEF_MAESA else 0 end) as okure\r\nfrom " + AppStartup.VSncPTbl + " s\r\ngroup by s.BNAME\r\n) kk";
+                    // ss is joined to kk on the original name, because ss.BNAME has a status
+                    // suffix added to it in the FROM.
+                    MainDh.WhereWorkStr = "where " + wheStr + " ss.ORG_BNAME=kk.BNAME";
                     MainDh.GroupByWorkStr = "group by ss.BNAME,kk.okure";
                     // Ordering by okure ascending puts the most negative total first.
                     MainDh.OrderByWorkStr = "order by kk.okure,ss.BNAME";
