@@ -341,9 +341,10 @@ namespace OrderEntry
                             Org = new TSeibRc();
                             Org.Clear();
                         }
-                        // A brand-new row, or a different branch of an existing order number, is
+                        // A brand-new row, a row changed to an already registered order number, or a
+                        // different branch of an existing order number, is
                         // reported as a duplicate. Re-saving the same branch is allowed.
-                        if (TextExtensions.isNull(Org.Seiban) || Org.Seiban == Dh.Database.Seiban && Org.BEda != Dh.Database.BEda)
+                        if (TextExtensions.isNull(Org.Seiban) || Org.Seiban != Dh.Database.Seiban || Org.BEda != Dh.Database.BEda)
                         {
                             AppStartup.Err.Pool(MessageTranslator.TransMsg(34906) +"\r\n" +  MessageTranslator.TransMsg(2312) + Dh.Database.Seiban); // こんステムのマスタ「自社オーダー番号が登録されていないもの」のみ使用可能。
                         }
