@@ -366,9 +366,7 @@ namespace OrderEntry {
         private void MenuCanChangeTree_Click(object sender, System.EventArgs e) {
             // Checking the menu enables tree editing for this form. UpdateTreeEditMode then
             // applies the state to AllowDrop.
-            if (menuCanChangeTree.Checked) {
-                CanModifyTreeView = true;
-            }
+            CanModifyTreeView = menuCanChangeTree.Checked;
 
             this.UpdateTreeEditMode();
         }
@@ -1212,9 +1210,21 @@ namespace OrderEntry {
                     if (transState == 0) {
                         SqlHelper.BeginTrans(AlneNix.AppGlobals.cSousa + Name, true);
                     }
+                    AlneNix.PrtsTable prtsTable = new AlneNix.PrtsTable();
+                    if (prtsTable.GetSQL("select * from " + AlneNix.AppStartup.PrtsTbl + " where CODE=" + SqlHelper.QuoteValue(EditCode._StrVal), false, null)) {
+                        do {
+                            AlneNix.PartsRecord record = prtsTable.All;
+                            record.Code = EditCode._StrVal;
+                            AlneNix.AllocationLine line = MakeDelLine(record);
+                            if (!line.Contains() && SystemSettings.ShowRemakeHikiMsg && SqlHelper.GetInt("select count(PORDER) from " + AlneNix.AppStartup.HikiTbl + " where CODE=" + SqlHelper.QuoteValue(line.OrgKCode) + " and OYACODE=" + SqlHelper.QuoteValue(line.OrgCode)) > 0) {
+                                AlneNix.AllocationLine.MentHikiList.Add(line);
+                            }
+                        } while (prtsTable.Next());
+                    }
                     // The set-based delete removes all rows of the code in the table, including
                     // rows not loaded in the grid.
                     SqlHelper.ExeSQL("delete from " + AlneNix.AppStartup.PrtsTbl + " where CODE=" + SqlHelper.QuoteValue(EditCode._StrVal));
+                    lastChangeDate = AlneNix.AppStartup.LedgerDb.TodayInputDate(false, false);
                 }
                 ActiveDh.GetAllData();
                 DPnlTrans.ShowTrans(AlneNix.AppGlobals.cSousa + Name, null);
@@ -1581,7 +1591,7 @@ namespace OrderEntry {
                 // With no tree code entered, the current record's parent and its BUMO are used.
                 // The default all-BUMO value is not copied.
                 if (AlneNix.TextExtensions.isNull(editTreeMPrts.Text) && MainData.ExistRecord) {
-                    editTreeMPrts.Text = MainData.Code;
+                    EditTree00.Text = MainData.Code;
                     if (AlneNix.TextExtensions.isNotDefaultAllBumo(MainData.Bumo)) {
                         EditTreeBumo00.Text = MainData.Bumo;
                     }
