@@ -617,8 +617,8 @@ namespace OrderEntry
 			{
 				do
 				{
-					// Rows with CRATE 0 are skipped whether or not conversion is on.
-					if (MainData.CRate != 0m)
+					// Rows with CRATE 0 are skipped only while conversion is on.
+					if (MainData.CRate != 0m || SystemSettings.CurreJyuc30 != 2)
 					{
 						if (SystemSettings.CurreJyuc30 == 2)
 						{
