@@ -493,6 +493,7 @@ namespace OrderEntry
                     else
                     {
                         SetNewRecord(MeiSubData);
+                        SqlHelper.CopyDt2Dt(SubData, MakeInsthD.Database);
                     }
                     // A bill that has been deleted since the list was loaded is skipped with a
                     // rollback.
