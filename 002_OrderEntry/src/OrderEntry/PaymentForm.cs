@@ -632,7 +632,7 @@ namespace OrderEntry {
         /// <param name="Yymm">支払月</param>
         /// <returns>支払予定日</returns>
         private string GetShimeIpKetsumenbi(DataRowEditor KaikTbl, string Yymm) {
-            return UiMessages.SetYMD19S(GetShime_Update(UiMessages.CalcYYMM(SimeDate.Substr(0, 6), KaikTbl.PaymentTermsM), KaikTbl.PaymentTermsD.ToString()));
+            return UiMessages.SetYMD19S(GetShime_Update(UiMessages.CalcYYMM(SimeDate.Substr(0, 6), KaikTbl.PaymentTermsM), KaikTbl.PaymentTermsD.ToString().PadLeft(2, '0')));
         }
 
         /// <summary>年月と日から年月日を作成します（月末を超える日は月末にします）</summary>
