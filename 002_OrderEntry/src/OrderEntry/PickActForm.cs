@@ -2320,12 +2320,12 @@ namespace OrderEntry
             else
             {
                 // With no stored row, only New is possible. Modi, Del and MinusJitu stop here.
-                if (TextExtensions.NotIn(DMode, TDMode.Del, TDMode.Modi))
+                if (TextExtensions.NotIn(DMode, TDMode.Del, TDMode.Modi, TDMode.MinusJitu))
                 {
                     DMode = TDMode.New;
                     _AddMode = true;
                 }
-                else
+                else if (DMode != TDMode.MinusJitu)
                 {
                     AppStartup.Err.Exit(MessageTranslator.TransMsg(32655));
                 }
