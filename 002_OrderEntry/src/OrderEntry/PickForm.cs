@@ -477,6 +477,7 @@ namespace OrderEntry
 			}
 			catch (Exception ex)
 			{
+				TBtnMake.Enabled = true;
 				SqlHelper.RBTransErr(MessageTranslator.TransMsg(34498), ex);
 			}
 		}
@@ -2414,7 +2415,7 @@ namespace OrderEntry
 					g.SetGrid("PICKLOTS", roop, pickLots);
 					// Lot columns are editable under the same rule as in On_g_RowEnter; keep the
 					// two in step.
-					if (Db.FieldExist("DORIREKIKO") && TextExtensions.In(Db.GetInt("DORIREKIKO", roop), new int[] { 2 }) && Db.FieldExist("DOSEIBAN") && TextExtensions.NotIn(Db.GetInt("DOSEIBAN", roop), AppGlobals.fbs_SeibanSet))
+					if (Db.FieldExist("DORIREKIKO") && TextExtensions.In(Db.GetInt("DORIREKIKO", dtRow), new int[] { 2 }) && Db.FieldExist("DOSEIBAN") && TextExtensions.NotIn(Db.GetInt("DOSEIBAN", dtRow), AppGlobals.fbs_SeibanSet))
 					{
 						if (g.Columns["LOTNAME"].Frozen)
 						{
