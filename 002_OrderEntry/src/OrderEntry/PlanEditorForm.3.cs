@@ -824,7 +824,7 @@ namespace OrderEntry
 
             // The highlight rectangle is recalculated only for plans that get a frame below.
             // Otherwise the rectangle left from an earlier cell is kept.
-            if (grid == BumoGrid && TextExtensions.isNotNull(plan.POrder) || grid != BumoGrid && (plan.KbanNo > 0 || plan.LinkSlip != 0 || plan.DoSeiban != 0))
+            if (plan.DoSeiban != 0 || grid == BumoGrid && TextExtensions.isNotNull(plan.POrder) || grid != BumoGrid && (plan.KbanNo > 0 || plan.LinkSlip != 0))
             {
                 this.highlightRect = new System.Drawing.Rectangle(e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Width - 2, e.CellBounds.Height - 1);
             }
