@@ -479,7 +479,8 @@ namespace OrderEntry {
       // spread will cover.
       if (this.allowTimeSpread && plan.VMKouki > 0) {
         int column = -1;
-        if (this.activeGrid == this.BumoGrid) {
+        DoubleBufferedControl grid = this.BumoGrid;
+        if (grid == this.BumoGrid) {
           column = plan.ColB;
           if (column < this.BumoStartColumn)
             return bumoRow;
@@ -490,7 +491,7 @@ namespace OrderEntry {
             return bumoRow;
         }
 
-        if (column >= this.activeGrid.ColumnCount || plan.RowY < 0)
+        if (column >= grid.ColumnCount || plan.RowY < 0)
           return bumoRow;
         int spreadDays = plan.VMKouki;
         int workDay = 1;
@@ -500,10 +501,10 @@ namespace OrderEntry {
         int topRow = plan.RowY;
         while (workDay <= spreadDays) {
           if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
-            if (this.activeGrid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || this.activeGrid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
+            if (grid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || grid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
               startRow = plan.RowY;
               for (int j = 0; j < startRow + 1; j++) {
-                // This checks BumoGrid even when activeGrid is the vendor grid.
+                // This checks BumoGrid, whichever grid is active.
                 if (this.BumoGrid[baseColumn - offset, startRow - j].Value == null || this.BumoGrid[baseColumn - offset, startRow - j].Value.ToString() == "") {
                   topRow = AppStartup.Ui.Small(topRow, startRow - j);
                   break;
@@ -550,7 +551,8 @@ namespace OrderEntry {
 
       if (this.allowTimeSpread && plan.VMKouki > 0) {
         int column = -1;
-        if (this.activeGrid == this.BumoGrid) {
+        DoubleBufferedControl grid = this.VendorGrid;
+        if (grid == this.BumoGrid) {
           column = plan.ColB;
           if (column < this.BumoStartColumn)
             return vendorRow;
@@ -561,7 +563,7 @@ namespace OrderEntry {
             return vendorRow;
         }
 
-        if (column >= this.activeGrid.ColumnCount || plan.RowY < 0)
+        if (column >= grid.ColumnCount || plan.RowY < 0)
           return vendorRow;
         int spreadDays = plan.VMKouki;
         int workDay = 1;
@@ -571,7 +573,7 @@ namespace OrderEntry {
         int topRow = plan.RowY;
         while (workDay <= spreadDays) {
           if (AppStartup.Ui.GetCDays(plan.CaleN, plan.PVPos - offset) != 0m) {
-            if (this.activeGrid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || this.activeGrid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
+            if (grid == this.VendorGrid && baseColumn - offset >= this.VendorStartColumn || grid == this.BumoGrid && baseColumn - offset >= this.BumoStartColumn) {
               startRow = plan.RowY;
               for (int j = 0; j < startRow + 1; j++) {
                 if (this.VendorGrid[baseColumn - offset, startRow - j].Value == null || this.VendorGrid[baseColumn - offset, startRow - j].Value.ToString() == "") {
