@@ -386,10 +386,10 @@ public partial class PlanEditorForm
 	/// <summary>同じ列の上にある計画を描き直す</summary>
 	private void ShiftItemsUp(EnhancedGrid d, AlneNix.PlanItem cEra)
 	{
-		// This runs only while the plan still occupies its cell.
-		if ((object)d == BumoGrid && (object)cEra != (AlneNix.PlanItem)cEra.bCell.Tag)
+		// This runs only once the plan has left its cell.
+		if ((object)d == BumoGrid && (object)cEra == (AlneNix.PlanItem)cEra.bCell.Tag)
 			return;
-		if ((object)d == VendorGrid && (object)cEra != (AlneNix.PlanItem)cEra.vCell.Tag)
+		if ((object)d == VendorGrid && (object)cEra == (AlneNix.PlanItem)cEra.vCell.Tag)
 			return;
 
 		int col_min, jbx, jby;
