@@ -769,7 +769,7 @@ namespace OrderEntry
 				bumoLinks.Clear();
 
 				// Rows tagged S or P cannot take a drop.
-				if(TextExtensions.In(BumoGrid.Rows[BumoGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
+				if(BumoGrid.Cell != null && BumoGrid.Cell.RowIndex != -1 && TextExtensions.In(BumoGrid.Rows[BumoGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
 					{
 						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36209));
 						HideOverlay();
@@ -916,7 +916,7 @@ namespace OrderEntry
 			{
 				bumoLinks.Clear();
 
-				if(TextExtensions.In(VendorGrid.Rows[VendorGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
+				if(VendorGrid.Cell != null && VendorGrid.Cell.RowIndex != -1 && TextExtensions.In(VendorGrid.Rows[VendorGrid.Cell.RowIndex].Tag.ToString(), "S", "P"))
 					{
 						AppStartup.Ui.MsgS(MessageTranslator.TransMsg(36209));
 						HideOverlay();
