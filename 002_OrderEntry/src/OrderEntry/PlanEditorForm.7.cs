@@ -172,6 +172,8 @@ namespace OrderEntry {
                 }
             }
 
+            graphics.Dispose();
+
             // Forward (red) follows predecessors back from mae. Backward (blue) follows successors
             // on from ato. Each call therefore walks only one direction of the chain.
             if (forward) {
@@ -468,7 +470,7 @@ namespace OrderEntry {
                     } else if (actionMode == 3) { //部材入力日変更
                         // Text that is not a date is ignored silently, and the panel still closes.
                         if (Dialogs.IsDate(amountBox.Text, false, true)) {
-                            amountBox.Text = Dialogs.SetDateFormat(amountBox.Text + plan.CaleN.ToString()); //Format from YYMD to YYYYMD
+                            amountBox.Text = Dialogs.SetDateFormat(amountBox.Text); //Format from YYMD to YYYYMD
                             bool found;
                             Database.ExeSQLNoCheck("update " + AlneNix.AppStartup.SeikTbl + " set SKAKU = " + Dialogs.CaleFind(amountBox.Text, plan.CaleN, out found).ToString() + " where SKUBU=0 and CODE=" + Database.QuoteValue(plan.Code) + " and BUMO = " + Database.QuoteValue(plan.Bumo) + " and NEXTBUMO=" + Database.QuoteValue(plan.NextBumo));
                         }
@@ -634,6 +636,7 @@ namespace OrderEntry {
                 Database.EndTrans(AlneNix.MessageTranslator.TransMsg(35887));
             } catch (Exception ex) {
                 Database.RBTransErr(AlneNix.MessageTranslator.TransMsg(35887), ex);
+                return false;
             }
 
             return true;
