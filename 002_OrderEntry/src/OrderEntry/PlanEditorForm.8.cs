@@ -307,6 +307,17 @@ namespace OrderEntry {
                                     parentHiki.Post(true, false, true);
                                 }
                             }
+                            // A partial share keeps the rest of the row as an unlinked allocation.
+                            if (allotted < hikiRows.KeyVolume) {
+                                hiki = hikiRows.All;
+                                Database.GetItemRc(hiki.Code, hiki.Bumo, ref itemRc);
+                                hiki.KVol = hikiRows.KeyVolume - allotted;
+                                hiki.KVol0 = AppStartup.Ui.FuryouNasiVol(hiki.KVol, itemRc.Furyou);
+                                hiki.HID = SettingStore.GetMaxID(AppStartup.HikiTbl);
+                                hikiRows.KeyVolume = allotted;
+                                hikiRows.KeyVolumeOriginal = AppStartup.Ui.FuryouNasiVol(allotted, itemRc.Furyou);
+                                hikiRows.Insert(hiki, TDMode.New, true, false, false);
+                            }
                             hikiRows.iPOrder = newSlip.POrder;
                             hikiRows.iEda = newSlip.PEda;
                             hikiRows.iBun = 0;
@@ -667,8 +678,11 @@ namespace OrderEntry {
                 grid = this.atoGrid;
                 isMae = false;
             }
-            // Only the first selected row is unlinked. An empty selection makes selected[0] throw.
+            // Only the first selected row is unlinked. An empty selection does nothing.
             selected = grid.SelectedList(9, false, null);
+            if (selected == null || selected.Count == 0) {
+                return;
+            }
             if (!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(35892), null)) {
                 this.linkPanel.Switch(false);
                 return;
