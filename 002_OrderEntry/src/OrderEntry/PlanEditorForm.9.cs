@@ -88,7 +88,7 @@ namespace OrderEntry {
                     // The loop starts at one row above and stops before reaching row 0, so a group
                     // at the top of the grid never hides row 0.
                     for ( var kk = 1; kk < ii; kk++ ) {
-                        if ( csh.Rows[ii-kk].Tag.ToString() == "P" ) {
+                        if ( this.Dialogs.ConvS( csh.Rows[ii-kk].Tag ) == "P" ) {
                             break;
                         }
                         csh.Rows[ii - kk].Visible = jj;
