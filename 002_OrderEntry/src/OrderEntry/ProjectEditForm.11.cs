@@ -275,8 +275,8 @@ namespace OrderEntry
 							}
 							// Status is advanced the same way in every branch. A row whose
 							// quantity becomes 0 also loses its POrder/PEda link, and continue
-							// skips the common tail but still reaches the recursion through the
-							// loop condition.
+							// skips the common tail after the recursion for this row's children
+							// has run.
 							newStatus = projCalculator.NewPStatus(ctx.ProjectRow.PStatus, true);
 							if (newStatus > 0)
 							{
@@ -289,6 +289,7 @@ namespace OrderEntry
 								ctx.ProjectRow.Update(false, "", false, true);
 								affectedCount++;
 							}
+							AllocateFromSeiban(seiban, bEdaText.ToString(), ctx.ProjectRow.JobBranch);
 							continue;
 						}
 						else if (TextExtensions.In(ctx.ProjectRow.DoSeiban, 4)) // 4:下位で
@@ -533,6 +534,7 @@ namespace OrderEntry
 								ctx.ProjectRow.Update(false, "", false, true);
 								affectedCount++;
 							}
+							AllocateFromSeiban(seiban, bEdaText.ToString(), ctx.ProjectRow.JobBranch);
 							continue;
 						}
 						else
