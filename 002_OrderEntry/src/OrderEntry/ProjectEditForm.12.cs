@@ -279,14 +279,14 @@ namespace OrderEntry
                 Err.Begin(MessageTranslator.TransMsg(30885));
                 AppStartup.Counter.StartAbs(MessageTranslator.TransMsg(30885), ProgressCounterForm.DefMax, "", true, false);
                 projCalculator.MentRcList.Clear();
-                // A single root entry (JEDA 1) for the current order is placed in the list before
+                // A single root entry (JEDA 1) for the entered order number is placed in the list before
                 // expansion. Unlike the batch runs, no exclusion or max-volume lists are passed.
                 AllocationManager.TMentRc item = default(AllocationManager.TMentRc);
-                item.Seiban = MainData.Seiban;
+                item.Seiban = text;
                 item.BEda = MainData.BEda;
                 item.JEda = 1;
                 projCalculator.MentRcList.Add(item);
-                projCalculator.MentProjBySlip(MainData.Seiban, MainData.BEda, 1, 999, true, projCalculator.MentRcList, default(decimal), default(decimal), null, null);
+                projCalculator.MentProjBySlip(text, MainData.BEda, 1, 999, true, projCalculator.MentRcList, default(decimal), default(decimal), null, null);
                 Err.End(MessageTranslator.TransMsg(30885));
             }
             catch (Exception ex)
@@ -347,6 +347,7 @@ namespace OrderEntry
                             if (!AllocateFromSeiban(projects.Seiban, projects.BEda.ToString(), 0))
                             {
                                 result = false;
+                                SqlHelper.EndTrans(MessageTranslator.TransMsg(34916));
                                 break;
                             }
                             SqlHelper.EndTrans(MessageTranslator.TransMsg(34916));
