@@ -156,6 +156,7 @@ public partial class ProjectEditForm : DataEntryForm
                     AppStartup.Counter.Count();
                     AppStartup.Counter.CMsg2(ktmp.KCode);
                     bool ForceNew = false;
+                    bool ShortFound = false;
                     // The quantity this component needs for the parent's original volume.
                     wSiyouVol = SqlHelper.SiyouVolMemory(OrgOyaKVol, ktmp, 0, 0);
                     wOyaKVol = wSiyouVol;
@@ -272,6 +273,7 @@ public partial class ProjectEditForm : DataEntryForm
                                                 continue;
                                         }
                                     }
+                                    ShortFound = true;
                                     ForceNew = false;
                                     break;
                                 }
@@ -533,10 +535,11 @@ public partial class ProjectEditForm : DataEntryForm
 
                         if (keepKouteiFlag)
                         {
-                            // Only the shortfall goes into the new row. For example, a need of 10,
+                            // When existing rows fell short, only the shortfall goes into the new
+                            // row, otherwise the whole need does. For example, a need of 10,
                             // a key volume of 4 and others holding 3 gives 10 - (4 + 3) = 3. The
                             // new row starts with status 0 and no order link.
-                            prc.KVol = wSiyouVol - (djS_2.KeyVolume + wSVol);
+                            prc.KVol = ShortFound ? wSiyouVol - (djS_2.KeyVolume + wSVol) : wSiyouVol;
                             prc.PStatus = 0;
                             prc.POrder = "";
                             prc.PEda = 0;
