@@ -536,7 +536,7 @@ namespace OrderEntry
 
                 do
                 {
-                    if (AlneNix.TextExtensions.isNotNull(dWhere))//孫が対象の処理
+                    if (AlneNix.TextExtensions.isNull(dWhere))//孫が対象の処理
                     {
                         if (AlneNix.TextExtensions.NotIn(dProj.PStatus, new int[] { 0, 2, 4, 42, 5, 52, 50, 502, 59, 592 }))//未引当以外
                         {
