@@ -349,8 +349,8 @@ namespace OrderEntry
                 UiMessages.MsgS(MessageTranslator.TransMsg(38029));  //製番ツリーのトップノードで実行できません。
                 return;
             }
-            // ptn is null when a top node is taken, so this line would fail in that case.
-            if (TextExtensions.In(ptn.ImageIndex, new int[] { lockedImage }))
+            // ptn is null when a top node is taken, and then there is no parent lock to check.
+            if (ptn != null && TextExtensions.In(ptn.ImageIndex, new int[] { lockedImage }))
             {
                 UiMessages.MsgS(MessageTranslator.TransMsg(38095));
                 return;
@@ -402,7 +402,7 @@ namespace OrderEntry
 
                     // The node is removed from the tree even if the transaction was rolled back,
                     // so the tree can then differ from the database.
-                    ptn.Nodes.Remove(tn);
+                    (ptn != null ? ptn.Nodes : tv.Nodes).Remove(tn);
 
                     //選択ノードを解除
                     rightTree.SelectedNode = null;
