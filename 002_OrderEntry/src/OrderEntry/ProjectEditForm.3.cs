@@ -35,6 +35,10 @@ namespace OrderEntry
 						{
 							((EditDbControl)ctl)._BackColor = AlneNix.AppGlobals.RequiredColor;
 						}
+						else if (((EditDbControl)ctl)._BackColor == AlneNix.AppGlobals.RequiredColor)
+						{
+							((EditDbControl)ctl)._BackColor = System.Drawing.Color.White;
+						}
 
 						// 工事台帳明細
 						var et_ProjNameEd = ActiveDh.FindEditDb("NAME", false);
@@ -44,7 +48,7 @@ namespace OrderEntry
 							et_ProjNameEd._BackColor = cbMust;
 						}
 						// 商品区分
-						else if (AlneNix.TextExtensions.In(SqlHelper.GetProjOnlyWithNewCode(MainData.Code), 2, 3) == true)
+						else if (et_ProjNameEd != null && AlneNix.TextExtensions.In(SqlHelper.GetProjOnlyWithNewCode(MainData.Code), 2, 3) == true)
 						{
 							// 工事名称背景色
 							et_ProjNameEd._BackColor = cbNoon;
@@ -61,17 +65,17 @@ namespace OrderEntry
 						if (et_ProjRefer)
 						{
 							// 工事コード背景色
-							eu_ProjSeibanEd._BackColor = AlneNix.AppGlobals.NoFixReadOnlyColor;
+							if (eu_ProjSeibanEd != null) eu_ProjSeibanEd._BackColor = AlneNix.AppGlobals.NoFixReadOnlyColor;
 
 							codeEditButton.Visible = false;
-							eu_ProjSeibanEd.EditDbBtn0.Visible = false;
+							if (eu_ProjSeibanEd != null) eu_ProjSeibanEd.EditDbBtn0.Visible = false;
 						}
 						else
 						{
-							eu_ProjSeibanEd._BackColor = cbNoon;
+							if (eu_ProjSeibanEd != null) eu_ProjSeibanEd._BackColor = cbNoon;
 
 							codeEditButton.Visible = true;
-							eu_ProjSeibanEd.EditDbBtn0.Visible = true;
+							if (eu_ProjSeibanEd != null) eu_ProjSeibanEd.EditDbBtn0.Visible = true;
 						}
 						eu_ProjSeibanEd = ActiveDh.FindEditDb("DKAKU", false);
 						if (eu_ProjSeibanEd != null)
@@ -193,7 +197,7 @@ namespace OrderEntry
 					// 工事番号背景色
 					et_PjNavSeibanEdt._BackColor = cbMust;
 				}
-				else
+				else if (et_PjNavSeibanEdt != null)
 				{
 					// 工事番号背景色
 					et_PjNavSeibanEdt._BackColor = cbNoon;
@@ -223,11 +227,11 @@ namespace OrderEntry
 					var nameEd = mainProjectHandler.FindEditDb("NAME", false);
 					// The name field's colour follows whether the request record has a name,
 					// whichever key field triggered this pass.
-					if (AlneNix.TextExtensions.isNull(seibanRecord.Name) == true)
+					if (nameEd != null && AlneNix.TextExtensions.isNull(seibanRecord.Name) == true)
 					{
 						nameEd._BackColor = cbMust; // NameEd
 					}
-					else 
+					else if (nameEd != null)
 					{
 						nameEd._BackColor = cbNoon;
 					}
@@ -274,7 +278,7 @@ namespace OrderEntry
 				// 工事名称背景色
 				nameEd._BackColor = AlneNix.AppGlobals.RequiredColor;
 			}
-			else 
+			else if (nameEd != null)
 			{
 				nameEd._BackColor = System.Drawing.Color.White;
 			}
@@ -285,7 +289,7 @@ namespace OrderEntry
 				// 工事番号背景色
 				nameEd._BackColor = AlneNix.AppGlobals.RequiredColor;
 			}
-			else 
+			else if (nameEd != null)
 			{
 				nameEd._BackColor = System.Drawing.Color.White;
 			}
