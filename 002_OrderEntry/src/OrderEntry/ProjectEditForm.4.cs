@@ -265,7 +265,7 @@ namespace OrderEntry
             else
             {
                 // With no history kept, every copy of the process is deleted, whatever its RBAN.
-                SqlHelper.ExeSQL("delete from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeProjStr(seiban, bEda, jEda, "=>0"));
+                SqlHelper.ExeSQL("delete from " + AppStartup.ProjTbl + " where " + SqlHelper.MakeProjStr(seiban, bEda, jEda, ">=0"));
             }
         }
 
