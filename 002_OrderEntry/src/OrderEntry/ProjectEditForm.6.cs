@@ -479,6 +479,7 @@ namespace OrderEntry
                                 {
                                     AppStartup.Err.CancelProc(MessageTranslator.TransMsg(29786));
                                 }
+                                OrgRc = (MainDh.Database as ProjectTable).All;//確定解除される前の情報を取得
 
                                 if (projCalculator == null)
                                 {
