@@ -125,7 +125,7 @@ namespace OrderEntry
                                 dIBan = dIBan + 1;
                             }
                             tItem = "PORDER,PEDA,IBAN,CODE,NAME,VENDOR,ISTATUS,ZENTEI,KVOL,TANI,NDATE,SEIBAN,BEDA,NOTE";
-                            tVal = SqlHelper.QuoteValue(Pd.POrder) + "," + Pd.ProcessBranch + "," + dIBan + "," + SqlHelper.QuoteValue(Pd.Code) + "," + SqlHelper.QuoteValue(Pd.Name) + "," + SqlHelper.QuoteValue(Pd.Vendor) + ",8,0," + UiMessages.ConvS(Pd.KeyVolume, false) + "," + SqlHelper.QuoteValue(Pd.Tani) + "," + SqlHelper.QuoteValue(Pd.NDate) + "," + SqlHelper.QuoteValue(dSeiban) + "," + Pd.ProcessBranch + "," + SqlHelper.QuoteValue(Pd.Note);
+                            tVal = SqlHelper.QuoteValue(Pd.POrder) + "," + Pd.ProcessBranch + "," + dIBan + "," + SqlHelper.QuoteValue(Pd.Code) + "," + SqlHelper.QuoteValue(Pd.Name) + "," + SqlHelper.QuoteValue(Pd.Vendor) + ",8,0," + UiMessages.ConvS(Pd.KeyVolume, false) + "," + SqlHelper.QuoteValue(Pd.Tani) + "," + SqlHelper.QuoteValue(Pd.NDate) + "," + SqlHelper.QuoteValue(dSeiban) + "," + dBEda + "," + SqlHelper.QuoteValue(Pd.Note);
 
                             SqlHelper.ExeSQL_for_InsertWithUserSql("insert into " + AppStartup.IraiTbl + " (" + tItem + ") values(" + tVal + ")", true);
                             AppStartup.Log.Write(1, MessageTranslator.TransMsg(23714) + MessageTranslator.TransMsg(2277) + "=" + dSeiban + " " + MessageTranslator.TransMsg(12880) + "=" + Pd.ProcessBranch + " " + MessageTranslator.TransMsg(1739) + "=" + Pd.Code, true);
@@ -571,7 +571,7 @@ namespace OrderEntry
                 base.On_BtnSelectRecord_Click(sender, e);
                 // After selection the grid is reloaded with the revision 0 children of the
                 // selected row's JEDA.
-                string SQL = " where " + ActiveDh.Betumei + "NEXTEDA = " + ActiveDh.Database.JobBranch + "" + " and RBAN=" + 0 + " and SEIBAN=" + SqlHelper.QuoteValue(ActiveData.Seiban);
+                string SQL = " where " + ActiveDh.Betumei + "NEXTEDA = " + ActiveDh.Database.JobBranch + "" + " and RBAN=" + 0 + " and SEIBAN=" + SqlHelper.QuoteValue(ActiveData.Seiban) + " and BEDA=" + ActiveData.BEda;
                 ActiveDh.GetData(ActiveDh.SelectOrgStr + ActiveDh.FromOrgStr + SQL);
             }
 
