@@ -570,11 +570,12 @@ namespace OrderEntry
                     SqlHelper.LockWithAllHead(" where CODE in(select CODE from " + AppStartup.SrchTbl + ")", true, "", false);
                 }
 
-                // If this call fails, the method returns with both transactions still open and
-                // skips EndTrans.
+                // If this call fails, both transactions are rolled back before the method returns.
                 if (!FukuDb.SetSnapshotIsolationLevel(SystemSettings.DatabaseFuku))
                 {
                     UiMessages.MsgBox("err");
+                    SqlHelper.RBTrans(msg);
+                    FukuDb.RBTrans(msg);
                     return;
                 }
 
