@@ -509,9 +509,11 @@ namespace OrderEntry
 			}
 
 			// Without a storage column, Where stays unset and the ZAIK sum matches on code only.
+			string GroupBy = " Group By " + NyouhakoCode;
 			if(TextExtensions.isNotNull(NyouhakoHokan))
 			{
 				Where = " and " + AlneNix.AppStartup.ZaikTbl + ".HOKAN=" + NyouhakoTbl + "." + NyouhakoHokan;
+				GroupBy = GroupBy + "," + NyouhakoHokan;
 			}
 
 			try
@@ -544,21 +546,25 @@ namespace OrderEntry
 						"and not exists(select CODE,HOKAN from " + AlneNix.AppStartup.ZaikTbl + " z where z.CODE=r." + NyouhakoCode + " and z.HOKAN=i.HOKAN)", true);
 				}
 
-				// This insert runs whether or not the receipt storage column is set. The
-				// not-exists test adds only code/storage pairs missing from the stock table, so
-				// repeated imports do not duplicate keys. GENKA comes from the head MAINBUMO.
+				// This insert runs only when the storage column is set, whether or not the receipt
+				// storage column is. The not-exists test adds only code/storage pairs missing from the
+				// stock table, so repeated imports do not duplicate keys. GENKA comes from the head
+				// MAINBUMO.
+				if(TextExtensions.isNotNull(NyouhakoHokan))
+				{
 				SqlHelper.ExeSQL_for_InsertWithUserSql("insert into " + AlneNix.AppStartup.ZaikTbl + " (CODE,HOKAN,GENKA" + SqlHelper.DateUserStr(false) + ")\r\n" +
 					"select distinct h.CODE,zz." + NyouhakoHokan + ",h.MAINBUMO" + SqlHelper.DateUserVal(false) + "\r\n" +
 					"from " + NyouhakoTbl + " zz," + AlneNix.AppStartup.HeadTbl + " h\r\n" +
 					"where h.CODE=zz." + NyouhakoCode + "\r\n" +
 					"and not exists(select z.CODE,z.HOKAN from " + AlneNix.AppStartup.ZaikTbl + " z where z.CODE=zz." + NyouhakoCode + " and z.HOKAN=zz." + NyouhakoHokan + ")", true);
+				}
 
 
 				// ZAIK is overwritten with the sum of the source volume per code, and per storage
 				// when the storage column is set. The outer condition limits the update to stock
 				// rows whose code exists in the source table, so other rows keep their ZAIK. It
 				// runs after both inserts, so newly added rows also receive a quantity.
-				SqlHelper.ExeSQL("update " + AlneNix.AppStartup.ZaikTbl + " set ZAIK=(Select Sum(" + NyouhakoVol + ") From " + NyouhakoTbl + " where " + AlneNix.AppStartup.ZaikTbl + ".CODE=" + NyouhakoTbl + "." + NyouhakoCode + Where + " Group By " + NyouhakoCode + "," + NyouhakoHokan + ")" + SqlHelper.SetInputDate() + " Where " + AlneNix.AppStartup.ZaikTbl + ".CODE=(Select " + NyouhakoCode + " From " + NyouhakoTbl + " Where " + AlneNix.AppStartup.ZaikTbl + ".CODE=" + NyouhakoTbl + "." + NyouhakoCode + Where + " Group By " + NyouhakoCode + "," + NyouhakoHokan + ")");
+				SqlHelper.ExeSQL("update " + AlneNix.AppStartup.ZaikTbl + " set ZAIK=(Select Sum(" + NyouhakoVol + ") From " + NyouhakoTbl + " where " + AlneNix.AppStartup.ZaikTbl + ".CODE=" + NyouhakoTbl + "." + NyouhakoCode + Where + GroupBy + ")" + SqlHelper.SetInputDate() + " Where " + AlneNix.AppStartup.ZaikTbl + ".CODE=(Select " + NyouhakoCode + " From " + NyouhakoTbl + " Where " + AlneNix.AppStartup.ZaikTbl + ".CODE=" + NyouhakoTbl + "." + NyouhakoCode + Where + GroupBy + ")");
 			}
 			finally
 			{
@@ -747,6 +753,7 @@ namespace OrderEntry
             this.MenuReadZaik.Name = "MenuReadZaik";
             this.MenuReadZaik.Size = new System.Drawing.Size(217, 22);
             this.MenuReadZaik.Text = MessageTranslator.TransMsg(4812);
+            this.MenuReadZaik.Click += new System.EventHandler(this.MenuReadZaikClick);
             // 
             // MenuSika
             // 
