@@ -943,15 +943,19 @@ namespace OrderEntry {
             return;
           }
 
+          SqlHelper.BeginTrans(MessageTranslator.TransMsg(14820), true);
           ToolBtnSeibanMake_SubProc(MainData.SOrder, MainData.SlipNumber, MainData.InputDate);
           if (SeibanMgr == null) {
             SeibanMgr = new AllocationManager(SystemSettings);
           }
-          // Allocation runs outside an explicit transaction and any exception is swallowed. The
-          // panel is closed either way.
+          // Allocation runs in its own transaction. Any exception rolls it back and leaves the
+          // panel open.
           SeibanMgr.HikiateFromRece(MainData, Dh2.Database.Seiban, Dh2.Database.BEda, true, decimal.MinusOne, (bool)PnlSeibanHikiate.Tag);
+          SqlHelper.EndTrans(MessageTranslator.TransMsg(14820));
           Redisplay(0);
-        } catch (Exception) {
+        } catch (Exception ex) {
+          SqlHelper.RBTransErr(MessageTranslator.TransMsg(14820), ex);
+          return;
         }
       }
       PnlSeibanHikiate.Switch(-1);
@@ -1755,9 +1759,12 @@ namespace OrderEntry {
             string slipSql = "select * from " + AppStartup.SlipTbl + " where PORDER=" + SqlHelper.MojiIns(Dh.Database.SOrder) + " and PEDA=" + Dh.Database.SlipNumber.ToString() + " order by KBAN";
             if (slip.GetSQL(slipSql, false, null)) {
               do {
-                object value = Dh.Database.GetUserSQLValue(ufld.UserSql, slip);
-                slip.SetVal(ufld.Field, value, null);
-              } while (slip.Next() || ufld.Next());
+                ufld.GetSQL(ufldSql, false, null);
+                do {
+                  object value = Dh.Database.GetUserSQLValue(ufld.UserSql, slip);
+                  slip.SetVal(ufld.Field, value, null);
+                } while (ufld.Next());
+              } while (slip.Next());
               slip.Post(true, false, true);
             }
           }
@@ -2497,6 +2504,7 @@ namespace OrderEntry {
         SqlHelper.BeginTrans(MessageTranslator.TransMsg(38766), true);
         if (checkExists && SqlHelper.GetItemRc(EdtCode._StrVal, EdtBumo._StrVal, ref ItemRc, "", true)) {
           UiMessages.MsgS(MessageTranslator.TransMsg(38767));
+          SqlHelper.EndTrans(MessageTranslator.TransMsg(38766));
           return true;
         }
         HeadRecordTable head = new HeadRecordTable();
