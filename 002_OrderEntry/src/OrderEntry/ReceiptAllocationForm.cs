@@ -185,17 +185,18 @@ namespace OrderEntry {
                     Err.Exit(message);
                 }
             } else {
-                // With no area on the dispatch, only column NOUBA0 is searched. A miss there ends
-                // with an error before any later column is tried.
+                // With no area on the dispatch, every NOUBA column is searched in turn. Only when
+                // no column holds the point does it end with an error.
                 for(int i = 0; i < SystemSettings.MaxNouba; i++) {
                     if(areas.GetSQL("select * from " + AppStartup.AreaTbl + " where NOUBA" + i.ToString() + "=" + SqlHelper.MojiIns(nouba) + " order by AREA")) {
                         dispatch.Area = areas.Area;
                         route = i + 1;
                         break;
-                    } else {
-                        message = message + this.MakeUnmatchedNoubaList(nouba);
-                        Err.Exit(message);
                     }
+                }
+                if(route < 0) {
+                    message = message + this.MakeUnmatchedNoubaList(nouba);
+                    Err.Exit(message);
                 }
             }
         }
@@ -438,6 +439,7 @@ namespace OrderEntry {
                             if(!dispatch.ExistRecord)
                                 break;
                             this.MainData.CurrentIndex = index;
+                            stage = 0;
                             if((this.MainData.KeyVolume - this.MainData.ActualQuantity) <= decimal.Zero)
                                 continue;
                             _ = SqlHelper.GetPackRc(this.MainData.Code, this.MainData.Cust, ref pack, true);
@@ -560,7 +562,7 @@ namespace OrderEntry {
                                             }
                                             // 新規の配車を作成する
                                             if(!TextExtensions.isNotNull(this.stdVehicle.Vehicle)) {
-                                                UiMessages.MsgS(ULB.TransMsg(38629));
+                                                Err.Exit(ULB.TransMsg(38629));
                                                 return;
                                             }
                                             if(this.stdVehicle.Capacity == decimal.Zero && this.stdVehicle.Payload == decimal.Zero)
@@ -570,7 +572,7 @@ namespace OrderEntry {
                                             // for that measure.
                                             if(!(((this.stdVehicle.Capacity > pack.Volume) || this.stdVehicle.Capacity == decimal.Zero) &&
                                                 ((this.stdVehicle.Payload > pack.Weight) || this.stdVehicle.Payload == decimal.Zero))) {
-                                                UiMessages.MsgS(ULB.TransMsg(46952));
+                                                Err.Exit(ULB.TransMsg(46952));
                                                 return;
                                             }
                                             DeliveryForm.Instance.MakeNewBin(dispatch, this.stdVehicle);
