@@ -289,8 +289,8 @@ public partial class ReceiptEntryForm: DataEntryForm {
                         Boolean CheckD = false;
                         int errIndex = 0;
                         string errField = "";
-                        // CheckRece runs once per column of the detail copy. Only the result of
-                        // the last column decides whether CheckRAct runs.
+                        // CheckRece runs once per column of the detail copy and stops at the first
+                        // column that fails. A failed check cancels the whole transaction below.
                         foreach (DataColumn column in ractCopy.Table.Columns)
                         {
                             CheckD = itemResolver.CheckRece(false,
@@ -305,10 +305,15 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                 ref Records.NoubaRc,
                                 ref Records.CurrRc,
                                 true);
+                            if (!CheckD) { break; }
                         }
                         if (CheckD)
                         {
                             CheckD = itemResolver.CheckRAct(SubRActData, (ReceiptTableAccess)MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
+                        }
+                        if (!CheckD)
+                        {
+                            AppStartup.Err.CancelProc(errField);
                         }
 
                         ReceiptEntryForm.TAkubu ARet = GetAKTYpe(GetAkubuFromBar());
@@ -604,10 +609,15 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                 ref Records.NoubaRc,
                                 ref Records.CurrRc,
                                 true);
+                            if (!CheckD) { break; }
                         }
                         if (CheckD)
                         {
                             CheckD = itemResolver.CheckRAct(SubRActData, (ReceiptTableAccess)MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
+                        }
+                        if (!CheckD)
+                        {
+                            AppStartup.Err.CancelProc(errField);
                         }
 
                         // The link is inserted and its quantity is applied to the detail line
