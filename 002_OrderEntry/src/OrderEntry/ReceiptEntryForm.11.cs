@@ -21,7 +21,6 @@ namespace OrderEntry
             // JITU0 on the source row is copied into the receipt's KVOL column. Other columns are
             // copied by matching name.
             SqlHelper.CopyDt2Dt(actRow, receipt, null, false, new Dictionary<string, string>() { { "JITU0", "KVOL" } }, true, true);
-            receipt.DoSeiban = Records.ItemRc.DoSeiban;
 
             // The helpers are created lazily. Records needs itemResolver, so itemResolver must
             // exist first.
@@ -39,6 +38,7 @@ namespace OrderEntry
             {
                 Records = new StockMovementProcessor(SystemSettings, itemResolver);
             }
+            receipt.DoSeiban = Records.ItemRc.DoSeiban;
 
             try
             {
@@ -200,6 +200,7 @@ namespace OrderEntry
                                 // A newly made SEIBAN is capped at the smallest of newQty, the
                                 // shortage and ZAN.
                                 seiban.KeyVolume = UiMessages.Small(UiMessages.Small(newQty, shortage), UiMessages.ConvD(TextExtensions.Substr(source.GetStr("ZAN"), 0, zanLength)));
+                                newQty = seiban.KeyVolume;
 
                             }
                             seiban.HLevel = 1;
@@ -273,16 +274,21 @@ namespace OrderEntry
                             bool isValid = false;
                             int errorIndex = 0;
                             string errorText = "";
-                            // isValid is overwritten for each column, so only the result for the
-                            // last column reaches the check below.
+                            // The column checks stop at the first column that fails, and a failed
+                            // check cancels the whole transaction below.
                             foreach (DataColumn column in actCopy.Table.Columns)
                             {
                                 string columnName = column.ColumnName;
                                 isValid = itemResolver.CheckRece(false, actRow, SelectedDMode, columnName, ref errorIndex, ref errorText, ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.NoubaRc, ref Records.CurrRc, true, default(TReceRc), false, true, default(TRActRc), null);
+                                if (!isValid) { break; }
                             }
                             if (isValid)
                             {
                                 isValid = itemResolver.CheckRAct(actRow, (ReceiptTableAccess)(object)MainData, thisTaxRate, Records.ItemRc, Records.CustRc, "");
+                            }
+                            if (!isValid)
+                            {
+                                AppStartup.Err.CancelProc(errorText);
                             }
 
                             // linkedTotal sums every link's quantity. It later replaces both price
