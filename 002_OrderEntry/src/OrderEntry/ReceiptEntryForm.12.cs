@@ -18,9 +18,6 @@ namespace OrderEntry
 			// this record's KeyVolume.
 			SqlHelper.CopyDt2Dt(SubDb, cc, null, false, new Dictionary<string, string>{{"JITU0", "KVOL"}}, true);
 
-			// 生産管理個別調整
-			cc.DoSeiban = Records.ItemRc.DoSeiban;
-
 			if (allocator == null)
 			{
 				allocator = new AllocationManager(SystemSettings);
@@ -35,6 +32,9 @@ namespace OrderEntry
 			{
 				Records = new StockMovementProcessor(SystemSettings, itemResolver);
 			}
+
+			// 生産管理個別調整
+			cc.DoSeiban = Records.ItemRc.DoSeiban;
 
 			try
 			{
@@ -311,16 +311,25 @@ namespace OrderEntry
 				cl = 0;
 				cm = "";
 
-				// ck is reassigned on every column, so after the loop it holds the result for the
-				// last column only. CheckRAct runs only when that result is true.
+				// The column checks stop at the first column that fails. CheckRAct runs only when
+				// every column passed, and a failed check ends the entry below.
 				foreach (DataColumn da in cd.Table.Columns)
 				{
 					ck = itemResolver.CheckRece(false, SubDb, SelectedDMode, da.ColumnName, ref cl, ref cm, ref Records.ItemRc, ref Records.SectRc, ref Records.CustRc, ref Records.NoubaRc, ref Records.CurrRc, true);
+					if (!ck)
+					{
+						break;
+					}
 				}
 
 				if (ck)
 				{
 					ck = itemResolver.CheckRAct(SubDb, (ReceiptTableAccess)(object)MainData, thisTaxRate, Records.ItemRc, Records.CustRc);
+				}
+
+				if (!ck)
+				{
+					AppStartup.Err.Exit(cm);
 				}
 
 				// バーコードから読み取られる区分が取得できなかった場合は、明細の区分から判断する
