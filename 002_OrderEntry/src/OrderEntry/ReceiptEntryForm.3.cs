@@ -174,7 +174,7 @@ namespace OrderEntry
                         }
                         else if (dk.fromPS.In("P", "PH"))
                         {
-                            SqlHelper.ExeSQL("update " + AppStartup.PActTbl + " set " + jo + " where " + SqlHelper.MakePOrderEKBStr(dk.iPOrder, dk.iEda, 0, dk.iBun));
+                            SqlHelper.ExeSQL("update " + AppStartup.PActTbl + " set " + jo + " where " + SqlHelper.MakePOrderEBStr(dk.iPOrder, dk.iEda, dk.iBun));
                             if (SqlHelper.ExistsSQL("select * from " + AppStartup.PActTbl + " where " + SqlHelper.MakePOrderEBStr(dk.iPOrder, dk.iEda, dk.iBun) + " and JITU0 - TUVOL - KARIUVOL<0"))
                                 hb = SqlHelper.MakeCodePOrderEBMsg(rd.Code, dk.iPOrder, dk.iEda, dk.iBun);
                         }
