@@ -175,7 +175,7 @@ namespace OrderEntry {
             UiMessages.MsgS(AppGlobals.NoTarget + Orc.Code + ":" + Orc.Hokan, null, null);
             return false;
          }
-         if (true == AppStartup.Opt.Seiban && true == TextExtensions.In(ReceData.DoSeiban, AppGlobals.fbjs_SeibanSet) && Orc.AKubu != "V") {
+         if (true == AppStartup.Opt.Seiban && true == TextExtensions.In(ReceData.DoSeiban, AppGlobals.fbjs_SeibanSet) && Orc.AKubu != "X") {
             decimal savedJitu, savedJitu0, allocated;
             allocated = 0;
             savedJitu = RActData.UnitPrice;
@@ -190,8 +190,12 @@ namespace OrderEntry {
             if (Orc.Jitu0 < Orc.Jitu) {
                DialogButton result;
                Decimal allocatedNow = allocator.HikiateFromRAct(SeibanTable, SeibanSaver, RActData, out result, false, false);
-               if (result == DialogButton.Cancel)
+               if (result == DialogButton.Cancel) {
+                  RActData.UnitPrice = savedJitu;
+                  RActData.OriginalUnitPrice = savedJitu0;
+                  Records.ZaikMentJ_New(itemResolver, Records.OrgRc, 1, Footer, batchMode, TDMode.Del == DMode, ReceData);
                   return false;
+               }
                if (TDMode.Del == DMode)
                   allocated = allocatedNow;
             } else {
@@ -463,11 +467,12 @@ namespace OrderEntry {
       /// Seiki 入力・修正・削除
       /// </summary>
       public void Seiki(TDMode DMode, RActTable RActData, ReceiptTableAccess ReceData) {
-         // Deletion runs DelAct and then removes the link records. The result of DelAct is not
-         // checked.
+         // Deletion runs DelAct and then removes the link records only when DelAct
+         // succeeds.
          if (DMode == TDMode.Del) {
             bool cc = DelAct(Records.ReceData, Records.OrgRc, Records.NewRc, RActData, TDMode.Del);
-            DeleteLnkA(RActData, false);
+            if (cc)
+               DeleteLnkA(RActData, false);
             return;
          }
          RActData.MakeUserFldList(RActData);
