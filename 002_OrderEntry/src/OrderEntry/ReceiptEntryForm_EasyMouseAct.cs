@@ -31,6 +31,8 @@ namespace OrderEntry
             // built after the row is gone.
             if (DMode == AlneNix.TDMode.Del) {
                 ua.SOrder = RActData.SOrder;
+                ua.SEda = RActData.SlipNumber;
+                ua.Bun = RActData.Portion;
                 ua.Code = RActData.Code;
                 ua.Jitu = RActData.UnitPrice;
                 ua.Jitu0 = RActData.OriginalUnitPrice;
