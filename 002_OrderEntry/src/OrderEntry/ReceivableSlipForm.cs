@@ -615,9 +615,8 @@ namespace OrderEntry
                     }
                     catch (Exception er)
                     {
-                        // Only a failed lock is retried. Any other exception is logged through
-                        // InCatch and the loop breaks, so the code falls through to EndTrans and
-                        // returns true.
+                        // Only a failed lock is retried. Any other exception rolls back the
+                        // transaction and returns false.
                         if (!AppGlobals.SuccessLock)
                         {
                             ryrCounter++;
@@ -661,7 +660,10 @@ namespace OrderEntry
                             continue;
                         }
                         AppStartup.Counter.Stop();
-                        AppStartup.Err.InCatch(er, false, false);
+                        SqlHelper.RBTransErr(MessageTranslator.TransMsg(32749), er);
+                        Redisplay(0);
+                        UiMessages.MsgS(AppGlobals.cDoPSumiSet);
+                        return false;
                     }
                     break;
                 }
