@@ -1012,14 +1012,14 @@ namespace OrderEntry
                         {
                             // If the substitute quantity is blank or equals the original quantity,
                             // the whole record is replaced (mode 1). A smaller quantity splits the
-                            // record (mode 2). A larger quantity is refused.
+                            // record (mode 2). A larger, zero or negative quantity is refused.
                             if (TextExtensions.isNull(EditDaitaiKVol._StrVal) || UiMessages.ConvD(EditOrgKVol._StrVal) == UiMessages.ConvD(EditDaitaiKVol._StrVal))
                             {
                                 wkWord = AlneNix.MessageTranslator.TransMsg(46740) + AlneNix.MessageTranslator.TransMsg(46741);
                                 wkMessage = AlneNix.MessageTranslator.TransMsg(46742) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46743) + "=" + EditOrgCode._StrVal + "   " + AlneNix.MessageTranslator.TransMsg(43242) + "=" + EditDaitaiCode._StrVal;
                                 wkMode = 1;
                             }
-                            else if (UiMessages.ConvD(EditOrgKVol._StrVal) > UiMessages.ConvD(EditDaitaiKVol._StrVal))
+                            else if (UiMessages.ConvD(EditOrgKVol._StrVal) > UiMessages.ConvD(EditDaitaiKVol._StrVal) && UiMessages.ConvD(EditDaitaiKVol._StrVal) > 0)
                             {
                                 wkWord = AlneNix.MessageTranslator.TransMsg(46740) + AlneNix.MessageTranslator.TransMsg(46744);
                                 wkMessage = AlneNix.MessageTranslator.TransMsg(46742) + "\r\n" + AlneNix.MessageTranslator.TransMsg(46743) + "=" + EditOrgCode._StrVal + "   " + AlneNix.MessageTranslator.TransMsg(43242) + "=" + EditDaitaiCode._StrVal + "   " + AlneNix.MessageTranslator.TransMsg(46715) + "=" + EditDaitaiKVol._StrVal;
