@@ -404,12 +404,15 @@ namespace OrderEntry
                             {
                                 src2.Table.ImportRow(dr);
                             }
-                            src2.First();
-                            do
+                            if (src2.Table.Rows.Count > 0)
                             {
-                                src2.DDate = AppGlobals.Today19S;
-                                src2.Update(true, "RID");
-                            } while (src2.Next());
+                                src2.First();
+                                do
+                                {
+                                    src2.DDate = AppGlobals.Today19S;
+                                    src2.Update(true, "RID");
+                                } while (src2.Next());
+                            }
                         }
                         else
                         {
