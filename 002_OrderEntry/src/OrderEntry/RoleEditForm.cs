@@ -1023,7 +1023,7 @@ namespace OrderEntry {
                     // Column 0 is skipped; a name that matches any other header is refused,
                     // including the last column.
                     for (int i = 1; i < Grid.Columns.Count; i++) {
-                        if (Grid.Columns[i].HeaderText == NewRole) {
+                        if (Grid.Columns[i].HeaderText.Replace(Environment.NewLine, "") == NewRole) {
                             AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
                             chk = true;
                             break;
@@ -1127,7 +1127,7 @@ namespace OrderEntry {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(43976), System.Drawing.SystemIcons.Exclamation);
                 return;
             }
-            headerText = Grid.Columns[ColumnIndex].HeaderText;
+            headerText = Grid.Columns[ColumnIndex].HeaderText.Replace(Environment.NewLine, "");
             // Built-in role captions, the values in RoleNC, cannot be renamed.
             if (AppGlobals.RoleNC.ContainsValue(headerText)) {
                 AppStartup.Ui.MsgS(MessageTranslator.TransMsg(43977), System.Drawing.SystemIcons.Exclamation);
@@ -1150,7 +1150,7 @@ namespace OrderEntry {
                 }
                 bool chk = false;
                 for (int i = 1; i < Grid.Columns.Count; i++) {
-                    if (Grid.Columns[i].HeaderText == NewRole) {
+                    if (Grid.Columns[i].HeaderText.Replace(Environment.NewLine, "") == NewRole) {
                         AppStartup.Ui.MsgS(MessageTranslator.TransMsg(29270), System.Drawing.SystemIcons.Exclamation);
                         chk = true;
                         break;
@@ -1161,7 +1161,7 @@ namespace OrderEntry {
                 }
             }
             int ColumnIndex = Grid.CurrentCell.ColumnIndex;
-            BeforeRoleName = Grid.Columns[ColumnIndex].HeaderText;
+            BeforeRoleName = Grid.Columns[ColumnIndex].HeaderText.Replace(Environment.NewLine, "");
             AfterRoleName = NewRole;
             // Renaming a column that was already renamed keeps the first original name as the key.
             // If the name goes back to that original, the entry is removed, so users are only
@@ -1199,7 +1199,7 @@ namespace OrderEntry {
 
             // Double-clicking renames only from the first row, and never from column 0.
             if (Grid.CurrentCell.RowIndex == 0 && ColumnIndex != 0) {
-                headerText = Grid.Columns[ColumnIndex].HeaderText;
+                headerText = Grid.Columns[ColumnIndex].HeaderText.Replace(Environment.NewLine, "");
                 if (AppGlobals.RoleNC.ContainsValue(headerText)) {
                     return;
                 }
