@@ -82,9 +82,9 @@ namespace OrderEntry
                 val.FiledName = FieldName(i);
                 val.FieldType = FieldType(i);
                 val.NewVal = _DR[i, DataRowVersion.Current];
-                // Reading the Original version throws for an Added row, which has none; the name
-                // overload below handles that case and this one does not.
-                val.OrgVal = _DR[i, DataRowVersion.Original];
+                // An Added row has no Original version, so the current value stands in for both,
+                // as in the name overload below.
+                val.OrgVal = _DR[i, _DR.RowState == DataRowState.Added ? DataRowVersion.Current : DataRowVersion.Original];
                 return val;
             }
             else
