@@ -325,9 +325,10 @@ namespace OrderEntry
 							Hiki.Code=Hin;
 							Hiki=Efd.SetNaiyouHiki(Hin,MainData.GetStr("BUMO",i),false,false,Ptr,Slip,Slip.Note,"",Hiki,ref Kou);
 							// When DoSeiban is 2 and the user answers yes, the item is skipped.
-							// The transaction opened above is left without EndTrans on this path.
+							// The transaction opened above is ended before moving on.
 							if(TextExtensions.In(Kou.DoSeiban,2) && UiMessages.MsgDlg(MessageTranslator.TransMsg(40239)+"\r\n"+MessageTranslator.TransMsg(40240)+"\r\n"+MessageTranslator.TransMsg(40241)+"\r\n"+MessageTranslator.TransMsg(40242)+"\r\n"+MessageTranslator.TransMsg(19261)))
 							{
+								SqlHelper.EndTrans(MessageTranslator.TransMsg(4784));
 								continue;
 							}
 							Hiki.HID=CommonLib.GetMaxID(AppStartup.HikiTbl);
