@@ -127,13 +127,12 @@ namespace OrderEntry
 			SqlHelper.CopyDt2Dt(OwnerFrm.SubData, RecRec, null, false, new Dictionary<string,string>{ {"JITU0","KVOL"} });
 			TRActRc DefACt = ((RActTable)OwnerFrm.SubData).All;
 
-			RecRec.DoSeiban = ReceiptEntryForm.Instance.Records.ItemRc.DoSeiban;
-			
 			// These managers are normally created in Each_Load. They are rebuilt here in case
 			// confirmation runs before the form has loaded.
 			if (Allocator == null)		Allocator = new AllocationManager(SystemSettings);
 			if (RLib == null)		RLib = new ReceManager(SystemSettings);
 			if (ReceiptEntryForm.Instance.Records == null)		ReceiptEntryForm.Instance.Records = new StockMovementProcessor(SystemSettings, RLib);
+			RecRec.DoSeiban = ReceiptEntryForm.Instance.Records.ItemRc.DoSeiban;
 
 			
 			try
