@@ -74,7 +74,7 @@ namespace OrderEntry
                 // slips. NullFunc0 keeps it at 0 when no slip matches.
                 Logger.ExeSQLNoInputDate("update " + AppStartup.SectTbl + " set TOUJITU=TOUJITU+" +
                     Logger.NullFunc0("(select sum((KVOL-TJITU)*STIME+DTIME) from " + AppStartup.SlipTbl + " k" +
-                            " where k.VENDOR=" + AppStartup.SectTbl + ".BUMO and NDATE<=" + Logger.QuoteValue(AppGlobals.Today19S) + ")") +
+                            " where k.VENDOR=" + AppStartup.SectTbl + ".BUMO and NDATE<=" + Logger.QuoteValue(AppGlobals.Today19S) + " and KVOL-TJITU>0)") +
                     WhereStr);
 
 
