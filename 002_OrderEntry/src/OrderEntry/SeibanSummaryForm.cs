@@ -243,12 +243,12 @@ namespace OrderEntry {
 		void LoadSeibanGrid(){
 			AlneNix.SeibanTable seib = new AlneNix.SeibanTable();
 			AlneNix.ReceiptTableAccess rece = new AlneNix.ReceiptTableAccess();
+			SubGrid.Rows.Clear();
 			if(seib.GetSQL("select s.*,c.CNAME from " + AlneNix.AppStartup.SeibTbl + " s left join " + AlneNix.AppStartup.CustTbl + " c on c.CUST=s.CUST where " + SqlHelper.IsNull("s.FDATE" , false) + " order by s.NDATE,s.SEIBAN,s.BEDA" , false)){
 
 				// R starts at -1 and is incremented before each use, so the first row is 0. The
 				// do/while assumes GetSQL has already placed the table on the first record.
 				int R = -1;
-				SubGrid.Rows.Clear();
 				do{
 					R = R + 1;
 					SubGrid.Rows.Add();
