@@ -355,9 +355,9 @@ namespace OrderEntry
     {
       SortedList<int, SubtotalAccumulator> shukei = new SortedList<int, SubtotalAccumulator>();
       SubtotalAccumulator sal;
-      // Subtotals and footer totals are computed only when an order is selected and named.
-      // Otherwise the footer boxes are cleared.
-      if(BtnSeiban00.Checked && CmbSeiban00.Text.isNotNull())
+      // Subtotals and footer totals are computed only when an order is selected and named and
+      // the query returned rows. Otherwise the footer boxes are cleared.
+      if(BtnSeiban00.Checked && CmbSeiban00.Text.isNotNull() && MainData.RecordCount > 0)
       {
         decimal sg = 0, mg = 0, ag = 0;
         MainData.First();
@@ -433,19 +433,19 @@ namespace OrderEntry
       {
         for ( int i = StartRow; i < LastRow; i++ )
         {
-          // i is a grid row, while row is the matching data table row after sorting. The ratio is
-          // written at i, but the red color, the zero and GVOL are written at row.
+          // i is a grid row, while row is the matching data table row after sorting. Values are
+          // read from row and written to the grid at i.
           int row = g.GetDtRowIndex(i);
           DataRowState orgState = Db.Table.Rows[row].RowState;
           if ( MainData.GetDcm("SGaku", row) != 0 )
           {
             g.SetGrid("MRITU", i, UiMessages.f45(MainData.GetDcm("MGaku", row) / MainData.GetDcm("SGaku", row) * 100, 0, 0));
             if ( MainData.GetDcm("MGaku", row) / MainData.GetDcm("SGaku", row) * 100 > SystemSettings.SeibanRedRitu )
-              g["MRITU", row].Style.BackColor = Color.Red;
+              g["MRITU", i].Style.BackColor = Color.Red;
           }
           else
-            g.SetGrid("MRITU", row, 0);
-          g.SetGrid("GVOL", row, MainData.GetDcm("VOL", row) + MainData.GetDcm("FURYOUVOL", row));
+            g.SetGrid("MRITU", i, 0);
+          g.SetGrid("GVOL", i, MainData.GetDcm("VOL", row) + MainData.GetDcm("FURYOUVOL", row));
 
           if ( orgState.In(DataRowState.Unchanged)
             && Db.Table.Rows[row].RowState.In(DataRowState.Modified) )
