@@ -865,6 +865,7 @@ namespace OrderEntry
                 }
             }
 
+            var _oyaKop = codePath[codePath.Count - 1];
             // Spare parts that are common to this code (OYA = ALL) or defined specially for it,
             // limited to TAIYOU below the parent's limit.
             if (spareParts.GetSQL("select CODE,NEWCODE,OYA,TAIYOU,TEHAILEAD,PRICE,HPRICE,TAXRATE,NOTE from " + AppStartup.SPrtTbl + " where (CODE=" + SqlHelper.MojiIns(part.KCode) + " and OYA=" + SqlHelper.MojiIns("ALL")
@@ -890,6 +891,10 @@ namespace OrderEntry
                                 // 今回計算日と厳密一致 → 計算終了
                                 if (_wst2.NDate == _today)
                                 {
+                                    if (codePath.Count > 1 && codePath[codePath.Count - 1] == part.KCode)
+                                    {
+                                        codePath.RemoveAt(codePath.Count - 1);
+                                    }
                                     return;
                                 }
                                 // Earlier dates are kept so the new due date can be counted from
@@ -906,7 +911,7 @@ namespace OrderEntry
                     
                     // Parent code is read before part.KCode is pushed, so OyaCode holds the code
                     // one step up the path.
-                    var _kop = codePath[codePath.Count - 1];
+                    var _kop = _oyaKop;
                     if (!codePath.Contains(part.KCode))
                     {
                         codePath.Add(part.KCode);
@@ -915,7 +920,7 @@ namespace OrderEntry
                     // A new reservation is only written when no open reservation (JDATE null)
                     // exists for this service, spare part and parent code; this keeps repeated
                     // runs from posting duplicates.
-                    if (SqlHelper.GetStr("select SORDER from " + AppStartup.RsrvTbl + " where SID=" + row.StoreId + " and CODE=" + SqlHelper.MojiIns(spareParts.Code) + " and OYA=" + SqlHelper.MojiIns(part.Code) + " and " + SqlHelper.IsNull("JDATE")).isNull())
+                    if (SqlHelper.GetStr("select SORDER from " + AppStartup.RsrvTbl + " where SID=" + row.StoreId + " and CODE=" + SqlHelper.MojiIns(spareParts.Code) + " and OYA=" + SqlHelper.MojiIns((spareParts.Oya == "ALL" || spareParts.Oya.isNull()) ? part.Code : spareParts.Oya) + " and " + SqlHelper.IsNull("JDATE")).isNull())
                     {
                         reservations.Table.Rows.Clear();
                         // CODE and PRICE are excluded from the copy because both are set from the
