@@ -961,7 +961,7 @@ namespace OrderEntry
         {
             Touroku();
             // Reloads the grid for the current node so the saved values are shown.
-            TrVw_AfterSelect(sender, new TreeViewEventArgs(TrVw.SelectedNode));
+            if (TrVw.Nodes.Count > 0) TrVw_AfterSelect(sender, new TreeViewEventArgs(TrVw.SelectedNode));
             MainForm6.Instance.MeisaiColor();                              //明細の色分け
         }
 
