@@ -842,7 +842,9 @@ namespace OrderEntry
                                         // nothing is stored.
                                         for (int j = 0; j < set.ddList.Count; j++)
                                         {
-                                            if (set.ddList[j] == GetGridStr(ValCol, i))
+                                            string ddwk = set.ddList[j];
+                                            string ddLabel = ddwk.Contains(":") ? Utility.CutStr(":", ref ddwk, false) : ddwk;
+                                            if (set.ddList[j] == GetGridStr(ValCol, i) || ddLabel == GetGridStr(ValCol, i))
                                             {
                                                 if (res == AlneNix.DialogButton.Jikkou)
                                                 {
@@ -996,6 +998,10 @@ namespace OrderEntry
                                     if (CheckInputVal(this[ValCol, i].FormattedValue, i,ref ErrStrArray) == false)
                                     {
                                         continue;
+                                    }
+                                    if (res == AlneNix.DialogButton.Jikkou)
+                                    {
+                                        set.SetVal(AlneNix.AppGlobals.MyUserID, GetGridDbl(ValCol, i));
                                     }
                                     set.SetVal(PubName, GetGridDbl(ValCol, i));
                                     if (set.Name == SettingItems.DefDate.Name)
