@@ -1027,7 +1027,7 @@ namespace OrderEntry
 		{
 			// The last closing date is recalculated from the customer's other invoices and
 			// excludes the one being deleted.
-			string lastSimeDate = SqlHelper.GetStr("select MAX(SIMEDATE) from " + AppStartup.SkyuTbl + " where CUST=" + SqlHelper.QuoteValue(DelDb.Cust) + " and SKYORDER <> " + SqlHelper.QuoteValue(DelDb.SkyOrder) + " and SKYEDA <> " + DelDb.SkyEdition);
+			string lastSimeDate = SqlHelper.GetStr("select MAX(SIMEDATE) from " + AppStartup.SkyuTbl + " where CUST=" + SqlHelper.QuoteValue(DelDb.Cust) + " and not (SKYORDER = " + SqlHelper.QuoteValue(DelDb.SkyOrder) + " and SKYEDA = " + DelDb.SkyEdition + ")");
 			SqlHelper.ExeSQL("update " + AppStartup.CustTbl + " set LASTSIMEDATE= " + SqlHelper.QuoteValue(lastSimeDate) + SqlHelper.SetInputDate() + " where CUST=" + SqlHelper.QuoteValue(DelDb.Cust));
 
 			// 削除の時に、該当納品書に請求書番号が残らないようにする
@@ -1350,7 +1350,7 @@ namespace OrderEntry
 			{
 				// For the month-end close the current month's length is used instead. Example:
 				// 20240331 minus 30 days gives 20240301.
-				AppGlobals.Zenkaishime = UiMessages.CalcYYMMDD(AppGlobals.Shime, -(UiMessages.ConvI(ThLastDay) - 1));
+				AppGlobals.Zenkaishime = UiMessages.CalcYYMMDD(AppGlobals.Shime, -(UiMessages.ConvI(UiMessages.MaxDay(ThConteinerTuki).ToString()) - 1));
 			}
 			else
 			{
