@@ -223,6 +223,7 @@ namespace OrderEntry
 
 					if (!ctx.DenpWriter.AddkoutDenp(ref B1T, ref B1Kaku, ref BNDate, A, ctx.Table))
 					{
+						result = false;
 						break;
 					}
 
@@ -267,6 +268,7 @@ namespace OrderEntry
 					{
 						if (!upsert(ToD, A))
 						{
+							result = false;
 							break;
 						}
 					}
