@@ -578,6 +578,10 @@ namespace OrderEntry
                         {
                           AssignOrder();
                         }
+                        else if (TextExtensions.isNull(ctx.Denp.POrder) && TokkyuuCancelMode)
+                        {
+                          Database.ExeSQLNoInputDate("update " + AppStartup.DenpTbl + " set CVOL=KVOL where DID=" + ctx.Denp.DID);
+                        }
                         continue;
                       }
 
