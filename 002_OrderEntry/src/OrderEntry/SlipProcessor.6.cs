@@ -208,8 +208,8 @@ namespace OrderEntry
                     }
                     AppStartup.Counter.Count();
                     // BUNBOBRITU is the sum of ratios across all suppliers of the same slip. A sum
-                    // of 0 becomes 1 so the share division below stays defined.
-                    SQL = Database.SQL.Query.UpdateBySubQuery("Update " + TempWorkTbl2 + " utwb", "Set(BUNBOBRITU)", "Select " + Database.SQL.Case("Case SUM(twb.B_BRITU)", new List<string>{ "When 0 then 1"}, "Else SUM(twb.B_BRITU) End") + " as BUNBOBRITU From " + TempWorkTbl2 + " twb", "(utwb.CODE=twb.CODE and utwb.BUMO=twb.BUMO and utwb.NEXTBUMO=twb.NEXTBUMO and utwb." + DateField + "=twb." + DateField + ")");
+                    // of 0 becomes the supplier count so the share division below stays defined.
+                    SQL = Database.SQL.Query.UpdateBySubQuery("Update " + TempWorkTbl2 + " utwb", "Set(BUNBOBRITU)", "Select " + Database.SQL.Case("Case SUM(twb.B_BRITU)", new List<string>{ "When 0 then COUNT(*)"}, "Else SUM(twb.B_BRITU) End") + " as BUNBOBRITU From " + TempWorkTbl2 + " twb", "(utwb.CODE=twb.CODE and utwb.BUMO=twb.BUMO and utwb.NEXTBUMO=twb.NEXTBUMO and utwb." + DateField + "=twb." + DateField + ")");
                     if (0 > Database.ExeSQLNoInputDate(SQL))
                     {
                         ret = -1;
@@ -218,8 +218,8 @@ namespace OrderEntry
 
 
                     // Runs after the sum, so the sum still sees true zeros. A zero ratio is then
-                    // treated as 1 per row. With all ratios at 0, each share is 1/1 of the
-                    // original quantity.
+                    // treated as 1 per row. With all ratios at 0, each share is 1/N of the
+                    // original quantity, N being the supplier count.
                     SQL = "Update " + TempWorkTbl2 + " set B_BRITU = ( case when( B_BRITU = 0 ) then (1) else (B_BRITU) END )";
                     if (0 > Database.ExeSQLNoInputDate(SQL))
                     {
