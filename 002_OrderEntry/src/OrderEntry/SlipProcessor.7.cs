@@ -87,10 +87,10 @@ namespace OrderEntry
                                 break;
                         }
 
-                        // A capacity split with no positive PCAPA would divide by zero or by a
+                        // A split with no positive lot (LOTS or PCAPA) would divide by zero or by a
                         // negative number. Such rows are skipped, and their codes are gathered
                         // into one log line written at the end, not one entry per row.
-                        if (wDataSet.PCapa <= 0 && wDataSet.DoLotBunkatu == 2)
+                        if (Lot <= 0)
                         {
                             ItemLogStr = Database.PlusComma(ItemLogStr) + wDataSet.Code; //大量処理の際、無駄にLogに記録しない対応
                         }
@@ -100,7 +100,7 @@ namespace OrderEntry
                             // gives 3 lines of 100, 100 and 50.
                             Div = (int)Math.Ceiling(wDataSet.KeyVolume / Lot);
 
-                            Math.Floor(Convert.ToDouble(wDataSet.ProcessBranch / PEda));
+                            PEdaNext = (int)Math.Floor(Convert.ToDouble(wDataSet.ProcessBranch / PEda)) * PEda;
 
                             Tmp = wDataSet.KeyVolume; //減算用                            
                             KINou = wDataSet.CaseVolume; //減算用
@@ -176,7 +176,7 @@ namespace OrderEntry
                                         sPOrder = wDataSet.POrder;
                                         // Without renumbering, the pieces share the source PORDER
                                         // and take branches PEdaNext+1, PEdaNext+2, and so on.
-                                        // PEdaNext stays 0 here, so the branches are 1 to Div-1.
+                                        // PEdaNext is the branch base computed from the source branch.
                                         sPedaStr = (PEdaNext + i - 1).ToString();
                                     }
 
@@ -431,7 +431,7 @@ namespace OrderEntry
                 {
                     dWhereStr = Database.PlusAnd(dWhereStr) + "s.VENDOR=c.BUMO";
                 }
-                QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + Database.PlusWhere(dWhereStr);
+                QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + t3 + Database.PlusWhere(dWhereStr);
             }
             else if (TextExtensions.In(Youto, 1, 2))
             {
@@ -453,12 +453,12 @@ namespace OrderEntry
 
                         if (wTbl.GetSQL(QueryStr) == false)
                         {
-                            QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + t8 + t3 + " where " + Database.AndPlus(dWhereStr);
+                            QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + t8 + t3 + Database.PlusWhere(dWhereStr);
                         }
                     }
                     else
                     {
-                        QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + t8 + t3 + " where " + Database.AndPlus(dWhereStr);
+                        QueryStr = " Select " + FromRel + " from " + t1 + " s," + AppStartup.SectTbl + " c" + t2 + t8 + t3 + Database.PlusWhere(dWhereStr);
                     }
                 }
 
