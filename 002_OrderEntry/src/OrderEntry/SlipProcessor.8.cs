@@ -90,7 +90,10 @@ namespace OrderEntry
 
 			// Every collected CODE is locked before any row is updated, so the lock covers both
 			// the selected slips and the codes found through their allocation rows.
-			Database.LockWithAllHead(" where " + inputDate2, true, "", isRetry);
+			if (inputDate2 != "")
+			{
+				Database.LockWithAllHead(" where " + inputDate2, true, "", isRetry);
+			}
 			ad.First();
 			string name = AlneNix.MessageTranslator.TransMsg(41640);
 			AlneNix.AppStartup.Counter.Start(name, ad.RecordCount, "", true);
@@ -327,13 +330,13 @@ namespace OrderEntry
 			switch (Sw)
 			{
 				case (0):
-					sql = Database.MakeJoinSQLStr("Select APMIN.SECTION,APMIN.CKEY,APMAX.MAXINTVAL,APMIN.MINFLOATVAL,APMAX.MAXCKEY,APMAX.MAXFLOATVAL,APMIN.INPUTDATE,APMIN.INPUTUSER",
+					sql = Database.MakeJoinSQLStr("Select APMAX.MAXSECTION as SECTION,APMIN.CKEY,APMAX.MAXINTVAL,APMIN.MINFLOATVAL,APMAX.MAXCKEY,APMAX.MAXFLOATVAL,APMIN.INPUTDATE,APMIN.INPUTUSER",
 					 "From (Select SECTION as  MAXSECTION, CKEY as  MAXCKEY,INTVAL as MAXINTVAL,FLOATVAL as  MAXFLOATVAL, INPUTDATE as  MAXINPUTDATE, INPUTUSER as  MAXINPUTUSER From " + AlneNix.AppStartup.ContTbl + " Where CKEY = " + Database.QuoteValue("APPROVEMAX") + ")  APMAX",
 					 new string[] { "Left Join (Select SECTION , CKEY,INTVAL,FLOATVAL as MINFLOATVAL, INPUTDATE , INPUTUSER From " + AlneNix.AppStartup.ContTbl + " Where CKEY = " + Database.QuoteValue("APPROVEMIN") + ")  APMIN\r\n On APMIN.SECTION = APMAX.MAXSECTION" },
 					 "") + " ORDER BY SECTION";
 					break;
 				case (1):
-					sql = Database.MakeJoinSQLStr("Select APMIN.SECTION,APMIN.CKEY,APMAX.MAXINTVAL,APMIN.MINFLOATVAL,APMAX.MAXCKEY,APMAX.MAXFLOATVAL,APMIN.INPUTDATE,APMIN.INPUTUSER",
+					sql = Database.MakeJoinSQLStr("Select APMAX.MAXSECTION as SECTION,APMIN.CKEY,APMAX.MAXINTVAL,APMIN.MINFLOATVAL,APMAX.MAXCKEY,APMAX.MAXFLOATVAL,APMIN.INPUTDATE,APMIN.INPUTUSER",
 					 "From (Select SECTION as  MAXSECTION, CKEY as  MAXCKEY,INTVAL as MAXINTVAL,FLOATVAL as  MAXFLOATVAL, INPUTDATE as  MAXINPUTDATE, INPUTUSER as  MAXINPUTUSER From " + AlneNix.AppStartup.ContTbl + " Where CKEY = " + Database.QuoteValue("APPROVEMAX") + "and SECTION =" + Database.QuoteValue(AlneNix.AppGlobals.MyUserID) + ")   APMAX",
 					 new string[] { "Left Join (Select SECTION , CKEY,INTVAL,FLOATVAL as MINFLOATVAL, INPUTDATE , INPUTUSER From " + AlneNix.AppStartup.ContTbl + " Where CKEY = " + Database.QuoteValue("APPROVEMIN") + ") APMIN\r\n On APMIN.SECTION = APMAX.MAXSECTION "},
 					 "") + " ORDER BY SECTION";
