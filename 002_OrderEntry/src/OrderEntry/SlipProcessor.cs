@@ -40,13 +40,13 @@ namespace OrderEntry
             decimal total;
             total = 0.0M;
             // The loop sums PV over the periods from TodayPoint through Maxb inclusive. The method
-            // returns true only when that sum is exactly zero.
+            // returns true only when that sum is not zero.
             for (int point = AppGlobals.TodayPoint;point <= AppGlobals.Maxb;point++)
             {
                 total += ad.GetPV(point,false);
             }
 
-            return total == decimal.Zero;
+            return total != decimal.Zero;
         }
         /// <summary>
         /// 発令を確認する時の情報チェック処理をします。
@@ -184,6 +184,7 @@ namespace OrderEntry
             startPoint = Ui.CaleFindStart(Tday, 2, out found);
             if (!found) 
             {
+                Ui.DoingReset(AppGlobals.DoingType.dtMakeSlip, false);
                 return -1;
             }
             if (AlneNix.TextExtensions.isNotNull(settings.PlantID)) 
@@ -192,6 +193,7 @@ namespace OrderEntry
             }
             if (!MemoryJyunnbiOK(1, FromETeik)) 
             {
+                Ui.DoingReset(AppGlobals.DoingType.dtMakeSlip, false);
                 return -1;
             }
             if (AppGlobals.GottenMemoryItem) 
@@ -279,10 +281,14 @@ namespace OrderEntry
                     seik.Bumo = seikReader.Bumo;
                     seik.NextBumo = seikReader.NextBumo;
                     AppStartup.Counter.CMsg1(seik.Code,false);
-                    // Cancelling returns -1 without resetting the running flag and without freeing
-                    // the tables.
+                    // Cancelling marks the running flag as an error, frees the tables and returns
+                    // -1.
                     if (AppStartup.Counter.Canceled) 
                     {
+                        Ui.DoingErrSet(AppGlobals.DoingType.dtMakeSlip,MessageTranslator.TransMsg(29877), false);
+                        seikReader.Free();
+                        seikWriter.Free();
+                        denpTable.Free();
                         return -1;
                     } 
                     if (AppGlobals.GottenMemorySeik) 
@@ -584,6 +590,7 @@ namespace OrderEntry
                 Ui.MsgSW(true, MessageTranslator.TransMsg(29875) + "\r\n" + 
                          MessageTranslator.TransMsg(13631), null);
                 // This returns without freeing the tables opened earlier in the method.
+                Ui.DoingReset(AppGlobals.DoingType.dtMakeSlip, false);
                 return count;
             }
             AppStartup.Log.Write(0, MessageTranslator.TransMsg(34806) + count.ToString() + MessageTranslator.TransMsg(2441), true);
@@ -729,7 +736,12 @@ namespace OrderEntry
                         denp.PickKu = kanm.PickKu;
                         // Hand=1 marks the slip as made from manual quantities.
                         denp.Hand = 1;
-                        denpTable.Insert(denp);
+                        if (!denpTable.Insert(denp)) 
+                        {
+                            AppStartup.Err.Pool(MessageTranslator.TransMsg(1591), denp.Code + " " + denp.Bumo + Ui.YMDc(denp.NDate));
+                            count = -1;
+                            return count;
+                        }
                         count ++;
                         AppStartup.Counter.CMsg1(denp.Code, false);
                         AppStartup.Counter.Count();
