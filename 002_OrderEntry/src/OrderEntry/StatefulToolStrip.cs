@@ -295,7 +295,7 @@ namespace OrderEntry
 
           }
         }
-        else if (Items[i] is ToolStripComboBox)
+        else if (Items[i] is ToolStripComboBox && !TextExtensions.In(Items[i].Name, "cBxForm", "cBxData"))
         {
           ToolStripComboBox Ncb = (ToolStripComboBox)Items[i];
           string sSonN = util.CutStr(";", ref Rc.TextVal);
