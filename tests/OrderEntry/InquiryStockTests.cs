@@ -41,6 +41,44 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The stock inquiry's stock import (#4812, answered yes) from a special-order stock table
+        // set with its code and quantity columns and no storage column: an item's stock takes the
+        // table's total for the item (before: the menu item had no handler and nothing ran; and,
+        // with no storage column, the update's Group By ended in a comma).
+        [Fact]
+        public void The_stock_import_sets_an_items_stock_from_the_special_order_table()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XZAIK where CODE={0}", "ZQ03");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,REV,HOKAN,ZAIK,GENKA) values ({0},'',{1},0,{1})", "ZQ03", "RB01");
+            ReceiptResultsTests.Exe("create table ZQIMP (ZCODE varchar(20), ZVOL decimal(12,2))");
+            ReceiptResultsTests.Exe("insert into ZQIMP (ZCODE,ZVOL) values ({0},4),({0},5)", "ZQ03");
+            string[] kept = { AppStartup.Network.ZaikTableName, AppStartup.Network.ZCode, AppStartup.Network.ZVol, AppStartup.Network.ZHokan };
+            AppStartup.Network.ZaikTableName = "ZQIMP";
+            AppStartup.Network.ZCode = "ZCODE";
+            AppStartup.Network.ZVol = "ZVOL";
+            AppStartup.Network.ZHokan = "";
+            QZaikForm form = null;
+            try
+            {
+                form = (QZaikForm)SharedState.Vocabulary.FormShow(QZaikForm.FormType, null, "", AppStartup.FileLib.fcQZaik);
+                Application.DoEvents();
+                form.MenuReadZaik.PerformClick();
+                Assert.Equal(9m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0} and HOKAN={1}", "ZQ03", "RB01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                AppStartup.Network.ZaikTableName = kept[0];
+                AppStartup.Network.ZCode = kept[1];
+                AppStartup.Network.ZVol = kept[2];
+                AppStartup.Network.ZHokan = kept[3];
+                ReceiptResultsTests.Exe("drop table ZQIMP");
+                ReceiptResultsTests.Exe("delete from XZAIK where CODE={0}", "ZQ03");
+            }
+        }
+
         [Fact]
         public void The_movement_list_loads_over_the_slip_history_view_and_lists_a_slip()
         {
