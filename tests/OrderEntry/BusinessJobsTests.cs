@@ -185,6 +185,34 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Delivery runs (fcHaiso): the ship button (#38404, answered yes) on a selection of a run
+        // not yet departed and, after it, a run already departed ends the shipping's transaction
+        // (before: the departed run began one that nothing ended, and it stayed open).
+        [Fact]
+        public void Shipping_runs_with_a_departed_one_among_them_leaves_no_transaction_open()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHAIS where VORDER in ({0},{1})", "RV051", "RV052");
+            ReceiptResultsTests.Exe("insert into XHAIS (VORDER,VEHICLE,CAPACITY,PAYLOAD,HDATE,FDATE,INPUTDATE) values ({0},{2},10,1000,{3},{2},1),({1},{2},10,1000,{3},{3},1)", "RV051", "RV052", "", AppGlobals.Today19S);
+            LogIn();
+            try
+            {
+                DeliveryForm form = (DeliveryForm)SharedState.Vocabulary.FormShow(DeliveryForm.ThisType4, null, "", AppStartup.FileLib.fcHaiso, null);
+                Application.DoEvents();
+                form.MainDh.GetSiboriData("h.VORDER in ('RV051','RV052')");
+                foreach (DataGridViewRow run in form.MainDh.Grid.Rows) run.Selected = true;
+                ((ToolStripItem)typeof(DeliveryForm).GetField("BtnShuppatu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.False(AppStartup.LedgerDb.InTrans());
+            }
+            finally
+            {
+                if (AppStartup.LedgerDb.InTrans()) AppStartup.LedgerDb.RBTrans(MessageTranslator.TransMsg(38405));
+                LogOut();
+                ReceiptResultsTests.Exe("delete from XHAIS where VORDER in ({0},{1})", "RV051", "RV052");
+            }
+        }
+
         // Section master (fcMSect): a name typed in the panel on one row, the grid moved to another
         // row (a click: the grid takes the focus, then the row), a name typed there and the grid
         // moved back: each row keeps its own name.
