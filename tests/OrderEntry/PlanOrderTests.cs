@@ -372,6 +372,34 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): with no history generations kept, a process's stored
+        // line and its history copies are deleted (before: "RBAN=>0", a statement the database
+        // refused).
+        [Fact]
+        public void A_process_is_deleted_with_its_history_when_no_generations_are_kept()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S9");
+            foreach (int rban in new[] { 0, 1 })
+                ReceiptResultsTests.Exe("insert into XPROJ (SEIBAN,BEDA,JEDA,NEXTEDA,CODE,BUMO,VENDOR,HOKAN,KVOL,PDATE,NDATE,PSTATUS,RBAN) values ({0},0,2,1,{1},{2},{2},{2},2,{3},{3},0,{4})", "S9", "RM01", "RB01", AppGlobals.Today19S, rban);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                Assert.Equal(0, screen.SystemSettings.RirekiSedaiSuu);
+                typeof(ProjectEditForm).GetMethod("DeleteProjRecords", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { "S9", 0, 2 });
+                Assert.Equal(0, Count("select count(*) from XPROJ where SEIBAN={0}", "S9"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S9");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the requests of a production number's decided lines
         // (#20690, its panel's #3988) are made, the line without an order number given one by its
         // item's use (before: "Column 'DOFUKUSUU' does not belong to table", all rolled back).
