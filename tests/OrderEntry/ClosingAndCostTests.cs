@@ -48,6 +48,41 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // A history month the closing refuses (#39409) stops the whole closing too: the stock's
+        // monthly counters are not zeroed without their history.
+        [Fact]
+        public void A_month_closing_with_a_bad_history_month_is_refused_and_keeps_the_counters()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                AppSettings settings = AppStartup.Network;
+                string[] periods = { settings.ZengetuStartDate, settings.ZengetuEndDate, settings.TogetuStartDate, settings.TogetuEndDate };
+                db.ExeSQL("delete from XZAIK where CODE='GETU-Y'");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK,TMIN) values ('GETU-Y','WH1','WH1',7,5)");
+                try
+                {
+                    SharedState.Vocabulary.FormCreate(DateRangeForm.SelfType, null, AppStartup.FileLib.ecUpdate, false);
+                    SharedState.Vocabulary.EnvPnlShow(DateRangeForm.Instance.ContentPanel, null, false);
+                    Field<Button>(DateRangeForm.Instance, "StartDateBoxA").PerformClick();
+                    Field<TextBoxWithLabel>(DateRangeForm.Instance, "TogetuStartInput")._StrVal = AppGlobals.Today19S.Substring(0, 6) + "011";
+                    Field<TextBoxWithLabel>(DateRangeForm.Instance, "TargetMonthInput")._StrVal = "20261399";
+                    DateRangeForm.Instance.dPnlTogetu.BtnDo.PerformClick();
+
+                    Assert.Equal(5m, db.GetDcmParams("select TMIN from XZAIK where CODE={0}", "GETU-Y"));
+                    Assert.Equal(periods[2], settings.TogetuStartDate);
+                }
+                finally
+                {
+                    settings.ZengetuStartDate = periods[0];
+                    settings.ZengetuEndDate = periods[1];
+                    settings.TogetuStartDate = periods[2];
+                    settings.TogetuEndDate = periods[3];
+                    db.ExeSQL("delete from XZAIK where CODE='GETU-Y'");
+                }
+            });
+        }
+
         // With shifts shown (DispDateShift), the start's date (TodaySet) takes its shift from the
         // shift starts of the settings, which it parses from Shift2Start on.
         [Fact]
