@@ -53,6 +53,44 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A payee paid on a single-digit day (PAYMENTTERMSD 5) is planned for the 5th of its payment
+        // month, not for that month's end.
+        [Fact]
+        public void A_payee_paid_on_the_5th_is_planned_for_the_5th()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            foreach (TxTable view in AppStartup.Teigi.Tables)
+            {
+                if (view.TableName == "VKAIK" && !view.IsCreated) view.Create();
+            }
+            try
+            {
+                ReceiptResultsTests.Exe("delete from XPAYM where PAYEECODE={0}", "RP01");
+                ReceiptResultsTests.Exe("insert into XPAYM (PAYEECODE,PNAME,PAYMENTTERMSM,PAYMENTTERMSD,PAYH,SIME,TAXH,TAXRATE) values ({0},{1},1,5,{2},31,0,10)", "RP01", "Payee", "TRS");
+                ReceiptResultsTests.Exe("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,AKUBU,JITU,JITU0,APRICE,KOUNYUUGAKU,FDATE,HOKAN,RATE,CRATE) values ({0},0,0,1,{1},{2},{3},{4},10,10,100,1000,{5},{2},1,1)",
+                    "RP05", "RM01", "RB01", "RV01", "K", AppGlobals.Today19S);
+                SharedState.Vocabulary.FormShow(PaymentForm.FormType, null, "", AppStartup.FileLib.fcPPay);
+                PaymentForm form = PaymentForm.Current;
+                Application.DoEvents();
+                FormWatch.Field<MacroButton>(form, "BtnSimebi").PerformClick();
+                FormWatch.Field<MacroButton>(form, "TBtnMakePayData").PerformClick();
+                string month = AppGlobals.Today19S.Substring(0, 6);
+                FormWatch.Field<EditDbControl>(form, "EdtStart")._StrVal = month + "01";
+                FormWatch.Field<EditDbControl>(form, "EdtLast")._StrVal = month + "31";
+                FormWatch.Field<TextBoxWithLabel>(form, "EdtTuki")._StrVal = month;
+                FormWatch.AnsweringYes(() => FormWatch.Field<TransactionPanel>(form, "DPnlCalc").BtnDo.PerformClick());
+                string due = AppStartup.LedgerDb.GetStr("select p.YOTEIDATE from XSACT s join XPAYS p on p.PAYORDER=s.PAYORDER where s.PORDER='RP05'");
+                Assert.Equal("05", due.Substring(6, 2));
+                form.Dispose();
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                ReceiptResultsTests.Exe("delete from XPAYS where PAYORDER in (select PAYORDER from XSACT where PORDER={0})", "RP05");
+                ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "RP05");
+            }
+        }
+
         // Requests (IraiQueryForm, fcQIrai): with its update panel (#4807) open, the list is read
         // again under the panel's seiban-kind filter on the item head (before: "Invalid column name
         // 'h.DOSEIBAN'", nothing listed).
