@@ -250,7 +250,7 @@ namespace OrderEntry
             }
 
             //返却分の詳細はbyScanでお願いします。
-            if (Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) == 1 && 
+            if (Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DORIREKIKO"]) == 1 && 
                 TextExtensions.In(((DataGridView)sender).Columns[e.ColumnIndex].Name, new string[] { "IPORDER", "IEDA", "IBUN", "JITU0" }))
             {
                 UiMessages.MsgS(MessageTranslator.TransMsg(37424));//返却分の詳細はByQRスキャンでお願いします。
@@ -261,16 +261,16 @@ namespace OrderEntry
                 this.SelectedDMode != TDMode.MinusJitu)
             {
                 //返却分の詳細はbyScanでお願いします。大型上で同じように対処
-                if (UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) != 0 || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
+                if (UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DORIREKIKO"]) != 0 || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
                 {
                     // These rows already have a picked allocation linked to their own order, so
                     // the lookup is not opened; a plan-number item is exempt from this block when
                     // the write-off setting is on.
-                    if ((!SystemSettings.RirekiHikiateByKeshikomi || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), AppGlobals.fbs_SeibanSet)) && //大型連携計画番ならbyScanでなくてよい
-                      (Context.NewRc.DoRirekiOya == 1 && UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) == 1 &&
-                        UiMessages.ConvS(HActDh.Database.Table.Rows[e.RowIndex]["PORDER"]) == UiMessages.ConvS(HActDh.Database.Table.Rows[e.RowIndex]["IPORDER"])
-                        && UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["PEDA"]) == UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["IEDA"])
-                        && decimal.Zero < SqlHelper.GetDcm("Select PICKVOL from " + AppStartup.HikiTbl + " where HID=" + UiMessages.ConvS(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["HID"])))))
+                    if ((!SystemSettings.RirekiHikiateByKeshikomi || TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DOSEIBAN"]), AppGlobals.fbs_SeibanSet)) && //大型連携計画番ならbyScanでなくてよい
+                      (Context.NewRc.DoRirekiOya == 1 && UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DORIREKIKO"]) == 1 &&
+                        UiMessages.ConvS(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["PORDER"]) == UiMessages.ConvS(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["IPORDER"])
+                        && UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["PEDA"]) == UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["IEDA"])
+                        && decimal.Zero < SqlHelper.GetDcm("Select PICKVOL from " + AppStartup.HikiTbl + " where HID=" + UiMessages.ConvS(UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["HID"])))))
                     {
                         return;
                     }
@@ -293,7 +293,7 @@ namespace OrderEntry
                 && this.DaitaiMode)
             {
                 // V, R and T plan-number rows cannot have their item code replaced here.
-                if (TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[e.RowIndex]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
+                if (TextExtensions.In(UiMessages.ConvI(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DOSEIBAN"]), new int[] { (int)AppGlobals.eDoSeiban.fbsV, (int)AppGlobals.eDoSeiban.fbsR, (int)AppGlobals.eDoSeiban.fbsT }))
                 {
                     return;
                 }
@@ -332,7 +332,7 @@ namespace OrderEntry
             // never opened the list.
             if (((DataGridView)sender).Columns[e.ColumnIndex].Name == "IPORDER" && HActDh.Grid.Rows[HActDh.Grid.CurrentRowIndex].Cells["IPORDER"] is DataGridViewComboBoxCell)  //ComboBoxをいじらない場合に、IPordrが置き換わらない対策
             {
-                if (Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvD(HActDh.Database.Table.Rows[e.RowIndex]["DORIREKIKO"]) == 1)
+                if (Context.NewRc.DoRirekiOya == 2 && UiMessages.ConvD(HActDh.Database.Table.Rows[HActDh.Grid.GetDtRowIndex(e.RowIndex)]["DORIREKIKO"]) == 1)
                 {   //返却照数による引き当てを使っている場合で、返却Recは対象外。 
                     return;
                 }
