@@ -285,5 +285,27 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal("IZ-K1", screen.MainDh.FindEditDb("KZUBAN")._StrVal);
             });
         }
+
+        // Data check (ecCheck), parent item delete with only the time table ticked: a time row of
+        // a code with no parent item goes, the wildcard time row (CODE ALL) stays.
+        [Fact]
+        public void The_parent_item_delete_keeps_the_wildcard_time_row()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XJIKA where CODE in ('ALL','JIKA-X')");
+                db.ExeSQL("insert into XJIKA (CODE,VENDOR) values ('ALL','WH1')");
+                db.ExeSQL("insert into XJIKA (CODE,VENDOR) values ('JIKA-X','WH1')");
+                SharedState.Vocabulary.FormCreate(EnvDataCheckForm.FormType, null, AppStartup.FileLib.ecCheck, false);
+                SharedState.Vocabulary.EnvPnlShow(EnvDataCheckForm.Instance.dPnlChk, null, false);
+                Field<Button>(EnvDataCheckForm.Instance, "BtnMasterCheck").PerformClick();
+                Field<Button>(EnvDataCheckForm.Instance, "BtnAllCancelHead").PerformClick();
+                Field<CheckBox>(EnvDataCheckForm.Instance, "cBxHeadChkJika").Checked = true;
+                Field<Button>(EnvDataCheckForm.Instance, "BtnDoCheckDelHead").PerformClick();
+                Assert.Equal(0, db.GetIntParams("select count(*) from XJIKA where CODE={0}", "JIKA-X"));
+                Assert.Equal(1, db.GetIntParams("select count(*) from XJIKA where CODE={0}", "ALL"));
+            });
+        }
     }
 }
