@@ -460,7 +460,7 @@ namespace OrderEntry
                 if (nam.ToUpper() == "PDELV" && SelectedTag.gnum == 1)
                 {
                     fld = fld.Replace(",DCDATE", "");
-                    head = head.Replace(AlneNix.MessageTranslator.TransMsg(43355), "");
+                    head = head.Replace("," + AlneNix.MessageTranslator.TransMsg(43355), "");
                 }
                 //*****************************
                 //文字型プルダウンリストを補完
