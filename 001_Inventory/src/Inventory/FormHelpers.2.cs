@@ -375,10 +375,11 @@ namespace Inventory
                 TxTable[] param = new TxTable[ParamTblS.Count()];//パラメータを読出し
                 for (int i = 0; i < ParamTblS.Count(); i++)
                 {
+                    param[i] = ParamTblS.Values[i];
                     sqlHelper.SetRecordToGeneric<TxTable>(ParamTblS.Keys[i], param[i]);//ﾚｺｰﾄﾞ読み込み
                 }
 
-                return true;
+                return false;
             };
 
             Action restoreClose = () => //エラー時の終了処理
