@@ -161,5 +161,37 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal("IMEMode", ime.DataPropertyName);
             });
         }
+
+        // A macro's GRID step writes the text after "=" into the cell as it stands in the script.
+        [Fact]
+        public void A_macro_grid_step_writes_its_text_into_the_cell_as_written()
+        {
+            Run(() =>
+            {
+                using (Form form = new Form())
+                {
+                    EnhancedGrid grid = new EnhancedGrid();
+                    grid.Columns.Add("NAME", "NAME");
+                    grid.Rows.Add();
+                    form.Controls.Add(grid);
+                    form.Show();
+                    typeof(MainForm6).GetMethod("ExecuteCommand", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(MainForm6.Instance, new object[] { form, grid, "GRID", "ROW:0;COL:0;=Pump a" });
+                    Assert.Equal("Pump a", grid[0, 0].Value);
+                }
+            });
+        }
+
+        // A macro line as the recorder writes it (path_WEdt=value) keeps an underscore of its value.
+        [Fact]
+        public void A_macro_step_keeps_an_underscore_in_its_value()
+        {
+            Run(() =>
+            {
+                object[] parts = { "PnlHead.EditName_WEdt=A_1", null, null, null, null };
+                typeof(MainForm6).GetMethod("ParseCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MainForm6.Instance, parts);
+                Assert.Equal(new object[] { "PNLHEAD", "EDITNAME", "WEDT", "A_1" }, parts.Skip(1).ToArray());
+            });
+        }
     }
 }
