@@ -205,6 +205,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                 seib.KeyVolume = UiMessages.Small(UiMessages.Small(qty,
                                         availableQty),
                                         UiMessages.ConvD(TextExtensions.Substr(ListHandler.Database.GetStr("ZAN"), 0, ThisZanCnt)));
+                                qty = seib.KeyVolume;
                             }
                             seib.HLevel = 1;
 
@@ -519,6 +520,7 @@ public partial class ReceiptEntryForm: DataEntryForm {
                                 seib.KeyVolume = UiMessages.Small(UiMessages.Small(qty,
                                         availableQty),
                                         UiMessages.ConvD(TextExtensions.Substr(ListHandler.Database.GetStr("ZAN"), 0, ThisZanCnt)));
+                                qty = seib.KeyVolume;
                             }
                             seib.HLevel = 1;
 
