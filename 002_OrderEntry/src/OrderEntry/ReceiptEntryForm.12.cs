@@ -237,6 +237,7 @@ namespace OrderEntry
 						// For a newly made lot, KeyVolume is limited by the free total ch and the
 						// row's ZAN.
 						cr.KeyVolume = UiMessages.Small(UiMessages.Small(cs, ch), UiMessages.ConvD(cg.GetStr("ZAN")));
+						cs = cr.KeyVolume;
 					}
 
 					ci++;
