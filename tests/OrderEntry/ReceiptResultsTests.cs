@@ -259,6 +259,38 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Its lot tab, reloaded once every lot is finished, lists no lot any more.
+        [Fact]
+        public void The_production_number_summary_reloaded_after_every_lot_is_finished_lists_none()
+        {
+            PrepareDatabase();
+            Exe("delete from XSEIB where SEIBAN={0}", "RS02");
+            Exe("insert into XSEIB (SEIBAN,BEDA,CODE,BUMO,KVOL,NDATE,CUST) values ({0},1,{1},{2},2,{3},{4})", "RS02", "RM01", "RB01", AppGlobals.Today19S, "");
+            SharedState.Vocabulary.FormShow(SeibanSummaryForm.FormType, null, "", AppStartup.FileLib.fcQSeib);
+            SeibanSummaryForm form = SeibanSummaryForm.Instance;
+            DataGridView lots = (DataGridView)typeof(SeibanSummaryForm).GetField("SubGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            try
+            {
+                Application.DoEvents();
+                AppGlobals.AutoTask.Btn = "No"; // no recalculation before the first load
+                form.MainDh.BtnAll.PerformClick(); // the lot tab is the one shown first
+                Assert.NotEqual(0, lots.RowCount);
+                Exe("update XSEIB set FDATE={0} where FDATE is null", "209912319");
+                Exe("update XSEIB set FDATE={0} where FDATE={1}", "209912318", "");
+                form.BtnRedisplay.PerformClick();
+                Assert.Equal(0, lots.RowCount);
+            }
+            finally
+            {
+                Exe("update XSEIB set FDATE=null where FDATE={0}", "209912319");
+                Exe("update XSEIB set FDATE={0} where FDATE={1}", "", "209912318");
+                Exe("delete from XSEIB where SEIBAN={0}", "RS02");
+                form.Dispose();
+                AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
+            }
+        }
+
         // The delivery runs (DeliveryForm, Haiso) list a run with its fill rate, and the
         // loads (LoadForm, HLoad) opened on it as the runs' load button opens them list its load
         // with the item's name.
