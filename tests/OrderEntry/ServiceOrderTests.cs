@@ -91,12 +91,63 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A part whose child part has two spare parts of its own: both reservations the button
+        // issues for the child name the part it hangs under as their parent code (OYACODE).
+        [Fact]
+        public void The_reservations_of_a_childs_spare_parts_all_name_the_childs_parent()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "VC01", "Customer");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME) values ({0},{1})", "VI01", "Unit");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "VI02", "Child", "RB01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,HOKAN) values ({0},{1},{1})", "VI02", "RB01");
+            ReceiptResultsTests.Exe("insert into XPRTS (CODE,BUMO,KCODE,KEDA,SIYOU) values ({0},{1},{2},1,1)", "VI01", "RB01", "VI02");
+            ReceiptResultsTests.Exe("insert into XSPRT (CODE,NEWCODE,OYA,TAIYOU,TEHAILEAD,PRICE,HPRICE,TAXRATE) values ({0},{2},{3},1,1,100,120,10),({1},{2},{3},1,1,100,120,10)", "VP02", "VP03", "", "VI02");
+            LicenseManager.MakeInstance(ApplicationRole.Tx, "");
+            LicenseManager.ClientManager.LogIn("ADMIN", null, MessageTranslator.ReadLanguage);
+            typeof(MainForm6).Assembly.GetType("OrderEntry.Launcher").GetMethod("JiDou", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { true });
+            AppStartup.Network.CanMakeNewSrvc = true;
+            AppGlobals.AutoTask.On = true;
+            ServiceOrderForm screen = null;
+            try
+            {
+                screen = (ServiceOrderForm)SharedState.Vocabulary.FormShow(ServiceOrderForm.FormType, null, "", AppStartup.FileLib.fcVSrvc, null);
+                Application.DoEvents();
+                screen.BtnAdd00.PerformClick();
+                screen.MainDh.Grid.SetGrid("SORDER", "VS01");
+                screen.MainDh.Grid.SetGrid("CODE", "VI01");
+                screen.MainDh.Grid.SetGrid("CUST", "VC01");
+                screen.MainDh.Grid.SetGrid("CNTCT", "VC01");
+                screen.MainDh.Grid.SetGrid("NOUBA", "VC01");
+                screen.BtnTouroku00.PerformClick();
+                screen.MainDh.BtnAll.PerformClick();
+                ((ToolStripItem)typeof(ServiceOrderForm).GetField("BtnRsrv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen)).PerformClick();
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XRSRV where CODE in ({0},{1}) and OYA={2}", "VP02", "VP03", "VI02"));
+                Assert.Equal(2, AppStartup.LedgerDb.GetIntParams("select count(*) from XRSRV where CODE in ({0},{1}) and OYACODE={2}", "VP02", "VP03", "VI01"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                AppGlobals.AutoTask.Btn = "";
+                AppStartup.Network.CanMakeNewSrvc = false;
+                if (screen != null) screen.Dispose();
+                LicenseManager.ClientManager.LogOut();
+                LicenseManager.ClientManager.TimerClient.Stop();
+                LicenseManager.ClientManager = null;
+                Clean();
+            }
+        }
+
         private static void Clean()
         {
-            ReceiptResultsTests.Exe("delete from XRSRV where CODE={0}", "VP01");
+            ReceiptResultsTests.Exe("delete from XRSRV where CODE in ({0},{1},{2})", "VP01", "VP02", "VP03");
             ReceiptResultsTests.Exe("delete from XSRVC where SORDER in ({0},{1})", "VS01", "VS02");
-            ReceiptResultsTests.Exe("delete from XSPRT where CODE={0}", "VP01");
-            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "VI01");
+            ReceiptResultsTests.Exe("delete from XSPRT where CODE in ({0},{1},{2})", "VP01", "VP02", "VP03");
+            ReceiptResultsTests.Exe("delete from XPRTS where CODE={0}", "VI01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "VI02");
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE in ({0},{1})", "VI01", "VI02");
             ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "VC01");
         }
     }
