@@ -88,6 +88,24 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Control-table view (fcXContVw): its ID button, turned on and then off again, lists the
+        // whole control table again, not only the ID counter rows.
+        [Fact]
+        public void The_control_table_views_id_button_turned_off_lists_the_whole_table_again()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                ContentView view = (ContentView)SharedState.Vocabulary.FormShow(ContentView.ViewType, null, "", AppStartup.FileLib.fcXContVw, null);
+                view.MainDh.BtnAll.PerformClick();
+                Field<SingleButtonToolBar>(view, "BarStatus").BtnV.PerformClick();
+                MacroButton idButton = Field<MacroButton>(view, "BtnIDHyouji");
+                idButton.PerformClick();
+                idButton.PerformClick();
+                Assert.False(idButton.Checked);
+                Assert.Equal(AppStartup.LedgerDb.GetInt("select count(*) from XCONT"), view.MainDh.Database.Table.Rows.Count);
+            });
+        }
+
         // Manufacturing orders (fcPMfct): a date typed in the order grid's cell is stored in its
         // stored form, so the order is stored.
         [Fact]
