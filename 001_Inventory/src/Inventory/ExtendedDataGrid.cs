@@ -638,8 +638,8 @@ namespace Inventory {
         /// <param name="RowID">行番号</param>
         public string GetGridStr(int ColID, int RowID, bool Val = true)
         {
-            // Always returns FormattedValue. Val is ignored here, unlike the name-based overload.
-            return lb.ConvS(this[ColID, RowID].FormattedValue, false);
+            if (Val) return lb.ConvS(this[ColID, RowID].Value, false);
+            else return lb.ConvS(this[ColID, RowID].FormattedValue, false);
         }
 
         /// <summary>
