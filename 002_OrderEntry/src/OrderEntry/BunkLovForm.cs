@@ -183,6 +183,8 @@ namespace OrderEntry {
 			} catch(Exception ex) {
 				if(AppStartup.Network.DoCommitIkkatu) {
 					SqlHelper.RBTransErr(AppGlobals.cSousa+Name,ex);
+				} else {
+					AppStartup.Err.Show(AppGlobals.cSousa+Name,ex);
 				}
 			}
 		}
@@ -315,6 +317,8 @@ namespace OrderEntry {
 			} catch(Exception ex) {
 				if(AppStartup.Network.DoCommitIkkatu) {
 					SqlHelper.RBTransErr(AppGlobals.cSousa+Name,ex);
+				} else {
+					AppStartup.Err.Show(AppGlobals.cSousa+Name,ex);
 				}
 			}
 		}
