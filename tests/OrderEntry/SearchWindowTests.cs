@@ -62,6 +62,33 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // With input checking on, an item code that is in no item master is refused in the order
+        // line's item box, which checks codes on every screen but a few, not only the price screen.
+        [Fact]
+        public void With_input_checking_on_the_order_lines_item_box_refuses_a_code_with_no_item()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "NX01");
+            BusinessJobsTests.LogIn();
+            ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
+            AppStartup.Network.InputCheck = true;
+            try
+            {
+                Application.DoEvents();
+                screen.EditSOrder._StrVal = "SZ02";
+                screen.BtnAdd00.PerformClick();
+                EditDbControl box = BusinessJobsTests.Edit(screen, "CODE");
+                box._StrVal = "NX01";
+                Assert.False(box.CheckVal(false));
+            }
+            finally
+            {
+                AppStartup.Network.InputCheck = false;
+                BusinessJobsTests.LogOut();
+            }
+        }
+
         // The customer order box of a manufacturing order opens the customer order search (SRece);
         // the order picked is stored with the manufacturing order (before: "Column 'NOUBANAME' does
         // not belong to table" on XMFCT at the pick, and the new order was dropped).
