@@ -208,7 +208,7 @@ namespace OrderEntry {
 
                 if (SystemSettings.DoCommitIkkatu) { DPnlTrans.ShowTrans(AppGlobals.cSousa + Name); }
             } catch (Exception ex) {
-                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); }
+                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); } else { AppStartup.Err.Show(AppGlobals.cSousa + Name, ex); }
             }
         }
 
@@ -366,7 +366,7 @@ namespace OrderEntry {
                 MainDh.GetData(selectStr, true);
                 if (SystemSettings.DoCommitIkkatu) { DPnlTrans.ShowTrans(AppGlobals.cSousa + Name); }
             } catch (Exception ex) {
-                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); }
+                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); } else { AppStartup.Err.Show(AppGlobals.cSousa + Name, ex); }
             }
         }
 
