@@ -1738,6 +1738,8 @@ namespace OrderEntry {
       } catch (Exception ex) {
         if (SystemSettings.DoCommitIkkatu) {
           SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex);
+        } else {
+          AppStartup.Err.Show(AppGlobals.cSousa + Name, ex);
         }
       }
     }
@@ -1843,6 +1845,8 @@ namespace OrderEntry {
       } catch (Exception ex) {
         if (SystemSettings.DoCommitIkkatu) {
           SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex);
+        } else {
+          AppStartup.Err.Show(AppGlobals.cSousa + Name, ex);
         }
       }
     }
