@@ -290,6 +290,10 @@ namespace OrderEntry
 				{
 					SqlHelper.RBTransErr(cSousa + Name, ex);
 				}
+				else
+				{
+					AppStartup.Err.Show(cSousa + Name, ex);
+				}
 			}
 		}
 		//======================================================================
@@ -522,6 +526,10 @@ namespace OrderEntry
 				if (AppStartup.Network.DoCommitIkkatu == true)
 				{
 					SqlHelper.RBTransErr(cSousa + Name, ex);
+				}
+				else
+				{
+					AppStartup.Err.Show(cSousa + Name, ex);
 				}
 			}
 		}
