@@ -369,15 +369,23 @@ namespace OrderEntry
 						Boolean wkFlg = false;
 						int wkInt = 0;
 						string wkString = "";
-						// CheckRece runs for every column, but only the result for the last column
-						// decides whether CheckRAct runs.
+						// The column checks stop at the first column that fails. CheckRAct runs only when
+						// every column passed, and a failed check ends the entry below.
 						foreach (DataColumn xxx in RowRec.Table.Columns) //ロット部分に入力された金額があった場合、上書きされる
 						{
 							wkFlg = RLib.CheckRece(false, OwnerFrm.SubData, ReceiptEntryForm.Instance.SelectedDMode, xxx.ColumnName, ref wkInt, ref wkString, ref ReceiptEntryForm.Instance.Records.ItemRc, ref ReceiptEntryForm.Instance.Records.SectRc, ref ReceiptEntryForm.Instance.Records.CustRc, ref ReceiptEntryForm.Instance.Records.NoubaRc, ref ReceiptEntryForm.Instance.Records.CurrRc, true, default(TReceRc), false, false, DefACt );
+							if (!wkFlg)
+							{
+								break;
+							}
 						}
 						if (wkFlg)
 						{
 							wkFlg =RLib.CheckRAct((RActTable)OwnerFrm.SubData, (ReceiptTableAccess)OwnerFrm.MainData, ReceiptEntryForm.Instance.thisTaxRate, ReceiptEntryForm.Instance.Records.ItemRc, ReceiptEntryForm.Instance.Records.CustRc, "");
+						}
+						if (!wkFlg)
+						{
+							AppStartup.Err.Exit(wkString);
 						}
 						ReceiptEntryForm.TAkubu AKTYpe = ReceiptEntryForm.Instance.GetAKTYpe(ReceiptEntryForm.Instance.GetAkubuFromBar());
 						
