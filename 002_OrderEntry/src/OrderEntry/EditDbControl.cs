@@ -540,6 +540,9 @@ namespace OrderEntry {
         /// </summary>
         private void cb0_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e) {
             System.Windows.Forms.ComboBox cBox = (System.Windows.Forms.ComboBox)sender;
+            if(e.Index < 0) {
+                return;
+            }
             string pdt = ((DataRowView)EditDbCmb0.Items[e.Index]).Row.ItemArray[1].ToString();
             System.Drawing.Brush b;
             if(ReadOnlyList.ContainsKey(e.Index)) {
