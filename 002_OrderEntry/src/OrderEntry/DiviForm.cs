@@ -208,7 +208,7 @@ namespace OrderEntry {
 
                 if (SystemSettings.DoCommitIkkatu) { DPnlTrans.ShowTrans(AppGlobals.cSousa + Name); }
             } catch (Exception ex) {
-                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); }
+                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); } else { AppStartup.Err.Show(AppGlobals.cSousa + Name, ex); }
             }
         }
 
@@ -246,7 +246,7 @@ namespace OrderEntry {
                 // The transaction opens before the delete, so the delete and the inserts are
                 // committed or rolled back together.
                 if (_inTransMode == 0) { SqlHelper.BeginTrans(AppGlobals.cSousa + Name); }
-                if (iqBtn == AlneNix.DialogButton.No) {
+                if (iqBtn == AlneNix.DialogButton.No && EditCode._StrVal != EditMoto._StrVal) {
                     //追記で無い場合は移動先を削除する。
                     SqlHelper.ExeSQL("delete from " + AppStartup.DiviTbl + " where CODE=" + SqlHelper.MojiIns(EditCode._StrVal));
                 }
@@ -366,7 +366,7 @@ namespace OrderEntry {
                 MainDh.GetData(selectStr, true);
                 if (SystemSettings.DoCommitIkkatu) { DPnlTrans.ShowTrans(AppGlobals.cSousa + Name); }
             } catch (Exception ex) {
-                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); }
+                if (SystemSettings.DoCommitIkkatu) { SqlHelper.RBTransErr(AppGlobals.cSousa + Name, ex); } else { AppStartup.Err.Show(AppGlobals.cSousa + Name, ex); }
             }
         }
 
