@@ -287,8 +287,6 @@ namespace OrderEntry {
                         for (int i = 0; i < ActiveDh.Grid.Rows.Count; i++) {
                             var dr = dt.NewRow();
                             for (int j = 0; j < ActiveDh.Grid.Columns.Count; j++) {
-                                var col = ActiveDh.Grid.Columns[j];
-                                string colname = col.Name;
                                 dr[j] = ActiveDh.Grid.Rows[i].Cells[j].Value;
                             }
                             dt.Rows.Add(dr);

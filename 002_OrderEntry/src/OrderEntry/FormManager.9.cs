@@ -830,12 +830,6 @@ namespace OrderEntry {
             }
         }
 
-        private void SetDropDownItemPermissions(MacroMenuItem menuItem) {
-            AppStartup.Sessions.SetKengen(menuItem);
-            for (int wq = menuItem.DropDownItems.Count - 1; wq >= 0; wq--) {
-                SetDropDownItemPermissions((MacroMenuItem)menuItem.DropDownItems[wq]);
-            }
-        }
         public void CloseAllPnl(Form frm) {
             foreach (Control vIT in frm.Controls) {
                 if (vIT is TransactionPanel && vIT.Visible) {

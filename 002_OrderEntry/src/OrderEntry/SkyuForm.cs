@@ -1350,7 +1350,7 @@ namespace OrderEntry
 			{
 				// For the month-end close the current month's length is used instead. Example:
 				// 20240331 minus 30 days gives 20240301.
-				AppGlobals.Zenkaishime = UiMessages.CalcYYMMDD(AppGlobals.Shime, -(UiMessages.ConvI(UiMessages.MaxDay(ThConteinerTuki).ToString()) - 1));
+				AppGlobals.Zenkaishime = UiMessages.CalcYYMMDD(AppGlobals.Shime, -(UiMessages.MaxDay(ThConteinerTuki) - 1));
 			}
 			else
 			{
