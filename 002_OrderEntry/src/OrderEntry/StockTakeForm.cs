@@ -1419,8 +1419,8 @@ namespace OrderEntry
                             FrmLib.ssTempTanaStartDate = "";
                             SystemSettings.TanaStartEndFlg = 0;
                             BtnTanaEnabledSet(false);
-                            ZaikTanaROSet(1);
-                            SubDh.SetReadOnlyAndColor("ZSTATUS", false);
+                            ZaikTanaROSet(0);
+                            SubDh.SetReadOnlyAndColor("ZSTATUS", true);
 
                             UiMessages.MsgEnd(AlneNix.AppGlobals.EndMsg, null, null);
                         }
