@@ -1146,7 +1146,7 @@ namespace OrderEntry
                     AppStartup.Log.Write(1, MessageTranslator.TransMsg(41359) + "\r\n" + MessageTranslator.TransMsg(41360) + ReceDt.Code + MessageTranslator.TransMsg(41361) + ClickInvoker.JReceFrm.MainData.Code, true);
                 }
             }
-            else if (TextExtensions.NotIn(TrmlData.RefState, OrderDataExchange.RfAMotSet) || TrmlData.ReceivedVolume != 0)
+            else if (TextExtensions.NotIn(TrmlData.RefState, OrderDataExchange.RfAMotSet) && TrmlData.ReceivedVolume != 0)
             {
                 AppGlobals.TextReadWrite = true;
                 // An empty receipt form needs a cleared blank row before the copy, otherwise
@@ -1299,6 +1299,13 @@ namespace OrderEntry
             {
                 DataExchange = new OrderDataExchange(TMailServerInfo.Trml, StaticSettings);
             }
+            // NowReceiving guards against overlap between the timer and the manual receive. A
+            // second caller returns true immediately, which makes the timer redisplay without
+            // new data.
+            if (NowReceiving)
+            {
+                return true;
+            }
             try
             {
                 if (MailSender == null)
@@ -1308,16 +1315,10 @@ namespace OrderEntry
                     MailSender = new MailDispatcher(DataExchange.mailer);
                     if (!MailSender.InitMail("", null, true))
                     {
+                        MailSender = null;
                         StaticUtil.MsgS(OrderDataExchange.ErrSetteiMsg, null, null);
                         return false;
                     }
-                }
-                // NowReceiving guards against overlap between the timer and the manual receive. A
-                // second caller returns true immediately, which makes the timer redisplay without
-                // new data.
-                if (NowReceiving)
-                {
-                    return true;
                 }
                 // One transaction covers mail receipt, both CSV reads and the transfer CSV write.
                 // Any exception rolls back all of it, and NowReceiving is reset in finally.
@@ -1758,7 +1759,8 @@ namespace OrderEntry
                         + " end";
                 SqlForOrderBy =
                     "left join " + AppStartup.TrmlTbl + " t2 on t2.REFSTATE=" + SqlHelper.MojiIns("Div")
-                    + " and " + SqlHelper.NotEqOrNull("t2.COMSTATE", SqlHelper.MojiIns("TrRv"));
+                    + " and " + SqlHelper.NotEqOrNull("t2.COMSTATE", SqlHelper.MojiIns("TrRv"))
+                    + " and t2.PORDER=t1.PORDER";
 
 
                 TrmlCount = SqlHelper.GetInt("Select Count(t1.PORDER) From " + AppStartup.TrmlTbl + " t1 " + SqlForOrderBy + " Where " + TrmlWSql);
@@ -1853,9 +1855,8 @@ namespace OrderEntry
                         this.ApplyToReceipt((TrmlTable)MainData, false);
                         HenkoCnt++;
 
-                        SqlHelper.EndTrans(MessageTranslator.TransMsg(41229));
-
                     }
+                    SqlHelper.EndTrans(MessageTranslator.TransMsg(41229));
                 }
                 UiMessages.MsgEnd(HenkoCnt, null, null);
             }
@@ -2253,8 +2254,7 @@ namespace OrderEntry
                     // only and stops the loop.
                     SqlHelper.BeginTrans(MessageTranslator.TransMsg(41701), false);
                     // Item masters are created only when the code has no master yet. ERRSTATE has
-                    // the no-master marker removed on every terminal row, because the update has
-                    // no WHERE.
+                    // the no-master marker removed on the terminal rows of that code.
                     if (ResultDt[0].Checked && TextExtensions.isNull(Itm.Code))
                     {
                         /// 品目工程情報・品目情報にコード登録
@@ -2263,7 +2263,7 @@ namespace OrderEntry
                         HDt.Insert(MnsHd, TDMode.err, true, false);
                         ItmDt.Code = MainData.Code;
                         Itm2.Insert(ItmDt, TDMode.err, true, false);
-                        SqlHelper.ExeSQL("Update " + AppStartup.TrmlTbl + " set ERRSTATE=Replace(ERRSTATE," + SqlHelper.MojiIns(OrderDataExchange.cNoMaster) + "," + SqlHelper.MojiIns("") + ")" + SqlHelper.SetInputDate(false));
+                        SqlHelper.ExeSQL("Update " + AppStartup.TrmlTbl + " set ERRSTATE=Replace(ERRSTATE," + SqlHelper.MojiIns(OrderDataExchange.cNoMaster) + "," + SqlHelper.MojiIns("") + ")" + SqlHelper.SetInputDate(false) + " where CODE=" + SqlHelper.MojiIns(MainData.Code));
 
                     }
                     if (ResultDt[2].Checked)
