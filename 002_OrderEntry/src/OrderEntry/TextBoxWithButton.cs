@@ -24,7 +24,7 @@ namespace OrderEntry {
          TEditBtnBtn0.Height=EdtiEdCb0.Height+2;
          EdtiEdCb0.Width=this.Width-TEditBtnBtn0.Width-1;
          TEditBtnBtn0.Left=this.Width-TEditBtnBtn0.Width;
-         Top=0;
+         CaptionLabel.Left=0;
          CaptionLabel.Top=0;
          EdtiEdCb0.Left=0;
          EdtiEdCb0.Top=CaptionLabel.Height+2;
