@@ -925,7 +925,9 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                                             room = AlneNix.AppGlobals.NotNextBumo;
                                         }
                                         if (TextExtensions.isNotNull(room) || insertData.GetFieldType(fld) == AlneNix.AppGlobals.TFieldType.ftString) {
-                                            if (TextExtensions.NotIn(fld, new[] { "INPUTDATE", "DKUBU", "SKAKU", "SDKAKU" })) {
+                                            if (TextExtensions.NotIn(fld, new[] { "INPUTDATE", "DKUBU", "SKAKU", "SDKAKU" }) &&
+                                                !(isTranMode && TextExtensions.In(tableName, new[] { AlneNix.AppStartup.SlipTbl, AlneNix.AppStartup.ReceTbl }) &&
+                                                  TextExtensions.In(fld, new[] { "HVOL", "TJITU", "TJITUM", "PSUMI", "SEIBAN", "BEDA", "APPROVEKEY", "APPROVER", "APPROVEDATE" }))) {
                                                 FieldDef eFld = AlneNix.AppStartup.Teigi.GetTable(tableName).GetField(fld);
                                                 TFieldTp tp = eFld.Tp;
                                                 AppGlobals.TextNoKanzan = AppConfig.TextNoKanzan;
@@ -1097,7 +1099,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                     // Force-write keeps only the added or edited rows and orders them by file
                     // line.
                     if (forceWrite) {
-                        insertData.Table = insertData.Table.GetChanges(DataRowState.Added);
+                        insertData.Table = insertData.Table.GetChanges(DataRowState.Added) ?? insertData.Table.Clone();
                         DataRowEditor mr = new DataRowEditor();
                         mr.Table = insertData.Table.Copy();
                         DataRow[] drs = mr.Table.Select("", "Line ASC");
