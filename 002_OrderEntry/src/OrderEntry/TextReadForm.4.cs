@@ -484,9 +484,12 @@ namespace OrderEntry {
                       SlipTable linkSlip = new SlipTable();
                       if (linkSlip.GetSQL("select * from " + AppStartup.SlipTbl + " where PORDER=" + Database.QuoteValue(ORE_SlipReceAll.SOrder) + " and PEDA=" + ORE_SlipReceAll.SEda + " order by KBAN", false)) {
                         do {
-                          object userVal = JmcSInKPSq.GetUserSQLValue(userFld.UserSql, linkSlip);
-                          linkSlip.SetVal(userFld.Field, userVal, null);
-                        } while (linkSlip.Next() || userFld.Next());
+                          userFld.First();
+                          do {
+                            object userVal = JmcSInKPSq.GetUserSQLValue(userFld.UserSql, linkSlip);
+                            linkSlip.SetVal(userFld.Field, userVal, null);
+                          } while (userFld.Next());
+                        } while (linkSlip.Next());
                         linkSlip.Post(true, false, true);
                       }
                     }
