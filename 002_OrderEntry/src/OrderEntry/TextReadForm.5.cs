@@ -436,6 +436,7 @@ namespace OrderEntry
                                         if (err)
                                         {
                                             insertData.EResult = MessageTranslator.TransMsg(29675) + " → " + s;
+                                            checkFlg = false;
                                             if (isTranMode) break;
                                             dbErrors.Pool(MessageTranslator.TransMsg(29676) + " → " + s);
                                             break;
