@@ -46,6 +46,8 @@ namespace OrderEntry
                     catch (Exception ex)
                     {
                         Err.Show(MessageTranslator.TransMsg(34793), ex, 0);
+                        this.RollbackTableTrans(tbl, Uk);
+                        return true;
                     }
                 }
                 else
