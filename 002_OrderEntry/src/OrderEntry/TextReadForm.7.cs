@@ -425,6 +425,7 @@ namespace OrderEntry
 
                 if (currentTable == "") {        // テーブル不明？
                     Dialogs.MsgS(MessageTranslator.TransMsg(26207));
+                    AppStartup.Err.EndLoop();
                     return;
                 }
 
@@ -432,6 +433,7 @@ namespace OrderEntry
                 // row count.
                 if (gridData.RecordCount <= 0) {              // 選択した行数ゼロ？
                     Dialogs.MsgS(MessageTranslator.TransMsg(26208));
+                    AppStartup.Err.EndLoop();
                     return;
                 }
 
