@@ -1132,7 +1132,7 @@ namespace OrderEntry
                                 }
                                 #endregion
                             }
-							else
+							else if (!GridHyouji)
 							{
 								// When the SQL read fails, any existing file at the target path is
 								// deleted so that an old export is not left in its place.
@@ -1445,19 +1445,22 @@ namespace OrderEntry
             if (sender == EdtFolder.TEditBtnBtn0
                 || e.KeyCode == Keys.Return)
             {
-                tableTxtList.Clear();
+                if (sender != BtnDo && sender != BtnWriteXml && sender != BtnMemoryDisp)
+                {
+                    tableTxtList.Clear();
 
-                string WTextName;
-                if(transMode)
-                {
-                    WTextName = AppConfig.WriteTransTextFiles;
+                    string WTextName;
+                    if(transMode)
+                    {
+                        WTextName = AppConfig.WriteTransTextFiles;
+                    }
+                    else
+                    {
+                        WTextName = AppConfig.WriteTextFiles;
+                    }
+                    CreateTabelList(tableTxtList,  WTextName);
+                    GridTxt.Refresh();
                 }
-                else
-                {
-                    WTextName = AppConfig.WriteTextFiles;
-                }
-                CreateTabelList(tableTxtList,  WTextName);
-                GridTxt.Refresh();
                 if (this is TextExportForm && !AppConfig.UseSameFolderTextWrite)
                 {
                     if (AppConfig.TranTextWriteFolder != EdtFolder._StrVal)
