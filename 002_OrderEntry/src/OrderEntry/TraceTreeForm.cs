@@ -498,7 +498,7 @@ namespace OrderEntry
 								+ "0 when AKUBU in(" + AlneNix.AppGlobals.SeikiKubu + "," + AlneNix.AppGlobals.ExceptKubu + ") then 2 else 1 end) as DATANUM\r\n"
 								+ " from " + AlneNix.AppStartup.TrceTbl + "\r\n"
 								+ " where " + SqlHelper.MakePOrderEBStr(POrder, UiMessages.ConvI(PEda), UiMessages.ConvI(Bun))
-								+ " and OYACODE=" + SqlHelper.MojiIns(OyaCode);
+								+ wCode;
 
 				if (dbf.GetSQL("select "
 							 + traceColumns + "\r\n"
