@@ -186,7 +186,7 @@ namespace OrderEntry
                 {
                     isString = (sourceData.Table.Columns[i].DataType == typeof(string));
 
-                    columnName = sourceData.Table.Columns[i].ColumnName;
+                    columnName = sourceData.Table.Columns[i].ColumnName.ToUpper();
                     if (!DataCheck(tableName, columnName))
                     {
                         if (columnName != "KEIRI" && columnName != "TUVOL" && columnName != "TJITU" && columnName != "TJITUM" && columnName != "KARIUVOL" && columnName != "KARIVOL" && columnName != "KMOTO" && columnName != "FROMPS" && columnName != "AID") //作業用フィールド削除
