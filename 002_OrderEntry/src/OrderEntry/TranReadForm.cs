@@ -846,8 +846,8 @@ namespace OrderEntry
                     // entry here. Allocation, automatic allocation and stock-activity prefixes are
                     // always treated as multi-line.
                     IsMultiByOrderHeadTable = new Dictionary<string, bool> { { AppStartup.Network.HeadOrderCons, AppStartup.Network.MultiSetPOrder }, { AppStartup.Network.HeadOrderGaic, AppStartup.Network.MultiSetPOrder }, { AppStartup.Network.HeadOrderSlip, AppStartup.Network.MultiSetPOrder }, { AppStartup.Network.HeadOrderWork, AppStartup.Network.MultiSetPOrder }, { AppStartup.Network.HeadOrderTuika, AppStartup.Network.MultiSetTuikaOrder }, { AppStartup.Network.HeadOrderIdou, AppStartup.Network.MultiSetHandOrder }, { AppStartup.Network.HeadOrderRece, AppStartup.Network.MultiSetSOrder }, { AppStartup.Network.HeadOrderSrvc, AppStartup.Network.MultiSetSrvcOrder }, { AppStartup.Network.HeadOrderNewSrvc, AppStartup.Network.MultiSetSOrder }, { AppStartup.Network.HeadOrderSonotaJ, AppStartup.Network.MultiSetHandOrder }, { AppStartup.Network.HeadOrderSonotaH, AppStartup.Network.MultiSetHandOrder }, { AppStartup.Network.HeadOrderPick, AppStartup.Network.MultiSetHandOrder }, { AppStartup.Network.HeadOrderSonota, AppStartup.Network.MultiSetHandOrder }, { AppStartup.Network.HeadOrderSeiban, true }, { AppStartup.Network.HeadOrderSeibanAuto, true }, { AppStartup.Network.HeadOrderZaikAct, true } };
-                    // The base status is read once, before the loop. Every outcome is written as
-                    // an offset from it: +1 done, +2 processing, +7 allocation pending, +8
+                    // The base status is read for each record at the start of the loop. Every
+                    // outcome is written as an offset from it: +1 done, +2 processing, +7 allocation pending, +8
                     // remaining actual quantity, +9 error. For example, base 10 plus 9 gives 19,
                     // which is the status the error filter button searches for.
                     int cAStatus = DstDa.AStatus;
@@ -858,6 +858,7 @@ namespace OrderEntry
                     {
                         try
                         {
+                            cAStatus = DstDa.AStatus;
                             // The progress counter's cancel button ends the loop between records.
                             // It never stops a record that is half applied.
                             if (AppStartup.CounterForETranRead.Canceled) break;
@@ -1867,10 +1868,15 @@ namespace OrderEntry
                                                 {
                                                     do
                                                     {
-                                                        Object userValue = Rece0.GetUserSQLValue(LinkInfoRece.UserSql, linkDt);
-                                                        linkDt.SetVal(LinkInfoRece.Field, userValue);
+                                                        linkDt.CurrentIndex = 0;
+                                                        do
+                                                        {
+                                                            Object userValue = Rece0.GetUserSQLValue(LinkInfoRece.UserSql, linkDt);
+                                                            linkDt.SetVal(LinkInfoRece.Field, userValue);
+                                                        }
+                                                        while (linkDt.Next());
                                                     }
-                                                    while (linkDt.Next() || LinkInfoRece.Next());
+                                                    while (LinkInfoRece.Next());
                                                     linkDt.Post(true, false);
                                                 }
                                             }
