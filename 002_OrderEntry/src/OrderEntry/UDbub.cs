@@ -748,6 +748,7 @@ namespace OrderEntry
                     if (TextExtensions.isNull(MainData.StartTime) || TextExtensions.isNull(MainData.LastTime))
                     {
                         MainData.WorkTime = 0;
+                        MainData.Update(false, "", false, true);
                         continue;
                     }
 
