@@ -314,9 +314,9 @@ namespace OrderEntry
 
         private void Del_user_field(object sender, EventArgs e)
         {
-            // Reset needs both a table node selected and a table loaded in the grid; this reads
-            // SelectedNode without a null check, so it relies on a node being selected.
-            if (TrVw.SelectedNode.Tag == null || FldGrid.Tag == null) return;
+            // Reset needs both a table node selected and a table loaded in the grid, and returns
+            // at once when either is missing.
+            if (TrVw.SelectedNode == null || TrVw.SelectedNode.Tag == null || FldGrid.Tag == null) return;
             string caption = TrVw.SelectedNode.Text;
             string msg = string.Format(MessageTranslator.TransMsg(44770), caption);   //"{0}のユーザ項目を削除しますか？"
             if (AppStartup.Ui.MsgDbl(msg))
