@@ -1425,6 +1425,10 @@ namespace OrderEntry
             string str3 = "";
             ProgressStatusStrip progress = new ProgressStatusStrip();
             bool boolNewValue = false;
+            bool tranEnded = false;
+            // Only a transaction opened here is rolled back in finally. Nested in a caller's
+            // transaction, RBTrans under this name would throw, and the caller ends its own.
+            bool ownTran = !Database.InTrans();
             // An err mode or a missing code stops before the transaction starts.
             if (DMode == TDMode.err)
             {
@@ -1445,6 +1449,7 @@ namespace OrderEntry
                 if (!Database.LockWithCode(orgData.Code, true))
                 {
                     ((SqlBuilder)Database).RBTrans("QListHTextReadHJituInput", (Exception)null);
+                    tranEnded = true;
                     return;
                 }
                 if (TextExtensions.isNotNull(orgData.HID) && (orgData.HID != 0))
@@ -1483,7 +1488,7 @@ namespace OrderEntry
                                 return;
                             }
                             this.ActionSet.UAct_HikiData.GetSQL("Select * from " + AppStartup.HikiTbl + " where HID=" + orgData.HID.ToString(), false, null);
-                            if (((this.ActionSet.UAct_HikiData.ExistRecord || (this.ActionSet.UAct_HikiData.POrder != orgData.POrder)) || ((this.ActionSet.UAct_HikiData.ProcessBranch != orgData.ProcessBranch) || (this.ActionSet.UAct_HikiData.Code != orgData.Code))) || (this.ActionSet.UAct_HikiData.Bumo != orgData.Bumo))
+                            if (((!this.ActionSet.UAct_HikiData.ExistRecord || (this.ActionSet.UAct_HikiData.POrder != orgData.POrder)) || ((this.ActionSet.UAct_HikiData.ProcessBranch != orgData.ProcessBranch) || (this.ActionSet.UAct_HikiData.Code != orgData.Code))) || (this.ActionSet.UAct_HikiData.Bumo != orgData.Bumo))
                             {
                                 boolNewValue = false;
                                 AppStartup.Err.Exit(MessageTranslator.TransMsg(0x4577) + MessageTranslator.TransMsg(0x160) + orgData.POrder + MessageTranslator.TransMsg(2) + orgData.ProcessBranch.ToString() + MessageTranslator.TransMsg(3) + orgData.Portion.ToString());
@@ -1630,6 +1635,7 @@ namespace OrderEntry
             catch (Exception exception)
             {
                 Database.RBTrans("QListHTextReadHJituInput", exception);
+                tranEnded = true;
             }
             finally
             {
@@ -1640,6 +1646,10 @@ namespace OrderEntry
                 if (boolNewValue)
                 {
                     Database.EndTrans("QListHTextReadHJituInput");
+                }
+                else if (!tranEnded && ownTran)
+                {
+                    ((SqlBuilder)Database).RBTrans("QListHTextReadHJituInput", (Exception)null);
                 }
             }
         }
