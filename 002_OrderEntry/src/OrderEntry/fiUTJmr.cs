@@ -752,7 +752,7 @@ namespace OrderEntry
             if (Dh.BtnDesShousai.Checked == true)
             {
                 // 通番としての判定
-                retStr = SqlHelper.BetweenOr(retStr, "s.KBAN>0 or a.KBAN=0");
+                retStr = SqlHelper.BetweenOr(retStr, "s.KBAN>0 or a.KBAN>0");
             }
 
             if (Dh.BtnDesGai.Checked == true)
