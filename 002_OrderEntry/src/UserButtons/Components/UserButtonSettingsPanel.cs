@@ -127,7 +127,7 @@ namespace UserButtons.Components
             // EditNaiyou1
             // 
             this.EditNaiyou1.EditorWidth = 97;
-            this.EditNaiyou1._Caption = AlneNix.MessageTranslator.TransMsg(5064);
+            this.EditNaiyou1._Caption = AlneNix.MessageTranslator.TransMsg(2332);
             this.EditNaiyou1._FieldType = AlneNix.AppGlobals.TFieldType.ftString;
             this.EditNaiyou1._ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.EditNaiyou1._LblPos = AlneNix.AppGlobals.EditLabelPos.Upper;
