@@ -220,9 +220,10 @@ namespace AlneNix
                                 dSiyouB[MagoLevel] = PrtsMemory.Siyou * dSiyouB[MagoLevel - 1];
                                 dSiyouWB[MagoLevel] = PrtsMemory.SiyouW * dSiyouWB[MagoLevel - 1];
                                 // The fractional usage carries down as parentF * Siyou / SiyouW +
-                                // ownF, using the totals of the level above. This divides by
-                                // dSiyouWB, which must not be zero.
-                                dSiyouFB[MagoLevel] = PrtsMemory.SiyouF * dSiyouB[MagoLevel - 1] / dSiyouWB[MagoLevel - 1] + dSiyouFB[MagoLevel - 1];
+                                // ownF, using the fraction of the level above and this parent's
+                                // own usage. This divides by the parent's SiyouW, which must not
+                                // be zero.
+                                dSiyouFB[MagoLevel] = dSiyouFB[MagoLevel - 1] * PrtsMemory.Siyou / PrtsMemory.SiyouW + PrtsMemory.SiyouF;
                                 dKoukiB[MagoLevel] = dKoukiB[MagoLevel - 1] + RefModLL.Kouki;
                                 dKouki2B[MagoLevel] = dKouki2B[MagoLevel - 1] + RefModLL.Kouki2;
 
