@@ -162,6 +162,8 @@ namespace AlneNix {
 				if (hasParts && accumulated[accumulated.Length - 1] != separator[0]) {
 					// Example: "A" with separator "," and text "B" gives "A,B".
 					accumulated = accumulated + separator + text;
+				} else if (hasParts) {
+					accumulated += text;
 				}
 			}
 		}
