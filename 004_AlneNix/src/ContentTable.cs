@@ -124,9 +124,9 @@ namespace AlneNix
 			FStr += " and ";
 			FStr += "CKEY = " + QuoteSql(rc.CKey);
 
-			// FStr begins with " and ", so the where clause reads "where  and USERID = ..." as
-			// built here.
-			return (1 <= ContentLibrary.ExeSQLNoCheck("delete from " + AppGlobals.ContTbl + " where " + FStr));
+			// FStr begins with " and ", which is dropped so the where clause reads
+			// "where USERID = ...".
+			return (1 <= ContentLibrary.ExeSQLNoCheck("delete from " + AppGlobals.ContTbl + " where " + FStr.Remove(0, 5)));
         }
 
         /// <summary>
