@@ -88,6 +88,7 @@ namespace AlneNix {
                 }
                 this.CheckPanel.Visible = false;
                 this.RadioPanel.Visible = false;
+                this.TextPanel.Visible = true;
                 this.TextPanel.Location = new Point(0, Top);
                 this.TextPanel.Width = this.Width;
                 this.MainTextBox.Text = str;
@@ -105,6 +106,7 @@ namespace AlneNix {
                     this.MainTextBox.Visible = false;
                     this.Edit0.Top = 0;
                 } else {
+                    this.MainTextBox.Visible = true;
                     this.Edit0.Top = this.MainTextBox.Bottom + gap;
                 }
                 this.Edit0.Left = 2;
