@@ -417,8 +417,9 @@ namespace AlneNix
                         case 2:
                             {
                                 // The stored quantity is converted back before dividing, and a
-                                // zero quantity skips the update to avoid dividing by zero.
-                                g = ResetKanzanJ(AppGlobals.LL.GetDcm("select SOUSUUOUT from " + AppGlobals.BaikTbl + i), ItemRc.KanzanJ, ItemRc.KanzanK);
+                                // zero quantity, or a zero factor in the dividing mode, skips the
+                                // update to avoid dividing by zero.
+                                g = (ItemRc.KanzanJ == 1 && ItemRc.KanzanK == decimal.Zero) ? decimal.Zero : ResetKanzanJ(AppGlobals.LL.GetDcm("select SOUSUUOUT from " + AppGlobals.BaikTbl + i), ItemRc.KanzanJ, ItemRc.KanzanK);
                                 if (g != decimal.Zero)
                                 {
                                     AppGlobals.LL.ExeSQL("update " + AppGlobals.BaikTbl + " set APRICE=SOUOUTKINGAKU/" + AppGlobals.LL.KakkoF(g) + AppGlobals.LL.SetInputDate(false) + i);
