@@ -94,7 +94,8 @@ namespace AlneNix
 			FStr += " and ";
 			FStr += "CKEY = " + QuoteSql(rc.CKey);
 
-			// The where clause starts with " and " exactly as built in FStr.
+			// The where clause uses FStr with its leading " and " stripped.
+			FStr = FStr.Remove(0, 5);
 			return (1 <= ManagementLibraryField.ExeSQLNoCheck("delete from " + AppGlobals.MngeTbl + " where " + FStr));
         }
 
