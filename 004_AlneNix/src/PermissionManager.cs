@@ -158,7 +158,7 @@ namespace AlneNix
                 // removed slot.
                 for (int i = RS.RWFuncList.Count - 1; i >= 0; i--)
                 {
-                    addRO_Funcs(RS.RWFuncList, RS.ROFuncList, RS.RWFuncList[i]);
+                    if (i < RS.RWFuncList.Count) addRO_Funcs(RS.RWFuncList, RS.ROFuncList, RS.RWFuncList[i]);
                 }
             }
         }
@@ -718,9 +718,9 @@ namespace AlneNix
                     cs.Visible = AppGlobals.NN.DispNoOptField;
 
                 cs.ReadOnly = true;
-                // Zero width, together with matching fore and back colours, keeps the cell text
+                // Minimum width, together with matching fore and back colours, keeps the cell text
                 // unreadable even when the column is visible.
-                cs.Width = 0;
+                cs.Width = cs.MinimumWidth;
                 cs.DefaultCellStyle.BackColor = Color.DarkGray;
                 cs.DefaultCellStyle.ForeColor = cs.DefaultCellStyle.BackColor;
                 // The caller's list collects every column made read-only here, one entry for each
