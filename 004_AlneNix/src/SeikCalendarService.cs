@@ -462,7 +462,7 @@ namespace AlneNix
                                         // read.
                                         newSeik = SeikRr.All;
                                         oldSeik = newSeik;
-                                        oldSeik.PV = zeroSeik.PV;
+                                        oldSeik.PV = new TSeikRc(0).PV;
 
                                         for (ix = sTermP; ix <= AppGlobals.Maxb; ix += 1)
                                         {
