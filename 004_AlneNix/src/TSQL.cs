@@ -28,6 +28,7 @@ namespace AlneNix{
       if (TextExtensions.isNull(wherestr)) return;
       if (wherestr.Length < 2) return;
       WhereConditionStr = wherestr;
+      whereCache = "";
       string WORKWHERESTR;
       // Works on conditionText, which the WhereConditionStr setter just set with spacing
       // normalized and any leading WHERE keyword removed.
