@@ -31,7 +31,7 @@ namespace AlneNix
 		{
 			// The declared encoding comes from the writer's own encoding, so the header and file
 			// bytes agree.
-			writer.WriteLine("<?xml version=\"1.0\" encoding=\"" + encoding.HeaderName + "\"?>");
+			writer.WriteLine("<?xml version=\"1.0\" encoding=\"" + encoding.WebName + "\"?>");
 		}
 		public void WriteEndDocument()
 		{
