@@ -340,5 +340,37 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D72"));
             });
         }
+
+        // Plain text export (fcETxtWrite), preview (#35909) of a ticked table that has no
+        // rows: the file of an earlier export in the folder is left where it is.
+        [Fact]
+        public void The_export_preview_of_an_empty_table_leaves_its_earlier_file()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tprev-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                string file = Path.Combine(dir, "TXCHNG.csv");
+                File.WriteAllText(file, "CODE\r\n");
+                AppStartup.LedgerDb.ExeSQL("delete from XCHNG");
+                string writeFiles = settings.WriteTextFiles;
+                settings.WriteTextFiles = "";
+                try
+                {
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = dir;
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.tableTxtList.Single(t => t.Name == "XCHNG").Checked = true;
+                    Field<MacroButton>(write, "BtnMemoryDisp").PerformClick();
+                    Assert.True(File.Exists(file));
+                }
+                finally
+                {
+                    settings.WriteTextFiles = writeFiles;
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
     }
 }
