@@ -372,5 +372,38 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // Plain text export (fcETxtWrite) with a folder typed in its box but not confirmed: the
+        // export takes the folder, and the table ticked by hand is the one written there.
+        [Fact]
+        public void The_export_to_a_typed_folder_writes_the_table_ticked_by_hand()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "ttick-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                AppStartup.LedgerDb.ExeSQL("delete from XSECT where BUMO='D81'");
+                AppStartup.LedgerDb.ExeSQL("insert into XSECT (BUMO,BNAME,CALEN,CALEPOWERN) values ('D81','One',1,1)");
+                string writeFiles = settings.WriteTextFiles;
+                settings.WriteTextFiles = ""; // none ticked when the screen was last closed
+                try
+                {
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = Path.GetTempPath();
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.EdtFolder._StrVal = dir;
+                    write.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                    write.BtnDo.PerformClick();
+                    Assert.True(File.Exists(Path.Combine(dir, "TXSECT.csv")));
+                }
+                finally
+                {
+                    settings.WriteTextFiles = writeFiles;
+                    AppStartup.LedgerDb.ExeSQL("delete from XSECT where BUMO='D81'");
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
     }
 }
