@@ -405,5 +405,34 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // Transfer read (fcETranRead) of two waiting rows, one at base status 0 and one at base
+        // 10, both input by a user who is not known: each is marked as an error from its own
+        // base, 9 and 19.
+        [Fact]
+        public void Each_refused_transfer_row_takes_the_error_status_of_its_own_base()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                ReceiptResultsTests.PrepareDatabase();
+                ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT02");
+                foreach (int status in new[] { 0, 10 })
+                {
+                    ReceiptResultsTests.Exe("insert into XAACT (DKUBU,ASTATUS,PORDER,PEDA,KBAN,BUN,CODE,AKUBU,JITU,KVOL,INPUTUSER) values ('SA-N',{0},{1},0,0,1,{2},'J',1,0,{3})",
+                        status, "RT02", "RM01", "NOUSER");
+                }
+                try
+                {
+                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
+                    apply.BtnStart.PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=9", "RT02"));
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=19", "RT02"));
+                }
+                finally
+                {
+                    ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT02");
+                }
+            });
+        }
     }
 }
