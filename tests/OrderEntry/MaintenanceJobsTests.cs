@@ -197,6 +197,20 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // User fields (envUserFields): the reset button with no table chosen in the tree yet does
+        // nothing and leaves the screen open.
+        [Fact]
+        public void The_user_fields_reset_with_no_table_chosen_does_nothing()
+        {
+            Run(() =>
+            {
+                UserFieldsForm screen = (UserFieldsForm)SharedState.Vocabulary.FormShow(UserFieldsForm.FormType, null, "", AppStartup.FileLib.envUserFields, null);
+                Field<TreeView>(screen, "TrVw").SelectedNode = null;
+                Field<MacroButton>(screen, "BtnDefault").PerformClick();
+                Assert.False(screen.IsDisposed);
+            });
+        }
+
         // Lot allocations (fcARire, AllocationForm): an issue result of today is listed with the lot
         // edit its code finds by name, and its allocation on the second tab. (Under the Demo
         // licence the screen is read-only: its option OptRireki is not bought.)
