@@ -17,8 +17,9 @@ namespace Inventory
         public TTextBoxLib EdCbEdt0;
         public TComboBoxLib EdCbCmb0;
 
+        private bool m_isCombo;
         [DefaultValue(false)]
-        public bool _isCombo { get { return EdCbCmb0.Visible; } set { EdCbCmb0.Visible = value; EdCbEdt0.Visible = !value; } }
+        public bool _isCombo { get { return m_isCombo; } set { m_isCombo = value; EdCbCmb0.Visible = value; EdCbEdt0.Visible = !value; } }
 
         public string _StrVal
         {
