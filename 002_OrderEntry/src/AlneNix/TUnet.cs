@@ -406,7 +406,7 @@ namespace AlneNix {
         }
         public void WriteStartDocument()
         {
-            SW.WriteLine("<?xml version=\"1.0\" encoding=\"" + this._EncodeType.HeaderName + "\"?>");
+            SW.WriteLine("<?xml version=\"1.0\" encoding=\"" + this._EncodeType.WebName + "\"?>");
         }
         public void WriteEndDocument() { }
 
