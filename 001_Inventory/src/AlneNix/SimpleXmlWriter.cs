@@ -24,7 +24,7 @@ namespace AlneNix
     	public void WriteStartDocument()
     	{
 	    	// The declaration names the same encoding the StreamWriter writes with.
-	    	writer.WriteLine("<?xml version=\"1.0\" encoding=\"" + encoding.HeaderName + "\"?>");
+	    	writer.WriteLine("<?xml version=\"1.0\" encoding=\"" + encoding.WebName + "\"?>");
     	}
     	public void WriteEndDocument()
     	{
