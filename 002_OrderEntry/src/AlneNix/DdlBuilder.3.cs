@@ -74,6 +74,7 @@ namespace AlneNix
                 // conditions or text.
                 if (TextExtensions.isNull(wherestr) || wherestr.Length < 2) return;
                 this.WhereConditionStr = wherestr;
+                whereText = "";
 
                 string mWhereConditionStr2 = whereCondition;
                 conditions = new List<WhereCondition>();
