@@ -1179,14 +1179,15 @@ left join " + AppStartup.HikiTbl + @" h2 on h1.PORDER=h2.PORDER and h1.PEDA=h2.P
         NowReceiving = true;
         try
         {
-          // The dispatcher is created and initialised only once. If InitMail fails, it returns
-          // before any transaction is opened, and NowReceiving is still cleared by the finally
-          // block.
+          // The dispatcher is kept once InitMail succeeds. If InitMail fails, it is dropped so the
+          // next receive retries it, and this returns before any transaction is opened, and
+          // NowReceiving is still cleared by the finally block.
           if (dispatcher == null)
           {
             dispatcher = new MailDispatcher(exchange.mailer);
             if (!dispatcher.InitMail("", null, true))
             {
+              dispatcher = null;
               AppUtilities util = new AppUtilities();
               util.MsgS(OrderDataExchange.ErrSetteiMsg, null);
               return false;
