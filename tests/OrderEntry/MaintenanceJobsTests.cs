@@ -259,6 +259,28 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Lot trace tree (fcQRire, TraceTreeForm): the forward expansion of an order, with the
+        // parent code box left empty, lists the order's trace row under the order.
+        [Fact]
+        public void The_lot_trace_forward_expansion_without_a_parent_code_lists_the_orders_row()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XTRCE where PORDER='TR01'");
+                db.ExeSQL("insert into XTRCE (RID,PORDER,PEDA,BUN,OYACODE,CODE,IPORDER,IEDA,IBUN,AKUBU) values (9921,'TR01',1,1,'TR-P','TR-A','TI01',1,1,'J')");
+                TraceTreeForm screen = (TraceTreeForm)SharedState.Vocabulary.FormShow(TraceTreeForm.FormType, null, "", AppStartup.FileLib.fcQRire);
+                Application.DoEvents();
+                screen.EditTree00.Text = "TR01";
+                screen.EditEda.Text = "1";
+                screen.EditBun.Text = "1";
+                screen.BtnTenkai_Click(screen.BtnSeitenkai00, EventArgs.Empty);
+                TreeView tree = Field<TreeView>(screen, "TrVw");
+                Assert.Equal(1, tree.Nodes.Count);
+                Assert.Equal("TR-A", ((TraceTreeForm.ttrce)tree.Nodes[0].Nodes[0].Tag).Code);
+            });
+        }
+
         // Team results (fcATAct, UDbub), with the setting that turns them on: the make button makes
         // the team of the day's results (their section, as worker) and lists it.
         [Fact]
