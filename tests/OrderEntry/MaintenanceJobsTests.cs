@@ -303,6 +303,26 @@ namespace Suite.Tests.OrderEntry
             AppStartup.Network.UseATAct = setting;
         }
 
+        // Team results (fcATAct): the hours calculation stores 0 hours on a row of the day whose
+        // start time is cleared, in place of the hours stored before.
+        [Fact]
+        public void The_team_hours_calculation_stores_zero_hours_on_a_row_with_no_start_time()
+        {
+            bool setting = AppStartup.Network.UseATAct;
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XTACT where WMAN='TM2'");
+                db.ExeSQL("insert into XTACT (YMD,WMAN,VENDOR,NUM,LASTTIME,RECESS,NOTIME,WORKTIME,INPUTDATE) values (" + db.MojiIns(AppGlobals.Today19S) + ",'TM2','TM2',1,'17:00',0,0,5,1)");
+                AppStartup.Network.UseATAct = true;
+                UDbub screen = (UDbub)SharedState.Vocabulary.FormShow(UDbub.FormType, null, "", AppStartup.FileLib.fcATAct);
+                Application.DoEvents();
+                Field<MacroButton>(screen, "BtnCalcWorkTime").PerformClick();
+                Assert.Equal(0m, db.GetDcmParams("select WORKTIME from XTACT where YMD={0} and WMAN={1}", AppGlobals.Today19S, "TM2"));
+            });
+            AppStartup.Network.UseATAct = setting;
+        }
+
         // Item information (fcMInfo, InfoForm): a drawing structure row is listed, and its fields
         // are the screen's boxes. (Under the Demo licence the screen is read-only: its option
         // OptMInfo is not bought.)
