@@ -172,6 +172,32 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Terminal exchange (fcWTrml): a timer tick of the screen while a receive is still running
+        // (showing a message, its guard NowReceiving set) starts no second receive and leaves the
+        // running receive's guard set.
+        [Fact]
+        public void A_terminal_timer_tick_during_a_receive_leaves_its_guard_set()
+        {
+            AppSettings settings = AppStartup.Network;
+            MaintenanceJobsTests.Run(() =>
+            {
+                string from = settings.MsgSendFromAdr_Trml;
+                settings.MsgSendFromAdr_Trml = "trml@example.com";
+                TerminalForm.NowReceiving = true;
+                try
+                {
+                    TerminalForm screen = (TerminalForm)SharedState.Vocabulary.FormShow(TerminalForm.FormType, null, "", AppStartup.FileLib.fcWTrml, null);
+                    screen.TimerStarted_Tick(null, EventArgs.Empty);
+                    Assert.True(TerminalForm.NowReceiving);
+                }
+                finally
+                {
+                    TerminalForm.NowReceiving = false;
+                    settings.MsgSendFromAdr_Trml = from;
+                }
+            });
+        }
+
         // Transfer export and import: a completion entered on the results screen, while the results
         // are written to the outgoing transfer table (WriteSAct), is listed by the transfer write
         // screen (fcETranWrite), goes out to a text file, and that file comes back in as an
