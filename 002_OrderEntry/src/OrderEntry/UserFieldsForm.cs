@@ -32,9 +32,9 @@ namespace OrderEntry
             FldGrid.Columns[2].HeaderText = MessageTranslator.TransMsg(29199);    //"説明文"
 
             // Columns 0, 3 and 4 are hidden; only the field name and the expression are shown.
-            FldGrid.Columns[0].Width  = 0; FldGrid.Columns[0].Visible = false;
-            FldGrid.Columns[3].Width = 0; FldGrid.Columns[3].Visible = false;
-            FldGrid.Columns[4].Width = 0; FldGrid.Columns[4].Visible = false;
+            FldGrid.Columns[0].Width  = FldGrid.Columns[0].MinimumWidth; FldGrid.Columns[0].Visible = false;
+            FldGrid.Columns[3].Width = FldGrid.Columns[3].MinimumWidth; FldGrid.Columns[3].Visible = false;
+            FldGrid.Columns[4].Width = FldGrid.Columns[4].MinimumWidth; FldGrid.Columns[4].Visible = false;
 
             // The description column takes the grid width less the name column and 50 pixels for
             // the row header and scroll bar, e.g. 566 - 100 - 50 = 416.
