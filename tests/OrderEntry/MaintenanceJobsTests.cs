@@ -211,6 +211,20 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // User fields (envUserFields): choosing a table in the tree lists its fields in the grid,
+        // whose hidden columns are laid out without an error.
+        [Fact]
+        public void The_user_fields_screen_lists_the_table_chosen_in_the_tree()
+        {
+            Run(() =>
+            {
+                UserFieldsForm screen = (UserFieldsForm)SharedState.Vocabulary.FormShow(UserFieldsForm.FormType, null, "", AppStartup.FileLib.envUserFields, null);
+                TreeView tree = Field<TreeView>(screen, "TrVw");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => "XSECT".Equals(n.Tag));
+                Assert.Equal("XSECT", Field<EnhancedGrid>(screen, "FldGrid").Tag);
+            });
+        }
+
         // Lot allocations (fcARire, AllocationForm): an issue result of today is listed with the lot
         // edit its code finds by name, and its allocation on the second tab. (Under the Demo
         // licence the screen is read-only: its option OptRireki is not bought.)
