@@ -172,6 +172,32 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Terminal exchange (fcWTrml): a timer tick of the screen while a receive is still running
+        // (showing a message, its guard NowReceiving set) starts no second receive and leaves the
+        // running receive's guard set.
+        [Fact]
+        public void A_terminal_timer_tick_during_a_receive_leaves_its_guard_set()
+        {
+            AppSettings settings = AppStartup.Network;
+            MaintenanceJobsTests.Run(() =>
+            {
+                string from = settings.MsgSendFromAdr_Trml;
+                settings.MsgSendFromAdr_Trml = "trml@example.com";
+                TerminalForm.NowReceiving = true;
+                try
+                {
+                    TerminalForm screen = (TerminalForm)SharedState.Vocabulary.FormShow(TerminalForm.FormType, null, "", AppStartup.FileLib.fcWTrml, null);
+                    screen.TimerStarted_Tick(null, EventArgs.Empty);
+                    Assert.True(TerminalForm.NowReceiving);
+                }
+                finally
+                {
+                    TerminalForm.NowReceiving = false;
+                    settings.MsgSendFromAdr_Trml = from;
+                }
+            });
+        }
+
         // Transfer export and import: a completion entered on the results screen, while the results
         // are written to the outgoing transfer table (WriteSAct), is listed by the transfer write
         // screen (fcETranWrite), goes out to a text file, and that file comes back in as an
@@ -338,6 +364,100 @@ namespace Suite.Tests.OrderEntry
                 Directory.Delete(dir, true);
                 Assert.Equal(0, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D71"));
                 Assert.Equal(1, db.GetIntParams("select count(*) from XSECT where BUMO={0}", "D72"));
+            });
+        }
+
+        // Plain text export (fcETxtWrite), preview (#35909) of a ticked table that has no
+        // rows: the file of an earlier export in the folder is left where it is.
+        [Fact]
+        public void The_export_preview_of_an_empty_table_leaves_its_earlier_file()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "tprev-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                string file = Path.Combine(dir, "TXCHNG.csv");
+                File.WriteAllText(file, "CODE\r\n");
+                AppStartup.LedgerDb.ExeSQL("delete from XCHNG");
+                string writeFiles = settings.WriteTextFiles;
+                settings.WriteTextFiles = "";
+                try
+                {
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = dir;
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.tableTxtList.Single(t => t.Name == "XCHNG").Checked = true;
+                    Field<MacroButton>(write, "BtnMemoryDisp").PerformClick();
+                    Assert.True(File.Exists(file));
+                }
+                finally
+                {
+                    settings.WriteTextFiles = writeFiles;
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        // Plain text export (fcETxtWrite) with a folder typed in its box but not confirmed: the
+        // export takes the folder, and the table ticked by hand is the one written there.
+        [Fact]
+        public void The_export_to_a_typed_folder_writes_the_table_ticked_by_hand()
+        {
+            AppSettings settings = AppStartup.Network;
+            string dir = Path.Combine(Path.GetTempPath(), "ttick-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                AppStartup.LedgerDb.ExeSQL("delete from XSECT where BUMO='D81'");
+                AppStartup.LedgerDb.ExeSQL("insert into XSECT (BUMO,BNAME,CALEN,CALEPOWERN) values ('D81','One',1,1)");
+                string writeFiles = settings.WriteTextFiles;
+                settings.WriteTextFiles = ""; // none ticked when the screen was last closed
+                try
+                {
+                    TextWriteForm write = (TextWriteForm)SharedState.Vocabulary.FormShow(TextWriteForm.FormType, null, "", AppStartup.FileLib.fcETxtWrite, null);
+                    write.EdtFolder._StrVal = Path.GetTempPath();
+                    write.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                    write.EdtFolder._StrVal = dir;
+                    write.tableTxtList.Single(t => t.Name == "XSECT").Checked = true;
+                    write.BtnDo.PerformClick();
+                    Assert.True(File.Exists(Path.Combine(dir, "TXSECT.csv")));
+                }
+                finally
+                {
+                    settings.WriteTextFiles = writeFiles;
+                    AppStartup.LedgerDb.ExeSQL("delete from XSECT where BUMO='D81'");
+                    Directory.Delete(dir, true);
+                }
+            });
+        }
+
+        // Transfer read (fcETranRead) of two waiting rows, one at base status 0 and one at base
+        // 10, both input by a user who is not known: each is marked as an error from its own
+        // base, 9 and 19.
+        [Fact]
+        public void Each_refused_transfer_row_takes_the_error_status_of_its_own_base()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                ReceiptResultsTests.PrepareDatabase();
+                ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT02");
+                foreach (int status in new[] { 0, 10 })
+                {
+                    ReceiptResultsTests.Exe("insert into XAACT (DKUBU,ASTATUS,PORDER,PEDA,KBAN,BUN,CODE,AKUBU,JITU,KVOL,INPUTUSER) values ('SA-N',{0},{1},0,0,1,{2},'J',1,0,{3})",
+                        status, "RT02", "RM01", "NOUSER");
+                }
+                try
+                {
+                    TranReadForm apply = (TranReadForm)SharedState.Vocabulary.FormShow(TranReadForm.FormType, null, "", AppStartup.FileLib.fcETranRead, null);
+                    apply.BtnStart.PerformClick();
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=9", "RT02"));
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XAACT where PORDER={0} and ASTATUS=19", "RT02"));
+                }
+                finally
+                {
+                    ReceiptResultsTests.Exe("delete from XAACT where PORDER={0}", "RT02");
+                }
             });
         }
     }

@@ -197,6 +197,34 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // User fields (envUserFields): the reset button with no table chosen in the tree yet does
+        // nothing and leaves the screen open.
+        [Fact]
+        public void The_user_fields_reset_with_no_table_chosen_does_nothing()
+        {
+            Run(() =>
+            {
+                UserFieldsForm screen = (UserFieldsForm)SharedState.Vocabulary.FormShow(UserFieldsForm.FormType, null, "", AppStartup.FileLib.envUserFields, null);
+                Field<TreeView>(screen, "TrVw").SelectedNode = null;
+                Field<MacroButton>(screen, "BtnDefault").PerformClick();
+                Assert.False(screen.IsDisposed);
+            });
+        }
+
+        // User fields (envUserFields): choosing a table in the tree lists its fields in the grid,
+        // whose hidden columns are laid out without an error.
+        [Fact]
+        public void The_user_fields_screen_lists_the_table_chosen_in_the_tree()
+        {
+            Run(() =>
+            {
+                UserFieldsForm screen = (UserFieldsForm)SharedState.Vocabulary.FormShow(UserFieldsForm.FormType, null, "", AppStartup.FileLib.envUserFields, null);
+                TreeView tree = Field<TreeView>(screen, "TrVw");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => "XSECT".Equals(n.Tag));
+                Assert.Equal("XSECT", Field<EnhancedGrid>(screen, "FldGrid").Tag);
+            });
+        }
+
         // Lot allocations (fcARire, AllocationForm): an issue result of today is listed with the lot
         // edit its code finds by name, and its allocation on the second tab. (Under the Demo
         // licence the screen is read-only: its option OptRireki is not bought.)
@@ -245,6 +273,28 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Lot trace tree (fcQRire, TraceTreeForm): the forward expansion of an order, with the
+        // parent code box left empty, lists the order's trace row under the order.
+        [Fact]
+        public void The_lot_trace_forward_expansion_without_a_parent_code_lists_the_orders_row()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XTRCE where PORDER='TR01'");
+                db.ExeSQL("insert into XTRCE (RID,PORDER,PEDA,BUN,OYACODE,CODE,IPORDER,IEDA,IBUN,AKUBU) values (9921,'TR01',1,1,'TR-P','TR-A','TI01',1,1,'J')");
+                TraceTreeForm screen = (TraceTreeForm)SharedState.Vocabulary.FormShow(TraceTreeForm.FormType, null, "", AppStartup.FileLib.fcQRire);
+                Application.DoEvents();
+                screen.EditTree00.Text = "TR01";
+                screen.EditEda.Text = "1";
+                screen.EditBun.Text = "1";
+                screen.BtnTenkai_Click(screen.BtnSeitenkai00, EventArgs.Empty);
+                TreeView tree = Field<TreeView>(screen, "TrVw");
+                Assert.Equal(1, tree.Nodes.Count);
+                Assert.Equal("TR-A", ((TraceTreeForm.ttrce)tree.Nodes[0].Nodes[0].Tag).Code);
+            });
+        }
+
         // Team results (fcATAct, UDbub), with the setting that turns them on: the make button makes
         // the team of the day's results (their section, as worker) and lists it.
         [Fact]
@@ -263,6 +313,26 @@ namespace Suite.Tests.OrderEntry
                 screen.TBtnMakeMoto_Click(null, EventArgs.Empty);
                 Assert.Equal(1, db.GetIntParams("select count(*) from XTACT where YMD={0} and WMAN={1} and VENDOR={1}", AppGlobals.Today19S, "TM1"));
                 Assert.Contains(screen.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>(), r => Equals(r["WMAN"], "TM1") && Equals(r["VENDOR"], "TM1"));
+            });
+            AppStartup.Network.UseATAct = setting;
+        }
+
+        // Team results (fcATAct): the hours calculation stores 0 hours on a row of the day whose
+        // start time is cleared, in place of the hours stored before.
+        [Fact]
+        public void The_team_hours_calculation_stores_zero_hours_on_a_row_with_no_start_time()
+        {
+            bool setting = AppStartup.Network.UseATAct;
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XTACT where WMAN='TM2'");
+                db.ExeSQL("insert into XTACT (YMD,WMAN,VENDOR,NUM,LASTTIME,RECESS,NOTIME,WORKTIME,INPUTDATE) values (" + db.MojiIns(AppGlobals.Today19S) + ",'TM2','TM2',1,'17:00',0,0,5,1)");
+                AppStartup.Network.UseATAct = true;
+                UDbub screen = (UDbub)SharedState.Vocabulary.FormShow(UDbub.FormType, null, "", AppStartup.FileLib.fcATAct);
+                Application.DoEvents();
+                Field<MacroButton>(screen, "BtnCalcWorkTime").PerformClick();
+                Assert.Equal(0m, db.GetDcmParams("select WORKTIME from XTACT where YMD={0} and WMAN={1}", AppGlobals.Today19S, "TM2"));
             });
             AppStartup.Network.UseATAct = setting;
         }

@@ -32,9 +32,9 @@ namespace OrderEntry
             FldGrid.Columns[2].HeaderText = MessageTranslator.TransMsg(29199);    //"説明文"
 
             // Columns 0, 3 and 4 are hidden; only the field name and the expression are shown.
-            FldGrid.Columns[0].Width  = 0; FldGrid.Columns[0].Visible = false;
-            FldGrid.Columns[3].Width = 0; FldGrid.Columns[3].Visible = false;
-            FldGrid.Columns[4].Width = 0; FldGrid.Columns[4].Visible = false;
+            FldGrid.Columns[0].Width  = FldGrid.Columns[0].MinimumWidth; FldGrid.Columns[0].Visible = false;
+            FldGrid.Columns[3].Width = FldGrid.Columns[3].MinimumWidth; FldGrid.Columns[3].Visible = false;
+            FldGrid.Columns[4].Width = FldGrid.Columns[4].MinimumWidth; FldGrid.Columns[4].Visible = false;
 
             // The description column takes the grid width less the name column and 50 pixels for
             // the row header and scroll bar, e.g. 566 - 100 - 50 = 416.
@@ -314,9 +314,9 @@ namespace OrderEntry
 
         private void Del_user_field(object sender, EventArgs e)
         {
-            // Reset needs both a table node selected and a table loaded in the grid; this reads
-            // SelectedNode without a null check, so it relies on a node being selected.
-            if (TrVw.SelectedNode.Tag == null || FldGrid.Tag == null) return;
+            // Reset needs both a table node selected and a table loaded in the grid, and returns
+            // at once when either is missing.
+            if (TrVw.SelectedNode == null || TrVw.SelectedNode.Tag == null || FldGrid.Tag == null) return;
             string caption = TrVw.SelectedNode.Text;
             string msg = string.Format(MessageTranslator.TransMsg(44770), caption);   //"{0}のユーザ項目を削除しますか？"
             if (AppStartup.Ui.MsgDbl(msg))
