@@ -13,6 +13,15 @@ namespace OrderEntry
     public partial class TextReadForm : BaseDockForm2
     {
         /// <summary>
+        /// In transaction mode the system produces these fields of slips and receipts, so both
+        /// passes of ImportFile ignore their values from the file.
+        /// </summary>
+        private bool IsSystemField(string tableName, string fld) {
+            return isTranMode && TextExtensions.In(tableName, new[] { AlneNix.AppStartup.SlipTbl, AlneNix.AppStartup.ReceTbl }) &&
+                TextExtensions.In(fld, new[] { "HVOL", "TJITU", "TJITUM", "PSUMI", "SEIBAN", "BEDA", "APPROVEKEY", "APPROVER", "APPROVEDATE" });
+        }
+
+        /// <summary>
         /// Reads filePath into insertData as staging rows for tableName and copies them into
         /// gridData. Returns false if the file is missing, the header is empty, no data follows it,
         /// a required column is absent, or any row fails a check. Row errors are pooled and the
@@ -662,8 +671,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                                     }
                                     // These fields are produced by the system in transaction mode,
                                     // so values from the file are ignored.
-                                    if (isTranMode && TextExtensions.In(tableName, new[] { AlneNix.AppStartup.SlipTbl, AlneNix.AppStartup.ReceTbl }) &&
-                                        TextExtensions.In(fld, new[] { "HVOL", "TJITU", "TJITUM", "PSUMI", "SEIBAN", "BEDA", "APPROVEKEY", "APPROVER", "APPROVEDATE" })) {
+                                    if (IsSystemField(tableName, fld)) {
                                         room = null;
                                     }
                                     if (isTranMode && TextExtensions.In(tableName, new[] { AlneNix.AppStartup.PActTbl }) &&
@@ -925,9 +933,7 @@ bool ReadTSV = AlneNix.AppStartup.Network.ReadTSV;
                                             room = AlneNix.AppGlobals.NotNextBumo;
                                         }
                                         if (TextExtensions.isNotNull(room) || insertData.GetFieldType(fld) == AlneNix.AppGlobals.TFieldType.ftString) {
-                                            if (TextExtensions.NotIn(fld, new[] { "INPUTDATE", "DKUBU", "SKAKU", "SDKAKU" }) &&
-                                                !(isTranMode && TextExtensions.In(tableName, new[] { AlneNix.AppStartup.SlipTbl, AlneNix.AppStartup.ReceTbl }) &&
-                                                  TextExtensions.In(fld, new[] { "HVOL", "TJITU", "TJITUM", "PSUMI", "SEIBAN", "BEDA", "APPROVEKEY", "APPROVER", "APPROVEDATE" }))) {
+                                            if (TextExtensions.NotIn(fld, new[] { "INPUTDATE", "DKUBU", "SKAKU", "SDKAKU" }) && !IsSystemField(tableName, fld)) {
                                                 FieldDef eFld = AlneNix.AppStartup.Teigi.GetTable(tableName).GetField(fld);
                                                 TFieldTp tp = eFld.Tp;
                                                 AppGlobals.TextNoKanzan = AppConfig.TextNoKanzan;
