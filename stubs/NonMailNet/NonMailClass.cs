@@ -1,5 +1,5 @@
 // Stand-in for the NonMailNet mail library (NonMailNet.NonMailClass), which is not served.
-// Written from its one caller (AlneNix, UD_Sql.UC_JmMJBn.cs ReceiveSCM): PopRecv logs in to a
+// Written from its one caller (AlneNix, MailSender.cs ReceiveSCM): PopRecv logs in to a
 // POP3 server, runs one command and gives back its answer (for RETR the whole message), and
 // PopData takes a message apart into its addresses, subject, text body and first attachment,
 // which it saves to a temporary file for the caller to move.

@@ -1,5 +1,5 @@
 // Stand-in for the Sentinel SuperPro key API: the Superpro class through which
-// LicenseCore.SentinelKeyMedia (004_AlneNix/src/LicenseManager.cs) talks to the hardware key.
+// LicenseCore.SentinelKeyMedia (004_AlneNix/src/LicenseCore.cs) talks to the hardware key.
 // No key device can be had here, so this is a machine with no key attached: the packet can be
 // prepared, but every call that needs a key unit (search, read, write, release, driver version)
 // answers "not found" (status 3, which the caller reads as ExistHardKey = false). It never finds,

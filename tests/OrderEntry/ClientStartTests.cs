@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Suite.Tests.OrderEntry
 {
-    // Steps of the client's start (Launcher.Main in Program.2.cs) that run without a dialog.
+    // Steps of the client's start (Launcher.Main in Launcher.cs) that run without a dialog.
     [Collection("database")]
     public class ClientStartTests
     {

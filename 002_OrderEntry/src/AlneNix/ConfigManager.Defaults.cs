@@ -1188,7 +1188,7 @@ namespace AlneNix
             UseItemPeriodVolInpt = new ConfigItem(fc.envDousa, "UseItemPeriodVolInpt", "", false, AppGlobals.AttribType.pub);
             DispDateText = new ConfigItem(fc.envKetasuuHasuuCale_DateFormat, "DispDateText", "", false, AppGlobals.AttribType.pub);
             Shift1Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift1Start", "", "", AppGlobals.AttribType.pub);
-            // SetShift (InventoryCalculator.3.cs) parses each start from Shift2Start on as a time of day.
+            // SetShift (InventoryCalculator.RecordLocks.cs) parses each start from Shift2Start on as a time of day.
             Shift2Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift2Start", "", "02:00", AppGlobals.AttribType.pub);
             Shift3Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift3Start", "", "04:00", AppGlobals.AttribType.pub);
             Shift4Start = new ConfigItem(fc.envKetasuuHasuuCale_Cale, "Shift4Start", "", "06:00", AppGlobals.AttribType.pub);

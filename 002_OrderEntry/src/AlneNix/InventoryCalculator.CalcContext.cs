@@ -5,8 +5,8 @@ namespace AlneNix
 	public partial class InventoryCalculator : SqlBuilder
 	{
 		// The state part of CalcContext: the record sets and per-run values that
-		// CalcAPriceZaik (InventoryCalculator.5.cs) sets and the Apply* steps
-		// (InventoryCalculator.8.cs) read and write.
+		// CalcAPriceZaik (InventoryCalculator.StockPrices.cs) sets and the Apply* steps
+		// (InventoryCalculator.StockPosting.cs) read and write.
 		private sealed partial class CalcContext
 		{
 			public InventoryCalculator Owner;

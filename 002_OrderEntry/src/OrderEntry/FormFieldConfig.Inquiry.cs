@@ -98,7 +98,7 @@ namespace OrderEntry
             }
             // Inquiries and reports (family J).
             // The stock rows with the item's NAME and the cost department's GENKANAME, which the
-            // copy (#376) takes (DataHouseControl.9.cs:454-459).
+            // copy (#376) takes (DataHouseControl.RowEdits.cs:454-459).
             else if (FrmName == "QZaik" && gNum == 0)
             {
                 TableQuery(def, "XZAIK", "z", "CODE", "z.CODE,z.HOKAN");
@@ -113,9 +113,9 @@ namespace OrderEntry
             // its results leave in that store (s.JITU0: JITU0 less TUVOL of the results and moves,
             // as the adjustment it makes is one, KBAN 0), their difference SA, which the make button
             // books (InventoryAdjustmentForm.cs:120-170, row.Sa, row.ATumiPrice) and its filters
-            // compare (z.ZAIK-s.JITU0, :99-104), and which the grid colours (DataHouseControl.2.cs:294,
+            // compare (z.ZAIK-s.JITU0, :99-104), and which the grid colours (DataHouseControl.FormEvents.cs:294,
             // read as a decimal: cast, and before z.*);
-            // its second panel lists the adjustment slips s (PSUMI Q, StockAllocator.8.cs:778),
+            // its second panel lists the adjustment slips s (PSUMI Q, StockAllocator.StockTaking.cs:778),
             // filtered on s.HVOL (:110) and deleted by number (:247-253).
             else if (FrmName == "QZaikAct" && gNum == 0)
             {

@@ -63,7 +63,7 @@ namespace OrderEntry
             // that store, the results' lots (S: JITU0 less TUVOL) and the moves into it (P: JITU0 less
             // TUVOL); ZAIK_SPSUMCALCDIFF, what the make button adds to ZAIK, is their sum less ZAIK.
             // The row's cost department GENKA and its name GENKANAME are what the copy (#376) takes
-            // beside CODE and NAME (DataHouseControl.9.cs:454-459).
+            // beside CODE and NAME (DataHouseControl.RowEdits.cs:454-459).
             if (FrmName == "EnvRirekiZaikoDiff" && gNum == 0)
             {
                 string s = "isnull(s.S_SUM_JITU0,0)-isnull(s.S_SUM_TUVOL,0)", p = "isnull(p.P_SAKI_SUM_JITU,0)-isnull(p.P_SUM_TUVOL,0)";

@@ -114,7 +114,7 @@ namespace OrderEntry
                     def[5] = "select e.*, coalesce((select min(z.NAME) from XZUCD z where z.CODE=e.CODE), h.NAME) as OYANAME";
                     def[6] = " from XEPBM e left join XHEAD h on h.CODE=e.CODE";
                     break;
-                // The seibans (SeibanSearchForm): filtered on f (AllocationTreeForm.5.cs:655),
+                // The seibans (SeibanSearchForm): filtered on f (AllocationTreeForm.ManualAllocation.cs:655),
                 // handing back SEIBAN and, to the projects screen, BEDA, CODE and NAME (SearchForm.cs:584-594).
                 case "SSeib0":
                     TableQuery(def, "XSEIB", "f", "SEIBAN", "f.SEIBAN, f.BEDA");
@@ -124,7 +124,7 @@ namespace OrderEntry
                 // The stock places (InventoryForm): filtered on z.CODE (EditDbControl.cs:1383-1484), handing back HOKAN.
                 case "SZaik0": TableQuery(def, "XZAIK", "z", "CODE", "z.CODE, z.HOKAN"); break;
                 // The slips (SlipTreeForm): filtered on s, h.DOFUKUSUU and the vendor's section v
-                // (EditDbControl.cs:1560-1573, InputForm.9.cs), handing back PORDER (KZJFtn.cs:571-636).
+                // (EditDbControl.cs:1560-1573, InputForm.ModeSelection.cs), handing back PORDER (SectionForm2.cs:571-636).
                 case "SSlip0":
                     TableQuery(def, "XSLIP", "s", "PORDER", "s.PORDER, s.PEDA, s.KBAN");
                     def[6] = " from XSLIP s left join XHEAD h on h.CODE=s.CODE left join XSECT v on v.BUMO=s.VENDOR";
@@ -137,7 +137,7 @@ namespace OrderEntry
                     TableQuery(def, "XSACT", "s", "PORDER", "s.PORDER, s.PEDA, s.KBAN, s.BUN");
                     def[5] = "select s.*, 'S' as FROMPS, (s.JITU0-s.HAIKI)-(s.TUVOL+s.KARIUVOL) as ZAN";
                     break;
-                // The structures (TogoSearchForm): filtered on OYACODE (EditDbControl.cs:1363), handing back CODE (TW840_000.cs:273).
+                // The structures (TogoSearchForm): filtered on OYACODE (EditDbControl.cs:1363), handing back CODE (TogoSearchForm.cs:273).
                 case "STogo0": TableQuery(def, "XTOGO", "t", "CID", "t.SAIKILVL"); break;
                 // The production numbers (BatchForm): handing back SEIBAN (SearchForm.cs:448).
                 case "SMfct0": TableQuery(def, "XMFCT", "m", "SEIBAN", "m.SEIBAN"); break;
@@ -149,8 +149,8 @@ namespace OrderEntry
                     def[6] = " from XJIKA j left join XHEAD h on h.CODE=j.CODE left join XITEM i on i.CODE=j.CODE and i.BUMO=h.MAINBUMO left join XSECT v on v.BUMO=j.VENDOR";
                     break;
                 // The results to allocate (AllocationForm4): its where's [SERCHDATAS] takes the
-                // order's item (SJExcept.cs:67-94), its order by stands outside the derived table it wraps (:76-97);
-                // the apply reads ZAN, FROMPS and SEIBAN, in FDATE and SEIBAN order (SJExcept.cs:158-201).
+                // order's item (AllocationForm4.cs:67-94), its order by stands outside the derived table it wraps (:76-97);
+                // the apply reads ZAN, FROMPS and SEIBAN, in FDATE and SEIBAN order (AllocationForm4.cs:158-201).
                 case "SJExcept0":
                     TableQuery(def, "XSACT", "s", "PORDER", "FDATE, SEIBAN");
                     def[5] = "select s.*, 'S' as FROMPS, (s.JITU0-s.HAIKI)-(s.TUVOL+s.KARIUVOL) as ZAN, lp.SEIBAN";

@@ -45,8 +45,8 @@ namespace OrderEntry
                 }
                 // The order header's SEIBAN box opens the production-number search (SMfct,
                 // EditDbControl.cs:1680-1685); the order picked fills the header, with its customer's
-                // name CUSTNAME, and lists its part rows (AllocationTreeForm.4.cs:15-29, 286-289); a
-                // new part row takes the header's SEIBAN and NDATE (AllocationTreeForm.3.cs:944-951).
+                // name CUSTNAME, and lists its part rows (AllocationTreeForm.Checks.cs:15-29, 286-289); a
+                // new part row takes the header's SEIBAN and NDATE (AllocationTreeForm.Panels.cs:944-951).
                 if (gNum == 4)
                 {
                     def[5] = "select s.*, c.CNAME as CUSTNAME";
@@ -59,7 +59,7 @@ namespace OrderEntry
             // FIXLEVEL by name and writes the month sums into TOUGETU and RAIGETU; the filter buttons
             // name the item as i; the row's name, kind flags, lead time, stock bounds and the
             // calendar of its department come with it, and the item's BUNR and the department's
-            // name BUMONAME, which the copy (#376) takes (DataHouseControl.9.cs:413-420).
+            // name BUMONAME, which the copy (#376) takes (DataHouseControl.RowEdits.cs:413-420).
             if (FrmName == "PSeik" && gNum == 0)
             {
                 Fields(def, "CODE,NAME,BUMO,NEXTBUMO,SKUBU,HOKAN,SKAKU,SDKAKU,RECOVER,FIXLEVEL,TOUGETU,RAIGETU", "XSEIK", "XHEAD", "XITEM");
@@ -155,7 +155,7 @@ namespace OrderEntry
                 // Its result carries the worker's name (MName) into the next entry.
                 if (gNum == 1) { def[5] += ", w.MNAME"; def[6] += " left join XWMAN w on w.WMAN=s.WMAN"; }
                 // The signal board's slips carry their start signal, SIGNAL, which CalcCanStart
-                // writes into the grid column of that name (FormManager.11.cs:150) and On_CalcFields
+                // writes into the grid column of that name (FormManager.Helpers.cs:150) and On_CalcFields
                 // colours by it (ASingForm.cs:645-662); its quantity fill leaves it out of the
                 // slip's update (MainData.Update(..., "SIGNAL"), ASingForm.cs:1222, 1239).
                 if (FrmName == "ASing" && gNum == 0) def[5] += ", '' as SIGNAL";
@@ -193,7 +193,7 @@ namespace OrderEntry
             // new-mode filter reads with their section se (KVOL, TJITU, PSUMI, se.GKU:
             // ActInputForm.cs:240-259); 1 the entry and 2 its result list, ActTable (XHACT a), which
             // the result filter, the slip's link and the daily report name a (:287, :1057, and
-            // DataEntryForm.9.cs:561-565), with the instruction's SEIBAN and BEDA that
+            // DataEntryForm.BulkReplace.cs:561-565), with the instruction's SEIBAN and BEDA that
             // GQFMeiSubNewRecord writes into the entry (:871-872), joined as GridSubMeisaiSet joins
             // them (:1164). The entry's boxes are the table's fields, of which
             // SetTEditDBValidatedEvent and Each_Load find PORDER, PEDA, CODE, JITU and HOKAN.
@@ -280,15 +280,15 @@ namespace OrderEntry
             // code over two tables: the templates (XTMPL) and the structures (XTOGO), read as the
             // tree master QMMst reads XMMST, the list as t1 and its sub panel (1,
             // ItemMasterForm.cs:81, BomDetailForm.cs:190) as t2, which GetSubData and
-            // RefreshSubData filter on t2.CID (:231, BomDetailForm.13.cs:394), in the order of
+            // RefreshSubData filter on t2.CID (:231, BomDetailForm.Events.cs:394), in the order of
             // the rows' paths SAIKILVL (:1094-1106), as the structure search (STogo) lists them:
             // a child under its parent. The list's boxes are the table's fields: the add focuses
-            // CODE (:1120, BomDetailForm.4.cs:217), whose check fills the row from the item's
+            // CODE (:1120, BomDetailForm.EditButtons.cs:217), whose check fills the row from the item's
             // masters, and a numbered slot's KOUTWCODEn refills that slot (:997-1040,
-            // BomDetailForm.3.cs:342). The sub panel's process columns KOUTKBAN .. KOUTTAXKUBU,
-            // which the code copies into the numbered slots (:273-296, BomDetailForm.4.cs:34-95),
+            // BomDetailForm.Validation.cs:342). The sub panel's process columns KOUTKBAN .. KOUTTAXKUBU,
+            // which the code copies into the numbered slots (:273-296, BomDetailForm.EditButtons.cs:34-95),
             // are the first slot's columns under the names the field definitions give them for
-            // XTMPL and XTOGO (FieldDefinitionForm.3.cs:444-449).
+            // XTMPL and XTOGO (FieldDefinitionForm.FieldLoad.cs:444-449).
             else if ((FrmName == "MTmpl" || FrmName == "MTogo") && gNum <= 1)
             {
                 string a = gNum == 0 ? "t1" : "t2", table = FrmName == "MTmpl" ? "XTMPL" : "XTOGO";
@@ -310,27 +310,27 @@ namespace OrderEntry
             }
             // Projects (ProjectEditForm): the project lines p (ProjectTable) of the main panel (0)
             // and of the navigator's first-process row (5), with the item's NAME from h as the code's
-            // own queries join it (ProjectEditForm.11.cs:73; .10.cs:440-445 filters the panel by
-            // h.DOSEIBAN; MainData.Name .4.cs:512, .2.cs:60, .3.cs:41/152, ProjNaviData.Name
-            // .3.cs:460). Panel 0 also carries the item's DKAKU (DisplayRounding .3.cs:404-406,
-            // .5.cs:72), LEAD and PICKKU and the vendor's name (VendorName .5.cs:37/55) and details,
-            // the boxes ApplyRequiredColors finds (.3.cs:40-141); its where is the [RBAN] that
-            // PrepareSQL fills (.8.cs:163-165). Every line field is a box: the code finds SEIBAN,
-            // PSTATUS, CODE, NAME and HOKAN (.2.cs:74-127, Partial.cs:144-155, .5.cs:97,
-            // .8.cs:72-74); PSTATUS follows the line's keys, not before them: the panel's first box
-            // takes the focus when the close disposes the grid (DataEntryForm.2.cs:867; .NET's and
+            // own queries join it (ProjectEditForm.SeibanAllocation.cs:73; .StockAdvance.cs:440-445 filters the panel by
+            // h.DOSEIBAN; MainData.Name .Validation.cs:512, .TreeCompare.cs:60, .Display.cs:41/152, ProjNaviData.Name
+            // .Display.cs:460). Panel 0 also carries the item's DKAKU (DisplayRounding .Display.cs:404-406,
+            // .UpdateChecks.cs:72), LEAD and PICKKU and the vendor's name (VendorName .UpdateChecks.cs:37/55) and details,
+            // the boxes ApplyRequiredColors finds (.Display.cs:40-141); its where is the [RBAN] that
+            // PrepareSQL fills (.EditButtons.cs:163-165). Every line field is a box: the code finds SEIBAN,
+            // PSTATUS, CODE, NAME and HOKAN (.TreeCompare.cs:74-127, Partial.cs:144-155, .UpdateChecks.cs:97,
+            // .EditButtons.cs:72-74); PSTATUS follows the line's keys, not before them: the panel's first box
+            // takes the focus when the close disposes the grid (DataEntryForm.Lifecycle.cs:867; .NET's and
             // Mono's containers both select their first tab stop then), and the status box's Enter
-            // reads the stored status of the current line (.4.cs:135, Partial.cs:569-570), which a
+            // reads the stored status of the current line (.Validation.cs:135, Partial.cs:569-570), which a
             // screen with nothing listed has not. The tabs 2-4 borrow panel 0's query (their
             // AlterDh) and list and edit the same fields. The templates (1, SubDh) are route rows t
-            // (XTEIK: PCODE and JEDA .8.cs:240-246, t.NEXTEDA .8.cs:178, TEKIYOU opened
+            // (XTEIK: PCODE and JEDA .EditButtons.cs:240-246, t.NEXTEDA .EditButtons.cs:178, TEKIYOU opened
             // Partial.cs:368). The navigator opens SEIBAN and JEDA (Partial.cs:46-61); the seiban list (6) is a SeibanTable whose
-            // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.3.cs:499, Partial.cs:89-134),
-            // with the department's BUMONAME (.5.cs:55). The tabs (0-4) are titled as the designers
-            // title them (DataEntryForm.2.Designer.cs:1239/1254, Proje.xx.cs:506/526/546), which
-            // SetAllDh overwrites with the panel's title (DataEntryForm.3.cs:513): untitled, the
+            // new row needs SEIBAN, CODE, NAME, BUMO, KVOL and NDATE (.Display.cs:499, Partial.cs:89-134),
+            // with the department's BUMONAME (.UpdateChecks.cs:55). The tabs (0-4) are titled as the designers
+            // title them (DataEntryForm.Layout.cs:1239/1254, ProjectEditForm.Designer.cs:506/526/546), which
+            // SetAllDh overwrites with the panel's title (DataEntryForm.GridData.cs:513): untitled, the
             // tabs were a few pixels high, and a box's check recalculated every panel whose title
-            // is a tab's (DataEntryForm.6.cs:441-444), the untitled seiban list too (RowRBanAt).
+            // is a tab's (DataEntryForm.TabsValidation.cs:441-444), the untitled seiban list too (RowRBanAt).
             else if (FrmName == "Proje" && gNum <= 6)
             {
                 string table = gNum == 1 ? "XTEIK" : gNum == 6 ? "XSEIB" : "XPROJ";
@@ -406,7 +406,7 @@ namespace OrderEntry
             // head h that their designation filters read; picking's print (MakePickData) reads the
             // store picked to as s2, and its split file (SplitByCapacity) the item's pack capacity
             // PCAPA, of its main department as the order view (VRECE) gives it. Picking results
-            // read the store too: without a section the design bar is hidden (DataEntryForm.6.cs:225).
+            // read the store too: without a section the design bar is hidden (DataEntryForm.TabsValidation.cs:225).
             if ((FrmName == "PPick" || FrmName == "APick") && gNum == 0)
             {
                 def[5] = "select p.*, h.NAME, 0 as PICKLOTS";

@@ -165,8 +165,8 @@ namespace OrderEntry
             // orders (RHikTable): the screens find the IPORDER and MOTO edits by name and filter
             // on the allocation (h. or l.) and its order's item and delivery date (r.); picking's
             // first panel lists its picking lines p (MakeFilter). A lot linked on AllocationForm2
-            // reads the item's DORIREKIKO and DOSEIBAN (StockAllocator.11.cs:43,
-            // FormManager.6.cs:173) and the order's quantity as RECEVOL (AllocationForm2.cs:398-405).
+            // reads the item's DORIREKIKO and DOSEIBAN (StockAllocator.Helpers.cs:43,
+            // FormManager.AllocationCheck.cs:173) and the order's quantity as RECEVOL (AllocationForm2.cs:398-405).
             else if ((FrmName == "JRire" && gNum == 0) || (FrmName == "JPick" && gNum == 1))
             {
                 string a = FrmName == "JRire" ? "h" : "l";

@@ -5,7 +5,7 @@ using AlneNix;
 namespace OrderEntry
 {
     /// <summary>
-    /// Helpers of Sons_MakeProjDataFromInfo (ProjectEditForm.14.cs): they fill one project row
+    /// Helpers of Sons_MakeProjDataFromInfo (ProjectEditForm.InfoComponents.cs): they fill one project row
     /// (TProjRc) of an item of the parts information (EPBM) from the item master or from the
     /// drawing code table (ZUCD), and register the item head that a ZUCD-only item still lacks.
     /// </summary>

@@ -9,8 +9,8 @@ namespace OrderEntry
             InitializeComponent();
             // Mono keeps a window cut to no height at its former size in X, and a late configure
             // event of that size gives the top panel its height back without laying this control
-            // out again: a navigator closed at load (DataEntryForm.2.cs:122) counted as open and
-            // lay hidden under the tabs, so its toggle's first click closed it (DataEntryForm.4.cs:
+            // out again: a navigator closed at load (DataEntryForm.Lifecycle.cs:122) counted as open and
+            // lay hidden under the tabs, so its toggle's first click closed it (DataEntryForm.RecordButtons.cs:
             // 508) and its boxes never showed. Under Mono a panel closed by SplitterDistance stays
             // closed until it is set again or its splitter is dragged.
             if (System.Type.GetType("Mono.Runtime") != null)
