@@ -16,7 +16,7 @@ namespace Suite.Tests.DbTool
     {
         private readonly NewDatabase database;
         private readonly FormWatch watch = new FormWatch();
-        private NSPgHOJUUFtce window;
+        private DbToolForm window;
 
         public DbToolSettingsTests(NewDatabase database)
         {
@@ -40,9 +40,9 @@ namespace Suite.Tests.DbTool
             AppStartup.Config.Save();
         }
 
-        private NSPgHOJUUFtce Open()
+        private DbToolForm Open()
         {
-            window = new NSPgHOJUUFtce();
+            window = new DbToolForm();
             window.Show();
             Application.DoEvents();
             Assert.False(window.IsDisposed);
@@ -68,7 +68,7 @@ namespace Suite.Tests.DbTool
             {
                 if (!AppStartup.Teigi.GetTable(table).IsCreated) AppStartup.Teigi.GetTable(table).Create();
             }
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             Assert.True(AppStartup.Config.UseManageConn && AppStartup.Network.IsReadyMnge);
             Assert.Equal("TxMnge41", AppStartup.Config.MngeConn.Database);
             Assert.True(FormWatch.Field<TabPage>(tool, "CreateTab").Enabled);
@@ -80,7 +80,7 @@ namespace Suite.Tests.DbTool
         public void A_settings_grid_fills_from_the_definitions_and_its_save_is_read_back()
         {
             WriteToolConfig(c => { });
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             tool.TabContDB.SelectedTab = FormWatch.Field<TabPage>(tool, "TabPageOptions");
             Application.DoEvents();
             FormWatch.Field<ToolStripButton>(tool, "MojiKetaButton").PerformClick();
@@ -113,7 +113,7 @@ namespace Suite.Tests.DbTool
         public void Choosing_a_UI_language_runs_its_save()
         {
             WriteToolConfig(c => { });
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             FormWatch.Field<DbTypeComboBox>(tool, "FieldTypeCombo").ComboCbx0.SelectedItem = "English";
             Application.DoEvents();
             Assert.Equal(2, watch.Shown.Count);
@@ -127,7 +127,7 @@ namespace Suite.Tests.DbTool
         public void The_secondary_connection_test_connects_with_what_its_tab_stored()
         {
             WriteToolConfig(c => { });
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             tool.TabContDB.SelectedTab = tool.TabPageFuku;
             Application.DoEvents();
             FormWatch.Field<LabeledEditControl>(tool, "FukuUserBox")._StrVal = "TxFuku41";
@@ -176,7 +176,7 @@ namespace Suite.Tests.DbTool
         public void The_views_list_shows_the_view_settings()
         {
             WriteToolConfig(c => { });
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             tool.TabContDB.SelectedTab = FormWatch.Field<TabPage>(tool, "TabPageOptions");
             Application.DoEvents();
             FormWatch.Field<ToolStripButton>(tool, "MngeRefreshButton").PerformClick();
@@ -196,7 +196,7 @@ namespace Suite.Tests.DbTool
             AppStartup.Network.IsReady = AppStartup.Network.IsReadyMnge = false;
             try
             {
-                window = new NSPgHOJUUFtce();
+                window = new DbToolForm();
                 window.Show();
                 Application.DoEvents();
                 Assert.False(window.IsDisposed);

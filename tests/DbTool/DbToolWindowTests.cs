@@ -17,7 +17,7 @@ namespace Suite.Tests.DbTool
     {
         private readonly NewDatabase database;
         private readonly FormWatch watch = new FormWatch();
-        private NSPgHOJUUFtce window;
+        private DbToolForm window;
 
         public DbToolWindowTests(NewDatabase database)
         {
@@ -26,10 +26,10 @@ namespace Suite.Tests.DbTool
 
         // Load reads "<folder of the current config>\Tx41.Cfg"; Windows finds the client's
         // Tx41.cfg under that name, Mono needs the name as written.
-        private NSPgHOJUUFtce Open()
+        private DbToolForm Open()
         {
             File.Copy(database.ConfigPath, Path.Combine(database.Server.Folder, "Tx41.Cfg"), true);
-            window = new NSPgHOJUUFtce();
+            window = new DbToolForm();
             window.Show();
             Application.DoEvents();
             Assert.Empty(watch.Shown);
@@ -47,7 +47,7 @@ namespace Suite.Tests.DbTool
         [Fact]
         public void The_opened_window_has_the_designers_controls_and_its_buttons_wired_to_their_jobs()
         {
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             Assert.NotEmpty(tool.TabContDB.TabPages);
             Assert.Contains("InitializeForm", FormWatch.Handlers(tool, "Load"));
             Assert.Equal(new[] { "OnRefreshTablesClick" }, FormWatch.Handlers(FormWatch.Field<ToolStripItem>(tool, "CreateSaveButton"), "Click"));
@@ -66,8 +66,8 @@ namespace Suite.Tests.DbTool
             if (missing.IsCreated) missing.Drop();
             if (!existing.IsCreated) existing.Create();
 
-            NSPgHOJUUFtce tool = Open();
-            List<NSPgHOJUUFtce.TableCheckItem> list = FormWatch.Field<List<NSPgHOJUUFtce.TableCheckItem>>(tool, "FieldItemList");
+            DbToolForm tool = Open();
+            List<DbToolForm.TableCheckItem> list = FormWatch.Field<List<DbToolForm.TableCheckItem>>(tool, "FieldItemList");
 
             Assert.Contains(list, i => i.Name == missing.SchemaTable && i.Check);
             Assert.Contains(list, i => i.Name == existing.SchemaTable && i.IsExist);
@@ -78,9 +78,9 @@ namespace Suite.Tests.DbTool
         [Fact]
         public void A_row_of_the_table_list_can_be_ticked()
         {
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             DataGridView grid = FormWatch.Field<DataGridView>(tool, "CreateGrid");
-            NSPgHOJUUFtce.TableCheckItem item = (NSPgHOJUUFtce.TableCheckItem)grid.Rows[0].DataBoundItem;
+            DbToolForm.TableCheckItem item = (DbToolForm.TableCheckItem)grid.Rows[0].DataBoundItem;
             bool was = item.Check;
             grid.CurrentCell = grid[0, 0];
             Assert.True(grid.BeginEdit(false));
@@ -94,9 +94,9 @@ namespace Suite.Tests.DbTool
         [Fact]
         public void A_rebuild_of_the_management_table_leaves_the_log_counter_row()
         {
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             watch.Dispose();
-            foreach (NSPgHOJUUFtce.TableCheckItem item in FormWatch.Field<List<NSPgHOJUUFtce.TableCheckItem>>(tool, "FieldItemList"))
+            foreach (DbToolForm.TableCheckItem item in FormWatch.Field<List<DbToolForm.TableCheckItem>>(tool, "FieldItemList"))
             {
                 item.Check = item.Name == AppStartup.MngeTbl;
             }
@@ -107,7 +107,7 @@ namespace Suite.Tests.DbTool
         [Fact]
         public void The_SQL_box_runs_its_script_and_shows_the_answer()
         {
-            NSPgHOJUUFtce tool = Open();
+            DbToolForm tool = Open();
             FormWatch.Field<Control>(tool, "MngScriptBox").Text = "select 6*7";
             FormWatch.Field<ToolStripItem>(tool, "CheckTablesButton").PerformClick();
             Assert.Equal("42", FormWatch.Field<Control>(tool, "MngOutputBox").Text);

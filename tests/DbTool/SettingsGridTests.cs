@@ -18,7 +18,7 @@ namespace Suite.Tests.DbTool
         private readonly NewDatabase database;
         private readonly FormWatch watch = new FormWatch();
         private readonly string toolConfig;
-        private NSPgHOJUUFtce tool;
+        private DbToolForm tool;
 
         public SettingsGridTests(NewDatabase database)
         {
@@ -33,13 +33,13 @@ namespace Suite.Tests.DbTool
             new AppStartup(0, database.ConfigPath);
         }
 
-        private NSPgHOJUUFtce Open(System.Action<ServiceConfig> edit)
+        private DbToolForm Open(System.Action<ServiceConfig> edit)
         {
             AppStartup.Config.Load(database.ConfigPath, null);
             edit(AppStartup.Config);
             AppStartup.Config.ConfigFilePath = toolConfig;
             AppStartup.Config.Save();
-            tool = new NSPgHOJUUFtce();
+            tool = new DbToolForm();
             tool.Show();
             Application.DoEvents();
             Assert.Empty(watch.Shown);

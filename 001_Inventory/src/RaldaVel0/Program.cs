@@ -27,12 +27,12 @@ namespace RaldaVel0
                 // on translator mode.
                 if (args[i].Contains("/Trans"))
                 {
-                    NSPgHOJUUFtce.IamTranslator = true;
+                    DbToolForm.IamTranslator = true;
                 }
             }
             AppGlobals.IamTx = false;
             AppGlobals.Iam = AppGlobals.cDbTool;
-            Application.Run(new NSPgHOJUUFtce());
+            Application.Run(new DbToolForm());
         }
     }
 }

@@ -10,7 +10,7 @@ using AlneNix;
 using Inventory;
 
 namespace RaldaVel0 {
-    public partial class NSPgHOJUUFtce : Form {
+    public partial class DbToolForm : Form {
 
         /// <summary>展開対象テーブルリストの設定</summary>
         /// <param name="tableList">BindingSourceをセットするリスト</param>

@@ -17,7 +17,7 @@ namespace RaldaVel0
 	/// <summary>
 	/// データベース設定ツールのメイン画面
 	/// </summary>
-	public partial class NSPgHOJUUFtce : Form
+	public partial class DbToolForm : Form
 	{
 		private string statusText;
 		public FormUserSettings ServerSettings;
@@ -271,7 +271,7 @@ namespace RaldaVel0
 		private SplitContainer OptionSplitter;
 		#endregion
 
-		public NSPgHOJUUFtce()
+		public DbToolForm()
 		{
 		    InitializeComponent();
 		}
@@ -880,7 +880,7 @@ namespace RaldaVel0
 		#endregion <-- No.267
 
 		#region 更新ボタンの中で使用しているフィールド
-		private List<NSPgHOJUUFtce.TableCheckItem> FieldItemList = new List<NSPgHOJUUFtce.TableCheckItem>();
+		private List<DbToolForm.TableCheckItem> FieldItemList = new List<DbToolForm.TableCheckItem>();
 
 		private SortedList<string, string> SettingsSortedList = new SortedList<string, string>();
 

@@ -10,7 +10,7 @@ namespace RaldaVel0
     /// <summary>
     /// データベースツールのメインフォーム
     /// </summary>
-    public partial class NSPgHOJUUFtce : Form
+    public partial class DbToolForm : Form
     {
         /// <summary>
         /// Returns the localized label for a table kind. Kinds with no case fall back to formTitle,

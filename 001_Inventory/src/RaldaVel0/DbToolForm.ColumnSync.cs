@@ -18,7 +18,7 @@ namespace RaldaVel0
 	/// <summary>
 	/// メインフォーム
 	/// </summary>
-	public partial class NSPgHOJUUFtce : System.Windows.Forms.Form {
+	public partial class DbToolForm : System.Windows.Forms.Form {
 
 		/// <summary>テーブル定義チェック</summary>
 		private void SyncColumns(TxTable sourceTable, TxTable targetTable) {

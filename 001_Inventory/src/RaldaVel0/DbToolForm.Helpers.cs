@@ -7,7 +7,7 @@ namespace RaldaVel0
     using System.Windows.Forms;
     using AlneNix;
 
-    public partial class NSPgHOJUUFtce : Form
+    public partial class DbToolForm : Form
     {
         private static string formTitle = MessageTranslator.TransMsg(40769);
         public static bool IamTranslator = false;
@@ -29,7 +29,7 @@ namespace RaldaVel0
                 this.IsExist = isexist;
                 // Stores the kind as its display text, so the original enum value is not kept on
                 // the item.
-                this.Kind = NSPgHOJUUFtce.GetTableKindText(kind);
+                this.Kind = DbToolForm.GetTableKindText(kind);
                 this.SQL = sql;
             }
 
@@ -112,8 +112,8 @@ namespace RaldaVel0
             public bool allowTables;
             public bool allowViews;
             public bool recreateMissing;
-            public NSPgHOJUUFtce mainForm;
-            public System.Collections.Generic.List<NSPgHOJUUFtce.TableCheckItem> items;
+            public DbToolForm mainForm;
+            public System.Collections.Generic.List<DbToolForm.TableCheckItem> items;
 
             public TableItemCollector() { }
 
@@ -180,7 +180,7 @@ namespace RaldaVel0
                         }
                     }
 
-                    this.items.Add(new NSPgHOJUUFtce.TableCheckItem(this.includeTable, table.TableCaption, table.SchemaTable, table.TableKind, table.IsCreated, table.SQLCreate()));
+                    this.items.Add(new DbToolForm.TableCheckItem(this.includeTable, table.TableCaption, table.SchemaTable, table.TableKind, table.IsCreated, table.SQLCreate()));
                 }
             }
         }
@@ -188,14 +188,14 @@ namespace RaldaVel0
         [Serializable]
         private sealed class CheckPredicates
         {
-            public static Func<NSPgHOJUUFtce.TableCheckItem, bool> CheckedFilter;
-            public static Func<NSPgHOJUUFtce.TableCheckItem, bool> CheckedExistsFilter;
-            public static Func<NSPgHOJUUFtce.TableCheckItem, bool> CheckedOnlyFilter;
+            public static Func<DbToolForm.TableCheckItem, bool> CheckedFilter;
+            public static Func<DbToolForm.TableCheckItem, bool> CheckedExistsFilter;
+            public static Func<DbToolForm.TableCheckItem, bool> CheckedOnlyFilter;
             public static readonly CheckPredicates Instance = new CheckPredicates();
 
             public CheckPredicates() { }
 
-            internal bool IsChecked(NSPgHOJUUFtce.TableCheckItem item)
+            internal bool IsChecked(DbToolForm.TableCheckItem item)
             {
                 return item.Check;
             }
@@ -204,12 +204,12 @@ namespace RaldaVel0
             /// Unlike the other two predicates, this one also requires that the table already
             /// exists in the database.
             /// </summary>
-            internal bool IsCheckedAndExists(NSPgHOJUUFtce.TableCheckItem item)
+            internal bool IsCheckedAndExists(DbToolForm.TableCheckItem item)
             {
                 return item.Check && item.IsExist;
             }
 
-            internal bool IsCheckedOnly(NSPgHOJUUFtce.TableCheckItem item)
+            internal bool IsCheckedOnly(DbToolForm.TableCheckItem item)
             {
                 return item.Check;
             }
@@ -217,7 +217,7 @@ namespace RaldaVel0
 
         private sealed class ColumnFixer
         {
-            public NSPgHOJUUFtce mainForm;
+            public DbToolForm mainForm;
             public string schemaTable;
             public bool usePrecision;
             public string fieldName;
@@ -395,7 +395,7 @@ namespace RaldaVel0
 
         private sealed class ExportWorker
         {
-            public NSPgHOJUUFtce mainForm;
+            public DbToolForm mainForm;
             public string serverName;
             public Action beforeCreate;
             public string providerName;

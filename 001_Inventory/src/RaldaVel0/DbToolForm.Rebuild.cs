@@ -13,7 +13,7 @@ namespace RaldaVel0
     /// <summary>
     /// TXAppメインフォーム
     /// </summary>
-    public partial class NSPgHOJUUFtce : Form
+    public partial class DbToolForm : Form
     {
 
         /// <summary>

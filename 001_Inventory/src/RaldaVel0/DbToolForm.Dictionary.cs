@@ -10,7 +10,7 @@ using Inventory;
 using System.Data.SqlClient;
 namespace RaldaVel0
 {
-    public partial class NSPgHOJUUFtce : Form
+    public partial class DbToolForm : Form
     {
         private void ImportTranslations(Boolean rebuild)
         {

@@ -6,7 +6,7 @@ namespace RaldaVel0
     /// The settings grids of the tool sit on this window, so it is the settings window they
     /// report changed restart settings to.
     /// </summary>
-    public partial class NSPgHOJUUFtce : ISettingsForm
+    public partial class DbToolForm : ISettingsForm
     {
         public bool ViewStyleHenkouAri { get; set; }
         public bool NaijiStatusHenkouAri { get; set; }
