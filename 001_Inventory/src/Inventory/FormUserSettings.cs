@@ -194,25 +194,25 @@ namespace Inventory
         {
             // Each Frm is checked for null first because a form that is not open has no name to
             // compare.
-            if (UQOjb.Frm != null && this.formName == UQOjb.Frm.Name)
+            if (InputForm.Frm != null && this.formName == InputForm.Frm.Name)
             {
                 // These three forms share the same six kinds, so a change for one must be made in
                 // each branch.
                 return "I,J,K,L,M,N";
             }
-            if (nUQOjb.Frm != null && this.formName == nUQOjb.Frm.Name)
+            if (InputMainForm.Frm != null && this.formName == InputMainForm.Frm.Name)
             {
                 return "I,J,K,L,M,N";
             }
-            if (HOJtb.Frm != null && this.formName == HOJtb.Frm.Name)
+            if (ASingForm.Frm != null && this.formName == ASingForm.Frm.Name)
             {
                 return "I,J,K,L,M,N";
             }
-            if (iUTJmr.Frm != null && this.formName == iUTJmr.Frm.Name)
+            if (TabbedListForm.Frm != null && this.formName == TabbedListForm.Frm.Name)
             {
                 return "C,H";
             }
-            if (UQOjk.Frm != null && this.formName == UQOjk.Frm.Name)
+            if (ReceiptEntryForm.Frm != null && this.formName == ReceiptEntryForm.Frm.Name)
             {
                 return "S,V,X";
             }

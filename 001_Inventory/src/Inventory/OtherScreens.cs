@@ -71,28 +71,28 @@ namespace Inventory
     }
 
     // The input screens whose default input kinds FormUserSettings knows.
-    public class UQOjb : TemplatePage
+    public class InputForm : TemplatePage
     {
-        public static UQOjb Frm;
+        public static InputForm Frm;
     }
 
-    public class nUQOjb : TemplatePage
+    public class InputMainForm : TemplatePage
     {
-        public static nUQOjb Frm;
+        public static InputMainForm Frm;
     }
 
-    public class HOJtb : TemplatePage
+    public class ASingForm : TemplatePage
     {
-        public static HOJtb Frm;
+        public static ASingForm Frm;
     }
 
-    public class iUTJmr : TemplatePage
+    public class TabbedListForm : TemplatePage
     {
-        public static iUTJmr Frm;
+        public static TabbedListForm Frm;
     }
 
-    public class UQOjk : TemplatePage
+    public class ReceiptEntryForm : TemplatePage
     {
-        public static UQOjk Frm;
+        public static ReceiptEntryForm Frm;
     }
 }

@@ -4,7 +4,6 @@ namespace Inventory
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Windows.Forms;
-    using Inventory.torlebex.etc;
     using AlneNix;
     using WeifenLuo.WinFormsUI.Docking;
 
@@ -96,7 +95,7 @@ namespace Inventory
 
         public class TabMoveState
         {
-            public DAyu Form;
+            public FloatingGridForm Form;
             public GridEditor DataHandler;
             public ExtendedDataGrid Grid;
             public TabPage OrgTab;
