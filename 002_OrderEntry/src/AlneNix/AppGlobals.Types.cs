@@ -273,7 +273,7 @@ namespace AlneNix
         /// <summary>
         /// 製番メンテの方式（MentProjBySlip の mode）
         /// </summary>
-        public static class iGMLv
+        public static class MentProjMode
         {
             public const int gmOoyose = 10;
         }

@@ -14,7 +14,7 @@ namespace OrderEntry {
 	/// </summary>
 	public class ClosingForm : DataEntryForm {
 		public static ClosingForm Instance;
-		public CFLvrFormLib FrmLib;
+		public ClosingFormLib FrmLib;
 		private bool IsSummed;
 		private System.ComponentModel.IContainer components;
 		private StatefulToolStrip BarTougetu;
@@ -51,7 +51,7 @@ namespace OrderEntry {
 			FrmCnt.UseBarDesName = false;	// BarDesを使うか・使わないか
 
 			Tx画面部品_MD();
-			FrmLib = new CFLvrFormLib();
+			FrmLib = new ClosingFormLib();
 			Lib = FrmLib;
 		}
 

@@ -3109,7 +3109,7 @@ namespace OrderEntry
                                 tmp.JEda = UiMessages.ConvI(jEda);
                                 allocationManager.MentRcList.Add(tmp);
                                 allocationManager.MentProjBySlip(allocationManager.MentRcList[0].Seiban, allocationManager.MentRcList[0].BEda, allocationManager.MentRcList[0].JEda,
-                                    AppGlobals.iGMLv.gmOoyose, true, allocationManager.MentRcList, 0, 0, null, null);
+                                    AppGlobals.MentProjMode.gmOoyose, true, allocationManager.MentRcList, 0, 0, null, null);
                             }
                         }
                         

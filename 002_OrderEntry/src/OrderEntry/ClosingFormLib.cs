@@ -1,9 +1,9 @@
 namespace OrderEntry
 {
 	/// <summary>Libイベント</summary>
-	public class CFLvrFormLib : SharedServices
+	public class ClosingFormLib : SharedServices
 	{
 		/// <summary>Libイベント</summary>
-		public CFLvrFormLib() { }
+		public ClosingFormLib() { }
 	}
 }
