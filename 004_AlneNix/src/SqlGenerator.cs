@@ -128,7 +128,7 @@ namespace AlneNix
 								//テーブル定義
 								if(tbl.TeigiTable != null) {
 									//テーブルエイリアスが一致、またはエイリアスなしでテーブルが1つ
-									if(fld.TableAliasName == tbl.TableAliasName || TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1) {
+									if(TextExtensions.isNotNull(fld.TableAliasName) && fld.TableAliasName == tbl.TableAliasName || TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1) {
 										//「*」ならテーブルのすべてのフィールド
 										if(fld.FieldName == "*") {
 											// Expands "*" into one SqlField for each column of the

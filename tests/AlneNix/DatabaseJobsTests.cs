@@ -159,5 +159,16 @@ namespace Suite.Tests.AlneNix
             }
             Assert.Equal(1.5m, db.GetDcmParams("select RCVOL from " + AppStartup.TrmlTbl + " where PORDER={0}", "TRML-C"));
         }
+
+        // The query analysis that gives a table's default values (DataRowEditor.SetDefaultValue)
+        // ties a field with no alias to a table only when the select reads that one table: over
+        // two tables with no alias, the slip's field is tied to neither, as over two aliased ones.
+        [Fact]
+        public void A_field_with_no_alias_over_two_tables_with_no_alias_is_tied_to_neither()
+        {
+            DdlBuilder.QueryAnalyzer query = AppStartup.LedgerDb.SQL.Query;
+            query.Analyze("select PSUMI from " + AppStartup.ItemTbl + ", " + AppStartup.SlipTbl);
+            Assert.Null(query.Select.SqlFields[0].SqlTable);
+        }
     }
 }

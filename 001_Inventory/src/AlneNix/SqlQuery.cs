@@ -54,7 +54,7 @@ namespace AlneNix
                                 if (table.TeigiTable != null)
                                 {
                                     //テーブル別名が一緒かも
-                                    if (fld.TableAliasName == table.TableAliasName ||
+                                    if ((TextExtensions.isNotNull(fld.TableAliasName) && fld.TableAliasName == table.TableAliasName) ||
                                         (TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1))
                                     {
                                         if (fld.FieldName == "*") //全カラムフィールドの場合

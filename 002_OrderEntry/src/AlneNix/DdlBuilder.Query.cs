@@ -254,7 +254,7 @@ namespace AlneNix
                                 // stay unlinked.
                                 if (tbl.TeigiTable != null)
                                 {
-                                    if (fld.TableAliasName == tbl.TableAliasName || (TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1))
+                                    if ((TextExtensions.isNotNull(fld.TableAliasName) && fld.TableAliasName == tbl.TableAliasName) || (TextExtensions.isNull(fld.TableAliasName) && From.SqlTables.Count == 1))
                                     {
                                         // "*" or "alias.*" is replaced in place by one entry per
                                         // defined column of the matched table.
