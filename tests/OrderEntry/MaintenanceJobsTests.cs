@@ -377,5 +377,22 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(1, db.GetIntParams("select count(*) from XJIKA where CODE={0}", "ALL"));
             });
         }
+
+        // The team results' section box (UDbub's CmbSect, a BaseTableComboBox) filled with its
+        // default arguments, no order given, lists the sections.
+        [Fact]
+        public void A_section_box_filled_with_no_order_given_lists_the_sections()
+        {
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XSECT where BUMO='LST1'");
+                db.ExeSQL("insert into XSECT (BUMO,BNAME) values ('LST1','List one')");
+                BaseTableComboBox box = new BaseTableComboBox();
+                box._BaseTbl = AppGlobals.TBaseTbl.Sect;
+                box.SetList();
+                Assert.Contains("List one", box.Items.Cast<object>());
+            });
+        }
     }
 }

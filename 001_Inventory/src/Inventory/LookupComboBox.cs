@@ -87,6 +87,7 @@ namespace Inventory
 
             rd = new DataRowEditor();
             wstr = UL.AddWhere(wstr);
+            ostr = UL.AddStrBefore(" order by ", ostr);
 
             Items.Clear();
             this.Text = "";
@@ -97,7 +98,7 @@ namespace Inventory
             {
                 // GetSQL returns false when there are no rows, so the do-while reads the first row
                 // before advancing.
-                if (rd.GetSQL("select NAME from " + HeadTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select NAME from " + HeadTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -107,7 +108,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Sect)
             {
-                if (rd.GetSQL("select BNAME from " + SectTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select BNAME from " + SectTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -123,7 +124,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Cust)
             {
-                if (rd.GetSQL("select CNAME from " + CustTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select CNAME from " + CustTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -137,7 +138,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Work)
             {
-                if (rd.GetSQL("select WNAME from " + WorkTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select WNAME from " + WorkTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -147,7 +148,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.WMan)
             {
-                if (rd.GetSQL("select MNAME from " + WManTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select MNAME from " + WManTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -157,7 +158,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.PayM)
             {
-                if (rd.GetSQL("select PNAME from " + PayMTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select PNAME from " + PayMTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -167,7 +168,7 @@ namespace Inventory
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Skyu)
             {
-                if (rd.GetSQL("select CNAME from " + CustTbl + wstr + " order by " + ostr, false))
+                if (rd.GetSQL("select CNAME from " + CustTbl + wstr + ostr, false))
                 {
                     do
                     {

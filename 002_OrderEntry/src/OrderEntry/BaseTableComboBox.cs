@@ -104,9 +104,9 @@ namespace OrderEntry
 
             DataRowEditor mm = new DataRowEditor();
 
-            // ostr is appended after "order by" as it stands, so an empty ostr leaves the clause
-            // incomplete.
+            // An empty ostr gives no order clause, as an empty wstr gives no where clause.
             wstr = AppStartup.Ui.AddWhere(wstr);
+            ostr = AppStartup.Ui.AddStrBefore(" order by ", ostr);
             this.Items.Clear();
             this.Text = "";
 
@@ -116,7 +116,7 @@ namespace OrderEntry
 
             if (_BaseTbl == AppGlobals.TBaseTbl.Head)
             {
-                if (mm.GetSQL("select NAME from " + AppStartup.HeadTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select NAME from " + AppStartup.HeadTbl + wstr + ostr, false))
                 {
                     // do/while assumes GetSQL has already placed the reader on the first row when
                     // it returns true.
@@ -128,7 +128,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Sect)
             {
-                if (mm.GetSQL("select BNAME from " + AppStartup.SectTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select BNAME from " + AppStartup.SectTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -143,7 +143,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Cust)
             {
-                if (mm.GetSQL("select CNAME from " + AppStartup.CustTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select CNAME from " + AppStartup.CustTbl + wstr + ostr, false))
                 {
                     
                     do
@@ -157,7 +157,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Work)
             {
-                if (mm.GetSQL("select WNAME from " + AppStartup.WorkTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select WNAME from " + AppStartup.WorkTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -167,7 +167,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.WMan)
             {
-                if (mm.GetSQL("select MNAME from " + AppStartup.WManTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select MNAME from " + AppStartup.WManTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -177,7 +177,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.PayM)
             {
-                if (mm.GetSQL("select PNAME from " + AppStartup.PayMTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select PNAME from " + AppStartup.PayMTbl + wstr + ostr, false))
                 {
                     do
                     {
@@ -187,7 +187,7 @@ namespace OrderEntry
             }
             else if (_BaseTbl == AppGlobals.TBaseTbl.Skyu)
             {
-                if (mm.GetSQL("select CNAME from " + AppStartup.CustTbl + wstr + " order by " + ostr, false))
+                if (mm.GetSQL("select CNAME from " + AppStartup.CustTbl + wstr + ostr, false))
                 {
                     do
                     {
