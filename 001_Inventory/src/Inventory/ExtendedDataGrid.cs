@@ -1177,8 +1177,11 @@ namespace Inventory {
                     else
                     {
                         // Other forms grow by 30 pixels on each pass until a scrollable column
-                        // appears. Nothing else stops the loop.
+                        // appears; once the grid no longer grows with its form (maximized, at
+                        // its maximum size, or a grid that does not widen) the loop stops.
+                        int gridWidth = Width;
                         this.FindForm().Width = this.FindForm().Width + 30;
+                        if (Width == gridWidth) break;
                     }
                 }
             }

@@ -1057,8 +1057,9 @@ namespace OrderEntry
 
 
             // When the grid shows no scrollable column, the form is widened 30 pixels at a time
-            // until one is visible. In docked mode the main window width is set to 1000 instead
-            // and the method returns.
+            // until one is visible, and the method returns once the grid no longer grows with
+            // its form. In docked mode the main window width is set to 1000 instead and the
+            // method returns.
             while (FirstDisplayedScrollingColumnIndex < 0)
             {
                 if (AppGlobals.ViewStyle == AppGlobals.TViewStyle.DockStyle && FindForm() == DispForm.Frm)
@@ -1070,7 +1071,10 @@ namespace OrderEntry
                 }
                 else
                 {
+                    int gridWidth = Width;
                     FindForm().Width = FindForm().Width + 30;
+                    if (Width == gridWidth)
+                        return;
                 }
             }
 
