@@ -443,10 +443,10 @@ namespace Inventory
         }
         //
         AlneNix.AppGlobals.Counter.Stop();
-        // The main side commits before the secondary side; a failure between the two commits
-        // leaves one side committed.
-        LL.EndTrans(msg);
-        LLFuku.EndTrans(msg);
+        // The side that received the rows commits first, so a failure between the two commits
+        // leaves moved rows on both sides instead of on neither.
+        (Main2FukuMode ? LLFuku : LL).EndTrans(msg);
+        (Main2FukuMode ? LL : LLFuku).EndTrans(msg);
         SaiHyouji(0);
       }
       catch (Exception ex)

@@ -632,8 +632,10 @@ namespace OrderEntry
 
                 AppStartup.Counter.Stop();
 
-                SqlHelper.EndTrans(msg);
-                FukuDb.EndTrans(msg);
+                // The side that received the rows commits first, so a failure before the second
+                // commit leaves moved rows on both sides instead of on neither.
+                (main2FukuMode ? FukuDb : SqlHelper).EndTrans(msg);
+                (main2FukuMode ? SqlHelper : FukuDb).EndTrans(msg);
 
                 Redisplay(0);
             }
