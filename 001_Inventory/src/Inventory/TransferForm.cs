@@ -409,6 +409,8 @@ namespace Inventory
         if (!LLFuku.SetSnapshotIsolationLevel(AlneNix.AppStartup.Network.DatabaseFuku))
         {
           AlneNix.AppStartup.Ui.MsgBox("err", null);
+          LL.RBTrans(msg);
+          LLFuku.RBTrans(msg);
           return;
         }
         // テーブルコピー
