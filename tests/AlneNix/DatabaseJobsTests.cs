@@ -170,5 +170,18 @@ namespace Suite.Tests.AlneNix
             query.Analyze("select PSUMI from " + AppStartup.ItemTbl + ", " + AppStartup.SlipTbl);
             Assert.Null(query.Select.SqlFields[0].SqlTable);
         }
+
+        // A column that a user added to a table comes back into the table's definition (the
+        // temp table copy of an insert with user SQL) as SQL Server takes it: tinyint has no size.
+        [Fact]
+        public void A_user_added_tinyint_column_is_defined_without_a_size()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            TxTable table = AppStartup.Teigi.GetTable(AppStartup.ProjTbl);
+            if (!table.IsCreated) table.Create();
+            db.ExeSQL("alter table " + AppStartup.ProjTbl + " add USERTINY tinyint");
+            table.CheckedUserFields = false;
+            Assert.Contains("USERTINY tinyint", table.GetTeigiStrOnly(true).Split(new[] { "\r\n," }, System.StringSplitOptions.None));
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace RaldaVel0
 						size = "";
 						// These types take no length or precision in SQL Server, so no size is
 						// appended for them.
-						if (TextExtensions.NotIn(reader.BName.ToUpper(), "SMALLINT", "INT", "BIGINT", "REAL", "TEXT", "NTEXT")) {
+						if (TextExtensions.NotIn(reader.BName.ToUpper(), "TINYINT", "SMALLINT", "INT", "BIGINT", "REAL", "MONEY", "SMALLMONEY", "TEXT", "NTEXT")) {
 							// A character length takes priority; precision and scale are used only
 							// when it is empty, e.g. precision 10 and scale 2 give "10,2" before
 							// Kakko wraps it.

@@ -1345,7 +1345,7 @@ namespace AlneNix
                             string length = "";// 'サイズ
                             // These SQL Server types take no size, so CHARACTER_MAXIMUM_LENGTH and
                             // NUMERIC_PRECISION are ignored for them.
-                            if (TextExtensions.NotIn(sa.BName.ToUpper(), new string[] { "SMALLINT", "INT", "BIGINT", "REAL", "TEXT", "NTEXT" }))
+                            if (TextExtensions.NotIn(sa.BName.ToUpper(), new string[] { "TINYINT", "SMALLINT", "INT", "BIGINT", "REAL", "MONEY", "SMALLMONEY", "TEXT", "NTEXT" }))
                             {
                                 // Character length is checked before precision. For example,
                                 // precision 12 and scale 2 give "(12,2)", and a varchar of length
