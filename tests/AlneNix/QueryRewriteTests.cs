@@ -36,5 +36,17 @@ namespace Suite.Tests.AlneNix
             Assert.Equal("delete d from XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)",
                 SqlServerQuery().ReMakeDeleteStr("delete From XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)"));
         }
+
+        // On Oracle, PostgreSQL and DB2 an index belongs to the schema: a table given without one
+        // has its index dropped by the bare index name.
+        [Fact]
+        public void An_index_of_a_table_without_a_schema_is_dropped_by_its_bare_name_on_Oracle()
+        {
+            SqlBuilder db = new SqlBuilder("TQ");
+            db.DBConnType = TDBConnType.OracleType;
+            db.Info.DBConnType = TDBConnType.OracleType;
+            db.SQL.Info = db.Info;
+            Assert.Equal("Drop Index XITEM1", db.SQL.Index.Drop(false, "XITEM", "XITEM1"));
+        }
     }
 }

@@ -335,9 +335,9 @@ namespace AlneNix
                         case TDBType.PostgreSQLType:
                         case TDBType.DB2Type:
                             // In these dialects an index belongs to the schema, not the table, so
-                            // the table is left out here. An empty schema still leaves a leading
-                            // ".".
-                            R = "Drop Index " + Schema + "." + Index;
+                            // the table is left out here. With an empty schema the index name
+                            // stands alone.
+                            R = "Drop Index " + AppStartup.Ui.BetweenAddStr(".", Schema, Index);
                             break;
 
                     }
