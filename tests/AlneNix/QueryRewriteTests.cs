@@ -48,5 +48,13 @@ namespace Suite.Tests.AlneNix
             db.SQL.Info = db.Info;
             Assert.Equal("Drop Index XITEM1", db.SQL.Index.Drop(false, "XITEM", "XITEM1"));
         }
+
+        [Fact]
+        public void The_having_condition_without_its_keyword_keeps_its_first_characters()
+        {
+            string rest;
+            Assert.Equal("(count(*) > 1)", new SqlBuilder("TQ").SQL.GetHavingStr("select A from T group by A having(count(*) > 1) order by A", false, out rest));
+            Assert.Equal("order by A", rest);
+        }
     }
 }

@@ -46,9 +46,8 @@ namespace AlneNix
                 int StartP = p;
                 if (IncludeHaving == false)
                 {
-                    // The skip length comes from cOrderBy, not cHaving, so how much of the head is
-                    // dropped depends on the length of cOrderBy.
-                    StartP = p + cOrderBy.Length - 1;
+                    // The start moves past the keyword; the Trim below removes the leftover blank.
+                    StartP = p + cHaving.Length;
                 }
 
                 // SubstringPos takes inclusive start and end positions, so EndP - 1 stops just
