@@ -56,5 +56,13 @@ namespace Suite.Tests.AlneNix
             Assert.Equal("(count(*) > 1)", new SqlBuilder("TQ").SQL.GetHavingStr("select A from T group by A having(count(*) > 1) order by A", false, out rest));
             Assert.Equal("order by A", rest);
         }
+
+        [Fact]
+        public void The_order_by_and_set_operator_texts_without_their_keywords_start_at_what_follows_them()
+        {
+            string rest;
+            Assert.Equal("A desc", new SqlBuilder("TQ").SQL.GetOrderByStr("select A from T order by A desc", false, out rest));
+            Assert.Equal("select B from U", new SqlBuilder("TQ").SQL.GetSetOperatorsStr("select A from T union select B from U", false, out rest));
+        }
     }
 }

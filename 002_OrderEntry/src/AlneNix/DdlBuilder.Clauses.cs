@@ -153,7 +153,7 @@ namespace AlneNix
                 {
                     // With IncludeOrderBy false, the start moves past the keyword; the Trim below
                     // removes the leftover blank.
-                    StartP = p + cOrderBy.Length - 1;
+                    StartP = p + cOrderBy.Length;
                 }
 
 
@@ -217,7 +217,7 @@ namespace AlneNix
                 {
                     // buf1 holds the operator text that matched, so this skips exactly that
                     // keyword whichever operator it was, for example 5 characters for UNION.
-                    StEndP = p + buf1.Length - 1;
+                    StEndP = p + buf1.Length;
                 }
                 else
                 {
