@@ -799,16 +799,18 @@ namespace AlneNix
                         {
                             // 残すシートのデータを退避
                             List<DataTable> keepTables = new List<DataTable>();
-                            // Every other entry is read fully into memory before the file is
-                            // deleted, because the file is rebuilt only from these copies. Names
-                            // are compared case-insensitively with and without the $ suffix, so
-                            // the sheet being dropped is not copied.
+                            // Every other sheet is read fully into memory before the file is
+                            // deleted, because the file is rebuilt only from these copies. Sheets
+                            // are the entries that end in $ (quotes taken off), kept under their
+                            // name without it. Names are compared case-insensitively with and
+                            // without the $ suffix, so the sheet being dropped is not copied.
                             List<string> keepNames = new List<string>();
                             foreach (DataRow row in schema.Rows)
                             {
-                                string sheetName = row["TABLE_NAME"].ToString();
-                                if (sheetName.ToUpper() != tableName.ToUpper() && sheetName.ToUpper() != (tableName + "$").ToUpper() && -1 == TextExtensions.Pos(sheetName, "$", false))
+                                string sheetName = row["TABLE_NAME"].ToString().Trim('\'');
+                                if (sheetName.ToUpper() != tableName.ToUpper() && sheetName.ToUpper() != (tableName + "$").ToUpper() && sheetName.EndsWith("$"))
                                 {
+                                    sheetName = sheetName.Substring(0, sheetName.Length - 1);
                                     OleDbDataAdapter selAdpt = new OleDbDataAdapter("Select * From [" + sheetName + "$] ", dConn);
                                     DataTable sheetData = new DataTable();
                                     selAdpt.Fill(sheetData);
