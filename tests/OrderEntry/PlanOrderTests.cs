@@ -457,5 +457,27 @@ namespace Suite.Tests.OrderEntry
                 BusinessJobsTests.LogOut();
             }
         }
+
+        // A child order's allocations are deleted by its number and branch (DelHiki): the row
+        // supplied by branch 1 goes and the one supplied by branch 2 stays (before: the branch was
+        // matched against the allocation's own branch, so the wrong row went).
+        [Fact]
+        public void Deleting_a_child_orders_allocations_matches_its_branch()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "DH01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,IPORDER,IEDA,CODE,KVOL,WCODE) values (9931,{0},0,{1},1,{2},3,'NONE'),(9932,{0},1,{1},2,{2},4,'NONE')", "DH01", "DH02", "RM01");
+            try
+            {
+                new AllocationManager(AppStartup.Network).DelHiki("DH02", 1);
+                Assert.Equal(9932, AppStartup.LedgerDb.GetIntParams("select min(HID) from XHIKI where PORDER={0}", "DH01"));
+                Assert.Equal(1, Count("select count(*) from XHIKI where PORDER={0}", "DH01"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "DH01");
+            }
+        }
     }
 }

@@ -358,9 +358,8 @@ namespace AlneNix
         }
         public void DelHiki(string po, int pe)
         {
-            // Matches IPORDER against the child order but takes the branch from PEDA, so rows are
-            // hit only when both of those columns hold these values.
-            Database.ExeSQL("delete from " + AppStartup.HikiTbl + " where IPORDER=" + Database.MojiIns(po) + " and PEDA=" + pe.ToString());
+            // Deletes the allocations supplied by the child order and branch (IPORDER, IEDA).
+            Database.ExeSQL("delete from " + AppStartup.HikiTbl + " where IPORDER=" + Database.MojiIns(po) + " and IEDA=" + pe.ToString());
         }
 
         public void MentTranRece()
