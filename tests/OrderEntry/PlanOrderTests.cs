@@ -479,5 +479,40 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "DH01");
             }
         }
+
+        // An order cut from 10 to 5 with nothing allocated from it: its allocation of 4 without an
+        // issue date leaves the production number, and its supplier's allocated 6 loses those 4
+        // (before: the supplier's own 10 was taken off, leaving it 0 and its production number
+        // cleared).
+        [Fact]
+        public void An_allocation_leaving_its_production_number_takes_its_quantity_off_its_supplier()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "MS01", "MS02");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "MS01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,HOKAN,KVOL,KVOL0,HVOL,PDATE,NDATE,DOSEIBAN,SEIBAN) values ({0},0,0,{2},{3},{3},{3},10,10,0,{4},{4},1,{5}),({1},0,0,{2},{3},{3},{3},10,10,6,{4},{4},1,{5})", "MS01", "MS02", "RM01", "RB01", AppGlobals.Today19S, "SB01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,IPORDER,IEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,PDATE,NDATE,WCODE,DOSEIBAN,SEIBAN) values (9941,{0},0,{1},0,{2},{2},{3},{3},4,4,{4},{4},'NONE',1,{5})", "MS01", "MS02", "RM01", "RB01", AppGlobals.Today19S, "SB01");
+            try
+            {
+                SlipTable slip = new SlipTable();
+                Assert.True(slip.GetSQL("select * from XSLIP where PORDER='MS01'"));
+                TSlipRc before = slip.All;
+                TSlipRc after = before;
+                after.KVol = 5;
+                after.KVol0 = 5;
+                DialogButton answer = DialogButton.OK;
+                string message = "";
+                AppStartup.LedgerDb.BeginTrans("MentSeibSons", false);
+                new AllocationManager(AppStartup.Network).MentSeibSons(null, before, after, before.Seiban, before.BEda, false, AllocationManager.TSeibShoriMode.Kakunin, AllocationManager.TKaijyoMode.None2, new AllocationManager.MentSeibInLoop(false, true), ref answer, ref message);
+                AppStartup.LedgerDb.EndTrans("MentSeibSons", false);
+                Assert.Equal(2m, AppStartup.LedgerDb.GetDcmParams("select HVOL from XSLIP where PORDER={0}", "MS02"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "MS01", "MS02");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "MS01");
+            }
+        }
     }
 }

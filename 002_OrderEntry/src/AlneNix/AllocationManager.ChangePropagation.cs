@@ -421,7 +421,7 @@ namespace AlneNix {
                                 qHiki.ClearSeib(qHiki.ActualQuantity == 0);
                                 // The allocation's KVol is taken out of the supplier's HVol, which
                                 // never falls below the shipped quantity.
-                                qSlip.HVolume = Util.Large(qSlip.HVolume - qSlip.KeyVolume, qHiki.ActualQuantity);
+                                qSlip.HVolume = Util.Large(qSlip.HVolume - qHiki.KeyVolume, qHiki.ActualQuantity);
                                 if (FromProj && !DelMode) {
                                     CountHenkouHikiForProjTorikomi(HikiRcSave, qHiki.All);
                                 }
