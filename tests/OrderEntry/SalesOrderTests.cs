@@ -403,5 +403,31 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XHAIS where VORDER={0}", "RV049");
             }
         }
+
+        // A duplicate order number whose branch is to be renumbered, on a screen with a branch
+        // caption and no sub-branch one, is offered the order's next free branch (before: the
+        // sub-branch caption decided, so the taken branch was offered back unchanged).
+        [Fact]
+        public void A_duplicate_order_with_a_branch_caption_only_is_offered_the_next_branch()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO09");
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,KVOL) values ({0},0,{1},1),({0},1,{1},1)", "SO09", "RM01");
+            AppGlobals.AutoTask.On = true; // the offer of the new number is taken
+            try
+            {
+                string order = "SO09";
+                int branch = 1, part = 0;
+                Assert.True(AppStartup.Ui.CheckDuplicatedOrderAndSet(10, ref order, ref branch, ref part, true, false, false, true, false, "Order", "Branch", "", "New number?", "No number"));
+                Assert.Equal("SO09", order);
+                Assert.Equal(2, branch);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SO09");
+            }
+        }
     }
 }

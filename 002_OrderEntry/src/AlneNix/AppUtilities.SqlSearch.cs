@@ -239,9 +239,9 @@ namespace AlneNix
                     }
                 }
             }
-            // Both the branch and sub-branch steps test BunCaption, so an empty BunCaption skips
-            // the branch renumbering too.
-            if (GetMaxEda && TextExtensions.isNotNull(BunCaption))
+            // Each step runs only when its caption is given: EdaCaption for the branch, BunCaption
+            // for the sub-branch.
+            if (GetMaxEda && TextExtensions.isNotNull(EdaCaption))
             {
                 NewEda = GetMaxEdaPlusOne(OrderKind, tmpRece);
             }
