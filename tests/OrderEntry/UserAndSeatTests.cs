@@ -50,5 +50,32 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // A role saved as a new one (WriteRoles) takes the number after the stored roles' highest,
+        // while a user's own role row (MYROLENAME) stands in the same section (before: that row's
+        // name went into the numeric MAX, the database refused it and the role was not saved).
+        [Fact]
+        public void A_new_role_is_saved_beside_a_users_own_role_row()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                const string roles = "select count(*) from XMNGE where USERID='ALL' and SECTION='ROLES'";
+                AppStartup.LedgerDb.ExeSQL("delete from XMNGE where USERID='RT01'");
+                AppStartup.LedgerDb.ExeSQL("insert into XMNGE (USERID,SECTION,ENTRY,CKEY,STRVAL,TEXTVAL) values ('RT01','ROLES','MYROLENAME','NONE','','Admin')");
+                int before = AppStartup.LedgerDb.GetIntParams(roles);
+                int last = AppStartup.LedgerDb.GetIntParams("select max(cast(ENTRY as int)) from XMNGE where SECTION='ROLES' and ENTRY not in ('DEFAULTTKENGEN','MYROLENAME')");
+                try
+                {
+                    AppStartup.FileLib.WriteRoles(0);
+                    Assert.Equal(before + 1, AppStartup.LedgerDb.GetIntParams(roles));
+                    Assert.Equal(AppStartup.FileLib.AllRoleList[0].Name, AppStartup.LedgerDb.GetStr("select STRVAL from XMNGE where USERID='ALL' and SECTION='ROLES' and ENTRY='" + (last + 1) + "'"));
+                }
+                finally
+                {
+                    AppStartup.LedgerDb.ExeSQL("delete from XMNGE where USERID='RT01'");
+                    AppStartup.LedgerDb.ExeSQL("delete from XMNGE where USERID='ALL' and SECTION='ROLES' and ENTRY='" + (last + 1) + "'");
+                }
+            });
+        }
     }
 }

@@ -2057,8 +2057,8 @@ namespace AlneNix {
 		public void WriteRoles(int pos) {
 			try {
 				// The next entry number is MAX + 1 over numeric entries. This excludes
-				// DEFAULTTKENGEN and MYROLE, while other queries exclude MYROLENAME.
-				int entryNo = AppStartup.ReportDb.GetInt("Select MAX(" + ledgerDb.SQL.StrToInt("ENTRY") + ") from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLE")));
+				// DEFAULTTKENGEN and MYROLENAME, as the other queries do.
+				int entryNo = AppStartup.ReportDb.GetInt("Select MAX(" + ledgerDb.SQL.StrToInt("ENTRY") + ") from " + AppStartup.MngeTbl + " where SECTION=" + ledgerDb.QuoteValue(cRole.ToUpper()) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("DEFAULTTKENGEN")) + " and " + AppStartup.LedgerDb.NotEqOrNull("ENTRY", ledgerDb.QuoteValue("MYROLENAME")));
 				entryNo = entryNo + 1;
 				AllRoleList[pos].WriteRole(entryNo);
 			}
