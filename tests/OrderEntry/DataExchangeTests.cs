@@ -460,5 +460,21 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // The accounting export's line (ChgToKaikeiFormat, layout 5) of a purchase from a vendor
+        // whose code starts with '#', with both sub-accounts empty (as the setting that clears
+        // them leaves them): the line is written, with blank sub-account fields.
+        [Fact]
+        public void An_accounting_line_of_a_hash_vendor_with_no_sub_accounts_is_written()
+        {
+            JournalEntry entry = new JournalEntry();
+            entry.POrder = "K001";
+            entry.DDate = AppGlobals.Today19S;
+            entry.FAmount = 1000m;
+            entry.Bumo = "#V1";
+            string line = new AccountingFormatter(AppStartup.Network).ChgToKaikeiFormat(0, 5, entry, 1, ",", new DataRowEditor());
+            Assert.Equal("", line.Split(',')[6].Trim());
+            Assert.Equal("", line.Split(',')[8].Trim());
+        }
     }
 }

@@ -41,8 +41,8 @@ namespace AlneNix
                 bumo = Database.CutMatch(bumo, TextExtensions.SPList);
                 if (bumo[0] == '#')
                 {
-                    // The sub-account must be non-empty here, because its first character is read.
-                    if (!TextExtensions.In(kamoku[0], '1', '2', '3', '4', '5', '6', '7', '8', '9'))
+                    // An empty sub-account is returned as it is.
+                    if (TextExtensions.isNotNull(kamoku) && !TextExtensions.In(kamoku[0], '1', '2', '3', '4', '5', '6', '7', '8', '9'))
                     {
                         kamoku = kamoku.Substring(0, 1).Replace("#", "0") + kamoku.Substring(1);
                     }
