@@ -235,5 +235,33 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // The cost work table's accessor (XCOST): a row added with AddSumi is stored with its
+        // process number and work centre (KBAN, WCODE) as given.
+        [Fact]
+        public void A_cost_row_added_by_its_accessor_keeps_its_process_and_work_centre()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            SqlBuilder db = AppStartup.LedgerDb;
+            db.ExeSQL("delete from XCOST where CODE='QK01'");
+            try
+            {
+                TCostRc rc = default(TCostRc);
+                rc.Clear();
+                rc.RcNo = 1;
+                rc.Code = "QK01";
+                rc.Himoku = 1;
+                rc.KBan = 3;
+                rc.WCode = "W3";
+                Assert.True(new CostTableAccess().AddSumi(rc));
+                Assert.Equal(3, db.GetIntParams("select KBAN from XCOST where CODE={0}", "QK01"));
+                Assert.Equal("W3", db.GetStr("select WCODE from XCOST where CODE='QK01'"));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                db.ExeSQL("delete from XCOST where CODE='QK01'");
+            }
+        }
     }
 }

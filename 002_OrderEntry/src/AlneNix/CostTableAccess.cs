@@ -148,6 +148,8 @@ namespace AlneNix {
             Name		= rc.Name;
             Himoku		= rc.Himoku;
             Bumo		= rc.Bumo;
+            BatchNumber	= rc.KBan;
+            WCode		= rc.WCode;
             Volume2		= rc.Vol;
             SubtotalAmount	= rc.SGaku;
             AdjustedAmount	= rc.AGaku;
