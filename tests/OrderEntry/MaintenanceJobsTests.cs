@@ -394,5 +394,36 @@ namespace Suite.Tests.OrderEntry
                 Assert.Contains("List one", box.Items.Cast<object>());
             });
         }
+
+        // Team results (fcATAct): the make button copies the worker master's team (HAN, a name up
+        // to the name length) onto the day's row of that worker.
+        [Fact]
+        public void The_team_results_make_copies_a_long_team_name_from_the_worker_master()
+        {
+            bool setting = AppStartup.Network.UseATAct;
+            Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XSECT where BUMO='TM3'");
+                db.ExeSQL("delete from XWMAN where WMAN='TM3'");
+                db.ExeSQL("delete from XTACT where WMAN='TM3'");
+                db.ExeSQL("insert into XSECT (BUMO,BNAME,GKU) values ('TM3','Team',1)");
+                db.ExeSQL("insert into XWMAN (WMAN,VENDOR,HAN,NUM) values ('TM3','TM3','Assembly team east',2)");
+                db.ExeSQL("insert into XSACT (PORDER,PEDA,KBAN,BUN,CODE,BUMO,VENDOR,WMAN,AKUBU,JITU,JITU0,FDATE,HOKAN,WCODE,ADTIME,ATIME,VMTIME) values ('TA03',1,0,1,'TACT','TM3','TM3','TM3','T',5,5," + db.MojiIns(AppGlobals.Today19S) + ",'TM3','NONE',10,20,30)");
+                AppStartup.Network.UseATAct = true;
+                try
+                {
+                    UDbub screen = (UDbub)SharedState.Vocabulary.FormShow(UDbub.FormType, null, "", AppStartup.FileLib.fcATAct);
+                    Application.DoEvents();
+                    screen.TBtnMakeMoto_Click(null, EventArgs.Empty);
+                    Assert.Equal("Assembly team east", db.GetStr("select HAN from XTACT where WMAN='TM3' and YMD=" + db.MojiIns(AppGlobals.Today19S)));
+                }
+                finally
+                {
+                    db.ExeSQL("delete from XWMAN where WMAN='TM3'"); // the screen's worker box would pick it first
+                }
+            });
+            AppStartup.Network.UseATAct = setting;
+        }
     }
 }

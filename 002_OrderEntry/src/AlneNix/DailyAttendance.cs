@@ -36,9 +36,9 @@ namespace AlneNix
 				TFieldTp.tpChkCodeKeyField, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
-			Han.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false,
+			Han.SetFieldFromField(Teigi.Slip.Vendor, MessageTranslator.TransMsg(33143), TFieldKind.UnKind, TFieldType.Unknown, IdSource.NameLen, 0, false,
 				"", TRequired.NullOK, TNotNull.NullOK, "", "",
-				TFieldTp.tpChkCodeKeyField, 0, null,
+				TFieldTp.tpNon, 0, null,
 				ImeMode.NoControl, null, null, null, "", null, "");
 
 			Num.SetFieldFromField(Teigi.FieldMaster.FloatIVol, MessageTranslator.TransMsg(33145), TFieldKind.UnKind, TFieldType.Unknown, 0, 0, false, (decimal)1,
