@@ -317,7 +317,7 @@ namespace OrderEntry
                 }
                 FilterMenu.Checked = (Config.ViewStyle == 0);
                 ExportMenu.Checked = (Config.ViewStyle == 1);
-                formManager.Saikidou("/Saikidou=" + AppGlobals.MyUserID + "," + AppGlobals.MyPassWord);
+                formManager.Saikidou("/Saikidou=" + AppGlobals.MyUserID + ",");
             }
         }
 

@@ -611,7 +611,7 @@ namespace OrderEntry
             // Interface-only mode is switched off before restarting, so the new process starts
             // with the normal menu.
             Config.TranIntfSenyou = false;
-            string restartArgs = "/Saikidou=" + AppGlobals.MyUserID + "," + AppGlobals.MyPassWord;
+            string restartArgs = "/Saikidou=" + AppGlobals.MyUserID + ",";
             this.formManager.Saikidou(restartArgs);
         }
 

@@ -432,10 +432,10 @@ namespace OrderEntry
                 messageService.MsgS(MessageTranslator.TransMsg(46960));
             }else  if (messageService.MsgDlg(MessageTranslator.TransMsg(28970)))
             {
-                // The password travels in the restart argument, so the restarted instance can sign
-                // the same user in.
+                // Only the user ID travels in the restart argument; with the password left empty the
+                // restarted instance takes the user's stored password to sign the same user in.
                 formManager.Saikidou("/Saikidou=" + AppGlobals.MyUserID
-                + "," + AppGlobals.MyPassWord);
+                + ",");
             }
         }
 

@@ -40,7 +40,7 @@ namespace OrderEntry
                         AppGlobals.ShuuchuuReading = false;
                         // Restarts the application under the current user, so the new settings
                         // table takes effect.
-                        FormEnvironment.Saikidou("/Saikidou=" + AppGlobals.MyUserID + "," + AppGlobals.MyPassWord);
+                        FormEnvironment.Saikidou("/Saikidou=" + AppGlobals.MyUserID + ",");
                         return true;
                     }
                     catch (Exception ex)
@@ -137,7 +137,7 @@ namespace OrderEntry
 
                     Dialogs.MsgS(MessageTranslator.TransMsg(15008) + "\r\n" + MessageTranslator.TransMsg(34794), null, null);
                     AppGlobals.ShuuchuuReading = false;
-                    FormEnvironment.Saikidou("/Saikidou=" + AppGlobals.MyUserID + "," + AppGlobals.MyPassWord);
+                    FormEnvironment.Saikidou("/Saikidou=" + AppGlobals.MyUserID + ",");
                     return true;
                 }
             }
