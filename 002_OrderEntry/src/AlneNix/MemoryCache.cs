@@ -25,12 +25,12 @@ namespace AlneNix
 		{
 			public Int32 dwLength;//構造体のサイズ。Marshal.SizeOfで取得
 			public Int32 dwMemoryLoad;//システムの現在使用しているメモリの割合
-			public Int32 dwTotalPhys;//搭載されている物理メモリ総容量
-			public Int32 dwAvailPhys;//物理メモリの空容量
-			public Int32 dwTotalPageFile;//スワップファイルのサイズ
-			public Int32 dwAvailPageFile;//アプリケーションコミット領域
-			public Int32 dwTotalVirtual;//仮想アドレス空間の総容量。
-			public Int32 dwAvailVirtual;//仮想アドレス空間の空容量。
+			public UIntPtr dwTotalPhys;//搭載されている物理メモリ総容量
+			public UIntPtr dwAvailPhys;//物理メモリの空容量
+			public UIntPtr dwTotalPageFile;//スワップファイルのサイズ
+			public UIntPtr dwAvailPageFile;//アプリケーションコミット領域
+			public UIntPtr dwTotalVirtual;//仮想アドレス空間の総容量。
+			public UIntPtr dwAvailVirtual;//仮想アドレス空間の空容量。
 		}
 		[DllImport("kernel32.dll")]
 		static extern void GlobalMemoryStatus(ref   tagMEMORYSTATUS lpBuffer);
@@ -38,8 +38,8 @@ namespace AlneNix
 		public MemoryCache()  //コンストラクタ
 		{
 			mbu = new tagMEMORYSTATUS();
-			// The API needs dwLength set to the struct size before each call; eight Int32 fields
-			// give 32.
+			// The API needs dwLength set to the struct size before each call; two Int32 and six
+			// pointer-sized fields give 32 in a 32-bit process and 56 in a 64-bit one.
 			mbu.dwLength = Marshal.SizeOf(this.mbu);
 		}
 
@@ -149,13 +149,13 @@ namespace AlneNix
 		public void CheckAvailMemory()
 		{
 			GlobalMemoryStatus(ref mbu);
-			// GlobalMemoryStatus fills Int32 fields, so amounts above 2 GB do not fit; the
-			// threshold compares raw bytes, roughly 350 MB.
-			if (mbu.dwAvailVirtual < 350184320)
+			// GlobalMemoryStatus fills pointer-sized unsigned fields; the threshold compares raw
+			// bytes, roughly 350 MB.
+			if ((ulong)mbu.dwAvailVirtual < 350184320)
 			{
 				// Divides by 1,000,000 rather than 1,048,576, so 300,000,000 bytes is shown as 300
 				// "MByte".
-				mbu.dwAvailVirtual = mbu.dwAvailVirtual / 1000000;
+				mbu.dwAvailVirtual = (UIntPtr)((ulong)mbu.dwAvailVirtual / 1000000);
 				AppStartup.Ui.MsgS(MessageTranslator.TransMsg(35553) +"\r\n"+ MessageTranslator.TransMsg(35554) +"\r\n"+ MessageTranslator.TransMsg(14364) +"\r\n"+ MessageTranslator.TransMsg(35555) + mbu.dwAvailVirtual + "MByte");
 				// Ends the process with code 999 right after the message, without clearing the
 				// caches or asking the user.

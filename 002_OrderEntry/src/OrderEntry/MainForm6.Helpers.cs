@@ -23,12 +23,12 @@ namespace OrderEntry
 		{
 			public int dwLength;
 			public int dwMemoryLoad;
-			public int dwTotalPhys;
-			public int dwAvailPhys;
-			public int dwTotalPageFile;
-			public int dwAvailPageFile;
-			public int dwTotalVirtual;
-			public int dwAvailVirtual;
+			public UIntPtr dwTotalPhys;
+			public UIntPtr dwAvailPhys;
+			public UIntPtr dwTotalPageFile;
+			public UIntPtr dwAvailPageFile;
+			public UIntPtr dwTotalVirtual;
+			public UIntPtr dwAvailVirtual;
 		}
 
 		private void AttachClickHandlers(System.Windows.Forms.TabPage page)
