@@ -61,8 +61,8 @@ namespace AlneNix
 		{
 			//現在テーブル構造
 			if (Table.Columns.Count == 0) GetSQL("select * from " + AppGlobals.ContTbl + " where 1=2");
-			// Add always reports through AppGlobals.Err.ExitEmg and shows a message before
-			// storing; AddSumi is the same insert path without those two calls.
+			// Add always stops at AppGlobals.Err.ExitEmg, which throws, so it stores nothing;
+			// AddSumi is the insert path, without those two calls.
 			AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TContData");
 			AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
 			return _AddPut(rc, true);

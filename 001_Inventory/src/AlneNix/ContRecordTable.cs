@@ -49,8 +49,7 @@ namespace AlneNix
             //DB接続不備考慮
             //-------------------------------------
             AppGlobals.Err.ExitEmg(MessageTranslator.TransMsg(31790) + " TContData");
-            // Both messages come before SetRecord, so every call to Add reports them even when the
-            // record is then posted.
+            // ExitEmg throws, so Add never reaches SetRecord: records are added through AddSumi.
             AppGlobals.UL.MsgS(MessageTranslator.TransMsg(31791));
 
             // Add mode always posts, whatever AutoCommit is.
