@@ -159,5 +159,29 @@ namespace Suite.Tests.AlneNix
             }
             Assert.Equal(1.5m, db.GetDcmParams("select RCVOL from " + AppStartup.TrmlTbl + " where PORDER={0}", "TRML-C"));
         }
+
+        // The query analysis that gives a table's default values (DataRowEditor.SetDefaultValue)
+        // ties a field with no alias to a table only when the select reads that one table: over
+        // two tables with no alias, the slip's field is tied to neither, as over two aliased ones.
+        [Fact]
+        public void A_field_with_no_alias_over_two_tables_with_no_alias_is_tied_to_neither()
+        {
+            DdlBuilder.QueryAnalyzer query = AppStartup.LedgerDb.SQL.Query;
+            query.Analyze("select PSUMI from " + AppStartup.ItemTbl + ", " + AppStartup.SlipTbl);
+            Assert.Null(query.Select.SqlFields[0].SqlTable);
+        }
+
+        // A column that a user added to a table comes back into the table's definition (the
+        // temp table copy of an insert with user SQL) as SQL Server takes it: tinyint has no size.
+        [Fact]
+        public void A_user_added_tinyint_column_is_defined_without_a_size()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            TxTable table = AppStartup.Teigi.GetTable(AppStartup.ProjTbl);
+            if (!table.IsCreated) table.Create();
+            db.ExeSQL("alter table " + AppStartup.ProjTbl + " add USERTINY tinyint");
+            table.CheckedUserFields = false;
+            Assert.Contains("USERTINY tinyint", table.GetTeigiStrOnly(true).Split(new[] { "\r\n," }, System.StringSplitOptions.None));
+        }
     }
 }

@@ -36,5 +36,33 @@ namespace Suite.Tests.AlneNix
             Assert.Equal("delete d from XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)",
                 SqlServerQuery().ReMakeDeleteStr("delete From XDENP d where Exists(Select * From TW tw Where d.DID=tw.DID)"));
         }
+
+        // On Oracle, PostgreSQL and DB2 an index belongs to the schema: a table given without one
+        // has its index dropped by the bare index name.
+        [Fact]
+        public void An_index_of_a_table_without_a_schema_is_dropped_by_its_bare_name_on_Oracle()
+        {
+            SqlBuilder db = new SqlBuilder("TQ");
+            db.DBConnType = TDBConnType.OracleType;
+            db.Info.DBConnType = TDBConnType.OracleType;
+            db.SQL.Info = db.Info;
+            Assert.Equal("Drop Index XITEM1", db.SQL.Index.Drop(false, "XITEM", "XITEM1"));
+        }
+
+        [Fact]
+        public void The_having_condition_without_its_keyword_keeps_its_first_characters()
+        {
+            string rest;
+            Assert.Equal("(count(*) > 1)", new SqlBuilder("TQ").SQL.GetHavingStr("select A from T group by A having(count(*) > 1) order by A", false, out rest));
+            Assert.Equal("order by A", rest);
+        }
+
+        [Fact]
+        public void The_order_by_and_set_operator_texts_without_their_keywords_start_at_what_follows_them()
+        {
+            string rest;
+            Assert.Equal("A desc", new SqlBuilder("TQ").SQL.GetOrderByStr("select A from T order by A desc", false, out rest));
+            Assert.Equal("select B from U", new SqlBuilder("TQ").SQL.GetSetOperatorsStr("select A from T union select B from U", false, out rest));
+        }
     }
 }

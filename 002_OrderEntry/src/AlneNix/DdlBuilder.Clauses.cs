@@ -46,9 +46,8 @@ namespace AlneNix
                 int StartP = p;
                 if (IncludeHaving == false)
                 {
-                    // The skip length comes from cOrderBy, not cHaving, so how much of the head is
-                    // dropped depends on the length of cOrderBy.
-                    StartP = p + cOrderBy.Length - 1;
+                    // The start moves past the keyword; the Trim below removes the leftover blank.
+                    StartP = p + cHaving.Length;
                 }
 
                 // SubstringPos takes inclusive start and end positions, so EndP - 1 stops just
@@ -154,7 +153,7 @@ namespace AlneNix
                 {
                     // With IncludeOrderBy false, the start moves past the keyword; the Trim below
                     // removes the leftover blank.
-                    StartP = p + cOrderBy.Length - 1;
+                    StartP = p + cOrderBy.Length;
                 }
 
 
@@ -218,7 +217,7 @@ namespace AlneNix
                 {
                     // buf1 holds the operator text that matched, so this skips exactly that
                     // keyword whichever operator it was, for example 5 characters for UNION.
-                    StEndP = p + buf1.Length - 1;
+                    StEndP = p + buf1.Length;
                 }
                 else
                 {
