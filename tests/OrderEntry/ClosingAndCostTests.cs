@@ -259,7 +259,6 @@ namespace Suite.Tests.OrderEntry
             }
             finally
             {
-                AppGlobals.AutoTask.On = false;
                 db.ExeSQL("delete from XCOST where CODE='QK01'");
             }
         }
