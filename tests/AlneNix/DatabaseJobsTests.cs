@@ -183,5 +183,18 @@ namespace Suite.Tests.AlneNix
             table.CheckedUserFields = false;
             Assert.Contains("USERTINY tinyint", table.GetTeigiStrOnly(true).Split(new[] { "\r\n," }, System.StringSplitOptions.None));
         }
+
+        // A check constraint added again under the name it already has (TDDLConstraint.Add) is
+        // dropped and added anew: the field keeps its check.
+        [Fact]
+        public void A_check_constraint_added_again_is_still_there()
+        {
+            TxTable table = AppStartup.Teigi.GetTable(AppStartup.HikiTbl);
+            if (!table.IsCreated) table.Create();
+            FieldDef field = table.GetField("KEDA");
+            Assert.True(table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name));
+            Assert.True(table.Database.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint));
+            Assert.True(table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name));
+        }
     }
 }

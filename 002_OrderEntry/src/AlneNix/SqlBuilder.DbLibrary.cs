@@ -496,7 +496,10 @@ namespace AlneNix
             return false;
           }
           string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
-          return (0 < DBL.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal)));
+          // A DDL statement reports no row count (-1) and a failed one throws, so having run is
+          // success.
+          DBL.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal));
+          return true;
         }
 
         public bool Drop(TConstraintType ConstraintType, string SchmTbl, string TgtField)
@@ -504,7 +507,8 @@ namespace AlneNix
           if (IsExist(ConstraintType, SchmTbl, TgtField))
           {
             string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
-            return (0 < DBL.ExeSQLNoInputDate(SQL.Constraint.Drop(ConstraintType, SchmTbl, constraintName)));
+            DBL.ExeSQLNoInputDate(SQL.Constraint.Drop(ConstraintType, SchmTbl, constraintName));
+            return true;
           }
           else
           {
