@@ -253,5 +253,31 @@ namespace Suite.Tests.OrderEntry
                 foreach (string f in files.Where(File.Exists)) File.Delete(f);
             }
         }
+
+        // The signal board's stock ratio of a cut step (a slip step with a JCODE) that has no earlier
+        // step passes over an issue instruction whose work centre has no slip step, whose quantity
+        // reads 0 (before: DivideByZeroException).
+        [Fact]
+        public void The_stock_ratio_of_a_cut_step_passes_over_an_instruction_whose_work_centre_has_no_step()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG03");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG03");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,TJITU,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,JCODE,INPUTDATE) values ({0},0,1,{1},{2},{2},5,5,0,0,{3},{3},{4},{2},{5},{6},1)",
+                "RG03", "RM01", "RB01", AppGlobals.Today19S, "P", "W1", "J1");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,DOSEIBAN,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9905,{0},0,{1},{1},{2},{2},5,5,0,0,{3},{3},{4},1,1,1)",
+                "RG03", "RM01", "RB01", AppGlobals.Today19S, "W9");
+            try
+            {
+                SlipTable slip = new SlipTable();
+                Assert.True(slip.GetSQLParams("select * from XSLIP where PORDER={0}", "RG03"));
+                Assert.Equal(1m, new StockAllocator(AppStartup.Network).SeibanZaikRitu(new DataRowEditor(), slip, false));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG03");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG03");
+            }
+        }
     }
 }

@@ -674,10 +674,10 @@ namespace AlneNix {
                         do {
                             var RvData = new SlipTable();
                             RvData.GetSQL(" select KVOL from " + AppStartup.SlipTbl + " where " + Sql.MakePOrderEStr(SlipData.POrder, SlipData.ProcessBranch, "") + " and WCODE = " + Sql.QuoteValue(AllData.WCode));
-                            // The guard checks KVOL minus TJITU, but the divisor is RvData KVOL
-                            // divided by AllData KVOL and then multiplied by it again. When
-                            // AllData KVOL is 0 the division throws.
-                            if (AllData.KeyVolume - AllData.ActualQuantity != decimal.Zero) {
+                            // Rows whose KVOL equals TJITU are skipped, and so are rows where a
+                            // KVOL of the divisor is 0 (this row's, or the WCODE's slip KVOL, which
+                            // reads 0 when that slip row is missing), so no division meets a zero.
+                            if (AllData.KeyVolume - AllData.ActualQuantity != decimal.Zero && AllData.KeyVolume != decimal.Zero && RvData.KeyVolume != decimal.Zero) {
                                 RetVal = Util.Small(RetVal, AllData.StockQuantity2 / (RvData.KeyVolume / AllData.KeyVolume * AllData.KeyVolume));
                             }
                         }
