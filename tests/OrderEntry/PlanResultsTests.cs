@@ -85,6 +85,36 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // An internal issue (off-plan kind B) takes the quantity out of stock and sets the stock's
+        // last-out date (FINALOUTDATE), as an internal return (U) does (before: left empty).
+        [Fact]
+        public void An_internal_issue_entered_in_exception_mode_sets_the_stocks_last_out_date()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+            try
+            {
+                Application.DoEvents();
+                form.BtnAKubu_B.PerformClick();
+                form.MeiSubData.Code = "RM01";
+                form.MeiSubData.Vendor = "RB01";
+                form.MeiSubData.Hokan = "RB01";
+                form.MeiSubData.UnitPrice = 4m;
+                string error = "";
+                form.EachValidatingChk(form.MeiSubData, "JITU", 4m, ref error);
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(6m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XZAIK where CODE={0} and FINALOUTDATE=(select max(FDATE) from XSACT where CODE={0} and AKUBU={1})", "RM01", "B"));
+            }
+            finally
+            {
+                form.Dispose();
+                ReceiptResultsTests.Exe("delete from XSACT where CODE={0} and AKUBU={1}", "RM01", "B");
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // A substitute (ReplacementForm, fcPChng) chosen for the listed issue instruction of a slip
         // is stored on it: the substitute button reads the instruction's KEDA and KVOL, which the
         // screen's panel gives as the issue instructions (XHIKI) its code reads (before: #42934 at

@@ -623,7 +623,7 @@ namespace AlneNix {
       if( TextExtensions.In( KKubu, "B" ) && String.Compare( UAct_ZaikData.Saigo, MRc.FDate ) < 0 ) {
         UAct_ZaikData.Saigo = MRc.FDate;
       }
-      if( TextExtensions.In( KKubu, "N", "U" ) && String.Compare( UAct_ZaikData.FinalOutDate, MRc.FDate ) < 0 ) {
+      if( TextExtensions.In( KKubu, "N", "U", "B" ) && String.Compare( UAct_ZaikData.FinalOutDate, MRc.FDate ) < 0 ) {
         UAct_ZaikData.FinalOutDate = MRc.FDate;
       }
       if( TextExtensions.NotIn( KKubu, "U", "B" ) && String.Compare( UAct_ZaikData.FinalInDate, MRc.FDate ) < 0 ) {
