@@ -176,6 +176,41 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The cost summary's view (VGNKS) values an issue of a picked instruction (PICKKU 0) at the
+        // item's standard price times the issued stock quantity JITU0, as its sold quantity, here 6
+        // entered as 2 (before: times JITU, 20).
+        [Fact]
+        public void The_cost_summary_values_a_picked_issue_at_standard_price_by_its_stock_quantity()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            TxTable view = AppStartup.Teigi.GetTable("VGNKS");
+            if (view.IsCreated) view.Drop();
+            view.Create();
+            Clean();
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO) values ({0},{1},{2})", "QC02", "Casing", "RB01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO,VENDOR,HOKAN,STUMIPRICE) values ({0},{1},{1},{1},10)", "QC02", "RB01");
+            ReceiptResultsTests.Exe("insert into XZAIK (CODE,HOKAN,GENKA) values ({0},{1},{1})", "QC02", "RB01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,BUMO,HOKAN,KVOL,PICKKU,WCODE) values (9102,{0},1,{1},{2},{2},6,0,'NONE')", "QB01", "QC02", "RB01");
+            ReceiptResultsTests.Exe("insert into XHACT (AID,HID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,HPRICE,FDATE,WCODE) values (9102,9102,{0},1,1,{1},{2},{2},'J',2,6,10,{3},'NONE')",
+                "QB01", "QC02", "RB01", AppGlobals.Today19S);
+            CostSummaryForm form = null;
+            try
+            {
+                form = (CostSummaryForm)SharedState.Vocabulary.FormShow(CostSummaryForm.FormType, null, "", AppStartup.FileLib.fcQGnkS);
+                Application.DoEvents();
+                form.MainDh.BtnAll.PerformClick();
+                int row = Enumerable.Range(0, form.MainDh.Grid.Rows.Count).Single(i => form.MainDh.Database.GetVal("PORDER", i).ToString() == "QB01");
+                Assert.Equal(6m, Convert.ToDecimal(form.MainDh.Database.GetVal("URI", row)));
+                Assert.Equal(60m, Convert.ToDecimal(form.MainDh.Database.GetVal("STURIGAKU", row)));
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                if (form != null) form.Dispose();
+                Clean();
+            }
+        }
+
         private static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
