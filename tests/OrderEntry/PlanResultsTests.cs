@@ -284,6 +284,31 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A result's deduction of an issue row with no store (an item kept out of stock) books
+        // the row: it gets its deduction date and its issue instruction the issued quantity, so a
+        // later deduction does not take it up again (before: no date, the row stayed pending).
+        [Fact]
+        public void A_deduction_books_an_issue_row_that_has_no_store()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RH01");
+            ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "RH01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,HIKIKU,DOSEIBAN,WCODE) values (9906,{0},0,{1},{1},{2},'',5,5,0,0,0,'NONE')", "RH01", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XHACT (AID,HID,PORDER,PEDA,BUN,CODE,OYACODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,WCODE) values (9906,9906,{0},0,1,{1},{1},{2},'','J',5,5,{3},'NONE')", "RH01", "RM01", "RB01", AppGlobals.Today19S);
+            try
+            {
+                TSActRc parent = new TSActRc { POrder = "RH01", AKubu = "J", KBan = 0 };
+                Assert.True(new StockAllocator(AppStartup.Network).DoHikiotosi(null, "RH01", 0, 1, "NONE", null, true, true, false, false, parent, parent, TDMode.New));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHACT where AID={0} and IDATE={1}", 9906, AppGlobals.Today19S));
+                Assert.Equal(5m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XHIKI where HID={0}", 9906));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RH01");
+                ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "RH01");
+            }
+        }
+
         // The signal board's stock ratio of a cut step (a slip step with a JCODE) that has no earlier
         // step passes over an issue instruction whose work centre has no slip step, whose quantity
         // reads 0 (before: DivideByZeroException).

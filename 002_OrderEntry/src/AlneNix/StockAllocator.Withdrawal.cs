@@ -358,9 +358,12 @@ namespace AlneNix {
 
                     }
 
-                    if (TextExtensions.isNotNullBumo(UAct_HActData.Hokan) || UAct_HActData.OriginalUnitPrice == 0) {
+                    // Every row, with a location or without one, updates its allocation here; a
+                    // row that moved no stock (no location, or a zero quantity) also gets its
+                    // deduction date here, so it is not taken up again on the next run.
+                    {
                         ///引落日の更新
-                        if (UAct_HActData.OriginalUnitPrice == 0) UAct_HActData.IDate = EigyouDate;
+                        if (TextExtensions.isNullBumo(UAct_HActData.Hokan) || UAct_HActData.OriginalUnitPrice == 0) UAct_HActData.IDate = EigyouDate;
                         // This condition is always true, so the I/L and SeikiHaneiSet branches
                         // below run for every AKubu.
                         if (UAct_HActData.AccountClass != "A" || UAct_HActData.AccountClass == "A") {
