@@ -325,6 +325,31 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A letter released on a master leaves the up/down flag clear, and a released arrow key
+        // clears it (before: releasing any key but an arrow set it).
+        [Fact]
+        public void Releasing_a_letter_on_a_master_leaves_the_up_down_flag_clear()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            try
+            {
+                SectionForm form = (SectionForm)SharedState.Vocabulary.FormShow(SectionForm.FormType, null, "", AppStartup.FileLib.fcMSect);
+                form.TX00_KeyUp(null, new KeyEventArgs(Keys.A));
+                Assert.False(form.UpDownKeyPressed);
+                form.TX00_KeyDown(null, new KeyEventArgs(Keys.Down));
+                form.TX00_KeyUp(null, new KeyEventArgs(Keys.Down));
+                Assert.False(form.UpDownKeyPressed);
+            }
+            finally
+            {
+                AppGlobals.AutoTask.On = false;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form is DataEntryForm) form.Dispose();
+                }
+            }
+        }
+
         // Types a value into a box and leaves it by the Tab key.
         private static void Type(EditDbControl box, string value)
         {

@@ -685,9 +685,9 @@ namespace OrderEntry
         /// <param name="e"></param>
         public virtual void TX00_KeyUp(object sender, KeyEventArgs e)
         {
-            // This sets UpDownKeyPressed to true when the released key is not an arrow or page
-            // key, the reverse of KeyDown.
-            UpDownKeyPressed = (!TextExtensions.In(e.KeyCode, Keys.Down, Keys.Up, Keys.PageDown, Keys.PageUp));
+            // Releasing an arrow or page key clears UpDownKeyPressed; any other key leaves it as
+            // KeyDown set it.
+            UpDownKeyPressed = UpDownKeyPressed && (!TextExtensions.In(e.KeyCode, Keys.Down, Keys.Up, Keys.PageDown, Keys.PageUp));
         }
 
         /// <summary>
