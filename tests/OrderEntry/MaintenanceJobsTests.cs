@@ -156,6 +156,32 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // The menu colouring that a reading (the text import) runs at its start and end tints the
+        // menu's buttons with the reading colour, then gives them their normal colour back
+        // (before: normal while reading, and the reading colour for any button not normal after).
+        [Fact]
+        public void A_reading_tints_the_menu_buttons_and_gives_them_their_colour_back()
+        {
+            Run(() =>
+            {
+                Panel menu = new Panel();
+                FlatButton child = new FlatButton { ForeColor = AppGlobals.ChildFontColor };
+                menu.Controls.Add(child);
+                MainForm6.Instance.tabMain.Controls.Add(menu);
+                try
+                {
+                    SharedState.Vocabulary.ChangeMenuBtnColor(true);
+                    Assert.Equal(AppGlobals.ShuuchuuReadingBtnColor, child.ForeColor);
+                    SharedState.Vocabulary.ChangeMenuBtnColor(false);
+                    Assert.Equal(AppGlobals.ChildFontColor, child.ForeColor);
+                }
+                finally
+                {
+                    MainForm6.Instance.tabMain.Controls.Remove(menu);
+                }
+            });
+        }
+
         // User admin (fcEUser): a user added in its grid with a role is refused with an empty
         // password, then stored with its role, which the rights of a start under that user read.
         [Fact]

@@ -343,8 +343,9 @@ namespace OrderEntry {
             return Force;
         }
         /// <summary>
-        /// While reading, buttons not already in the reading colour are tinted with it; afterwards
-        /// they are reset. Only buttons two levels under each tab are reached.
+        /// While reading, buttons in the normal font colour are tinted with the reading colour;
+        /// afterwards those in the reading colour are reset. Only buttons two levels under each tab
+        /// are reached.
         /// </summary>
         public void ChangeMenuBtnColor(bool Doing) {
             Color bColor;
@@ -360,7 +361,7 @@ namespace OrderEntry {
                 foreach (Control c in a_ctrl.Controls) {
                     foreach (Control c1 in c.Controls) {
                         if (c1 is Button) {
-                            if (c1.ForeColor != bColor) c1.ForeColor = fColor;
+                            if (c1.ForeColor == fColor) c1.ForeColor = bColor;
                         }
                     }
                 }
