@@ -120,6 +120,17 @@ namespace Suite.Tests.DbTool
             Assert.EndsWith("#35290", watch.Shown[1]);
         }
 
+        // A whole-number combo with only a lower limit takes a value above that limit (before:
+        // refused as more than 0).
+        [Fact]
+        public void A_whole_number_combo_with_only_a_lower_limit_takes_a_value_above_it()
+        {
+            DbTypeComboBox box = new DbTypeComboBox { _FieldType = AppGlobals.TFieldType.ftInteger, _Min = 5 };
+            box._StrVal = "10";
+            Assert.True(box.CheckVal());
+            Assert.Empty(watch.Shown);
+        }
+
         // The secondary connection's tab (#32225): what its boxes hold reaches the connect that
         // its test button (#4116) runs; a server that does not answer gets the connect's failure
         // message (#31744).

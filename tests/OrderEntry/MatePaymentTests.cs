@@ -117,5 +117,19 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XIRAI where PORDER={0}", "IR08");
             }
         }
+
+        // A whole-number combo (the payment plan's box kind) with only a lower limit takes a
+        // value above that limit (before: refused as more than 0).
+        [Fact]
+        public void A_whole_number_combo_with_only_a_lower_limit_takes_a_value_above_it()
+        {
+            using (FormWatch watch = new FormWatch())
+            {
+                LabeledComboBox box = new LabeledComboBox { _FieldType = AppGlobals.TFieldType.ftInteger, MinValue = 5 };
+                box._StrVal = "10";
+                Assert.True(box.CheckVal());
+                Assert.Empty(watch.Shown);
+            }
+        }
     }
 }

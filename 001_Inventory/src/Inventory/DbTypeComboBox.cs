@@ -367,14 +367,14 @@ namespace Inventory
                         converted = false;
                     }
                 }
-                // Both limits at 0 means no range check.
+                // Both limits at 0 means no range check; a _Max of 0 sets no upper bound.
                 if (converted && (_Min != decimal.Zero || _Max != decimal.Zero))
                 {
                     if (D < _Min)
                     {
                         S += _Min + MessageTranslator.TransMsg(29058);
                     }
-                    else if (D > _Max)
+                    else if (_Max != decimal.Zero && D > _Max)
                     {
                         S += _Max + MessageTranslator.TransMsg(29059);
                     }

@@ -436,13 +436,12 @@ namespace OrderEntry {
                         converted = false;
                     }
                 }
-                // Both limits at 0 means no range check; with a single non-zero limit the other
-                // still bounds at 0, so MinValue 5 alone makes every value above 0 fail.
+                // Both limits at 0 means no range check; a MaxValue of 0 sets no upper bound.
                 if (converted && _FieldType == AlneNix.AppGlobals.TFieldType.ftInteger
                         && (MinValue != decimal.Zero || MaxValue != decimal.Zero)) {
                     if (D < MinValue) {
                         S += MinValue + AlneNix.MessageTranslator.TransMsg(29058);
-                    } else if (D > MaxValue) {
+                    } else if (MaxValue != decimal.Zero && D > MaxValue) {
                         S += MaxValue + AlneNix.MessageTranslator.TransMsg(29059);
                     }
                 }
