@@ -56,10 +56,9 @@ namespace Inventory
                 LockMsg.Text = MessageTranslator.TransMsg(38127);
                 // The label is added only when locking, so an unlocked panel never shows it.
                 this.Controls.Add(LockMsg);
-                // The label is placed just after the title button and spacer; its current position
-                // is added on, so showing the panel again shifts it further right and 5 pixels
-                // lower.
-                LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LblSpc1.Width + LockMsg.Location.X, LockMsg.Location.Y + 5);
+                // The label is placed just after the title button and spacer, 5 pixels down, at
+                // the same spot however often the panel is shown.
+                LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LblSpc1.Width, 5);
                 LockMsg.BringToFront();
             }
             return;

@@ -44,9 +44,9 @@ namespace OrderEntry
                     }
                     LockMsg.Text = AlneNix.MessageTranslator.TransMsg(38127); //ロックメッセージ
                     this.Controls.Add(LockMsg);
-                    // Shifts the label right by the widths of BtnTitle and LblSpc1 and down 5
-                    // pixels from its current position, so it sits after the header's title area.
-                    LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LeftSpacer.Width + LockMsg.Location.X, LockMsg.Location.Y + 5);
+                    // Places the label after the widths of BtnTitle and LeftSpacer and 5 pixels
+                    // down, so it sits after the header's title area however often it is shown.
+                    LockMsg.Location = new Point(Header.BtnTitle.Width + Header.LeftSpacer.Width, 5);
                     // Brings the label to the front so other controls placed at the same spot do
                     // not cover it.
                     LockMsg.BringToFront();
