@@ -65,6 +65,29 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Field definitions (envFields): a new user form takes a FORMID that no form has, also when
+        // the form ID counter hands out one that a form already holds.
+        [Fact]
+        public void A_new_user_form_takes_a_form_id_that_no_form_has()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                FieldDefinitionForm screen = (FieldDefinitionForm)SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+                int taken = Math.Max(10000, AppStartup.LedgerDb.GetInt("select MAX(FORMID) from XEFRM") + 1);
+                ReceiptResultsTests.Exe("insert into XEFRM (FORMNAME,FORMID) values ({0},{1})", "FIDTEST", taken);
+                try
+                {
+                    AppStartup.ClientDb.SetDcm("ALL", "GENERAL", "XEFRM_LastID", "NONE", taken - 1, AppGlobals.AttribType.pub);
+                    int id = (int)typeof(FieldDefinitionForm).GetMethod("NextFormId", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+                    Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XEFRM where FORMID={0}", id));
+                }
+                finally
+                {
+                    ReceiptResultsTests.Exe("delete from XEFRM where FORMNAME={0}", "FIDTEST");
+                }
+            });
+        }
+
         // Text import (fcETxtRead) and export (fcETxtWrite): a space on a file's tick cell ticks it.
         [Fact]
         public void A_space_on_a_files_tick_cell_ticks_it_for_import_and_export()

@@ -241,7 +241,7 @@ namespace OrderEntry
 			bool exists = Database.GetInt("select count(*) from "+AppStartup.EFrmTbl+" where FORMID="+maxId.ToString())>0;
 			if(maxId>=10000 && !exists)
 				return maxId;
-			if(maxId<10000){
+			if(maxId<10000 || exists){
 				int nextId = Database.GetInt("select MAX(FORMID) from "+AppStartup.EFrmTbl)+1;
 				int newId = 10000;
 				if(10000<nextId)
