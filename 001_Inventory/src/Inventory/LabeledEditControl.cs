@@ -758,7 +758,7 @@ namespace Inventory
                     {
                         s = s + this.MinValue.ToString() + MessageTranslator.TransMsg(29058);
                     }
-                    else if (i > this.MaxValue)
+                    else if (this.MaxValue != 0 && i > this.MaxValue)
                     {
                         s = s + this.MaxValue.ToString() + MessageTranslator.TransMsg(29059);
                     }

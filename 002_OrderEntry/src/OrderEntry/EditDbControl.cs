@@ -1032,7 +1032,7 @@ namespace OrderEntry {
                     if(d < _Min) {
                         // 数値の範囲外
                         msg = msg + _Min.ToString() + TransMsg(29058);
-                    } else if(d > _Max) {
+                    } else if(_Max != 0 && d > _Max) {
                         // 数値の範囲外 
                         msg = msg + _Max.ToString() + TransMsg(29059);
                     }

@@ -324,7 +324,7 @@ namespace OrderEntry {
             {
                decimal.TryParse(_StrVal,out pNum);
                if (pNum<MinValue) { Msg=Msg+MinValue.ToString()+MessageTranslator.TransMsg(29058); } else // "보다 작습니다.";
-               if (pNum>MaxValue) { Msg=Msg+MaxValue.ToString()+MessageTranslator.TransMsg(29059); }//"보다 큽니다.";
+               if (MaxValue!=0&&pNum>MaxValue) { Msg=Msg+MaxValue.ToString()+MessageTranslator.TransMsg(29059); }//"보다 큽니다.";
             }
             Res=Msg=="";
             if (!Res) { Ld.MsgS(Msg); }
