@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using AlneNix;
 using Xunit;
 
@@ -62,6 +64,22 @@ namespace Suite.Tests.AlneNix
         {
             Assert.Equal("-12.50", ui.NumOnly("-12.50"));
             Assert.Equal("20240415", ui.NumOnly("2024-04-15"));
+        }
+
+        // The translation tool's source scan: a literal that ends in an escaped backslash closes at
+        // its quote, so the literal after it is read on its own.
+        [Fact]
+        public void MakeList_ends_a_literal_at_the_quote_after_an_escaped_backslash()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "a = \"パス\\\\\"; b = \"名前\";\n");
+            List<string> errors = new List<string>();
+            string unpaired = "";
+            List<string> records = TransConfig.MakeList(null, ref errors, file, true, ref unpaired);
+            File.Delete(file);
+            Assert.Equal(2, records.Count);
+            Assert.StartsWith("パス\\\\" + TransConfig.Delimiter, records[0]);
+            Assert.StartsWith("名前" + TransConfig.Delimiter, records[1]);
         }
     }
 }

@@ -117,10 +117,10 @@ namespace AlneNix
             // closes the literal and must stay.
             if (AppStartup.Ui.CutStrNT("\"", ref S, false) == "\\\\") return;
 
-            // Each backslash-escaped quote is swapped for the marker so the next closing-quote
-            // search skips it; the marker is turned back into a quote after the literal is cut
-            // out.
-            while (TextExtensions.Substr(jgp, jgo - 1, 1) == "\\")
+            // Each quote after an odd run of backslashes is escaped and swapped for the marker so
+            // the next closing-quote search skips it; the marker is turned back into a quote after
+            // the literal is cut out. After an even run (escaped backslashes) the quote closes it.
+            while ((jgo - TextExtensions.Substr(jgp, 0, jgo).TrimEnd('\\').Length) % 2 == 1)
             {
                 // The replaced length is EndDC.Length, so this only removes the one quote
                 // character while EndDC stays a single character.
