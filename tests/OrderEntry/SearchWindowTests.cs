@@ -62,6 +62,46 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The price search (SBaik) opened from a shipment line's item box: a price picked that
+        // differs from the line's earlier price is asked about first (#42544), and a No keeps the
+        // earlier price (before: the line already held the new price when compared, so it was
+        // taken unasked).
+        [Fact]
+        public void A_price_picked_for_a_shipment_line_that_differs_from_its_price_is_asked_about()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU,INPUTDATE) values (901,{0},{1},{2},1500,10,1,1)", "RM01", "000000011", "999999991");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SB01");
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,CUST,NOUBA,HOKAN,KVOL,PRICE,JDATE,CDATE,HDATE,NDATE,RSTATUS) values ({0},0,{1},{2},{2},{3},5,1200,{4},{4},{4},{4},0)", "SB01", "RM01", "SC01", "RB01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            AppStartup.Network.DoMsgForReTakeBaik = true;
+            try
+            {
+                ReceiptEntryForm shipping = (ReceiptEntryForm)SharedState.Vocabulary.FormShow(ReceiptEntryForm.FormType, null, "", AppStartup.FileLib.fcJInpt, null);
+                Application.DoEvents();
+                shipping.MainDh.GetSiboriData("r.SORDER='SB01'");
+                shipping.MainDh_g_Click(shipping.MainDh.Grid, null); // the order fills the line at its price
+                Assert.Equal(1200m, shipping.SubRActData.APrice);
+                shipping.SubDh.Dict["CODE"].On_btn0_Click(null, EventArgs.Empty);
+                AppGlobals.AutoTask.Btn = "No";
+                Pick(BaikForm2.Instance, "CODE", "RM01");
+                Assert.Equal("", AppGlobals.AutoTask.Btn); // asked
+                Assert.Equal(1200m, shipping.SubRActData.APrice);
+            }
+            finally
+            {
+                AppStartup.Network.DoMsgForReTakeBaik = false;
+                AppGlobals.AutoTask.Btn = "";
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SB01");
+                ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            }
+        }
+
         // With input checking on, an item code that is in no item master is refused in the order
         // line's item box, which checks codes on every screen but a few, not only the price screen.
         [Fact]

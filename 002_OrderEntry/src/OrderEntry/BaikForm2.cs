@@ -385,7 +385,7 @@ namespace OrderEntry {
 					if (OwnerFrm == ReceiptEntryForm.Instance && MainData.FieldExist("PRICE") && LinkedEdt.dataHost.Database.FieldExist("APRICE") && AppGlobals.TextReadWrite == false && SystemSettings.DoMsgForReTakeBaik) {
 						// The question is asked only when the price changes and an earlier price
 						// was not zero; answering no puts the old price back everywhere.
-						if (LinkedEdt.dataHost.Database.APrice != Price && SBaikPrice != 0) {
+						if (SBaikPrice != Price && SBaikPrice != 0) {
 							if (UiMessages.MsgDlg(MessageTranslator.TransMsg(42544) + "\r\n" + MessageTranslator.TransMsg(42545) + "\r\n\r\n" + MessageTranslator.TransMsg(42546) + SBaikPrice.ToString() + "\r\n" + MessageTranslator.TransMsg(42547) + Price.ToString()) == false) {
 								LinkedEdt.dataHost.Database.APrice = SBaikPrice;
 								MainData.Price = SBaikPrice;
