@@ -458,6 +458,47 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Delivery dates (DeliveryForm2, fcPDelv): a delivery of today that came from no customer
+        // order makes a new order line (#43200); with provisional registration on
+        // (MakeReceNaijiInDelv) the line is stored provisional, status 1 (before: the status was
+        // set before the line was added, on no row, "There is no row at position 0", and no line
+        // was stored).
+        [Fact]
+        public void A_delivery_made_into_a_new_order_line_is_stored_provisional_when_so_set()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU,INPUTDATE) values (901,{0},{1},{2},1200,10,1,1)", "RM01", "000000011", "999999991");
+            ReceiptResultsTests.Exe("delete from XDELV where SORDER={0}", "DV01");
+            ReceiptResultsTests.Exe("insert into XDELV (SORDER,IRAIEDA,CODE,CUST,NOUBA,NDATE,RSTATUS,INPUTDATE) values ({0},1,{1},{2},{2},{3},0,1)", "DV01", "RM01", "SC01", AppGlobals.Today19S);
+            ReceiptResultsTests.Exe("delete from XDLVM where SORDER={0}", "DV01");
+            ReceiptResultsTests.Exe("insert into XDLVM (SORDER,IRAIEDA,PROCDATE,PROCNUM,JEDA,CODE,BUMO,DANDATE,AHVOL,INPUTDATE) values ({0},1,{1},1,1,{2},{3},{1},4,1)", "DV01", AppGlobals.Today19S, "RM01", "RB01");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "DV01");
+            BusinessJobsTests.LogIn();
+            AppStartup.Network.MakeReceNaijiInDelv = true;
+            DeliveryForm2 screen = (DeliveryForm2)SharedState.Vocabulary.FormShow(DeliveryForm2.SelfType, null, "", AppStartup.FileLib.fcPDelv, null);
+            try
+            {
+                Application.DoEvents();
+                screen.MainDh.GetSiboriData("d.SORDER='DV01'");
+                screen.MainDh.Grid.Rows[0].Selected = true;
+                FormWatch.Field<MacroButton>(screen, "BtnMakeRece").PerformClick();
+                Assert.Equal(1, Count("select count(*) from XRECE where SORDER={0} and KVOL=4 and RSTATUS=1", "DV01"));
+            }
+            finally
+            {
+                AppStartup.Network.MakeReceNaijiInDelv = false;
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "DV01");
+                ReceiptResultsTests.Exe("delete from XDLVM where SORDER={0}", "DV01");
+                ReceiptResultsTests.Exe("delete from XDELV where SORDER={0}", "DV01");
+                ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            }
+        }
+
         // A child order's allocations are deleted by its number and branch (DelHiki): the row
         // supplied by branch 1 goes and the one supplied by branch 2 stays (before: the branch was
         // matched against the allocation's own branch, so the wrong row went).

@@ -210,11 +210,11 @@ namespace OrderEntry
                                     // The record is cleared so that values from a previous
                                     // iteration do not leak into the comparison for a new line.
                                     RReceTo.Clear();    //きれいにしてから
+                                    CReceFrom.AddRow();
                                     if (SystemSettings.MakeReceNaijiInDelv)
                                     {
                                         CReceFrom.RStatus = 1;
                                     }
-                                    CReceFrom.AddRow();
                                     CReceFrom.SOrder = NouRireki.SOrder;
                                     // A new line takes the next free branch number under the same
                                     // order number.
