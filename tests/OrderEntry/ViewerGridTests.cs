@@ -167,5 +167,28 @@ namespace Suite.Tests.OrderEntry
                 LicenseManager.ClientManager = null; // the next tests start with no licence client, as the others expect
             }
         }
+
+        // Field definitions (envFields): a new user form's panel reads its main table from the
+        // form's tab row, so the grid lists the table's fields.
+        [Fact]
+        public void A_new_user_form_lists_the_fields_of_its_main_table()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                FieldDefinitionForm screen = (FieldDefinitionForm)SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+                try
+                {
+                    typeof(FieldDefinitionForm).GetMethod("CreateForm", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { 0, "UFTEST", "Form", "Tab", "XUSER" });
+                    DataGridView grid = Field<DataGridView>(screen, "fieldGrid");
+                    Assert.Contains("QID", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Field"].Value));
+                }
+                finally
+                {
+                    ReceiptResultsTests.Exe("delete from XEFRM where FORMNAME={0}", "UFTEST");
+                    ReceiptResultsTests.Exe("delete from XETAB where FORMNAME={0}", "UFTEST");
+                    ReceiptResultsTests.Exe("delete from XEFLD where FORM={0}", "UFTEST");
+                }
+            });
+        }
     }
 }

@@ -35,9 +35,10 @@ namespace OrderEntry
         /// <summary>
         /// Reads the stored settings of data panel gNum of screen FrmName into Dh, each through
         /// GetEach (so a missing setting falls back to the program's own definition of the panel,
-        /// ProgramDefault), and returns the panel's query (select, from, where and order by
-        /// joined). _DisplayMode 1 reads only the tab title and returns "". ForPanel and
-        /// FromFieldList are taken as the callers pass them; nothing in the reading depends on them.
+        /// ProgramDefault, or for a user form's panel to its tab row in XETAB), and returns the
+        /// panel's query (select, from, where and order by joined). _DisplayMode 1 reads only the
+        /// tab title and returns "". ForPanel and FromFieldList are taken as the callers pass them;
+        /// nothing in the reading depends on them.
         /// </summary>
         public static string EachDataHouse(string FrmName, DataHouseControl Dh, int gNum, bool ForPanel, int _DisplayMode, InventoryCalculator Db, bool FromFieldList)
         {
@@ -47,6 +48,13 @@ namespace OrderEntry
             DisplayMode = _DisplayMode;
             currentSession = Dh;
             string[] def = ProgramDefault(FrmName, gNum);
+            // A user form's panel is defined by its tab row, which the field editor writes.
+            TabDataAccess tab = new TabDataAccess();
+            if (Dh.IsUserForm && tab.GetSQLParams("select * from " + AppStartup.ETabTbl + " where FORMNAME={0} and TABNUM={1}", FrmName, gNum))
+            {
+                def[1] = tab.TabTitle; def[5] = tab.SelectStr; def[6] = tab.FromStr; def[7] = tab.MainTable;
+                def[8] = tab.WhereStr; def[9] = tab.OrderByStr; def[19] = tab.GroupByStr; def[20] = tab.UnionStr;
+            }
             try
             {
                 Dh.FrmTitleStr = GetEach(0, def[0], gNum);
