@@ -85,6 +85,36 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // An internal issue (off-plan kind B) takes the quantity out of stock and sets the stock's
+        // last-out date (FINALOUTDATE), as an internal return (U) does (before: left empty).
+        [Fact]
+        public void An_internal_issue_entered_in_exception_mode_sets_the_stocks_last_out_date()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("update XZAIK set ZAIK=10 where CODE={0}", "RM01");
+            InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+            try
+            {
+                Application.DoEvents();
+                form.BtnAKubu_B.PerformClick();
+                form.MeiSubData.Code = "RM01";
+                form.MeiSubData.Vendor = "RB01";
+                form.MeiSubData.Hokan = "RB01";
+                form.MeiSubData.UnitPrice = 4m;
+                string error = "";
+                form.EachValidatingChk(form.MeiSubData, "JITU", 4m, ref error);
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(6m, AppStartup.LedgerDb.GetDcmParams("select ZAIK from XZAIK where CODE={0}", "RM01"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XZAIK where CODE={0} and FINALOUTDATE=(select max(FDATE) from XSACT where CODE={0} and AKUBU={1})", "RM01", "B"));
+            }
+            finally
+            {
+                form.Dispose();
+                ReceiptResultsTests.Exe("delete from XSACT where CODE={0} and AKUBU={1}", "RM01", "B");
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         // A substitute (ReplacementForm, fcPChng) chosen for the listed issue instruction of a slip
         // is stored on it: the substitute button reads the instruction's KEDA and KVOL, which the
         // screen's panel gives as the issue instructions (XHIKI) its code reads (before: #42934 at
@@ -251,6 +281,57 @@ namespace Suite.Tests.OrderEntry
             {
                 BusinessJobsTests.LogOut();
                 foreach (string f in files.Where(File.Exists)) File.Delete(f);
+            }
+        }
+
+        // A result's deduction of an issue row with no store (an item kept out of stock) books
+        // the row: it gets its deduction date and its issue instruction the issued quantity, so a
+        // later deduction does not take it up again (before: no date, the row stayed pending).
+        [Fact]
+        public void A_deduction_books_an_issue_row_that_has_no_store()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RH01");
+            ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "RH01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,HIKIKU,DOSEIBAN,WCODE) values (9906,{0},0,{1},{1},{2},'',5,5,0,0,0,'NONE')", "RH01", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XHACT (AID,HID,PORDER,PEDA,BUN,CODE,OYACODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,WCODE) values (9906,9906,{0},0,1,{1},{1},{2},'','J',5,5,{3},'NONE')", "RH01", "RM01", "RB01", AppGlobals.Today19S);
+            try
+            {
+                TSActRc parent = new TSActRc { POrder = "RH01", AKubu = "J", KBan = 0 };
+                Assert.True(new StockAllocator(AppStartup.Network).DoHikiotosi(null, "RH01", 0, 1, "NONE", null, true, true, false, false, parent, parent, TDMode.New));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XHACT where AID={0} and IDATE={1}", 9906, AppGlobals.Today19S));
+                Assert.Equal(5m, AppStartup.LedgerDb.GetDcmParams("select TJITU from XHIKI where HID={0}", 9906));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RH01");
+                ReceiptResultsTests.Exe("delete from XHACT where PORDER={0}", "RH01");
+            }
+        }
+
+        // The signal board's stock ratio of a cut step (a slip step with a JCODE) that has no earlier
+        // step passes over an issue instruction whose work centre has no slip step, whose quantity
+        // reads 0 (before: DivideByZeroException).
+        [Fact]
+        public void The_stock_ratio_of_a_cut_step_passes_over_an_instruction_whose_work_centre_has_no_step()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG03");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG03");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,TJITU,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,JCODE,INPUTDATE) values ({0},0,1,{1},{2},{2},5,5,0,0,{3},{3},{4},{2},{5},{6},1)",
+                "RG03", "RM01", "RB01", AppGlobals.Today19S, "P", "W1", "J1");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,DOSEIBAN,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9905,{0},0,{1},{1},{2},{2},5,5,0,0,{3},{3},{4},1,1,1)",
+                "RG03", "RM01", "RB01", AppGlobals.Today19S, "W9");
+            try
+            {
+                SlipTable slip = new SlipTable();
+                Assert.True(slip.GetSQLParams("select * from XSLIP where PORDER={0}", "RG03"));
+                Assert.Equal(1m, new StockAllocator(AppStartup.Network).SeibanZaikRitu(new DataRowEditor(), slip, false));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG03");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG03");
             }
         }
     }
