@@ -49,8 +49,8 @@ namespace OrderEntry
             currentSession = Dh;
             string[] def = ProgramDefault(FrmName, gNum);
             // A user form's panel is defined by its tab row, which the field editor writes.
-            TabDataAccess tab = new TabDataAccess();
-            if (Dh.IsUserForm && tab.GetSQLParams("select * from " + AppStartup.ETabTbl + " where FORMNAME={0} and TABNUM={1}", FrmName, gNum))
+            TabDataAccess tab = Dh.IsUserForm ? new TabDataAccess() : null;
+            if (tab != null && tab.GetSQLParams("select * from " + AppStartup.ETabTbl + " where FORMNAME={0} and TABNUM={1}", FrmName, gNum))
             {
                 def[1] = tab.TabTitle; def[5] = tab.SelectStr; def[6] = tab.FromStr; def[7] = tab.MainTable;
                 def[8] = tab.WhereStr; def[9] = tab.OrderByStr; def[19] = tab.GroupByStr; def[20] = tab.UnionStr;
