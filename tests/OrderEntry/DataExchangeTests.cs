@@ -476,5 +476,23 @@ namespace Suite.Tests.OrderEntry
             Assert.Equal("", line.Split(',')[6].Trim());
             Assert.Equal("", line.Split(',')[8].Trim());
         }
+
+        // Layout 1 in sales mode (1) with a second credit sub-account: the credit sub-account is
+        // replaced by it and the debit one is kept (before, the debit one was replaced instead).
+        [Fact]
+        public void A_sales_line_of_layout_1_takes_the_second_credit_sub_account()
+        {
+            JournalEntry entry = new JournalEntry();
+            entry.POrder = "K001";
+            entry.DDate = AppGlobals.Today19S;
+            entry.FAmount = 1000m;
+            entry.Bumo = "V1";
+            entry.KariHojoKamoku = "1100";
+            entry.KasiHojoKamoku = "1200";
+            entry.KasiHojoKamoku2 = "1300";
+            string[] f = new AccountingFormatter(AppStartup.Network).ChgToKaikeiFormat(1, 1, entry, 1, ",", new DataRowEditor()).Split(',');
+            Assert.Equal("1100", f[6].Trim());
+            Assert.Equal("1300", f[14].Trim());
+        }
     }
 }

@@ -805,12 +805,10 @@ namespace AlneNix
 
                         nTaxK = f3(amount);
                         taxK = f3(taxAmount);
-                        // Mode 1 here moves the debit sub-account, unlike the other layouts, which
-                        // move the credit sub-account for mode 1.
-                        if (TextExtensions.isNotNull(KaikeiRc.KariHojoKamoku2))
+                        if (TextExtensions.isNotNull(KaikeiRc.KasiHojoKamoku2))
                         {
-                            KaikeiRc.KariHojoKamoku = KaikeiRc.KariHojoKamoku2;
-                            KaikeiRc.KariHojoKamoku2 = "";
+                            KaikeiRc.KasiHojoKamoku = KaikeiRc.KasiHojoKamoku2;
+                            KaikeiRc.KasiHojoKamoku2 = "";
                         }
                     }
 
