@@ -521,6 +521,35 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // A shipment result raised by 5 (change -5) against a production number holding 3 of 20:
+        // only the 5 needed is taken from its free quantity, so the link holds 8 and nothing is
+        // left over (before: all 17 free were taken, the link held 20 and the change turned +12).
+        [Fact]
+        public void A_raised_result_takes_only_the_needed_free_quantity_of_a_production_number()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,KVOL,CVOL,HVOL,TJITU) values ({0},1,{1},10,10,10,10)", "HA01", "RM01");
+            ReceiptResultsTests.Exe("insert into XLNKA (SORDER,SEDA,BUN,IPORDER,IEDA,RAID) values ({0},1,1,{1},1,9951)", "HA01", "HP01");
+            ReceiptResultsTests.Exe("insert into XPACT (PORDER,PEDA,CODE,BUN,HOKAN,JITU0,DOSEIBAN) values ({0},1,{1},1,{2},20,1)", "HP01", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XLNKP (PORDER,PEDA,SEIBAN,BEDA,HVOL) values ({0},1,{1},1,3)", "HP01", "HS01");
+            ReceiptResultsTests.Exe("insert into XLNKS (SEIBAN,BEDA,SORDER,SEDA,HVOL) values ({0},1,{1},1,3)", "HS01", "HA01");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,HVOL,HLEVEL) values ({0},1,{1},20,3,1)", "HS01", "RM01");
+            try
+            {
+                decimal sa = -5;
+                new AllocationManager(AppStartup.Network).MentHikiAteExceptRAct_New(new TRActRc { SOrder = "HA01", SEda = 1, Bun = 1, Code = "RM01", Hokan = "RB01" }, ref sa);
+                Assert.Equal(0, sa);
+                Assert.Equal(1, Count("select count(*) from XLNKS where SEIBAN={0} and HVOL=8", "HS01"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "XRECE where SORDER", "XLNKA where SORDER", "XLNKS where SORDER", "XPACT where PORDER", "XLNKP where PORDER" })
+                    ReceiptResultsTests.Exe("delete from " + t + " in ({0},{1})", "HA01", "HP01");
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "HS01");
+            }
+        }
+
         // An order cut from 10 to 5 with nothing allocated from it: its allocation of 4 without an
         // issue date leaves the production number, and its supplier's allocated 6 loses those 4
         // (before: the supplier's own 10 was taken off, leaving it 0 and its production number

@@ -627,7 +627,7 @@ namespace AlneNix
                                 // When sa is smaller in size than the allocation, the whole change
                                 // is applied here, in either sign. Otherwise a positive sa uses up
                                 // this allocation, and a negative one fills the free quantity up
-                                // to KVOL.
+                                // to KVOL, taking no more than sa needs.
                                 if (sbd.HVolume > Math.Abs(sa))
                                 {
                                     sbd.HVolume -= sa;
@@ -650,13 +650,14 @@ namespace AlneNix
                                 }
                                 else
                                 {
-                                    lnk.HVolume += sbd.KeyVolume - sbd.HVolume;
-                                    rec.CaseVolume += sbd.KeyVolume - sbd.HVolume;
-                                    rec.KeyVolume += sbd.KeyVolume - sbd.HVolume;
-                                    rec.HVolume += sbd.KeyVolume - sbd.HVolume;
-                                    rec.ActualQuantity += sbd.KeyVolume - sbd.HVolume;
-                                    sa += sbd.KeyVolume - sbd.HVolume;
-                                    sbd.HVolume = sbd.KeyVolume;
+                                    decimal free = Util.Small(sbd.KeyVolume - sbd.HVolume, -sa);
+                                    lnk.HVolume += free;
+                                    rec.CaseVolume += free;
+                                    rec.KeyVolume += free;
+                                    rec.HVolume += free;
+                                    rec.ActualQuantity += free;
+                                    sa += free;
+                                    sbd.HVolume += free;
                                 }
                                 sbd.Post();
                             }
