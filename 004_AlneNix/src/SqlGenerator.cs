@@ -1092,9 +1092,9 @@ namespace AlneNix
 			}
 			//テーブル定義名
 			public TableDef TeigiTable {
-				// Looks the definition up by table name on every read, not by alias. It needs
-				// SetTeigi to have been called with a schema first.
-				get { return teigiTableRef.GetTable(tableNameText); }
+				// Looks the definition up by table name on every read, not by alias; null when no
+				// schema is set.
+				get { return teigiTableRef == null ? null : teigiTableRef.GetTable(tableNameText); }
 			}
 			//エイリアス
 			public string TableAliasName {

@@ -1496,9 +1496,9 @@ namespace AlneNix
             {
                 get
                 {
-                    // SetTeigi must have been called first. The lookup uses the name without the
-                    // database prefix.
-                    return _teigi.GetTable(_tablename);
+                    // Null when SetTeigi has set no definitions. The lookup uses the name without
+                    // the database prefix.
+                    return _teigi == null ? null : _teigi.GetTable(_tablename);
                 }
             }
             /// <summary>
