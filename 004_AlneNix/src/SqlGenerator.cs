@@ -571,7 +571,7 @@ namespace AlneNix
 				}
 				TextExtensions.TextDelim(list, " ");
 				rtn = sqlUtil.ListToKugiriStr(list, " ", 0, pos1);
-				s = sqlUtil.ListToKugiriStr(list, " ", pos2, 8);
+				s = sqlUtil.ListToKugiriStr(list, " ", pos2, list.Count - 1);
 				return rtn;
 			}
 			public string BetweenSelectAndFieldStr {

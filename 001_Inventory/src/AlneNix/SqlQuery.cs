@@ -696,7 +696,7 @@ namespace AlneNix
                 }
                 TextExtensions.TextDelim(splist, " ");
                 _betweenstr = SqlUtil.ListToKugiriStr(splist, " ", 0, _isqlsplist);
-                selectstr = SqlUtil.ListToKugiriStr(splist, " ", _fieldfrom, 8);
+                selectstr = SqlUtil.ListToKugiriStr(splist, " ", _fieldfrom, splist.Count - 1);
                 return _betweenstr;
             }
             /// <summary>
