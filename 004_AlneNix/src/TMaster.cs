@@ -198,7 +198,7 @@ namespace AlneNix
 
         /// <summary>
         /// In batch mode, any non-empty string is written if the column exists. Otherwise the field
-        /// must have been entered, and val must be empty according to TextExtensions.isNull.
+        /// must have been entered, and val must be non-empty according to TextExtensions.isNotNull.
         /// </summary>
         public bool ReadyS(string fld, string val, TCntDB ad, bool inBatch)
         {
@@ -212,8 +212,7 @@ namespace AlneNix
                 if (FVList.ContainsKey(fld))
                 {
                     current = FVList[fld];
-                    // Because d is false here, the comparison reduces to TextExtensions.isNull(val).
-                    d = (current.InpVal != null && (d != AlneNix.TextExtensions.isNull(val)));
+                    d = (current.InpVal != null && AlneNix.TextExtensions.isNotNull(val));
                     if (d)
                     {
                         d = ad.FieldExist(fld);
