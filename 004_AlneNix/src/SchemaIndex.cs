@@ -178,7 +178,7 @@ namespace AlneNix
                 {
                     // Without a master field, or when this field's name differs from the master's,
                     // no constraint is inherited, except where both names end in DATE.
-                    if (TextExtensions.isNull(z) || (Name != z.Name && !(TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && TextExtensions.Substr(z.Name, Name.Length - 4, 4) == "DATE")))
+                    if (TextExtensions.isNull(z) || (Name != z.Name && !(TextExtensions.Substr(Name, Name.Length - 4, 4) == "DATE" && TextExtensions.Substr(z.Name, z.Name.Length - 4, 4) == "DATE")))
                     {
                         return "";
                     }

@@ -196,5 +196,19 @@ namespace Suite.Tests.AlneNix
             Assert.True(table.Database.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint));
             Assert.True(table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name));
         }
+
+        // A date field of a service table (XRSRV) made from a master date field whose name is of
+        // another length inherits the master's check, as one of the same length does; before,
+        // DDATE made from FSTDDATE compared the wrong letters of FSTDDATE and got no check.
+        [Fact]
+        public void A_date_field_inherits_the_check_of_a_master_date_field_of_another_name_length()
+        {
+            FieldDef master = AppStartup.Teigi.GetTable(AppStartup.SlipTbl).GetField("FSTDDATE");
+            FieldDef field = new FieldDef();
+            field.Table = AppStartup.Teigi.GetTable(AppStartup.RsrvTbl);
+            field.SetFieldFromField(master, tp: TFieldTp.tpNon, name: "DDATE");
+            Assert.NotEqual("", master.CheckConstraint);
+            Assert.Equal(master.CheckConstraint, field.CheckConstraint);
+        }
     }
 }
