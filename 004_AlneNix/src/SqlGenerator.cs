@@ -838,7 +838,7 @@ namespace AlneNix
 						tmp.SetValue(this, s);
 					}
 				}
-				fromTableList.Clear();
+				if(fromTableList != null) fromTableList.Clear();
 			}
 			//Sqlテーブル
 			public List<SqlTable2> SqlTables {
