@@ -33,6 +33,29 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Table viewer (fcTableVw): on a connection with no schema name it still lists the views
+        // after the tables (before, stripping the empty schema prefix threw and the views were left out).
+        [Fact]
+        public void The_table_viewer_lists_the_views_on_a_connection_with_no_schema_name()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                string schema = AppStartup.LedgerDb.Info.Schema;
+                Assert.Contains(AppStartup.Teigi.Tables.Cast<TxTable>(), t => t.TableName == "VMBSK" && t.IsCreated);
+                AppStartup.LedgerDb.Info.Schema = "";
+                try
+                {
+                    TableViewForm screen = (TableViewForm)SharedState.Vocabulary.FormShow(TableViewForm.FormType, null, "", AppStartup.FileLib.fcTableVw, null);
+                    screen.Each_Shown(screen, EventArgs.Empty);
+                    Assert.Contains("VMBSK", screen.CBoxTestTbl.Items.Cast<object>().Select(i => i.ToString()));
+                }
+                finally
+                {
+                    AppStartup.LedgerDb.Info.Schema = schema;
+                }
+            });
+        }
+
         // Log viewer (fcXLogVw): it opens on today's journal rows, in its grid.
         [Fact]
         public void The_log_viewer_lists_todays_journal_rows()

@@ -220,7 +220,7 @@ namespace OrderEntry
                     wkTable.IsCreated &&
                     AlneNix.TextExtensions.NotIn(wkTable.SchemaTable, AlneNix.AppStartup.MngeTbl))
                 {
-                    lst.Add(wkTable.SchemaTable.Replace(kCnctSchema, ""));
+                    lst.Add(AlneNix.TextExtensions.isNotNull(kCnctSchema) ? wkTable.SchemaTable.Replace(kCnctSchema, "") : wkTable.SchemaTable);
                 }
             }
             lst.Sort();
@@ -234,7 +234,7 @@ namespace OrderEntry
             {
                 if (wkTable.TableType == AlneNix.TTableType.View && wkTable.IsCreated)
                 {
-                    lst.Add(wkTable.SchemaTable.Replace(cs, ""));
+                    lst.Add(AlneNix.TextExtensions.isNotNull(cs) ? wkTable.SchemaTable.Replace(cs, "") : wkTable.SchemaTable);
                 }
             }
             // Tables and views are each sorted on their own, so every view is listed after every
@@ -365,7 +365,7 @@ namespace OrderEntry
                     // order wins. "ORD" can therefore resolve to any table whose name contains it.
                     if (AlneNix.TextExtensions.Pos(wkTable.SchemaTable.ToUpper(), tbl.ToUpper(), false) >= 0)
                     {
-                        tbl2 = wkTable.SchemaTable.Replace(kCnctSchema, "");
+                        tbl2 = AlneNix.TextExtensions.isNotNull(kCnctSchema) ? wkTable.SchemaTable.Replace(kCnctSchema, "") : wkTable.SchemaTable;
                         break;
                     }
                 }
