@@ -344,6 +344,30 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Text import (fcETxtRead) of unit prices (XTANK), one warehouse code per item and vendor:
+        // a price with a warehouse code beside one with none (NONE) is stored (before, the NONE
+        // line counted as a second warehouse code and the import stopped).
+        [Fact]
+        public void An_imported_price_with_a_warehouse_code_beside_one_with_none_is_stored()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            string dir = Path.Combine(Path.GetTempPath(), "ttank-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                db.ExeSQL("delete from XTANK where CODE='TK61'");
+                File.WriteAllText(Path.Combine(dir, "TXTANK.csv"), "TID,CODE,VENDOR,WCODE,PRICE\r\n961,TK61,V61,W61,100\r\n962,TK61,V61,NONE,90\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XTANK").Checked = true;
+                Field<MacroButton>(read, "ShowGridButton").PerformClick();
+                Field<MacroButton>(read, "FromGridButton").PerformClick();
+                Directory.Delete(dir, true);
+                Assert.Equal(2, db.GetIntParams("select count(*) from XTANK where CODE={0}", "TK61"));
+            });
+        }
+
         [Fact]
         public void A_delete_line_deletes_its_row_and_leaves_the_new_lines_inserted()
         {

@@ -185,7 +185,8 @@ namespace OrderEntry
                         {
                             string where = " CODE=" + SqlHelper.QuoteStringValueStatic(AllData.Code) +
                                 " and VENDOR=" + SqlHelper.QuoteStringValueStatic(AllData.Vendor) +
-                                " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteStringValueStatic(AllData.WCode));
+                                " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteStringValueStatic(AllData.WCode)) +
+                                " and " + AppStartup.LedgerDb.NotEqOrNull("WCODE", SqlHelper.QuoteStringValueStatic("NONE"));
                             if (AllData.Table.Select(where).Length != 0)
                             {
                                 ErrStr = MessageTranslator.TransMsg(30611) + "NONE" + MessageTranslator.TransMsg(30612) + "\r\n" + MessageTranslator.TransMsg(30677);
