@@ -160,6 +160,27 @@ namespace Suite.Tests.AlneNix
             Assert.Equal(1.5m, db.GetDcmParams("select RCVOL from " + AppStartup.TrmlTbl + " where PORDER={0}", "TRML-C"));
         }
 
+        // A management row written straight by MngeData2.Insert keeps its fractional value under
+        // a decimal comma culture; before, "1,5" made one value too many and the insert failed.
+        [Fact]
+        public void A_management_row_with_a_fractional_value_is_inserted_under_a_decimal_comma_culture()
+        {
+            TMngeRc rc = new TMngeRc();
+            rc.Clear();
+            rc.UserID = "ALL"; rc.Section = "TESTMNGE"; rc.Entry = "FRACTION"; rc.CKey = "NONE"; rc.FloatVal = 1.5m;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(new MngeData2(AppStartup.ReportDb).Insert(rc));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(1.5m, AppStartup.ReportDb.GetDcmParams("select FLOATVAL from " + AppStartup.MngeTbl + " where SECTION={0}", "TESTMNGE"));
+        }
+
         // The query analysis that gives a table's default values (DataRowEditor.SetDefaultValue)
         // ties a field with no alias to a table only when the select reads that one table: over
         // two tables with no alias, the slip's field is tied to neither, as over two aliased ones.

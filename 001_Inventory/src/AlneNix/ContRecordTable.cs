@@ -90,9 +90,9 @@ namespace AlneNix
             FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
             FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
             FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
-            // Numbers go in as ToString() with the current culture, so the number format must suit
-            // the SQL text.
-            FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
+            // Numbers go in unquoted; FLOATVAL is written with the invariant culture, so a decimal
+            // comma of the current culture can't split it into two values.
+            FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString(System.Globalization.CultureInfo.InvariantCulture);
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
             FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             // INPUTDATE and INPUTUSER always come from today's date and the current user, never

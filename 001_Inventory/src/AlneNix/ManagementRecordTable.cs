@@ -67,7 +67,7 @@ namespace AlneNix
             FStr += ",ENTRY"; VStr += "," + DbControl.MojiIns(rc.Entry);
             FStr += ",CKEY"; VStr += "," + DbControl.MojiIns(rc.CKey);
             FStr += ",STRVAL"; VStr += "," + DbControl.MojiIns(rc.StrVal);
-            FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString();
+            FStr += ",FLOATVAL"; VStr += "," + rc.FloatVal.ToString(System.Globalization.CultureInfo.InvariantCulture);
             FStr += ",INTVAL"; VStr += "," + rc.IntVal.ToString();
             FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             // Unlike SetRecord and the parent's Insert, the second TodayInputDate argument here is

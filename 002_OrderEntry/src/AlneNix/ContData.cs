@@ -70,10 +70,10 @@ namespace AlneNix {
             FStr += ",STRVAL";
             VStr += "," + DbControl.QuoteValue(rc.StrVal);
             FStr += ",FLOATVAL";
-            // FloatVal and IntVal are written unquoted through ToString(), so the text depends on
-            // the current culture. Under a culture that uses a comma as the decimal separator, 1.5
-            // becomes "1,5", which adds an extra item to the value list.
-            VStr += "," + rc.FloatVal.ToString();
+            // FloatVal and IntVal are written unquoted through ToString(). FloatVal takes the
+            // invariant culture, so under a culture that uses a comma as the decimal separator 1.5
+            // still goes in as "1.5" and not as "1,5", which would add an item to the value list.
+            VStr += "," + rc.FloatVal.ToString(System.Globalization.CultureInfo.InvariantCulture);
             FStr += ",INTVAL";
             VStr += "," + rc.IntVal.ToString();
             FStr += ",TEXTVAL";
@@ -236,7 +236,7 @@ namespace AlneNix {
             FStr += ",STRVAL";
             VStr += "," + DbControl.QuoteValue(rc.StrVal);
             FStr += ",FLOATVAL";
-            VStr += "," + rc.FloatVal.ToString();
+            VStr += "," + rc.FloatVal.ToString(System.Globalization.CultureInfo.InvariantCulture);
             FStr += ",INTVAL";
             VStr += "," + rc.IntVal.ToString();
             FStr += ",TEXTVAL";
