@@ -181,6 +181,22 @@ namespace Suite.Tests.AlneNix
             Assert.Equal(1.5m, AppStartup.ReportDb.GetDcmParams("select FLOATVAL from " + AppStartup.MngeTbl + " where SECTION={0}", "TESTMNGE"));
         }
 
+        // A settings table made on a plain database object (ContData's SqlBuilder constructor)
+        // inserts and deletes its row through that object; before, its store stayed null and
+        // Insert threw.
+        [Fact]
+        public void A_settings_row_is_inserted_and_deleted_through_the_database_object_it_was_made_with()
+        {
+            TContRc rc = new TContRc();
+            rc.Clear();
+            rc.UserID = "ALL"; rc.Section = "TESTCONT"; rc.Entry = "PLAIN"; rc.CKey = "NONE"; rc.StrVal = "x";
+            ContData data = new ContData(AppStartup.LedgerDb);
+            Assert.True(data.Insert(rc));
+            Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from " + AppStartup.ContTbl + " where SECTION={0}", "TESTCONT"));
+            Assert.True(data.Delete(rc));
+            Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from " + AppStartup.ContTbl + " where SECTION={0}", "TESTCONT"));
+        }
+
         // The query analysis that gives a table's default values (DataRowEditor.SetDefaultValue)
         // ties a field with no alias to a table only when the select reads that one table: over
         // two tables with no alias, the slip's field is tied to neither, as over two aliased ones.

@@ -97,14 +97,14 @@ namespace AlneNix
             FStr += ",TEXTVAL"; VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             // INPUTDATE and INPUTUSER always come from today's date and the current user, never
             // from rc.
-            FStr += ",INPUTDATE"; VStr += "," + ContLibrary.TodayInputDate(false, false).ToString();
+            FStr += ",INPUTDATE"; VStr += "," + DbControl.TodayInputDate(false, false).ToString();
             FStr += ",INPUTUSER"; VStr += "," + DbControl.MojiIns(AppGlobals.MyUserID);
             //--削れ
             FStr = FStr.Remove(0, 1);
             VStr = VStr.Remove(0, 1);
 
             // True when at least one row was inserted.
-            return (1 <= ContLibrary.ExeSQLNoCheck("insert into " + AppGlobals.ContTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")"));
+            return (1 <= DbControl.ExeSQLNoCheck("insert into " + AppGlobals.ContTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")"));
         }
         /// <summary>
         /// Deletes every row matching all four key columns; GROUPLEVEL is not part of the match.
@@ -123,7 +123,7 @@ namespace AlneNix
             // Drops the leading " and " (5 characters), leaving "USERID = ... and ... CKEY = ...".
             FStr = FStr.Remove(0, 5);
 
-            return (1 <= ContLibrary.ExeSQLNoCheck("delete from " + AppGlobals.ContTbl + " where " + FStr));
+            return (1 <= DbControl.ExeSQLNoCheck("delete from " + AppGlobals.ContTbl + " where " + FStr));
         }
         //-------------------------------------------------------------------------------------------
         public static TContRc GetAll(QueryReader ad, bool Org)
@@ -162,7 +162,7 @@ namespace AlneNix
             IntVal = rc.IntVal;
             TextVal = rc.TextVal;
             // As in Insert, rc.InputDate and rc.InputUser are ignored.
-            InputDate = ContLibrary.TodayInputDate(false, false);
+            InputDate = DbControl.TodayInputDate(false, false);
             InputUser = AppGlobals.MyUserID;
             // bu end //
 

@@ -79,7 +79,7 @@ namespace AlneNix {
             FStr += ",TEXTVAL";
             VStr += "," + DbControl.MojiInsLarge(rc.TextVal);
             FStr += ",INPUTDATE";
-            VStr += "," + ContLibrary.TodayInputDate(false, false).ToString();
+            VStr += "," + DbControl.TodayInputDate(false, false).ToString();
             FStr += ",INPUTUSER";
             VStr += "," + DbControl.QuoteValue(AppGlobals.MyUserID);
             // Every field and value was appended with a leading comma, so dropping the first
@@ -89,7 +89,7 @@ namespace AlneNix {
             VStr = VStr.Remove( 0, 1 );
             // Returns true only when the database reports at least one affected row; zero rows, or
             // a negative count, gives false.
-            return 1 <= ContLibrary.ExeSQLNoCheck("insert into " + AppStartup.ContTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")");
+            return 1 <= DbControl.ExeSQLNoCheck("insert into " + AppStartup.ContTbl + " (" + FStr + ")\r\n values \r\n(" + VStr + ")");
         }
 
         public bool Delete(TContRc rc) {
@@ -108,7 +108,7 @@ namespace AlneNix {
             FStr = FStr.Remove(0, 5);
             // Deletes every row that matches the four key columns. The result is true when at
             // least one row was removed and false when nothing matched.
-            return 1 <= ContLibrary.ExeSQLNoCheck("delete from " + AppStartup.ContTbl + " where " + FStr);
+            return 1 <= DbControl.ExeSQLNoCheck("delete from " + AppStartup.ContTbl + " where " + FStr);
         }
         /// <summary>
         /// Reads one record from the current row of ad. When Org is true, the values come from the
@@ -142,7 +142,7 @@ namespace AlneNix {
             TextVal = rec.TextVal;
             // INPUTDATE and INPUTUSER are stamped from today's date and the current user. The
             // values carried in rec are ignored.
-            InputDate = ContLibrary.TodayInputDate(false, false);
+            InputDate = DbControl.TodayInputDate(false, false);
             InputUser = AppGlobals.MyUserID;
             // A new row is always posted. An edit of an existing row is posted here only when
             // AutoCommit is set; otherwise it stays in the row editor until the caller posts it.
