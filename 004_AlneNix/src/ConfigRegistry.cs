@@ -619,6 +619,8 @@ namespace AlneNix
         public ConfigItem(ConfigFunction _Fnc, System.Windows.Forms.Panel _pnl, string _Title, string _Comment, string _Entry, string _CKey, object _DefVal, AppGlobals.AttribType _atr, List<string> _ddList, bool _canConfig = true, int[] _InpMinMax = null)
             : this(_Fnc, _Title, _Comment, _DefVal, _atr, _canConfig, _InpMinMax)
         {
+            this.Entry = _Entry;
+            this.CKey = _CKey;
             if (_pnl != null)
             {
                 this.Panel = _pnl;
