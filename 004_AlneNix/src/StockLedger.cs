@@ -309,9 +309,7 @@ namespace AlneNix
                     {
                         Stock.TMOHiki = Stock.TMOHiki + Detail.Jitu0;
                     }
-                    // This test reads DetailCategory, the field left by earlier processing, and
-                    // not the Category just computed.
-                    if (TextExtensions.In(DetailCategory, TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[] { "H" })) || Owner.NN.SonotaHanei)
+                    if (TextExtensions.In(Category, TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[] { "H" })) || Owner.NN.SonotaHanei)
                     {
                         Owner.ExeSQL("update " + AppGlobals.HActTbl + " set HPRICE=" + Owner.KakkoF(Stock.ATumiPrice) + Owner.SetInputDate(false)
                             + " where AID=" + Detail.AID.ToString());

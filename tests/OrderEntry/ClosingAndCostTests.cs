@@ -262,5 +262,37 @@ namespace Suite.Tests.OrderEntry
                 db.ExeSQL("delete from XCOST where CODE='QK01'");
             }
         }
+
+        // The daily stock price recalculation (CalcAPriceZaik, method 0) gives an allocation of a
+        // regular category (K) its stock's price; before, it went by a category left over from an
+        // earlier row (none here) and left the allocation's price as it was.
+        [Fact]
+        public void The_daily_price_recalculation_prices_a_regular_allocation_at_its_stocks_price()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            InventoryCalculator db = AppStartup.LedgerDb;
+            AppSettings settings = AppStartup.Network;
+            int method = settings.JituTankaH;
+            Assert.True(new SeikCalendarSync().Cale2Seik(AppGlobals.Today19S)); // the calendar read into memory, which the day loop steps through
+            string day = SqlBuilder.Util.GetDate(SqlBuilder.Util.CaleFind(settings.TogetuStartDate, -1, out bool _));
+            db.ExeSQL("update XHEAD set OYAK=0 where CODE='RM01'");
+            db.ExeSQL("delete from XZOLD where CODE='RM01'");
+            db.ExeSQL("insert into XZOLD (Y4MMDD,CODE,HOKAN,ZAIK,ASUMPRICE,ATUMIPRICE) values (" + db.MojiIns(db.GetZengetu("", false)) + ",'RM01','RB01',10,250,250)");
+            db.ExeSQL("delete from XHACT where AID=9951");
+            db.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE,HPRICE) values (9951,'QZ01',1,1,'RM01','RB01','RB01','K',2,2," + db.MojiIns(day) + ",9951,'RM01','NONE',999)");
+            try
+            {
+                settings.JituTankaH = 0;
+                db.CalcAPriceZaik(true);
+                Assert.Equal(250m, db.GetDcmParams("select HPRICE from XHACT where AID={0}", 9951));
+            }
+            finally
+            {
+                settings.JituTankaH = method;
+                AppGlobals.AutoTask.On = false;
+                db.ExeSQL("delete from XHACT where AID=9951");
+                db.ExeSQL("delete from XZOLD where CODE='RM01'");
+            }
+        }
     }
 }

@@ -236,8 +236,8 @@ namespace AlneNix {
 
 			#region ApplyHikiReturn
 			/// <summary>
-			/// Reverses a deduction. This relies on CodeQ having been set earlier, because the
-			/// price-write test below uses CodeQ and not the Kubu computed here.
+			/// Reverses a deduction. The price-write test below uses the Kubu computed here, the
+			/// class of this deduction row.
 			/// </summary>
 			internal void ApplyHikiReturn() {
 				string StockSql = "select " + ColumnPrefix + "CODE,HOKAN,ZAIK,ATUMIPRICE,TMOHIKI,TMHIKI,INPUTDATE,INPUTUSER from " + KeyJ
@@ -253,7 +253,7 @@ namespace AlneNix {
 					else {
 						LinkRecord.TMOHiki = LinkRecord.TMOHiki + PriceRows.OriginalUnitPrice;
 					}
-					if( CodeQ.In(TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[]{"H"})) || Owner.Options.SonotaHanei ) {
+					if( Kubu.In(TextExtensions.Concat(AppGlobals.SeikiHaneiSet, new string[]{"H"})) || Owner.Options.SonotaHanei ) {
 						Owner.ExeSQL("update " + AppStartup.HActTbl + " set HPRICE=" + Owner.ParenthesizeNumber(LinkRecord.ATumiPrice) + Owner.SetInputDate(false)
 							+ " where AID=" + PriceRows.AccountId.ToString());
 					}
