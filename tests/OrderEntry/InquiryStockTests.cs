@@ -258,5 +258,45 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XZAIK where CODE={0} and HOKAN<>{1}", "RM01", "RB01");
             }
         }
+
+        // Expired-stock disposal (fcQSika, SikaForm) of a production request's row with a
+        // provisional receipt and an open allocation of its source: the allocation is logged (before:
+        // the test ran the wrong way round, so it got the "none found" message and nothing logged).
+        [Fact]
+        public void Disposing_a_request_row_whose_provisional_receipt_is_allocated_logs_the_allocation()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            if (!AppStartup.Teigi.GetTable("VSIKA").IsCreated) AppStartup.Teigi.GetTable("VSIKA").Create();
+            ReceiptResultsTests.Exe("update XHEAD set DORIREKIKO=1 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XPACT where PORDER={0}", "SK01");
+            ReceiptResultsTests.Exe("insert into XPACT (PORDER,PEDA,BUN,CODE,HOKAN,JITU0,TUVOL,KARIUVOL,FDATE,GDATE,DORIREKIKO,IPORDER,IEDA,IBUN) values ({0},0,1,{1},{2},10,0,2,{3},{3},1,{4},0,1)", "SK01", "RM01", "RB01", AppGlobals.Today19S, "SK02");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "SK01");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,IPORDER,IEDA,IBUN,KVOL,TJITU) values (9957,{0},0,{1},{2},0,1,5,0)", "SK01", "RM01", "SK02");
+            BusinessJobsTests.LogIn();
+            SikaForm form = (SikaForm)SharedState.Vocabulary.FormShow(SikaForm.FormType, null, "", AppStartup.FileLib.fcQSika, null);
+            Func<string, object> control = name => typeof(SikaForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            int logged = AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "LOG", "#35428%");
+            int level = AppStartup.Network.LogLevel;
+            AppStartup.Network.LogLevel = 1; // the log keeps level 1 entries
+            try
+            {
+                Application.DoEvents();
+                ((CheckBox)control("cBxSelectHaikiAll")).Checked = false; // narrowed by the request's number
+                ((CheckBox)control("cBxSelectHaikiPOrder")).Checked = true;
+                ((Control)control("tBxHaikiPOrder")).Text = "SK01";
+                ((CheckBox)control("BtnHaikiSibori")).Checked = true; // lists the request's row to dispose
+                Assert.Equal(1, form.MainDh.Database.RecordCount);
+                typeof(SikaForm).GetMethod("BtnDoHaiki_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }); // its confirm answered yes
+                Assert.Equal(logged + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "LOG", "#35428%"));
+            }
+            finally
+            {
+                AppStartup.Network.LogLevel = level;
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "SK01");
+                ReceiptResultsTests.Exe("delete from XPACT where PORDER={0}", "SK01");
+                ReceiptResultsTests.Exe("update XHEAD set DORIREKIKO=0 where CODE={0}", "RM01");
+            }
+        }
     }
 }

@@ -582,10 +582,9 @@ namespace OrderEntry
                                     msgOp = "";
                                 }
 
-                                // In this branch a found allocation gives a plain message, and the
-                                // confirm-and-log path follows only when none is found. This is
-                                // the reverse order of the branch above.
-                                if (hiki.GetSQL("Select HID from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
+                                // As in the branch above, no allocation gives a plain message, and
+                                // a found one is confirmed and logged.
+                                if (!hiki.GetSQL("Select HID from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
                                 {
                                     UiMessages.MsgS(MessageTranslator.TransMsg(23576) + "\r\n" + MessageTranslator.TransMsg(34930) + "\r\n" + MessageTranslator.TransMsg(1612) + MainData.Code + " " + MessageTranslator.TransMsg(352) + MainData.POrder + " " + MessageTranslator.TransMsg(56) + MainData.ProcessBranch.ToString() + " " + MessageTranslator.TransMsg(8773) + MainData.Portion.ToString() + msgOp);
 
@@ -598,8 +597,9 @@ namespace OrderEntry
                                     continue; //  キャンセルだったら次のレコードへ
                                 }
 
-                                // Same query as the test above, so after that test failed this
-                                // normally finds nothing and the record is skipped.
+                                // The query is run again because the dialog may have been open
+                                // long enough for the allocations to change; if none remain, the
+                                // record is skipped.
                                 if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
                                 {
                                     continue; // 次のレコードへ
