@@ -260,10 +260,11 @@ namespace Suite.Tests.OrderEntry
         }
 
         // Expired-stock disposal (fcQSika, SikaForm) of a production request's row with a
-        // provisional receipt and an open allocation of its source: the allocation is logged (before:
-        // the test ran the wrong way round, so it got the "none found" message and nothing logged).
+        // provisional receipt and an open allocation of its source: the allocation is logged and the
+        // row's transaction ended (before: the test ran the wrong way round, so it got the "none
+        // found" message and nothing logged; and the skipped row's transaction stayed open).
         [Fact]
-        public void Disposing_a_request_row_whose_provisional_receipt_is_allocated_logs_the_allocation()
+        public void Disposing_a_request_row_whose_provisional_receipt_is_allocated_logs_it_and_ends_its_transaction()
         {
             ReceiptResultsTests.PrepareDatabase();
             if (!AppStartup.Teigi.GetTable("VSIKA").IsCreated) AppStartup.Teigi.GetTable("VSIKA").Create();
@@ -288,6 +289,7 @@ namespace Suite.Tests.OrderEntry
                 Assert.Equal(1, form.MainDh.Database.RecordCount);
                 typeof(SikaForm).GetMethod("BtnDoHaiki_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }); // its confirm answered yes
                 Assert.Equal(logged + 1, AppStartup.LedgerDb.GetIntParams("select count(*) from XJRNL where KUBU={0} and NOTE like {1}", "LOG", "#35428%"));
+                Assert.False(AppStartup.LedgerDb.InTrans()); // the skipped row's transaction is ended
             }
             finally
             {

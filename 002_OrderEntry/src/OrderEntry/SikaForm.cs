@@ -443,8 +443,8 @@ namespace OrderEntry
                         {
 
                             // One transaction per record; every "continue" below that leaves this
-                            // block skips the EndTrans, so the next record's BeginTrans starts
-                            // with this one still open.
+                            // block skips the EndTrans, so the transaction stays open until the
+                            // next record's EndTrans or the one after the loop.
                             SqlHelper.BeginTrans(MessageTranslator.TransMsg(34926), true);
                             // ##### (1) 処理票 #####
 
@@ -658,6 +658,8 @@ namespace OrderEntry
                     // Shown when neither table has a matching row for the current record.
                     UiMessages.MsgS(MessageTranslator.TransMsg(23580));
                 } while (MainData.Next());
+                // Ends the transaction a skipped last record left open.
+                SqlHelper.EndTrans(MessageTranslator.TransMsg(34926));
 
                 UiMessages.MsgEnd(AppGlobals.EndMsg);
                 return;
