@@ -597,9 +597,8 @@ namespace OrderEntry
                                     continue; //  キャンセルだったら次のレコードへ
                                 }
 
-                                // The query is run again because the dialog may have been open
-                                // long enough for the allocations to change; if none remain, the
-                                // record is skipped.
+                                // The query is run again for the columns that the log below
+                                // takes; if no allocation remains, the record is skipped.
                                 if (!hiki.GetSQL("Select HID,PORDER,PEDA,CODE from " + AppStartup.HikiTbl + " where PORDER=" + SqlHelper.QuoteValue(MainData.POrder) + " and PEDA=" + MainData.ProcessBranch.ToString() + " and IPORDER=" + SqlHelper.QuoteValue(actp.iPOrder) + " and IEDA=" + actp.iEda.ToString() + " and IBUN=" + actp.iBun.ToString() + " and KVOL>TJITU"))
                                 {
                                     continue; // 次のレコードへ
