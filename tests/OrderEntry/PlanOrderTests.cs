@@ -430,6 +430,34 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): bringing stock forward over an ordered top line whose
+        // item is not made to its production number, under an open line, ends that line's
+        // transaction (before: it stayed open, with its number's lock, until the client's exit).
+        [Fact]
+        public void Bringing_stock_forward_over_a_line_of_a_stock_item_ends_its_transaction()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S6");
+            foreach (int jeda in new[] { 1, 2 }) // top line ordered (1), its part line open (0)
+                ReceiptResultsTests.Exe("insert into XPROJ (SEIBAN,BEDA,JEDA,NEXTEDA,CODE,BUMO,VENDOR,HOKAN,KVOL,PDATE,NDATE,PSTATUS,RBAN) values ({0},0,{1},{2},{3},{4},{5},{4},2,{6},{6},{7},0)", "S6", jeda, jeda - 1, "RM01", "RB01", "RV01", AppGlobals.Today19S, 2 - jeda);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                Assert.True((bool)typeof(ProjectEditForm).GetMethod("ApplyPlanChanges", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { "p.SEIBAN='S6' and " }));
+                Assert.False(AppStartup.LedgerDb.InTrans());
+            }
+            finally
+            {
+                if (AppStartup.LedgerDb.InTrans()) AppStartup.LedgerDb.RBTrans(MessageTranslator.TransMsg(34913));
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S6");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
         // go, with no box (before: the close's disposal of the grid moved the focus to the status
         // box, whose pull-down handler read the stored status of no line, "There is no row at

@@ -231,8 +231,8 @@ namespace OrderEntry
                                 // record of this SEIBAN/BEDA.
                                 SqlHelper.ExeSQL("update " + AppStartup.SeibTbl + " set PDATE=" + SqlHelper.QuoteValue(projCalculator.FirstPDate) + SqlHelper.SetInputDate(false) + " where SEIBAN = " + SqlHelper.QuoteValue(sqseiban) + " and BEDA = " + kheda.ToString());
                             }
-                            SqlHelper.EndTrans(MessageTranslator.TransMsg(34913));     //在庫繰上げ
                         }
+                        SqlHelper.EndTrans(MessageTranslator.TransMsg(34913));     //在庫繰上げ
 
 
                     } while (ds.Next());
