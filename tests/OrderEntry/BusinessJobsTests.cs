@@ -213,6 +213,36 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Tank car transfer master (fcMBunk) with the bulk commit off: copying two selected rows
+        // (answered yes) stores the copies and leaves no transaction open (before: the copy began
+        // one that nothing ended, as only the bulk commit's panel ends it).
+        [Fact]
+        public void Copying_several_transfer_rows_with_bulk_commit_off_leaves_no_transaction_open()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XBUNK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBUNK (BKUBU,CODE,VENDOR,LOTS) values (0,{0},{1},1),(0,{0},{2},1)", "RM01", "RB01", "RV01");
+            bool bulk = AppStartup.Network.DoCommitIkkatu;
+            LogIn();
+            try
+            {
+                AppStartup.Network.DoCommitIkkatu = false;
+                BunkLovForm form = (BunkLovForm)SharedState.Vocabulary.FormShow(BunkLovForm.FormType, null, "", AppStartup.FileLib.fcMBunk);
+                form.MainDh.GetSiboriData("b.CODE='RM01'");
+                foreach (DataGridViewRow row in form.MainDh.Grid.Rows) row.Selected = true;
+                form.On_BtnCopy_Click(null, EventArgs.Empty);
+                Assert.False(AppStartup.LedgerDb.InTrans());
+                Assert.Equal(4, AppStartup.LedgerDb.GetIntParams("select count(*) from XBUNK where CODE={0}", "RM01"));
+            }
+            finally
+            {
+                if (AppStartup.LedgerDb.InTrans()) AppStartup.LedgerDb.RBTrans("KyouseiRB");
+                AppStartup.Network.DoCommitIkkatu = bulk;
+                LogOut();
+                ReceiptResultsTests.Exe("delete from XBUNK where CODE={0}", "RM01");
+            }
+        }
+
         // Section master (fcMSect): a name typed in the panel on one row, the grid moved to another
         // row (a click: the grid takes the focus, then the row), a name typed there and the grid
         // moved back: each row keeps its own name.

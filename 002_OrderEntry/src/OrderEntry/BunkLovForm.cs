@@ -304,7 +304,7 @@ namespace OrderEntry {
 					}
 				} else {
 					if(!AppStartup.Ui.MsgDlg(MessageTranslator.TransMsg(28240)+ZokuseiKanriFlg.Count.ToString())) {return;}
-					if(intransflg==0) {SqlHelper.BeginTrans(AppGlobals.cSousa+Name,true);}
+					if(intransflg==0 && AppStartup.Network.DoCommitIkkatu) {SqlHelper.BeginTrans(AppGlobals.cSousa+Name,true);}
 					WhereSqlAdd(ZokuseiKanriFlg);
 				}
 				MentBtnsChecked(ActiveDh.BtnAll,false,false);
