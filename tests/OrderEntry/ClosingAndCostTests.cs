@@ -236,6 +236,42 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // The stock closing (fcQUkeb, its run button answered yes) cancelled in its summing pass
+        // keeps no snapshot rows for its date (before: the summing swallowed the cancel, and the
+        // corrections went on writing snapshot rows after the rollback).
+        [Fact]
+        public void A_stock_closing_cancelled_in_its_summing_pass_keeps_no_snapshot()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XZOLD where Y4MMDD='20250199'");
+                db.ExeSQL("delete from XZAIK where CODE in ('SIME-A','SIME-B')");
+                db.ExeSQL("delete from XHEAD where CODE in ('SIME-A','SIME-B')");
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('SIME-A','A'),('SIME-B','B')");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values ('SIME-A','WH1','WH1',3),('SIME-B','WH1','WH1',4)");
+                try
+                {
+                    AppStartup.Network.ColorRowCount = 100; // the summing walks more than its first row
+                    ClosingForm form = (ClosingForm)SharedState.Vocabulary.FormShow(ClosingForm.FormType, null, "", AppStartup.FileLib.fcQUkeb);
+                    Field<MacroButton>(form, "BtnTougetu").PerformClick();
+                    form.MainDh.BtnAll.PerformClick();
+                    Field<TTextBox>(form, "EditOldDate").Text = "20250199";
+                    form.MainDh.Database.Table.ColumnChanged += (s, e) => AppStartup.Counter.Canceled = true; // the user's cancel
+                    Field<TransactionPanel>(form, "PnlMakeZOld").BtnDo.PerformClick();
+                    Assert.Equal(0, db.GetIntParams("select count(*) from XZOLD where Y4MMDD={0}", "20250199"));
+                }
+                finally
+                {
+                    AppStartup.Counter.Canceled = false;
+                    AppStartup.Network.ColorRowCount = 0;
+                    db.ExeSQL("delete from XZOLD where Y4MMDD='20250199'");
+                    db.ExeSQL("delete from XZAIK where CODE in ('SIME-A','SIME-B')");
+                    db.ExeSQL("delete from XHEAD where CODE in ('SIME-A','SIME-B')");
+                }
+            });
+        }
+
         // The cost work table's accessor (XCOST): a row added with AddSumi is stored with its
         // process number and work centre (KBAN, WCODE) as given.
         [Fact]

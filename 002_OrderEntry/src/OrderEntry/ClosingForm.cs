@@ -427,10 +427,10 @@ namespace OrderEntry {
 					IsSummed=true;
 				}
 			} catch (Exception a0) {
-				// A failure during Commit rolls back the transaction opened by x締め. Refresh and
-				// Preview failures are swallowed.
+				// A failure during Commit is passed on to x締め, which rolls back the transaction
+				// it opened. Refresh and Preview failures are swallowed.
 				if (mode==ClosingMode.Commit) {
-					SqlHelper.RBTransErr(TransMsg(38557),a0);
+					throw;
 				}
 			} finally {
 				AppStartup.Counter.Stop();
