@@ -272,6 +272,40 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // The stock price recalculation by daily moving average (JituTankaH 0) cancelled in its
+        // day loop ends its transaction (before: it returned with the transaction still open).
+        [Fact]
+        public void A_daily_average_price_run_cancelled_in_its_day_loop_leaves_no_transaction_open()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            SharedState.Vocabulary.CaleCheck(false); // reads the calendar in, as the start does
+            InventoryCalculator db = AppStartup.LedgerDb;
+            AppSettings settings = AppStartup.Network;
+            string[] period = { settings.TogetuStartDate, settings.TogetuEndDate };
+            int method = settings.JituTankaH;
+            try
+            {
+                settings.JituTankaH = 0;
+                settings.TogetuStartDate = settings.TogetuEndDate = AppGlobals.Today19S; // a day of the calendar
+                using (Timer cancel = new Timer { Interval = 1 })
+                {
+                    cancel.Tick += (s, e) => AppStartup.Counter.Canceled = true; // the user's cancel
+                    cancel.Start();
+                    System.Threading.Thread.Sleep(20);
+                    db.CalcAPriceZaik();
+                }
+                Assert.False(db.InTrans());
+            }
+            finally
+            {
+                if (db.InTrans()) db.RBTrans("KyouseiRB");
+                AppStartup.Counter.Canceled = false;
+                settings.JituTankaH = method;
+                settings.TogetuStartDate = period[0];
+                settings.TogetuEndDate = period[1];
+            }
+        }
+
         // The cost work table's accessor (XCOST): a row added with AddSumi is stored with its
         // process number and work centre (KBAN, WCODE) as given.
         [Fact]

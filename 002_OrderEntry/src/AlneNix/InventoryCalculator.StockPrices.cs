@@ -129,9 +129,10 @@ public partial class InventoryCalculator : SqlBuilder
 						Fdate = Util.GetDate(FDateInd);
 						AppStartup.Counter.Count();
 						AppStartup.Counter.CMsg("Date=" + Fdate);
-						// Cancelling returns from inside the try, so the finally block still frees
-						// the record sets, but no commit is made.
+						// Cancelling rolls the transaction back and returns from inside the try,
+						// so the finally block still frees the record sets.
 						if (AppStartup.Counter.Canceled) {
+							RBTrans("CalcAPriceZaik");
 							return;
 						}
 
