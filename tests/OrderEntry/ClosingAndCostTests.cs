@@ -252,7 +252,6 @@ namespace Suite.Tests.OrderEntry
                 db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values ('SIME-A','WH1','WH1',3),('SIME-B','WH1','WH1',4)");
                 try
                 {
-                    AppStartup.Network.ColorRowCount = 100; // the summing walks more than its first row
                     ClosingForm form = (ClosingForm)SharedState.Vocabulary.FormShow(ClosingForm.FormType, null, "", AppStartup.FileLib.fcQUkeb);
                     Field<MacroButton>(form, "BtnTougetu").PerformClick();
                     form.MainDh.BtnAll.PerformClick();
@@ -264,10 +263,41 @@ namespace Suite.Tests.OrderEntry
                 finally
                 {
                     AppStartup.Counter.Canceled = false;
-                    AppStartup.Network.ColorRowCount = 0;
                     db.ExeSQL("delete from XZOLD where Y4MMDD='20250199'");
                     db.ExeSQL("delete from XZAIK where CODE in ('SIME-A','SIME-B')");
                     db.ExeSQL("delete from XHEAD where CODE in ('SIME-A','SIME-B')");
+                }
+            });
+        }
+
+        // The stock closing's check pass (its down button, #38514's screen) with the refresh
+        // row limit at its default 0 sums every item: the second item's balance is its stock
+        // (before: the pass stopped after its first row, and the second item kept 0).
+        [Fact]
+        public void A_stock_closings_check_pass_sums_every_item_with_the_default_row_limit()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XZAIK where CODE in ('SIME-C','SIME-D')");
+                db.ExeSQL("delete from XHEAD where CODE in ('SIME-C','SIME-D')");
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('SIME-C','C'),('SIME-D','D')");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values ('SIME-C','WH1','WH1',3),('SIME-D','WH1','WH1',4)");
+                try
+                {
+                    ClosingForm form = (ClosingForm)SharedState.Vocabulary.FormShow(ClosingForm.FormType, null, "", AppStartup.FileLib.fcQUkeb);
+                    Field<MacroButton>(form, "BtnTougetu").PerformClick();
+                    form.MainDh.BtnAll.PerformClick();
+                    // the check pass (ClosingMode.Preview) that its up and down buttons run first
+                    MethodInfo sum = typeof(ClosingForm).GetMethod("rZaikosyuukei", BindingFlags.NonPublic | BindingFlags.Instance);
+                    sum.Invoke(form, new object[] { form.MainDh, Enum.Parse(sum.GetParameters()[1].ParameterType, "Preview"), "", false });
+                    System.Data.DataRow second = form.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["CODE"] == "SIME-D");
+                    Assert.Equal(4m, Convert.ToDecimal(second["ZAIK"]));
+                }
+                finally
+                {
+                    db.ExeSQL("delete from XZAIK where CODE in ('SIME-C','SIME-D')");
+                    db.ExeSQL("delete from XHEAD where CODE in ('SIME-C','SIME-D')");
                 }
             });
         }

@@ -280,8 +280,8 @@ namespace OrderEntry {
 			}
 			try {
 				do {
-					// Norow only advances in Refresh. This makes the Norow<ZOLD行列数 bound in the
-					// loop condition apply to Refresh alone, and Commit and Preview walk every
+					// Norow only advances in Refresh, and the Norow<ZOLD行列数 bound in the loop
+					// condition applies to Refresh alone, so Commit and Preview walk every
 					// record.
 					if (mode==ClosingMode.Refresh) {
 						Norow++;
@@ -417,7 +417,7 @@ namespace OrderEntry {
 					if (MainData.POrder==ZengetuZ1) {
 						MainData.POrder=cZengetuZ1;
 					}
-				} while (Norow<ZOLD行列数 && MainData.Next());
+				} while ((mode!=ClosingMode.Refresh || Norow<ZOLD行列数) && MainData.Next());
 
 				// Only a full Commit or Preview pass sets IsSummed. Refresh clears it at the
 				// start, so the next close recomputes.
