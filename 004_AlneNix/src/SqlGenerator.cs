@@ -571,7 +571,7 @@ namespace AlneNix
 				}
 				TextExtensions.TextDelim(list, " ");
 				rtn = sqlUtil.ListToKugiriStr(list, " ", 0, pos1);
-				s = sqlUtil.ListToKugiriStr(list, " ", pos2, 8);
+				s = sqlUtil.ListToKugiriStr(list, " ", pos2, list.Count - 1);
 				return rtn;
 			}
 			public string BetweenSelectAndFieldStr {
@@ -838,7 +838,7 @@ namespace AlneNix
 						tmp.SetValue(this, s);
 					}
 				}
-				fromTableList.Clear();
+				if(fromTableList != null) fromTableList.Clear();
 			}
 			//Sqlテーブル
 			public List<SqlTable2> SqlTables {
@@ -1092,9 +1092,9 @@ namespace AlneNix
 			}
 			//テーブル定義名
 			public TableDef TeigiTable {
-				// Looks the definition up by table name on every read, not by alias. It needs
-				// SetTeigi to have been called with a schema first.
-				get { return teigiTableRef.GetTable(tableNameText); }
+				// Looks the definition up by table name on every read, not by alias; null when no
+				// schema is set.
+				get { return teigiTableRef == null ? null : teigiTableRef.GetTable(tableNameText); }
 			}
 			//エイリアス
 			public string TableAliasName {

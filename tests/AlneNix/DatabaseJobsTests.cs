@@ -160,6 +160,43 @@ namespace Suite.Tests.AlneNix
             Assert.Equal(1.5m, db.GetDcmParams("select RCVOL from " + AppStartup.TrmlTbl + " where PORDER={0}", "TRML-C"));
         }
 
+        // A management row written straight by MngeData2.Insert keeps its fractional value under
+        // a decimal comma culture; before, "1,5" made one value too many and the insert failed.
+        [Fact]
+        public void A_management_row_with_a_fractional_value_is_inserted_under_a_decimal_comma_culture()
+        {
+            TMngeRc rc = new TMngeRc();
+            rc.Clear();
+            rc.UserID = "ALL"; rc.Section = "TESTMNGE"; rc.Entry = "FRACTION"; rc.CKey = "NONE"; rc.FloatVal = 1.5m;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(new MngeData2(AppStartup.ReportDb).Insert(rc));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal(1.5m, AppStartup.ReportDb.GetDcmParams("select FLOATVAL from " + AppStartup.MngeTbl + " where SECTION={0}", "TESTMNGE"));
+        }
+
+        // A settings table made on a plain database object (ContData's SqlBuilder constructor)
+        // inserts and deletes its row through that object; before, its store stayed null and
+        // Insert threw.
+        [Fact]
+        public void A_settings_row_is_inserted_and_deleted_through_the_database_object_it_was_made_with()
+        {
+            TContRc rc = new TContRc();
+            rc.Clear();
+            rc.UserID = "ALL"; rc.Section = "TESTCONT"; rc.Entry = "PLAIN"; rc.CKey = "NONE"; rc.StrVal = "x";
+            ContData data = new ContData(AppStartup.LedgerDb);
+            Assert.True(data.Insert(rc));
+            Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from " + AppStartup.ContTbl + " where SECTION={0}", "TESTCONT"));
+            Assert.True(data.Delete(rc));
+            Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from " + AppStartup.ContTbl + " where SECTION={0}", "TESTCONT"));
+        }
+
         // The query analysis that gives a table's default values (DataRowEditor.SetDefaultValue)
         // ties a field with no alias to a table only when the select reads that one table: over
         // two tables with no alias, the slip's field is tied to neither, as over two aliased ones.
@@ -195,6 +232,20 @@ namespace Suite.Tests.AlneNix
             Assert.True(table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name));
             Assert.True(table.Database.Ddl.Constraint.Add(TConstraintType.Check, table.SchemaTable, field.Name, field.CheckConstraint));
             Assert.True(table.Database.Ddl.Constraint.IsExist(TConstraintType.Check, table.SchemaTable, field.Name));
+        }
+
+        // A date field of a service table (XRSRV) made from a master date field whose name is of
+        // another length inherits the master's check, as one of the same length does; before,
+        // DDATE made from FSTDDATE compared the wrong letters of FSTDDATE and got no check.
+        [Fact]
+        public void A_date_field_inherits_the_check_of_a_master_date_field_of_another_name_length()
+        {
+            FieldDef master = AppStartup.Teigi.GetTable(AppStartup.SlipTbl).GetField("FSTDDATE");
+            FieldDef field = new FieldDef();
+            field.Table = AppStartup.Teigi.GetTable(AppStartup.RsrvTbl);
+            field.SetFieldFromField(master, tp: TFieldTp.tpNon, name: "DDATE");
+            Assert.NotEqual("", master.CheckConstraint);
+            Assert.Equal(master.CheckConstraint, field.CheckConstraint);
         }
     }
 }

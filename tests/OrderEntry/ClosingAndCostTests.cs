@@ -236,6 +236,106 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // The stock closing (fcQUkeb, its run button answered yes) cancelled in its summing pass
+        // keeps no snapshot rows for its date (before: the summing swallowed the cancel, and the
+        // corrections went on writing snapshot rows after the rollback).
+        [Fact]
+        public void A_stock_closing_cancelled_in_its_summing_pass_keeps_no_snapshot()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XZOLD where Y4MMDD='20250199'");
+                db.ExeSQL("delete from XZAIK where CODE in ('SIME-A','SIME-B')");
+                db.ExeSQL("delete from XHEAD where CODE in ('SIME-A','SIME-B')");
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('SIME-A','A'),('SIME-B','B')");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values ('SIME-A','WH1','WH1',3),('SIME-B','WH1','WH1',4)");
+                try
+                {
+                    ClosingForm form = (ClosingForm)SharedState.Vocabulary.FormShow(ClosingForm.FormType, null, "", AppStartup.FileLib.fcQUkeb);
+                    Field<MacroButton>(form, "BtnTougetu").PerformClick();
+                    form.MainDh.BtnAll.PerformClick();
+                    Field<TTextBox>(form, "EditOldDate").Text = "20250199";
+                    form.MainDh.Database.Table.ColumnChanged += (s, e) => AppStartup.Counter.Canceled = true; // the user's cancel
+                    Field<TransactionPanel>(form, "PnlMakeZOld").BtnDo.PerformClick();
+                    Assert.Equal(0, db.GetIntParams("select count(*) from XZOLD where Y4MMDD={0}", "20250199"));
+                }
+                finally
+                {
+                    AppStartup.Counter.Canceled = false;
+                    db.ExeSQL("delete from XZOLD where Y4MMDD='20250199'");
+                    db.ExeSQL("delete from XZAIK where CODE in ('SIME-A','SIME-B')");
+                    db.ExeSQL("delete from XHEAD where CODE in ('SIME-A','SIME-B')");
+                }
+            });
+        }
+
+        // The stock closing's check pass (its down button, #38514's screen) with the refresh
+        // row limit at its default 0 sums every item: the second item's balance is its stock
+        // (before: the pass stopped after its first row, and the second item kept 0).
+        [Fact]
+        public void A_stock_closings_check_pass_sums_every_item_with_the_default_row_limit()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                SqlBuilder db = AppStartup.LedgerDb;
+                db.ExeSQL("delete from XZAIK where CODE in ('SIME-C','SIME-D')");
+                db.ExeSQL("delete from XHEAD where CODE in ('SIME-C','SIME-D')");
+                db.ExeSQL("insert into XHEAD (CODE,NAME) values ('SIME-C','C'),('SIME-D','D')");
+                db.ExeSQL("insert into XZAIK (CODE,HOKAN,GENKA,ZAIK) values ('SIME-C','WH1','WH1',3),('SIME-D','WH1','WH1',4)");
+                try
+                {
+                    ClosingForm form = (ClosingForm)SharedState.Vocabulary.FormShow(ClosingForm.FormType, null, "", AppStartup.FileLib.fcQUkeb);
+                    Field<MacroButton>(form, "BtnTougetu").PerformClick();
+                    form.MainDh.BtnAll.PerformClick();
+                    // the check pass (ClosingMode.Preview) that its up and down buttons run first
+                    MethodInfo sum = typeof(ClosingForm).GetMethod("rZaikosyuukei", BindingFlags.NonPublic | BindingFlags.Instance);
+                    sum.Invoke(form, new object[] { form.MainDh, Enum.Parse(sum.GetParameters()[1].ParameterType, "Preview"), "", false });
+                    System.Data.DataRow second = form.MainDh.Database.Table.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["CODE"] == "SIME-D");
+                    Assert.Equal(4m, Convert.ToDecimal(second["ZAIK"]));
+                }
+                finally
+                {
+                    db.ExeSQL("delete from XZAIK where CODE in ('SIME-C','SIME-D')");
+                    db.ExeSQL("delete from XHEAD where CODE in ('SIME-C','SIME-D')");
+                }
+            });
+        }
+
+        // The stock price recalculation by daily moving average (JituTankaH 0) cancelled in its
+        // day loop ends its transaction (before: it returned with the transaction still open).
+        [Fact]
+        public void A_daily_average_price_run_cancelled_in_its_day_loop_leaves_no_transaction_open()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            SharedState.Vocabulary.CaleCheck(false); // reads the calendar in, as the start does
+            InventoryCalculator db = AppStartup.LedgerDb;
+            AppSettings settings = AppStartup.Network;
+            string[] period = { settings.TogetuStartDate, settings.TogetuEndDate };
+            int method = settings.JituTankaH;
+            try
+            {
+                settings.JituTankaH = 0;
+                settings.TogetuStartDate = settings.TogetuEndDate = AppGlobals.Today19S; // a day of the calendar
+                using (Timer cancel = new Timer { Interval = 1 })
+                {
+                    cancel.Tick += (s, e) => AppStartup.Counter.Canceled = true; // the user's cancel
+                    cancel.Start();
+                    System.Threading.Thread.Sleep(20);
+                    db.CalcAPriceZaik();
+                }
+                Assert.False(db.InTrans());
+            }
+            finally
+            {
+                if (db.InTrans()) db.RBTrans("KyouseiRB");
+                AppStartup.Counter.Canceled = false;
+                settings.JituTankaH = method;
+                settings.TogetuStartDate = period[0];
+                settings.TogetuEndDate = period[1];
+            }
+        }
+
         // The cost work table's accessor (XCOST): a row added with AddSumi is stored with its
         // process number and work centre (KBAN, WCODE) as given.
         [Fact]
@@ -260,6 +360,38 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 db.ExeSQL("delete from XCOST where CODE='QK01'");
+            }
+        }
+
+        // The daily stock price recalculation (CalcAPriceZaik, method 0) gives an allocation of a
+        // regular category (K) its stock's price; before, it went by a category left over from an
+        // earlier row (none here) and left the allocation's price as it was.
+        [Fact]
+        public void The_daily_price_recalculation_prices_a_regular_allocation_at_its_stocks_price()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            InventoryCalculator db = AppStartup.LedgerDb;
+            AppSettings settings = AppStartup.Network;
+            int method = settings.JituTankaH;
+            Assert.True(new SeikCalendarSync().Cale2Seik(AppGlobals.Today19S)); // the calendar read into memory, which the day loop steps through
+            string day = SqlBuilder.Util.GetDate(SqlBuilder.Util.CaleFind(settings.TogetuStartDate, -1, out bool _));
+            db.ExeSQL("update XHEAD set OYAK=0 where CODE='RM01'");
+            db.ExeSQL("delete from XZOLD where CODE='RM01'");
+            db.ExeSQL("insert into XZOLD (Y4MMDD,CODE,HOKAN,ZAIK,ASUMPRICE,ATUMIPRICE) values (" + db.MojiIns(db.GetZengetu("", false)) + ",'RM01','RB01',10,250,250)");
+            db.ExeSQL("delete from XHACT where AID=9951");
+            db.ExeSQL("insert into XHACT (AID,PORDER,PEDA,BUN,CODE,BUMO,HOKAN,AKUBU,JITU,JITU0,FDATE,HID,OYACODE,WCODE,HPRICE) values (9951,'QZ01',1,1,'RM01','RB01','RB01','K',2,2," + db.MojiIns(day) + ",9951,'RM01','NONE',999)");
+            try
+            {
+                settings.JituTankaH = 0;
+                db.CalcAPriceZaik(true);
+                Assert.Equal(250m, db.GetDcmParams("select HPRICE from XHACT where AID={0}", 9951));
+            }
+            finally
+            {
+                settings.JituTankaH = method;
+                AppGlobals.AutoTask.On = false;
+                db.ExeSQL("delete from XHACT where AID=9951");
+                db.ExeSQL("delete from XZOLD where CODE='RM01'");
             }
         }
     }

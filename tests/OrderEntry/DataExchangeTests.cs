@@ -344,6 +344,30 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Text import (fcETxtRead) of unit prices (XTANK), one warehouse code per item and vendor:
+        // a price with a warehouse code beside one with none (NONE) is stored (before, the NONE
+        // line counted as a second warehouse code and the import stopped).
+        [Fact]
+        public void An_imported_price_with_a_warehouse_code_beside_one_with_none_is_stored()
+        {
+            SqlBuilder db = AppStartup.LedgerDb;
+            string dir = Path.Combine(Path.GetTempPath(), "ttank-" + Guid.NewGuid().ToString("N"));
+            MaintenanceJobsTests.Run(() =>
+            {
+                Directory.CreateDirectory(dir);
+                db.ExeSQL("delete from XTANK where CODE='TK61'");
+                File.WriteAllText(Path.Combine(dir, "TXTANK.csv"), "TID,CODE,VENDOR,WCODE,PRICE\r\n961,TK61,V61,W61,100\r\n962,TK61,V61,NONE,90\r\n", new System.Text.UTF8Encoding(true));
+                TextReadForm read = (TextReadForm)SharedState.Vocabulary.FormShow(TextReadForm.formType, null, "", AppStartup.FileLib.fcETxtRead, null);
+                read.EdtFolder._StrVal = dir;
+                read.EdtFolder_KeyDown(null, new KeyEventArgs(Keys.Return));
+                read.tableTxtList.Single(t => t.Name == "XTANK").Checked = true;
+                Field<MacroButton>(read, "ShowGridButton").PerformClick();
+                Field<MacroButton>(read, "FromGridButton").PerformClick();
+                Directory.Delete(dir, true);
+                Assert.Equal(2, db.GetIntParams("select count(*) from XTANK where CODE={0}", "TK61"));
+            });
+        }
+
         [Fact]
         public void A_delete_line_deletes_its_row_and_leaves_the_new_lines_inserted()
         {
@@ -475,6 +499,24 @@ namespace Suite.Tests.OrderEntry
             string line = new AccountingFormatter(AppStartup.Network).ChgToKaikeiFormat(0, 5, entry, 1, ",", new DataRowEditor());
             Assert.Equal("", line.Split(',')[6].Trim());
             Assert.Equal("", line.Split(',')[8].Trim());
+        }
+
+        // Layout 1 in sales mode (1) with a second credit sub-account: the credit sub-account is
+        // replaced by it and the debit one is kept (before, the debit one was replaced instead).
+        [Fact]
+        public void A_sales_line_of_layout_1_takes_the_second_credit_sub_account()
+        {
+            JournalEntry entry = new JournalEntry();
+            entry.POrder = "K001";
+            entry.DDate = AppGlobals.Today19S;
+            entry.FAmount = 1000m;
+            entry.Bumo = "V1";
+            entry.KariHojoKamoku = "1100";
+            entry.KasiHojoKamoku = "1200";
+            entry.KasiHojoKamoku2 = "1300";
+            string[] f = new AccountingFormatter(AppStartup.Network).ChgToKaikeiFormat(1, 1, entry, 1, ",", new DataRowEditor()).Split(',');
+            Assert.Equal("1100", f[6].Trim());
+            Assert.Equal("1300", f[14].Trim());
         }
     }
 }

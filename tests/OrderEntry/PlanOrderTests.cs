@@ -430,6 +430,34 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): bringing stock forward over an ordered top line whose
+        // item is not made to its production number, under an open line, ends that line's
+        // transaction (before: it stayed open, with its number's lock, until the client's exit).
+        [Fact]
+        public void Bringing_stock_forward_over_a_line_of_a_stock_item_ends_its_transaction()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S6");
+            foreach (int jeda in new[] { 1, 2 }) // top line ordered (1), its part line open (0)
+                ReceiptResultsTests.Exe("insert into XPROJ (SEIBAN,BEDA,JEDA,NEXTEDA,CODE,BUMO,VENDOR,HOKAN,KVOL,PDATE,NDATE,PSTATUS,RBAN) values ({0},0,{1},{2},{3},{4},{5},{4},2,{6},{6},{7},0)", "S6", jeda, jeda - 1, "RM01", "RB01", "RV01", AppGlobals.Today19S, 2 - jeda);
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                Assert.True((bool)typeof(ProjectEditForm).GetMethod("ApplyPlanChanges", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { "p.SEIBAN='S6' and " }));
+                Assert.False(AppStartup.LedgerDb.InTrans());
+            }
+            finally
+            {
+                if (AppStartup.LedgerDb.InTrans()) AppStartup.LedgerDb.RBTrans(MessageTranslator.TransMsg(34913));
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S6");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
         // go, with no box (before: the close's disposal of the grid moved the focus to the status
         // box, whose pull-down handler read the stored status of no line, "There is no row at
@@ -518,6 +546,35 @@ namespace Suite.Tests.OrderEntry
             finally
             {
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "DH01");
+            }
+        }
+
+        // A shipment result raised by 5 (change -5) against a production number holding 3 of 20:
+        // only the 5 needed is taken from its free quantity, so the link holds 8 and nothing is
+        // left over (before: all 17 free were taken, the link held 20 and the change turned +12).
+        [Fact]
+        public void A_raised_result_takes_only_the_needed_free_quantity_of_a_production_number()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("insert into XRECE (SORDER,SEDA,CODE,KVOL,CVOL,HVOL,TJITU) values ({0},1,{1},10,10,10,10)", "HA01", "RM01");
+            ReceiptResultsTests.Exe("insert into XLNKA (SORDER,SEDA,BUN,IPORDER,IEDA,RAID) values ({0},1,1,{1},1,9951)", "HA01", "HP01");
+            ReceiptResultsTests.Exe("insert into XPACT (PORDER,PEDA,CODE,BUN,HOKAN,JITU0,DOSEIBAN) values ({0},1,{1},1,{2},20,1)", "HP01", "RM01", "RB01");
+            ReceiptResultsTests.Exe("insert into XLNKP (PORDER,PEDA,SEIBAN,BEDA,HVOL) values ({0},1,{1},1,3)", "HP01", "HS01");
+            ReceiptResultsTests.Exe("insert into XLNKS (SEIBAN,BEDA,SORDER,SEDA,HVOL) values ({0},1,{1},1,3)", "HS01", "HA01");
+            ReceiptResultsTests.Exe("insert into XSEIB (SEIBAN,BEDA,CODE,KVOL,HVOL,HLEVEL) values ({0},1,{1},20,3,1)", "HS01", "RM01");
+            try
+            {
+                decimal sa = -5;
+                new AllocationManager(AppStartup.Network).MentHikiAteExceptRAct_New(new TRActRc { SOrder = "HA01", SEda = 1, Bun = 1, Code = "RM01", Hokan = "RB01" }, ref sa);
+                Assert.Equal(0, sa);
+                Assert.Equal(1, Count("select count(*) from XLNKS where SEIBAN={0} and HVOL=8", "HS01"));
+            }
+            finally
+            {
+                foreach (string t in new[] { "XRECE where SORDER", "XLNKA where SORDER", "XLNKS where SORDER", "XPACT where PORDER", "XLNKP where PORDER" })
+                    ReceiptResultsTests.Exe("delete from " + t + " in ({0},{1})", "HA01", "HP01");
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "HS01");
             }
         }
 

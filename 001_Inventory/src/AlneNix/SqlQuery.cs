@@ -696,7 +696,7 @@ namespace AlneNix
                 }
                 TextExtensions.TextDelim(splist, " ");
                 _betweenstr = SqlUtil.ListToKugiriStr(splist, " ", 0, _isqlsplist);
-                selectstr = SqlUtil.ListToKugiriStr(splist, " ", _fieldfrom, 8);
+                selectstr = SqlUtil.ListToKugiriStr(splist, " ", _fieldfrom, splist.Count - 1);
                 return _betweenstr;
             }
             /// <summary>
@@ -1496,9 +1496,9 @@ namespace AlneNix
             {
                 get
                 {
-                    // SetTeigi must have been called first. The lookup uses the name without the
-                    // database prefix.
-                    return _teigi.GetTable(_tablename);
+                    // Null when SetTeigi has set no definitions. The lookup uses the name without
+                    // the database prefix.
+                    return _teigi == null ? null : _teigi.GetTable(_tablename);
                 }
             }
             /// <summary>
