@@ -60,6 +60,14 @@ namespace Suite.Tests.AlneNix
         }
 
         [Fact]
+        public void ReplaseSearchStr_with_replace_all_off_replaces_the_first_match_and_keeps_the_rest()
+        {
+            string condition = "KBN=1 and KBN2=2";
+            ui.ReplaseSearchStr(ref condition, "KBN", "s.KBN", false);
+            Assert.Equal("s.KBN=1 and KBN2=2", condition);
+        }
+
+        [Fact]
         public void NumOnly_keeps_digits_the_decimal_point_and_a_leading_sign()
         {
             Assert.Equal("-12.50", ui.NumOnly("-12.50"));

@@ -1169,10 +1169,9 @@ namespace AlneNix
                 }
                 else
                 {
-                    // After the first pass with ReplaseAll false, ch is forced to 0, so each later
-                    // pass cuts SearchStr.Length characters off the front and adds the prefix-free
-                    // replacement, whatever text sits there.
-                    ch = 0;//置き換え位置が一度きりじゃなくて、全部以外の場合、ゼロ位置から始まる時は、１文字目なら置き換える
+                    // After the first pass with ReplaseAll false, ch is forced to -1, so the second
+                    // pass appends the rest of the text unchanged and ends the loop.
+                    ch = -1;//一度きりの置き換えの場合、二回目以降は置き換えず、残りをそのまま付ける
                 }
                 if (0 <= ch)
                 {
