@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using AlneNix;
 using Xunit;
 
@@ -65,6 +67,14 @@ namespace Suite.Tests.AlneNix
             string condition = "KBN=1 and KBN2=2";
             ui.ReplaseSearchStr(ref condition, "KBN", "s.KBN", false);
             Assert.Equal("s.KBN=1 and KBN2=2", condition);
+        }
+
+        [Fact]
+        public void SetControlBounds_brings_a_control_larger_than_the_screen_back_from_a_position_off_every_screen()
+        {
+            Control control = new Control { Size = new Size(3000, 3000) };
+            ui.SetControlBounds(control, "5000,5000");
+            Assert.False(ui.OutOfScreen(control));
         }
 
         [Fact]

@@ -191,11 +191,12 @@ namespace AlneNix
             if (TextExtensions.isNull(txt))
             {
                 SetCx_Cy();
-                // With no text the control is centred on the screen at its own size.
+                // With no text the control is centred on the screen at its own size; one larger
+                // than the screen goes to 1, as 0 or less would leave the position unchanged.
                 int w = cnt.Width-1;
                 int h = cnt.Height;
-                int x = (Cx - w) / 2;
-                int y = (Cy - h) / 2;
+                int x = Large(1, (Cx - w) / 2);
+                int y = Large(1, (Cy - h) / 2);
                 txt= x.ToString() + "," + y.ToString() + "," + w.ToString()  + "," + h.ToString();
             }
 
