@@ -215,7 +215,7 @@ namespace AlneNix
                                 // Columns named in fieldList are left out of every list. The same
                                 // test is repeated in each parameter loop below so the statement
                                 // text and the parameters keep the same columns.
-                                if (!fieldList.Contains(fieldname))
+                                if (fieldList == null || !fieldList.Contains(fieldname))
                                 {
                                     // 更新条件リスト
                                     updateList = BetweenAddStr(",", updateList, fieldname + " = @" + fieldname);
@@ -250,7 +250,7 @@ namespace AlneNix
                         {
                             for (int i = 0; i < dgv.Columns.Count; i++)
                             {
-                                if (!fieldList.Contains(getFieldName(dgv.Columns[i])))
+                                if (fieldList == null || !fieldList.Contains(getFieldName(dgv.Columns[i])))
                                 {
                                     dAdpt.InsertCommand.Parameters.Add("@" + getFieldName(dgv.Columns[i]), getSqlDbType(dgv.Columns[i].ValueType)).SourceColumn = getFieldName(dgv.Columns[i]);
                                 }
@@ -276,14 +276,14 @@ namespace AlneNix
                         {
                             for (int i = 0; i < dgv.Columns.Count; i++)
                             {
-                                if (!fieldList.Contains(getFieldName(dgv.Columns[i])))
+                                if (fieldList == null || !fieldList.Contains(getFieldName(dgv.Columns[i])))
                                 {
                                     dAdpt.UpdateCommand.Parameters.Add("@" + getFieldName(dgv.Columns[i]), getSqlDbType(dgv.Columns[i].ValueType)).SourceColumn = getFieldName(dgv.Columns[i]);
                                 }
                             }
                             for (int i = 0; i < dgv.Columns.Count; i++)
                             {
-                                if (!fieldList.Contains(getFieldName(dgv.Columns[i])))
+                                if (fieldList == null || !fieldList.Contains(getFieldName(dgv.Columns[i])))
                                 {
                                     dAdpt.UpdateCommand.Parameters.Add("@W_" + getFieldName(dgv.Columns[i]), getSqlDbType(dgv.Columns[i].ValueType)).SourceColumn = getFieldName(dgv.Columns[i]);
                                 }
@@ -304,7 +304,7 @@ namespace AlneNix
                             dAdpt.DeleteCommand = new OleDbCommand("delete  From [" + filename + "]  where " + updateList, dConn);
                             for (int i = 0; i < dgv.Columns.Count; i++)
                             {
-                                if (!fieldList.Contains(getFieldName(dgv.Columns[i])))
+                                if (fieldList == null || !fieldList.Contains(getFieldName(dgv.Columns[i])))
                                 {
                                     dAdpt.DeleteCommand.Parameters.Add("@W_" + getFieldName(dgv.Columns[i]), getSqlDbType(dgv.Columns[i].ValueType)).SourceColumn = getFieldName(dgv.Columns[i]);
                                 }
