@@ -49,6 +49,19 @@ namespace Suite.Tests.AlneNix
             Assert.Equal("Drop Index XITEM1", db.SQL.Index.Drop(false, "XITEM", "XITEM1"));
         }
 
+        // Oracle is given outer joins as a table list and the joined table's side of the
+        // condition marked (+), as it is given inner joins.
+        [Fact]
+        public void A_left_join_on_Oracle_lists_the_joined_table_and_marks_its_side_of_the_condition()
+        {
+            SqlBuilder db = new SqlBuilder("TQ");
+            db.DBConnType = TDBConnType.OracleType;
+            db.Info.DBConnType = TDBConnType.OracleType;
+            db.SQL.Info = db.Info;
+            Assert.Equal("select s.CODE,i.NAME From XSLIP s,XITEM i Where (s.CODE=i.CODE(+)) and s.KBAN=0",
+                db.SQL.MakeJoinSQLStr("select s.CODE,i.NAME", "From XSLIP s", new[] { "Left Join XITEM i On s.CODE=i.CODE" }, "where s.KBAN=0"));
+        }
+
         [Fact]
         public void The_having_condition_without_its_keyword_keeps_its_first_characters()
         {

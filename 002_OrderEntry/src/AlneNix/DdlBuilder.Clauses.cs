@@ -1080,6 +1080,11 @@ namespace AlneNix
 
                         switch (Info.DBType)
                         {
+                            case TDBType.OracleType:
+                                Tblme = Tblme + "," + LeftJoinTableStr;
+
+                                ConditionStr = this.BetweenAnd(ConditionStr, this.BuildOuterJoinPredicate(DevJoinMode, true, Lib.GetTableBetuName(LeftJoinTableStr), Joinjyouken));
+                                break;
                             case TDBType.MSSQLType:
                             case TDBType.MDBType:
                             case TDBType.PostgreSQLType:
