@@ -63,6 +63,13 @@ namespace Suite.Tests.AlneNix
         }
 
         [Fact]
+        public void A_foreign_key_takes_the_fields_as_its_columns_and_references_the_given_table()
+        {
+            Assert.Equal("Alter Table XSLIP Add Constraint XSLIP_CODEBUMO foreign Key (CODE,BUMO) References XITEM(CODE,BUMO)",
+                new SqlBuilder("TQ").SQL.Constraint.Add(TConstraintType.ForeignKey, "XSLIP", "XSLIP_CODEBUMO", "XITEM(CODE,BUMO)", "CODE,BUMO"));
+        }
+
+        [Fact]
         public void The_having_condition_without_its_keyword_keeps_its_first_characters()
         {
             string rest;

@@ -711,8 +711,9 @@ namespace AlneNix
             /// <param name="SchmTbl"></param>
             /// <param name="ConstraintName"></param>
             /// <param name="ConstraintVals"></param>
+            /// <param name="TgtField"></param>
             /// <returns></returns>
-            public string Add(TConstraintType ConstraintType, string SchmTbl, string ConstraintName, string ConstraintVals)
+            public string Add(TConstraintType ConstraintType, string SchmTbl, string ConstraintName, string ConstraintVals, string TgtField)
             {
                 string Err = "";
 
@@ -725,9 +726,9 @@ namespace AlneNix
                         R = "Alter Table " + SchmTbl + " Add Constraint " + ConstraintName + " Check (" + ConstraintVals + ")";
                         break;
                     case TConstraintType.ForeignKey:    //未実証
-                        // The same value fills both the column list and the REFERENCES target, so
-                        // the caller's text must make sense in both places.
-                        R = "Alter Table " + SchmTbl + " Add Constraint " + ConstraintName + " foreign Key (" + ConstraintVals + ") References " + ConstraintVals;
+                        // The field list (TgtField) is the key's columns and ConstraintVals the
+                        // REFERENCES target, e.g. "XITEM(CODE)".
+                        R = "Alter Table " + SchmTbl + " Add Constraint " + ConstraintName + " foreign Key (" + TgtField + ") References " + ConstraintVals;
                         break;
                     default:
                         Err = MessageTranslator.TransMsg(21153) + "\r\n" +

@@ -498,7 +498,7 @@ namespace AlneNix
           string constraintName = SQL.Constraint.MakeConstraintName(ConstraintType, SchmTbl, TgtField);
           // A DDL statement reports no row count (-1) and a failed one throws, so having run is
           // success.
-          DBL.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal));
+          DBL.ExeSQLNoInputDate(SQL.Constraint.Add(ConstraintType, SchmTbl, constraintName, ConstraintVal, TgtField));
           return true;
         }
 
