@@ -223,6 +223,32 @@ namespace Suite.Tests.OrderEntry
             });
         }
 
+        // Roles: the default user administrators' role (UserKanri) gives a user who holds it the
+        // security functions read-write (before: they were also listed as no access, which wins).
+        [Fact]
+        public void The_default_user_administrator_role_gives_the_security_functions_read_write()
+        {
+            Run(() =>
+            {
+                FuncPermissionManager started = AppStartup.Sessions;
+                Role[] roles = AppStartup.FileLib.AllRoleList.ToArray();
+                try
+                {
+                    AppStartup.FileLib.MakeRoleListDef();
+                    AppStartup.Sessions = new FuncPermissionManager(AppStartup.ReportDb, false);
+                    AppStartup.Sessions.MyRoles.Clear();
+                    AppStartup.Sessions.MyRoles.Add(AppStartup.Sessions.GetRoleByName("UserKanri"));
+                    Assert.Equal(TKengen.ReadWrite2, AppStartup.Sessions.MyKengen(AppStartup.FileLib.fcSecurity));
+                }
+                finally
+                {
+                    AppStartup.FileLib.AllRoleList.Clear();
+                    AppStartup.FileLib.AllRoleList.AddRange(roles);
+                    AppStartup.Sessions = started;
+                }
+            });
+        }
+
         // User fields (envUserFields): the reset button with no table chosen in the tree yet does
         // nothing and leaves the screen open.
         [Fact]

@@ -1776,7 +1776,7 @@ namespace AlneNix {
 			}, new FuncItem[]{
 				fcRoot, fcXLogVw, fcAllLevelSettei
 			}, new FuncItem[]{
-				fcSecurity, fcXMngeVw, fcXSQL, fcHenkan, fcSecretCommand,
+				fcXMngeVw, fcXSQL, fcHenkan, fcSecretCommand,
 				fcPrinSagy, fcPrinMate, fcTableVw
 					,fcNoShutDown, fcKaijyoDoing, fcPPay, fcAPay, fcMPay ,fcJSkyu, fcJNyuk, envSecurity_UserWhere
 			});
