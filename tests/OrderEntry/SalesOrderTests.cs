@@ -404,6 +404,37 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The receipt table's accessor (XNYUK): a receipt added with AddSumi while it sits on an
+        // existing receipt is stored with its bill (SKYORDER, SKYEDA), and the existing receipt
+        // keeps its own (before: both went onto the existing receipt).
+        [Fact]
+        public void A_receipt_added_by_its_accessor_keeps_its_bill_and_leaves_the_current_receipt_as_it_was()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XNYUK where NNUM in ({0},{1})", "RN01", "RN02");
+            ReceiptResultsTests.Exe("insert into XNYUK (NNUM,NEDA,SKYORDER,SKYEDA,CUST,NKUBU,AMOUNT) values ({0},0,{1},0,{2},'CSH',100)", "RN01", "SB01", "SC01");
+            try
+            {
+                ReceiptAccess receipts = new ReceiptAccess();
+                Assert.True(receipts.GetSQL("select * from XNYUK where NNUM='RN01'"));
+                PaymentReceipt rc = new PaymentReceipt();
+                rc.Clear();
+                rc.NNum = "RN02";
+                rc.SkyOrder = "SB02";
+                rc.SkyEda = 1;
+                rc.Cust = "SC01";
+                rc.NKubu = "CSH";
+                rc.Amount = 200;
+                Assert.True(receipts.AddSumi(rc));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XNYUK where NNUM={0} and SKYORDER={1} and SKYEDA=1", "RN02", "SB02"));
+                Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XNYUK where NNUM={0} and SKYORDER={1} and SKYEDA=0", "RN01", "SB01"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XNYUK where NNUM in ({0},{1})", "RN01", "RN02");
+            }
+        }
+
         // A duplicate order number whose branch is to be renumbered, on a screen with a branch
         // caption and no sub-branch one, is offered the order's next free branch (before: the
         // sub-branch caption decided, so the taken branch was offered back unchanged).

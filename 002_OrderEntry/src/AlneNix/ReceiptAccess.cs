@@ -179,10 +179,9 @@ namespace AlneNix {
 		}
 		//Addメソッド実
 		private bool Add(PaymentReceipt rc, bool _AddMode) {
-			// SkyOrder and SkyEda are set before AddMode changes, unlike the other fields.
+			AddMode = _AddMode;
 			SkyOrder = rc.SkyOrder;
 			SkyEdition = rc.SkyEda;
-			AddMode = _AddMode;
 			NNum = rc.NNum;
 			NBranchNumber = rc.NEda;
 			PDate = rc.PDate;
