@@ -350,6 +350,29 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The work centre table's accessor (XWORK): a work centre added with AddSumi is stored
+        // with its vendor (VENDOR) as given.
+        [Fact]
+        public void A_work_centre_added_by_its_accessor_keeps_its_vendor()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XWORK where WCODE={0}", "MW01");
+            try
+            {
+                TWorkRc rc = new TWorkRc();
+                rc.Clear();
+                rc.WCode = "MW01";
+                rc.WName = "Outside plating";
+                rc.Vendor = "MV01";
+                Assert.True(new WorkTable().AddSumi(rc));
+                Assert.Equal(1, Count("select count(*) from XWORK where WCODE={0} and VENDOR={1}", "MW01", "MV01"));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XWORK where WCODE={0}", "MW01");
+            }
+        }
+
         // Types a value into a box and leaves it by the Tab key.
         private static void Type(EditDbControl box, string value)
         {

@@ -279,6 +279,7 @@ namespace AlneNix
 
             WCode = rc.WCode;
             WName = rc.WName;
+            Vendor = rc.Vendor;
             Lead = rc.Lead;
             PeriodCode = rc.Kouki;
             TaniKouki = rc.TaniKouki;
