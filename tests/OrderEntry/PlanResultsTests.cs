@@ -334,5 +334,33 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG03");
             }
         }
+
+        // The stock ratio of a cut step (JCODE, KOUTHIKI 0) takes each work-in-progress code as
+        // (stock + issued) / needed, whether or not the code comes last: two codes with 5 of 10
+        // issued and no stock give 0.5 (before: the first code gave 0 / 5 = 0).
+        [Fact]
+        public void The_stock_ratio_of_a_cut_step_takes_every_work_in_progress_code_alike()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG04");
+            ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG04");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,TJITU,PRICE,PDATE,NDATE,PSUMI,HOKAN,WCODE,JCODE,KOUTHIKI,INPUTDATE) values ({0},0,1,{1},{2},{2},10,10,0,0,{3},{3},{4},{2},{5},{6},0,1)",
+                "RG04", "RM01", "RB01", AppGlobals.Today19S, "P", "W1", "J1");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,PICKVOL,DOSEIBAN,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9907,{0},0,{1},{1},{2},{2},10,10,5,0,1,{3},{3},{4},1,1,1)",
+                "RG04", "RC01", "RB01", AppGlobals.Today19S, "W1");
+            ReceiptResultsTests.Exe("insert into XHIKI (HID,PORDER,PEDA,CODE,OYACODE,BUMO,HOKAN,KVOL,KVOL0,TJITU,PICKVOL,DOSEIBAN,PDATE,NDATE,WCODE,KEDA,KBAN,INPUTDATE) values (9908,{0},0,{1},{1},{2},{2},10,10,5,0,1,{3},{3},{4},1,1,1)",
+                "RG04", "RC02", "RB01", AppGlobals.Today19S, "W1");
+            try
+            {
+                SlipTable slip = new SlipTable();
+                Assert.True(slip.GetSQLParams("select * from XSLIP where PORDER={0}", "RG04"));
+                Assert.Equal(0.5m, new StockAllocator(AppStartup.Network).SeibanZaikRitu(new DataRowEditor(), slip, false));
+            }
+            finally
+            {
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "RG04");
+                ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "RG04");
+            }
+        }
     }
 }

@@ -744,7 +744,11 @@ namespace AlneNix {
                                 // by h.CODE but has no ORDER BY, so the row order is up to the
                                 // database. Codes whose KVOL equals TJITU are skipped to avoid
                                 // dividing by zero.
-                                RetVal = Util.Small(RetVal, ZZ / (KK - TT));
+                                if (TextExtensions.isNotNull(SlipData.JCode) && SlipData.KoutHiki == 0) {
+                                    RetVal = Util.Small(RetVal, (ZZ + TT) / KK);
+                                } else {
+                                    RetVal = Util.Small(RetVal, ZZ / (KK - TT));
+                                }
                             }
                             TmpCode = AllData.Code;
                             KK = 0;
