@@ -56,6 +56,47 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // With the process source entered from the last process (AutoInputKouteiMoto, shown
+        // with OpenKmoto), a completion entered on the order's last process (KBAN 1) opens the
+        // process-source panel on the order's first process (KBAN 0) (before: its row was built
+        // into a record the panel never read, so the panel stayed empty and did not open).
+        [Fact]
+        public void A_completion_on_the_last_process_shows_the_first_process_as_its_source()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "KS01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,KVOL,KVOL0,PRICE,PDATE,NDATE,PSUMI,HOKAN) values ({0},0,0,{1},{2},{2},10,10,0,{3},{3},{4},{2}),({0},0,1,{1},{2},{2},10,10,0,{3},{3},{4},{2})",
+                "KS01", "RM01", "RB01", AppGlobals.Today19S, "P");
+            ReceiptResultsTests.Exe("delete from XJIKA where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XJIKA (CODE,VENDOR) values ({0},{1})", "RM01", "RB01");
+            AppStartup.Network.AutoInputKouteiMoto = true;
+            AppStartup.Network.KouteiType = 1;
+            AppStartup.Network.OpenKmoto = true;
+            InputForm form = (InputForm)SharedState.Vocabulary.FormShow(InputForm.formType, null, "", AppStartup.FileLib.fcAInpt);
+            try
+            {
+                Application.DoEvents();
+                form.BtnAKubu_J.PerformClick();
+                form.MainDh.GetSiboriData("s.PORDER='KS01' and s.KBAN=1");
+                form.MainDh_g_Click(null, null);
+                form.MeiSubData.UnitPrice = 10m;
+                form.BtnTouroku00.PerformClick();
+                Assert.Equal(1, form.KoutDh.Database.Table.Rows.Count);
+                Assert.Equal("KS01", form.KoutDh.Database.POrder);
+                Assert.Equal(0, form.KoutDh.Database.BatchNumber);
+            }
+            finally
+            {
+                form.Dispose();
+                AppStartup.Network.AutoInputKouteiMoto = false;
+                AppStartup.Network.KouteiType = 0;
+                AppStartup.Network.OpenKmoto = false;
+                ReceiptResultsTests.Exe("delete from XSACT where PORDER={0}", "KS01");
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "KS01");
+                AppGlobals.AutoTask.On = false;
+            }
+        }
+
         [Fact]
         public void An_off_plan_receipt_entered_in_exception_mode_is_stored_and_moves_the_stock()
         {

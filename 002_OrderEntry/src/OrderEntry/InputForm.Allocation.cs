@@ -24,55 +24,11 @@ namespace OrderEntry
 
             var targetRecord = new DataRowEditor();
             // The "1=2" condition gives an empty result that carries only the SAct column layout.
-            // Rows are then built by hand and never come from the table.
+            // Each source row is copied into it and, with the last process's values set, into
+            // KoutDh.
             targetRecord.GetSQL("select * from " + AppStartup.SActTbl + " where 1=2",false,null);
             targetRecord.AddRow(true);
-            Action<DataRowEditor, bool> DataSearch = (data, firstkout) =>
-            {
-                for (data.First(); data.Next();)
-                {
-                    // Clear(true) then AddRow means only the last source row survives the loop, so
-                    // the record ends up holding the last row read.
-                    targetRecord.Clear(true);
-                    targetRecord.AddRow();
-                    targetRecord.AddField("KTYPE2", data.Kubun, 1, false);
-                    targetRecord.AddField("KCODE", data.Code, 12, false);
-                    targetRecord.AddField("EDATE", data.QRymd, -1, false);
-                    targetRecord.AddField("EDATE2", data.QRymd, -1, false);
-                    targetRecord.AddField("EDATEFIX", "0", 1, false);
-                    targetRecord.AddField("WCODE2", data.WCode, 4, false);
-                    targetRecord.AddField("SJITU", data.UnitPrice, -1, false);
-                    targetRecord.AddField("GJITU", data.GJitu, -1, false);
-                    targetRecord.AddField("KJITU", data.KJitu, -1, false);
-                    targetRecord.AddField("KIN", data.Kin, -1, false);
-                    targetRecord.AddField("SEC", data.Sec, -1, false);
-                    targetRecord.AddField("PSEC", data.PSec, -1, false);
-                    // KARIVOL is copied only from existing act rows, never from header slips. The
-                    // KBAN through DSORT fields are filled only from header slips.
-                    if (!firstkout) targetRecord.AddField("KARIVOL", data.UnitPrice, -1, false);
-                    targetRecord.AddField("JIKSAKI", data.QYmd, DbType.DateTime, false);
-                    targetRecord.AddField("JIKMOTO", data.QYmd, DbType.DateTime, false);
-                    targetRecord.AddField("JIKSAKIKJ", data.QYmd, DbType.DateTime, false);
-                    targetRecord.AddField("JIKMOTOKJ", data.QYmd, DbType.DateTime, false);
-                    if (firstkout) targetRecord.AddField("KBAN", data.BatchNumber, -1, false);
-                    if (firstkout) targetRecord.AddField("BMSEC", data.BMasterSec, -1, false);
-                    if (firstkout) targetRecord.AddField("ATUMVOL", data.AtumVol, -1, false);
-                    if (firstkout) targetRecord.AddField("BMVOL", data.BMasterVol, -1, false);
-                    if (firstkout) targetRecord.AddField("SEIHIN", data.SeihinCode, 12, false);
-                    if (firstkout) targetRecord.AddField("ITEMCODE", data.ItemCode, 12, false);
-                    if (firstkout) targetRecord.AddField("CODEREV", data.CodeRev, 20, false);
-                    if (firstkout) targetRecord.AddField("HINBAN", "", 12, false);
-                    if (firstkout) targetRecord.AddField("HINBANREV", "", 20, false);
-                    if (firstkout) targetRecord.AddField("HSJ", "", 3, false);
-                    if (firstkout) targetRecord.AddField("TSHIKI", 0, -1, false);
-                    if (firstkout) targetRecord.AddField("OA1", data.OA1, -1, false);
-                    if (firstkout) targetRecord.AddField("OASKIP", 0, -1, false);
-                    if (firstkout) targetRecord.AddField("KSORT", "", 20, false);
-                    if (firstkout) targetRecord.AddField("ENO", data.ENo, 0, false);
-                    if (firstkout) targetRecord.AddField("DSORT", "", 0, false);
-                    targetRecord.Post();
-                }
-            };
+            Action<DataRowEditor, bool> DataSearch = new RecordSaver { Form = this, targetRecord = targetRecord, sourceRecord = lastKoutData }.SaveRecords;
             if (GetDMode() == TDMode.New)
             {
                 var Header = new SlipTable();
