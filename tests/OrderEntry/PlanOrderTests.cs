@@ -527,6 +527,40 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Delivery dates (DeliveryForm2): the needs read for sending are grouped per item, and the
+        // last group of an item planned by production number is applied even when an item that is
+        // not comes after it in the list (before: the final apply looked at the last item read,
+        // so the group was dropped and no result row (SKubu 90) was written for it).
+        [Fact]
+        public void The_last_needs_group_is_applied_when_an_item_not_planned_by_number_follows_it()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RN01");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,DOSEIBAN) values ({0},{1},{2},2)", "RN01", "Bolt", "RB01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RN01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO) values ({0},{1})", "RN01", "RB01");
+            DeliveryForm2 screen = (DeliveryForm2)SharedState.Vocabulary.FormShow(DeliveryForm2.SelfType, null, "", AppStartup.FileLib.fcPDelv, null);
+            try
+            {
+                Application.DoEvents();
+                SeikMemory2 pending = FormWatch.Field<SeikMemory2>(screen, "pendingList");
+                foreach (string code in new[] { "RM01", "RN01" })
+                {
+                    TSeikRc needs = new TSeikRc(AppGlobals.Maxb) { Code = code, Bumo = "RB01" };
+                    pending.AddSeikMemory(needs);
+                }
+                typeof(DeliveryForm2).GetMethod("LoadSeikMemoryGroups", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+                Assert.True(pending.GetSeikMemory0("RM01", "RB01", AppGlobals.NotNextBumo, 90, out TSeikRc result));
+            }
+            finally
+            {
+                screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RN01");
+                ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RN01");
+            }
+        }
+
         // A child order's allocations are deleted by its number and branch (DelHiki): the row
         // supplied by branch 1 goes and the one supplied by branch 2 stays (before: the branch was
         // matched against the allocation's own branch, so the wrong row went).

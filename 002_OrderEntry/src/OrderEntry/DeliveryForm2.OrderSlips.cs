@@ -409,7 +409,7 @@ if(seik.SKubu==7){
 work.Sixth=seik;
 work.SkipIndexes.Add(7);}}
 }while(pendingList.NextSeikMemory0(out seik));
-if(TextExtensions.In(doSeiban,AppGlobals.f0_SeibanSet)){
+if(TextExtensions.isNotNull(work.Primary.Code)){
 apply();}}}
 void ReloadSeikMemoryByCodes(List<int> rows){
 // Clearing the shared memory is controlled by ClearFMRPSeikMemory; the local pending list is
