@@ -129,6 +129,42 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // The price search opened from the order screen's base navigation button makes an order
+        // line of the price picked only when the header's ship date is a date: an incomplete one
+        // ("202612__") makes no line (before: its error was pooled after the pooled errors were
+        // returned, so a new line filled from the price row, with no ship date, was left on the
+        // screen, and only the line's transaction stopped on the error).
+        [Fact]
+        public void An_incomplete_ship_date_makes_no_order_line_from_the_price_search()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XCUST where CUST={0}", "SC01");
+            ReceiptResultsTests.Exe("insert into XCUST (CUST,CNAME) values ({0},{1})", "SC01", "Customer");
+            ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("insert into XBAIK (BID,CODE,CUST,TDATE,EDATE,PRICE,TAXRATE,TAXKUBU,INPUTDATE) values (901,{0},{1},{2},{3},1500,10,1,1)", "RM01", "SC01", "000000011", "999999991");
+            ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SN01");
+            BusinessJobsTests.LogIn();
+            ReceOrderForm screen = (ReceOrderForm)SharedState.Vocabulary.FormShow(ReceOrderForm.FormType, null, "", AppStartup.FileLib.fcJRece, null);
+            try
+            {
+                Application.DoEvents();
+                screen.EditSOrder._StrVal = "SN01";
+                screen.EditCDate._StrVal = AppStartup.Ui.ShowDateFormat(AppGlobals.Today19S);
+                screen.EditHDate._StrVal = AppGlobals.Today19S.Substring(0, 6) + "__";
+                screen.BtnKoNavi.PerformClick();
+                Pick(BaikForm2.Instance, "CODE", "RM01");
+                Assert.Equal(0, screen.MainDh.Database.Table.Rows.Count);
+                Assert.Equal(0, AppStartup.LedgerDb.GetIntParams("select count(*) from XRECE where SORDER={0}", "SN01"));
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XRECE where SORDER={0}", "SN01");
+                ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            }
+        }
+
         // The customer order box of a manufacturing order opens the customer order search (SRece);
         // the order picked is stored with the manufacturing order (before: "Column 'NOUBANAME' does
         // not belong to table" on XMFCT at the pick, and the new order was dropped).

@@ -222,8 +222,8 @@ namespace OrderEntry {
 				ReceManager Fsu = new ReceManager(SystemSettings);
 				TItemMemoryRc ItemMem = new TItemMemoryRc();
 				// From the base navigation button, each selected price row becomes a new order
-				// line; order number and CDate must be valid and at least one row selected before
-				// ErrF.Return.
+				// line; order number, CDate and HDate must be valid and at least one row selected
+				// before ErrF.Return.
 				if (ReceOrderForm.Frm != null && LinkedBtn == ReceOrderForm.Frm.BtnKoNavi) {
 					if (TextExtensions.isNull(ReceOrderForm.Frm.EditSOrder._StrVal)) {
 						AppStartup.Err.Pool(MessageTranslator.TransMsg(31006));
@@ -235,10 +235,10 @@ namespace OrderEntry {
 					if (SelectList.Count == 0) {
 						AppStartup.Err.Pool(MessageTranslator.TransMsg(29348));
 					}
-					SharedState.ErrF.Return();
 					if (UiMessages.IsDate(ReceOrderForm.Frm.EditHDate._StrVal, false, true) == false) {
 						AppStartup.Err.Pool(ReceOrderForm.Frm.EditHDate._Caption + MessageTranslator.TransMsg(32891));
 					}
+					SharedState.ErrF.Return();
 
 					DataHouseControl mbDh = OwnerFrm.MainDh;
 					TSectRc ss = new TSectRc();
