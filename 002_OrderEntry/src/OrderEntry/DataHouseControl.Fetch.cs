@@ -287,7 +287,7 @@ namespace OrderEntry
             FamilyStr3 = "";
             if (ConfigSettings.DevelopMode == false)
             {
-                a2 = SelectStr + "\r\n\r\n" + FromStr + "\r\n\r\n" + WhereStr + "\r\n\r\n" + UnionActStr + "\r\n\r\n" + HavingOrgStr + "\r\n\r\n" + HavingWorkStr + "\r\n\r\n" + GroupByOrgStr + "\r\n\r\n" + @OrderByStr;
+                a2 = SelectStr + "\r\n\r\n" + FromStr + "\r\n\r\n" + WhereStr + "\r\n\r\n" + UnionActStr + "\r\n\r\n" + GroupByOrgStr + "\r\n\r\n" + HavingOrgStr + "\r\n\r\n" + HavingWorkStr + "\r\n\r\n" + @OrderByStr;
             }
             /*
              * 空の行を消す
