@@ -646,5 +646,41 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "MS01");
             }
         }
+
+        // The department plan board (PlanEditorForm, fcPBumo) with the project option on and two
+        // power calendars: a project-only item's slip, not written to the plan table, gets a
+        // supplier row with its supplier's power calendar, 2 (before: that of the last plan row
+        // read, here none, so 0).
+        [Fact]
+        public void A_project_only_slips_supplier_row_on_the_plan_board_takes_its_suppliers_calendar()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("update XSECT set CALEPOWERN=2 where BUMO={0}", "RV01");
+            ReceiptResultsTests.Exe("update XHEAD set PROJONLY=1 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "PB01");
+            ReceiptResultsTests.Exe("delete from XPROJ where PORDER={0}", "PB01");
+            ReceiptResultsTests.Exe("insert into XPROJ (PORDER,PEDA,RBAN,JEDA,ITEMKUBU,CODE,BUMO,VENDOR) values ({0},0,0,1,1,{1},{2},{3})", "PB01", "RM01", "RB01", "RV01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,HOKAN,KVOL,KVOL0,PDATE,NDATE) values ({0},0,0,{1},{2},{3},{2},5,5,{4},{4})", "PB01", "RM01", "RB01", "RV01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            AppStartup.Opt.Proj = true;
+            PlanEditorForm board = (PlanEditorForm)SharedState.Vocabulary.FormShow(PlanEditorForm.PanelType, null, "", AppStartup.FileLib.fcPBumo, null);
+            try
+            {
+                Application.DoEvents();
+                AppStartup.Network.CalePowerCnt = 2;
+                typeof(PlanEditorForm).GetMethod("LoadAllRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(board, null);
+                Assert.Equal(2, PlanItem.Plans.RowsListV.Values.Single(r => r.Bumo == "RV01").CalePowerN);
+            }
+            finally
+            {
+                AppStartup.Network.CalePowerCnt = 1;
+                AppStartup.Opt.Proj = false;
+                board.Dispose();
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "PB01");
+                ReceiptResultsTests.Exe("delete from XPROJ where PORDER={0}", "PB01");
+            }
+        }
     }
 }

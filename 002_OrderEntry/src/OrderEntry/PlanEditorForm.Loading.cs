@@ -203,7 +203,7 @@ namespace OrderEntry
                         zanFilter = " and s.KVOL>s.TJITU";
                     }
                     DataRowEditor slips = new DataRowEditor();
-                    if (slips.GetSQL("select s.CODE,h.NAME,s.BUMO,s.NEXTBUMO,h.DOSEIBAN,h.DOFUKUSUU,h.OYAK,s.PORDER,s.PEDA,s.KBAN,s.VENDOR,s.JCODE,s.WCODE,s.DDATE,s.PDATE,s.NDATE,s.ODATE,s.KVOL,s.TJITU,s.TJITUM,s.DTIME,s.STIME,s.LINKSLIP,s.SEIBAN,s.BEDA,s.HVOL,p.JEDA,p.NEXTEDA,p.BUNRM,i.LEAD,i.SETGRP,i.BUNR,i.PKET,cv.DESNAME,cv.POWER,cv.CALEN,cv.SORTORDER,cv.BNAME,cv.GKU,cb.DESNAME as DESNAMEB,cb.POWER as POWERB,cb.CALEN as CALENB,cb.CALEPOWERN as CALEPOWERNB,cb.SORTORDER as SORTORDERB,cb.BNAME as BNAMEB,cb.GKU as GKUB,w.WNAME \r\nfrom " + AppStartup.SlipTbl + " s left join " + AppStartup.WorkTbl + " w on w.WCODE=s.WCODE left join " + AppStartup.ProjTbl + " p on p.PORDER=s.PORDER and p.PEDA=s.PEDA and p.RBAN=0," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SectTbl + " cv," + AppStartup.SectTbl + " cb\r\nwhere " + ExtraWhere + "p.ITEMKUBU in(1,2) and s.NDATE>=" + fromDate.MojiIns() + " and s.NDATE<=" + toDate.MojiIns() + " and h.CODE=s.CODE " + zanFilter + " and s.VENDOR=cv.BUMO and s.BUMO=cb.BUMO and i.CODE=s.CODE and i.BUMO=s.BUMO order by s.CODE,s.BUMO")) {
+                    if (slips.GetSQL("select s.CODE,h.NAME,s.BUMO,s.NEXTBUMO,h.DOSEIBAN,h.DOFUKUSUU,h.OYAK,s.PORDER,s.PEDA,s.KBAN,s.VENDOR,s.JCODE,s.WCODE,s.DDATE,s.PDATE,s.NDATE,s.ODATE,s.KVOL,s.TJITU,s.TJITUM,s.DTIME,s.STIME,s.LINKSLIP,s.SEIBAN,s.BEDA,s.HVOL,p.JEDA,p.NEXTEDA,p.BUNRM,i.LEAD,i.SETGRP,i.BUNR,i.PKET,cv.DESNAME,cv.POWER,cv.CALEN,cv.CALEPOWERN,cv.SORTORDER,cv.BNAME,cv.GKU,cb.DESNAME as DESNAMEB,cb.POWER as POWERB,cb.CALEN as CALENB,cb.CALEPOWERN as CALEPOWERNB,cb.SORTORDER as SORTORDERB,cb.BNAME as BNAMEB,cb.GKU as GKUB,w.WNAME \r\nfrom " + AppStartup.SlipTbl + " s left join " + AppStartup.WorkTbl + " w on w.WCODE=s.WCODE left join " + AppStartup.ProjTbl + " p on p.PORDER=s.PORDER and p.PEDA=s.PEDA and p.RBAN=0," + AppStartup.HeadTbl + " h," + AppStartup.ItemTbl + " i," + AppStartup.SectTbl + " cv," + AppStartup.SectTbl + " cb\r\nwhere " + ExtraWhere + "p.ITEMKUBU in(1,2) and s.NDATE>=" + fromDate.MojiIns() + " and s.NDATE<=" + toDate.MojiIns() + " and h.CODE=s.CODE " + zanFilter + " and s.VENDOR=cv.BUMO and s.BUMO=cb.BUMO and i.CODE=s.CODE and i.BUMO=s.BUMO order by s.CODE,s.BUMO")) {
                         AppStartup.Counter.ResetMax(slips.RecordCount);
                         AppStartup.Counter.CMsg2(MessageTranslator.TransMsg(41299));
                         do {
@@ -221,8 +221,8 @@ namespace OrderEntry
                                     Level = slips.GakuCode,
                                     DesName = slips.DesName,
                                     Power = slips.Power,
-                                    CaleN = CheckCaleN(slips.Vendor, seiks.CaleN),
-                                    CalePowerN = CheckCalePowerN(slips.Vendor, seiks.CalePowerN),
+                                    CaleN = CheckCaleN(slips.Vendor, slips.CaleN),
+                                    CalePowerN = CheckCalePowerN(slips.Vendor, slips.CalePowerN),
                                     SortOrder = slips.SortOrder
                                 });
                             }
