@@ -390,7 +390,7 @@ namespace OrderEntry
 
                 if (BK.GetSQL("select * from " + DiviTbl +
                                 " where CODE=" + database.MojiIns(state.Source.Code) +
-                                " and (EDATE>=" + database.MojiIns(s) + " or SDATE<=" + database.MojiIns(s1) + ")" +
+                                " and (EDATE>=" + database.MojiIns(s) + " and SDATE<=" + database.MojiIns(s1) + ")" +
                                 " Order by CJYUN desc"))
                 {
                     do
