@@ -213,5 +213,31 @@ namespace Suite.Tests.OrderEntry
                 }
             });
         }
+
+        // Field definitions (envFields): overwriting an existing user form whose new title is too
+        // long for its column keeps the old form (before, its rows were deleted outside the
+        // transaction that the failed insert rolled back).
+        [Fact]
+        public void Overwriting_a_user_form_that_fails_to_save_keeps_the_old_form()
+        {
+            MaintenanceJobsTests.Run(() =>
+            {
+                FieldDefinitionForm screen = (FieldDefinitionForm)SharedState.Vocabulary.FormShow(FieldDefinitionForm.ClassType, null, "", AppStartup.FileLib.envFields, null);
+                MethodInfo create = typeof(FieldDefinitionForm).GetMethod("CreateForm", BindingFlags.NonPublic | BindingFlags.Instance);
+                try
+                {
+                    create.Invoke(screen, new object[] { 0, "UFTEST", "Form", "Tab", "XUSER" });
+                    create.Invoke(screen, new object[] { 0, "UFTEST", new string('T', 2001), "Tab", "XUSER" });
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XEFRM where FORMNAME={0}", "UFTEST"));
+                    Assert.Equal(1, AppStartup.LedgerDb.GetIntParams("select count(*) from XETAB where FORMNAME={0}", "UFTEST"));
+                }
+                finally
+                {
+                    ReceiptResultsTests.Exe("delete from XEFRM where FORMNAME={0}", "UFTEST");
+                    ReceiptResultsTests.Exe("delete from XETAB where FORMNAME={0}", "UFTEST");
+                    ReceiptResultsTests.Exe("delete from XEFLD where FORM={0}", "UFTEST");
+                }
+            });
+        }
     }
 }

@@ -197,17 +197,19 @@ namespace OrderEntry
 			try{ editor.GetSQL("select * from "+mainTable+" where 1=2", false, null);
 			}catch{
 				Dialogs.MsgS(MessageTranslator.TransMsg(46097), null, null); return; }
-			FormDataAccess forms=new FormDataAccess();
+			FormDataAccess forms=new FormDataAccess(); bool replace=false;
 			if(forms.GetSQL("select * from "+AppStartup.EFrmTbl+" where FORMNAME="+Database.MojiIns(formName), false, null)){
 				if(Dialogs.MsgDlg(MessageTranslator.TransMsg(46098)+"\r\n"
-				+MessageTranslator.TransMsg(46099)+MessageTranslator.TransMsg(42356)+formName, null)){
+				+MessageTranslator.TransMsg(46099)+MessageTranslator.TransMsg(42356)+formName, null)){ replace=true;
+				}else{ return; }
+			}
+			try{ Database.BeginTrans(MessageTranslator.TransMsg(46084), true);
+				if(replace){
 					Database.ExeSQL("delete from "+AppStartup.EFrmTbl+" where FORMNAME="+Database.MojiIns(formName));
 					Database.ExeSQL("delete from "+AppStartup.ETabTbl+" where FORMNAME="+Database.MojiIns(formName));
 					Database.ExeSQL("delete from "+AppStartup.EfldTbl+" where FORM="+Database.MojiIns(formName));
 					Database.ExeSQLNoInputDate("update "+AppStartup.EfldTbl+" set BTNTYPE=0 where BTNTYPE="+forms.FormID.ToString());
-				}else{ return; }
-			}
-			try{ Database.BeginTrans(MessageTranslator.TransMsg(46084), true);
+				}
 				EditorFormDefinition form = new EditorFormDefinition();
 				form.FormName=formName.ToUpper(); form.FormTitle=formTitle; form.FormType=formType;
 					if(formType==1){ form.Container=FieldList.fcN_UserSearchForm.Name.ToUpper(); }else{
