@@ -458,6 +458,42 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): a route added from a template whose step names a
+        // department that does not exist is rolled back and its entry kept (before: the template
+        // call only returned, so the save committed the step's error mark and cleared the entry).
+        [Fact]
+        public void A_route_from_a_template_with_an_unknown_department_is_not_saved()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "TP5");
+            ReceiptResultsTests.Exe("insert into XTEIK (PCODE,JEDA,NEXTEDA,NAME,CODE,ITEMKUBU,BUMO,VENDOR,HOKAN,DOSEIBAN,TEKIYOU) values ({0},1,0,{1},{2},0,{3},{4},{4},2,{5})", "TP5", "Step", "TK05", "NB05", "RB01", "Modify");
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                screen.EditTeikPCodeNew._StrVal = "TP5";
+                screen.EditTeikJEdaNew._StrVal = "1";
+                screen.EditTeikSeibanNew._StrVal = "S5";
+                screen.EditTeikBEdaNew._StrVal = "0";
+                screen.EditTeikProjJEdaNew._StrVal = "1";
+                screen.EditTeikKVolNew._StrVal = "1";
+                screen.EditTeikNDateNew._StrVal = AppGlobals.Today19S;
+                typeof(ProjectEditForm).GetMethod("SaveTeikEntry", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { FormWatch.Field<Button>(screen, "btnNewFromTeik"), EventArgs.Empty });
+                Assert.Equal("Modify", AppStartup.LedgerDb.GetStr("select TEKIYOU from XTEIK where PCODE='TP5'"));
+                Assert.Equal("S5", screen.EditTeikSeibanNew._StrVal);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "TP5");
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S5");
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S5");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
         // go, with no box (before: the close's disposal of the grid moved the focus to the status
         // box, whose pull-down handler read the stored status of no line, "There is no row at

@@ -103,18 +103,15 @@ namespace OrderEntry {
 
       if (TextExtensions.isNull(finalCode))
       {
-        UiMessages.MsgS(MessageTranslator.TransMsg(42970) + "\r\n" + MessageTranslator.TransMsg(33823) + "=" + dPCode);
-        return;
+        AppStartup.Err.Exit(MessageTranslator.TransMsg(42970) + "\r\n" + MessageTranslator.TransMsg(33823) + "=" + dPCode);
       }
       if (sectError)
       {
-        UiMessages.MsgS(MessageTranslator.TransMsg(18929));
-        return;
+        AppStartup.Err.Exit(MessageTranslator.TransMsg(18929));
       }
       if (!teikRec.GetSQLw("select * from " + AppStartup.TeikTbl + " where " + SqlHelper.IsNotNull("TEKIYOU") + " and PCODE=" + SqlHelper.MojiIns(dPCode) + " and JEDA=" + UiMessages.ConvI(dJEda)))
       {
-        UiMessages.MsgS(MessageTranslator.TransMsg(46474) + "\r\n" + MessageTranslator.TransMsg(46475) + "\r\n" + MessageTranslator.TransMsg(33823) + "=" + dPCode + ", " + MessageTranslator.TransMsg(2278) + "=" + dJEda);
-        return;
+        AppStartup.Err.Exit(MessageTranslator.TransMsg(46474) + "\r\n" + MessageTranslator.TransMsg(46475) + "\r\n" + MessageTranslator.TransMsg(33823) + "=" + dPCode + ", " + MessageTranslator.TransMsg(2278) + "=" + dJEda);
       }
 
       int nextEda = teikRec.NextEda;
@@ -129,7 +126,7 @@ namespace OrderEntry {
           new[] { DialogButton.Yes, DialogButton.No, DialogButton.Abort }, null);
         if (TextExtensions.In(answer, new[] { DialogButton.Cancel, DialogButton.Abort }))
         {
-          return;
+          AppStartup.Err.CancelProc(AppGlobals.cCancelMsg);
         }
         if (answer == DialogButton.Yes)
         {
