@@ -458,6 +458,42 @@ namespace Suite.Tests.OrderEntry
             }
         }
 
+        // Projects (ProjectEditForm, fcProje): a route added from a template whose step names a
+        // department that does not exist is rolled back and its entry kept (before: the template
+        // call only returned, so the save committed the step's error mark and cleared the entry).
+        [Fact]
+        public void A_route_from_a_template_with_an_unknown_department_is_not_saved()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "TP5");
+            ReceiptResultsTests.Exe("insert into XTEIK (PCODE,JEDA,NEXTEDA,NAME,CODE,ITEMKUBU,BUMO,VENDOR,HOKAN,DOSEIBAN,TEKIYOU) values ({0},1,0,{1},{2},0,{3},{4},{4},2,{5})", "TP5", "Step", "TK05", "NB05", "RB01", "Modify");
+            BusinessJobsTests.LogIn();
+            if (MainForm6.Instance == null) MainForm6.Instance = new MainForm6(); // its image lists
+            ProjectEditForm screen = (ProjectEditForm)SharedState.Vocabulary.FormShow(ProjectEditForm.ImporterType, null, "", AppStartup.FileLib.fcProje, null);
+            try
+            {
+                Application.DoEvents();
+                screen.EditTeikPCodeNew._StrVal = "TP5";
+                screen.EditTeikJEdaNew._StrVal = "1";
+                screen.EditTeikSeibanNew._StrVal = "S5";
+                screen.EditTeikBEdaNew._StrVal = "0";
+                screen.EditTeikProjJEdaNew._StrVal = "1";
+                screen.EditTeikKVolNew._StrVal = "1";
+                screen.EditTeikNDateNew._StrVal = AppGlobals.Today19S;
+                typeof(ProjectEditForm).GetMethod("SaveTeikEntry", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { FormWatch.Field<Button>(screen, "btnNewFromTeik"), EventArgs.Empty });
+                Assert.Equal("Modify", AppStartup.LedgerDb.GetStr("select TEKIYOU from XTEIK where PCODE='TP5'"));
+                Assert.Equal("S5", screen.EditTeikSeibanNew._StrVal);
+            }
+            finally
+            {
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XTEIK where PCODE={0}", "TP5");
+                ReceiptResultsTests.Exe("delete from XSEIB where SEIBAN={0}", "S5");
+                ReceiptResultsTests.Exe("delete from XPROJ where SEIBAN={0}", "S5");
+            }
+        }
+
         // Projects (ProjectEditForm, fcProje): the screen opened with nothing listed closes in one
         // go, with no box (before: the close's disposal of the grid moved the focus to the status
         // box, whose pull-down handler read the stored status of no line, "There is no row at
@@ -524,6 +560,40 @@ namespace Suite.Tests.OrderEntry
                 ReceiptResultsTests.Exe("delete from XDLVM where SORDER={0}", "DV01");
                 ReceiptResultsTests.Exe("delete from XDELV where SORDER={0}", "DV01");
                 ReceiptResultsTests.Exe("delete from XBAIK where CODE={0}", "RM01");
+            }
+        }
+
+        // Delivery dates (DeliveryForm2): the needs read for sending are grouped per item, and the
+        // last group of an item planned by production number is applied even when an item that is
+        // not comes after it in the list (before: the final apply looked at the last item read,
+        // so the group was dropped and no result row (SKubu 90) was written for it).
+        [Fact]
+        public void The_last_needs_group_is_applied_when_an_item_not_planned_by_number_follows_it()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RN01");
+            ReceiptResultsTests.Exe("insert into XHEAD (CODE,NAME,MAINBUMO,DOSEIBAN) values ({0},{1},{2},2)", "RN01", "Bolt", "RB01");
+            ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RN01");
+            ReceiptResultsTests.Exe("insert into XITEM (CODE,BUMO) values ({0},{1})", "RN01", "RB01");
+            DeliveryForm2 screen = (DeliveryForm2)SharedState.Vocabulary.FormShow(DeliveryForm2.SelfType, null, "", AppStartup.FileLib.fcPDelv, null);
+            try
+            {
+                Application.DoEvents();
+                SeikMemory2 pending = FormWatch.Field<SeikMemory2>(screen, "pendingList");
+                foreach (string code in new[] { "RM01", "RN01" })
+                {
+                    TSeikRc needs = new TSeikRc(AppGlobals.Maxb) { Code = code, Bumo = "RB01" };
+                    pending.AddSeikMemory(needs);
+                }
+                typeof(DeliveryForm2).GetMethod("LoadSeikMemoryGroups", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, null);
+                Assert.True(pending.GetSeikMemory0("RM01", "RB01", AppGlobals.NotNextBumo, 90, out TSeikRc result));
+            }
+            finally
+            {
+                screen.Dispose();
+                ReceiptResultsTests.Exe("delete from XITEM where CODE={0}", "RN01");
+                ReceiptResultsTests.Exe("delete from XHEAD where CODE={0}", "RN01");
             }
         }
 
@@ -610,6 +680,42 @@ namespace Suite.Tests.OrderEntry
             {
                 ReceiptResultsTests.Exe("delete from XSLIP where PORDER in ({0},{1})", "MS01", "MS02");
                 ReceiptResultsTests.Exe("delete from XHIKI where PORDER={0}", "MS01");
+            }
+        }
+
+        // The department plan board (PlanEditorForm, fcPBumo) with the project option on and two
+        // power calendars: a project-only item's slip, not written to the plan table, gets a
+        // supplier row with its supplier's power calendar, 2 (before: that of the last plan row
+        // read, here none, so 0).
+        [Fact]
+        public void A_project_only_slips_supplier_row_on_the_plan_board_takes_its_suppliers_calendar()
+        {
+            ReceiptResultsTests.PrepareDatabase();
+            AppStartup.LedgerDb.LateInit();
+            ReceiptResultsTests.Exe("update XSECT set CALEPOWERN=2 where BUMO={0}", "RV01");
+            ReceiptResultsTests.Exe("update XHEAD set PROJONLY=1 where CODE={0}", "RM01");
+            ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "PB01");
+            ReceiptResultsTests.Exe("delete from XPROJ where PORDER={0}", "PB01");
+            ReceiptResultsTests.Exe("insert into XPROJ (PORDER,PEDA,RBAN,JEDA,ITEMKUBU,CODE,BUMO,VENDOR) values ({0},0,0,1,1,{1},{2},{3})", "PB01", "RM01", "RB01", "RV01");
+            ReceiptResultsTests.Exe("insert into XSLIP (PORDER,PEDA,KBAN,CODE,BUMO,VENDOR,HOKAN,KVOL,KVOL0,PDATE,NDATE) values ({0},0,0,{1},{2},{3},{2},5,5,{4},{4})", "PB01", "RM01", "RB01", "RV01", AppGlobals.Today19S);
+            BusinessJobsTests.LogIn();
+            AppStartup.Opt.Proj = true;
+            PlanEditorForm board = (PlanEditorForm)SharedState.Vocabulary.FormShow(PlanEditorForm.PanelType, null, "", AppStartup.FileLib.fcPBumo, null);
+            try
+            {
+                Application.DoEvents();
+                AppStartup.Network.CalePowerCnt = 2;
+                typeof(PlanEditorForm).GetMethod("LoadAllRows", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(board, null);
+                Assert.Equal(2, PlanItem.Plans.RowsListV.Values.Single(r => r.Bumo == "RV01").CalePowerN);
+            }
+            finally
+            {
+                AppStartup.Network.CalePowerCnt = 1;
+                AppStartup.Opt.Proj = false;
+                board.Dispose();
+                BusinessJobsTests.LogOut();
+                ReceiptResultsTests.Exe("delete from XSLIP where PORDER={0}", "PB01");
+                ReceiptResultsTests.Exe("delete from XPROJ where PORDER={0}", "PB01");
             }
         }
     }
